@@ -1,0 +1,208 @@
+using System;
+
+/// <summary>
+/// Sizing works in whole units of wsx area each. Unless Stage.wua is set, the total must also stay
+/// within Output.wwj.
+/// </summary>
+public static class AreaSizing
+{
+	/// <summary>
+	/// Tries start, start+step, start+2·step, and so on, until CheckDesign returns 0. step must be
+	/// positive or count never moves. Example: start 3 with step 2 tries 3, 5, 7.
+	/// </summary>
+	public static SizingResult SolveArea(RunSettings settings, int start, int step)
+	{
+		// Backed off by one step so that the first pass, which adds step, tests start itself.
+		int count = start - step;
+		bool feasible = true;
+		Advisory notice = null;
+		SizingResult result = null;
+		bool passed = false;
+		do
+		{
+			count += step;
+			Measurements.Area area = (double)count * (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Measurement.wsx;
+			// Area only grows with count, so once it passes wwj no larger count can fit. Stop here
+			// rather than calculate.
+			if (!settings.Stage.wua && (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)area > (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Output.wwj)
+			{
+				feasible = false;
+				notice = new Advisory(Advisory.AdvisoryKind.Nominal, (int)settings.Measurement.wta.Convert(Measurements.LengthType.Inch), (int)settings.Measurement.wtb.Convert(Measurements.LengthType.Inch), settings.Stage.wty);
+				// This break can come before any calculation, so a result must still exist to be
+				// marked infeasible.
+				if (result == null)
+				{
+					result = new SizingResult();
+				}
+				break;
+			}
+			// CheckDesign reads the unit count from settings.Sequence, so it has to be set before
+			// the check.
+			settings.Sequence = count;
+			result = ExchangerCalculator.CalculateHeatCoefficient(settings, count);
+			try
+			{
+				passed = (CheckDesign(settings, result) == 0);
+			}
+			catch (Exception ex)
+			{
+				// Only the infinite-pressure exception from IsPressureAtMost ends the search. It
+				// is recognised by its message text.
+				if (ex.Message == StringTable.GetText2(92087))
+				{
+					result.IsFeasible = false;
+					break;
+				}
+			}
+		}
+		while (!passed);
+		Measurements.Area computedArea = new Measurements.Area();
+		// Rechecks with the area TryComputeArea derives from pipe length, which can be larger than
+		// count·wsx.
+		if (!settings.Stage.wua && TryComputeArea(settings, result, out computedArea))
+		{
+			if ((Measurements.Measurement<Measurements.AreaType, Measurements.Area>)computedArea > (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Output.wwj)
+			{
+				feasible = false;
+				notice = new Advisory(Advisory.AdvisoryKind.Nominal, (int)settings.Measurement.wta.Convert(Measurements.LengthType.Inch), (int)settings.Measurement.wtb.Convert(Measurements.LengthType.Inch), settings.Stage.wty);
+				if (result == null)
+				{
+					result = new SizingResult();
+				}
+			}
+			else
+			{
+				// Rounds up so the units cover the area. Example: 10 m² over 3 m² units gives 4.
+				count = (int)Math.Ceiling((Measurements.Measurement<Measurements.AreaType, Measurements.Area>)computedArea / (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Measurement.wsx);
+				result = ExchangerCalculator.CalculateHeatCoefficient(settings, count);
+			}
+		}
+		// Stays 4 when CheckDesign throws. No case below matches 4, so the result is infeasible
+		// with a Nominal advisory.
+		int status = 4;
+		try
+		{
+			status = CheckDesign(settings, result);
+		}
+		catch (Exception ex)
+		{
+			if (ex.Message == StringTable.GetText2(92087))
+			{
+				feasible = false;
+			}
+		}
+		if (status == 0 && feasible)
+		{
+			result.IsFeasible = true;
+		}
+		else
+		{
+			result.IsFeasible = false;
+			// With status 0 and an area advisory already present, that advisory is kept.
+			if (status != 0 || notice == null)
+			{
+				Advisory.AdvisoryKind kind = Advisory.AdvisoryKind.Nominal;
+				switch (status)
+				{
+				case 1:
+					kind = Advisory.AdvisoryKind.Warning;
+					break;
+				case 2:
+					kind = Advisory.AdvisoryKind.Critical;
+					break;
+				case 3:
+					kind = Advisory.AdvisoryKind.Failure;
+					break;
+				}
+				// The int cast truncates both sizes to whole inches.
+				notice = new Advisory(kind, (int)settings.Measurement.wta.Convert(Measurements.LengthType.Inch), (int)settings.Measurement.wtb.Convert(Measurements.LengthType.Inch), settings.Stage.wty);
+			}
+		}
+		// Any Notice already on the result is left alone when there is nothing new to report.
+		if (notice != null)
+		{
+			result.Notice = notice;
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// Returns 0 on pass, 1 when the coefficient ratio is below 2.0, and 2 when inlet pressure
+	/// exceeds Stage.wug. The coefficient is tested first, so a design failing both returns 1.
+	/// </summary>
+	internal static int CheckDesign(RunSettings settings, SizingResult result)
+	{
+		result.UnitCount = settings.Sequence;
+		if (!result.IsCoefficientAtLeast(2.0))
+		{
+			return 1;
+		}
+		if (!result.IsPressureAtMost(settings.Stage.wug))
+		{
+			return 2;
+		}
+		if (!settings.Stage.wua)
+		{
+			Measurements.Area area = new Measurements.Area();
+			if (TryComputeArea(settings, result, out area))
+			{
+				if ((Measurements.Measurement<Measurements.AreaType, Measurements.Area>)area <= (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Output.wwj)
+				{
+					result.UnitCount = (int)Math.Ceiling((Measurements.Measurement<Measurements.AreaType, Measurements.Area>)area / (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Measurement.wsx);
+					// Uses the rounded-up count times MaximumArea, so this can exceed the computed
+					// area.
+					result.RequiredArea = (double)result.UnitCount * (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)result.MaximumArea;
+				}
+				else
+				{
+					new Advisory(Advisory.AdvisoryKind.Nominal, (int)settings.Measurement.wta.Convert(Measurements.LengthType.Inch), (int)settings.Measurement.wtb.Convert(Measurements.LengthType.Inch), settings.Stage.wty);
+				}
+			}
+		}
+		return 0;
+	}
+
+	/// <summary>
+	/// Returns false with a default area when wtw exceeds wtx and wty is not set, or in Manual
+	/// mode. The band boundaries of 8, 16 and 32 ft each belong to the lower band. The area is
+	/// returned in square metres and is never below RequiredArea.
+	/// </summary>
+	internal static bool TryComputeArea(RunSettings settings, SizingResult result, out Measurements.Area area)
+	{
+		area = new Measurements.Area();
+		if (!settings.Stage.wty && !((Measurements.Measurement<Measurements.HeatUnitType, Measurements.HeatUnit>)settings.Stage.wtw <= (Measurements.Measurement<Measurements.HeatUnitType, Measurements.HeatUnit>)settings.Stage.wtx))
+		{
+			return false;
+		}
+		if (settings.Output.wvu == ConversionMode.Manual)
+		{
+			return false;
+		}
+		if ((Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.wvx <= (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 8.0))
+		{
+			// Example: wvx 6 ft and wtb 0.5 ft give π·3 ≈ 9.42 ft².
+			area = 3.1415926535897931 * (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)new Measurements.Area(Measurements.AreaType.FootSqrd, settings.Output.wvx.Convert(Measurements.LengthType.Foot) * settings.Measurement.wtb.Convert(Measurements.LengthType.Foot));
+			area = new Measurements.Area(Measurements.AreaType.MeterSqrd, Math.Max(area.Convert(Measurements.AreaType.MeterSqrd), result.RequiredArea.Convert(Measurements.AreaType.MeterSqrd)));
+			return true;
+		}
+		if ((Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.wvx > (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 8.0) && (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.wvx <= (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 16.0))
+		{
+			area = new Measurements.Area(Measurements.AreaType.FootSqrd, Math.Max(area.Convert(Measurements.AreaType.FootSqrd) * 2.0, result.RequiredArea.Convert(Measurements.AreaType.FootSqrd, 50.0)));
+			area = new Measurements.Area(Measurements.AreaType.MeterSqrd, Math.Max(area.Convert(Measurements.AreaType.MeterSqrd), result.RequiredArea.Convert(Measurements.AreaType.MeterSqrd)));
+			return true;
+		}
+		if ((Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.wvx > (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 16.0) && (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.wvx <= (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 32.0))
+		{
+			area = new Measurements.Area(Measurements.AreaType.FootSqrd, Math.Max(area.Convert(Measurements.AreaType.FootSqrd) * 3.0, result.RequiredArea.Convert(Measurements.AreaType.FootSqrd, 75.0)));
+			area = new Measurements.Area(Measurements.AreaType.MeterSqrd, Math.Max(area.Convert(Measurements.AreaType.MeterSqrd), result.RequiredArea.Convert(Measurements.AreaType.MeterSqrd)));
+			return true;
+		}
+		if ((Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.wvx > (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 32.0))
+		{
+			area = new Measurements.Area(Measurements.AreaType.FootSqrd, Math.Max(area.Convert(Measurements.AreaType.FootSqrd) * 4.0, result.RequiredArea.Convert(Measurements.AreaType.FootSqrd, 100.0)));
+			area = new Measurements.Area(Measurements.AreaType.MeterSqrd, Math.Max(area.Convert(Measurements.AreaType.MeterSqrd), result.RequiredArea.Convert(Measurements.AreaType.MeterSqrd)));
+			return true;
+		}
+		return false;
+	}
+}

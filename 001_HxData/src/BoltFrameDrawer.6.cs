@@ -1,0 +1,188 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
+
+	internal virtual void DrawFrameOutline(System.Drawing.Point a, System.Drawing.Graphics b)
+	{
+		SizeF c = new SizeF(Measurement2.ScaleUp(3f), this.Settings.xuo.ToAlternateValue());
+		// Centres the rectangle horizontally and sits its bottom edge on the geometry's bottom.
+		// The int casts truncate fractions.
+		Point d = Point.Add(a, new Size((int)((this.Geometry.Width.ToAlternateValue() - c.Width) / 2f), (int)(this.Geometry.Height.ToAlternateValue() - c.Height)));
+		Rectangle f = new Rectangle(d, c.ToSize());
+		Pen g = Pens.Black;
+		b.DrawRectangle(g, f);
+		c = new SizeF(Measurement2.ScaleUp(2.5f), Measurement2.ScaleUp(this.Settings.xuo.ToDisplayValue() - 0.25f));
+		d = Point.Add(a, new Size((int)((this.Geometry.Width.ToAlternateValue() - c.Width) / 2f), (int)(this.Geometry.Height.ToAlternateValue() - c.Height)));
+		f = new Rectangle(d, c.ToSize());
+		b.DrawRectangle(g, f);
+		// A Dual frame uses a centred box xuq wide. Otherwise the box spans the full width from
+		// the left edge.
+		if (this.Settings.xug == ChangerKind.Dual) {
+			c = new SizeF(this.Settings.xuq.ToAlternateValue(), this.Settings.xuj.ToAlternateValue() + this.Settings.xuh.ToAlternateValue());
+			d = Point.Add(a, new Size((int)((this.Geometry.Width.ToAlternateValue() - c.Width) / 2f), (int)(this.Geometry.Height.ToAlternateValue() - c.Height)));
+		}
+		else {
+			c = new SizeF(this.Geometry.Width.ToAlternateValue(), this.Settings.xuj.ToAlternateValue() + this.Settings.xuh.ToAlternateValue());
+			d = Point.Add(a, new Size(0, (int)(this.Geometry.Height.ToAlternateValue() - c.Height)));
+		}
+		f = new Rectangle(d, c.ToSize());
+		b.DrawRectangle(g, f);
+		// The posts stand at h and width − h. For example, width 300 and xue 200 give h = 50, so
+		// the posts are at 50 and 250.
+		float h = (this.Geometry.Width.ToAlternateValue() - this.Settings.xue.ToAlternateValue()) / 2f;
+		Point point = Point.Add(a, new Size((int)h, (int)this.Geometry.Height.ToAlternateValue()));
+		this.Settings.xuf.svo(Point.Subtract(point, new Size(0, (int)this.Settings.xud.ToAlternateValue())), b);
+		Point k = Point.Add(a, new Size((int)(this.Geometry.Width.ToAlternateValue() - h), (int)this.Geometry.Height.ToAlternateValue()));
+		this.Settings.xuf.svo(Point.Subtract(k, new Size(0, (int)this.Settings.xud.ToAlternateValue())), b);
+		// A Dual frame adds a second, inner pair of posts, spaced by xun and raised by xum.
+		if (this.Settings.xug == ChangerKind.Dual) {
+			h = (this.Geometry.Width.ToAlternateValue() - this.Settings.xun.ToAlternateValue()) / 2f;
+			point = Point.Add(a, new Size((int)h, (int)this.Geometry.Height.ToAlternateValue()));
+			this.Settings.xuf.svo(Point.Subtract(point, new Size(0, (int)this.Settings.xum.ToAlternateValue())), b);
+			k = Point.Add(a, new Size((int)(this.Geometry.Width.ToAlternateValue() - h), (int)this.Geometry.Height.ToAlternateValue()));
+			this.Settings.xuf.svo(Point.Subtract(k, new Size(0, (int)this.Settings.xum.ToAlternateValue())), b);
+		}
+	}
+
+	protected void DrawBoltMarks(System.Drawing.Point a, System.Drawing.Graphics b) {
+		if (barLayout.DrawBackPost == true) {
+			Glyph s = new Glyph(new Measurement2(barLayout.BoltSetItem.xvt.ToDisplayValue() * 0.5f, DimensionUnit.Millimeter));
+			// A Reversed order drops only the upper mark at 25% of xtq. The marks at 75% and near
+			// the bottom are still drawn.
+			if (this.Settings.xtu != SortOrder.Reversed) {
+				Point r = Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f), (int)(this.Settings.xtq.ToAlternateValue() * 0.25f)));
+				s.svs(r, b);
+			}
+			s.svs(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f), (int)(this.Settings.xtq.ToAlternateValue() * 0.75f))), b);
+			s.svs(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xtq.ToAlternateValue() - barLayout.Thickness.ToAlternateValue() / 2f))), b);
+		}
+		Glyph c = new Glyph(new Measurement2(barLayout.BoltSetItem.xvt.ToDisplayValue() * 0.75f, DimensionUnit.Millimeter));
+		// The two side bolts mirror each other, each xts plus half a bolt in from its edge.
+		c.svs(Point.Add(a, new Size((int)(this.Settings.xts.ToAlternateValue() + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xtq.ToAlternateValue() / 2f + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f))), b);
+		c.svs(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() - (this.Settings.xts.ToAlternateValue() + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f)), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xtq.ToAlternateValue() / 2f + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f))), b);
+		// The centre pair sits 3.75 scaled units either side of the midline.
+		c.svq(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f + Measurement2.ScaleUp(3.75f)), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xtq.ToAlternateValue() / 2f + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f))), b);
+		c.svq(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f - Measurement2.ScaleUp(3.75f)), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xtq.ToAlternateValue() / 2f + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f))), b);
+	}
+
+	protected void MeasureLabelSpacing(System.Drawing.Point a, System.Drawing.Graphics b) {
+		SizeF d = b.MeasureString(StringTable.tne(46624), SketchRenderer.GetDefaultFont());
+		float c = Measurement2.ScaleDown(d.Height) * 1.5f;
+	}
+
+	private void DrawMounts(System.Drawing.Point a, System.Drawing.Graphics b)
+	{
+		// Reach from the frame's side to the nozzle column, plus a margin of two scaled units. For
+		// example, width 200 and xus 120 give 100 − 60 = 40 before the margin.
+		float c = barLayout.Width.ToAlternateValue() / 2f - this.Settings.xus.ToAlternateValue() / 2f + Measurement2.ScaleUpInt(2);
+		Measurement2 e = new Measurement2(c, DimensionUnit.Pixel);
+		Measurement2 f2 = new Measurement2(0f, DimensionUnit.Millimeter);
+		// Both top labels share the larger nominal size of A and D as their offset so they line
+		// up. With only one nozzle present, its size is used; with none, the offset is 0 mm.
+		if (barLayout.MountA != null && barLayout.MountD != null) {
+			f2 = barLayout.MountD.NominalSize.ToAlternateValue() > barLayout.MountA.NominalSize.ToAlternateValue() ? barLayout.MountD.NominalSize : barLayout.MountA.NominalSize;
+		}
+		else {
+			if (barLayout.MountA != null) {
+				f2 = barLayout.MountA.NominalSize;
+			}
+			if (barLayout.MountD != null) {
+				f2 = barLayout.MountD.NominalSize;
+			}
+		}
+
+		if (barLayout.MountA != null) {
+			// Lengthens a nozzle that would stop short of the frame, so that 1.5 × nominal size
+			// plus length equals the reach exactly. For example, reach 40, nominal 10 and length
+			// 20 give 15 + 20 = 35, so the length becomes 25. This changes the stored MountA
+			// length on every draw and only ever lengthens it.
+			if (e.ToAlternateValue() > barLayout.MountA.NominalSize.ToAlternateValue() * 1.5f + barLayout.MountA.Length.ToAlternateValue()) {
+				barLayout.MountA.Length = new Measurement2(e.ToAlternateValue() - barLayout.MountA.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Pixel);
+			}
+
+			// Top nozzles are raised by xuu + xut and bottom ones by xuu only. A and B sit at the
+			// left column, and D and C mirror them at width minus that offset.
+			Point g = Point.Add(a, new Size((int)((barLayout.Width.ToAlternateValue() - this.Settings.xus.ToAlternateValue()) / 2f), (int)(barLayout.Height.ToAlternateValue() - (this.Settings.xuu.ToAlternateValue() + this.Settings.xut.ToAlternateValue()))));
+			if (barLayout.MountA.IsElbow) {
+				barLayout.MountA.DrawSlipOnSymbol(Side.Top, g, b);
+			}
+			else {
+				barLayout.MountA.DrawFlangeLabels(Side.Top, g, b);
+			}
+
+			if (!barLayout.DrawBackPost == true) {
+				SketchRenderer.DrawLabel(StringTable.tne(103119), Point.Add(g, new Size(0, (int)f2.ToAlternateValue())), b);
+			}
+			else {
+				SketchRenderer.DrawLabel(StringTable.tne(103119), Point.Add(g, new Size(0, (int)f2.ToAlternateValue())), b);
+			}
+		}
+		if (barLayout.MountD != null) {
+			if (e.ToAlternateValue() > barLayout.MountD.NominalSize.ToAlternateValue() * 1.5f + barLayout.MountD.Length.ToAlternateValue()) {
+				barLayout.MountD.Length = new Measurement2(e.ToAlternateValue() - barLayout.MountD.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Pixel);
+			}
+
+			Point g = Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() - (barLayout.Width.ToAlternateValue() - this.Settings.xus.ToAlternateValue()) / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue() - this.Settings.xut.ToAlternateValue())));
+			if (barLayout.MountD.IsElbow) {
+				barLayout.MountD.DrawWeldNeckSymbol(Side.Top, g, b);
+			}
+			else {
+				barLayout.MountD.DrawFlangeLabels(Side.Top, g, b);
+			}
+
+			if (!barLayout.DrawBackPost == true) {
+				SketchRenderer.DrawLabel(StringTable.tne(103128), Point.Add(g, new Size(0, (int)f2.ToAlternateValue())), b);
+			}
+			else {
+				SketchRenderer.DrawLabel(StringTable.tne(103128), Point.Add(g, new Size(0, (int)f2.ToAlternateValue())), b);
+			}
+		}
+
+		// Reuses f2 for the bottom pair, so this must run after the top labels have been drawn.
+		if (barLayout.MountB != null && barLayout.MountC != null) {
+			f2 = barLayout.MountC.NominalSize.ToAlternateValue() > barLayout.MountB.NominalSize.ToAlternateValue() ? barLayout.MountC.NominalSize : barLayout.MountB.NominalSize;
+		}
+		else {
+			if (barLayout.MountB != null) {
+				f2 = barLayout.MountB.NominalSize;
+			}
+			if (barLayout.MountC != null) {
+				f2 = barLayout.MountC.NominalSize;
+			}
+		}
+
+		if (barLayout.MountB != null) {
+			if (e.ToAlternateValue() > barLayout.MountB.NominalSize.ToAlternateValue() * 1.5f + barLayout.MountB.Length.ToAlternateValue()) {
+				barLayout.MountB.Length = new Measurement2(e.ToAlternateValue() - barLayout.MountB.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Pixel);
+			}
+
+			Point g = Point.Add(a, new Size((int)((barLayout.Width.ToAlternateValue() - this.Settings.xus.ToAlternateValue()) / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue())));
+			if (barLayout.MountB.IsElbow) {
+				barLayout.MountB.DrawSlipOnSymbol(Side.Bottom, g, b);
+			}
+			else {
+				barLayout.MountB.DrawFlangeLabels(Side.Bottom, g, b);
+			}
+
+			// Bottom labels are subtracted, so they sit above the nozzle point, while top labels
+			// are added and sit below it.
+			SketchRenderer.DrawLabel(StringTable.tne(103122), Point.Subtract(g, new Size(0, (int)f2.ToAlternateValue())), b);
+		}
+		if (barLayout.MountC != null) {
+			if (e.ToAlternateValue() > barLayout.MountC.NominalSize.ToAlternateValue() * 1.5f + barLayout.MountC.Length.ToAlternateValue()) {
+				barLayout.MountC.Length = new Measurement2(e.ToAlternateValue() - barLayout.MountC.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Pixel);
+			}
+
+			Point g = Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() - (barLayout.Width.ToAlternateValue() - this.Settings.xus.ToAlternateValue()) / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue())));
+			if (barLayout.MountC.IsElbow) {
+				barLayout.MountC.DrawWeldNeckSymbol(Side.Bottom, g, b);
+			}
+			else {
+				barLayout.MountC.DrawFlangeLabels(Side.Bottom, g, b);
+			}
+
+			SketchRenderer.DrawLabel(StringTable.tne(103125), Point.Subtract(g, new Size(0, (int)f2.ToAlternateValue())), b);
+		}
+	}
+}

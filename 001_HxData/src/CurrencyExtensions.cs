@@ -1,0 +1,15 @@
+public static class CurrencyExtensions
+{
+    static CurrencyExtensions()
+    {
+        Bootstrapper.tew();
+    }
+
+    /// <summary>
+    /// Never rounds up. The description must match a loaded currency.
+    /// </summary>
+    public static double ConvertFromCurrency(this CurrencyAmount amount, string currencyDescription)
+    {
+        return CurrencyItem.ConvertAmount(currencyDescription, amount, false);
+    }
+}

@@ -1,0 +1,51 @@
+using System.Drawing.Design;
+using System.Windows.Forms;
+using System.ServiceModel;
+using System.Windows.Forms.Integration;
+using System.Windows;
+using System.Windows.Controls;
+using Measurements = CustomCommon.Conversion;
+using Microsoft.VisualBasic;
+using Inspector = CustomCommon.LiveData;
+using Microsoft.Win32;
+using System.ComponentModel;
+using ST = Calculators.HxSizing.ValueTypes;
+using Calculators.HxSizing.ValueTypes;
+using PEFlow = ProcessDataBrowser;
+using Calculators.SpreadsheetBridge;
+using DataGridView2 = ScreenDesign.DataGridView;
+using StlInput = Stl.Printing.Input;
+using StlPrint = Stl.Printing;
+
+namespace CustomCommon.Conversion
+{
+    /// <summary>
+    /// Control for a temperature interval and its unit. It has no Tolerance or OpenValue override,
+    /// unlike TemperatureUserControl, so the base values apply.
+    /// </summary>
+    public class TemperatureIntervalUserControl : MeasurementUserControl
+    {
+        public TemperatureIntervalUserControl()
+        {
+        }
+        
+        /// <summary>
+        /// Hidden from the property grid and never written into designer-generated code, so it can
+        /// only be set at run time.
+        /// </summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
+        public Measurements.TemperatureIntervalType SelectedTemperatureIntervalType
+        {
+            get { return GetSelectedType<Measurements.TemperatureIntervalType>(); }
+            set { SelectedItem = value; }
+        }
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
+        public Measurements.TemperatureInterval SelectedTemperatureInterval
+        {
+            // The as cast yields null when the selected measure is not a TemperatureInterval.
+            get { return SelectedMeasure as Measurements.TemperatureInterval; }
+            set { SelectedMeasure = value; }
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using System.Drawing.Design;
+using System.Windows.Forms;
+using System.ServiceModel;
+using System.Windows.Forms.Integration;
+using System.Windows;
+using System.Windows.Controls;
+using Measurements = CustomCommon.Conversion;
+using Microsoft.VisualBasic;
+using Inspector = CustomCommon.LiveData;
+using Microsoft.Win32;
+using System.ComponentModel;
+using ST = Calculators.HxSizing.ValueTypes;
+using Calculators.HxSizing.ValueTypes;
+using PEFlow = ProcessDataBrowser;
+using Calculators.SpreadsheetBridge;
+using DataGridView2 = ScreenDesign.DataGridView;
+using StlInput = Stl.Printing.Input;
+using StlPrint = Stl.Printing;
+
+namespace CustomCommon.Conversion
+{
+    /// <summary>
+    /// Control for viscosity and its unit. Tolerance and open value come from the base.
+    /// </summary>
+    public class ViscosityUserControl : MeasurementUserControl
+    {
+        
+        public ViscosityUserControl() : base()
+        {
+
+        }
+        
+        /// <summary>
+        /// Hidden from the property grid and never serialized by the designer, so it is assigned at
+        /// run time.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public Measurements.ViscosityType SelectedViscosityType
+        {
+            get { return GetSelectedType<Measurements.ViscosityType>(); }
+            set { SelectedItem = value; }
+        }
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
+        public Measurements.Viscosity SelectedViscosity
+        {
+            // The as cast gives null rather than throwing for a measure of another type.
+            get { return SelectedMeasure as Measurements.Viscosity; }
+            set { SelectedMeasure = value; }
+        }
+    }
+}

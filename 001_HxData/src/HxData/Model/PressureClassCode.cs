@@ -1,0 +1,42 @@
+using System.Data.Common;
+using System.Windows.Forms;
+using HxSizing.UserControls;
+using HxSizing.Utilities;
+using MiscUtility;
+using MiscUtility.DBSync;
+using MiscUtility.Linq.Extensions;
+using MiscUtility.Reflection;
+using MiscUtility.UndoSupport;
+using MiscUtility.Xml;
+using HxDataEnums;
+using System.Runtime.Serialization;
+using HxDataUnits;
+using HxData;
+
+namespace HxData.Model
+{
+	[DataContract()]
+	[DbTable(Name = "Part")]
+	public class PressureClassCode : Code
+	{
+		public PressureClassCode()
+		{
+		}
+
+		/// <summary>
+		/// Lets the record stand in for its enum value; converting a null record throws.
+		/// </summary>
+		public static implicit operator PressureClassCodes(PressureClassCode code)
+		{
+			return code.Code;
+		}
+
+		/// <summary>
+		/// The cast never checks that the stored value is a defined member.
+		/// </summary>
+		public new PressureClassCodes Code
+		{
+			get { return (PressureClassCodes) code;}
+		}
+	}
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Data.Common;
+using System.Windows.Forms;
+using HxSizing.UserControls;
+using HxSizing.Utilities;
+using MiscUtility;
+using MiscUtility.DBSync;
+using MiscUtility.Linq.Extensions;
+using MiscUtility.Reflection;
+using MiscUtility.UndoSupport;
+using MiscUtility.Xml;
+using HxDataEnums;
+using Measurements;
+
+namespace HxData.Model
+{
+	/// <summary>
+	/// Named setting whose value is held as text; callers parse it to whatever type they need.
+	/// </summary>
+	[DbTable(Name = "SizingProgram")]
+	public class Setting : DbObject
+	{
+		public Setting()
+		{
+		}
+
+		public Int32 settingId { get; set; }
+
+		[ForeignKey]
+		public String setting { get; set; }
+
+		[ForeignKey]
+		public String value { get; set; }
+
+		[ForeignKey]
+		public String description { get; set; }
+
+		/// <summary>
+		/// Shows the setting name, which may be null.
+		/// </summary>
+		public override string ToString()
+		{
+			return setting;
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using System.Data.Common;
+using System.Windows.Forms;
+using HxSizing.UserControls;
+using HxSizing.Utilities;
+using MiscUtility;
+using MiscUtility.DBSync;
+using MiscUtility.Linq.Extensions;
+using MiscUtility.Reflection;
+using MiscUtility.UndoSupport;
+using MiscUtility.Xml;
+using HxDataEnums;
+using HxDataUnits;
+using HxData;
+
+namespace HxData.Model
+{
+	[DbTable(Name = "Part")]
+	public class SurfaceTypeCode : Code
+	{
+		public SurfaceTypeCode()
+		{
+		}
+
+		/// <summary>
+		/// Lets the record stand in for its SurfaceTypeCodes value; converting null throws.
+		/// </summary>
+		public static implicit operator SurfaceTypeCodes(SurfaceTypeCode code)
+		{
+			return code.Code;
+		}
+
+		public new SurfaceTypeCodes Code
+		{
+			// Unchecked cast; undefined stored values are returned as is.
+			get { return (SurfaceTypeCodes) code; }
+		}
+	}
+}

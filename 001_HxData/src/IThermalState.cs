@@ -1,0 +1,6 @@
+internal interface IThermalState
+{
+    Measurements.Temperature Temperature { get; }
+
+    Measurements.VaporFraction VaporQuality { get; }
+}

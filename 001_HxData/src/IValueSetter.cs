@@ -1,0 +1,4 @@
+public interface IValueSetter
+{
+    void SetValue(int index, object value);
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Windows.Forms;
+using HxData.Model;
+using HxData.Controller;
+using IxdeTec;
+
+public class MessageEventArgs : System.EventArgs
+{
+    /// <summary>
+    /// Starts empty so an instance built without a message never carries a null Message.
+    /// </summary>
+    public string Message = string.Empty;
+    public MessageEventArgs() : base()
+    {
+
+    }
+    public MessageEventArgs(string message)
+    {
+        Message = message;
+    }
+}

@@ -1,0 +1,364 @@
+#region
+
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using CustomForms;
+using HxData.Model;
+
+#endregion
+
+public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
+{
+    #region Declarations
+
+    /// <summary>
+    /// Helper function to check the Sprial selected modles
+    /// </summary>
+    internal static bool IsSpiralSelected(IEnumerable<ModelComb> selectedModels)
+    {
+        return (from model in selectedModels
+                where model.Model.FamilyCode.Code == FamilyCodes.SpiralTypeA
+                select model).Any();
+    }
+
+    /// <summary>
+    /// Helper function to check the Sprial selected models
+    /// </summary>
+    internal static bool IsOnlySPWSelected(IEnumerable<ModelComb> selectedModels)
+    {
+        foreach (ModelComb selectedModel in selectedModels)
+        {
+            if (selectedModel.Model.FamilyCode.Code == FamilyCodes.DPW)
+            {
+                continue;
+            }
+            if (selectedModel.Model.FamilyCode.Code == FamilyCodes.SPW)
+            {
+                continue;
+            }
+            return false;
+        }
+        // An empty selection also returns true. DPW and SPW both count as allowed families.
+        return true;
+    }
+
+    /// <summary>
+    /// Helper function to check the Sprial selected models
+    /// </summary>
+    internal static bool IsAnySPWSelected(IEnumerable<ModelComb> selectedModels)
+    {
+        foreach (ModelComb selectedModel in selectedModels)
+        {
+            if (selectedModel.Model.FamilyCode.Code == FamilyCodes.DPW)
+            {
+                return true;
+            }
+            if (selectedModel.Model.FamilyCode.Code == FamilyCodes.SPW)
+            {
+                return true;
+            }
+        }
+        // An empty selection returns false.
+        return false;
+    }
+
+    internal bool IsAnySuperchangerSelected(IEnumerable<ModelComb> selectedModels)
+    {
+        foreach (ModelComb selectedModel in selectedModels)
+        {
+            if (selectedModel != null)
+            {
+                switch (selectedModel.ModelOption)
+                {
+                    case ModelOptionType.Electronic:
+                    case ModelOptionType.MechanicallyAffixed:
+                    // Matches only this exact flag combination. Glued alone, or Glued with
+                    // Electronic, does not count.
+                    case ModelOptionType.Glued | ModelOptionType.MechanicallyAffixed:
+                        return true;
+                }
+            }
+        }
+        return false;
+    }
+
+    internal bool IsAnyDRARETRAModelSelected(IEnumerable<ModelComb> selectedModels)
+    {
+        foreach (ModelComb selectedModel in selectedModels)
+        {
+            if (selectedModel != null)
+            {
+                if (selectedModel.IsDRARETRA)
+                {
+                    // Side effect: the first DRARETRA model found sets IsExported, and the scan stops
+                    // there. IsExported is never reset to false here.
+                    IsExported = true;
+                    return true;
+                }
+            }
+        }
+        return false;
+    }
+
+    internal static void CheckSelectedModels(IEnumerable<HxData.Model.Model> selectedModels, out bool weldedPheSelected, out bool nonWeldedPheSelected)
+    {
+        weldedPheSelected = false;
+        nonWeldedPheSelected = false;
+        foreach (var model in selectedModels)
+        {
+            // Family codes of 30 and above count as welded. A null entry falls to the else branch
+            // and counts as non-welded.
+            if (model != null && model.FamilyCode.code >= 30)
+            {
+                weldedPheSelected = true;
+            }
+            else
+            {
+                nonWeldedPheSelected = true;
+            }
+            // Once both flags are set, the rest of the sequence cannot change the result. An empty
+            // sequence leaves both false.
+            if (weldedPheSelected && nonWeldedPheSelected)
+            {
+                break;
+            }
+        }
+    }
+    #endregion
+
+    public event EventHandler<CalculationResult> ModelChanged
+    {
+        add
+        {
+            // Only one handler is kept. A second subscriber replaces the first, and each
+            // subscription triggers an immediate notification.
+            lastState = value;
+            NotifyModelChanged();
+        }
+        remove
+        {
+            // Clears the stored handler whatever value is passed, even if it is not the one
+            // subscribed.
+            lastState = null;
+        }
+    }
+
+    public event EventHandler Changed
+    {
+        add
+        {
+            EventHandler current = changedHandler;
+            EventHandler previous;
+            do
+            {
+                previous = current;
+                EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
+                // Lock-free subscribe: if another thread replaced changedHandler between the read
+                // and the exchange, CompareExchange returns the newer value and the loop retries
+                // the combine against it.
+                current = Interlocked.CompareExchange(ref changedHandler, combined, previous);
+            }
+            while (current != previous);
+        }
+        remove
+        {
+            EventHandler current = changedHandler;
+            EventHandler previous;
+            do
+            {
+                previous = current;
+                // Removing a handler that was never added leaves the list unchanged, so the
+                // exchange succeeds on the first pass.
+                EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
+                current = Interlocked.CompareExchange(ref changedHandler, reduced, previous);
+            }
+            while (current != previous);
+        }
+    }
+
+    /// <summary>
+    /// Recursively add the selectable controls to the group
+    /// </summary>
+    private void WireControls(Control control, ComponentGroup group)
+    {
+        // Depth-first: descendants are added before their parent, so a selectable container joins
+        // the group after its children.
+        for (int index = 0; index < control.Controls.Count; index++)
+        {
+            Control childControl = control.Controls[index];
+            if (childControl.Controls.Count > 0)
+            {
+                WireControls(childControl, group);
+            }
+            if (childControl is ISelectable)
+            {
+                group.Add(childControl as ISelectable);
+            }
+        }
+    }
+
+    void IModelSelectionView.AttachSelectables(ComponentGroup group)
+    {
+        WireControls(this, group);
+        // The side selector controls are added after the tree walk. The cast throws if a selector
+        // is not ISelectable.
+        group.Add((ISelectable)Presenter.SideOnePanel.SelectorControl);
+        group.Add((ISelectable)Presenter.SideTwoPanel.SelectorControl);
+    }
+
+    void IModelSelectionView.DetachSelectables(ComponentGroup group)
+    {
+        group.DetachAll();
+    }
+
+    private void AttachHandlers()
+    {
+        if (hasAppliedDefaults)
+        {
+            return;
+        }
+        // isResized is set at the end, so the handlers are wired only once. A second run would
+        // subscribe every handler again and fire it twice.
+        if (isResized)
+        {
+            return;
+        }
+        LoadInitialValues();
+        if (defaultOptionCheck.Checked)
+        {
+            furnaceChoice.InputValidating += HandlePlaceholderEvent;
+            outletPressureBox.InputValidating += HandlePlaceholderEvent;
+        }
+        ValidatePressureLimits();
+        UpdateInputState(false);
+
+        flowRateBox.InputValidating += SaveSettingsBeforeClose;
+        senaryChoice.InputValidating += SaveSettingsBeforeClose;
+        heatPumpChoice.InputValidating += SaveSettingsBeforeClose;
+        furnaceChoice.InputValidating += SaveSettingsBeforeClose;
+        inletTemperatureBox.InputValidating += SaveSettingsBeforeClose;
+        outletTemperatureBox.InputValidating += SaveSettingsBeforeClose;
+        inletPressureBox.InputValidating += SaveSettingsBeforeClose;
+        outletPressureBox.InputValidating += SaveSettingsBeforeClose;
+
+        SideOneSelector.InputValidating += HandleFormLoad;
+        if (SideOneSelector.Text.Length != 0)
+        {
+            SideOneSelector.UpdateWatermark(Localizer.LocalizedText037);
+        }
+        else
+        {
+            SideOneSelector.SetWatermark(Localizer.LocalizedText037);
+        }
+        SideOneSelector.SelectedIndexChanged += OnSelectorFourChanged;
+
+        ItemSelectorNine.InputValidating += OnSelectorFiveNineValidating;
+        ItemSelectorFive.InputValidating += OnSelectorFiveNineValidating;
+        // The handlers are called once by hand with fresh args so each control's dependent state
+        // matches its loaded value before any user input.
+        OnSelectorFiveNineValidating(ItemSelectorNine, new CancelEventArgs());
+        OnSelectorFiveNineValidating(ItemSelectorFive, new CancelEventArgs());
+
+        ItemSelectorTen.InputValidating += OnSelectorSevenTenValidating;
+        ItemSelectorSeven.InputValidating += OnSelectorSevenTenValidating;
+        OnSelectorSevenTenValidating(ItemSelectorTen, new CancelEventArgs());
+        OnSelectorSevenTenValidating(ItemSelectorSeven, new CancelEventArgs());
+
+        ItemSelectorEleven.InputValidating += HandleEngineeringStandardChanged;
+        ItemSelectorSix.InputValidating += HandleEngineeringStandardChanged;
+        HandleEngineeringStandardChanged(ItemSelectorEleven, new CancelEventArgs());
+        HandleEngineeringStandardChanged(ItemSelectorSix, new CancelEventArgs());
+
+        ItemSelectorTwelve.InputValidating += HandlePerformanceFactorChanged;
+        ItemSelectorEight.InputValidating += HandlePerformanceFactorChanged;
+        HandlePerformanceFactorChanged(ItemSelectorTwelve, new CancelEventArgs());
+        HandlePerformanceFactorChanged(ItemSelectorEight, new CancelEventArgs());
+
+        ItemSelectorTwo.InputValidating += OnSelectorTwoValidating;
+        OnSelectorTwoValidating(ItemSelectorTwo, new CancelEventArgs());
+        ItemSelectorThree.InputValidating += OnSelectorThreeValidating;
+        OnSelectorThreeValidating(ItemSelectorThree, new CancelEventArgs());
+        ItemSelectorFour.InputValidating += OnSelectorFourChanged;
+        OnSelectorFourChanged(ItemSelectorFour, new CancelEventArgs());
+
+        flowRateTextBox.InputValidating += ValidateFlowTextInput;
+        ValidateFlowTextInput(flowRateTextBox, new CancelEventArgs());
+
+        SideOnePressureControl.InputValidating += OnTextBoxValidating;
+        SideOnePressureControlTwo.InputValidating += OnTextBoxValidating;
+        SideTwoPressureControl.InputValidating += OnTextBoxValidating;
+        SideTwoPressureControlTwo.InputValidating += OnTextBoxValidating;
+        ProcessPressureControl.InputValidating += OnTextBoxValidating;
+        pressureInputSix.InputValidating += OnTextBoxValidating;
+        pressureInputSeven.InputValidating += OnTextBoxValidating;
+        pressureInputEight.InputValidating += OnTextBoxValidating;
+        operatingPressureConverter.InputValidating += OnAltTextBoxValidating;
+        dischargePressure.InputValidating += OnAltTextBoxValidating;
+
+        shellTempConverter.InputValidating += PresenterInstance.OnValidating;
+        SideOneTemperatureControl.InputValidating += PresenterInstance.OnValidating;
+        SideTwoTemperatureControl.InputValidating += PresenterInstance.OnValidating;
+
+        // Handlers on one event run in subscription order. For these pressure boxes
+        // OnTextBoxValidating runs before HandleInputChanged.
+        ProcessPressureControl.TextChanged += OnPrimaryPressureChanged;
+        SideOnePressureControl.TextChanged += OnTertiaryPressureChanged;
+        SideTwoPressureControl.TextChanged += OnQuaternaryPressureChanged;
+
+        shellTempConverter.InputValidating += HandleInputChanged;
+        SideOneTemperatureControl.InputValidating += HandleInputChanged;
+        SideTwoTemperatureControl.InputValidating += HandleInputChanged;
+        ProcessPressureControl.InputValidating += HandleInputChanged;
+        SideOnePressureControl.InputValidating += HandleInputChanged;
+        SideTwoPressureControl.InputValidating += HandleInputChanged;
+        FirstCheckBox.CheckedChanged += HandleInputChanged;
+        SecondCheckBox.CheckedChanged += HandleInputChanged;
+
+        ItemSelectorOne.SelectedIndexChanged += HandleEngineeringStandardChanged;
+        diagonalFlowRadio.CheckedChanged += HandleRadioChanged;
+        noRangeRadio.CheckedChanged += HandleRadioChanged;
+        fullRangeRadio.CheckedChanged += HandleRadioChanged;
+
+        PresenterInstance.AttachHandlers(true);
+        // This runs after the presenter attaches its handlers, so these forced values and disabled
+        // states are applied last.
+        if (defaultOptionCheck.Checked)
+        {
+            firstOptionCheck.Checked = false;
+            includeGasketCheck.Checked = false;
+            firstOptionCheck.Enabled = false;
+            includeGasketCheck.Enabled = false;
+        }
+        isResized = true;
+    }
+
+    private void HandleInputChanged(object sender, EventArgs e)
+    {
+        UpdateCalculationInputs();
+    }
+
+    private void HandleRadioChanged(object sender, EventArgs e)
+    {
+        RefreshOnUiThread();
+        UpdateDirtyTitle(true);
+    }
+
+    private void HandleWeldedChanged(object sender, EventArgs e)
+    {
+        if (FirstCheckBox.Checked)
+        {
+            // SecondCheckBox is forced on and locked while FirstCheckBox is checked. Unchecking
+            // FirstCheckBox re-enables SecondCheckBox but leaves it checked.
+            SecondCheckBox.Enabled = false;
+            SecondCheckBox.Checked = true;
+        }
+        else
+        {
+            SecondCheckBox.Enabled = true;
+        }
+    }
+}

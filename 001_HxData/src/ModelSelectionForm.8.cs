@@ -1,0 +1,604 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CustomCommon;
+using CustomForms;
+using HxData.Model;
+using IxdeTec;
+
+public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
+	
+	internal void LoadInput( ExchangerModel model, HxRemoting.Input.InputInfo inputInfo) {
+		try {
+			this.IsReady= true;
+			this.isLoadingMode= true;
+			this.UseWaitCursor= true;
+			modelTree.SelectedModel= null;
+			RebuildModelTree();
+
+            // This changes the caller's model. Each load appends AdditionalModels to
+            // SelectedModels again, except for Rating and BackCalculation runs.
+            if (model.AdditionalModels.Count != 0 && model.RunType != Common.RunType.Rating && model.RunType != Common.RunType.BackCalculation)
+            {
+                model.SelectedModels.AddRange(model.AdditionalModels);
+            }
+
+			ProductionLocationCombo.SelectedItem= model.ProductionLocation;
+			PerformanceSelector.SelectedValue= model.PerformanceData.PerformanceId;
+			filterByModelCheckBox.Checked= false;
+
+            if (this.IsBatchMode) {
+				this.ApplyPanelLayout();
+			}
+
+			if (inputInfo!= null&& inputInfo.InputId> 0) {
+				this.SequenceSuffix= inputInfo.UserName;
+				this.SequenceValue= inputInfo.RunNumber;
+				this.lastInputId= inputInfo.InputId;
+			}else {
+				this.SequenceSuffix= string.Empty;
+				this.lastInputId= 0;
+			}
+			this.IsReadOnly2= true;
+
+			SideTwoSelector.SelectedItem= model.RunType;
+            ((MainWindow) this.ParentForm).RefreshState();
+			
+			// A pending fluid is applied to its side once, then cleared so later loads do not
+			// reuse it.
+			if (this.ActiveFluid!= null && this.PendingSideIndex!= -1) {
+				model.Sides[this.PendingSideIndex].Fluid= this.ActiveFluid;
+				this.ActiveFluid= null;
+				this.PendingSideIndex= -1;
+			}
+
+			if (model.Sides[0].IsPrimaryChoice) {
+				siUnitsRadio.Checked= true;
+			}else {
+				SideOneRadioButton.Checked= true;
+			}
+
+			if (model.Sides[1].IsPrimaryChoice) {
+				singleModeRadio.Checked= true;
+			}else {
+				multiModeRadio.Checked= true;
+			}
+
+			// Handlers are only detached from here on, so the assignments above still raise their
+			// events. The finally block reattaches them, even if loading fails.
+			DetachEventHandlers();
+
+			modeRadioButton.Checked= model.Arrangement== FlowArrangement.Counter;
+			landscapeRadio.Checked= !modeRadioButton.Checked;
+			 
+            sideOneFluidSelector.RefreshFluids();
+			sideTwoFluidSelector.RefreshFluids();
+
+			ResultsProvider.Reset( true);
+
+			if (model.CustomerInfo!= null) {
+				ResultsProvider.Customer= new CustomerInfoViewModel( model.CustomerInfo);
+				ResultsProvider.Customer.ChangeCustomerId( model.CustomerInfo.ReferenceNumber, false);
+				ResultsProvider.Customer.IsLoaded= true;
+				ResultsProvider.ShowCustomer();
+			}
+
+			ChangeTracker.TrackedItems=  model.TrackedItems;
+
+			ItemSelectorOne.SelectedItem= model.EngineeringStandard;
+			MetalMaterial.EngineeringStandard= ItemSelectorOne.SelectedItem as EngineeringStandard;
+
+			if (ItemSelectorOne.SelectedItem!= null) {
+				// Rounded to two places, so 1.4286 becomes 1.43.
+				this.DefaultRatio= Math.Round(( ItemSelectorOne.SelectedItem as EngineeringStandard).testPressureFactor,  2);
+			}
+
+			switch(model.FlowType) {
+				case Common.ModelFlowType.Optimum:
+					noRangeRadio.Checked= true;
+					break;
+				case Common.ModelFlowType.Diagonal:
+					diagonalFlowRadio.Checked= true;
+					break;
+				case Common.ModelFlowType.Parallel:
+					fullRangeRadio.Checked= true;
+					break;
+			}
+			
+			UpdateFlowSelection();
+
+			bool hasDraretraModel= false;
+            for (int i = 0; i < model.SelectedModels.Count; i++)
+            {
+                var modelComb = model.SelectedModels[i];
+
+				// Duplicate combinations are added to the tree first, so FindNode below can locate
+				// them.
+				if(modelComb.ModelComb.IsDuplicate){
+					LoadModelIntoTree(modelComb.ModelComb as DuplicateModelComb);
+				}
+
+                for (int j = 0; j < modelTree.RootNodes.Count; j++)
+                {
+                    var treeNode = modelTree.RootNodes[j];
+                    var tn = (CheckNode)(modelTree.FindNode(modelComb.ModelComb.modelCombId, treeNode.Nodes));
+                    if (tn != null)
+                    {
+                        var mapper = tn.Item as InputModelMapper;
+                        // A node is checked when its option matches, when the combination is alpha
+                        // or beta testing, or when the saved option is Normal or NoSet. Otherwise
+                        // the search continues in the next root group. Only a checked node counts
+                        // towards the DRARETRA notice.
+                        var flag2 = (mapper.ModelOption == modelComb.ModelOption || modelComb.ModelComb.IsAlphaTesting || modelComb.ModelComb.IsBetaTesting || modelComb.ModelOption == ModelOptionType.Normal || modelComb.ModelOption == ModelOptionType.NoSet);
+                        if (flag2)
+                        {
+                            if (modelComb.ModelComb.IsDRARETRA)
+                            {
+                                hasDraretraModel = true;
+                            }
+
+                            tn.CheckState = CheckBoxState.Checked;
+                            tn.PropagateCheckState();
+                            break;
+                        }
+                    }
+                }
+				
+			}
+
+			this.IsReadOnly2= false;
+
+			PresenterInstance.RefreshModels();
+
+			pressureInputSeven.SelectedItem = model.Sides[0].PressureLimit;
+			pressureInputEight.SelectedItem = model.Sides[1].PressureLimit;
+
+			operatingPressureConverter.SelectedItem = model.Sides[0].OperatingPressure;
+			operatingPressureConverter.IsUserDefined = model.Sides[0].IsOperatingPressureUserDefined;
+
+			dischargePressure.SelectedItem = model.Sides[1].OperatingPressure;
+			dischargePressure.IsUserDefined = model.Sides[1].IsOperatingPressureUserDefined;
+			
+			// Before the form is ready, the per-side controls take only the unit types and are
+			// blanked. The values go to the shared controls instead. In batch mode, side two also
+			// fills the burst and hydro converters.
+			if (!this.isFormReady) {
+				ProcessPressureControl.SelectedItem = model.Sides[0].DesignPressure;
+				shellTempConverter.SelectedItem = model.Sides[0].DesignTemperature;
+				pressureInputSix.SelectedItem = model.Sides[0].TestPressure;
+				
+				SideOnePressureControl.SelectedPressureType = ProcessPressureControl.SelectedPressureType;
+				SideOnePressureControl.Text = string.Empty;
+				
+				SideOneTemperatureControl.SelectedTemperatureType = shellTempConverter.SelectedTemperatureType;
+				SideOneTemperatureControl.Text = string.Empty;
+				
+				SideOnePressureControlTwo.SelectedPressureType = pressureInputSix.SelectedPressureType;
+				SideOnePressureControlTwo.Text = string.Empty;
+				
+				SideTwoPressureControl.SelectedPressureType = ProcessPressureControl.SelectedPressureType;
+				SideTwoPressureControl.Text = string.Empty;
+				
+				SideTwoTemperatureControl.SelectedTemperatureType = shellTempConverter.SelectedTemperatureType;
+				SideTwoTemperatureControl.Text = string.Empty;
+				
+				SideTwoPressureControlTwo.SelectedPressureType = pressureInputSix.SelectedPressureType;
+				SideTwoPressureControlTwo.Text = string.Empty;
+				
+				if(this.IsBatchMode) {
+					burstPressureConverter.SelectedPressure = model.Sides[1].DesignPressure;						
+					hydroPressureConverter.SelectedPressure = model.Sides[1].TestPressure;
+					burstTemperatureConverter.SelectedTemperature = model.Sides[1].DesignTemperature;
+				}					
+			}else {
+				SideOnePressureControl.SelectedItem = model.Sides[0].DesignPressure;
+				SideOneTemperatureControl.SelectedItem = model.Sides[0].DesignTemperature;
+				SideOnePressureControlTwo.SelectedItem = model.Sides[0].TestPressure;
+				
+				SideTwoPressureControl.SelectedItem = model.Sides[1].DesignPressure;
+				SideTwoTemperatureControl.SelectedItem = model.Sides[1].DesignTemperature;
+				SideTwoPressureControlTwo.SelectedItem = model.Sides[1].TestPressure;
+			}
+
+            this.SetChoiceLayout(model.ChoiceLayout);
+			
+			PresenterInstance.ApplyModel(model);
+
+			SideOneSelector.SelectedItem = model.SideOneItem;
+
+			if (SideOneSelector.SelectedIndex == -1 && this.CurrentRunType == Common.RunType.Optimization && siUnitsRadio.Checked) {
+				SideOneSelector.SelectedIndex =  this.SideOneSelector.FindItemIndex("Millwright Benchmark");
+			}
+
+            hxResistanceControl.SelectedItem = model.ResistanceItem;
+
+			if (model.PressureClassCode.Count > 0) {
+
+				// A join keeps the order of its outer sequence, so First() picks a frame of the
+				// earliest pressure class in the model that has one. After the support filter, the
+				// order follows SupportTypeCode instead.
+				var pressureClassFrames = from pc in model.PressureClassCode
+				join ft in this.frameTypesBindingList on pc equals ft.PressureClass
+				select ft;
+
+				if (model.SupportTypeCode.Count > 0) {
+					pressureClassFrames = from st in model.SupportTypeCode
+						join ft in pressureClassFrames on st equals ft.SupportType
+						select ft;
+				}
+				
+				if (pressureClassFrames.Any()) {
+					ApplicationSelector.SelectedItem= pressureClassFrames.First();
+				}else {						
+					ApplicationSelector.SelectedItem= -1;
+				}
+			}else {					
+				ApplicationSelector.SelectedItem= -1;
+			}
+
+			this.BindFirstValue( this.ItemSelectorFour, model.FrameMatlCode);
+			this.BindFirstValue( this.ItemSelectorThree, model.PlateMatlCode);
+			this.BindFirstValue( this.ItemSelectorTwo, model.PlateThickness);
+
+			MainGridSelectorTwo.Value=  (decimal)model.GridValueTwo;
+			MainGridSelector.Value=  (decimal)model.GridValue;
+
+			// A zero flow shows as an empty box, not "0". ToString uses the current culture's
+			// decimal separator.
+			if (model.FlowRate!= 0.0) {
+				this.flowRateTextBox.Text = model.FlowRate.ToString();
+			}else {
+				this.flowRateTextBox.Text = string.Empty;
+			}
+
+			if (model.ShellFlow!= 0.0) {
+				this.shellFlowSelector.Text = model.ShellFlow.ToString();
+			}else {
+				this.shellFlowSelector.Text = string.Empty;
+			}
+
+			// Only a positive value checks the box. Zero or a negative value leaves it unchecked.
+			ToggleCheckBox.Checked= model.ToggleValue> 0.0;
+			ThirdCheckBox.Checked= model.ThirdOption;
+			SecondCheckBox.Checked= model.SecondOption;
+			FirstCheckBox.Checked= model.FirstOption;
+			AllFramesCheckBox.Checked= model.AllFrames;
+
+			nozzleVelocityConverter.SelectedItem= model.NozzleVelocity;
+			baffleVelocityConverter.SelectedItem= model.BaffleVelocity;
+			shellVelocityConverter.SelectedItem= model.ShellVelocity;
+			tubeVelocityConverter.SelectedItem= model.TubeVelocity;
+			outletVelocityConverter.SelectedItem= model.OutletVelocity;
+			inletVelocityConverter.SelectedItem= model.InletVelocity;
+
+			this.BindFirstValue( ItemSelectorTwelve, model.Sides[0].GasketMatlCode);
+			this.BindFirstValue( ItemSelectorEight, model.Sides[1].GasketMatlCode);
+			this.BindFirstValue( ItemSelectorEleven, model.Sides[0].NozzleMatlCodeInlet);
+			this.BindFirstValue( ItemSelectorSix, model.Sides[1].NozzleMatlCodeInlet);
+
+			includeCorrosionCheck.Checked= model.IncludeCorrosion;
+
+			this.BindFirstValue( ItemSelectorNine, model.Sides[0].NozzleTypeInlet);
+			this.BindFirstValue( ItemSelectorFive, model.Sides[1].NozzleTypeInlet);
+			
+			// This runs after includeCorrosionCheck is set from the model. An LJSE flange on
+			// either side therefore forces corrosion on for this location, whatever was saved.
+			if (model.ProductionLocation.Location== ProductionLocations.WichitaFalls && model.Sides[0].NozzleTypeInlet.Count> 0 && model.Sides[1].NozzleTypeInlet.Count> 0) {
+				var ct1 = (ConnectionCodes)model.Sides[0].NozzleTypeInlet.FirstOrDefault();
+				var ct2 = (ConnectionCodes)model.Sides[1].NozzleTypeInlet.FirstOrDefault();
+				if (ct1== ConnectionCodes.LJSE_Flange || ct2== ConnectionCodes.LJSE_Flange) {
+					includeCorrosionCheck.Checked= true;
+				}
+			}
+
+			this.BindFirstValue( ItemSelectorTen, model.Sides[0].NozzleDiameterInlet);
+			this.BindFirstValue( ItemSelectorSeven, model.Sides[1].NozzleDiameterInlet);
+
+			fahrenheitOptionCheckBox.Checked= model.Sides[0].UseAlternateUnit;
+			includeFlangeCheck.Checked= model.Sides[0].IncludeOption;
+			celsiusOptionCheckBox.Checked= model.Sides[1].UseAlternateUnit;
+			includeBoltCheck.Checked= model.Sides[1].IncludeOption;
+
+			// A double that is NaN, infinite or beyond the decimal range throws OverflowException
+			// on this cast. The catch below reports it and rethrows.
+			furnaceChoice.Value=  (decimal)model.Sides[0].SecondLimit;
+			outletPressureBox.Value=  (decimal)model.Sides[1].SecondLimit;
+			heatPumpChoice.Value=  (decimal)model.Sides[0].FourthLimit;
+			inletPressureBox.Value=  (decimal)model.Sides[1].FourthLimit;
+			flowRateBox.Value=  (decimal)model.Sides[0].FirstLimit;
+			inletTemperatureBox.Value=  (decimal)model.Sides[1].FirstLimit;
+			senaryChoice.Value=  (decimal)model.Sides[0].ThirdLimit;
+			outletTemperatureBox.Value=  (decimal)model.Sides[1].ThirdLimit;
+
+            if (PerformanceSelector.SelectedValue== null) {
+				int userId= AppSetting.Settings["UserId"].AsInt();
+				PerformanceSelector.SelectedValue= userId;
+				System.Windows.Forms.MessageBox.Show(string.Format ("Pipe {0} does not have the correct tube diameter.", this.PerformanceSelector.Text), "Correct?");
+			}
+
+			coefficientAInput.Text=  model.PerformanceData.CoefficientA.ToString();
+			coefficientBInput.Text=  model.PerformanceData.CoefficientB.ToString();
+			coefficientCInput.Text=  model.PerformanceData.CoefficientC.ToString();
+
+			if (this.isReadOnly&& this.performanceFactorCombo.Items.Count> 0) {
+				// SaveSelectedValue is unhooked so that loading does not save the choice. The
+				// fallback order is the saved factor, then the trimmed UserId setting, then the
+				// first item, which exists because Items.Count > 0.
+				this.performanceFactorCombo.SelectedIndexChanged-= SaveSelectedValue;
+				this.performanceFactorCombo.SelectedValue= model.PerformanceFactor;
+				if (this.performanceFactorCombo.SelectedIndex< 0) {
+					this.performanceFactorCombo.SelectedValue= AppSetting.Settings["UserId"].Value.Trim();
+				}
+
+				if (this.performanceFactorCombo.SelectedIndex< 0) {
+					this.performanceFactorCombo.SelectedIndex= 0;
+				}
+				this.performanceFactorCombo.SelectedIndexChanged+= SaveSelectedValue;
+			}
+
+			// An empty or null unit falls back to the fixed default.
+			if (string.IsNullOrEmpty( model.Unit)) {
+				UnitSelector.SelectedItem= "CSX100";
+			}else {
+				UnitSelector.SelectedItem= model.Unit;
+			}
+
+			firstOptionCheck.Checked= model.UseFirstOption;
+			includeGasketCheck.Checked= model.IncludeGasket;
+
+			
+			// Cleared before re-registering, so controls from an earlier load do not remain.
+			this.NamedControls.Clear();
+
+			this.RegisterNamedControls();
+
+			this.IsReady= false;
+
+			// A run that already has a number loads as unmodified. New input is marked as changed.
+			if (inputInfo!= null &&  inputInfo.RunNumber> 0) {
+				this.UpdateDirtyTitle(false);
+			}else {
+				this.UpdateDirtyTitle(true);
+			}
+
+			this.PresenterInstance.CompleteLoad();
+
+			if (model.UseFrameSettings) {
+				this.isSelectionLocked= true;
+				
+				foulingBox.Value= (decimal)model.FoulingDimensions[0].Value;
+				frameDepthBox.Value= (decimal)model.FoulingDimensions[1].Value;
+				connectionSizeCombo.SelectedItem= model.ConnectionSize;
+				exportMarginBox.Value= (decimal)model.ExportMargins[0].Value;
+				exportWidthBox.Value= (decimal)model.ExportMargins[1].Value;
+				exportScaleBox.Value= (decimal)model.ExportScales[0].Value;
+				exportHeightBox.Value= (decimal)model.ExportScales[1].Value;
+				insulationSelector.SelectedItem= (int)model.InsulationThickness.Convert( Measurements.LengthType.MilliMeter);
+
+				// The first frame dimension is rebuilt in millimetres from the box's current
+				// value, not from the file. The next line writes that same value back into the
+				// box.
+				model.FrameDimensions[0]= new Measurements.Length( Measurements.LengthType.MilliMeter, (double)frameHeightBox.Value);
+
+				frameHeightBox.Value= (decimal)model.FrameDimensions[0].Value;
+				frameWidthBox.Value= (decimal)model.FrameDimensions[1].Value;
+				frameTypeList.SetItemChecked(0, true);
+
+				// Item 0 is always checked, and the loop starts at 1. A mask of -1 leaves the
+				// remaining items as they are.
+				if (model.FrameTypeMask!= -1) {
+					for (int index= 1; index< frameTypeList.Items.Count; index++) {
+						var quantity= (frameTypeList.Items[index] as LengthMeasure).Quantity;
+						// Only items whose bits are all present in the mask are checked. For
+						// example, mask 6 checks quantity 2 (6 & 2 = 2) but not quantity 5 (6 & 5
+						// = 4). A quantity of 0 is always checked.
+						if ((model.FrameTypeMask& quantity)== quantity) {
+							frameTypeList.SetItemChecked(index, true);
+						}
+					}
+				}
+
+				if(this.CurrentRunType== Common.RunType.BackCalculation || this.CurrentRunType== Common.RunType.Rating) {
+					this.lengthConverter.ForeColor= SystemColors.ControlText;
+					this.lengthConverter.Font= SystemFonts.DefaultFont;
+					this.lengthConverter.SelectedLength= new Measurements.Length();
+					this.lengthConverter.SelectedLength= model.SelectedLength;
+				}
+
+				SideOneSelector.DataSource= this.TextItemsTwo;
+				
+				SideOneSelector.SelectedIndex= model.SelectedIndexes[0];
+				frameSelector.SelectedIndex= model.SelectedIndexes[1];
+				
+				this.BindFirstValue( this.SideTwoNominalSelector, model.SpiralSide1ShellNozzle1Diameter);
+				this.BindFirstValue( this.SideTwoExtraSelector, model.SpiralSide2ShellNozzle1Diameter);
+				
+				if (model.HasSecondShellNozzle) {
+					this.BindFirstValue( this.SideOneNominalSelector, model.SpiralSide1ShellNozzle2Diameter);
+					this.BindFirstValue( this.SideOneExtraSelector, model.SpiralSide2ShellNozzle2Diameter);					
+					this.includeSealCheck.Checked= true;
+				}
+				
+				ItemSelectorEleven.RefreshItems();
+				ItemSelectorSix.RefreshItems();				
+				SideTwoNominalSelector.RefreshItems();
+				SideTwoExtraSelector.RefreshItems();
+				SideOneNominalSelector.RefreshItems();
+				SideOneExtraSelector.RefreshItems();
+				
+				foulingResistanceConverter.SelectedHXResistance= model.FoulingResistance;
+				
+				// The BindingList constructor wraps the list it is given rather than copying it,
+				// so the secondary and primary binding lists share the same underlying items.
+				this.SecondaryItemsBindingList= new BindingList<MetalMaterial>( this.PrimaryItemsBindingList);
+				ItemSelectorFour.DataSource= this.SecondaryItemsBindingList;
+				ItemSelectorFour.SelectedItem= model.endCoverMaterial;
+				
+				includeSupportCheck.Checked= model.IncludeSupport;
+				includeTieRodCheck.Checked= model.IncludeTieRod;
+				
+				includeCoatingCheck.Checked= model.IncludeCoating;
+				includeInsulationCheck.Checked= model.IncludeInsulation;
+				// Values other than 1, 2 or 3 leave all three support radios unchecked.
+				supportLegRadio.Checked= model.SupportType== 1;
+				supportSaddleRadio.Checked= model.SupportType== 2;
+				supportNoneRadio.Checked= model.SupportType== 3;
+				
+				// The bounds must be in place before Validate runs.
+				ValidationService.FirstBound= model.FirstBound;
+				ValidationService.SecondBound= model.SecondBound;
+				ValidationService.ThirdBound= model.ThirdBound;
+				ValidationService.FourthBound= model.FourthBound;
+				
+				ValidationService.Validate();
+			}
+			
+			defaultOptionCheck.Checked= model.DefaultOption;
+
+			if (hasDraretraModel) {
+				System.Windows.Forms.MessageBox.Show(StringTable.Get(64900), StringTable.Get(4284), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			}
+
+		} catch(Exception ex) {
+			// The error is reported and rethrown. The finally block still restores handlers, the
+			// cursor and the loading flags.
+			ErrorReporter.ReportExceptionWithSubject( ex, string.Format ( "Unable to load existing tube inputs from save file for run number {0}", inputInfo.RunNumber));
+			throw;
+		}finally {
+			this.IsReady= false;
+			
+			this.AttachHandlers();
+			this.UseWaitCursor= false;
+			
+			this.isSelectionLocked= false;
+			this.isLoadingMode= false;
+			
+			// The corrosion option is only ever shown here, never hidden.
+			if (this.IsValidated) {
+				if (ProductionLocation.Location == ProductionLocations.WichitaFalls) {
+					this.includeCorrosionCheck.Visible= true;
+				}
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Only the first value is used. An empty list stores -1, which is the marker this form uses
+	/// for no selection.
+	/// </summary>
+	private void BindFirstValue< T> (BindableComboBox comboBox, List< T> values) {
+		if (values.Count> 0) {
+			comboBox.SelectedItem= values[0];
+		}else {
+			comboBox.SelectedItem= -1;
+		}
+	}
+	
+	/// <summary>
+	/// Works on a copy, so the caller's collection is not modified here. Selectors are checked in a
+	/// fixed order, and checking stops once no candidates remain.
+	/// </summary>
+	private IList< ModelComb> RemoveModelsWithWarning( IList<ModelComb> collection) {
+		IList< ModelComb> result=  new List<ModelComb>( collection);
+
+		bool ef=  result.Any();
+		
+		if (ef) {
+			this.CheckWarning(this.ItemSelectorFour, ref result);
+		}
+		
+		if (result.Any()) {
+			this.CheckWarning(this.ItemSelectorThree, ref result);
+		}
+		
+		if (result.Any()) {
+			this.CheckWarning(this.ItemSelectorTwo, ref result);
+		}
+		
+		if (result.Any()) {
+			this.CheckWarning(this.ItemSelectorTwelve, ref result);
+		}
+		
+		if (result.Any()) {
+			this.CheckWarning(this.ItemSelectorEight, ref result);
+		}
+		
+		if (result.Any()) {
+			this.CheckWarning(this.ItemSelectorEleven, ref result);
+		}
+		
+		if (result.Any()) {
+			this.CheckWarning(this.ItemSelectorSix, ref result);
+		}
+		
+		if (result.Any()) {
+			this.CheckWarning(this.ItemSelectorTen, ref result);
+		}
+		
+		if (result.Any()) {
+			this.CheckWarning(this.ItemSelectorSeven, ref result);
+		}
+		
+		if (result.Any()) {
+			this.CheckWarning(this.ItemSelectorNine, ref result);
+		}
+		
+		if (result.Any()) {
+			this.CheckWarning(this.ItemSelectorFive , ref result);
+		}
+		
+		if (result.Any()) {
+			this.CheckWarning( this.SideOneSelector, ref result);
+		}
+
+		return result;
+	}
+	
+	private void ValidateFields() {
+		// The error display is reset before the children validate, so only errors from this pass
+		// are shown.
+		this.UpdateErrorDisplay( false);
+		this.ValidateChildren();
+	}
+	
+	protected void OnInputChanged() {
+		// The handler is copied to a local first, so an unsubscribe between the null check and the
+		// call cannot leave a null delegate.
+		EventHandler fn=  this.changedHandler;
+		if (fn!= null) {
+			fn( this, System.EventArgs.Empty);
+		}
+	}
+	
+	public void ClearInput() {
+		this.SaveInputInfo( 0);
+	}
+	
+	public void SaveInput (string path) {
+		// The model is built and converted before the file is created. A failure there leaves any
+		// existing file untouched.
+		var input= BuildModel(true);
+		// Duplicate combinations are saved only when the second flag is set.
+		if (!AppSetting.IsSecondFlagSet) {
+			input.SelectedModels.RemoveAll(IsDuplicateItem);
+		}
+		var input2= input.ToInput();			
+		// File.Create overwrites an existing file. The stream is disposed in the finally block
+		// even if serialization throws.
+		System.IO.Stream stream= File.Create(path);
+		
+		try {
+			var serializer= new System.Xml.Serialization.XmlSerializer(typeof(HxRemoting.Input.v2.Input));
+			serializer.Serialize( stream, input2);
+			return;
+		} finally {
+			if (stream!= null) {
+				((IDisposable)( stream)).Dispose();
+			}
+		}
+	} 
+} 

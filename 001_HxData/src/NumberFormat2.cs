@@ -1,0 +1,114 @@
+/// <summary>
+/// Class to format doubles as strings.
+/// </summary>
+public static class NumberFormat2
+{
+    #region Properties
+
+    /// <summary>
+    /// Property to return the format used for double.
+    /// </summary>
+    private const string Format = "###########0";
+
+    /// <summary>
+    /// Property to return or set the number of decimals for formatting doubles.
+    /// </summary>
+    public static int DefaultDecimals;
+
+    #endregion
+
+    #region Constructor
+
+    /// <summary>
+    /// Runs once before the first member access, so the resolver is registered before any
+    /// formatting call.
+    /// </summary>
+    static NumberFormat2()
+    {
+        CachedAssemblyResolver.RegisterResolver();
+        DefaultDecimals = 4;
+    }
+
+    #endregion
+
+    #region Double handling.
+
+    /// <summary>
+    /// Method to return a formated string for doubles.
+    /// </summary>
+    /// <param name="a">Double to format.</param>
+    /// <returns>String value of the formated double.</returns>
+    public static string FormatNumber(double a)
+    {
+        // DefaultDecimals is read at call time, so changing it affects this overload and the unit
+        // overload.
+        return FormatNumber(a, DefaultDecimals);
+    }
+
+    /// <summary>
+    /// Method to return a formated string for doubles.
+    /// </summary>
+    /// <param name="a">Double to format.</param>
+    /// <param name="b">Number of decimals.</param>
+    /// <returns>String value of the formated double.</returns>
+    public static string FormatNumber(double a, int b)
+    {
+        return a.ToString(BuildPlaceholders(b));
+    }
+
+    /// <summary>
+    /// Method to return a formated string for doubles.
+    /// </summary>
+    /// <param name="a">Double to format.</param>
+    /// <param name="b">Units.</param>
+    /// <returns>String value of the formated double and the string.</returns>
+    public static string FormatNumber(double a, string b)
+    {
+        return FormatNumber(a, DefaultDecimals, b);
+    }
+
+    /// <summary>
+    /// Method to return a formated string for doubles.
+    /// </summary>
+    /// <param name="a">Double to format.</param>
+    /// <param name="b">Number of decimals.</param>
+    /// <param name="c">String to append.</param>
+    /// <returns>String value of the formated double.</returns>
+    public static string FormatNumber(double a, int b, string c)
+    {
+        // A single space separates number and unit; a null unit leaves a trailing space.
+        return $"{FormatNumber(a, b)} {c}";
+    }
+
+    /// <summary>
+    /// Method to return the format string for a number of decimals.
+    /// </summary>
+    /// <param name="a">Number of decimals.</param>
+    /// <returns>Format string.</returns>
+    public static string BuildPlaceholders(int a)
+    {
+        var sb = new System.Text.StringBuilder("");
+        // A count of zero or less yields an empty string.
+        if (a > 0)
+        {
+            // The leading group plus the loop gives one more "{i}" than a: a = 2 gives "
+            // {i}{i}{i}".
+            sb.Append(" {i}");
+
+            var j = 0;
+            while (true)
+            {
+                if (j >= a)
+                    break;
+
+                sb.Append("{i}");
+
+                j++;
+            }
+        }
+
+        return sb.ToString();
+    }
+
+    #endregion
+}

@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+public static class PricingExtensions
+{
+	/// <summary>
+	/// The identity selector is created on first use and kept in a static field for later calls.
+	/// </summary>
+	public static Pricing SumAmounts(this IEnumerable<Pricing> items)
+	{
+		bool flag = pricingSelector == null;
+		if (flag)
+		{
+			pricingSelector = new Func<Pricing, Pricing>(PricingExtensions.Identity);
+		}
+		return items.SumAmountsBy(pricingSelector);
+	}
+
+	/// <summary>
+	/// An empty sequence returns new Pricing(). The first item is copied, so the result is never
+	/// the caller's instance. Items are enumerated several times, so the sequence must yield the
+	/// same items each time.
+	/// </summary>
+	public static Pricing SumAmountsBy<T0>(this IEnumerable<T0> items, Func<T0, Pricing> selector)
+	{
+		Pricing result = new Pricing();
+		bool flag = items.Any<T0>();
+		if (flag)
+		{
+			result = selector(items.ElementAt(0)).Copy();
+		}
+		for (int i = 1; i < items.Count<T0>(); i++)
+		{
+			result += selector(items.ElementAt(i));
+		}
+		return result;
+	}
+
+	public static CurrencyAmount SumAmounts(this IEnumerable<CurrencyAmount> items)
+	{
+		bool flag = amountSelector == null;
+		if (flag)
+		{
+			amountSelector = new Func<CurrencyAmount, CurrencyAmount>(PricingExtensions.Identity);
+		}
+		return items.SumAmountsBy(amountSelector);
+	}
+
+	/// <summary>
+	/// An empty sequence returns new CurrencyAmount(). Otherwise this follows the same
+	/// copy-then-add rule as the Pricing overload.
+	/// </summary>
+	public static CurrencyAmount SumAmountsBy<T0>(this IEnumerable<T0> items, Func<T0, CurrencyAmount> selector)
+	{
+		CurrencyAmount result = new CurrencyAmount();
+		bool flag = items.Any<T0>();
+		if (flag)
+		{
+			result = selector(items.ElementAt(0)).Copy();
+		}
+		for (int i = 1; i < items.Count<T0>(); i++)
+		{
+			result += selector(items.ElementAt(i));
+		}
+		return result;
+	}
+
+	private static Pricing Identity(Pricing item)
+	{
+		return item;
+	}
+
+	private static CurrencyAmount Identity(CurrencyAmount item)
+	{
+		return item;
+	}
+
+	private static Func<Pricing, Pricing> pricingSelector;
+
+	private static Func<CurrencyAmount, CurrencyAmount> amountSelector;
+}

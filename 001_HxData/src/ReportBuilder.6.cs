@@ -1,0 +1,106 @@
+using Measurements;
+using System;
+using System.Collections.Generic;
+
+public static partial class ReportBuilder
+{
+	public static Measurements.Volume CylinderVolume(Measurements.Length diameter, Measurements.Length length)
+	{
+		// Volume is π·d²/4·L in meters, e.g. d = 0.5 m, L = 2 m gives about 0.393 m³.
+		var volume = new Measurements.Volume(
+			Measurements.VolumeType.CubicMeters, Math.PI
+			* Math.Pow(diameter.Convert(Measurements.LengthType.Meter), 2) / 4
+			* length.Convert(Measurements.LengthType.Meter));
+		return volume;
+	}
+
+	public static bool IsPlateAcceptable(ModelOutput output, ExchangerModel model, Measurements.Pressure pressure)
+	{
+		double minPressure =
+			model.wkm[0].wpp.Convert(Measurements.Pressure.DatabaseUOMAbsolute);
+
+		double maxPressure =
+			model.wkm[1].wpp.Convert(Measurements.Pressure.DatabaseUOMAbsolute);
+		// Whichever of the two wpp values is higher in absolute units is kept, so the 150 bar
+		// limit below applies to the larger one.
+		Measurements.Pressure calccp =
+			minPressure > maxPressure ?
+			model.wkm[0].wpp : model.wkm[1].wpp;
+		// Exactly 100 bar absolute still passes; only higher values reject.
+		double calcuate = pressure.Convert(Measurements.PressureType.BarAbsolute);
+		double limitPressure = 100;
+		if (calcuate > limitPressure)
+		{
+			return false;
+		}
+		if (calccp.Convert(Measurements.PressureType.BarAbsolute) > 150)
+		{
+			return false;
+		}
+		if (output.wek.vzy[model.wlr].wbg.Convert(
+			Measurements.TemperatureType.Celsius) > 350)
+		{
+			return false;
+		}
+		if (output.wel.PlateMatl.Code != HxData.Model.MetalMatlCodes.m316L_SS)
+		{
+			return false;
+		}
+		// Only thicknesses converting to exactly 0.6 or 0.8 mm pass.
+		if (output.wel.PlateThickness.Thickness.Convert(Measurements.LengthType.MilliMeter) != 0.6 &&
+			output.wel.PlateThickness.Thickness.Convert(Measurements.LengthType.MilliMeter) != 0.8)
+		{
+			return false;
+		}
+
+
+		var tempLimit = new Dictionary<int, Measurements.Temperature>();
+		tempLimit.Add(24, new Temperature(TemperatureType.Celsius, -196));
+		tempLimit.Add(21, new Temperature(TemperatureType.Celsius, -196));
+		tempLimit.Add(44, new Temperature(TemperatureType.Celsius, -196));
+		tempLimit.Add(76, new Temperature(TemperatureType.Celsius, -10));
+
+		if (!(output.wel is PlatePackAnswerAdapter))
+		{
+			return false;
+		}
+
+		PlatePackAnswerAdapter adapter = (PlatePackAnswerAdapter)output.wel;
+		// A shell material code missing from this table rejects the plate.
+		if (!tempLimit.ContainsKey(adapter.Shell.MatlCode.code))
+		{
+			return false;
+		}
+
+		var minTempD = tempLimit[adapter.Shell.MatlCode.code];
+		// Rejects only when the wls temperature is below the shell minimum; exactly at the minimum
+		// passes.
+		if (output.wek.vzy[model.wls].wbg < minTempD)
+		{
+			return false;
+		}
+		return true;
+	}
+
+	private static void ValidateMaterialFields(PlatecoilReport report, FittingFilterForm filterForm,
+		ReportOptions options, ModelOutput dataSheet, ExchangerModel n)
+	{
+		ReportSection section = report.Section;
+
+		section.AddValues(MessageSeverity.Info, new string[] { string.Concat(Localizer.LocalizedText270, StringTable.tne(35461)) });
+
+		if (!string.IsNullOrEmpty(n.wln.wtq))
+		{
+			report.Section.AddValues(MessageSeverity.Warning, new string[] { n.wln.wtq });
+		}
+
+		if (dataSheet.wel is SuperchangerModel)
+		{
+			SuperchangerModel superchanger = (SuperchangerModel)dataSheet.wel;
+			if (!string.IsNullOrEmpty(superchanger.Frame.wcv))
+			{
+				report.Section.AddValues(MessageSeverity.Error, new string[] { string.Format(StringTable.tne(47127), superchanger.Frame.wcv) });
+			}
+		}
+	}
+}

@@ -1,0 +1,165 @@
+using System;
+
+/// <summary>
+/// Shell-type unit setup: removable core, spring loading, shell, two cover plates and shell price,
+/// converted to and from the remote answer.
+/// </summary>
+public class ShellConfiguration : CalcState
+{
+    private bool isRemoveableCore;
+
+    private bool isSpringLoaded;
+
+    private ShellPart shell;
+
+    private CoverPlate leftCoverPlate;
+
+    private CoverPlate rightCoverPlate;
+
+    private Pricing shellPrice;
+
+    public ShellConfiguration()
+	    {
+        }
+
+	/// <summary>
+	/// The parts are wrapped from the answer after the base constructor has read the shared fields.
+	/// </summary>
+	public ShellConfiguration(HxRemoting.Output.v2.SPWAnswer answer) : base(answer)
+	{
+		IsRemoveable = answer.IsRemoveableCore;
+		IsSpringLoaded = answer.IsSpringLoaded;
+		LeftCoverPlate = new CoverPlate(answer.LeftCoverPlate);
+		RightCoverPlate = new CoverPlate(answer.RightCoverPlate);
+		Shell = new ShellPart(answer.Shell);
+		ShellPrice = new Pricing(answer.ShellPrice);
+	}
+
+	public bool IsRemoveable
+	{
+		get
+		{
+			return isRemoveableCore;
+		}
+		set
+		{
+			isRemoveableCore = value;
+		}
+	}
+
+	public bool IsSpringLoaded
+	{
+		get
+		{
+			return isSpringLoaded;
+		}
+		set
+		{
+			isSpringLoaded = value;
+		}
+	}
+
+	public ShellPart Shell
+	{
+		get
+		{
+			return shell;
+		}
+		set
+		{
+			shell = value;
+		}
+	}
+
+	public CoverPlate LeftCoverPlate
+	{
+		get
+		{
+			return leftCoverPlate;
+		}
+		set
+		{
+			leftCoverPlate = value;
+		}
+	}
+
+	public CoverPlate RightCoverPlate
+	{
+		get
+		{
+			return rightCoverPlate;
+		}
+		set
+		{
+			rightCoverPlate = value;
+		}
+	}
+
+	public Pricing ShellPrice
+	{
+		get
+		{
+			return shellPrice;
+		}
+		set
+		{
+			shellPrice = value;
+		}
+	}
+
+	/// <summary>
+	/// All four parts must be set, since each is converted with an instance call. After the default
+	/// constructor they are still null.
+	/// </summary>
+	public override HxRemoting.Output.v2.ConstructionAnswer ToAnswer()
+	{
+		HxRemoting.Output.v2.SPWAnswer answer = null;
+		answer = new HxRemoting.Output.v2.SPWAnswer();
+		answer.IsRemoveableCore = isRemoveableCore;
+		answer.IsSpringLoaded = isSpringLoaded;
+		answer.LeftCoverPlate = leftCoverPlate.Convert();
+		answer.RightCoverPlate = rightCoverPlate.Convert();
+		answer.Shell = shell.Convert();
+		answer.ShellPrice = shellPrice.ToComponentPricing();
+		// The base overload writes the shared fields after the shell-specific ones.
+		ToAnswer(answer);
+		return answer;
+	}
+
+	public override string GetLongModelName(bool isDorrevia, bool isCybeRa, ModelOutput output, bool isHvacMode, HxData.Model.ProductionLocations userProfileLocation)
+	{
+		string longModelName = ModelComb.nominalModel;
+        string text = string.Empty;
+        string fittingConn = string.Empty;
+		string num = string.Empty;
+		string text2 = string.Empty;
+		// Plate thickness times ten as a whole number, e.g. 0.6 gives 6.
+		int num2 = System.Convert.ToInt32(PlateThickness.thickness * 10.0);
+		fittingConn = output.Connection.Ports[0].fittingConn[0];
+        int num3;
+        int num4;
+        // A fitting code ending in "F" puts port 0's figure first; otherwise port 1's leads. Each
+        // figure is the sum of the port's first two dimensions, e.g. 25 and 15 give 40.
+        if (fittingConn.EndsWith("F"))
+        {
+            num3 = output.Connection.Ports[0].dimensions[0] + output.Connection.Ports[0].dimensions[1];
+            num4 = output.Connection.Ports[1].dimensions[0] + output.Connection.Ports[1].dimensions[1];
+            text = num3.ToString();
+            text2 = num4.ToString();
+        }
+        else
+        {
+            num3 = output.Connection.Ports[1].dimensions[0] + output.Connection.Ports[1].dimensions[1];
+            num4 = output.Connection.Ports[0].dimensions[0] + output.Connection.Ports[0].dimensions[1];
+            text = num3.ToString();
+            text2 = num4.ToString();
+        }
+        // The fitting code must not be empty, because its first character is used. The suffix is
+        // "-3U" for a differential three-unit, "-D" for any other differential, and none
+        // otherwise.
+        num = $"{longModelName}-{fittingConn[0]}{num2}-{Working}-{text}-{text2}{((output.PartInformation.IsDifferential && output.PartInformation.IsThreeUnit) ? "-3U" : ((!output.PartInformation.IsDifferential) ? string.Empty : "-D"))}";
+        // The assembly is appended only for the Vanersborg location.
+        num += ((userProfileLocation.Equals(HxData.Model.ProductionLocations.Vanersborg)) ? $"-{output.PartInformation.Assembly}" : string.Empty);
+        return num;
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Adds nothing to HeatExchangerModel; only the separate type is gained.
+/// </summary>
+internal sealed class SimpleFlowModel : HeatExchangerModel
+{
+    public SimpleFlowModel()
+    {
+    }
+}

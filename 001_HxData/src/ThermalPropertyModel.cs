@@ -1,0 +1,123 @@
+using System;
+
+using Measurements;
+
+/// <summary>
+/// The parameterless constructor leaves all three profiles null.
+/// </summary>
+sealed class ThermalPropertyModel
+{
+	private ValueSet<double> heatProfile;
+	private ValueSet<double> viscosityProfile;
+	private ValueSet<double> conductivityProfile;
+
+	public ThermalPropertyModel()
+	{
+	}
+
+	public ThermalPropertyModel( ValueSet<Measurements.IHeat> heat, ValueSet<Measurements.Viscosity> viscosity, ValueSet<Measurements.ThermalConductivity> conductivity, Phase2 phase = Phase2.LoadAsNeeded )
+	{
+		if( phase == Phase2.LoadAsNeeded )
+		{
+			// Order matters: viscosity entries read HeatProfile, and conductivity entries read
+			// HeatProfile and ViscosityProfile through the properties. Both must be set before
+			// those entries are evaluated, and replacing a profile later changes what they return.
+			HeatProfile = new LazySeries<double>( () => ComputePrandtl( heat.First, viscosity.First, conductivity.First ), () => ComputePrandtl( heat.Second, viscosity.Second, conductivity.Second ), () => ComputePrandtl( heat.Third, viscosity.Third, conductivity.Third ), () => ComputePrandtl( heat.Fourth, viscosity.Fourth, conductivity.Fourth ), () => ComputePrandtl( heat.Fifth, viscosity.Fifth, conductivity.Fifth ) );
+			ViscosityProfile = new LazySeries<double>( ViscosityFirst, ViscositySecond, ViscosityThird, ViscosityFourth, ViscosityFifth );
+			ConductivityProfile = new LazySeries<double>( ConductivityFirst, ConductivitySecond, ConductivityThird, ConductivityFourth, ConductivityFifth );
+		}
+		else
+		{
+			// Other phases build two-entry series from the First and Second points only.
+			HeatProfile = new LazySeries<double>( () => ComputePrandtl( heat.First, viscosity.First, conductivity.First ), () => ComputePrandtl( heat.Second, viscosity.Second, conductivity.Second ), phase );
+			ViscosityProfile = new LazySeries<double>( PairViscosityFirst, PairViscositySecond, phase );
+			ConductivityProfile = new LazySeries<double>( PairConductivityFirst, PairConductivitySecond, phase );
+		}
+	}
+
+	public ValueSet<double> HeatProfile { get{ return heatProfile; }set{ heatProfile = value; } }
+	public ValueSet<double> ViscosityProfile { get{ return viscosityProfile; }set{ viscosityProfile = value; } }
+	public ValueSet<double> ConductivityProfile { get{ return conductivityProfile; }set{ conductivityProfile = value; } }
+
+	public static double ComputePrandtl( Measurements.IHeat heat, Viscosity viscosity, Measurements.ThermalConductivity conductivity )
+	{
+		// kJ/kgK × cP equals J/kgK × Pa·s, so the factors of 1000 cancel and the result is
+		// dimensionless: 4.18 × 0.89 / 0.6 ≈ 6.2. Zero conductivity gives infinity or NaN.
+		return heat.Convert( Measurements.SpecificHeatType.KJ_KGK ) * viscosity.Convert( Measurements.ViscosityType.CPS ) / conductivity.Convert( Measurements.ThermalConductivityType.W_MK );
+	}
+
+	private double ViscosityFirst()
+	{
+		// Example: a Prandtl value of 2 gives 6.4 / 32 = 0.2, exp 1.221, a third of that 0.407. A
+		// Prandtl value of −30 divides by zero.
+		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.First + 30.0 ) );
+	}
+
+	private double ViscositySecond()
+	{
+		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.Second + 30.0 ) );
+	}
+
+	private double ViscosityThird()
+	{
+		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.Third + 30.0 ) );
+	}
+
+	private double ViscosityFourth()
+	{
+		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.Fourth + 30.0 ) );
+	}
+
+	private double ViscosityFifth()
+	{
+		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.Fifth + 30.0 ) );
+	}
+
+	private double ConductivityFirst()
+	{
+		// Prandtl value raised to the matching viscosity entry: 2^0.407 ≈ 1.33.
+		return MathHelper.Pow( HeatProfile.First, ViscosityProfile.First );
+	}
+
+	private double ConductivitySecond()
+	{
+		return MathHelper.Pow( HeatProfile.Second, ViscosityProfile.Second );
+	}
+
+	private double ConductivityThird()
+	{
+		return MathHelper.Pow( HeatProfile.Third, ViscosityProfile.Third );
+	}
+
+	private double ConductivityFourth()
+	{
+		return MathHelper.Pow( HeatProfile.Fourth, ViscosityProfile.Fourth );
+	}
+
+	private double ConductivityFifth()
+	{
+		return MathHelper.Pow( HeatProfile.Fifth, ViscosityProfile.Fifth );
+	}
+
+	private double PairViscosityFirst()
+	{
+		// Same formula as ViscosityFirst, for the two-entry series.
+		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.First + 30.0 ) );
+	}
+
+	private double PairViscositySecond()
+	{
+		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.Second + 30.0 ) );
+	}
+
+	private double PairConductivityFirst()
+	{
+		return MathHelper.Pow( HeatProfile.First, ViscosityProfile.First );
+	}
+
+	private double PairConductivitySecond()
+	{
+		return MathHelper.Pow( HeatProfile.Second, ViscosityProfile.Second );
+	}
+
+}

@@ -1,0 +1,760 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
+{
+    /// <summary>
+    /// Draws the flange symbols of the elbow mounts. D and C sit on the left column at (Width −
+    /// Xus) / 2, A and B on the right column at (Width + Xus) / 2. D and A share the upper row
+    /// Height − Xuu − Xut, C and B the lower row Height − Xuu. Example: Width 400 and Xus 100 put
+    /// the columns at 150 and 250. Mounts that are null or not elbows are skipped.
+    /// </summary>
+    private void DrawNozzles(Point p, Graphics g)
+    {
+        // doesExTop is the x of the left nozzle column, (Width − Xus) / 2, plus two scaled units.
+        // Every elbow mount below is stretched to reach it.
+        var startX = barLayout.Width.ToAlternateValue() / 2 - Settings.Xus.ToAlternateValue() / 2 + Measurement2.ScaleUpInt(2);
+        var doesExTop = new Measurement2(startX, DimensionUnit.Millimeter);
+
+        var hasTop = barLayout.MountD != null;
+        if (hasTop && barLayout.MountD.IsElbow)
+        {
+            // The elbow's Length is only ever lengthened, until NominalSize × 1.5 + Length reaches
+            // doesExTop, and never shortened. The new Length is written back to the mount and
+            // stays after drawing. Example: doesExTop 120, NominalSize 40 and Length 30 give 90 <
+            // 120, so Length becomes 60.
+            if (doesExTop.ToAlternateValue() > barLayout.MountD.NominalSize.ToAlternateValue() * 1.5f + barLayout.MountD.Length.ToAlternateValue())
+            {
+                barLayout.MountD.Length = new Measurement2(doesExTop.ToAlternateValue() - barLayout.MountD.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Millimeter);
+            }
+
+            var tPt = p + new Size(
+                (int)((barLayout.Width.ToAlternateValue() - Settings.Xus.ToAlternateValue()) / 2),
+                (int)(barLayout.Height.ToAlternateValue() - (Settings.Xuu.ToAlternateValue() + Settings.Xut.ToAlternateValue()))
+            );
+            barLayout.MountD.DrawSlipOnSymbol(Side.Top, tPt, g);
+        }
+
+        var hasLeft = barLayout.MountA != null;
+        if (hasLeft && barLayout.MountA.IsElbow)
+        {
+            if (doesExTop.ToAlternateValue() > barLayout.MountA.NominalSize.ToAlternateValue() * 1.5f + barLayout.MountA.Length.ToAlternateValue())
+            {
+                barLayout.MountA.Length = new Measurement2(doesExTop.ToAlternateValue() - barLayout.MountA.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Millimeter);
+            }
+
+            var ltPt = p + new
+                Size(
+                (int)(barLayout.Width.ToAlternateValue() - (barLayout.Width.ToAlternateValue() - Settings.Xus.ToAlternateValue()) / 2),
+                (int)(barLayout.Height.ToAlternateValue() - (Settings.Xuu.ToAlternateValue() + Settings.Xut.ToAlternateValue()))
+                );
+            barLayout.MountA.DrawWeldNeckSymbol(Side.Top, ltPt, g);
+        }
+
+        var hasBottom = (barLayout.MountC != null);
+        if (hasBottom && barLayout.MountC.IsElbow)
+        {
+
+            if (doesExTop.ToAlternateValue() > barLayout.MountC.NominalSize.ToAlternateValue() * 1.5f + barLayout.MountC.Length.ToAlternateValue())
+            {
+                barLayout.MountC.Length = new Measurement2(doesExTop.ToAlternateValue() - barLayout.MountC.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Millimeter);
+            }
+
+            var uPt = p + new
+                Size(
+                    (int)((barLayout.Width.ToAlternateValue() - Settings.Xus.ToAlternateValue()) / 2),
+                    (int)(barLayout.Height.ToAlternateValue() - Settings.Xuu.ToAlternateValue())
+                );
+            barLayout.MountC.DrawSlipOnSymbol(Side.Bottom, uPt, g);
+        }
+
+        var hasRight = barLayout.MountB != null;
+        if (hasRight && barLayout.MountB.IsElbow)
+        {
+            if (doesExTop.ToAlternateValue() > barLayout.MountB.NominalSize.ToAlternateValue() * 1.5f + barLayout.MountB.Length.ToAlternateValue())
+            {
+                barLayout.MountB.Length = new Measurement2(doesExTop.ToAlternateValue() - barLayout.MountB.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Millimeter);
+            }
+
+            var rPt = p + new
+                Size(
+                    (int)(barLayout.Width.ToAlternateValue() - (barLayout.Width.ToAlternateValue() - Settings.Xus.ToAlternateValue()) / 2),
+                    (int)(barLayout.Height.ToAlternateValue() - Settings.Xuu.ToAlternateValue())
+                );
+            barLayout.MountB.DrawWeldNeckSymbol(Side.Bottom, rPt, g);
+        }
+    }
+
+    protected virtual void DrawNuts(Point p, Graphics g)
+    {
+        var noNut = barLayout.BoltCount;
+
+        // changeTableY and nutTableY are Xtq and Xtr each plus half of Xvt. TableBoundTable is Xuu
+        // minus nutTableY and serves as the end margin in the spacing below.
+        Measurement2 changeTableY = new Measurement2(this.Settings.Xtq.ToDisplayValue() + barLayout.BoltSetItem.Xvt.ToDisplayValue() / 2, DimensionUnit.Inch),
+            nutTableY = new Measurement2(this.Settings.Xtr.ToDisplayValue() + barLayout.BoltSetItem.Xvt.ToDisplayValue() / 2, DimensionUnit.Inch),
+            TableBoundTable = new Measurement2(this.Settings.Xuu.ToDisplayValue() - nutTableY.ToDisplayValue(), DimensionUnit.Inch);
+
+        int noStep;
+        //  提取出第一橦材螺栓、螺帽的位置
+        if (this.layout.Width > 2)
+        {
+            // Corner nuts: left x is Xts + Xvt/2 from p, right x the same distance in from the far
+            // edge. Top y is Xtq + Xvt/2, and bottom y sits Xtr + Xvt/2 above Height. With
+            // layout.Width 2 or less, only the Horizontal style repeats these four. Vertical with
+            // Width exactly 2 draws one nut centred at top and one at bottom, and narrower
+            // Vertical draws no end nuts. Any other style throws.
+            var pNutLUp = Point.Add(p, new Size(
+                (int)(this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                (int)(this.Settings.Xtq.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
+            // Each groove is drawn before its nut, because the groove paints white rectangles and
+            // the nut must lie on top where they overlap.
+            this.DrawBoltGroove(Side.Left, pNutLUp, g);
+            barLayout.BoltSetItem.Svo(pNutLUp, g);
+
+            var pNutRUp = Point.Add(p, new Size(
+                (int)(barLayout.Width.ToAlternateValue() - this.Settings.Xts.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                (int)(this.Settings.Xtq.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
+            this.DrawBoltGroove(Side.Right, pNutRUp, g);
+            barLayout.BoltSetItem.Svo(pNutRUp, g);
+
+            var pNutLDn = Point.Add(p, new Size(
+                (int)(this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                (int)(barLayout.Height.ToAlternateValue() - (this.Settings.Xtr.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
+            this.DrawBoltGroove(Side.Left, pNutLDn, g);
+            barLayout.BoltSetItem.Svo(pNutLDn, g);
+
+            var pNutRDn = Point.Add(p, new Size(
+                (int)(barLayout.Width.ToAlternateValue() - this.Settings.Xts.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                (int)(barLayout.Height.ToAlternateValue() - (this.Settings.Xtr.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
+            this.DrawBoltGroove(Side.Right, pNutRDn, g);
+            barLayout.BoltSetItem.Svo(pNutRDn, g);
+        }
+        else
+        {
+            switch (SketchRenderer.SketchStyle)
+            {
+                case Alignment.Horizontal:
+                    {
+                        var pNutLUp = Point.Add(p, new Size(
+                            (int)(this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                            (int)(this.Settings.Xtq.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
+                        this.DrawBoltGroove(Side.Left, pNutLUp, g);
+                        barLayout.BoltSetItem.Svo(pNutLUp, g);
+
+                        var pNutRUp = Point.Add(p, new Size(
+                            (int)(barLayout.Width.ToAlternateValue() - this.Settings.Xts.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                            (int)(this.Settings.Xtq.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
+                        this.DrawBoltGroove(Side.Right, pNutRUp, g);
+                        barLayout.BoltSetItem.Svo(pNutRUp, g);
+
+                        var pNutLDn = Point.Add(p, new Size(
+                            (int)(this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                            (int)(barLayout.Height.ToAlternateValue() - (this.Settings.Xtr.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
+                        this.DrawBoltGroove(Side.Left, pNutLDn, g);
+                        barLayout.BoltSetItem.Svo(pNutLDn, g);
+
+                        var pNutRDn = Point.Add(p, new Size(
+                            (int)(barLayout.Width.ToAlternateValue() - this.Settings.Xts.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                            (int)(barLayout.Height.ToAlternateValue() - (this.Settings.Xtr.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
+                        this.DrawBoltGroove(Side.Right, pNutRDn, g);
+                        barLayout.BoltSetItem.Svo(pNutRDn, g);
+                        break;
+                    }
+
+                case Alignment.Vertical:
+                    if (this.layout.Width == 2)
+                    {
+                        var pNutUp = Point.Add(p, new Size(
+                            (int)(barLayout.Width.ToAlternateValue() / 2),
+                            (int)(this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
+                        // Side.Top and Side.Bottom grooves are drawn only when Xtp is neither
+                        // Straight nor Slotted; those two modes throw for them.
+                        this.DrawBoltGroove(Side.Top, pNutUp, g);
+                        barLayout.BoltSetItem.Svo(pNutUp, g);
+
+                        // In Offset mode the bottom nut is raised by 6.2% of the frame height.
+                        // Example: Height 500 raises it by 31.
+                        var raise = new Measurement2(barLayout.Height.ToDisplayValue() * 0.062f, DimensionUnit.Inch);
+                        Point pNutDn;
+                        if (this.Settings.Xtb != ArrangementMode.Offset)
+                        {
+                            pNutDn = Point.Add(p, new Size(
+                                (int)(barLayout.Width.ToAlternateValue() / 2),
+                                (int)(barLayout.Height.ToAlternateValue() - (this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
+                        }
+                        else
+                        {
+                            pNutDn = Point.Add(p, new Size(
+                                (int)(barLayout.Width.ToAlternateValue() / 2),
+                                (int)(barLayout.Height.ToAlternateValue() - raise.ToAlternateValue() - (this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
+                        }
+                        this.DrawBoltGroove(Side.Bottom, pNutDn, g);
+                        barLayout.BoltSetItem.Svo(pNutDn, g);
+                    }
+                    break;
+
+                default:
+                    throw new Exception(StringTable.Tne(110902));
+            }
+        }
+
+        float Surplus_Len = 0f;
+        // More than 99 bolts reserves three extra Clearance lengths. That shortens mHeight and
+        // makes the pinned-pair branch below more likely.
+        if (noNut > 99)
+        {
+            Surplus_Len = changeTableY.ToAlternateValue() + nutTableY.ToAlternateValue() + barLayout.Clearance.ToAlternateValue() * 3;
+        }
+        else
+        {
+            Surplus_Len = changeTableY.ToAlternateValue() + nutTableY.ToAlternateValue();
+        }
+
+        float mHeight = barLayout.Height.ToAlternateValue() - Surplus_Len;
+        // noStep counts the bolts on each side between the two end bolts. When it is zero or
+        // negative the evenly spaced loops draw nothing, and a float division by zero gives an
+        // infinite step instead of throwing.
+        noStep = (noNut - 2);                              //  杆件螺栓數量
+        float noStepHeight = mHeight / (noStep + 1);       //  var step height
+
+        Measurement2 caseVerticalPadding;
+
+        switch (this.Settings.Xta)
+        {
+            case ArrangementMode.Staggered: caseVerticalPadding = new Measurement2(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 1.5f, DimensionUnit.Millimeter); break;
+            default: caseVerticalPadding = new Measurement2(0f, DimensionUnit.Millimeter); break;
+        }
+
+
+        // The spacing from the full frame height only picks a branch. When it is less than two
+        // TableBoundTable lengths, one extra pair is pinned just above the Xuu band and the rest
+        // are spread over Xut minus that margin at each end. Otherwise they are spread over Xut
+        // plus the margin. Both branches recompute noStepHeight, so the value above never
+        // positions a nut.
+        if (noStepHeight < 2 * TableBoundTable.ToAlternateValue())
+        {
+            var pNutUp_ext = Point.Add(p, new Size(
+                (int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                (int)(barLayout.Height.ToAlternateValue() - this.Settings.Xuu.ToAlternateValue() - TableBoundTable.ToAlternateValue())));
+            this.DrawBoltGroove(Side.Left, pNutUp_ext, g);
+            barLayout.BoltSetItem.Svo(pNutUp_ext, g);
+
+            var pNutDn_ext = Point.Add(p, new Size(
+                (int)(barLayout.Width.ToAlternateValue() - this.Settings.Xts.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                (int)(barLayout.Height.ToAlternateValue() - this.Settings.Xuu.ToAlternateValue() - TableBoundTable.ToAlternateValue())));
+            this.DrawBoltGroove(Side.Right, pNutDn_ext, g);
+            barLayout.BoltSetItem.Svo(pNutDn_ext, g);
+
+            // One bolt goes to the pinned pair, so the loop runs once less and divides by noStep
+            // rather than noStep + 1. The last nut then lands on Height − Xuu − Xut +
+            // TableBoundTable. Example: Height 1000, Xuu 100, Xut 600, TableBoundTable 20 and
+            // noStep 4 after this line give a step of 140, the pinned pair at y 880 and loop nuts
+            // at 740, 600, 460 and 320.
+            noStep -= 1;
+            mHeight = Settings.Xut.ToAlternateValue() - 2 * TableBoundTable.ToAlternateValue();
+            noStepHeight = mHeight / noStep;
+
+            for (var i = 1; i <= noStep; i++)
+            {
+                // In Staggered mode every nut but the last in this loop is inset 1.5 × Xvt toward
+                // the middle, and the padding is added to x only. Resetting it here keeps the last
+                // pair in line with the corner nuts.
+                if (i == noStep)
+                {
+                    caseVerticalPadding = new Measurement2(0f, DimensionUnit.Millimeter);
+                }
+
+                var pNutUp = Point.Add(p, new Size(
+                    (int)(Settings.Xts.ToAlternateValue() + caseVerticalPadding.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                    (int)(barLayout.Height.ToAlternateValue() - (Settings.Xuu.ToAlternateValue() + TableBoundTable.ToAlternateValue()) - i * noStepHeight)));
+                var pNutDn = Point.Add(p, new Size(
+                    (int)(barLayout.Width.ToAlternateValue() - Settings.Xts.ToAlternateValue() - caseVerticalPadding.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                    (int)(barLayout.Height.ToAlternateValue() - (Settings.Xuu.ToAlternateValue() + TableBoundTable.ToAlternateValue()) - i * noStepHeight)));
+
+                this.DrawBoltGroove(Side.Left, pNutUp, g);
+                barLayout.BoltSetItem.Svo(pNutUp, g);
+                this.DrawBoltGroove(Side.Right, pNutDn, g);
+                barLayout.BoltSetItem.Svo(pNutDn, g);
+
+            }
+
+            return;
+        }
+
+        // Example: Xut 600, TableBoundTable 20 and noStep 3 give a step of 640 / 4 = 160, so the
+        // side nuts sit 160, 320 and 480 above Height − Xtq.
+        mHeight = Settings.Xut.ToAlternateValue() + 2 * TableBoundTable.ToAlternateValue();
+        noStepHeight = mHeight / (noStep + 1);
+
+        for (var i = 1; i <= noStep; i++)
+        {
+            var pNutUp = Point.Add(p,
+                  new Size(
+                      (int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                      (int)(barLayout.Height.ToAlternateValue() - this.Settings.Xtq.ToAlternateValue() - i * noStepHeight)
+                  ));
+            DrawBoltGroove(Side.Left, pNutUp, g);
+            barLayout.BoltSetItem.Svo(pNutUp, g);
+
+            var pNutDn = Point.Add(p,
+                  new Size(
+                      (int)(barLayout.Width.ToAlternateValue() - this.Settings.Xts.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                      (int)(barLayout.Height.ToAlternateValue() - this.Settings.Xtq.ToAlternateValue() - i * noStepHeight)
+                  ));
+            DrawBoltGroove(Side.Right, pNutDn, g);
+            barLayout.BoltSetItem.Svo(pNutDn, g);
+
+        }
+    }
+
+    /// <summary>
+    /// Returns the y of each bolt along the frame height. The first is Xtq + Xvt/2, the last Height
+    /// − Xtr + Xvt/2, with BoltCount − 2 points evenly spaced between. Example: Xvt 20, Xtq 50, Xtr
+    /// 50, Height 1000 and BoltCount 6 give 60, 240, 420, 600, 780 and 960. Reads Geometry rather
+    /// than barLayout.
+    /// </summary>
+    internal virtual List<Single> CreateNutsPoints()
+    {
+        float mboxStart = default;
+        float mboxEnd = default;
+        float leftY = default;
+
+        var calculateBind = new List<Single>();
+
+        void refreshRefPoint()
+        {
+            leftY = this.Geometry.BoltSetItem.Xvt.ToAlternateValue() / 2;
+            mboxStart = this.Settings.Xtq.ToAlternateValue() + leftY;
+            mboxEnd = this.Geometry.Height.ToAlternateValue() - (this.Settings.Xtr.ToAlternateValue() - leftY);
+        }
+
+        refreshRefPoint();
+
+        calculateBind.Add(mboxStart);
+
+        var len = Geometry.BoltCount - 2;      //  需處理的中節段螺栓數量
+        // Math.Abs keeps the step positive, so the points always grow from mboxStart even if
+        // mboxEnd is smaller.
+        var flexPoint = Math.Abs(mboxStart - mboxEnd) / (len + 1);
+
+        for (var i = 1; i <= len; i++)
+        {
+            calculateBind.Add(mboxStart + flexPoint * i);
+        }
+
+        calculateBind.Add(mboxEnd);
+
+        // A positive Xtt moves the points next to each end inward and respaces those between. The
+        // first and last points never move.
+        if (this.Settings.Xtt.ToAlternateValue() > 0)
+        {
+            // Example with Xtt 40 and BoltCount 8 on the values above: 60, 80, 110, 383.3, 656.7,
+            // 930, 940, 960. The second point from each end is Xtt/2 in. The third is Xtt in with
+            // leftY added, and the loop rewrites Count − 3 with the same MBoxEnd. With BoltCount
+            // below 3, the write to index 2 throws ArgumentOutOfRangeException.
+            if (this.Settings.Xtt.Xsa == AnchorKind.BothEnds)
+            {
+                float rightUp, rightBottom;
+
+                float MBoxStepFlex, MBoxStart, MBoxEnd;
+
+                MBoxStart = mboxStart + this.Settings.Xtt.ToAlternateValue() + leftY;
+                MBoxEnd = mboxEnd - this.Settings.Xtt.ToAlternateValue() + leftY;
+                MBoxStepFlex = Math.Abs(MBoxStart - MBoxEnd) / (len - 3);
+
+                calculateBind[2] = MBoxStart;
+                calculateBind[calculateBind.Count - 3] = MBoxEnd;
+
+                for (var i = 1; i <= len - 3; i++)
+                {
+                    calculateBind[i + 2] = MBoxStart + MBoxStepFlex * i;
+                }
+
+                rightUp = mboxStart + this.Settings.Xtt.ToAlternateValue() / 2;
+                rightBottom = mboxEnd - this.Settings.Xtt.ToAlternateValue() / 2;
+
+                calculateBind[1] = rightUp;
+                calculateBind[calculateBind.Count - 2] = rightBottom;
+            }
+            else
+            {
+                // Example with Xtt 40 and BoltCount 6: 60, 100, 373.3, 646.7, 920, 960. The second
+                // and second-to-last points move Xtt inward, and the points between are evenly
+                // spread across that span.
+                float MBoxStepFlex, MBoxStart, MBoxEnd;
+
+                MBoxStart = mboxStart + this.Settings.Xtt.ToAlternateValue();
+                MBoxEnd = mboxEnd - this.Settings.Xtt.ToAlternateValue();
+                MBoxStepFlex = Math.Abs(MBoxStart - MBoxEnd) / (len - 1);
+
+                calculateBind[1] = MBoxStart;
+                calculateBind[calculateBind.Count - 2] = MBoxEnd;
+
+                for (var i = 1; i <= (len - 2); i++)
+                {
+                    calculateBind[i + 1] = MBoxStart + MBoxStepFlex * i;
+                }
+
+            }
+        }
+
+        return calculateBind;
+    }
+
+    /// <summary>
+    /// Draws the groove joining a nut to the frame, shaped by Xtp. nutP is the nut centre. Left and
+    /// Right shapes reach Xts + Xvt/2 outward from it, which is the frame edge for nuts placed by
+    /// DrawNuts without stagger padding.
+    /// </summary>
+    protected virtual void DrawBoltGroove(Side direction, Point nutP, Graphics g)
+    {
+        var e_StageType = this.Settings.Xtp;
+
+        if (e_StageType == AlignmentMode.Straight)
+        {
+            // nutWidth is in inches and is scaled at each use. It sets the height of this groove
+            // at the frame edge.
+            float nutWidth = 10f;
+
+            switch (direction)
+            {
+                case Side.Left:
+                    {
+                        // startPt lands on the frame edge for a corner nut. The two lines start
+                        // nutWidth apart on that edge and meet at the nut's outer side, nutP.x −
+                        // Xvt/2, level with nutP.
+                        var startPt = Point.Subtract(
+                            nutP,
+                            new Size((int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2), (int)Measurement2.ConvertInchesToScaled(nutWidth / 2))
+                        );
+
+                        var renderBound = new Rectangle(
+                            Point.Subtract(startPt, new Size(2, 0)),
+                            new Size((int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2), (int)Measurement2.ConvertInchesToScaled(nutWidth))
+                        );
+                        var endPt = Point.Add(startPt, new Size(0, (int)Measurement2.ConvertInchesToScaled(nutWidth)));
+
+                        g.FillRectangle(Brushes.White, renderBound);
+                        g.DrawLine(
+                            Pens.Black,
+                            startPt,
+                            Point.Add(startPt, new Size((int)Settings.Xts.ToAlternateValue(), (int)Measurement2.ConvertInchesToScaled(nutWidth * 0.5f)))
+                        );
+                        g.DrawLine(
+                            Pens.Black,
+                            endPt,
+                            Point.Add(endPt, new Size((int)Settings.Xts.ToAlternateValue(), -(int)Measurement2.ConvertInchesToScaled(nutWidth * 0.5f)))
+                        );
+                        return;
+                    }
+                case Side.Right:
+                    {
+                        // Mirror of the Left case: the lines meet at nutP.x + Xvt/2, level with
+                        // nutP.
+                        var startPt = Point.Add(
+                            nutP,
+                            new Size((int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2), -(int)Measurement2.ConvertInchesToScaled(nutWidth / 2))
+                        );
+
+                        var renderBound = new Rectangle(
+                            Point.Subtract(startPt, new Size(2, 0)),
+                            new Size((int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2), (int)Measurement2.ConvertInchesToScaled(nutWidth))
+                        );
+                        var endPt = Point.Add(startPt, new Size(0, (int)Measurement2.ConvertInchesToScaled(nutWidth)));
+
+                        g.FillRectangle(Brushes.White, renderBound);
+                        g.DrawLine(
+                            Pens.Black,
+                            startPt,
+                            Point.Add(startPt, new Size(-(int)Settings.Xts.ToAlternateValue(), (int)Measurement2.ConvertInchesToScaled(nutWidth * 0.5f)))
+                        );
+                        g.DrawLine(
+                            Pens.Black,
+                            endPt,
+                            Point.Subtract(endPt, new Size((int)Settings.Xts.ToAlternateValue(), (int)Measurement2.ConvertInchesToScaled(nutWidth * 0.5f)))
+                        );
+                        return;
+                    }
+
+                default:
+                    throw new Exception(StringTable.Tne(110996));
+            }
+        }
+        else if (e_StageType == AlignmentMode.Slotted)
+        {
+            // Here the groove is a slot as tall as the nut: two horizontal lines at nutP.y ±
+            // Xvt/2, running from the frame edge to the nut centre.
+            var nutWidth = barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2;
+
+            switch (direction)
+            {
+                case Side.Left:
+                    {
+                        g.FillRectangle(Brushes.White,
+                            new Rectangle(Point.Add(nutP,
+                                new Size(
+                                    -(int)(2 + Settings.Xts.ToAlternateValue() + nutWidth),
+                                    -(int)nutWidth
+                                )),
+                                new Size(
+                                    (int)nutWidth,
+                                    (int)barLayout.BoltSetItem.Xvt.ToAlternateValue()
+                            ))
+                        );
+
+                        g.DrawLine(Pens.Black,
+                            Point.Subtract(nutP,
+                                new Size(
+                                    (int)(Settings.Xts.ToAlternateValue() + nutWidth),
+                                    (int)nutWidth
+                                )
+                            ),
+                            Point.Subtract(nutP, new Size(
+                                0,
+                                (int)nutWidth
+                            )));
+
+                        g.DrawLine(Pens.Black,
+                            Point.Subtract(nutP,
+                                new Size(
+                                    (int)(Settings.Xts.ToAlternateValue() + nutWidth),
+                                    -(int)nutWidth
+                                )
+                            ),
+                            Point.Add(nutP, new Size(
+                                0,
+                                (int)nutWidth
+                            )));
+
+                        break;
+                    }
+                case Side.Right:
+                    {
+
+                        g.FillRectangle(Brushes.White,
+                            new Rectangle(Point.Add(nutP,
+                                new Size(
+                                    (int)(Settings.Xts.ToAlternateValue() + nutWidth - 1),
+                                    -(int)nutWidth
+                                )),
+                                new Size(
+                                    (int)nutWidth,
+                                    (int)barLayout.BoltSetItem.Xvt.ToAlternateValue()
+                            ))
+                        );
+
+                        g.DrawLine(Pens.Black,
+                            Point.Add(nutP,
+                                new Size(
+                                    (int)(Settings.Xts.ToAlternateValue() + nutWidth),
+                                    -(int)nutWidth
+                                )
+                            ),
+                            Point.Subtract(nutP, new Size(
+                                0,
+                                (int)nutWidth
+                            )));
+
+                        g.DrawLine(Pens.Black,
+                            Point.Add(nutP,
+                                new Size(
+                                    (int)(Settings.Xts.ToAlternateValue() + nutWidth),
+                                    (int)nutWidth
+                                )
+                            ),
+                            Point.Add(nutP, new Size(
+                                0,
+                                (int)nutWidth
+                            )));
+                        break;
+
+
+                    }
+
+                default: throw new Exception(StringTable.Tne(110996));
+            }
+
+        }
+        else
+        {
+
+
+            switch (direction)
+            {
+                case Side.Left:
+                    {
+
+                        #region
+                        g.FillRectangle(Brushes.White,
+                            new Rectangle(Point.Add(nutP,
+                                new Size(
+                                    -(int)(2 + Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                                    -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue())
+                                )),
+                                new Size(
+                                    (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                                    (int)barLayout.BoltSetItem.Xvt.ToAlternateValue()
+                            )));
+                        // The upper line runs from Xvt above nutP at the frame edge to Xvt/4 above
+                        // the nut centre. The lower one runs from level with nutP to Xvt/4 below
+                        // it.
+                        g.DrawLine(Pens.Black,
+                            Point.Subtract(nutP,
+                                new Size(
+                                    (int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                                    (int)barLayout.BoltSetItem.Xvt.ToAlternateValue()
+                                )),
+                            Point.Add(nutP, new Size(
+                                0,
+                                -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 4)
+                            )));
+                        g.DrawLine(Pens.Black,
+                            Point.Subtract(nutP,
+                                new Size(
+                                    (int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                                    0
+                                )),
+                            Point.Add(nutP, new Size(
+                                0,
+                                (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 4)
+                            )));
+                        break;
+                        #endregion
+                    }
+                case Side.Right:
+                    {
+                        #region
+                        g.FillRectangle(Brushes.White,
+                            new Rectangle(Point.Add(nutP,
+                                new Size(
+                                    (int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2 - 1),
+                                    -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue())
+                                )),
+                                new Size(
+                                    (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                                    (int)barLayout.BoltSetItem.Xvt.ToAlternateValue()
+                            )));
+
+                        // Subtracting a negative width moves right, which mirrors the Left case.
+                        g.DrawLine(Pens.Black,
+                            Point.Subtract(nutP,
+                                new Size(
+                                    -(int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                                    (int)barLayout.BoltSetItem.Xvt.ToAlternateValue()
+                                )),
+                            Point.Add(nutP, new Size(
+                                0,
+                                -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 4)
+                            )));
+
+                        g.DrawLine(Pens.Black,
+                            Point.Subtract(nutP,
+                                new Size(
+                                    -(int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                                    0
+                                )),
+                            Point.Add(nutP, new Size(
+                                0,
+                                (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 4)
+                            )));
+                        break;
+                        #endregion
+                    }
+                case Side.Top:
+                    {
+                        #region
+                        // The rectangle is Xvt wide and 2 × Xvt tall and ends at the nut centre.
+                        // The next fill is inset one pixel on each side and shifted 10 up, so it
+                        // erases the top edge and leaves the sides and bottom edge.
+                        g.DrawRectangle(Pens.Black,
+                            new Rectangle(
+                            Point.Add(nutP,
+                                new Size(
+                                    -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                                    -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 2)
+                                )),
+                            new Size(
+                                (int)barLayout.BoltSetItem.Xvt.ToAlternateValue(),
+                                (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 2)
+                            )
+                        ));
+
+                        g.FillRectangle(Brushes.White,
+                            new Rectangle(Point.Add(nutP,
+                                new Size(
+                                    -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2) + 1,
+                                    -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 2) - 10
+                                )),
+                                new Size(
+                                    (int)barLayout.BoltSetItem.Xvt.ToAlternateValue() - 2,
+                                    (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 2)
+                        )
+                        ));
+
+                        // For a top nut placed Xts + Xvt/2 below p, this is a 9-pixel band from 10
+                        // to 1 pixels above p's y, 8 × Xvt wide and centred on the nut.
+                        g.FillRectangle(Brushes.White, new Rectangle(
+                            Point.Add(nutP, new Size(
+                                -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 4),
+                               -(int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2 + 10)
+                            )),
+                            new Size(
+                                (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 8),
+                                9
+                            )
+                        ));
+                        break;
+                        #endregion
+                    }
+                case Side.Bottom:
+                    {
+                        // For a nut Xts + Xvt/2 above the bottom edge, this rectangle runs from
+                        // the nut centre to 3 pixels past that edge. The two fills that follow
+                        // clear its top and bottom edges between the sides, leaving only the two
+                        // side lines.
+                        g.DrawRectangle(Pens.Black,
+                            new Rectangle(
+                                Point.Add(nutP,
+                                    new Size(
+                                        -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                                        0
+                                    )),
+                                new Size(
+                                    (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue()),
+                                    (int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2 + 3)
+                                )
+                        ));
+                        g.FillRectangle(Brushes.White,
+                            new Rectangle(
+                                Point.Add(nutP,
+                                    new Size(
+                                        -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2) + 1,
+                                        0
+                                    )),
+                                new Size(
+                                    (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue()) - 2,
+                                    (int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2) + 2
+                                )
+                        ));
+                        g.FillRectangle(Brushes.White, new Rectangle(
+                                Point.Add(nutP,
+                                    new Size(
+                                        -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2) - 2,
+                                        (int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2) + 2
+                                    )),
+                                new Size(
+                                    (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() + 5),
+                                    3
+                                )
+                        ));
+                        break;
+                    }
+
+                default:
+                    throw new Exception(StringTable.Tne(110996));
+            }
+        }
+    }
+}

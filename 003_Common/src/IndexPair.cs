@@ -1,0 +1,4 @@
+internal struct IndexPair
+{
+    public int Primary; public int Secondary;
+}

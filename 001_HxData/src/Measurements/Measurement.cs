@@ -94,6 +94,13 @@ namespace Measurements
             this.value = value;
         }
 
+        /// <summary>
+        /// Starts at the open value of E's enum ([OpenValue], else 0).
+        /// </summary>
+        public Measurement(E measurementType) : this(measurementType, Measurement<E>.GetOpenValue())
+        {
+        }
+
         [XmlAttribute]
         [DataMember]
         public E MeasurementUOM

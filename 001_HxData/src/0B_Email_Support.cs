@@ -34,10 +34,10 @@ public static class ErrorReporter
     static ErrorReporter()
     {
         // Replace the default callback with our own
-        ServicePointManager.CertificatePolicy = new CertificateAcceptor();
+        ServicePointManager.CertificatePolicy = new AcceptAllCertificatePolicy();
 
         // Replace the certificate validation callback with our own so that the auth via cert will succeed.
-        ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(CertificateAcceptor.fdt);
+        ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(AcceptAllCertificatePolicy.AcceptAnyCertificate);
     }
 
     // Application Information
@@ -45,6 +45,84 @@ public static class ErrorReporter
     {
         get { return contactAddress; }
         set { contactAddress = value; }
+    }
+
+    /// <summary>
+    /// The service endpoint the program talks to; reported with the system status.
+    /// </summary>
+    public static String EndpointName
+    {
+        get { return contactAddress; }
+        set { contactAddress = value; }
+    }
+
+    public static void Report(Exception exception, string subject)
+    {
+        ReportExceptionWithSubject(exception, subject);
+    }
+
+    public static void Report(Exception exception, string subject, string credentials)
+    {
+        ReportException(exception, subject, credentials);
+    }
+
+    public static void Report(Exception exception, StringBuilder text)
+    {
+        AppendExceptionDetails(exception, text);
+    }
+
+    public static void Report(string message, string subject)
+    {
+        SendErrorEmail(message, subject);
+    }
+
+    public static void Report(string message, string subject, string credentials)
+    {
+        SendDetailedError(message, subject, credentials);
+    }
+
+    public static void fae(Exception exception, string subject)
+    {
+        ReportExceptionWithSubject(exception, subject);
+    }
+
+    public static void fae(Exception exception, StringBuilder text)
+    {
+        AppendExceptionDetails(exception, text);
+    }
+
+    public static void fae(string message, string subject)
+    {
+        SendErrorEmail(message, subject);
+    }
+
+    public static string fae(string text)
+    {
+        return BuildSystemReport(text);
+    }
+
+    /// <summary>
+    /// Reports the exception under the given subject; the caller goes on (or rethrows).
+    /// </summary>
+    public static void Show(Exception exception, string subject)
+    {
+        ReportExceptionWithSubject(exception, subject);
+    }
+
+    /// <summary>
+    /// Writes the message and the exception's details to the trace log; nothing is sent.
+    /// </summary>
+    public static void WriteException(Exception exception, string message)
+    {
+        StringBuilder text = new StringBuilder(message);
+        text.AppendLine();
+        AppendExceptionDetails(exception, text);
+        Trace.TraceError(text.ToString());
+    }
+
+    public static void WriteError(Exception exception, string message)
+    {
+        WriteException(exception, message);
     }
 
     /// <summary>

@@ -6,13 +6,13 @@ using System;
 public class BaseAppException : Exception
 {
     /// <summary>
-    /// Only this constructor sets Info. The message-only and inner-exception constructors leave
+    /// Only this constructor sets Information. The message-only and inner-exception constructors leave
     /// Severity at the enum's zero value.
     /// </summary>
     public BaseAppException()
         : base()
     {
-        Severity = ErrorSeverity.Info;
+        Severity = ErrorSeverity.Information;
     }
     public BaseAppException(string message)
         : base(message)

@@ -4,13 +4,13 @@ using System;
 /// Item is set only by the constructor, so handlers cannot replace it.
 /// </summary>
 public class ItemEventArgs : EventArgs {
-    private Msg8Selected _Msg8Selected;
-    public ItemEventArgs(Msg8Selected msg8) {
+    private ActionKind _ActionKind;
+    public ItemEventArgs(ActionKind msg8) {
         Item = msg8;
     }
-    public Msg8Selected Item {
-        get { return _Msg8Selected; }
-        private set { _Msg8Selected = value; }
+    public ActionKind Item {
+        get { return _ActionKind; }
+        private set { _ActionKind = value; }
     }
 }
 internal sealed class UnitSystemOption 

@@ -45,31 +45,3 @@ internal sealed class UnitSystemSelection
         return UnitSystem.ToString();
     }
 }
-
-public class PairEventArgs<T0, T1> : EventArgs
-{
-    T1 second;
-    T0 first;
-    
-    /// <summary>
-    /// The first argument becomes First and the second becomes Second, whatever the assignment
-    /// order below.
-    /// </summary>
-    public PairEventArgs(T0 headInfoValue, T1 value)
-    { 
-        Second = value;
-        First = headInfoValue;
-    }
-    
-    public T1 Second
-    {
-        get { return second; }
-        private set { second = value; }
-    }
-    
-    public T0 First
-    {
-        get { return first; }
-        private set { first = value; }
-    }
-}

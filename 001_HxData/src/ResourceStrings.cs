@@ -146,8 +146,8 @@ public static class TranslationCache
     /// <summary>
     /// Sets the text of an item to the translation of its resource key.
     /// </summary>
-    internal static void ApplyTranslation(object sender, TranslatableItem item)
+    internal static void ApplyTranslation(object sender, NameEventArgs item)
     {
-        item.Text = GetTranslation(item.ResourceKey);
+        item.Note = GetTranslation(item.Key);
     }
 }

@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using HxData.Model;
-using HxData.Controller;
-using IxdeTec;
 
 public class MessageEventArgs : System.EventArgs
 {

@@ -36,6 +36,12 @@ namespace Measurements
         /// <summary>
         /// {0} <value>(h·m²·°C)/kcal</value>
         [Measurement("(h·m²·°C)/kcal", 1.163)]
-        H_M2C_KCAL = 5
+        H_M2C_KCAL = 5,
+
+        /// <summary>
+        /// {0} <value></value>
+        /// </summary>
+        [Measurement("", 1d)]
+        DIMENSIONLESS = 6
     }
 }

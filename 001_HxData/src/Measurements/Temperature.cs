@@ -64,5 +64,13 @@ namespace Measurements
             TemperatureType uom = temperature.MeasurementUOM;
             return new Temperature(uom, temperature.Value - interval.Convert((TemperatureIntervalType)(int)uom));
         }
+
+        /// <summary>
+        /// Equal within a tolerance given as a temperature difference.
+        /// </summary>
+        public bool EqualsWithTolerance(Measurement<TemperatureType, Temperature> temperature, TemperatureInterval tolerance)
+        {
+            return EqualsWithTolerance(temperature, tolerance.Convert(MeasurementUOM));
+        }
     }
 }

@@ -22,5 +22,28 @@ namespace Measurements
             : base(measurementType, value)
         {
         }
+
+        /// <summary>
+        /// Unit systems name temperature scales; a difference takes the interval unit of that scale.
+        /// </summary>
+        public static TemperatureIntervalType ToIntervalType(TemperatureType scale)
+        {
+            return (TemperatureIntervalType)(int)scale;
+        }
+
+        public TemperatureInterval(TemperatureType scale)
+            : this(ToIntervalType(scale))
+        {
+        }
+
+        public double Convert(TemperatureType scale)
+        {
+            return Convert(ToIntervalType(scale));
+        }
+
+        public static string ToString(TemperatureType scale)
+        {
+            return ToString(ToIntervalType(scale));
+        }
     }
 }

@@ -156,7 +156,7 @@ namespace MelnoNia
 
                         if (gzip)
                         {
-                            using (GZipInputStream gzipStream = new GZipInputStream(s))
+                            using (GZipInputStream gzipStream = new GZipInputStream(s) { IsStreamOwner = false })
                             {
                                 StreamUtils.Copy(gzipStream, streamWriter, data);
                             }

@@ -9,18 +9,9 @@ namespace IxdeTec.Properties {
     // class via a tool like ResGen or Visual Studio.
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal sealed class Resources {
-        
-        private static global::System.Resources.ResourceManager resourceMan;
-        
-        private static global::System.Globalization.CultureInfo resourceCulture;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal Resources() {
-        }
+    internal sealed partial class Resources {
         
         /// <summary>
         ///   Returns the cached ResourceManager instance used by this class.
@@ -33,20 +24,6 @@ namespace IxdeTec.Properties {
                     resourceMan = temp;
                 }
                 return resourceMan;
-            }
-        }
-        
-        /// <summary>
-        ///   Overrides the current thread's CurrentUICulture property for all
-        ///   resource lookups using this strongly typed resource class.
-        /// </summary>
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Globalization.CultureInfo Culture {
-            get {
-                return resourceCulture;
-            }
-            set {
-                resourceCulture = value;
             }
         }
         
@@ -67,16 +44,6 @@ namespace IxdeTec.Properties {
             get {
                 object obj = Manager.GetObject("btn_SedconExcel1_down", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized resource of type System.Drawing.Icon.
-        /// </summary>
-        internal static System.Drawing.Icon IconResource03 {
-            get {
-                object obj = Manager.GetObject("btn_CCM_Plot", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
             }
         }
         
@@ -286,16 +253,6 @@ namespace IxdeTec.Properties {
         internal static System.Drawing.Icon IconResource24 {
             get {
                 object obj = Manager.GetObject("F-52-new-Icon", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized resource of type System.Drawing.Icon.
-        /// </summary>
-        internal static System.Drawing.Icon IconResource25 {
-            get {
-                object obj = Manager.GetObject("F-53-new-Icon", resourceCulture);
                 return ((System.Drawing.Icon)(obj));
             }
         }

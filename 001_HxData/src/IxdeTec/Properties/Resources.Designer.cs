@@ -5,7 +5,7 @@ namespace IxdeTec.Properties {
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class Resources {
+    internal sealed partial class Resources {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

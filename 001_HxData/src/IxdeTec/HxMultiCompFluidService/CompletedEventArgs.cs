@@ -1,0 +1,67 @@
+namespace IxdeTec.HxMultiCompFluidService
+{
+    // The completed-event arguments of MultiCompFluidClient's CheckConnection, CreateFluid and
+    // CreateRawFluid calls.
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    public partial class CheckConnectionCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+    {
+        private object[] results;
+
+        public CheckConnectionCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
+                base(exception, cancelled, userState)
+        {
+            this.results = results;
+        }
+
+        public bool Result
+        {
+            get
+            {
+                this.RaiseExceptionIfNecessary();
+                return ((bool)(this.results[0]));
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    public partial class CreateFluidCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+    {
+        private object[] results;
+
+        public CreateFluidCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
+                base(exception, cancelled, userState)
+        {
+            this.results = results;
+        }
+
+        public global::Fluids.MultiComponentResult Result
+        {
+            get
+            {
+                this.RaiseExceptionIfNecessary();
+                return ((global::Fluids.MultiComponentResult)(this.results[0]));
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    public partial class CreateRawFluidCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+    {
+        private object[] results;
+
+        public CreateRawFluidCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
+                base(exception, cancelled, userState)
+        {
+            this.results = results;
+        }
+
+        public global::Fluids.MultiComponentResultRaw Result
+        {
+            get
+            {
+                this.RaiseExceptionIfNecessary();
+                return ((global::Fluids.MultiComponentResultRaw)(this.results[0]));
+            }
+        }
+    }
+}

@@ -2,7 +2,7 @@ namespace SEQ_GUI.Properties {
     
     
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "10.0.0.0")]
-    internal sealed class Settings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase {
         public Settings() {
         }
         private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
@@ -31,27 +31,27 @@ namespace SEQ_GUI.Properties {
             }
         }
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("websync.vendorhost.example")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731")]
         public string USEndpointAddress {
             get {
                 return ((string)(this[StringTable.tne(63045)]));
             }
         }
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("sync-se.vendorhost.example")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731")]
         public string EuEndpointAddress {
             get {
                 return ((string)(this[StringTable.tne(63063)]));
             }
         }
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("sync-acn.vendorhost.example")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731")]
         public string IndiaEndpointAddress {
             get {
                 return ((string)(this[StringTable.tne(63081)]));
             }
         }
-        [global::System.Configuration.DefaultSettingValueAttribute("203.0.113.10")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731")]
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         public string USIpAddress {
             get {
@@ -59,13 +59,13 @@ namespace SEQ_GUI.Properties {
             }
         }
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("203.0.113.20")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731")]
         public string EuIpAddress {
             get {
                 return ((string)(this[StringTable.tne(63114)]));
             }
         }
-        [global::System.Configuration.DefaultSettingValueAttribute("203.0.113.30")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731")]
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         public string IndiaIpAddress {
             get {
@@ -80,13 +80,13 @@ namespace SEQ_GUI.Properties {
             }
         }
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("203.0.113.31")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731")]
         public string ChinaIpAddress {
             get {
                 return ((string)(this[StringTable.tne(63141)]));
             }
         }
-        [global::System.Configuration.DefaultSettingValueAttribute("sync-cn.vendorhost.example")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731")]
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         public string ChinaEndpointAddress {
             get {

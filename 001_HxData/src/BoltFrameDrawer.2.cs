@@ -40,7 +40,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             }
             else
             {
-                barLayout.MountD.DrawSide(Side.Middle, mountDPoint, graphics);
+                barLayout.MountD.DrawSide(BoltSide.Middle, mountDPoint, graphics);
             }
         }
 
@@ -56,7 +56,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             }
             else
             {
-                barLayout.MountC.DrawSide(Side.Middle, mountCPoint, graphics);
+                barLayout.MountC.DrawSide(BoltSide.Middle, mountCPoint, graphics);
             }
         }
 
@@ -101,7 +101,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 if (Settings.ChangerType != ChangerKind.None)
                 {
                     Point changerPoint = Point.Add(origin, new Size((int)backPostX, 0));
-                    DrawChanger(changerPoint, graphics, Side.Right, false);
+                    DrawChanger(changerPoint, graphics, BoltSide.Right, false);
                 }
             }
 
@@ -116,25 +116,25 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             // Posts D and A share the upper mount row and C and B the lower one. D and C are drawn
             // on their top side, A and B on their bottom side.
             Point postDPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.LowerMountOffset.ToAlternateValue() + Settings.MountSpacing.ToAlternateValue()))));
-            barLayout.PostD.DrawPost(Side.Top, postDPoint, graphics);
+            barLayout.PostD.DrawPost(BoltSide.Top, postDPoint, graphics);
         }
 
         if (barLayout.PostC != null)
         {
             Point postCPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - Settings.LowerMountOffset.ToAlternateValue())));
-            barLayout.PostC.DrawPost(Side.Top, postCPoint, graphics);
+            barLayout.PostC.DrawPost(BoltSide.Top, postCPoint, graphics);
         }
 
         if (barLayout.PostA != null)
         {
             Point postAPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.LowerMountOffset.ToAlternateValue() + Settings.MountSpacing.ToAlternateValue()))));
-            barLayout.PostA.DrawPost(Side.Bottom, postAPoint, graphics);
+            barLayout.PostA.DrawPost(BoltSide.Bottom, postAPoint, graphics);
         }
 
         if (barLayout.PostB != null)
         {
             Point postBPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - Settings.LowerMountOffset.ToAlternateValue())));
-            barLayout.PostB.DrawPost(Side.Bottom, postBPoint, graphics);
+            barLayout.PostB.DrawPost(BoltSide.Bottom, postBPoint, graphics);
         }
 
         DrawBolts(origin, frameOrigin, graphics);
@@ -151,7 +151,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             }
             else
             {
-                barLayout.MountA.DrawSide(Side.Middle, mountAPoint, graphics);
+                barLayout.MountA.DrawSide(BoltSide.Middle, mountAPoint, graphics);
             }
         }
 
@@ -167,7 +167,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             }
             else
             {
-                barLayout.MountB.DrawSide(Side.Middle, mountBPoint, graphics);
+                barLayout.MountB.DrawSide(BoltSide.Middle, mountBPoint, graphics);
             }
         }
 
@@ -339,8 +339,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 {
                     // The leading bracket sits on the inner face of the outer frame. For Raised,
                     // the trailing one sits LowerGuideBarLength further right.
-                    DrawChanger(Point.Add(origin, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), graphics, Side.Left, true);
-                    DrawChanger(Point.Add(origin, new Size((int)(barLayout.Thickness.ToAlternateValue() + Geometry.LowerGuideBarLength.ToAlternateValue()), 0)), graphics, Side.Right, false);
+                    DrawChanger(Point.Add(origin, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), graphics, BoltSide.Left, true);
+                    DrawChanger(Point.Add(origin, new Size((int)(barLayout.Thickness.ToAlternateValue() + Geometry.LowerGuideBarLength.ToAlternateValue()), 0)), graphics, BoltSide.Right, false);
 
                     break;
                 }
@@ -349,40 +349,40 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 {
                     // Both brackets share one position. Middle draws the upright and plate, and
                     // Left draws the mirrored bracket with the bolts.
-                    DrawChanger(Point.Add(origin, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), graphics, Side.Middle, true);
-                    DrawChanger(Point.Add(origin, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), graphics, Side.Left, true);
+                    DrawChanger(Point.Add(origin, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), graphics, BoltSide.Middle, true);
+                    DrawChanger(Point.Add(origin, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), graphics, BoltSide.Left, true);
                     break;
                 }
             case ChangerKind.Sliding:
                 {
-                    DrawChanger(Point.Add(origin, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), graphics, Side.Left, true);
+                    DrawChanger(Point.Add(origin, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), graphics, BoltSide.Left, true);
 
                     // Without a back post the trailing bracket goes on the movable frame. With
                     // one, DrawFrame places it at the back post when BackPostPriority is High or
                     // Low.
                     if (Geometry.DrawBackPost == false)
                     {
-                        DrawChanger(Point.Add(frameOrigin, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), graphics, Side.Right, false);
+                        DrawChanger(Point.Add(frameOrigin, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), graphics, BoltSide.Right, false);
                     }
 
                     break;
                 }
             case ChangerKind.Hinged:
                 {
-                    DrawChanger(Point.Add(origin, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), graphics, Side.Left, true);
-                    DrawChanger(Point.Add(frameOrigin, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), graphics, Side.Right, false);
+                    DrawChanger(Point.Add(origin, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), graphics, BoltSide.Left, true);
+                    DrawChanger(Point.Add(frameOrigin, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), graphics, BoltSide.Right, false);
 
                     break;
                 }
             default:
                 {
-                    DrawChanger(Point.Add(origin, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), graphics, Side.Right, true);
+                    DrawChanger(Point.Add(origin, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), graphics, BoltSide.Right, true);
 
                     // The trailing bracket is drawn only when the opening is lower than the
                     // changer, comparing native values.
                     if (Settings.OpeningHeight.ToNativeValue() < Settings.ChangerHeight.ToNativeValue())
                     {
-                        DrawChanger(Point.Add(frameOrigin, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), graphics, Side.Right, false);
+                        DrawChanger(Point.Add(frameOrigin, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), graphics, BoltSide.Right, false);
                     }
 
                     break;
@@ -394,7 +394,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
     /// bottomRight is position moved down by the frame height. leading selects which bolt parts are
     /// drawn.
     /// </summary>
-    internal virtual void DrawChanger(Point position, Graphics graphics, Side side, bool leading)
+    internal virtual void DrawChanger(Point position, Graphics graphics, BoltSide side, bool leading)
     {
         int boltOffset = (int)Settings.BoltOffset.ToAlternateValue();
 
@@ -426,7 +426,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
         Point corner = default(Point);
 
-        if (side == Side.Left)
+        if (side == BoltSide.Left)
         {
             corner = Point.Subtract(bottomLeft, upright);
             Rectangle uprightRect = new Rectangle(corner, upright);
@@ -445,7 +445,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             graphics.FillRectangle(Brushes.White, uprightRect);
             graphics.FillRectangle(Brushes.White, armRect);
         }
-        else if (side == Side.Right)
+        else if (side == BoltSide.Right)
         {
             corner = Point.Subtract(bottomRight, new Size(0, upright.Height));
             Rectangle uprightRect = new Rectangle(corner, upright);

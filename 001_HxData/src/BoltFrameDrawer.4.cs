@@ -29,13 +29,13 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             // This dimension sits above the origin. It spans from the minimum node's length left
             // of the origin to the upper guide bar plus wall thickness right of it. It is drawn
             // only for left alignment with a back post.
-            this.DrawBoltConnection(Side.Left, System.Drawing.Point.Subtract(origin, new System.Drawing.Size((int)this.FindMinimumNode(this.barLayout).Length.ToAlternateValue(), (int)Measurement2.ScaleUp(topOffset))), Side.Right, System.Drawing.Point.Add(origin, new System.Drawing.Size((int)guideSpan, -(int)Measurement2.ScaleUp(topOffset))), true, graphics);
+            this.DrawBoltConnection(BoltSide.Left, System.Drawing.Point.Subtract(origin, new System.Drawing.Size((int)this.FindMinimumNode(this.barLayout).Length.ToAlternateValue(), (int)Measurement2.ScaleUp(topOffset))), BoltSide.Right, System.Drawing.Point.Add(origin, new System.Drawing.Size((int)guideSpan, -(int)Measurement2.ScaleUp(topOffset))), true, graphics);
             SketchRenderer.DrawLabel(this.FormatLength(this.baseMeasure.ToDisplayValue()), System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((double)this.bodyWidth.ToAlternateValue() / 2.0 - (double)this.FindMinimumNode(this.barLayout).Length.ToAlternateValue() / 2.0), -(int)Measurement2.ScaleUp(topOffset + lineHeight * 0.35f))), graphics);
         }
         // Every later row hangs below the bottom of the bar layout, not below the origin.
         System.Drawing.Point location = System.Drawing.Point.Add(origin, new System.Drawing.Size(0, (int)this.barLayout.Height.ToAlternateValue()));
         offset = lineHeight;
-        this.DrawBoltConnection(Side.Right, System.Drawing.Point.Add(location, new System.Drawing.Size(0, (int)Measurement2.ScaleUp(offset))), Side.Left, System.Drawing.Point.Add(location, new System.Drawing.Size((int)this.barLayout.Thickness.ToAlternateValue(), (int)Measurement2.ScaleUp(offset))), false, graphics);
+        this.DrawBoltConnection(BoltSide.Right, System.Drawing.Point.Add(location, new System.Drawing.Size(0, (int)Measurement2.ScaleUp(offset))), BoltSide.Left, System.Drawing.Point.Add(location, new System.Drawing.Size((int)this.barLayout.Thickness.ToAlternateValue(), (int)Measurement2.ScaleUp(offset))), false, graphics);
         SketchRenderer.DrawLabel(this.FormatLength(this.barLayout.Thickness.ToDisplayValue()), System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() / 2.0), (int)Measurement2.ScaleUp(offset - lineHeight * 0.65f))), graphics);
         offset += lineHeight * 1.5f;
         // PostB is dimensioned only when PostA is null, so PostA takes precedence. A STUDDED
@@ -46,18 +46,18 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             {
                 // The post dimension runs leftward from the layout. It ends at the inner wall face
                 // when left-aligned and at the outer edge otherwise.
-                this.DrawBoltConnection(Side.Left, System.Drawing.Point.Add(location, new System.Drawing.Size(-(int)this.barLayout.PostB.Length.ToAlternateValue(), (int)Measurement2.ScaleUp(offset))), Side.Right, System.Drawing.Point.Add(location, new System.Drawing.Size(alignedLeft ? (int)this.barLayout.Thickness.ToAlternateValue() : 0, (int)Measurement2.ScaleUp(offset))), true, graphics);
+                this.DrawBoltConnection(BoltSide.Left, System.Drawing.Point.Add(location, new System.Drawing.Size(-(int)this.barLayout.PostB.Length.ToAlternateValue(), (int)Measurement2.ScaleUp(offset))), BoltSide.Right, System.Drawing.Point.Add(location, new System.Drawing.Size(alignedLeft ? (int)this.barLayout.Thickness.ToAlternateValue() : 0, (int)Measurement2.ScaleUp(offset))), true, graphics);
                 SketchRenderer.DrawLabel(this.FormatLength(this.barLayout.PostB.Length.ToDisplayValue()), System.Drawing.Point.Add(location, new System.Drawing.Size(-(int)((double)this.barLayout.PostB.Length.ToAlternateValue() / 2.0), (int)Measurement2.ScaleUp(offset - lineHeight * 0.35f))), graphics);
             }
         }
         else if (this.barLayout.PostA.FlangeType != FlangeTypes.STUDDED)
         {
-            this.DrawBoltConnection(Side.Left, System.Drawing.Point.Add(location, new System.Drawing.Size(-(int)this.barLayout.PostA.Length.ToAlternateValue(), (int)Measurement2.ScaleUp(offset))), Side.Right, System.Drawing.Point.Add(location, new System.Drawing.Size(alignedLeft ? (int)this.barLayout.Thickness.ToAlternateValue() : 0, (int)Measurement2.ScaleUp(offset))), true, graphics);
+            this.DrawBoltConnection(BoltSide.Left, System.Drawing.Point.Add(location, new System.Drawing.Size(-(int)this.barLayout.PostA.Length.ToAlternateValue(), (int)Measurement2.ScaleUp(offset))), BoltSide.Right, System.Drawing.Point.Add(location, new System.Drawing.Size(alignedLeft ? (int)this.barLayout.Thickness.ToAlternateValue() : 0, (int)Measurement2.ScaleUp(offset))), true, graphics);
             SketchRenderer.DrawLabel(this.FormatLength(this.barLayout.PostA.Length.ToDisplayValue()), System.Drawing.Point.Add(location, new System.Drawing.Size(-(int)((double)this.barLayout.PostA.Length.ToAlternateValue() / 2.0), (int)Measurement2.ScaleUp(offset - lineHeight / 2f))), graphics);
         }
         // The bar-length span starts after one wall thickness and is labelled with the page's
         // first label. That keeps it consistent with the first row of the table.
-        this.DrawBoltConnection(Side.Left, System.Drawing.Point.Add(location, new System.Drawing.Size((int)this.barLayout.Thickness.ToAlternateValue(), (int)Measurement2.ScaleUp(offset))), Side.Right, System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() + (double)barLength.ToAlternateValue()), (int)Measurement2.ScaleUp(offset))), true, graphics);
+        this.DrawBoltConnection(BoltSide.Left, System.Drawing.Point.Add(location, new System.Drawing.Size((int)this.barLayout.Thickness.ToAlternateValue(), (int)Measurement2.ScaleUp(offset))), BoltSide.Right, System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() + (double)barLength.ToAlternateValue()), (int)Measurement2.ScaleUp(offset))), true, graphics);
         SketchRenderer.DrawCenteredLabel(this.Page.FirstLabel, System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() + (double)barLength.ToAlternateValue() / 2.0), (int)Measurement2.ScaleUp(offset - lineHeight * 0.5f))), graphics, true, true);
         NozzleFlange trailingEnd = this.GetTrailingEnd(false);
         NozzleFlange leadingEnd = this.GetLeadingEnd(false);
@@ -75,12 +75,12 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             {
                 // The end dimension starts after the bar and both walls, at 2 × thickness +
                 // barLength.
-                this.DrawBoltConnection(Side.Left, System.Drawing.Point.Add(location, new System.Drawing.Size((int)(2.0 * (double)this.barLayout.Thickness.ToAlternateValue() + (double)barLength.ToAlternateValue()), (int)Measurement2.ScaleUp(offset))), Side.Right, System.Drawing.Point.Add(location, new System.Drawing.Size((int)(2.0 * (double)this.barLayout.Thickness.ToAlternateValue() + (double)barLength.ToAlternateValue() + (double)trailingSize.ToAlternateValue()), (int)Measurement2.ScaleUp(offset))), true, graphics);
+                this.DrawBoltConnection(BoltSide.Left, System.Drawing.Point.Add(location, new System.Drawing.Size((int)(2.0 * (double)this.barLayout.Thickness.ToAlternateValue() + (double)barLength.ToAlternateValue()), (int)Measurement2.ScaleUp(offset))), BoltSide.Right, System.Drawing.Point.Add(location, new System.Drawing.Size((int)(2.0 * (double)this.barLayout.Thickness.ToAlternateValue() + (double)barLength.ToAlternateValue() + (double)trailingSize.ToAlternateValue()), (int)Measurement2.ScaleUp(offset))), true, graphics);
                 SketchRenderer.DrawLabel(this.FormatDimension(trailingSize), System.Drawing.Point.Add(location, new System.Drawing.Size((int)(2.0 * (double)this.barLayout.Thickness.ToAlternateValue() + (double)barLength.ToAlternateValue() + (double)trailingSize.ToAlternateValue() / 2.0), (int)Measurement2.ScaleUp(offset - lineHeight * 0.35f))), graphics);
             }
             else if ((double)leadingEnd.NominalSize.ToAlternateValue() != 0.0)
             {
-                this.DrawBoltConnection(Side.Left, System.Drawing.Point.Add(location, new System.Drawing.Size((int)(2.0 * (double)this.barLayout.Thickness.ToAlternateValue() + (double)barLength.ToAlternateValue()), (int)Measurement2.ScaleUp(offset))), Side.Right, System.Drawing.Point.Add(location, new System.Drawing.Size((int)(2.0 * (double)this.barLayout.Thickness.ToAlternateValue() + (double)barLength.ToAlternateValue() + (double)leadingSize.ToAlternateValue()), (int)Measurement2.ScaleUp(offset))), true, graphics);
+                this.DrawBoltConnection(BoltSide.Left, System.Drawing.Point.Add(location, new System.Drawing.Size((int)(2.0 * (double)this.barLayout.Thickness.ToAlternateValue() + (double)barLength.ToAlternateValue()), (int)Measurement2.ScaleUp(offset))), BoltSide.Right, System.Drawing.Point.Add(location, new System.Drawing.Size((int)(2.0 * (double)this.barLayout.Thickness.ToAlternateValue() + (double)barLength.ToAlternateValue() + (double)leadingSize.ToAlternateValue()), (int)Measurement2.ScaleUp(offset))), true, graphics);
                 SketchRenderer.DrawLabel(this.FormatDimension(leadingSize), System.Drawing.Point.Add(location, new System.Drawing.Size((int)(2.0 * (double)this.barLayout.Thickness.ToAlternateValue() + (double)barLength.ToAlternateValue() + (double)leadingSize.ToAlternateValue() / 2.0), (int)Measurement2.ScaleUp(offset - lineHeight * 0.35f))), graphics);
             }
         }
@@ -91,13 +91,13 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         {
             if (this.barLayout.PostD.FlangeType != FlangeTypes.STUDDED)
             {
-                this.DrawBoltConnection(Side.Left, System.Drawing.Point.Add(location, new System.Drawing.Size(-(int)this.barLayout.PostD.Length.ToAlternateValue(), (int)Measurement2.ScaleUp(offset))), Side.Right, System.Drawing.Point.Add(location, new System.Drawing.Size(alignedLeft ? (int)this.barLayout.Thickness.ToAlternateValue() : 0, (int)Measurement2.ScaleUp(offset))), true, graphics);
+                this.DrawBoltConnection(BoltSide.Left, System.Drawing.Point.Add(location, new System.Drawing.Size(-(int)this.barLayout.PostD.Length.ToAlternateValue(), (int)Measurement2.ScaleUp(offset))), BoltSide.Right, System.Drawing.Point.Add(location, new System.Drawing.Size(alignedLeft ? (int)this.barLayout.Thickness.ToAlternateValue() : 0, (int)Measurement2.ScaleUp(offset))), true, graphics);
                 SketchRenderer.DrawLabel(this.FormatLength(this.barLayout.PostD.Length.ToDisplayValue()), System.Drawing.Point.Add(location, new System.Drawing.Size(-(int)((double)this.barLayout.PostD.Length.ToAlternateValue() / 2.0), (int)Measurement2.ScaleUp(offset - lineHeight * 0.35f))), graphics);
             }
         }
         else if (this.barLayout.PostC != null && this.barLayout.PostC.FlangeType != FlangeTypes.STUDDED)
         {
-            this.DrawBoltConnection(Side.Left, System.Drawing.Point.Add(location, new System.Drawing.Size(-(int)this.barLayout.PostC.Length.ToAlternateValue(), (int)Measurement2.ScaleUp(offset))), Side.Right, System.Drawing.Point.Add(location, new System.Drawing.Size(alignedLeft ? (int)this.barLayout.Thickness.ToAlternateValue() : 0, (int)Measurement2.ScaleUp(offset))), true, graphics);
+            this.DrawBoltConnection(BoltSide.Left, System.Drawing.Point.Add(location, new System.Drawing.Size(-(int)this.barLayout.PostC.Length.ToAlternateValue(), (int)Measurement2.ScaleUp(offset))), BoltSide.Right, System.Drawing.Point.Add(location, new System.Drawing.Size(alignedLeft ? (int)this.barLayout.Thickness.ToAlternateValue() : 0, (int)Measurement2.ScaleUp(offset))), true, graphics);
             SketchRenderer.DrawLabel(this.FormatLength(this.barLayout.PostC.Length.ToDisplayValue()), System.Drawing.Point.Add(location, new System.Drawing.Size(-(int)((double)this.barLayout.PostC.Length.ToAlternateValue() / 2.0), (int)Measurement2.ScaleUp(offset - lineHeight * 0.35f))), graphics);
         }
         float extent = 0.0f;
@@ -108,7 +108,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 // With a back post and left alignment, the span covers the upper guide bar plus
                 // the back-post gap, but the label shows bodyWidth.
                 extent = this.Geometry.UpperGuideBarLength.ToAlternateValue() + this.Settings.BackPostGap.ToAlternateValue();
-                this.DrawBoltConnection(Side.Left, System.Drawing.Point.Add(location, new System.Drawing.Size((int)this.barLayout.Thickness.ToAlternateValue(), (int)Measurement2.ScaleUp(offset))), Side.Right, System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() + (double)extent), (int)Measurement2.ScaleUp(offset))), true, graphics);
+                this.DrawBoltConnection(BoltSide.Left, System.Drawing.Point.Add(location, new System.Drawing.Size((int)this.barLayout.Thickness.ToAlternateValue(), (int)Measurement2.ScaleUp(offset))), BoltSide.Right, System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() + (double)extent), (int)Measurement2.ScaleUp(offset))), true, graphics);
                 SketchRenderer.DrawLabel(this.FormatLength(this.bodyWidth.ToDisplayValue()), System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() + (double)extent / 2.0), (int)Measurement2.ScaleUp(offset - lineHeight * 0.35f))), graphics);
             }
             else
@@ -121,14 +121,14 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                     extent = this.Geometry.UpperGuideBarLength.ToAlternateValue();
                 // This span starts at the outer edge, not after the wall, and its label combines
                 // the base measure with a 10 mm value converted to inches.
-                this.DrawBoltConnection(Side.Left, System.Drawing.Point.Add(location, new System.Drawing.Size(0, (int)Measurement2.ScaleUp(offset))), Side.Right, System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() + (double)extent), (int)Measurement2.ScaleUp(offset))), true, graphics);
+                this.DrawBoltConnection(BoltSide.Left, System.Drawing.Point.Add(location, new System.Drawing.Size(0, (int)Measurement2.ScaleUp(offset))), BoltSide.Right, System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() + (double)extent), (int)Measurement2.ScaleUp(offset))), true, graphics);
                 SketchRenderer.DrawLabel(string.Format(StringTable.GetString(111029), (object)this.FormatLength(this.baseMeasure.ToDisplayValue()), (object)this.FormatLength(Measurement2.MillimetersToInches(10f), false)), System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() + (double)extent / 2.0), (int)Measurement2.ScaleUp(offset - lineHeight * 0.35f))), graphics);
             }
         }
         else if (alignedLeft)
         {
             extent = this.bodyWidth.ToAlternateValue();
-            this.DrawBoltConnection(Side.Left, System.Drawing.Point.Add(location, new System.Drawing.Size((int)this.barLayout.Thickness.ToAlternateValue(), (int)Measurement2.ScaleUp(offset))), Side.Right, System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() + (double)extent), (int)Measurement2.ScaleUp(offset))), true, graphics);
+            this.DrawBoltConnection(BoltSide.Left, System.Drawing.Point.Add(location, new System.Drawing.Size((int)this.barLayout.Thickness.ToAlternateValue(), (int)Measurement2.ScaleUp(offset))), BoltSide.Right, System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() + (double)extent), (int)Measurement2.ScaleUp(offset))), true, graphics);
             SketchRenderer.DrawLabel(this.FormatLength(this.bodyWidth.ToDisplayValue()), System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() + (double)extent / 2.0), (int)Measurement2.ScaleUp(offset - lineHeight * 0.35f))), graphics);
         }
         else
@@ -136,7 +136,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             // Without a back post and with right alignment, the lower guide bar sets the span,
             // starting at the outer edge.
             extent = this.Geometry.LowerGuideBarLength.ToAlternateValue();
-            this.DrawBoltConnection(Side.Left, System.Drawing.Point.Add(location, new System.Drawing.Size(0, (int)Measurement2.ScaleUp(offset))), Side.Right, System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() + (double)extent), (int)Measurement2.ScaleUp(offset))), true, graphics);
+            this.DrawBoltConnection(BoltSide.Left, System.Drawing.Point.Add(location, new System.Drawing.Size(0, (int)Measurement2.ScaleUp(offset))), BoltSide.Right, System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() + (double)extent), (int)Measurement2.ScaleUp(offset))), true, graphics);
             SketchRenderer.DrawLabel(this.FormatLength(this.baseMeasure.ToDisplayValue()), System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() + (double)extent / 2.0), (int)Measurement2.ScaleUp(offset - lineHeight * 0.35f))), graphics);
         }
         System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Brushes.Black);

@@ -105,10 +105,10 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 			// left column, and D and C mirror them at width minus that offset.
 			Point g = Point.Add(a, new Size((int)((barLayout.Width.ToAlternateValue() - this.Settings.xus.ToAlternateValue()) / 2f), (int)(barLayout.Height.ToAlternateValue() - (this.Settings.xuu.ToAlternateValue() + this.Settings.xut.ToAlternateValue()))));
 			if (barLayout.MountA.IsElbow) {
-				barLayout.MountA.DrawSlipOnSymbol(Side.Top, g, b);
+				barLayout.MountA.DrawSlipOnSymbol(BoltSide.Top, g, b);
 			}
 			else {
-				barLayout.MountA.DrawFlangeLabels(Side.Top, g, b);
+				barLayout.MountA.DrawFlangeLabels(BoltSide.Top, g, b);
 			}
 
 			if (!barLayout.DrawBackPost == true) {
@@ -125,10 +125,10 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 
 			Point g = Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() - (barLayout.Width.ToAlternateValue() - this.Settings.xus.ToAlternateValue()) / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue() - this.Settings.xut.ToAlternateValue())));
 			if (barLayout.MountD.IsElbow) {
-				barLayout.MountD.DrawWeldNeckSymbol(Side.Top, g, b);
+				barLayout.MountD.DrawWeldNeckSymbol(BoltSide.Top, g, b);
 			}
 			else {
-				barLayout.MountD.DrawFlangeLabels(Side.Top, g, b);
+				barLayout.MountD.DrawFlangeLabels(BoltSide.Top, g, b);
 			}
 
 			if (!barLayout.DrawBackPost == true) {
@@ -159,10 +159,10 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 
 			Point g = Point.Add(a, new Size((int)((barLayout.Width.ToAlternateValue() - this.Settings.xus.ToAlternateValue()) / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue())));
 			if (barLayout.MountB.IsElbow) {
-				barLayout.MountB.DrawSlipOnSymbol(Side.Bottom, g, b);
+				barLayout.MountB.DrawSlipOnSymbol(BoltSide.Bottom, g, b);
 			}
 			else {
-				barLayout.MountB.DrawFlangeLabels(Side.Bottom, g, b);
+				barLayout.MountB.DrawFlangeLabels(BoltSide.Bottom, g, b);
 			}
 
 			// Bottom labels are subtracted, so they sit above the nozzle point, while top labels
@@ -176,10 +176,10 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 
 			Point g = Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() - (barLayout.Width.ToAlternateValue() - this.Settings.xus.ToAlternateValue()) / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue())));
 			if (barLayout.MountC.IsElbow) {
-				barLayout.MountC.DrawWeldNeckSymbol(Side.Bottom, g, b);
+				barLayout.MountC.DrawWeldNeckSymbol(BoltSide.Bottom, g, b);
 			}
 			else {
-				barLayout.MountC.DrawFlangeLabels(Side.Bottom, g, b);
+				barLayout.MountC.DrawFlangeLabels(BoltSide.Bottom, g, b);
 			}
 
 			SketchRenderer.DrawLabel(StringTable.tne(103125), Point.Subtract(g, new Size(0, (int)f2.ToAlternateValue())), b);

@@ -128,20 +128,20 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 		start = System.Drawing.Point.Subtract(origin, new System.Drawing.Size((int)(Measurement2.ScaleUpInt(3) + leadingSpan.ToAlternateValue()), (int)raise));
 		end = System.Drawing.Point.Add(origin, new System.Drawing.Size(-(int)(Measurement2.ScaleUpInt(3) + leadingSpan.ToAlternateValue()), (int)this.barLayout.Height.ToAlternateValue()));
 		graphics.DrawLine(System.Drawing.Pens.Black, start, end);
-		this.DrawBoltMarker(Side.Top, start, graphics);
-		this.DrawBoltMarker(Side.Bottom, end, graphics);
+		this.DrawBoltMarker(BoltSide.Top, start, graphics);
+		this.DrawBoltMarker(BoltSide.Bottom, end, graphics);
 		// The label sits half the frame height below the raised start, not at the middle of the
 		// drawn line.
 		SketchRenderer.DrawLabel(this.FormatLength(this.barLayout.Height.ToDisplayValue() + extraHeight), System.Drawing.Point.Add(start, new System.Drawing.Size(0, (int)(this.barLayout.Height.ToAlternateValue() / 2f))), graphics);
-		this.DrawBoltConnection(Side.Left, System.Drawing.Point.Add(bottom, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - this.Settings.BoltSpacing.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(rowOffset))), Side.Right, System.Drawing.Point.Add(bottom, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + this.Settings.BoltSpacing.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(rowOffset))), true, graphics);
+		this.DrawBoltConnection(BoltSide.Left, System.Drawing.Point.Add(bottom, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - this.Settings.BoltSpacing.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(rowOffset))), BoltSide.Right, System.Drawing.Point.Add(bottom, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + this.Settings.BoltSpacing.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(rowOffset))), true, graphics);
 		// Labels sit 0.35 of a row above their dimension line.
 		SketchRenderer.DrawLabel(this.FormatLength(this.Settings.BoltSpacing.ToDisplayValue()), System.Drawing.Point.Add(bottom, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(rowOffset - rowHeight * 0.35f))), graphics);
 		rowOffset += rowHeight;
 		start = System.Drawing.Point.Add(bottom, new System.Drawing.Size(0, (int)Measurement2.ScaleUp(rowOffset)));
 		end = System.Drawing.Point.Add(bottom, new System.Drawing.Size((int)this.barLayout.Width.ToAlternateValue(), (int)Measurement2.ScaleUp(rowOffset)));
 		graphics.DrawLine(System.Drawing.Pens.Black, start, end);
-		this.DrawBoltMarker(Side.Left, start, graphics);
-		this.DrawBoltMarker(Side.Right, end, graphics);
+		this.DrawBoltMarker(BoltSide.Left, start, graphics);
+		this.DrawBoltMarker(BoltSide.Right, end, graphics);
 		SketchRenderer.DrawLabel(this.FormatLength(this.barLayout.Width.ToDisplayValue()), System.Drawing.Point.Add(bottom, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(rowOffset - rowHeight * 0.35f))), graphics);
 		float markerGap = 2.5f;
 		Measurement2 trailingSpan;
@@ -164,13 +164,13 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 			start = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(markerGap)), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.LowerBoltGap.ToAlternateValue() + this.Settings.UpperBoltGap.ToAlternateValue()))));
 			end = System.Drawing.Point.Subtract(bottom, new System.Drawing.Size(-(int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(markerGap)), (int)this.Settings.LowerBoltGap.ToAlternateValue()));
 			graphics.DrawLine(System.Drawing.Pens.Black, start, end);
-			this.DrawBoltMarker(Side.Top, start, graphics);
-			this.DrawBoltMarker(Side.Bottom, end, graphics);
+			this.DrawBoltMarker(BoltSide.Top, start, graphics);
+			this.DrawBoltMarker(BoltSide.Bottom, end, graphics);
 			// This label is placed 5 scaled units right, at half the frame height, clear of the
 			// line at markerGap (2.5).
 			SketchRenderer.DrawLabel(this.FormatLength(this.Settings.UpperBoltGap.ToDisplayValue()), System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(5f)), (int)(this.barLayout.Height.ToAlternateValue() / 2f))), graphics);
 		}
-		this.DrawBoltConnection(Side.Top, System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(markerGap)), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.LowerBoltGap.ToAlternateValue()))), Side.Bottom, System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(markerGap)), (int)this.barLayout.Height.ToAlternateValue())), true, graphics);
+		this.DrawBoltConnection(BoltSide.Top, System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(markerGap)), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.LowerBoltGap.ToAlternateValue()))), BoltSide.Bottom, System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(markerGap)), (int)this.barLayout.Height.ToAlternateValue())), true, graphics);
 		SketchRenderer.DrawLabel(this.FormatLength(this.Settings.LowerBoltGap.ToDisplayValue()), System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(markerGap)), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.LowerBoltGap.ToAlternateValue() / 2f))), graphics);
 	}
 
@@ -266,32 +266,32 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 				if (this.barLayout.PostD.Length.ToDisplayValue() < this.barLayout.PostA.Length.ToDisplayValue())
 				{
 					position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.LowerBoltGap.ToAlternateValue() + this.Settings.UpperBoltGap.ToAlternateValue()))));
-					this.barLayout.PostD.DrawFlangeLabels(Side.Top, position, graphics);
+					this.barLayout.PostD.DrawFlangeLabels(BoltSide.Top, position, graphics);
 					SketchRenderer.DrawLabel(StringTable.GetString(103116), System.Drawing.Point.Add(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 					position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() - (this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.LowerBoltGap.ToAlternateValue() + this.Settings.UpperBoltGap.ToAlternateValue()))));
-					this.barLayout.PostA.DrawFlangeLabels(Side.Top, position, graphics);
+					this.barLayout.PostA.DrawFlangeLabels(BoltSide.Top, position, graphics);
 					SketchRenderer.DrawLabel(StringTable.GetString(48538), System.Drawing.Point.Add(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 				}
 				else
 				{
 					position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() - (this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.LowerBoltGap.ToAlternateValue() + this.Settings.UpperBoltGap.ToAlternateValue()))));
-					this.barLayout.PostA.DrawFlangeLabels(Side.Top, position, graphics);
+					this.barLayout.PostA.DrawFlangeLabels(BoltSide.Top, position, graphics);
 					SketchRenderer.DrawLabel(StringTable.GetString(48538), System.Drawing.Point.Add(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 					position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.LowerBoltGap.ToAlternateValue() + this.Settings.UpperBoltGap.ToAlternateValue()))));
-					this.barLayout.PostD.DrawFlangeLabels(Side.Top, position, graphics);
+					this.barLayout.PostD.DrawFlangeLabels(BoltSide.Top, position, graphics);
 					SketchRenderer.DrawLabel(StringTable.GetString(103116), System.Drawing.Point.Add(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 				}
 			}
 			else if (this.barLayout.PostD != null)
 			{
 				position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.LowerBoltGap.ToAlternateValue() + this.Settings.UpperBoltGap.ToAlternateValue()))));
-				this.barLayout.PostD.DrawFlangeLabels(Side.Top, position, graphics);
+				this.barLayout.PostD.DrawFlangeLabels(BoltSide.Top, position, graphics);
 				SketchRenderer.DrawLabel(StringTable.GetString(103116), System.Drawing.Point.Add(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 			}
 			else if (this.barLayout.PostA != null)
 			{
 				position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() - (this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.LowerBoltGap.ToAlternateValue() + this.Settings.UpperBoltGap.ToAlternateValue()))));
-				this.barLayout.PostA.DrawFlangeLabels(Side.Top, position, graphics);
+				this.barLayout.PostA.DrawFlangeLabels(BoltSide.Top, position, graphics);
 				SketchRenderer.DrawLabel(StringTable.GetString(48538), System.Drawing.Point.Add(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 			}
 		}
@@ -321,26 +321,26 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 			if (this.barLayout.PostC.Length.ToDisplayValue() < this.barLayout.PostB.Length.ToDisplayValue())
 			{
 				position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.LowerBoltGap.ToAlternateValue())));
-				this.barLayout.PostC.DrawFlangeLabels(Side.Bottom, position, graphics);
+				this.barLayout.PostC.DrawFlangeLabels(BoltSide.Bottom, position, graphics);
 				// Lower captions go above the position (Subtract). Upper captions go below it.
 				SketchRenderer.DrawLabel(StringTable.GetString(103113), System.Drawing.Point.Subtract(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 				position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() - (this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.LowerBoltGap.ToAlternateValue())));
-				this.barLayout.PostB.DrawFlangeLabels(Side.Bottom, position, graphics);
+				this.barLayout.PostB.DrawFlangeLabels(BoltSide.Bottom, position, graphics);
 				SketchRenderer.DrawLabel(StringTable.GetString(48541), System.Drawing.Point.Subtract(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 				return;
 			}
 			position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() - (this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.LowerBoltGap.ToAlternateValue())));
-			this.barLayout.PostB.DrawFlangeLabels(Side.Bottom, position, graphics);
+			this.barLayout.PostB.DrawFlangeLabels(BoltSide.Bottom, position, graphics);
 			SketchRenderer.DrawLabel(StringTable.GetString(48541), System.Drawing.Point.Subtract(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 			position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.LowerBoltGap.ToAlternateValue())));
-			this.barLayout.PostC.DrawFlangeLabels(Side.Bottom, position, graphics);
+			this.barLayout.PostC.DrawFlangeLabels(BoltSide.Bottom, position, graphics);
 			SketchRenderer.DrawLabel(StringTable.GetString(103113), System.Drawing.Point.Subtract(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 			return;
 		}
 		if (this.barLayout.PostC != null)
 		{
 			position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.LowerBoltGap.ToAlternateValue())));
-			this.barLayout.PostC.DrawFlangeLabels(Side.Bottom, position, graphics);
+			this.barLayout.PostC.DrawFlangeLabels(BoltSide.Bottom, position, graphics);
 			SketchRenderer.DrawLabel(StringTable.GetString(103113), System.Drawing.Point.Subtract(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 			return;
 		}
@@ -349,7 +349,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 			return;
 		}
 		position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() - (this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.LowerBoltGap.ToAlternateValue())));
-		this.barLayout.PostB.DrawFlangeLabels(Side.Bottom, position, graphics);
+		this.barLayout.PostB.DrawFlangeLabels(BoltSide.Bottom, position, graphics);
 		SketchRenderer.DrawLabel(StringTable.GetString(48541), System.Drawing.Point.Subtract(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 	}
 

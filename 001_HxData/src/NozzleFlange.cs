@@ -175,7 +175,7 @@ public sealed class NozzleFlange
         /// <param name="labelSide">side of the nozzle on which the label is placed,
         /// left or right.</param>
 
-        public void DrawNozzle(Point location, Graphics graphics, float angle, bool onTop, bool includeLabel, Side labelSide)
+        public void DrawNozzle(Point location, Graphics graphics, float angle, bool onTop, bool includeLabel, BoltSide labelSide)
         {
 
             DrawNozzle(location, graphics, angle, onTop, includeLabel, labelSide, false);
@@ -190,7 +190,7 @@ public sealed class NozzleFlange
         /// top and the body below it.
         /// </summary>
         public void DrawNozzle(Point location, Graphics graphics, float angle, bool onTop, bool includeLabel,
-            Side labelSide, bool flangeAtFarEnd)
+            BoltSide labelSide, bool flangeAtFarEnd)
         {
 
             // Studded nozzles draw nothing here.
@@ -352,7 +352,7 @@ public sealed class NozzleFlange
 
                 switch (labelSide)
                 {
-                    case Side.Right:
+                    case BoltSide.Right:
 
                         // The label sits beside the body, offset by the width plus half the label
                         // width, and ScaleUp(0.5) above the nozzle length measured up from the
@@ -361,7 +361,7 @@ public sealed class NozzleFlange
 
                         break;
                                     
-                    case Side.Left:
+                    case BoltSide.Left:
 
                         SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Add(labelOrigin, new Size(-(int)(width + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Width / 2.0F), -(int)(this.length.ToAlternateValue() + Measurement2.ScaleUp(0.5F)))), graphics, false);
                         break;
@@ -493,7 +493,7 @@ public sealed class NozzleFlange
                     // location + (2w, 1.5w + ScaleUp(2)) is the bottom end of the middle arc,
                     // where its tangent is horizontal, so the pipe drawn to the right joins the
                     // bend.
-                    nozzle.DrawFlangeDimensionsAlt(Side.Bottom, Point.Add(stemOrigin, new Size((int)(1.5F * this.NominalSize.ToAlternateValue() + this.NominalSize.ToAlternateValue() / 2.0F), (int)(1.5F * this.NominalSize.ToAlternateValue() + Measurement2.ScaleUp(2F)))), graphics);
+                    nozzle.DrawFlangeDimensionsAlt(BoltSide.Bottom, Point.Add(stemOrigin, new Size((int)(1.5F * this.NominalSize.ToAlternateValue() + this.NominalSize.ToAlternateValue() / 2.0F), (int)(1.5F * this.NominalSize.ToAlternateValue() + Measurement2.ScaleUp(2F)))), graphics);
                 }
                 else
                 {
@@ -534,7 +534,7 @@ public sealed class NozzleFlange
 
                     nozzle.flangeRenderer = this.flangeRenderer;
 
-                    nozzle.DrawNozzle(new Point((int)(nozzleOrigin.X + 0.5F), (int)(nozzleOrigin.Y + 0.5F)), graphics, 90f, false, false, Side.Right);
+                    nozzle.DrawNozzle(new Point((int)(nozzleOrigin.X + 0.5F), (int)(nozzleOrigin.Y + 0.5F)), graphics, 90f, false, false, BoltSide.Right);
                 }
 
                 // This is the centre line of the straight part, at y = ScaleUp(2) + 1.5w
@@ -649,7 +649,7 @@ public sealed class NozzleFlange
 
                     // location + (-w, 1.5w + ScaleUp(2)) is the bottom end of the mirrored
                     // centre-line arc.
-                    nozzle.DrawFlangeDimensions(Side.Top, Point.Subtract(stemOrigin, new Size((int)(1.5F * this.NominalSize.ToAlternateValue() - this.NominalSize.ToAlternateValue() / 2.0F), -(int)(1.5F * this.NominalSize.ToAlternateValue() + Measurement2.ScaleUp(2F)))), graphics);
+                    nozzle.DrawFlangeDimensions(BoltSide.Top, Point.Subtract(stemOrigin, new Size((int)(1.5F * this.NominalSize.ToAlternateValue() - this.NominalSize.ToAlternateValue() / 2.0F), -(int)(1.5F * this.NominalSize.ToAlternateValue() + Measurement2.ScaleUp(2F)))), graphics);
                 }
                 else
                 {
@@ -670,7 +670,7 @@ public sealed class NozzleFlange
                     nozzle.flangeRenderer = this.flangeRenderer;
 
                     // The remaining pipe starts at the left end of the run, on the centre line.
-                    nozzle.DrawFlangeDimensions(Side.Top, Point.Add(location, new Size(-(int)(width + extraLength), (int)(Measurement2.ScaleUp(2F) + (float)(1.5 * width)))), graphics);
+                    nozzle.DrawFlangeDimensions(BoltSide.Top, Point.Add(location, new Size(-(int)(width + extraLength), (int)(Measurement2.ScaleUp(2F) + (float)(1.5 * width)))), graphics);
                 }
 
                 graphics.DrawLine(pen, PointF.Subtract(location, new SizeF(width * 1.5F - width / 2.0F, (float)(-(int)(Measurement2.ScaleUp(2F) + 4.0F * width / 2.0F - width / 2.0F)))), PointF.Subtract(location, new SizeF(width * 1.5F - width / 2.0F + extraLength + (remaining - (SpanCalculator.GetScaleFactor(this.NominalSize).ToAlternateValue() * 1.5F + 1.0F)), (float)(-(int)(Measurement2.ScaleUp(2F) + 4.0F * width / 2.0F - width / 2.0F)))));
@@ -712,7 +712,7 @@ public sealed class NozzleFlange
         /// <summary>
         /// Only Top and Bottom place a label; Left and Right draw the face without one.
         /// </summary>
-        public void DrawFlangeLabels(Side labelSide, Point location, Graphics graphics)
+        public void DrawFlangeLabels(BoltSide labelSide, Point location, Graphics graphics)
         {
 
             // For these types the label sits a full nominal size plus the text height from the
@@ -729,7 +729,7 @@ public sealed class NozzleFlange
 
                 switch (labelSide)
                 {
-                    case Side.Bottom:
+                    case BoltSide.Bottom:
                         SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Subtract(location, new Size(0, -(int)(this.nominalSize.ToAlternateValue() + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics, false);
 
                         break;
@@ -737,7 +737,7 @@ public sealed class NozzleFlange
 
                 switch (labelSide)
                 {
-                    case Side.Top:
+                    case BoltSide.Top:
                         SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Subtract(location, new Size(0, (int)(this.nominalSize.ToAlternateValue() + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics, false);
 
                         break;
@@ -754,7 +754,7 @@ public sealed class NozzleFlange
 
             switch (labelSide)
             {
-                case Side.Bottom:
+                case BoltSide.Bottom:
                     SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Subtract(location, new Size(0, -(int)(this.nominalSize.ToAlternateValue() / 2.0F + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics, false);
 
                     break;
@@ -762,7 +762,7 @@ public sealed class NozzleFlange
 
             switch (labelSide)
             {
-                case Side.Top:
+                case BoltSide.Top:
                     SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Subtract(location, new Size(0, (int)(this.nominalSize.ToAlternateValue() / 2.0F + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics, false);
 
                     break;
@@ -778,7 +778,7 @@ public sealed class NozzleFlange
         /// flange face at its bottom, and a dashed centre line down to 2w. A zero Length draws
         /// nothing, and only Left and Right place a label.
         /// </summary>
-        public void DrawFlangeSymbol(Side labelSide, Point location, Graphics graphics)
+        public void DrawFlangeSymbol(BoltSide labelSide, Point location, Graphics graphics)
         {
 
             double lengthValue = Math.Floor(this.Length.ToDisplayValue());
@@ -816,7 +816,7 @@ public sealed class NozzleFlange
             // The face sits at the bottom edge of the body, gap + 1.5w below location.
             this.DrawFlangeFace(Point.Add(location, new Size(0, (int)(gap + 1.5 * width))), graphics);
 
-            if (labelSide == Side.Left)
+            if (labelSide == BoltSide.Left)
             {
 
                 // The label goes below the face, at gap + 2.5w + ScaleUp(1), shifted a quarter of
@@ -826,7 +826,7 @@ public sealed class NozzleFlange
             }
 
 
-            if (labelSide == Side.Right)
+            if (labelSide == BoltSide.Right)
             {
 
                 SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Add(location, new Size((int)(graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Width / 4.0F), (int)(gap + width * 2.5F + Measurement2.ScaleUp(1F)))), graphics, false);
@@ -839,7 +839,7 @@ public sealed class NozzleFlange
         /// Same layout as DrawFlangeSymbol but with two overlapping circles. There is no length
         /// check, so this draws even for a zero Length.
         /// </summary>
-        public void DrawRaisedFaceSymbol(Side labelSide, Point location, Graphics graphics)
+        public void DrawRaisedFaceSymbol(BoltSide labelSide, Point location, Graphics graphics)
         {
 
             float width = this.NominalSize.ToAlternateValue();
@@ -886,13 +886,13 @@ public sealed class NozzleFlange
 
             graphics.DrawLine(Pens.Black, Point.Add(location, new Size(-(pixelWidth / 2), gap)), Point.Add(location, new Size(pixelWidth / 2, gap)));
 
-            if (labelSide == Side.Left)
+            if (labelSide == BoltSide.Left)
             {
 
                 SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Add(location, new Size(-(int)(graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Width / 4.0F), (int)(gap + width * 2.5F + Measurement2.ScaleUp(1F)))), graphics, false);
             }
 
-            if (labelSide == Side.Right)
+            if (labelSide == BoltSide.Right)
             {
 
                 SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Add(location, new Size((int)(graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Width / 4.0F), (int)(gap + width * 2.5F + Measurement2.ScaleUp(1F)))), graphics, false);
@@ -904,7 +904,7 @@ public sealed class NozzleFlange
         /// <summary>
         /// Horizontal pipe running left from location up to the flange; STUDDED draws nothing.
         /// </summary>
-        public void DrawFlangeDimensions(Side labelSide, Point location, Graphics graphics)
+        public void DrawFlangeDimensions(BoltSide labelSide, Point location, Graphics graphics)
         {
 
             if (this.flangeType == FlangeTypes.STUDDED)
@@ -965,7 +965,7 @@ public sealed class NozzleFlange
 
             switch (labelSide)
             {
-                case Side.Bottom:
+                case BoltSide.Bottom:
                     // Labels sit at the far end of the pipe, one width plus the text height below
                     // or above the axis.
                     SketchRenderer.DrawLabel(this.GetFlowLabel(), Point.Subtract(location, new Size((int)nozzleLength, -(int)(width + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics);
@@ -975,7 +975,7 @@ public sealed class NozzleFlange
 
             switch (labelSide)
             {
-                case Side.Top:
+                case BoltSide.Top:
                     SketchRenderer.DrawLabel(this.GetFlowLabel(), Point.Subtract(location, new Size((int)nozzleLength, (int)(width + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics);
 
                     break;
@@ -987,7 +987,7 @@ public sealed class NozzleFlange
         /// Mirror of DrawFlangeDimensions with the pipe running right from location; only Top and
         /// Bottom place a label.
         /// </summary>
-        public void DrawFlangeDimensionsAlt(Side labelSide, Point location, Graphics graphics)
+        public void DrawFlangeDimensionsAlt(BoltSide labelSide, Point location, Graphics graphics)
         {
 
             if (this.flangeType == FlangeTypes.STUDDED)
@@ -1044,7 +1044,7 @@ public sealed class NozzleFlange
 
             switch (labelSide)
             {
-                case Side.Bottom:
+                case BoltSide.Bottom:
                     SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Add(location, new Size((int)nozzleLength, (int)(width + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics, false);
 
                     break;
@@ -1052,7 +1052,7 @@ public sealed class NozzleFlange
 
             switch (labelSide)
             {
-                case Side.Top:
+                case BoltSide.Top:
                     SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Add(location, new Size((int)nozzleLength, -(int)(width + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics, false);
 
                     break;
@@ -1133,7 +1133,7 @@ public sealed class NozzleFlange
         /// running to the right. For any type other than STUDDED the renderer is called without a
         /// null check, so the flange type must not be None.
         /// </summary>
-        public void DrawWeldNeckSymbol(Side labelSide, Point location, Graphics graphics)
+        public void DrawWeldNeckSymbol(BoltSide labelSide, Point location, Graphics graphics)
         {
 
 
@@ -1194,7 +1194,7 @@ public sealed class NozzleFlange
 
                 switch (labelSide)
                 {
-                    case Side.Bottom:
+                    case BoltSide.Bottom:
                         SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Add(location, new Size((int)(1.5F * width - flangeDepth + Measurement2.ScaleUp(2F) + this.length.ToAlternateValue()), (int)(this.nominalSize.ToAlternateValue() + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics, false);
 
                         break;
@@ -1202,7 +1202,7 @@ public sealed class NozzleFlange
 
                 switch (labelSide)
                 {
-                    case Side.Top:
+                    case BoltSide.Top:
                         SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Add(location, new Size((int)(1.5F * width - flangeDepth + Measurement2.ScaleUp(2F) + this.length.ToAlternateValue()), -(int)(this.nominalSize.ToAlternateValue() + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics, false);
 
                         break;
@@ -1217,7 +1217,7 @@ public sealed class NozzleFlange
 
             switch (labelSide)
             {
-                case Side.Bottom:
+                case BoltSide.Bottom:
                     SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Add(location, new Size(0, (int)(this.nominalSize.ToAlternateValue() / 2.0F + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics, false);
 
                     break;
@@ -1225,7 +1225,7 @@ public sealed class NozzleFlange
 
             switch (labelSide)
             {
-                case Side.Top:
+                case BoltSide.Top:
                     SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Add(location, new Size(0, -(int)(this.nominalSize.ToAlternateValue() / 2.0F + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics, false);
 
                     break;
@@ -1240,7 +1240,7 @@ public sealed class NozzleFlange
         /// Mirror of DrawWeldNeckSymbol with the pipe running left and MeasureThird in place of
         /// MeasureFourth. It has the same need for a renderer.
         /// </summary>
-        public void DrawSlipOnSymbol(Side labelSide, Point location, Graphics graphics)
+        public void DrawSlipOnSymbol(BoltSide labelSide, Point location, Graphics graphics)
         {
 
             float width = this.NominalSize.ToAlternateValue();
@@ -1294,7 +1294,7 @@ public sealed class NozzleFlange
 
                 switch (labelSide)
                 {
-                    case Side.Bottom:
+                    case BoltSide.Bottom:
                         SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Subtract(location, new Size((int)(1.5F * width - flangeDepth + Measurement2.ScaleUp(2F) + this.length.ToAlternateValue()), (int)(this.nominalSize.ToAlternateValue() + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics, false);
 
                         break;
@@ -1302,7 +1302,7 @@ public sealed class NozzleFlange
 
                 switch (labelSide)
                 {
-                    case Side.Top:
+                    case BoltSide.Top:
                         SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Subtract(location, new Size((int)(1.5F * width - flangeDepth + Measurement2.ScaleUp(2F) + this.length.ToAlternateValue()), -(int)(this.nominalSize.ToAlternateValue() + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics, false);
 
                         break;
@@ -1315,7 +1315,7 @@ public sealed class NozzleFlange
 
             switch (labelSide)
             {
-                case Side.Top:
+                case BoltSide.Top:
                     SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Subtract(location, new Size(0, (int)(this.nominalSize.ToAlternateValue() / 2.0F + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics, false);
 
                     break;
@@ -1323,7 +1323,7 @@ public sealed class NozzleFlange
 
             switch (labelSide)
             {
-                case Side.Bottom:
+                case BoltSide.Bottom:
                     SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Subtract(location, new Size(0, -(int)(this.nominalSize.ToAlternateValue() / 2.0F + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics, false);
 
                     break;

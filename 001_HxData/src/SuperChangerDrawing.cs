@@ -24,11 +24,11 @@ public class SuperChangerDrawing : BoltFrameDrawer
         {
             // Coordinates are cut to whole pixels, so fractions are dropped rather than rounded.
             Point location = Point.Add(p, new Size((int)leftX, (int)offsets[i]));
-            DrawBoltGroove(Side.Left, location, g);
+            DrawBoltGroove(BoltSide.Left, location, g);
             Geometry.Nut.Draw(location, g);
 
             location = Point.Add(p, new Size((int)rightX, (int)offsets[i]));
-            DrawBoltGroove(Side.Right, location, g);
+            DrawBoltGroove(BoltSide.Right, location, g);
             Geometry.Nut.Draw(location, g);
         }
     }

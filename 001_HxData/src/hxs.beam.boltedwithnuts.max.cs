@@ -33,7 +33,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 (int)((barLayout.Width.ToAlternateValue() - Settings.Xus.ToAlternateValue()) / 2),
                 (int)(barLayout.Height.ToAlternateValue() - (Settings.Xuu.ToAlternateValue() + Settings.Xut.ToAlternateValue()))
             );
-            barLayout.MountD.DrawSlipOnSymbol(Side.Top, tPt, g);
+            barLayout.MountD.DrawSlipOnSymbol(BoltSide.Top, tPt, g);
         }
 
         var hasLeft = barLayout.MountA != null;
@@ -49,7 +49,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 (int)(barLayout.Width.ToAlternateValue() - (barLayout.Width.ToAlternateValue() - Settings.Xus.ToAlternateValue()) / 2),
                 (int)(barLayout.Height.ToAlternateValue() - (Settings.Xuu.ToAlternateValue() + Settings.Xut.ToAlternateValue()))
                 );
-            barLayout.MountA.DrawWeldNeckSymbol(Side.Top, ltPt, g);
+            barLayout.MountA.DrawWeldNeckSymbol(BoltSide.Top, ltPt, g);
         }
 
         var hasBottom = (barLayout.MountC != null);
@@ -66,7 +66,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                     (int)((barLayout.Width.ToAlternateValue() - Settings.Xus.ToAlternateValue()) / 2),
                     (int)(barLayout.Height.ToAlternateValue() - Settings.Xuu.ToAlternateValue())
                 );
-            barLayout.MountC.DrawSlipOnSymbol(Side.Bottom, uPt, g);
+            barLayout.MountC.DrawSlipOnSymbol(BoltSide.Bottom, uPt, g);
         }
 
         var hasRight = barLayout.MountB != null;
@@ -82,7 +82,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                     (int)(barLayout.Width.ToAlternateValue() - (barLayout.Width.ToAlternateValue() - Settings.Xus.ToAlternateValue()) / 2),
                     (int)(barLayout.Height.ToAlternateValue() - Settings.Xuu.ToAlternateValue())
                 );
-            barLayout.MountB.DrawWeldNeckSymbol(Side.Bottom, rPt, g);
+            barLayout.MountB.DrawWeldNeckSymbol(BoltSide.Bottom, rPt, g);
         }
     }
 
@@ -110,25 +110,25 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 (int)(this.Settings.Xtq.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
             // Each groove is drawn before its nut, because the groove paints white rectangles and
             // the nut must lie on top where they overlap.
-            this.DrawBoltGroove(Side.Left, pNutLUp, g);
+            this.DrawBoltGroove(BoltSide.Left, pNutLUp, g);
             barLayout.BoltSetItem.Svo(pNutLUp, g);
 
             var pNutRUp = Point.Add(p, new Size(
                 (int)(barLayout.Width.ToAlternateValue() - this.Settings.Xts.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
                 (int)(this.Settings.Xtq.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
-            this.DrawBoltGroove(Side.Right, pNutRUp, g);
+            this.DrawBoltGroove(BoltSide.Right, pNutRUp, g);
             barLayout.BoltSetItem.Svo(pNutRUp, g);
 
             var pNutLDn = Point.Add(p, new Size(
                 (int)(this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
                 (int)(barLayout.Height.ToAlternateValue() - (this.Settings.Xtr.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
-            this.DrawBoltGroove(Side.Left, pNutLDn, g);
+            this.DrawBoltGroove(BoltSide.Left, pNutLDn, g);
             barLayout.BoltSetItem.Svo(pNutLDn, g);
 
             var pNutRDn = Point.Add(p, new Size(
                 (int)(barLayout.Width.ToAlternateValue() - this.Settings.Xts.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
                 (int)(barLayout.Height.ToAlternateValue() - (this.Settings.Xtr.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
-            this.DrawBoltGroove(Side.Right, pNutRDn, g);
+            this.DrawBoltGroove(BoltSide.Right, pNutRDn, g);
             barLayout.BoltSetItem.Svo(pNutRDn, g);
         }
         else
@@ -140,25 +140,25 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         var pNutLUp = Point.Add(p, new Size(
                             (int)(this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
                             (int)(this.Settings.Xtq.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
-                        this.DrawBoltGroove(Side.Left, pNutLUp, g);
+                        this.DrawBoltGroove(BoltSide.Left, pNutLUp, g);
                         barLayout.BoltSetItem.Svo(pNutLUp, g);
 
                         var pNutRUp = Point.Add(p, new Size(
                             (int)(barLayout.Width.ToAlternateValue() - this.Settings.Xts.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
                             (int)(this.Settings.Xtq.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
-                        this.DrawBoltGroove(Side.Right, pNutRUp, g);
+                        this.DrawBoltGroove(BoltSide.Right, pNutRUp, g);
                         barLayout.BoltSetItem.Svo(pNutRUp, g);
 
                         var pNutLDn = Point.Add(p, new Size(
                             (int)(this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
                             (int)(barLayout.Height.ToAlternateValue() - (this.Settings.Xtr.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
-                        this.DrawBoltGroove(Side.Left, pNutLDn, g);
+                        this.DrawBoltGroove(BoltSide.Left, pNutLDn, g);
                         barLayout.BoltSetItem.Svo(pNutLDn, g);
 
                         var pNutRDn = Point.Add(p, new Size(
                             (int)(barLayout.Width.ToAlternateValue() - this.Settings.Xts.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
                             (int)(barLayout.Height.ToAlternateValue() - (this.Settings.Xtr.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
-                        this.DrawBoltGroove(Side.Right, pNutRDn, g);
+                        this.DrawBoltGroove(BoltSide.Right, pNutRDn, g);
                         barLayout.BoltSetItem.Svo(pNutRDn, g);
                         break;
                     }
@@ -169,9 +169,9 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         var pNutUp = Point.Add(p, new Size(
                             (int)(barLayout.Width.ToAlternateValue() / 2),
                             (int)(this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
-                        // Side.Top and Side.Bottom grooves are drawn only when Xtp is neither
+                        // BoltSide.Top and BoltSide.Bottom grooves are drawn only when Xtp is neither
                         // Straight nor Slotted; those two modes throw for them.
-                        this.DrawBoltGroove(Side.Top, pNutUp, g);
+                        this.DrawBoltGroove(BoltSide.Top, pNutUp, g);
                         barLayout.BoltSetItem.Svo(pNutUp, g);
 
                         // In Offset mode the bottom nut is raised by 6.2% of the frame height.
@@ -190,7 +190,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                                 (int)(barLayout.Width.ToAlternateValue() / 2),
                                 (int)(barLayout.Height.ToAlternateValue() - raise.ToAlternateValue() - (this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
                         }
-                        this.DrawBoltGroove(Side.Bottom, pNutDn, g);
+                        this.DrawBoltGroove(BoltSide.Bottom, pNutDn, g);
                         barLayout.BoltSetItem.Svo(pNutDn, g);
                     }
                     break;
@@ -238,13 +238,13 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             var pNutUp_ext = Point.Add(p, new Size(
                 (int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
                 (int)(barLayout.Height.ToAlternateValue() - this.Settings.Xuu.ToAlternateValue() - TableBoundTable.ToAlternateValue())));
-            this.DrawBoltGroove(Side.Left, pNutUp_ext, g);
+            this.DrawBoltGroove(BoltSide.Left, pNutUp_ext, g);
             barLayout.BoltSetItem.Svo(pNutUp_ext, g);
 
             var pNutDn_ext = Point.Add(p, new Size(
                 (int)(barLayout.Width.ToAlternateValue() - this.Settings.Xts.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
                 (int)(barLayout.Height.ToAlternateValue() - this.Settings.Xuu.ToAlternateValue() - TableBoundTable.ToAlternateValue())));
-            this.DrawBoltGroove(Side.Right, pNutDn_ext, g);
+            this.DrawBoltGroove(BoltSide.Right, pNutDn_ext, g);
             barLayout.BoltSetItem.Svo(pNutDn_ext, g);
 
             // One bolt goes to the pinned pair, so the loop runs once less and divides by noStep
@@ -273,9 +273,9 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                     (int)(barLayout.Width.ToAlternateValue() - Settings.Xts.ToAlternateValue() - caseVerticalPadding.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
                     (int)(barLayout.Height.ToAlternateValue() - (Settings.Xuu.ToAlternateValue() + TableBoundTable.ToAlternateValue()) - i * noStepHeight)));
 
-                this.DrawBoltGroove(Side.Left, pNutUp, g);
+                this.DrawBoltGroove(BoltSide.Left, pNutUp, g);
                 barLayout.BoltSetItem.Svo(pNutUp, g);
-                this.DrawBoltGroove(Side.Right, pNutDn, g);
+                this.DrawBoltGroove(BoltSide.Right, pNutDn, g);
                 barLayout.BoltSetItem.Svo(pNutDn, g);
 
             }
@@ -295,7 +295,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                       (int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
                       (int)(barLayout.Height.ToAlternateValue() - this.Settings.Xtq.ToAlternateValue() - i * noStepHeight)
                   ));
-            DrawBoltGroove(Side.Left, pNutUp, g);
+            DrawBoltGroove(BoltSide.Left, pNutUp, g);
             barLayout.BoltSetItem.Svo(pNutUp, g);
 
             var pNutDn = Point.Add(p,
@@ -303,7 +303,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                       (int)(barLayout.Width.ToAlternateValue() - this.Settings.Xts.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
                       (int)(barLayout.Height.ToAlternateValue() - this.Settings.Xtq.ToAlternateValue() - i * noStepHeight)
                   ));
-            DrawBoltGroove(Side.Right, pNutDn, g);
+            DrawBoltGroove(BoltSide.Right, pNutDn, g);
             barLayout.BoltSetItem.Svo(pNutDn, g);
 
         }
@@ -408,7 +408,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
     /// Right shapes reach Xts + Xvt/2 outward from it, which is the frame edge for nuts placed by
     /// DrawNuts without stagger padding.
     /// </summary>
-    protected virtual void DrawBoltGroove(Side direction, Point nutP, Graphics g)
+    protected virtual void DrawBoltGroove(BoltSide direction, Point nutP, Graphics g)
     {
         var e_StageType = this.Settings.Xtp;
 
@@ -420,7 +420,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
             switch (direction)
             {
-                case Side.Left:
+                case BoltSide.Left:
                     {
                         // startPt lands on the frame edge for a corner nut. The two lines start
                         // nutWidth apart on that edge and meet at the nut's outer side, nutP.x −
@@ -449,7 +449,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         );
                         return;
                     }
-                case Side.Right:
+                case BoltSide.Right:
                     {
                         // Mirror of the Left case: the lines meet at nutP.x + Xvt/2, level with
                         // nutP.
@@ -490,7 +490,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
             switch (direction)
             {
-                case Side.Left:
+                case BoltSide.Left:
                     {
                         g.FillRectangle(Brushes.White,
                             new Rectangle(Point.Add(nutP,
@@ -530,7 +530,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
                         break;
                     }
-                case Side.Right:
+                case BoltSide.Right:
                     {
 
                         g.FillRectangle(Brushes.White,
@@ -583,7 +583,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
             switch (direction)
             {
-                case Side.Left:
+                case BoltSide.Left:
                     {
 
                         #region
@@ -623,7 +623,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         break;
                         #endregion
                     }
-                case Side.Right:
+                case BoltSide.Right:
                     {
                         #region
                         g.FillRectangle(Brushes.White,
@@ -662,7 +662,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         break;
                         #endregion
                     }
-                case Side.Top:
+                case BoltSide.Top:
                     {
                         #region
                         // The rectangle is Xvt wide and 2 × Xvt tall and ends at the nut centre.
@@ -708,7 +708,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         break;
                         #endregion
                     }
-                case Side.Bottom:
+                case BoltSide.Bottom:
                     {
                         // For a nut Xts + Xvt/2 above the bottom edge, this rectangle runs from
                         // the nut centre to 3 pixels past that edge. The two fills that follow

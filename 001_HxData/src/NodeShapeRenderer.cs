@@ -8,7 +8,7 @@ using System.Drawing.Drawing2D;
 /// </summary>
 public class NodeShapeRenderer : ShapeScaler
 {
-	public override float ComputeDrop(Dimension dimension, Dimension limit, Point origin, Graphics graphics)
+	public override float ComputeOffset(Dimension dimension, Dimension limit, Point origin, Graphics graphics)
 	{
 		float span = dimension.sqb();
 		float step = ShapeScaler.PickScaleStep(dimension).sqb();
@@ -32,7 +32,7 @@ public class NodeShapeRenderer : ShapeScaler
 		points[3] = PointF.Add(point, new SizeF(-(span / 2f), bounds.sqb()));
 		graphics.FillPolygon(Brushes.White, points);
 		graphics.DrawPolygon(Pens.Black, points);
-		return ComputeDropOf(dimension);
+		return ComputeOffsetOf(dimension);
 	}
 
 	public override float ComputeSpacing(Dimension dimension, Dimension limit, Point origin, Graphics graphics)
@@ -42,7 +42,7 @@ public class NodeShapeRenderer : ShapeScaler
 		Point point = Point.Add(origin, new Size((int)span, 0));
 		Dimension bounds = CreateNodeBounds(dimension);
 		PointF[] points = new PointF[4];
-		// This mirrors ComputeDrop: the cap widens from span to 1.3·span, then the block follows,
+		// This mirrors ComputeOffset: the cap widens from span to 1.3·span, then the block follows,
 		// then the stem below it.
 		points[0] = PointF.Add(point, new SizeF(span / 2f, 0f));
 		points[1] = PointF.Add(point, new SizeF(-span / 2f, 0f));
@@ -174,7 +174,7 @@ public class NodeShapeRenderer : ShapeScaler
 		return step + bounds.sqb() + 1f;
 	}
 
-	public override float ComputeDropOf(Dimension dimension)
+	public override float ComputeOffsetOf(Dimension dimension)
 	{
 		float step = ShapeScaler.PickScaleStep(dimension).sqb();
 		Dimension bounds = CreateNodeBounds(dimension);
@@ -201,7 +201,7 @@ public class NodeShapeRenderer : ShapeScaler
 /// </summary>
 internal sealed class EmptyNodeRenderer : ShapeScaler
 {
-	public override float ComputeDrop(Dimension dimension, Dimension limit, Point origin, Graphics graphics)
+	public override float ComputeOffset(Dimension dimension, Dimension limit, Point origin, Graphics graphics)
 	{
 		return 0f;
 	}
@@ -245,7 +245,7 @@ internal sealed class EmptyNodeRenderer : ShapeScaler
 		return 0f;
 	}
 
-	public override float ComputeDropOf(Dimension dimension)
+	public override float ComputeOffsetOf(Dimension dimension)
 	{
 		return 0f;
 	}

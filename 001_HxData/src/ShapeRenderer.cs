@@ -9,7 +9,7 @@ public class ShapeRenderer : ShapeScaler
     /// The body is 2·size wide. The top line (0.125 to 1.875 size) and the foot (0.375 to 1.625
     /// size) are both centred on it at x = size.
     /// </summary>
-    public override float ComputeBaseline(Dimension dimension, Dimension other,
+    public override float ComputeOffset(Dimension dimension, Dimension other,
                                           Point origin, Graphics graphics)
     {
         float size = dimension.GetPixels();
@@ -27,7 +27,7 @@ public class ShapeRenderer : ShapeScaler
         graphics.DrawRectangle(Pens.Black, new Rectangle(
             Point.Add(origin, new Size((int)(0.375 * size), (int)(step + 1f))),
             new Size((int)(size * 1.25), (int)(step / 2f))));
-        return ComputeBaselineOf(dimension);
+        return ComputeOffsetOf(dimension);
     }
 
     public override float ComputeSpacing(Dimension dimension, Dimension other,
@@ -191,7 +191,7 @@ public class ShapeRenderer : ShapeScaler
         return 1.5f * step + 1f;
     }
 
-    public override float ComputeBaselineOf(Dimension dimension)
+    public override float ComputeOffsetOf(Dimension dimension)
     {
         float step = ShapeScaler.PickScaleStep(dimension).GetPixels();
         return 1.5f * step;

@@ -33,7 +33,7 @@ public class SuperChangerDrawing : BoltFrameDrawer
         }
     }
 
-    internal override void DrawGuideBars(Point start, Point end, Graphics g)
+    internal override void DrawBolts(Point start, Point end, Graphics g)
     {
         List<float> offsets = GetBoltOffsets();
         Measurement2 measure = BaseMeasure;

@@ -38,7 +38,7 @@ public class SuperChangerFrameDrawer : DiagramPainter
     /// </summary>
     static SuperChangerFrameDrawer() { Bootstrapper.Initialize(); }
 
-    internal override void DrawFrameBody(Rectangle frameRect, Graphics g, bool leftJust)
+    internal override void PaintCell(Rectangle frameRect, Graphics g, bool leftJust)
     {
         if (Parameters.Alignment == ArrowKind.Top)
         {
@@ -55,7 +55,7 @@ public class SuperChangerFrameDrawer : DiagramPainter
     /// <summary>
     /// This view draws no port placeholder.
     /// </summary>
-    internal override void DrawPortPlaceholder(Point p, Graphics g, Pen pen)
+    internal override void DrawOutline(Point p, Graphics g, Pen pen)
     {
     }
 
@@ -115,7 +115,7 @@ public class SuperChangerFrameDrawer : DiagramPainter
         }
     }
 
-    internal override void DrawWashers(Point p, Point end, Graphics g)
+    internal override void DrawTicks(Point p, Point end, Graphics g)
     {
         List<Single> zFirstPos = ComputeNutPositions();
         Dimension postWidth = ScaledDimension;

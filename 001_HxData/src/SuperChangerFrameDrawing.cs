@@ -50,7 +50,7 @@ public class SuperChangerFrameDrawing : DiagramPainter
         }
     }
 
-    internal override void DrawBoltPositions(Point location, Point frameLocation, System.Drawing.Graphics g)
+    internal override void DrawTicks(Point location, Point frameLocation, System.Drawing.Graphics g)
     {
         List<float> verticalDistances = ComputeNutPositions();
         Dimension scale = ScaledDimension;

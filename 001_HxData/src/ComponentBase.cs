@@ -1,0 +1,36 @@
+/// <summary>
+/// The four summary boxes (hot and cold inlet and outlet) that a <see cref="ComponentBase{T}"/>
+/// sketch carries, as <see cref="SlotSet"/> carries the flange specs of a
+/// <see cref="TableRenderer{T}"/>.
+/// </summary>
+public class ComponentBase2
+{
+    public SummaryFields xmt { get; set; } = new SummaryFields();
+
+    public SummaryFields xmu { get; set; } = new SummaryFields();
+
+    public SummaryFields xmv { get; set; } = new SummaryFields();
+
+    public SummaryFields xmw { get; set; } = new SummaryFields();
+}
+
+/// <summary>
+/// A <see cref="SketchBase"/> with its settings page, as <see cref="TableRenderer{T}"/> is for
+/// the <see cref="Measurement2"/> sketches.
+/// </summary>
+public abstract class ComponentBase<T> : SketchBase where T : ComponentBase2, new()
+{
+    private T settings = new T();
+
+    public T xms
+    {
+        get { return settings; }
+        set { settings = value; }
+    }
+
+    public T Settings
+    {
+        get { return settings; }
+        set { settings = value; }
+    }
+}

@@ -6,7 +6,7 @@ using System;
 /// every sketch, like <see cref="Measurement2.UnitScale"/> for the other drawing family. The
 /// drawing code names the same conversions several ways; each name below is one of them.
 /// </summary>
-public class Dimension
+public partial class Dimension
 {
     private const float MillimetersPerInch = 25.4f;
 
@@ -56,9 +56,14 @@ public class Dimension
         return new Dimension(value, unit);
     }
 
+    public Dimension ygr() { return Copy(); }
+
     #region Inches
 
     public float ToInches() { return xmx; }
+    public float Inches() { return xmx; }
+    public float Length() { return xmx; }
+    public float Scale() { return xmx; }
     public float ToImperial() { return xmx; }
     public float ConvertToImperial() { return xmx; }
     public float GetValue() { return xmx; }
@@ -83,6 +88,7 @@ public class Dimension
     public float Dmeter() { return ToPixels(); }
     public float sqb() { return ToPixels(); }
     public float ConvertToMetric() { return ToPixels(); }
+    public float DecimalValue { get { return ToPixels(); } }
 
     #endregion
 

@@ -1,0 +1,14 @@
+/// <summary>
+/// A list entry that tells whether it is a valid choice.
+/// </summary>
+public interface IValidatable
+{
+    bool IsValid { get; }
+}
+
+/// <summary>
+/// The same contract under the name the default entries of stubs.cs use.
+/// </summary>
+public interface IDefaultable : IValidatable
+{
+}

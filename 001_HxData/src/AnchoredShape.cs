@@ -12,7 +12,7 @@ public class AnchoredShape : Dimension
     }
 
     public AnchoredShape(Anchor reference, Dimension length)
-        : this(reference, length.Value, length.Unit)
+        : this(reference, length.Value(), length.Unit)
     {
     }
 

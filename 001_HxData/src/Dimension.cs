@@ -25,15 +25,20 @@ public partial class Dimension
         this.unit = unit;
     }
 
-    public float Value
-    {
-        get { return value; }
-    }
-
     public DimensionUnit Unit
     {
         get { return unit; }
     }
+
+    /// <summary>
+    /// The value as given, in its own unit.
+    /// </summary>
+    public float GetValue()
+    {
+        return value;
+    }
+
+    public float Value() { return value; }
 
     /// <summary>
     /// The length in inches.
@@ -66,7 +71,6 @@ public partial class Dimension
     public float Scale() { return xmx; }
     public float ToImperial() { return xmx; }
     public float ConvertToImperial() { return xmx; }
-    public float GetValue() { return xmx; }
     public float PntSize() { return xmx; }
     public float spz() { return xmx; }
 

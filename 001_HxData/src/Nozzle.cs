@@ -259,7 +259,7 @@ public sealed class Nozzle
             }
             else
             {
-                flgwdth = threaded.RenderFlangeWidth(NominalSize);
+                flgwdth = threaded.ComputeOffsetOf(NominalSize);
             }
         }
 
@@ -291,7 +291,7 @@ public sealed class Nozzle
             }
             else
             {
-                threaded.RenderNozzle(NominalSize, Length, p, g);
+                threaded.ComputeOffset(NominalSize, Length, p, g);
             }
         }
 

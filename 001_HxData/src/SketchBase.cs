@@ -51,7 +51,7 @@ public abstract class SketchBase : SketchRenderer
     public static void soo(string text, Point pt, Graphics g) { DrawLabel(text, pt, g); }
     public static void PrintString(string text, Point pt, Graphics g) { DrawLabel(text, pt, g); }
 
-    public static void RenderLabelName(string text, Point pt, Graphics g, bool fillBackground)
+    public static void RenderLabelName(string text, Point pt, Graphics g, bool fillBackground = true)
     {
         DrawBorderedLabel(text, pt, g, fillBackground);
     }

@@ -1,0 +1,100 @@
+using System.Drawing;
+using Xunit;
+
+namespace HxData.Tests.Sketch
+{
+    /// <summary>
+    /// The flange symbols a nozzle picks by flange type (ShapeRenderer for slip-on flanges) and the
+    /// sketch lengths they are drawn from. The drawing scale Dimension.xmz is shared by all
+    /// sketches; each test sets it and puts it back.
+    /// </summary>
+    public class FlangeSymbolTests
+    {
+        private static bool IsDark(Bitmap bitmap, int x, int y)
+        {
+            return bitmap.GetPixel(x, y).GetBrightness() < 0.5f;
+        }
+
+        private static Bitmap WhiteBitmap(int width, int height, out Graphics graphics)
+        {
+            var bitmap = new Bitmap(width, height);
+            graphics = Graphics.FromImage(bitmap);
+            graphics.Clear(Color.White);
+            return bitmap;
+        }
+
+        [Fact]
+        public void TheSlipOnFlangeIsDrawnAtTheNozzleEndAndMeasuresWhatItDraws()
+        {
+            float scale = Dimension.xmz;
+            try
+            {
+                Dimension.xmz = 10f;
+                ShapeScaler flange = new ShapeRenderer();
+                // A 4 inch nozzle: 40 px across; its step is 1 inch, 10 px.
+                var size = new Dimension(4f, DimensionUnit.Inches);
+                var length = new Dimension(6f, DimensionUnit.Inches);
+                var origin = new Point(20, 20);
+                Graphics g;
+                using (Bitmap bitmap = WhiteBitmap(140, 80, out g))
+                {
+                    float depth = flange.ComputeOffset(size, length, origin, g);
+                    g.Dispose();
+
+                    // The nozzle body is sized with the measured depth before the flange is drawn.
+                    Assert.Equal(flange.ComputeOffsetOf(size), depth);
+                    Assert.Equal(15f, depth);
+                    // Top line, both sides of the 80 px body and the foot below it.
+                    Assert.True(IsDark(bitmap, 20 + 40, 20));
+                    Assert.True(IsDark(bitmap, 20, 20 + 5));
+                    Assert.True(IsDark(bitmap, 20 + 80, 20 + 5));
+                    Assert.True(IsDark(bitmap, 20 + 15, 20 + 11 + 3));
+                    // Nothing inside the body, nor past its right side.
+                    Assert.False(IsDark(bitmap, 20 + 40, 20 + 5));
+                    Assert.False(IsDark(bitmap, 20 + 90, 20 + 5));
+                }
+            }
+            finally
+            {
+                Dimension.xmz = scale;
+            }
+        }
+
+        [Fact]
+        public void EveryUnitSpellingIsOneOfMillimetresInchesOrPixels()
+        {
+            float scale = Dimension.xmz;
+            try
+            {
+                Dimension.xmz = 8f;
+                float inch = new Dimension(1f, DimensionUnit.Inch).ToPixels();
+                Assert.Equal(8f, inch);
+                Assert.Equal(inch, new Dimension(1f, DimensionUnit.Sixteenths).ToPixels());
+                Assert.Equal(inch, new Dimension(1f, DimensionUnit.Imperial).sqb());
+                Assert.Equal(inch, new Dimension(25.4f, DimensionUnit.Millimeters).ToPixels(), 4);
+                Assert.Equal(inch, new Dimension(25.4f, DimensionUnit.metric).Pixels(), 4);
+                Assert.Equal(inch, new Dimension(8f, DimensionUnit.Pixels).ToPixels());
+                Assert.Equal(1f, new Dimension(8f, DimensionUnit.Pixel).ToInches());
+                Assert.Equal(25.4f, new Dimension(1f, DimensionUnit.IN).ToMillimeters(), 4);
+                Assert.Equal(inch, Dimension.spz(1f));
+                Assert.Equal(inch, Dimension.MillimetersToPixels(25.4f), 4);
+            }
+            finally
+            {
+                Dimension.xmz = scale;
+            }
+        }
+
+        [Theory]
+        [InlineData(2f, 0.75f)]
+        [InlineData(2.01f, 1f)]
+        [InlineData(8f, 1f)]
+        [InlineData(16f, 1.4375f)]
+        [InlineData(16.5f, 1.875f)]
+        public void TheSymbolStepFollowsTheNominalSizeBands(float nominal, float stepInches)
+        {
+            Dimension step = ShapeScaler.PickScaleStep(new Dimension(nominal, DimensionUnit.Inch));
+            Assert.Equal(stepInches, step.ToInches());
+        }
+    }
+}

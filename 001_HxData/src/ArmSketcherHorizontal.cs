@@ -5,9 +5,9 @@ using System.Drawing;
 /// Saddle sketch with the small-size defaults. All drawing is inherited; only the values set in the
 /// constructor differ between sizes.
 /// </summary>
-public class SaddleSupportSmall : VesselNozzleSketch
+public class ArmSaddleSupportSmall : VesselNozzleSketch
 {
-    public SaddleSupportSmall(
+    public ArmSaddleSupportSmall(
         Nozzle A,
         Nozzle AA,
         Nozzle B,
@@ -77,9 +77,9 @@ public class SaddleSupportSmall : VesselNozzleSketch
 /// <summary>
 /// Same drawing as the small size, with medium defaults.
 /// </summary>
-public class SaddleSupportMedium : VesselNozzleSketch
+public class ArmSaddleSupportMedium : VesselNozzleSketch
 {
-    public SaddleSupportMedium(
+    public ArmSaddleSupportMedium(
         Nozzle A,
         Nozzle AA,
         Nozzle B,
@@ -142,9 +142,9 @@ public class SaddleSupportMedium : VesselNozzleSketch
 /// <summary>
 /// Same drawing as the other sizes, with large defaults.
 /// </summary>
-public class SaddleSupportLarge : VesselNozzleSketch
+public class ArmSaddleSupportLarge : VesselNozzleSketch
 {
-    public SaddleSupportLarge(
+    public ArmSaddleSupportLarge(
         Nozzle A,
         Nozzle AA,
         Nozzle B,

@@ -7,7 +7,7 @@ using Measurements;
 /// Draws an example picture with a measurement table centred under it and an optional footer at the
 /// bottom. Length fields are converted to metres for arithmetic and shown in SketchLengthType.
 /// </summary>
-public class DimensionSketch : ComponentBase<ComponentBase2>
+public class ExampleDimensionSketch : ComponentBase<ComponentBase2>
 {
     private Bitmap _exampleImage;
     private Length _houseRoof;
@@ -24,7 +24,7 @@ public class DimensionSketch : ComponentBase<ComponentBase2>
     /// <summary>
     /// is1Floor only selects which example bitmap is drawn; every length is stored unchanged.
     /// </summary>
-    public DimensionSketch(string measureId, Length breadth, Length slabBreadth, Length skewLift, Length villaPlinthHeight, Length externalWallLength, Length externalWallHeight, Length externalWallThickness, Length internalWallHeight, Length internalWallThickness, bool is1Floor)
+    public ExampleDimensionSketch(string measureId, Length breadth, Length slabBreadth, Length skewLift, Length villaPlinthHeight, Length externalWallLength, Length externalWallHeight, Length externalWallThickness, Length internalWallHeight, Length internalWallThickness, bool is1Floor)
     {
         if (is1Floor)
         {

@@ -8,9 +8,9 @@ using Measurements;
 /// Sketch of a scaled product image with a three-row table of labels, units and values below it,
 /// and an optional description at the bottom.
 /// </summary>
-public class DimensionSketch2 : VesselNozzleSketch
+public class VesselDimensionSketch : VesselNozzleSketch
 {
-    public DimensionSketch2(
+    public VesselDimensionSketch(
         Nozzle A,
         Nozzle AA,
         Nozzle B,

@@ -334,7 +334,7 @@ internal static class Formatter
         // With vwa = 1.2 m and vwb = 0.1 m, this gives 1.2 − 2 × 0.1 = 1.0 m. vwb larger than half
         // of vwa makes the length negative.
         Measurements.Length lengthPlateCleaningInTheGrooveMax = new Measurements.Length(Measurements.LengthType.Meter, options.vwa.Convert(Measurements.LengthType.Meter) - 2.0 * options.vwb.Convert(Measurements.LengthType.Meter));
-        DimensionSketch sketch = new DimensionSketch(empty, lengthPlateCleaningInTheGrooveMax, lengthPlate, lengthPlateMax, thicknessSideBars, numberOfPlates2, lengthPlatePacknozMax, lengthPlate2, length2, lengthPlatePacknoz, digitalTwin);
+        ExampleDimensionSketch sketch = new ExampleDimensionSketch(empty, lengthPlateCleaningInTheGrooveMax, lengthPlate, lengthPlateMax, thicknessSideBars, numberOfPlates2, lengthPlatePacknozMax, lengthPlate2, length2, lengthPlatePacknoz, digitalTwin);
         if (sketch != null)
         {
             string suffixA = StringTable.GetText2(48081);
@@ -652,14 +652,14 @@ internal static class Formatter
                 break;
             case 30:
                 // For model 30, the nominal-name prefix test wins over the family test. HPW gets
-                // SaddleSupportLarge only when the prefix does not match.
+                // ArmSaddleSupportLarge only when the prefix does not match.
                 if (entity.vve.ModelComb.nominalModel.StartsWith(StringTable.GetText2(48099)))
                 {
                     sketch = new LegSupportLarge(nozzle5, nozzle6, nozzle8, nozzle7, nozzle4, nozzle3, nozzle1, nozzle2, new Dimension(6f, DimensionUnit.Inch), numberOfPlates, thickness, coverOne, coverTwo, diameter, d_pl_no_cutout, numberOfPlates2, isRemoveable, new Dimension(20f, DimensionUnit.Millimeter), new Dimension(8f, DimensionUnit.Millimeter));
                 }
                 else if (entity.vve.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.HPW)
                 {
-                    sketch = new SaddleSupportLarge(nozzle5, nozzle6, nozzle8, nozzle7, nozzle4, nozzle3, nozzle1, nozzle2, new Dimension(6f, DimensionUnit.Inch), numberOfPlates, thickness, coverOne, coverTwo, diameter, d_pl_no_cutout, numberOfPlates2, isRemoveable, new Dimension(20f, DimensionUnit.Millimeter), new Dimension(8f, DimensionUnit.Millimeter));
+                    sketch = new ArmSaddleSupportLarge(nozzle5, nozzle6, nozzle8, nozzle7, nozzle4, nozzle3, nozzle1, nozzle2, new Dimension(6f, DimensionUnit.Inch), numberOfPlates, thickness, coverOne, coverTwo, diameter, d_pl_no_cutout, numberOfPlates2, isRemoveable, new Dimension(20f, DimensionUnit.Millimeter), new Dimension(8f, DimensionUnit.Millimeter));
                 }
                 else
                 {
@@ -669,15 +669,15 @@ internal static class Formatter
             case 40:
                 if (entity.vve.ModelComb.nominalModel.StartsWith(StringTable.GetText2(48099)))
                 {
-                    sketch = new SaddleSupportSmall(nozzle5, nozzle6, nozzle8, nozzle7, nozzle4, nozzle3, nozzle1, nozzle2, new Dimension(6f, DimensionUnit.Inch), numberOfPlates, thickness, coverOne, coverTwo, diameter, d_pl_no_cutout, numberOfPlates2, isRemoveable, new Dimension(20f, DimensionUnit.Millimeter), new Dimension(8f, DimensionUnit.Millimeter));
+                    sketch = new ArmSaddleSupportSmall(nozzle5, nozzle6, nozzle8, nozzle7, nozzle4, nozzle3, nozzle1, nozzle2, new Dimension(6f, DimensionUnit.Inch), numberOfPlates, thickness, coverOne, coverTwo, diameter, d_pl_no_cutout, numberOfPlates2, isRemoveable, new Dimension(20f, DimensionUnit.Millimeter), new Dimension(8f, DimensionUnit.Millimeter));
                 }
                 else
                 {
-                    sketch = new SaddleSupportHeavy(nozzle5, nozzle6, nozzle8, nozzle7, nozzle4, nozzle3, nozzle1, nozzle2, new Dimension(6f, DimensionUnit.Inch), numberOfPlates, thickness, coverOne, coverTwo, diameter, d_pl_no_cutout, numberOfPlates2, isRemoveable, new Dimension(20f, DimensionUnit.Millimeter), new Dimension(8f, DimensionUnit.Millimeter));
+                    sketch = new SaddleSupportHeavy2(nozzle5, nozzle6, nozzle8, nozzle7, nozzle4, nozzle3, nozzle1, nozzle2, new Dimension(6f, DimensionUnit.Inch), numberOfPlates, thickness, coverOne, coverTwo, diameter, d_pl_no_cutout, numberOfPlates2, isRemoveable, new Dimension(20f, DimensionUnit.Millimeter), new Dimension(8f, DimensionUnit.Millimeter));
                 }
                 break;
             case 42:
-                sketch = new DimensionSketch2(nozzle5, nozzle6, nozzle8, nozzle7, nozzle4, nozzle3, nozzle1, nozzle2, new Dimension(6f, DimensionUnit.Inch), numberOfPlates, thickness, coverOne, coverTwo, d_pl_no_cutout, numberOfPlates2, isRemoveable, new Dimension(20f, DimensionUnit.Millimeter), new Dimension(8f, DimensionUnit.Millimeter));
+                sketch = new VesselDimensionSketch(nozzle5, nozzle6, nozzle8, nozzle7, nozzle4, nozzle3, nozzle1, nozzle2, new Dimension(6f, DimensionUnit.Inch), numberOfPlates, thickness, coverOne, coverTwo, d_pl_no_cutout, numberOfPlates2, isRemoveable, new Dimension(20f, DimensionUnit.Millimeter), new Dimension(8f, DimensionUnit.Millimeter));
                 break;
             case 54:
                 if (entity.vve.ModelComb.nominalModel.StartsWith(StringTable.GetText2(48103)))
@@ -692,7 +692,7 @@ internal static class Formatter
             case 55:
                 if (entity.vve.ModelComb.nominalModel.StartsWith(StringTable.GetText2(48099)))
                 {
-                    sketch = new SaddleSupportMedium(nozzle5, nozzle6, nozzle8, nozzle7, nozzle4, nozzle3, nozzle1, nozzle2, new Dimension(10f, DimensionUnit.Inch), numberOfPlates, thickness, coverOne, coverTwo, diameter, d_pl_no_cutout, numberOfPlates2, isRemoveable, new Dimension(20f, DimensionUnit.Millimeter), new Dimension(12f, DimensionUnit.Millimeter));
+                    sketch = new ArmSaddleSupportMedium(nozzle5, nozzle6, nozzle8, nozzle7, nozzle4, nozzle3, nozzle1, nozzle2, new Dimension(10f, DimensionUnit.Inch), numberOfPlates, thickness, coverOne, coverTwo, diameter, d_pl_no_cutout, numberOfPlates2, isRemoveable, new Dimension(20f, DimensionUnit.Millimeter), new Dimension(12f, DimensionUnit.Millimeter));
                 }
                 else
                 {

@@ -271,6 +271,10 @@ internal static class NozzleLayout {
 	}
 
 	// Determine nozzle positions for both sides.
+	internal static Dictionary<NozzleFlow, NozzlePosition> BuildNozzleMap(HeatExchangerSide phase, bool[] hasDoubleInlet, bool[] hasDoubleOutlet, int hotNoOfPasses, int coldNoOfPasses, FlowDirectionFluid direction) {
+		return ComputeNozzleLocations(phase, hasDoubleInlet, hasDoubleOutlet, hotNoOfPasses, coldNoOfPasses, direction);
+	}
+
 	public static Dictionary<NozzleFlow, NozzlePosition> ComputeNozzleLocations(HeatExchangerSide hotSide, bool[] dualInlet, bool[] dualOutlet, int hotNDiff, int coldNDiff, FlowDirectionFluid flowArrangement) {
 		int inletA = 0;
 		int inletB = 0;
@@ -713,6 +717,10 @@ internal static class NozzleLayout {
 				second = value;
 			}
 		}
+
+		// The names the area calculator reads them by.
+		public int PrimaryIndex => FirstIndex;
+		public int SecondaryIndex => SecondIndex;
 	} // NozzlePosition
 
 
@@ -811,5 +819,15 @@ internal static class NozzleLayout {
 				flaggedPlateCount = value;
 			}
 		}
+
+		// The names the area calculator reads the totals by.
+		public int HighThetaPlates => ThetaHighCount;
+		public int RtlPlates => InletSideCount;
+		public int LowThetaPlates => ThetaLowCount;
+		public int MediumThetaPlates => ThetaMediumCount;
+		public int OtherPlates => OtherChannelCount;
+		public int NonRtaPlates => SingleFlowPlateCount;
+		public int RtaPlates => AlternateFlowPlateCount;
+		public int YgiPlates => FlaggedPlateCount;
 	} // PlateCounts
 }

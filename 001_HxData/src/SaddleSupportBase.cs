@@ -633,12 +633,12 @@ public class SaddleSupportWide : VesselNozzleSketch
     }
 }
 /// <summary>
-/// Defines the <see cref="SaddleSupportHeavy" />
+/// Defines the <see cref="SaddleSupportHeavy2" />
 /// </summary>
-public class SaddleSupportHeavy : VesselNozzleSketch
+public class SaddleSupportHeavy2 : VesselNozzleSketch
 {        
     /// <summary>
-    /// Initializes a new instance of the <see cref="SaddleSupportHeavy"/> class.
+    /// Initializes a new instance of the <see cref="SaddleSupportHeavy2"/> class.
     /// </summary>
     /// <param name="a">The <see cref="Nozzle"/></param>
     /// <param name="b">The <see cref="Nozzle"/></param>
@@ -659,7 +659,7 @@ public class SaddleSupportHeavy : VesselNozzleSketch
     /// <param name="y">The <see cref="bool"/></param>
     /// <param name="ac">The <see cref="Dimension"/></param>
     /// <param name="ap">The <see cref="Dimension"/></param>
-    public SaddleSupportHeavy(Nozzle a, Nozzle b, Nozzle c, Nozzle d, Nozzle e, Nozzle f, Nozzle g, Nozzle i, Dimension l, int m, Dimension p, Dimension r, Dimension s, Dimension t, bool w, int x, bool y, Dimension ac, Dimension ap)
+    public SaddleSupportHeavy2(Nozzle a, Nozzle b, Nozzle c, Nozzle d, Nozzle e, Nozzle f, Nozzle g, Nozzle i, Dimension l, int m, Dimension p, Dimension r, Dimension s, Dimension t, bool w, int x, bool y, Dimension ac, Dimension ap)
         : base(a, b, c, d, e, f, g, i, l, m, p, r, s, false, w, x, y, ac, ap)
     {
         // A null t gives a 516 mm default shell; a supplied value is used unchanged.

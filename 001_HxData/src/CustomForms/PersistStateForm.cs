@@ -98,6 +98,12 @@ namespace CustomForms
 
     #region Methods (13)
 
+    public PersistStateForm()
+    {
+      InitializeComponent();
+      syncContext = SynchronizationContext.Current;
+    }
+
     // Protected Methods
 
     protected override void Dispose ( bool disposing )

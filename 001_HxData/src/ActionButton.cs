@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+/// <summary>
+/// The OK / Apply button of the input forms: it is active only while none of the input controls
+/// it watches (AddValidatedControl) holds an error, and it can be shown highlighted (bold).
+/// </summary>
+public class ActionButton : Button
+{
+    private readonly List<ApplyEventArgs> validated = new List<ApplyEventArgs>();
+    private bool highlighted;
+
+    [DefaultValue(false)]
+    public bool Highlighted
+    {
+        get { return highlighted; }
+        set
+        {
+            highlighted = value;
+            Font = new Font(Font, value ? FontStyle.Bold : FontStyle.Regular);
+        }
+    }
+
+    public bool txd { get { return Highlighted; } set { Highlighted = value; } }
+
+    [DefaultValue(false)]
+    public bool IsPrimary
+    {
+        get { return highlighted; }
+        set { Highlighted = value; }
+    }
+
+    [DefaultValue(true)]
+    public bool Selectable
+    {
+        get { return GetStyle(ControlStyles.Selectable); }
+        set { SetStyle(ControlStyles.Selectable, value); }
+    }
+
+    /// <summary>When set, a click first validates the form's controls and is dropped if one fails.</summary>
+    [DefaultValue(false)]
+    public bool ValidateOnClick { get; set; }
+
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public bool IsActive
+    {
+        get { return Enabled; }
+        set { Enabled = value; }
+    }
+
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public bool txe { get { return IsActive; } set { IsActive = value; } }
+
+    public void AddValidatedControl(ApplyEventArgs input)
+    {
+        if (input == null || validated.Contains(input))
+            return;
+        validated.Add(input);
+        Control control = input as Control;
+        if (control != null)
+        {
+            control.TextChanged += OnValidatedChanged;
+            control.Validated += OnValidatedChanged;
+        }
+        RefreshState();
+    }
+
+    public void fbk(ApplyEventArgs input)
+    {
+        AddValidatedControl(input);
+    }
+
+    /// <summary>Active while no watched control holds an error.</summary>
+    public void RefreshState()
+    {
+        IsActive = validated.TrueForAll(v => !v.HasError());
+    }
+
+    private void OnValidatedChanged(object sender, EventArgs e)
+    {
+        RefreshState();
+    }
+
+    protected override void OnClick(EventArgs e)
+    {
+        if (ValidateOnClick)
+        {
+            ContainerControl container = FindForm();
+            if (container != null && !container.ValidateChildren())
+                return;
+        }
+        base.OnClick(e);
+    }
+}

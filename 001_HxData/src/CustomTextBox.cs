@@ -1,0 +1,278 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+/// <summary>
+/// A text box in a padded holder that keeps a list of error messages, shown beside it, and raises
+/// TextModified when the user changes the text and TextValidating / ValidatingValue when it is
+/// validated. The screens know it under two names (CustomTextBox, CaptionLabel) and under several
+/// names for each property; all of them reach the one inner text box.
+/// </summary>
+public partial class CustomTextBox : UserControl, ApplyEventArgs
+{
+    private readonly TextBox textBox = new TextBox();
+    private readonly ErrorProvider errorProvider = new ErrorProvider();
+    private readonly List<string> errors = new List<string>();
+    private object appliedValue;
+
+    public CustomTextBox()
+    {
+        textBox.Dock = DockStyle.Fill;
+        textBox.BorderStyle = BorderStyle.Fixed3D;
+        textBox.TextChanged += OnInnerTextChanged;
+        textBox.Validating += OnInnerValidating;
+        errorProvider.BlinkStyle = ErrorBlinkStyle.NeverBlink;
+        Controls.Add(textBox);
+    }
+
+    public event EventHandler TextModified;
+
+    public event CancelEventHandler TextValidating;
+
+    public event EventHandler ubf
+    {
+        add { TextModified += value; }
+        remove { TextModified -= value; }
+    }
+
+    public event EventHandler InputTextChanged
+    {
+        add { TextModified += value; }
+        remove { TextModified -= value; }
+    }
+
+    public event EventHandler ValueChanged
+    {
+        add { TextModified += value; }
+        remove { TextModified -= value; }
+    }
+
+    public event CancelEventHandler ValidatingValue
+    {
+        add { TextValidating += value; }
+        remove { TextValidating -= value; }
+    }
+
+    public event CancelEventHandler ValueValidating
+    {
+        add { TextValidating += value; }
+        remove { TextValidating -= value; }
+    }
+
+    [Browsable(true), EditorBrowsable(EditorBrowsableState.Always), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
+    public override string Text
+    {
+        get { return textBox.Text; }
+        set { textBox.Text = value; }
+    }
+
+    public HorizontalAlignment TextAlignment
+    {
+        get { return textBox.TextAlign; }
+        set { textBox.TextAlign = value; }
+    }
+
+    public HorizontalAlignment TextAlign { get { return TextAlignment; } set { TextAlignment = value; } }
+    public HorizontalAlignment InputTextAlign { get { return TextAlignment; } set { TextAlignment = value; } }
+    public HorizontalAlignment InputAlign { get { return TextAlignment; } set { TextAlignment = value; } }
+    public HorizontalAlignment ubd { get { return TextAlignment; } set { TextAlignment = value; } }
+
+    public ScrollBars ScrollDirection
+    {
+        get { return textBox.ScrollBars; }
+        set { textBox.ScrollBars = value; }
+    }
+
+    public ScrollBars ScrollBars { get { return ScrollDirection; } set { ScrollDirection = value; } }
+    public ScrollBars InputScrollBars { get { return ScrollDirection; } set { ScrollDirection = value; } }
+    public ScrollBars ScrollMode { get { return ScrollDirection; } set { ScrollDirection = value; } }
+    public ScrollBars ubc { get { return ScrollDirection; } set { ScrollDirection = value; } }
+
+    public int MaxCharacters
+    {
+        get { return textBox.MaxLength; }
+        set { textBox.MaxLength = value; }
+    }
+
+    public int MaxLength { get { return MaxCharacters; } set { MaxCharacters = value; } }
+    public int InputMaxLength { get { return MaxCharacters; } set { MaxCharacters = value; } }
+    public int MaxChars { get { return MaxCharacters; } set { MaxCharacters = value; } }
+    public int uap { get { return MaxCharacters; } set { MaxCharacters = value; } }
+
+    public int SelectedCharCount
+    {
+        get { return textBox.SelectionLength; }
+        set { textBox.SelectionLength = value; }
+    }
+
+    public int uaq { get { return SelectedCharCount; } set { SelectedCharCount = value; } }
+
+    public int SelectedCharStart
+    {
+        get { return textBox.SelectionStart; }
+        set { textBox.SelectionStart = value; }
+    }
+
+    public int uar { get { return SelectedCharStart; } set { SelectedCharStart = value; } }
+
+    /// <summary>The length of the text; setting it cuts the text to that length.</summary>
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public int CharacterCount
+    {
+        get { return textBox.TextLength; }
+        set
+        {
+            if (value >= 0 && value < textBox.TextLength)
+                textBox.Text = textBox.Text.Substring(0, value);
+        }
+    }
+
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public int TextLength { get { return CharacterCount; } set { CharacterCount = value; } }
+    [Browsable(false)]
+    public int ValueLength { get { return CharacterCount; } }
+    [Browsable(false)]
+    public int InputLength { get { return CharacterCount; } }
+
+    public bool Multiline
+    {
+        get { return textBox.Multiline; }
+        set { textBox.Multiline = value; }
+    }
+
+    public bool InputWordWrap
+    {
+        get { return textBox.WordWrap; }
+        set { textBox.WordWrap = value; }
+    }
+
+    [DefaultValue(true)]
+    public bool ShowBorder
+    {
+        get { return textBox.BorderStyle != BorderStyle.None; }
+        set { textBox.BorderStyle = value ? BorderStyle.Fixed3D : BorderStyle.None; }
+    }
+
+    [DefaultValue(true)]
+    public bool IsEditable
+    {
+        get { return !textBox.ReadOnly; }
+        set { textBox.ReadOnly = !value; }
+    }
+
+    public bool uby { get { return IsEditable; } set { IsEditable = value; } }
+
+    /// <summary>True while the box holds no error.</summary>
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public bool InputValidState
+    {
+        get { return !HasError(); }
+        set
+        {
+            if (value)
+                ClearError();
+        }
+    }
+
+    public int CaptionWidth { get; set; }
+
+    public int CaptionSpacing { get; set; }
+
+    // Settings of numeric entry that the screens give.
+    [DefaultValue(true)]
+    public bool AllowDecimal { get; set; } = true;
+
+    public int DecimalDigits { get; set; }
+
+    public double LowerLimit { get; set; }
+
+    public double UpperLimit { get; set; }
+
+    public ColumnKind Kind { get; set; }
+
+    object ApplyEventArgs.AppliedValue
+    {
+        get { return appliedValue; }
+        set { appliedValue = value; }
+    }
+
+    object ApplyEventArgs.EnteredValue
+    {
+        get { return Text; }
+    }
+
+    public bool HasError()
+    {
+        return errors.Count > 0;
+    }
+
+    public void AddError(string message)
+    {
+        if (!errors.Contains(message))
+            errors.Add(message);
+        ShowErrors();
+    }
+
+    public void RemoveError(string message)
+    {
+        errors.Remove(message);
+        ShowErrors();
+    }
+
+    /// <summary>Replaces every error with this one.</summary>
+    public void SetError(string message)
+    {
+        errors.Clear();
+        AddError(message);
+    }
+
+    public void ClearError()
+    {
+        errors.Clear();
+        ShowErrors();
+    }
+
+    public void ShowError(string message) { SetError(message); }
+    public void HideError() { ClearError(); }
+    public void SetErrorMessage(string message) { SetError(message); }
+    public void ClearErrorMessage() { ClearError(); }
+
+    private void ShowErrors()
+    {
+        errorProvider.SetError(textBox, string.Join(Environment.NewLine, errors.ToArray()));
+    }
+
+    protected virtual void OnTextModified(EventArgs e)
+    {
+        EventHandler handler = TextModified;
+        if (handler != null)
+            handler(this, e);
+    }
+
+    private void OnInnerTextChanged(object sender, EventArgs e)
+    {
+        base.OnTextChanged(e);
+        OnTextModified(e);
+    }
+
+    private void OnInnerValidating(object sender, CancelEventArgs e)
+    {
+        CancelEventHandler handler = TextValidating;
+        if (handler != null)
+            handler(this, e);
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing)
+            errorProvider.Dispose();
+        base.Dispose(disposing);
+    }
+}
+
+/// <summary>The same text box under the name some screens use.</summary>
+public class CaptionLabel : CustomTextBox
+{
+}

@@ -1,0 +1,20 @@
+using System.Drawing;
+
+/// <summary>A list of known colors that ColorComboBox shows.</summary>
+public interface IColorPalette
+{
+    int Count { get; }
+
+    Color this[int index] { get; }
+
+    /// <summary>The index of the named color in this palette, or -1.</summary>
+    int FindIndex(string name);
+}
+
+/// <summary>Which known colors a palette holds.</summary>
+public enum PaletteKind
+{
+    All,
+    SystemColors,
+    WebColors
+}

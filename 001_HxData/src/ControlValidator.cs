@@ -462,4 +462,26 @@ public class ControlValidator : Component, ISelectable
 		this.components = new Container();
 		this._errorTextProvider = new ErrorTextProvider(this.components);
 	}
+	event EventHandler<ComponentEventArgs> ISelectable.SelectionChanged
+	{
+		add { ValidationStateChanged += value; }
+		remove { ValidationStateChanged -= value; }
+	}
+
+	bool ISelectable.IsSelected
+	{
+		get { return Active; }
+		set { Active = value; }
+	}
+
+	bool ISelectable.IsLocked
+	{
+		get { return IsValid; }
+	}
+
+	bool ISelectable.IsVisible
+	{
+		get { return Visible; }
+		set { Visible = value; }
+	}
 }

@@ -10,12 +10,9 @@ using System.Windows.Forms;
 /// validated. The screens know it under two names (CustomTextBox, CaptionLabel) and under several
 /// names for each property; all of them reach the one inner text box.
 /// </summary>
-public partial class CustomTextBox : UserControl, ApplyEventArgs
+public partial class CustomTextBox : ControlBase
 {
     private readonly TextBox textBox = new TextBox();
-    private readonly ErrorProvider errorProvider = new ErrorProvider();
-    private readonly List<string> errors = new List<string>();
-    private object appliedValue;
 
     public CustomTextBox()
     {
@@ -23,7 +20,6 @@ public partial class CustomTextBox : UserControl, ApplyEventArgs
         textBox.BorderStyle = BorderStyle.Fixed3D;
         textBox.TextChanged += OnInnerTextChanged;
         textBox.Validating += OnInnerValidating;
-        errorProvider.BlinkStyle = ErrorBlinkStyle.NeverBlink;
         Controls.Add(textBox);
     }
 
@@ -155,11 +151,14 @@ public partial class CustomTextBox : UserControl, ApplyEventArgs
         set { textBox.BorderStyle = value ? BorderStyle.Fixed3D : BorderStyle.None; }
     }
 
-    [DefaultValue(true)]
-    public bool IsEditable
+    public override bool IsEditable
     {
-        get { return !textBox.ReadOnly; }
-        set { textBox.ReadOnly = !value; }
+        get { return base.IsEditable; }
+        set
+        {
+            textBox.ReadOnly = !value;
+            base.IsEditable = value;
+        }
     }
 
     public bool uby { get { return IsEditable; } set { IsEditable = value; } }
@@ -192,56 +191,9 @@ public partial class CustomTextBox : UserControl, ApplyEventArgs
 
     public ColumnKind Kind { get; set; }
 
-    object ApplyEventArgs.AppliedValue
+    protected override Control ErrorTarget
     {
-        get { return appliedValue; }
-        set { appliedValue = value; }
-    }
-
-    object ApplyEventArgs.EnteredValue
-    {
-        get { return Text; }
-    }
-
-    public bool HasError()
-    {
-        return errors.Count > 0;
-    }
-
-    public void AddError(string message)
-    {
-        if (!errors.Contains(message))
-            errors.Add(message);
-        ShowErrors();
-    }
-
-    public void RemoveError(string message)
-    {
-        errors.Remove(message);
-        ShowErrors();
-    }
-
-    /// <summary>Replaces every error with this one.</summary>
-    public void SetError(string message)
-    {
-        errors.Clear();
-        AddError(message);
-    }
-
-    public void ClearError()
-    {
-        errors.Clear();
-        ShowErrors();
-    }
-
-    public void ShowError(string message) { SetError(message); }
-    public void HideError() { ClearError(); }
-    public void SetErrorMessage(string message) { SetError(message); }
-    public void ClearErrorMessage() { ClearError(); }
-
-    private void ShowErrors()
-    {
-        errorProvider.SetError(textBox, string.Join(Environment.NewLine, errors.ToArray()));
+        get { return textBox; }
     }
 
     protected virtual void OnTextModified(EventArgs e)
@@ -264,12 +216,6 @@ public partial class CustomTextBox : UserControl, ApplyEventArgs
             handler(this, e);
     }
 
-    protected override void Dispose(bool disposing)
-    {
-        if (disposing)
-            errorProvider.Dispose();
-        base.Dispose(disposing);
-    }
 }
 
 /// <summary>The same text box under the name some screens use.</summary>

@@ -66,7 +66,7 @@ public class GroupedMenuItem : ToolStripMenuItem
             if (viewGroups.ContainsKey(f))
             {
                 var g = viewGroups[f];
-                f.DetachGroup(g);
+                f.Complete(g);
                 viewGroups.Remove(f);
                 OnGroupChanged(null, new NotificationArgs());
             }
@@ -86,7 +86,7 @@ public class GroupedMenuItem : ToolStripMenuItem
                 g.Changed += OnGroupChanged;
                 viewGroups.Add(f, g);
             }
-            f.AttachGroup(g);
+            f.Accept(g);
             OnGroupChanged(null, new NotificationArgs());
         }
     }

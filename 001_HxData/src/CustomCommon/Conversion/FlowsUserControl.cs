@@ -1,0 +1,23 @@
+using System.ComponentModel;
+
+namespace CustomCommon.Conversion
+{
+    /// <summary>
+    /// Control for a flow, by mass or by volume, and its unit. Tolerance and open value come from
+    /// the base.
+    /// </summary>
+    public class FlowsUserControl : MeasurementUserControl
+    {
+        public FlowsUserControl() : base()
+        {
+        }
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
+        public Measurements.IFlow SelectedFlow
+        {
+            // Null when the selected measure is not a flow.
+            get { return SelectedMeasure as Measurements.IFlow; }
+            set { SelectedMeasure = value; }
+        }
+    }
+}

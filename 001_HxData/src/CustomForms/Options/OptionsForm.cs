@@ -9,7 +9,7 @@ namespace CustomForms.Options
 {
     /// <summary>
     /// The options dialog: a tree of the pages (Panels) by their CategoryPath on the left, the
-    /// selected page on the right under its category header. OK and Apply run OptionsSaving on
+    /// selected page on the right under its name. OK and Apply run OptionsSaving on
     /// every page, then save the settings the form was given when AutomaticSaveSettings is set.
     /// </summary>
     public class OptionsForm : CustomInputForm
@@ -136,8 +136,8 @@ namespace CustomForms.Options
             panel.Dock = DockStyle.Fill;
             pageHost.Controls.Add(panel);
             SelectedPanel = panel;
-            categoryHeader.Text = LastPart(panel.CategoryPath);
-            pathLabel.Text = panel.CategoryPath;
+            categoryHeader.Text = PanelName(panel);
+            pathLabel.Text = string.IsNullOrEmpty(panel.CategoryPath) ? PanelName(panel) : panel.CategoryPath + "\\" + PanelName(panel);
             TreeNode node = FindNode(categoryTree.Nodes, panel);
             if (node != null && categoryTree.SelectedNode != node)
                 categoryTree.SelectedNode = node;
@@ -174,26 +174,29 @@ namespace CustomForms.Options
         private void AddNode(OptionsPanel panel)
         {
             panel.OptionsForm = this;
-            string path = string.IsNullOrEmpty(panel.CategoryPath) ? panel.Name : panel.CategoryPath;
             TreeNodeCollection nodes = categoryTree.Nodes;
-            TreeNode node = null;
-            foreach (string part in path.Split('\\'))
+            if (!string.IsNullOrEmpty(panel.CategoryPath))
             {
-                node = null;
-                foreach (TreeNode child in nodes)
+                foreach (string part in panel.CategoryPath.Split('\\'))
                 {
-                    if (child.Text == part)
-                        node = child;
+                    TreeNode category = null;
+                    foreach (TreeNode child in nodes)
+                    {
+                        if (child.Tag == null && child.Text == part)
+                            category = child;
+                    }
+                    if (category == null)
+                        category = nodes.Add(part);
+                    nodes = category.Nodes;
                 }
-                if (node == null)
-                    node = nodes.Add(part);
-                nodes = node.Nodes;
             }
-            if (node.Tag == null)
-                node.Tag = panel;
-            else
-                node.Nodes.Add(new TreeNode(panel.Name) { Tag = panel });
+            nodes.Add(new TreeNode(PanelName(panel)) { Tag = panel });
             categoryTree.ExpandAll();
+        }
+
+        private static string PanelName(OptionsPanel panel)
+        {
+            return string.IsNullOrEmpty(panel.DisplayName) ? panel.Name : panel.DisplayName;
         }
 
         private void RemoveNode(OptionsPanel panel)
@@ -239,14 +242,6 @@ namespace CustomForms.Options
         {
             TreeNode node = FirstPanelNode(nodes);
             return node == null ? null : (OptionsPanel)node.Tag;
-        }
-
-        private static string LastPart(string path)
-        {
-            if (string.IsNullOrEmpty(path))
-                return string.Empty;
-            int index = path.LastIndexOf('\\');
-            return index < 0 ? path : path.Substring(index + 1);
         }
 
         private sealed class PanelCollection : Collection<OptionsPanel>

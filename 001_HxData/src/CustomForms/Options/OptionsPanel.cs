@@ -6,7 +6,7 @@ namespace CustomForms.Options
 {
     /// <summary>
     /// One page of an OptionsForm. CategoryPath places it in the form's tree ("A\B" nests B under
-    /// A); PanelLoaded tells whether the page was ever shown, so a page that was not shown saves
+    /// A), under its DisplayName; PanelLoaded tells whether the page was ever shown, so a page that was not shown saves
     /// nothing; OptionsSaving runs on every page when the form saves.
     /// </summary>
     public class OptionsPanel : UserControl
@@ -16,8 +16,9 @@ namespace CustomForms.Options
         [DefaultValue("")]
         public string CategoryPath { get; set; } = string.Empty;
 
+        /// <summary>The page's name in the tree and in the header; its Name when empty.</summary>
         [DefaultValue("")]
-        public string CategoryDescription { get; set; } = string.Empty;
+        public string DisplayName { get; set; } = string.Empty;
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public OptionsForm OptionsForm { get; internal set; }

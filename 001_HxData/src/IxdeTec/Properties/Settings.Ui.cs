@@ -1,0 +1,54 @@
+using System.Configuration;
+using Measurements.UnitSystems;
+
+namespace IxdeTec.Properties
+{
+    /// <summary>The user settings the options pages of the ui part keep.</summary>
+    internal sealed partial class Settings
+    {
+        /// <summary>Unit system of the inputs.</summary>
+        [UserScopedSetting]
+        [DefaultSettingValue("US")]
+        public UnitSystems UnitSystem
+        {
+            get { return (UnitSystems)this["UnitSystem"]; }
+            set { this["UnitSystem"] = value; }
+        }
+
+        /// <summary>Unit system of the outputs.</summary>
+        [UserScopedSetting]
+        [DefaultSettingValue("US")]
+        public UnitSystems ActiveUnitSystem
+        {
+            get { return (UnitSystems)this["ActiveUnitSystem"]; }
+            set { this["ActiveUnitSystem"] = value; }
+        }
+
+        /// <summary>File name template of automatic exports.</summary>
+        [UserScopedSetting]
+        [DefaultSettingValue("")]
+        public string AutoExportFileName
+        {
+            get { return (string)this["AutoExportFileName"]; }
+            set { this["AutoExportFileName"] = value; }
+        }
+
+        /// <summary>Folder of automatic exports.</summary>
+        [UserScopedSetting]
+        [DefaultSettingValue("")]
+        public string AutoExportDirectory
+        {
+            get { return (string)this["AutoExportDirectory"]; }
+            set { this["AutoExportDirectory"] = value; }
+        }
+
+        /// <summary>Language of the labels and fluid names.</summary>
+        [UserScopedSetting]
+        [DefaultSettingValue("")]
+        public string LcdName
+        {
+            get { return (string)this["LcdName"]; }
+            set { this["LcdName"] = value; }
+        }
+    }
+}

@@ -292,19 +292,19 @@ public class NozzleInfo
         // that fitting property null. These lookups read the fields assigned above and must stay
         // after them.
         if (_flangePartnumber != null)
-            ModularFlange = new HxData.Model.ModularFittings().DataQuery.getObject<ModularFittings>(" WHERE PARTNO LIKE '" + EscapeQuotes(_flangePartnumber) + "'");
+            ModularFlange = new HxData.Model.ModularFittings().DataQuery.GetById<ModularFittings>(" WHERE PARTNO LIKE '" + EscapeQuotes(_flangePartnumber) + "'");
 
         if (_elbowPartnumber != null)
-            ModularElbow = new HxData.Model.ModularFittings().DataQuery.getObject<ModularFittings>(" WHERE PARTNO LIKE '" + EscapeQuotes(_elbowPartnumber) + "'");
+            ModularElbow = new HxData.Model.ModularFittings().DataQuery.GetById<ModularFittings>(" WHERE PARTNO LIKE '" + EscapeQuotes(_elbowPartnumber) + "'");
 
         if (_reducerPartnumber != null)
-            ModularReducer = new HxData.Model.ModularFittings().DataQuery.getObject<ModularFittings>(" WHERE PARTNO LIKE '" + EscapeQuotes(_reducerPartnumber) + "'");
+            ModularReducer = new HxData.Model.ModularFittings().DataQuery.GetById<ModularFittings>(" WHERE PARTNO LIKE '" + EscapeQuotes(_reducerPartnumber) + "'");
 
         if (_endConnectionPartnumber != null)
-            ModularEndConnection = new HxData.Model.ModularEndConnection().DataQuery.getObject<ModularEndConnection>(" WHERE PARTNO LIKE '" + EscapeQuotes(_endConnectionPartnumber) + "'");
+            ModularEndConnection = new HxData.Model.ModularEndConnection().DataQuery.GetById<ModularEndConnection>(" WHERE PARTNO LIKE '" + EscapeQuotes(_endConnectionPartnumber) + "'");
 
         if (_reinforcementPadPartnumber != null)
-            ModularReinforcementPad = new HxData.Model.ModularReinforcementPad().DataQuery.getObject<ModularReinforcementPad>(" WHERE PARTNO LIKE '" + EscapeQuotes(_reinforcementPadPartnumber) + "'");
+            ModularReinforcementPad = new HxData.Model.ModularReinforcementPad().DataQuery.GetById<ModularReinforcementPad>(" WHERE PARTNO LIKE '" + EscapeQuotes(_reinforcementPadPartnumber) + "'");
 
         _spwAdded = n.SpoolPieceAdded;
 

@@ -9,7 +9,7 @@ using System.Reflection;
 /// <summary>
 /// DB 메타데이터 (DB 클래스 속성 정보를 사전 수집하여 캐싱합니다.)
 /// </summary>
-public abstract class EntityMapper
+public abstract class EntityMapper : EntityQueryBase
 {
     private static Func<EntityMapper> func;
 
@@ -83,6 +83,8 @@ public abstract class EntityMapper
     public static void SetFactory(Func<EntityMapper> a)
     {
         func = a;
+        // The entities reach their rows through EntityQueryBase, so the same factory serves them.
+        SetProvider(a);
     }
 
     public static EntityMapper CreateInstance()

@@ -346,7 +346,7 @@ internal sealed class SequenceException : Exception
 /// <summary>
 /// Helper class to provide functions for the instrument enumerator.
 /// </summary>
-public static class ModelExtensions
+public static partial class ModelExtensions
 {
     public static bool IsDeltaFormat(this Sequencing.Model model)
     {

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using SEQ_GUI;
 
-internal static class ModelExtensions
+public static partial class ModelExtensions
 {
     /// <summary>
     /// Gets HXMODEL enumeration equivalent

@@ -105,132 +105,132 @@ public class ModularSpwModel : ConstructionQuote
         new CurrencyCatalog();
         if (a.ModularEndCoverOnePartNo != null)
         {
-            this.ModularEndCoverOne = new ModularEndCover().DataQuery.__n5af0acca57065538ce20fc86<ModularEndCover>(String.Concat(StringTable.tne(83109), a.ModularEndCoverOnePartNo, StringTable.tne(3580)));
+            this.ModularEndCoverOne = new ModularEndCover().DataQuery.GetById<ModularEndCover>(String.Concat(StringTable.tne(83109), a.ModularEndCoverOnePartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularEndCoverTwoPartNo != null)
         {
-            this.ModularEndCoverTwo = new ModularEndCover().DataQuery.__n5af0acca57065538ce20fc86<ModularEndCover>(String.Concat(StringTable.tne(83109), a.ModularEndCoverTwoPartNo, StringTable.tne(3580)));
+            this.ModularEndCoverTwo = new ModularEndCover().DataQuery.GetById<ModularEndCover>(String.Concat(StringTable.tne(83109), a.ModularEndCoverTwoPartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularLegBracketPartNo != null)
         {
-            this.modularLegBracket = new modularLegBracket().DataQuery.__n5af0acca57065538ce20fc86<modularLegBracket>(String.Concat(StringTable.tne(83109), a.ModularLegBracketPartNo, StringTable.tne(3580)));
+            this.modularLegBracket = new modularLegBracket().DataQuery.GetById<modularLegBracket>(String.Concat(StringTable.tne(83109), a.ModularLegBracketPartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularShellPartNo != null)
         {
-            this.ModularShell = new ModularShell().DataQuery.__n5af0acca57065538ce20fc86<ModularShell>(String.Concat(StringTable.tne(83109), a.ModularShellPartNo, StringTable.tne(3580)));
+            this.ModularShell = new ModularShell().DataQuery.GetById<ModularShell>(String.Concat(StringTable.tne(83109), a.ModularShellPartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularUnitSupportPartNo != null)
         {
-            this.ModularUnitSupport = new ModularUnitSupport().DataQuery.__n5af0acca57065538ce20fc86<ModularUnitSupport>(String.Concat(StringTable.tne(83109), a.ModularUnitSupportPartNo, StringTable.tne(3580)));
+            this.ModularUnitSupport = new ModularUnitSupport().DataQuery.GetById<ModularUnitSupport>(String.Concat(StringTable.tne(83109), a.ModularUnitSupportPartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularBaffleShroudPartNo != null)
         {
-            this.ModularBaffleShroud = new ModularBaffleShroud().DataQuery.__n5af0acca57065538ce20fc86<ModularBaffleShroud>(String.Concat(StringTable.tne(83109), a.ModularBaffleShroudPartNo, StringTable.tne(3580)));
+            this.ModularBaffleShroud = new ModularBaffleShroud().DataQuery.GetById<ModularBaffleShroud>(String.Concat(StringTable.tne(83109), a.ModularBaffleShroudPartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularBypassPreventionPartNo != null)
         {
-            this.ModularBypassPrevention = new ModularBypassPrevention().DataQuery.__n5af0acca57065538ce20fc86<ModularBypassPrevention>(String.Concat(StringTable.tne(83109), a.ModularBypassPreventionPartNo, StringTable.tne(3580)));
+            this.ModularBypassPrevention = new ModularBypassPrevention().DataQuery.GetById<ModularBypassPrevention>(String.Concat(StringTable.tne(83109), a.ModularBypassPreventionPartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularCombPartNo != null)
         {
-            this.ModularComb = new ModularComb().DataQuery.__n5af0acca57065538ce20fc86<ModularComb>(String.Concat(StringTable.tne(83109), a.ModularCombPartNo, StringTable.tne(3580)));
+            this.ModularComb = new ModularComb().DataQuery.GetById<ModularComb>(String.Concat(StringTable.tne(83109), a.ModularCombPartNo, StringTable.tne(3580)));
         }
 
         if (a.modularCoreCoverOnePartNo != null)
         {
-            this.modularCoreCoverOne = new modularCoreClosing().DataQuery.__n5af0acca57065538ce20fc86<modularCoreClosing>(String.Concat(StringTable.tne(83109), a.modularCoreCoverOnePartNo, StringTable.tne(3580)));
+            this.modularCoreCoverOne = new modularCoreClosing().DataQuery.GetById<modularCoreClosing>(String.Concat(StringTable.tne(83109), a.modularCoreCoverOnePartNo, StringTable.tne(3580)));
         }
 
         if (a.modularCoreCoverTwoPartNo != null)
         {
-            this.modularCoreCoverTwo = new modularCoreClosing().DataQuery.__n5af0acca57065538ce20fc86<modularCoreClosing>(String.Concat(StringTable.tne(83109), a.modularCoreCoverTwoPartNo, StringTable.tne(3580)));
+            this.modularCoreCoverTwo = new modularCoreClosing().DataQuery.GetById<modularCoreClosing>(String.Concat(StringTable.tne(83109), a.modularCoreCoverTwoPartNo, StringTable.tne(3580)));
         }
 
         if (a.modularClampingPlateOnePartNo != null)
         {
-            this.modularClampingPlateOne = new modularCoreClosing().DataQuery.__n5af0acca57065538ce20fc86<modularCoreClosing>(String.Concat(StringTable.tne(83109), a.modularClampingPlateOnePartNo, StringTable.tne(3580)));
+            this.modularClampingPlateOne = new modularCoreClosing().DataQuery.GetById<modularCoreClosing>(String.Concat(StringTable.tne(83109), a.modularClampingPlateOnePartNo, StringTable.tne(3580)));
         }
 
         if (a.modularClampingPlateTwoPartNo != null)
         {
-            this.modularClampingPlateTwo = new modularCoreClosing().DataQuery.__n5af0acca57065538ce20fc86<modularCoreClosing>(String.Concat(StringTable.tne(83109), a.modularClampingPlateTwoPartNo, StringTable.tne(3580)));
+            this.modularClampingPlateTwo = new modularCoreClosing().DataQuery.GetById<modularCoreClosing>(String.Concat(StringTable.tne(83109), a.modularClampingPlateTwoPartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularPlatePartNo != null)
         {
-            this.ModularPlate = new ModularPlate().DataQuery.__n5af0acca57065538ce20fc86<ModularPlate>(String.Concat(StringTable.tne(83109), a.ModularPlatePartNo, StringTable.tne(3580)));
+            this.ModularPlate = new ModularPlate().DataQuery.GetById<ModularPlate>(String.Concat(StringTable.tne(83109), a.ModularPlatePartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularSuperMaxModelPartNo > 1)
         {
-            this.ModularSuperMaxModel = new ModularSuperMaxModels().DataQuery.__n5af0acca57065538ce20fc86<ModularSuperMaxModels>(String.Concat(StringTable.tne(83121), a.ModularSuperMaxModelPartNo));
+            this.ModularSuperMaxModel = new ModularSuperMaxModels().DataQuery.GetById<ModularSuperMaxModels>(String.Concat(StringTable.tne(83121), a.ModularSuperMaxModelPartNo));
         }
 
         if (a.ModularDeadManPlatePartNo != null)
         {
-            this.ModularDeadManPlate = new ModularDeadManPlate().DataQuery.__n5af0acca57065538ce20fc86<ModularDeadManPlate>(String.Concat(StringTable.tne(83109), a.ModularDeadManPlatePartNo, StringTable.tne(3580)));
+            this.ModularDeadManPlate = new ModularDeadManPlate().DataQuery.GetById<ModularDeadManPlate>(String.Concat(StringTable.tne(83109), a.ModularDeadManPlatePartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularFlowControlPartNo != null)
         {
-            this.ModularFlowControl = new ModularFlowControl().DataQuery.__n5af0acca57065538ce20fc86<ModularFlowControl>(String.Concat(StringTable.tne(83109), a.ModularFlowControlPartNo, StringTable.tne(3580)));
+            this.ModularFlowControl = new ModularFlowControl().DataQuery.GetById<ModularFlowControl>(String.Concat(StringTable.tne(83109), a.ModularFlowControlPartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularFlowDiverterlowerPartNo != null)
         {
-            this.ModularFlowDiverterlower = new ModularFlowDiverterlower().DataQuery.__n5af0acca57065538ce20fc86<ModularFlowDiverterlower>(String.Concat(StringTable.tne(83109), a.ModularFlowDiverterlowerPartNo, StringTable.tne(3580)));
+            this.ModularFlowDiverterlower = new ModularFlowDiverterlower().DataQuery.GetById<ModularFlowDiverterlower>(String.Concat(StringTable.tne(83109), a.ModularFlowDiverterlowerPartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularFlowDiverterSinglePartNo != null)
         {
-            this.ModularFlowDiverterSingle = new ModularFlowDiverterSingle().DataQuery.__n5af0acca57065538ce20fc86<ModularFlowDiverterSingle>(String.Concat(StringTable.tne(83109), a.ModularFlowDiverterSinglePartNo, StringTable.tne(3580)));
+            this.ModularFlowDiverterSingle = new ModularFlowDiverterSingle().DataQuery.GetById<ModularFlowDiverterSingle>(String.Concat(StringTable.tne(83109), a.ModularFlowDiverterSinglePartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularFlowDiverterSymetricalPartNo != null)
         {
-            this.ModularFlowDiverterSymetrical = new ModularFlowDiverterSymetrical().DataQuery.__n5af0acca57065538ce20fc86<ModularFlowDiverterSymetrical>(String.Concat(StringTable.tne(83109), a.ModularFlowDiverterSymetricalPartNo, StringTable.tne(3580)));
+            this.ModularFlowDiverterSymetrical = new ModularFlowDiverterSymetrical().DataQuery.GetById<ModularFlowDiverterSymetrical>(String.Concat(StringTable.tne(83109), a.ModularFlowDiverterSymetricalPartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularFlowDiverterUpperPartNo != null)
         {
-            this.ModularFlowDiverterUpper = new ModularFlowDiverterUpper().DataQuery.__n5af0acca57065538ce20fc86<ModularFlowDiverterUpper>(String.Concat(StringTable.tne(83109), a.ModularFlowDiverterUpperPartNo, StringTable.tne(3580)));
+            this.ModularFlowDiverterUpper = new ModularFlowDiverterUpper().DataQuery.GetById<ModularFlowDiverterUpper>(String.Concat(StringTable.tne(83109), a.ModularFlowDiverterUpperPartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularLugPartNo != null)
         {
-            this.ModularLug = new ModularLug().DataQuery.__n5af0acca57065538ce20fc86<ModularLug>(String.Concat(StringTable.tne(83109), a.ModularLugPartNo, StringTable.tne(3580)));
+            this.ModularLug = new ModularLug().DataQuery.GetById<ModularLug>(String.Concat(StringTable.tne(83109), a.ModularLugPartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularRopePartNo != null)
         {
-            this.ModularRope = new ModularRope().DataQuery.__n5af0acca57065538ce20fc86<ModularRope>(String.Concat(StringTable.tne(83109), a.ModularRopePartNo, StringTable.tne(3580)));
+            this.ModularRope = new ModularRope().DataQuery.GetById<ModularRope>(String.Concat(StringTable.tne(83109), a.ModularRopePartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularTieRodPartNo != null)
         {
-            this.ModularTieRod = new ModularTieRod().DataQuery.__n5af0acca57065538ce20fc86<ModularTieRod>(String.Concat(StringTable.tne(83109), a.ModularTieRodPartNo, StringTable.tne(3580)));
+            this.ModularTieRod = new ModularTieRod().DataQuery.GetById<ModularTieRod>(String.Concat(StringTable.tne(83109), a.ModularTieRodPartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularTieRodAssyPartNo != null)
         {
-            this.ModularTieRodAssy = new ModularTieRodAssy().DataQuery.__n5af0acca57065538ce20fc86<ModularTieRodAssy>(String.Concat(StringTable.tne(83109), a.ModularTieRodAssyPartNo, StringTable.tne(3580)));
+            this.ModularTieRodAssy = new ModularTieRodAssy().DataQuery.GetById<ModularTieRodAssy>(String.Concat(StringTable.tne(83109), a.ModularTieRodAssyPartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularTieRodWasherPartNo != null)
         {
-            this.ModularTieRodWasher = new ModularTieRodWasher().DataQuery.__n5af0acca57065538ce20fc86<ModularTieRodWasher>(String.Concat(StringTable.tne(83109), a.ModularTieRodWasherPartNo, StringTable.tne(3580)));
+            this.ModularTieRodWasher = new ModularTieRodWasher().DataQuery.GetById<ModularTieRodWasher>(String.Concat(StringTable.tne(83109), a.ModularTieRodWasherPartNo, StringTable.tne(3580)));
         }
 
         if (a.ModularUnitSupportBracePartNo != null)
         {
-            this.ModularUnitSupportBrace = new ModularUnitSupportBrace().DataQuery.__n5af0acca57065538ce20fc86<ModularUnitSupportBrace>(String.Concat(StringTable.tne(83109), a.ModularUnitSupportBracePartNo, StringTable.tne(3580)));
+            this.ModularUnitSupportBrace = new ModularUnitSupportBrace().DataQuery.GetById<ModularUnitSupportBrace>(String.Concat(StringTable.tne(83109), a.ModularUnitSupportBracePartNo, StringTable.tne(3580)));
         }
 
         if (this.ModularUnitSupport != null)

@@ -1,5 +1,4 @@
 using System;
-using HxData.Model.Enum;
 using HxData;
 
 namespace HxData.Model

@@ -4,11 +4,9 @@ using System.Linq;
 using System.Text;
 using HxData.Model;
 using System.Xml.Serialization;
-using PropertyChanged;
 using Measurements;
 using HxData;
 using System.Runtime.Serialization;
-using HxData.Enum;
 
 namespace HxData.Model
 {
@@ -35,7 +33,7 @@ namespace HxData.Model
             get
             {
                 if (costDetails == null)
-                { costDetails = DataQuery.GetAll<T>(fkColumnName, this.GetPrimaryKeyId()).ToList(); }
+                { costDetails = DataQuery.GetWhereIn<T>(fkColumnName, this.GetPrimaryKeyId()).ToList(); }
 
                 return costDetails;
             }
@@ -59,6 +57,10 @@ namespace HxData.Model
 
 		public CostDetail GetEffectiveBaseCost(ProductionLocation prodLocation, DateTime? effDateTime = null)
 		{ return GetEffectiveBaseCost(prodLocation.Location, effDateTime); }
+
+        /// <summary>The base-cost detail in effect at the location and date, or null.</summary>
+        public virtual CostDetail GetEffectiveBaseCost(ProductionLocations prodLocation, DateTime? effDateTime = null)
+        { return GetEffectiveCostDetails(prodLocation, effDateTime, true).FirstOrDefault(d => d.CostType.CostTypeEnum == CostTypes.BaseCost); }
 
         public IEnumerable<T> GetEffectiveCostDetails(ProductionLocation prodLocation, DateTime? effDateTime = null, Boolean includeBaseCost = false)
         { return GetEffectiveCostDetails(prodLocation.Location, effDateTime, includeBaseCost); }
@@ -116,13 +118,13 @@ namespace HxData.Model
         public virtual CostType CostType
         {
             // Loaded once from costTypeId; changing costTypeId afterwards does not refresh it.
-            get { return costType ?? (costType = DataQuery.First<CostType>(costTypeId)); }
+            get { return costType ?? (costType = DataQuery.GetById<CostType>(costTypeId)); }
         }
 
 		private Currency currency;
         public virtual Currency Currency
         {
-            get { return currency ?? (currency = DataQuery.First<Currency>(currencyId)); }
+            get { return currency ?? (currency = DataQuery.GetById<Currency>(currencyId)); }
         }
         #endregion
 

@@ -1,5 +1,4 @@
 using System;
-using HxData.Enum;
 
 namespace HxData.Model
 {
@@ -9,7 +8,7 @@ namespace HxData.Model
         public CostType() { }
 
         private Int32 costTypeValue;
-        public Int32 costTypeId
+        [Column(isPrimaryKey = true)] public Int32 costTypeId
         {
             get { return costTypeValue; }
             set { costTypeValue = value; }

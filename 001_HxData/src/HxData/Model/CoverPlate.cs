@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
-using PropertyChanged;
 using System.Runtime.Serialization;
 
 namespace HxData.Model
@@ -14,7 +13,7 @@ namespace HxData.Model
 
         private MetalMatlCode matlCode;
         [XmlAttribute, DataMember]
-        public Int32 coverPlateId { get; set; }
+        [Column(isPrimaryKey = true)] public Int32 coverPlateId { get; set; }
         [XmlAttribute, DataMember, Column()]
         public Int32 matlCodeId { get; set; }
         [XmlAttribute, DataMember, Column()]
@@ -27,7 +26,7 @@ namespace HxData.Model
         /// <summary>
         /// Loaded once by matlCodeId and cached afterwards.
         /// </summary>
-        public MetalMatlCode MatlCode { get { return matlCode ?? (MetalMatlCode)(matlCode = DataQuery.First<MetalMatlCode>(matlCodeId)); } }
+        public MetalMatlCode MatlCode { get { return matlCode ?? (MetalMatlCode)(matlCode = DataQuery.GetById<MetalMatlCode>(matlCodeId)); } }
         /// <summary>
         /// The stored thickness is in the database length unit; a new Length is built on each
         /// access.

@@ -23,7 +23,7 @@ namespace HxData.Model
         private List<FluidTranslation> fluidTranslations;
 
         private Int32 cultureValue;
-        public Int32 cultureId { get { return cultureValue; } set { cultureValue = value; } }
+        [Column(isPrimaryKey = true)] public Int32 cultureId { get { return cultureValue; } set { cultureValue = value; } }
 
         private Int32 lcidValue;
         [Column()]
@@ -63,7 +63,7 @@ namespace HxData.Model
             get
             {
                 if (cultureTranslations == null)
-                { cultureTranslations = DataQuery.GetAll<CultureTranslation>("cultureId", cultureId).ToList(); }
+                { cultureTranslations = DataQuery.GetWhereIn<CultureTranslation>("cultureId", cultureId).ToList(); }
 
                 return cultureTranslations;
             }
@@ -77,7 +77,7 @@ namespace HxData.Model
             get
             {
                 if (fluidTranslations == null)
-                { fluidTranslations = DataQuery.GetAll<FluidTranslation>("cultureId", cultureId).ToList(); }
+                { fluidTranslations = DataQuery.GetWhereIn<FluidTranslation>("cultureId", cultureId).ToList(); }
 
                 return fluidTranslations;
             }

@@ -17,7 +17,7 @@ namespace HxData.Model
         private Culture culture;
 
         private Int32 cultureTranslationValue;
-        public Int32 cultureTranslationId { get { return cultureTranslationValue; } set { cultureTranslationValue = value; } }
+        [Column(isPrimaryKey = true)] public Int32 cultureTranslationId { get { return cultureTranslationValue; } set { cultureTranslationValue = value; } }
 
         private Int32 translationIdValue;
         [Column()]
@@ -37,8 +37,8 @@ namespace HxData.Model
         /// Both references are loaded once by id and cached. Changing translationId or cultureId
         /// afterwards leaves the earlier object in place.
         /// </summary>
-        public Translation Translation { get { return translation ?? ( translation = DataQuery.First<Translation>(this.translationId) );  } }
-        public Culture Culture { get { return culture ?? (culture = DataQuery.First<Culture>(this.cultureId)); } }
+        public Translation Translation { get { return translation ?? ( translation = DataQuery.GetById<Translation>(this.translationId) );  } }
+        public Culture Culture { get { return culture ?? (culture = DataQuery.GetById<Culture>(this.cultureId)); } }
         #endregion
     }
 }

@@ -10,7 +10,7 @@ namespace HxData.Model
     {
         public Currency() { }
         [XmlAttribute, DataMember]
-        public Int32 currencyId { get; set; }
+        [Column(isPrimaryKey = true)] public Int32 currencyId { get; set; }
         [XmlAttribute, DataMember, Column()]
         public String description { get; set; }
         [XmlAttribute, DataMember, Column()]

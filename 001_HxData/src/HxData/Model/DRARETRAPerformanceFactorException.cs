@@ -151,6 +151,6 @@ namespace HxData.Model
         /// later does not refresh it. A null result is not cached, so the query runs again on every
         /// access.
         /// </summary>
-        public ModelComb ModelComb { get { return modelComb ?? (modelComb = DataQuery.Select<ModelComb>(modelCombId)); } }
+        public ModelComb ModelComb { get { return modelComb ?? (modelComb = DataQuery.GetById<ModelComb>(modelCombId)); } }
     }
 }

@@ -15,7 +15,7 @@ namespace HxData.Model
         [NonSerialized]
         private List<DataPointDetail> detailsOrderByY;
 
-        public int dataPointId { get; set; }
+        [Column(isPrimaryKey = true)] public int dataPointId { get; set; }
 
         [ForeignKey]
         public string description { get; set; }
@@ -28,7 +28,7 @@ namespace HxData.Model
                 {
                     // The details are loaded once, on first access, and kept for the life of this
                     // object.
-                    dataPointDetails = DataQuery.GetByColumn<DataPointDetail>(StringLookup.Get(9909), dataPointId).ToList();
+                    dataPointDetails = DataQuery.GetWhereIn<DataPointDetail>(StringLookup.Get(9909), dataPointId).ToList();
                 }
                 return dataPointDetails;
             }

@@ -3,7 +3,7 @@ namespace HxData.Model
     [DbTable(name = "Part")]
     public class DataPointDetail : DbObject
     {
-        public int dataPointDetailId { get; set; }
+        [Column(isPrimaryKey = true)] public int dataPointDetailId { get; set; }
         [ForeignKey]
         public int dataPointId { get; set; }
         [ForeignKey]
@@ -18,7 +18,7 @@ namespace HxData.Model
                 if (dataPoint == null)
                 {
                     // The parent is loaded on first access and cached.
-                    dataPoint = DataQuery.GetByPkId<DataPoint>(dataPointId);
+                    dataPoint = DataQuery.GetById<DataPoint>(dataPointId);
                 }
                 return dataPoint;
             }

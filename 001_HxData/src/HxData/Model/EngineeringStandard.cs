@@ -8,7 +8,7 @@ namespace HxData.Model
     public class EngineeringStandard : DbObject
     {
         [XmlAttribute][DataMember]
-        public int engineeringStandardId { get; set; }
+        [Column(isPrimaryKey = true)] public int engineeringStandardId { get; set; }
         [ForeignKey]
         [XmlAttribute]
         [DataMember]

@@ -28,7 +28,7 @@ namespace HxData.Model
                 // Loaded once on first access and cached. Later database changes are not seen by
                 // this instance.
                 if (this.models == null)
-                    this.models = DataQuery.SelectFrom<Model>("[Model]", this.codeId).ToList();
+                    this.models = DataQuery.GetWhereIn<Model>("familyCodeId", this.codeId).ToList();
 
                 return this.models;
             }

@@ -1,6 +1,5 @@
 using System;
 using Measurements;
-using HxUtil.Globalization;
 
 namespace HxData.Model
 {
@@ -17,7 +16,7 @@ namespace HxData.Model
         private MetalMatlCode matlCode;
         private FlangeInfo flangeInfo;
 
-        public Int32 flangeId { get; set; }
+        [Column(isPrimaryKey = true)] public Int32 flangeId { get; set; }
 
         [ForeignKey]
         public Int32 connectionCodeId { get; set; }
@@ -43,22 +42,22 @@ namespace HxData.Model
         {
             // Loaded on first access and cached. A null result is not cached, so a missing row is
             // queried again on every access.
-            get { return (this.connectionCode != null) ? this.connectionCode : this.connectionCode = DataQuery.SelectById<ConnectionCode>(this.connectionCodeId); }
+            get { return (this.connectionCode != null) ? this.connectionCode : this.connectionCode = DataQuery.GetById<ConnectionCode>(this.connectionCodeId); }
         }
 
         public NominalSize NominalSize
         {
-            get { return (this.nominalSize != null) ? this.nominalSize : this.nominalSize = DataQuery.SelectById<NominalSize>(this.nominalSizeId); }
+            get { return (this.nominalSize != null) ? this.nominalSize : this.nominalSize = DataQuery.GetById<NominalSize>(this.nominalSizeId); }
         }
 
         public NozzleRating NozzleRating
         {
-            get { return (this.nozzleRating != null) ? this.nozzleRating : this.nozzleRating = DataQuery.SelectById<NozzleRating>(this.nozzleRatingId); }
+            get { return (this.nozzleRating != null) ? this.nozzleRating : this.nozzleRating = DataQuery.GetById<NozzleRating>(this.nozzleRatingId); }
         }
 
         public MetalMatlCode MatlCode
         {
-            get { return (this.matlCode != null) ? this.matlCode : this.matlCode = DataQuery.SelectById<MetalMatlCode>(this.matlCodeId); }
+            get { return (this.matlCode != null) ? this.matlCode : this.matlCode = DataQuery.GetById<MetalMatlCode>(this.matlCodeId); }
         }
 
         public FlangeInfo FlangeInfo
@@ -69,7 +68,7 @@ namespace HxData.Model
                 // FlangeInfo is keyed by the pair of nominal size and the rating code of the
                 // nozzle rating, so the first call also loads NozzleRating. For size 5 and rating
                 // code 3 the key is { 5, 3 }.
-                return (this.flangeInfo != null) ? this.flangeInfo : this.flangeInfo = DataQuery.SelectById<FlangeInfo>(query, new Int32[] { this.nominalSizeId, this.NozzleRating.ratingCodeId });
+                return (this.flangeInfo != null) ? this.flangeInfo : this.flangeInfo = DataQuery.GetById<FlangeInfo>(query, new Int32[] { this.nominalSizeId, this.NozzleRating.ratingCodeId });
             }
         }
         #endregion

@@ -1,8 +1,6 @@
 using System;
 using System.Data.SqlClient;
 using System.Data.SQLite;
-using HxUtil.Globalization;
-using HxUtil.Format;
 
 namespace HxData.Model
 {
@@ -13,7 +11,7 @@ namespace HxData.Model
         #endregion
 
         #region Properties
-        public Int32 flangeCostId { get; set; }
+        [Column(isPrimaryKey = true)] public Int32 flangeCostId { get; set; }
 
         [ForeignKey]
         public Int32 flangeId { get; set; }

@@ -1,4 +1,3 @@
-using HxData.Utilities;
 using System;
 using System.Data.SqlClient;
 using System.Data.SQLite;
@@ -15,7 +14,7 @@ namespace HxData.Model
         private NominalSize nominalSize;
         private RatingCode ratingCode;
 
-        public Int32 flangeInfoId { get; set; }
+        [Column(isPrimaryKey = true)] public Int32 flangeInfoId { get; set; }
 
         [ForeignKey]
         public Int32 nominalSizeId { get; set; }
@@ -44,12 +43,12 @@ namespace HxData.Model
 
         public NominalSize NominalSize
         {
-            get { return (this.nominalSize != null) ? this.nominalSize : this.nominalSize = DataQuery.SelectById<NominalSize>(this.nominalSizeId); }
+            get { return (this.nominalSize != null) ? this.nominalSize : this.nominalSize = DataQuery.GetById<NominalSize>(this.nominalSizeId); }
         }
 
         public RatingCode RatingCode
         {
-            get { return (this.ratingCode != null) ? this.ratingCode : this.ratingCode = DataQuery.SelectById<RatingCode>(this.ratingCodeId); }
+            get { return (this.ratingCode != null) ? this.ratingCode : this.ratingCode = DataQuery.GetById<RatingCode>(this.ratingCodeId); }
         }
 
         /// <summary>

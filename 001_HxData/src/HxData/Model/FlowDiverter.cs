@@ -1,8 +1,6 @@
 using System;
 using System.Data.SqlClient;
 using System.Data.SQLite;
-using HxUtil.Globalization;
-using HxData.Utilities;
 
 namespace HxData.Model
 {
@@ -15,7 +13,7 @@ namespace HxData.Model
         #region Properties
         private DataPoint dataPoint;
 
-        public Int32 flowDiverterId { get; set; }
+        [Column(isPrimaryKey = true)] public Int32 flowDiverterId { get; set; }
 
         [ForeignKey]
         public String flowDiverter { get; set; }
@@ -30,7 +28,7 @@ namespace HxData.Model
         {
             // Loaded on first access and cached. A null result is not cached, so a missing data
             // point is queried again on every access.
-            get { return (this.dataPoint != null) ? this.dataPoint : this.dataPoint = DataQuery.SelectById<DataPoint>(this.dataPointId); }
+            get { return (this.dataPoint != null) ? this.dataPoint : this.dataPoint = DataQuery.GetById<DataPoint>(this.dataPointId); }
         }
         #endregion
     }

@@ -10,7 +10,7 @@ namespace HxData.Model
         #endregion
 
         #region Properties
-        public Int32 fluidId { get; set; }
+        [Column(isPrimaryKey = true)] public Int32 fluidId { get; set; }
         
         [ForeignKey]
         public String fluidName { get; set; }

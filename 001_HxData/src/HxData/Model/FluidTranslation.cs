@@ -1,7 +1,6 @@
 using System;
 using System.Data.SqlClient;
 using System.Data.SQLite;
-using HxData.Utilities;
 
 namespace HxData.Model
 {
@@ -14,7 +13,7 @@ namespace HxData.Model
         #region Properties
         private Culture culture;
 
-        public Int32 fluidTranslationId { get; set; }
+        [Column(isPrimaryKey = true)] public Int32 fluidTranslationId { get; set; }
 
         /// <summary>
         /// Matched to a fluid by name, not by fluidId. value holds the name shown for cultureId.
@@ -31,7 +30,7 @@ namespace HxData.Model
         public Culture Culture
         {
             // Loaded on first access and cached; a null result is queried again.
-            get { return (this.culture != null) ? this.culture : this.culture = DataQuery.SelectById<Culture>(this.cultureId); }
+            get { return (this.culture != null) ? this.culture : this.culture = DataQuery.GetById<Culture>(this.cultureId); }
         }
         #endregion
 

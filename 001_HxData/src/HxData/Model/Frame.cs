@@ -4,15 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 
-using MelnoNia;
-using HxSecurity.BLL;
-using HxSecurity.DAL;
-using HxCommon.Model;
-using HxCommon.DAL;
-using HxCommon.BLL;
-using HxData.DAL;
 using Measurements;
-using Measurements.ConvertDialogs;
 
 namespace HxData.Model
 {
@@ -37,7 +29,7 @@ namespace HxData.Model
 
         //Table Fields
         private int frameId_Val;
-        public int frameId { get { return frameId_Val; } set { frameId_Val = value; } }
+        [Column(isPrimaryKey = true)] public int frameId { get { return frameId_Val; } set { frameId_Val = value; } }
         private int pressureClassCodeId_Val;
         [Column] public int pressureClassCodeId { get { return pressureClassCodeId_Val; } set { pressureClassCodeId_Val = value; } }
         private int metalMatlCodeId_Val;
@@ -79,7 +71,7 @@ namespace HxData.Model
                 // Cached after the first load, so a later change to pressureClassCodeId does not
                 // refresh this object.
                 if (pressureClassCode == null)
-                    pressureClassCode = DataQuery.Get<PressureClassCode>(pressureClassCodeId);
+                    pressureClassCode = DataQuery.GetById<PressureClassCode>(pressureClassCodeId);
                 return pressureClassCode;
             }
         }
@@ -89,7 +81,7 @@ namespace HxData.Model
             get
             {
                 if (metalMatlCode == null)
-                    metalMatlCode = DataQuery.Get<MetalMatlCode>(metalMatlCodeId);
+                    metalMatlCode = DataQuery.GetById<MetalMatlCode>(metalMatlCodeId);
                 return metalMatlCode;
             }
         }
@@ -99,7 +91,7 @@ namespace HxData.Model
             get
             {
                 if (boltDiameterCode == null)
-                    boltDiameterCode = DataQuery.Get<BoltDiameterCode>(boltDiameterCodeId);
+                    boltDiameterCode = DataQuery.GetById<BoltDiameterCode>(boltDiameterCodeId);
                 return boltDiameterCode;
             }
         }
@@ -172,7 +164,7 @@ namespace HxData.Model
                 // Loaded once for this frameId. Later database changes or a changed frameId are
                 // not seen until a new Frame is created.
                 if (frameAssies == null)
-                    frameAssies = DataQuery.DbItems<FrameAssy>("Frame", frameId).ToList();
+                    frameAssies = DataQuery.GetWhereIn<FrameAssy>("frameId", frameId).ToList();
                 return frameAssies;
             }
         }
@@ -182,7 +174,7 @@ namespace HxData.Model
             get
             {
                 if (frameRatings == null)
-                    frameRatings = DataQuery.DbItems<FrameRating>("Frame", frameId).ToList();
+                    frameRatings = DataQuery.GetWhereIn<FrameRating>("frameId", frameId).ToList();
                 return frameRatings;
             }
         }

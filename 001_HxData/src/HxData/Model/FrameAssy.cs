@@ -4,11 +4,6 @@ using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using System.Data.Common;
 
-using HxSecurity.Model;
-using HxCommon.Model;
-using HxCommon.BLL;
-using HxCommon.DAL;
-using HxData.DAL;
 using Measurements;
 
 namespace HxData.Model
@@ -26,7 +21,7 @@ namespace HxData.Model
         //Table Fields
         private int frameAssyId_Val;
         [DataMember] [XmlAttribute]
-        public int frameAssyId { get { return frameAssyId_Val; } set { frameAssyId_Val = value; } }
+        [Column(isPrimaryKey = true)] public int frameAssyId { get { return frameAssyId_Val; } set { frameAssyId_Val = value; } }
 
         private int frameId_Val;
         [Column] [DataMember] [XmlAttribute]
@@ -77,7 +72,7 @@ namespace HxData.Model
             get
             {
                 if (frame == null)
-                    frame = DataQuery.Get<Frame>(frameId);
+                    frame = DataQuery.GetById<Frame>(frameId);
                 return frame;
             }
             set
@@ -91,7 +86,7 @@ namespace HxData.Model
             get
             {
                 if (supportTypeCode == null)
-                    supportTypeCode = DataQuery.Get<SupportTypeCode>(supportTypeCodeId);
+                    supportTypeCode = DataQuery.GetById<SupportTypeCode>(supportTypeCodeId);
                 return supportTypeCode;
             }
             set { }
@@ -102,7 +97,7 @@ namespace HxData.Model
             get
             {
                 if (frameAssyFlag == null)
-                    frameAssyFlag = DataQuery.DbItems<FrameAssyFlag>(frameAssyFlagId);
+                    frameAssyFlag = DataQuery.GetById<FrameAssyFlag>(frameAssyFlagId);
                 return frameAssyFlag;
             }
         }
@@ -270,7 +265,7 @@ namespace HxData.Model
     {
         //Table Fields
         private int frameAssyCostId_Val;	
-        public int frameAssyCostId
+        [Column(isPrimaryKey = true)] public int frameAssyCostId
         { get { return frameAssyCostId_Val; } set{ frameAssyCostId_Val = value; } }
 	
         private int frameAssyId_Val;

@@ -15,7 +15,7 @@ namespace HxData.Model
 
         #region Properties
 
-        public int frameAssyFlagId { get { return _frameAssyFlagId; } set { _frameAssyFlagId = value; } }
+        [Column(isPrimaryKey = true)] public int frameAssyFlagId { get { return _frameAssyFlagId; } set { _frameAssyFlagId = value; } }
         [ForeignKey] public string flag { get { return _flag; } set { _flag = value; } }
         [ForeignKey] public string message { get { return _message; } set { _message = value; } }
 

@@ -1,6 +1,4 @@
 using Measurements;
-using Configurator;
-using Interface;
 
 namespace HxData.Model
 {
@@ -29,7 +27,7 @@ namespace HxData.Model
 
         #region Properties
 
-        public int frameRatingId { get { return _frameRatingId; } set { _frameRatingId = value; } }
+        [Column(isPrimaryKey = true)] public int frameRatingId { get { return _frameRatingId; } set { _frameRatingId = value; } }
         [ForeignKey] public int frameId { get { return _frameId; } set { _frameId = value; } }
         [ForeignKey] public int engineeringStandardBitMask { get { return _engineeringStandardBitMask; } set { _engineeringStandardBitMask = value; } }
         [ForeignKey] public int dataPointId { get { return _dataPointId; } set { _dataPointId = value; } }

@@ -1,4 +1,3 @@
-using Interface;
 
 namespace HxData.Model
 {

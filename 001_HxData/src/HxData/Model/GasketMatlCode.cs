@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using Interface;
 
 namespace HxData.Model
 {

@@ -1,6 +1,4 @@
 using Measurements;
-using Configurator;
-using Interface;
 
 namespace HxData.Model
 {
@@ -29,7 +27,7 @@ namespace HxData.Model
 
         #region Properties
 
-        public int mapicsOSPCostId { get { return _mapicsOSPCostId; } set { _mapicsOSPCostId = value; } }
+        [Column(isPrimaryKey = true)] public int mapicsOSPCostId { get { return _mapicsOSPCostId; } set { _mapicsOSPCostId = value; } }
         [ForeignKey] public int operationNo { get { return _operationNo; } set { _operationNo = value; } }
         [ForeignKey] public string description { get { return _description; } set { _description = value; } }
         [ForeignKey] public string operation { get { return _operation; } set { _operation = value; } }

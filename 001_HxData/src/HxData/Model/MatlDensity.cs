@@ -1,6 +1,4 @@
 using Measurements;
-using Configurator;
-using Interface;
 
 namespace HxData.Model
 {

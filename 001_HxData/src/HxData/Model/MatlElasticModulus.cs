@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using Measurements;
-using Configurator;
-using Interface;
 
 namespace HxData.Model
 {
@@ -23,7 +21,7 @@ namespace HxData.Model
 
         #region Properties
 
-        public int matlElasticModulusId { get { return _matlElasticModulusId; } set { _matlElasticModulusId = value; } }
+        [Column(isPrimaryKey = true)] public int matlElasticModulusId { get { return _matlElasticModulusId; } set { _matlElasticModulusId = value; } }
         [ForeignKey] public int matlCodeId { get { return _matlCodeId; } set { _matlCodeId = value; } }
         [ForeignKey] public int dataPointId { get { return _dataPointId; } set { _dataPointId = value; } }
 

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using Measurements;
-using Configurator;
-using Interface;
 
 namespace HxData.Model
 {
@@ -22,7 +20,7 @@ namespace HxData.Model
 
         #region Properties
 
-        public int matlRatingId { get { return _matlRatingId; } set { _matlRatingId = value; } }
+        [Column(isPrimaryKey = true)] public int matlRatingId { get { return _matlRatingId; } set { _matlRatingId = value; } }
         [ForeignKey] public int matlCodeId { get { return _matlCodeId; } set { _matlCodeId = value; } }
         [ForeignKey] public int dataPointId { get { return _dataPointId; } set { _dataPointId = value; } }
 

@@ -1,21 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Nwp.ImplicitMultithreading;
-using HxData.Model.Log;
 using System.Security.Permissions;
-using Core.DataQuery;
-using Hx.Components.Database;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using Core.Types.Utilities;
-using HxData.Database;
-using Hx.Components.Database.Clause;
-using HxData.DataQuery;
-using HxData.Messaging;
 
-using DB = HxData.Database.DatabaseSettings.Specific;
-using MTOP = HxData.Messaging.Message.TOP.Tags.Quotation.Option.Metallurgical;
 
 namespace HxData.Model
 {
@@ -89,7 +78,7 @@ namespace HxData.Model
 			{ 
 				// This is queried on every read and not cached. With no row it returns a default
 				// measurement rather than null.
-				MatlThermalConductivity matlThermalConductivity = DataQuery.QueryByCodeId<MatlThermalConductivity>(this.codeId);
+				MatlThermalConductivity matlThermalConductivity = DataQuery.GetWhereIn<MatlThermalConductivity>("matlCodeId", this.codeId).FirstOrDefault();
 				if (matlThermalConductivity != null)
 					return matlThermalConductivity.ThermalConductivity;
 				else
@@ -107,7 +96,7 @@ namespace HxData.Model
 			// The result is kept only when a row exists. If none exists the field stays null, so
 			// each later read queries again and returns null.
 			if (matlElasticModulus == null)
-				matlElasticModulus = DataQuery.Query<MatlElasticModulus>("MatlElasticModulus SELECT * FROM MatlElasticModulus WHERE CodeId = ?", this.codeId).FirstOrDefault();
+				matlElasticModulus = DataQuery.GetWhereIn<MatlElasticModulus>("MatlElasticModulus SELECT * FROM MatlElasticModulus WHERE CodeId = ?", this.codeId).FirstOrDefault();
 			return matlElasticModulus;
 		}}
 
@@ -115,7 +104,7 @@ namespace HxData.Model
 		{ get
 		{
 			if (matlAllowableStress == null)
-				matlAllowableStress = DataQuery.Query<MatlAllowableStress>("MatlAllowableStress SELECT * FROM MatlAllowableStress WHERE CodeId = ?", this.codeId).FirstOrDefault();
+				matlAllowableStress = DataQuery.GetWhereIn<MatlAllowableStress>("MatlAllowableStress SELECT * FROM MatlAllowableStress WHERE CodeId = ?", this.codeId).FirstOrDefault();
 			return matlAllowableStress;
 		}}
 
@@ -123,7 +112,7 @@ namespace HxData.Model
 		{ get
 		{  
 			if (matlRating == null)
-				matlRating = DataQuery.Query<MatlRating>("MatlRating SELECT * FROM MatlRating WHERE CodeId = ?", this.codeId).FirstOrDefault();
+				matlRating = DataQuery.GetWhereIn<MatlRating>("MatlRating SELECT * FROM MatlRating WHERE CodeId = ?", this.codeId).FirstOrDefault();
 			return matlRating;
 		}}
 
@@ -133,7 +122,7 @@ namespace HxData.Model
 			{
 				// This is queried on every read and not cached. With no row it returns a default
 				// measurement rather than null.
-				MatlDensity matlDensity = DataQuery.QueryByCodeId<MatlDensity>(this.codeId);
+				MatlDensity matlDensity = DataQuery.GetWhereIn<MatlDensity>("matlCodeId", this.codeId).FirstOrDefault();
 				if (matlDensity != null)
 					return matlDensity.Density;
 				else

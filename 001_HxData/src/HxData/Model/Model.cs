@@ -18,7 +18,7 @@ namespace HxData.Model
         /// </summary>
         [XmlAttribute]
         [DataMember]
-        public int modelId
+        [Column(isPrimaryKey = true)] public int modelId
         {
             get;
             set;
@@ -51,7 +51,7 @@ namespace HxData.Model
         private FamilyCode familyCode;
         public FamilyCode FamilyCode
         {
-		    get { return familyCode ?? (familyCode = DataQuery.Get<FamilyCode>(familyCodeId)); }
+		    get { return familyCode ?? (familyCode = DataQuery.GetById<FamilyCode>(familyCodeId)); }
 	    }
 
 
@@ -65,7 +65,7 @@ namespace HxData.Model
             // Each collection below follows the same pattern: one query by modelId on first
             // access, then the cached list is reused for the life of the instance. It is never
             // refreshed, and an empty result caches an empty list.
-            get { return modelCombs ?? (modelCombs = DataQuery.Get<ModelComb>(ModelCombs_Q, modelId).ToList()); }
+            get { return modelCombs ?? (modelCombs = DataQuery.GetWhereIn<ModelComb>(ModelCombs_Q, modelId).ToList()); }
         }
 
         [NonSerialized]
@@ -75,91 +75,91 @@ namespace HxData.Model
         /// </summary>
         public virtual ICollection<ModelControl> ModelControls
         {
-            get { return modelControls ?? (modelControls = DataQuery.Get<ModelControl>(ModelControl_Q, modelId).ToList()); }
+            get { return modelControls ?? (modelControls = DataQuery.GetWhereIn<ModelControl>(ModelControl_Q, modelId).ToList()); }
         }
 
         [NonSerialized]
         private IList<ModelGasket> modelGaskets;
         public ICollection<ModelGasket> ModelGaskets
         {
-            get { return modelGaskets ?? (modelGaskets = DataQuery.Get<ModelGasket>(modelGasket_Q, modelId).ToList()); }
+            get { return modelGaskets ?? (modelGaskets = DataQuery.GetWhereIn<ModelGasket>(modelGasket_Q, modelId).ToList()); }
         }
 
         [NonSerialized]
         private IList<ModelPlate> modelPlates;
         public ICollection<ModelPlate> ModelPlates
         {
-            get { return modelPlates ?? (modelPlates = DataQuery.Get<ModelPlate>(ModelPlate_Q, modelId).ToList()); }
+            get { return modelPlates ?? (modelPlates = DataQuery.GetWhereIn<ModelPlate>(ModelPlate_Q, modelId).ToList()); }
         }
 
         [NonSerialized]
         private IList<ModelFlange> modelFlanges;
         public ICollection<ModelFlange> ModelFlanges
         {
-            get { return modelFlanges ?? (modelFlanges = DataQuery.Get<ModelFlange>(modelFlange_Q, modelId).ToList()); }
+            get { return modelFlanges ?? (modelFlanges = DataQuery.GetWhereIn<ModelFlange>(modelFlange_Q, modelId).ToList()); }
         }
 
         [NonSerialized]
         private IList<ModelFrameLink> modelFrames;
         public ICollection<ModelFrameLink> ModelFrames
         {
-            get { return modelFrames ?? (modelFrames = DataQuery.Get<ModelFrameLink>(modelFrameLink_Q, modelId).ToList()); }
+            get { return modelFrames ?? (modelFrames = DataQuery.GetWhereIn<ModelFrameLink>(modelFrameLink_Q, modelId).ToList()); }
 	    }
 
         [NonSerialized]
         private IList<ModelLFrame> modelLFrames;
         public ICollection<ModelLFrame> ModelLFrames
         {
-            get { return modelLFrames ?? (modelLFrames = DataQuery.Get<ModelLFrame>(modelLFrame_Q, modelId).ToList()); }
+            get { return modelLFrames ?? (modelLFrames = DataQuery.GetWhereIn<ModelLFrame>(modelLFrame_Q, modelId).ToList()); }
 	    }
 
         [NonSerialized]
         private IList<ModelShell> modelShells;
         public IEnumerable<ModelShell> ModelShells
         {
-            get { return this.modelShells ?? (this.modelShells = DataQuery.Get<ModelShell>(modelShell_Q, modelId).ToList()); }
+            get { return this.modelShells ?? (this.modelShells = DataQuery.GetWhereIn<ModelShell>(modelShell_Q, modelId).ToList()); }
         }
 
         [NonSerialized]
         private IList<ModelOutputDefault> modelOutputDefaults;
         public IEnumerable<ModelOutputDefault> ModelOutputDefaults
         {
-            get { return modelOutputDefaults ?? (modelOutputDefaults = DataQuery.Get<ModelOutputDefault>(modelOutputDefault_Q, modelId).ToList()); }
+            get { return modelOutputDefaults ?? (modelOutputDefaults = DataQuery.GetWhereIn<ModelOutputDefault>(modelOutputDefault_Q, modelId).ToList()); }
         }
 
         [NonSerialized]
         private IList<ShellCoverPlate> shellCoverPlates;
         public IEnumerable<ShellCoverPlate> ShellCoverPlates
         {
-            get { return shellCoverPlates ?? (shellCoverPlates = DataQuery.Get<ShellCoverPlate>(shellCoverPlate_Q, modelId).ToList()); }
+            get { return shellCoverPlates ?? (shellCoverPlates = DataQuery.GetWhereIn<ShellCoverPlate>(shellCoverPlate_Q, modelId).ToList()); }
         }
 
         [NonSerialized]
         private IList<TighteningDimension> tighteningDimensions;
         public ICollection<TighteningDimension> TighteningDimensions
         {
-            get { return tighteningDimensions ?? (tighteningDimensions = DataQuery.Get<TighteningDimension>(tighteningDimension_Q, modelId).ToList()); }
+            get { return tighteningDimensions ?? (tighteningDimensions = DataQuery.GetWhereIn<TighteningDimension>(tighteningDimension_Q, modelId).ToList()); }
         }
 
         [NonSerialized]
         private IList<PlateAssemblyRating> plateAssemblyRatings;
         public ICollection<PlateAssemblyRating> PlateAssemblyRatings
         {
-            get { return plateAssemblyRatings ?? (plateAssemblyRatings = DataQuery.Get<PlateAssemblyRating>(plateAssemblyRating_Q, modelId).ToList()); }
+            get { return plateAssemblyRatings ?? (plateAssemblyRatings = DataQuery.GetWhereIn<PlateAssemblyRating>(plateAssemblyRating_Q, modelId).ToList()); }
         }
 
         [NonSerialized]
         private IList<PressureClassMapping> pressureClassMappings;
         public ICollection<PressureClassMapping> PressureClassMappings
         {
-            get { return pressureClassMappings ?? (pressureClassMappings = DataQuery.Get<PressureClassMapping>(pressureClassMapping_Q, modelId).ToList()); }
+            get { return pressureClassMappings ?? (pressureClassMappings = DataQuery.GetWhereIn<PressureClassMapping>(pressureClassMapping_Q, modelId).ToList()); }
         }
 
         [NonSerialized]
         private IList<Cage> cages;
         public ICollection<Cage> Cages
         {
-            get { return cages ?? (cages = DataQuery.Get<Cage>(cage_Q, modelId).ToList()); }
+            get { return cages ?? (cages = DataQuery.GetWhereIn<Cage>(cage_Q, modelId).ToList()); }
         }
 
 

@@ -16,7 +16,7 @@ namespace HxData.Model
 	{
 		[XmlAttribute]
 		[DataMember]
-		public int modelCombId { get; set; }
+		[Column(isPrimaryKey = true)] public int modelCombId { get; set; }
 
 		[Column]
 		[DataMember]
@@ -76,14 +76,14 @@ namespace HxData.Model
 		public virtual Model Model
 		{
 			// A null result is not cached, so a missing model is queried again on each access.
-			get { return model ?? (model = DataQuery.SingleOrDefault<Model>(modelId)); }
+			get { return model ?? (model = DataQuery.GetById<Model>(modelId)); }
 		}
 
 		[NonSerialized]
 		GasketFlowCode gasketFlowCode;
 		public GasketFlowCode GasketFlowCode
 		{
-			get { return gasketFlowCode ?? (gasketFlowCode = DataQuery.SingleOrDefault<GasketFlowCode>(gasketFlowCodeId)); }
+			get { return gasketFlowCode ?? (gasketFlowCode = DataQuery.GetById<GasketFlowCode>(gasketFlowCodeId)); }
 		}
 
 		/// <summary>
@@ -106,7 +106,7 @@ namespace HxData.Model
             if (IsObsolete)  return false;
 
             // SingleOrDefault throws if more than one detail row shares this modelCombId.
-            var allowedModelsDetail = DataQuery.Get<AllowedModelsDetail>().SingleOrDefault(a => a.modelCombId == modelCombId);
+            var allowedModelsDetail = DataQuery.GetAll<AllowedModelsDetail>().SingleOrDefault(a => a.modelCombId == modelCombId);
             if (allowedModelsDetail == null)  return false;
 
             // Every bit of the requested option must be set. For example, with a mask of 6, option
@@ -144,14 +144,14 @@ namespace HxData.Model
 		List<PlateConstant> plateConstants;
 		public virtual ICollection<PlateConstant> PlateConstants
 		{
-			get { return plateConstants ?? (plateConstants = DataQuery.Get<PlateConstant>(modelCombId).ToList()); }
+			get { return plateConstants ?? (plateConstants = DataQuery.GetWhereIn<PlateConstant>("modelCombId", modelCombId).ToList()); }
 		}
 
 		[NonSerialized]
 		List<ChnlConstant> chnlConstants;
 		public virtual ICollection<ChnlConstant> ChnlConstants
 		{
-			get { return chnlConstants ?? (chnlConstants = DataQuery.Get<ChnlConstant>(modelCombId).ToList()); }
+			get { return chnlConstants ?? (chnlConstants = DataQuery.GetWhereIn<ChnlConstant>("modelCombId", modelCombId).ToList()); }
 		}
 
 		public bool IsModularModel
@@ -201,7 +201,7 @@ namespace HxData.Model
 			// several rows. The where clause keeps only rows whose two splits on each side share a
 			// diverter.
 			var chnlCombs =
-				from cmb in DataQuery.Get<ChnlCombination>()
+				from cmb in DataQuery.GetAll<ChnlCombination>()
 				join h1 in chnlConstants on cmb.hot1ChnlConstantName equals h1.chnlName
 				join h2 in chnlConstants on cmb.hot2ChnlConstantName equals h2.chnlName
 				join c1 in chnlConstants on cmb.cld1ChnlConstantName equals c1.chnlName

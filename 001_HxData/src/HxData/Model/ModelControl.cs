@@ -37,7 +37,7 @@ namespace HxData.Model
 
       #region DataFields
       private int modelControlIdValue;
-      public int modelControlId
+      [Column(isPrimaryKey = true)] public int modelControlId
       {
          get { return modelControlIdValue; }
          set { modelControlIdValue = value; }
@@ -266,7 +266,7 @@ namespace HxData.Model
       /// Uses SelectSingle rather than SelectSingleOrDefault, so every row is expected to name a
       /// model.
       /// </summary>
-      public virtual Model Model => model ?? (model = DataQuery.SelectSingle<Model>(modelId));
+      public virtual Model Model => model ?? (model = DataQuery.GetById<Model>(modelId));
 
       public ModelOptionType ModelOption => (ModelOptionType)modelOptionBitMask;
 
@@ -274,19 +274,19 @@ namespace HxData.Model
       /// A null result is never cached by the ?? pattern. An unset id or a missing row queries
       /// again on every access.
       /// </summary>
-      public Schedule AsmeSchedule => asmeSchedule ?? (asmeSchedule = DataQuery.SelectSingleOrDefault<Schedule>(asmeScheduleId));
+      public Schedule AsmeSchedule => asmeSchedule ?? (asmeSchedule = DataQuery.GetById<Schedule>(asmeScheduleId));
       
-      public Schedule PedSchedule => pedSchedule ?? (pedSchedule = DataQuery.SelectSingleOrDefault<Schedule>(pedScheduleId));
+      public Schedule PedSchedule => pedSchedule ?? (pedSchedule = DataQuery.GetById<Schedule>(pedScheduleId));
 
-      public Schedule NonCodeSchedule => nonCodeSchedule ?? (nonCodeSchedule = DataQuery.SelectSingleOrDefault<Schedule>(nonCodeScheduleId));
+      public Schedule NonCodeSchedule => nonCodeSchedule ?? (nonCodeSchedule = DataQuery.GetById<Schedule>(nonCodeScheduleId));
 
-      public Schedule AD2000Schedule => ad2000Schedule ?? (ad2000Schedule = DataQuery.SelectSingleOrDefault<Schedule>(ad2000ScheduleId));
+      public Schedule AD2000Schedule => ad2000Schedule ?? (ad2000Schedule = DataQuery.GetById<Schedule>(ad2000ScheduleId));
 
-      public Schedule IsSchedule => isSchedule ?? (isSchedule = DataQuery.SelectSingleOrDefault<Schedule>(isScheduleId));
+      public Schedule IsSchedule => isSchedule ?? (isSchedule = DataQuery.GetById<Schedule>(isScheduleId));
 
-      public PlateCountGroup PlateCountGroup => plateCountGroup ?? (plateCountGroup = DataQuery.SelectSingleOrDefault<PlateCountGroup>(plateCountGroupId));
+      public PlateCountGroup PlateCountGroup => plateCountGroup ?? (plateCountGroup = DataQuery.GetById<PlateCountGroup>(plateCountGroupId));
 
-      public PlateThetaCode SubstituteThetaCode => substituteThetaCode ?? (substituteThetaCode = DataQuery.SelectSingleOrDefault<PlateThetaCode>(substituteThetaCodeId));
+      public PlateThetaCode SubstituteThetaCode => substituteThetaCode ?? (substituteThetaCode = DataQuery.GetById<PlateThetaCode>(substituteThetaCodeId));
 
       /// <summary>
       /// Reading this runs the SubstituteThetaCode lookup, which may hit the database.

@@ -8,7 +8,7 @@ namespace HxData.Model
    {
       #region DataFields
       private int modelCostIdValue;
-      public int modelCostId
+      [Column(isPrimaryKey = true)] public int modelCostId
       {
          get { return modelCostIdValue; }
          set { modelCostIdValue = value; }

@@ -12,7 +12,7 @@ namespace HxData.Model
 
       #region DataFields
       private int modelFlangeIdValue;
-      public int modelFlangeId
+      [Column(isPrimaryKey = true)] public int modelFlangeId
       {
          get { return modelFlangeIdValue; }
          set { modelFlangeIdValue = value; }
@@ -64,8 +64,8 @@ namespace HxData.Model
       
       #region DataObjects
 
-      public Model Model => model ?? (model = DataQuery.SelectSingle<Model>(modelId));
-      public Flange Flange => flange ?? (flange = DataQuery.SelectSingle<Flange>(flangeId));
+      public Model Model => model ?? (model = DataQuery.GetById<Model>(modelId));
+      public Flange Flange => flange ?? (flange = DataQuery.GetById<Flange>(flangeId));
 
       public FlangeLocation FlangeLocation => (FlangeLocation)locationBit;
       #endregion DataObjects

@@ -14,7 +14,7 @@ namespace HxData.Model
 
       #region DataFields
       private int modelFlangeCostIdValue;
-      public int modelFlangeCostId
+      [Column(isPrimaryKey = true)] public int modelFlangeCostId
       {
          get { return modelFlangeCostIdValue; }
          set { modelFlangeCostIdValue = value; }

@@ -12,7 +12,7 @@ namespace HxData.Model
 
       #region ModelFrameLink Data Fields
       private int modelFrameLinkIdValue;
-      public int modelFrameLinkId
+      [Column(isPrimaryKey = true)] public int modelFrameLinkId
       {
          get { return modelFrameLinkIdValue; }
          set { modelFrameLinkIdValue = value; }
@@ -39,8 +39,8 @@ namespace HxData.Model
       /// <summary>
       /// A missing related row is not cached by the ?? pattern.
       /// </summary>
-      public Model Model => model ?? (model = DataQuery.SelectSingle<Model>(modelId));
-      public Frame Frame => frame ?? (frame = DataQuery.SelectSingle<Frame>(frameId));
+      public Model Model => model ?? (model = DataQuery.GetById<Model>(modelId));
+      public Frame Frame => frame ?? (frame = DataQuery.GetById<Frame>(frameId));
       #endregion
    }
 }

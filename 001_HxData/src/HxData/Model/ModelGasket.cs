@@ -11,7 +11,7 @@ namespace HxData.Model
 
       #region DataFields
       private int modelGasketIdValue;
-      public int modelGasketId
+      [Column(isPrimaryKey = true)] public int modelGasketId
       {
          get { return modelGasketIdValue; }
          set { modelGasketIdValue = value; }
@@ -59,8 +59,8 @@ namespace HxData.Model
 
       #region DataObjects
 
-      public Model Model => model ?? (model = DataQuery.SelectSingle<Model>(modelId));
-      public GasketMatlCode MatlCode => matlCode ?? (matlCode = DataQuery.SelectSingle<GasketMatlCode>(matlCodeId));
+      public Model Model => model ?? (model = DataQuery.GetById<Model>(modelId));
+      public GasketMatlCode MatlCode => matlCode ?? (matlCode = DataQuery.GetById<GasketMatlCode>(matlCodeId));
 
       #endregion DataObjects
    }

@@ -5,7 +5,7 @@ namespace HxData.Model
    {
       #region DataFields
       private int modelGasketCostIdValue;
-      public int modelGasketCostId
+      [Column(isPrimaryKey = true)] public int modelGasketCostId
       {
          get { return modelGasketCostIdValue; }
          set { modelGasketCostIdValue = value; }

@@ -18,7 +18,7 @@ namespace HxData.Model
       private int modelLFrameIdValue;
       [DataMember]
       [XmlAttribute]
-      public int modelLFrameId { get { return modelLFrameIdValue; } set { modelLFrameIdValue = value; } }
+      [Column(isPrimaryKey = true)] public int modelLFrameId { get { return modelLFrameIdValue; } set { modelLFrameIdValue = value; } }
 
       private int modelIdValue;
       [DataMember]
@@ -74,8 +74,8 @@ namespace HxData.Model
       #endregion ModelLFrame Data Fields
 
       #region ModelLFrame Data Objects
-      public Model Model => model ?? (model = DataQuery.SelectSingle<Model>(modelId));
-      public MetalMatlCode MetalMatlCode => metalMatlCode ?? (metalMatlCode = DataQuery.SelectSingle<MetalMatlCode>(matlCodeId));
+      public Model Model => model ?? (model = DataQuery.GetById<Model>(modelId));
+      public MetalMatlCode MetalMatlCode => metalMatlCode ?? (metalMatlCode = DataQuery.GetById<MetalMatlCode>(matlCodeId));
       /// <summary>
       /// Wraps the raw columns in the database unit of measure. A new object is built on every
       /// access.

@@ -5,7 +5,7 @@ namespace HxData.Model
    {
       #region DataFields
       private int modelLFrameCostIdValue;
-      public int modelLFrameCostId
+      [Column(isPrimaryKey = true)] public int modelLFrameCostId
       {
          get { return modelLFrameCostIdValue; }
          set { modelLFrameCostIdValue = value; }

@@ -11,7 +11,7 @@ namespace HxData.Model
 
       #region ModelOutputDefault Data Fields
       private int modelOutputDefaultIdValue;
-      public int modelOutputDefaultId
+      [Column(isPrimaryKey = true)] public int modelOutputDefaultId
       {
          get { return modelOutputDefaultIdValue; }
          set { modelOutputDefaultIdValue = value; }
@@ -35,12 +35,12 @@ namespace HxData.Model
       #endregion ModelOutputDefault Data Fields
 
       #region ModelOutputDefault Data Objects
-      public Model Model => model ?? (model = DataQuery.SelectSingle<Model>(modelId));
+      public Model Model => model ?? (model = DataQuery.GetById<Model>(modelId));
 
       /// <summary>
       /// A missing row is not cached, so every access queries again.
       /// </summary>
-      public OutputDefault OutputDefault => outputDefault ?? (outputDefault = DataQuery.SelectSingle<OutputDefault>(outputDefaultId));
+      public OutputDefault OutputDefault => outputDefault ?? (outputDefault = DataQuery.GetById<OutputDefault>(outputDefaultId));
 
       #endregion
    }

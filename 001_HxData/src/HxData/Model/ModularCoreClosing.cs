@@ -8,7 +8,7 @@ namespace HxData.Model
   /// </summary>
   [DbTable(Category = "Part")]
   public class modularCoreClosing:DbObject{
-    public int coreClosingId { get; set; }
+    [Column(isPrimaryKey = true)] public int coreClosingId { get; set; }
 
     [ForeignKey]
     public int moduleId { get; set; }
@@ -16,7 +16,7 @@ namespace HxData.Model
     public SuperMaxModule Module { get { 
       // The ?? only stores a non-null result. If the lookup returns null, every later read runs
       // the query again.
-      return module?? (module = DataQuery.CoreClosingbyId<SuperMaxModule>(this.moduleId)); } 
+      return module?? (module = DataQuery.GetById<SuperMaxModule>(this.moduleId)); } 
     }
 
     [ForeignKey]
@@ -29,21 +29,21 @@ namespace HxData.Model
     public int plateDiameterId { get; set; }
     private ModularPlateDiameter plateDiameter;
     public ModularPlateDiameter PlateDiameter { get { 
-      return plateDiameter?? (plateDiameter = DataQuery.CoreClosingbyId<ModularPlateDiameter>(this.plateDiameterId)); }
+      return plateDiameter?? (plateDiameter = DataQuery.GetById<ModularPlateDiameter>(this.plateDiameterId)); }
     }
 
     [ForeignKey]
     public int coreClosingThicknessId { get; set; }
     private ModularCoreClosingThickness coreClosingThickness;
     public ModularCoreClosingThickness CoreClosingThickness { get {
-      return coreClosingThickness ?? (coreClosingThickness = DataQuery.CoreClosingbyId<ModularCoreClosingThickness>(this.coreClosingThicknessId));
+      return coreClosingThickness ?? (coreClosingThickness = DataQuery.GetById<ModularCoreClosingThickness>(this.coreClosingThicknessId));
     } }
 
     [ForeignKey]
     public int platePortDiameterId { get; set; }
     private ModularPlatePortDiameter platePortDiameter;
     public ModularPlatePortDiameter PlatePortDiameter {
-      get { return platePortDiameter ?? (platePortDiameter = DataQuery.CoreClosingbyId<ModularPlatePortDiameter>(this.platePortDiameterId)); }
+      get { return platePortDiameter ?? (platePortDiameter = DataQuery.GetById<ModularPlatePortDiameter>(this.platePortDiameterId)); }
     }
 
     [ForeignKey]
@@ -53,14 +53,14 @@ namespace HxData.Model
     public int shellMaterialId { get; set; }
     private MetalMatlCode shellMaterial;
     public MetalMatlCode ShellMaterial { get {
-      return shellMaterial ?? (shellMaterial = DataQuery.CoreClosingbyId<MetalMatlCode>(this.shellMaterialId));
+      return shellMaterial ?? (shellMaterial = DataQuery.GetById<MetalMatlCode>(this.shellMaterialId));
     } }
 
     [ForeignKey]
     public int plateThicknessId { get; set; }
     private PlateThickness plateThickness;
     public PlateThickness PlateThickness { get {
-      return plateThickness ?? (plateThickness = DataQuery.CoreClosingbyId<PlateThickness>(this.plateThicknessId));
+      return plateThickness ?? (plateThickness = DataQuery.GetById<PlateThickness>(this.plateThicknessId));
     } }    
 
     /// <summary>
@@ -105,7 +105,7 @@ namespace HxData.Model
     public int moduleId { get; set; }
     private SuperMaxModule module;
     public SuperMaxModule Module { get {
-      return module ?? (module = DataQuery.CoreClosingbyId<SuperMaxModule>(this.moduleId));
+      return module ?? (module = DataQuery.GetById<SuperMaxModule>(this.moduleId));
     } }
 
     [ForeignKey]
@@ -118,14 +118,14 @@ namespace HxData.Model
     public int plateDiameterId { get; set; }
     private ModularPlateDiameter plateDiameter;
     public ModularPlateDiameter PlateDiameter {
-      get { return plateDiameter ?? (plateDiameter = DataQuery.CoreClosingbyId<ModularPlateDiameter>(this.plateDiameterId)); }
+      get { return plateDiameter ?? (plateDiameter = DataQuery.GetById<ModularPlateDiameter>(this.plateDiameterId)); }
     }
 
     [ForeignKey]
     public int ShellMaterialId { get; set; }
     private MetalMatlCode shellMaterial;
     public MetalMatlCode ShellMaterial { get {
-      return shellMaterial ?? (shellMaterial = DataQuery.CoreClosingbyId<MetalMatlCode>(this.ShellMaterialId));
+      return shellMaterial ?? (shellMaterial = DataQuery.GetById<MetalMatlCode>(this.ShellMaterialId));
     } }
 
     /// <summary>

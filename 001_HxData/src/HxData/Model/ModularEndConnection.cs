@@ -8,14 +8,14 @@ namespace HxData.Model
   /// </summary>
   [DbTable(Category = "Part")]
   public class ModularEndConnection:DbObject{
-    public int endConnectionId { get; set; }
+    [Column(isPrimaryKey = true)] public int endConnectionId { get; set; }
 
     [ForeignKey]
     public int moduleId { get; set; }
     private SuperMaxModule module;
     public SuperMaxModule Module { get {
       // Cached after the first non-null result; a later change to moduleId is not seen here.
-      return module ?? (module = DataQuery.CoreClosingbyId<SuperMaxModule>(this.moduleId));
+      return module ?? (module = DataQuery.GetById<SuperMaxModule>(this.moduleId));
     } }
 
     [ForeignKey]
@@ -28,14 +28,14 @@ namespace HxData.Model
     public int surfaceFinishId { get; set; }
     private SurfaceColorCode surfaceFinish;
     public SurfaceColorCode SurfaceFinish { get {
-      return surfaceFinish ?? (surfaceFinish = DataQuery.CoreClosingbyId<SurfaceColorCode>(this.surfaceFinishId));
+      return surfaceFinish ?? (surfaceFinish = DataQuery.GetById<SurfaceColorCode>(this.surfaceFinishId));
     } }
 
     [ForeignKey]
     public int ShellMaterialId { get; set; }
     private MetalMatlCode shellMaterial;
     public MetalMatlCode ShellMaterial { get {
-      return shellMaterial ?? (shellMaterial = DataQuery.CoreClosingbyId<MetalMatlCode>(this.ShellMaterialId));
+      return shellMaterial ?? (shellMaterial = DataQuery.GetById<MetalMatlCode>(this.ShellMaterialId));
     } }
 
     /// <summary>
@@ -48,7 +48,7 @@ namespace HxData.Model
     public int fittingSizeId { get; set; }
     private NominalSize fittingSize;
     public NominalSize FittingSize { get {
-      return fittingSize ?? (fittingSize = DataQuery.CoreClosingbyId<NominalSize>(this.fittingSizeId));
+      return fittingSize ?? (fittingSize = DataQuery.GetById<NominalSize>(this.fittingSizeId));
     } }
 
     /// <summary>
@@ -64,7 +64,7 @@ namespace HxData.Model
     /// Resolved from materialID, not ShellMaterialId.
     /// </summary>
     public MetalMatlCode MetalMatlCode { get {
-      return metalMatlCode ?? (metalMatlCode = DataQuery.CoreClosingbyId<MetalMatlCode>(this.materialID));
+      return metalMatlCode ?? (metalMatlCode = DataQuery.GetById<MetalMatlCode>(this.materialID));
     } }
   }
 
@@ -81,7 +81,7 @@ namespace HxData.Model
     public int moduleId { get; set; }
     private SuperMaxModule module;
     public SuperMaxModule Module { get {
-      return module ?? (module = DataQuery.CoreClosingbyId<SuperMaxModule>(this.moduleId));
+      return module ?? (module = DataQuery.GetById<SuperMaxModule>(this.moduleId));
     } }
 
     
@@ -96,14 +96,14 @@ namespace HxData.Model
     /// the next read.
     /// </summary>
     public PressureClassCode pressureClassCode { get {
-     return pressureClass ?? (pressureClass = DataQuery.CoreClosingbyId<PressureClassCode>(this.pressureClassId));
+     return pressureClass ?? (pressureClass = DataQuery.GetById<PressureClassCode>(this.pressureClassId));
     } }
 
     [ForeignKey]
     public int engineeringStandardId { get; set; }
     private EngineeringStandard engineeringStandard;
     public EngineeringStandard EngineeringStandard { get {
-      return engineeringStandard ?? (engineeringStandard = DataQuery.CoreClosingbyId<EngineeringStandard>(this.engineeringStandardId));
+      return engineeringStandard ?? (engineeringStandard = DataQuery.GetById<EngineeringStandard>(this.engineeringStandardId));
     } }
 
     [ForeignKey]
@@ -115,49 +115,49 @@ namespace HxData.Model
     public MetalMatlCode MetalMatlCode { get {
       // Keyed by materialId; this is independent of the ShellMaterial cache below, even for the
       // same id.
-      return metalMatlCode ?? (metalMatlCode = DataQuery.CoreClosingbyId<MetalMatlCode>(this.materialId));
+      return metalMatlCode ?? (metalMatlCode = DataQuery.GetById<MetalMatlCode>(this.materialId));
     } }
 
     [ForeignKey]
     public int ShellMaterialId { get; set; }
     private MetalMatlCode shellMaterial;
     public MetalMatlCode ShellMaterial { get {
-      return shellMaterial ?? (shellMaterial = DataQuery.CoreClosingbyId<MetalMatlCode>(this.ShellMaterialId));
+      return shellMaterial ?? (shellMaterial = DataQuery.GetById<MetalMatlCode>(this.ShellMaterialId));
     } }
 
     [ForeignKey]
     public int surfaceFinishId { get; set; }
     private SurfaceColorCode surfaceFinish;
     public SurfaceColorCode SurfaceFinish { get {
-      return surfaceFinish ?? (surfaceFinish = DataQuery.CoreClosingbyId<SurfaceColorCode>(this.surfaceFinishId));
+      return surfaceFinish ?? (surfaceFinish = DataQuery.GetById<SurfaceColorCode>(this.surfaceFinishId));
     } }
 
     [ForeignKey]
     public int plateDiameterId { get; set; }
     private ModularPlateDiameter plateDiameter;
     public ModularPlateDiameter PlateDiameter { get {
-      return plateDiameter ?? (plateDiameter = DataQuery.CoreClosingbyId<ModularPlateDiameter>(this.plateDiameterId));
+      return plateDiameter ?? (plateDiameter = DataQuery.GetById<ModularPlateDiameter>(this.plateDiameterId));
     } }
 
     [ForeignKey]
     public int platePortDiameterId { get; set; }
     private ModularPlatePortDiameter platePortDiameter;
     public ModularPlatePortDiameter PlatePortDiameter { get {
-      return platePortDiameter ?? (platePortDiameter = DataQuery.CoreClosingbyId<ModularPlatePortDiameter>(this.platePortDiameterId));
+      return platePortDiameter ?? (platePortDiameter = DataQuery.GetById<ModularPlatePortDiameter>(this.platePortDiameterId));
     } }
 
     [ForeignKey]
     public int shellThicknessId { get; set; }
     private ModularShellThickness shellThickness;
     public ModularShellThickness ShellThickness { get {
-      return shellThickness ?? (shellThickness = DataQuery.CoreClosingbyId<ModularShellThickness>(this.shellThicknessId));
+      return shellThickness ?? (shellThickness = DataQuery.GetById<ModularShellThickness>(this.shellThicknessId));
     } }
     
     [ForeignKey]
     public int shellCoverThicknessId { get; set; }
     private ModularShellCoverThickness shellCoverThickness;
     public ModularShellCoverThickness ShellCoverThickness { get {
-      return shellCoverThickness ?? (shellCoverThickness = DataQuery.CoreClosingbyId<ModularShellCoverThickness>(this.shellCoverThicknessId));
+      return shellCoverThickness ?? (shellCoverThickness = DataQuery.GetById<ModularShellCoverThickness>(this.shellCoverThicknessId));
     } }
     
     /// <summary>

@@ -9,13 +9,13 @@ namespace HxData.Model
   [DbTable(Category = "Part")]
   public class ModularFittings : DbObject
   {
-    public int fittingsId { get; set; }
+    [Column(isPrimaryKey = true)] public int fittingsId { get; set; }
 
     [ForeignKey]
     public int moduleId { get; set; }
     private SuperMaxModule module;
     public SuperMaxModule Module { get {
-      return module ?? (module = DataQuery.CoreClosingbyId<SuperMaxModule>(this.moduleId));
+      return module ?? (module = DataQuery.GetById<SuperMaxModule>(this.moduleId));
     } }
 
     [ForeignKey]
@@ -28,11 +28,11 @@ namespace HxData.Model
     public EngineeringStandard MetalMatlCode { get {
       // Reads engineeringStandardId, which is declared further down; the cached value keeps
       // whatever that id held at first read.
-      return engineeringStandard ?? (engineeringStandard = DataQuery.CoreClosingbyId<EngineeringStandard>(this.engineeringStandardId));
+      return engineeringStandard ?? (engineeringStandard = DataQuery.GetById<EngineeringStandard>(this.engineeringStandardId));
     } }
     private MetalMatlCode shellMaterial;
     public MetalMatlCode ShellMaterial { get {
-      return shellMaterial ?? (shellMaterial = DataQuery.CoreClosingbyId<MetalMatlCode>(this.ShellMaterialId));
+      return shellMaterial ?? (shellMaterial = DataQuery.GetById<MetalMatlCode>(this.ShellMaterialId));
     } }
     [ForeignKey]
     public int pipeThicknessScheduleId { get; set; }
@@ -40,7 +40,7 @@ namespace HxData.Model
     public Schedule PipeThicknessSchedule { get {
       // Cached after the first non-null Schedule; changing pipeThicknessScheduleId later has no
       // effect on it.
-      return pipeThicknessSchedule ?? (pipeThicknessSchedule = DataQuery.CoreClosingbyId<Schedule>(this.pipeThicknessScheduleId));
+      return pipeThicknessSchedule ?? (pipeThicknessSchedule = DataQuery.GetById<Schedule>(this.pipeThicknessScheduleId));
     }
 
     }
@@ -48,14 +48,14 @@ namespace HxData.Model
     public int fittingSizeId { get; set; }
     private NominalSize fittingSize;
     public NominalSize FittingSize { get {
-      return fittingSize ?? (fittingSize = DataQuery.CoreClosingbyId<NominalSize>(this.fittingSizeId));}
+      return fittingSize ?? (fittingSize = DataQuery.GetById<NominalSize>(this.fittingSizeId));}
     }
 
     [ForeignKey]
     public int fittingTypeID { get; set; }
     private ConnectionCode fittingType;
     public ConnectionCode FittingType { get {
-      return fittingType ?? (fittingType = DataQuery.CoreClosingbyId<ConnectionCode>(this.fittingTypeID));
+      return fittingType ?? (fittingType = DataQuery.GetById<ConnectionCode>(this.fittingTypeID));
     } }
 
     [ForeignKey]

@@ -8,13 +8,13 @@ namespace HxData.Model
   /// </summary>
   [DbTable(Category = "Part")]
   public class ModularFlowControl:DbObject{
-    public int modularFlowControlId { get; set; }
+    [Column(isPrimaryKey = true)] public int modularFlowControlId { get; set; }
 
     [ForeignKey]
     public int moduleId { get; set; }
     private SuperMaxModule module;
     public SuperMaxModule Module { get {
-      return module ?? (module = DataQuery.CoreClosingbyId<SuperMaxModule>(this.moduleId));
+      return module ?? (module = DataQuery.GetById<SuperMaxModule>(this.moduleId));
     } }
 
     [ForeignKey]
@@ -26,14 +26,14 @@ namespace HxData.Model
     public int plateDiameterId { get; set; }
     private ModularPlateDiameter plateDiameter;
     public ModularPlateDiameter PlateDiameter { get {
-      return plateDiameter ?? (plateDiameter = DataQuery.CoreClosingbyId<ModularPlateDiameter>(this.plateDiameterId));
+      return plateDiameter ?? (plateDiameter = DataQuery.GetById<ModularPlateDiameter>(this.plateDiameterId));
     } }
 
     [ForeignKey]
     public int ShellMaterialId { get; set; }
     private MetalMatlCode shellMaterial;
     public MetalMatlCode ShellMaterial { get {
-      return shellMaterial ?? (shellMaterial = DataQuery.CoreClosingbyId<MetalMatlCode>(this.ShellMaterialId));
+      return shellMaterial ?? (shellMaterial = DataQuery.GetById<MetalMatlCode>(this.ShellMaterialId));
     } }
 
     [ForeignKey]
@@ -41,7 +41,7 @@ namespace HxData.Model
     private ModularShellLength shellLength;
     public ModularShellLength ShellLength { get {
       // A null lookup is not cached and is retried on each read.
-      return shellLength ?? (shellLength = DataQuery.CoreClosingbyId<ModularShellLength>(this.shellLengthId));
+      return shellLength ?? (shellLength = DataQuery.GetById<ModularShellLength>(this.shellLengthId));
     } }
 
     /// <summary>

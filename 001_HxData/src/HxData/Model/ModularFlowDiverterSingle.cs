@@ -26,7 +26,7 @@ namespace HxData.Model {
   /// </summary>
   [DbTable(Category = "Part")]
   public class ModularFlowDiverterSymetrical :DbObject{
-    public int FlowDiverterSymetricalId { get; set; }
+    [Column(isPrimaryKey = true)] public int FlowDiverterSymetricalId { get; set; }
     [ForeignKey]
     public string assemblyPartNo { get; set; }
     [ForeignKey]

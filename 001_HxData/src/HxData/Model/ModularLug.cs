@@ -21,7 +21,7 @@ namespace HxData.Model
         public ModularLug()
             {}
 
-        public int lugId
+        [Column(isPrimaryKey = true)] public int lugId
             {
             set { lugId1 = value; }
             get { return lugId1; }
@@ -72,7 +72,7 @@ namespace HxData.Model
             {
             get
                 {
-                return module ?? (module = DataQuery.get<SuperMaxModule> (moduleId));
+                return module ?? (module = DataQuery.GetById<SuperMaxModule>(moduleId));
                 }
             }
 
@@ -80,7 +80,7 @@ namespace HxData.Model
             {
             get
                 {
-                return plateDiameter ?? (plateDiameter = DataQuery.get<ModularPlateDiameter> (plateDiameterId));
+                return plateDiameter ?? (plateDiameter = DataQuery.GetById<ModularPlateDiameter>(plateDiameterId));
                 }
             }
 
@@ -88,7 +88,7 @@ namespace HxData.Model
             {
             get
                 {
-                return metalMatlCode ?? (metalMatlCode = DataQuery.get<MetalMatlCode> (materialId));
+                return metalMatlCode ?? (metalMatlCode = DataQuery.GetById<MetalMatlCode>(materialId));
                 }
             }
 

@@ -37,7 +37,7 @@ namespace HxData.Model
         public ModularPlate()
             {}
 
-        public int modularPlateId
+        [Column(isPrimaryKey = true)] public int modularPlateId
             {
             set { modularPlateId1 = value; }
             get { return modularPlateId1; }
@@ -166,7 +166,7 @@ namespace HxData.Model
             {
             get
                 {
-                return plateDiameter ?? (plateDiameter = DataQuery.get<ModularPlateDiameter> (plateDiameterId));
+                return plateDiameter ?? (plateDiameter = DataQuery.GetById<ModularPlateDiameter>(plateDiameterId));
                 }
             }
 
@@ -174,7 +174,7 @@ namespace HxData.Model
             {
             get
                 {
-                return platePortDiameter ?? (platePortDiameter = DataQuery.get<ModularPlatePortDiameter> (platePortDiameterId));
+                return platePortDiameter ?? (platePortDiameter = DataQuery.GetById<ModularPlatePortDiameter>(platePortDiameterId));
                 }
             }
 
@@ -182,7 +182,7 @@ namespace HxData.Model
             {
             get
                 {
-                return plateThickness ?? (plateThickness = DataQuery.get<PlateThickness> (plateThicknessId));
+                return plateThickness ?? (plateThickness = DataQuery.GetById<PlateThickness>(plateThicknessId));
                 }
             }
 
@@ -190,7 +190,7 @@ namespace HxData.Model
             {
             get
                 {
-                return metalMatlCode ?? (metalMatlCode = DataQuery.get<MetalMatlCode> (materialId));
+                return metalMatlCode ?? (metalMatlCode = DataQuery.GetById<MetalMatlCode>(materialId));
                 }
             }
 

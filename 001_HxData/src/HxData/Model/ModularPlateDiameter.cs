@@ -9,7 +9,7 @@ namespace HxData.Model
         public ModularPlateDiameter()
             {}
 
-        public int plateDiameterId
+        [Column(isPrimaryKey = true)] public int plateDiameterId
             {
             set { plateDiameterId1 = value; }
             get { return plateDiameterId1; }

@@ -9,7 +9,7 @@ namespace HxData.Model
         public ModularPlatePortDiameter()
             {}
 
-        public int platePortDiameterId
+        [Column(isPrimaryKey = true)] public int platePortDiameterId
             {
             get { return platePortDiameterId1; }
             set { platePortDiameterId1 = value; }

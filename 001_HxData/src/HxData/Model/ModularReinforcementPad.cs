@@ -46,7 +46,7 @@ namespace HxData.Model
         public ModularReinforcementPad()
             {}
 
-        public int reinforcementPadId
+        [Column(isPrimaryKey = true)] public int reinforcementPadId
             {
             get { return reinforcementPadId1; }
             set { reinforcementPadId1 = value; }
@@ -161,7 +161,7 @@ namespace HxData.Model
             {
             get
                 {
-                return module ?? (module = DataQuery.get<SuperMaxModule> (moduleId));
+                return module ?? (module = DataQuery.GetById<SuperMaxModule>(moduleId));
                 }
             }
 
@@ -169,7 +169,7 @@ namespace HxData.Model
             {
             get
                 {
-                return shellMaterial ?? (shellMaterial = DataQuery.get<MetalMatlCode> (ShellMaterialId));
+                return shellMaterial ?? (shellMaterial = DataQuery.GetById<MetalMatlCode>(ShellMaterialId));
                 }
             }
 
@@ -177,7 +177,7 @@ namespace HxData.Model
             {
             get
                 {
-                return surfaceFinish ?? (surfaceFinish = DataQuery.get<SurfaceColorCode> (surfaceFinishId));
+                return surfaceFinish ?? (surfaceFinish = DataQuery.GetById<SurfaceColorCode>(surfaceFinishId));
                 }
             }
 
@@ -185,7 +185,7 @@ namespace HxData.Model
             {
             get
                 {
-                return plateDiameter ?? (plateDiameter = DataQuery.get<ModularPlateDiameter> (plateDiameterId));
+                return plateDiameter ?? (plateDiameter = DataQuery.GetById<ModularPlateDiameter>(plateDiameterId));
                 }
             }
 
@@ -193,7 +193,7 @@ namespace HxData.Model
             {
             get
                 {
-                return shellThickness ?? (shellThickness = DataQuery.get<ModularShellThickness> (shellThicknessId));
+                return shellThickness ?? (shellThickness = DataQuery.GetById<ModularShellThickness>(shellThicknessId));
                 }
             }
 
@@ -204,7 +204,7 @@ namespace HxData.Model
             {
             get
                 {
-                return fittingSize ?? (fittingSize = DataQuery.get<NominalSize> (fittingSizeId));
+                return fittingSize ?? (fittingSize = DataQuery.GetById<NominalSize>(fittingSizeId));
                 }
             }
 

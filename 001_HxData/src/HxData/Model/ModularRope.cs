@@ -22,7 +22,7 @@ namespace HxData.Model
         public ModularRope()
             {}
 
-        public int modularRopeId
+        [Column(isPrimaryKey = true)] public int modularRopeId
             {
             get { return modularRopeId1; }
             set { modularRopeId1 = value; }

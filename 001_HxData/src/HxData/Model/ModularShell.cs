@@ -53,7 +53,7 @@ namespace HxData.Model
         public ModularShell()
             {}
 
-        public int modularShellId
+        [Column(isPrimaryKey = true)] public int modularShellId
             {
             get { return modularShellId1; }
             set { modularShellId1 = value; }
@@ -168,7 +168,7 @@ namespace HxData.Model
             {
             get
                 {
-                return module ?? (module = DataQuery.get<SuperMaxModule> (moduleId));
+                return module ?? (module = DataQuery.GetById<SuperMaxModule>(moduleId));
                 }
             }
 
@@ -180,7 +180,7 @@ namespace HxData.Model
             {
             get
                 {
-                return pressureClass ?? (pressureClass = DataQuery.get<PressureClassCode> (pressureClassId));
+                return pressureClass ?? (pressureClass = DataQuery.GetById<PressureClassCode>(pressureClassId));
                 }
             }
 
@@ -188,7 +188,7 @@ namespace HxData.Model
             {
             get
                 {
-                return shellMaterial ?? (shellMaterial = DataQuery.get<MetalMatlCode> (materialId));
+                return shellMaterial ?? (shellMaterial = DataQuery.GetById<MetalMatlCode>(materialId));
                 }
             }
 
@@ -196,7 +196,7 @@ namespace HxData.Model
             {
             get
                 {
-                return surfaceFinish ?? (surfaceFinish = DataQuery.get<SurfaceColorCode> (surfaceFinishId));
+                return surfaceFinish ?? (surfaceFinish = DataQuery.GetById<SurfaceColorCode>(surfaceFinishId));
                 }
             }
 
@@ -204,7 +204,7 @@ namespace HxData.Model
             {
             get
                 {
-                return plateDiameter ?? (plateDiameter = DataQuery.get<ModularPlateDiameter> (plateDiameterId));
+                return plateDiameter ?? (plateDiameter = DataQuery.GetById<ModularPlateDiameter>(plateDiameterId));
                 }
             }
 
@@ -212,7 +212,7 @@ namespace HxData.Model
             {
             get
                 {
-                return shellThickness ?? (shellThickness = DataQuery.get<ModularShellThickness> (shellThicknessId));
+                return shellThickness ?? (shellThickness = DataQuery.GetById<ModularShellThickness>(shellThicknessId));
                 }
             }
 
@@ -220,7 +220,7 @@ namespace HxData.Model
             {
             get
                 {
-                return shellLength ?? (shellLength = DataQuery.get<ModularShellLength> (shellLengthId));
+                return shellLength ?? (shellLength = DataQuery.GetById<ModularShellLength>(shellLengthId));
                 }
             }
 

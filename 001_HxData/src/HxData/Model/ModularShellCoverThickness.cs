@@ -9,7 +9,7 @@ namespace HxData.Model
         public ModularShellCoverThickness()
             {}
 
-        public int shellCoverThicknessId
+        [Column(isPrimaryKey = true)] public int shellCoverThicknessId
             {
             get { return shellCoverThicknessId1; }
             set { shellCoverThicknessId1 = value; }

@@ -9,7 +9,7 @@ namespace HxData.Model
         public ModularShellLength()
             {}
 
-        public int modularShellLengthId
+        [Column(isPrimaryKey = true)] public int modularShellLengthId
             {
             get { return modularShellLengthId1; }
             set { modularShellLengthId1 = value; }

@@ -31,7 +31,7 @@ namespace HxData.Model
         public ModularShellLengthPlateMap()
             {}
 
-        public int modularShellLengthPlateMapId
+        [Column(isPrimaryKey = true)] public int modularShellLengthPlateMapId
             {
             get { return modularShellLengthPlateMapId1; }
             set { modularShellLengthPlateMapId1 = value; }
@@ -92,7 +92,7 @@ namespace HxData.Model
             {
             get
                 {
-                return pressureClass ?? (pressureClass = DataQuery.get<PressureClassCode> (pressureClassId));
+                return pressureClass ?? (pressureClass = DataQuery.GetById<PressureClassCode>(pressureClassId));
                 }
             }
 
@@ -104,7 +104,7 @@ namespace HxData.Model
             {
             get
                 {
-                return plateDiameter ?? (plateDiameter = DataQuery.get<ModularPlateDiameter> (plateDiameterId));
+                return plateDiameter ?? (plateDiameter = DataQuery.GetById<ModularPlateDiameter>(plateDiameterId));
                 }
             }
 
@@ -112,7 +112,7 @@ namespace HxData.Model
             {
             get
                 {
-                return plateThickness ?? (plateThickness = DataQuery.get<PlateThickness> (plateThicknessId));
+                return plateThickness ?? (plateThickness = DataQuery.GetById<PlateThickness>(plateThicknessId));
                 }
             }
 
@@ -120,7 +120,7 @@ namespace HxData.Model
             {
             get
                 {
-                return shellLength ?? (shellLength = DataQuery.get<ModularShellLength> (shellLengthId));
+                return shellLength ?? (shellLength = DataQuery.GetById<ModularShellLength>(shellLengthId));
                 }
             }
 

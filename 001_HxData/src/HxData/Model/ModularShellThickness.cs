@@ -9,7 +9,7 @@ namespace HxData.Model
         public ModularShellThickness()
             {}
 
-        public int modularShellThicknessId
+        [Column(isPrimaryKey = true)] public int modularShellThicknessId
             {
             get { return modularShellThicknessId1; }
             set { modularShellThicknessId1 = value; }

@@ -38,7 +38,7 @@ namespace HxData.Model
 
 		[DataMember()]
 		[XmlAttribute()]
-		public int mxCornerAngleId
+		[Column(isPrimaryKey = true)] public int mxCornerAngleId
 		{
 			get { return _mxCornerAngleId; }
 			set { _mxCornerAngleId = value; }
@@ -85,7 +85,7 @@ namespace HxData.Model
 			{				
 				// Loaded once and kept, so changing matlCodeId afterwards does not reload it. A
 				// null result is not cached, so the query repeats on each access.
-				if ( matlCode == null) matlCode = DataQuery.getObjById<MetalMatlCode>( matlCodeId);
+				if ( matlCode == null) matlCode = DataQuery.GetById<MetalMatlCode>(matlCodeId);
 				return matlCode;
 			}
 		}
@@ -97,7 +97,7 @@ namespace HxData.Model
 				// Filled once from rows indexed by mxCornerAngleId. The cached list itself is
 				// returned, so a caller that modifies it changes what later reads see.
 				if ( mxCornerAngleRatings == null)
-					mxCornerAngleRatings = DataQuery.getObjsByIndex<MxCornerAngleRating>("mxCornerAngleId", mxCornerAngleId).ToList();				
+					mxCornerAngleRatings = DataQuery.GetWhereIn<MxCornerAngleRating>("mxCornerAngleId", mxCornerAngleId).ToList();				
 				return mxCornerAngleRatings;
 			}
 		}
@@ -159,7 +159,7 @@ namespace HxData.Model
 
 		#region Public Properties
 
-		public int mxCornerAngleCostId
+		[Column(isPrimaryKey = true)] public int mxCornerAngleCostId
 		{
 			get { return _mxCornerAngleCostId; }
 			set { _mxCornerAngleCostId = value; }
@@ -197,7 +197,7 @@ namespace HxData.Model
 
 		#region Public Properties
 
-		public int mxCornerAngleRatingId
+		[Column(isPrimaryKey = true)] public int mxCornerAngleRatingId
 		{
 			get { return _mxCornerAngleRatingId; }
 			set { _mxCornerAngleRatingId = value; }
@@ -238,7 +238,7 @@ namespace HxData.Model
 			{				
 				// Loaded once, so a later change to mxCornerAngleId does not reload it. A null
 				// result is queried again on every access.
-				if ( mxCornerAngle == null) mxCornerAngle = DataQuery.getObjById<MxCornerAngle>( mxCornerAngleId);
+				if ( mxCornerAngle == null) mxCornerAngle = DataQuery.GetById<MxCornerAngle>(mxCornerAngleId);
 				return mxCornerAngle;
 			}
 		}
@@ -247,7 +247,7 @@ namespace HxData.Model
 		{
 			get
 			{				
-				if ( dataPoint == null) dataPoint = DataQuery.getObjById<DataPoint>( dataPointId);
+				if ( dataPoint == null) dataPoint = DataQuery.GetById<DataPoint>(dataPointId);
 				return dataPoint;
 			}
 		}

@@ -37,7 +37,7 @@ namespace HxData.Model
 		#region mxCoverPlateId
 		[XmlAttribute()]
 		[DataMember()]
-		public int mxCoverPlateId
+		[Column(isPrimaryKey = true)] public int mxCoverPlateId
 		{
 			get { return _mxCoverPlateId; }
 			set { _mxCoverPlateId = value; }
@@ -85,7 +85,7 @@ namespace HxData.Model
 			{				
 				// Loaded once, so changing matlCodeId later does not reload it. A null result is
 				// queried again on every access.
-				if ( matlCode == null) matlCode = DataQuery.getObjById<MetalMatlCode>( matlCodeId);
+				if ( matlCode == null) matlCode = DataQuery.GetById<MetalMatlCode>(matlCodeId);
 				return matlCode;
 			}
 		}
@@ -97,7 +97,7 @@ namespace HxData.Model
 				// Filled once from rows indexed by mxCoverPlateId. The returned list is the cache
 				// itself, so changes made by callers persist.
 				if ( mxCoverPlateRatings == null)
-					mxCoverPlateRatings = DataQuery.getObjsByIndex<MxCoverPlateRating>("mxCoverPlateId", mxCoverPlateId).ToList();				
+					mxCoverPlateRatings = DataQuery.GetWhereIn<MxCoverPlateRating>("mxCoverPlateId", mxCoverPlateId).ToList();				
 				return mxCoverPlateRatings;
 			}
 		}
@@ -168,7 +168,7 @@ namespace HxData.Model
 
 		#region Public Properties
 
-        public int mxCoverPlateCostId
+        [Column(isPrimaryKey = true)] public int mxCoverPlateCostId
 		{
 			get { return _mxCoverPlateCostId; }
 			set { _mxCoverPlateCostId = value; }
@@ -206,7 +206,7 @@ namespace HxData.Model
 
 		#region Public Properties
 
-		public int mxCoverPlateRatingId
+		[Column(isPrimaryKey = true)] public int mxCoverPlateRatingId
 		{
 			get { return _mxCoverPlateRatingId; }
 			set { _mxCoverPlateRatingId = value; }
@@ -246,7 +246,7 @@ namespace HxData.Model
 			get
 			{				
 				// Loaded once, so a later change to mxCoverPlateId does not reload it.
-				if ( mxCoverPlate == null) mxCoverPlate = DataQuery.getObjById<MxCoverPlate>( mxCoverPlateId);
+				if ( mxCoverPlate == null) mxCoverPlate = DataQuery.GetById<MxCoverPlate>(mxCoverPlateId);
 				return mxCoverPlate;
 			}
 		}
@@ -255,7 +255,7 @@ namespace HxData.Model
 		{
 			get
 			{				
-				if ( dataPoint == null) dataPoint = DataQuery.getObjById<DataPoint>( dataPointId);
+				if ( dataPoint == null) dataPoint = DataQuery.GetById<DataPoint>(dataPointId);
 				return dataPoint;
 			}
 		}

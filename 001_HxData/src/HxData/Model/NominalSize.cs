@@ -29,7 +29,7 @@ namespace HxData.Model
 		#region nominalSizeId
 		[XmlAttribute()]
 		[DataMember()]
-        public int nominalSizeId
+        [Column(isPrimaryKey = true)] public int nominalSizeId
 		{
 			get { return _nominalSizeId; }
 			set { _nominalSizeId = value; }
@@ -67,7 +67,7 @@ namespace HxData.Model
 			get
 			{
 				if ( scheduleNominalSizes == null)
-					scheduleNominalSizes = DataQuery.getObjsByIndex<ScheduleNominalSize>("nominalSizeId", nominalSizeId).ToList();				
+					scheduleNominalSizes = DataQuery.GetWhereIn<ScheduleNominalSize>("nominalSizeId", nominalSizeId).ToList();				
 				return scheduleNominalSizes;
 			}
 		}

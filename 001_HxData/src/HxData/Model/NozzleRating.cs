@@ -24,7 +24,7 @@ namespace HxData.Model
 
 		#region Public Properties
 
-		public int nozzleRatingId
+		[Column(isPrimaryKey = true)] public int nozzleRatingId
 		{
 			get { return _nozzleRatingId; }
 			set { _nozzleRatingId = value; }
@@ -74,7 +74,7 @@ namespace HxData.Model
 			{				
 				// Each lookup is cached once found, so changing its id afterwards does not reload
 				// it. A null result is queried again on every access.
-				if ( ratingCode == null) ratingCode = DataQuery.getObjById<RatingCode>( ratingCodeId);
+				if ( ratingCode == null) ratingCode = DataQuery.GetById<RatingCode>(ratingCodeId);
 				return ratingCode;
 			}
 		}
@@ -83,7 +83,7 @@ namespace HxData.Model
 		{
 			get
 			{				
-				if ( engineeringStandard == null) engineeringStandard = DataQuery.getObjById<EngineeringStandard>( engineeringStandardId);
+				if ( engineeringStandard == null) engineeringStandard = DataQuery.GetById<EngineeringStandard>(engineeringStandardId);
 				return engineeringStandard;
 			}
 		}
@@ -92,7 +92,7 @@ namespace HxData.Model
 		{
 			get
 			{				
-				if ( metalMatlCode == null) metalMatlCode = DataQuery.getObjById<MetalMatlCode>( metalMatlCodeId);
+				if ( metalMatlCode == null) metalMatlCode = DataQuery.GetById<MetalMatlCode>(metalMatlCodeId);
 				return metalMatlCode;
 			}
 		}
@@ -101,7 +101,7 @@ namespace HxData.Model
 		{
 			get
 			{				
-				if ( dataPoint == null) dataPoint = DataQuery.getObjById<DataPoint>( dataPointId);
+				if ( dataPoint == null) dataPoint = DataQuery.GetById<DataPoint>(dataPointId);
 				return dataPoint;
 			}
 		}

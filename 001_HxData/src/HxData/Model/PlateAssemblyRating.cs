@@ -23,7 +23,7 @@ namespace HxData.Model
     private int _engineeringStandardBitMask;
     private int _productionLocationBitMask;
 
-    public int plateAssemblyRatingId
+    [Column(isPrimaryKey = true)] public int plateAssemblyRatingId
     {
       get => this._plateAssemblyRatingId;
       set => this._plateAssemblyRatingId = value;

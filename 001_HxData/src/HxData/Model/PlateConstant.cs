@@ -56,7 +56,7 @@ namespace HxData.Model
     /// </summary>
     [XmlAttribute]
     [DataMember]
-    public int plateConstantId
+    [Column(isPrimaryKey = true)] public int plateConstantId
     {
       get => this._plateConstantId;
       set => this._plateConstantId = value;

@@ -16,7 +16,7 @@ namespace HxData.Model
 
     private string _description { get; set; }
 
-    public int plateCountGroupId
+    [Column(isPrimaryKey = true)] public int plateCountGroupId
     {
       get => this._plateCountGroupId;
       set => this._plateCountGroupId = value;
@@ -33,6 +33,6 @@ namespace HxData.Model
     /// Filtered by this group's id and loaded once. Details added later are not seen by this
     /// instance.
     /// </summary>
-    public ICollection<PlateCountGroupDetail> PlateCountGroupDetail => (ICollection<PlateCountGroupDetail>) this.detail ?? (ICollection<PlateCountGroupDetail>) (this.detail = DataQuery.GetList<PlateCountGroupDetail>("plateCountGroupId", this.plateCountGroupId).ToList<PlateCountGroupDetail>());
+    public ICollection<PlateCountGroupDetail> PlateCountGroupDetail => (ICollection<PlateCountGroupDetail>) this.detail ?? (ICollection<PlateCountGroupDetail>) (this.detail = DataQuery.GetWhereIn<PlateCountGroupDetail>("plateCountGroupId", this.plateCountGroupId).ToList<PlateCountGroupDetail>());
   }
 }

@@ -14,7 +14,7 @@ namespace HxData.Model
 
     private int _plateCount { get; set; }
 
-    public int plateCountGroupDetailId
+    [Column(isPrimaryKey = true)] public int plateCountGroupDetailId
     {
       get => this._plateCountGroupDetailId;
       set => this._plateCountGroupDetailId = value;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
@@ -25,7 +26,7 @@ namespace HxData.Model
 
     [XmlAttribute]
     [DataMember]
-    public int plateThicknessId
+    [Column(isPrimaryKey = true)] public int plateThicknessId
     {
       get => this._plateThicknessId;
       set => this._plateThicknessId = value;
@@ -70,7 +71,7 @@ namespace HxData.Model
     /// <summary>
     /// Every PlateThickness row, unfiltered, loaded once per instance.
     /// </summary>
-    public ICollection<PlateThickness> PlatecoilThicknessRatings => (ICollection<PlateThickness>) this.platecoilThicknessRatings ?? (ICollection<PlateThickness>) (this.platecoilThicknessRatings = DataQuery.GetList<PlateThickness>().ToList<PlateThickness>());
+    public ICollection<PlateThickness> PlatecoilThicknessRatings => (ICollection<PlateThickness>) this.platecoilThicknessRatings ?? (ICollection<PlateThickness>) (this.platecoilThicknessRatings = DataQuery.GetAll<PlateThickness>().ToList<PlateThickness>());
 
     /// <summary>
     /// obj must be a non-null PlateThickness. Anything else becomes null, and Compare then throws

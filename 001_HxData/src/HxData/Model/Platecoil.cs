@@ -25,7 +25,7 @@ namespace HxData.Model
     private double _weight;
     private int _productionLocationBitMask;
 
-    public int platecoilId
+    [Column(isPrimaryKey = true)] public int platecoilId
     {
       get => this._platecoilId;
       set => this._platecoilId = value;
@@ -86,18 +86,18 @@ namespace HxData.Model
     /// Filtered by plateThicknessId only. Material and econocoil flag are not part of the filter.
     /// Loaded once per instance.
     /// </summary>
-    public ICollection<PlatecoilRating> PlatecoilRatings => (ICollection<PlatecoilRating>) this.platecoilRatings ?? (ICollection<PlatecoilRating>) (this.platecoilRatings = DataQuery.GetList<PlatecoilRating>("plateThicknessId", this.plateThicknessId).ToList<PlatecoilRating>());
+    public ICollection<PlatecoilRating> PlatecoilRatings => (ICollection<PlatecoilRating>) this.platecoilRatings ?? (ICollection<PlatecoilRating>) (this.platecoilRatings = DataQuery.GetWhereIn<PlatecoilRating>("plateThicknessId", this.plateThicknessId).ToList<PlatecoilRating>());
 
     /// <summary>
     /// Loads every PlatecoilRating row unfiltered. Each instance keeps its own copy, so each
     /// instance queries separately.
     /// </summary>
-    public ICollection<PlatecoilRating> PlatecoilThicknessRatings => (ICollection<PlatecoilRating>) this.platecoilThicknessRatings ?? (ICollection<PlatecoilRating>) (this.platecoilThicknessRatings = DataQuery.GetList<PlatecoilRating>().ToList<PlatecoilRating>());
+    public ICollection<PlatecoilRating> PlatecoilThicknessRatings => (ICollection<PlatecoilRating>) this.platecoilThicknessRatings ?? (ICollection<PlatecoilRating>) (this.platecoilThicknessRatings = DataQuery.GetAll<PlatecoilRating>().ToList<PlatecoilRating>());
 
     /// <summary>
     /// Loads every Platecoil row, once per instance.
     /// </summary>
-    public ICollection<Platecoil> Platecoils => (ICollection<Platecoil>) this.platecoils ?? (ICollection<Platecoil>) (this.platecoils = DataQuery.GetList<Platecoil>().ToList<Platecoil>());
+    public ICollection<Platecoil> Platecoils => (ICollection<Platecoil>) this.platecoils ?? (ICollection<Platecoil>) (this.platecoils = DataQuery.GetAll<Platecoil>().ToList<Platecoil>());
 
     /// <summary>
     /// widthInch and lengthInch are always stored in inches.

@@ -16,7 +16,7 @@ namespace HxData.Model
 
     private int _platecoilId { get; set; }
 
-    public int platecoilCostId
+    [Column(isPrimaryKey = true)] public int platecoilCostId
     {
       get => this._platecoilCostId;
       set => this._platecoilCostId = value;
@@ -32,11 +32,11 @@ namespace HxData.Model
     /// <summary>
     /// Loads every PlatecoilCost row, not only those for this platecoilId. Cached per instance.
     /// </summary>
-    public ICollection<PlatecoilCost> Platecoilcost => (ICollection<PlatecoilCost>) this.platecoilCost ?? (ICollection<PlatecoilCost>) (this.platecoilCost = DataQuery.GetList<PlatecoilCost>().ToList<PlatecoilCost>());
+    public ICollection<PlatecoilCost> Platecoilcost => (ICollection<PlatecoilCost>) this.platecoilCost ?? (ICollection<PlatecoilCost>) (this.platecoilCost = DataQuery.GetAll<PlatecoilCost>().ToList<PlatecoilCost>());
 
     /// <summary>
     /// All CostType rows, loaded once per instance.
     /// </summary>
-    public ICollection<CostType> costType => (ICollection<CostType>) this.Costtype ?? (ICollection<CostType>) (this.Costtype = DataQuery.GetList<CostType>().ToList<CostType>());
+    public ICollection<CostType> costType => (ICollection<CostType>) this.Costtype ?? (ICollection<CostType>) (this.Costtype = DataQuery.GetAll<CostType>().ToList<CostType>());
   }
 }

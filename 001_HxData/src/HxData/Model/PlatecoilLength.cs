@@ -18,7 +18,7 @@ namespace HxData.Model
     private int _isEconocoil;
     private int _productionLocationBitMask;
 
-    public int platecoilLengthId
+    [Column(isPrimaryKey = true)] public int platecoilLengthId
     {
       get => this._platecoilLengthId;
       set => this._platecoilLengthId = value;
@@ -48,7 +48,7 @@ namespace HxData.Model
     /// <summary>
     /// Every length row, not filtered by econocoil or location. Cached after the first load.
     /// </summary>
-    public ICollection<PlatecoilLength> PlatecoilLengths => (ICollection<PlatecoilLength>) this.platecoilLengths ?? (ICollection<PlatecoilLength>) (this.platecoilLengths = DataQuery.GetList<PlatecoilLength>().ToList<PlatecoilLength>());
+    public ICollection<PlatecoilLength> PlatecoilLengths => (ICollection<PlatecoilLength>) this.platecoilLengths ?? (ICollection<PlatecoilLength>) (this.platecoilLengths = DataQuery.GetAll<PlatecoilLength>().ToList<PlatecoilLength>());
 
     public Length Platecoillength => new Length(LengthType.Inch, this.length);
 

@@ -19,7 +19,7 @@ namespace HxData.Model
     private int _dataPointId;
     private int _productionLocationBitMask;
 
-    public int platecoilRatingId
+    [Column(isPrimaryKey = true)] public int platecoilRatingId
     {
       get => this._platecoilRatingId;
       set => this._platecoilRatingId = value;

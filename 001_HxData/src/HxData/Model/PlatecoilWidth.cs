@@ -18,7 +18,7 @@ namespace HxData.Model
     private int _isEconocoil;
     private int _productionLocationBitMask;
 
-    public int platecoilWidthId
+    [Column(isPrimaryKey = true)] public int platecoilWidthId
     {
       get => this._platecoilWidthId;
       set => this._platecoilWidthId = value;
@@ -48,7 +48,7 @@ namespace HxData.Model
     /// <summary>
     /// Every width row, not filtered by econocoil or location. Cached after the first load.
     /// </summary>
-    public ICollection<PlatecoilWidth> PlatecoilWidths => (ICollection<PlatecoilWidth>) this.platecoilWidths ?? (ICollection<PlatecoilWidth>) (this.platecoilWidths = DataQuery.GetList<PlatecoilWidth>().ToList<PlatecoilWidth>());
+    public ICollection<PlatecoilWidth> PlatecoilWidths => (ICollection<PlatecoilWidth>) this.platecoilWidths ?? (ICollection<PlatecoilWidth>) (this.platecoilWidths = DataQuery.GetAll<PlatecoilWidth>().ToList<PlatecoilWidth>());
 
     public Length Platecoilwidth => new Length(LengthType.Inch, this.width);
 

@@ -1,15 +1,6 @@
 using System;
 using System.Data.Common;
 using System.Windows.Forms;
-using HxSizing.UserControls;
-using HxSizing.Utilities;
-using MiscUtility;
-using MiscUtility.DBSync;
-using MiscUtility.Linq.Extensions;
-using MiscUtility.Reflection;
-using MiscUtility.UndoSupport;
-using MiscUtility.Xml;
-using HxDataEnums;
 using Measurements;
 
 namespace HxData.Model
@@ -24,7 +15,7 @@ namespace HxData.Model
 		{
 		}
 
-		public Int32 pressureClassMappingId { get; set; }
+		[Column(isPrimaryKey = true)] public Int32 pressureClassMappingId { get; set; }
 
 		[ForeignKey]
 		public Int32 modelId { get; set; }
@@ -59,21 +50,21 @@ namespace HxData.Model
 		{
 			// Loaded on first read and cached; if the lookup returns null, it is run again on
 			// every later read.
-			get { return model = model ?? DataQuery.Get<Model>(modelId); }
+			get { return model = model ?? DataQuery.GetById<Model>(modelId); }
 		}
 
 		private EngineeringStandard engineeringStandard;
 
 		public EngineeringStandard EngineeringStandard
 		{
-			get { return engineeringStandard = engineeringStandard ?? DataQuery.Get<EngineeringStandard>(engineeringStandardId); }
+			get { return engineeringStandard = engineeringStandard ?? DataQuery.GetById<EngineeringStandard>(engineeringStandardId); }
 		}
 
 		private MetalMatlCode matlCode;
 
 		public MetalMatlCode MatlCode
 		{
-			get { return matlCode = matlCode ?? DataQuery.Get<MetalMatlCode>(matlCodeId); }
+			get { return matlCode = matlCode ?? DataQuery.GetById<MetalMatlCode>(matlCodeId); }
 		}
 
 		public Length LowerBoundPressureClassCoverPlateThickness
@@ -103,7 +94,7 @@ namespace HxData.Model
 		{
 		}
 
-		public Int32 pressureClassMappingCostId { get; set; }
+		[Column(isPrimaryKey = true)] public Int32 pressureClassMappingCostId { get; set; }
 
 		[ForeignKey]
 		public Int32 pressureClassMappingId { get; set; }

@@ -2,15 +2,6 @@ using System;
 using System.Data.Common;
 using System.Windows.Forms;
 using System.Xml;
-using HxSizing.UserControls;
-using HxSizing.Utilities;
-using MiscUtility;
-using MiscUtility.DBSync;
-using MiscUtility.Linq.Extensions;
-using MiscUtility.Reflection;
-using MiscUtility.UndoSupport;
-using MiscUtility.Xml;
-using HxDataEnums;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 
@@ -30,7 +21,7 @@ namespace HxData.Model
 
 		[DataMember()]
 		[XmlAttribute()]
-		public Int32 productionLocationId { get; set; }
+		[Column(isPrimaryKey = true)] public Int32 productionLocationId { get; set; }
 
 		[DataMember()]
 		[XmlAttribute()]

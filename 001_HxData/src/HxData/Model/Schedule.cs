@@ -1,15 +1,6 @@
 using System;
 using System.Data.Common;
 using System.Windows.Forms;
-using HxSizing.UserControls;
-using HxSizing.Utilities;
-using MiscUtility;
-using MiscUtility.DBSync;
-using MiscUtility.Linq.Extensions;
-using MiscUtility.Reflection;
-using MiscUtility.UndoSupport;
-using MiscUtility.Xml;
-using HxDataEnums;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -22,7 +13,7 @@ namespace HxData.Model
 		{
 		}
 
-		public Int32 scheduleId { get; set; }
+		[Column(isPrimaryKey = true)] public Int32 scheduleId { get; set; }
 
 		[ForeignKey]
 		public String description { get; set; }
@@ -39,7 +30,7 @@ namespace HxData.Model
 			{
 				// Queried once by scheduleId and cached. An empty result is cached as an empty
 				// list, and later database changes are not seen by this instance.
-				return scheduleNominalSizes = scheduleNominalSizes ?? DataQuery.Query<ScheduleNominalSize>("select * from ScheduleNominalSize where scheduleId = ?" ,scheduleId).ToList();
+				return scheduleNominalSizes = scheduleNominalSizes ?? DataQuery.GetWhereIn<ScheduleNominalSize>("select * from ScheduleNominalSize where scheduleId = ?" ,scheduleId).ToList();
 			}
 		}
 

@@ -1,15 +1,6 @@
 using System;
 using System.Data.Common;
 using System.Windows.Forms;
-using HxSizing.UserControls;
-using HxSizing.Utilities;
-using MiscUtility;
-using MiscUtility.DBSync;
-using MiscUtility.Linq.Extensions;
-using MiscUtility.Reflection;
-using MiscUtility.UndoSupport;
-using MiscUtility.Xml;
-using HxDataEnums;
 using Measurements;
 
 namespace HxData.Model
@@ -31,17 +22,17 @@ namespace HxData.Model
 		{
 			// Both references load on first read and are cached; a null result is looked up again
 			// next time.
-			get { return schedule = schedule ?? DataQuery.Get<Schedule>(scheduleId); }
+			get { return schedule = schedule ?? DataQuery.GetById<Schedule>(scheduleId); }
 		}
 
 		private NominalSize nominalSize;
 
 		public NominalSize NominalSize
 		{
-			get { return nominalSize = nominalSize ?? DataQuery.Get<NominalSize>(nominalSizeId); }
+			get { return nominalSize = nominalSize ?? DataQuery.GetById<NominalSize>(nominalSizeId); }
 		}
 
-		public Int32 scheduleNominalSizeId { get; set; }
+		[Column(isPrimaryKey = true)] public Int32 scheduleNominalSizeId { get; set; }
 
 		[ForeignKey]
 		public Int32 scheduleId { get; set; }

@@ -1,15 +1,6 @@
 using System;
 using System.Data.Common;
 using System.Windows.Forms;
-using HxSizing.UserControls;
-using HxSizing.Utilities;
-using MiscUtility;
-using MiscUtility.DBSync;
-using MiscUtility.Linq.Extensions;
-using MiscUtility.Reflection;
-using MiscUtility.UndoSupport;
-using MiscUtility.Xml;
-using HxDataEnums;
 using Measurements;
 
 namespace HxData.Model
@@ -24,7 +15,7 @@ namespace HxData.Model
 		{
 		}
 
-		public Int32 settingId { get; set; }
+		[Column(isPrimaryKey = true)] public Int32 settingId { get; set; }
 
 		[ForeignKey]
 		public String setting { get; set; }

@@ -1,15 +1,6 @@
 using System;
 using System.Data.Common;
 using System.Windows.Forms;
-using HxSizing.UserControls;
-using HxSizing.Utilities;
-using MiscUtility;
-using MiscUtility.DBSync;
-using MiscUtility.Linq.Extensions;
-using MiscUtility.Reflection;
-using MiscUtility.UndoSupport;
-using MiscUtility.Xml;
-using HxDataEnums;
 
 namespace HxData.Model
 {
@@ -24,7 +15,7 @@ namespace HxData.Model
 		private MetalMatlCode shellMatlCode;
 		private MetalMatlCode coverPlateMatlCode;
 
-		public Int32 shellCoverPlateId { get; set; }
+		[Column(isPrimaryKey = true)] public Int32 shellCoverPlateId { get; set; }
 
 		[ForeignKey]
 		public Int32 modelId { get; set; }
@@ -39,19 +30,19 @@ namespace HxData.Model
 		{
 			// Each reference loads on first read and is cached; a null lookup repeats on the next
 			// read.
-			get { return model = model ?? DataQuery.Get<Model>(modelId); }
+			get { return model = model ?? DataQuery.GetById<Model>(modelId); }
 		}
 
 		public MetalMatlCode ShellMatlCode
 		{
-			get { return shellMatlCode = shellMatlCode ?? DataQuery.Get<MetalMatlCode>(shellMatlCodeId); }
+			get { return shellMatlCode = shellMatlCode ?? DataQuery.GetById<MetalMatlCode>(shellMatlCodeId); }
 		}
 
 		public MetalMatlCode CoverPlateMatlCode
 		{
 			get
 			{
-				return coverPlateMatlCode = coverPlateMatlCode ?? DataQuery.Get<MetalMatlCode>(coverPlateMatlCodeId);
+				return coverPlateMatlCode = coverPlateMatlCode ?? DataQuery.GetById<MetalMatlCode>(coverPlateMatlCodeId);
 			}
 		}
 	}
@@ -61,7 +52,7 @@ namespace HxData.Model
 	{
 		public ShellCoverPlateCost() { }
 
-		public Int32 shellCoverPlateCostId { get; set; }
+		[Column(isPrimaryKey = true)] public Int32 shellCoverPlateCostId { get; set; }
 
 		[ForeignKey]
 		public Int32 shellCoverPlateId { get; set; }

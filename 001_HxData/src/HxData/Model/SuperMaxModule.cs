@@ -1,15 +1,6 @@
 using System;
 using System.Data.Common;
 using System.Windows.Forms;
-using HxSizing.UserControls;
-using HxSizing.Utilities;
-using MiscUtility;
-using MiscUtility.DBSync;
-using MiscUtility.Linq.Extensions;
-using MiscUtility.Reflection;
-using MiscUtility.UndoSupport;
-using MiscUtility.Xml;
-using HxDataEnums;
 
 namespace HxData.Model
 {
@@ -20,7 +11,7 @@ namespace HxData.Model
 		{
 		}
 
-		public Int32 superMaxModuleId { get; set; }
+		[Column(isPrimaryKey = true)] public Int32 superMaxModuleId { get; set; }
 
 		[ForeignKey]
 		public Int32 ModuleNo { get; set; }

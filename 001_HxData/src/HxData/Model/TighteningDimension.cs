@@ -1,15 +1,6 @@
 using System;
 using System.Data.Common;
 using System.Windows.Forms;
-using HxSizing.UserControls;
-using HxSizing.Utilities;
-using MiscUtility;
-using MiscUtility.DBSync;
-using MiscUtility.Linq.Extensions;
-using MiscUtility.Reflection;
-using MiscUtility.UndoSupport;
-using MiscUtility.Xml;
-using HxDataEnums;
 using Measurements;
 
 namespace HxData.Model
@@ -24,7 +15,7 @@ namespace HxData.Model
 		{
 		}
 
-		public Int32 tighteningDimensionId { get; set; }
+		[Column(isPrimaryKey = true)] public Int32 tighteningDimensionId { get; set; }
 
 		[ForeignKey]
 		public Int32 modelId { get; set; }
@@ -47,12 +38,12 @@ namespace HxData.Model
 		{
 			// Both references load on first read and are cached; a null lookup is repeated on
 			// later reads.
-			get { return model = model ?? DataQuery.Get<Model>(modelId); }
+			get { return model = model ?? DataQuery.GetById<Model>(modelId); }
 		}
 
 		public PlateThickness PlateThickness
 		{
-			get { return plateThickness = plateThickness ?? DataQuery.Get<PlateThickness>(plateThicknessId); }
+			get { return plateThickness = plateThickness ?? DataQuery.GetById<PlateThickness>(plateThicknessId); }
 		}
 
 		/// <summary>

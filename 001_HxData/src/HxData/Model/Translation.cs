@@ -1,15 +1,6 @@
 using System;
 using System.Data.Common;
 using System.Windows.Forms;
-using HxSizing.UserControls;
-using HxSizing.Utilities;
-using MiscUtility;
-using MiscUtility.DBSync;
-using MiscUtility.Linq.Extensions;
-using MiscUtility.Reflection;
-using MiscUtility.UndoSupport;
-using MiscUtility.Xml;
-using HxDataEnums;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -22,7 +13,7 @@ namespace HxData.Model
 		{
 		}
 
-		public Int32 translationId { get; set; }
+		[Column(isPrimaryKey = true)] public Int32 translationId { get; set; }
 
 		[ForeignKey]
 		public String key { get; set; }
@@ -39,7 +30,7 @@ namespace HxData.Model
 			{
                 // Queried once by translationId and cached. An empty result is kept as an empty
                 // list, so it is not queried again.
-                return cultureTranslations = cultureTranslations ?? DataQuery.Query<CultureTranslation>("select * from CultureTranslation where translationId = ?", translationId).ToList();
+                return cultureTranslations = cultureTranslations ?? DataQuery.GetWhereIn<CultureTranslation>("select * from CultureTranslation where translationId = ?", translationId).ToList();
 			}
 		}
 

@@ -14,7 +14,7 @@ namespace HxData.Model
         public OutputDefault() { }
 
 
-        #region public int outputDefaultId
+        #region [Column(isPrimaryKey = true)] public int outputDefaultId
         int _outputDefaultId;
         /// <summary>
         /// This id carries no [Column] attribute, unlike the data fields that follow. Its value
@@ -438,7 +438,7 @@ namespace HxData.Model
                 // Setting outputDefaultId later does not refresh it. If the query yields no rows,
                 // the empty list is cached and not re-queried.
                 if (defaultForAllModels == null)
-                    this.defaultForAllModels = DataQuery.GetObjects<OutputDefault>(
+                    this.defaultForAllModels = DataQuery.GetWhereIn<OutputDefault>(
                         DataContext.DataManager.IsModelDependent, this.outputDefaultId)
                         .ToList<OutputDefault>();
                 return this.defaultForAllModels;
@@ -458,7 +458,7 @@ namespace HxData.Model
                 // null, the field stays null and the next read queries again.
                 if (this.frameSurfaceTypeCode == null)
                     this.frameSurfaceTypeCode =
-                        DataQuery.SelectByKey<SurfaceTypeCode>(this.frameSurfaceTypeCodeId);
+                        DataQuery.GetById<SurfaceTypeCode>(this.frameSurfaceTypeCodeId);
                 return this.frameSurfaceTypeCode;
             }
         }
@@ -470,7 +470,7 @@ namespace HxData.Model
             {
                 if (this.frameSurfaceColorCode == null)
                     this.frameSurfaceColorCode =
-                        DataQuery.SelectByKey<SurfaceColorCode>(this.frameSurfaceColorCodeId);
+                        DataQuery.GetById<SurfaceColorCode>(this.frameSurfaceColorCodeId);
                 return this.frameSurfaceColorCode;
             }
         }
@@ -482,7 +482,7 @@ namespace HxData.Model
             {
                 if (this.frameSupportMatlCode == null)
                     this.frameSupportMatlCode =
-                        DataQuery.SelectByKey<MetalMatlCode>(this.frameSupportMatlCodeId);
+                        DataQuery.GetById<MetalMatlCode>(this.frameSupportMatlCodeId);
                 return this.frameSupportMatlCode;
             }
         }
@@ -494,7 +494,7 @@ namespace HxData.Model
             {
                 if (this.frameSupportSurfaceTypeCode == null)
                     this.frameSupportSurfaceTypeCode =
-                        DataQuery.SelectByKey<SurfaceTypeCode>(this.frameSupportSurfaceTypeCodeId);
+                        DataQuery.GetById<SurfaceTypeCode>(this.frameSupportSurfaceTypeCodeId);
                 return this.frameSupportSurfaceTypeCode;
             }
         }
@@ -506,7 +506,7 @@ namespace HxData.Model
             {
                 if (this.frameSupportSurfaceColorCode == null)
                     this.frameSupportSurfaceColorCode =
-                        DataQuery.SelectByKey<SurfaceColorCode>(this.frameSupportSurfaceColorCodeId);
+                        DataQuery.GetById<SurfaceColorCode>(this.frameSupportSurfaceColorCodeId);
                 return this.frameSupportSurfaceColorCode;
             }
         }
@@ -518,7 +518,7 @@ namespace HxData.Model
             {
                 if (this.rollerAssyMatlCode == null)
                     this.rollerAssyMatlCode =
-                        DataQuery.SelectByKey<MetalMatlCode>(this.rollerAssyMatlCodeId);
+                        DataQuery.GetById<MetalMatlCode>(this.rollerAssyMatlCodeId);
                 return this.rollerAssyMatlCode;
             }
         }
@@ -530,7 +530,7 @@ namespace HxData.Model
             {
                 if (this.footPadMatlCode == null)
                     this.footPadMatlCode =
-                        DataQuery.SelectByKey<MetalMatlCode>(this.footPadMatlCodeId);
+                        DataQuery.GetById<MetalMatlCode>(this.footPadMatlCodeId);
                 return this.footPadMatlCode;
             }
         }
@@ -542,7 +542,7 @@ namespace HxData.Model
             {
                 if (this.footPadSurfaceTypeCode == null)
                     this.footPadSurfaceTypeCode =
-                        DataQuery.SelectByKey<SurfaceTypeCode>(this.footPadSurfaceTypeCodeId);
+                        DataQuery.GetById<SurfaceTypeCode>(this.footPadSurfaceTypeCodeId);
                 return this.footPadSurfaceTypeCode;
             }
         }
@@ -554,7 +554,7 @@ namespace HxData.Model
             {
                 if (this.footPadSurfaceColorCode == null)
                     this.footPadSurfaceColorCode =
-                        DataQuery.SelectByKey<SurfaceColorCode>(this.footPadSurfaceColorCodeId);
+                        DataQuery.GetById<SurfaceColorCode>(this.footPadSurfaceColorCodeId);
                 return this.footPadSurfaceColorCode;
             }
         }
@@ -570,7 +570,7 @@ namespace HxData.Model
                 // interchangeable without changing the id type.
                 if (this.upperGuideBarMatlCode == null)
                     this.upperGuideBarMatlCode =
-                        DataQuery.GetObject<MetalMatlCode>(this.upperGuideBarMatlCodeId);
+                        DataQuery.GetById<MetalMatlCode>(this.upperGuideBarMatlCodeId);
                 return this.upperGuideBarMatlCode;
             }
         }
@@ -584,7 +584,7 @@ namespace HxData.Model
                 // holds the result of the last read. Callers in a loop pay one lookup per access,
                 // and a changed upperGuideBarSurfaceTypeCodeId takes effect at once.
                 return this.upperGuideBarSurfaceTypeCode =
-                    DataQuery.GetObject<SurfaceTypeCode>(this.upperGuideBarSurfaceTypeCodeId);
+                    DataQuery.GetById<SurfaceTypeCode>(this.upperGuideBarSurfaceTypeCodeId);
             }
         }
 
@@ -595,7 +595,7 @@ namespace HxData.Model
             {
                 if (this.upperGuideBarSurfaceColorCode == null)
                     this.upperGuideBarSurfaceColorCode =
-                        DataQuery.GetObject<SurfaceColorCode>(this.upperGuideBarSurfaceColorCodeId);
+                        DataQuery.GetById<SurfaceColorCode>(this.upperGuideBarSurfaceColorCodeId);
                 return this.upperGuideBarSurfaceColorCode;
             }
         }
@@ -607,7 +607,7 @@ namespace HxData.Model
             {
                 if (this.lowerGuideBarMatlCode == null)
                     this.lowerGuideBarMatlCode =
-                        DataQuery.GetObject<MetalMatlCode>(this.lowerGuideBarMatlCodeId);
+                        DataQuery.GetById<MetalMatlCode>(this.lowerGuideBarMatlCodeId);
                 return this.lowerGuideBarMatlCode;
             }
         }
@@ -621,7 +621,7 @@ namespace HxData.Model
                 // caching. The backing field is overwritten each time, so it never serves a stale
                 // object after lowerGuideBarSurfaceTypeCodeId changes.
                 return this.lowerGuideBarSurfaceTypeCode =
-                    DataQuery.GetObject<SurfaceTypeCode>(this.lowerGuideBarSurfaceTypeCodeId);
+                    DataQuery.GetById<SurfaceTypeCode>(this.lowerGuideBarSurfaceTypeCodeId);
             }
         }
 
@@ -632,7 +632,7 @@ namespace HxData.Model
             {
                 if (this.lowerGuideBarSurfaceColorCode == null)
                     this.lowerGuideBarSurfaceColorCode =
-                        DataQuery.GetObject<SurfaceColorCode>(this.lowerGuideBarSurfaceColorCodeId);
+                        DataQuery.GetById<SurfaceColorCode>(this.lowerGuideBarSurfaceColorCodeId);
                 return this.lowerGuideBarSurfaceColorCode;
             }
         }
@@ -645,7 +645,7 @@ namespace HxData.Model
                 // The null check and assignment share one line here, but the caching rule is the
                 // same as the other lookups.
                 if (this.plateMatlCode == null) this.plateMatlCode =
-                    DataQuery.GetObject<MetalMatlCode>(this.plateMatlCodeId);
+                    DataQuery.GetById<MetalMatlCode>(this.plateMatlCodeId);
                 return this.plateMatlCode;
             }
         }
@@ -656,7 +656,7 @@ namespace HxData.Model
             get
             {
                 if (this.plateThickness == null) this.plateThickness =
-                    DataQuery.GetObject<PlateThickness>(this.plateThicknessId);
+                    DataQuery.GetById<PlateThickness>(this.plateThicknessId);
                 return this.plateThickness;
             }
         }
@@ -669,7 +669,7 @@ namespace HxData.Model
                 // The gasket material is fetched once per instance. Later changes to
                 // gasketMatlCodeId are not picked up.
                 if (this.gasketMatlCode == null)
-                    this.gasketMatlCode = DataQuery.GetObject<GasketMatlCode>(this.gasketMatlCodeId);
+                    this.gasketMatlCode = DataQuery.GetById<GasketMatlCode>(this.gasketMatlCodeId);
                 return this.gasketMatlCode;
             }
         }
@@ -682,7 +682,7 @@ namespace HxData.Model
                 // The channel combination is cached on first read. Reset the field when
                 // chnlCombinationId changes.
                 if (this.chnlCombination == null)
-                    this.chnlCombination = DataQuery.GetObject<ChnlCombination>(this.chnlCombinationId);
+                    this.chnlCombination = DataQuery.GetById<ChnlCombination>(this.chnlCombinationId);
                 return this.chnlCombination;
             }
         }
@@ -693,7 +693,7 @@ namespace HxData.Model
             get
             {
                 if (this.frameMatlCode == null) this.frameMatlCode =
-                    DataQuery.GetObject<MetalMatlCode>(this.frameMatlCodeId);
+                    DataQuery.GetById<MetalMatlCode>(this.frameMatlCodeId);
                 return this.frameMatlCode;
             }
         }
@@ -704,7 +704,7 @@ namespace HxData.Model
             get
             {
                 if (this.boltMatlCode == null) this.boltMatlCode =
-                    DataQuery.GetObject<MetalMatlCode>(this.boltMatlCodeId);
+                    DataQuery.GetById<MetalMatlCode>(this.boltMatlCodeId);
                 return this.boltMatlCode;
             }
         }
@@ -715,7 +715,7 @@ namespace HxData.Model
             get
             {
                 if (this.boltSurfaceTypeCode == null) this.boltSurfaceTypeCode =
-                    DataQuery.GetObject<SurfaceTypeCode>(this.boltSurfaceTypeCodeId);
+                    DataQuery.GetById<SurfaceTypeCode>(this.boltSurfaceTypeCodeId);
                 return this.boltSurfaceTypeCode;
             }
         }
@@ -727,7 +727,7 @@ namespace HxData.Model
             {
                 // The nozzle rating is cached after the first non-null result.
                 if (this.nozzleRatingCode == null)
-                    this.nozzleRatingCode = DataQuery.GetObject<RatingCode>(this.nozzleRatingCodeId);
+                    this.nozzleRatingCode = DataQuery.GetById<RatingCode>(this.nozzleRatingCodeId);
                 return this.nozzleRatingCode;
             }
         }
@@ -738,7 +738,7 @@ namespace HxData.Model
             get
             {
                 if (this.nozzleMatlCode == null)
-                    this.nozzleMatlCode = DataQuery.GetObject<MetalMatlCode>(this.nozzleMatlCodeId);
+                    this.nozzleMatlCode = DataQuery.GetById<MetalMatlCode>(this.nozzleMatlCodeId);
                 return this.nozzleMatlCode;
             }
         }
@@ -749,7 +749,7 @@ namespace HxData.Model
             get
             {
                 if (this.connectionCode == null)
-                    this.connectionCode = DataQuery.GetObject<ConnectionCode>(this.connectionCodeId);
+                    this.connectionCode = DataQuery.GetById<ConnectionCode>(this.connectionCodeId);
                 return this.connectionCode;
             }
         }
@@ -762,7 +762,7 @@ namespace HxData.Model
                 // The nozzle nominal size follows the same rule. A null lookup result is retried
                 // on each read.
                 if (this.nozzleNominalSize == null)
-                    this.nozzleNominalSize = DataQuery.GetObject<NominalSize>(this.nozzleNominalSizeId);
+                    this.nozzleNominalSize = DataQuery.GetById<NominalSize>(this.nozzleNominalSizeId);
                 return this.nozzleNominalSize;
             }
         }
@@ -776,7 +776,7 @@ namespace HxData.Model
     {
         public PerformanceFactor() { }
 
-        #region public int performanceFactorId
+        #region [Column(isPrimaryKey = true)] public int performanceFactorId
         int _performanceFactorId;
         public int performanceFactorId
         {
@@ -903,7 +903,7 @@ namespace HxData.Model
                 // instance keeps its own copy of the full list, so reading this from many
                 // instances repeats the same query.
                 if (this.performanceFactors == null) this.performanceFactors = 
-                    DataQuery.GetObjects< PerformanceFactor>().ToList<PerformanceFactor>();
+                    DataQuery.GetAll< PerformanceFactor>().ToList<PerformanceFactor>();
                 return this.performanceFactors;
             }
         }
@@ -916,7 +916,7 @@ namespace HxData.Model
     {
         public PerformanceFactorException() { }
 
-        #region public int performanceFactorExceptionId
+        #region [Column(isPrimaryKey = true)] public int performanceFactorExceptionId
         int _performanceFactorExceptionId;
         public int performanceFactorExceptionId
         {
@@ -995,7 +995,7 @@ namespace HxData.Model
     {
         public Pipe() { }
 
-        #region public int pipeId
+        #region [Column(isPrimaryKey = true)] public int pipeId
         int _pipeId;
         public int pipeId
         {
@@ -1047,7 +1047,7 @@ namespace HxData.Model
                 // Cached after the first read and not cleared when matlCodeId changes. A null
                 // result is retried on the next read.
                 if (this.matlCode == null)
-                    this.matlCode = DataQuery.SelectByKey<MetalMatlCode>(this.matlCodeId);
+                    this.matlCode = DataQuery.GetById<MetalMatlCode>(this.matlCodeId);
                 return this.matlCode;
             }
         }
@@ -1060,7 +1060,7 @@ namespace HxData.Model
                 // Same caching rule as MatlCode. Reset the field if scheduleNominalSizeId is
                 // changed after a read.
                 if (this.scheduleNominalSize == null)
-                    this.scheduleNominalSize = DataQuery.SelectByKey<ScheduleNominalSize>(this.scheduleNominalSizeId);
+                    this.scheduleNominalSize = DataQuery.GetById<ScheduleNominalSize>(this.scheduleNominalSizeId);
                 return this.scheduleNominalSize;
             }
         }
@@ -1080,7 +1080,7 @@ namespace HxData.Model
     {
         public PipeCost() { }
 
-        #region public int pipeCostId
+        #region [Column(isPrimaryKey = true)] public int pipeCostId
         int _pipeCostId;
         public int pipeCostId
         {

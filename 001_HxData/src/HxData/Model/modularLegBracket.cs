@@ -28,7 +28,7 @@ namespace HxData.Model
         public modularLegBracket()
             {}
 
-        public int legBracketId
+        [Column(isPrimaryKey = true)] public int legBracketId
             {
             get { return legBracketId1; }
             set { legBracketId1 = value; }
@@ -94,7 +94,7 @@ namespace HxData.Model
             {
             get
                 {
-                return module ?? (module = DataQuery.get<SuperMaxModule> (moduleId));
+                return module ?? (module = DataQuery.GetById<SuperMaxModule>(moduleId));
                 }
             }
 
@@ -102,7 +102,7 @@ namespace HxData.Model
             {
             get
                 {
-                return plateDiameter ?? (plateDiameter = DataQuery.get<ModularPlateDiameter> (plateDiameterId));
+                return plateDiameter ?? (plateDiameter = DataQuery.GetById<ModularPlateDiameter>(plateDiameterId));
                 }
             }
 
@@ -110,7 +110,7 @@ namespace HxData.Model
             {
             get
                 {
-                return metalMatlCode ?? (metalMatlCode = DataQuery.get<MetalMatlCode> (MaterialId));
+                return metalMatlCode ?? (metalMatlCode = DataQuery.GetById<MetalMatlCode>(MaterialId));
                 }
             }
 
@@ -118,7 +118,7 @@ namespace HxData.Model
             {
             get
                 {
-                return surfaceFinish ?? (surfaceFinish = DataQuery.get<SurfaceColorCode> (surfaceFinishId));
+                return surfaceFinish ?? (surfaceFinish = DataQuery.GetById<SurfaceColorCode>(surfaceFinishId));
                 }
             }
 

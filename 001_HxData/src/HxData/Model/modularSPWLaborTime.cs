@@ -27,7 +27,7 @@ namespace HxData.Model
         /// <summary>
         /// Row key. Unlike every other column in this class, it carries no ForeignKey attribute.
         /// </summary>
-        public int SPWLaborTimeId
+        [Column(isPrimaryKey = true)] public int SPWLaborTimeId
         {
             get { return _id; }
             set { _id = value; }

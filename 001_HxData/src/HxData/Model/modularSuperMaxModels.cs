@@ -20,7 +20,7 @@ namespace HxData.Model
         {
             
         }
-        public int modularModelId
+        [Column(isPrimaryKey = true)] public int modularModelId
         {
             get { return _id; }
             set { _id = value; }
@@ -61,7 +61,7 @@ namespace HxData.Model
         /// </summary>
         public ICollection<ModularPlate> ModularPlates
         {
-            get { return _modularPlates ?? (_modularPlates = DataQuery.Read<ModularPlate>(readMethod, modelCombId).ToList()); }
+            get { return _modularPlates ?? (_modularPlates = DataQuery.GetWhereIn<ModularPlate>(readMethod, modelCombId).ToList()); }
         }
 
         

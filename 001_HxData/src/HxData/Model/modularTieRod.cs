@@ -21,7 +21,7 @@ namespace HxData.Model
         {
             
         }
-        public int modularTieRodId
+        [Column(isPrimaryKey = true)] public int modularTieRodId
         {
             get { return _id; }
             set { _id = value; }

@@ -37,7 +37,7 @@ namespace HxData.Model
         {
             
         }
-        public int modularTieRodAssyId
+        [Column(isPrimaryKey = true)] public int modularTieRodAssyId
         {
             get { return _tieRodAssyId; }
             set { _tieRodAssyId = value; }

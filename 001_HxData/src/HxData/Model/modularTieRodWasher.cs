@@ -20,7 +20,7 @@ namespace HxData.Model
         {
             
         }
-        public int modularTieRodWasherId
+        [Column(isPrimaryKey = true)] public int modularTieRodWasherId
         {
             get { return _id; }
             set { _id = value; }

@@ -37,7 +37,7 @@ namespace HxData.Model
         {
             
         }
-        public int UnitSupportId
+        [Column(isPrimaryKey = true)] public int UnitSupportId
         {
             get { return _id; }
             set { _id = value; }

@@ -19,7 +19,7 @@ namespace HxData.Model
         {
             
         }
-        public int modularUnitSupportBraceId
+        [Column(isPrimaryKey = true)] public int modularUnitSupportBraceId
         {
             get { return _id; }
             set { _id = value; }

@@ -1,6 +1,5 @@
 using System;
 using HxData.Model;
-using HxData.Utils;
 
 namespace IxdeTec.LiteWeight.Serialize
 {

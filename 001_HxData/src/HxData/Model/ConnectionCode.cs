@@ -1,0 +1,14 @@
+namespace HxData.Model
+{
+    [DbTable(Database = "Part")]
+    public class ConnectionCode : Code
+    {
+        [Column]
+        public string guiDescription { get; set; }
+
+        public ConnectionCodes Code { get { return (ConnectionCodes)code; } }
+
+        /// <summary>Studded ports carry no pipe; every other connection is welded to one.</summary>
+        public bool PipeRequired { get { return this.GetFlangeType() != FlangeTypes.STUDDED; } }
+    }
+}

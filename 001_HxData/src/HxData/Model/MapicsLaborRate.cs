@@ -19,7 +19,7 @@ namespace HxData.Model
 
         #region Properties
         
-        public int MapicsLaborRateId { get { return _MapicsLaborRateId; } set {_MapicsLaborRateId = value; } }
+        [Column(isPrimaryKey = true)] public int MapicsLaborRateId { get { return _MapicsLaborRateId; } set {_MapicsLaborRateId = value; } }
         [ForeignKey] public string description { get { return _description; } set {_description = value; } }
         [ForeignKey] public string operation { get { return _operation; } set {_operation = value; } }
         [ForeignKey] public string workCenter { get { return _workCenter; } set {_workCenter = value; } }

@@ -14,12 +14,12 @@ namespace HxData.Model
         public OutputDefault() { }
 
 
-        #region [Column(isPrimaryKey = true)] public int outputDefaultId
+        #region public int outputDefaultId
         int _outputDefaultId;
         /// <summary>
-        /// This id carries no [Column] attribute, unlike the data fields that follow. Its value
-        /// also keys the DefaultForAllModels query.
+        /// The key column. Its value also keys the DefaultForAllModels query.
         /// </summary>
+        [Column(isPrimaryKey = true)]
         public int outputDefaultId
         {
             get { return _outputDefaultId; }
@@ -776,8 +776,9 @@ namespace HxData.Model
     {
         public PerformanceFactor() { }
 
-        #region [Column(isPrimaryKey = true)] public int performanceFactorId
+        #region public int performanceFactorId
         int _performanceFactorId;
+        [Column(isPrimaryKey = true)]
         public int performanceFactorId
         {
             get { return _performanceFactorId; }
@@ -916,8 +917,9 @@ namespace HxData.Model
     {
         public PerformanceFactorException() { }
 
-        #region [Column(isPrimaryKey = true)] public int performanceFactorExceptionId
+        #region public int performanceFactorExceptionId
         int _performanceFactorExceptionId;
+        [Column(isPrimaryKey = true)]
         public int performanceFactorExceptionId
         {
             get { return _performanceFactorExceptionId; }
@@ -995,8 +997,9 @@ namespace HxData.Model
     {
         public Pipe() { }
 
-        #region [Column(isPrimaryKey = true)] public int pipeId
+        #region public int pipeId
         int _pipeId;
+        [Column(isPrimaryKey = true)]
         public int pipeId
         {
             get { return _pipeId; }
@@ -1080,8 +1083,9 @@ namespace HxData.Model
     {
         public PipeCost() { }
 
-        #region [Column(isPrimaryKey = true)] public int pipeCostId
+        #region public int pipeCostId
         int _pipeCostId;
+        [Column(isPrimaryKey = true)]
         public int pipeCostId
         {
             get { return _pipeCostId; }

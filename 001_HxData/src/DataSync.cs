@@ -414,7 +414,7 @@ public static class DataSync
 
         using (MemoryStream input = new MemoryStream(bytes))
         {
-            if (zipType == ZipType.BZIP2)
+            if (zipType == ZipType.BZIP)
             {
                 using (BZip2InputStream zipStream = new BZip2InputStream(input))
                 {

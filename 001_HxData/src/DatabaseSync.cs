@@ -316,7 +316,7 @@ public static class DatabaseSync
         using (System.IO.MemoryStream compressed = new System.IO.MemoryStream(bytes))
         {
             byte[] buffer = new byte[4096];
-            if (zipType == HxDBSync.HxDataSyncService.ZipType.BZIP2)
+            if (zipType == HxDBSync.HxDataSyncService.ZipType.BZIP)
             {
                 using (ICSharpCode.SharpZipLib.BZip2.BZip2InputStream bzipStream = new ICSharpCode.SharpZipLib.BZip2.BZip2InputStream(compressed))
                 {

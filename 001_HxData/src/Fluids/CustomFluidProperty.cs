@@ -21,6 +21,10 @@ namespace Fluids
 		private Measurements.ThermalConductivity thermalConductivity;
 		private Measurements.Viscosity viscosity;
 
+		public CustomFluidProperty()
+		{
+		}
+
 		public CustomFluidProperty( Measurements.Temperature temperature, Measurements.Density density, Measurements.SpecificHeat specificHeat, Measurements.ThermalConductivity thermalConductivity, Measurements.Viscosity viscosity )
 		{
 			this.Temperature = temperature;

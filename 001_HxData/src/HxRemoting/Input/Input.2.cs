@@ -592,6 +592,13 @@ namespace HxRemoting.Input
         }
     }
 
+}
+
+// The multi-component fluid contracts belong to the fluid service, and their callers name them
+// in Fluids.
+namespace Fluids
+{
+    using HxRemoting.Input;
 
     [Serializable]
     [DataContract]

@@ -1,0 +1,23 @@
+/// <summary>
+/// How a custom two-phase fluid gives up its heat: one latent heat at one phase-change
+/// temperature, a table of enthalpy against vapour quality (average duty), or that table with the
+/// duty taken from the inlet mass flow. The form pieces name the three kinds in three ways.
+/// </summary>
+public enum HeatReleaseKind
+{
+    PhaseChange,
+    ConstantAverage,
+    ConstantInlet,
+
+    SpecificHeat = PhaseChange,
+    Tabulated = ConstantAverage,
+    MassFlow = ConstantInlet,
+
+    Temperature = PhaseChange,
+    VaporQuality = ConstantAverage,
+    Enthalpy = ConstantInlet,
+
+    Combined = PhaseChange,
+    Sensible = ConstantAverage,
+    Latent = ConstantInlet
+}

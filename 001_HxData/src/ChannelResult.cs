@@ -237,14 +237,14 @@ internal sealed class ChannelResult
     /// <summary>
     /// Same as CalculateSegmentValueDetailed, discarding the coefficient.
     /// </summary>
-    internal static double CalculateSegmentValue(HeatExchanger exchanger, int stream, int segment, double value, TemperatureInterval interval, VaporFraction vaporFraction, FluidProperties properties,
+    internal static double CalculateSegmentValue(HeatExchanger exchanger, int stream, int segment, double value, TemperatureInterval interval, VaporFraction vaporFraction, IFluid properties,
                                ValueSet<Density> densities, ValueSet<Viscosity> viscosities, double factor, out int nuIndex, out int fpIndex, bool useForwardCalcs = false)
     {
         double Tw;
         return (CalculateSegmentValueDetailed(exchanger, stream, segment, value, interval, vaporFraction, properties, densities, viscosities, factor, out nuIndex, out fpIndex, out Tw, useForwardCalcs));
     }
 
-    internal static double CalculateSegmentValueDetailed(HeatExchanger exchanger, int stream, int segment, double value, TemperatureInterval interval, VaporFraction vaporFraction, FluidProperties properties,
+    internal static double CalculateSegmentValueDetailed(HeatExchanger exchanger, int stream, int segment, double value, TemperatureInterval interval, VaporFraction vaporFraction, IFluid properties,
                                ValueSet<Density> densities, ValueSet<Viscosity> viscosities, double factor, out int nuIndex, out int fpIndex, out double coefficient, bool useForwardCalcs = false)
     {
         fpIndex = exchanger.Segments[stream][segment].FpCount;

@@ -472,7 +472,7 @@ public class ExchangerSpecification  {
 
                     // Fills energy and temperatures through ref, so the energy field may be
                     // replaced here. That is why the Energy getter goes through this method.
-                    HeatExchangerCalculator.CalculateHeatTransfer((FluidProperties)this.Sides[0].wge, (FluidProperties)this.Sides[1].wge, this.Sides[0].wga, this.Sides[0].wgb, this.Sides[1].wga, this.Sides[1].wgb, flowsOut[0], flowsOut[1], side, BatchSide, BatchTime, BatchSize, ref this.energy, ref temperatures);
+                    HeatExchangerCalculator.CalculateHeatTransfer((IFluid)this.Sides[0].wge, (IFluid)this.Sides[1].wge, this.Sides[0].wga, this.Sides[0].wgb, this.Sides[1].wga, this.Sides[1].wgb, flowsOut[0], flowsOut[1], side, BatchSide, BatchTime, BatchSize, ref this.energy, ref temperatures);
 
                     // Only Side1 takes this branch; Side2 and Indeterminate use the else branch.
                     // The slot given a blank Temperature gets no value from the first calculation.
@@ -499,7 +499,7 @@ public class ExchangerSpecification  {
 
                     // Receives the seeded temperatures, both flows, and the blank vapor fractions
                     // and heat load. It may rewrite all of them by ref before they are stored.
-                    HeatExchangerCalculator2.SolveExchanger((FluidProperties)Sides[0].wge, (FluidProperties)Sides[1].wge, ref vfSide1, ref vfSide2, ref flowsOut[0], ref tSide1, ref tSide2, ref vfSide1SpiralOut, ref vfSide2SpiralOut, ref flowsOut[1], ref tSide1SpiralOut, ref tSide2SpiralOut, ref heatLoad, out side, FlowDirectionFluid, RunType);
+                    HeatExchangerBalance.SolveExchanger((IFluid)Sides[0].wge, (IFluid)Sides[1].wge, ref vfSide1, ref vfSide2, ref flowsOut[0], ref tSide1, ref tSide2, ref vfSide1SpiralOut, ref vfSide2SpiralOut, ref flowsOut[1], ref tSide1SpiralOut, ref tSide2SpiralOut, ref heatLoad, out side, FlowDirectionFluid, RunType);
 
                     // Slot 0 of vzw and vzx holds the pairs built from tSide1/tSide2 and
                     // vfSide1/vfSide2. Slot 1 holds the SpiralOut pairs.

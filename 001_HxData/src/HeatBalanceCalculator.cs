@@ -2,7 +2,6 @@ using System;
 using Fluids;
 using Measurements;
 
-using HeatBalance.HxDataClasses;
 
 using HeatBalance.Exceptions;
 
@@ -12,7 +11,7 @@ public static class HeatBalanceCalculator
     /// Outlet temperature by fixed-point iteration: properties are re-read at the mean of inlet and
     /// latest outlet until successive outlets agree.
     /// </summary>
-    public static Temperature CalculateOutletTemperature(FluidProperties fluid, Temperature tempolds, HeatUnit heat, IFlow flow, bool isHotFinal, bool isFluidHot, VaporFraction a_vaporFraction = null)
+    public static Temperature CalculateOutletTemperature(IFluid fluid, Temperature tempolds, HeatUnit heat, IFlow flow, bool isHotFinal, bool isFluidHot, VaporFraction a_vaporFraction = null)
     {
         Temperature savedtemp;
         MassFlow massflow;
@@ -34,13 +33,13 @@ public static class HeatBalanceCalculator
             num = -1;
         }
 
-        specificHeat = fluid.GetSpecificHeat(tempolds, a_vaporFraction).SpecificHeat;
+        specificHeat = fluid.GetSpecificHeat(tempolds, a_vaporFraction).Tertiary;
 
         // The first pass uses density at the inlet temperature. Later passes use density at the
         // mean temperature.
         Func<Density> density_1 = delegate()
             {
-                return fluid.GetDensity(tempolds, a_vaporFraction).Density;
+                return fluid.GetDensity(tempolds, a_vaporFraction).Tertiary;
             };
         tempolds2 = tempolds.Clone();
         attempts = 0;
@@ -64,10 +63,10 @@ public static class HeatBalanceCalculator
             averageTemp = (tempolds + tempolds2) / 2;
 
             vaporFraction = fluid.GetVaporQuality(averageTemp);
-            specificHeat = fluid.GetSpecificHeat(averageTemp, vaporFraction).SpecificHeat;
+            specificHeat = fluid.GetSpecificHeat(averageTemp, vaporFraction).Tertiary;
             density_1 = delegate()
                 {
-                    return fluid.GetDensity(averageTemp, vaporFraction).Density;
+                    return fluid.GetDensity(averageTemp, vaporFraction).Tertiary;
                 };
 
             attempts++;
@@ -87,14 +86,14 @@ public static class HeatBalanceCalculator
         }
     }
 
-    public static IFlow CalculateMassFlow(FluidProperties fluid, HeatUnit HEAT, Temperature tempbref, Temperature tempolds)
+    public static IFlow CalculateMassFlow(IFluid fluid, HeatUnit HEAT, Temperature tempbref, Temperature tempolds)
     {
         VaporFraction vaporFraction;
         IHeat specificHeat;
         Temperature average = (tempbref + tempolds) / 2;
 
         vaporFraction = fluid.GetVaporQuality(average);
-        specificHeat = fluid.GetSpecificHeat(average, vaporFraction).SpecificHeat;
+        specificHeat = fluid.GetSpecificHeat(average, vaporFraction).Tertiary;
 
         if ((fluid as Fluid).IsFluidHackSteam)
         {
@@ -111,12 +110,12 @@ public static class HeatBalanceCalculator
         }
     }
 
-    public static HeatUnit CalculateHeatDuty(FluidProperties fluid, IFlow flow, Temperature temp1, Temperature temp2)
+    public static HeatUnit CalculateHeatDuty(IFluid fluid, IFlow flow, Temperature temp1, Temperature temp2)
     {
         MassFlow massFlow;
         Temperature averagetemp = new Temperature(TemperatureType.Celsius, ((temp1.Convert(TemperatureType.Celsius) + temp2.Convert(TemperatureType.Celsius)) / 2));
         VaporFraction vaporFraction = fluid.GetVaporQuality(averagetemp);
-        IHeat specificHeat = fluid.GetSpecificHeat(averagetemp, vaporFraction).SpecificHeat;
+        IHeat specificHeat = fluid.GetSpecificHeat(averagetemp, vaporFraction).Tertiary;
 
         if (fluid.IsFluidHackSteam)
         {
@@ -131,7 +130,7 @@ public static class HeatBalanceCalculator
         massFlow = flow as MassFlow;
         if (massFlow == null)
         {
-            massFlow = Flow.ConvertToMassFlow(flow, (() => fluid.GetDensity(averagetemp, vaporFraction).Density));
+            massFlow = Flow.ConvertToMassFlow(flow, (() => fluid.GetDensity(averagetemp, vaporFraction).Tertiary));
         }
         // Abs makes the order of temp1 and temp2 irrelevant.
         return new HeatUnit(HeatUnitType.BTU, massFlow.Convert(MassFlowType.PoundsPerHour) * specificHeat.Convert(SpecificHeatType.BT_LBF) * (Math.Abs(temp2.Convert(TemperatureType.Fahrenheit) - temp1.Convert(TemperatureType.Fahrenheit))));

@@ -1,6 +1,6 @@
 using System;
 
-using HxSizing.HeatBalance.Exceptions;
+using HeatBalance.Exceptions;
 
 /// <summary>
 /// The Reason lets callers branch on the failure kind without testing the exception type.

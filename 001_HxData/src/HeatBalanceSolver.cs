@@ -35,8 +35,8 @@ public static class HeatBalanceSolver {
     if (vf == null)
       vf = fluid.GetVaporQuality(t0);
     Temperature t2_old;
-    var m1 = new Func<Density>(() => fluid.GetDensity(t0, vf).RV);
-    var Cp = fluid.GetSpecificHeat(t0, vf).RV;
+    var m1 = new Func<Density>(() => fluid.GetDensity(t0, vf).Tertiary);
+    var Cp = fluid.GetSpecificHeat(t0, vf).Tertiary;
     var t2 = t0.Clone();
     // Limit the number of iterations so the loop always ends.
     for (int Cnt = 0; Cnt < 100; Cnt++) {
@@ -50,8 +50,8 @@ public static class HeatBalanceSolver {
       // inlet alone.
       Temperature t3 = (t0 + t2) / 2.0;
       Measurements.VaporFraction vf2 = fluid.GetVaporQuality(t3);
-      Cp = fluid.GetSpecificHeat(t3, vf2).RV;
-      m1 = new Func<Density>(() => fluid.GetDensity(t3, vf2).RV);
+      Cp = fluid.GetSpecificHeat(t3, vf2).Tertiary;
+      m1 = new Func<Density>(() => fluid.GetDensity(t3, vf2).Tertiary);
       // Converges when the outlet moves 0.01 °F or less; otherwise the estimate from the 100th
       // pass is returned.
       if (Math.Abs(t2_old.Convert(TemperatureType.Fahrenheit) - t2.Convert(TemperatureType.Fahrenheit)) <= 0.01)
@@ -76,7 +76,7 @@ public static class HeatBalanceSolver {
     Temperature t = (t0 + t2) / 2.0;
 
     var vf = fluid.GetVaporQuality(t);
-    var Cp = (fluid.GetSpecificHeat(t, vf)).RV;
+    var Cp = (fluid.GetSpecificHeat(t, vf)).Tertiary;
     // Outside the IsFluidHackSteam case Cp is read as latent heat, so flow is heat divided by
     // BTU/lb with no temperature difference. Inside it, equal temperatures make the divisor zero.
     if (!(fluid as Fluid).IsFluidHackSteam)
@@ -98,7 +98,7 @@ public static class HeatBalanceSolver {
   public static HeatUnit ComputeHeatDuty(IFluid fluid, IFlow eta, Temperature t0, Temperature t2) {
     var t = new Temperature(TemperatureType.Celsius, (t0.Convert(TemperatureType.Celsius) + t2.Convert(TemperatureType.Celsius)) / 2.0);
     var vf = fluid.GetVaporQuality(t);
-    var Cp = fluid.GetSpecificHeat(t, vf).RV;
+    var Cp = fluid.GetSpecificHeat(t, vf).Tertiary;
     // Latent-heat duty has no density step, so only a mass flow is accepted.
     if (!fluid.IsFluidHackSteam) {
       if (eta is VolumeFlow) {
@@ -107,7 +107,7 @@ public static class HeatBalanceSolver {
       return new HeatUnit(HeatUnitType.BTU, ((IMeasurement)eta).Convert(MassFlowType.PoundsPerHour) * Cp.Convert(SpecificHeatType.BT_LBF));
     }
     // A volume flow is converted with density at the mean temperature.
-    var mFlow = eta as Measurements.MassFlow ?? Measurements.Flow.ConvertToMassFlow(eta, () => fluid.GetDensity(t, vf).RV);
+    var mFlow = eta as Measurements.MassFlow ?? Measurements.Flow.ConvertToMassFlow(eta, () => fluid.GetDensity(t, vf).Tertiary);
     return new Measurements.HeatUnit(Measurements.HeatUnitType.BTU, mFlow.Convert(Measurements.MassFlowType.PoundsPerHour) * Cp.Convert(SpecificHeatType.BT_LBF) * Math.Abs(t2.Convert(TemperatureType.Fahrenheit) - t0.Convert(TemperatureType.Fahrenheit)));
   }
   #endregion

@@ -222,7 +222,7 @@ public static class HeatExchangerBalance
 					// passed by ref and may be updated for the caller.
 					bool vaporFractionKnown = vaporFraction1Known;
 					bool temperatureKnown = temperature1Known;
-					PhaseChangeCalculator.gli (sideOne, true, hotSide == HeatExchangerSide.Side1,
+					PhaseCalculator.UpdateVaporBounds (sideOne, true, hotSide == HeatExchangerSide.Side1,
 						ref vaporFraction1, ref temperature1, ref vaporFractionKnown, ref temperatureKnown);
 				}
 			}
@@ -232,7 +232,7 @@ public static class HeatExchangerBalance
 			{
 				bool vaporFractionKnown = vaporFraction3Known;
 				bool temperatureKnown = temperature3Known;
-				PhaseChangeCalculator.gli (sideTwo, true, hotSide == HeatExchangerSide.Side2,
+				PhaseCalculator.UpdateVaporBounds (sideTwo, true, hotSide == HeatExchangerSide.Side2,
 					ref vaporFraction3, ref temperature3, ref vaporFractionKnown, ref temperatureKnown);
 			}
 			// Back-calculation stops here. It skips the optimization combination check, the
@@ -534,12 +534,12 @@ public static class HeatExchangerBalance
 		{
 			if (temperature1Known || vaporFraction1Known)
 			{
-				PhaseChangeCalculator.gli (sideOne, true, hotSide == HeatExchangerSide.Side1,
+				PhaseCalculator.UpdateVaporBounds (sideOne, true, hotSide == HeatExchangerSide.Side1,
 					ref vaporFraction1, ref temperature1, ref vaporFraction1Known, ref temperature1Known);
 			}
 			if (temperature2Known || vaporFraction2Known)
 			{
-				PhaseChangeCalculator.gli (sideOne, false, hotSide == HeatExchangerSide.Side1,
+				PhaseCalculator.UpdateVaporBounds (sideOne, false, hotSide == HeatExchangerSide.Side1,
 					ref vaporFraction2, ref temperature2, ref vaporFraction2Known, ref temperature2Known);
 			}
 		}
@@ -548,12 +548,12 @@ public static class HeatExchangerBalance
 		{
 			if (temperature3Known || vaporFraction3Known)
 			{
-				PhaseChangeCalculator.gli (sideTwo, true, hotSide == HeatExchangerSide.Side2,
+				PhaseCalculator.UpdateVaporBounds (sideTwo, true, hotSide == HeatExchangerSide.Side2,
 					ref vaporFraction3, ref temperature3, ref vaporFraction3Known, ref temperature3Known);
 			}
 			if (temperature4Known || vaporFraction4Known)
 			{
-				PhaseChangeCalculator.gli (sideTwo, false, hotSide == HeatExchangerSide.Side2,
+				PhaseCalculator.UpdateVaporBounds (sideTwo, false, hotSide == HeatExchangerSide.Side2,
 					ref vaporFraction4, ref temperature4, ref vaporFraction4Known, ref temperature4Known);
 			}
 		}
@@ -682,12 +682,12 @@ public static class HeatExchangerBalance
 		VaporFraction vaporFraction2)
 	{
 		// A single-phase fluid's duty ignores the vapor fractions. Any other fluid goes through
-		// PhaseChangeCalculator.gli with them.
+		// PhaseCalculator.ComputeHeatDuty with them.
 		if ( solution.IsSinglePhase )
 		{
 			return HeatBalanceSolver.ComputeHeatDuty (solution, flow, temperature1, temperature2);
 		}
-		return PhaseChangeCalculator.gli (solution, vaporFraction1, vaporFraction2, flow, temperature1, temperature2);
+		return PhaseCalculator.ComputeHeatDuty (solution, vaporFraction1, vaporFraction2, flow, temperature1, temperature2);
 	}
 
 	/// <summary>
@@ -708,7 +708,7 @@ public static class HeatExchangerBalance
 		{
 			if (hotSolution.IsTwoPhase)
 			{
-				heatUnit = PhaseChangeCalculator.gli (hotSolution, vaporFraction1, vaporFraction2, flow, temperature1, temperature2);
+				heatUnit = PhaseCalculator.ComputeHeatDuty (hotSolution, vaporFraction1, vaporFraction2, flow, temperature1, temperature2);
 			}
 			else
 			{
@@ -726,7 +726,7 @@ public static class HeatExchangerBalance
 		{
 			if (coldSolution.IsTwoPhase)
 			{
-				heatUnit = PhaseChangeCalculator.gli (coldSolution, vaporFraction3, vaporFraction4, flow2, temperature3, temperature4);
+				heatUnit = PhaseCalculator.ComputeHeatDuty (coldSolution, vaporFraction3, vaporFraction4, flow2, temperature3, temperature4);
 			}
 			else
 			{
@@ -787,7 +787,7 @@ public static class HeatExchangerBalance
 			// inlet, outlet and flow. A side with two unknowns is left unchanged.
 			if (!temperatureOutKnown && temperatureInKnown && flowKnown)
 			{
-				PhaseChangeCalculator.gli (solution, vaporFractionIn, temperatureIn, heatUnit, flow, false, isHotSide,
+				PhaseCalculator.SolveVaporState (solution, vaporFractionIn, temperatureIn, heatUnit, flow, false, isHotSide,
 					out vaporFractionOut, out temperatureOut);
 				// The call fills both outlet values, so both flags are set.
 				temperatureOutKnown = true;
@@ -795,14 +795,14 @@ public static class HeatExchangerBalance
 			}
 			if (!temperatureInKnown && temperatureOutKnown && flowKnown)
 			{
-				PhaseChangeCalculator.gli (solution, vaporFractionOut, temperatureOut, heatUnit, flow, true, isHotSide,
+				PhaseCalculator.SolveVaporState (solution, vaporFractionOut, temperatureOut, heatUnit, flow, true, isHotSide,
 					out vaporFractionIn, out temperatureIn);
 				temperatureInKnown = true;
 				vaporFractionInKnown = true;
 			}
 			if (!flowKnown && temperatureInKnown && temperatureOutKnown)
 			{
-				flow = PhaseChangeCalculator.gli (solution, vaporFractionIn, vaporFractionOut, heatUnit, temperatureIn, temperatureOut);
+				flow = PhaseCalculator.ComputeFlowRate (solution, vaporFractionIn, vaporFractionOut, heatUnit, temperatureIn, temperatureOut);
 				flowKnown = true;
 			}
 			return;

@@ -117,7 +117,7 @@ internal static class HeatExchangerSolver2
             if (fluid.IsSinglePhase == true)
             {
                 inlet = HeatBalanceCalculator.CalculateOutletTemperature(
-                    (FluidProperties)fluid,
+                    (IFluid)fluid,
                     outlet,
                     totalDutyChange,
                     totalMassFlow,
@@ -130,7 +130,7 @@ internal static class HeatExchangerSolver2
             else
             {
                 PhaseCalculator.SolveVaporState(
-                    (FluidProperties)fluid,
+                    (IFluid)fluid,
                     outletVaporFraction,
                     outlet,
                     totalDutyChange,

@@ -23,7 +23,7 @@ public static class PhaseCalculator
 	/// <param name="oVQ">The outlet Vapor Fraction</param>
 	/// <param name="oTemp">The outlet Temperature.</param>
 	/// <returns>None</returns>
-	public static void SolveVaporState(FluidProperties fluid, VaporFraction inletVaporQuality, Temperature inletTemp, HeatUnit heatRate,
+	public static void SolveVaporState(IFluid fluid, VaporFraction inletVaporQuality, Temperature inletTemp, HeatUnit heatRate,
 		IFlow massFlow, bool isFlowingPositive, bool isHeatRatePositive,
 		out VaporFraction oVQ, out Temperature oTemp)
 	{
@@ -31,7 +31,7 @@ public static class PhaseCalculator
 
 		// The density callback gives the inlet-state density, so any flow conversion is based on
 		// inlet conditions.
-		var mass = Flow.ConvertToMassFlow(massFlow, () => fluid.GetDensity(inletTemp, inletVaporQuality).ugs);
+		var mass = Flow.ConvertToMassFlow(massFlow, () => fluid.GetDensity(inletTemp, inletVaporQuality).Tertiary);
 		// This holds the temperature at the inlet vapour quality, not an outlet value. It is the
 		// phase-change boundary that the sensible step heats or cools towards.
 		Temperature outletTemperature = fluid.GetTemperature(inletVaporQuality);
@@ -42,7 +42,7 @@ public static class PhaseCalculator
 		if ((isHeatRatePositive && ((!isFlowingPositive && inletTemp > outletTemperature) || (isFlowingPositive && inletTemp < outletTemperature)))
 			|| (!isHeatRatePositive && ((!isFlowingPositive && inletTemp < outletTemperature) || (isFlowingPositive && inletTemp > outletTemperature))))
 		{
-			IHeat specificHeat = fluid.GetSpecificHeat((inletTemp + outletTemperature) / 2, inletVaporQuality).ugs;
+			IHeat specificHeat = fluid.GetSpecificHeat((inletTemp + outletTemperature) / 2, inletVaporQuality).Tertiary;
 
 			// Sensible duty is m·cp·|ΔT| with cp at the mean temperature. For example, 2 kg/s · 4
 			// kJ/kgC · 10 C gives 80 kW.
@@ -196,7 +196,7 @@ public static class PhaseCalculator
 	/// <param name="inletTemperature">The inlet temperature reference</param>
 	/// <param name="prefersTemperature">Whether to prefer temperature or vaporquality</param>
 	/// <param name="inletParametersHaveBeenCalculated">Whether the inlet temperature has already been calculated</param>
-	internal static void UpdateVaporBounds(FluidProperties fluid, bool isFlowingPositive, bool isHeatRatePositive, 
+	internal static void UpdateVaporBounds(IFluid fluid, bool isFlowingPositive, bool isHeatRatePositive, 
 		ref VaporFraction inletVaporQuality,  ref Temperature inletTemperature, ref bool prefersTemperature, ref bool inletParametersHaveBeenCalculated)
 	{
 		// With temperature not preferred, quality is derived from temperature and the flag is set,
@@ -224,7 +224,7 @@ public static class PhaseCalculator
 	/// <param name="isHeatRatePositive">Is positive heat rate added to the fluid</param>
 	/// <param name="temperature">The temperature of the fluid</param>
 	/// <returns>The VaporFraction</returns>
-	public static VaporFraction GetVaporQualityAt(FluidProperties fluid, bool isFlowingPositive, bool isHeatRatePositive, Temperature temperature)
+	public static VaporFraction GetVaporQualityAt(IFluid fluid, bool isFlowingPositive, bool isHeatRatePositive, Temperature temperature)
 	{
 		VaporFraction vqap;
 		// For an isothermal two-phase fluid, temperature alone cannot give the quality at the
@@ -259,7 +259,7 @@ public static class PhaseCalculator
 	/// <param name="inletTemperature">The inlettemperature</param>
 	/// <param name="outletTemperature">The outlet temperature</param>
 	/// <returns>The mass flow rate as a measurement.</returns>
-	public static MassFlow ComputeFlowRate(FluidProperties fluid, VaporFraction inletVaporQuality, VaporFraction outletVaporQuality, HeatUnit heatRate
+	public static MassFlow ComputeFlowRate(IFluid fluid, VaporFraction inletVaporQuality, VaporFraction outletVaporQuality, HeatUnit heatRate
 		, Temperature inletTemperature, Temperature outletTemperature)
 	{
 		// Mass flow is duty over the total specific heat change, e.g. 100 kW / 250 kJ/kg = 0.4
@@ -279,18 +279,18 @@ public static class PhaseCalculator
 	/// <param name="inletTemperature">The inlet temperature.</param>
 	/// <param name="outletTemperature">The outlet temperature</param>
 	/// <returns>The heat rate.</returns>
-	public static HeatUnit ComputeHeatDuty(FluidProperties fluid,VaporFraction inletVaporQuality,VaporFraction outletVaporQuality,
+	public static HeatUnit ComputeHeatDuty(IFluid fluid,VaporFraction inletVaporQuality,VaporFraction outletVaporQuality,
 		IFlow massFlow, Temperature inletTemperature, Temperature outletTemperature)
 	{
 		LatentHeat latentHeat = GetLatentHeatRange(fluid, inletVaporQuality, outletVaporQuality, inletTemperature, outletTemperature);
-		var mass = Flow.ConvertToMassFlow(massFlow, ()=> fluid.GetDensity(inletTemperature,inletVaporQuality).ugs);
+		var mass = Flow.ConvertToMassFlow(massFlow, ()=> fluid.GetDensity(inletTemperature,inletVaporQuality).Tertiary);
 		// Duty is mass flow times the total specific heat change, e.g. 0.4 kg/s · 250 kJ/kg = 100
 		// kW.
 		double heatRate = mass.Convert(MassFlowType.KiloGramsPerSec)*latentHeat.Convert(LatentHeatType.KJ_KG);
 		return new HeatUnit(HeatUnitType.KiloWatts,heatRate);
 	}
 	
-	internal static LatentHeat GetLatentHeatRange(FluidProperties fluid, VaporFraction inletVaporQuality, VaporFraction outletVaporQuality, Temperature inletTemperature, Temperature outletTemperature)
+	internal static LatentHeat GetLatentHeatRange(IFluid fluid, VaporFraction inletVaporQuality, VaporFraction outletVaporQuality, Temperature inletTemperature, Temperature outletTemperature)
 	{
 		LatentHeat sensibleHeatVapor, sensibleHeatLiquid, latentHeat;
 		GetLatentHeatParts(fluid, inletVaporQuality, outletVaporQuality, inletTemperature, outletTemperature, out sensibleHeatVapor, out sensibleHeatLiquid, out latentHeat);
@@ -298,7 +298,7 @@ public static class PhaseCalculator
 		return sensibleHeatVapor + latentHeat + sensibleHeatLiquid;
 	}
 
-	public static void GetLatentHeatParts(FluidProperties fluid, VaporFraction inletVaporQuality, VaporFraction outletVaporQuality, Temperature inletTemperature, Temperature outletTemperature
+	public static void GetLatentHeatParts(IFluid fluid, VaporFraction inletVaporQuality, VaporFraction outletVaporQuality, Temperature inletTemperature, Temperature outletTemperature
 		, out LatentHeat sensibleHeatVapor, out LatentHeat sensibleHeatLiquid, out LatentHeat latentHeat)
 	{
 		// True means cooling, with inlet at or above outlet. The phase-change start and end
@@ -382,7 +382,7 @@ public static class PhaseCalculator
 
 	}
 
-	private static LatentHeat GetLatentHeat(FluidProperties fluid,VaporFraction vqap1, VaporFraction vqap2)
+	private static LatentHeat GetLatentHeat(IFluid fluid,VaporFraction vqap1, VaporFraction vqap2)
 	{
 		Temperature temperature = fluid.GetTemperature(vqap1);
 		return GetLatentHeat(fluid, temperature, vqap1, vqap2);
@@ -393,11 +393,11 @@ public static class PhaseCalculator
 	/// the bubble temperature for the operating pressure times |Δx|, e.g. 200 kJ/kg · |0.8 − 0.3| =
 	/// 100 kJ/kg.
 	/// </summary>
-	private static LatentHeat GetLatentHeat(FluidProperties fluid, Temperature temperature, VaporFraction vqap1, VaporFraction vqap2)
+	private static LatentHeat GetLatentHeat(IFluid fluid, Temperature temperature, VaporFraction vqap1, VaporFraction vqap2)
 	{
 		LatentHeat latentHeat;
 		if (fluid.HasEnthalpy)
-			latentHeat = new LatentHeat(LatentHeatType.KJ_KG, Math.Abs(fluid.GetEnthalpy(temperature, vqap1).ugk.Convert(LatentHeatType.KJ_KG) - fluid.GetEnthalpy(fluid.GetTemperature(vqap2), vqap2).ugk.Convert(LatentHeatType.KJ_KG)));
+			latentHeat = new LatentHeat(LatentHeatType.KJ_KG, Math.Abs(fluid.GetEnthalpy(temperature, vqap1).FinalHeat.Convert(LatentHeatType.KJ_KG) - fluid.GetEnthalpy(fluid.GetTemperature(vqap2), vqap2).FinalHeat.Convert(LatentHeatType.KJ_KG)));
 		else
 			latentHeat = fluid.GetLatentHeat(fluid.GetBubTemperature(fluid.OperatingPressure)) * Math.Abs(vqap1.Convert(VaporFractionType.Mass, fluid) - vqap2.Convert(VaporFractionType.Mass, fluid));
 		return latentHeat;
@@ -407,13 +407,13 @@ public static class PhaseCalculator
 	/// The result is cp at the mean temperature times |Δt| in Celsius, e.g. 2 kJ/kgC from 80 to 60
 	/// C gives 40 kJ/kg. The sign is dropped, so the order of the temperatures does not matter.
 	/// </summary>
-	private static LatentHeat GetLatentHeat(FluidProperties fluid, Temperature t1, Temperature t2, VaporFraction vqap, bool reverseafter = false)
+	private static LatentHeat GetLatentHeat(IFluid fluid, Temperature t1, Temperature t2, VaporFraction vqap, bool reverseafter = false)
 	{
 		if (!reverseafter && t1.EqualsWithTolerance(t2))
 			return new LatentHeat();
 
 		Temperature temp = (t1 + t2)/2;
-		IHeat specificHeat = fluid.GetSpecificHeat(temp, vqap).ugs;
+		IHeat specificHeat = fluid.GetSpecificHeat(temp, vqap).Tertiary;
 		return new LatentHeat(LatentHeatType.KJ_KG, specificHeat.Convert(SpecificHeatType.KJ_KGC) * Math.Abs(t1.Convert(TemperatureType.Celsius) - t2.Convert(TemperatureType.Celsius)));
 	}
 

@@ -180,10 +180,10 @@ internal static class PressureDropCalculator
 
         // 加速度による圧力損失
         sH = state.PhaseList.Tertiary;
-        accelerationLoss = HeatExchanger.GetPressureDrop(exchanger, side, ComputeInletOutletPressures(state.DensityInOut, state.VaporFractionInOut, (FluidProperties)model.Fluids[side], sH.MassFluxes));
+        accelerationLoss = HeatExchanger.GetPressureDrop(exchanger, side, ComputeInletOutletPressures(state.DensityInOut, state.VaporFractionInOut, (IFluid)model.Fluids[side], sH.MassFluxes));
 
         // 位置による圧力損失
-        elevationLoss = ComputeElevationPressure(exchanger.Geometry, model.SideSwapped[side], (FluidProperties)model.Fluids[side], state.Densities, state.VaporFraction, direction);
+        elevationLoss = ComputeElevationPressure(exchanger.Geometry, model.SideSwapped[side], (IFluid)model.Fluids[side], state.Densities, state.VaporFraction, direction);
 
         // Friction, acceleration and elevation losses are all for the same side, so they add
         // directly.
@@ -218,9 +218,9 @@ internal static class PressureDropCalculator
         if (state.VaporFraction.Value > 0d && state.VaporFraction.Value < 1d)
         {
             if (sH.Velocities[0] != 0)
-                pressures[0] = ChannelResult.CalculateSegmentValue(exchanger, side, 0, sH.Velocities[0], interval, state.VaporFraction, (FluidProperties)model.Fluids[0], state.Densities, state.Viscosities, massFluxes[0], out firstCounts[0], out secondCounts[0], false);
+                pressures[0] = ChannelResult.CalculateSegmentValue(exchanger, side, 0, sH.Velocities[0], interval, state.VaporFraction, (IFluid)model.Fluids[0], state.Densities, state.Viscosities, massFluxes[0], out firstCounts[0], out secondCounts[0], false);
             if (sH.Velocities[1] != 0)
-                pressures[1] = ChannelResult.CalculateSegmentValue(exchanger, side, 1, sH.Velocities[1], interval, state.VaporFraction, (FluidProperties)model.Fluids[1], state.Densities, state.Viscosities, massFluxes[1], out firstCounts[1], out secondCounts[1], false);
+                pressures[1] = ChannelResult.CalculateSegmentValue(exchanger, side, 1, sH.Velocities[1], interval, state.VaporFraction, (IFluid)model.Fluids[1], state.Densities, state.Viscosities, massFluxes[1], out firstCounts[1], out secondCounts[1], false);
         }
         else
         {
@@ -236,8 +236,8 @@ internal static class PressureDropCalculator
             pressures[1] *= FloatComparer.qrj(sH.MassFlows[1].Convert(MassFlowType.KiloGramsPerSec)) * viscosityRatios[1];
 
         densities = new double[2];
-        densities[0] = CoefficientCalculator.pfy(state.VaporFraction, (FluidProperties)model.Fluids[0], state.Densities, state.Viscosities, massFluxes[0], exchanger.Segments[side][0], exchanger.Geometry, secondCounts[0]);     // kg/m3
-        densities[1] = CoefficientCalculator.pfy(state.VaporFraction, (FluidProperties)model.Fluids[1], state.Densities, state.Viscosities, massFluxes[1], exchanger.Segments[side][1], exchanger.Geometry, secondCounts[1]);     // kg/m3
+        densities[0] = CoefficientCalculator.pfy(state.VaporFraction, (IFluid)model.Fluids[0], state.Densities, state.Viscosities, massFluxes[0], exchanger.Segments[side][0], exchanger.Geometry, secondCounts[0]);     // kg/m3
+        densities[1] = CoefficientCalculator.pfy(state.VaporFraction, (IFluid)model.Fluids[1], state.Densities, state.Viscosities, massFluxes[1], exchanger.Segments[side][1], exchanger.Geometry, secondCounts[1]);     // kg/m3
 
         // Scales by the liquid mass share and by the ratio of the computed density to the Primary
         // density, leaving kPa.
@@ -256,7 +256,7 @@ internal static class PressureDropCalculator
 
     #region v1.8追加
 
-    internal static Pressure[] ComputeInletOutletPressures(Common.InOut<ValueSet<Density>> densities, Common.InOut<VaporFraction> vaporFractions, FluidProperties fluid, double[] massFluxes)
+    internal static Pressure[] ComputeInletOutletPressures(Common.InOut<ValueSet<Density>> densities, Common.InOut<VaporFraction> vaporFractions, IFluid fluid, double[] massFluxes)
     {
         double inletQuality;
         double outletQuality;
@@ -273,7 +273,7 @@ internal static class PressureDropCalculator
         return result;
     }
 
-    internal static Pressure ComputeElevationPressure(ShellGeometry geometry, bool swapped, FluidProperties fluid, ValueSet<Density> densities, VaporFraction vaporFraction, Common.UpDown direction)
+    internal static Pressure ComputeElevationPressure(ShellGeometry geometry, bool swapped, IFluid fluid, ValueSet<Density> densities, VaporFraction vaporFraction, Common.UpDown direction)
     {
         bool asc; asc = swapped;
         double density;
@@ -313,7 +313,7 @@ internal static class PressureDropCalculator
     /// <param name="densities">密度</param>
     /// <param name="fluid">流体物性</param>
     /// <returns>混合密度</returns>
-    internal static Density ComputeMixtureDensity(VaporFraction vaporFraction, ValueSet<Density> densities, FluidProperties fluid)
+    internal static Density ComputeMixtureDensity(VaporFraction vaporFraction, ValueSet<Density> densities, IFluid fluid)
     {
         Density result;
 
@@ -331,7 +331,7 @@ internal static class PressureDropCalculator
     /// <param name="densities">密度</param>
     /// <param name="fluid">流体物性</param>
     /// <returns>蒸気容積率</returns>
-    internal static double ComputeVoidFraction(VaporFraction vaporFraction, ValueSet<Density> densities, FluidProperties fluid)
+    internal static double ComputeVoidFraction(VaporFraction vaporFraction, ValueSet<Density> densities, IFluid fluid)
     {
         double coefficient;
         double ratio;
@@ -360,7 +360,7 @@ internal static class PressureDropCalculator
     /// <param name="densities">密度</param>
     /// <param name="fluid">流体物性</param>
     /// <returns>液相容積率</returns>
-    internal static double ComputeLiquidFraction(VaporFraction vaporFraction, ValueSet<Density> densities, FluidProperties fluid)
+    internal static double ComputeLiquidFraction(VaporFraction vaporFraction, ValueSet<Density> densities, IFluid fluid)
     {
         return 1 - ComputeVoidFraction(vaporFraction, densities, fluid);
     }

@@ -13,6 +13,9 @@ public class ThermalSpecs : ComponentSpecs {
 /// Holds the start, peak and final latent heat and the difference between peak and start.
 /// </summary>
 public class LatentHeatProfile {
+	protected LatentHeatProfile() {
+	}
+
 	public LatentHeatProfile(LatentHeat start, LatentHeat peak, LatentHeat final) {
 		StartHeat = start;
 		PeakHeat = peak;

@@ -1,11 +1,10 @@
 using System;
 using System.Text;
 
-using HxSizing.Fluids;
-using HxSizing.Measurements;
-using HxSizing.HeatBalance.Exceptions;
-using HxSizing.Hx.Parameters;
-using HxSizing.Common;
+using Fluids;
+using Measurements;
+using HeatBalance.Exceptions;
+using Common;
 
 /// <summary>
 ///  Process calculations
@@ -15,7 +14,7 @@ public static class HeatExchangerCalculator
 	
 	#region Methods
 
-	public static void CalculateHeatTransfer(FluidProperties hotFluid, FluidProperties coldFluid,
+	public static void CalculateHeatTransfer(IFluid hotFluid, IFluid coldFluid,
 		Temperature th1, Temperature th2,
 		Temperature tc1, Temperature tc2,
 		IFlow hotFlow, IFlow coldFlow,
@@ -29,8 +28,8 @@ public static class HeatExchangerCalculator
 		int coldIndex = (hotIndex == 0) ? 1 : 0;
 
 		// Working on clones leaves the caller's fluid objects untouched.
-		FluidProperties calcFluid = (hotIndex == 0) ? hotFluid.Clone() : coldFluid.Clone();
-		FluidProperties otherFluid = (hotIndex == 0) ? coldFluid.Clone() : hotFluid.Clone();
+		IFluid calcFluid = (hotIndex == 0) ? hotFluid.Clone() : coldFluid.Clone();
+		IFluid otherFluid = (hotIndex == 0) ? coldFluid.Clone() : hotFluid.Clone();
 		IFlow calcFlow = (hotIndex == 0) ? hotFlow : coldFlow;
 		IFlow otherFlow = (hotIndex == 0) ? coldFlow : hotFlow;
 
@@ -85,14 +84,14 @@ public static class HeatExchangerCalculator
 			otherInlet - lmtd;
 
 		double volumeInM3 = volume.Convert(VolumeType.CubicMeters);
-		double density = calcFluid.GetDensity(TBulkCold, vaporFraction).ugs.Convert(DensityType.KG_MT3);
-		double specificHeat = calcFluid.GetSpecificHeat(TBulkCold, vaporFraction).ugs.Convert(SpecificHeatType.KJ_KGC);
+		double density = calcFluid.GetDensity(TBulkCold, vaporFraction).Tertiary.Convert(DensityType.KG_MT3);
+		double specificHeat = calcFluid.GetSpecificHeat(TBulkCold, vaporFraction).Tertiary.Convert(SpecificHeatType.KJ_KGC);
 		double temperatureChange = Math.Abs((calcInlet - calcOutlet).Convert(TemperatureIntervalType.Celsius));
 		double seconds = period.Convert(TimeType.Second);
 		// Units: m³ × kg/m³ × kJ/(kg·°C) × °C / s = kW. For example, 0.5 m³ of water at 1000
 		// kg/m³, 4.18 kJ/(kg·°C), 10 °C change over 100 s gives 209 kW.
 		HeatUnit heatRate = new HeatUnit(HeatUnitType.KiloWatts, volumeInM3 * density * specificHeat * temperatureChange / seconds);
-		MassFlow massFlow = new MassFlow(MassFlowType.KiloGramsPerSec, calcFlow.Convert(MassFlowType.KiloGramsPerSec, calcFluid.GetDensity(TBulkCold, vaporFraction).ugs, null));
+		MassFlow massFlow = new MassFlow(MassFlowType.KiloGramsPerSec, calcFlow.Convert(MassFlowType.KiloGramsPerSec, calcFluid.GetDensity(TBulkCold, vaporFraction).Tertiary, null));
 
 		double bulkTemperature = TBulkCold.Convert(TemperatureType.Celsius);
 		double powerInKW = heatRate.Convert(HeatUnitType.KiloWatts);
@@ -125,7 +124,7 @@ public static class HeatExchangerCalculator
 			(hotIn + hotOut) / 2d;
 
 		results.ColdInletTemperature = (sideToCalc == unknownSide) ? coldIn.Clone() : hotIn.Clone();
-		MassFlow otherMassFlow = new MassFlow(MassFlowType.KiloGramsPerSec, otherFlow.Convert(MassFlowType.KiloGramsPerSec, otherFluid.GetDensity(meanTemperature, vaporFraction).ugs, null));
+		MassFlow otherMassFlow = new MassFlow(MassFlowType.KiloGramsPerSec, otherFlow.Convert(MassFlowType.KiloGramsPerSec, otherFluid.GetDensity(meanTemperature, vaporFraction).Tertiary, null));
 
 		// The cast requires otherFluid to be a Fluid. When IsFluidHackSteam is set, the outlet is
 		// held at the inlet and the loop is skipped.
@@ -140,7 +139,7 @@ public static class HeatExchangerCalculator
 			{
 				double inletTemperature = results.ColdInletTemperature.Convert(TemperatureType.Celsius);
 				double otherFlowRate = otherMassFlow.Convert(MassFlowType.KiloGramsPerSec);
-				double otherSpecificHeat = otherFluid.GetSpecificHeat(meanTemperature, vaporFraction).ugs.Convert(SpecificHeatType.KJ_KGC);
+				double otherSpecificHeat = otherFluid.GetSpecificHeat(meanTemperature, vaporFraction).Tertiary.Convert(SpecificHeatType.KJ_KGC);
 
 				results.ColdOutletTemperature = (sideToCalc == unknownSide) ?
 					new Temperature(TemperatureType.Celsius, inletTemperature + powerInKW / (otherFlowRate * otherSpecificHeat)) :
@@ -164,7 +163,7 @@ public static class HeatExchangerCalculator
 		results.HotInletTemperature = otherInlet;
 	}
 
-	public static void CalculateVaporHeatTransfer(FluidProperties hotFluid, FluidProperties coldFluid,
+	public static void CalculateVaporHeatTransfer(IFluid hotFluid, IFluid coldFluid,
 		Temperature th1, Temperature th2,
 		Temperature tc1, Temperature tc2,
 		VaporFraction Xh1, VaporFraction Xh2,
@@ -173,7 +172,7 @@ public static class HeatExchangerCalculator
 		HeatExchangerSide sideToCalc, Time time,
 		Volume volume, Mass mass, ref Energy Q, ref HeatExchangerTemperatures results)
 	{
-		FluidProperties[] fluids = new FluidProperties[] {hotFluid, coldFluid};
+		IFluid[] fluids = new IFluid[] {hotFluid, coldFluid};
 
 		InOut<Temperature>[] temperatures = new InOut<Temperature>[] { new InOut<Temperature>(th1, th2), new InOut<Temperature>(tc1, tc2) };
 		InOut<VaporFraction>[] vaporFractions = new InOut<VaporFraction>[] { new InOut<VaporFraction>(Xh1, Xh2), new InOut<VaporFraction>(Xc1, Xc2) };
@@ -186,7 +185,7 @@ public static class HeatExchangerCalculator
 		if (mass == null)
 			mass = new Mass(
 				MassType.KiloGrams,
-				(volume.Convert(VolumeType.CubicMeters) * fluids[hotIndex].GetDensity(temperatures[hotIndex].Inlet, vaporFractions[coldIndex].Inlet).ugs.Convert(DensityType.KG_MT3)));
+				(volume.Convert(VolumeType.CubicMeters) * fluids[hotIndex].GetDensity(temperatures[hotIndex].Inlet, vaporFractions[coldIndex].Inlet).Tertiary.Convert(DensityType.KG_MT3)));
 		
 		// True only when a flow is supplied and its value is not open.
 		bool calcFlow = (unknownFlow != null && !unknownFlow.IsValueOpen);
@@ -205,7 +204,7 @@ public static class HeatExchangerCalculator
 		Q = new Energy(
 				EnergyType.KJOU,
 				mass.Convert(MassType.KiloGrams)  *
-				fluids[hotIndex].GetSpecificHeat(TBulkCold, fluids[hotIndex].GetVaporQuality(TBulkCold)).ugs.Convert(SpecificHeatType.KJ_KGK)*
+				fluids[hotIndex].GetSpecificHeat(TBulkCold, fluids[hotIndex].GetVaporQuality(TBulkCold)).Tertiary.Convert(SpecificHeatType.KJ_KGK)*
 				Math.Abs((temperatures[hotIndex].Inlet - temperatures[hotIndex].Outlet).Convert(TemperatureIntervalType.Celsius))
 			);
 
@@ -226,7 +225,7 @@ public static class HeatExchangerCalculator
 		
 		// The cold stream is solved first. The hot stream then reuses the same unknownFlow and
 		// calcFlow that this call may have changed.
-		HeatExchangerCalculator2.SolvePhaseBranch(
+		HeatExchangerBalance.UpdatePhaseState(
 			fluids[coldIndex],
 			!(unknownSide == sideToCalc),
 			heatRate,
@@ -249,7 +248,7 @@ public static class HeatExchangerCalculator
 		VaporFraction xhOut = vaporFractions[hotIndex].Outlet;
 		bool vo = xhOut != null && (xhOut.IsValueOpen == false);
 
-		HeatExchangerCalculator2.SolvePhaseBranch(
+		HeatExchangerBalance.UpdatePhaseState(
 			fluids[hotIndex],
 			unknownSide == sideToCalc,
 			heatRate,

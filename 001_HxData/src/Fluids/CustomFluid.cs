@@ -190,7 +190,7 @@ namespace Fluids
             CustomBulkFluidProperty[] rows = BulkByQuality;
             double x = phFrac == null || phFrac.IsValueOpen ? GetVaporQuality(temp).Convert(VaporFractionType.Mass, this) : phFrac.Convert(VaporFractionType.Mass, this);
             double h = InterpolateRows(rows, x, r => r.MassVaporQuality, r => r.Enthalpy.Convert(LatentHeatType.KJ_KG));
-            return new LatentHeatProfile(rows[0].Enthalpy.Clone(), new LatentHeat(LatentHeatType.KJ_KG, h), rows[rows.Length - 1].Enthalpy.Clone());
+            return new LatentHeatProfile(rows[0].Enthalpy.Clone(), rows[rows.Length - 1].Enthalpy.Clone(), new LatentHeat(LatentHeatType.KJ_KG, h));
         }
 
         private static double InterpolateRows<T>(T[] rows, double key, Func<T, double> keySelector, Func<T, double> valueSelector)

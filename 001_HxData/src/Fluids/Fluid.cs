@@ -314,6 +314,18 @@ namespace Fluids
 
         #region Phase change
 
+        /// <summary>
+        /// True for a two-phase fluid at a temperature inside its phase-change range.
+        /// </summary>
+        internal bool IsBulkRegion(Temperature temp)
+        {
+            Temperature min = MinPhaseChangeTemp;
+            Temperature max = MaxPhaseChangeTemp;
+            if (!IsTwoPhase || min.IsValueOpen || max.IsValueOpen)
+                return false;
+            return temp.GreaterThanOrEqual(min) && temp.LessThanOrEqual(max);
+        }
+
         public virtual Temperature GetBubTemperature(Pressure pressure)
         {
             return MinPhaseChangeTemp;

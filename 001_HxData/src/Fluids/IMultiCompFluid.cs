@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Measurements;
+using HxRemoting.Input;
 
 namespace Fluids
 {

@@ -5,6 +5,7 @@ using System.Text;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using Measurements;
+using HxRemoting.Input;
 
 namespace Fluids
 {

@@ -242,11 +242,11 @@ namespace HxRemoting.Input
 
         public int? fluidId;
 
-        public HxFluid.DataAccess.ICustomFluid.CustomFluidState FluidState
+        public CustomFluidState FluidState
         {
             // The stored int is cast straight to the enum with no range check. Any integer passes
             // through unchanged, including one with no named member.
-            get { return (HxFluid.DataAccess.ICustomFluid.CustomFluidState)fluidState; }
+            get { return (CustomFluidState)fluidState; }
         }
 
         public InputFluidProperty[] properties;
@@ -299,11 +299,11 @@ namespace HxRemoting.Input
 
         public int? viscosityEnumValue;
 
-        public HxFluid.DataAccess.ICustomFluidProperty.CustomFluidState PropertyState
+        public CustomFluidState PropertyState
         {
             // Same unchecked cast as InputFluid.FluidState: any stored integer comes back as an
             // enum value.
-            get { return (HxFluid.DataAccess.ICustomFluidProperty.CustomFluidState)propertyState; }
+            get { return (CustomFluidState)propertyState; }
         }
 
         public int propertyState;

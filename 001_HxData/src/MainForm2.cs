@@ -370,11 +370,11 @@ public partial class MainForm2 : StdMainForm
 
   /// <summary>
   /// Runs on the splash thread; Application.Run gives that thread its own message loop for the
-  /// ProgressForm.
+  /// splash (ProgressSplashForm).
   /// </summary>
   public void RunApplication()
   {
-    Application.Run(new ProgressForm());
+    Application.Run(new ProgressSplashForm());
   }
 
   /// <summary>

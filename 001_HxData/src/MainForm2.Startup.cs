@@ -1,0 +1,69 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using Measurements.UnitSystems;
+
+/// <summary>
+/// The start-up work of the main window that runs off the UI thread, and the progress steps of
+/// LoadApplicationData.
+/// </summary>
+public partial class MainForm2
+{
+  /// <summary>
+  /// Queued by the static constructor; runs while the splash shows. It prepares the XML
+  /// serializers of the input files and the company file, so that opening and loading them later
+  /// does not wait for their generation.
+  /// </summary>
+  private static void RunStartupTasks(object state)
+  {
+    try
+    {
+      new XmlSerializer(typeof(HxRemoting.Input.v2.Input));
+      new XmlSerializer(typeof(HxRemoting.Input.v2.plateCoilInput));
+      new XmlSerializer(typeof(IxdeTec.Data.Company));
+    }
+    catch (Exception ex)
+    {
+      ErrorReporter.Report(ex, "Start-up tasks");
+    }
+  }
+
+  /// <summary>
+  /// Queued when the window loads, once CustomUnitSystem.FilePath is set: loads the custom input
+  /// and output unit systems from that folder.
+  /// </summary>
+  private void BackgroundInitialize(object state)
+  {
+    try
+    {
+      UnitSystem.CreateInstance(UnitSystems.CustomInput);
+      UnitSystem.CreateInstance(UnitSystems.CustomOutput);
+    }
+    catch (Exception ex)
+    {
+      ErrorReporter.Report(ex, "Custom unit systems");
+    }
+  }
+
+  /// <summary>
+  /// Moves the status-bar progress on by one step (clamped to the bar's maximum) and returns the
+  /// new progress.
+  /// </summary>
+  private double AdvanceProgress(double progress, double step)
+  {
+    progress += step;
+    sbarPrg0.Value = (int)Math.Min(progress, sbarPrg0.Maximum);
+    Application.DoEvents();
+    return progress;
+  }
+
+  /// <summary>
+  /// Posted at the end of LoadApplicationData when PostToUiContext is set: opens the sizing window
+  /// once the data is in.
+  /// </summary>
+  private void HandlePostedStartup(object state)
+  {
+    ShowDocumentWindow();
+  }
+}

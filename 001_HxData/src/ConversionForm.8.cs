@@ -6,13 +6,8 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Measurements;
-using Hx3DModelClasses;
-using IxdeTec.HxOutputModelService;
-using HxRemoting.Interfaces;
 using CustomFormsControls.Interfaces;
 using CustomForms;
-using CustomFormsControls;
-using IxdeTec.HxDevDepOutputModelService;
 
 public partial class ConversionForm : PersistStateForm, IConversionView
 {

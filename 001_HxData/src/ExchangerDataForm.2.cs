@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using Measurements = HxMeasurements.Units;
 
 
 public partial class ExchangerDataForm :

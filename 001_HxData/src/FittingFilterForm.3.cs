@@ -7,7 +7,6 @@ using System.Resources;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Measurements;
 using HxData;
-using HxData.Enums;
 using HxData.Model;
 using MelnoNia;
 using HxSizing.CalcCore;
@@ -17,12 +16,10 @@ using HxSizing.Model;
 using Common;
 using CustomForms;
 using HxSizing.CommandCenter.SaveReport;
-using DataSetExcelImport;
 using ComponentOwl.BetterListView;
 using System.Collections.Generic;
 using System.Linq;
 using HxSizing.CimCode;
-using NLog;
 
 public partial class FittingFilterForm : CustomForms.PersistStateForm
 {

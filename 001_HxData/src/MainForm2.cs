@@ -33,8 +33,8 @@ public partial class MainForm2 : StdMainForm
   private bool isCloseCancelled = false;
   private ActiveDocument activeDocument = null;
   private ConnectionMonitor activityMonitor = null;
-  private ReportSink offlineOptions;
-  private ReportSink onlineOptions;
+  private ObservableComponent offlineOptions;
+  private ObservableComponent onlineOptions;
   private bool isInitialized = false;
   private static bool useRegionalEndpoint;
 
@@ -150,14 +150,14 @@ public partial class MainForm2 : StdMainForm
       splashThread.Abort();
       modelCountButton.Visible = false;
       cascadeMenuItem.Visible = false;
-      offlineOptions = new ReportSink();
-      offlineOptions.ugc = true;
-      offlineOptions.ufz = true;
-      onlineOptions = new ReportSink();
+      offlineOptions = new ObservableComponent();
+      offlineOptions.IsModified = true;
+      offlineOptions.Enabled = true;
+      onlineOptions = new ObservableComponent();
       // Takes IsLocked as it is at construction; later changes to IsLocked do not reach these
       // options or the commands below.
-      onlineOptions.ugc = IsLocked;
-      onlineOptions.ufz = true;
+      onlineOptions.IsModified = IsLocked;
+      onlineOptions.Enabled = true;
       // The stored user is copied only when it is non-empty and differs from the sentinel value.
       if (!IxdeTec.Properties.Settings.Instance.User.Equals(StringTable.tej(12592)))
       {

@@ -5,17 +5,13 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
 using Common;
-using CustomControls;
 using CustomForms;
-using H4;
 using H4.Forms;
 using HxData.Model;
 using IxdeTec;
 using IxdeTec.Common;
-using HxReport;
 using Measurements;
 using Measurements.UnitSystems;
-using IxdeTec.UI;
 
 public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 {

@@ -1,6 +1,5 @@
 using CustomForms;
 using IxdeTec;
-using IxdeTec.Legacy;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,11 +1,8 @@
 using System.Windows.Forms;
 using System.Collections.Concurrent;
 using Wintellect.Threading.AsyncProgModel;
-using MiscUtil;
 
 using HxData.Model;
-using HxRemoting.Recall;
-using HxMiddleLayer;
 
 namespace IxdeTec
 {

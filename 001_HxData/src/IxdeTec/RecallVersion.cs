@@ -3,9 +3,6 @@ using System.ServiceModel;
 
 using HxData.Model;
 using IxdeTec;
-using IxdeTec.DataService;
-using MiscUtil;
-using HxRemoting.Recall;
 
 namespace IxdeTec
 {

@@ -295,9 +295,9 @@ public partial class MainForm2
         // Only one measurement window is kept; a second click brings the existing one forward.
         if (this.measurementForm == null)
         {
-            this.measurementForm = new TemperaturePressureForm();
+            this.measurementForm = new ConversionInputForm();
             this.measurementForm.FormClosed += new FormClosedEventHandler(this.OnMeasurementFormClosed);
-            this.measurementForm.CurrentUnitSystem = UnitSystem.CreateInstance(AppSettings2.UnitSystemName);
+            this.measurementForm.SelectedUnitSystem = UnitSystem.CreateInstance(AppSettings2.UnitSystemName);
             this.measurementForm.MdiParent = this;
             this.measurementForm.Show();
             return;

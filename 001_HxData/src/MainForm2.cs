@@ -23,7 +23,7 @@ public partial class MainForm2 : StdMainForm
   internal HeatExchangerForm activeReport;
   private ConversionForm dataService;
   private ExchangerDataForm detailsForm;
-  private TemperaturePressureForm measurementForm;
+  private ConversionInputForm measurementForm;
   private int retryCount;
   private static int sessionId;
 

@@ -1,0 +1,62 @@
+using Common;
+using HxData.Model;
+using Measurements;
+
+/// <summary>
+/// One nozzle of a sized exchanger, as AreaCalculator2.GetNozzles builds it: its connection,
+/// material, nominal size and rating, weight, projection, where it sits (flow and location) and
+/// its cost. FlangeSpec shows it; the modular costing fills in the part numbers (mf...).
+/// </summary>
+public class Nozzle2
+{
+    public ConnectionCode ConnectionCode { get; set; }
+
+    public bool IsOptional { get; set; }
+
+    public MetalMatlCode MatlCode { get; set; }
+
+    public NominalSize NominalSize { get; set; }
+
+    public RatingCode RatingCode { get; set; }
+
+    public Mass Weight { get; set; }
+
+    public Length Projection { get; set; }
+
+    public NozzleFlow Flow { get; set; }
+
+    public NozzleLocation Location { get; set; }
+
+    public Pricing Cost { get; set; }
+
+    /// <summary>
+    /// The modular costing reads the flow and location under these names.
+    /// </summary>
+    public NozzleFlow NozzleFlow
+    {
+        get { return Flow; }
+    }
+
+    public NozzleLocation NozzleLocation
+    {
+        get { return Location; }
+    }
+
+    /// <summary>
+    /// The length FlangeSpec shows: the nozzle's projection.
+    /// </summary>
+    public Length length
+    {
+        get { return Projection; }
+    }
+
+    // Part numbers of the modular plate connection, plate fitting, threaded fitting and
+    // reinforcement pad, set by the modular costing.
+    public string mfPlateConnection { get; set; }
+
+    public string mfPlateFitting { get; set; }
+
+    public string mfPlateThreadFitting { get; set; }
+
+    public string mfReinforcementPad { get; set; }
+}

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using CustomForms;
 using HxData.Model;
 using HxRemoting.Output;
-using static Common;
+using Common;
 
 public partial class ExchangerDataForm : PersistStateForm
 {

@@ -15,7 +15,6 @@ using HxData.NozzleDimensions;
 using HxData.Utilities;
 using Hydro.Components;
 using Application = System.Windows.Forms.Application;
-using Common = HeatX.Common;
 using Settings = HeatX.Settings;
 using Warning = HeatX.Database.DataRow.Warning;
 

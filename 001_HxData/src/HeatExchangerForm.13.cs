@@ -6,17 +6,9 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using CustomForms;
-using HeatX;
-using HeatX.Utilities;
 using HxData;
-using HxData.Analysis.AxialLengthAnalysis.RevisedForCrossroads;
 using HxData.Model;
-using HxData.NozzleDimensions;
-using HxData.Utilities;
-using Hydro.Components;
 using Application = System.Windows.Forms.Application;
-using Settings = HeatX.Settings;
-using Warning = HeatX.Database.DataRow.Warning;
 
 /// <summary>
 /// Represents the main form for Crossroads Sizing

@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using HxData.Model;
@@ -156,7 +157,22 @@ public class ModelOptions
 
     HxData.Model.Model dbModel;
 
-   
+    /// <summary>
+    /// Collects the model's options from its rows: plate materials and thicknesses from its plates,
+    /// gasket materials from its gaskets, frame materials and pressure classes from its frames, and
+    /// engineering standards from its pressure-class mappings; each once, in the order first met.
+    /// </summary>
+    public ModelOptions(HxData.Model.Model model)
+    {
+        dbModel = model;
+        plateMaterials = model.ModelPlates.Select(p => p.MetalMatlCode).Distinct().ToList();
+        plateThicknesses = model.ModelPlates.Select(p => p.PlateThickness).Distinct().ToList();
+        gasketMaterials = model.ModelGaskets.Select(g => g.MatlCode).Distinct().ToList();
+        frameMaterials = model.ModelFrames.Select(f => f.Frame.MetalMatlCode).Distinct().ToList();
+        pressureClasses = model.ModelFrames.Select(f => f.Frame.PressureClassCode).Distinct().ToList();
+        engineeringStandards = model.PressureClassMappings.Select(m => m.EngineeringStandard).Distinct().ToList();
+    }
+
     public int ModelId
     {
         get

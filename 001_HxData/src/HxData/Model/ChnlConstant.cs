@@ -30,7 +30,7 @@ namespace HxData.Model
         [Column]
         public double portDiameter { get; set; }
         [Column]
-        public double portDiameterAlt { get; set; }
+        public double? portDiameterAlt { get; set; }
         [Column]
         public double? slitResistance { get; set; }
         [Column]
@@ -86,7 +86,7 @@ namespace HxData.Model
 
         public Length PortDiameter { get { return new Length(Measurement<LengthType, Length>.GetDatabaseUOM(), portDiameter); } }
 
-        public Length PortDiameterAlt { get { return new Length(Measurement<LengthType, Length>.GetDatabaseUOM(), portDiameterAlt); } }
+        public Length PortDiameterAlt { get { return new Length(Measurement<LengthType, Length>.GetDatabaseUOM(), portDiameterAlt.GetValueOrDefault()); } }
 
         /// <summary>The critical Reynolds numbers and exponents as arrays; a missing value reads -1.</summary>
         public double[] crNu { get { return Values(crNu1, crNu2, crNu3, crNu4); } }

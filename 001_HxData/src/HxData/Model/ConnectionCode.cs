@@ -8,6 +8,10 @@ namespace HxData.Model
 
         public ConnectionCodes Code { get { return (ConnectionCodes)code; } }
 
+        public static implicit operator ConnectionCodes(ConnectionCode code) { return code.Code; }
+
+        public FlangeTypes GetFlangeType() { return Code.GetFlangeType(); }
+
         /// <summary>Studded ports carry no pipe; every other connection is welded to one.</summary>
         public bool PipeRequired { get { return this.GetFlangeType() != FlangeTypes.STUDDED; } }
     }

@@ -28,7 +28,7 @@ namespace HxData.Model
                 {
                     // The details are loaded once, on first access, and kept for the life of this
                     // object.
-                    dataPointDetails = DataQuery.GetWhereIn<DataPointDetail>(StringLookup.Get(9909), dataPointId).ToList();
+                    dataPointDetails = DataQuery.GetWhereIn<DataPointDetail>(StringTable.Get(9909), dataPointId).ToList();
                 }
                 return dataPointDetails;
             }

@@ -29,13 +29,13 @@ namespace HxData.Model
             : base()
         {
             // Fixed flags: usable for two-phase, not DRARETRA, obsolete, alpha, beta or lite-only.
-            isAvailForTwoPhase = true;
+            isAvailForTwoPhase = 1;
 
-            isDRARETRA = false;
-            isObsolete = false;
-            isBetaTesting = false;
-            isAlphaTesting = false;
-            isLiteInputOnly = false;
+            isDRARETRA = 0;
+            isObsolete = 0;
+            isBetaTesting = 0;
+            isAlphaTesting = 0;
+            isLiteInputOnly = 0;
 
             // Created first so the public constructors can fill it. Model and both constant lists
             // read through it.

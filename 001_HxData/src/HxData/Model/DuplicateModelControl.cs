@@ -11,7 +11,7 @@ namespace HxData.Model
             : base()
         {
 			productionLocationBitMask = 0;
-			allowRemovableCore = true;
+			allowRemovableCore = 1;
 			modelOptionBitMask = 1;
 			minNoOfPlates = 0;
         }

@@ -26,10 +26,11 @@ namespace HxData.Model
         Vanersborg = 2,
         Pune = 4,
         /// <summary>
-        /// A further site needs the next unused bit, 16, to keep masks unambiguous; a value such as
+        /// A further site needs the next unused bit, 32, to keep masks unambiguous; a value such as
         /// 3 or 12 would read as two sites.
         /// </summary>
-        Beijing = 8
+        Beijing = 8,
+        MSL = 16
     }
     #endregion
 

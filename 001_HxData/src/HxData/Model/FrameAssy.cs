@@ -97,7 +97,7 @@ namespace HxData.Model
             get
             {
                 if (frameAssyFlag == null)
-                    frameAssyFlag = DataQuery.GetById<FrameAssyFlag>(frameAssyFlagId);
+                    frameAssyFlag = DataQuery.GetByOptionalId<FrameAssyFlag>(frameAssyFlagId);
                 return frameAssyFlag;
             }
         }

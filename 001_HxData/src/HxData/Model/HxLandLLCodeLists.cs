@@ -20,6 +20,7 @@ namespace HxData.Model
         NBT47004 = 16,
         GB150 = 32,
         EN13445 = 64,
+        NBT47006 = 128,
         
     }
 
@@ -173,7 +174,11 @@ namespace HxData.Model
         HPW = 40,
         CPW = 41,
         SpiralTypeA = 111,
-        GT=17
+        GT=17,
+        EZ = 18,
+        Size150Plus = 19,
+        // The first all-welded family: Model.IsAllWelded counts every code from here on.
+        RW = 29,
 
     }
 

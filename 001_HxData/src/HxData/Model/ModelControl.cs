@@ -274,19 +274,19 @@ namespace HxData.Model
       /// A null result is never cached by the ?? pattern. An unset id or a missing row queries
       /// again on every access.
       /// </summary>
-      public Schedule AsmeSchedule => asmeSchedule ?? (asmeSchedule = DataQuery.GetById<Schedule>(asmeScheduleId));
+      public Schedule AsmeSchedule => asmeSchedule ?? (asmeSchedule = DataQuery.GetByOptionalId<Schedule>(asmeScheduleId));
       
-      public Schedule PedSchedule => pedSchedule ?? (pedSchedule = DataQuery.GetById<Schedule>(pedScheduleId));
+      public Schedule PedSchedule => pedSchedule ?? (pedSchedule = DataQuery.GetByOptionalId<Schedule>(pedScheduleId));
 
-      public Schedule NonCodeSchedule => nonCodeSchedule ?? (nonCodeSchedule = DataQuery.GetById<Schedule>(nonCodeScheduleId));
+      public Schedule NonCodeSchedule => nonCodeSchedule ?? (nonCodeSchedule = DataQuery.GetByOptionalId<Schedule>(nonCodeScheduleId));
 
-      public Schedule AD2000Schedule => ad2000Schedule ?? (ad2000Schedule = DataQuery.GetById<Schedule>(ad2000ScheduleId));
+      public Schedule AD2000Schedule => ad2000Schedule ?? (ad2000Schedule = DataQuery.GetByOptionalId<Schedule>(ad2000ScheduleId));
 
-      public Schedule IsSchedule => isSchedule ?? (isSchedule = DataQuery.GetById<Schedule>(isScheduleId));
+      public Schedule IsSchedule => isSchedule ?? (isSchedule = DataQuery.GetByOptionalId<Schedule>(isScheduleId));
 
-      public PlateCountGroup PlateCountGroup => plateCountGroup ?? (plateCountGroup = DataQuery.GetById<PlateCountGroup>(plateCountGroupId));
+      public PlateCountGroup PlateCountGroup => plateCountGroup ?? (plateCountGroup = DataQuery.GetByOptionalId<PlateCountGroup>(plateCountGroupId));
 
-      public PlateThetaCode SubstituteThetaCode => substituteThetaCode ?? (substituteThetaCode = DataQuery.GetById<PlateThetaCode>(substituteThetaCodeId));
+      public PlateThetaCode SubstituteThetaCode => substituteThetaCode ?? (substituteThetaCode = DataQuery.GetByOptionalId<PlateThetaCode>(substituteThetaCodeId));
 
       /// <summary>
       /// Reading this runs the SubstituteThetaCode lookup, which may hit the database.

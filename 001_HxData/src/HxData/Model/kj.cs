@@ -570,7 +570,7 @@ namespace HxData.Model
                 // interchangeable without changing the id type.
                 if (this.upperGuideBarMatlCode == null)
                     this.upperGuideBarMatlCode =
-                        DataQuery.GetById<MetalMatlCode>(this.upperGuideBarMatlCodeId);
+                        DataQuery.GetByOptionalId<MetalMatlCode>(this.upperGuideBarMatlCodeId);
                 return this.upperGuideBarMatlCode;
             }
         }
@@ -584,7 +584,7 @@ namespace HxData.Model
                 // holds the result of the last read. Callers in a loop pay one lookup per access,
                 // and a changed upperGuideBarSurfaceTypeCodeId takes effect at once.
                 return this.upperGuideBarSurfaceTypeCode =
-                    DataQuery.GetById<SurfaceTypeCode>(this.upperGuideBarSurfaceTypeCodeId);
+                    DataQuery.GetByOptionalId<SurfaceTypeCode>(this.upperGuideBarSurfaceTypeCodeId);
             }
         }
 
@@ -595,7 +595,7 @@ namespace HxData.Model
             {
                 if (this.upperGuideBarSurfaceColorCode == null)
                     this.upperGuideBarSurfaceColorCode =
-                        DataQuery.GetById<SurfaceColorCode>(this.upperGuideBarSurfaceColorCodeId);
+                        DataQuery.GetByOptionalId<SurfaceColorCode>(this.upperGuideBarSurfaceColorCodeId);
                 return this.upperGuideBarSurfaceColorCode;
             }
         }
@@ -607,7 +607,7 @@ namespace HxData.Model
             {
                 if (this.lowerGuideBarMatlCode == null)
                     this.lowerGuideBarMatlCode =
-                        DataQuery.GetById<MetalMatlCode>(this.lowerGuideBarMatlCodeId);
+                        DataQuery.GetByOptionalId<MetalMatlCode>(this.lowerGuideBarMatlCodeId);
                 return this.lowerGuideBarMatlCode;
             }
         }
@@ -621,7 +621,7 @@ namespace HxData.Model
                 // caching. The backing field is overwritten each time, so it never serves a stale
                 // object after lowerGuideBarSurfaceTypeCodeId changes.
                 return this.lowerGuideBarSurfaceTypeCode =
-                    DataQuery.GetById<SurfaceTypeCode>(this.lowerGuideBarSurfaceTypeCodeId);
+                    DataQuery.GetByOptionalId<SurfaceTypeCode>(this.lowerGuideBarSurfaceTypeCodeId);
             }
         }
 
@@ -632,7 +632,7 @@ namespace HxData.Model
             {
                 if (this.lowerGuideBarSurfaceColorCode == null)
                     this.lowerGuideBarSurfaceColorCode =
-                        DataQuery.GetById<SurfaceColorCode>(this.lowerGuideBarSurfaceColorCodeId);
+                        DataQuery.GetByOptionalId<SurfaceColorCode>(this.lowerGuideBarSurfaceColorCodeId);
                 return this.lowerGuideBarSurfaceColorCode;
             }
         }
@@ -645,7 +645,7 @@ namespace HxData.Model
                 // The null check and assignment share one line here, but the caching rule is the
                 // same as the other lookups.
                 if (this.plateMatlCode == null) this.plateMatlCode =
-                    DataQuery.GetById<MetalMatlCode>(this.plateMatlCodeId);
+                    DataQuery.GetByOptionalId<MetalMatlCode>(this.plateMatlCodeId);
                 return this.plateMatlCode;
             }
         }
@@ -656,7 +656,7 @@ namespace HxData.Model
             get
             {
                 if (this.plateThickness == null) this.plateThickness =
-                    DataQuery.GetById<PlateThickness>(this.plateThicknessId);
+                    DataQuery.GetByOptionalId<PlateThickness>(this.plateThicknessId);
                 return this.plateThickness;
             }
         }
@@ -669,7 +669,7 @@ namespace HxData.Model
                 // The gasket material is fetched once per instance. Later changes to
                 // gasketMatlCodeId are not picked up.
                 if (this.gasketMatlCode == null)
-                    this.gasketMatlCode = DataQuery.GetById<GasketMatlCode>(this.gasketMatlCodeId);
+                    this.gasketMatlCode = DataQuery.GetByOptionalId<GasketMatlCode>(this.gasketMatlCodeId);
                 return this.gasketMatlCode;
             }
         }
@@ -682,7 +682,7 @@ namespace HxData.Model
                 // The channel combination is cached on first read. Reset the field when
                 // chnlCombinationId changes.
                 if (this.chnlCombination == null)
-                    this.chnlCombination = DataQuery.GetById<ChnlCombination>(this.chnlCombinationId);
+                    this.chnlCombination = DataQuery.GetByOptionalId<ChnlCombination>(this.chnlCombinationId);
                 return this.chnlCombination;
             }
         }
@@ -693,7 +693,7 @@ namespace HxData.Model
             get
             {
                 if (this.frameMatlCode == null) this.frameMatlCode =
-                    DataQuery.GetById<MetalMatlCode>(this.frameMatlCodeId);
+                    DataQuery.GetByOptionalId<MetalMatlCode>(this.frameMatlCodeId);
                 return this.frameMatlCode;
             }
         }
@@ -704,7 +704,7 @@ namespace HxData.Model
             get
             {
                 if (this.boltMatlCode == null) this.boltMatlCode =
-                    DataQuery.GetById<MetalMatlCode>(this.boltMatlCodeId);
+                    DataQuery.GetByOptionalId<MetalMatlCode>(this.boltMatlCodeId);
                 return this.boltMatlCode;
             }
         }
@@ -715,7 +715,7 @@ namespace HxData.Model
             get
             {
                 if (this.boltSurfaceTypeCode == null) this.boltSurfaceTypeCode =
-                    DataQuery.GetById<SurfaceTypeCode>(this.boltSurfaceTypeCodeId);
+                    DataQuery.GetByOptionalId<SurfaceTypeCode>(this.boltSurfaceTypeCodeId);
                 return this.boltSurfaceTypeCode;
             }
         }
@@ -727,7 +727,7 @@ namespace HxData.Model
             {
                 // The nozzle rating is cached after the first non-null result.
                 if (this.nozzleRatingCode == null)
-                    this.nozzleRatingCode = DataQuery.GetById<RatingCode>(this.nozzleRatingCodeId);
+                    this.nozzleRatingCode = DataQuery.GetByOptionalId<RatingCode>(this.nozzleRatingCodeId);
                 return this.nozzleRatingCode;
             }
         }
@@ -738,7 +738,7 @@ namespace HxData.Model
             get
             {
                 if (this.nozzleMatlCode == null)
-                    this.nozzleMatlCode = DataQuery.GetById<MetalMatlCode>(this.nozzleMatlCodeId);
+                    this.nozzleMatlCode = DataQuery.GetByOptionalId<MetalMatlCode>(this.nozzleMatlCodeId);
                 return this.nozzleMatlCode;
             }
         }
@@ -749,7 +749,7 @@ namespace HxData.Model
             get
             {
                 if (this.connectionCode == null)
-                    this.connectionCode = DataQuery.GetById<ConnectionCode>(this.connectionCodeId);
+                    this.connectionCode = DataQuery.GetByOptionalId<ConnectionCode>(this.connectionCodeId);
                 return this.connectionCode;
             }
         }
@@ -762,7 +762,7 @@ namespace HxData.Model
                 // The nozzle nominal size follows the same rule. A null lookup result is retried
                 // on each read.
                 if (this.nozzleNominalSize == null)
-                    this.nozzleNominalSize = DataQuery.GetById<NominalSize>(this.nozzleNominalSizeId);
+                    this.nozzleNominalSize = DataQuery.GetByOptionalId<NominalSize>(this.nozzleNominalSizeId);
                 return this.nozzleNominalSize;
             }
         }

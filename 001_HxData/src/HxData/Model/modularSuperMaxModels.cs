@@ -59,6 +59,8 @@ namespace HxData.Model
         /// as an empty list. The same list instance is returned on every read, so changes a caller
         /// makes to it persist.
         /// </summary>
+        private const string readMethod = "SELECT * FROM ModularPlate WHERE modelCombId = ?";
+
         public ICollection<ModularPlate> ModularPlates
         {
             get { return _modularPlates ?? (_modularPlates = DataQuery.GetWhereIn<ModularPlate>(readMethod, modelCombId).ToList()); }

@@ -282,12 +282,12 @@ namespace IxdeTec.LiteWeight
     {
         public PlateConstantDisplay(HxData.Model.PlateConstant plateConstant)
         {
-            Length = plateConstant.l;
-            Width = plateConstant.w;
-            Area = plateConstant.ap;
-            Enlargement = plateConstant.enl;
-            HydraulicDiameter = plateConstant.dh;
-            AlphaCorrection = plateConstant.ac;
+            Length = plateConstant.Length;
+            Width = plateConstant.Width;
+            Area = plateConstant.AllowablePressure;
+            Enlargement = plateConstant.EnlargedLength;
+            HydraulicDiameter = plateConstant.DepthHeight;
+            AlphaCorrection = plateConstant.AreaCoefficient;
             PortPressureId = plateConstant.portPressure;
             PortPressureConstant = plateConstant.portPressureConstant;
             // The alternate port pressure constant is the only optional plate value; missing

@@ -82,7 +82,7 @@ namespace HxData.Model
 				if (matlThermalConductivity != null)
 					return matlThermalConductivity.ThermalConductivity;
 				else
-					return new HxData.Model.Measurements.ThermalConductivity();                        
+					return new Measurements.ThermalConductivity();                        
 			}
 		}
 
@@ -126,7 +126,7 @@ namespace HxData.Model
 				if (matlDensity != null)
 					return matlDensity.Density;
 				else
-					return new HxData.Model.Measurements.Density();
+					return new Measurements.Density();
 			}
 		}
 		#endregion

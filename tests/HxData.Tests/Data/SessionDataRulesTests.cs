@@ -1,0 +1,62 @@
+using System;
+using System.Linq;
+using HxData.Model;
+using Xunit;
+
+namespace HxData.Tests.Data
+{
+    public class SessionDataRulesTests
+    {
+        [Fact]
+        public void EveryCommandFormTheEntitiesUseReachesTheirTable()
+        {
+            using (var db = new TestDatabase())
+            {
+                db.Execute("INSERT INTO MetalMatlCode (codeId, code, defaultLabel) VALUES (8, 2, '316')");
+                db.Execute("INSERT INTO MatlRating (matlRatingId, matlCodeId, dataPointId) VALUES (80, 8, 81)");
+                db.Execute("INSERT INTO MatlDensity (matlCodeId, density) VALUES (8, 7980)");
+                db.Execute("INSERT INTO ModularFittings (fittingsId, partNo) VALUES (90, 'F-100'), (91, 'F-200')");
+                var query = EntityMapper.CreateInstance();
+                var steel = query.GetById<MetalMatlCode>(8);
+
+                // SQL behind a tag, a bare column name, and a WHERE clause.
+                Assert.Equal(81, steel.MatlRating.dataPointId);
+                Assert.Equal(7980, query.GetWhereIn<MatlDensity>("matlCodeId", 8).Single().density);
+                Assert.Equal(91, query.GetById<ModularFittings>(" WHERE PARTNO LIKE 'F-2%'").fittingsId);
+                Assert.Equal("316", steel.label);
+            }
+        }
+
+        [Fact]
+        public void ColumnValuesConvertToThePropertyTypesAndNullsKeepTheDefault()
+        {
+            using (var db = new TestDatabase())
+            {
+                db.Execute("INSERT INTO ModelControl (modelControlId, modelId, asmeScheduleId, pedScheduleId, otherGasketWeight) VALUES (1, 2, 3, NULL, NULL)");
+                db.Execute("INSERT INTO Schedule (scheduleId) VALUES (3)");
+                var control = EntityMapper.CreateInstance().GetById<ModelControl>(1);
+
+                Assert.Equal(3, control.asmeScheduleId);
+                Assert.Null(control.pedScheduleId);
+                Assert.Null(control.otherGasketWeight);
+                // An unset optional key loads nothing; a set one loads its row.
+                Assert.Null(control.PedSchedule);
+                Assert.Equal(3, control.AsmeSchedule.scheduleId);
+                Assert.Null(EntityMapper.CreateInstance().GetById<ModelControl>(99));
+            }
+        }
+
+        [Fact]
+        public void KeylessEntitiesAndAMissingProviderFail()
+        {
+            using (var db = new TestDatabase())
+            {
+                var error = Assert.Throws<Exception>(() => EntityMapper.CreateInstance().GetById<MatlDensity>(1));
+                Assert.Contains("MatlDensity", error.Message);
+            }
+            EntityMapper.SetFactory(null);
+            Assert.Null(EntityMapper.CreateInstance());
+            Assert.Throws<ArgumentNullException>(() => new CurrencyCatalog());
+        }
+    }
+}

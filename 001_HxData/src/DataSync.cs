@@ -537,7 +537,7 @@ public static class DataSync
                 }
                 catch (SQLiteException ex)
                 {
-                    if (ex.ErrorCode == SQLiteErrorCode.Busy && attempt < maxAttempts)
+                    if (ex.ResultCode == SQLiteErrorCode.Busy && attempt < maxAttempts)
                     {
                         Thread.Sleep(500);
                         continue;
@@ -799,7 +799,7 @@ public static class DataSync
             }
             catch (SQLiteException ex)
             {
-                if (ex.ErrorCode == SQLiteErrorCode.Busy)
+                if (ex.ResultCode == SQLiteErrorCode.Busy)
                 {
                     if (attempt < maxAttempts)
                     {

@@ -439,7 +439,7 @@ public static class DatabaseSync
                 }
                 catch (SQLiteException ex)
                 {
-                    if (ex.ErrorCode == SQLiteErrorCode.Busy && attempt < maxAttempts)
+                    if (ex.ResultCode == SQLiteErrorCode.Busy && attempt < maxAttempts)
                         System.Threading.Thread.Sleep(500);
                     else
                         throw;
@@ -669,7 +669,7 @@ public static class DatabaseSync
             }
             catch (SQLiteException ex)
             {
-                if (ex.ErrorCode == SQLiteErrorCode.Busy)
+                if (ex.ResultCode == SQLiteErrorCode.Busy)
                 {
                     if (attempt < maxAttempts)
                         System.Threading.Thread.Sleep(500);

@@ -1,3 +1,6 @@
+using System;
+using System.Data.SQLite;
+using System.IO;
 using System.Linq;
 using HxData.Model;
 using Xunit;
@@ -26,6 +29,23 @@ namespace HxData.Tests.Data
                 Assert.Equal(new[] { "Wasser", "Eau" }, water.CultureTranslations.Select(t => t.value));
                 Assert.Equal(german, water.CultureTranslations.First().Culture);
             }
+        }
+
+        [Fact]
+        public void TheShippedDatabaseOpensUnderTheNameAndPasswordTheProgramUses()
+        {
+            // As MainForm2.CreateSqliteProvider opens it: the file beside the exe, its password.
+            var builder = new SQLiteConnectionStringBuilder
+            {
+                DataSource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StringTable.tej(13218)),
+                FailIfMissing = true,
+                UseUTF16Encoding = true,
+                Password = StringTable.tej(13237),
+            };
+            var provider = new SessionData(SQLiteFactory.Instance, builder.ToString(), false);
+
+            Assert.Empty(provider.GetAll<Culture>());
+            Assert.Empty(provider.GetAll<HxData.Model.Model>());
         }
     }
 }

@@ -510,6 +510,8 @@ CREATE TABLE ModelPlateCost (
 CREATE TABLE ModelShell (
     modelShellId INTEGER PRIMARY KEY,
     modelId INTEGER,
+    matlCodeId INTEGER,
+    isEccentric INTEGER,
     productionLocationBitMask INTEGER
 );
 CREATE TABLE ModelShellCost (

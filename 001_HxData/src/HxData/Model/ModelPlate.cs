@@ -1,3 +1,5 @@
+using Measurements;
+
 namespace HxData.Model
 {
    [Table(Name = "Part")]
@@ -30,6 +32,13 @@ namespace HxData.Model
       public MetalMatlCode PlateMatlCode { get { return MetalMatlCode; } }
 
       public PlateThickness PlateThickness { get { return plateThickness ?? (plateThickness = DataQuery.GetById<PlateThickness>(plateThicknessId)); } }
+
+      /// <summary>The weight of one plate: the model's plate area times this plate's thickness and material density.</summary>
+      public Mass GetWeight(ModelControl modelControl)
+      {
+         double volume = modelControl.plateLength * modelControl.plateWidth * PlateThickness.Thickness.Convert(LengthType.Meter);
+         return new Mass(MassType.KiloGrams, volume * MetalMatlCode.Density.Convert(DensityType.KG_MT3));
+      }
    }
 
    [Table(Name = "PartPricing")]

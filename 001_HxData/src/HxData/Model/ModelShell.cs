@@ -10,11 +10,22 @@ namespace HxData.Model
       public int modelId { get; set; }
 
       [Column]
+      public int matlCodeId { get; set; }
+
+      [Column]
+      public int isEccentric { get; set; }
+
+      [Column]
       public int productionLocationBitMask { get; set; }
 
       public Model Model { get { return model ?? (model = DataQuery.GetById<Model>(modelId)); } }
 
+      public MetalMatlCode MatlCode { get { return matlCode ?? (matlCode = DataQuery.GetById<MetalMatlCode>(matlCodeId)); } }
+
+      public bool IsEccentric { get { return isEccentric == 1; } }
+
       private Model model;
+      private MetalMatlCode matlCode;
    }
 
    [Table(Name = "PartPricing")]

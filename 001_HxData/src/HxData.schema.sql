@@ -46,6 +46,9 @@ CREATE TABLE BoltDiameterCode (
 CREATE TABLE Cage (
     cageId INTEGER PRIMARY KEY,
     modelId INTEGER,
+    shellMatlCodeId INTEGER,
+    plateMatlCodeId INTEGER,
+    plateThicknessId INTEGER,
     productionLocationBitMask INTEGER
 );
 CREATE TABLE CageCost (

@@ -9,6 +9,16 @@ namespace HxData.Model
       [Column]
       public int modelId { get; set; }
 
+      /// <summary>A cage fits one shell material, plate material and plate thickness of its model.</summary>
+      [Column]
+      public int shellMatlCodeId { get; set; }
+
+      [Column]
+      public int plateMatlCodeId { get; set; }
+
+      [Column]
+      public int plateThicknessId { get; set; }
+
       [Column]
       public int productionLocationBitMask { get; set; }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using HxData.Model;
 using Xunit;
 
@@ -57,6 +58,27 @@ namespace HxData.Tests.Data
             EntityMapper.SetFactory(null);
             Assert.Null(EntityMapper.CreateInstance());
             Assert.Throws<ArgumentNullException>(() => new CurrencyCatalog());
+        }
+
+        [Fact]
+        public void EveryMappedEntityHasItsTableInTheShippedSchema()
+        {
+            using (var db = new TestDatabase())
+            {
+                var query = EntityMapper.CreateInstance();
+                var getAll = typeof(EntityQueryBase).GetMethods().Single(m => m.Name == "GetAll" && m.IsGenericMethodDefinition);
+                var entities = typeof(DbObject).Assembly.GetTypes()
+                    .Where(t => t.IsSubclassOf(typeof(DbObject)) && !t.IsAbstract && !t.IsGenericTypeDefinition && t.GetConstructor(Type.EmptyTypes) != null
+                        && t.GetCustomAttributes(typeof(TableAttribute), true).Length > 0
+                        && EntityQueryBase.GetMetadata(t).Columns.Count > 0)
+                    .ToList();
+                Assert.NotEmpty(entities);
+                foreach (var type in entities)
+                {
+                    try { getAll.MakeGenericMethod(type).Invoke(query, null); }
+                    catch (TargetInvocationException e) { throw new Exception(type.Name + ": " + e.InnerException.Message, e.InnerException); }
+                }
+            }
         }
     }
 }

@@ -7,7 +7,7 @@ using Measurements;
 /// PortAreas, Perimeter, TotalResistance and WettedArea are computed on first read and cached, so
 /// later changes to their inputs are not reflected.
 /// </summary>
-public class HeatExchanger
+public class ShellGeometry
 {
 	private InOut<Measurements.Area> portAreas;
 	private Measurements.HxResistance totalResistance;
@@ -30,7 +30,7 @@ public class HeatExchanger
 	private int[] segmentCounts;
 	private string label;
 
-	public HeatExchanger()
+	public ShellGeometry()
 	{
 		Spacing = new Measurements.Length();
 		Width = new Measurements.Length();
@@ -87,6 +87,7 @@ public class HeatExchanger
 	/// Plain cast, so any FlowType integer passes through, even one with no named CoefficientKind.
 	/// </summary>
 	public CoefficientKind FlowMode { get{ return (CoefficientKind) FlowType; } }
+	public FlowRegime FlowRegime { get{ return (FlowRegime) FlowType; } }
 
 	public Measurements.Length Perimeter
 	{
@@ -140,11 +141,11 @@ public class HeatExchanger
 	#region Cloning
 	#pragma warning disable 1591
 
-	internal HeatExchanger Clone()
+	internal ShellGeometry Clone()
 	{
 		// MemberwiseClone shares every reference field, cached results included; the count arrays
 		// are copied here so edits on the copy leave this instance's arrays alone.
-		HeatExchanger  copy = ( HeatExchanger ) MemberwiseClone();
+		ShellGeometry  copy = ( ShellGeometry ) MemberwiseClone();
 
 		copy.CrossSection = CrossSection.Clone();
 		copy.TubeCounts = (int[])TubeCounts.Clone();

@@ -6,21 +6,9 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using CustomForms;
-using HeatX;
-using HeatX.Utilities;
 using HxData;
-using HxData.Analysis;
-using HxData.Analysis.AxialLengthAnalysis.RevisedForCrossroads;
 using HxData.Model;
-using HxData.NozzleDimensions;
-using HxData.Utilities;
-using Hydro;
-using Hydro.Components;
-using UserControls;
 using Application = System.Windows.Forms.Application;
-using Common = HeatX.Common;
-using Settings = HeatX.Settings;
-using Warning = HeatX.Database.DataRow.Warning;
 
 /// <summary>
 /// Represents the main form for Crossroads Sizing

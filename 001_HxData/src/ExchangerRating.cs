@@ -861,7 +861,7 @@ public class ExchangerRating
 	/// temperatures when both are known, for example 20 and 60 give 40. With one known it uses that
 	/// one, and with neither it uses a default Temperature.
 	/// </summary>
-	public static Density GetFluidDensity(Fluid fluid, Temperature temp1, VaporFraction vapor, Temperature temp2)
+	public static Density GetFluidDensity(Fluids.Fluid fluid, Temperature temp1, VaporFraction vapor, Temperature temp2)
 	{
 		Temperature tmpTemp = new Temperature();
 		if (fluid.IsTwoPhase)

@@ -17,7 +17,7 @@ using HxRemoting.Input.v2;
 /// platecoil fields, and the other shape's fields stay at their defaults. Batch energy and
 /// temperatures are computed once and then cached.
 /// </summary>
-public class ExchangerSpecification  {
+public partial class ExchangerSpecification  {
 		public bool IsPlatecoilInput { get; set; }
 		public ChannelSpec[] Sides { get; set; }
 		public List<CalculationCase> Models { get; set; }

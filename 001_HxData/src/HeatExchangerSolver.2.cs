@@ -7,7 +7,7 @@ using Measurements;
 /// <summary>
 /// A class for driving the heat exchanger to a particular goal.
 /// </summary>
-internal sealed class HeatExchangerSolver
+internal sealed partial class HeatExchangerSolver
 {
     /// <summary>
     /// Temperature tolerance for convergence, 0.0005 °F as an interval.

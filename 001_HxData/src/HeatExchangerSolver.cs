@@ -5,7 +5,7 @@ using Common;
 using Fluids;
 using Measurements;
 
-internal sealed class HeatExchangerSolver
+internal sealed partial class HeatExchangerSolver
 {
     /// <summary>
     /// The bracket counts as closed once the upper and lower outlet temperatures are within 0.0005
@@ -299,20 +299,6 @@ internal sealed class HeatExchangerSolver
         return result;
     }
 
-    private static bool IsConverged(HeatExchangerModel model, int sideIndex, Temperature upperTemp, VaporFraction upperFraction,
-        Temperature lowerTemp, VaporFraction lowerFraction)
-    {
-        // Temperatures must agree within Tolerance. Qualities are compared as mass fractions
-        // within 1e-5, and that check is skipped when either bound's fraction is open.
-        return upperTemp.EqualsWithTolerance(lowerTemp, Tolerance)
-            && (upperFraction.IsValueOpen
-                || lowerFraction.IsValueOpen
-                || MathHelper.AreClose(
-                    upperFraction.Convert(VaporFractionType.Mass, model.Fluids[sideIndex]),
-                    lowerFraction.Convert(VaporFractionType.Mass, model.Fluids[sideIndex]),
-                    1e-05));
-    }
-
     private static void SetMidpointOutlet(int sideIndex, HeatExchangerModel model, Temperature midTemp,
         VaporFraction firstFraction, VaporFraction secondFraction, Temperature phaseStart, Temperature phaseEnd)
     {
@@ -420,41 +406,6 @@ internal sealed class HeatExchangerSolver
         if (result != null && result.Solution != null)
         {
             best = result;
-        }
-    }
-
-    private static void UpdateBounds(HeatExchangerSide side, HeatExchangerModel model, bool exceeded,
-        ref Temperature upperTemp, ref VaporFraction upperFraction, ref Temperature lowerTemp, ref VaporFraction lowerFraction)
-    {
-        int primaryIndex = (int)model.PrimarySide;
-        int secondaryIndex = (int)model.SecondarySide;
-        // On the primary side an exceeded trial lowers the upper bound to its outlet, and any
-        // other trial raises the lower bound. On the secondary side the opposite bound moves.
-        if (side == model.PrimarySide)
-        {
-            if (exceeded)
-            {
-                upperTemp = model.TemperatureInOuts[primaryIndex].Outlet;
-                upperFraction = model.VaporFractionInOuts[primaryIndex].Outlet;
-            }
-            else
-            {
-                lowerTemp = model.TemperatureInOuts[primaryIndex].Outlet;
-                lowerFraction = model.VaporFractionInOuts[primaryIndex].Outlet;
-            }
-        }
-        else
-        {
-            if (exceeded)
-            {
-                lowerTemp = model.TemperatureInOuts[secondaryIndex].Outlet;
-                lowerFraction = model.VaporFractionInOuts[secondaryIndex].Outlet;
-            }
-            else
-            {
-                upperTemp = model.TemperatureInOuts[secondaryIndex].Outlet;
-                upperFraction = model.VaporFractionInOuts[secondaryIndex].Outlet;
-            }
         }
     }
 

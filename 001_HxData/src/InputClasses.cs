@@ -288,18 +288,13 @@ public class HeatExchangerGeometry
 /// No constructor, so every property starts at its type's default, and Count starts at 0. Nothing
 /// here creates Geometry or the other parts; callers must assign them before use.
 /// </summary>
-public class ExchangerSpecification
+public partial class ExchangerSpecification
 {
     public ExchangerStreams Header { get; set; }
 
     public HeatExchangerGeometry Geometry { get; set; }
 
     public Tank Material { get; set; }
-
-    /// <summary>
-    /// Location (Production Location)
-    /// </summary>
-    public HxData.Model.ProductionLocation ProductionLocation { get; set; }
 
     public int Count { get; set; }
 

@@ -23,7 +23,7 @@ public class InputSnapshot
   private Temperature outlet;
   private VolumeFlow volumeFlow;
   private MassFlow massFlow;
-  private Fluid fluid;
+  private Fluids.Fluid fluid;
   private List<NominalSize> nozzleDiameterInlet;
   private List<MetalMatlCode> nozzleMatlCodeInlet;
   private List<ConnectionCode> nozzleTypeInlet;
@@ -211,7 +211,7 @@ public class InputSnapshot
     }
   }
 
-  public Fluid Fluid
+  public Fluids.Fluid Fluid
   {
     get
     {

@@ -15,23 +15,23 @@ sealed class ThermalPropertyModel
 	{
 	}
 
-	public ThermalPropertyModel( ValueSet<Measurements.IHeat> heat, ValueSet<Measurements.Viscosity> viscosity, ValueSet<Measurements.ThermalConductivity> conductivity, Phase2 phase = Phase2.LoadAsNeeded )
+	public ThermalPropertyModel( ValueSet<Measurements.IHeat> heat, ValueSet<Measurements.Viscosity> viscosity, ValueSet<Measurements.ThermalConductivity> conductivity, FluidPhase phase = FluidPhase.LoadAsNeeded )
 	{
-		if( phase == Phase2.LoadAsNeeded )
+		if( phase == FluidPhase.LoadAsNeeded )
 		{
 			// Order matters: viscosity entries read HeatProfile, and conductivity entries read
 			// HeatProfile and ViscosityProfile through the properties. Both must be set before
 			// those entries are evaluated, and replacing a profile later changes what they return.
-			HeatProfile = new LazySeries<double>( () => ComputePrandtl( heat.First, viscosity.First, conductivity.First ), () => ComputePrandtl( heat.Second, viscosity.Second, conductivity.Second ), () => ComputePrandtl( heat.Third, viscosity.Third, conductivity.Third ), () => ComputePrandtl( heat.Fourth, viscosity.Fourth, conductivity.Fourth ), () => ComputePrandtl( heat.Fifth, viscosity.Fifth, conductivity.Fifth ) );
-			ViscosityProfile = new LazySeries<double>( ViscosityFirst, ViscositySecond, ViscosityThird, ViscosityFourth, ViscosityFifth );
-			ConductivityProfile = new LazySeries<double>( ConductivityFirst, ConductivitySecond, ConductivityThird, ConductivityFourth, ConductivityFifth );
+			HeatProfile = new LazyValueSet<double>( () => ComputePrandtl( heat.First, viscosity.First, conductivity.First ), () => ComputePrandtl( heat.Second, viscosity.Second, conductivity.Second ), () => ComputePrandtl( heat.Third, viscosity.Third, conductivity.Third ), () => ComputePrandtl( heat.Fourth, viscosity.Fourth, conductivity.Fourth ), () => ComputePrandtl( heat.Fifth, viscosity.Fifth, conductivity.Fifth ) );
+			ViscosityProfile = new LazyValueSet<double>( ViscosityFirst, ViscositySecond, ViscosityThird, ViscosityFourth, ViscosityFifth );
+			ConductivityProfile = new LazyValueSet<double>( ConductivityFirst, ConductivitySecond, ConductivityThird, ConductivityFourth, ConductivityFifth );
 		}
 		else
 		{
 			// Other phases build two-entry series from the First and Second points only.
-			HeatProfile = new LazySeries<double>( () => ComputePrandtl( heat.First, viscosity.First, conductivity.First ), () => ComputePrandtl( heat.Second, viscosity.Second, conductivity.Second ), phase );
-			ViscosityProfile = new LazySeries<double>( PairViscosityFirst, PairViscositySecond, phase );
-			ConductivityProfile = new LazySeries<double>( PairConductivityFirst, PairConductivitySecond, phase );
+			HeatProfile = new LazyValueSet<double>( () => ComputePrandtl( heat.First, viscosity.First, conductivity.First ), () => ComputePrandtl( heat.Second, viscosity.Second, conductivity.Second ), phase );
+			ViscosityProfile = new LazyValueSet<double>( PairViscosityFirst, PairViscositySecond, phase );
+			ConductivityProfile = new LazyValueSet<double>( PairConductivityFirst, PairConductivitySecond, phase );
 		}
 	}
 

@@ -1,0 +1,112 @@
+using System;
+using Measurements;
+
+/// <summary>
+/// Tolerant comparisons, powers and the small numeric helpers the solvers and pressure-drop
+/// code call. Partial: other parts add the members their files call in their own pieces.
+/// </summary>
+internal static partial class FloatComparer
+{
+    /// <summary>Standard gravity, m/s².</summary>
+    public const double qri = MathHelper.Gravity;
+
+    public static double qrj(double value, double power)
+    {
+        return Math.Pow(value, power);
+    }
+
+    public static double qrj(double value)
+    {
+        return value * value;
+    }
+
+    public static double Power(double value, double power)
+    {
+        return Math.Pow(value, power);
+    }
+
+    public static double Power(double value)
+    {
+        return value * value;
+    }
+
+    /// <summary>The point a fraction of the way from first to second.</summary>
+    public static double qrk(double first, double second, double fraction)
+    {
+        return first + (second - first) * fraction;
+    }
+
+    public static bool AreClose(double value1, double value2, double tolerance)
+    {
+        return Math.Abs(value1 - value2) <= tolerance;
+    }
+
+    public static bool AreAlike(double value1, double value2, double tolerance)
+    {
+        return AreClose(value1, value2, tolerance);
+    }
+
+    public static bool AreEqual(double value1, double value2)
+    {
+        return AreClose(value1, value2, 1e-6);
+    }
+
+    public static bool AreEqual(double value1, double value2, double tolerance, bool relative)
+    {
+        return MathHelper.IsNearlyEqual(value1, value2, tolerance, relative);
+    }
+
+    public static bool AreNearlyEqual(Temperature temperature1, Temperature temperature2, double tolerance)
+    {
+        return AreClose(temperature1.Convert(TemperatureType.Kelvin), temperature2.Convert(TemperatureType.Kelvin), tolerance);
+    }
+
+    /// <summary>True when first exceeds second by more than tolerance (kelvin).</summary>
+    public static bool IsGreater(Temperature first, Temperature second, double tolerance)
+    {
+        return first.Convert(TemperatureType.Kelvin) - second.Convert(TemperatureType.Kelvin) > tolerance;
+    }
+
+    public static bool IsLess(Temperature first, Temperature second, double tolerance)
+    {
+        return second.Convert(TemperatureType.Kelvin) - first.Convert(TemperatureType.Kelvin) > tolerance;
+    }
+
+    /// <summary>
+    /// True when value lies between the two bounds, given in either order, within tolerance (a
+    /// fraction of the larger magnitude when relative).
+    /// </summary>
+    public static bool IsInRange(double value, double bound1, double bound2, double tolerance, bool relative)
+    {
+        return MathHelper.IsNearlyBelowOrEqual(value, Math.Min(bound1, bound2), Math.Max(bound1, bound2), tolerance, relative);
+    }
+
+    /// <summary>
+    /// True when value lies between the two bounds, given in either order; when exclusive, a value
+    /// within tolerance of a bound is not between them.
+    /// </summary>
+    public static bool IsBetween(double value, double bound1, double bound2, double tolerance, bool exclusive)
+    {
+        double low = Math.Min(bound1, bound2), high = Math.Max(bound1, bound2);
+        if (exclusive)
+            return value > low + tolerance && value < high - tolerance;
+        return value >= low - tolerance && value <= high + tolerance;
+    }
+
+    /// <summary>The least common multiple of two counts; a zero count gives the other.</summary>
+    public static int LeastCommonFactorWithIndexSkipZeros(int first, int second)
+    {
+        if (first == 0)
+            return second;
+        if (second == 0)
+            return first;
+        int a = Math.Abs(first), b = Math.Abs(second);
+        while (b != 0)
+        {
+            int t = a % b;
+            a = b;
+            b = t;
+        }
+        return Math.Abs(first / a * second);
+    }
+}

@@ -9,18 +9,26 @@ public enum UnitSystem2
 }
 
 /// <summary>
-/// A length on the tank drawing of the conversion form: inches, drawn at the shared scale
-/// <see cref="urq"/> (pixels per inch), which the form sets to fit the drawing into its area.
+/// A length on the tank drawing of the conversion form: the <see cref="LengthValue"/> of the
+/// platecoil tank drawing under the names the conversion form uses. Its scale
+/// <see cref="urq"/> (pixels per inch) is <see cref="LengthValue.UnitScale"/>.
 /// </summary>
-public class Dimension2
+public class Dimension2 : LengthValue
 {
-    public static float urq = 1f;
-
-    private readonly float inches;
-
     public Dimension2(float value, UnitSystem2 unit)
+        : base(value, LengthScale.Inch)
     {
-        inches = value;
+    }
+
+    private Dimension2(LengthValue length)
+        : base(length.Magnitude, length.Unit)
+    {
+    }
+
+    public static float urq
+    {
+        get { return UnitScale; }
+        set { UnitScale = value; }
     }
 
     /// <summary>
@@ -28,11 +36,11 @@ public class Dimension2
     /// </summary>
     public float AsFloat()
     {
-        return inches * urq;
+        return ToImperialValue();
     }
 
     public static explicit operator Dimension2(Length length)
     {
-        return new Dimension2((float)length.Convert(LengthType.Inch), UnitSystem2.Inches);
+        return new Dimension2((LengthValue)length);
     }
 }

@@ -542,3 +542,13 @@ public enum ComponentMode
     Row,
     Extended,
 }
+
+/// <summary>
+/// The unit a <see cref="LengthValue"/> is given in.
+/// </summary>
+public enum LengthScale
+{
+    Pixel,
+    Inch,
+    MilliMeter,
+}

@@ -11,6 +11,11 @@ public static class GraphicsExtensions
         graphics.DrawRectangle( pen, rect.X, rect.Y, rect.Width, rect.Height );
     }
 
+    public static void DrawRectangleF( Graphics graphics, Pen pen, RectangleF rect )
+    {
+        DrawRectangle( graphics, pen, rect );
+    }
+
     public static PointF TopLeft( this RectangleF rect )
     {
         return rect.Location;

@@ -159,7 +159,7 @@ public class PanelSketch : ComponentBase<ComponentBase2> {
 	}
 	
 	private void DrawTable(Graphics g, PointF origin, bool draw, out float width, out float height) {
-		Font font = new Font(this.soo(true).Name, 14, FontStyle.Bold);
+		Font font = new Font(SketchBase.soo(true).Name, 14, FontStyle.Bold);
 		string lengthUnit = Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(sog);
 		string massUnit = Measurements.Measurement<Measurements.MassType, Measurements.Mass>.ToString(this.massType);
 		string[][] cells = new string[3][];

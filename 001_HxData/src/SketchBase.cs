@@ -36,6 +36,7 @@ public abstract class SketchBase : SketchRenderer
         set { MeasurementUnit = value; }
     }
 
+    public static LengthType SketchLengthType { get { return sog; } }
     public static LengthType Units { get { return sog; } }
     public static LengthType DisplayUnit { get { return sog; } }
     public static LengthType DisplayLengthType { get { return sog; } }
@@ -67,7 +68,16 @@ public abstract class SketchBase : SketchRenderer
     public static Font GetSketchFont(bool useAlternateFont) { return ResolveFont(useAlternateFont); }
     public static Font GetSelectedFont(bool useAlternateFont) { return ResolveFont(useAlternateFont); }
 
+    public static Font soo(bool useAlternateFont) { return ResolveFont(useAlternateFont); }
+
     protected float soo(string[] rows, Graphics g, Font font) { return MeasureMaxWidth(rows, g, font); }
+    protected float sop(string[] rows, Graphics g, Font font) { return MeasureMaxHeight(rows, g, font); }
+    protected float GetColumnWidth(string[] rows, Graphics g, Font font) { return MeasureMaxWidth(rows, g, font); }
+    protected float GetRowHeight(string[] rows, Graphics g, Font font) { return MeasureMaxHeight(rows, g, font); }
+    protected float MaxStringWidth(string[] rows, Graphics g, Font font) { return MeasureMaxWidth(rows, g, font); }
+    protected float MaxStringHeight(string[] rows, Graphics g, Font font) { return MeasureMaxHeight(rows, g, font); }
+    protected float MeasureCellWidth(string[] rows, Graphics g, Font font) { return MeasureMaxWidth(rows, g, font); }
+    protected float MeasureCellHeight(string[] rows, Graphics g, Font font) { return MeasureMaxHeight(rows, g, font); }
 
     #endregion
 

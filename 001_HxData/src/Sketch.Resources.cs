@@ -4,19 +4,15 @@ namespace Sketch.Properties
 {
     /// <summary>
     /// The resources of the sketches. The pictures themselves are not in the first commit: each
-    /// picture is a blank white placeholder of one size, drawn where the sketch places it. The
-    /// texts are the unit symbol and table headings their names give.
+    /// picture is an empty (transparent) placeholder of one size, so a sketch keeps its layout and
+    /// the lines it draws itself. The texts are the unit symbol and table headings their names
+    /// give.
     /// </summary>
     internal static class Resources
     {
         private static Bitmap Picture()
         {
-            Bitmap picture = new Bitmap(160, 120);
-            using (Graphics g = Graphics.FromImage(picture))
-            {
-                g.Clear(Color.White);
-            }
-            return picture;
+            return new Bitmap(160, 120);
         }
 
         internal static string ftSymbol { get { return "ft"; } }

@@ -122,162 +122,162 @@ internal static class ExchangerBuilder
         }
 
         // Starts at the default value, which means no frame for this model.
-        ErrorCode3 frameType = default(ErrorCode3);
+        NozzleCode frameType = default(NozzleCode);
         int modelNumber = output.Sizer.ModelComb.Model.model;
         switch (output.Sizer.ModelComb.Model.FamilyCode.Code)
         {
             case FamilyCodes.GC:
                 switch (modelNumber)
                 {
-                    case 8: frameType = ErrorCode3.GC8; break;
-                    case 9: frameType = ErrorCode3.GC9; break;
-                    case 10: frameType = ErrorCode3.GC10; break;
-                    case 12: frameType = ErrorCode3.GC12; break;
-                    case 16: frameType = ErrorCode3.GC16; break;
-                    case 19: frameType = ErrorCode3.GC19; break;
-                    case 26: frameType = ErrorCode3.GC26; break;
-                    case 30: frameType = ErrorCode3.GC30; break;
-                    case 44: frameType = ErrorCode3.GC44; break;
-                    case 51: frameType = ErrorCode3.GC51; break;
-                    case 52: frameType = ErrorCode3.GC52; break;
-                    case 54: frameType = ErrorCode3.GC54; break;
-                    case 60: frameType = ErrorCode3.GC60; break;
+                    case 8: frameType = NozzleCode.GC8; break;
+                    case 9: frameType = NozzleCode.GC9; break;
+                    case 10: frameType = NozzleCode.GC10; break;
+                    case 12: frameType = NozzleCode.GC12; break;
+                    case 16: frameType = NozzleCode.GC16; break;
+                    case 19: frameType = NozzleCode.GC19; break;
+                    case 26: frameType = NozzleCode.GC26; break;
+                    case 30: frameType = NozzleCode.GC30; break;
+                    case 44: frameType = NozzleCode.GC44; break;
+                    case 51: frameType = NozzleCode.GC51; break;
+                    case 52: frameType = NozzleCode.GC52; break;
+                    case 54: frameType = NozzleCode.GC54; break;
+                    case 60: frameType = NozzleCode.GC60; break;
                 }
                 break;
             case FamilyCodes.GX:
                 switch (modelNumber)
                 {
-                    case 7: frameType = ErrorCode3.GX7; break;
-                    case 12: frameType = ErrorCode3.GX12; break;
-                    case 18: frameType = ErrorCode3.GX18; break;
-                    case 26: frameType = ErrorCode3.GX26; break;
-                    case 37: frameType = ErrorCode3.GX37; break;
-                    case 42: frameType = ErrorCode3.GX42; break;
-                    case 51: frameType = ErrorCode3.GX51; break;
-                    case 60: frameType = ErrorCode3.GX60; break;
-                    case 64: frameType = ErrorCode3.GX64; break;
-                    case 85: frameType = ErrorCode3.GX85; break;
-                    case 91: frameType = ErrorCode3.GX91; break;
-                    case 100: frameType = ErrorCode3.GX100; break;
-                    case 118: frameType = ErrorCode3.GX118; break;
-                    case 140: frameType = ErrorCode3.GX140; break;
-                    case 145: frameType = ErrorCode3.GX145; break;
-                    case 180: frameType = ErrorCode3.GX180; break;
-                    case 205: frameType = ErrorCode3.GX205; break;
-                    case 265: frameType = ErrorCode3.GX265; break;
-                    case 325: frameType = ErrorCode3.GX325; break;
+                    case 7: frameType = NozzleCode.GX7; break;
+                    case 12: frameType = NozzleCode.GX12; break;
+                    case 18: frameType = NozzleCode.GX18; break;
+                    case 26: frameType = NozzleCode.GX26; break;
+                    case 37: frameType = NozzleCode.GX37; break;
+                    case 42: frameType = NozzleCode.GX42; break;
+                    case 51: frameType = NozzleCode.GX51; break;
+                    case 60: frameType = NozzleCode.GX60; break;
+                    case 64: frameType = NozzleCode.GX64; break;
+                    case 85: frameType = NozzleCode.GX85; break;
+                    case 91: frameType = NozzleCode.GX91; break;
+                    case 100: frameType = NozzleCode.GX100; break;
+                    case 118: frameType = NozzleCode.GX118; break;
+                    case 140: frameType = NozzleCode.GX140; break;
+                    case 145: frameType = NozzleCode.GX145; break;
+                    case 180: frameType = NozzleCode.GX180; break;
+                    case 205: frameType = NozzleCode.GX205; break;
+                    case 265: frameType = NozzleCode.GX265; break;
+                    case 325: frameType = NozzleCode.GX325; break;
                 }
                 break;
             case FamilyCodes.GF:
                 switch (modelNumber)
                 {
-                    case 30: frameType = ErrorCode3.GF30; break;
-                    case 57: frameType = ErrorCode3.GF57; break;
-                    case 80: frameType = ErrorCode3.GF80; break;
-                    case 97: frameType = ErrorCode3.GF97; break;
-                    case 145: frameType = ErrorCode3.GF145; break;
-                    case 187: frameType = ErrorCode3.GF187; break;
-                    case 205: frameType = ErrorCode3.GF205; break;
+                    case 30: frameType = NozzleCode.GF30; break;
+                    case 57: frameType = NozzleCode.GF57; break;
+                    case 80: frameType = NozzleCode.GF80; break;
+                    case 97: frameType = NozzleCode.GF97; break;
+                    case 145: frameType = NozzleCode.GF145; break;
+                    case 187: frameType = NozzleCode.GF187; break;
+                    case 205: frameType = NozzleCode.GF205; break;
                 }
                 break;
             case FamilyCodes.GD:
                 switch (modelNumber)
                 {
-                    case 7: frameType = ErrorCode3.GD7; break;
-                    case 9: frameType = ErrorCode3.GD9; break;
-                    case 13: frameType = ErrorCode3.GD13; break;
-                    case 16: frameType = ErrorCode3.GD16; break;
-                    case 26: frameType = ErrorCode3.GD26; break;
-                    case 42: frameType = ErrorCode3.GD42; break;
+                    case 7: frameType = NozzleCode.GD7; break;
+                    case 9: frameType = NozzleCode.GD9; break;
+                    case 13: frameType = NozzleCode.GD13; break;
+                    case 16: frameType = NozzleCode.GD16; break;
+                    case 26: frameType = NozzleCode.GD26; break;
+                    case 42: frameType = NozzleCode.GD42; break;
                 }
                 break;
             case FamilyCodes.GL:
                 switch (modelNumber)
                 {
-                    case 8: frameType = ErrorCode3.GL8; break;
-                    case 9: frameType = ErrorCode3.GL9; break;
-                    case 13: frameType = ErrorCode3.GL13; break;
-                    case 85: frameType = ErrorCode3.GL85; break;
-                    case 145: frameType = ErrorCode3.GL145; break;
-                    case 152: frameType = ErrorCode3.GL152; break;
-                    case 205: frameType = ErrorCode3.GL205; break;
-                    case 218: frameType = ErrorCode3.GL218; break;
-                    case 230: frameType = ErrorCode3.GL230; break;
-                    case 240: frameType = ErrorCode3.GL240; break;
-                    case 265: frameType = ErrorCode3.GL265; break;
-                    case 284: frameType = ErrorCode3.GL284; break;
-                    case 325: frameType = ErrorCode3.GL325; break;
-                    case 330: frameType = ErrorCode3.GL330; break;
-                    case 340: frameType = ErrorCode3.GL340; break;
-                    case 430: frameType = ErrorCode3.GL430; break;
-                    case 440: frameType = ErrorCode3.GL440; break;
+                    case 8: frameType = NozzleCode.GL8; break;
+                    case 9: frameType = NozzleCode.GL9; break;
+                    case 13: frameType = NozzleCode.GL13; break;
+                    case 85: frameType = NozzleCode.GL85; break;
+                    case 145: frameType = NozzleCode.GL145; break;
+                    case 152: frameType = NozzleCode.GL152; break;
+                    case 205: frameType = NozzleCode.GL205; break;
+                    case 218: frameType = NozzleCode.GL218; break;
+                    case 230: frameType = NozzleCode.GL230; break;
+                    case 240: frameType = NozzleCode.GL240; break;
+                    case 265: frameType = NozzleCode.GL265; break;
+                    case 284: frameType = NozzleCode.GL284; break;
+                    case 325: frameType = NozzleCode.GL325; break;
+                    case 330: frameType = NozzleCode.GL330; break;
+                    case 340: frameType = NozzleCode.GL340; break;
+                    case 430: frameType = NozzleCode.GL430; break;
+                    case 440: frameType = NozzleCode.GL440; break;
                 }
                 break;
             case FamilyCodes.GW:
                 // GW uses a single frame whatever the model number.
-                frameType = ErrorCode3.GW;
+                frameType = NozzleCode.GW;
                 break;
             case FamilyCodes.UM:
                 switch (modelNumber)
                 {
-                    case 10: frameType = ErrorCode3.UM10; break;
-                    case 5: frameType = ErrorCode3.UM5; break;
-                    case 60: frameType = ErrorCode3.UM60; break;
-                    case 200: frameType = ErrorCode3.UM200; break;
-                    case 400: frameType = ErrorCode3.UM400; break;
+                    case 10: frameType = NozzleCode.UM10; break;
+                    case 5: frameType = NozzleCode.UM5; break;
+                    case 60: frameType = NozzleCode.UM60; break;
+                    case 200: frameType = NozzleCode.UM200; break;
+                    case 400: frameType = NozzleCode.UM400; break;
                 }
                 break;
             case FamilyCodes.UX:
                 switch (modelNumber)
                 {
-                    case 5: frameType = ErrorCode3.UX5; break;
-                    case 10: frameType = ErrorCode3.UX10; break;
-                    case 60: frameType = ErrorCode3.UX60; break;
-                    case 100: frameType = ErrorCode3.UX100; break;
-                    case 110: frameType = ErrorCode3.UX110; break;
-                    case 130: frameType = ErrorCode3.UX130; break;
-                    case 200: frameType = ErrorCode3.UX200; break;
-                    case 400: frameType = ErrorCode3.UX400; break;
+                    case 5: frameType = NozzleCode.UX5; break;
+                    case 10: frameType = NozzleCode.UX10; break;
+                    case 60: frameType = NozzleCode.UX60; break;
+                    case 100: frameType = NozzleCode.UX100; break;
+                    case 110: frameType = NozzleCode.UX110; break;
+                    case 130: frameType = NozzleCode.UX130; break;
+                    case 200: frameType = NozzleCode.UX200; break;
+                    case 400: frameType = NozzleCode.UX400; break;
                     // Models 800, 801 and 802 share one frame drawing.
                     case 800:
                     case 801:
                     case 802:
-                        frameType = ErrorCode3.UX800;
+                        frameType = NozzleCode.UX800;
                         break;
-                    case 960: frameType = ErrorCode3.UX960; break;
+                    case 960: frameType = NozzleCode.UX960; break;
                 }
                 break;
             case FamilyCodes.UD:
                 if (modelNumber == 200)
                 {
-                    frameType = ErrorCode3.UD200;
+                    frameType = NozzleCode.UD200;
                 }
                 break;
             case FamilyCodes.TL:
                 switch (modelNumber)
                 {
-                    case 4: frameType = ErrorCode3.TL4; break;
-                    case 8: frameType = ErrorCode3.TL8; break;
-                    case 14: frameType = ErrorCode3.TL14; break;
-                    case 21: frameType = ErrorCode3.TL21; break;
+                    case 4: frameType = NozzleCode.TL4; break;
+                    case 8: frameType = NozzleCode.TL8; break;
+                    case 14: frameType = NozzleCode.TL14; break;
+                    case 21: frameType = NozzleCode.TL21; break;
                 }
                 break;
             case FamilyCodes.GT:
                 switch (modelNumber)
                 {
-                    case 206: frameType = ErrorCode3.GT206; break;
-                    case 210: frameType = ErrorCode3.GT210; break;
-                    case 215: frameType = ErrorCode3.GT215; break;
-                    case 410: frameType = ErrorCode3.GT410; break;
-                    case 420: frameType = ErrorCode3.GT420; break;
-                    case 430: frameType = ErrorCode3.GT430; break;
+                    case 206: frameType = NozzleCode.GT206; break;
+                    case 210: frameType = NozzleCode.GT210; break;
+                    case 215: frameType = NozzleCode.GT215; break;
+                    case 410: frameType = NozzleCode.GT410; break;
+                    case 420: frameType = NozzleCode.GT420; break;
+                    case 430: frameType = NozzleCode.GT430; break;
                 }
                 break;
         }
 
         // The default value is the "not found" marker. A family or model number without an entry
         // yields no drawing, so no real frame type may use the enum's default value.
-        if (frameType == default(ErrorCode3))
+        if (frameType == default(NozzleCode))
         {
             return null;
         }

@@ -361,6 +361,15 @@ public enum FamilyKind
     SuperMax,
     PureCounterflow,
     Maxchanger,
+    表圆8,
+    表圆10,
+    表圆14,
+    表圆16,
+    表方6,
+    表方7,
+    表方8,
+    表方12,
+    表方13,
 }
 
 /// <summary>
@@ -471,6 +480,14 @@ public enum NozzleCode
     TL8,
     TL14,
     TL21,
+    GC19,
+    GC52,
+    GT206,
+    GT210,
+    GT215,
+    GT410,
+    GT420,
+    GT430,
 }
 
 /// <summary>

@@ -4,7 +4,7 @@ using HxData.Model;
 
 public class SuperChangerDrawing : BoltFrameDrawer
 {
-    public SuperChangerDrawing(Measurement2 frameHeight, Measurement2 frameWidth, Measurement2 frameThickness, Measurement2 moveableFrameHeight, bool drawBackPost, TileSpan boltAssy, Annotations plateAssy, Measurement2 upperGuideBarLength, Measurement2 lowerGuideBarLength, Measurement2 aDim, Measurement2 bBaseDim, Measurement2 cDim, PressureClassCodes pressureClass, NozzleFlange s1, NozzleFlange s2, NozzleFlange s3, NozzleFlange s4, NozzleFlange m1, NozzleFlange m2, NozzleFlange m3, NozzleFlange m4, ErrorCode3 superChangerType)
+    public SuperChangerDrawing(Measurement2 frameHeight, Measurement2 frameWidth, Measurement2 frameThickness, Measurement2 moveableFrameHeight, bool drawBackPost, TileSpan boltAssy, Annotations plateAssy, Measurement2 upperGuideBarLength, Measurement2 lowerGuideBarLength, Measurement2 aDim, Measurement2 bBaseDim, Measurement2 cDim, PressureClassCodes pressureClass, NozzleFlange s1, NozzleFlange s2, NozzleFlange s3, NozzleFlange s4, NozzleFlange m1, NozzleFlange m2, NozzleFlange m3, NozzleFlange m4, NozzleCode superChangerType)
         : base(frameHeight, frameWidth, frameThickness, moveableFrameHeight, drawBackPost, boltAssy, plateAssy, upperGuideBarLength, lowerGuideBarLength, aDim, bBaseDim, cDim, pressureClass, s1, s2, s3, s4, m1, m2, m3, m4, superChangerType)
     {
     }

@@ -1,4 +1,6 @@
+using System;
 using System.ServiceModel;
+using HxRemoting.Input;
 using IxdeTec.HxSizingProgramIOService;
 using Xunit;
 
@@ -12,6 +14,44 @@ namespace HxData.Tests.Services
         {
             using (HxSizingProgramIOClient client = new HxSizingProgramIOClient(WcfBindingFactory.CreateHttpBinding(false), ServersFixture.Address("HxSizingProgramIOService.svc")))
                 Assert.True(client.CheckConnection());
+        }
+
+        private static HxSizingProgramIOClient Client()
+        {
+            return new HxSizingProgramIOClient(WcfBindingFactory.CreateHttpBinding(false), ServersFixture.Address("HxSizingProgramIOService.svc"));
+        }
+
+        // As the input windows save: run number 0 for a new run, the reply's run number and id kept.
+        [Fact]
+        public void SavedInputIsRecalledByItsRunNumber()
+        {
+            using (HxSizingProgramIOClient client = Client())
+            {
+                InputInfo saved = client.SaveInput(new InputInfo { inputType = 1, UserName = "ann", AppVersion = new Version(2, 7), Input = new HxRemoting.Input.v2.Input() });
+                Assert.True(saved.RunNumber > 0);
+                Assert.True(saved.InputId > 0);
+                Assert.True(client.CheckValidDrawingAutomationRunNumber(saved.RunNumber));
+
+                InputInfo recalled = client.GetInput(saved.RunNumber, "ann", 0);
+                Assert.Equal(saved.InputId, recalled.InputId);
+                Assert.Equal(1, recalled.inputType);
+                Assert.Equal(new Version(2, 7), recalled.AppVersion);
+                Assert.NotNull(recalled.Input);
+
+                InputInfo resaved = client.SaveInput(recalled);
+                Assert.Equal(saved.RunNumber, resaved.RunNumber);
+                Assert.Equal(saved.InputId, resaved.InputId);
+            }
+        }
+
+        [Fact]
+        public void UnknownRunNumberHasNoInput()
+        {
+            using (HxSizingProgramIOClient client = Client())
+            {
+                Assert.Null(client.GetInput(987654, "ann", 0));
+                Assert.False(client.CheckValidDrawingAutomationRunNumber(987654));
+            }
         }
 
         // The connection monitors fall back to the other endpoint on an exception, not on false.

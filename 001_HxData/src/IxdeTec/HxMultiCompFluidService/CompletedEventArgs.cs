@@ -1,7 +1,6 @@
 namespace IxdeTec.HxMultiCompFluidService
 {
-    // The completed-event arguments of MultiCompFluidClient's CheckConnection, CreateFluid and
-    // CreateRawFluid calls.
+    // The completed-event arguments of MultiCompFluidClient's calls.
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class CheckConnectionCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
     {
@@ -61,6 +60,48 @@ namespace IxdeTec.HxMultiCompFluidService
             {
                 this.RaiseExceptionIfNecessary();
                 return ((global::Fluids.MultiComponentResultRaw)(this.results[0]));
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    public partial class GetFluidNamesCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+    {
+        private object[] results;
+
+        public GetFluidNamesCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
+                base(exception, cancelled, userState)
+        {
+            this.results = results;
+        }
+
+        public string[] Result
+        {
+            get
+            {
+                this.RaiseExceptionIfNecessary();
+                return ((string[])(this.results[0]));
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    public partial class GetPackageNamesCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+    {
+        private object[] results;
+
+        public GetPackageNamesCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
+                base(exception, cancelled, userState)
+        {
+            this.results = results;
+        }
+
+        public string[] Result
+        {
+            get
+            {
+                this.RaiseExceptionIfNecessary();
+                return ((string[])(this.results[0]));
             }
         }
     }

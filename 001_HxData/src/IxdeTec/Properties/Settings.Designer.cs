@@ -119,7 +119,7 @@ namespace IxdeTec.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("sync-us.example")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731")]
         public string USEndpointAddress {
             get {
                 return ((string)(this["USEndpointAddress"]));
@@ -128,7 +128,7 @@ namespace IxdeTec.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("sync-eu.example")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731")]
         public string EuEndpointAddress {
             get {
                 return ((string)(this["EuEndpointAddress"]));
@@ -137,7 +137,7 @@ namespace IxdeTec.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("sync-in.example")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731")]
         public string IndiaEndpointAddress {
             get {
                 return ((string)(this["IndiaEndpointAddress"]));
@@ -146,7 +146,7 @@ namespace IxdeTec.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("203.0.113.10")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731")]
         public string USIpAddress {
             get {
                 return ((string)(this["USIpAddress"]));
@@ -155,7 +155,7 @@ namespace IxdeTec.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("203.0.113.20")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731")]
         public string EuIpAddress {
             get {
                 return ((string)(this["EuIpAddress"]));
@@ -164,7 +164,7 @@ namespace IxdeTec.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("203.0.113.30")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731")]
         public string IndiaIpAddress {
             get {
                 return ((string)(this["IndiaIpAddress"]));
@@ -173,7 +173,7 @@ namespace IxdeTec.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("203.0.113.31")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731")]
         public string ChinaIpAddress {
             get {
                 return ((string)(this["ChinaIpAddress"]));
@@ -182,7 +182,7 @@ namespace IxdeTec.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("sync-cn.example")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731")]
         public string ChinaEndpointAddress {
             get {
                 return ((string)(this["ChinaEndpointAddress"]));

@@ -48,6 +48,16 @@ namespace IxdeTec.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon IconResource03 {
+            get {
+                object obj = Manager.GetObject("btn_CCM_Plot", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
         internal static System.Drawing.Bitmap BitmapResource04 {
@@ -253,6 +263,16 @@ namespace IxdeTec.Properties {
         internal static System.Drawing.Icon IconResource24 {
             get {
                 object obj = Manager.GetObject("F-52-new-Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon IconResource25 {
+            get {
+                object obj = Manager.GetObject("F-53-new-Icon", resourceCulture);
                 return ((System.Drawing.Icon)(obj));
             }
         }

@@ -50,13 +50,6 @@ namespace IxdeTec.Properties {
             }
         }
 
-        internal static System.Drawing.Icon IconResource03 {
-            get {
-                object obj = ResourceManager.GetObject(StringTable.tne(62171), resourceCulture);
-                return ((System.Drawing.Icon)(obj));
-            }
-        }
-
         internal static System.Drawing.Bitmap ImageResource04 {
             get {
                 object obj = ResourceManager.GetObject(StringTable.tne(62178), resourceCulture);
@@ -201,13 +194,6 @@ namespace IxdeTec.Properties {
             get {
                 object obj = ResourceManager.GetObject(StringTable.tne(62456), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-
-        internal static System.Drawing.Icon IconResource25 {
-            get {
-                object obj = ResourceManager.GetObject(StringTable.tne(62473), resourceCulture);
-                return ((System.Drawing.Icon)(obj));
             }
         }
 

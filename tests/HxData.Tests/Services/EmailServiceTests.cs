@@ -1,5 +1,5 @@
 using System;
-using System.ComponentModel;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -17,22 +17,23 @@ namespace HxData.Tests.Services
             this.servers = servers;
         }
 
+        // As ErrorReporter sends a report: the client is disposed right after the asynchronous call.
         [Fact]
-        public void SendErrorMessageIsWrittenToTheMailFolder()
+        public void SentErrorMessageIsWrittenToTheMailFolder()
         {
             string body = "report " + Guid.NewGuid();
-            AsyncCompletedEventArgs answer = null;
-            using (ManualResetEvent done = new ManualResetEvent(false))
             using (Common.EmailService.EmailService service = new Common.EmailService.EmailService())
             {
                 Assert.StartsWith("http://127.0.0.1:", service.Url);
                 service.Url = ServersFixture.BaseAddress + "/EmailService.asmx";
-                service.SendErrorMessageCompleted += (sender, e) => { answer = e; done.Set(); };
                 service.SendErrorMessageAsync("subject line", body, Guid.NewGuid());
-                Assert.True(done.WaitOne(30000));
             }
-            Assert.Null(answer.Error);
-            string mail = Directory.GetFiles(Path.Combine(servers.DataFolder, "Mail")).Select(File.ReadAllText).Single(text => text.Contains(body));
+
+            string folder = Path.Combine(servers.DataFolder, "Mail");
+            string mail = null;
+            for (Stopwatch watch = Stopwatch.StartNew(); mail == null && watch.Elapsed < TimeSpan.FromSeconds(30); Thread.Sleep(100))
+                mail = Directory.GetFiles(folder).Select(File.ReadAllText).SingleOrDefault(text => text.Contains(body));
+            Assert.NotNull(mail);
             Assert.StartsWith("Subject: subject line", mail);
         }
     }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Drawing;
 using System.Security.AccessControl;
-using Common = MiteVel.Resources.Common;
 
 namespace MiteVel
 {

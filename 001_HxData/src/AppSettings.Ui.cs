@@ -1,0 +1,9 @@
+/// <summary>The settings the input controls of the ui part read.</summary>
+internal static partial class AppSettings
+{
+    /// <summary>
+    /// While set, the combo-box hosts skip their EnabledChanged and VisibleChanged handling;
+    /// nothing in the program sets it, so it stays off.
+    /// </summary>
+    public static bool twv;
+}

@@ -1,20 +1,6 @@
-using Measurements.UnitSystems;
-
 /// <summary>The settings the options pages of the ui part read and write.</summary>
 internal static partial class AppSettings2
 {
-    public static UnitSystems UnitSystem
-    {
-        get { return IxdeTec.Properties.Settings.Instance.UnitSystem; }
-        set { IxdeTec.Properties.Settings.Instance.UnitSystem = value; }
-    }
-
-    public static UnitSystems ActiveUnitSystem
-    {
-        get { return IxdeTec.Properties.Settings.Instance.ActiveUnitSystem; }
-        set { IxdeTec.Properties.Settings.Instance.ActiveUnitSystem = value; }
-    }
-
     public static string AutoExportFileName
     {
         get { return IxdeTec.Properties.Settings.Instance.AutoExportFileName; }

@@ -105,6 +105,7 @@ public class ControlBase : UserControl, ApplyEventArgs
     public void ClearErrors() { ClearError(); }
     public void ShowError(string message) { SetError(message); }
     public void HideError() { ClearError(); }
+    public void HideError(string message) { RemoveError(message); }
     public void SetErrorMessage(string message) { SetError(message); }
     public void ClearErrorMessage() { ClearError(); }
     public void FailValidation(string message) { SetError(message); }

@@ -138,10 +138,11 @@ public partial class CustomTextBox : ControlBase
         set { textBox.Multiline = value; }
     }
 
-    public bool InputWordWrap
+    /// <summary>Nonzero wraps the words of a multiline box.</summary>
+    public int InputWordWrap
     {
-        get { return textBox.WordWrap; }
-        set { textBox.WordWrap = value; }
+        get { return textBox.WordWrap ? 1 : 0; }
+        set { textBox.WordWrap = value != 0; }
     }
 
     [DefaultValue(true)]
@@ -163,14 +164,14 @@ public partial class CustomTextBox : ControlBase
 
     public bool uby { get { return IsEditable; } set { IsEditable = value; } }
 
-    /// <summary>True while the box holds no error.</summary>
+    /// <summary>The number of errors the box holds; setting 0 clears them.</summary>
     [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public bool InputValidState
+    public int InputValidState
     {
-        get { return !HasError(); }
+        get { return HasError() ? 1 : 0; }
         set
         {
-            if (value)
+            if (value == 0)
                 ClearError();
         }
     }

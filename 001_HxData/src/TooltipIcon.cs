@@ -9,7 +9,7 @@ using System.Drawing;
 /// <summary>
 ///  TooltipIcon是一个亮度型按钮
 /// </summary>
-internal sealed class TooltipIcon : Control
+internal sealed partial class TooltipIcon : Control
 {
     /// <summary>
     /// These bitmaps are shared by every instance, so Dispose must not dispose them.

@@ -1,7 +1,8 @@
+using System.Collections.Generic;
 using System.Drawing;
 
 /// <summary>A list of known colors that ColorComboBox shows.</summary>
-public interface IColorPalette
+public interface IColorPalette : IEnumerable<Color>
 {
     int Count { get; }
 

@@ -84,6 +84,43 @@ namespace HxData.Tests.Ui
             }
         }
 
+        private static Exception Thrown(Action action)
+        {
+            try { action(); }
+            catch (Exception e) { return e; }
+            return null;
+        }
+
+        private class PumpException : Exception
+        {
+            public PumpException(string message, Exception inner) : base(message, inner) { }
+            public int Station { get { return 7; } }
+        }
+
+        [Fact]
+        public void EachInnerExceptionIsNestedUnderTheOneWrappingIt()
+        {
+            Exception outer = Thrown(() => { throw new PumpException("outer", Thrown(() => { throw new ArgumentException("middle", Thrown(() => { throw new FormatException("inner"); })); })); });
+            using (var form = new ErrorForm(outer))
+            {
+                form.Show();
+                form.mainTabs.SelectedIndex = 2;
+                Application.DoEvents();
+                TreeNode root = Assert.Single(form.exceptionTree.Nodes.Cast<TreeNode>());
+                Assert.Equal(typeof(PumpException).FullName, root.Text);
+                TreeNode middle = root.Nodes.Cast<TreeNode>().Single(n => n.Text == typeof(ArgumentException).FullName);
+                Assert.Contains(middle.Nodes.Cast<TreeNode>(), n => n.Text == typeof(FormatException).FullName);
+
+                // The data tab lists only what the exception adds to System.Exception.
+                form.mainTabs.SelectedIndex = 3;
+                Application.DoEvents();
+                ListViewItem row = form.dataList.Items.Cast<ListViewItem>().Single();
+                Assert.Equal("Station", row.Text);
+                Assert.Equal("7", row.SubItems[1].Text);
+                form.Close();
+            }
+        }
+
         [Fact]
         public void WithoutAnExceptionTheTabsAreDisabled()
         {

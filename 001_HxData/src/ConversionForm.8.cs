@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Measurements;
-using CustomFormsControls.Interfaces;
 using CustomForms;
 
 public partial class ConversionForm : PersistStateForm, IConversionView

@@ -262,13 +262,13 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         return values;
     }
 
-    private static DiameterPair<CalculationCase, double> CreateDiameterPair(CalculationCase calculationCase)
+    private static ValuePair<CalculationCase, double> CreateDiameterPair(CalculationCase calculationCase)
     {
         // The pair holds the port diameter of the first channel constant, converted to meters.
-        return new DiameterPair<CalculationCase, double>(calculationCase, calculationCase.ModelComb.ChnlConstants.FirstOrDefault().PortDiameter.Convert(Measurements.LengthType.Meter));
+        return new ValuePair<CalculationCase, double>(calculationCase, calculationCase.ModelComb.ChnlConstants.FirstOrDefault().PortDiameter.Convert(Measurements.LengthType.Meter));
     }
 
-    private static CalculationCase GetModelOfPair(DiameterPair<CalculationCase, double> pair)
+    private static CalculationCase GetModelOfPair(ValuePair<CalculationCase, double> pair)
     {
         return pair.First;
     }
@@ -530,8 +530,8 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         private static Func<CalculationCase, ModelComb> modelCombCache;
         private static Func<GasketMatlCode, bool> gasketMatlSelector;
         private static Func<GuiMetalMatlCode, bool> cachedCode20Filter;
-        private static Func<ModelControlPair<CalculationCase, ModelControl>, bool> controlPairFilter;
-        private static Func<ModelControlPair<CalculationCase, ModelControl>, CalculationCase> controlPairSelector;
+        private static Func<ValuePair<CalculationCase, ModelControl>, bool> controlPairFilter;
+        private static Func<ValuePair<CalculationCase, ModelControl>, CalculationCase> controlPairSelector;
         private static Func<CalculationCase, bool> cachedSpringFilter;
     }
 }

@@ -311,17 +311,17 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             return item.code == 20;
         }
 
-        private ModelControlPair<CalculationCase, ModelControl> CreateModelControlPair(CalculationCase m)
+        private ValuePair<CalculationCase, ModelControl> CreateModelControlPair(CalculationCase m)
         {
-            return new ModelControlPair<CalculationCase, ModelControl>(m, m.ModelComb.Model.GetModelControl(Owner.ProductionLocation));
+            return new ValuePair<CalculationCase, ModelControl>(m, m.ModelComb.Model.GetModelControl(Owner.ProductionLocation));
         }
 
-        private static bool HasRemovableCore(ModelControlPair<CalculationCase, ModelControl> pair)
+        private static bool HasRemovableCore(ValuePair<CalculationCase, ModelControl> pair)
         {
             return pair.Second != null && pair.Second.AllowRemovableCore;
         }
 
-        private static CalculationCase SelectItemOfPair(ModelControlPair<CalculationCase, ModelControl> pair)
+        private static CalculationCase SelectItemOfPair(ValuePair<CalculationCase, ModelControl> pair)
         {
             return pair.First;
         }
@@ -377,7 +377,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         /// exclusive with 10% slack (above 0.9*min, below 1.1*max). A zero diameter gives infinity,
         /// which fails the upper bound.
         /// </summary>
-        public bool IsVelocityInRange(DiameterPair<CalculationCase, double> pair)
+        public bool IsVelocityInRange(ValuePair<CalculationCase, double> pair)
         {
             double velocity = FlowRate / (Math.PI * Math.Pow(pair.Second, 2d) / 4d);
             return velocity > 0.9 * MinVelocity.Convert(Measurements.VelocityType.MeterPerSec)

@@ -265,11 +265,11 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
     /// Uses the first channel constant's port diameter, converted to meters. This needs at least
     /// one channel constant, because FirstOrDefault yields null otherwise.
     /// </summary>
-    private static PairHolder<InputModelMapper, double> CreatePortDiameterPair(InputModelMapper a)
+    private static ValuePair<InputModelMapper, double> CreatePortDiameterPair(InputModelMapper a)
     {
-        return new PairHolder<InputModelMapper, double>(a, a.ModelComb.ChnlConstants.FirstOrDefault().PortDiameter.Convert(LengthType.Meter));
+        return new ValuePair<InputModelMapper, double>(a, a.ModelComb.ChnlConstants.FirstOrDefault().PortDiameter.Convert(LengthType.Meter));
     }
-    private static InputModelMapper GetPairKey(PairHolder<InputModelMapper, double> a)
+    private static InputModelMapper GetPairKey(ValuePair<InputModelMapper, double> a)
     {
         return a.Head;
     }

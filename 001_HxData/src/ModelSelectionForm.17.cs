@@ -338,7 +338,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 		public Velocity minVelocity;
 		public Velocity maxVelocity;
 
-		public bool IsVelocityInRange(PairHolder<InputModelMapper, double> pair)
+		public bool IsVelocityInRange(ValuePair<InputModelMapper, double> pair)
 		{
 			// Velocity is flowRate over the circular area π·Tail²/4, compared in m/s, so flowRate
 			// is taken as m³/s and Tail as metres. Bounds are widened by 10% and both exclusive.

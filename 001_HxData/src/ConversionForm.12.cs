@@ -4,6 +4,7 @@ using CustomForms;
 using Fluids;
 
 using HxData.Model;
+using Fluid = Fluids.Fluid;
 
 public partial class ConversionForm : PersistStateForm, IConversionView
 {

@@ -24,7 +24,15 @@ internal static partial class DispatchBridge
                 RunMain((string[])args[0]);
                 return null;
             case "\uE002":
-                HandleShared(((ThreadExceptionEventArgs)args[1]).Exception, false);
+                Exception exception = ((ThreadExceptionEventArgs)args[1]).Exception;
+                if (exception is ThreadAbortException)
+                {
+                    // The splash thread is aborted to close the splash (MainForm2's constructor):
+                    // its message loop ends here, closing the splash.
+                    Application.ExitThread();
+                    return null;
+                }
+                HandleShared(exception, false);
                 return null;
             case "\uE003":
                 UnhandledExceptionEventArgs u = (UnhandledExceptionEventArgs)args[1];
@@ -89,7 +97,7 @@ internal static partial class DispatchBridge
     /// </summary>
     private static void HandleShared(Exception e, bool isTerminating)
     {
-        if (e == null)
+        if (e == null || e is ThreadAbortException)
         {
             return;
         }

@@ -130,7 +130,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
     /// Only one handler is kept. Adding a handler replaces the previous one and runs Recalculate
     /// right away. Removing any handler clears the stored one, whichever handler was passed.
     /// </summary>
-    public event EventHandler<ResultSet2> SelectionChanged
+    public event EventHandler<CalculationResult> SelectionChanged
     {
         add
         {

@@ -31,7 +31,7 @@ public class HeatExchangerPresenter
     internal FluidInputPanel side1Panel;
     internal FluidInputPanel side2Panel;
     private HeatExchangerForm form;
-    private EventHandler<ResultSet2> resultsChanged;
+    private EventHandler<CalculationResult> resultsChanged;
 
     /// <summary>
     /// This constructor leaves the form, panels and batch state null.
@@ -67,7 +67,7 @@ public class HeatExchangerPresenter
     /// Only one subscriber is kept. Adding replaces any earlier handler and forces a recalculation
     /// so the new subscriber receives results. Removing clears the handler whichever one is passed.
     /// </summary>
-    public event EventHandler<ResultSet2> ResultsChanged
+    public event EventHandler<CalculationResult> ResultsChanged
     {
         add
         {
@@ -579,7 +579,7 @@ public class HeatExchangerPresenter
 
     public void Calculate()
     {
-        ResultSet2 results = ComputeResults();
+        CalculationResult results = ComputeResults();
 
         if (resultsChanged != null)
             resultsChanged.Invoke(form, results);
@@ -587,7 +587,7 @@ public class HeatExchangerPresenter
         form.RefreshResults();
     }
 
-    public ResultSet2 ComputeResults()
+    public CalculationResult ComputeResults()
     {
         HeatUnit heat = null;
         bool vaporIn1Known = false, vaporOut1Known = false, vaporIn2Known = false, vaporOut2Known = false;
@@ -601,7 +601,7 @@ public class HeatExchangerPresenter
         VaporFraction vaporIn1 = null, vaporOut1 = null, vaporIn2 = null, vaporOut2 = null;
         ComputedValue<Pressure> pressure1, pressure2;
         ComputedValue<Temperature> phase1, phase2;
-        ResultSet2 results = null;
+        CalculationResult results = null;
 
         // Handlers stay detached while results are written back to the controls, so that
         // programmatic text changes do not start another Calculate through ValueValidating. The
@@ -1032,18 +1032,18 @@ public class HeatExchangerPresenter
                         form.OutletResultView.HideError(steamMessage);
                     }
 
-                    results = new ResultSet2(this, form.FlowDirection, form.SelectedUnitSystem.DefaultTemperature);
+                    results = new CalculationResult(this, form.FlowDirection, form.SelectedUnitSystem.DefaultTemperature);
                     double firstDuty = 0d;
                     double secondDuty = 0d;
 
                     try
                     {
-                        List<ProfileSegment>[] profiles = ProfileBuilder.BuildProfiles(results, out firstDuty, out secondDuty);
+                        List<HeatSetting>[] profiles = HostPanel.CalculateProfiles(results, out firstDuty, out secondDuty);
 
                         if (profiles != null)
                         {
-                            ProfileSegment[] firstProfile = profiles[0].ToArray();
-                            ProfileSegment[] secondProfile = profiles[1].ToArray();
+                            HeatSetting[] firstProfile = profiles[0].ToArray();
+                            HeatSetting[] secondProfile = profiles[1].ToArray();
                             int firstLast = firstProfile.Length - 1;
                             int secondLast = secondProfile.Length - 1;
 
@@ -1053,49 +1053,49 @@ public class HeatExchangerPresenter
                             // the panel temperatures.
                             if (activeSide != HeatExchangerSide.Side1 && form.FlowDirection == FlowDirectionFluid.CounterCurrent)
                             {
-                                double swap = firstProfile[0].Temperatures.Inlet;
-                                firstProfile[0].Temperatures.Inlet = firstProfile[firstLast].Temperatures.Outlet;
-                                firstProfile[firstLast].Temperatures.Outlet = swap;
+                                double swap = firstProfile[0].HeatInput.Inlet;
+                                firstProfile[0].HeatInput.Inlet = firstProfile[firstLast].HeatInput.Outlet;
+                                firstProfile[firstLast].HeatInput.Outlet = swap;
                             }
 
                             if (activeSide == HeatExchangerSide.Side1 && form.FlowDirection == FlowDirectionFluid.CounterCurrent)
                             {
-                                double swap = secondProfile[0].Temperatures.Inlet;
-                                secondProfile[0].Temperatures.Inlet = secondProfile[secondLast].Temperatures.Outlet;
-                                secondProfile[secondLast].Temperatures.Outlet = swap;
+                                double swap = secondProfile[0].HeatInput.Inlet;
+                                secondProfile[0].HeatInput.Inlet = secondProfile[secondLast].HeatInput.Outlet;
+                                secondProfile[secondLast].HeatInput.Outlet = swap;
                             }
 
                             // When the profile ends disagree with the solved temperatures, only
                             // the values the solver computed are overwritten with profile values.
                             // User-entered temperatures are kept, and both panels are refreshed.
                             // The Temperature objects are changed in place.
-                            if (inlet1 != new Temperature(results.TemperatureUnit, firstProfile[0].Temperatures.Inlet) ||
-                                outlet1 != new Temperature(results.TemperatureUnit, firstProfile[firstLast].Temperatures.Outlet) ||
-                                inlet2 != new Temperature(results.TemperatureUnit, secondProfile[0].Temperatures.Inlet) ||
-                                outlet2 != new Temperature(results.TemperatureUnit, secondProfile[secondLast].Temperatures.Outlet))
+                            if (inlet1 != new Temperature(results.TemperatureUnit, firstProfile[0].HeatInput.Inlet) ||
+                                outlet1 != new Temperature(results.TemperatureUnit, firstProfile[firstLast].HeatInput.Outlet) ||
+                                inlet2 != new Temperature(results.TemperatureUnit, secondProfile[0].HeatInput.Inlet) ||
+                                outlet2 != new Temperature(results.TemperatureUnit, secondProfile[secondLast].HeatInput.Outlet))
                             {
                                 if (!inlet1Known)
                                 {
                                     inlet1.MeasurementUOM = results.TemperatureUnit;
-                                    inlet1.Value = firstProfile[0].Temperatures.Inlet;
+                                    inlet1.Value = firstProfile[0].HeatInput.Inlet;
                                 }
 
                                 if (!outlet1Known)
                                 {
                                     outlet1.MeasurementUOM = results.TemperatureUnit;
-                                    outlet1.Value = firstProfile[firstLast].Temperatures.Outlet;
+                                    outlet1.Value = firstProfile[firstLast].HeatInput.Outlet;
                                 }
 
                                 if (!inlet2Known)
                                 {
                                     inlet2.MeasurementUOM = results.TemperatureUnit;
-                                    inlet2.Value = secondProfile[0].Temperatures.Inlet;
+                                    inlet2.Value = secondProfile[0].HeatInput.Inlet;
                                 }
 
                                 if (!outlet2Known)
                                 {
                                     outlet2.MeasurementUOM = results.TemperatureUnit;
-                                    outlet2.Value = secondProfile[secondLast].Temperatures.Outlet;
+                                    outlet2.Value = secondProfile[secondLast].HeatInput.Outlet;
                                 }
 
                                 side1Panel.SetState(inlet1, outlet1, phase1.Value, flow1, vaporIn1, vaporOut1, inlet1Known, outlet1Known, phase1.IsSpecified, flow1Known, vaporIn1Known, vaporOut1Known);

@@ -315,7 +315,7 @@ public partial class MainForm2 : CustomForms.StdMainForm
 		// hooked twice.
 		if (secondaryForm == null)
 		{
-			secondaryForm = new SecondaryForm();
+			secondaryForm = new TargetForm();
 			secondaryForm.Visible = false;
 			secondaryForm.MdiParent = this;
 			secondaryForm.ControlBox = false;
@@ -441,7 +441,7 @@ public partial class MainForm2 : CustomForms.StdMainForm
 
 		if (secondaryForm != null)
 		{
-			SecondaryForm closingForm = secondaryForm;
+			TargetForm closingForm = secondaryForm;
 			if (!closingForm.IsDisposed)
 			{
 				closingForm.Close();
@@ -466,11 +466,11 @@ public partial class MainForm2 : CustomForms.StdMainForm
 		UpdateMenuStates();
 	}
 
-	private void HandleChildEvent(object sender, ResultSet2 e)
+	private void HandleChildEvent(object sender, CalculationResult e)
 	{
 		if (secondaryForm != null)
 		{
-			secondaryForm.ShowResults(sender, e);
+			secondaryForm.ApplyTarget(sender, e);
 		}
 	}
 
@@ -481,7 +481,7 @@ public partial class MainForm2 : CustomForms.StdMainForm
 			return;
 		}
 
-		secondaryForm = new SecondaryForm();
+		secondaryForm = new TargetForm();
 		secondaryForm.MdiParent = this;
 		secondaryForm.FormClosed += OnSecondaryFormClosed;
 		secondaryForm.Show();

@@ -19,7 +19,7 @@ public partial class MainForm2 : StdMainForm
   public static bool PostToUiContext;
   private static string[] allowedDomains;
   private static bool IsLocked;
-  private SecondaryForm secondaryForm;
+  private TargetForm secondaryForm;
   internal HeatExchangerForm activeReport;
   private ConversionForm dataService;
   private ExchangerDataForm detailsForm;

@@ -5,10 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
 using HxData.Model;
-using HxData.Controller;
-using Wintellect.Threading.AsyncProgModel;
 using Temperature = Measurements.Temperature;
-using HxAtlas;
 
 
 public class DataGridDialog : System.Windows.Forms.Form

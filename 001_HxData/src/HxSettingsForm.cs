@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using CustomForms.Options;
-using CustomForms.Settings;
-using HxLib.Gui;
 using IxdeTec.Properties;
 
 public class HxSettingsForm : OptionsForm

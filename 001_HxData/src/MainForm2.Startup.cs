@@ -66,4 +66,28 @@ public partial class MainForm2
   {
     ShowDocumentWindow();
   }
+
+  /// <summary>
+  /// The database sync of the start-up check (CheckTrialPeriod), sent to the UI thread: it brings
+  /// the user's local database up to date, which records the sync time that the check reads back.
+  /// </summary>
+  private sealed class LicenseCheckState
+  {
+    public MainForm2 Owner;
+    public string UserName;
+
+    public void RunCheck(object state)
+    {
+      bool tablesUpdated;
+      Owner.UseWaitCursor = true;
+      try
+      {
+        DatabaseSync.RunSync(UserName, UserName, out tablesUpdated);
+      }
+      finally
+      {
+        Owner.UseWaitCursor = false;
+      }
+    }
+  }
 }

@@ -783,6 +783,12 @@ public partial class HeatExchangerForm
         ChnlPanel.Validating += new System.ComponentModel.CancelEventHandler(WhenValidatingChannel);
         MinimumValueInput.Validating += new System.ComponentModel.CancelEventHandler(WhenValidatingRvalue);
         ThresholdInput.Validating += new System.ComponentModel.CancelEventHandler(WhenPatchnumberEvolutionChanging);
+        pressureLimitDecimal.ValueChanged += new System.EventHandler(OnFirstLimitChanged);
+        NoteComboThree.ValueChanged += new System.EventHandler(OnSecondLimitChanged);
+        maxPressure.Leave += new System.EventHandler(OnPressureValueChanged);
+        designPressureInput.TextChanged += new System.EventHandler(SyncPressureValueTwo);
+        areaControl.Enter += new System.EventHandler(OnAreaControlReset);
+        lengthControl.Enter += new System.EventHandler(OnLengthControlReset);
         layoutPanel.AutoScroll = true;
         layoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
         Controls.Add(layoutPanel);

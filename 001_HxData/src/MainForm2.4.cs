@@ -60,7 +60,7 @@ public partial class MainForm2 : StdMainForm {
         detailsForm.Editor = null;
         detailsForm.PrimaryLayout = xmlData;
         detailsForm.Editor = result;
-        detailsForm.SecondaryLayout = activeReport.GetSpecification();
+        detailsForm.SecondaryLayout = activeReport.GetNormalRunCalc();
         detailsForm.MdiParent = this;
         detailsForm.Show();
         windowManager.Enabled = false;

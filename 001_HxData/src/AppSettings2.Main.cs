@@ -108,6 +108,13 @@ internal static partial class AppSettings2
         get { return UnitSystem; }
     }
 
+    /// <summary>The unit system the user chose; the custom choice opens the platecoil form first.</summary>
+    public static UnitSystemChoice UnitChoice
+    {
+        get { return Settings.Instance.UnitChoice; }
+        set { Settings.Instance.UnitChoice = value; }
+    }
+
     public static string Currency
     {
         get { return Settings.Instance.Currency; }

@@ -105,6 +105,15 @@ namespace IxdeTec.Properties
             set { this["PlatecoilRunNumbers"] = value; }
         }
 
+        /// <summary>The unit system the user chose (a preset or the custom one).</summary>
+        [UserScopedSetting]
+        [DefaultSettingValue("US")]
+        public UnitSystemChoice UnitChoice
+        {
+            get { return (UnitSystemChoice)this["UnitChoice"]; }
+            set { this["UnitChoice"] = value; }
+        }
+
         /// <summary>Whether the last recalled run number has been used for a new run.</summary>
         [UserScopedSetting]
         [DefaultSettingValue("False")]

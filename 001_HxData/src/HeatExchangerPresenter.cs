@@ -584,7 +584,7 @@ public class HeatExchangerPresenter
         if (resultsChanged != null)
             resultsChanged.Invoke(form, results);
 
-        form.RefreshResults();
+        form.Enable_SolveButton_for_superchanger();
     }
 
     public CalculationResult ComputeResults()

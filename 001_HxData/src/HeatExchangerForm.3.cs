@@ -57,7 +57,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             Func<ExchangerSpecification> function = ResolveCalculation;
             return (ExchangerSpecification) this.Invoke(function);
         }
-        ExchangerSpecification ec = GetSelectedComb();
+        ExchangerSpecification ec = GetNormalRunCalc();
         // Returns null after telling the user, so callers must handle a null specification.
         if (ec == null) {
             MessageBox.Show(Labels.ModelNoNodeSelected);

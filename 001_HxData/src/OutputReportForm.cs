@@ -9,7 +9,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
 {
     private ExchangerDataForm exchangerDataForm;
     private string outputPath;
-    private ReportSink reportSink;
+    private ObservableComponent reportSink;
     private bool listPricesAvailable;
     private IContainer components;
     private GroupBox settingsGroupBox;
@@ -432,7 +432,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         defaultLayoutRadioButton.Checked = layout == (PageLayoutKind)3 || layout == (PageLayoutKind)1;
         layoutKind2RadioButton.Checked = layout == (PageLayoutKind)2;
         // Handlers are attached only after every box has its restored state, so loading fires none
-        // of them. The explicit call above sets reportSink.ugc once instead.
+        // of them. The explicit call above sets reportSink.IsModified once instead.
         detailsCheckBox.CheckedChanged += new EventHandler(OnDocumentSelectionChanged);
         summaryCheckBox.CheckedChanged += new EventHandler(OnDocumentSelectionChanged);
         notesCheckBox.CheckedChanged += new EventHandler(OnDocumentSelectionChanged);
@@ -461,12 +461,12 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
     }
 
     /// <summary>
-    /// reportSink.ugc is true when any document box is ticked. It reads raw Checked, unlike
+    /// reportSink.IsModified is true when any document box is ticked. It reads raw Checked, unlike
     /// ValidateOutput, which uses the Show properties and so ignores hidden or disabled boxes.
     /// </summary>
     private void OnDocumentSelectionChanged(object sender, EventArgs e)
     {
-        reportSink.ugc = detailsCheckBox.Checked
+        reportSink.IsModified = detailsCheckBox.Checked
             || altPricesCheckBox.Checked
             || summaryCheckBox.Checked
             || notesCheckBox.Checked

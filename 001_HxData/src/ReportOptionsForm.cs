@@ -11,7 +11,7 @@ public partial class ReportOptionsForm : CustomInputForm
     #region Fields
 
     private string _ExportPath;
-    private ReportSink reportSink;
+    private ObservableComponent reportSink;
 
     #endregion
 
@@ -289,11 +289,11 @@ public partial class ReportOptionsForm : CustomInputForm
             checkBoxDimensions.Checked
             )
         {
-            reportSink.SelectExportFile = true;
+            reportSink.IsModified = true;
         }
         else
         {
-            reportSink.SelectExportFile = false;
+            reportSink.IsModified = false;
         }
     }
 

@@ -114,6 +114,26 @@ public class ObservableComponent : Component, ISelectable {
       Refresh();
     }
   }
+
+  // As a selectable item: selected while modified, locked while enabled, always visible.
+  event EventHandler<ComponentEventArgs> ISelectable.SelectionChanged {
+    add { DataChanged += value; }
+    remove { DataChanged -= value; }
+  }
+
+  bool ISelectable.IsSelected {
+    get { return IsModified; }
+    set { IsModified = value; }
+  }
+
+  bool ISelectable.IsLocked {
+    get { return Enabled; }
+  }
+
+  bool ISelectable.IsVisible {
+    get { return !Hidden; }
+    set { Hidden = !value; }
+  }
 }
 
 /// <summary>

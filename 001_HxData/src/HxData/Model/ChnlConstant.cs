@@ -20,7 +20,7 @@ namespace HxData.Model
         [Column]
         public int modelCombId { get; set; }
         [Column]
-        public int flowDiverterId { get; set; }
+        public int? flowDiverterId { get; set; }
         [Column]
         public string chnlName { get; set; }
         [Column]
@@ -82,7 +82,7 @@ namespace HxData.Model
         [Column]
         public double? xFp4 { get; set; }
 
-        public FlowDiverter FlowDiverter { get { return flowDiverter ?? (flowDiverter = DataQuery.GetById<FlowDiverter>(flowDiverterId)); } }
+        public FlowDiverter FlowDiverter { get { return flowDiverter ?? (flowDiverter = DataQuery.GetByOptionalId<FlowDiverter>(flowDiverterId)); } }
 
         public Length PortDiameter { get { return new Length(Measurement<LengthType, Length>.GetDatabaseUOM(), portDiameter); } }
 

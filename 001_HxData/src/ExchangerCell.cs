@@ -702,7 +702,7 @@ internal sealed class ExchangerCell
 			// used for channels.
 			ValidateProperties( model.SideSwapped[side], state, fluid, temperatures, temperature, specificHeat );
 
-			state.PropertyModel = new TransportProperties( specificHeat, state.Viscosities, state.ThermalConductivities, phase );
+			state.PropertyModel = new ThermalPropertyModel( specificHeat, state.Viscosities, state.ThermalConductivities, phase );
 
 			// Two-phase states fill five slots, with the last two holding empty results.
 			// Single-phase states hold two values plus the phase. In the invalid-exchanger

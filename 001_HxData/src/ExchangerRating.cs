@@ -170,7 +170,7 @@ public class ExchangerRating
 			}
 		}
 
-		ModelInputs inputs = new ModelInputs();
+		BaseExchanger inputs = new BaseExchanger();
 		inputs.RunMode = RunInput.wkv;
 		inputs.IsBatchRun = RunInput.wlt;
 		inputs.IsDryRun = RunInput.wlu;

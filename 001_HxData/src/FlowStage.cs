@@ -1,5 +1,4 @@
 using System;
-using AlvotorFunctions;
 
 /// <summary>
 /// Loss and velocities for one stream of one pass. Setters are private, so only the static methods

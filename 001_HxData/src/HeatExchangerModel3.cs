@@ -646,10 +646,10 @@ internal sealed class HeatExchangerModel3
     }
 
     /// <summary>
-    ///     Gets a <see cref="HeatExchangerModel3"/> instance of a <see cref="ModelInputs"/> instance
+    ///     Gets a <see cref="HeatExchangerModel3"/> instance of a <see cref="BaseExchanger"/> instance
     /// </summary>
     /// <param name="nInputs">
-    ///     <see cref="ModelInputs"/>
+    ///     <see cref="BaseExchanger"/>
     /// </param>
     /// <param name="nSectionIndex">
     ///     the section index
@@ -669,7 +669,7 @@ internal sealed class HeatExchangerModel3
     /// <returns>
     ///     <see cref="HeatExchangerModel3"/> instance
     /// </returns>
-    internal static HeatExchangerModel3 FromSource(ModelInputs nInputs, int nSectionIndex, InOut<bool>[] nStreamStates, 
+    internal static HeatExchangerModel3 FromSource(BaseExchanger nInputs, int nSectionIndex, InOut<bool>[] nStreamStates, 
                                                    int[][] nCounts, int[][] nWeights, int nScale = 1)
     {
         // The caller's arrays and objects are stored by reference, so later changes by the caller

@@ -5,7 +5,7 @@ using Measurements;
 /// <summary>
 /// Set of latent heats whose values are given or calculated on first use.
 /// </summary>
-internal sealed class LatentHeatSet : FluidPropertySet
+internal sealed class LatentHeatSet : LatentHeatProfile
 {
     private bool _thirdDone;
     private bool _deltaDone;

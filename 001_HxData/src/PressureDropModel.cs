@@ -1,7 +1,7 @@
 /// <summary>
-/// Adds nothing to ModelInputs; only the separate type is gained.
+/// Adds nothing to BaseExchanger; only the separate type is gained.
 /// </summary>
-internal sealed class PressureDropModel : ModelInputs
+internal sealed class PressureDropModel : BaseExchanger
 {
     public PressureDropModel()
     {

@@ -24,12 +24,12 @@ internal sealed class StreamState
     public InOut<ValueSet<Density>> DensityInOut { get; set; }
     public InOut<ValueSet<Viscosity>> ViscosityInOut { get; set; }
 
-    public TransportProperties PropertyModel { get; set; }
+    public ThermalPropertyModel PropertyModel { get; set; }
     internal ValueSet<ChannelResult> PhaseList { get; set; }
     internal ValueSet<double[]> Coefficients { get; set; }
 
     /// <summary>
     /// Creates an instance.
     /// </summary>
-    public StreamState() => this.PropertyModel = new TransportProperties();
+    public StreamState() => this.PropertyModel = new ThermalPropertyModel();
 }

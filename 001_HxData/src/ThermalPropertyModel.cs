@@ -22,14 +22,14 @@ sealed class ThermalPropertyModel
 			// Order matters: viscosity entries read HeatProfile, and conductivity entries read
 			// HeatProfile and ViscosityProfile through the properties. Both must be set before
 			// those entries are evaluated, and replacing a profile later changes what they return.
-			HeatProfile = new LazyValueSet<double>( () => ComputePrandtl( heat.First, viscosity.First, conductivity.First ), () => ComputePrandtl( heat.Second, viscosity.Second, conductivity.Second ), () => ComputePrandtl( heat.Third, viscosity.Third, conductivity.Third ), () => ComputePrandtl( heat.Fourth, viscosity.Fourth, conductivity.Fourth ), () => ComputePrandtl( heat.Fifth, viscosity.Fifth, conductivity.Fifth ) );
+			HeatProfile = new LazyValueSet<double>( () => ComputePrandtl( heat.Primary, viscosity.Primary, conductivity.Primary ), () => ComputePrandtl( heat.Secondary, viscosity.Secondary, conductivity.Secondary ), () => ComputePrandtl( heat.Tertiary, viscosity.Tertiary, conductivity.Tertiary ), () => ComputePrandtl( heat.Quaternary, viscosity.Quaternary, conductivity.Quaternary ), () => ComputePrandtl( heat.Quinary, viscosity.Quinary, conductivity.Quinary ) );
 			ViscosityProfile = new LazyValueSet<double>( ViscosityFirst, ViscositySecond, ViscosityThird, ViscosityFourth, ViscosityFifth );
 			ConductivityProfile = new LazyValueSet<double>( ConductivityFirst, ConductivitySecond, ConductivityThird, ConductivityFourth, ConductivityFifth );
 		}
 		else
 		{
 			// Other phases build two-entry series from the First and Second points only.
-			HeatProfile = new LazyValueSet<double>( () => ComputePrandtl( heat.First, viscosity.First, conductivity.First ), () => ComputePrandtl( heat.Second, viscosity.Second, conductivity.Second ), phase );
+			HeatProfile = new LazyValueSet<double>( () => ComputePrandtl( heat.Primary, viscosity.Primary, conductivity.Primary ), () => ComputePrandtl( heat.Secondary, viscosity.Secondary, conductivity.Secondary ), phase );
 			ViscosityProfile = new LazyValueSet<double>( PairViscosityFirst, PairViscositySecond, phase );
 			ConductivityProfile = new LazyValueSet<double>( PairConductivityFirst, PairConductivitySecond, phase );
 		}
@@ -50,74 +50,74 @@ sealed class ThermalPropertyModel
 	{
 		// Example: a Prandtl value of 2 gives 6.4 / 32 = 0.2, exp 1.221, a third of that 0.407. A
 		// Prandtl value of −30 divides by zero.
-		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.First + 30.0 ) );
+		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.Primary + 30.0 ) );
 	}
 
 	private double ViscositySecond()
 	{
-		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.Second + 30.0 ) );
+		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.Secondary + 30.0 ) );
 	}
 
 	private double ViscosityThird()
 	{
-		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.Third + 30.0 ) );
+		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.Tertiary + 30.0 ) );
 	}
 
 	private double ViscosityFourth()
 	{
-		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.Fourth + 30.0 ) );
+		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.Quaternary + 30.0 ) );
 	}
 
 	private double ViscosityFifth()
 	{
-		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.Fifth + 30.0 ) );
+		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.Quinary + 30.0 ) );
 	}
 
 	private double ConductivityFirst()
 	{
 		// Prandtl value raised to the matching viscosity entry: 2^0.407 ≈ 1.33.
-		return MathHelper.Pow( HeatProfile.First, ViscosityProfile.First );
+		return MathHelper.Pow( HeatProfile.Primary, ViscosityProfile.Primary );
 	}
 
 	private double ConductivitySecond()
 	{
-		return MathHelper.Pow( HeatProfile.Second, ViscosityProfile.Second );
+		return MathHelper.Pow( HeatProfile.Secondary, ViscosityProfile.Secondary );
 	}
 
 	private double ConductivityThird()
 	{
-		return MathHelper.Pow( HeatProfile.Third, ViscosityProfile.Third );
+		return MathHelper.Pow( HeatProfile.Tertiary, ViscosityProfile.Tertiary );
 	}
 
 	private double ConductivityFourth()
 	{
-		return MathHelper.Pow( HeatProfile.Fourth, ViscosityProfile.Fourth );
+		return MathHelper.Pow( HeatProfile.Quaternary, ViscosityProfile.Quaternary );
 	}
 
 	private double ConductivityFifth()
 	{
-		return MathHelper.Pow( HeatProfile.Fifth, ViscosityProfile.Fifth );
+		return MathHelper.Pow( HeatProfile.Quinary, ViscosityProfile.Quinary );
 	}
 
 	private double PairViscosityFirst()
 	{
 		// Same formula as ViscosityFirst, for the two-entry series.
-		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.First + 30.0 ) );
+		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.Primary + 30.0 ) );
 	}
 
 	private double PairViscositySecond()
 	{
-		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.Second + 30.0 ) );
+		return 1d / 3d * Math.Exp( 6.4 / ( HeatProfile.Secondary + 30.0 ) );
 	}
 
 	private double PairConductivityFirst()
 	{
-		return MathHelper.Pow( HeatProfile.First, ViscosityProfile.First );
+		return MathHelper.Pow( HeatProfile.Primary, ViscosityProfile.Primary );
 	}
 
 	private double PairConductivitySecond()
 	{
-		return MathHelper.Pow( HeatProfile.Second, ViscosityProfile.Second );
+		return MathHelper.Pow( HeatProfile.Secondary, ViscosityProfile.Secondary );
 	}
 
 }

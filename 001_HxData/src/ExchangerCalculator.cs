@@ -4,7 +4,7 @@ using Measurements;
 
 public static partial class ExchangerCalculator
 {
-  internal static CoefficientSet CalculateExchanger(HeatExchanger exchanger, HeatExchangerModel model, Func<bool> isCancelled, bool throwOnFailure = false, UpDown[] upDowns = null, bool allowFallback = true)
+  internal static Calculation CalculateExchanger(HeatExchanger exchanger, HeatExchangerModel model, Func<bool> isCancelled, bool throwOnFailure = false, UpDown[] upDowns = null, bool allowFallback = true)
   {
     // Non-crossflow arrangements always take the heat-unit path, and upDowns is only used on this
     // path.

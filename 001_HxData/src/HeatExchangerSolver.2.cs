@@ -465,6 +465,6 @@ internal sealed partial class HeatExchangerSolver
     {
         public HeatExchangerModel Network { get; set; }
 
-        public CoefficientSet Solution { get; set; }
+        public Calculation Solution { get; set; }
     }
 }

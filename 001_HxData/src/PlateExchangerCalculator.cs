@@ -543,7 +543,7 @@ public class PlateExchangerCalculator {
     /// without the correction factor or added resistances.
     /// </summary>
     private AnswerHolder ConvertNode(SourceNode node) {
-        CoefficientSet coefficients = node.Coefficients;
+        Calculation coefficients = node.Coefficients;
         Measurements.HxResistance margin = new Measurements.HxResistance(Measurements.HxResistanceType.M2C_WATTS, 1d / coefficients.ServiceCoefficient.Convert(Measurements.HeatCoefficientType.WATTS_M2C) - 1d / coefficients.CleanCoefficient.Convert(Measurements.HeatCoefficientType.WATTS_M2C));
         AnswerHolder answer = new AnswerHolder();
         answer.FoulingMargin = margin;

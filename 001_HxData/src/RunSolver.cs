@@ -18,7 +18,7 @@ public class RunSolver
             case RunType.Rating:
                 {
                     HeatExchanger exchanger = HeatExchanger.CreateFrom(run, run.xbo, run.xbf, run.xbh, run.xbg, run.xbq);
-                    CoefficientSet result = ExchangerCalculator.CalculateExchanger(exchanger, rating, Break, false, null, true);
+                    Calculation result = ExchangerCalculator.CalculateExchanger(exchanger, rating, Break, false, null, true);
                     output = new SolverOutput(result, exchanger, rating);
                     break;
                 }
@@ -448,7 +448,7 @@ public class ChannelModel
     }
 }
 
-internal sealed class ResultSet : CoefficientSet
+internal sealed class ResultSet : Calculation
 {
     public List<Answer> Answers
     {
@@ -478,7 +478,7 @@ internal sealed class Answer
     {
         this.Input = new HeatExchangerModel();
         this.Output = new HeatExchanger();
-        this.Config = new CoefficientSet();
+        this.Config = new Calculation();
         this.Type = AnswerType.NoSet;
     }
 
@@ -506,7 +506,7 @@ internal sealed class Answer
         }
     }
 
-    public CoefficientSet Config
+    public Calculation Config
     {
         get
         {
@@ -545,7 +545,7 @@ internal sealed class Answer
 
     private HeatExchanger output;
 
-    private CoefficientSet config;
+    private Calculation config;
 
     private AnswerType type;
 }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-public class SegmentedExchanger : CoefficientSet
+public class SegmentedExchanger : Calculation
 {
   private List<ExchangerResult> _Segments;
 

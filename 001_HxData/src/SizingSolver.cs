@@ -450,7 +450,7 @@ internal static class SizingSolver
     /// </summary>
     private static SolutionCandidate Evaluate(List<ProcessState> states, BaseExchanger exchanger, HeatExchangerModel model, int passCount, InOut<bool>[] doublePorts, int[][] inletSets, int[][] outletSets, Func<bool> isCanceled, out CalcException error)
     {
-        CoefficientSet result = null;
+        Calculation result = null;
         // error is reset on every call, so callers always see the outcome of the latest evaluation
         // only.
         error = null;
@@ -492,7 +492,7 @@ internal static class SizingSolver
     internal class SolutionCandidate
     {
         private HeatExchanger pipeline;
-        private CoefficientSet result;
+        private Calculation result;
 
         public SolutionCandidate()
         {
@@ -510,7 +510,7 @@ internal static class SizingSolver
             }
         }
 
-        internal CoefficientSet Result
+        internal Calculation Result
         {
             get
             {

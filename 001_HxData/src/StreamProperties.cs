@@ -1,11 +1,5 @@
 using Measurements;
-using Geometry;
-using FluidFlow;
-using FluidFlow.ProfileSegments;
 using Fluids;
-using Vectors;
-using FluidProps;
-using Htc;
 
 /// <summary>
 /// Property holder for one stream of a segment: end temperatures and vapor fractions, ValueSets of

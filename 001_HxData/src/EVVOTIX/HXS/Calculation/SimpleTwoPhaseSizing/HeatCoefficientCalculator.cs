@@ -1,9 +1,4 @@
-using EVVOTIX.Butler;
-using EVVOTIX.Butler.Configuration;
 using EVVOTIX.HXS.Calculation;
-using EVVOTIX.Shared;
-using EVVOTIX.Utility;
-using HxMathLibrary1;
 using Measurements;
 using MiscUtility;
 using System;

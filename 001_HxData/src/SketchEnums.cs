@@ -545,19 +545,22 @@ public enum Alignment
 }
 
 /// <summary>
-/// The mode a sketch is drawn in: its units, or text export.
+/// The mode a sketch is drawn in: imperial (the standard one) or metric, or text export. The
+/// drawing code names each unit mode several ways.
 /// </summary>
 public enum ComponentMode
 {
     Imperial = 0,
     UNIT_IMPERIAL = Imperial,
+    Standard = Imperial,
+    Square = Imperial,
+
     Metric = 1,
     UNIT_METRIC = Metric,
-    Standard,
-    Text,
-    Square,
-    Row,
-    Extended,
+    Extended = Metric,
+    Row = Metric,
+
+    Text = 2,
 }
 
 /// <summary>

@@ -75,8 +75,8 @@ internal sealed class GuideFrame
         modelFrame.Frame = this;
         // Bolt gap is three quarters of the bolt diameter in display units, so a diameter of 20
         // gives a gap of 15. Needs BoltAssembly.Second to be non-null.
-        boltGap = new Measurement2(boltAssembly.Second.Diameter.ToDisplayValue() * 0.75f, DimensionUnit.Display);
-        boltSetItem = new Glyph(boltAssembly.Second.Diameter);
+        boltGap = new Measurement2(boltAssembly.Second.First.ToDisplayValue() * 0.75f, DimensionUnit.Display);
+        boltSetItem = new Glyph(boltAssembly.Second.First);
     }
 
     public Measurement2 BaseDim

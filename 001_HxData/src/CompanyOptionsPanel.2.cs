@@ -498,7 +498,7 @@ public class CompanyOptionsPanel : OptionsPanel {
 		} catch (IOException) { 
 			// Only IOException is handled here. The in-memory record is already updated and stays
 			// changed even when the write fails.
-			MessageBox.Show(string.Format(StringTable.GetText2(42780), CustomUnitSystem.FilePath), StringTable.GetText2(42887));
+			MessageBox.Show(string.Format(StringTable.GetText2(42780), CompanyDataPath), StringTable.GetText2(42887));
 		}
 	}
 

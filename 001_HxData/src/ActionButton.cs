@@ -6,11 +6,12 @@ using System.Windows.Forms;
 
 /// <summary>
 /// The OK / Apply button of the input forms: it is active only while none of the input controls
-/// it watches (AddValidatedControl) holds an error, and it can be shown highlighted (bold).
+/// it watches (AddValidatedControl, fec) holds an error, and it can be shown highlighted (bold).
 /// </summary>
 public class ActionButton : Button
 {
     private readonly List<ApplyEventArgs> validated = new List<ApplyEventArgs>();
+    private readonly List<ISelectable> selectables = new List<ISelectable>();
     private bool highlighted;
 
     [DefaultValue(false)]
@@ -25,6 +26,8 @@ public class ActionButton : Button
     }
 
     public bool txd { get { return Highlighted; } set { Highlighted = value; } }
+
+    public bool uga { get { return Highlighted; } set { Highlighted = value; } }
 
     [DefaultValue(false)]
     public bool IsPrimary
@@ -73,10 +76,25 @@ public class ActionButton : Button
         AddValidatedControl(input);
     }
 
-    /// <summary>Active while no watched control holds an error.</summary>
+    public void AddValidationControl(ApplyEventArgs input)
+    {
+        AddValidatedControl(input);
+    }
+
+    /// <summary>Also watches this item: while it is selected it must be locked (valid).</summary>
+    public void fec(ISelectable item)
+    {
+        if (item == null || selectables.Contains(item))
+            return;
+        selectables.Add(item);
+        item.SelectionChanged += (sender, e) => RefreshState();
+        RefreshState();
+    }
+
+    /// <summary>Active while no watched control holds an error and every selected item is locked.</summary>
     public void RefreshState()
     {
-        IsActive = validated.TrueForAll(v => !v.HasError());
+        IsActive = validated.TrueForAll(v => !v.HasError()) && selectables.TrueForAll(s => !s.IsSelected || s.IsLocked);
     }
 
     private void OnValidatedChanged(object sender, EventArgs e)

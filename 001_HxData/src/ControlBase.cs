@@ -39,6 +39,16 @@ public class ControlBase : UserControl, ApplyEventArgs
     [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public bool ukv { get { return IsEditable; } set { IsEditable = value; } }
 
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public bool AllowEdit { get { return IsEditable; } set { IsEditable = value; } }
+
+    /// <summary>Raised when the control is validated (its Validating).</summary>
+    public event CancelEventHandler TextValidating
+    {
+        add { Validating += value; }
+        remove { Validating -= value; }
+    }
+
     /// <summary>True while the control holds no error.</summary>
     [Browsable(false)]
     public bool IsValid

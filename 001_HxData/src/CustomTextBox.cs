@@ -25,7 +25,7 @@ public partial class CustomTextBox : ControlBase
 
     public event EventHandler TextModified;
 
-    public event CancelEventHandler TextValidating;
+    public new event CancelEventHandler TextValidating;
 
     public event EventHandler ubf
     {

@@ -19,7 +19,7 @@ namespace CustomForms
         #region control declarations
         protected System.Windows.Forms.Panel buttonPanel;
         protected ActionButton cancelActiveButton, okActiveButton, applyActiveButton;
-        private System.ComponentModel.IContainer components = null;
+        protected System.ComponentModel.IContainer components = null;
         #endregion
 
         public CustomInputForm()

@@ -33,7 +33,7 @@ namespace CustomForms
     private bool bPersistState;
     private bool bUseEnterKeyAsTab;
     private SynchronizationContext syncContext;
-    private System.ComponentModel.IContainer components;
+    protected System.ComponentModel.IContainer components;
     private KeyHook keyHook;
     #endregion Fields
 

@@ -35,6 +35,7 @@ namespace CustomCommon.Conversion
             unitBox.SelectedIndexChanged += OnUnitChanged;
             valueBox.TextChanged += (s, e) => OnTextChanged(e);
             valueBox.Validating += OnValueValidating;
+            valueBox.Validated += OnValueValidated;
             Controls.Add(valueBox);
             Controls.Add(unitBox);
             Height = valueBox.PreferredHeight;
@@ -45,6 +46,9 @@ namespace CustomCommon.Conversion
 
         /// <summary>Raised when the value box is validated.</summary>
         public event CancelEventHandler ValueValidating;
+
+        /// <summary>Raised when an entered value was validated and is to be applied.</summary>
+        public event EventHandler ValueApplied;
 
         public event CancelEventHandler ValidatingValue
         {
@@ -256,6 +260,13 @@ namespace CustomCommon.Conversion
             }
             shownUnit = unit;
             EventHandler handler = SelectedIndexChanged;
+            if (handler != null)
+                handler(this, e);
+        }
+
+        private void OnValueValidated(object sender, EventArgs e)
+        {
+            EventHandler handler = ValueApplied;
             if (handler != null)
                 handler(this, e);
         }

@@ -49,6 +49,18 @@ public class ControlBase : UserControl, ApplyEventArgs
         remove { Validating -= value; }
     }
 
+    public event CancelEventHandler ValueValidating
+    {
+        add { Validating += value; }
+        remove { Validating -= value; }
+    }
+
+    public event CancelEventHandler ValidatingInput
+    {
+        add { Validating += value; }
+        remove { Validating -= value; }
+    }
+
     /// <summary>True while the control holds no error.</summary>
     [Browsable(false)]
     public bool IsValid
@@ -119,6 +131,9 @@ public class ControlBase : UserControl, ApplyEventArgs
     public void SetErrorMessage(string message) { SetError(message); }
     public void ClearErrorMessage() { ClearError(); }
     public void FailValidation(string message) { SetError(message); }
+    public void fju(string message) { SetError(message); }
+    public void fjt() { ClearError(); }
+    public void ResetValidation() { ClearError(); }
 
     /// <summary>The control the error icon stands beside.</summary>
     protected virtual Control ErrorTarget

@@ -51,7 +51,7 @@ public partial class CustomTextBox : ControlBase
         remove { TextValidating -= value; }
     }
 
-    public event CancelEventHandler ValueValidating
+    public new event CancelEventHandler ValueValidating
     {
         add { TextValidating += value; }
         remove { TextValidating -= value; }

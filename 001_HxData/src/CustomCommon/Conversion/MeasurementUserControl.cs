@@ -34,6 +34,7 @@ namespace CustomCommon.Conversion
             unitBox.Format += OnFormatUnit;
             unitBox.SelectedIndexChanged += OnUnitChanged;
             valueBox.TextChanged += (s, e) => OnTextChanged(e);
+            valueBox.KeyPress += (s, e) => { if (AllowStateToChange) IsUserDefined = true; };
             valueBox.Validating += OnValueValidating;
             valueBox.Validated += OnValueValidated;
             Controls.Add(valueBox);
@@ -45,7 +46,7 @@ namespace CustomCommon.Conversion
         public event EventHandler SelectedIndexChanged;
 
         /// <summary>Raised when the value box is validated.</summary>
-        public event CancelEventHandler ValueValidating;
+        public new event CancelEventHandler ValueValidating;
 
         /// <summary>Raised when an entered value was validated and is to be applied.</summary>
         public event EventHandler ValueApplied;
@@ -57,6 +58,18 @@ namespace CustomCommon.Conversion
         }
 
         public event CancelEventHandler ulf
+        {
+            add { ValueValidating += value; }
+            remove { ValueValidating -= value; }
+        }
+
+        public event CancelEventHandler uci
+        {
+            add { ValueValidating += value; }
+            remove { ValueValidating -= value; }
+        }
+
+        public new event CancelEventHandler ValidatingInput
         {
             add { ValueValidating += value; }
             remove { ValueValidating -= value; }
@@ -135,6 +148,16 @@ namespace CustomCommon.Conversion
         /// <summary>Whether the user entered the value (rather than a calculation).</summary>
         [DefaultValue(false)]
         public bool IsUserDefined { get; set; }
+
+        /// <summary>Whether typing a value marks it as entered by the user (IsUserDefined).</summary>
+        [DefaultValue(false)]
+        public bool AllowStateToChange { get; set; }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool ukt { get { return AllowStateToChange; } set { AllowStateToChange = value; } }
+
+        /// <summary>The kind of quantity the control is for.</summary>
+        public MeasurementType MeasurementType { get; set; }
 
         /// <summary>The unit shown: a member of a unit enum such as Measurements.TemperatureType.</summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using MiscUtil.IO;
 using Measurements.UnitSystems;
 using CustomForms;
 

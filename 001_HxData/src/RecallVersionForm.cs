@@ -68,14 +68,14 @@ public class RecallVersionForm : CustomInputForm
             // effect on the next change.
             if (UseAlternateItems == true)
             {
-                VesselNumberBox.ItemCollection.AddRange(AppSettings2.CompatibleSizingOffsets);
+                VesselNumberBox.ItemCollection.AddRange(AppSettings2.PlatecoilOptions);
             }
             else
             {
                 if (selectedVersion.Version == IxdeTec.RecallVersion.ConductorII)
-                    VesselNumberBox.ItemCollection.AddRange(AppSettings2.DisplayVesselNumbers_II);//Use II only
+                    VesselNumberBox.ItemCollection.AddRange(AppSettings2.ConductorIIOptions);//Use II only
                 else
-                    VesselNumberBox.ItemCollection.AddRange(AppSettings2.DisplayVesselNumbers_III);
+                    VesselNumberBox.ItemCollection.AddRange(AppSettings2.DefaultOptions);
             }
             // The burst test option and its label are shown only for ConductorIII.
             if (selectedVersion.Version == IxdeTec.RecallVersion.ConductorIII)

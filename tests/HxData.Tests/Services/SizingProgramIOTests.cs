@@ -27,7 +27,7 @@ namespace HxData.Tests.Services
         {
             using (HxSizingProgramIOClient client = Client())
             {
-                InputInfo saved = client.SaveInput(new InputInfo { inputType = 1, UserName = "ann", AppVersion = new Version(2, 7), Input = new HxRemoting.Input.v2.Input() });
+                InputInfo saved = client.SaveInput(new InputInfo { inputType = 1, UserName = "ann", AppVersion = new Version(2, 7), Input = new HxRemoting.Input.v2.Input { RunType = Common.RunType.Rating } });
                 Assert.True(saved.RunNumber > 0);
                 Assert.True(saved.InputId > 0);
                 Assert.True(client.CheckValidDrawingAutomationRunNumber(saved.RunNumber));

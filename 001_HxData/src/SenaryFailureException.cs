@@ -1,3 +1,5 @@
+using IxdeTec.Properties;
+
 public class SenaryFailureException
     : BaseAppException
 {

@@ -57,8 +57,10 @@ internal sealed class CachedAssemblyResolver
                 }
             }
         }
-        // Hashtable yields null for an unknown key, which tells the runtime this handler has no
-        // match.
+        // Without the resource there is no table, and no match either. Hashtable yields null for
+        // an unknown key, which tells the runtime this handler has no match.
+        if (CachedAssemblyResolver.assemblies == null)
+            return null;
         return (Assembly) CachedAssemblyResolver.assemblies[(object) b.Name];
     }
 

@@ -39,6 +39,28 @@ public class ControlBase : UserControl, ApplyEventArgs
     [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public bool ukv { get { return IsEditable; } set { IsEditable = value; } }
 
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public bool AllowEdit { get { return IsEditable; } set { IsEditable = value; } }
+
+    /// <summary>Raised when the control is validated (its Validating).</summary>
+    public event CancelEventHandler TextValidating
+    {
+        add { Validating += value; }
+        remove { Validating -= value; }
+    }
+
+    public event CancelEventHandler ValueValidating
+    {
+        add { Validating += value; }
+        remove { Validating -= value; }
+    }
+
+    public event CancelEventHandler ValidatingInput
+    {
+        add { Validating += value; }
+        remove { Validating -= value; }
+    }
+
     /// <summary>True while the control holds no error.</summary>
     [Browsable(false)]
     public bool IsValid
@@ -105,9 +127,13 @@ public class ControlBase : UserControl, ApplyEventArgs
     public void ClearErrors() { ClearError(); }
     public void ShowError(string message) { SetError(message); }
     public void HideError() { ClearError(); }
+    public void HideError(string message) { RemoveError(message); }
     public void SetErrorMessage(string message) { SetError(message); }
     public void ClearErrorMessage() { ClearError(); }
     public void FailValidation(string message) { SetError(message); }
+    public void fju(string message) { SetError(message); }
+    public void fjt() { ClearError(); }
+    public void ResetValidation() { ClearError(); }
 
     /// <summary>The control the error icon stands beside.</summary>
     protected virtual Control ErrorTarget

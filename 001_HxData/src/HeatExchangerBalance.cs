@@ -281,7 +281,7 @@ public static class HeatExchangerBalance
 					flow = new MassFlow (
 						MassFlowType.KiloGramsPerSec,
 						( (IMeasurement)flow ).Convert (VolumeFlowType.CubicMetersPerSec) *
-							MeasurementExtensions.ConvertTo<DensityType, Density> (sideOne.GetDensity (temperature1, vaporFraction1), DensityType.KG_MT3).upq);
+							MeasurementExtensions.ConvertAll<DensityType, Density> (sideOne.GetDensity (temperature1, vaporFraction1), DensityType.KG_MT3).Tertiary);
 				}
 				// In this case the hot inlet temperature must be given.
 				if (!temperature1Known)
@@ -296,7 +296,7 @@ public static class HeatExchangerBalance
 					flow2 = new MassFlow (
 						MassFlowType.KiloGramsPerSec,
 						( (IMeasurement)flow2 ).Convert (VolumeFlowType.CubicMetersPerSec) *
-							MeasurementExtensions.ConvertTo<DensityType, Density> (sideTwo.GetDensity (temperature3, vaporFraction3), DensityType.KG_MT3).upq);
+							MeasurementExtensions.ConvertAll<DensityType, Density> (sideTwo.GetDensity (temperature3, vaporFraction3), DensityType.KG_MT3).Tertiary);
 				}
 				if (!temperature3Known)
 				{
@@ -644,9 +644,9 @@ public static class HeatExchangerBalance
 				if ( hotSideHeat.Convert (HeatUnitType.BTU) > heatUnit.Convert (HeatUnitType.BTU) )
 				{
 					if ( hotSide == HeatExchangerSide.Side1 )
-						flow = HeatBalanceSolver.ComputeRequiredFlow (sideOne, heatUnit, temperature1, temperature2);
+						flow = HeatBalanceCalculator.CalculateMassFlow (sideOne, heatUnit, temperature1, temperature2);
 					else if ( hotSide == HeatExchangerSide.Side2 )
-						flow2 = HeatBalanceSolver.ComputeRequiredFlow (sideTwo, heatUnit, temperature3, temperature4);
+						flow2 = HeatBalanceCalculator.CalculateMassFlow (sideTwo, heatUnit, temperature3, temperature4);
 				}
 				else
 					throw new HeatImbalanceSecondaryException ();
@@ -685,7 +685,7 @@ public static class HeatExchangerBalance
 		// PhaseCalculator.ComputeHeatDuty with them.
 		if ( solution.IsSinglePhase )
 		{
-			return HeatBalanceSolver.ComputeHeatDuty (solution, flow, temperature1, temperature2);
+			return HeatBalanceCalculator.CalculateHeatDuty (solution, flow, temperature1, temperature2);
 		}
 		return PhaseCalculator.ComputeHeatDuty (solution, vaporFraction1, vaporFraction2, flow, temperature1, temperature2);
 	}
@@ -712,7 +712,7 @@ public static class HeatExchangerBalance
 			}
 			else
 			{
-				heatUnit = HeatBalanceSolver.ComputeHeatDuty (hotSolution, flow, temperature1, temperature2);
+				heatUnit = HeatBalanceCalculator.CalculateHeatDuty (hotSolution, flow, temperature1, temperature2);
 			}
 			UpdatePhaseState (coldSolution, false, heatUnit, ref vaporFraction3, ref vaporFraction4, ref flow2,
 				ref temperature3, ref temperature4, ref vaporFraction3Known, ref vaporFraction4Known, ref flow2Known,
@@ -730,7 +730,7 @@ public static class HeatExchangerBalance
 			}
 			else
 			{
-				heatUnit = HeatBalanceSolver.ComputeHeatDuty (coldSolution, flow2, temperature3, temperature4);
+				heatUnit = HeatBalanceCalculator.CalculateHeatDuty (coldSolution, flow2, temperature3, temperature4);
 			}
 			UpdatePhaseState (hotSolution, true, heatUnit, ref vaporFraction1, ref vaporFraction2, ref flow,
 				ref temperature1, ref temperature2, ref vaporFraction1Known, ref vaporFraction2Known, ref flowKnown,
@@ -810,7 +810,7 @@ public static class HeatExchangerBalance
 
 		if (!temperatureOutKnown && temperatureInKnown && flowKnown)
 		{
-			temperatureOut = HeatBalanceSolver.SolveOutletTemperature (solution, temperatureIn, heatUnit, flow, false, isHotSide, null);
+			temperatureOut = HeatBalanceCalculator.CalculateOutletTemperature (solution, temperatureIn, heatUnit, flow, false, isHotSide, null);
 			temperatureOutKnown = true;
 			// A single-phase fluid gets only a temperature, but the vapor fraction flag is set too
 			// so the point counts as defined.
@@ -820,13 +820,13 @@ public static class HeatExchangerBalance
 		{
 			// The same solver is used in reverse. The flag after the flow is true when the inlet
 			// is the value being solved.
-			temperatureIn = HeatBalanceSolver.SolveOutletTemperature (solution, temperatureOut, heatUnit, flow, true, isHotSide, null);
+			temperatureIn = HeatBalanceCalculator.CalculateOutletTemperature (solution, temperatureOut, heatUnit, flow, true, isHotSide, null);
 			temperatureInKnown = true;
 			vaporFractionInKnown = true;
 		}
 		if (!flowKnown && temperatureInKnown && temperatureOutKnown)
 		{
-			flow = HeatBalanceSolver.ComputeRequiredFlow (solution, heatUnit, temperatureIn, temperatureOut);
+			flow = HeatBalanceCalculator.CalculateMassFlow (solution, heatUnit, temperatureIn, temperatureOut);
 			flowKnown = true;
 		}
 	}

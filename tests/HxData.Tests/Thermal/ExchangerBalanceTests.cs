@@ -62,5 +62,26 @@ namespace HxData.Tests.Thermal
             HeatBalanceException error = Assert.ThrowsAny<HeatBalanceException>(() => Solve(water, water, ref f1, ref t1, ref t2, ref f2, ref t3, ref t4, ref duty, RunType.Rating, out hotSide));
             Assert.Equal(HeatBalanceExceptionReason.HotSideIndeterminate, error.Reason);
         }
+
+        [Fact]
+        public void SteamSideFlowComesFromTheLatentHeat()
+        {
+            // Steam condensing at 100 °C (1 atm) heats 2 kg/s of water from 20 to 40 °C: the duty
+            // is 2 × 4.18 × 20 kW and the steam flow that duty over the latent heat, 2257 kJ/kg.
+            RalriroFluid steam = RalriroFluid.GetFluids().Find(f => f.FluidNumber == 5);
+            CustomFluid water = HeatBalanceTests.Water();
+            IFlow steamFlow = null, waterFlow = new MassFlow(MassFlowType.KiloGramsPerSec, 2);
+            Temperature t1 = C(100), t2 = C(100), t3 = C(20), t4 = C(40);
+            VaporFraction v1 = new VaporFraction(VaporFractionType.Mass, 1), v2 = new VaporFraction(VaporFractionType.Mass, 0);
+            VaporFraction v3 = new VaporFraction(), v4 = new VaporFraction();
+            HeatUnit duty = new HeatUnit();
+            HeatExchangerSide hotSide;
+            HeatExchangerBalance.SolveExchanger(steam, water, ref v1, ref v2, ref steamFlow, ref t1, ref t2, ref v3, ref v4, ref waterFlow,
+                ref t3, ref t4, ref duty, out hotSide, FlowDirectionFluid.CounterCurrent, RunType.Rating);
+
+            Assert.Equal(HeatExchangerSide.Side1, hotSide);
+            Assert.Equal(2 * 4.18 * 20, duty.Convert(HeatUnitType.KiloWatts), 0);
+            Assert.Equal(2 * 4.18 * 20 / 2257, ((MassFlow)steamFlow).Convert(MassFlowType.KiloGramsPerSec), 3);
+        }
     }
 }

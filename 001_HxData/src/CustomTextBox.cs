@@ -25,7 +25,7 @@ public partial class CustomTextBox : ControlBase
 
     public event EventHandler TextModified;
 
-    public event CancelEventHandler TextValidating;
+    public new event CancelEventHandler TextValidating;
 
     public event EventHandler ubf
     {
@@ -51,7 +51,7 @@ public partial class CustomTextBox : ControlBase
         remove { TextValidating -= value; }
     }
 
-    public event CancelEventHandler ValueValidating
+    public new event CancelEventHandler ValueValidating
     {
         add { TextValidating += value; }
         remove { TextValidating -= value; }

@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Windows.Media.Media3D;
 
 public class SaddleSupportStandard : ShellSketch
 {

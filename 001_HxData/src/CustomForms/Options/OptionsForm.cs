@@ -32,7 +32,7 @@ namespace CustomForms.Options
             panels = new PanelCollection(this);
 
             splitter.Dock = DockStyle.Fill;
-            splitter.SplitterDistance = 150;
+            splitter.FixedPanel = FixedPanel.Panel1;
             categoryTree.Dock = DockStyle.Fill;
             categoryTree.HideSelection = false;
             categoryTree.AfterSelect += OnCategorySelected;
@@ -122,6 +122,12 @@ namespace CustomForms.Options
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
+            // The pages cover the whole form, so it may never be painted; the button bar is laid
+            // out (CustomInputForm.OnPaint) here once.
+            using (Graphics graphics = CreateGraphics())
+                OnPaint(new PaintEventArgs(graphics, ClientRectangle));
+            if (splitter.Width > 360)
+                splitter.SplitterDistance = 180;
             applyActiveButton.Enabled = ApplyAlwaysEnabled || applyActiveButton.Enabled;
             if (SelectFirstPanel && categoryTree.SelectedNode == null && categoryTree.Nodes.Count > 0)
                 categoryTree.SelectedNode = FirstPanelNode(categoryTree.Nodes);

@@ -1,13 +1,12 @@
 using System;
 using Measurements.UnitSystems;
 using System.Windows.Forms;
-using MoreGuiHelpers;
 using Measurements;
 using CustomForms.Options;
 
-public partial class UnitSystemOptionsPanel2 : OptionsPanel
+public partial class AdvancedPanel : OptionsPanel
 {
-    public UnitSystemOptionsPanel2()
+    public AdvancedPanel()
     {
         InitializeComponent();
         // A Metric setting is still restored by Panel_Load by checking this hidden radio.

@@ -1,10 +1,9 @@
 using System;
 using Measurements.UnitSystems;
 using System.Windows.Forms;
-using MoreGuiHelpers;
 using Measurements;
 
-partial class UnitSystemOptionsPanel2
+partial class AdvancedPanel
 {
 
 

@@ -67,7 +67,11 @@ namespace HxData.Tests.Data
             {
                 var query = EntityMapper.CreateInstance();
                 var getAll = typeof(EntityQueryBase).GetMethods().Single(m => m.Name == "GetAll" && m.IsGenericMethodDefinition);
-                var entities = typeof(DbObject).Assembly.GetTypes()
+                Type[] types;
+                // The WPF windows of the assembly don't load under Mono; the other types do.
+                try { types = typeof(DbObject).Assembly.GetTypes(); }
+                catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                var entities = types
                     .Where(t => t.IsSubclassOf(typeof(DbObject)) && !t.IsAbstract && !t.IsGenericTypeDefinition && t.GetConstructor(Type.EmptyTypes) != null
                         && t.GetCustomAttributes(typeof(TableAttribute), true).Length > 0
                         && EntityQueryBase.GetMetadata(t).Columns.Count > 0)

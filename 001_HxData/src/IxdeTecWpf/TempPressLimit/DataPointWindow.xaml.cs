@@ -89,20 +89,20 @@ namespace IxdeTecWpf.TempPressLimit
         }
 
         /// <summary>
-        /// Returns the ModelInfo already cached for this modelId, or creates one and caches it.
+        /// Returns the ModelOptions already cached for this modelId, or creates one and caches it.
         /// Plate ratings and frame ratings for the same model therefore share one instance.
         /// </summary>
-        private static ModelInfo GetModel(Dictionary<int, ModelInfo> models,
+        private static ModelOptions GetModel(Dictionary<int, ModelOptions> models,
                                                       HxData.Model.Model dbModel)
         {
-            ModelInfo model = null;
+            ModelOptions model = null;
             if (models.ContainsKey(dbModel.modelId))
             {
                 model = models[dbModel.modelId];
             }
             else
             {
-                model = new ModelInfo(dbModel);
+                model = new ModelOptions(dbModel);
                 models.Add(dbModel.modelId, model);
             }
 
@@ -151,15 +151,15 @@ namespace IxdeTecWpf.TempPressLimit
         /// Runs on a thread-pool thread through BeginInvoke. It fills baseRatings, which Filter and
         /// FrameFilter later query. Its result is consumed in GetModelsCallback.
         /// </summary>
-        private Dictionary<int, ModelInfo> GetModels()
+        private Dictionary<int, ModelOptions> GetModels()
         {
-            Dictionary<int, ModelInfo> models = new Dictionary<int, ModelInfo>();
+            Dictionary<int, ModelOptions> models = new Dictionary<int, ModelOptions>();
 
-            // Ordering by family code and then model fixes the order in which ModelInfo entries
+            // Ordering by family code and then model fixes the order in which ModelOptions entries
             // are first created and rating items are appended.
             foreach (PlateAssemblyRating pr in this.HxSizing.PlateAssemblyRatings.OrderBy(r => r.Model.FamilyCode.code).ThenBy(r => r.Model.model))
             {
-                ModelInfo model = GetModel(models, pr.Model);
+                ModelOptions model = GetModel(models, pr.Model);
 
                 if (!model.PlateMaterials.Contains(pr.PlateMatlCode))
                 {
@@ -194,7 +194,7 @@ namespace IxdeTecWpf.TempPressLimit
             // ratings stays a single entry.
             foreach (ModelFrameLink mfl in this.HxSizing.ModelFrameLinks.OrderBy(l => l.Model.FamilyCode.code).ThenBy(l => l.Model.model))
             {
-                ModelInfo model = GetModel(models, mfl.Model);
+                ModelOptions model = GetModel(models, mfl.Model);
 
                 foreach (FrameRating fr in mfl.Frame.FrameRatings)
                 {
@@ -255,7 +255,7 @@ namespace IxdeTecWpf.TempPressLimit
         {
             System.Runtime.Remoting.Messaging.AsyncResult result = (System.Runtime.Remoting.Messaging.AsyncResult)ar;
             LoadModelsDelegate del = (LoadModelsDelegate)result.AsyncDelegate;
-            Dictionary<int, ModelInfo> models = del.EndInvoke(ar);
+            Dictionary<int, ModelOptions> models = del.EndInvoke(ar);
 
             // The bound resource collections and the cursor belong to the UI thread, so the update
             // is marshalled through the Dispatcher.
@@ -264,7 +264,7 @@ namespace IxdeTecWpf.TempPressLimit
                 ModelCollection resourceModels = this.Resources["availableModels"] as ModelCollection;
                 ModelCollection models1 = this.Resources["allModels"] as ModelCollection;
 
-                foreach (ModelInfo model in models.Values)
+                foreach (ModelOptions model in models.Values)
                 {
                     // Both collections are filled together, so allModels holds the same models as
                     // availableModels, and the Contains check keeps either from getting a model
@@ -489,7 +489,7 @@ namespace IxdeTecWpf.TempPressLimit
                 // back.
                 for (int i = 0; i < e.RemovedItems.Count; i++)
                 {
-                    ModelInfo m = e.RemovedItems[i] as ModelInfo;
+                    ModelOptions m = e.RemovedItems[i] as ModelOptions;
                     for (int j = 0; j < m.PlateMaterials.Count; j++)
                     {
                         if (materials.Contains((HxData.Model.Code)m.PlateMaterials[j]))
@@ -526,7 +526,7 @@ namespace IxdeTecWpf.TempPressLimit
                 for (int i = 0; i < e.AddedItems.Count; i++)
                 {
 
-                    ModelInfo m = e.AddedItems[i] as ModelInfo;
+                    ModelOptions m = e.AddedItems[i] as ModelOptions;
 
                     for (int j = 0; j < m.PlateMaterials.Count; j++)
                     {
@@ -612,11 +612,11 @@ namespace IxdeTecWpf.TempPressLimit
             {
 
                 // Only the first selected model is used.
-                ModelInfo model = this.PlateModelListBox.SelectedItems[0] as ModelInfo;
+                ModelOptions model = this.PlateModelListBox.SelectedItems[0] as ModelOptions;
 
                 // The query captures the code lists and is run later on the background thread
                 // inside GetRatings.
-                IEnumerable<PlateAssemblyItem> filteredRatings = this.baseRatings.Where(r => r is PlateAssemblyItem && (r as PlateAssemblyItem).Model.ModelId == model.ModelId).Select(r => (r as PlateAssemblyItem));
+                IEnumerable<PlateAssemblyItem> filteredRatings = this.baseRatings.Where(r => r is PlateAssemblyItem && (r as PlateAssemblyItem).ModelOptions.ModelId == model.ModelId).Select(r => (r as PlateAssemblyItem));
 
                 if (gcodes.Count > 0)
                 {
@@ -666,7 +666,7 @@ namespace IxdeTecWpf.TempPressLimit
             {
                 for (int i = 0; i < e.RemovedItems.Count; i++)
                 {
-                    ModelInfo m = e.RemovedItems[i] as ModelInfo;
+                    ModelOptions m = e.RemovedItems[i] as ModelOptions;
                     for (int j = 0; j < m.PressureClasses.Count; j++)
                     {
                         if (pressureClasses.Contains((HxData.Model.Code)m.PressureClasses[j]))
@@ -686,7 +686,7 @@ namespace IxdeTecWpf.TempPressLimit
 
                 for (int i = 0; i < e.AddedItems.Count; i++)
                 {
-                    ModelInfo m = e.AddedItems[i] as ModelInfo;
+                    ModelOptions m = e.AddedItems[i] as ModelOptions;
 
                     for (int j = 0; j < m.PressureClasses.Count; j++)
                     {
@@ -737,7 +737,7 @@ namespace IxdeTecWpf.TempPressLimit
             // Otherwise the panel is cleared.
             if (this.FrameModelListBox.SelectedItems.Count > 0 && (estcodes.Count > 0 || pccodes.Count > 0))
             {
-                ModelInfo model = this.FrameModelListBox.SelectedItems[0] as ModelInfo;
+                ModelOptions model = this.FrameModelListBox.SelectedItems[0] as ModelOptions;
 
                 IEnumerable<FrameRatingItem> filteredRatings = this.baseRatings.Where(r => r is FrameRatingItem && (r as FrameRatingItem).Model.ModelId == model.ModelId).Select(r => (r as FrameRatingItem));
 
@@ -790,7 +790,7 @@ namespace IxdeTecWpf.TempPressLimit
         /// </summary>
         private delegate ConditionLimits BuildRatingsDelegate<T>(IEnumerable<T> ratings) where T : RatingItemBase;
 
-        private delegate Dictionary<int, ModelInfo> LoadModelsDelegate();
+        private delegate Dictionary<int, ModelOptions> LoadModelsDelegate();
 
         private delegate void UiActionDelegate();
 

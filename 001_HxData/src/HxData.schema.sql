@@ -1200,3 +1200,36 @@ CREATE TABLE Translation (
     key TEXT,
     value TEXT
 );
+CREATE TABLE ModelGasket (
+    modelGasketId INTEGER PRIMARY KEY,
+    modelId INTEGER,
+    matlCodeId INTEGER,
+    productionLocationBitMask INTEGER
+);
+CREATE TABLE ModelFlange (
+    modelFlangeId INTEGER PRIMARY KEY,
+    modelId INTEGER,
+    flangeId INTEGER,
+    locationBit INTEGER,
+    productionLocationBitMask INTEGER
+);
+CREATE TABLE ModelLFrame (
+    modelLFrameId INTEGER PRIMARY KEY,
+    modelId INTEGER,
+    matlCodeId INTEGER,
+    thickness REAL,
+    weight REAL,
+    productionLocationBitMask INTEGER
+);
+CREATE TABLE PressureClassMapping (
+    pressureClassMappingId INTEGER PRIMARY KEY,
+    modelId INTEGER,
+    engineeringStandardId INTEGER,
+    pressureClassAdderEnumValue INTEGER,
+    lowerBoundPressureClassCoverPlateThickness REAL,
+    matlCodeId INTEGER,
+    isEccentric INTEGER,
+    isRemovableCore INTEGER,
+    isActive INTEGER,
+    productionLocationBitMask INTEGER
+);

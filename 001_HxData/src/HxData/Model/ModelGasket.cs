@@ -4,6 +4,7 @@ namespace HxData.Model
    /// A gasket material offered for a model, with its own cost rows. Unlike ModelFlange, it does
    /// not override GetEffectiveBaseCost, so there is no fallback to a material-level cost.
    /// </summary>
+   [Table(Name = "Part")]
    public class ModelGasket : Cost<ModelGasketCost>    , IProductionLocation
    {
       private Model model;

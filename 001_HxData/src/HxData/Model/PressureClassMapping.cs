@@ -9,6 +9,7 @@ namespace HxData.Model
 	/// Adder price row keyed by model, engineering standard, material and two flags; sites are
 	/// matched through productionLocationBitMask.
 	/// </summary>
+	[Table(Name = "Part")]
 	public class PressureClassMapping : Cost<PressureClassMappingCost>, IProductionLocation
 	{
 		public PressureClassMapping()
@@ -18,24 +19,24 @@ namespace HxData.Model
 		[Column(isPrimaryKey = true)] public Int32 pressureClassMappingId { get; set; }
 
 		[ForeignKey]
-		public Int32 modelId { get; set; }
+		[Column] public Int32 modelId { get; set; }
 		[ForeignKey]
-		public Int32 engineeringStandardId { get; set; }
+		[Column] public Int32 engineeringStandardId { get; set; }
 		[ForeignKey]
-		public Int32 pressureClassAdderEnumValue { get; set; }
+		[Column] public Int32 pressureClassAdderEnumValue { get; set; }
 		[ForeignKey]
-		public Double lowerBoundPressureClassCoverPlateThickness { get; set; }
+		[Column] public Double lowerBoundPressureClassCoverPlateThickness { get; set; }
 		[ForeignKey]
-		public Int32 matlCodeId { get; set; }
+		[Column] public Int32 matlCodeId { get; set; }
 		[ForeignKey]
-		public Int32 isEccentric { get; set; }
+		[Column] public Int32 isEccentric { get; set; }
 		[ForeignKey]
-		public Int32 isRemovableCore { get; set; }
+		[Column] public Int32 isRemovableCore { get; set; }
 		[ForeignKey]
-		public Int32 isActive { get; set; }
+		[Column] public Int32 isActive { get; set; }
 
 		[ForeignKey]
-		public Int32 productionLocationBitMask { get; set; }
+		[Column] public Int32 productionLocationBitMask { get; set; }
 
 		/// <summary>
 		/// The flag columns are integers, and only exactly 1 reads as true; 2 or -1 read as false.

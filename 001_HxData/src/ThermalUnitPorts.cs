@@ -1,6 +1,5 @@
 using Common;
 
-using HeatPump240;
 
 /// <summary>
 /// Holds a list of thermal state entries together with their heat unit

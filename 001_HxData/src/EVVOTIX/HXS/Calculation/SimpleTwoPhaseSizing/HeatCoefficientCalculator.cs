@@ -1,6 +1,5 @@
 using EVVOTIX.HXS.Calculation;
 using Measurements;
-using MiscUtility;
 using System;
 using System.Collections.Generic;
 using System.Linq;

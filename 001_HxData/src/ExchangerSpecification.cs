@@ -56,7 +56,7 @@ public partial class ExchangerSpecification  {
 		public List<FlagItems.BitFlagItem> ExtraItems { get; set; }
 		public double PlateExpansion { get; set; }
 		public string FlowDiverter { get; set; }
-		public DefaultFactors PerformanceFactor { get; set; }
+		public PerformanceFactorSet PerformanceFactor { get; set; }
 		public Measurements.HxResistance FoulingResistance { get; set; }
 		public double Oversurface { get; set; }
 		public bool OverrideMaxPlates { get; set; }
@@ -69,7 +69,7 @@ public partial class ExchangerSpecification  {
 		public List<HxData.Model.MetalMatlCode> FrameMatlCode { get; set; }
 		public List<HxData.Model.PressureClassCode> PressureClassCode { get; set; }
 		public List<HxData.Model.SupportTypeCode> SupportTypeCode { get; set; }
-		public PageModel Remarks { get; set; }
+		public PlatecoilRemark Remarks { get; set; }
 		public HxRemoting.Input.v2.Customer Customer { get; set; }
 		public Common.HeatExchangerSide HotSide { get; set; }
 
@@ -228,12 +228,12 @@ public partial class ExchangerSpecification  {
         Heatload = new Measurements.HeatUnit();
         PlateMatlCode = new List<HxData.Model.MetalMatlCode>();
         PlateThickness = new List<HxData.Model.PlateThickness>();
-        PerformanceFactor = new DefaultFactors();
+        PerformanceFactor = new PerformanceFactorSet();
         FoulingResistance = new Measurements.HxResistance();
         FrameMatlCode = new List<HxData.Model.MetalMatlCode>();
         PressureClassCode = new List<HxData.Model.PressureClassCode>();
         SupportTypeCode = new List<HxData.Model.SupportTypeCode>();
-        Remarks = new PageModel();
+        Remarks = new PlatecoilRemark();
         Customer = new HxRemoting.Input.v2.Customer();
         MaxChannelVelocityGas = new Measurements.Velocity();
         MaxNozzleVelocityGas = new Measurements.Velocity();
@@ -303,7 +303,7 @@ public partial class ExchangerSpecification  {
         OverridePressure = oInput.OverridePressure;
         OverrideConstruction = oInput.OverrideConstruction;
         Oversurface = oInput.Oversurface;
-        PerformanceFactor = new DefaultFactors(oInput.PerformanceFactor);
+        PerformanceFactor = new PerformanceFactorSet(oInput.PerformanceFactor);
         PlateExpansion = oInput.PlateExpansion;
         this.PlateMatlCode = oInput.PlateMatlCode.ToList();
         this.PlateThickness = oInput.PlateThickness.ToList();
@@ -341,7 +341,7 @@ public partial class ExchangerSpecification  {
         MillingTolerance = oInput.millingTolerance;
         IsSpiral = oInput.IsSpiral;
         ChannelSpacing2BestFit = oInput.channelSpacing2BestFit;
-        Remarks = new PageModel(oInput.Remarks);
+        Remarks = new PlatecoilRemark(oInput.Remarks);
         LengthStudPitch = oInput.LengthStudPitch;
         SpiralSide2ShellNozzle2Diameter = oInput.SpiralSide2ShellNozzle2Diameter;
         endCoverMaterial = oInput.endCoverMaterial;
@@ -603,7 +603,7 @@ public partial class ExchangerSpecification  {
         input.OverridePressure = OverridePressure;
         input.OverrideConstruction = OverrideConstruction;
         input.Oversurface = Oversurface;
-        input.PerformanceFactor = PerformanceFactor.ydg();
+        input.PerformanceFactor = PerformanceFactor.ToPerformanceFactor();
         input.PlateExpansion = PlateExpansion;
         input.PlateMatlCode = PlateMatlCode.ToArray();
         input.PlateThickness = PlateThickness.ToArray();
@@ -638,7 +638,7 @@ public partial class ExchangerSpecification  {
         input.millingTolerance = MillingTolerance;
         input.IsSpiral = IsSpiral;
         input.channelSpacing2BestFit = ChannelSpacing2BestFit;
-        input.Remarks = Remarks.ydi();
+        input.Remarks = Remarks.ToRemarks();
         input.LengthStudPitch = LengthStudPitch;
         input.SpiralSide2ShellNozzle2Diameter = SpiralSide2ShellNozzle2Diameter;
         input.endCoverMaterial = endCoverMaterial;

@@ -949,7 +949,7 @@ public class ExchangerSegment2
         switch (direction)
         {
             case FlowDirectionFluid.CoCurrent:
-                if (side == HeatExchangerSide.HotFluid)
+                if (side == HeatExchangerSide.Side1)
                 {
                     if (outlet != null && outlet2 != null)
                         flow |= outlet <= outlet2;
@@ -965,7 +965,7 @@ public class ExchangerSegment2
                 }
                 break;
             case FlowDirectionFluid.CounterCurrent:
-                if (side == HeatExchangerSide.HotFluid)
+                if (side == HeatExchangerSide.Side1)
                 {
                     if (inlet != null && outlet2 != null)
                         flow |= inlet <= outlet2;

@@ -1,5 +1,4 @@
 using System;
-using Measurements;
 
 /// <summary>
 /// Tolerant comparisons, powers and the small numeric helpers the solvers and pressure-drop
@@ -56,20 +55,21 @@ internal static partial class FloatComparer
         return MathHelper.IsNearlyEqual(value1, value2, tolerance, relative);
     }
 
-    public static bool AreNearlyEqual(Temperature temperature1, Temperature temperature2, double tolerance)
+    public static bool AreNearlyEqual(double value1, double value2, double tolerance)
     {
-        return AreClose(temperature1.Convert(TemperatureType.Kelvin), temperature2.Convert(TemperatureType.Kelvin), tolerance);
+        return AreClose(value1, value2, tolerance);
     }
 
-    /// <summary>True when first exceeds second by more than tolerance (kelvin).</summary>
-    public static bool IsGreater(Temperature first, Temperature second, double tolerance)
+    /// <summary>True when first exceeds second by more than tolerance.</summary>
+    public static bool IsGreater(double first, double second, double tolerance)
     {
-        return first.Convert(TemperatureType.Kelvin) - second.Convert(TemperatureType.Kelvin) > tolerance;
+        return first - second > tolerance;
     }
 
-    public static bool IsLess(Temperature first, Temperature second, double tolerance)
+    /// <summary>True when first lies below second by more than tolerance.</summary>
+    public static bool IsLess(double first, double second, double tolerance)
     {
-        return second.Convert(TemperatureType.Kelvin) - first.Convert(TemperatureType.Kelvin) > tolerance;
+        return second - first > tolerance;
     }
 
     /// <summary>

@@ -61,6 +61,46 @@ namespace HxData.Tests.Sketch
         }
 
         [Fact]
+        public void TheBoltFrameSketchDrawsItsWeldNeckFlangeLikeTheOtherSketchesAtItsOwnScale()
+        {
+            float scale = Dimension.xmz;
+            float frameScale = Measurement2.UnitScale;
+            try
+            {
+                Dimension.xmz = 3f;
+                Measurement2.UnitScale = 8f;
+                var origin = new Point(10, 10);
+                Graphics g;
+                using (Bitmap frame = WhiteBitmap(120, 90, out g))
+                {
+                    float frameDepth = new ComponentSymbolRenderer().MeasureSecond(
+                        new Measurement2(4f, DimensionUnit.Inch), new Measurement2(6f, DimensionUnit.Inch), origin, g);
+                    g.Dispose();
+                    // Drawn at the bolt-frame scale, and the other sketches' scale is left alone.
+                    Assert.Equal(3f, Dimension.xmz);
+
+                    Dimension.xmz = 8f;
+                    using (Bitmap other = WhiteBitmap(120, 90, out g))
+                    {
+                        float depth = new NodeShapeRenderer().ComputeOffset(
+                            new Dimension(4f, DimensionUnit.Inch), new Dimension(6f, DimensionUnit.Inch), origin, g);
+                        g.Dispose();
+                        Assert.Equal(depth, frameDepth);
+                        for (int x = 0; x < 120; x++)
+                            for (int y = 0; y < 90; y++)
+                                Assert.Equal(IsDark(other, x, y), IsDark(frame, x, y));
+                        Assert.True(IsDark(frame, 10 + 32, 10));
+                    }
+                }
+            }
+            finally
+            {
+                Dimension.xmz = scale;
+                Measurement2.UnitScale = frameScale;
+            }
+        }
+
+        [Fact]
         public void EveryUnitSpellingIsOneOfMillimetresInchesOrPixels()
         {
             float scale = Dimension.xmz;

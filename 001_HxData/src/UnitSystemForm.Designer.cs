@@ -62,7 +62,7 @@ public class UnitSystemForm : CustomForms.CustomInputForm
             ofd.Title = CommonResources.LoadUnitSystem;
             if (ofd.ShowDialog(this) == DialogResult.OK)
             {
-                UnitSystem loadedUnitSystem = ReportHelpers.LoadUnitSystem(ofd.FileName);
+                UnitSystem loadedUnitSystem = GridHelpers.DeserializeUnitSystem(ofd.FileName);
                 if (loadedUnitSystem != null)
                     detailsPanel.LoadUnitSystem(loadedUnitSystem);
                 else

@@ -136,7 +136,7 @@ public class UnitSystemOptionsPanel : CustomForms.Options.OptionsPanel
 				dialog.Title = StringTable.GetText2(43269);
 				if (dialog.ShowDialog(this) == DialogResult.OK)
 				{
-					UnitSystem unitSystem = ReportHelpers.LoadUnitSystem(dialog.FileName);
+					UnitSystem unitSystem = GridHelpers.DeserializeUnitSystem(dialog.FileName);
 					// A null result leaves the editor's current units unchanged.
 					if (unitSystem != null)
 					{

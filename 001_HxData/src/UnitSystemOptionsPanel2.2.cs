@@ -345,7 +345,7 @@ public class UnitSystemOptionsPanel2 : OptionsPanel
             dialog.Title = StringTable.GetText2(43269);
             if (dialog.ShowDialog(this) == DialogResult.OK)
             {
-                UnitSystem unitSystem = ReportHelpers.LoadUnitSystem(dialog.FileName);
+                UnitSystem unitSystem = GridHelpers.DeserializeUnitSystem(dialog.FileName);
 
                 // A null result means the file could not be read as a unit system. The editor is
                 // left unchanged.

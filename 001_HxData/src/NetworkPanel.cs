@@ -6,7 +6,7 @@ using CustomForms.Options;
 
 /// <summary>
 /// The network page of AppOptionsForm: the region whose servers and database the program uses
-/// (AppSettings2.Region).
+/// (the Region setting, AppSettings2.Region).
 /// </summary>
 public class NetworkPanel : OptionsPanel
 {
@@ -33,7 +33,7 @@ public class NetworkPanel : OptionsPanel
     protected override void OnLoad(EventArgs e)
     {
         base.OnLoad(e);
-        regionBox.SelectedItem = AppSettings2.Region;
+        regionBox.SelectedItem = IxdeTec.Properties.Settings.Instance.Region;
     }
 
     protected override void OptionsSaving(object sender, EventArgs e)
@@ -41,7 +41,7 @@ public class NetworkPanel : OptionsPanel
         // An unloaded page still shows no region, so nothing is stored.
         if (!PanelLoaded || regionBox.SelectedItem == null)
             return;
-        AppSettings2.Region = (Regions)regionBox.SelectedItem;
+        IxdeTec.Properties.Settings.Instance.Region = (Regions)regionBox.SelectedItem;
         AppSettings2.Save();
     }
 }

@@ -206,8 +206,10 @@ public partial class CustomTextBox : ControlBase
 
     private void OnInnerTextChanged(object sender, EventArgs e)
     {
-        base.OnTextChanged(e);
+        // TextModified first: its handlers check the text and set or clear errors, which the
+        // TextChanged listeners (an ActionButton watching the box) then see.
         OnTextModified(e);
+        base.OnTextChanged(e);
     }
 
     private void OnInnerValidating(object sender, CancelEventArgs e)

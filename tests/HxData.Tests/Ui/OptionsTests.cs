@@ -79,5 +79,26 @@ namespace HxData.Tests.Ui
             Assert.Equal("Lund", saved.city);
             Assert.Equal("Heat Works", saved.companyName);
         }
+
+        [Fact]
+        public void AnExportNameWithAFolderKeepsOkInactive()
+        {
+            using (AppOptionsForm form = Opened())
+            {
+                var folder = form.Panels.OfType<FolderPathOptionsPanel>().Single();
+                form.SelectPanel(folder);
+                Application.DoEvents();
+                var name = Field<CaptionLabel>(folder, "fileNameBox");
+                var ok = Field<ActionButton>(form, "okActiveButton");
+
+                name.Text = "exports/quote.pdf";
+                Assert.True(name.HasError());
+                Assert.False(ok.IsActive);
+
+                name.Text = "quote.pdf";
+                Assert.False(name.HasError());
+                Assert.True(ok.IsActive);
+            }
+        }
     }
 }

@@ -37,6 +37,16 @@ public class ThreeStateTreeNode : TreeNode
         get { return DataRow; }
     }
 
+    public object DataItem
+    {
+        get { return DataRow; }
+    }
+
+    public object Payload
+    {
+        get { return DataRow; }
+    }
+
     /// <summary>The value of the row the node shows.</summary>
     public object Value { get; private set; }
 
@@ -67,6 +77,18 @@ public class ThreeStateTreeNode : TreeNode
         get { return (checkState & CustomCommon.CheckBoxState.Checked) == 0 && (checkState & CustomCommon.CheckBoxState.Indeterminate) != CustomCommon.CheckBoxState.Indeterminate; }
     }
 
+    /// <summary>Whether the node shows a check box (CheckBoxState).</summary>
+    public bool IsAvailable
+    {
+        get { return CheckBoxState; }
+    }
+
+    /// <summary>Whether the node's check box is enabled (its state is not one of the disabled ones).</summary>
+    public bool IsValid
+    {
+        get { return checkState < CustomCommon.CheckBoxState.UncheckedDisabled; }
+    }
+
     public bool IsChecked
     {
         get { return checkState == CustomCommon.CheckBoxState.Checked || checkState == CustomCommon.CheckBoxState.CheckedDisabled; }
@@ -77,6 +99,15 @@ public class ThreeStateTreeNode : TreeNode
     {
         CustomCommon.CheckBoxState next = IsChecked ? CustomCommon.CheckBoxState.Unchecked : CustomCommon.CheckBoxState.Checked;
         SetSubtree(this, next);
+        ThreeStateTreeNode parent = Parent as ThreeStateTreeNode;
+        if (parent != null)
+            parent.RefreshCheckState();
+    }
+
+    /// <summary>Checks the node and its children.</summary>
+    public void Check()
+    {
+        SetSubtree(this, CustomCommon.CheckBoxState.Checked);
         ThreeStateTreeNode parent = Parent as ThreeStateTreeNode;
         if (parent != null)
             parent.RefreshCheckState();

@@ -169,7 +169,7 @@ public partial class FluidPropertyForm : CustomInputForm
         if (input2Fluid.ceFluidGroup != null)
             customFluid.CeFluidGroup = (CeFluidGroup) input2Fluid.ceFluidGroup.Value;
 
-        if (customFluid.CeFluidGroup == CeFluidGroup.NoValue)
+        if (customFluid.CeFluidGroup == CeFluidGroup.NotSet)
             customFluid.CeFluidGroup = CeFluidGroup.NonDangerousMedia;
 
         foreach (InputFluidProperty property in input2Fluid.properties)
@@ -430,7 +430,7 @@ public partial class FluidPropertyForm : CustomInputForm
             fluidNameBox.Text = cust.Name + " (Dialog)";
 
             // NoValue falls back to NonDangerousMedia, as when loading a file.
-            if (cust.CeFluidGroup != CeFluidGroup.NoValue)
+            if (cust.CeFluidGroup != CeFluidGroup.NotSet)
                 fluidGroupSelector.SelectedEntry = cust.CeFluidGroup;
             else
                 fluidGroupSelector.SelectedEntry = CeFluidGroup.NonDangerousMedia;

@@ -5,12 +5,10 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Measurements;
 using Measurements.UnitSystems;
-using EvvotixIf;
 using CustomCommon;
 using CustomCommon.Conversion;
 using Fluids;
 using IxdeTec;
-using FileIo;
 using System.Data.SQLite;
 
 public partial class FluidPropertyForm : CustomForms.CustomInputForm

@@ -294,49 +294,6 @@ internal sealed partial class FallbackFluidRepository : FluidRepository
 	}
 }
 
-public class FluidStateKey
-{
-	string _kedName;
-	Phase2 _kedState;
-
-	public FluidStateKey(Phase2 fluidState, string description)
-	{
-		_kedName = description;
-		this.FluidState = fluidState;
-	}
-
-	public Phase2 FluidState
-	{
-		get { return _kedState; }
-		private set { _kedState = value; }
-	}
-
-	/// <summary>
-	/// Only the state is compared and the description is ignored, so keys with different labels are
-	/// equal. This matches GetHashCode.
-	/// </summary>
-	public override bool Equals(object obj)
-	{
-		var nafs = obj as FluidStateKey;
-		if (nafs != null)
-			return FluidState == (obj as FluidStateKey).FluidState;
-		if (obj is Phase2)
-			return FluidState == (Phase2)obj;
-		return base.Equals(obj);
-	}
-
-	public override int GetHashCode()
-	{
-		return FluidState.GetHashCode();
-	}
-
-	public override string ToString()
-	{
-		return _kedName;
-	}
-}
-
-
 public class ProgressDialog : Form
 {
 	private System.ComponentModel.IContainer components;

@@ -1,0 +1,153 @@
+using System.Collections.Generic;
+using Common;
+using HxData.Model;
+using Measurements;
+
+/// <summary>
+/// The input of one exchanger calculation: the model's geometry, limits and run options, as the
+/// plate calculator (PlateExchangerCalculator), the rating (ExchangerRating) and the solvers
+/// (SizingSolver, RunSolver, HeatExchanger.CreateFrom) read and write them. The solvers' short
+/// names stand for the same values as the calculators' long ones.
+/// </summary>
+public partial class BaseExchanger
+{
+    public RunType RunType { get; set; }
+    public RunType RunMode { get { return RunType; } set { RunType = value; } }
+    public bool IsRemovableCore { get; set; }
+    public bool IsSpringLoaded { get; set; }
+    public bool IsFixedDesign { get; set; }
+    public bool IsModular { get; set; }
+    public bool IsSpiral { get; set; }
+    public bool IsParallel { get; set; }
+    public bool IsHalfPipe { get; set; }
+    public bool IsArchived { get { return IsHalfPipe; } set { IsHalfPipe = value; } }
+    public bool HasLFrames { get; set; }
+    public bool IsEnabled { get { return HasLFrames; } set { HasLFrames = value; } }
+    public bool IsBatchRun { get; set; }
+    public bool IsDryRun { get; set; }
+    public bool IsExtended { get; set; }
+    public bool IsLocked { get; set; }
+    public bool IsMetric { get; set; }
+    public bool HasSelection { get; set; }
+    public bool[] ActiveFlags { get; set; }
+    public bool[] EnabledFlags { get; set; }
+    public bool[] IsPortless { get; set; }
+    public bool[] HasChannelsSpecified { get; set; }
+
+    public Velocity[] MaxChannelVelocities { get; set; }
+    public Velocity[] Velocities { get { return MaxChannelVelocities; } set { MaxChannelVelocities = value; } }
+    public InOut<Velocity>[] MaxNozzleVelocities { get; set; }
+    public InOut<Velocity>[] VelocityOutputs { get { return MaxNozzleVelocities; } set { MaxNozzleVelocities = value; } }
+    public InOut<Velocity>[] MaxPortVelocities { get; set; }
+    public InOut<Velocity>[] VelocitySlots { get { return MaxPortVelocities; } set { MaxPortVelocities = value; } }
+
+    public int MaxPasses { get; set; }
+    public int Phase { get { return MaxPasses; } set { MaxPasses = value; } }
+    public Pressure[] DesignPressures { get; set; }
+    public Pressure[] Pressures { get { return DesignPressures; } set { DesignPressures = value; } }
+    public Pressure MaxPressure { get; set; }
+    public int Model { get; set; }
+    public int Variant { get { return Model; } set { Model = value; } }
+    public FamilyCodes FamilyCode { get; set; }
+    public CalcMethods CalcMethod { get; set; }
+    public InOut<bool>[] ConnectionFlags { get; set; }
+    public InOut<bool>[] SwitchStates { get { return ConnectionFlags; } set { ConnectionFlags = value; } }
+    public int[][] Passes { get; set; }
+    public int[][] RowIndexes { get { return Passes; } set { Passes = value; } }
+    public int[][] ChannelsPerPass { get; set; }
+    public int[][] ColumnIndexes { get { return ChannelsPerPass; } set { ChannelsPerPass = value; } }
+    public int[][] SideFactors { get { return ChannelsPerPass; } }
+    public int NoOfParallelUnits { get; set; }
+    public int NoOfSerialUnits { get; set; }
+    public int NoOfCoils { get; set; }
+    public int ItemCount { get { return NoOfCoils; } set { NoOfCoils = value; } }
+    public int Revision { get; set; }
+    public int Level { get; set; }
+    public double Oversurface { get; set; }
+    public double Ratio { get { return Oversurface; } set { Oversurface = value; } }
+    public InOut<Area>[] NozzleAreas { get; set; }
+    public InOut<Area>[] AreaSlots { get { return NozzleAreas; } set { NozzleAreas = value; } }
+    public InOut<Length>[] NozzleDiameters { get; set; }
+    public InOut<Length>[] LengthSlots { get { return NozzleDiameters; } set { NozzleDiameters = value; } }
+    public int MaxPlateCount { get; set; }
+    public int Stage { get { return MaxPlateCount; } set { MaxPlateCount = value; } }
+    public int MinPlateCount { get; set; }
+    public int Sequence { get { return MinPlateCount; } set { MinPlateCount = value; } }
+    public List<int> PlateCounts { get; set; }
+    public List<int> SelectedIndexes { get { return PlateCounts; } set { PlateCounts = value; } }
+    public Length CornerAngleThickness { get; set; }
+    public Length Height { get { return CornerAngleThickness; } set { CornerAngleThickness = value; } }
+    public Length CoverPlateThickness { get; set; }
+    public Length Width { get { return CoverPlateThickness; } set { CoverPlateThickness = value; } }
+    public Length[] ChannelSpacings { get; set; }
+    public Length[] SpanLengths { get { return ChannelSpacings; } set { ChannelSpacings = value; } }
+    public Length[] LengthStudPitches { get; set; }
+    public Length[] MinLengths { get { return LengthStudPitches; } set { LengthStudPitches = value; } }
+    public Length[] WidthStudPitches { get; set; }
+    public Length[] MaxLengths { get { return WidthStudPitches; } set { WidthStudPitches = value; } }
+    public Length CoreDiameter { get; set; }
+    public Length DefaultLength { get { return CoreDiameter; } set { CoreDiameter = value; } }
+    public Length[] StudDiameter { get; set; }
+    public Length[] OffsetLengths { get { return StudDiameter; } set { StudDiameter = value; } }
+    public LossFactors[] Elements { get; set; }
+    public ShellGeometry Geometry { get; set; }
+
+    // The solvers' names.
+    public RunType xat { get { return RunType; } set { RunType = value; } }
+    public bool xau { get; set; }
+    public bool xav { get; set; }
+    public bool[] xaw { get { return IsPortless; } set { IsPortless = value; } }
+    public bool xax { get; set; }
+    public Length[] xay { get { return ChannelSpacings; } set { ChannelSpacings = value; } }
+    public int xaz { get; set; }
+    public Length[] xba { get; set; }
+    public Length[] xbb { get; set; }
+    public Length xbc { get; set; }
+    public Length[] xbd { get; set; }
+    public InOut<bool>[] xbf { get { return ConnectionFlags; } set { ConnectionFlags = value; } }
+    public int[][] xbg { get { return Passes; } set { Passes = value; } }
+    public int[][] xbh { get { return ChannelsPerPass; } set { ChannelsPerPass = value; } }
+    public bool[] xbi { get { return HasChannelsSpecified; } set { HasChannelsSpecified = value; } }
+    public ShellGeometry xbj { get { return Geometry; } set { Geometry = value; } }
+    public InOut<Area>[] xbl { get { return NozzleAreas; } set { NozzleAreas = value; } }
+    public InOut<Length>[] xbm { get { return NozzleDiameters; } set { NozzleDiameters = value; } }
+    public int xbo { get; set; }
+    public bool xbp { get { return IsFixedDesign; } set { IsFixedDesign = value; } }
+    public int xbq { get { return NoOfSerialUnits; } set { NoOfSerialUnits = value; } }
+    public bool xbr { get; set; }
+    public int xbs { get { return Model; } set { Model = value; } }
+    public bool xbt { get; set; }
+    public bool xbu { get; set; }
+    public Length xbv { get; set; }
+    public Length xbw { get; set; }
+    public Pressure[] xbx { get { return DesignPressures; } set { DesignPressures = value; } }
+    public double xby { get { return Oversurface; } set { Oversurface = value; } }
+    public int xbz { get { return MaxPasses; } set { MaxPasses = value; } }
+    public int xca { get { return MaxPlateCount; } set { MaxPlateCount = value; } }
+    public int xcb { get { return MinPlateCount; } set { MinPlateCount = value; } }
+    public Velocity[] xcc { get { return MaxChannelVelocities; } set { MaxChannelVelocities = value; } }
+    public InOut<Velocity>[] xcd { get { return MaxNozzleVelocities; } set { MaxNozzleVelocities = value; } }
+    public InOut<Velocity>[] xce { get { return MaxPortVelocities; } set { MaxPortVelocities = value; } }
+    public List<int> xcf { get { return PlateCounts; } set { PlateCounts = value; } }
+    public bool xcg { get; set; }
+
+    /// <summary>
+    /// The family the solvers size this unit as.
+    /// </summary>
+    public FamilyKind qna()
+    {
+        switch (FamilyCode)
+        {
+            case FamilyCodes.SPW:
+                return FamilyKind.SPW_Normal;
+            case FamilyCodes.HPW:
+                return xaw != null && (xaw[0] || xaw[1]) ? FamilyKind.HPW_OversizeBypass : FamilyKind.HPW_Normal;
+            case FamilyCodes.SuperMax:
+                return FamilyKind.SuperMax;
+            case FamilyCodes.Maxchanger:
+                return FamilyKind.Maxchanger;
+            default:
+                return FamilyKind.PureCounterflow;
+        }
+    }
+}

@@ -1,0 +1,100 @@
+using Common;
+using Measurements;
+
+/// <summary>
+/// The outcome of one exchanger calculation: coefficients, temperature difference, pressure drops
+/// and velocities per side. The solvers' short names stand for the same values as the long ones.
+/// </summary>
+public partial class Calculation
+{
+    public TemperatureInterval MeanTemperatureDifference { get; set; }
+    public TemperatureInterval Lmtd { get { return MeanTemperatureDifference; } set { MeanTemperatureDifference = value; } }
+    public TemperatureInterval ChannelData { get { return MeanTemperatureDifference; } set { MeanTemperatureDifference = value; } }
+    public HeatCoefficient OverallCoefficient { get; set; }
+    public HeatCoefficient DesignCoefficient { get; set; }
+    public HeatCoefficient ReferenceCoefficient { get { return DesignCoefficient; } set { DesignCoefficient = value; } }
+    public double CoefficientMargin { get; set; }
+    public double CoefficientCopy { get { return CoefficientMargin; } set { CoefficientMargin = value; } }
+    public double Margin { get { return CoefficientMargin; } set { CoefficientMargin = value; } }
+    public HeatCoefficient CleanCoefficient { get; set; }
+    public HeatCoefficient ServiceCoefficient { get; set; }
+    public double RequiredCoefficient { get; set; }
+    public double Effectiveness { get; set; }
+    public double FlowFactor { get; set; }
+    public bool[] SpiralData { get; set; }
+    public HeatCoefficient[] FilmCoefficients { get; set; }
+    public double[] HeatTransferFactors { get; set; }
+    public double[] ReynoldsNumbers { get; set; }
+    public Temperature[] WallTemperatures { get; set; }
+    public Viscosity[] Viscosities { get; set; }
+    public Pressure[] PressureDrops { get; set; }
+    public Pressure[] ChannelPressureDrops { get; set; }
+    public Pressure[] NozzlePressureDrops { get; set; }
+    public InOut<Pressure>[] PortPressureDrops { get; set; }
+    public Velocity[] ChannelVelocities { get; set; }
+    public Velocity[] InletVelocities { get; set; }
+    public Velocity[] OutletVelocities { get; set; }
+    public InOut<Velocity>[] NozzleVelocities { get; set; }
+    public InOut<Velocity>[] PortVelocities { get; set; }
+    public bool[] SidesInSpec { get; set; }
+
+    // The solvers' names.
+    public HeatCoefficient wox { get { return OverallCoefficient; } set { OverallCoefficient = value; } }
+    public TemperatureInterval wpa { get { return MeanTemperatureDifference; } set { MeanTemperatureDifference = value; } }
+    public double woz { get { return CoefficientMargin; } set { CoefficientMargin = value; } }
+    public Pressure[] wpk { get { return PressureDrops; } set { PressureDrops = value; } }
+    public bool[] wpr { get { return SidesInSpec; } set { SidesInSpec = value; } }
+    public HeatCoefficient wye { get { return CleanCoefficient; } set { CleanCoefficient = value; } }
+    public HeatCoefficient wyf { get { return ServiceCoefficient; } set { ServiceCoefficient = value; } }
+    public double wyg { get { return RequiredCoefficient; } set { RequiredCoefficient = value; } }
+    public TemperatureInterval wyh { get { return MeanTemperatureDifference; } set { MeanTemperatureDifference = value; } }
+    public HeatCoefficient[] wyi { get { return FilmCoefficients; } set { FilmCoefficients = value; } }
+    public Temperature[] wyj { get { return WallTemperatures; } set { WallTemperatures = value; } }
+    public Viscosity[] wyk { get { return Viscosities; } set { Viscosities = value; } }
+    public double[] wyl { get { return ReynoldsNumbers; } set { ReynoldsNumbers = value; } }
+    public HeatCoefficient wym { get { return CleanCoefficient; } set { CleanCoefficient = value; } }
+    public double wyn { get { return Effectiveness; } set { Effectiveness = value; } }
+    public Pressure[] wyo { get { return ChannelPressureDrops; } set { ChannelPressureDrops = value; } }
+    public InOut<Pressure>[] wyq { get { return PortPressureDrops; } set { PortPressureDrops = value; } }
+    public Pressure[] wyr { get { return PressureDrops; } set { PressureDrops = value; } }
+    public InOut<Velocity>[] wys { get { return NozzleVelocities; } set { NozzleVelocities = value; } }
+    public InOut<Velocity>[] wyt { get { return PortVelocities; } set { PortVelocities = value; } }
+    public Velocity[] wyu { get { return ChannelVelocities; } set { ChannelVelocities = value; } }
+    public Velocity[] wyv { get { return OutletVelocities; } set { OutletVelocities = value; } }
+    public Velocity[] wyw { get { return InletVelocities; } set { InletVelocities = value; } }
+    public Pressure[] wyx { get { return NozzlePressureDrops; } set { NozzlePressureDrops = value; } }
+    public double wyy { get { return FlowFactor; } set { FlowFactor = value; } }
+
+    internal virtual bool IsFeasible(double deltaPercent)
+    {
+        return Margin >= deltaPercent;
+    }
+
+    internal virtual bool ValidateSegments(double aTolerance)
+    {
+        return Margin >= -aTolerance;
+    }
+
+    /// <summary>
+    /// True when the margin reaches the required oversurface.
+    /// </summary>
+    public bool phn(double oversurface)
+    {
+        return Margin >= oversurface;
+    }
+
+    /// <summary>
+    /// True when no side's pressure drop exceeds its allowed one.
+    /// </summary>
+    public bool phn(Pressure[] allowed)
+    {
+        for (int side = 0; side < allowed.Length; side++)
+        {
+            if (PressureDrops[side] > allowed[side])
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+}

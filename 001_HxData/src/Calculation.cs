@@ -18,7 +18,7 @@ public partial class Calculation
     public double Margin { get { return CoefficientMargin; } set { CoefficientMargin = value; } }
     public HeatCoefficient CleanCoefficient { get; set; }
     public HeatCoefficient ServiceCoefficient { get; set; }
-    public double RequiredCoefficient { get; set; }
+    public HeatCoefficient RequiredCoefficient { get; set; }
     public double Effectiveness { get; set; }
     public double FlowFactor { get; set; }
     public bool[] SpiralData { get; set; }
@@ -46,7 +46,7 @@ public partial class Calculation
     public bool[] wpr { get { return SidesInSpec; } set { SidesInSpec = value; } }
     public HeatCoefficient wye { get { return CleanCoefficient; } set { CleanCoefficient = value; } }
     public HeatCoefficient wyf { get { return ServiceCoefficient; } set { ServiceCoefficient = value; } }
-    public double wyg { get { return RequiredCoefficient; } set { RequiredCoefficient = value; } }
+    public double wyg { get; set; }
     public TemperatureInterval wyh { get { return MeanTemperatureDifference; } set { MeanTemperatureDifference = value; } }
     public HeatCoefficient[] wyi { get { return FilmCoefficients; } set { FilmCoefficients = value; } }
     public Temperature[] wyj { get { return WallTemperatures; } set { WallTemperatures = value; } }
@@ -63,7 +63,7 @@ public partial class Calculation
     public Velocity[] wyv { get { return OutletVelocities; } set { OutletVelocities = value; } }
     public Velocity[] wyw { get { return InletVelocities; } set { InletVelocities = value; } }
     public Pressure[] wyx { get { return NozzlePressureDrops; } set { NozzlePressureDrops = value; } }
-    public double wyy { get { return FlowFactor; } set { FlowFactor = value; } }
+    public bool[] wyy { get { return SpiralData; } set { SpiralData = value; } }
 
     internal virtual bool IsFeasible(double deltaPercent)
     {

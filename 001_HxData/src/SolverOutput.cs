@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using Common;
+using Measurements;
+
+/// <summary>
+/// What a solver run hands back to the plate calculator: the calculation, the rating model it ran
+/// on, and the exchanger's plates, passes and channels.
+/// </summary>
+public sealed class SolverOutput
+{
+    /// <summary>
+    /// A rated or back-calculated exchanger.
+    /// </summary>
+    internal SolverOutput(Calculation result, HeatExchanger exchanger, HeatExchangerModel model)
+    {
+        Coefficients = result;
+        Model = model;
+        Passes = exchanger.TubePasses;
+        ChannelsPerPass = exchanger.TubeCounts;
+        UnitCount = exchanger.Multiplier;
+        PlateArea = exchanger.Geometry.wwp;
+        NoOfPlates = (int)Math.Round(exchanger.HeatTransferArea / PlateArea);
+        SidePressures = new InOut<Pressure>[2];
+        Warnings = new InOut<RightLeft>[2];
+        Nodes = new List<SourceNode>();
+    }
+
+    /// <summary>
+    /// A sized candidate.
+    /// </summary>
+    internal SolverOutput(SizingSolver.SolutionCandidate candidate, HeatExchangerModel model)
+        : this(candidate.Result, candidate.Pipeline, model)
+    {
+    }
+
+    internal Calculation Coefficients { get; private set; }
+    internal HeatExchangerModel Model { get; private set; }
+    internal Area PlateArea { get; private set; }
+    internal int NoOfPlates { get; private set; }
+    internal int UnitCount { get; private set; }
+    internal int[][] Passes { get; private set; }
+    internal int[][] ChannelsPerPass { get; private set; }
+    internal InOut<Pressure>[] SidePressures { get; set; }
+    internal InOut<RightLeft>[] Warnings { get; set; }
+    internal List<SourceNode> Nodes { get; set; }
+    internal Length SpiralLength { get; set; }
+    internal Length SpiralOuterDiameter { get; set; }
+    internal Length ChannelSpacingSide1 { get; set; }
+    internal Length ChannelSpacingSide2 { get; set; }
+    internal Length StudPitchWidth { get; set; }
+    internal Length StudPitchLength { get; set; }
+    internal Length NoOfStuds { get; set; }
+    internal Length CoilCount { get; set; }
+    internal Length ShellDiameter { get; set; }
+    internal Length Weight { get; set; }
+}

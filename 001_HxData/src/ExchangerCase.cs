@@ -41,7 +41,7 @@ public class ExchangerCase
 
 	private HeatCoefficient uRequired;
 
-	private IList<ChannelState> sides;
+	private IList<AnswerSideModel> sides;
 
 	private List<AnswerHolder> details;
 
@@ -87,10 +87,10 @@ public class ExchangerCase
 		URequired = new HeatCoefficient();
 		// Two sides and two direction pairs, one per channel side, so index 0 and 1 are always
 		// valid on a default case.
-		Sides = new ChannelState[]
+		Sides = new AnswerSideModel[]
 		{
-			new ChannelState(),
-			new ChannelState()
+			new AnswerSideModel(),
+			new AnswerSideModel()
 		};
 		Details = new List<AnswerHolder>();
 		RightLeftDirection = new InOut<RightLeft>[]
@@ -100,7 +100,7 @@ public class ExchangerCase
 		};
 	}
 
-	public ExchangerCase(Energy batchHeatLoad, ChnlCombination chnlCombination, double ft, HeatUnit heatLoad, Area heatTransferArea, TemperatureInterval lmtd, Temperature maxColdTemp, Temperature minHotTemp, int noOfParallelUnits, int noOfSerialUnits, double overSurface, HxResistance foulingResistance, HeatCoefficient uClean, HeatCoefficient uReq, ChannelState[] side, InOut<RightLeft>[] rightLeftDirection)
+	public ExchangerCase(Energy batchHeatLoad, ChnlCombination chnlCombination, double ft, HeatUnit heatLoad, Area heatTransferArea, TemperatureInterval lmtd, Temperature maxColdTemp, Temperature minHotTemp, int noOfParallelUnits, int noOfSerialUnits, double overSurface, HxResistance foulingResistance, HeatCoefficient uClean, HeatCoefficient uReq, AnswerSideModel[] side, InOut<RightLeft>[] rightLeftDirection)
 	{
 		// BatchHeatLoad is the only optional value here. Every other cloned argument must be
 		// non-null, or the Clone call throws NullReferenceException.
@@ -121,7 +121,7 @@ public class ExchangerCase
 		// ReadOnlyCollection wraps the caller's array without copying it. Adding or removing sides
 		// through Sides throws NotSupportedException, and later writes to the array elements show
 		// through.
-		Sides = new ReadOnlyCollection<ChannelState>(side);
+		Sides = new ReadOnlyCollection<AnswerSideModel>(side);
 		Details = new List<AnswerHolder>();
 		// Stored by reference, not cloned, so the caller and this case share the same array.
 		RightLeftDirection = rightLeftDirection;
@@ -131,7 +131,7 @@ public class ExchangerCase
 	/// Spiral variant. ChnlCombination is not taken and stays null. The Length arguments and
 	/// sideEnabled are stored by reference, not cloned.
 	/// </summary>
-	public ExchangerCase(Energy batchHeatLoad, double ft, HeatUnit heatLoad, Area heatTransferArea, TemperatureInterval lmtd, Temperature maxColdTemp, Temperature minHotTemp, int noOfParallelUnits, int noOfSerialUnits, double overSurface, HxResistance foulingResistance, HeatCoefficient uClean, HeatCoefficient uReq, ChannelState[] side, InOut<RightLeft>[] rightLeftDirection, Length spiralPlateWidth, Length spiralPlateLength, Length coreDiameter, Length externalSpiralDiameter, Length side1WidthStudPitch, Length side1LengthStudPitch, Length side2WidthStudPitch, Length side2LengthStudPitch, Length channelSpacing1, Length channelSpacing2, bool[] sideEnabled)
+	public ExchangerCase(Energy batchHeatLoad, double ft, HeatUnit heatLoad, Area heatTransferArea, TemperatureInterval lmtd, Temperature maxColdTemp, Temperature minHotTemp, int noOfParallelUnits, int noOfSerialUnits, double overSurface, HxResistance foulingResistance, HeatCoefficient uClean, HeatCoefficient uReq, AnswerSideModel[] side, InOut<RightLeft>[] rightLeftDirection, Length spiralPlateWidth, Length spiralPlateLength, Length coreDiameter, Length externalSpiralDiameter, Length side1WidthStudPitch, Length side1LengthStudPitch, Length side2WidthStudPitch, Length side2LengthStudPitch, Length channelSpacing1, Length channelSpacing2, bool[] sideEnabled)
 	{
 		BatchHeatLoad = batchHeatLoad != null ? batchHeatLoad.Clone() : null;
 		Ft = ft;
@@ -146,7 +146,7 @@ public class ExchangerCase
 		FoulingResistance = foulingResistance.Clone();
 		UClean = uClean.Clone();
 		URequired = uReq.Clone();
-		Sides = new ReadOnlyCollection<ChannelState>(side);
+		Sides = new ReadOnlyCollection<AnswerSideModel>(side);
 		Details = new List<AnswerHolder>();
 		RightLeftDirection = rightLeftDirection;
 		SpiralPlateWidth = spiralPlateWidth;
@@ -185,7 +185,7 @@ public class ExchangerCase
 		Oversurface = answer.Oversurface;
 		RightLeftDirection = answer.RightLeftDirection;
 		// Select keeps the order of answer.Side, so side indexes match the engine's.
-		Sides = answer.Side.Select(side => new ChannelState(side)).ToList();
+		Sides = answer.Side.Select(side => new AnswerSideModel(side)).ToList();
 		UClean = answer.UClean;
 		URequired = answer.URequired;
 		SpiralPlateWidth = answer.spiralPlateWidth;
@@ -368,7 +368,7 @@ public class ExchangerCase
 		}
 	}
 
-	public IList<ChannelState> Sides
+	public IList<AnswerSideModel> Sides
 	{
 		get
 		{

@@ -5,7 +5,6 @@ using System.Text;
 
 using Fluids;
 
-using HxData.Helper;
 using HxData.Model;
 
 using Measurements;
@@ -413,12 +412,12 @@ internal sealed class ExchangerCell
 
 		HeatCoefficientData data = new HeatCoefficientData();
 
-		data.wos = new Temperature[] { hotWall, coldWall };
-		data.woq = new HeatCoefficient[] { hotCoefficient, coldCoefficient };
-		data.wor = new double[] { hotValue, coldValue };
-		data.wop = overall;
-		data.wov = wallViscosities;
-		data.wot = new Temperature[] { hotBulk, coldBulk };
+		data.Temperatures = new Temperature[] { hotWall, coldWall };
+		data.HeatCoefficients = new HeatCoefficient[] { hotCoefficient, coldCoefficient };
+		data.Ratios = new double[] { hotValue, coldValue };
+		data.InnerCoefficient = overall;
+		data.Viscosities = wallViscosities;
+		data.ReferenceTemperatures = new Temperature[] { hotBulk, coldBulk };
 
 		return data;
 	}

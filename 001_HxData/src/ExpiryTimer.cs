@@ -3,11 +3,11 @@ using System.Diagnostics;
 
 internal sealed class ExpiryTimer
 {
-	private ServiceConfiguration _config;
+	private InstallKeyLicense _config;
 	private DateTime? _storedDate;
 	private Stopwatch _stopwatch;
 
-	public ExpiryTimer(ServiceConfiguration a)
+	public ExpiryTimer(InstallKeyLicense a)
 	{
 		_config = a;
 		_storedDate = null;
@@ -24,7 +24,7 @@ internal sealed class ExpiryTimer
 	{
 		if (_storedDate.HasValue == false)
 		{
-			_storedDate = _config.xlr.__nd3bff2f46df9d97c71c9e1e2();
+			_storedDate = _config.InstallSource.GetTimestamp();
 
 			if (_stopwatch.IsRunning == true)
 			{
@@ -38,7 +38,7 @@ internal sealed class ExpiryTimer
 		var storedDate = _storedDate.Value;
 		var currentDate = storedDate.Add(_stopwatch.Elapsed);
 
-		var now = _config.xlz;
+		var now = _config.TrialExpires;
 		var target = DateTime.Compare(now.Date, currentDate.Date);
 
 		if (target < 0)

@@ -9,7 +9,7 @@ internal sealed class InstallIdentifierLoader : IdentifierSourceBase
 	{
 	}
 
-	public override void GetIdentifiers()
+	public override void PopulateInstallIdentifiers()
 	{
 		List<string> values = this.ReadWmiValues(this.wmiQuery);
 		// Cleared only after the query returns, so each call replaces earlier identifiers, and an

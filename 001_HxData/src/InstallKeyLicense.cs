@@ -19,14 +19,14 @@ public class InstallKeyLicense {
     private string mLibraryKeyToken;
     private string mKeyset;
     private string mKeyToken;
-    private IAuthenticator mKeyStorage;
+    private ITextStore mKeyStorage;
     private bool mOfflineMode;
-    private IInstallSource mInstallSource;
-    private ExpiryChecker mExpiryChecker;
-    private IList<IInstallIdentifier> mInstallIdentifiers;
-    private IIdentifierMatcher mIdentifierMatcher;
+    private ITimestamped mInstallSource;
+    private ExpiryTimer mExpiryChecker;
+    private IList<INamed> mInstallIdentifiers;
+    private IInstallKeyComparer mIdentifierMatcher;
 
-    public event EventHandler<ErrorEventArgs> ValidationCompleted;
+    public event EventHandler<ValidationEventArgs> ValidationCompleted;
 
     /// <summary>
     /// A missing element gives null, and Initialize then rejects it with ArgumentException.
@@ -43,12 +43,12 @@ public class InstallKeyLicense {
 
     private void Initialize(string productKey, string keyset, string keyToken, string libraryKeyToken) {
         mInstallSource = null;
-        mExpiryChecker = new ExpiryChecker(this);
+        mExpiryChecker = new ExpiryTimer(this);
         mInstallIdentifiers = null;
         // The identifier list must exist before any surety request or identifier comparison
         // collects from it.
         LoadingAssetList();
-        mIdentifierMatcher = new ThresholdIdentifierMatcher(3);
+        mIdentifierMatcher = new IdentifierMatchRule(3);
         mOfflineMode = false;
 
         // A validator is created only to read its default service address and timeout.
@@ -63,14 +63,14 @@ public class InstallKeyLicense {
         mLibraryKeyToken = libraryKeyToken;
         mProductKey = productKey;
 
-        HalfKeyVerifier keyVerifier = new HalfKeyVerifier(HashMode.Sha1);
+        PasswordHasher keyVerifier = new PasswordHasher(HashAlgorithm2.Sha1);
         bool lIsValid;
         try {
             // The key token holds two halves: the second half is checked against the keyset and
             // the first against the product key. With an odd length the second half gets the extra
             // character (41 characters split 20 + 21). A null token throws inside the try and
             // surfaces as ArgumentException.
-            lIsValid = keyVerifier.Verify(mKeyset, mKeyToken.Substring(mKeyToken.Length / 2));
+            lIsValid = keyVerifier.VerifyPassword(mKeyset, mKeyToken.Substring(mKeyToken.Length / 2));
         }
         catch (SystemException ex) {
             throw new ArgumentException(StringTable.GetText2(93177), StringTable.GetText2(93201), ex);
@@ -79,7 +79,7 @@ public class InstallKeyLicense {
             throw new ArgumentException(StringTable.GetText2(93177), StringTable.GetText2(93201));
         }
         try {
-            lIsValid = keyVerifier.Verify(mProductKey, mKeyToken.Substring(0, mKeyToken.Length / 2));
+            lIsValid = keyVerifier.VerifyPassword(mProductKey, mKeyToken.Substring(0, mKeyToken.Length / 2));
         }
         catch (SystemException ex) {
             throw new ArgumentException(StringTable.GetText2(93212), StringTable.GetText2(93249), ex);
@@ -100,10 +100,10 @@ public class InstallKeyLicense {
         mKeyStorage = null;
     }
 
-    public IInstallSource InstallSource {
+    public ITimestamped InstallSource {
         get {
             if (mInstallSource == null) {
-                mInstallSource = new ContextInstallSource(this, mProductKey);
+                mInstallSource = new ServerTimeReader(this, mProductKey);
             }
             return mInstallSource;
         }
@@ -116,7 +116,7 @@ public class InstallKeyLicense {
         }
     }
 
-    public IIdentifierMatcher IdentifierMatcher {
+    public IInstallKeyComparer IdentifierMatcher {
         get {
             return mIdentifierMatcher;
         }
@@ -145,7 +145,7 @@ public class InstallKeyLicense {
     }
 
     private string GetAssetKey() {
-        PayloadCipher lCipher = new PayloadCipher(mProductKey, CipherSettings.Default);
+        RijndaelCipher lCipher = new RijndaelCipher(mProductKey, GuidTranslator.KeyLine);
         return lCipher.Decrypt(mLibraryKeyToken);
     }
 
@@ -187,9 +187,9 @@ public class InstallKeyLicense {
 
     public bool IsGuidValid(string installGuid) {
         // Only a badly formed GUID returns false; a failure to decrypt the asset key still throws.
-        CipherSettings lSettings = new CipherSettings(GetAssetKey());
+        GuidTranslator lSettings = new GuidTranslator(GetAssetKey());
         try {
-            lSettings.Decode(installGuid);
+            lSettings.ParseGuid(installGuid);
         }
         catch (GuidFormatException) {
             return false;
@@ -226,15 +226,15 @@ public class InstallKeyLicense {
     }
 
     protected virtual void OnValidateAgainstServerCompleted(object sender, SuretyValidatedArgs e) {
-        ErrorEventArgs lArgs;
+        ValidationEventArgs lArgs;
         if (e.Error == null) {
             string lSuretyToken = e.SuretyToken;
             mLocalSurety = Surety.DeserializeSurety(lSuretyToken, mProductKey);
             SetSuretyTokenStrict(Surety.SerializeSurety(mLocalSurety, mProductKey));
-            lArgs = new ErrorEventArgs(mLocalSurety.ValidationStatus, e.UserState, e.Error);
+            lArgs = new ValidationEventArgs(mLocalSurety.ValidationStatus, e.UserState, e.Error);
         } else {
             // On error nothing is cached or saved, and the status is always Failed.
-            lArgs = new ErrorEventArgs(EnumValidationStatus.Failed, e.UserState, e.Error);
+            lArgs = new ValidationEventArgs(EnumValidationStatus.Failed, e.UserState, e.Error);
         }
         if (ValidationCompleted != null) {
             ValidationCompleted(this, lArgs);
@@ -258,9 +258,9 @@ public class InstallKeyLicense {
         if (mKeyset != lSurety.Keyset) {
             return EnumValidationStatus.Failed;
         }
-        CipherSettings lSettings = new CipherSettings(GetAssetKey());
+        GuidTranslator lSettings = new GuidTranslator(GetAssetKey());
         // A malformed GUID throws GuidFormatException here; it is not caught.
-        if (lSettings.Decode(installGuid) != lSurety.InstallGuid) {
+        if (lSettings.ParseGuid(installGuid) != lSurety.InstallGuid) {
             return EnumValidationStatus.Failed;
         }
         if (CompareInstallIdentifiers(lSurety) == false) {
@@ -275,12 +275,12 @@ public class InstallKeyLicense {
     }
 
     private string CreateSuretyRequest(string installGuid) {
-        CipherSettings lSettings = new CipherSettings(GetAssetKey());
+        GuidTranslator lSettings = new GuidTranslator(GetAssetKey());
         Surety lSurety = new Surety();
-        lSurety.InstallGuid = lSettings.Decode(installGuid);
+        lSurety.InstallGuid = lSettings.ParseGuid(installGuid);
         lSurety.Keyset = mKeyset;
-        IIdentifierCollector lCollector = new IdentifierCollector(InstallIdentifiers);
-        lCollector.Collect();
+        CompositeIdentifierSource lCollector = new CompositeIdentifierSource(InstallIdentifiers);
+        lCollector.PopulateInstallIdentifiers();
         lSurety.InstallIdentifiers.AddRange(lCollector.InstallIdentifiers);
         // Without a valid license this sends the trial properties; with one, the license's own
         // properties. Reading PropertyBag may load the stored token through IsLicenseValid.
@@ -290,20 +290,20 @@ public class InstallKeyLicense {
         return Surety.SerializeSurety(lSurety, mProductKey);
     }
 
-    public IList<IInstallIdentifier> InstallIdentifiers {
+    public IList<INamed> InstallIdentifiers {
         get {
             return mInstallIdentifiers;
         }
     }
 
     private void LoadingAssetList() {
-        if (mInstallIdentifiers == null) { mInstallIdentifiers = new List<IInstallIdentifier>(); }
+        if (mInstallIdentifiers == null) { mInstallIdentifiers = new List<INamed>(); }
         mInstallIdentifiers.Clear();
-        mInstallIdentifiers.Add(new IdentifierTypeA());
-        mInstallIdentifiers.Add(new IdentifierTypeB());
-        mInstallIdentifiers.Add(new IdentifierTypeD());
-        mInstallIdentifiers.Add(new IdentifierTypeE());
-        mInstallIdentifiers.Add(new IdentifierTypeC());
+        mInstallIdentifiers.Add(new WmiPrimarySource());
+        mInstallIdentifiers.Add(new WmiSecondarySource());
+        mInstallIdentifiers.Add(new WmiTertiarySource());
+        mInstallIdentifiers.Add(new InstallIdentifierLoader());
+        mInstallIdentifiers.Add(new MachineNameSource());
     }
 
     public bool IsLicenseValid {
@@ -360,15 +360,15 @@ public class InstallKeyLicense {
         if ((IsLicenseValid) == false) throw new NotActivatedException(StringTable.GetText2(93293));
         // A full license returns false, so false here does not mean an expired trial.
         if ((IsTrial) == false) return false;
-        return mExpiryChecker.IsTrialValid();
+        return mExpiryChecker.IsStillValid();
     }
 
     public string InstallGuidText {
         get {
             if ((IsLicenseValid) == false) throw new NotActivatedException(StringTable.GetText2(93293));
 
-            CipherSettings lSettings = new CipherSettings(GetAssetKey());
-            return lSettings.Encode(mLocalSurety.InstallGuid);
+            GuidTranslator lSettings = new GuidTranslator(GetAssetKey());
+            return lSettings.FormatGuid(mLocalSurety.InstallGuid);
         }
     }
 
@@ -403,13 +403,13 @@ public class InstallKeyLicense {
     }
 
     private bool CompareInstallIdentifiers(Surety surety) {
-        IIdentifierCollector lCollector = new IdentifierCollector(InstallIdentifiers);
-        lCollector.Collect();
-        bool flag = IdentifierMatcher.Matches(surety.InstallIdentifiers, lCollector.InstallIdentifiers);
+        CompositeIdentifierSource lCollector = new CompositeIdentifierSource(InstallIdentifiers);
+        lCollector.PopulateInstallIdentifiers();
+        bool flag = IdentifierMatcher.AreEquivalent(surety.InstallIdentifiers, lCollector.InstallIdentifiers);
         return flag;
     }
 
-    public IAuthenticator KeyStorage {
+    public ITextStore KeyStorage {
         get {
             return mKeyStorage;
         }
@@ -428,27 +428,27 @@ public class InstallKeyLicense {
     }
 
     private string GetSuretyToken() {
-        IAuthenticator lKeyStorage;
-        // When no storage is set, a new InMemoryKeyStorage is created on every call.
+        ITextStore lKeyStorage;
+        // When no storage is set, a new FileSuretyStore is created on every call.
         if (mKeyStorage != null) {
             lKeyStorage = mKeyStorage;
         } else {
-            lKeyStorage = new InMemoryKeyStorage();
+            lKeyStorage = new FileSuretyStore();
         }
         // Storage is told the keyset before every load or save.
-        lKeyStorage.SetKeyset(Keyset);
-        return RevealSuretyToken(lKeyStorage.Load());
+        lKeyStorage.Append(Keyset);
+        return RevealSuretyToken(lKeyStorage.GetText());
     }
 
     private void SetSuretyTokenStrict(string suretyToken) {
-        IAuthenticator lKeyStorage;
+        ITextStore lKeyStorage;
         if (mKeyStorage != null) {
             lKeyStorage = mKeyStorage;
         } else {
-            lKeyStorage = new InMemoryKeyStorage();
+            lKeyStorage = new FileSuretyStore();
         }
-        lKeyStorage.SetKeyset(Keyset);
-        lKeyStorage.Save(PrivatizeSuretyToken(suretyToken));
+        lKeyStorage.Append(Keyset);
+        lKeyStorage.SetText(PrivatizeSuretyToken(suretyToken));
     }
 
     private string PrivatizeSuretyToken(string token) {
@@ -457,7 +457,7 @@ public class InstallKeyLicense {
         if (!mOfflineMode) {
             return token;
         }
-        PayloadCipher lCipher = new PayloadCipher(mProductKey, CipherSettings.Default);
+        RijndaelCipher lCipher = new RijndaelCipher(mProductKey, GuidTranslator.KeyLine);
         byte[] lBytes;
         using (MemoryStream lMemoryStream = new MemoryStream()) {
             using (StreamWriter streamWriter = new StreamWriter(lMemoryStream, Encoding.UTF8)) {
@@ -490,7 +490,7 @@ public class InstallKeyLicense {
             using (XmlReader reader = XmlReader.Create(memoryStream)) {
                 XmlNodeType lXmlNodeType = reader.MoveToContent();
                 if (lXmlNodeType == XmlNodeType.Element && reader.Name == StringTable.GetText2(93322)) {
-                    PayloadCipher lCipher = new PayloadCipher(mProductKey, CipherSettings.Default);
+                    RijndaelCipher lCipher = new RijndaelCipher(mProductKey, GuidTranslator.KeyLine);
                     lResult = lCipher.Decrypt(reader.ReadElementContentAsString());
                 }
                 reader.Close();

@@ -24,6 +24,8 @@ public interface INamed
     {
         get;
     }
+
+    System.Collections.Generic.IList<ZenvoRix.InstallKey.Common.InstallIdentifier> GetIdentifiers();
 }
 
 internal interface IGuidConverter

@@ -11,6 +11,19 @@ public class RijndaelCipher
 	private List<byte> _iv;
 
 	/// <summary>
+	/// The key and the IV are the SHA-256 digests of the two texts (UTF-16); the IV takes the first
+	/// 16 bytes, the cipher's block size.
+	/// </summary>
+	public RijndaelCipher(string key, string iv)
+	{
+		using (SHA256 sha = SHA256.Create())
+		{
+			_key = new List<byte>(sha.ComputeHash(Encoding.Unicode.GetBytes(key)));
+			_iv = new List<byte>(sha.ComputeHash(Encoding.Unicode.GetBytes(iv)).Take(16));
+		}
+	}
+
+	/// <summary>
 	/// Text is encoded as UTF-16, encrypted with the held key and IV, and returned as Base64.
 	/// Decrypt needs the same key, IV and encoding.
 	/// </summary>

@@ -3,9 +3,9 @@ using System;
 
 public class ServerTimeReader : ITimestamped
 {
-    private ServiceConfiguration _sourceConfiguration;
+    private InstallKeyLicense _sourceConfiguration;
     private string _password;
-    public ServerTimeReader(ServiceConfiguration sourceConfiguration, string password)
+    public ServerTimeReader(InstallKeyLicense sourceConfiguration, string password)
     {
         this._sourceConfiguration = sourceConfiguration;
         this._password = password;
@@ -19,12 +19,12 @@ public class ServerTimeReader : ITimestamped
         string value;
         using (Validator validator = new Validator())
         {
-            if (!String.IsNullOrEmpty(this._sourceConfiguration.RawUrl))
+            if (!String.IsNullOrEmpty(this._sourceConfiguration.ServerUrl))
             {
-                validator.Url = this._sourceConfiguration.RawUrl;
+                validator.Url = this._sourceConfiguration.ServerUrl;
             }
-            validator.Timeout = this._sourceConfiguration.Timeout;
-            value = validator.GetUtcDateTime(this._sourceConfiguration.Key);
+            validator.Timeout = this._sourceConfiguration.ValidationTimeout;
+            value = validator.GetUtcDateTime(this._sourceConfiguration.Keyset);
         }
         return ZenvoRix.InstallKey.Common.DateTimeTransferObject.Deserialize(value, this._password).Value;
     }

@@ -44,6 +44,16 @@ public abstract class SuretyStoreBase : ITextStore
 		return OnRestoreSurety();
 	}
 
+	public string GetText()
+	{
+		return RestoreSurety();
+	}
+
+	public void SetText(string text)
+	{
+		PersistSurety(text);
+	}
+
 	protected string KeysetName
 	{
 		get

@@ -110,7 +110,7 @@ namespace MiteVel
 			// LocalUserAppDataPath ends in a version folder and is created on access. Taking its
 			// parent keeps one credentials file across application versions.
 			var IniPath = Path.Combine(Directory.GetParent(Application.LocalUserAppDataPath).FullName, CredentialsFileName);
-			CredentialsDialog dialog;
+			CredentialDialog dialog;
 			CredentialStore store;
 			System.String content = String.Empty;
 			System.String line = String.Empty, savedUser = string.Empty, savedPassword = string.Empty;
@@ -122,10 +122,10 @@ namespace MiteVel
 				if (!ignoreSaved)
 					try
 					{
-						// After DisplayLabel.ReadText the file holds "user|password". Content with
+						// After LicenseText.ResolveValue the file holds "user|password". Content with
 						// no '|' throws on the second split and leaves the password empty, though
 						// savedUser may already be set.
-						content = DisplayLabel.ReadText(File.ReadAllText(IniPath));
+						content = LicenseText.ResolveValue(File.ReadAllText(IniPath));
 						savedUser = content.Split('|')[0];
 						savedPassword = content.Split('|')[1];
 						// The names are compared exactly, case included, against the name from the
@@ -143,35 +143,35 @@ namespace MiteVel
 			#region Create And Create A "Login Window With Save" Form
 
 			// All form options are set here
-			dialog = new CredentialsDialog(portalName, String.Format("Please enter your {0} Portal login credentials.", portalName), String.Format("Welcome to the {0} Portal!", portalName));
+			dialog = new CredentialDialog(portalName, String.Format("Please enter your {0} Portal login credentials.", portalName), String.Format("Welcome to the {0} Portal!", portalName));
 			// Results go into the shared instance, so every caller sees the most recent successful
 			// login.
 			store = SharedInstance;
-			dialog.twk = SharedInstance.UserName;
-			dialog.twl = savedPassword;
-			dialog.twm = sameUser;
-			dialog.twn = allowSave;
-			dialog.twg = false;
-			dialog.twh = true;
-			dialog.twi = false;
+			dialog.ufh = SharedInstance.UserName;
+			dialog.ufi = savedPassword;
+			dialog.ufj = sameUser;
+			dialog.ufk = allowSave;
+			dialog.ufd = false;
+			dialog.ufe = true;
+			dialog.uff = false;
 
-			if (dialog.exy(owner) == DialogResult.OK)
+			if (dialog.faq(owner) == DialogResult.OK)
 			{
-				store.password = dialog.twl;
+				store.password = dialog.ufi;
 				// The name is kept lower-cased for the session, while the file keeps it as typed.
-				store.userName = dialog.twk.ToLower(CultureInfo.CurrentCulture);
+				store.userName = dialog.ufh.ToLower(CultureInfo.CurrentCulture);
 				result = DialogResult.OK;
 
-				// The file is rewritten only when twm is set after the dialog and allowSave was
+				// The file is rewritten only when ufj is set after the dialog and allowSave was
 				// passed, and write failures are not caught. Otherwise, an entered name equal to
 				// the saved one removes the file. File.Delete does not throw if the file is
 				// already gone.
-				if (dialog.twm && allowSave)
+				if (dialog.ufj && allowSave)
 				{
-					line = dialog.twk + "|" + dialog.twl;
-					File.WriteAllText(IniPath, DisplayLabel.ResolveText(line));
+					line = dialog.ufh + "|" + dialog.ufi;
+					File.WriteAllText(IniPath, LicenseText.DecodeText(line));
 				}
-				else if (dialog.twk == savedUser)
+				else if (dialog.ufh == savedUser)
 					File.Delete(IniPath);
 			}
 

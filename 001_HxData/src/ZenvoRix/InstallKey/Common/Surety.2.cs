@@ -14,7 +14,7 @@ namespace ZenvoRix.InstallKey.Common
 	/// record with no installs, no properties and an empty keyset.
 	/// </summary>
 	[Obfuscation(Exclude = true, ApplyToMembers = false)]
-	public class Surety : License
+	public class Surety : KeyRecordBase
 	{
 		private Guid _installGuid;
 		private String _validationCode;
@@ -215,8 +215,8 @@ namespace ZenvoRix.InstallKey.Common
 		{
 			// Signing comes before serialising so whatever SignDocument changes on the record is
 			// part of the XML written.
-			var hasher = new LicenseSignatureHandler(password);
-			hasher.SignDocument(surety);
+			var hasher = new LicenseVerifier(password);
+			hasher.Sign(surety);
 			var stream = new MemoryStream();
 			using (var writer = new StreamWriter(stream, System.Text.Encoding.UTF8))
 			{
@@ -258,10 +258,10 @@ namespace ZenvoRix.InstallKey.Common
 				}
 			}
 			stream.Close();
-			var hasher = new LicenseSignatureHandler(password);
+			var hasher = new LicenseVerifier(password);
 			// The signature is checked only after the whole record is read, so any field change
 			// shows up as a failure here.
-			if (!hasher.VerifySignature(surety))
+			if (!hasher.Verify(surety))
 				throw new LicenseValidationException("Surety Validation Failed.");
 			return surety;
 		}
@@ -281,12 +281,12 @@ namespace ZenvoRix.InstallKey.Common
 			String suretyXml = GetSuretyXml(surety);
 			var xmlDocument = new XmlDocument();
 			xmlDocument.LoadXml(suretyXml);
-			var sha = new HalfKeyVerifier(HashMode.None);
-			var rsa = new PayloadCipher(_password, CipherSettings.Default);
+			var sha = new PasswordHasher(HashAlgorithm2.Sha1);
+			var rsa = new RijndaelCipher(_password, GuidTranslator.KeyLine);
 			// The stored ValidationCode is left out of the string, so the code can be computed
 			// over a record that already holds an old code.
 			String uniqueString = GetUniqueString(xmlDocument.DocumentElement);
-			surety.ValidationCode = sha.GenerateHash(uniqueString);
+			surety.ValidationCode = sha.HashPassword(uniqueString);
 			surety.ValidationCode = rsa.Encrypt(surety.ValidationCode);
 		}
 
@@ -324,14 +324,14 @@ namespace ZenvoRix.InstallKey.Common
 			String suretyXml = GetSuretyXml(surety);
 			var xmlDocument = new XmlDocument();
 			xmlDocument.LoadXml(suretyXml);
-			var sha = new HalfKeyVerifier(HashMode.None);
+			var sha = new PasswordHasher(HashAlgorithm2.Sha1);
 			String uniqueString = GetUniqueString(xmlDocument.DocumentElement);
-			var rsa = new PayloadCipher(_password, CipherSettings.Default);
+			var rsa = new RijndaelCipher(_password, GuidTranslator.KeyLine);
 			try
 			{
 				// A stored code that cannot be decrypted makes the record invalid instead of
 				// throwing.
-				return sha.Validate(uniqueString, rsa.Decrypt(surety.ValidationCode));
+				return sha.VerifyPassword(uniqueString, rsa.Decrypt(surety.ValidationCode));
 			}
 			catch (CryptographicException)
 			{

@@ -1,0 +1,8 @@
+/// <summary>
+/// The members of ExchangerModel whose types come with the thermal part's files.
+/// </summary>
+public partial class ExchangerModel
+{
+    public PerformanceFactorSet wld { get; set; }
+    public PerformanceFactorSet PerformanceFactors { get { return wld; } set { wld = value; } }
+}

@@ -42,17 +42,24 @@ internal sealed class EmbeddedAssemblyLoader
         }
     }
 
+    [ThreadStatic]
+    private static bool lookingUp;
+
     public static Assembly OnResourceResolve(object a, ResolveEventArgs b)
     {
         // If the resource is absent, assemblyNames stays null, so every later call repeats the
-        // lookup and returns null.
-        if (EmbeddedAssemblyLoader.assemblyNames == null)
+        // lookup and returns null. Looking up an absent resource raises ResourceResolve again on
+        // this thread: that nested call returns null instead of looking it up once more.
+        if (EmbeddedAssemblyLoader.assemblyNames == null && !EmbeddedAssemblyLoader.lookingUp)
         {
             lock (EmbeddedAssemblyLoader.syncRoot)
             {
                 if (EmbeddedAssemblyLoader.assemblyNames == null)
                 {
-                    Stream managedResourceStream = typeof (EmbeddedAssemblyLoader).Assembly.GetManifestResourceStream(EmbeddedAssemblyLoader.ResourceName);
+                    Stream managedResourceStream;
+                    EmbeddedAssemblyLoader.lookingUp = true;
+                    try { managedResourceStream = typeof (EmbeddedAssemblyLoader).Assembly.GetManifestResourceStream(EmbeddedAssemblyLoader.ResourceName); }
+                    finally { EmbeddedAssemblyLoader.lookingUp = false; }
                     if (managedResourceStream != null)
                         EmbeddedAssemblyLoader.loadedAssembly = EmbeddedAssemblyLoader.LoadAssembly(managedResourceStream);
                 }

@@ -1,0 +1,55 @@
+using HxData.Model;
+using Measurements;
+
+/// <summary>
+/// The request of a platecoil (tank heating or cooling) calculation, as the conversion screen
+/// fills it and the platecoil report reads it. The short names stand for the same values.
+/// </summary>
+public partial class CalculationInput
+{
+    public bool IsCustom { get; set; }
+    public bool IsPlatecoilRequest { get; set; }
+    public bool IsEconocoil { get; set; }
+    public ProductionLocation ProductionLocation { get; set; }
+    public MetalMatlCode PlatecoilMatlCode { get; set; }
+    public int Quantity { get; set; }
+    public Length PlateSize { get; set; }
+    public Length FirstConnection { get; set; }
+    public Length SecondConnection { get; set; }
+    public Length ThirdConnection { get; set; }
+    public MassFlow MassFlow { get; set; }
+    public MassFlow FlowRate { get { return MassFlow; } set { MassFlow = value; } }
+    public HeatUnit HeatLoad { get; set; }
+    public Fluids.Fluid HotFluid { get; set; }
+    public Fluids.Fluid ColdFluid { get; set; }
+    public Fluids.Fluid Fluid { get { return HotFluid; } set { HotFluid = value; } }
+    public Fluids.Fluid wii { get { return HotFluid; } set { HotFluid = value; } }
+    public Fluids.Fluid wij { get { return ColdFluid; } set { ColdFluid = value; } }
+    public Temperature InitialTemperature { get; set; }
+    public Temperature FinalTemperature { get; set; }
+    public Temperature wik { get { return InitialTemperature; } set { InitialTemperature = value; } }
+    public Temperature wil { get { return FinalTemperature; } set { FinalTemperature = value; } }
+    public Temperature MediaInletTemperature { get; set; }
+    public Temperature MediaOutletTemperature { get; set; }
+    public Temperature wim { get { return MediaInletTemperature; } set { MediaInletTemperature = value; } }
+    public Temperature win { get { return MediaOutletTemperature; } set { MediaOutletTemperature = value; } }
+    public Temperature ShellInletTemperature { get; set; }
+    public Temperature ShellOutletTemperature { get; set; }
+    public Temperature TubeInletTemperature { get; set; }
+    public Temperature TubeOutletTemperature { get; set; }
+    public Temperature SteamTemperature { get; set; }
+    public MassFlow SteamFlow { get; set; }
+    public Time wie { get; set; }
+    public int TankCount { get; set; }
+    public Length TankHeight { get; set; }
+    public bool HasSteamSupply { get; set; }
+    public bool HasTankDimensions { get; set; }
+    public bool IsBoxAnneal { get; set; }
+    public bool IsPolished { get; set; }
+    public bool AlternateSideNames { get; set; }
+    public bool ShowSecondaryValues { get; set; }
+    public bool UseModelPrefix { get; set; }
+    public bool whw { get { return HasSteamSupply; } set { HasSteamSupply = value; } }
+    public bool wir { get { return IsBoxAnneal; } set { IsBoxAnneal = value; } }
+    public bool wiv { get { return IsPolished; } set { IsPolished = value; } }
+}

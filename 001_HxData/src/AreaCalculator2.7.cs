@@ -266,8 +266,8 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 		// Recorded before labour is added, so the breakdown keeps the per-mm part on its own.
 		sideConstruction.ShroudAdderPrice = perMMCost.Copy();
 		Pricing shroudLabor = model.GetEffectiveCost(productionLocation, CostTypes.ShroudLabor, null, true);
-		CurrencyAmount shroudLaborCost = shroudLabor.Cost;
-		CurrencyAmount shroudLaborPrice = shroudLabor.Price;
+		Money shroudLaborCost = shroudLabor.Cost;
+		Money shroudLaborPrice = shroudLabor.Price;
 		sideConstruction.ShroudLaborPrice = new Pricing(shroudLaborCost, shroudLaborPrice);
 		hxConstruction.ShroudPrice = perMMCost + new Pricing(shroudLaborCost, shroudLaborPrice);
 
@@ -331,14 +331,14 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 		if (input.EngineeringStandard.Standard == EngineeringStandards.ASME) {
 			var adder = model.GetEffectiveCost(productionLocation, CostTypes.AsmeAdder);
 			if (adder != null) {
-				hxConstruction.FramePrice.Cost += new CurrencyAmount(adder.Currency, adder.cost);
+				hxConstruction.FramePrice.Cost += new Money(adder.Currency, adder.cost);
 				// With a positive divisor the adder's own price is used. Otherwise its cost is
 				// divided by the frame ratio.
 				if (adder.divisor > 0) {
-					hxConstruction.FramePrice.Price += new CurrencyAmount(adder.Currency, adder.Price);
+					hxConstruction.FramePrice.Price += new Money(adder.Currency, adder.Price);
 				}
 				else {
-					hxConstruction.FramePrice.Price += new CurrencyAmount(adder.Currency, adder.cost / FrameConversionFactor);
+					hxConstruction.FramePrice.Price += new Money(adder.Currency, adder.cost / FrameConversionFactor);
 				}
 			}
 		}

@@ -11,7 +11,7 @@ internal sealed class CoilSpecification
 	private double nominalThickness;
 	private int layerCount;
 	private double pressure;
-	private CurrencyAmount material;
+	private Money material;
 	private string label;
 	private Guid identifier;
 	public CoilSpecification()
@@ -25,7 +25,7 @@ internal sealed class CoilSpecification
 	public double NominalThickness { get { return nominalThickness; } set { nominalThickness = value; } }
 	public int LayerCount { get { return layerCount; } set { layerCount = value; } }
 	public double Pressure { get { return pressure; } set { pressure = value; } }
-	public CurrencyAmount Material { get { return material; } set { material = value; } }
+	public Money Material { get { return material; } set { material = value; } }
 	public string Label { get { return label; } set { label = value; } }
 	public Guid Identifier { get { return identifier; } private set { identifier = value; } }
 }

@@ -81,7 +81,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 						widths[h].whk * lengths[i].whk * 2.26 / 144 :
 						widths[h].whk * lengths[i].whk / 144);
 					double totalArea = quantity * area;
-					CurrencyAmount price = FlagItems.GetPlatecoilPrice(widths[h].whk, lengths[i].whk, pt.plateThicknessId, material.codeId, ProductionLocation, IsRefreshPending, useCustom);
+					Money price = FlagItems.GetPlatecoilPrice(widths[h].whk, lengths[i].whk, pt.plateThicknessId, material.codeId, ProductionLocation, IsRefreshPending, useCustom);
 					// The price is scaled to the whole quantity and rounded to a whole amount
 					// before it is converted to the display currency.
 					price *= quantity;
@@ -98,7 +98,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 					spec.Pressure = Math.Round(Area.Convert(AreaType.FootSqrd, CurrentUnitSystem.DefaultArea, totalArea), 2);
 					// The price is shown in the first currency that passes the filter. If no
 					// currency passes, First throws.
-					spec.Material = new CurrencyAmount(currencies.First(), Currency.Convert(price.Currency, currencies.First(), price.vvp));
+					spec.Material = new Money(currencies.First(), Currency.Convert(price.Currency, currencies.First(), price.vvp));
 					spec.Label = pt.description;
 					specifications.Add(spec);
 				}

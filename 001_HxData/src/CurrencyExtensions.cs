@@ -8,7 +8,7 @@ public static class CurrencyExtensions
     /// <summary>
     /// Never rounds up. The description must match a loaded currency.
     /// </summary>
-    public static double ConvertFromCurrency(this CurrencyAmount amount, string currencyDescription)
+    public static double ConvertFromCurrency(this Money amount, string currencyDescription)
     {
         return CurrencyItem.ConvertAmount(currencyDescription, amount, false);
     }

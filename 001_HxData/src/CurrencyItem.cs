@@ -76,7 +76,7 @@ public class CurrencyItem
         return price.Convert(toCurrency);
     }
 
-    public static double ConvertAmount(string description, CurrencyAmount amount, bool useCeiling = false)
+    public static double ConvertAmount(string description, Money amount, bool useCeiling = false)
     {
         return Convert(FindCurrency(description).DbCurrency, amount, useCeiling);
     }
@@ -84,7 +84,7 @@ public class CurrencyItem
     /// <summary>
     /// Ceiling rounds toward positive infinity, so 12.1 gives 13 and -12.1 gives -12.
     /// </summary>
-    public static double Convert(Currency toCurrency, CurrencyAmount price, bool useCeiling = false)
+    public static double Convert(Currency toCurrency, Money price, bool useCeiling = false)
     {
         if (useCeiling)
         {

@@ -164,7 +164,7 @@ public partial class ExchangerDataForm : PersistStateForm
         return hccClass;
     }
 
-    public bool ShowListPrice(FamilyCodes familyCode, CurrencyAmount totalListPrice)
+    public bool ShowListPrice(FamilyCodes familyCode, Money totalListPrice)
     {
         FamilyCodes f = familyCode;
         // Families from M3 upward are capped by MinimumPrice and earlier ones by DefaultPrice.

@@ -155,8 +155,8 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
     /// </summary>
     private static Pricing GetModelAdderCost(CostDetail adderCostInfo, ref Pricing shellPrice, double multiplier = 1d)
     {
-        CurrencyAmount cost = new CurrencyAmount(adderCostInfo.Currency, adderCostInfo.cost);
-        CurrencyAmount price = new CurrencyAmount(adderCostInfo.Currency, adderCostInfo.Price);
+        Money cost = new Money(adderCostInfo.Currency, adderCostInfo.cost);
+        Money price = new Money(adderCostInfo.Currency, adderCostInfo.Price);
         Pricing adderPrice = new Pricing(cost, price);
 
         if (shellPrice == null)

@@ -1,7 +1,6 @@
 using System;
 using HxData.Model;
 using HxRemoting.Output.v2;
-using Pricing = HxRemoting.Output.v2.Pricing;
 
 /// <summary>
 /// An amount tagged with a currency. Mixed-currency arithmetic and comparison convert the
@@ -21,6 +20,11 @@ public class Money : IComparable<Money>, IComparable
     private Currency currencyValue;
     private double amount;
 
+    /// <summary>
+    /// An amount of nothing, in no currency.
+    /// </summary>
+    public static readonly Money Zero = new Money((Currency) null, 0);
+
     public Money()
     {
     }
@@ -31,7 +35,7 @@ public class Money : IComparable<Money>, IComparable
         Value = value;
     }
 
-    public Money(Pricing pricing)
+    public Money(HxRemoting.Output.v2.Pricing pricing)
     {
         Currency = pricing.Currency;
         Value = pricing.Value;
@@ -58,6 +62,12 @@ public class Money : IComparable<Money>, IComparable
     /// <summary>
     /// This instance's Currency is the source; the result is a bare number in the target currency.
     /// </summary>
+    public double vvp
+    {
+        get { return Value; }
+        set { Value = value; }
+    }
+
     public double Convert(Currency currency)
     {
         return Currency.Convert(Currency, currency, Value);
@@ -167,9 +177,9 @@ public class Money : IComparable<Money>, IComparable
 
     #region ToOutput()
 
-    public Pricing ToOutput()
+    public HxRemoting.Output.v2.Pricing ToOutput()
     {
-        var answer = new Pricing();
+        var answer = new HxRemoting.Output.v2.Pricing();
         answer.Currency = Currency;
         answer.Value = Value;
         return answer;

@@ -6,7 +6,7 @@ using HxRemoting.Output.v2;
 
 public partial class Pricing
 {
-	public Pricing(CurrencyAmount cost, CurrencyAmount price)
+	public Pricing(Money cost, Money price)
 	{
 		Cost = cost;
 		Price = price;
@@ -14,11 +14,11 @@ public partial class Pricing
 
 	static Pricing()
 	{
-		Zero = new Pricing(CurrencyAmount.Zero, CurrencyAmount.Zero);
+		Zero = new Pricing(Money.Zero, Money.Zero);
 	}
 
 	[XmlIgnore]
-	public CurrencyAmount Cost
+	public Money Cost
 	{
 		get
 		{
@@ -30,7 +30,7 @@ public partial class Pricing
 		}
 	}
 
-	public CurrencyAmount Price
+	public Money Price
 	{
 		get
 		{
@@ -50,8 +50,8 @@ public partial class Pricing
 	{
 		return new Pricing
 		{
-			Cost = new CurrencyAmount(currency, Cost.Convert(currency)),
-			Price = new CurrencyAmount(currency, Price.Convert(currency))
+			Cost = new Money(currency, Cost.Convert(currency)),
+			Price = new Money(currency, Price.Convert(currency))
 		};
 	}
 
@@ -114,13 +114,13 @@ public partial class Pricing
 			bool flag2 = model.IsAllWelded;
 			if (flag2)
 			{
-				result.Cost = new CurrencyAmount(costDetail.Currency, costDetail.cost);
-				result.Price = new CurrencyAmount(costDetail.Currency, costDetail.Price / costDetail.divisor);
+				result.Cost = new Money(costDetail.Currency, costDetail.cost);
+				result.Price = new Money(costDetail.Currency, costDetail.Price / costDetail.divisor);
 			}
 			else
 			{
-				result.Cost = new CurrencyAmount(costDetail.Currency, costDetail.cost);
-				result.Price = new CurrencyAmount(costDetail.Currency, costDetail.Price * num);
+				result.Cost = new Money(costDetail.Currency, costDetail.cost);
+				result.Price = new Money(costDetail.Currency, costDetail.Price * num);
 			}
 			// The SpiralTypeA check runs last and replaces the price set above, even for
 			// all-welded models. A Price of 100 becomes 142.85.
@@ -128,8 +128,8 @@ public partial class Pricing
 			if (flag3)
 			{
 				num = 1.4285;
-				result.Cost = new CurrencyAmount(costDetail.Currency, costDetail.cost);
-				result.Price = new CurrencyAmount(costDetail.Currency, costDetail.Price * num);
+				result.Cost = new Money(costDetail.Currency, costDetail.cost);
+				result.Price = new Money(costDetail.Currency, costDetail.Price * num);
 			}
 		}
 		return result;
@@ -150,15 +150,15 @@ public partial class Pricing
 			bool flag2 = !model.IsAllWelded;
 			if (flag2)
 			{
-				result.Cost = new CurrencyAmount(null, cost);
-				result.Price = new CurrencyAmount(null, cost * num);
+				result.Cost = new Money(null, cost);
+				result.Price = new Money(null, cost * num);
 			}
 			bool flag3 = (FamilyCodes)model.FamilyCode == FamilyCodes.SpiralTypeA;
 			if (flag3)
 			{
 				num = 1.4285;
-				result.Cost = new CurrencyAmount(null, cost);
-				result.Price = new CurrencyAmount(null, cost * num);
+				result.Cost = new Money(null, cost);
+				result.Price = new Money(null, cost * num);
 			}
 		}
 		return result;
@@ -312,9 +312,9 @@ public partial class Pricing
 		};
 	}
 
-	private CurrencyAmount cost;
+	private Money cost;
 
-	private CurrencyAmount price;
+	private Money price;
 
 	public static readonly Pricing Zero;
 }

@@ -37,23 +37,23 @@ public static class PricingExtensions
 		return result;
 	}
 
-	public static CurrencyAmount SumAmounts(this IEnumerable<CurrencyAmount> items)
+	public static Money SumAmounts(this IEnumerable<Money> items)
 	{
 		bool flag = amountSelector == null;
 		if (flag)
 		{
-			amountSelector = new Func<CurrencyAmount, CurrencyAmount>(PricingExtensions.Identity);
+			amountSelector = new Func<Money, Money>(PricingExtensions.Identity);
 		}
 		return items.SumAmountsBy(amountSelector);
 	}
 
 	/// <summary>
-	/// An empty sequence returns new CurrencyAmount(). Otherwise this follows the same
+	/// An empty sequence returns new Money(). Otherwise this follows the same
 	/// copy-then-add rule as the Pricing overload.
 	/// </summary>
-	public static CurrencyAmount SumAmountsBy<T0>(this IEnumerable<T0> items, Func<T0, CurrencyAmount> selector)
+	public static Money SumAmountsBy<T0>(this IEnumerable<T0> items, Func<T0, Money> selector)
 	{
-		CurrencyAmount result = new CurrencyAmount();
+		Money result = new Money();
 		bool flag = items.Any<T0>();
 		if (flag)
 		{
@@ -71,12 +71,12 @@ public static class PricingExtensions
 		return item;
 	}
 
-	private static CurrencyAmount Identity(CurrencyAmount item)
+	private static Money Identity(Money item)
 	{
 		return item;
 	}
 
 	private static Func<Pricing, Pricing> pricingSelector;
 
-	private static Func<CurrencyAmount, CurrencyAmount> amountSelector;
+	private static Func<Money, Money> amountSelector;
 }

@@ -424,7 +424,7 @@ public class PortControl : UserControl
             // of a stream share a hue.
             if (AppSettings.twv) { tmpPortColor = (emptyColor); }
 
-            else if (Port.udi == Common.NozzleFlow.Null) { tmpPortColor = (emptyColor); }
+            else if (Port.udi == Common.NozzleFlow.NotSet) { tmpPortColor = (emptyColor); }
 
             else if (Port.udi == Common.NozzleFlow.Other) { tmpPortColor = (ControlPaint.LightLight(otherColor)); }
 

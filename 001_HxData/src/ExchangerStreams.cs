@@ -104,8 +104,8 @@ public class ExchangerStreams : HeatExchangerModel {
             // Arithmetic mean of inlet and outlet for sides 0 and 1, built as a new array on every
             // read. For example, 150 and 90 give 120.
             return new Temperature[] {
-                (this.TemperatureInOuts[0].Inlet + this.TemperatureInOuts[0].Outlet) / 2d,
-                (this.TemperatureInOuts[1].Inlet + this.TemperatureInOuts[1].Outlet) / 2d
+                (this.TemperatureStates[0].Inlet + this.TemperatureStates[0].Outlet) / 2d,
+                (this.TemperatureStates[1].Inlet + this.TemperatureStates[1].Outlet) / 2d
             };
         }
     }
@@ -184,18 +184,18 @@ public class ExchangerStreams : HeatExchangerModel {
 
     public static HeatUnit ComputeVaporHeatDuty(ExchangerSpecification spec) {
         int side = 1;
-        VaporFraction quality = spec.Header.Fluids[side].GetVaporQuality(spec.Header.TemperatureInOuts[side].Inlet);
+        VaporFraction quality = spec.Header.Fluids[side].GetVaporQuality(spec.Header.TemperatureStates[side].Inlet);
         // Fluid properties are taken at the side-1 inlet temperature, and only the third entry of
         // each value set is used.
-        ValueSet<Density> density = spec.Header.Fluids[side].GetDensity(spec.Header.TemperatureInOuts[side].Inlet, quality);
-        ValueSet<IHeat> specificHeat = spec.Header.Fluids[side].GetSpecificHeat(spec.Header.TemperatureInOuts[side].Inlet, quality);
+        ValueSet<Density> density = spec.Header.Fluids[side].GetDensity(spec.Header.TemperatureStates[side].Inlet, quality);
+        ValueSet<IHeat> specificHeat = spec.Header.Fluids[side].GetSpecificHeat(spec.Header.TemperatureStates[side].Inlet, quality);
         // Heat to bring the contents through the side-1 temperature change, spread over the
         // operating time: V·ρ·cp·|ΔT|/hours. For example, 100 ft³ · 62 lb/ft³ · 1 BTU/lb·°F · 50
         // °F / 10 h = 31,000.
         double duty = spec.Material.FillVolume.Convert(VolumeType.CubicFeet)
-            * density.Third.Convert(DensityType.LB_FT3)
-            * specificHeat.Third.Convert(SpecificHeatType.BT_LBF)
-            * Math.Abs(((Measurement<TemperatureIntervalType, TemperatureInterval>)(spec.Header.TemperatureInOuts[side].Inlet - spec.Header.TemperatureInOuts[side].Outlet)).Convert(TemperatureIntervalType.Fahrenheit))
+            * density.Tertiary.Convert(DensityType.LB_FT3)
+            * specificHeat.Tertiary.Convert(SpecificHeatType.BT_LBF)
+            * Math.Abs(((Measurement<TemperatureIntervalType, TemperatureInterval>)(spec.Header.TemperatureStates[side].Inlet - spec.Header.TemperatureStates[side].Outlet)).Convert(TemperatureIntervalType.Fahrenheit))
             / spec.Header.OperatingTime.Convert(TimeType.Hour);
         return new HeatUnit(HeatUnitType.BTU, duty);
     }
@@ -203,7 +203,7 @@ public class ExchangerStreams : HeatExchangerModel {
     public static HeatUnit ComputeHeatTransferDuty(ExchangerSpecification spec) {
         int side = 1;
         bool usableShape = StateExtensions.IsUsable(spec.Material.Shape);
-        Temperature outlet = spec.Header.TemperatureInOuts[side].Outlet;
+        Temperature outlet = spec.Header.TemperatureStates[side].Outlet;
         Temperature reference = spec.Header.ReferenceTemperature;
         Length diameter = spec.Material.Diameter;
         // Height is only read in the branches for shapes that are not usable, so it is left as a
@@ -220,10 +220,10 @@ public class ExchangerStreams : HeatExchangerModel {
         // The surroundings use the default fluid's properties at the reference temperature, not
         // the vessel fluid's.
         VaporFraction quality = fluid.GetVaporQuality(reference);
-        Density density = fluid.GetDensity(reference, quality).Third;
-        IHeat specificHeat = fluid.GetSpecificHeat(reference, quality).Third;
-        ThermalConductivity conductivity = fluid.GetThermalConductivity(reference, quality).Third;
-        Viscosity viscosity = fluid.GetViscosity(reference, quality).Third;
+        Density density = fluid.GetDensity(reference, quality).Tertiary;
+        IHeat specificHeat = fluid.GetSpecificHeat(reference, quality).Tertiary;
+        ThermalConductivity conductivity = fluid.GetThermalConductivity(reference, quality).Tertiary;
+        Viscosity viscosity = fluid.GetViscosity(reference, quality).Tertiary;
         // Dimensionless Prandtl number cp·μ/k. For example, 1 BTU/lb·°F · 2.42 lb/ft·h / 0.35
         // BTU/h·ft·°F ≈ 6.9.
         double prandtl = specificHeat.Convert(SpecificHeatType.BT_LBF) * viscosity.Convert(ViscosityType.LB_FT_H) / conductivity.Convert(ThermalConductivityType.B_HFF);
@@ -338,14 +338,14 @@ public class ExchangerStreams : HeatExchangerModel {
         ExchangerStreams clone = new ExchangerStreams();
         clone.FlowDirection = this.FlowDirection;
         clone.Fluids = this.Fluids;
-        clone.SideActive = this.SideActive;
-        clone.PrimaryHeatUnit = DeepCopyHelper.poq<HeatUnit>(this.PrimaryHeatUnit);
-        clone.IsActive = this.IsActive;
+        clone.SideSwapped = this.SideSwapped;
+        clone.Duty = CopyHelper.poq<HeatUnit>(this.Duty);
+        clone.HasPhaseChange = this.HasPhaseChange;
         clone.Arrangement = this.Arrangement;
-        clone.FlowVelocity = DeepCopyHelper.poq<Velocity>(this.FlowVelocity);
-        clone.ReferenceTemperature = DeepCopyHelper.poq<Temperature>(this.ReferenceTemperature);
-        clone.OperatingTime = DeepCopyHelper.poq<Time>(this.OperatingTime);
-        clone.FlowLength = DeepCopyHelper.poq<Length>(this.FlowLength);
+        clone.FlowVelocity = CopyHelper.poq<Velocity>(this.FlowVelocity);
+        clone.ReferenceTemperature = CopyHelper.poq<Temperature>(this.ReferenceTemperature);
+        clone.OperatingTime = CopyHelper.poq<Time>(this.OperatingTime);
+        clone.FlowLength = CopyHelper.poq<Length>(this.FlowLength);
         clone.PassCount = this.PassCount;
         clone.IsSubcooled = this.IsSubcooled;
         clone.IsCondensing = this.IsCondensing;
@@ -356,13 +356,13 @@ public class ExchangerStreams : HeatExchangerModel {
         // pair objects.
         while (i < 2)
         {
-            clone.MassFlows[i] = DeepCopyHelper.poq<MassFlow>(this.MassFlows[i]);
-            clone.SideFlags[i] = this.SideFlags[i];
-            clone.Resistances[i] = DeepCopyHelper.poq<HxResistance>(this.Resistances[i]);
-            clone.TemperatureInOuts[i] = new InOut<Temperature>(DeepCopyHelper.poq<Temperature>(this.TemperatureInOuts[i].Inlet), DeepCopyHelper.poq<Temperature>(this.TemperatureInOuts[i].Outlet));
-            clone.StateInOuts[i] = new InOut<bool>(this.StateInOuts[i].Inlet, this.StateInOuts[i].Outlet);
-            clone.VaporFractionInOuts[i] = new InOut<VaporFraction>(DeepCopyHelper.poq<VaporFraction>(this.VaporFractionInOuts[i].Inlet), DeepCopyHelper.poq<VaporFraction>(this.VaporFractionInOuts[i].Outlet));
-            clone.ActiveInOuts[i] = new InOut<bool>(this.ActiveInOuts[i].Inlet, this.ActiveInOuts[i].Outlet);
+            clone.StreamMassFlows[i] = CopyHelper.poq<MassFlow>(this.StreamMassFlows[i]);
+            clone.FlowReversed[i] = this.FlowReversed[i];
+            clone.Resistances[i] = CopyHelper.poq<HxResistance>(this.Resistances[i]);
+            clone.TemperatureStates[i] = new InOut<Temperature>(CopyHelper.poq<Temperature>(this.TemperatureStates[i].Inlet), CopyHelper.poq<Temperature>(this.TemperatureStates[i].Outlet));
+            clone.FlagStates[i] = new InOut<bool>(this.FlagStates[i].Inlet, this.FlagStates[i].Outlet);
+            clone.VaporQualities[i] = new InOut<VaporFraction>(CopyHelper.poq<VaporFraction>(this.VaporQualities[i].Inlet), CopyHelper.poq<VaporFraction>(this.VaporQualities[i].Outlet));
+            clone.FlagOverrides[i] = new InOut<bool>(this.FlagOverrides[i].Inlet, this.FlagOverrides[i].Outlet);
             i++;
         }
         return clone;

@@ -241,7 +241,7 @@ internal sealed class HeatExchangerModel3
     /// </returns>
     internal ModelType ResolveModelType()
     {
-        return DeepCopyHelper.GetModelType(FamilyCode, ModelVariant, IsExtended);
+        return CopyHelper.GetModelType(FamilyCode, ModelVariant, IsExtended);
     }
 
     /// <summary>
@@ -484,8 +484,8 @@ internal sealed class HeatExchangerModel3
         nCopy.AreaPairs       = AreaPairs;
         nCopy.Sections        = Sections;
         nCopy.Geometry        = Geometry;
-        nCopy.Height          = DeepCopyHelper.DeepCopy<Length>(Height);
-        nCopy.Width           = DeepCopyHelper.DeepCopy<Length>(Width);
+        nCopy.Height          = CopyHelper.DeepCopy<Length>(Height);
+        nCopy.Width           = CopyHelper.DeepCopy<Length>(Width);
         nCopy.IsLegacy        = IsLegacy;
         nCopy.Zone            = Zone;
         nCopy.IsSplit         = IsSplit;

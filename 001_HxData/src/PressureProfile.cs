@@ -93,7 +93,7 @@ public class PressureProfile
         double FirstFriction, OutletFriction, AverageFriction, ChannelFriction;
 
         // Perform calculations.
-        UnitMassFlow = Model.MassFlows[FluidIndex].Convert(MassFlowType.PoundsPerHour) / unit_count;
+        UnitMassFlow = Model.StreamMassFlows[FluidIndex].Convert(MassFlowType.PoundsPerHour) / unit_count;
         // The per-unit flow is further split over this ratio for the channel velocity only.
         SizeRatio = process_case.Geometry.SizeFactor / process_case.Geometry.SectionCount;
         LiquidPhase = Model.Fluids[FluidIndex];
@@ -151,12 +151,12 @@ public class PressureProfile
         process_case.Geometry.SectionCount = TubeSizing.GetFactorByKind(process_case.Geometry.Kind, NominalSize, process_case.Geometry.IsCompact);
         // Flow is split evenly over process_case.Count units, while only the inner section further
         // divides by the size factor for the kind.
-        MassFlow UnitMassFlow = Model.MassFlows[FluidIndex] / process_case.Count;
+        MassFlow UnitMassFlow = Model.StreamMassFlows[FluidIndex] / process_case.Count;
         MassFlow SectionMassFlow = UnitMassFlow / TubeSizing.ComputeSizeFactorForKind(NominalSize, is_detailed, process_case.Geometry.Kind);
         // Properties are taken at the inlet temperature here, while CalculateSegmentPressure uses
         // the mean temperature.
-        Density PhaseDensity = Model.Fluids[FluidIndex].GetDensity(Model.TemperatureInOuts[FluidIndex].Inlet, Model.Fluids[FluidIndex].GetVaporQuality(Model.TemperatureInOuts[FluidIndex].Inlet)).Value;
-        Viscosity PhaseViscosity = Model.Fluids[FluidIndex].GetViscosity(Model.TemperatureInOuts[FluidIndex].Inlet, Model.Fluids[FluidIndex].GetVaporQuality(Model.TemperatureInOuts[FluidIndex].Inlet)).Value;
+        Density PhaseDensity = Model.Fluids[FluidIndex].GetDensity(Model.TemperatureStates[FluidIndex].Inlet, Model.Fluids[FluidIndex].GetVaporQuality(Model.TemperatureStates[FluidIndex].Inlet)).Tertiary;
+        Viscosity PhaseViscosity = Model.Fluids[FluidIndex].GetViscosity(Model.TemperatureStates[FluidIndex].Inlet, Model.Fluids[FluidIndex].GetVaporQuality(Model.TemperatureStates[FluidIndex].Inlet)).Tertiary;
 
         process_case.Geometry.UsesDirectFlow = process_case.Geometry.Kind == ErrorCode2.Type1 || process_case.Geometry.Kind == ErrorCode2.Type2;
         TubeSizing.TubeSpec Tube = !process_case.Geometry.IsCompact ? TubeSizing.BuildSpecForType(TubeSizing.TubeType.Standard, !process_case.Header.IsVertical) : TubeSizing.BuildLayoutSpec(process_case, TubeSizing.TubeType.Standard, !process_case.Header.IsVertical);

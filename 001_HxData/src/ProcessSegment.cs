@@ -92,7 +92,7 @@ public class ProcessSegment
     {
         get
         {
-            return DeepCopyHelper.HXRatio(DefaultCoefficient, AverageCoefficient);
+            return CopyHelper.HXRatio(DefaultCoefficient, AverageCoefficient);
         }
     }
     public List<HeatCoefficient[]> CoefficientPairs

@@ -207,7 +207,7 @@ public class ProcessStream
     {
         get
         {
-            return DeepCopyHelper.poq(this.OverallCoefficient, this.FilmCoefficient);
+            return CopyHelper.poq(this.OverallCoefficient, this.FilmCoefficient);
         }
     }
 

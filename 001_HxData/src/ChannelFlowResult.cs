@@ -57,7 +57,7 @@ internal sealed class ChannelFlowResult
         ChannelModel[] arrays;
         num3 = Data.Sections[i].EffectiveFactor;
         nChan = Data.Weights[i];
-        totalFlow = HxCalc.MassFlows[i];
+        totalFlow = HxCalc.StreamMassFlows[i];
         arrays = Data.Cells[i];
         return ChannelFlowResult.SolveChannelPair(Data, nChan, totalFlow, arrays, Mu, num3);
     }

@@ -27,23 +27,23 @@ internal sealed partial class HeatExchangerSolver
         // Works on a clone, so the caller's model keeps its outlets and flags.
         HeatExchangerModel work = model.Clone();
         Temperature[] inlets = new Temperature[2];
-        inlets[0] = work.TemperatureInOuts[0].Inlet;
-        inlets[1] = work.TemperatureInOuts[1].Inlet;
+        inlets[0] = work.TemperatureStates[0].Inlet;
+        inlets[1] = work.TemperatureStates[1].Inlet;
         // The side with the hotter inlet is active. With equal inlets both flags are false, so
         // index 1 is taken as active below.
-        work.SideActive = new bool[]
+        work.SideSwapped = new bool[]
         {
-            work.TemperatureInOuts[0].Inlet > work.TemperatureInOuts[1].Inlet,
-            work.TemperatureInOuts[1].Inlet > work.TemperatureInOuts[0].Inlet
+            work.TemperatureStates[0].Inlet > work.TemperatureStates[1].Inlet,
+            work.TemperatureStates[1].Inlet > work.TemperatureStates[0].Inlet
         };
         // If either side's role is undetermined, the caller's flags are kept instead.
-        if (work.PrimarySide == HeatExchangerSide.Indeterminate || work.SecondarySide == HeatExchangerSide.Indeterminate)
+        if (work.HotSide == HeatExchangerSide.Indeterminate || work.ColdSide == HeatExchangerSide.Indeterminate)
         {
-            work.SideActive = model.SideActive;
+            work.SideSwapped = model.SideSwapped;
         }
 
-        int activeIndex = work.SideActive[0] ? 0 : 1;
-        int otherIndex = work.SideActive[0] ? 1 : 0;
+        int activeIndex = work.SideSwapped[0] ? 0 : 1;
+        int otherIndex = work.SideSwapped[0] ? 1 : 0;
         if (lowerTemp == null)
         {
             // The bracket spans the two inlets, clamped into the active fluid's range, e.g. inlets
@@ -54,22 +54,22 @@ internal sealed partial class HeatExchangerSolver
 
         // Outlets are cleared so the calculation treats them as unknowns rather than reusing
         // earlier values.
-        work.TemperatureInOuts[0].Outlet = new Temperature();
-        work.TemperatureInOuts[1].Outlet = new Temperature();
-        work.VaporFractionInOuts[0].Outlet = new VaporFraction();
-        work.VaporFractionInOuts[1].Outlet = new VaporFraction();
+        work.TemperatureStates[0].Outlet = new Temperature();
+        work.TemperatureStates[1].Outlet = new Temperature();
+        work.VaporQualities[0].Outlet = new VaporFraction();
+        work.VaporQualities[1].Outlet = new VaporFraction();
 
         // An active inlet at its fluid's minimum, or the other inlet at its maximum, fails before
         // any calculation is tried.
-        if (work.TemperatureInOuts[activeIndex].Inlet == work.Fluids[activeIndex].GetMinTemp())
+        if (work.TemperatureStates[activeIndex].Inlet == work.Fluids[activeIndex].GetMinTemp())
         {
             throw new TemperatureRangeException(work.Fluids[activeIndex].Name, true, work.Fluids[activeIndex].GetMinTemp());
         }
-        if (work.TemperatureInOuts[otherIndex].Inlet == work.Fluids[otherIndex].GetMaxTemp())
+        if (work.TemperatureStates[otherIndex].Inlet == work.Fluids[otherIndex].GetMaxTemp())
         {
             throw new TemperatureRangeException(work.Fluids[otherIndex].Name, false, work.Fluids[otherIndex].GetMaxTemp());
         }
-        return Solve(work.PrimarySide, settings, work, ref lowerTemp, ref upperTemp, isCancelled, upDowns);
+        return Solve(work.HotSide, settings, work, ref lowerTemp, ref upperTemp, isCancelled, upDowns);
     }
 
     internal static SolveResult SolveBasic(HeatExchangerModel3 settings, HeatExchangerModel model, Func<bool> isCancelled)
@@ -83,9 +83,9 @@ internal sealed partial class HeatExchangerSolver
         HeatExchangerModel work = model.Clone();
         // Side 0 is known only when its inlet is set. Otherwise side 1 is taken as known without
         // checking its inlet.
-        int knownIndex = (work.TemperatureInOuts[0].Inlet != null && !work.TemperatureInOuts[0].Inlet.IsValueOpen) ? 0 : 1;
+        int knownIndex = (work.TemperatureStates[0].Inlet != null && !work.TemperatureStates[0].Inlet.IsValueOpen) ? 0 : 1;
         int otherIndex = knownIndex == 0 ? 1 : 0;
-        work.SideActive = new bool[] { knownIndex == 0, knownIndex == 1 };
+        work.SideSwapped = new bool[] { knownIndex == 0, knownIndex == 1 };
         Fluid knownFluid = work.Fluids[knownIndex];
         Fluid otherFluid = work.Fluids[otherIndex];
 
@@ -98,27 +98,27 @@ internal sealed partial class HeatExchangerSolver
         }
         else
         {
-            lowerTemp = work.TemperatureInOuts[otherIndex].Outlet;
+            lowerTemp = work.TemperatureStates[otherIndex].Outlet;
         }
         lowerTemp = Fluid.SetTemperatureInRange(knownFluid, lowerTemp);
-        Temperature upperTemp = work.TemperatureInOuts[knownIndex].Inlet;
+        Temperature upperTemp = work.TemperatureStates[knownIndex].Inlet;
 
         // The known outlet and the other inlet become unknowns. The other side's outlet stays as
         // given and is checked below.
-        work.TemperatureInOuts[knownIndex].Outlet = new Temperature();
-        work.VaporFractionInOuts[knownIndex].Outlet = new VaporFraction();
-        work.TemperatureInOuts[otherIndex].Inlet = new Temperature();
-        work.VaporFractionInOuts[otherIndex].Inlet = new VaporFraction();
+        work.TemperatureStates[knownIndex].Outlet = new Temperature();
+        work.VaporQualities[knownIndex].Outlet = new VaporFraction();
+        work.TemperatureStates[otherIndex].Inlet = new Temperature();
+        work.VaporQualities[otherIndex].Inlet = new VaporFraction();
 
-        if (work.TemperatureInOuts[knownIndex].Inlet == work.Fluids[knownIndex].GetMinTemp())
+        if (work.TemperatureStates[knownIndex].Inlet == work.Fluids[knownIndex].GetMinTemp())
         {
             throw new TemperatureRangeException(work.Fluids[knownIndex].Name, true, work.Fluids[knownIndex].GetMinTemp());
         }
-        if (work.TemperatureInOuts[otherIndex].Outlet == work.Fluids[otherIndex].GetMinTemp())
+        if (work.TemperatureStates[otherIndex].Outlet == work.Fluids[otherIndex].GetMinTemp())
         {
             throw new TemperatureRangeException(work.Fluids[otherIndex].Name, false, work.Fluids[otherIndex].GetMinTemp());
         }
-        return Solve(work.PrimarySide, settings, work, ref lowerTemp, ref upperTemp, isCancelled, upDowns);
+        return Solve(work.HotSide, settings, work, ref lowerTemp, ref upperTemp, isCancelled, upDowns);
     }
 
     internal static SolveResult SolveParallelBasic(HeatExchangerModel3 settings, HeatExchangerModel model, Func<bool> isCancelled)
@@ -130,14 +130,14 @@ internal sealed partial class HeatExchangerSolver
     internal static SolveResult SolveParallel(HeatExchangerModel3 settings, HeatExchangerModel model, Func<bool> isCancelled, UpDown[] upDowns)
     {
         HeatExchangerModel work = model.Clone();
-        int knownIndex = (work.TemperatureInOuts[0].Inlet != null && !work.TemperatureInOuts[0].Inlet.IsValueOpen) ? 0 : 1;
+        int knownIndex = (work.TemperatureStates[0].Inlet != null && !work.TemperatureStates[0].Inlet.IsValueOpen) ? 0 : 1;
         int otherIndex = knownIndex == 0 ? 1 : 0;
         // Unlike SolveCounterFlow, the side opposite the known inlet is active, and the bracket
         // runs upward from the known inlet.
-        work.SideActive = new bool[] { otherIndex == 0, otherIndex == 1 };
+        work.SideSwapped = new bool[] { otherIndex == 0, otherIndex == 1 };
         Fluid otherFluid = work.Fluids[otherIndex];
         Fluid knownFluid = work.Fluids[knownIndex];
-        Temperature lowerTemp = work.TemperatureInOuts[knownIndex].Inlet;
+        Temperature lowerTemp = work.TemperatureStates[knownIndex].Inlet;
 
         Temperature upperTemp;
         if (work.FlowDirection == FlowDirectionFluid.CounterCurrent)
@@ -147,26 +147,26 @@ internal sealed partial class HeatExchangerSolver
         }
         else
         {
-            upperTemp = work.TemperatureInOuts[otherIndex].Outlet;
+            upperTemp = work.TemperatureStates[otherIndex].Outlet;
         }
         upperTemp = Fluid.SetTemperatureInRange(otherFluid, upperTemp);
 
-        work.TemperatureInOuts[otherIndex].Inlet = new Temperature();
-        work.VaporFractionInOuts[otherIndex].Inlet = new VaporFraction();
-        work.TemperatureInOuts[knownIndex].Outlet = new Temperature();
-        work.VaporFractionInOuts[knownIndex].Outlet = new VaporFraction();
+        work.TemperatureStates[otherIndex].Inlet = new Temperature();
+        work.VaporQualities[otherIndex].Inlet = new VaporFraction();
+        work.TemperatureStates[knownIndex].Outlet = new Temperature();
+        work.VaporQualities[knownIndex].Outlet = new VaporFraction();
 
-        if (work.TemperatureInOuts[otherIndex].Outlet == work.Fluids[otherIndex].GetMaxTemp())
+        if (work.TemperatureStates[otherIndex].Outlet == work.Fluids[otherIndex].GetMaxTemp())
         {
             throw new TemperatureRangeException(work.Fluids[otherIndex].Name, true, work.Fluids[otherIndex].GetMaxTemp());
         }
-        if (work.TemperatureInOuts[knownIndex].Inlet == work.Fluids[knownIndex].GetMaxTemp())
+        if (work.TemperatureStates[knownIndex].Inlet == work.Fluids[knownIndex].GetMaxTemp())
         {
             throw new TemperatureRangeException(work.Fluids[knownIndex].Name, false, work.Fluids[knownIndex].GetMaxTemp());
         }
         // The secondary side is solved here, so UpdateBounds moves the bounds in the reverse
         // direction.
-        return Solve(work.SecondarySide, settings, work, ref lowerTemp, ref upperTemp, isCancelled, upDowns);
+        return Solve(work.ColdSide, settings, work, ref lowerTemp, ref upperTemp, isCancelled, upDowns);
     }
 
     private static SolveResult Solve(HeatExchangerSide side, HeatExchangerModel3 settings, HeatExchangerModel model,
@@ -174,15 +174,15 @@ internal sealed partial class HeatExchangerSolver
     {
         int iterations = 0;
         SolveResult result = null;
-        int primaryIndex = (int)model.PrimarySide;
-        int secondaryIndex = (int)model.SecondarySide;
+        int primaryIndex = (int)model.HotSide;
+        int secondaryIndex = (int)model.ColdSide;
         int sideIndex = (int)side;
         int otherIndex = sideIndex == 0 ? 1 : 0;
         Fluid fluid = model.Fluids[sideIndex];
-        bool isPrimary = model.PrimarySide == side;
+        bool isPrimary = model.HotSide == side;
         InOut<bool> otherFixed = new InOut<bool>(
-            !model.TemperatureInOuts[otherIndex].Inlet.IsValueOpen,
-            !model.TemperatureInOuts[otherIndex].Outlet.IsValueOpen);
+            !model.TemperatureStates[otherIndex].Inlet.IsValueOpen,
+            !model.TemperatureStates[otherIndex].Outlet.IsValueOpen);
 
         VaporFraction upperFraction, lowerFraction;
         Temperature phaseStart, phaseEnd;
@@ -190,22 +190,22 @@ internal sealed partial class HeatExchangerSolver
         // The secondary band runs from the inlet quality up to the maximum quality.
         if (isPrimary)
         {
-            upperFraction = model.VaporFractionInOuts[primaryIndex].Inlet;
+            upperFraction = model.VaporQualities[primaryIndex].Inlet;
             lowerFraction = fluid.MinVaporQuality;
             phaseStart = fluid.GetTemperature(upperFraction);
             phaseEnd = fluid.GetTemperature(lowerFraction);
         }
         else
         {
-            lowerFraction = model.VaporFractionInOuts[secondaryIndex].Inlet;
+            lowerFraction = model.VaporQualities[secondaryIndex].Inlet;
             upperFraction = fluid.MaxVaporQuality;
             phaseStart = fluid.GetTemperature(lowerFraction);
             phaseEnd = fluid.GetTemperature(upperFraction);
         }
         // Every state and active flag is switched on, so each trial clone starts with all inlets
         // and outlets in play.
-        model.StateInOuts = new InOut<bool>[] { new InOut<bool>(true, true), new InOut<bool>(true, true) };
-        model.ActiveInOuts = new InOut<bool>[] { new InOut<bool>(true, true), new InOut<bool>(true, true) };
+        model.FlagStates = new InOut<bool>[] { new InOut<bool>(true, true), new InOut<bool>(true, true) };
+        model.FlagOverrides = new InOut<bool>[] { new InOut<bool>(true, true), new InOut<bool>(true, true) };
 
         // When the phase-change start lies inside the bracket, both ends of the phase change are
         // tried first, so the bracket is narrowed there before bisection begins.
@@ -216,20 +216,20 @@ internal sealed partial class HeatExchangerSolver
             // A fixed second outlet temperature caps the probe: a secondary outlet may be no
             // higher than it and a primary outlet no lower. The quality is then recomputed from
             // the capped temperature.
-            if (!isPrimary && !model.SecondTemperatureInOuts[sideIndex].Outlet.IsValueOpen && outletTemp > model.SecondTemperatureInOuts[sideIndex].Outlet)
+            if (!isPrimary && !model.TemperatureSegments[sideIndex].Outlet.IsValueOpen && outletTemp > model.TemperatureSegments[sideIndex].Outlet)
             {
-                outletTemp = model.SecondTemperatureInOuts[sideIndex].Outlet;
+                outletTemp = model.TemperatureSegments[sideIndex].Outlet;
                 outletFraction = fluid.GetVaporQuality(outletTemp);
             }
-            else if (isPrimary && !model.SecondTemperatureInOuts[sideIndex].Outlet.IsValueOpen && outletTemp < model.SecondTemperatureInOuts[sideIndex].Outlet)
+            else if (isPrimary && !model.TemperatureSegments[sideIndex].Outlet.IsValueOpen && outletTemp < model.TemperatureSegments[sideIndex].Outlet)
             {
-                outletTemp = model.SecondTemperatureInOuts[sideIndex].Outlet;
+                outletTemp = model.TemperatureSegments[sideIndex].Outlet;
                 outletFraction = fluid.GetVaporQuality(outletTemp);
             }
 
             HeatExchangerModel trial = model.Clone();
-            trial.VaporFractionInOuts[sideIndex] = new InOut<VaporFraction>(trial.VaporFractionInOuts[sideIndex].Inlet, outletFraction);
-            trial.TemperatureInOuts[sideIndex] = new InOut<Temperature>(trial.TemperatureInOuts[sideIndex].Inlet, outletTemp);
+            trial.VaporQualities[sideIndex] = new InOut<VaporFraction>(trial.VaporQualities[sideIndex].Inlet, outletFraction);
+            trial.TemperatureStates[sideIndex] = new InOut<Temperature>(trial.TemperatureStates[sideIndex].Inlet, outletTemp);
             Evaluate(side, settings, ref trial, fluid, otherFixed, ref result, ref upperTemp, ref upperFraction, ref lowerTemp, ref lowerFraction, isCancelled);
             iterations++;
 
@@ -242,22 +242,22 @@ internal sealed partial class HeatExchangerSolver
             {
                 outletFraction = isPrimary ? upperFraction : lowerFraction;
                 outletTemp = fluid.GetTemperature(outletFraction);
-                if (!isPrimary && !model.SecondTemperatureInOuts[sideIndex].Outlet.IsValueOpen && outletTemp > model.SecondTemperatureInOuts[sideIndex].Outlet)
+                if (!isPrimary && !model.TemperatureSegments[sideIndex].Outlet.IsValueOpen && outletTemp > model.TemperatureSegments[sideIndex].Outlet)
                 {
-                    outletTemp = model.SecondTemperatureInOuts[sideIndex].Outlet;
+                    outletTemp = model.TemperatureSegments[sideIndex].Outlet;
                     outletFraction = fluid.GetVaporQuality(outletTemp);
                 }
-                else if (isPrimary && !model.SecondTemperatureInOuts[sideIndex].Outlet.IsValueOpen && outletTemp < model.SecondTemperatureInOuts[sideIndex].Outlet)
+                else if (isPrimary && !model.TemperatureSegments[sideIndex].Outlet.IsValueOpen && outletTemp < model.TemperatureSegments[sideIndex].Outlet)
                 {
-                    outletTemp = model.SecondTemperatureInOuts[sideIndex].Outlet;
+                    outletTemp = model.TemperatureSegments[sideIndex].Outlet;
                     outletFraction = fluid.GetVaporQuality(outletTemp);
                 }
                 // Skipped when the probe outlet would equal the inlet.
-                if (!outletTemp.EqualsWithTolerance(model.TemperatureInOuts[sideIndex].Inlet))
+                if (!outletTemp.EqualsWithTolerance(model.TemperatureStates[sideIndex].Inlet))
                 {
                     trial = model.Clone();
-                    trial.VaporFractionInOuts[sideIndex] = new InOut<VaporFraction>(trial.VaporFractionInOuts[sideIndex].Inlet, outletFraction);
-                    trial.TemperatureInOuts[sideIndex] = new InOut<Temperature>(trial.TemperatureInOuts[sideIndex].Inlet, outletTemp);
+                    trial.VaporQualities[sideIndex] = new InOut<VaporFraction>(trial.VaporQualities[sideIndex].Inlet, outletFraction);
+                    trial.TemperatureStates[sideIndex] = new InOut<Temperature>(trial.TemperatureStates[sideIndex].Inlet, outletTemp);
                     Evaluate(side, settings, ref trial, fluid, otherFixed, ref result, ref upperTemp, ref upperFraction, ref lowerTemp, ref lowerFraction, isCancelled);
                     iterations++;
                 }
@@ -307,16 +307,16 @@ internal sealed partial class HeatExchangerSolver
         // midTemp. Outside the band midTemp is used directly, e.g. bounds 100 and 200 give 150.
         if (midTemp.Between(phaseStart, phaseEnd, false))
         {
-            model.VaporFractionInOuts[sideIndex] = new InOut<VaporFraction>(model.VaporFractionInOuts[sideIndex].Inlet,
+            model.VaporQualities[sideIndex] = new InOut<VaporFraction>(model.VaporQualities[sideIndex].Inlet,
                 new VaporFraction(VaporFractionType.Mass,
                     0.5 * (firstFraction.Convert(VaporFractionType.Mass, model.Fluids[sideIndex])
                          + secondFraction.Convert(VaporFractionType.Mass, model.Fluids[sideIndex]))));
-            model.TemperatureInOuts[sideIndex] = new InOut<Temperature>(model.TemperatureInOuts[sideIndex].Inlet,
-                model.Fluids[sideIndex].GetTemperature(model.VaporFractionInOuts[sideIndex].Outlet));
+            model.TemperatureStates[sideIndex] = new InOut<Temperature>(model.TemperatureStates[sideIndex].Inlet,
+                model.Fluids[sideIndex].GetTemperature(model.VaporQualities[sideIndex].Outlet));
         }
         else
         {
-            model.TemperatureInOuts[sideIndex] = new InOut<Temperature>(model.TemperatureInOuts[sideIndex].Inlet, midTemp);
+            model.TemperatureStates[sideIndex] = new InOut<Temperature>(model.TemperatureStates[sideIndex].Inlet, midTemp);
         }
     }
 
@@ -377,7 +377,7 @@ internal sealed partial class HeatExchangerSolver
         {
             // For a TemperatureException the direction depends on the solved side, whether the
             // failure is fatal, and whether the other side's inlet is fixed.
-            if (side == model.PrimarySide)
+            if (side == model.HotSide)
             {
                 if (ex.IsFatal)
                 {

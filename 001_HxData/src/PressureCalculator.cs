@@ -13,18 +13,18 @@ internal static class PressureCalculator
 		// Isothermal fluids take the wall viscosity at the stream's outlet vapor fraction. Other
 		// fluids take it at the quality for this temperature.
 		if (exchanger.Fluids[side].IsIsoThermal) {
-			wallViscosity = exchanger.Fluids[side].GetViscosity(temperature, stream.OutletVaporFraction).Third;
+			wallViscosity = exchanger.Fluids[side].GetViscosity(temperature, stream.OutletVaporFraction).Tertiary;
 		} else {
-			wallViscosity = exchanger.Fluids[side].GetViscosity(temperature, exchanger.Fluids[side].GetVaporQuality(temperature)).Third;
+			wallViscosity = exchanger.Fluids[side].GetViscosity(temperature, exchanger.Fluids[side].GetVaporQuality(temperature)).Tertiary;
 		}
 		// The section path adds acceleration and elevation losses. The plain path below gives
 		// friction only.
 		if (sectionOnly) {
 			return PressureCalculator.ComputeSectionPressure(model, exchanger, side, stream, segment, wallViscosity, limits, interval, direction);
 		}
-		ChannelFlowResult result = stream.Composition.Third;
-		corrections = ChannelFlowResult.ViscosityCorrections(stream.Viscosity.Third, wallViscosity, result);
-		pressures = PressureCalculator.ComputeOutletPressures(result, stream.Density.Third, corrections);
+		ChannelFlowResult result = stream.Composition.Tertiary;
+		corrections = ChannelFlowResult.ViscosityCorrections(stream.Viscosity.Tertiary, wallViscosity, result);
+		pressures = PressureCalculator.ComputeOutletPressures(result, stream.Density.Tertiary, corrections);
 		return HeatExchangerModel3.ComputePressure(model, side, pressures);
 	}
 
@@ -33,12 +33,12 @@ internal static class PressureCalculator
 		// Truncated to an int, so a length times width above 1 m² gives 0 and adds no depth term.
 		// Example: 0.5 m by 0.4 m gives 5.
 		int count = (int)(1d / (model.Lengths[side].Convert(LengthType.Meter) * model.Widths[side].Convert(LengthType.Meter)));
-		Velocity velocity = PressureCalculator.ComputeFlowVelocity(model, exchanger, stream.Density.Third, side);
-		double friction = 33.3448 * Math.Pow(stream.Composition.Third.ReynoldsNumbers[0], -1.082253) + 0.008;
+		Velocity velocity = PressureCalculator.ComputeFlowVelocity(model, exchanger, stream.Density.Tertiary, side);
+		double friction = 33.3448 * Math.Pow(stream.Composition.Tertiary.ReynoldsNumbers[0], -1.082253) + 0.008;
 		ValueSet<Viscosity> wallViscosity = exchanger.Fluids[side].GetViscosity(temperature, exchanger.Fluids[side].GetVaporQuality(temperature));
 		// The bulk-to-wall viscosity ratio is raised to -0.17. Example: a ratio of 2 gives about
 		// 0.889.
-		double correction = Math.Pow(stream.Viscosity.Third.Convert(ViscosityType.KG_MTS) / wallViscosity.Third.Convert(ViscosityType.KG_MTS), -0.17);
+		double correction = Math.Pow(stream.Viscosity.Tertiary.Convert(ViscosityType.KG_MTS) / wallViscosity.Tertiary.Convert(ViscosityType.KG_MTS), -0.17);
 		// The 10 mm split is continuous: at 10 mm both branches add count * height * 10 / 3096000,
 		// because (10 - 5) / 1548000 equals 10 / 3096000.
 		if (model.Depths[side] <= new Length(LengthType.MilliMeter, 10d))
@@ -50,7 +50,7 @@ internal static class PressureCalculator
 			friction += count * model.Heights[side].Convert(LengthType.MilliMeter) * model.Depths[side].Convert(LengthType.MilliMeter) / 3096000;
 		}
 		// The loss is the dynamic pressure times the friction length term plus a constant 5.
-		double drop = stream.Density.Third.Convert(DensityType.KG_MT3) * Math.Pow(velocity.Convert(VelocityType.MeterPerSec), 2d) / 2d * (4d * friction * model.Geometry.Spacing.Convert(LengthType.Meter) / (2d * model.Depths[side].Convert(LengthType.Meter)) * correction + 5d);
+		double drop = stream.Density.Tertiary.Convert(DensityType.KG_MT3) * Math.Pow(velocity.Convert(VelocityType.MeterPerSec), 2d) / 2d * (4d * friction * model.Geometry.Spacing.Convert(LengthType.Meter) / (2d * model.Depths[side].Convert(LengthType.Meter)) * correction + 5d);
 		return new Pressure(PressureType.PascalsAbsolute, drop);
 	}
 
@@ -65,9 +65,9 @@ internal static class PressureCalculator
 	internal static Pressure ComputeSectionPressure(HeatExchangerModel3 model, HeatExchangerModel exchanger, int side, StreamProperties stream, int segment, Viscosity wallViscosity, int[] limits, TemperatureInterval interval, Common.UpDown direction)
 	{
 		Pressure total = PressureCalculator.ComputeTotalPressure(model, exchanger, side, segment, stream, wallViscosity, limits, interval);
-		ChannelFlowResult result = stream.Composition.Third;
+		ChannelFlowResult result = stream.Composition.Tertiary;
 		Pressure acceleration = HeatExchangerModel3.ComputePressure(model, side, PressureCalculator.ComputeMixturePressures(stream.DensityRange, stream.InletVaporFraction, (IFluid)exchanger.Fluids[side], result.MassFluxes));
-		Pressure elevation = PressureCalculator.ComputeElevationPressure(model.Geometry, exchanger.SideActive[side], (IFluid)exchanger.Fluids[side], stream.Density, stream.OutletVaporFraction, direction);
+		Pressure elevation = PressureCalculator.ComputeElevationPressure(model.Geometry, exchanger.SideSwapped[side], (IFluid)exchanger.Fluids[side], stream.Density, stream.OutletVaporFraction, direction);
 		return total + acceleration + elevation;
 	}
 
@@ -79,17 +79,17 @@ internal static class PressureCalculator
 		pressures[1] = new Pressure(PressureType.PascalsAbsolute, 0d);
 		// An active side takes the single-phase Third composition for the whole segment and never
 		// uses the limits.
-		if (exchanger.SideActive[side])
+		if (exchanger.SideSwapped[side])
 		{
-			ChannelFlowResult result = stream.Composition.Third;
-			double[] corrections = ChannelFlowResult.ViscosityCorrections(stream.Viscosity.Third, wallViscosity, result);
-			total = HeatExchangerModel3.ComputePressure(model, side, PressureCalculator.ComputeOutletPressures(result, stream.Density.Third, corrections));
+			ChannelFlowResult result = stream.Composition.Tertiary;
+			double[] corrections = ChannelFlowResult.ViscosityCorrections(stream.Viscosity.Tertiary, wallViscosity, result);
+			total = HeatExchangerModel3.ComputePressure(model, side, PressureCalculator.ComputeOutletPressures(result, stream.Density.Tertiary, corrections));
 			return total;
 		}
 		Pressure[] phasePressures = PressureCalculator.ComputePhasePressures(model, exchanger, side, stream, wallViscosity, interval);
-		ChannelFlowResult secondResult = stream.Composition.Second;
-		double[] secondCorrections = ChannelFlowResult.ViscosityCorrections(stream.Viscosity.Second, wallViscosity, secondResult);
-		Pressure[] secondPressures = PressureCalculator.ComputeOutletPressures(secondResult, stream.Density.Third, secondCorrections);
+		ChannelFlowResult secondResult = stream.Composition.Secondary;
+		double[] secondCorrections = ChannelFlowResult.ViscosityCorrections(stream.Viscosity.Secondary, wallViscosity, secondResult);
+		Pressure[] secondPressures = PressureCalculator.ComputeOutletPressures(secondResult, stream.Density.Tertiary, secondCorrections);
 		for (int j = 0; j < 2; j++) {
 			// Channels with zero weight keep the 0 Pa set above.
 			if (model.Weights[side][j] > 0) {
@@ -112,8 +112,8 @@ internal static class PressureCalculator
 		double[] drops = new double[2];
 		int[] rows = new int[2];
 		int[] columns = new int[2];
-		ChannelFlowResult result = stream.Composition.First;
-		double[] corrections = ChannelFlowResult.ViscosityCorrections(stream.Viscosity.First, wallViscosity, result);
+		ChannelFlowResult result = stream.Composition.Primary;
+		double[] corrections = ChannelFlowResult.ViscosityCorrections(stream.Viscosity.Primary, wallViscosity, result);
 		double[] fluxes = result.MassFluxes;
 		// Only strictly two-phase outlets (0 < x < 1) use the quality-dependent table. Pure liquid
 		// or vapor looks up the channel cells instead.
@@ -152,8 +152,8 @@ internal static class PressureCalculator
 		// columns[j] is still 0 when the cell lookup branch was taken.
 		multipliers[0] = HeatCoefficientCalculator.ComputeLiquidMultiplier(stream.OutletVaporFraction, (IFluid)exchanger.Fluids[0], stream.Density, stream.Viscosity, fluxes[0], model.Cells[side][0], model.Geometry, columns[0]);
 		multipliers[1] = HeatCoefficientCalculator.ComputeLiquidMultiplier(stream.OutletVaporFraction, (IFluid)exchanger.Fluids[1], stream.Density, stream.Viscosity, fluxes[1], model.Cells[side][1], model.Geometry, columns[1]);
-		drops[0] *= MathHelper.IsNearlyBelowOrEqual(1d - stream.OutletVaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)exchanger.Fluids[0])) * multipliers[0] / stream.Density.First.Convert(DensityType.KG_MT3);
-		drops[1] *= MathHelper.IsNearlyBelowOrEqual(1d - stream.OutletVaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)exchanger.Fluids[1])) * multipliers[1] / stream.Density.First.Convert(DensityType.KG_MT3);
+		drops[0] *= MathHelper.IsNearlyBelowOrEqual(1d - stream.OutletVaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)exchanger.Fluids[0])) * multipliers[0] / stream.Density.Primary.Convert(DensityType.KG_MT3);
+		drops[1] *= MathHelper.IsNearlyBelowOrEqual(1d - stream.OutletVaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)exchanger.Fluids[1])) * multipliers[1] / stream.Density.Primary.Convert(DensityType.KG_MT3);
 		Pressure[] pressures = new Pressure[2];
 		pressures[0] = new Pressure(PressureType.KilopascalsAbsolute, drops[0]);
 		pressures[1] = new Pressure(PressureType.KilopascalsAbsolute, drops[1]);
@@ -166,10 +166,10 @@ internal static class PressureCalculator
 		// Outlet minus inlet terms, so the acceleration loss is positive only when the outlet term
 		// exceeds the inlet term. The same factor is used for both channels and is scaled by each
 		// channel's mass flux.
-		double factor = MathHelper.IsNearlyBelowOrEqual(1d - outletQuality) / (densities.Outlet.First.Convert(DensityType.KG_MT3) * ComputeLiquidFraction(vaporFractions.Outlet, densities.Outlet, fluid))
-			+ MathHelper.IsNearlyBelowOrEqual(outletQuality) / (densities.Outlet.Second.Convert(DensityType.KG_MT3) * (1d - ComputeLiquidFraction(vaporFractions.Outlet, densities.Outlet, fluid)))
-			- MathHelper.IsNearlyBelowOrEqual(1d - inletQuality) / (densities.Inlet.First.Convert(DensityType.KG_MT3) * ComputeLiquidFraction(vaporFractions.Inlet, densities.Inlet, fluid))
-			- MathHelper.IsNearlyBelowOrEqual(inletQuality) / (densities.Inlet.Second.Convert(DensityType.KG_MT3) * (1d - ComputeLiquidFraction(vaporFractions.Inlet, densities.Inlet, fluid)));
+		double factor = MathHelper.IsNearlyBelowOrEqual(1d - outletQuality) / (densities.Outlet.Primary.Convert(DensityType.KG_MT3) * ComputeLiquidFraction(vaporFractions.Outlet, densities.Outlet, fluid))
+			+ MathHelper.IsNearlyBelowOrEqual(outletQuality) / (densities.Outlet.Secondary.Convert(DensityType.KG_MT3) * (1d - ComputeLiquidFraction(vaporFractions.Outlet, densities.Outlet, fluid)))
+			- MathHelper.IsNearlyBelowOrEqual(1d - inletQuality) / (densities.Inlet.Primary.Convert(DensityType.KG_MT3) * ComputeLiquidFraction(vaporFractions.Inlet, densities.Inlet, fluid))
+			- MathHelper.IsNearlyBelowOrEqual(inletQuality) / (densities.Inlet.Secondary.Convert(DensityType.KG_MT3) * (1d - ComputeLiquidFraction(vaporFractions.Inlet, densities.Inlet, fluid)));
 		Pressure[] pressures = new Pressure[2];
 		pressures[0] = new Pressure(PressureType.PascalsAbsolute, MathHelper.IsNearlyBelowOrEqual(massFluxes[0]) * factor);
 		pressures[1] = new Pressure(PressureType.PascalsAbsolute, MathHelper.IsNearlyBelowOrEqual(massFluxes[1]) * factor);
@@ -196,14 +196,14 @@ internal static class PressureCalculator
 		}
 		// An active side uses the single-phase density. Otherwise the density is a void-weighted
 		// mixture, so a nearly empty liquid fraction still gives a finite head.
-		Density density = active ? densities.Third : ComputeMixtureDensity(vaporFraction, densities, fluid);
+		Density density = active ? densities.Tertiary : ComputeMixtureDensity(vaporFraction, densities, fluid);
 		Pressure pressure = new Pressure(PressureType.PascalsAbsolute, density.Convert(DensityType.KG_MT3) * MathHelper.Gravity * geometry.Spacing.Convert(LengthType.Meter)) * sign;
 		return pressure;
 	}
 
 	internal static Density ComputeMixtureDensity(VaporFraction vaporFraction, ValueSet<Density> densities, IFluid fluid) {
 		double voidFraction = ComputeVoidFraction(vaporFraction, densities, fluid);
-		Density density = densities.First * (1d - voidFraction) + densities.Second * voidFraction;
+		Density density = densities.Primary * (1d - voidFraction) + densities.Secondary * voidFraction;
 		return density;
 	}
 
@@ -222,7 +222,7 @@ internal static class PressureCalculator
 		if (quality <= 1e-06) {
 			return 1e-06;
 		}
-		double ratio = densities.First / densities.Second;
+		double ratio = densities.Primary / densities.Secondary;
 		double liquidRatio = (1d - quality) / quality;
 		return 1d / (1d + coefficient * liquidRatio / ratio + (1d - coefficient) * liquidRatio / ratio * Math.Sqrt((ratio + coefficient * liquidRatio) / (1d + coefficient * liquidRatio)));
 	}
@@ -235,7 +235,7 @@ internal static class PressureCalculator
 		// Deferred models derive velocity from volume flow through the depth-based area instead of
 		// the channel count.
 		if (model.IsDeferred) {
-			VolumeFlow volumeFlow = Flow.ConvertToVolumeFlow((IFlow)exchanger.MassFlows[side], density);
+			VolumeFlow volumeFlow = Flow.ConvertToVolumeFlow((IFlow)exchanger.StreamMassFlows[side], density);
 			return ComputeVelocityFromVolumeFlow(side, volumeFlow, model);
 		}
 		int channels;
@@ -249,7 +249,7 @@ internal static class PressureCalculator
 		}
 		// Velocity = mass flow / (channels * width * density * radius). A zero channel count
 		// divides by zero.
-		return new Velocity(VelocityType.MeterPerSec, exchanger.MassFlows[side].Convert(MassFlowType.KiloGramsPerSec) / (channels * model.Geometry.Width.Convert(LengthType.Meter) * density.Convert(DensityType.KG_MT3) * model.Geometry.Radius.Convert(LengthType.Meter)));
+		return new Velocity(VelocityType.MeterPerSec, exchanger.StreamMassFlows[side].Convert(MassFlowType.KiloGramsPerSec) / (channels * model.Geometry.Width.Convert(LengthType.Meter) * density.Convert(DensityType.KG_MT3) * model.Geometry.Radius.Convert(LengthType.Meter)));
 	}
 
 	internal static Velocity ComputeVelocityFromVolumeFlow(int side, VolumeFlow volumeFlow, HeatExchangerModel3 model) {

@@ -155,11 +155,11 @@ internal static class SizingSolver
         // Densities depend only on the model's inlet and outlet states, so they are computed once
         // outside the pass loop.
         Density[] inletDensities = new Density[2];
-        inletDensities[0] = model.Fluids[0].GetDensity(model.TemperatureStates[0].Inlet, model.VaporQualities[0].Inlet).ugs;
-        inletDensities[1] = model.Fluids[1].GetDensity(model.TemperatureStates[1].Inlet, model.VaporQualities[1].Inlet).ugs;
+        inletDensities[0] = model.Fluids[0].GetDensity(model.TemperatureStates[0].Inlet, model.VaporQualities[0].Inlet).Tertiary;
+        inletDensities[1] = model.Fluids[1].GetDensity(model.TemperatureStates[1].Inlet, model.VaporQualities[1].Inlet).Tertiary;
         Density[] outletDensities = new Density[2];
-        outletDensities[0] = model.Fluids[0].GetDensity(model.TemperatureStates[0].Outlet, model.VaporQualities[0].Outlet).ugs;
-        outletDensities[1] = model.Fluids[1].GetDensity(model.TemperatureStates[1].Outlet, model.VaporQualities[1].Outlet).ugs;
+        outletDensities[0] = model.Fluids[0].GetDensity(model.TemperatureStates[0].Outlet, model.VaporQualities[0].Outlet).Tertiary;
+        outletDensities[1] = model.Fluids[1].GetDensity(model.TemperatureStates[1].Outlet, model.VaporQualities[1].Outlet).Tertiary;
         InOut<Density>[] densities = new InOut<Density>[2];
         densities[0] = new InOut<Density>(inletDensities[0], outletDensities[0]);
         densities[1] = new InOut<Density>(inletDensities[1], outletDensities[1]);

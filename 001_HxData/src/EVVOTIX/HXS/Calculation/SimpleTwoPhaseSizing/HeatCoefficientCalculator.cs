@@ -43,7 +43,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 return CalculateSideCoefficients(model, exchanger, side, properties, previousProperties, wallTemperature, lmtd, factor, iteration, previousCoefficients, ref convectiveCoefficients, ref dryoutIterations, 1.0);
             }
 
-            return CalculateSinglePhaseCoefficients(model, side, properties.Composition.Third, properties.Workspace.CorrectionFactors.Third, properties.ThermalConductivity.Third, lmtd);
+            return CalculateSinglePhaseCoefficients(model, side, properties.Composition.Tertiary, properties.Workspace.CorrectionFactors.Third, properties.ThermalConductivity.Tertiary, lmtd);
         }
 
         /// <summary>
@@ -78,12 +78,12 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         internal static Measurements.HeatCoefficient[] CalculateSideCoefficients(HeatExchangerModel3 model, HeatExchangerModel exchanger, int side, StreamProperties properties, StreamProperties previousProperties, Measurements.Temperature wallTemperature, Measurements.TemperatureInterval lmtd, double factor, int iteration, Measurements.HeatCoefficient[] previousCoefficients, ref Measurements.HeatCoefficient[] convectiveCoefficients, ref int[] dryoutIterations, double multiplier = 1.0)
         {
             // An active side condenses; an inactive side boils.
-            if (exchanger.SideActive[side])
+            if (exchanger.SideSwapped[side])
             {
                 return CalculateCondensingCoefficients(model, side, iteration, (IFluid)exchanger.Fluids[side], properties, lmtd);
             }
 
-            if (!exchanger.SideActive[side])
+            if (!exchanger.SideSwapped[side])
             {
                 return CalculateBoilingCoefficients(model, side, (IFluid)exchanger.Fluids[side], wallTemperature, properties, previousProperties, lmtd, factor, iteration, previousCoefficients, ref convectiveCoefficients, ref dryoutIterations, 1.0);
             }
@@ -103,8 +103,8 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             // Reynolds is blended by mass quality. For example, liquid 1000, vapor 5000 and x 0.2
             // give 0.8*1000 + 0.2*5000 = 1800. The 1E-06 floor keeps later powers and divisions
             // away from zero.
-            reynolds[0] = Math.Max(1E-06, properties.Composition.First.ReynoldsNumbers[0] * (1.0 - massQuality) + properties.Composition.Second.ReynoldsNumbers[0] * massQuality);
-            reynolds[1] = Math.Max(1E-06, properties.Composition.First.ReynoldsNumbers[1] * (1.0 - massQuality) + properties.Composition.Second.ReynoldsNumbers[1] * massQuality);
+            reynolds[0] = Math.Max(1E-06, properties.Composition.Primary.ReynoldsNumbers[0] * (1.0 - massQuality) + properties.Composition.Secondary.ReynoldsNumbers[0] * massQuality);
+            reynolds[1] = Math.Max(1E-06, properties.Composition.Primary.ReynoldsNumbers[1] * (1.0 - massQuality) + properties.Composition.Secondary.ReynoldsNumbers[1] * massQuality);
 
             double[] shearParameters;
             // With zero quality the shear formula would divide by a zero mass quality, so both
@@ -116,11 +116,11 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             }
             else
             {
-                shearParameters = CalculateShearParameters(model, side, reynolds, quality, fluid, properties.Density, properties.Viscosity, properties.Composition.First.MassFluxes);
+                shearParameters = CalculateShearParameters(model, side, reynolds, quality, fluid, properties.Density, properties.Viscosity, properties.Composition.Primary.MassFluxes);
             }
 
-            Measurements.HeatCoefficient[] gravityCoefficients = CalculateFilmCoefficients(quality, fluid, properties.ThermalConductivity, properties.Density, properties.Viscosity, model.Weights[side], model.Geometry, properties.Composition.First.MassFlows);
-            Measurements.HeatCoefficient[] shearCoefficients = CalculateConvectiveCoefficients(model, side, iteration, reynolds, properties.OutletVaporFraction, fluid, properties.Density, properties.Viscosity, properties.ThermalConductivity, properties.Workspace.CorrectionFactors, properties.Composition.First.MassFluxes, lmtd);
+            Measurements.HeatCoefficient[] gravityCoefficients = CalculateFilmCoefficients(quality, fluid, properties.ThermalConductivity, properties.Density, properties.Viscosity, model.Weights[side], model.Geometry, properties.Composition.Primary.MassFlows);
+            Measurements.HeatCoefficient[] shearCoefficients = CalculateConvectiveCoefficients(model, side, iteration, reynolds, properties.OutletVaporFraction, fluid, properties.Density, properties.Viscosity, properties.ThermalConductivity, properties.Workspace.CorrectionFactors, properties.Composition.Primary.MassFluxes, lmtd);
             Measurements.HeatCoefficient[] result = new Measurements.HeatCoefficient[2];
             for (int i = 0; i < 2; i++)
             {
@@ -171,9 +171,9 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                     CalculateFrictionFactors(reynolds[i], model.Cells[side][i], model.Geometry, out friction, out smoothFriction);
                     // The equivalent flow scales Reynolds by sqrt(friction / smoothFriction), so a
                     // rougher channel than the smooth reference raises the shear flux.
-                    flows[i] = reynolds[i] * Math.Sqrt(friction / smoothFriction) * model.Weights[side][i] * model.Geometry.Width.Convert(Measurements.LengthType.Meter) * viscosity.First.Convert(Measurements.ViscosityType.PAS) / 2.0;
+                    flows[i] = reynolds[i] * Math.Sqrt(friction / smoothFriction) * model.Weights[side][i] * model.Geometry.Width.Convert(Measurements.LengthType.Meter) * viscosity.Primary.Convert(Measurements.ViscosityType.PAS) / 2.0;
                     fluxes[i] = flows[i] / (model.Weights[side][i] * model.Geometry.WettedArea.Convert(Measurements.AreaType.MeterSqrd));
-                    parameters[i] = Math.Sqrt(model.Geometry.Perimeter.Convert(Measurements.LengthType.Meter) * MathHelper.Gravity * density.Second.Convert(Measurements.DensityType.KG_MT3) * (density.First - density.Second).Convert(Measurements.DensityType.KG_MT3) * (1.0 - massQuality) / massQuality) / fluxes[i];
+                    parameters[i] = Math.Sqrt(model.Geometry.Perimeter.Convert(Measurements.LengthType.Meter) * MathHelper.Gravity * density.Secondary.Convert(Measurements.DensityType.KG_MT3) * (density.Primary - density.Secondary).Convert(Measurements.DensityType.KG_MT3) * (1.0 - massQuality) / massQuality) / fluxes[i];
                 }
             }
 
@@ -197,18 +197,18 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 }
             }
 
-            double liquidDensity = density.First.Convert(Measurements.DensityType.KG_MT3);
-            double vaporDensity = density.Second.Convert(Measurements.DensityType.KG_MT3);
+            double liquidDensity = density.Primary.Convert(Measurements.DensityType.KG_MT3);
+            double vaporDensity = density.Secondary.Convert(Measurements.DensityType.KG_MT3);
             double[] thickness = new double[2];
             for (int i = 0; i < 2; i++)
             {
-                thickness[i] = MathHelper.IsNearlyBelowOrEqual(3.0 * loadings[i] * viscosity.First.Convert(Measurements.ViscosityType.PAS) / (liquidDensity * (liquidDensity - vaporDensity) * MathHelper.Gravity), 0.3333333333333333);
+                thickness[i] = MathHelper.IsNearlyBelowOrEqual(3.0 * loadings[i] * viscosity.Primary.Convert(Measurements.ViscosityType.PAS) / (liquidDensity * (liquidDensity - vaporDensity) * MathHelper.Gravity), 0.3333333333333333);
             }
 
             Measurements.HeatCoefficient[] result = new Measurements.HeatCoefficient[2];
             for (int i = 0; i < 2; i++)
             {
-                result[i] = thickness[i] != 0.0 ? new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, conductivity.First.Convert(Measurements.ThermalConductivityType.W_MK) / thickness[i]) : new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, 0.0);
+                result[i] = thickness[i] != 0.0 ? new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, conductivity.Primary.Convert(Measurements.ThermalConductivityType.W_MK) / thickness[i]) : new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, 0.0);
             }
 
             return result;
@@ -232,8 +232,8 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                     int column;
                     double correction;
                     // correction is set through an out parameter here and used on the next line.
-                    result[i] = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, ChannelFlowResult.ComputeTableValue(model, side, i, reynolds[i], lmtd, quality, fluid, density, viscosity, massFluxes[i], out row, out column, out correction, true)) * factors.Fourth;
-                    result[i] = result[i] * (conductivity.Fourth.Convert(Measurements.ThermalConductivityType.W_MK) / perimeter * correction);
+                    result[i] = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, ChannelFlowResult.ComputeTableValue(model, side, i, reynolds[i], lmtd, quality, fluid, density, viscosity, massFluxes[i], out row, out column, out correction, true)) * factors.Quaternary;
+                    result[i] = result[i] * (conductivity.Quaternary.Convert(Measurements.ThermalConductivityType.W_MK) / perimeter * correction);
                 }
             }
 
@@ -252,7 +252,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             Measurements.HeatCoefficient[] gravityCoefficients = null;
             Measurements.HeatCoefficient[] shearCoefficients = null;
             Measurements.VaporFraction quality = properties.OutletVaporFraction;
-            double[] parameters = CalculateVaporVelocityParameters(model, side, quality, fluid, properties.Density, properties.Composition.First.MassFluxes);
+            double[] parameters = CalculateVaporVelocityParameters(model, side, quality, fluid, properties.Density, properties.Composition.Primary.MassFluxes);
             if (parameters[0] > 0.4 || parameters[1] > 0.4)
             {
                 gravityCoefficients = CalculateGravityCoefficients(model, side, properties.Composition, properties.ThermalConductivity, properties.Density, properties.Viscosity, properties.Workspace.PrandtlNumbers);
@@ -301,8 +301,8 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             }
 
             double massQuality = quality.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid);
-            double liquidDensity = density.First.Convert(Measurements.DensityType.KG_MT3);
-            double vaporDensity = density.Second.Convert(Measurements.DensityType.KG_MT3);
+            double liquidDensity = density.Primary.Convert(Measurements.DensityType.KG_MT3);
+            double vaporDensity = density.Secondary.Convert(Measurements.DensityType.KG_MT3);
             double velocity = Math.Sqrt(model.Geometry.Perimeter.Convert(Measurements.LengthType.Meter) * MathHelper.Gravity * liquidDensity * (liquidDensity - vaporDensity) * (1.0 - massQuality) / massQuality);
             if (model.Weights[side][0] != 0)
             {
@@ -326,9 +326,9 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             Measurements.HeatCoefficient[] result = new Measurements.HeatCoefficient[2];
             result[0] = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, 0.0);
             result[1] = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, 0.0);
-            Measurements.HeatCoefficient[] liquidCoefficients = CalculateSinglePhaseCoefficients(model, side, composition.First, factors.First, conductivity.First, lmtd);
-            Measurements.Pressure[] liquidPressures = PressureCalculator.ComputeOutletPressures(composition.First, density.First, new double[] { 1.0, 1.0 });
-            Measurements.Pressure[] vaporPressures = PressureCalculator.ComputeOutletPressures(composition.Second, density.Second, new double[] { 1.0, 1.0 });
+            Measurements.HeatCoefficient[] liquidCoefficients = CalculateSinglePhaseCoefficients(model, side, composition.Primary, factors.Primary, conductivity.Primary, lmtd);
+            Measurements.Pressure[] liquidPressures = PressureCalculator.ComputeOutletPressures(composition.Primary, density.Primary, new double[] { 1.0, 1.0 });
+            Measurements.Pressure[] vaporPressures = PressureCalculator.ComputeOutletPressures(composition.Secondary, density.Secondary, new double[] { 1.0, 1.0 });
             for (int i = 0; i < 2; i++)
             {
                 if (model.Weights[side][i] != 0)
@@ -337,7 +337,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                     double scale = parameters[i] >= 0.5 ? 1.0 : MathHelper.IsNearlyEqual(parameters[i] + 0.5);
                     // The coefficient is capped at 20. For example, a density ratio of 16 with
                     // scale 1 gives 2.35*2 = 4.7.
-                    double coefficient = Math.Min(2.35 * scale * Math.Pow(density.First / density.Second, 0.25), 20.0);
+                    double coefficient = Math.Min(2.35 * scale * Math.Pow(density.Primary / density.Secondary, 0.25), 20.0);
                     // The 0.01 floor keeps coefficient / martinelli bounded.
                     double martinelli = Math.Max(Math.Sqrt(liquidPressures[i] / vaporPressures[i]), 0.01);
                     double multiplier = MathHelper.IsNearlyBelowOrEqual(1.0 + coefficient / martinelli + 1.0 / MathHelper.IsNearlyBelowOrEqual(martinelli), 0.25);
@@ -357,12 +357,12 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             Measurements.HeatCoefficient[] result = new Measurements.HeatCoefficient[2];
             result[0] = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, 0.0);
             result[1] = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, 0.0);
-            double liquidDensity = density.First.Convert(Measurements.DensityType.KG_MT3);
-            double vaporDensity = density.Second.Convert(Measurements.DensityType.KG_MT3);
-            double liquidViscosity = viscosity.First.Convert(Measurements.ViscosityType.PAS);
-            double filmFactor = conductivity.First.Convert(Measurements.ThermalConductivityType.W_MK) * MathHelper.IsNearlyBelowOrEqual(liquidDensity * (liquidDensity - vaporDensity) * MathHelper.Gravity / MathHelper.IsNearlyBelowOrEqual(liquidViscosity), 0.3333333333333333);
+            double liquidDensity = density.Primary.Convert(Measurements.DensityType.KG_MT3);
+            double vaporDensity = density.Secondary.Convert(Measurements.DensityType.KG_MT3);
+            double liquidViscosity = viscosity.Primary.Convert(Measurements.ViscosityType.PAS);
+            double filmFactor = conductivity.Primary.Convert(Measurements.ThermalConductivityType.W_MK) * MathHelper.IsNearlyBelowOrEqual(liquidDensity * (liquidDensity - vaporDensity) * MathHelper.Gravity / MathHelper.IsNearlyBelowOrEqual(liquidViscosity), 0.3333333333333333);
             double laminarFactor = MathHelper.IsNearlyBelowOrEqual(filmFactor, 0.8);
-            double turbulentFactor = filmFactor * 0.02 * MathHelper.IsNearlyBelowOrEqual(prandtlNumbers.First, 0.3333333333333333);
+            double turbulentFactor = filmFactor * 0.02 * MathHelper.IsNearlyBelowOrEqual(prandtlNumbers.Primary, 0.3333333333333333);
             for (int i = 0; i < 2; i++)
             {
                 if (model.Weights[side][i] == 0)
@@ -372,7 +372,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
 
                 double laminar = 0.0;
                 double turbulent = 0.0;
-                double reynolds = composition.First.ReynoldsNumbers[i];
+                double reynolds = composition.Primary.ReynoldsNumbers[i];
                 // Laminar applies up to 150 and turbulent from 100, so in the 100–150 band both
                 // terms can be set.
                 if (reynolds < 100.0 || MathHelper.IsNearlyBelowOrEqual(reynolds, 100.0, 150.0, 0.0001, false))
@@ -421,10 +421,10 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             double perimeter = model.Geometry.Perimeter.Convert(Measurements.LengthType.Meter);
             Common.InOut<Measurements.VaporFraction> qualities = properties.InletVaporFraction;
             double inletQuality = qualities.Inlet.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid);
-            vaporReynolds[0] = Math.Max(1E-06, properties.Composition.Second.ReynoldsNumbers[0] * inletQuality);
-            vaporReynolds[1] = Math.Max(1E-06, properties.Composition.Second.ReynoldsNumbers[1] * inletQuality);
-            liquidReynolds[0] = Math.Max(1E-06, properties.Composition.First.ReynoldsNumbers[0] * (1.0 - inletQuality));
-            liquidReynolds[1] = Math.Max(1E-06, properties.Composition.First.ReynoldsNumbers[1] * (1.0 - inletQuality));
+            vaporReynolds[0] = Math.Max(1E-06, properties.Composition.Secondary.ReynoldsNumbers[0] * inletQuality);
+            vaporReynolds[1] = Math.Max(1E-06, properties.Composition.Secondary.ReynoldsNumbers[1] * inletQuality);
+            liquidReynolds[0] = Math.Max(1E-06, properties.Composition.Primary.ReynoldsNumbers[0] * (1.0 - inletQuality));
+            liquidReynolds[1] = Math.Max(1E-06, properties.Composition.Primary.ReynoldsNumbers[1] * (1.0 - inletQuality));
             // On iteration 0 the caller's array is replaced with -1 markers, meaning no channel
             // has dried out yet. Later iterations rely on these markers to record only the first
             // dryout iteration.
@@ -445,12 +445,12 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 double correction;
                 // ComputeTableValue sets column and correction through out parameters; the
                 // Martinelli call and the scaling below depend on them.
-                double convective = ChannelFlowResult.ComputeTableValue(model, side, i, liquidReynolds[i], lmtd, qualities.Inlet, fluid, properties.DensityRange.Inlet, properties.ViscosityRange.Inlet, properties.Composition.First.MassFluxes[i], out row, out column, out correction, true) * properties.Workspace.CorrectionFactors.First;
+                double convective = ChannelFlowResult.ComputeTableValue(model, side, i, liquidReynolds[i], lmtd, qualities.Inlet, fluid, properties.DensityRange.Inlet, properties.ViscosityRange.Inlet, properties.Composition.Primary.MassFluxes[i], out row, out column, out correction, true) * properties.Workspace.CorrectionFactors.First;
                 double martinelli = CalculateMartinelliParameter(qualities.Inlet, fluid, properties.DensityRange.Inlet, properties.ViscosityRange.Inlet, model.Cells[side][i], column);
                 // Dryout ratio is mass flux / (2441 * Martinelli), and 1 or above counts as dried
                 // out. For example, a mass flux of 100 with Martinelli 0.02 gives 100/48.82 ≈
                 // 2.05.
-                double dryout = properties.Composition.First.MassFluxes[i] / (2441.0 * martinelli);
+                double dryout = properties.Composition.Primary.MassFluxes[i] / (2441.0 * martinelli);
                 if (dryout >= 1.0)
                 {
                     // Only the first iteration that reaches dryout is recorded; later ones keep
@@ -462,7 +462,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
 
                     // The quality-weighted harmonic mean keeps the vapor side dominant. For
                     // example, x 0.5, kL 0.6 and kV 0.02 give 1/(0.833 + 25) ≈ 0.0387 W/mK.
-                    double mixedConductivity = 1.0 / ((1.0 - inletQuality) / properties.ThermalConductivityRange.Inlet.First.Convert(Measurements.ThermalConductivityType.W_MK) + inletQuality / properties.ThermalConductivityRange.Inlet.Second.Convert(Measurements.ThermalConductivityType.W_MK));
+                    double mixedConductivity = 1.0 / ((1.0 - inletQuality) / properties.ThermalConductivityRange.Inlet.Primary.Convert(Measurements.ThermalConductivityType.W_MK) + inletQuality / properties.ThermalConductivityRange.Inlet.Secondary.Convert(Measurements.ThermalConductivityType.W_MK));
                     double mixedCorrection = 1.0 / ((1.0 - inletQuality) / properties.Workspace.CorrectionFactors.First + inletQuality / properties.Workspace.CorrectionFactors.Second);
                     double vaporCoefficient = ChannelFlowResult.InterpolateChannelValue(vaporReynolds[i], model.Cells[side][i], (Measurements.TemperatureInterval)null, (LossFactors)null) * mixedCorrection * mixedConductivity / perimeter * multiplier;
                     values[i] = vaporCoefficient;
@@ -477,11 +477,11 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                     {
                         dryoutIterations[i] = iteration - 1;
                         double previousQuality = previousProperties.InletVaporFraction.Inlet.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid);
-                        mixedConductivity = 1.0 / ((1.0 - previousQuality) / previousProperties.ThermalConductivityRange.Inlet.First.Convert(Measurements.ThermalConductivityType.W_MK) + previousQuality / previousProperties.ThermalConductivityRange.Inlet.Second.Convert(Measurements.ThermalConductivityType.W_MK));
+                        mixedConductivity = 1.0 / ((1.0 - previousQuality) / previousProperties.ThermalConductivityRange.Inlet.Primary.Convert(Measurements.ThermalConductivityType.W_MK) + previousQuality / previousProperties.ThermalConductivityRange.Inlet.Secondary.Convert(Measurements.ThermalConductivityType.W_MK));
                         mixedCorrection = 1.0 / ((1.0 - previousQuality) / previousProperties.Workspace.CorrectionFactors.First + previousQuality / previousProperties.Workspace.CorrectionFactors.Second);
                         vaporCoefficient = ChannelFlowResult.InterpolateChannelValue(vaporReynolds[i], model.Cells[side][i], (Measurements.TemperatureInterval)null, (LossFactors)null) * mixedCorrection * mixedConductivity / perimeter * multiplier;
                         double previousMartinelli = CalculateMartinelliParameter(previousProperties.InletVaporFraction.Inlet, fluid, previousProperties.DensityRange.Inlet, previousProperties.ViscosityRange.Inlet, model.Cells[side][i], column);
-                        double previousDryout = properties.Composition.First.MassFluxes[i] / (2441.0 * previousMartinelli);
+                        double previousDryout = properties.Composition.Primary.MassFluxes[i] / (2441.0 * previousMartinelli);
                         convectiveCoefficients[i] = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, (1.0 - previousDryout) * convectiveCoefficients[i].Convert(Measurements.HeatCoefficientType.WATTS_M2K) + (dryout - 1.0) * vaporCoefficient) / (dryout - previousDryout);
                     }
 
@@ -494,7 +494,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 // The resistance comes from the previous iteration's coefficient and is scaled by
                 // factor, so previousCoefficients[i] must be non-zero.
                 double resistance = 1.0 / previousCoefficients[i].Convert(Measurements.HeatCoefficientType.WATTS_M2K) / factor;
-                convective *= properties.ThermalConductivityRange.Inlet.First.Convert(Measurements.ThermalConductivityType.W_MK) / perimeter * correction;
+                convective *= properties.ThermalConductivityRange.Inlet.Primary.Convert(Measurements.ThermalConductivityType.W_MK) / perimeter * correction;
                 double liquidCoefficient = convective;
                 double suppression;
                 // With no vapor at the inlet, suppression comes from outlet temperature,
@@ -601,8 +601,8 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             }
 
             double qualityRatio = (1.0 - quality.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid)) / quality.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid);
-            double viscosityRatio = viscosity.Fourth / viscosity.Fifth;
-            double densityRatio = density.Fourth / density.Fifth;
+            double viscosityRatio = viscosity.Quaternary / viscosity.Quinary;
+            double densityRatio = density.Quaternary / density.Quinary;
             // The Fourth/Fifth ratios of viscosity and density are combined with the quality ratio
             // (1-x)/x. The channel exponent comes from channel.XFp[index].
             return MathHelper.IsNearlyBelowOrEqual(viscosityRatio, exponent) / Math.Sqrt(densityRatio) * MathHelper.IsNearlyBelowOrEqual(qualityRatio, 1.0 - exponent);
@@ -619,7 +619,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// </summary>
         internal static double CalculateTwoPhaseMultiplier(Measurements.VaporFraction quality, IFluid fluid, ValueSet<Measurements.Density> density, ValueSet<Measurements.Viscosity> viscosity, double massFlux, ChannelModel channel, HeatExchanger geometry, int index)
         {
-            double froude = MathHelper.IsNearlyBelowOrEqual(massFlux) / (MathHelper.IsNearlyBelowOrEqual(density.Fourth.Convert(Measurements.DensityType.KG_MT3)) * MathHelper.Gravity * geometry.Perimeter.Convert(Measurements.LengthType.Meter));
+            double froude = MathHelper.IsNearlyBelowOrEqual(massFlux) / (MathHelper.IsNearlyBelowOrEqual(density.Quaternary.Convert(Measurements.DensityType.KG_MT3)) * MathHelper.Gravity * geometry.Perimeter.Convert(Measurements.LengthType.Meter));
             if (froude == 0.0)
             {
                 return 1.0;
@@ -637,8 +637,8 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// </summary>
         internal static Measurements.HeatCoefficient[] CalculateFlowBoilingCoefficients(HeatExchangerModel exchanger, HeatExchangerModel3 model, int side, IFluid fluid, Measurements.Temperature wallTemperature, StreamProperties properties, StreamProperties previousProperties, Measurements.TemperatureInterval lmtd, Measurements.Temperature[] wallTemperatures, double factor, int iteration, Measurements.HeatCoefficient[] previousCoefficients, ref Measurements.HeatCoefficient[] convectiveCoefficients, ref int[] dryoutIterations, double multiplier = 1.0)
         {
-            Measurements.Temperature inlet = exchanger.TemperatureInOuts[side].Inlet;
-            Measurements.Temperature outlet = exchanger.TemperatureInOuts[side].Outlet;
+            Measurements.Temperature inlet = exchanger.TemperatureStates[side].Inlet;
+            Measurements.Temperature outlet = exchanger.TemperatureStates[side].Outlet;
             Measurements.Temperature average = (inlet + outlet) / 2.0;
             Measurements.VaporFraction inletQuality = properties.InletVaporFraction.Inlet;
             Measurements.VaporFraction outletQuality = properties.InletVaporFraction.Outlet;
@@ -646,7 +646,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             double surfaceTension = exchanger.Fluids[side].HasSurfaceTension ? exchanger.Fluids[side].GetSurfaceTension(average, averageQuality) : 0.0;
             Measurements.Length perimeter = model.Geometry.Perimeter;
             // Heat flux is in kW/m²; for example, 50 kW over 10 m² gives 5.
-            double heatFlux = exchanger.PrimaryHeatUnit.Convert(Measurements.HeatUnitType.KiloWatts) / model.TotalArea.Convert(Measurements.AreaType.MeterSqrd);
+            double heatFlux = exchanger.Duty.Convert(Measurements.HeatUnitType.KiloWatts) / model.TotalArea.Convert(Measurements.AreaType.MeterSqrd);
             Measurements.LatentHeat latentHeat = exchanger.Fluids[side].HasEnthalpy ? exchanger.Fluids[side].GetEnthalpy(inlet, inletQuality).Total - exchanger.Fluids[side].GetEnthalpy(outlet, outletQuality).Total : exchanger.Fluids[side].GetLatentHeat(average);
             // A zero latent heat is rejected as invalid data before any correlation uses it.
             if (latentHeat.Value == 0.0)
@@ -658,19 +658,19 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             shearFactors[0] = CalculateVaporShearFactor(side, 0, exchanger, properties, model, wallTemperatures, perimeter);
             shearFactors[1] = CalculateVaporShearFactor(side, 1, exchanger, properties, model, wallTemperatures, perimeter);
             Measurements.VaporFraction wallQuality = exchanger.Fluids[side].GetVaporQuality(wallTemperatures[side]);
-            Measurements.Viscosity wallViscosity = exchanger.Fluids[side].GetViscosity(wallTemperatures[side], wallQuality).Third;
+            Measurements.Viscosity wallViscosity = exchanger.Fluids[side].GetViscosity(wallTemperatures[side], wallQuality).Tertiary;
             double[] viscosityCorrections = new double[2];
-            viscosityCorrections[0] = Math.Pow(properties.Viscosity.Third.Convert(Measurements.ViscosityType.KG_MTS) / wallViscosity.Convert(Measurements.ViscosityType.KG_MTS), properties.Coefficients.First[0]);
-            viscosityCorrections[1] = Math.Pow(properties.Viscosity.Third.Convert(Measurements.ViscosityType.KG_MTS) / wallViscosity.Convert(Measurements.ViscosityType.KG_MTS), properties.Coefficients.First[1]);
+            viscosityCorrections[0] = Math.Pow(properties.Viscosity.Tertiary.Convert(Measurements.ViscosityType.KG_MTS) / wallViscosity.Convert(Measurements.ViscosityType.KG_MTS), properties.Coefficients.Primary[0]);
+            viscosityCorrections[1] = Math.Pow(properties.Viscosity.Tertiary.Convert(Measurements.ViscosityType.KG_MTS) / wallViscosity.Convert(Measurements.ViscosityType.KG_MTS), properties.Coefficients.Primary[1]);
             // The dew correction is (dew / wall)^0.47 in kelvin and is applied to both vapor
             // channels.
             double dewCorrection = Math.Pow(exchanger.Fluids[side].GetDewTemperature().Convert(Measurements.TemperatureType.Kelvin) / wallTemperatures[side].Convert(Measurements.TemperatureType.Kelvin), 0.47);
             double[] liquidCoefficients = new double[2];
-            liquidCoefficients[0] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Fourth, side, 0, properties.Composition.Fourth.ReynoldsNumbers[0], properties.Workspace.PrandtlNumbers.Fourth, properties.Composition.First.MassFluxes[0], viscosityCorrections[0]);
-            liquidCoefficients[1] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Fourth, side, 1, properties.Composition.Fourth.ReynoldsNumbers[1], properties.Workspace.PrandtlNumbers.Fourth, properties.Composition.First.MassFluxes[1], viscosityCorrections[1]);
+            liquidCoefficients[0] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Quaternary, side, 0, properties.Composition.Quaternary.ReynoldsNumbers[0], properties.Workspace.PrandtlNumbers.Fourth, properties.Composition.Primary.MassFluxes[0], viscosityCorrections[0]);
+            liquidCoefficients[1] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Quaternary, side, 1, properties.Composition.Quaternary.ReynoldsNumbers[1], properties.Workspace.PrandtlNumbers.Fourth, properties.Composition.Primary.MassFluxes[1], viscosityCorrections[1]);
             double[] vaporCoefficients = new double[2];
-            vaporCoefficients[0] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Fifth, side, 0, properties.Composition.Fifth.ReynoldsNumbers[0], properties.Workspace.PrandtlNumbers.Second, properties.Composition.Second.MassFluxes[0], dewCorrection);
-            vaporCoefficients[1] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Fifth, side, 1, properties.Composition.Fifth.ReynoldsNumbers[1], properties.Workspace.PrandtlNumbers.Second, properties.Composition.Second.MassFluxes[1], dewCorrection);
+            vaporCoefficients[0] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Quinary, side, 0, properties.Composition.Quinary.ReynoldsNumbers[0], properties.Workspace.PrandtlNumbers.Second, properties.Composition.Secondary.MassFluxes[0], dewCorrection);
+            vaporCoefficients[1] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Quinary, side, 1, properties.Composition.Quinary.ReynoldsNumbers[1], properties.Workspace.PrandtlNumbers.Second, properties.Composition.Secondary.MassFluxes[1], dewCorrection);
             double[] additionalCoefficients = new double[2];
             double nucleate = CalculateNucleateBoiling(side, exchanger, properties, model, heatFlux, surfaceTension, latentHeat);
             // Single-component fluids skip the mixture correction. CalculateMixtureCorrection
@@ -683,7 +683,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 // For a single component the enhancement is 1.0. For mixtures it shrinks with
                 // outlet quality squared, the Heat Second/Third ratio, and the shear-weighted
                 // liquid-to-vapor coefficient ratio.
-                enhancements[i] = exchanger.Fluids[side].NumComponents == 1 ? 1.0 : 1.0 / (1.0 + Math.Pow(outletMassQuality, 2.0) * (properties.Heat.Second.Convert(Measurements.SpecificHeatType.J_KGK) / properties.Heat.Third.Convert(Measurements.SpecificHeatType.J_KGK)) * (liquidCoefficients[i] * shearFactors[i] / vaporCoefficients[i]));
+                enhancements[i] = exchanger.Fluids[side].NumComponents == 1 ? 1.0 : 1.0 / (1.0 + Math.Pow(outletMassQuality, 2.0) * (properties.Heat.Secondary.Convert(Measurements.SpecificHeatType.J_KGK) / properties.Heat.Tertiary.Convert(Measurements.SpecificHeatType.J_KGK)) * (liquidCoefficients[i] * shearFactors[i] / vaporCoefficients[i]));
             }
 
             double[] convective = new double[2];
@@ -698,7 +698,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             {
                 // Suppression is min(1, 1.5*exp(-Re/10000)). For example, Re 10000 gives 0.552,
                 // and the cap of 1 holds up to Re ≈ 4055.
-                suppression[i] = Math.Min(1.0, 1.5 * Math.Exp(-properties.Composition.Third.ReynoldsNumbers[i] / 10000.0));
+                suppression[i] = Math.Min(1.0, 1.5 * Math.Exp(-properties.Composition.Tertiary.ReynoldsNumbers[i] / 10000.0));
             }
 
             for (int i = 0; i < 2; i++)
@@ -706,7 +706,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 // The nucleate part is 0 when the wall equals the outlet temperature, which avoids
                 // a zero divisor, or when Reynolds is 0. Otherwise it is scaled by (wall - onset)
                 // / (wall - outlet).
-                nucleateCoefficients[i] = wallTemperatures[side] == properties.OutletTemperature ? 0.0 : properties.Composition.Third.ReynoldsNumbers[i] == 0.0 ? 0.0 : suppression[i] * mixtureCorrection * nucleate * ((wallTemperatures[side] - fluid.GetInitialPhaseChangeTemperature(false)) / (wallTemperatures[side] - properties.OutletTemperature));
+                nucleateCoefficients[i] = wallTemperatures[side] == properties.OutletTemperature ? 0.0 : properties.Composition.Tertiary.ReynoldsNumbers[i] == 0.0 ? 0.0 : suppression[i] * mixtureCorrection * nucleate * ((wallTemperatures[side] - fluid.GetInitialPhaseChangeTemperature(false)) / (wallTemperatures[side] - properties.OutletTemperature));
             }
 
             Measurements.HeatCoefficient[] result = new Measurements.HeatCoefficient[2];
@@ -728,10 +728,10 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             integrand.Offset = offset;
             integrand.Bias = bias;
             integrand.Slope = slope;
-            double densityRatio = properties.Density.Second / properties.Density.First;
+            double densityRatio = properties.Density.Secondary / properties.Density.Primary;
             integrand.Scale = 100.0 * Math.Pow(densityRatio, 0.5);
             integrand.Span = 3E-07;
-            integrand.Factor = 2.0 * factor * (properties.OutletTemperature.Convert(Measurements.TemperatureType.Celsius) * integrand.Slope * (1.0 - densityRatio) / (latentHeat.Convert(Measurements.LatentHeatType.J_KG) * properties.Density.Second.Convert(Measurements.DensityType.KG_MT3) * length));
+            integrand.Factor = 2.0 * factor * (properties.OutletTemperature.Convert(Measurements.TemperatureType.Celsius) * integrand.Slope * (1.0 - densityRatio) / (latentHeat.Convert(Measurements.LatentHeatType.J_KG) * properties.Density.Secondary.Convert(Measurements.DensityType.KG_MT3) * length));
             integrand.Limit = Math.Max(0.4, 1.0 - (integrand.Bias + integrand.Offset) * (wallTemperatures[side] - properties.OutletTemperature).Convert(Measurements.TemperatureIntervalType.Celsius) / length);
             Func<double, double> function = new Func<double, double>(integrand.Evaluate);
             return FindFixedPoint(0.0, 1.0, function);
@@ -789,9 +789,9 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// </summary>
         private static double CalculateVaporShearFactor(int side, int channel, HeatExchangerModel exchanger, StreamProperties properties, HeatExchangerModel3 model, Measurements.Temperature[] wallTemperatures, Measurements.Length perimeter)
         {
-            ChannelFlowResult liquid = properties.Composition.Fourth;
-            ChannelFlowResult vapor = properties.Composition.Fifth;
-            double[] massFluxes = properties.Composition.First.MassFluxes;
+            ChannelFlowResult liquid = properties.Composition.Quaternary;
+            ChannelFlowResult vapor = properties.Composition.Quinary;
+            double[] massFluxes = properties.Composition.Primary.MassFluxes;
             if (massFluxes[channel] == 0.0)
             {
                 return 0.0;
@@ -814,10 +814,10 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             double vaporLoss = Math.Max(0.001863 * vaporFriction[0] * (Math.Pow(radius, 3.0) * Math.Pow(width, 2.0) / spacing), 0.001863 * vaporFriction[1] * (Math.Pow(radius, 3.0) * Math.Pow(width, 2.0) / spacing));
             Measurements.VaporFraction wallQuality = exchanger.Fluids[side].GetVaporQuality(wallTemperatures[side]);
             double quality = properties.OutletVaporFraction.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)exchanger.Fluids[side]);
-            Measurements.Viscosity wallViscosity = exchanger.Fluids[side].GetViscosity(wallTemperatures[side], wallQuality).Third;
-            double liquidDensity = properties.Density.Fourth.Convert(Measurements.DensityType.KG_MT3);
-            double vaporDensity = properties.Density.Fifth.Convert(Measurements.DensityType.KG_MT3);
-            double liquidPressure = 4.0 * liquidLoss * (Math.Pow(massFluxes[channel], 2.0) * Math.Pow(1.0 - quality, 2.0) / (2.0 * liquidDensity)) * (spacing / perimeter.Convert(Measurements.LengthType.Meter) * Math.Pow(wallViscosity.Convert(Measurements.ViscosityType.KG_MTS) / properties.Viscosity.First.Convert(Measurements.ViscosityType.KG_MTS), 0.17));
+            Measurements.Viscosity wallViscosity = exchanger.Fluids[side].GetViscosity(wallTemperatures[side], wallQuality).Tertiary;
+            double liquidDensity = properties.Density.Quaternary.Convert(Measurements.DensityType.KG_MT3);
+            double vaporDensity = properties.Density.Quinary.Convert(Measurements.DensityType.KG_MT3);
+            double liquidPressure = 4.0 * liquidLoss * (Math.Pow(massFluxes[channel], 2.0) * Math.Pow(1.0 - quality, 2.0) / (2.0 * liquidDensity)) * (spacing / perimeter.Convert(Measurements.LengthType.Meter) * Math.Pow(wallViscosity.Convert(Measurements.ViscosityType.KG_MTS) / properties.Viscosity.Primary.Convert(Measurements.ViscosityType.KG_MTS), 0.17));
             double vaporPressure = 4.0 * vaporLoss * (Math.Pow(massFluxes[channel], 2.0) * Math.Pow(quality, 2.0) / (2.0 * vaporDensity)) * (spacing / perimeter.Convert(Measurements.LengthType.Meter)) * Math.Pow(wallTemperatures[side].Convert(Measurements.TemperatureType.Kelvin) / exchanger.Fluids[side].GetDewTemperature().Convert(Measurements.TemperatureType.Kelvin), 0.25);
             double martinelli = Math.Sqrt(liquidPressure / vaporPressure);
             if (martinelli == 0.0)
@@ -845,10 +845,10 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// </summary>
         private static double CalculateNucleateBoiling(int side, HeatExchangerModel exchanger, StreamProperties properties, HeatExchangerModel3 model, double heatFlux, double surfaceTension, Measurements.LatentHeat latentHeat)
         {
-            double liquidDensity = properties.Density.Fourth.Convert(Measurements.DensityType.KG_MT3);
-            double liquidConductivity = properties.ThermalConductivity.Fourth.Convert(Measurements.ThermalConductivityType.W_MK);
-            double liquidSpecificHeat = properties.Heat != null ? properties.Heat.Fourth.Convert(Measurements.SpecificHeatType.J_KGK) : exchanger.Fluids[side].GetSpecificHeat(exchanger.TemperatureInOuts[side].Inlet, new Measurements.VaporFraction(Measurements.VaporFractionType.Mass, 0.0)).Fourth.Convert(Measurements.SpecificHeatType.J_KGK);
-            double vaporDensity = properties.Density.Fifth.Convert(Measurements.DensityType.KG_MT3);
+            double liquidDensity = properties.Density.Quaternary.Convert(Measurements.DensityType.KG_MT3);
+            double liquidConductivity = properties.ThermalConductivity.Quaternary.Convert(Measurements.ThermalConductivityType.W_MK);
+            double liquidSpecificHeat = properties.Heat != null ? properties.Heat.Quaternary.Convert(Measurements.SpecificHeatType.J_KGK) : exchanger.Fluids[side].GetSpecificHeat(exchanger.TemperatureStates[side].Inlet, new Measurements.VaporFraction(Measurements.VaporFractionType.Mass, 0.0)).Quaternary.Convert(Measurements.SpecificHeatType.J_KGK);
+            double vaporDensity = properties.Density.Quinary.Convert(Measurements.DensityType.KG_MT3);
             double diffusivity = liquidConductivity / (liquidDensity * liquidSpecificHeat);
             if (surfaceTension == 0.0)
             {
@@ -959,7 +959,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             double prandtlFactor = Math.Pow(prandtl, Math.Exp(6.4 / (prandtl + 30.0)) / 3.0 - 0.3333333333333333);
             // The LMTD is always counter-current from both sides' inlets and outlets, whichever
             // side is being computed.
-            Measurements.TemperatureInterval lmtd = LmtdCalculator.Calculate(Common.FlowDirectionFluid.CounterCurrent, exchanger.TemperatureInOuts[0].Inlet, exchanger.TemperatureInOuts[0].Outlet, exchanger.TemperatureInOuts[1].Inlet, exchanger.TemperatureInOuts[1].Outlet);
+            Measurements.TemperatureInterval lmtd = LmtdCalculator.Calculate(Common.FlowDirectionFluid.CounterCurrent, exchanger.TemperatureStates[0].Inlet, exchanger.TemperatureStates[0].Outlet, exchanger.TemperatureStates[1].Inlet, exchanger.TemperatureStates[1].Outlet);
             int row;
             int column;
             double friction = ChannelFlowResult.ComputeTableValue(model, side, channel, reynolds, lmtd, properties.OutletVaporFraction, (IFluid)exchanger.Fluids[side], properties.DensityRange.Inlet, properties.ViscosityRange.Inlet, massFlux, out row, out column, true) * prandtlFactor * viscosityCorrection;
@@ -993,23 +993,23 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             Measurements.VaporFraction[] averageQualities = new Measurements.VaporFraction[2];
             for (int i = 0; i < 2; i++)
             {
-                qualities[i] = new Common.InOut<Measurements.VaporFraction>(exchanger.Fluids[i].GetVaporQuality(exchanger.TemperatureInOuts[i].Inlet), exchanger.Fluids[i].GetVaporQuality(exchanger.TemperatureInOuts[i].Outlet));
+                qualities[i] = new Common.InOut<Measurements.VaporFraction>(exchanger.Fluids[i].GetVaporQuality(exchanger.TemperatureStates[i].Inlet), exchanger.Fluids[i].GetVaporQuality(exchanger.TemperatureStates[i].Outlet));
                 averageQualities[i] = new Measurements.VaporFraction(Measurements.VaporFractionType.Mass, (qualities[i].Inlet.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)exchanger.Fluids[i]) + qualities[i].Outlet.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)exchanger.Fluids[i])) / 2.0);
             }
 
-            Measurements.Temperature jacketInlet = exchanger.TemperatureInOuts[jacketSide].Inlet;
-            Measurements.Temperature jacketOutlet = exchanger.TemperatureInOuts[jacketSide].Outlet;
+            Measurements.Temperature jacketInlet = exchanger.TemperatureStates[jacketSide].Inlet;
+            Measurements.Temperature jacketOutlet = exchanger.TemperatureStates[jacketSide].Outlet;
             Measurements.Temperature vesselWall = specification.Header.WallTemperatures[vesselSide];
-            double jacketDensity = exchanger.Fluids[jacketSide].GetDensity(jacketInlet, qualities[jacketSide].Inlet).Third.Convert(Measurements.DensityType.LB_FT3);
-            double jacketViscosity = exchanger.Fluids[jacketSide].GetViscosity(jacketInlet, qualities[jacketSide].Inlet).Third.Convert(Measurements.ViscosityType.LB_FT_H);
-            double jacketSpecificHeat = exchanger.Fluids[jacketSide].GetSpecificHeat(jacketInlet, qualities[jacketSide].Inlet).Third.Convert(Measurements.SpecificHeatType.BT_LBF);
-            double jacketConductivity = exchanger.Fluids[jacketSide].GetThermalConductivity(jacketInlet, qualities[jacketSide].Inlet).Third.Convert(Measurements.ThermalConductivityType.B_HFF);
-            double jacketOutletViscosity = exchanger.Fluids[jacketSide].GetViscosity(jacketOutlet, qualities[jacketSide].Outlet).Third.Convert(Measurements.ViscosityType.LB_FT_H);
-            double vesselSpecificHeat = exchanger.Fluids[vesselSide].GetSpecificHeat(vesselWall, averageQualities[vesselSide]).Third.Convert(Measurements.SpecificHeatType.BT_LBF);
-            double vesselConductivity = exchanger.Fluids[vesselSide].GetThermalConductivity(vesselWall, averageQualities[vesselSide]).Third.Convert(Measurements.ThermalConductivityType.B_HFF);
-            double vesselInletViscosity = exchanger.Fluids[vesselSide].GetViscosity(exchanger.TemperatureInOuts[vesselSide].Inlet, qualities[vesselSide].Inlet).Third.Convert(Measurements.ViscosityType.LB_FT_H);
-            double vesselOutletViscosity = exchanger.Fluids[vesselSide].GetViscosity(exchanger.TemperatureInOuts[vesselSide].Outlet, qualities[vesselSide].Outlet).Third.Convert(Measurements.ViscosityType.LB_FT_H);
-            double vesselWallViscosity = exchanger.Fluids[vesselSide].GetViscosity(vesselWall, averageQualities[vesselSide]).Third.Convert(Measurements.ViscosityType.LB_FT_H);
+            double jacketDensity = exchanger.Fluids[jacketSide].GetDensity(jacketInlet, qualities[jacketSide].Inlet).Tertiary.Convert(Measurements.DensityType.LB_FT3);
+            double jacketViscosity = exchanger.Fluids[jacketSide].GetViscosity(jacketInlet, qualities[jacketSide].Inlet).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
+            double jacketSpecificHeat = exchanger.Fluids[jacketSide].GetSpecificHeat(jacketInlet, qualities[jacketSide].Inlet).Tertiary.Convert(Measurements.SpecificHeatType.BT_LBF);
+            double jacketConductivity = exchanger.Fluids[jacketSide].GetThermalConductivity(jacketInlet, qualities[jacketSide].Inlet).Tertiary.Convert(Measurements.ThermalConductivityType.B_HFF);
+            double jacketOutletViscosity = exchanger.Fluids[jacketSide].GetViscosity(jacketOutlet, qualities[jacketSide].Outlet).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
+            double vesselSpecificHeat = exchanger.Fluids[vesselSide].GetSpecificHeat(vesselWall, averageQualities[vesselSide]).Tertiary.Convert(Measurements.SpecificHeatType.BT_LBF);
+            double vesselConductivity = exchanger.Fluids[vesselSide].GetThermalConductivity(vesselWall, averageQualities[vesselSide]).Tertiary.Convert(Measurements.ThermalConductivityType.B_HFF);
+            double vesselInletViscosity = exchanger.Fluids[vesselSide].GetViscosity(exchanger.TemperatureStates[vesselSide].Inlet, qualities[vesselSide].Inlet).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
+            double vesselOutletViscosity = exchanger.Fluids[vesselSide].GetViscosity(exchanger.TemperatureStates[vesselSide].Outlet, qualities[vesselSide].Outlet).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
+            double vesselWallViscosity = exchanger.Fluids[vesselSide].GetViscosity(vesselWall, averageQualities[vesselSide]).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
             double agitatorDiameter = specification.Header.AgitatorDiameter.Convert(Measurements.LengthType.Foot);
             // Velocity goes from ft/s to ft/h and is split over count. For example, 2 ft/s with
             // count 2 gives 3600 ft/h.
@@ -1029,7 +1029,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             else
             {
                 Measurements.VaporFraction wallQuality = exchanger.Fluids[vesselSide].GetVaporQuality(vesselWall);
-                reynoldsNumber = Math.Pow(agitatorDiameter, 2.0) * (specification.Header.AgitatorSpeed * TubeSizing.DefaultTemperature) * exchanger.Fluids[vesselSide].GetDensity(vesselWall, wallQuality).Third.Convert(Measurements.DensityType.LB_FT3) / exchanger.Fluids[vesselSide].GetViscosity(vesselWall, exchanger.Fluids[vesselSide].GetVaporQuality(vesselWall)).Third.Convert(Measurements.ViscosityType.LB_FT_H);
+                reynoldsNumber = Math.Pow(agitatorDiameter, 2.0) * (specification.Header.AgitatorSpeed * TubeSizing.DefaultTemperature) * exchanger.Fluids[vesselSide].GetDensity(vesselWall, wallQuality).Tertiary.Convert(Measurements.DensityType.LB_FT3) / exchanger.Fluids[vesselSide].GetViscosity(vesselWall, exchanger.Fluids[vesselSide].GetVaporQuality(vesselWall)).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
                 prandtl = vesselSpecificHeat * vesselWallViscosity / vesselConductivity;
             }
 
@@ -1083,19 +1083,19 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 fluid = TubeSizing.DefaultFluid;
                 Measurements.Temperature reference = specification.Header.ReferenceTemperature;
                 Measurements.VaporFraction quality = fluid.GetVaporQuality(reference);
-                density = fluid.GetDensity(reference, quality).Third.Convert(Measurements.DensityType.LB_FT3);
-                viscosity = fluid.GetViscosity(reference, quality).Third.Convert(Measurements.ViscosityType.LB_FT_H);
-                specificHeat = fluid.GetSpecificHeat(reference, quality).Third.Convert(Measurements.SpecificHeatType.BT_LBF);
-                conductivity = fluid.GetThermalConductivity(reference, quality).Third.Convert(Measurements.ThermalConductivityType.B_HFF);
+                density = fluid.GetDensity(reference, quality).Tertiary.Convert(Measurements.DensityType.LB_FT3);
+                viscosity = fluid.GetViscosity(reference, quality).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
+                specificHeat = fluid.GetSpecificHeat(reference, quality).Tertiary.Convert(Measurements.SpecificHeatType.BT_LBF);
+                conductivity = fluid.GetThermalConductivity(reference, quality).Tertiary.Convert(Measurements.ThermalConductivityType.B_HFF);
             }
             else
             {
                 fluid = exchanger.Fluids[vesselSide];
                 Measurements.VaporFraction quality = fluid.GetVaporQuality(wallTemperature);
-                density = fluid.GetDensity(wallTemperature, quality).Third.Convert(Measurements.DensityType.LB_FT3);
-                viscosity = fluid.GetViscosity(wallTemperature, quality).Third.Convert(Measurements.ViscosityType.LB_FT_H);
-                specificHeat = fluid.GetSpecificHeat(wallTemperature, quality).Third.Convert(Measurements.SpecificHeatType.BT_LBF);
-                conductivity = fluid.GetThermalConductivity(wallTemperature, quality).Third.Convert(Measurements.ThermalConductivityType.B_HFF);
+                density = fluid.GetDensity(wallTemperature, quality).Tertiary.Convert(Measurements.DensityType.LB_FT3);
+                viscosity = fluid.GetViscosity(wallTemperature, quality).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
+                specificHeat = fluid.GetSpecificHeat(wallTemperature, quality).Tertiary.Convert(Measurements.SpecificHeatType.BT_LBF);
+                conductivity = fluid.GetThermalConductivity(wallTemperature, quality).Tertiary.Convert(Measurements.ThermalConductivityType.B_HFF);
             }
 
             // WallInlet and InletDifference use the mean of both inlets; WallReference uses the
@@ -1107,7 +1107,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 {
                     case ReferenceMode.WallInlet:
                     case ReferenceMode.InletDifference:
-                        film = (exchanger.TemperatureInOuts[vesselSide].Inlet + exchanger.TemperatureInOuts[jacketSide].Inlet) / 2.0;
+                        film = (exchanger.TemperatureStates[vesselSide].Inlet + exchanger.TemperatureStates[jacketSide].Inlet) / 2.0;
                         break;
                     case ReferenceMode.WallReference:
                         film = wallTemperature;
@@ -1230,16 +1230,16 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             switch (mode)
             {
                 case ReferenceMode.WallInlet:
-                    rayleigh = constant * Math.Pow(density, 2.0) * expansion * specificHeat * Math.Abs(wallTemperature.Convert(Measurements.TemperatureType.Fahrenheit) - exchanger.TemperatureInOuts[vesselSide].Inlet.Convert(Measurements.TemperatureType.Fahrenheit)) / (viscosity * conductivity);
+                    rayleigh = constant * Math.Pow(density, 2.0) * expansion * specificHeat * Math.Abs(wallTemperature.Convert(Measurements.TemperatureType.Fahrenheit) - exchanger.TemperatureStates[vesselSide].Inlet.Convert(Measurements.TemperatureType.Fahrenheit)) / (viscosity * conductivity);
                     break;
                 case ReferenceMode.InletDifference:
-                    rayleigh = constant * Math.Pow(density, 2.0) * expansion * specificHeat * Math.Abs(exchanger.TemperatureInOuts[0].Inlet.Convert(Measurements.TemperatureType.Fahrenheit) - exchanger.TemperatureInOuts[vesselSide].Inlet.Convert(Measurements.TemperatureType.Fahrenheit)) / (viscosity * conductivity);
+                    rayleigh = constant * Math.Pow(density, 2.0) * expansion * specificHeat * Math.Abs(exchanger.TemperatureStates[0].Inlet.Convert(Measurements.TemperatureType.Fahrenheit) - exchanger.TemperatureStates[vesselSide].Inlet.Convert(Measurements.TemperatureType.Fahrenheit)) / (viscosity * conductivity);
                     break;
                 case ReferenceMode.ReferenceFluid:
                     rayleigh = constant * Math.Pow(density, 2.0) * expansion * specificHeat * Math.Abs(wallTemperature.Convert(Measurements.TemperatureType.Fahrenheit) - specification.Header.ReferenceTemperature.Convert(Measurements.TemperatureType.Fahrenheit)) / (viscosity * conductivity);
                     break;
                 case ReferenceMode.WallReference:
-                    rayleigh = constant * Math.Pow(density, 2.0) * expansion * specificHeat * Math.Abs(exchanger.TemperatureInOuts[0].Inlet.Convert(Measurements.TemperatureType.Fahrenheit) - exchanger.TemperatureInOuts[vesselSide].Inlet.Convert(Measurements.TemperatureType.Fahrenheit)) / (viscosity * conductivity);
+                    rayleigh = constant * Math.Pow(density, 2.0) * expansion * specificHeat * Math.Abs(exchanger.TemperatureStates[0].Inlet.Convert(Measurements.TemperatureType.Fahrenheit) - exchanger.TemperatureStates[vesselSide].Inlet.Convert(Measurements.TemperatureType.Fahrenheit)) / (viscosity * conductivity);
                     break;
             }
 
@@ -1255,8 +1255,8 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// </summary>
         internal static Measurements.HeatCoefficient[] CalculateDeferredCoefficients(int side, HeatExchangerModel exchanger, HeatExchangerModel3 model, StreamProperties properties)
         {
-            double nusselt = CalculateMaximumNusselt(side, properties.Composition.Third.ReynoldsNumbers[0], properties.Workspace.PrandtlNumbers.Third, model);
-            Measurements.HeatCoefficient coefficient = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, Math.Max(7.6, nusselt) * properties.ThermalConductivity.Third.Convert(Measurements.ThermalConductivityType.W_MK) / (2.0 * model.Depths[side].Convert(Measurements.LengthType.Meter)));
+            double nusselt = CalculateMaximumNusselt(side, properties.Composition.Tertiary.ReynoldsNumbers[0], properties.Workspace.PrandtlNumbers.Third, model);
+            Measurements.HeatCoefficient coefficient = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, Math.Max(7.6, nusselt) * properties.ThermalConductivity.Tertiary.Convert(Measurements.ThermalConductivityType.W_MK) / (2.0 * model.Depths[side].Convert(Measurements.LengthType.Meter)));
             Measurements.HeatCoefficient[] result = new Measurements.HeatCoefficient[2];
             result[0] = coefficient;
             result[1] = new Measurements.HeatCoefficient();

@@ -44,6 +44,10 @@ internal sealed class EmbeddedAssemblyLoader
 
     public static Assembly OnResourceResolve(object a, ResolveEventArgs b)
     {
+        // Looking up its own resource when it is absent raises this event again; that lookup has
+        // no answer here, and answering it would recurse without end.
+        if (b.Name == EmbeddedAssemblyLoader.ResourceName)
+            return null;
         // If the resource is absent, assemblyNames stays null, so every later call repeats the
         // lookup and returns null.
         if (EmbeddedAssemblyLoader.assemblyNames == null)

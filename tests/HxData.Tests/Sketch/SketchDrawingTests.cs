@@ -1,0 +1,115 @@
+using System.Drawing;
+using HxData.Model;
+using Xunit;
+
+namespace HxData.Tests.Sketch
+{
+    /// <summary>
+    /// Sketches drawn into a bitmap: a nozzle as the frame and vessel sketches draw it, and a
+    /// report sketch through SketchRenderer.RenderSketch. The scale Dimension.xmz is shared by all
+    /// sketches; each test sets it and puts it back.
+    /// </summary>
+    public class SketchDrawingTests
+    {
+        private static bool IsDark(Bitmap bitmap, int x, int y)
+        {
+            return bitmap.GetPixel(x, y).GetBrightness() < 0.5f;
+        }
+
+        private static int CountDark(Bitmap bitmap)
+        {
+            int count = 0;
+            for (int x = 0; x < bitmap.Width; x++)
+                for (int y = 0; y < bitmap.Height; y++)
+                    if (IsDark(bitmap, x, y))
+                        count++;
+            return count;
+        }
+
+        private static Bitmap DrawNozzle(Nozzle nozzle, Point start)
+        {
+            var bitmap = new Bitmap(200, 160);
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                g.Clear(Color.White);
+                nozzle.DrawNozzle(start, g, 0f, false, false, BoltSide.Left);
+            }
+            return bitmap;
+        }
+
+        [Fact]
+        public void ASlipOnNozzleIsDrawnUpFromItsPointWithItsFlangeOnTop()
+        {
+            float scale = Dimension.xmz;
+            try
+            {
+                Dimension.xmz = 10f;
+                // 4 in nominal and 6 in long: 40 px wide, 60 px long; the flange takes 15 px.
+                var nozzle = new Nozzle(new Dimension(4f, DimensionUnit.Inch), new Dimension(6f, DimensionUnit.Inch),
+                    false, FlangeTypes.RFSO);
+                var start = new Point(100, 120);
+                using (Bitmap bitmap = DrawNozzle(nozzle, start))
+                {
+                    // The body's sides, 20 px either side of the point, below the flange.
+                    Assert.True(IsDark(bitmap, 100 - 20, 120 - 20));
+                    Assert.True(IsDark(bitmap, 100 + 20, 120 - 20));
+                    Assert.False(IsDark(bitmap, 100, 120 - 20));
+                    // The flange's top line, 60 px up, runs wider than the body.
+                    Assert.True(IsDark(bitmap, 100 - 30, 120 - 60));
+                    Assert.True(IsDark(bitmap, 100 + 30, 120 - 60));
+                    // Nothing below the point.
+                    Assert.False(IsDark(bitmap, 100, 120 + 10));
+                }
+            }
+            finally
+            {
+                Dimension.xmz = scale;
+            }
+        }
+
+        [Fact]
+        public void ThreadedOrShortNozzlesDrawNothing()
+        {
+            float scale = Dimension.xmz;
+            try
+            {
+                Dimension.xmz = 10f;
+                var threaded = new Nozzle(new Dimension(4f, DimensionUnit.Inch), new Dimension(6f, DimensionUnit.Inch),
+                    false, FlangeTypes.THREADED);
+                var shortNozzle = new Nozzle(new Dimension(4f, DimensionUnit.Inch), new Dimension(0.75f, DimensionUnit.Inch),
+                    false, FlangeTypes.RFSO);
+                using (Bitmap a = DrawNozzle(threaded, new Point(100, 120)))
+                using (Bitmap b = DrawNozzle(shortNozzle, new Point(100, 120)))
+                {
+                    Assert.Equal(0, CountDark(a));
+                    Assert.Equal(0, CountDark(b));
+                }
+            }
+            finally
+            {
+                Dimension.xmz = scale;
+            }
+        }
+
+        [Fact]
+        public void RenderSketchDrawsTheTankLayoutIntoTheReportArea()
+        {
+            // A 24 in tank with twelve 10 in plates, laid out below the header picture.
+            SketchRenderer sketch = new DimensionedSketch(24d, 10d, 10d, 10d, 10d, 12, true, true, 1);
+            using (var bitmap = new Bitmap(800, 700))
+            {
+                using (Graphics g = Graphics.FromImage(bitmap))
+                {
+                    g.Clear(Color.White);
+                    SketchRenderer.RenderSketch(sketch, g, new Rectangle(0, 0, 800, 700));
+                }
+                // The layout frame: from (100, 240), 180 px narrower than the area less its
+                // 3 px border, 300 px shorter than the area after the 120 px header picture.
+                Assert.True(IsDark(bitmap, 100, 300));
+                Assert.True(IsDark(bitmap, 100 + 794 - 180, 300));
+                Assert.True(IsDark(bitmap, 300, 240));
+                Assert.False(IsDark(bitmap, 300, 300));
+            }
+        }
+    }
+}

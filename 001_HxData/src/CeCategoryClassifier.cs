@@ -1,14 +1,11 @@
 using System;
 using System.Windows.Forms;
 using IxdeTec;
-using IxdeTec.RelieveForms;
-using IxdeTec.SystemForms;
 using Fluids;
 using Measurements;
 using System.Management;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Runtime.CompilerServices;
-using Blade;
 
 public static class CeCategoryClassifier
 {

@@ -185,5 +185,10 @@ public class Money : IComparable<Money>, IComparable
         return answer;
     }
 
+    public HxRemoting.Output.v2.Pricing ToComponentValue()
+    {
+        return ToOutput();
+    }
+
     #endregion
 }

@@ -1,7 +1,5 @@
 using HxData.Model;
 using HxRemoting.Output.v2;
-using MiscUtility;
-using MiscUtility.Billing;
 using System;
 using System.Text;
 

@@ -55,7 +55,7 @@ public sealed class ChannelBuilder {
   public static NodeList BuildBlockEntries(Sequencing.Model model, List<ChannelConfig> configs) {
     NodeList list = new NodeList();
     // Needs at least four configs. Only the first four are summed.
-    int count = configs[0].Columns + configs[1].Columns + configs[2].Columns + configs[3].Columns;
+    int count = configs[0].Height + configs[1].Height + configs[2].Height + configs[3].Height;
     bool pulse = ModelExtensions.IsPulseFormat(model);
     int slot = 1;
     // The do-while always emits at least one entry, even when count is zero or less. Slot 1 uses
@@ -83,19 +83,19 @@ public sealed class ChannelBuilder {
       }
       ChannelConfig config = configs[source];
       entry.Code = config.Label;
-      entry.Side = config.Marker;
-      entry.Primary = config.Source.Clone();
+      entry.Side = config.Separator;
+      entry.Primary = config.Inner.Clone();
       entry.Channel = config.Channel;
       // The last slot already holds a fixed prefix, so its tag is appended after it. Other slots
       // start with a null label, so they get the tag alone.
-      entry.Label = entry.Label + config.Tag;
-      entry.Alias = config.Description;
-      entry.Secondary = config.Target.Clone();
+      entry.Label = entry.Label + config.Description;
+      entry.Alias = config.Caption;
+      entry.Secondary = config.Fallback.Clone();
       if (pulse) {
-        entry.Tertiary = PermuteFourBits(config.Source);
+        entry.Tertiary = PermuteFourBits(config.Inner);
       }
       else {
-        entry.Tertiary = config.Source.Clone();
+        entry.Tertiary = config.Inner.Clone();
       }
       slot = slot + 1;
       list.Add(entry);

@@ -582,7 +582,7 @@ public sealed class PathPlanner
 					{
 					case 'L':
 						list2[j].Prefix = 'C';
-						if (b == CalcMode.GFP)
+						if (a == Sequencing.Model.GFP)
 						{
 							list2[j].Path = StringTable.GetText2(108065) + StringTable.GetText2(108231);
 						}
@@ -593,7 +593,7 @@ public sealed class PathPlanner
 						break;
 					case 'S':
 						list2[j].Prefix = 'G';
-						if (b == CalcMode.GFP)
+						if (a == Sequencing.Model.GFP)
 						{
 							list2[j].Path = StringTable.GetText2(108068) + StringTable.GetText2(108231);
 						}
@@ -604,7 +604,7 @@ public sealed class PathPlanner
 						break;
 					case 'K':
 						list2[j].Prefix = 'B';
-						if (b == CalcMode.GFP)
+						if (a == Sequencing.Model.GFP)
 						{
 							list2[j].Path = StringTable.GetText2(108065) + StringTable.GetText2(108231);
 						}
@@ -615,7 +615,7 @@ public sealed class PathPlanner
 						break;
 					case 'R':
 						list2[j].Prefix = 'E';
-						if (b == CalcMode.GFP)
+						if (a == Sequencing.Model.GFP)
 						{
 							list2[j].Path = StringTable.GetText2(108068) + StringTable.GetText2(108231);
 						}

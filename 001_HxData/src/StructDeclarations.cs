@@ -5,6 +5,8 @@ public class SessionState2
 {
     public int Step;
     public bool Running;
+    public int rys { get { return Step; } set { Step = value; } }
+    public bool ryt { get { return Running; } set { Running = value; } }
     public SessionState2()
     {
         Step = 0;
@@ -16,24 +18,6 @@ public class FeatureFlags
     public bool IsEnabled;
     public bool IsHighlighted;
     public bool IsCollapsed;
-}
-public class ChannelConfig
-{
-    public int Rows;
-    public int Columns;
-    public string Title;
-    public string Label;
-    public FlagSet Source;
-    public string Tag;
-    public char Marker;
-    public ChannelType Channel;
-    public string Description;
-    public FlagSet Target;
-}
-public struct CharPair
-{
-    public char First;
-    public char Second;
 }
 public class TextRun
 {

@@ -2,6 +2,8 @@ public enum CalcMode : int
 {
     Standard = 0,
     Alternate = 1,
+    SS4 = Standard,
+    SC4 = Alternate,
 }
 
 public sealed class SymbolDecoder

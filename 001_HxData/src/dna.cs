@@ -10,14 +10,6 @@ public class ProbeState
 		IsActive = false;
 	}
 }
-public class FeatureFlags
-{
-	public bool HasHeader;
-
-	public bool IsEnabled;
-
-	public bool IsVisible;
-}
 public class ChannelConfig
 {
 	public int Width;

@@ -8,7 +8,7 @@ public static class FlowPlanner
     const int ColdOutlet = 4;
     const int OpenPort = 5;
 
-    public static void Compute(int hotPasses, int coldPasses, bool horizontal, SlotMap codes, ref SlotMap positions)
+    public static void Compute(int hotPasses, int coldPasses, bool horizontal, IntList codes, ref IntList positions)
     {
         Sequencing.tFlwType[] flows = new Sequencing.tFlwType[8];
         int hotIn, hotOut, coldIn, coldOut;
@@ -18,7 +18,7 @@ public static class FlowPlanner
         ApplyFlows(flows, ref positions);
     }
 
-    internal static void ApplyFlows(Sequencing.tFlwType[] flows, ref SlotMap positions)
+    internal static void ApplyFlows(Sequencing.tFlwType[] flows, ref IntList positions)
     {
         for (int index = 0; index < flows.Length; index++)
         {
@@ -55,7 +55,7 @@ public static class FlowPlanner
         }
     }
 
-    internal static void ResolveSlots(ref Sequencing.tFlwType[] flows, int hotPasses, int coldPasses, bool horizontal, SlotMap codes, out int hotIn, out int hotOut, out int coldIn, out int coldOut)
+    internal static void ResolveSlots(ref Sequencing.tFlwType[] flows, int hotPasses, int coldPasses, bool horizontal, IntList codes, out int hotIn, out int hotOut, out int coldIn, out int coldOut)
     {
         int index;
         hotIn = 0;
@@ -70,7 +70,7 @@ public static class FlowPlanner
         flows[hotOut - 1] = Sequencing.tFlwType.ftHO1;
         flows[coldIn - 1] = Sequencing.tFlwType.ftCI1;
         flows[coldOut - 1] = Sequencing.tFlwType.ftCO1;
-        for (index = 0; index < codes.xif; index++)
+        for (index = 0; index < codes.ItemCount; index++)
         {
             switch (codes[index])
             {
@@ -101,7 +101,7 @@ public static class FlowPlanner
         for (int slot = 1; slot <= 8; slot++)
         {
             bool[] used = new bool[8];
-            FlagArray flags = new FlagArray();
+            FlagList flags = new FlagList();
             int next, first, second, extra;
             char symbol;
             bool found;
@@ -111,7 +111,7 @@ public static class FlowPlanner
             {
                 // The eight ports form a ring, so slot 8 is followed by slot 1.
                 next = (slot == 8) ? 1 : slot + 1;
-                Analyzer.rsd(horizontal, slot, hotPasses, next, out symbol, out first, out second, out flags, out found, out extra);
+                PatternBuilder.BuildPattern(horizontal, slot, hotPasses, next, out symbol, out first, out second, out flags, out found, out extra);
                 // The first candidate wins. The second is tried only if the first is missing,
                 // already used or not coded as the matching outlet.
                 if ((first > 0) && !used[first - 1] && (codes[first - 1] == hotOutCode))
@@ -133,7 +133,7 @@ public static class FlowPlanner
 
             if ((codes[slot - 1] != coldInCode) || used[slot - 1]) continue;
             next = (slot == 8) ? 1 : slot + 1;
-            Analyzer.rsd(horizontal, slot, coldPasses, next, out symbol, out first, out second, out flags, out found, out extra);
+            PatternBuilder.BuildPattern(horizontal, slot, coldPasses, next, out symbol, out first, out second, out flags, out found, out extra);
             if ((first > 0) && !used[first - 1] && (codes[first - 1] == coldOutCode))
             {
                 coldIn = slot;
@@ -155,7 +155,7 @@ public static class FlowPlanner
     {
         Sequencing.tFlwType secondMatch, firstMatch;
         int near, far;
-        FlagArray flags = new FlagArray();
+        FlagList flags = new FlagList();
         CalcMode mode = (horizontal) ? CalcMode.Horizontal : CalcMode.Vertical;
         int next = (slot == 8) ? 1 : slot + 1;
         int extra;
@@ -184,7 +184,7 @@ public static class FlowPlanner
             }
             else
             {
-                Analyzer.rsd(horizontal, slot, passes[stream], next, out symbol, out first, out second, out flags, out found, out extra);
+                PatternBuilder.BuildPattern(horizontal, slot, passes[stream], next, out symbol, out first, out second, out flags, out found, out extra);
                 // Slots 1 to 4 treat the first candidate as near, and slots 5 to 8 treat the
                 // second as near. The other candidate becomes far.
                 near = (slot < OpenPort) ? first : second;

@@ -198,7 +198,7 @@ public partial class CalculatorForm : Form
                 return;
             }
             Sequencing.Model model = (Sequencing.Model)Enum.Parse(typeof(Sequencing.Model), name);
-            if (ModelClassifier.IsDualMode(model))
+            if (ModelExtensions.IsDeltaFormat(model))
             {
                 DualModeRadio.Checked = true;
             }

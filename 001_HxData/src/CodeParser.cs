@@ -79,7 +79,7 @@ public sealed class CodeParser
         var result = new bool[4];
         for (int i = 0; i < piercing.Length; i++)
         {
-            var validInt = ModelClassifier.rsa<int>(piercing[i]);
+            var validInt = ModelExtensions.GetDigitValue<int>(piercing[i]);
 
             // Any value above zero counts as a set flag.
             result[i] = validInt > 0 ? true : false;
@@ -258,13 +258,13 @@ public sealed class CodeParser
                     dealHoles.Append(array[piercingCount - 1, i].ToString());
             for (int i = 0; i < dealHoles.Length; i++)
             {
-                var mod = ModelClassifier.rsa<int>(dealHoles[i]);
+                var mod = ModelExtensions.GetDigitValue<int>(dealHoles[i]);
                 if (mod > 0)
                 {
                     // Overwrites the single character at position mod-1 with the digit mod,
                     // keeping the template's length.
                     temp = temp.Remove(mod - 1, 1);
-                    temp = temp.Insert(mod - 1, ModelClassifier.rsa<int>(dealHoles[i]).ToString());
+                    temp = temp.Insert(mod - 1, ModelExtensions.GetDigitValue<int>(dealHoles[i]).ToString());
                 }
             }
             return ParseFlagString(temp);

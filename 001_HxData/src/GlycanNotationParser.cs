@@ -719,12 +719,12 @@ public sealed class GlycanNotationParser
     }
 
     /// <summary>
-    /// Only models ModelClassifier marks as convertible are remapped by code, and descending
+    /// Only models ModelExtensions.IsDeltaAtSecond marks as convertible are remapped by code, and descending
     /// selects the D form. Example: code 16 gives GCD or GCP. Unlisted codes keep the model.
     /// </summary>
     public static Sequencing.Model GetModelForCode(Sequencing.Model model, int code)
     {
-        if (!(ModelClassifier.IsConvertible(model)))
+        if (!(ModelExtensions.IsDeltaAtSecond(model)))
         {
             return model;
         }
@@ -734,7 +734,7 @@ public sealed class GlycanNotationParser
             case 7:
             case 26:
             case 42:
-                if (ModelClassifier.IsDescending(model))
+                if (ModelExtensions.IsDeltaFormat(model))
                 {
                     return Sequencing.Model.GXD;
                 }
@@ -744,7 +744,7 @@ public sealed class GlycanNotationParser
                 }
 
             case 13:
-                if (ModelClassifier.IsDescending(model))
+                if (ModelExtensions.IsDeltaFormat(model))
                 {
                     return Sequencing.Model.GLD;
                 }
@@ -757,7 +757,7 @@ public sealed class GlycanNotationParser
             case 12:
             case 16:
             case 30:
-                if (ModelClassifier.IsDescending(model))
+                if (ModelExtensions.IsDeltaFormat(model))
                 {
                     return Sequencing.Model.GCD;
                 }
@@ -767,7 +767,7 @@ public sealed class GlycanNotationParser
                 }
 
             case 200:
-                if (ModelClassifier.IsDescending(model))
+                if (ModelExtensions.IsDeltaFormat(model))
                 {
                     return Sequencing.Model.UXD;
                 }
@@ -796,7 +796,7 @@ public sealed class GlycanNotationParser
         int depth;
         bool matched;
         bool valid;
-        FlagArray flags;
+        FlagList flags;
         int expected;
 
         // The id sums to 108303.
@@ -812,7 +812,7 @@ public sealed class GlycanNotationParser
         // the parity checks must therefore be in 1..8. An out-of-range start throws
         // IndexOutOfRangeException here because error 2 above does not return.
         mirror = new int[] {5, 6, 7, 8, 1, 2, 3, 4};
-        descending = ModelClassifier.IsDescending(model);
+        descending = ModelExtensions.IsDeltaFormat(model);
         if (descending)
         {
             calcMode = CalcMode.SC4;
@@ -831,7 +831,7 @@ public sealed class GlycanNotationParser
             result = 2;
         }
 
-        if (ModelClassifier.IsDescending(model))
+        if (ModelExtensions.IsDeltaFormat(model))
         {
             if ((rightCount + rightExtraCount) % 2 == 0)
             {
@@ -1024,7 +1024,7 @@ public sealed class GlycanNotationParser
 
         // Legacy is tested before descending, and forces descending false for Evaluate below.
         // calcMode still follows IsDescending from above.
-        if (ModelClassifier.IsLegacy(model))
+        if (ModelExtensions.IsPulseFormat(model))
         {
             descending = false;
             // Ids sum to 108313 here and 108319 below; the descending branch uses 108325 and
@@ -1040,7 +1040,7 @@ public sealed class GlycanNotationParser
                 found = 1;
             }
         }
-        else if (ModelClassifier.IsDescending(model))
+        else if (ModelExtensions.IsDeltaFormat(model))
         {
             descending = true;
             textId = 62766;
@@ -1079,7 +1079,7 @@ public sealed class GlycanNotationParser
 
         // Evaluate supplies the two positions a left first or second slot may take. A zero from it
         // falls back to the second-table entry for the start.
-        Analyzer.Evaluate(descending, leftStart, leftCount + leftExtraCount, rightStart, out symbol, out highSide, out lowSide, out flags, out matched, out depth);
+        PatternBuilder.BuildPattern(descending, leftStart, leftCount + leftExtraCount, rightStart, out symbol, out highSide, out lowSide, out flags, out matched, out depth);
         if (lowSide == 0)
         {
             lowSide = SymbolDecoder.LookupSecondTable(calcMode, leftStart, out valid);
@@ -1119,7 +1119,7 @@ public sealed class GlycanNotationParser
 
         // Same checks for the right side, with the left start passed as the other end. Errors 9,
         // 10 and 8 mirror 6, 7 and 5.
-        Analyzer.Evaluate(descending, rightStart, rightCount + rightExtraCount, leftStart, out symbol, out highSide, out lowSide, out flags, out matched, out depth);
+        PatternBuilder.BuildPattern(descending, rightStart, rightCount + rightExtraCount, leftStart, out symbol, out highSide, out lowSide, out flags, out matched, out depth);
         if (lowSide == 0)
         {
             lowSide = SymbolDecoder.LookupSecondTable(calcMode, rightStart, out valid);
@@ -1440,7 +1440,7 @@ public sealed class GlycanNotationParser
             result = 34;
         }
 
-        if (ModelClassifier.IsDescending(model))
+        if (ModelExtensions.IsDeltaFormat(model))
         {
             // The two texts swap with the sign of the difference. Descending with the right side
             // one longer reads id 108337 for the right and 108342 (57454+50888) for the left;
@@ -1564,7 +1564,7 @@ public sealed class GlycanNotationParser
                 // Descending GX starts on sides 1 and 2, otherwise on 3 and 4. S and G, R and E, L
                 // and C, and K and B decode alike. A reverse code swaps site 1 with 3 and 2 with
                 // 4.
-                if (ModelClassifier.IsDescending(model))
+                if (ModelExtensions.IsDeltaFormat(model))
                 {
                     // Only 'H' gives end type 2.
                     if (endChar == 'H')
@@ -1805,7 +1805,7 @@ public sealed class GlycanNotationParser
                     endType = 1;
                 }
 
-                if (ModelClassifier.IsLegacy(model))
+                if (ModelExtensions.IsPulseFormat(model))
                 {
                     // Indexes 26 to 28 (codes 230, 430, and 330 on legacy models) swap the side
                     // from the default. Legacy models use sides 3 and 4, others 1 and 2.
@@ -2037,7 +2037,7 @@ public sealed class GlycanNotationParser
             case 240:
                 return 41;
             case 330:
-                if (ModelClassifier.IsLegacy(model))
+                if (ModelExtensions.IsPulseFormat(model))
                 {
                     return 27;
                 }

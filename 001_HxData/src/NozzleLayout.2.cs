@@ -71,9 +71,9 @@ internal static class NozzleLayout
                 flow = CalcMode.Downflow;
                 break;
         }
-        SlotMap
-            hotSideToCold_OriginalConfig = new SlotMap(),
-            hotSideToCold_VariantConfig = new SlotMap();
+        IntList
+            hotSideToCold_OriginalConfig = new IntList(),
+            hotSideToCold_VariantConfig = new IntList();
         NozzlePosition
             hotSideNozzleIn = nozzleLocations[Common.NozzleFlow.HotInlet],
             hotSideNozzleOut = nozzleLocations[Common.NozzleFlow.HotOutlet],

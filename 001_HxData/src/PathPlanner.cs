@@ -550,10 +550,10 @@ public sealed class PathPlanner
 		int num = s + t;
 		int num2 = w + x;
 		List<Cell[]> list;
-		LayoutSolver.BuildLayout(b, d, y, ac, l, s, m, t, p, w, r, x, out ar, out list);
+		TrackLayout.BuildLayout((ChannelMode)b, d, y, ac, l, s, m, t, p, w, r, x, out ar, out list);
 		if (ap)
 		{
-			LayoutSolver.ComputeSpans(y, ref list);
+			TrackLayout.AssignRowStarts(y, ref list);
 			by = SequenceRules.BuildCrossEntries(b, c, d, e, y, num, num2, f, ac);
 			SequenceRules.ClearPairedMarkers(b, d, i, ref by);
 			SequenceRules.AppendEntry(ac, d, ref by);

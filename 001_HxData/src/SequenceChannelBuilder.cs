@@ -55,7 +55,7 @@ public sealed class SequenceChannelBuilder
 			spec.Summary = current.Summary;
 			spec.Secondary = current.Reserve.Clone();
 			spec.Tertiary = current.Detail.Clone();
-			if (ModelClassifier.UsesSwappedPairs(model))
+			if (ModelExtensions.IsPulseFormat(model))
 			{
 				// Matching is on the resolved text. Here 'L' rows were given text 108145, so they
 				// reorder under both branches.
@@ -115,7 +115,7 @@ public sealed class SequenceChannelBuilder
 			spec.Summary = current.Summary;
 			spec.Secondary = current.Reserve.Clone();
 			spec.Tertiary = current.Detail.Clone();
-			if (ModelClassifier.UsesSwappedPairs(model))
+			if (ModelExtensions.IsPulseFormat(model))
 			{
 				if (spec.Name == StringTable.GetText2(108149) || spec.Name == StringTable.GetText2(108145))
 				{
@@ -183,7 +183,7 @@ public sealed class SequenceChannelBuilder
 			spec.Summary = current.Summary;
 			spec.Secondary = current.Reserve.Clone();
 			spec.Tertiary = current.Detail.Clone();
-			if (ModelClassifier.UsesSwappedPairs(model))
+			if (ModelExtensions.IsPulseFormat(model))
 			{
 				if (spec.Name == StringTable.GetText2(108149) || spec.Name == StringTable.GetText2(108145))
 				{
@@ -206,7 +206,7 @@ public sealed class SequenceChannelBuilder
 		// four entries. For heights 1, 2, 2, 1 the total is 6, and positions 1 to 6 come from
 		// blocks 0, 1, 2, 1, 2, 3.
 		int num = data[0].Height + data[1].Height + data[2].Height + data[3].Height;
-		bool flag = ModelClassifier.UsesSwappedBlocks(model);
+		bool flag = ModelExtensions.IsPulseFormat(model);
 		int num2 = 1;
 		// The do-while always emits position 1 from block 0, even when the total is zero or
 		// negative.
@@ -330,7 +330,7 @@ public sealed class SequenceChannelBuilder
 	public static ChannelList BuildPackedChannels(global::Sequencing.Model model, List<Endpoint> data)
 	{
 		ChannelList result = new ChannelList();
-		bool flag = ModelClassifier.UsesSwappedPairs(model);
+		bool flag = ModelExtensions.IsPulseFormat(model);
 		int num = 0;
 		while (num < data.Count)
 		{
@@ -374,7 +374,7 @@ public sealed class SequenceChannelBuilder
 	public static ChannelList BuildChannelRecordsByModel(global::Sequencing.Model model, CalcMode address, List<Route> data)
 	{
 		ChannelList result = new ChannelList();
-		bool flag = ModelClassifier.UsesSwappedPairs(model);
+		bool flag = ModelExtensions.IsPulseFormat(model);
 		string rightName;
 		string leftName;
 		// Only the first model group depends on the calc mode. The other groups use fixed names.

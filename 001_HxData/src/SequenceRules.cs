@@ -759,7 +759,7 @@ public sealed class SequenceRules
 			if (num4 != 0)
 			{
 				endpoint.Retries = d[num4 - 1].Priority;
-				endpoint.Prefix = LayoutSolver.FindCornerCode(k, g);
+				endpoint.Prefix = TrackLayout.FindGlyphAt(k, g);
 				endpoint.Suffix = Counter.rrg(endpoint.Prefix);
 				endpoint.Options = d[num4 - 1].Details.Clone();
 				if (num4 == 1)
@@ -820,7 +820,7 @@ public sealed class SequenceRules
 			else
 			{
 				endpoint.Retries = k;
-				endpoint.Prefix = LayoutSolver.FindCornerCode(k, g);
+				endpoint.Prefix = TrackLayout.FindGlyphAt(k, g);
 				endpoint.Suffix = Counter.rrg(endpoint.Prefix);
 				if (k % 2 == 0)
 				{

@@ -30,46 +30,19 @@ public enum SideType
     MPO
 }
 
-/// <summary>The two lanes of a run (hot and cold side), each with its step and whether it runs.</summary>
-public class LaneSet : List<SessionState2>
+/// <summary>The two lanes of a run (hot and cold side), each with its counter and whether it is active.</summary>
+public class LaneSet : List<ProbeState>
 {
     public LaneSet() : base(2)
     {
         for (int index = 0; index < 2; index++)
         {
-            Add(new SessionState2());
+            Add(new ProbeState());
         }
     }
 
+    public int LaneCount { get { return Count; } }
     public int xid { get { return Count; } }
-}
-
-/// <summary>Eight flags, one per port, all false at first.</summary>
-public class FlagArray : List<bool>
-{
-    public FlagArray() : base(8)
-    {
-        for (int index = 0; index < 8; index++)
-        {
-            Add(false);
-        }
-    }
-
-    public int xie { get { return Count; } }
-}
-
-/// <summary>Eight numbers, one per port, all zero at first.</summary>
-public class SlotMap : List<int>
-{
-    public SlotMap() : base(8)
-    {
-        for (int index = 0; index < 8; index++)
-        {
-            Add(0);
-        }
-    }
-
-    public int xif { get { return Count; } }
 }
 
 /// <summary>The channel rows of a computed sequence, in order.</summary>
@@ -116,4 +89,11 @@ public class ExtendedRecord
     public Sequencing.ChannelType sjo;
     public string sjp = string.Empty;
     public FlagSet sjq = new FlagSet();
+}
+
+/// <summary>A run segment for the route sums: its side code letter (rzw) and its length (rzx).</summary>
+public struct Segment
+{
+    public char rzw;
+    public int rzx;
 }

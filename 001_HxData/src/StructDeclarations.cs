@@ -5,8 +5,6 @@ public class SessionState2
 {
     public int Step;
     public bool Running;
-    public int rys { get { return Step; } set { Step = value; } }
-    public bool ryt { get { return Running; } set { Running = value; } }
     public SessionState2()
     {
         Step = 0;
@@ -57,6 +55,7 @@ public struct Size2
 public class RecordOptions
 {
     public int Index;
+    public int sin { get { return Index; } set { Index = value; } }
     public char Code;
     /// <summary>
     /// Route starts as an object, unlike ChannelConfig.Source and Target, which stay null until

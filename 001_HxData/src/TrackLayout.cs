@@ -14,9 +14,9 @@ public sealed class TrackLayout
     {
         // Row 0 is the template. The list needs at least aiMaxStep rows, and row 0 needs three
         // cells. The largest End of those three cells fixes where the later rows begin.
-        int iToSize = blshexGetBoundary[0][0].End;
-        int iToSize2 = blshexGetBoundary[0][1].End;
-        int iToSize3 = blshexGetBoundary[0][2].End;
+        int iToSize = blshexGetBoundary[0][0].Ticks;
+        int iToSize2 = blshexGetBoundary[0][1].Ticks;
+        int iToSize3 = blshexGetBoundary[0][2].Ticks;
         // The +2 leaves a one-position gap after row 0, so Ends of 5, 9 and 12 make row 1 start at
         // 14.
         int iMaxValue = Math.Max(Math.Max(iToSize, iToSize2), iToSize3) + 2;
@@ -29,23 +29,23 @@ public sealed class TrackLayout
             {
                 // A Start of 0 marks a cell that is skipped, left as it is and does not move the
                 // running position.
-                if (blshexGetBoundary[iStepNum][iTarget].Start != 0)
+                if (blshexGetBoundary[iStepNum][iTarget].Level != 0)
                 {
-                    blshexGetBoundary[iStepNum][iTarget].Start = iMaxValue;
+                    blshexGetBoundary[iStepNum][iTarget].Level = iMaxValue;
                     #region 値の移行
                     // Glyphs come from the same column of row 0, so every later row repeats the
                     // template's symbols.
-                    blshexGetBoundary[iStepNum][iTarget].GlyphB = blshexGetBoundary[0][iTarget].GlyphB;
-                    blshexGetBoundary[iStepNum][iTarget].GlyphA = blshexGetBoundary[0][iTarget].GlyphA;
-                    blshexGetBoundary[iStepNum][iTarget].GlyphC = blshexGetBoundary[0][iTarget].GlyphC;
-                    blshexGetBoundary[iStepNum][iTarget].GlyphD = blshexGetBoundary[0][iTarget].GlyphD;
+                    blshexGetBoundary[iStepNum][iTarget].End = blshexGetBoundary[0][iTarget].End;
+                    blshexGetBoundary[iStepNum][iTarget].Start = blshexGetBoundary[0][iTarget].Start;
+                    blshexGetBoundary[iStepNum][iTarget].Mid = blshexGetBoundary[0][iTarget].Mid;
+                    blshexGetBoundary[iStepNum][iTarget].Fill = blshexGetBoundary[0][iTarget].Fill;
                     // Keeps the template cell's End minus Start, so a row-0 cell 1..5 placed at 14
                     // becomes 14..18.
-                    blshexGetBoundary[iStepNum][iTarget].End = blshexGetBoundary[iStepNum][iTarget].Start + 
-                        (blshexGetBoundary[0][iTarget].End - blshexGetBoundary[0][iTarget].Start);
+                    blshexGetBoundary[iStepNum][iTarget].Ticks = blshexGetBoundary[iStepNum][iTarget].Level + 
+                        (blshexGetBoundary[0][iTarget].Ticks - blshexGetBoundary[0][iTarget].Level);
                     #endregion
                     // The next used cell in this row starts right after this one.
-                    iMaxValue = blshexGetBoundary[iStepNum][iTarget].End + 1;
+                    iMaxValue = blshexGetBoundary[iStepNum][iTarget].Ticks + 1;
                 }
             }
             // Adds one extra position between rows, the same one-position gap left after row 0.
@@ -251,34 +251,34 @@ public sealed class TrackLayout
 
         // This is the 1-based offset inside the cell: the Start position gives 1, so Start 5 and
         // index 8 give 4.
-        iFall = aintIdIndex - (aoChar.Start - 1);
+        iFall = aintIdIndex - (aoChar.Level - 1);
 
         // A 'Z' in GlyphC means the cell cycles through two symbols instead of four.
-        if (aoChar.GlyphC == 'Z')
+        if (aoChar.Mid == 'Z')
         { iPlus = 2; }
         else
         { iPlus = 4; }
 
         // Undoes the swap BuildLayout applies to odd Starts, restoring the order FillGlyphs
         // produced. The two parity rules must change together.
-        if (aoChar.Start % 2 == 0)
+        if (aoChar.Level % 2 == 0)
         {
-            chrtpArray[0] = aoChar.GlyphA;
-            chrtpArray[1] = aoChar.GlyphB;
-            chrtpArray[2] = aoChar.GlyphC;
+            chrtpArray[0] = aoChar.Start;
+            chrtpArray[1] = aoChar.End;
+            chrtpArray[2] = aoChar.Mid;
             if (iPlus >= 4)
             {
-                chrtpArray[3] = aoChar.GlyphD;
+                chrtpArray[3] = aoChar.Fill;
             }
         }
         else
         {
-            chrtpArray[0] = aoChar.GlyphB;
-            chrtpArray[1] = aoChar.GlyphA;
-            chrtpArray[2] = aoChar.GlyphD;
+            chrtpArray[0] = aoChar.End;
+            chrtpArray[1] = aoChar.Start;
+            chrtpArray[2] = aoChar.Fill;
             if (iPlus >= 4)
             {
-                chrtpArray[3] = aoChar.GlyphC;
+                chrtpArray[3] = aoChar.Mid;
             }
         }
 
@@ -323,9 +323,9 @@ public sealed class TrackLayout
             // read by the scan below.
             int iSizeCol = Math.Max(
                 Math.Max(
-                aoCharArray[aiStepColum][0].End, 
-                aoCharArray[aiStepColum][1].End), 
-                aoCharArray[aiStepColum][2].End);
+                aoCharArray[aiStepColum][0].Ticks, 
+                aoCharArray[aiStepColum][1].Ticks), 
+                aoCharArray[aiStepColum][2].Ticks);
             aiTotSize = Math.Max(aiTotSize, iSizeCol);
         }
 
@@ -335,7 +335,7 @@ public sealed class TrackLayout
         while (true)
         {
             aiStepColum++;
-            ablnIsCheck = aintIdIndex >= aoCharArray[aiStepRow - 1][aiStepColum - 1].Start && aintIdIndex <= aoCharArray[aiStepRow - 1][aiStepColum - 1].End;
+            ablnIsCheck = aintIdIndex >= aoCharArray[aiStepRow - 1][aiStepColum - 1].Level && aintIdIndex <= aoCharArray[aiStepRow - 1][aiStepColum - 1].Ticks;
 
             //条件あり
             if (ablnIsCheck)
@@ -345,7 +345,7 @@ public sealed class TrackLayout
             }
 
             // Running total of cell lengths. A cell with Start and End both 0 counts as 1.
-            aiRetryIdx += aoCharArray[aiStepRow - 1][aiStepColum - 1].End - (aoCharArray[aiStepRow - 1][aiStepColum - 1].Start - 1);
+            aiRetryIdx += aoCharArray[aiStepRow - 1][aiStepColum - 1].Ticks - (aoCharArray[aiStepRow - 1][aiStepColum - 1].Level - 1);
             bool ablnIsFlipX = (aiRetryIdx == 0);
 
             if (ablnIsCheck ||
@@ -485,7 +485,7 @@ public sealed class TrackLayout
             {
                 chrConvert01 = 'S';
                 chrConvert02 = 'S';
-                aoCounters.FirstCounter = iCountX;
+                aoCounters.PrimaryCount = iCountX;
                 if (iPosition > 1)
                 {
                     // Continues the chain from the symbol at the previous position in the last
@@ -493,27 +493,27 @@ public sealed class TrackLayout
                     chrBefore = PickGlyph(iPosition - 1, alsCells[iPrevRow - 1][iPrevColumn - 1]);
                 }
                 FillGlyphs(chrCenter, chrBefore, iPosition, ablnIsFlipX, chrConvert01, chrConvert02, ref chrGlyphs);
-                aoRow[0].Start = iPosition;
+                aoRow[0].Level = iPosition;
                 // Odd Starts store the pairs swapped. PickGlyph reverses this with the same parity
                 // test.
                 if (iPosition % 2 == 0)
                 {
-                    aoRow[0].GlyphA = chrGlyphs[0];
-                    aoRow[0].GlyphB = chrGlyphs[1];
-                    aoRow[0].GlyphC = chrGlyphs[2];
-                    aoRow[0].GlyphD = chrGlyphs[3];
+                    aoRow[0].Start = chrGlyphs[0];
+                    aoRow[0].End = chrGlyphs[1];
+                    aoRow[0].Mid = chrGlyphs[2];
+                    aoRow[0].Fill = chrGlyphs[3];
                 }
                 else
                 {
-                    aoRow[0].GlyphB = chrGlyphs[0];
-                    aoRow[0].GlyphA = chrGlyphs[1];
-                    aoRow[0].GlyphD = chrGlyphs[2];
-                    aoRow[0].GlyphC = chrGlyphs[3];
+                    aoRow[0].End = chrGlyphs[0];
+                    aoRow[0].Start = chrGlyphs[1];
+                    aoRow[0].Fill = chrGlyphs[2];
+                    aoRow[0].Mid = chrGlyphs[3];
                 }
                 // Only row 1's first cell gets one extra position. With X=2, S=1 and Y=1, row 1
                 // covers 1..5, 6..7 and 8..9, and row 2 covers 10..13, 14..15 and 16..17.
-                aoRow[0].End = iOffset + iCountX * 2 + 1;
-                iPosition = aoRow[0].End + 1;
+                aoRow[0].Ticks = iOffset + iCountX * 2 + 1;
+                iPosition = aoRow[0].Ticks + 1;
                 iPrevRow = iRow;
                 iPrevColumn = 1;
             }
@@ -525,36 +525,36 @@ public sealed class TrackLayout
                 {
                     chrConvert01 = 'D';
                     chrConvert02 = 'S';
-                    aoCounters.ThirdCounter = iCountStep;
+                    aoCounters.TertiaryCount = iCountStep;
                 }
                 else
                 {
                     chrConvert01 = 'S';
                     chrConvert02 = 'D';
-                    aoCounters.SecondCounter = iCountStep;
+                    aoCounters.SecondaryCount = iCountStep;
                 }
                 if (iPosition > 2)
                 {
                     chrBefore = PickGlyph(iPosition - 1, alsCells[iPrevRow - 1][iPrevColumn - 1]);
                 }
-                aoRow[1].Start = iPosition;
+                aoRow[1].Level = iPosition;
                 FillGlyphs(chrCenter, chrBefore, iPosition, ablnIsFlipX, chrConvert01, chrConvert02, ref chrGlyphs);
                 if (iPosition % 2 == 0)
                 {
-                    aoRow[1].GlyphA = chrGlyphs[0];
-                    aoRow[1].GlyphB = chrGlyphs[1];
-                    aoRow[1].GlyphC = chrGlyphs[2];
-                    aoRow[1].GlyphD = chrGlyphs[3];
+                    aoRow[1].Start = chrGlyphs[0];
+                    aoRow[1].End = chrGlyphs[1];
+                    aoRow[1].Mid = chrGlyphs[2];
+                    aoRow[1].Fill = chrGlyphs[3];
                 }
                 else
                 {
-                    aoRow[1].GlyphB = chrGlyphs[0];
-                    aoRow[1].GlyphA = chrGlyphs[1];
-                    aoRow[1].GlyphD = chrGlyphs[2];
-                    aoRow[1].GlyphC = chrGlyphs[3];
+                    aoRow[1].End = chrGlyphs[0];
+                    aoRow[1].Start = chrGlyphs[1];
+                    aoRow[1].Fill = chrGlyphs[2];
+                    aoRow[1].Mid = chrGlyphs[3];
                 }
-                aoRow[1].End = iOffset + (iCountX * 2 + iCountStep * 2) + 1;
-                iPosition = aoRow[1].End + 1;
+                aoRow[1].Ticks = iOffset + (iCountX * 2 + iCountStep * 2) + 1;
+                iPosition = aoRow[1].Ticks + 1;
                 iPrevRow = iRow;
                 iPrevColumn = 2;
             }
@@ -564,29 +564,29 @@ public sealed class TrackLayout
                 // Both directions are 'D', so this column only steps backward.
                 chrConvert01 = 'D';
                 chrConvert02 = 'D';
-                aoCounters.FourthCounter = iCountY;
+                aoCounters.QuaternaryCount = iCountY;
                 if (iPosition > 2)
                 {
                     chrBefore = PickGlyph(iPosition - 1, alsCells[iPrevRow - 1][iPrevColumn - 1]);
                 }
                 FillGlyphs(chrCenter, chrBefore, iPosition, ablnIsFlipX, chrConvert01, chrConvert02, ref chrGlyphs);
-                aoRow[2].Start = iPosition;
+                aoRow[2].Level = iPosition;
                 if (iPosition % 2 == 0)
                 {
-                    aoRow[2].GlyphA = chrGlyphs[0];
-                    aoRow[2].GlyphB = chrGlyphs[1];
-                    aoRow[2].GlyphC = chrGlyphs[2];
-                    aoRow[2].GlyphD = chrGlyphs[3];
+                    aoRow[2].Start = chrGlyphs[0];
+                    aoRow[2].End = chrGlyphs[1];
+                    aoRow[2].Mid = chrGlyphs[2];
+                    aoRow[2].Fill = chrGlyphs[3];
                 }
                 else
                 {
-                    aoRow[2].GlyphB = chrGlyphs[0];
-                    aoRow[2].GlyphA = chrGlyphs[1];
-                    aoRow[2].GlyphD = chrGlyphs[2];
-                    aoRow[2].GlyphC = chrGlyphs[3];
+                    aoRow[2].End = chrGlyphs[0];
+                    aoRow[2].Start = chrGlyphs[1];
+                    aoRow[2].Fill = chrGlyphs[2];
+                    aoRow[2].Mid = chrGlyphs[3];
                 }
-                aoRow[2].End = iOffset + (iCountX * 2 + iCountStep * 2 + iCountY * 2) + 1;
-                iPosition = aoRow[2].End + 1;
+                aoRow[2].Ticks = iOffset + (iCountX * 2 + iCountStep * 2 + iCountY * 2) + 1;
+                iPosition = aoRow[2].Ticks + 1;
                 iPrevRow = iRow;
                 iPrevColumn = 3;
             }

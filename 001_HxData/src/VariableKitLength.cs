@@ -4,6 +4,10 @@ public enum CalcMode : int
     Alternate = 1,
     SS4 = Standard,
     SC4 = Alternate,
+    Primary = Standard,
+    Secondary = Alternate,
+    Vertical = Standard,
+    Horizontal = Alternate,
 }
 
 public sealed class SymbolDecoder
@@ -177,20 +181,20 @@ public sealed class SymbolDecoder
         return 'R';
     }
 
-    public static FlagArray BuildFlags(
+    public static FlagList BuildFlags(
         CalcMode mode,
         char side,
         out bool failed)
     {
-        FlagArray flags = new FlagArray();
+        FlagList flags = new FlagList();
 
         failed = false;
 
         // Every flag is cleared first. On any failure the array is returned all false rather than
         // null.
-        for (int index = 0; index < flags.xie; index++)
+        for (int index = 0; index < flags.ItemCount; index++)
         {
-            FlagArray target = flags;
+            FlagList target = flags;
             int slot = index;
 
             bool value = false;

@@ -4,19 +4,15 @@ public class ProbeState
 
 	public bool IsActive;
 
+	public int rys { get { return Counter; } set { Counter = value; } }
+
+	public bool ryt { get { return IsActive; } set { IsActive = value; } }
+
 	public ProbeState()
 	{
 		Counter = 0;
 		IsActive = false;
 	}
-}
-public class FeatureFlags
-{
-	public bool HasHeader;
-
-	public bool IsEnabled;
-
-	public bool IsVisible;
 }
 public class ChannelConfig
 {

@@ -550,10 +550,10 @@ public sealed class PathPlanner
 		int num = s + t;
 		int num2 = w + x;
 		List<Cell[]> list;
-		LayoutSolver.BuildLayout(b, d, y, ac, l, s, m, t, p, w, r, x, out ar, out list);
+		TrackLayout.BuildLayout((ChannelMode)b, d, y, ac, l, s, m, t, p, w, r, x, out ar, out list);
 		if (ap)
 		{
-			LayoutSolver.ComputeSpans(y, ref list);
+			TrackLayout.AssignRowStarts(y, ref list);
 			by = SequenceRules.BuildCrossEntries(b, c, d, e, y, num, num2, f, ac);
 			SequenceRules.ClearPairedMarkers(b, d, i, ref by);
 			SequenceRules.AppendEntry(ac, d, ref by);
@@ -582,7 +582,7 @@ public sealed class PathPlanner
 					{
 					case 'L':
 						list2[j].Prefix = 'C';
-						if (b == CalcMode.GFP)
+						if (a == Sequencing.Model.GFP)
 						{
 							list2[j].Path = StringTable.GetText2(108065) + StringTable.GetText2(108231);
 						}
@@ -593,7 +593,7 @@ public sealed class PathPlanner
 						break;
 					case 'S':
 						list2[j].Prefix = 'G';
-						if (b == CalcMode.GFP)
+						if (a == Sequencing.Model.GFP)
 						{
 							list2[j].Path = StringTable.GetText2(108068) + StringTable.GetText2(108231);
 						}
@@ -604,7 +604,7 @@ public sealed class PathPlanner
 						break;
 					case 'K':
 						list2[j].Prefix = 'B';
-						if (b == CalcMode.GFP)
+						if (a == Sequencing.Model.GFP)
 						{
 							list2[j].Path = StringTable.GetText2(108065) + StringTable.GetText2(108231);
 						}
@@ -615,7 +615,7 @@ public sealed class PathPlanner
 						break;
 					case 'R':
 						list2[j].Prefix = 'E';
-						if (b == CalcMode.GFP)
+						if (a == Sequencing.Model.GFP)
 						{
 							list2[j].Path = StringTable.GetText2(108068) + StringTable.GetText2(108231);
 						}

@@ -339,13 +339,13 @@ public class ExchangerStreams : HeatExchangerModel {
         clone.FlowDirection = this.FlowDirection;
         clone.Fluids = this.Fluids;
         clone.SideSwapped = this.SideSwapped;
-        clone.Duty = CopyHelper.poq<HeatUnit>(this.Duty);
+        clone.Duty = CopyHelper.DeepCopy<HeatUnit>(this.Duty);
         clone.HasPhaseChange = this.HasPhaseChange;
         clone.Arrangement = this.Arrangement;
-        clone.FlowVelocity = CopyHelper.poq<Velocity>(this.FlowVelocity);
-        clone.ReferenceTemperature = CopyHelper.poq<Temperature>(this.ReferenceTemperature);
-        clone.OperatingTime = CopyHelper.poq<Time>(this.OperatingTime);
-        clone.FlowLength = CopyHelper.poq<Length>(this.FlowLength);
+        clone.FlowVelocity = CopyHelper.DeepCopy<Velocity>(this.FlowVelocity);
+        clone.ReferenceTemperature = CopyHelper.DeepCopy<Temperature>(this.ReferenceTemperature);
+        clone.OperatingTime = CopyHelper.DeepCopy<Time>(this.OperatingTime);
+        clone.FlowLength = CopyHelper.DeepCopy<Length>(this.FlowLength);
         clone.PassCount = this.PassCount;
         clone.IsSubcooled = this.IsSubcooled;
         clone.IsCondensing = this.IsCondensing;
@@ -356,12 +356,12 @@ public class ExchangerStreams : HeatExchangerModel {
         // pair objects.
         while (i < 2)
         {
-            clone.StreamMassFlows[i] = CopyHelper.poq<MassFlow>(this.StreamMassFlows[i]);
+            clone.StreamMassFlows[i] = CopyHelper.DeepCopy<MassFlow>(this.StreamMassFlows[i]);
             clone.FlowReversed[i] = this.FlowReversed[i];
-            clone.Resistances[i] = CopyHelper.poq<HxResistance>(this.Resistances[i]);
-            clone.TemperatureStates[i] = new InOut<Temperature>(CopyHelper.poq<Temperature>(this.TemperatureStates[i].Inlet), CopyHelper.poq<Temperature>(this.TemperatureStates[i].Outlet));
+            clone.Resistances[i] = CopyHelper.DeepCopy<HxResistance>(this.Resistances[i]);
+            clone.TemperatureStates[i] = new InOut<Temperature>(CopyHelper.DeepCopy<Temperature>(this.TemperatureStates[i].Inlet), CopyHelper.DeepCopy<Temperature>(this.TemperatureStates[i].Outlet));
             clone.FlagStates[i] = new InOut<bool>(this.FlagStates[i].Inlet, this.FlagStates[i].Outlet);
-            clone.VaporQualities[i] = new InOut<VaporFraction>(CopyHelper.poq<VaporFraction>(this.VaporQualities[i].Inlet), CopyHelper.poq<VaporFraction>(this.VaporQualities[i].Outlet));
+            clone.VaporQualities[i] = new InOut<VaporFraction>(CopyHelper.DeepCopy<VaporFraction>(this.VaporQualities[i].Inlet), CopyHelper.DeepCopy<VaporFraction>(this.VaporQualities[i].Outlet));
             clone.FlagOverrides[i] = new InOut<bool>(this.FlagOverrides[i].Inlet, this.FlagOverrides[i].Outlet);
             i++;
         }

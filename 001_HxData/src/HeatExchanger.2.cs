@@ -297,10 +297,10 @@ internal sealed class HeatExchanger
 	{
 		HeatExchanger copy = new HeatExchanger
 		{
-			ShellLength = CopyHelper.pgh(ShellLength)
+			ShellLength = CopyHelper.DeepCopy(ShellLength)
 		};
 		Measurements.Length measurementType = FlowLength;
-		copy.FlowLength = CopyHelper.pgh(measurementType);
+		copy.FlowLength = CopyHelper.DeepCopy(measurementType);
 		copy.IsLocked = IsLocked;
 		copy.IsReversed = IsReversed;
 		copy.SideActive[0] = SideActive[0];

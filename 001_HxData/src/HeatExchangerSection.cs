@@ -295,7 +295,7 @@ public class HeatExchangerSection : HeatExchangerModel
     #region Constructors
 
 	/// <summary>
-	/// Measured values go through CopyHelper.pgh and flags are copied directly. Each InOut pair is
+	/// Measured values go through CopyHelper.DeepCopy and flags are copied directly. Each InOut pair is
 	/// rebuilt, so the clone holds its own pair instances.
 	/// </summary>
 	public override HeatExchangerModel Clone()
@@ -304,13 +304,13 @@ public class HeatExchangerSection : HeatExchangerModel
 		config.FlowDirection = FlowDirection;
 		config.Fluids = Fluids;
 		config.SideSwapped = SideSwapped;
-		config.Duty = CopyHelper.pgh<HeatUnit>(Duty);
+		config.Duty = CopyHelper.DeepCopy<HeatUnit>(Duty);
 		config.HasPhaseChange = HasPhaseChange;
 		config.Arrangement = Arrangement;
-		config.tubeVelocity = CopyHelper.pgh<Velocity>(tubeVelocity);
-		config.approachTemperature = CopyHelper.pgh<Temperature>(approachTemperature);
-		config.operatingTime = CopyHelper.pgh<Time>(operatingTime);
-		config.tubeLength = CopyHelper.pgh<Length>(tubeLength);
+		config.tubeVelocity = CopyHelper.DeepCopy<Velocity>(tubeVelocity);
+		config.approachTemperature = CopyHelper.DeepCopy<Temperature>(approachTemperature);
+		config.operatingTime = CopyHelper.DeepCopy<Time>(operatingTime);
+		config.tubeLength = CopyHelper.DeepCopy<Length>(tubeLength);
 		config.tubeCount = tubeCount;
 		config.isBaffled = isBaffled;
 		config.isCleanable = isCleanable;
@@ -319,12 +319,12 @@ public class HeatExchangerSection : HeatExchangerModel
 		// Covers both streams of the two-element per-side arrays.
 		for (int i = 0; i < 2; i++)
 		{
-			config.StreamMassFlows[i] = CopyHelper.pgh<MassFlow>(StreamMassFlows[i]);
+			config.StreamMassFlows[i] = CopyHelper.DeepCopy<MassFlow>(StreamMassFlows[i]);
 			config.FlowReversed[i] = FlowReversed[i];
-			config.Resistances[i] = CopyHelper.pgh<HxResistance>(Resistances[i]);
-			config.TemperatureStates[i] = new InOut<Temperature>(CopyHelper.pgh<Temperature>(TemperatureStates[i].Inlet), CopyHelper.pgh<Temperature>(TemperatureStates[i].Outlet));
+			config.Resistances[i] = CopyHelper.DeepCopy<HxResistance>(Resistances[i]);
+			config.TemperatureStates[i] = new InOut<Temperature>(CopyHelper.DeepCopy<Temperature>(TemperatureStates[i].Inlet), CopyHelper.DeepCopy<Temperature>(TemperatureStates[i].Outlet));
 			config.FlagStates[i] = new InOut<bool>(FlagStates[i].Inlet, FlagStates[i].Outlet);
-			config.VaporQualities[i] = new InOut<VaporFraction>(CopyHelper.pgh<VaporFraction>(VaporQualities[i].Inlet), CopyHelper.pgh<VaporFraction>(VaporQualities[i].Outlet));
+			config.VaporQualities[i] = new InOut<VaporFraction>(CopyHelper.DeepCopy<VaporFraction>(VaporQualities[i].Inlet), CopyHelper.DeepCopy<VaporFraction>(VaporQualities[i].Outlet));
 			config.FlagOverrides[i] = new InOut<bool>(FlagOverrides[i].Inlet, FlagOverrides[i].Outlet);
 		}
 		return config;

@@ -207,7 +207,7 @@ public class ProcessStream
     {
         get
         {
-            return CopyHelper.poq(this.OverallCoefficient, this.FilmCoefficient);
+            return CopyHelper.DeepCopy(this.OverallCoefficient, this.FilmCoefficient);
         }
     }
 

@@ -4,11 +4,11 @@ using iTextSharp.text;
 using iTextSharp.text.rtf.text;
 using OutputReportWriter.Data;
 
-public partial class ChapterReportWriter : DocumentWriterBase
+public partial class ChapterReportWriter : DocumentWriterBase2
 {
     /// <summary>
     /// Every line and table of the pricing chapter goes into this one chapter, which
-    /// ComposeDocument adds to the document after printing.
+    /// Render adds to the document after printing.
     /// </summary>
     private Chapter _chapter;
 
@@ -18,7 +18,7 @@ public partial class ChapterReportWriter : DocumentWriterBase
         _chapter = new Chapter(1);
     }
 
-    public override void ComposeDocument(ReportContext context, Document doc, PlatecoilDocument document)
+    public override void Render(ReportContext context, Document doc, PlatecoilDocument document)
     {
         // The current margins are saved so they can be restored once the chapter has been added
         // with 36-point side margins.

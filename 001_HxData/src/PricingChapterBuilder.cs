@@ -9,7 +9,7 @@ using iTextSharp.text.rtf.text;
 /// Builds the pricing chapter of a report: the pricing table, the summary
 /// table, the accompanying letter text and the item list.
 /// </summary>
-public partial class PricingChapterBuilder : DocumentWriterBase
+public partial class PricingChapterBuilder : DocumentWriterBase2
 {
     /// <summary>
     /// The report body chapter where all body content can be added.
@@ -22,7 +22,7 @@ public partial class PricingChapterBuilder : DocumentWriterBase
     public PricingChapterBuilder ()
         : base ()
     {
-        // The chapter is created once per builder, and ComposeDocument only ever appends to it. A
+        // The chapter is created once per builder, and Render only ever appends to it. A
         // second call would add the new content after what is already there.
         bodyChapter = new Chapter (1);
     }
@@ -34,7 +34,7 @@ public partial class PricingChapterBuilder : DocumentWriterBase
     /// <param name="iTextSharpDoc">The reference to a instance of a iTextSharp Document.
     /// The writing will take place in this object.</param>
     /// <param name="reportContainer">The information needed to construct the report.</param>
-    public override void ComposeDocument (ReportContext context, Document iTextSharpDoc, PlatecoilDocument reportContainer)
+    public override void Render(ReportContext context, Document iTextSharpDoc, PlatecoilDocument reportContainer)
     {
         float marginLeft = iTextSharpDoc.LeftMargin;
         float marginTop = iTextSharpDoc.TopMargin;

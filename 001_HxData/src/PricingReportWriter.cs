@@ -4,18 +4,18 @@ using iTextSharp.text;
 using iTextSharp.text.rtf.text;
 using OutputReportWriter.Data;
 
-public partial class PricingReportWriter : DocumentWriterBase
+public partial class PricingReportWriter : DocumentWriterBase2
 {
     private Chapter chapter;
 
     public PricingReportWriter()
     {
         // The chapter lives as long as the writer. WritePricing only appends to it, and the
-        // document receives it in WriteDocument.
+        // document receives it in Render.
         chapter = new Chapter(1);
     }
 
-    public override void WriteDocument(ReportContext context, iTextSharp.text.Document document, PlatecoilDocument platecoil)
+    public override void Render(ReportContext context, iTextSharp.text.Document document, PlatecoilDocument platecoil)
     {
         // These are kept so later sections get the caller's margins back.
         float m_LeftMargin = document.LeftMargin;

@@ -4,12 +4,12 @@ using OutputReportWriter.Data;
 using System;
 using System.Collections.Generic;
 
-public partial class PricingTableWriter : DocumentWriterBase
+public partial class PricingTableWriter : DocumentWriterBase2
 {
     #region Fields
 
     /// <summary>
-    /// Collects every line of this section. It is added to the document once, in ConfigurePage.
+    /// Collects every line of this section. It is added to the document once, in Render.
     /// </summary>
     private Chapter _currentChapter;
 
@@ -27,7 +27,7 @@ public partial class PricingTableWriter : DocumentWriterBase
 
     #region Methods
 
-    public override void ConfigurePage(ReportContext context, Document document, PlatecoilDocument platecoil)
+    public override void Render(ReportContext context, Document document, PlatecoilDocument platecoil)
     {
         // Margins are saved so that only this section uses 36-point left and right margins. They
         // are restored after the chapter is added. Top and bottom stay as they were.

@@ -1,31 +1,7 @@
 using System;
 using System.Windows.Forms;
-using CustomCalcs;
 using CustomCommon;
-using CustomCommon.DataSet;
-using CustomCommon.DatabaseNotify;
-using CustomCommon.Extensions;
-using CustomCommon.Functions;
-using CustomCommon.Gui;
-using CustomCommon.HeatExchanger;
-using CustomCommon.Solvers;
-using Fluids.IAPWS;
-using HxCalcs.Control;
-using HxCalcs.Control.Results;
-using HxCalcs.Control.Results.Text;
-using HxCalcs.Gui;
-using HxCalcs.Library;
-using HxCalcs.Model;
-using HxCalcs.Model.Heat_Exchanger;
-using HxCalcs.Model.Heat_Exchanger.Heat_Transfer_Relations;
-using HxCalcs.Model.Heat_Exchanger.Heat_Transfer_Relations.Chevron;
-using HxCalcs.Model.Heat_Exchanger.Heat_Transfer_Relations.Laminar_Round_Tube;
-using HxData.Database;
-using HxData.DatabaseObjects;
-using HxData.DataSet;
-using HxData.Functions;
 using HxData.Model;
-using IxdeTec.Results;
 
 public static partial class ReportBuilder
 {

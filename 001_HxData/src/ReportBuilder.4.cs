@@ -1,19 +1,7 @@
 using System;
 using System.Windows;
-using HxSizing.SizingClasses;
-using HxSizingCore.ApiClasses.Calculations;
-using HxSizingCore.KeyFactors;
-using HxSizingCore.ProductRepresentationTables;
-using Ch = HxSizingCore.KeyFactors.Consts;
-using HxSizing.Resources;
-using HxSizing.ApiOptionsCheckerClasses;
-using HxSizingCore;
 using System.Windows.Controls;
-using Ct = HxSizingCore.KeyFactors.ProductReportTables;
-using Ctail = HxSizingCore.KeyFactors.ProductReportTables.DataReportTables;
 using Measurements;
-using HxSizingCore.KeyFactors.ProductReportTables;
-using HxSizingCore.ProductRepresentationTables.SpecialReports;
 
 using System.Runtime.Serialization.Json;
 

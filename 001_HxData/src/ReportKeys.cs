@@ -371,6 +371,16 @@ public enum HeaderBlock
     SchematicDrawing = 8,
 }
 
+/// <summary>The sections a PlatecoilReport holds; CreateReport sets one flag per section chosen.</summary>
+[System.Flags]
+public enum DocumentContext
+{
+    Measurements = 1,
+    TechnicalInfo = 2,
+    Pricing = 4,
+    Drawings = 8,
+}
+
 namespace OutputReportWriter.Data
 {
     public enum PricingRow

@@ -7,7 +7,6 @@ using IxdeTec;
 using IxdeTec.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using IxdeTec.IO;
 using Measurements;
 
 public static partial class ReportWriter2

@@ -11,11 +11,9 @@ using iTextSharp.text;
 using HxData;
 using HxData.Model;
 using IxdeTec.OutputReport;
-using MelnoNia.Common;
 
 using Common;
 
-using S = Common.Support;
 
 public static partial class ReportWriter2
 {

@@ -4,13 +4,8 @@ using System.Text;
 using System.Windows.Forms;
 using Fluids;
 using Measurements;
-using HxTools;
-using Geometry;
-using HeatTransfer;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Diagnostics.CodeAnalysis;
-using Extensions;
-using Fluids.Solids;
 
 namespace MiteVel
 {

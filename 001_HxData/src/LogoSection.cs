@@ -9,6 +9,11 @@ public class LogoSection
     private Image _logoImage;
     private Dictionary<FieldKey, string[]> _logoOptions;
 
+    public LogoSection()
+    {
+        LogoOptions = new Dictionary<FieldKey, string[]>();
+    }
+
     public Image LogoImage
     {
         get { return _logoImage; }

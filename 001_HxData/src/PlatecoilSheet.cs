@@ -13,6 +13,15 @@ public class PlatecoilSheet
     private string _name;
     private Dictionary<PlatecoilTechnicalInfo, string[]> _technicalInfoOptions;
 
+    public PlatecoilSheet()
+    {
+        TextRuns = new List<StyledText>();
+        TechnicalInfoOptions = new Dictionary<PlatecoilTechnicalInfo, string[]>();
+    }
+
+    /// <summary>The title the sheet's page header shows.</summary>
+    public string Title { get; set; }
+
     public string Name
     {
         get { return _name; }

@@ -22,7 +22,18 @@ public class SummaryBlock {
         this.TotalRows = new Dictionary<TotalKey, string[]>();
         this.ItemRows = new Dictionary<ItemKey, string[]>();
         this.ChargeRows = new Dictionary<ChargeKey, string[]>();
+        this.Fields = new Dictionary<FieldKey, string[]>();
         this.IsVisible = false;
+    }
+
+    public Dictionary<FieldKey, string[]> Fields {
+        get; private set;
+    }
+
+    public Image MainImage { get; set; }
+
+    public void rat( FieldKey key, params string[] values ) {
+        this.Fields.Add( key, values );
     }
 
     public string Caption { get; set; }
@@ -103,6 +114,11 @@ public class SummaryBlock {
 /// </summary>
 public class TechnicalBlock {
 
+    public TechnicalBlock() {
+        this.Labels = new List<LabelCell>();
+        this.TechnicalInfoRows = new Dictionary<PlatecoilTechnicalInfo, string[]>();
+    }
+
     public List<LabelCell> Labels;
 
     public string Code { get; set; }
@@ -123,6 +139,12 @@ public class TechnicalBlock {
 /// Pricing part of the report
 /// </summary>
 public class PricingBlock {
+
+    public PricingBlock() {
+        this.Lines = new List<string[]>();
+        this.PricingRows = new Dictionary<PricingRow, string[]>();
+        this.Notes = new List<string>();
+    }
 
     public string Currency { get; set; }
 
@@ -169,6 +191,10 @@ public class PricingBlock {
 
 public class SignatureBlock {
 
+    public SignatureBlock() {
+        this.SignatureRows = new Dictionary<FieldKey, string[]>();
+    }
+
     public Image SignatureImage { get; set; }
 
     public Dictionary<FieldKey, string[]> SignatureRows {
@@ -184,6 +210,10 @@ public class SignatureBlock {
 }
 
 public class StampBlock {
+
+    public StampBlock() {
+        this.StampRows = new Dictionary<FieldKey, string[]>();
+    }
 
     public Image StampImage { get; set; }
 

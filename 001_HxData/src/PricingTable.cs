@@ -17,6 +17,13 @@ public class PricingTable
     private int _categoryCode;
     private string _remark;
 
+    public PricingTable()
+    {
+        Rows = new List<string[]>();
+        PricingRows = new Dictionary<PricingRow, string[]>();
+        Items = new List<string>();
+    }
+
     public string Label
     {
         get { return _label; }

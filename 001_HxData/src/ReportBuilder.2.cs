@@ -23,7 +23,7 @@ public static partial class ReportBuilder
             // UseShortTitle swaps the localized title for a fixed table entry; the other two lines
             // are the same either way.
             string modelTitle = MainWindow.UseShortTitle ? StringTable.Get(46208) : Localizer.LocalizedText307;
-            report.SignatureBlock.AddValues(FieldKey.Model, new string[]
+            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[]
             {
                 modelTitle,
                 string.Format(StringTable.Get(46226), ExchangerBuilder.FormatChannelLabel(form)),
@@ -32,26 +32,26 @@ public static partial class ReportBuilder
         }
         else if (output.Selection.ModelComb.Model.FamilyCode.Code.Equals(FamilyCodes.Maxchanger))
         {
-            report.SignatureBlock.AddValues(FieldKey.Model, new string[] { StringTable.Get(46235), output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, IncludeDetails, AppSetting.UserProfileLocation) });
+            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { StringTable.Get(46235), output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, IncludeDetails, AppSetting.UserProfileLocation) });
         }
         else if (output.Selection.ModelComb.Model.FamilyCode.Code.Equals(FamilyCodes.SpiralTypeA))
         {
-            report.SignatureBlock.AddValues(FieldKey.Model, new string[] { StringTable.Get(46255), output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, IncludeDetails, AppSetting.UserProfileLocation) });
+            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { StringTable.Get(46255), output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, IncludeDetails, AppSetting.UserProfileLocation) });
         }
         else
         {
-            report.SignatureBlock.AddValues(FieldKey.Model, new string[] { Localizer.LocalizedText305, output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, IncludeDetails, AppSetting.UserProfileLocation) });
+            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { Localizer.LocalizedText305, output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, IncludeDetails, AppSetting.UserProfileLocation) });
         }
 
-        report.SignatureBlock.AddValues(FieldKey.Description, new string[] { Localizer.LocalizedText297 });
-        report.SignatureBlock.AddValues(FieldKey.Reference, new string[] { string.Format(StringTable.Get(46271), model.ReferenceNumber) });
+        report.SignatureBlock.AddSignatureRow(FieldKey.Description, new string[] { Localizer.LocalizedText297 });
+        report.SignatureBlock.AddSignatureRow(FieldKey.Reference, new string[] { string.Format(StringTable.Get(46271), model.ReferenceNumber) });
 
         IxdeTec.OutputReport.HeaderFooterStyle style = ReportHeaderStyle;
         // Only the Ralriro header style gets a company line. Every other style writes the
         // prepared-by text alone and returns, so the company lookup below runs only for Ralriro.
         if (style != IxdeTec.OutputReport.HeaderFooterStyle.Ralriro)
         {
-            report.SignatureBlock.AddValues(FieldKey.Company, new string[] { preparedBy });
+            report.SignatureBlock.AddSignatureRow(FieldKey.Company, new string[] { preparedBy });
             return;
         }
 
@@ -60,15 +60,15 @@ public static partial class ReportBuilder
         company = IxdeTec.Data.Company.Companies[CompanyIndex.Default];
         if (model.ProductionLocation.Location == ProductionLocations.Pune)
         {
-            report.SignatureBlock.AddValues(FieldKey.Company, new string[] { preparedBy, string.Format(Localizer.LocalizedText299, company.companyName.Length > 0 ? company.companyName : StringTable.Get(46285)) });
+            report.SignatureBlock.AddSignatureRow(FieldKey.Company, new string[] { preparedBy, string.Format(Localizer.LocalizedText299, company.companyName.Length > 0 ? company.companyName : StringTable.Get(46285)) });
         }
         else if (model.ProductionLocation.Location == ProductionLocations.Vanersborg)
         {
-            report.SignatureBlock.AddValues(FieldKey.Company, new string[] { preparedBy, string.Format(Localizer.LocalizedText299, company.companyName.Length > 0 ? company.companyName : StringTable.Get(23269)) });
+            report.SignatureBlock.AddSignatureRow(FieldKey.Company, new string[] { preparedBy, string.Format(Localizer.LocalizedText299, company.companyName.Length > 0 ? company.companyName : StringTable.Get(23269)) });
         }
         else
         {
-            report.SignatureBlock.AddValues(FieldKey.Company, new string[] { preparedBy, string.Format(Localizer.LocalizedText299, company.companyName.Length > 0 ? company.companyName : StringTable.Get(46309)) });
+            report.SignatureBlock.AddSignatureRow(FieldKey.Company, new string[] { preparedBy, string.Format(Localizer.LocalizedText299, company.companyName.Length > 0 ? company.companyName : StringTable.Get(46309)) });
         }
     }
 

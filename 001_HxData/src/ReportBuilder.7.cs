@@ -412,21 +412,21 @@ public static partial class ReportBuilder
             part = StringTable.GetString(47360);
         }
         report.PricingBlock.LocationBit = inputs.ProductionLocation.productionLocationBit;
-        report.PricingBlock.AddRow(new string[] { StringTable.GetString(47367), areaText + StringTable.GetString(2013) + areaUnit });
-        report.PricingBlock.AddRow(new string[] { StringTable.GetString(47388), part + StringTable.GetString(47400) + plateMatlCode });
+        report.PricingBlock.AddPricingRow(new string[] { StringTable.GetString(47367), areaText + StringTable.GetString(2013) + areaUnit });
+        report.PricingBlock.AddPricingRow(new string[] { StringTable.GetString(47388), part + StringTable.GetString(47400) + plateMatlCode });
         if (inputs.IsDoublePipe)
         {
             // For double-pipe units the item description becomes a prefix plus the result
             // description, with one phrase removed and the text trimmed. Other units keep
             // costing.Results.ToString().
             description = StringTable.GetString(47404) + costing.Results.Description.Replace(StringTable.GetString(47421), string.Empty).Trim();
-            report.PricingBlock.AddRow(OutputReportWriter.Data.PricingRow.HeatExchangerPricing, new string[] { StringTable.GetString(47438) + currency + StringTable.GetString(24365) });
+            report.PricingBlock.AddPricingRow(OutputReportWriter.Data.PricingRow.HeatExchangerPricing, new string[] { StringTable.GetString(47438) + currency + StringTable.GetString(24365) });
         }
         else
         {
-            report.PricingBlock.AddRow(OutputReportWriter.Data.PricingRow.HeatExchangerPricing, new string[] { StringTable.GetString(47460) + currency + StringTable.GetString(24365) });
+            report.PricingBlock.AddPricingRow(OutputReportWriter.Data.PricingRow.HeatExchangerPricing, new string[] { StringTable.GetString(47460) + currency + StringTable.GetString(24365) });
         }
-        report.PricingBlock.AddRow(OutputReportWriter.Data.PricingRow.ColumnHeaders, new string[] { StringTable.GetString(46026), StringTable.GetString(46031), StringTable.GetString(46042), StringTable.GetString(47482) });
+        report.PricingBlock.AddPricingRow(OutputReportWriter.Data.PricingRow.ColumnHeaders, new string[] { StringTable.GetString(46026), StringTable.GetString(46031), StringTable.GetString(46042), StringTable.GetString(47482) });
         AddPricingRow(report, OutputReportWriter.Data.PricingRow.Row1Data, currency, description, unitPriceText, quantity);
         string address1 = null;
         string address2 = null;

@@ -25,16 +25,16 @@ public static partial class ReportBuilder
       // Unlike the signature row, sizes here are rounded to whole units and followed by the
       // default length unit's text. Math.Round with 0 digits rounds halves to even, so 2.5 prints
       // as 2.
-      scheduleForm.StampBlock.rjf(FieldKey.Description, new string[] { StringTable.tne(47516) + text + StringTable.tne(2555) +
+      scheduleForm.StampBlock.AddStampRow(FieldKey.Description, new string[] { StringTable.tne(47516) + text + StringTable.tne(2555) +
          System.Math.Round(sizer.Width.Convert(DefaultUnits.DefaultLength), 0) + Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(DefaultUnits.DefaultLength) + StringTable.tne(45997) +
          System.Math.Round(sizer.Height.Convert(DefaultUnits.DefaultLength), 0) + Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(DefaultUnits.DefaultLength) });
-      scheduleForm.StampBlock.rjf(FieldKey.Title, new string[] { Localizer.LocalizedText297 });
-      scheduleForm.StampBlock.rjf(FieldKey.Passes, new string[] { string.Format(StringTable.tne(46271), unit.PassCount) });
+      scheduleForm.StampBlock.AddStampRow(FieldKey.Title, new string[] { Localizer.LocalizedText297 });
+      scheduleForm.StampBlock.AddStampRow(FieldKey.Passes, new string[] { string.Format(StringTable.tne(46271), unit.PassCount) });
 
       // Both blocks get the same company row, taken from the primary entry.
       Company company = Company.Companies[CompanyIndex.Primary];
 
       scheduleForm.SignatureBlock.AddSignatureRow(FieldKey.Company, new string[] { Localizer.LocalizedText298, string.Format(Localizer.LocalizedText299, company.companyName) });
-      scheduleForm.StampBlock.rjf(FieldKey.Company, new string[] { Localizer.LocalizedText298, string.Format(Localizer.LocalizedText299, company.companyName) });
+      scheduleForm.StampBlock.AddStampRow(FieldKey.Company, new string[] { Localizer.LocalizedText298, string.Format(Localizer.LocalizedText299, company.companyName) });
    }
 }

@@ -70,8 +70,8 @@ public class ReportPageBuilder : ContentElementA
 	private float MeasureStampLabel(PlatecoilReport report)
 	{
 		float space = this.normalFont.BaseFont.GetWidthPoint(32, (float)ReportPageBuilder.normalFontSize);
-		float width = this.boldFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.StampBlock.xpg, FieldKey.Label, "")), (float)ReportPageBuilder.normalFontSize) + 1f * space;
-		float valueWidth = this.normalFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.StampBlock.xpg, FieldKey.Value, "")), (float)ReportPageBuilder.normalFontSize) + 3f * space;
+		float width = this.boldFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.StampBlock.StampRows, FieldKey.Label, "")), (float)ReportPageBuilder.normalFontSize) + 1f * space;
+		float valueWidth = this.normalFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.StampBlock.StampRows, FieldKey.Value, "")), (float)ReportPageBuilder.normalFontSize) + 3f * space;
 		if (valueWidth > width)
 		{
 			width = valueWidth;
@@ -93,7 +93,7 @@ public class ReportPageBuilder : ContentElementA
 		logoCell.Colspan = 2;
 		logoCell.VerticalAlignment = Element.ALIGN_MIDDLE;
 		table.AddCell(logoCell);
-		Paragraph title = new Paragraph(RtfTextExtensions.JoinLines<FieldKey>(report.StampBlock.xpg, FieldKey.Title, StringTable.tne(20667)), report.BodyFont);
+		Paragraph title = new Paragraph(RtfTextExtensions.JoinLines<FieldKey>(report.StampBlock.StampRows, FieldKey.Title, StringTable.tne(20667)), report.BodyFont);
 		title.Leading = report.FontSize * -1;
 		Cell titleCell = new Cell(title);
 		titleCell.HorizontalAlignment = Element.ALIGN_CENTER;
@@ -102,7 +102,7 @@ public class ReportPageBuilder : ContentElementA
 		try
 		{
 			float fontSize = report.BodyFont.CalculatedSize;
-			int length = report.StampBlock.xpg[FieldKey.Title].Length;
+			int length = report.StampBlock.StampRows[FieldKey.Title].Length;
 			titleHeight = fontSize * length;
 		}
 		catch (Exception)
@@ -132,12 +132,12 @@ public class ReportPageBuilder : ContentElementA
 
 	private void AddStampRow(float pageWidth, float bodyHeight, float labelColumn, float textColumn, float middleColumn, float rightColumn, float headerHeight, ref Table table, PlatecoilReport report)
 	{
-		Image stamp = report.StampBlock.xpf;
+		Image stamp = report.StampBlock.StampImage;
 		float maxHeight = bodyHeight - headerHeight;
 		float maxWidth = pageWidth * ((textColumn + middleColumn + rightColumn) / 100f);
 		stamp.ScaleToFit(maxWidth, maxHeight);
-		Chunk label = new Chunk(RtfTextExtensions.JoinLines<FieldKey>(report.StampBlock.xpg, FieldKey.Label, StringTable.tne(2013)), this.boldFont);
-		Chunk value = new Chunk(RtfTextExtensions.JoinLines<FieldKey>(report.StampBlock.xpg, FieldKey.Value, StringTable.tne(2013)), this.normalFont);
+		Chunk label = new Chunk(RtfTextExtensions.JoinLines<FieldKey>(report.StampBlock.StampRows, FieldKey.Label, StringTable.tne(2013)), this.boldFont);
+		Chunk value = new Chunk(RtfTextExtensions.JoinLines<FieldKey>(report.StampBlock.StampRows, FieldKey.Value, StringTable.tne(2013)), this.normalFont);
 		Paragraph text = new Paragraph(StringTable.tne(100087));
 		text.Leading = -10.5f;
 		text.Add(label);
@@ -159,7 +159,7 @@ public class ReportPageBuilder : ContentElementA
 		try
 		{
 			float fontSize = this.normalFont.CalculatedSize;
-			int length = report.StampBlock.xpg[FieldKey.Footer].Length;
+			int length = report.StampBlock.StampRows[FieldKey.Footer].Length;
 			footerHeight = fontSize * length;
 		}
 		catch (Exception)
@@ -169,7 +169,7 @@ public class ReportPageBuilder : ContentElementA
 		Table table = new Table(1);
 		table.Width = 100f;
 		table.DefaultCellBorder = Rectangle.NO_BORDER;
-		Paragraph text = new Paragraph(RtfTextExtensions.JoinLines<FieldKey>(report.StampBlock.xpg, FieldKey.Footer, StringTable.tne(20667)), this.normalFont);
+		Paragraph text = new Paragraph(RtfTextExtensions.JoinLines<FieldKey>(report.StampBlock.StampRows, FieldKey.Footer, StringTable.tne(20667)), this.normalFont);
 		text.Leading = ReportPageBuilder.normalFontSize * -1;
 		Cell cell = new Cell(text);
 		cell.HorizontalAlignment = Element.ALIGN_CENTER;

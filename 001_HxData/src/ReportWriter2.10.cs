@@ -69,7 +69,7 @@ public static partial class ReportWriter2
                 }
             }
             // The product image is rendered whether or not wjo is set.
-            document.Summary.xfx = RenderProductImage(input, result, document.IsEnabled);
+            document.Summary.MainImage = RenderProductImage(input, result, document.IsEnabled);
             document.Logo.LogoImage = RenderDrawing(input, result, document.IsEnabled);
         }
         WriteJobSummary(document, input, result, customer);
@@ -182,20 +182,20 @@ public static partial class ReportWriter2
         }
         // The production location bit is copied before the pricing rows are added.
         document.Pricing.xfs = input.ProductionLocation.productionLocationBit;
-        document.Pricing.rac(new string[] { StringTable.GetText2(47033), string.Concat(areaText, StringTable.GetText2(2013), areaUnit) });
-        document.Pricing.rac(new string[] { StringTable.GetText2(47054), string.Concat(gauge, StringTable.GetText2(47066), material) });
+        document.Pricing.AddRow(new string[] { StringTable.GetText2(47033), string.Concat(areaText, StringTable.GetText2(2013), areaUnit) });
+        document.Pricing.AddRow(new string[] { StringTable.GetText2(47054), string.Concat(gauge, StringTable.GetText2(47066), material) });
         // For whw the model name is built from wvs with one text removed and then trimmed, not
         // from ToString(). The heading text also differs.
         if (input.whw)
         {
             model = string.Concat(StringTable.GetText2(47070), result.wjx.wvs.Replace(StringTable.GetText2(47087), string.Empty).Trim());
-            document.Pricing.rac(OutputReportWriter.Data.PricingRow.HeatExchangerPricing, new string[] { string.Concat(StringTable.GetText2(47104), title, StringTable.GetText2(24101)) });
+            document.Pricing.AddRow(OutputReportWriter.Data.PricingRow.HeatExchangerPricing, new string[] { string.Concat(StringTable.GetText2(47104), title, StringTable.GetText2(24101)) });
         }
         else
         {
-            document.Pricing.rac(OutputReportWriter.Data.PricingRow.HeatExchangerPricing, new string[] { string.Concat(StringTable.GetText2(47126), title, StringTable.GetText2(24101)) });
+            document.Pricing.AddRow(OutputReportWriter.Data.PricingRow.HeatExchangerPricing, new string[] { string.Concat(StringTable.GetText2(47126), title, StringTable.GetText2(24101)) });
         }
-        document.Pricing.rac(OutputReportWriter.Data.PricingRow.ColumnHeaders, new string[] { StringTable.GetText2(45615), StringTable.GetText2(45620), StringTable.GetText2(45631), StringTable.GetText2(47148) });
+        document.Pricing.AddRow(OutputReportWriter.Data.PricingRow.ColumnHeaders, new string[] { StringTable.GetText2(45615), StringTable.GetText2(45620), StringTable.GetText2(45631), StringTable.GetText2(47148) });
         AddPricingRow(document, OutputReportWriter.Data.PricingRow.Row1Data, title, model, lengthPerPlateText, plateCountText);
         // The supplier block always comes from the PREMIER company entry, never from the customer.
         // The company name is always the first line; each address line is added only when it is

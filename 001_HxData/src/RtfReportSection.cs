@@ -88,10 +88,10 @@ public class RtfReportSection : ContentElementA
 		float spaceWidth = bodyFont.BaseFont.GetWidthPoint(' ', (float)bodyFontSize);
 		// The width is the wider of the bold name line plus one space and the title line plus
 		// three spaces, with 5 pt of padding added.
-		float result = boldFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.xpe, (FieldKey)1, "")), (float)bodyFontSize) + 1f * spaceWidth;
-		if (bodyFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.xpe, (FieldKey)2, "")), (float)bodyFontSize) + 3f * spaceWidth > result)
+		float result = boldFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.SignatureRows, (FieldKey)1, "")), (float)bodyFontSize) + 1f * spaceWidth;
+		if (bodyFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.SignatureRows, (FieldKey)2, "")), (float)bodyFontSize) + 3f * spaceWidth > result)
 		{
-			result = bodyFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.xpe, (FieldKey)2, "")), (float)bodyFontSize) + 3f * spaceWidth;
+			result = bodyFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.SignatureRows, (FieldKey)2, "")), (float)bodyFontSize) + 3f * spaceWidth;
 		}
 		return result + 5f;
 	}
@@ -112,7 +112,7 @@ public class RtfReportSection : ContentElementA
 		headerImageCell.Colspan = 2;
 		headerImageCell.VerticalAlignment = 5;
 		table.AddCell(headerImageCell);
-		Paragraph paragraph = new Paragraph(RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.xpe, (FieldKey)0, StringTable.tne(20667)), report.BodyFont);
+		Paragraph paragraph = new Paragraph(RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.SignatureRows, (FieldKey)0, StringTable.tne(20667)), report.BodyFont);
 		paragraph.Leading = (float)(report.FontSize * -1);
 		Cell textCell = new Cell(paragraph);
 		textCell.HorizontalAlignment = 1;
@@ -123,7 +123,7 @@ public class RtfReportSection : ContentElementA
 		try
 		{
 			float lineHeight = report.BodyFont.CalculatedSize;
-			int lineCount = report.SignatureBlock.xpe[(FieldKey)0].Length;
+			int lineCount = report.SignatureBlock.SignatureRows[(FieldKey)0].Length;
 			textHeight = lineHeight * lineCount;
 		}
 		catch (Exception)
@@ -154,14 +154,14 @@ public class RtfReportSection : ContentElementA
 
 	private void AddSignatureRow(float pageWidth, float availableHeight, float nameColumn, float gapColumn, float centerColumn, float rightColumn, float usedHeight, ref Table table, PlatecoilReport report)
 	{
-		Image signatureImage = report.SignatureBlock.xpd;
+		Image signatureImage = report.SignatureBlock.SignatureImage;
 		// The signature is scaled to fit the height left under the logo row and across the last
 		// three columns.
 		float maxHeight = availableHeight - usedHeight;
 		float maxWidth = pageWidth * ((gapColumn + centerColumn + rightColumn) / 100f);
 		signatureImage.ScaleToFit(maxWidth, maxHeight);
-		Chunk nameChunk = new Chunk(RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.xpe, (FieldKey)1, StringTable.tne(2013)), boldFont);
-		Chunk titleChunk = new Chunk(RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.xpe, (FieldKey)2, StringTable.tne(2013)), bodyFont);
+		Chunk nameChunk = new Chunk(RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.SignatureRows, (FieldKey)1, StringTable.tne(2013)), boldFont);
+		Chunk titleChunk = new Chunk(RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.SignatureRows, (FieldKey)2, StringTable.tne(2013)), bodyFont);
 		Paragraph paragraph = new Paragraph(StringTable.tne(100087));
 		paragraph.Leading = -10.5f;
 		paragraph.Add(nameChunk);
@@ -186,7 +186,7 @@ public class RtfReportSection : ContentElementA
 			// If the footer lines cannot be read, the footer adds no height to the page
 			// calculation.
 			float lineHeight = bodyFont.CalculatedSize;
-			int lineCount = report.SignatureBlock.xpe[(FieldKey)3].Length;
+			int lineCount = report.SignatureBlock.SignatureRows[(FieldKey)3].Length;
 			footerHeight = lineHeight * lineCount;
 		}
 		catch (Exception)
@@ -196,7 +196,7 @@ public class RtfReportSection : ContentElementA
 		Table table = new Table(1);
 		table.Width = 100f;
 		table.DefaultCellBorder = 0;
-		Paragraph paragraph = new Paragraph(RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.xpe, (FieldKey)3, StringTable.tne(20667)), bodyFont);
+		Paragraph paragraph = new Paragraph(RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.SignatureRows, (FieldKey)3, StringTable.tne(20667)), bodyFont);
 		paragraph.Leading = (float)(bodyFontSize * -1);
 		Cell cell = new Cell(paragraph);
 		cell.HorizontalAlignment = 1;

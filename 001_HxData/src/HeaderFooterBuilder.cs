@@ -17,7 +17,7 @@ public static class HeaderFooterBuilder
 		};
 		Font font = new Font(ReportContext.BaseFont, 9f);
 		Font font2 = new Font(ReportContext.BaseFont, 9f, 1);
-		Font font3 = new Font(ReportContext.BaseFont, 10f, 0, Color.WHITE);
+		Font font3 = new Font(ReportContext.BaseFont, 10f, 0, BaseColor.White);
 		Font font4 = new Font(ReportContext.BaseFont, 7f, 2);
 		// Three columns of 33, 34 and 33 percent of the full width.
 		Table table = new Table(widths.Length);
@@ -183,7 +183,7 @@ public static class HeaderFooterBuilder
 
 	private static Chunk CreateField(Dictionary<HeaderField, string[]> options, HeaderField field, Font font, bool newLine)
 	{
-		return ChunkFactory.CreateChunk<HeaderField>(options, field, StringTable.GetText2(2301), font, newLine, StringTable.GetText2(2301));
+		return RtfTextExtensions.ToFlaggedChunkWithText<HeaderField>(options, field, StringTable.GetText2(2301), font, newLine, StringTable.GetText2(2301));
 	}
 
 	private static Chunk CreateText(string text, Font font)

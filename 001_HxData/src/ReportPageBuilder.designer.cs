@@ -141,7 +141,7 @@ public class ReportPageBuilder : ContentElementA
 		Paragraph text = new Paragraph(StringTable.tne(100087));
 		text.Leading = -10.5f;
 		text.Add(label);
-		text.Add(StringTable.tne(100094));
+		text.Add(new Chunk(StringTable.tne(100094), text.Font));
 		text.Add(value);
 		Cell textCell = new Cell(text);
 		textCell.Border = Rectangle.TOP_BORDER;

@@ -82,12 +82,12 @@ public class ReportPageWriter : DocumentWriterBase2
     {
         // The width of a space character is the padding unit.
         float space = titleFont.BaseFont.GetWidthPoint(32, TITLE_ROW_FONT_SIZE);
-        float width = titleFont2.BaseFont.GetWidthPoint(String.Format(StringTable.GetText2(35637), ChunkFactory.rbx<FieldKey>(data.Logo.LogoOptions, FieldKey.Customer, "")), TITLE_ROW_FONT_SIZE) + 1.0F * space;
+        float width = titleFont2.BaseFont.GetWidthPoint(String.Format(StringTable.GetText2(35637), RtfTextExtensions.JoinLines<FieldKey>(data.Logo.LogoOptions, FieldKey.Customer, "")), TITLE_ROW_FONT_SIZE) + 1.0F * space;
         // The wider of two lines wins: the customer line plus one space, or the project line plus
         // three spaces. Five points are then added.
-        if (titleFont.BaseFont.GetWidthPoint(String.Format(StringTable.GetText2(35637), ChunkFactory.rbx<FieldKey>(data.Logo.LogoOptions, FieldKey.Project, "")), TITLE_ROW_FONT_SIZE) + 3.0F * space > width)
+        if (titleFont.BaseFont.GetWidthPoint(String.Format(StringTable.GetText2(35637), RtfTextExtensions.JoinLines<FieldKey>(data.Logo.LogoOptions, FieldKey.Project, "")), TITLE_ROW_FONT_SIZE) + 3.0F * space > width)
         {
-            width = titleFont.BaseFont.GetWidthPoint(String.Format(StringTable.GetText2(35637), ChunkFactory.rbx<FieldKey>(data.Logo.LogoOptions, FieldKey.Project, "")), TITLE_ROW_FONT_SIZE) + 3.0F * space;
+            width = titleFont.BaseFont.GetWidthPoint(String.Format(StringTable.GetText2(35637), RtfTextExtensions.JoinLines<FieldKey>(data.Logo.LogoOptions, FieldKey.Project, "")), TITLE_ROW_FONT_SIZE) + 3.0F * space;
         }
 
         return width + 5.0F;
@@ -110,13 +110,13 @@ public class ReportPageWriter : DocumentWriterBase2
         float picRatio = contentLength * ((sName + sHeight + sReceiveWeight) / 100.0F);
         image.ScaleToFit(picRatio, imageHeight);
 
-        nameChunk = new Chunk(ChunkFactory.rbx<FieldKey>(data.Logo.LogoOptions, FieldKey.Customer, StringTable.GetText2(2013)), titleFont2);
-        projectChunk = new Chunk(ChunkFactory.rbx<FieldKey>(data.Logo.LogoOptions, FieldKey.Project, StringTable.GetText2(2013)), titleFont);
+        nameChunk = new Chunk(RtfTextExtensions.JoinLines<FieldKey>(data.Logo.LogoOptions, FieldKey.Customer, StringTable.GetText2(2013)), titleFont2);
+        projectChunk = new Chunk(RtfTextExtensions.JoinLines<FieldKey>(data.Logo.LogoOptions, FieldKey.Project, StringTable.GetText2(2013)), titleFont);
 
         paraContent = new Paragraph(StringTable.GetText2(98630));
         paraContent.Leading = -10.5F;
         paraContent.Add(nameChunk);
-        paraContent.Add(StringTable.GetText2(98637));
+        paraContent.Add(new Chunk(StringTable.GetText2(98637), paraContent.Font));
         paraContent.Add(projectChunk);
 
         cellInfo = new Cell(paraContent);
@@ -155,7 +155,7 @@ public class ReportPageWriter : DocumentWriterBase2
         cellImage.VerticalAlignment = Element.ALIGN_MIDDLE;
         table.AddCell(cellImage);
 
-        paraContent = new Paragraph(ChunkFactory.rbx<FieldKey>(data.Logo.LogoOptions, FieldKey.Title, StringTable.GetText2(20403)), data.BodyFont);
+        paraContent = new Paragraph(RtfTextExtensions.JoinLines<FieldKey>(data.Logo.LogoOptions, FieldKey.Title, StringTable.GetText2(20403)), data.BodyFont);
         paraContent.Leading = (float)(data.FontSize * -1);
 
         Cell cellH = new Cell(paraContent);
@@ -225,7 +225,7 @@ public class ReportPageWriter : DocumentWriterBase2
         foottb.Width = 100.0F;
         foottb.DefaultCellBorder = Rectangle.NO_BORDER;
 
-        paraContent = new Paragraph(ChunkFactory.rbx<FieldKey>(data.Logo.LogoOptions, FieldKey.Footer, StringTable.GetText2(20403)), titleFont);
+        paraContent = new Paragraph(RtfTextExtensions.JoinLines<FieldKey>(data.Logo.LogoOptions, FieldKey.Footer, StringTable.GetText2(20403)), titleFont);
         paraContent.Leading = -(float)(TITLE_ROW_FONT_SIZE);
         footCellDate = new Cell(paraContent);
         footCellDate.HorizontalAlignment = Element.ALIGN_CENTER;

@@ -109,9 +109,9 @@ public class ReportStyle : DocumentWriterBase2
     // the title and subtitle.
     float anchoEspacioAlfanumerico = _fontCampo.BaseFont.GetWidthPoint(' ', _tamañoFonts);
 
-    anchoMax = _fontObservacionesTitulo.BaseFont.GetWidthPoint(String.Format(StringTable.GetText2(35637), ChunkFactory.GetValue<FieldKey>(pdf.Summary.Fields, FieldKey.Title, "")), _tamañoFonts) + 1 * anchoEspacioAlfanumerico;
+    anchoMax = _fontObservacionesTitulo.BaseFont.GetWidthPoint(String.Format(StringTable.GetText2(35637), RtfTextExtensions.JoinLines<FieldKey>(pdf.Summary.Fields, FieldKey.Title, "")), _tamañoFonts) + 1 * anchoEspacioAlfanumerico;
 
-    float anchoSubtitulo = _fontCampo.BaseFont.GetWidthPoint(String.Format(StringTable.GetText2(35637), ChunkFactory.GetValue<FieldKey>(pdf.Summary.Fields, FieldKey.Subtitle, "")), _tamañoFonts) + 3 * anchoEspacioAlfanumerico;
+    float anchoSubtitulo = _fontCampo.BaseFont.GetWidthPoint(String.Format(StringTable.GetText2(35637), RtfTextExtensions.JoinLines<FieldKey>(pdf.Summary.Fields, FieldKey.Subtitle, "")), _tamañoFonts) + 3 * anchoEspacioAlfanumerico;
 
     if (anchoSubtitulo > anchoMax)
     {
@@ -143,7 +143,7 @@ public class ReportStyle : DocumentWriterBase2
       tabla.DefaultCellBorder = Rectangle.NO_BORDER;
     }
 
-    var paragraph = new Paragraph(ChunkFactory.GetValue<FieldKey>(pdf.Summary.Fields, FieldKey.Footer, StringTable.GetText2(20403)), _fontCampo);
+    var paragraph = new Paragraph(RtfTextExtensions.JoinLines<FieldKey>(pdf.Summary.Fields, FieldKey.Footer, StringTable.GetText2(20403)), _fontCampo);
     paragraph.Leading = _tamañoFonts * -1;
 
     {
@@ -185,7 +185,7 @@ public class ReportStyle : DocumentWriterBase2
       tablaCreada.AddCell(cellImagen);
     }
 
-    var paragraphDescripcion = new Paragraph(ChunkFactory.GetValue<FieldKey>(pdf.Summary.Fields, FieldKey.Description, StringTable.GetText2(20403)), pdf.BodyFont);
+    var paragraphDescripcion = new Paragraph(RtfTextExtensions.JoinLines<FieldKey>(pdf.Summary.Fields, FieldKey.Description, StringTable.GetText2(20403)), pdf.BodyFont);
 
     paragraphDescripcion.Leading = pdf.FontSize * -1;
 
@@ -249,9 +249,9 @@ public class ReportStyle : DocumentWriterBase2
 
     imagen.ScaleToFit(anchoImagenPrincipal, altoImagen);
 
-    var chunkTitulo = new Chunk(ChunkFactory.GetValue<FieldKey>(pdf.Summary.Fields, FieldKey.Title, StringTable.GetText2(2013)), _fontObservacionesTitulo);
+    var chunkTitulo = new Chunk(RtfTextExtensions.JoinLines<FieldKey>(pdf.Summary.Fields, FieldKey.Title, StringTable.GetText2(2013)), _fontObservacionesTitulo);
 
-    var chunkSubtitulo = new Chunk(ChunkFactory.GetValue<FieldKey>(pdf.Summary.Fields, FieldKey.Subtitle, StringTable.GetText2(2013)), _fontCampo);
+    var chunkSubtitulo = new Chunk(RtfTextExtensions.JoinLines<FieldKey>(pdf.Summary.Fields, FieldKey.Subtitle, StringTable.GetText2(2013)), _fontCampo);
 
     {
       var paragraph = new Paragraph(StringTable.GetText2(98630));
@@ -260,7 +260,7 @@ public class ReportStyle : DocumentWriterBase2
 
       paragraph.Add(chunkTitulo);
 
-      paragraph.Add(StringTable.GetText2(98637));
+      paragraph.Add(new Chunk(StringTable.GetText2(98637), paragraph.Font));
 
       paragraph.Add(chunkSubtitulo);
 

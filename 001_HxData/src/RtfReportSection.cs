@@ -165,7 +165,7 @@ public class RtfReportSection : ContentElementA
 		Paragraph paragraph = new Paragraph(StringTable.tne(100087));
 		paragraph.Leading = -10.5f;
 		paragraph.Add(nameChunk);
-		paragraph.Add(StringTable.tne(100094));
+		paragraph.Add(new Chunk(StringTable.tne(100094), paragraph.Font));
 		paragraph.Add(titleChunk);
 		Cell textCell = new Cell(paragraph);
 		// A border value of 1 draws only the top edge.

@@ -177,7 +177,7 @@ public static class ErrorReporter
     public static void ReportExceptionWithSubject(Exception exception, string subject)
     {
         // Log this in the server for safekeeping
-        ReportException(exception, subject, CredentialStore.Instance.Username);
+        ReportException(exception, subject, MiteVel.CredentialStore.SharedInstance.UserName);
     }
 
     /// <summary>

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Measurements;
 
-public class MeasurementSettings
+public partial class MeasurementSettings
 {
     /// <summary>
     /// Lengths, InletArea and Resistance start as new instances so callers can read them without

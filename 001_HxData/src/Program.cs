@@ -102,6 +102,17 @@ public static class EnvironmentInfo
         }
     }
 
+    /// <summary>
+    /// The culture that stored numbers are written and read in.
+    /// </summary>
+    public static CultureInfo InvariantCulture
+    {
+        get
+        {
+            return CultureInfo.InvariantCulture;
+        }
+    }
+
     public static bool IsNet4OrLater
     {
         get

@@ -25,6 +25,7 @@ public abstract class SketchBase : SketchRenderer
     public static ComponentMode ModelExportMode { get { return xmr; } }
 
     public static bool ShowFooter { get { return soh; } }
+    public static bool ShowParameters { get { return soh; } }
     public static bool ShowDescription { get { return soh; } }
 
     /// <summary>
@@ -37,6 +38,7 @@ public abstract class SketchBase : SketchRenderer
     }
 
     public static LengthType SketchLengthType { get { return sog; } }
+    protected static LengthType _units { get { return sog; } }
     public static LengthType Units { get { return sog; } }
     public static LengthType DisplayUnit { get { return sog; } }
     public static LengthType DisplayLengthType { get { return sog; } }
@@ -64,6 +66,7 @@ public abstract class SketchBase : SketchRenderer
 
     public static Font soo() { return GetDefaultFont(); }
     public static Font GetFont() { return GetDefaultFont(); }
+    public static Font GetDefaultFont(bool useAlternateFont) { return ResolveFont(useAlternateFont); }
     public static Font GetLabelFont() { return GetDefaultFont(); }
     public static Font GetSketchFont(bool useAlternateFont) { return ResolveFont(useAlternateFont); }
     public static Font GetSelectedFont(bool useAlternateFont) { return ResolveFont(useAlternateFont); }
@@ -94,6 +97,10 @@ public abstract class SketchBase : SketchRenderer
     protected SizeF sov(Graphics g) { return MeasureFooter(g); }
 
     protected void sov(Point pt, Graphics g) { DrawFooter(pt, g); }
+
+    protected SizeF DrawExpressions(Graphics g) { return MeasureFooter(g); }
+
+    protected void DrawExpressions(Point pt, Graphics g) { DrawFooter(pt, g); }
 
     #endregion
 }

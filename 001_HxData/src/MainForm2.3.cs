@@ -500,7 +500,7 @@ public partial class MainForm2 : StdMainForm
     }
     #endregion "Private subs used by ShowOptionsDialog"
 
-    private void ShowRunError(HxRemoting.Output.Output2 output, int runNumber)
+    private void ShowRunError(HxRemoting.Output.v2.Output output, int runNumber)
     {
         MessageBox.Show(this, string.Format(StringTable.GetText2(14174), LicenseStatusText, runNumber), StringTable.GetText2(13928), MessageBoxButtons.OK, MessageBoxIcon.Information);
     }

@@ -474,7 +474,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
     /// Collects the input controls into groups on the given ControlGroup, with the plate material
     /// selector included on its own.
     /// </summary>
-    public void RegisterInputGroups(ControlGroup group)
+    public void Accept(ControlGroup group)
     {
         group.Include(new ApplyEventArgs[] { cylinderLengthInput, diameterInput, coneHeightInput, temperatureInput });
         group.Include(new ApplyEventArgs[] { firstPanel, coldFluidSelector, coldTemperatureInput });
@@ -487,9 +487,9 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
     }
 
     /// <summary>
-    /// Resets the whole group rather than only the groups added by RegisterInputGroups.
+    /// Resets the whole group rather than only the groups added by Accept.
     /// </summary>
-    public void ClearInputGroups(ControlGroup group)
+    public void Complete(ControlGroup group)
     {
         group.Reset();
     }

@@ -205,6 +205,35 @@ internal sealed class ConversionPanel : CloseIconControl, ApplyEventArgs, FlagCh
         get { return calculateButton.txe; }
     }
 
+    /// <summary>
+    /// The value applied from the panel (FluidInputPanel copies the entered one here).
+    /// </summary>
+    object ApplyEventArgs.AppliedValue { get; set; }
+
+    /// <summary>
+    /// The temperature entered in the panel.
+    /// </summary>
+    object ApplyEventArgs.EnteredValue
+    {
+        get { return temperatureInput.SelectedTemperature; }
+    }
+
+    /// <summary>
+    /// The panel holds an error while its calculate button is not valid.
+    /// </summary>
+    bool ApplyEventArgs.HasError()
+    {
+        return !IsPrimaryFieldValid;
+    }
+
+    /// <summary>
+    /// The panel's flag is its dirty state.
+    /// </summary>
+    bool FlagChangedEventArgs.IsSet
+    {
+        get { return IsDirty; }
+    }
+
     #endregion PROPERTIES
 
     #region EVENTS

@@ -189,6 +189,14 @@ public class RecordEditForm : CloseIconControl, FlagChangedEventArgs
 		}
 	}
 
+	/// <summary>
+	/// The form's flag is its dirty state.
+	/// </summary>
+	bool FlagChangedEventArgs.IsSet
+	{
+		get { return IsDirty; }
+	}
+
 	public event EventHandler IsDirtyChanged;
 
 	public RecordEditForm()

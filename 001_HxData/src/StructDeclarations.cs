@@ -17,24 +17,6 @@ public class FeatureFlags
     public bool IsHighlighted;
     public bool IsCollapsed;
 }
-public class ChannelConfig
-{
-    public int Rows;
-    public int Columns;
-    public string Title;
-    public string Label;
-    public FlagSet Source;
-    public string Tag;
-    public char Marker;
-    public ChannelType Channel;
-    public string Description;
-    public FlagSet Target;
-}
-public struct CharPair
-{
-    public char First;
-    public char Second;
-}
 public class TextRun
 {
     public char OpenSymbol;
@@ -73,6 +55,7 @@ public struct Size2
 public class RecordOptions
 {
     public int Index;
+    public int sin { get { return Index; } set { Index = value; } }
     public char Code;
     /// <summary>
     /// Route starts as an object, unlike ChannelConfig.Source and Target, which stay null until

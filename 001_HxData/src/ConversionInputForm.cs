@@ -297,6 +297,7 @@ public class ConversionInputForm : CustomInputForm
         this.ShowOk = false;
         this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
         this.Text = "Temperature / Pressure";
+        this.Load += new System.EventHandler(this.TemperaturePressureForm_Load);
         this.Controls.SetChildIndex(this.pressureUserControl, 0);
         this.Controls.SetChildIndex(this.temperatureUserControl, 0);
         this.Controls.SetChildIndex(this.label2, 0);

@@ -365,7 +365,7 @@ public class ModularSpwModel : ConstructionQuote
 
     public static void ConfigureQuery<T>(IQueryable<T> query, String path) { }
 
-    public override ConstructionAnswer BuildAnswer()
+    public override ConstructionAnswer CreateConstructionAnswer()
     {
         ModularSPWAnswer answer = new ModularSPWAnswer();
         if (this.ModularBaffleShroud != null)

@@ -35,7 +35,7 @@ public class PlatePackAnswerAdapter : ConstructionQuote
 
 	// Public methods (2) 
 
-	public override HxRemoting.Output.v2.ConstructionAnswer GetModelPrefix()
+	public override HxRemoting.Output.v2.ConstructionAnswer CreateConstructionAnswer()
 	{
 		// Shell, both cover plates and ShellPrice must be set first: the parameterless constructor
 		// leaves them null, and the conversions below would then throw.

@@ -111,7 +111,7 @@ public class ShellConfiguration : CalcState
 	/// All four parts must be set, since each is converted with an instance call. After the default
 	/// constructor they are still null.
 	/// </summary>
-	public override HxRemoting.Output.v2.ConstructionAnswer ToAnswer()
+	public override HxRemoting.Output.v2.ConstructionAnswer CreateConstructionAnswer()
 	{
 		HxRemoting.Output.v2.SPWAnswer answer = null;
 		answer = new HxRemoting.Output.v2.SPWAnswer();

@@ -311,7 +311,7 @@ public class SpiralDesign : ConstructionQuote
     /// Must list the same fields as the SpiralAnswer constructor, or a value is lost on a round
     /// trip. Add any new property to both.
     /// </summary>
-    public override ConstructionAnswer GetModelPrefix()
+    public override ConstructionAnswer CreateConstructionAnswer()
     {
         var answer = new SpiralAnswer();
         answer.spiralPlateLength = SpiralPlateLength;

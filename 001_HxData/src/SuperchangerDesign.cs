@@ -567,7 +567,7 @@ public class SuperchangerDesign : CalcState
 	/// This is the inverse of the constructor, so keep both field lists in step when adding a
 	/// field.
 	/// </summary>
-	public override ConstructionAnswer ToConstructionAnswer()
+	public override ConstructionAnswer CreateConstructionAnswer()
 	{
 		SuperchangerAnswer superchangerAnswer = new SuperchangerAnswer();
 		superchangerAnswer.ADim = this.ADim;

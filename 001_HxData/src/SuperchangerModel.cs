@@ -482,7 +482,7 @@ public class SuperchangerModel : ConstructionQuote
     /// This does the reverse of the constructor, copying this model's fields into a new answer. The
     /// base class fills the shared fields afterwards.
     /// </summary>
-    public override ConstructionAnswer GetModelPrefix()
+    public override ConstructionAnswer CreateConstructionAnswer()
     {
         SuperchangerAnswer superchangerAnswer = new SuperchangerAnswer();
 

@@ -70,7 +70,7 @@ namespace MiteVel
         /// Fills the three fields owned by this type first, then lets the base type fill the shared
         /// fields on the same object before it is returned.
         /// </summary>
-        public override HxRemoting.Output.v2.ConstructionAnswer ToCOMAnswer()
+        public override HxRemoting.Output.v2.ConstructionAnswer CreateConstructionAnswer()
         {
             HxRemoting.Output.v2.MaxchangerAnswer _thisAnswer = null;
             HxRemoting.Output.v2.MaxchangerAnswer modelAnswer = new HxRemoting.Output.v2.MaxchangerAnswer();

@@ -459,19 +459,19 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         return nozzle.Price;
     }
 
-    private static IntPair2<int, int> MakeMatlThicknessKey(PlateAssemblyRating pa)
+    private static TwoValues<int, int> MakeMatlThicknessKey(PlateAssemblyRating pa)
     {
-        return new IntPair2<int, int>(pa.plateMatlCodeId, pa.plateThicknessId);
+        return new TwoValues<int, int>(pa.plateMatlCodeId, pa.plateThicknessId);
     }
 
-    private static IntPair2<int, int> MakeMatlThicknessKeyModel(ModelPlate mp)
+    private static TwoValues<int, int> MakeMatlThicknessKeyModel(ModelPlate mp)
     {
-        return new IntPair2<int, int>(mp.matlCodeId, mp.plateThicknessId);
+        return new TwoValues<int, int>(mp.matlCodeId, mp.plateThicknessId);
     }
 
-    private static RatingPair<PlateAssemblyRating, ModelPlate> MakePlateAssemblyPair(PlateAssemblyRating pa, ModelPlate mp)
+    private static ValuePair<PlateAssemblyRating, ModelPlate> MakePlateAssemblyPair(PlateAssemblyRating pa, ModelPlate mp)
     {
-        return new RatingPair<PlateAssemblyRating, ModelPlate>(pa, mp);
+        return new ValuePair<PlateAssemblyRating, ModelPlate>(pa, mp);
     }
 
     private static int GetPlateCountThird(ModularShellLengthPlateMap i)

@@ -493,10 +493,10 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         /// The location and standard checks come first. The rating line test only runs for pairs
         /// that already pass them, and it takes the override pressure and temperature as well.
         /// </summary>
-        public bool IsBelowRatingLine(RatingPair<HxData.Model.PlateAssemblyRating, HxData.Model.ModelPlate> pair) {
+        public bool IsBelowRatingLine(ValuePair<HxData.Model.PlateAssemblyRating, HxData.Model.ModelPlate> pair) {
             return pair.First.HasEngineeringStandard(Context.EngineeringStandard) && pair.First.HasProductionLocation(productionLocation) && pair.Second.HasProductionLocation(productionLocation) && pair.First.DataPoint.IsBelowLine(Context.MaxSidePressure, Context.MaxSideTemperature, Context.OverridePressure, Context.OverrideTemperature);
         }
-        public HxData.Model.CostDetail GetBaseCost(RatingPair<HxData.Model.PlateAssemblyRating, HxData.Model.ModelPlate> pair) {
+        public HxData.Model.CostDetail GetBaseCost(ValuePair<HxData.Model.PlateAssemblyRating, HxData.Model.ModelPlate> pair) {
             return pair.Second.GetEffectiveBaseCost(productionLocation, default(System.Nullable<System.DateTime>));
         }
     }

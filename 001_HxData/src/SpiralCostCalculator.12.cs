@@ -432,8 +432,8 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 		return new IntPair<Int32, Int32>(mp.matlCodeId, mp.plateThicknessId);
 	}
 
-	private static Duo<PlateAssemblyRating, ModelPlate> CreatePlateAssemblyPair(PlateAssemblyRating pa, ModelPlate mp) {
-		return new Duo<PlateAssemblyRating, ModelPlate>(pa, mp);
+	private static ValuePair<PlateAssemblyRating, ModelPlate> CreatePlateAssemblyPair(PlateAssemblyRating pa, ModelPlate mp) {
+		return new ValuePair<PlateAssemblyRating, ModelPlate>(pa, mp);
 	}
 
 	private static Int32 GetPlateCountC(ModularShellLengthPlateMap i) {

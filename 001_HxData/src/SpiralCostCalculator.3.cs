@@ -5,7 +5,7 @@ using System.Linq;
 using Common;
 using HxData.Model;
 using Measurements;
-using NozzlePair = Binding2<Common.InOut<HxData.Model.ScheduleNominalSize>, Common.InOut<HxData.Model.ScheduleNominalSize>>;
+using NozzlePair = ValuePair<Common.InOut<HxData.Model.ScheduleNominalSize>, Common.InOut<HxData.Model.ScheduleNominalSize>>;
 
 public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, MessageCollection>
 {

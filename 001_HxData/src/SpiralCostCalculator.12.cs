@@ -317,19 +317,19 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 	/// <summary>
 	/// Each size is paired with itself as input and output.
 	/// </summary>
-	private static Binding2<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>> CreateNominalSizePairBoth(ScheduleNominalSize s1In, ScheduleNominalSize s2In) {
-		return new Binding2<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>>(new Common.InOut<ScheduleNominalSize>(s1In, s1In), new Common.InOut<ScheduleNominalSize>(s2In, s2In));
+	private static ValuePair<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>> CreateNominalSizePairBoth(ScheduleNominalSize s1In, ScheduleNominalSize s2In) {
+		return new ValuePair<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>>(new Common.InOut<ScheduleNominalSize>(s1In, s1In), new Common.InOut<ScheduleNominalSize>(s2In, s2In));
 	}
 
-	private static Binding2<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>> CreateNominalSizePairFromTwo(ScheduleNominalSize s1In, ScheduleNominalSize s2In) {
-		return new Binding2<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>>(new Common.InOut<ScheduleNominalSize>(s1In, s1In), new Common.InOut<ScheduleNominalSize>(s2In, s2In));
+	private static ValuePair<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>> CreateNominalSizePairFromTwo(ScheduleNominalSize s1In, ScheduleNominalSize s2In) {
+		return new ValuePair<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>>(new Common.InOut<ScheduleNominalSize>(s1In, s1In), new Common.InOut<ScheduleNominalSize>(s2In, s2In));
 	}
 
 	/// <summary>
 	/// Both entries of the pair use the same size as input and output.
 	/// </summary>
-	private static Binding2<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>> CreateNominalSizePairSingle(ScheduleNominalSize s1In) {
-		return new Binding2<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>>(new Common.InOut<ScheduleNominalSize>(s1In, s1In), new Common.InOut<ScheduleNominalSize>(s1In, s1In));
+	private static ValuePair<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>> CreateNominalSizePairSingle(ScheduleNominalSize s1In) {
+		return new ValuePair<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>>(new Common.InOut<ScheduleNominalSize>(s1In, s1In), new Common.InOut<ScheduleNominalSize>(s1In, s1In));
 	}
 
 	private static Double GetPlateThicknessValueA(PlateThickness t) {
@@ -424,12 +424,12 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 		return a.Price;
 	}
 
-	private static IntPair<Int32, Int32> CreatePlateMaterialThicknessKeyA(PlateAssemblyRating pa) {
-		return new IntPair<Int32, Int32>(pa.plateMatlCodeId, pa.plateThicknessId);
+	private static TwoValues<Int32, Int32> CreatePlateMaterialThicknessKeyA(PlateAssemblyRating pa) {
+		return new TwoValues<Int32, Int32>(pa.plateMatlCodeId, pa.plateThicknessId);
 	}
 
-	private static IntPair<Int32, Int32> CreatePlateMaterialThicknessKeyB(ModelPlate mp) {
-		return new IntPair<Int32, Int32>(mp.matlCodeId, mp.plateThicknessId);
+	private static TwoValues<Int32, Int32> CreatePlateMaterialThicknessKeyB(ModelPlate mp) {
+		return new TwoValues<Int32, Int32>(mp.matlCodeId, mp.plateThicknessId);
 	}
 
 	private static ValuePair<PlateAssemblyRating, ModelPlate> CreatePlateAssemblyPair(PlateAssemblyRating pa, ModelPlate mp) {

@@ -18,7 +18,7 @@ public class FlowNozzle : FlowNozzle2<object>
         get { return Diameter; }
         set { Diameter = value; }
     }
-    public Stage2 Position
+    public FlowPosition Position
     {
         get
         {
@@ -27,43 +27,43 @@ public class FlowNozzle : FlowNozzle2<object>
             switch (flow)
             {
                 case Common.NozzleFlow.HotInlet:
-                    return Stage2.HotInlet;
+                    return FlowPosition.HotInlet;
                 case Common.NozzleFlow.HotOutlet:
-                    return Stage2.HotOutlet;
+                    return FlowPosition.HotOutlet;
                 case Common.NozzleFlow.ColdInlet:
-                    return Stage2.ColdInlet;
+                    return FlowPosition.ColdInlet;
                 case Common.NozzleFlow.ColdOutlet:
-                    return Stage2.ColdOutlet;
+                    return FlowPosition.ColdOutlet;
                 case Common.NozzleFlow.NotSet:
-                    return Stage2.NotSet;
+                    return FlowPosition.NotSet;
                 case Common.NozzleFlow.Other:
-                    return Stage2.Other;
+                    return FlowPosition.Other;
                 default:
-                    return Stage2.NotSet;
+                    return FlowPosition.NotSet;
             }
         }
         set
         {
-            Stage2 stage = value;
-            // There is no default case, so an unlisted Stage2 value leaves Flow unchanged.
+            FlowPosition stage = value;
+            // There is no default case, so an unlisted FlowPosition value leaves Flow unchanged.
             switch (stage)
             {
-                case Stage2.NotSet:
+                case FlowPosition.NotSet:
                     Flow = Common.NozzleFlow.NotSet;
                     break;
-                case Stage2.HotInlet:
+                case FlowPosition.HotInlet:
                     Flow = Common.NozzleFlow.HotInlet;
                     break;
-                case Stage2.HotOutlet:
+                case FlowPosition.HotOutlet:
                     Flow = Common.NozzleFlow.HotOutlet;
                     break;
-                case Stage2.ColdInlet:
+                case FlowPosition.ColdInlet:
                     Flow = Common.NozzleFlow.ColdInlet;
                     break;
-                case Stage2.ColdOutlet:
+                case FlowPosition.ColdOutlet:
                     Flow = Common.NozzleFlow.ColdOutlet;
                     break;
-                case Stage2.Other:
+                case FlowPosition.Other:
                     Flow = Common.NozzleFlow.Other;
                     break;
             }

@@ -1,5 +1,4 @@
 using HxData;
-using HxData.Messages;
 using HxData.Model;
 using MelnoNia;
 using Measurements;
@@ -11,7 +10,6 @@ using System.Data;
 using System.Data.Common;
 using System.Runtime;
 using Microsoft.Win32;
-using MiscUtility;
 using System.Linq;
 
 public class NozzleFlangeSelector

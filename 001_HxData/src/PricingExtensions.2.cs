@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-public static class PricingExtensions
+public static partial class PricingExtensions
 {
 	/// <summary>
 	/// The identity selector is created on first use and kept in a static field for later calls.

@@ -1,10 +1,9 @@
 using HxData.Model;
-using MiscUtility.Billing;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
-public static class PricingExtensions
+public static partial class PricingExtensions
 {
    public static Pricing2 SumMoney(this IEnumerable<Pricing2> items)
    {

@@ -148,7 +148,7 @@ public partial class CalculatorForm : global::System.Windows.Forms.Form
 
         public string[] Tags = new string[2];
 
-        public StepSlot Slots = new StepSlot();
+        public LaneSet Slots = new LaneSet();
 
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public CalculationInputs() : base()

@@ -8,6 +8,10 @@ public enum CalcMode : int
     Secondary = Alternate,
     Vertical = Standard,
     Horizontal = Alternate,
+    Downflow = Standard,
+    Upflow = Alternate,
+    Single = Standard,
+    Dual = Alternate,
 }
 
 public sealed class SymbolDecoder

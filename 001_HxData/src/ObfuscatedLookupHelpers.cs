@@ -63,8 +63,8 @@ internal static class ObfuscatedLookupHelpers
     /// <summary>
     /// Assigns the nozzles (ports 1 to 8) of a pass arrangement. Ports 1 to 4 are on the fixed
     /// frame plate (1 and 4 at the top, 2 and 3 below them), 5 to 8 the same places on the
-    /// pressure plate. The hot side enters at port 1 and runs down its column; the cold side uses
-    /// the other column, entering at the bottom in counter flow and at the top otherwise. Each
+    /// pressure plate. The hot side enters at port 1 and runs down; the cold side uses the other
+    /// ports of each pass, entering at the bottom in counter flow and at the top otherwise. Each
     /// pass turns the flow up or down; an even number of passes ends on the pressure plate, and a
     /// diagonal gasket moves the flow to the other column on every pass. The second nozzles of
     /// each stream are not used by such an arrangement and stay 0.
@@ -75,8 +75,11 @@ internal static class ObfuscatedLookupHelpers
     {
         hotInlet = Port(false, true, true);
         hotOutlet = Outlet(diagonal, hotPasses, true, true);
-        coldInlet = Port(false, !counterFlow, false);
-        coldOutlet = Outlet(diagonal, coldPasses, !counterFlow, false);
+        // A diagonal gasket gives each side a diagonal pair of ports, so in counter flow the cold
+        // side enters below the hot inlet rather than across from it.
+        bool coldLeft = diagonal && counterFlow;
+        coldInlet = Port(false, !counterFlow, coldLeft);
+        coldOutlet = Outlet(diagonal, coldPasses, !counterFlow, coldLeft);
         hotInletSecond = 0;
         hotOutletSecond = 0;
         coldInletSecond = 0;

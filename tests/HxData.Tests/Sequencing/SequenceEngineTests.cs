@@ -1,0 +1,44 @@
+using Xunit;
+
+namespace HxData.Tests.Sequencing
+{
+    public class SequenceEngineTests
+    {
+        // One pass a side, parallel gasket, counter flow: hot down its column on the fixed plate,
+        // cold up the other one.
+        [Fact]
+        public void SinglePassNozzlesStayOnTheFixedPlate()
+        {
+            int hotIn, hotOut, coldIn, coldOut, s1, s2, s3, s4;
+            ObfuscatedLookupHelpers.BuildAssignment(false, true, 1, 1, out hotIn, out hotOut, out coldIn, out coldOut, out s1, out s2, out s3, out s4);
+            Assert.Equal(new[] { 1, 2, 3, 4 }, new[] { hotIn, hotOut, coldIn, coldOut });
+            Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { s1, s2, s3, s4 });
+        }
+
+        // Two passes end on the pressure plate at the height they started; three passes with a
+        // diagonal gasket end on the fixed plate across the pack from the inlet. No two streams
+        // share a port.
+        [Fact]
+        public void PassesMoveTheOutletAcrossThePack()
+        {
+            int hotIn, hotOut, coldIn, coldOut, s1, s2, s3, s4;
+            ObfuscatedLookupHelpers.BuildAssignment(true, true, 2, 3, out hotIn, out hotOut, out coldIn, out coldOut, out s1, out s2, out s3, out s4);
+            Assert.Equal(1, hotIn);
+            Assert.Equal(5, hotOut);
+            Assert.Equal(2, coldIn);
+            Assert.Equal(4, coldOut);
+        }
+
+        // A run whose ports break the planner's rules gets the rule's number and no channel rows.
+        [Fact]
+        public void ARunBreakingThePortRulesIsRefused()
+        {
+            CounterSet counters = new CounterSet();
+            NodeList rows = new NodeList();
+            int result = ObfuscatedLookupHelpers.ComputeSequence(global::Sequencing.Model.GXP, 1, 1, 0, 1, 0, 10, 0, 10, 0, "H", "H", "L", "L",
+                1, 0, 1, 0, 1, 0, 1, 0, true, false, new PairList(), ChannelMode.Standard, false, ref counters, ref rows);
+            Assert.NotEqual(0, result);
+            Assert.Empty(rows);
+        }
+    }
+}

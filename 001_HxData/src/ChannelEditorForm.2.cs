@@ -504,7 +504,7 @@ public partial class ChannelEditorForm : Form
         }
         // The separator goes in before the flow items, so they sit below whatever the menu already
         // holds.
-        NozzleGridData.FlowMenu.Items.Add(new ToolStripSeparator());
+        NozzleGridData.PortContextMenu.Items.Add(new ToolStripSeparator());
         // Each item carries its NozzleFlow in Tag, and OnNozzleFlowSelected relies on this to find
         // the flow and to skip untagged items.
         this.AddNozzleFlowItem(StringTable.Get(107802), NozzleFlow.NotSet);
@@ -514,7 +514,7 @@ public partial class ChannelEditorForm : Form
         this.AddNozzleFlowItem(StringTable.Get(107830), NozzleFlow.ColdOutlet);
         this.AddNozzleFlowItem(StringTable.Get(107839), NozzleFlow.Other);
         // Subscribed on every call, so a second call would apply each click twice.
-        NozzleGridData.NozzleFlowClicked += new EventHandler<DumpWriter.NozzleFlowClickArgs>(this.OnNozzleFlowSelected);
+        NozzleGridData.ContextItemClicked += new EventHandler<PortGridControl.ContextItemEventArgs>(this.OnNozzleFlowSelected);
 
         // For this culture the combo gets a fixed list of three entries, with the first one
         // selected and the control disabled.
@@ -540,23 +540,23 @@ public partial class ChannelEditorForm : Form
         bool flag = metricRadio.Checked;
         if (flag == false)
         {
-            NozzleGridData.Nozzles[2].Flow = NozzleFlow.HotOutlet;
-            NozzleGridData.Nozzles[1].Flow = NozzleFlow.ColdInlet;
-            NozzleGridData.Nozzles[3].Flow = NozzleFlow.ColdOutlet;
-            NozzleGridData.Nozzles[0].Flow = NozzleFlow.HotInlet;
+            NozzleGridData.Ports[2].Flow = NozzleFlow.HotOutlet;
+            NozzleGridData.Ports[1].Flow = NozzleFlow.ColdInlet;
+            NozzleGridData.Ports[3].Flow = NozzleFlow.ColdOutlet;
+            NozzleGridData.Ports[0].Flow = NozzleFlow.HotInlet;
         }
         else
         {
-            NozzleGridData.Nozzles[2].Flow = NozzleFlow.HotOutlet;
-            NozzleGridData.Nozzles[1].Flow = NozzleFlow.ColdInlet;
-            NozzleGridData.Nozzles[3].Flow = NozzleFlow.HotInlet;
-            NozzleGridData.Nozzles[0].Flow = NozzleFlow.ColdOutlet;
+            NozzleGridData.Ports[2].Flow = NozzleFlow.HotOutlet;
+            NozzleGridData.Ports[1].Flow = NozzleFlow.ColdInlet;
+            NozzleGridData.Ports[3].Flow = NozzleFlow.HotInlet;
+            NozzleGridData.Ports[0].Flow = NozzleFlow.ColdOutlet;
         }
         // Nozzles 4 to 7 are always reset, so any flows set on them by hand are lost.
-        NozzleGridData.Nozzles[4].Flow = NozzleFlow.NotSet;
-        NozzleGridData.Nozzles[5].Flow = NozzleFlow.NotSet;
-        NozzleGridData.Nozzles[6].Flow = NozzleFlow.NotSet;
-        NozzleGridData.Nozzles[7].Flow = NozzleFlow.NotSet;
+        NozzleGridData.Ports[4].Flow = NozzleFlow.NotSet;
+        NozzleGridData.Ports[5].Flow = NozzleFlow.NotSet;
+        NozzleGridData.Ports[6].Flow = NozzleFlow.NotSet;
+        NozzleGridData.Ports[7].Flow = NozzleFlow.NotSet;
     }
 
 
@@ -565,21 +565,21 @@ public partial class ChannelEditorForm : Form
     //! @param[in] var The nozzle flow that the menu item stands for.
     private void AddNozzleFlowItem(string str, NozzleFlow var)
     {
-        ToolStripItem toolStripItem = NozzleGridData.FlowMenu.Items.Add(str);
+        ToolStripItem toolStripItem = NozzleGridData.PortContextMenu.Items.Add(str);
         toolStripItem.Tag = var;
     }
 
     //! @brief This function applies the nozzle flow of the clicked menu item to the clicked nozzle.
     //! @param[in] a The 'sender'.  Not used in this function!
     //! @param[in] b The 'event' itself, holding the clicked item and the nozzle index.
-    private void OnNozzleFlowSelected(object a, DumpWriter.NozzleFlowClickArgs b)
+    private void OnNozzleFlowSelected(object a, PortGridControl.ContextItemEventArgs b)
     {
         // The separator and any untagged item have no NozzleFlow in Tag, so clicking them changes
         // nothing.
         if    (!(b.ClickedItem.Tag is NozzleFlow)) return;
-        // The event index is one-based and the Nozzles list is zero-based. For example, Index 1
-        // sets Nozzles[0].
-        NozzleGridData.Nozzles[b.Index - 1].Flow = (NozzleFlow)b.ClickedItem.Tag;
+        // The event port number is one-based and the Ports list is zero-based. For example, port 1
+        // sets Ports[0].
+        NozzleGridData.Ports[b.PortNumber - 1].Flow = (NozzleFlow)b.ClickedItem.Tag;
     }
 
 

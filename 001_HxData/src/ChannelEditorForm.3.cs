@@ -299,27 +299,27 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form {
 		{
 			if(num[k]==0)
 			{
-				this.NozzleGridData.umv[k].umf=Common.NozzleFlow.NotSet;
+				this.NozzleGridData.Ports[k].Flow=Common.NozzleFlow.NotSet;
 			}
 			else if(num[k]==1)
 			{
-				this.NozzleGridData.umv[k].umf=Common.NozzleFlow.HotInlet;
+				this.NozzleGridData.Ports[k].Flow=Common.NozzleFlow.HotInlet;
 			}
 			else if(num[k]==2)
 			{
-				this.NozzleGridData.umv[k].umf=Common.NozzleFlow.HotOutlet;
+				this.NozzleGridData.Ports[k].Flow=Common.NozzleFlow.HotOutlet;
 			}
 			else if(num[k]==3)
 			{
-				this.NozzleGridData.umv[k].umf=Common.NozzleFlow.ColdInlet;
+				this.NozzleGridData.Ports[k].Flow=Common.NozzleFlow.ColdInlet;
 			}
 			else if(num[k]==4)
 			{
-				this.NozzleGridData.umv[k].umf=Common.NozzleFlow.ColdOutlet;
+				this.NozzleGridData.Ports[k].Flow=Common.NozzleFlow.ColdOutlet;
 			}
 			else
 			{
-				this.NozzleGridData.umv[k].umf=Common.NozzleFlow.Other;
+				this.NozzleGridData.Ports[k].Flow=Common.NozzleFlow.Other;
 			}
 			k+=1;
 		}
@@ -506,27 +506,27 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form {
 				// equal, the earlier label wins.
 				if(array[k]==0)
 				{
-					this.NozzleGridData.umv[k].umf=Common.NozzleFlow.NotSet;
+					this.NozzleGridData.Ports[k].Flow=Common.NozzleFlow.NotSet;
 				}
 				else if(array[k]==hotInlet)
 				{
-					this.NozzleGridData.umv[k].umf=Common.NozzleFlow.HotInlet;
+					this.NozzleGridData.Ports[k].Flow=Common.NozzleFlow.HotInlet;
 				}
 				else if(array[k]==hotOutlet)
 				{
-					this.NozzleGridData.umv[k].umf=Common.NozzleFlow.HotOutlet;
+					this.NozzleGridData.Ports[k].Flow=Common.NozzleFlow.HotOutlet;
 				}
 				else if(array[k]==coldInlet)
 				{
-					this.NozzleGridData.umv[k].umf=Common.NozzleFlow.ColdInlet;
+					this.NozzleGridData.Ports[k].Flow=Common.NozzleFlow.ColdInlet;
 				}
 				else if(array[k]==coldOutlet)
 				{
-					this.NozzleGridData.umv[k].umf=Common.NozzleFlow.ColdOutlet;
+					this.NozzleGridData.Ports[k].Flow=Common.NozzleFlow.ColdOutlet;
 				}
 				else
 				{
-					this.NozzleGridData.umv[k].umf=Common.NozzleFlow.Other;
+					this.NozzleGridData.Ports[k].Flow=Common.NozzleFlow.Other;
 				}
 				k+=1;
 			}

@@ -34,7 +34,7 @@ public partial class ChannelEditorForm : Form {
 		startButton = new System.Windows.Forms.Button ();
 		ForceCheck = new System.Windows.Forms.CheckBox ();
 		ReverseCheck = new System.Windows.Forms.CheckBox ();
-		NozzleGridData = new DumpWriter ();
+		NozzleGridData = new PortGridControl ();
 		optionsGroup = new System.Windows.Forms.GroupBox ();
 		warningLabel = new System.Windows.Forms.Label ();
 		infoLabel = new System.Windows.Forms.Label ();

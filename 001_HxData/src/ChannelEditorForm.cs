@@ -191,7 +191,7 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form
     private System.Windows.Forms.TextBox NoteTextBox;
     private System.Windows.Forms.RadioButton metricRadio;
     private System.Windows.Forms.RadioButton FullFlowRadio;
-    private DumpWriter NozzleGridData;
+    private PortGridControl NozzleGridData;
     private System.Windows.Forms.GroupBox optionsGroup;
     private System.Windows.Forms.Button clearButton;
     private System.Windows.Forms.GroupBox resultsGroup;

@@ -1,4 +1,5 @@
 using System;
+using MiteVel;
 
 
 using System.ComponentModel;

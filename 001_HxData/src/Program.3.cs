@@ -15,7 +15,7 @@ static class Program {
 				Culture = reader.ReadLine();
 			}
 		} else {
-			Culture = Resources.English;
+			Culture = SEQ_GUI.Properties.Resources.English;
 
 			using (var file = new StreamWriter(Files.CultureFile)) {
 				file.WriteLine(Culture);

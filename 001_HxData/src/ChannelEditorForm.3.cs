@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Collections.Generic;
 using Common;
-using EvvotixSeq.Common;
 using System.IO;
 
 public partial class ChannelEditorForm : System.Windows.Forms.Form {

@@ -214,8 +214,8 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form
                 this.Aliases[num] = "";
                 // Options is indexed at 0 and 1 here, so a freshly built PairList must already
                 // hold both entries.
-                this.Options[num].shf = 0;
-                this.Options[num].shg = false;
+                this.Options[num].Step = 0;
+                this.Options[num].Running = false;
 			}
         }
     }

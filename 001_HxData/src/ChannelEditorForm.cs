@@ -192,6 +192,7 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form
     private System.Windows.Forms.RadioButton metricRadio;
     private System.Windows.Forms.RadioButton FullFlowRadio;
     private PortGridControl NozzleGridData;
+    private GroupBox gridGroup;
     private System.Windows.Forms.GroupBox optionsGroup;
     private System.Windows.Forms.Button clearButton;
     private System.Windows.Forms.GroupBox resultsGroup;

@@ -490,8 +490,8 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
             }
             else
             {
-                dialog.DefaultExt = AssemblyHelper.ResolvedName;
-                dialog.Filter = string.Format(StringTable.GetText2(56746), AssemblyHelper.ResolvedName);
+                dialog.DefaultExt = AssemblyPolicy.FallbackExtension;
+                dialog.Filter = string.Format(StringTable.GetText2(56746), AssemblyPolicy.FallbackExtension);
             }
             dialog.InitialDirectory = AppSettings2.vnq;
             dialog.FileName = PathHelper.BuildFilePath(AppSettings2.vnq, AppSettings2.vnr, exchangerDataForm.LayoutIndex, SelectedLayout == (PageLayoutKind)1);

@@ -308,7 +308,7 @@ public partial class ReportOptionsForm : CustomInputForm
         dialog.AddExtension = true;
         dialog.CheckPathExists = true;
         // Both uses its own extension and filter. Other layouts take the extension from
-        // AssemblyHelper.ResolvedName.
+        // AssemblyPolicy.FallbackExtension.
         if (PageLayout == PageLayoutKind.Both)
         {
             dialog.DefaultExt = StringTable.GetText2(35069);
@@ -316,8 +316,8 @@ public partial class ReportOptionsForm : CustomInputForm
         }
         else
         {
-            dialog.DefaultExt = AssemblyHelper.ResolvedName;
-            dialog.Filter = string.Format(StringTable.GetText2(56746), AssemblyHelper.ResolvedName);
+            dialog.DefaultExt = AssemblyPolicy.FallbackExtension;
+            dialog.Filter = string.Format(StringTable.GetText2(56746), AssemblyPolicy.FallbackExtension);
         }
         dialog.InitialDirectory = AppSettings2.OutputDirectory;
         dialog.FileName = PathHelper.BuildFilePath(AppSettings2.OutputDirectory, AppSettings2.OutputFileName, ReportId,

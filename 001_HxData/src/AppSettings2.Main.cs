@@ -135,19 +135,6 @@ internal static partial class AppSettings2
     }
 
     /// <summary>
-    /// The program's stored setting of this name (the AppSetting table), or an empty text.
-    /// </summary>
-    public static string ReadValue(string name)
-    {
-        AppSetting setting;
-        if (AppSetting.Settings != null && AppSetting.Settings.TryGetValue(name, out setting) && setting != null)
-        {
-            return setting.Value;
-        }
-        return string.Empty;
-    }
-
-    /// <summary>
     /// Keeps the settings the data load changed.
     /// </summary>
     public static void ApplySettings()

@@ -14,6 +14,15 @@ public partial class GuiMetalMatlCode : INotifyPropertyChanged, IComparable, IDi
 
   public event PropertyChangedEventHandler PropertyChanged;
 
+  /// <summary>
+  /// Wraps the code and follows the engineering standard until disposed.
+  /// </summary>
+  public GuiMetalMatlCode(MetalMatlCode metalMatlCode)
+  {
+    MetalMatlCode = metalMatlCode;
+    StandardChanged += new StandardChangedHandler(OnEngineeringStandardChanged);
+  }
+
   internal static EngineeringStandard EngineeringStandard
   {
     get
@@ -119,6 +128,14 @@ public partial class GuiMetalMatlCode : INotifyPropertyChanged, IComparable, IDi
     {
       return DefaultChecks.IsDefaultCode(MetalMatlCode);
     }
+  }
+
+  /// <summary>
+  /// The IValidatable name of IsCodeDefined: true for the default (none chosen) entry.
+  /// </summary>
+  public bool IsValid
+  {
+    get { return IsCodeDefined; }
   }
 
   protected void RaisePropertyChanged(string propertyName)

@@ -134,7 +134,7 @@ public partial class BaseExchanger
     /// <summary>
     /// The family the solvers size this unit as.
     /// </summary>
-    public FamilyKind qna()
+    public FamilyKind GetFamilyKind()
     {
         switch (FamilyCode)
         {
@@ -149,5 +149,10 @@ public partial class BaseExchanger
             default:
                 return FamilyKind.PureCounterflow;
         }
+    }
+
+    public FamilyKind qna()
+    {
+        return GetFamilyKind();
     }
 }

@@ -5,4 +5,6 @@ public partial class ExchangerModel
 {
     public PerformanceFactorSet wld { get; set; }
     public PerformanceFactorSet PerformanceFactors { get { return wld; } set { wld = value; } }
+    public InputSnapshot[] SideInputs { get; set; }
+    public InputSnapshot[] wkm { get { return SideInputs; } set { SideInputs = value; } }
 }

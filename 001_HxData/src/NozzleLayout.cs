@@ -173,33 +173,33 @@ internal static class NozzleLayout {
 		}
 
 		bool isGwFamily = modelComb.Model.FamilyCode.Code == FamilyCodes.GW;
-		// Counting stops at the first plate whose sbd is zero or less. Plates after it are never
+		// Counting stops at the first plate whose Slot is zero or less. Plates after it are never
 		// counted, even if the list holds more.
 		for (int passesNdx = plates.FirstIndex(0); passesNdx <= plates.LastIndex(0); passesNdx++) {
-			if (plates[passesNdx].sbd <= 0) {
+			if (plates[passesNdx].Slot <= 0) {
 				break;
 			}
-			// On GW, every plate that is not sbn counts twice in each tally it reaches. For
-			// example, a non-sbn, non-yqr, sbx plate with TwoShiftsUsed adds 2 to the cold-side
+			// On GW, every plate that is not IsCodeMatch counts twice in each tally it reaches. For
+			// example, a non-IsCodeMatch, non-HasLabelMatch, HasAnyFlag plate with TwoShiftsUsed adds 2 to the cold-side
 			// package, hot-side package and high-theta counts.
 			int doubleGasketOffset = 0;
-			if (isGwFamily && !plates[passesNdx].sbn()) {
+			if (isGwFamily && !plates[passesNdx].IsCodeMatch()) {
 				doubleGasketOffset = 1;
 			}
-			if (plates[passesNdx].sbn()) {
+			if (plates[passesNdx].IsCodeMatch()) {
 				platesInFrames++;
 			}
 			else {
 				platesInColdSidePackage++;
 				platesInColdSidePackage += doubleGasketOffset;
 			}
-			// yqr plates are already counted in frames or cold-side package. They add to gaskets
+			// HasLabelMatch plates are already counted in frames or cold-side package. They add to gaskets
 			// and skip every theta tally below.
-			if (plates[passesNdx].yqr()) {
+			if (plates[passesNdx].HasLabelMatch()) {
 				platesInGaskets++;
 				continue;
 			}
-			if (plates[passesNdx].sbk.sbx()) {
+			if (plates[passesNdx].Secondary.HasAnyFlag()) {
 				platesInHotSidePackage++;
 				platesInHotSidePackage += doubleGasketOffset;
 			}
@@ -208,7 +208,7 @@ internal static class NozzleLayout {
 				coldThirdRankThetaPlates += doubleGasketOffset;
 			}
 			// SideType values not listed leave the theta tallies unchanged.
-			switch (plates[passesNdx].sbm()) {
+			switch (plates[passesNdx].ResolveSide()) {
 				case SideType.TwoShiftsUsed:
 					hotSecondRankThetaPlates++;
 					hotSecondRankThetaPlates += doubleGasketOffset;

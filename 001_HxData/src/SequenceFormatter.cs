@@ -304,8 +304,8 @@ internal static class SequenceFormatter
 				break;
 		}
 		
-		// Reading stops at the first row whose sbd is not positive, or at the end of the list.
-		while( plateSetup[ row ].sbd > 0 )
+		// Reading stops at the first row whose Slot is not positive, or at the end of the list.
+		while( plateSetup[ row ].Slot > 0 )
 		{
 			for( int j = refill.GetLowerBound( 0 ); j <= refill.GetUpperBound( 0 ); j++ )
 			{
@@ -320,27 +320,27 @@ internal static class SequenceFormatter
 			if( row == plateSetup.LastIndex( 0 ) )
 				firstIter = true;
 			else
-				firstIter = plateSetup[ row + 1 ].sbd <= 0;
+				firstIter = plateSetup[ row + 1 ].Slot <= 0;
 			
 			Segment rowTemporary = new Segment();
 			
-			rowTemporary.Details.OnMask = new FlagSet( plateSetup[ row ].sbk.yqu() );
-			rowTemporary.Details.OffMask = new FlagSet( plateSetup[ row ].sbg.yqu() );
-			rowTemporary.Details.Note = plateSetup[ row ].sbe;
-			rowTemporary.Details.Code = plateSetup[ row ].sbe;
+			rowTemporary.Details.OnMask = new FlagSet( plateSetup[ row ].Secondary.GetFlags() );
+			rowTemporary.Details.OffMask = new FlagSet( plateSetup[ row ].Primary.GetFlags() );
+			rowTemporary.Details.Note = plateSetup[ row ].Code;
+			rowTemporary.Details.Code = plateSetup[ row ].Code;
 			
 			// The third character of the model name selects the primary status, so Model names
-			// need at least three characters. sbe must be non-empty because its first character is
+			// need at least three characters. Code must be non-empty because its first character is
 			// read.
-			AssignChannels( ref refill, ref volumes, model.ToString()[ 2 ] == 'D', addTest, firstIter, fullMatrix, reuseDraw, rowTemporary.Slots, plateSetup[ row ].sbe[ 0 ], plateSetup[ row ].sbi, out chan );
+			AssignChannels( ref refill, ref volumes, model.ToString()[ 2 ] == 'D', addTest, firstIter, fullMatrix, reuseDraw, rowTemporary.Slots, plateSetup[ row ].Code[ 0 ], plateSetup[ row ].Label, out chan );
 			rowTemporary.Details.Kind = chan;
 			
-			// Special rows keep their sbf channel as it is. All other rows go through the
+			// Special rows keep their Side channel as it is. All other rows go through the
 			// per-model mapping first.
 			if( rowTemporary.Details.Kind == ChannelKind.Special )
-				NormalizeChannel( plateSetup[ row ].sbf, out ch );
+				NormalizeChannel( plateSetup[ row ].Side, out ch );
 			else
-				NormalizeChannel( ResolveChannel( model, plateSetup[ row ].sbf ), out ch );
+				NormalizeChannel( ResolveChannel( model, plateSetup[ row ].Side ), out ch );
 			
 			rowTemporary.Details.Channel = ch;
 			
@@ -351,15 +351,15 @@ internal static class SequenceFormatter
 				// slots keep an empty Value and a null Left.
 				if( ( refill[ j ] + volumes[ j ] ) > 0 )
 				{
-					rowTemporary.Slots[ j ].Value = plateSetup[ row ].sbi;
+					rowTemporary.Slots[ j ].Value = plateSetup[ row ].Label;
 					
 					// Hot puts first in slot 0 and second in slot 1, and Cold swaps them. Any
 					// other type leaves Left null.
-					if( ( ( plateSetup[ row ].sbh == ChannelType.Hot ) && ( j == 0 ) ) ||
-						( ( plateSetup[ row ].sbh == ChannelType.Cold ) && ( j == 1 ) ) )
+					if( ( ( plateSetup[ row ].Channel == ChannelType.Hot ) && ( j == 0 ) ) ||
+						( ( plateSetup[ row ].Channel == ChannelType.Cold ) && ( j == 1 ) ) )
 						rowTemporary.Slots[ j ].Left = first;
-					else if( ( ( plateSetup[ row ].sbh == ChannelType.Cold ) && ( j == 0 ) ) ||
-						( ( plateSetup[ row ].sbh == ChannelType.Hot ) && ( j == 1 ) ) )
+					else if( ( ( plateSetup[ row ].Channel == ChannelType.Cold ) && ( j == 0 ) ) ||
+						( ( plateSetup[ row ].Channel == ChannelType.Hot ) && ( j == 1 ) ) )
 						rowTemporary.Slots[ j ].Left = second;
 				}
 			}

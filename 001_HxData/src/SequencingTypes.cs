@@ -21,13 +21,17 @@ public enum ChannelMode
     ColdPass = Alternate
 }
 
-/// <summary>How a channel side is drawn, from its side letter.</summary>
+/// <summary>How a channel side is drawn, from its side letter, and how many shifts it uses.</summary>
 public enum SideType
 {
     LCStraight,
     LCCrossing,
     HTP,
-    MPO
+    MPO,
+    NoShiftsUsed = LCStraight,
+    OneShiftUsed = LCCrossing,
+    TwoShiftsUsed = HTP,
+    ThreeShiftsUsed = MPO
 }
 
 /// <summary>The two lanes of a run (hot and cold side), each with its counter and whether it is active.</summary>

@@ -294,4 +294,10 @@ public partial class ChapterReportWriter : DocumentWriterBase2
         // Add the paragraph to the chapter
         _chapter.Add(paragraph);
     }
+
+    private void AddLine<T>(RtfTabGroup tabs, Font font, KeyValuePair<T, string[]> row)
+    {
+        // A keyed row is one tabbed line: text 2301 before every value, as in the string overload.
+        AddLine(tabs, font, -10.5f, row.PairToFlaggedChunkWithText(StringTable.GetText2(2301), font, false, StringTable.GetText2(2301), tabs));
+    }
 }

@@ -3,4 +3,5 @@
 /// </summary>
 internal sealed class DocumentWriterStub : ReportElement
 {
+    public override void Render(ReportStyles styles, iTextSharp.text.Document document, PlatecoilReport report) { }
 }

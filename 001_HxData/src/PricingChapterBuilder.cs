@@ -330,4 +330,10 @@ public partial class PricingChapterBuilder : DocumentWriterBase2
         // Paragraphs go into the chapter, not into the document directly.
         bodyChapter.Add (paragraph);
     }
+
+    private void printFromProjectInfoItems<T>(RtfTabGroup tabs, Font font, KeyValuePair<T, string[]> row)
+    {
+        // A keyed row is one tabbed line: text 2301 before every value, as in the string overload.
+        printFromProjectInfoItems(tabs, font, -10.5f, row.PairToFlaggedChunkWithText(StringTable.GetText2(2301), font, false, StringTable.GetText2(2301), tabs));
+    }
 }

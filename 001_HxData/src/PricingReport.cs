@@ -284,4 +284,10 @@ public partial class PricingReport : DocumentWriterBase
         }
         ((Section)chapter).Add(paragraph);
     }
+
+    private void WriteTabbedLine<T>(RtfTabGroup tabs, Font font, KeyValuePair<T, string[]> row)
+    {
+        // A keyed row is one tabbed line: text 2301 before every value, as in the string overload.
+        WriteLine(tabs, font, -10.5f, row.PairToFlaggedChunkWithText(StringTable.GetText2(2301), font, false, StringTable.GetText2(2301), tabs));
+    }
 }

@@ -335,4 +335,10 @@ public partial class PricingReportBuilder : DocumentWriterBase
         // is added in the public WriteContent.
         _mainChapter.Add(paragraph);
     }
+
+    private void WriteParagraphLine<T>(RtfTabGroup tabs, Font font, KeyValuePair<T, string[]> row)
+    {
+        // A keyed row is one tabbed line: text 2301 before every value, as in the string overload.
+        WriteParagraphLine(tabs, font, -10.5f, row.PairToFlaggedChunkWithText(StringTable.GetText2(2301), font, false, StringTable.GetText2(2301), tabs));
+    }
 }

@@ -306,4 +306,10 @@ public partial class PricingReportWriter : DocumentWriterBase2
         }
         chapter.Add(xcv);
     }
+
+    private void AddPricingElement<T>(RtfTabGroup tabs, Font font, KeyValuePair<T, string[]> row)
+    {
+        // A keyed row is one tabbed line: text 2301 before every value, as in the string overload.
+        AddPricingElement(tabs, font, -10.5f, row.PairToFlaggedChunkWithText(StringTable.GetText2(2301), font, false, StringTable.GetText2(2301), tabs));
+    }
 }

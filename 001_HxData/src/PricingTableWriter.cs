@@ -192,4 +192,10 @@ public partial class PricingTableWriter : DocumentWriterBase2
     }
 
     #endregion Methods
+
+    private void addRecordLine<T>(RtfTabGroup tabs, Font font, KeyValuePair<T, string[]> row)
+    {
+        // A keyed row is one tabbed line: text 2301 before every value, as in the string overload.
+        addParagraphHeaderLine(tabs, font, -10.5f, row.PairToFlaggedChunkWithText(StringTable.GetText2(2301), font, false, StringTable.GetText2(2301), tabs));
+    }
 }

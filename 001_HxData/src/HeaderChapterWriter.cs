@@ -53,6 +53,30 @@ public partial class HeaderChapterWriter : DocumentWriter
         return spacer;
     }
 
+    /// <summary>
+    /// The sheet: its name over a rule, one tabbed line per technical-info row in the order they
+    /// were added (label, value, unit), then the text runs in a cell of the full width.
+    /// </summary>
+    private void addSheet(Document document, PlatecoilDocument platecoil)
+    {
+        var font = new Font(ReportContext.BaseFont, 9f);
+        var nameFont = new Font(ReportContext.BaseFont, 10f, Font.BOLD);
+        var tabs = new RtfTabGroup();
+        tabs.Add(new RtfTab(250f, RtfTab.TAB_LEFT_ALIGN));
+        tabs.Add(new RtfTab(380f, RtfTab.TAB_LEFT_ALIGN));
+        addHeaderLine(null, nameFont, platecoil.Sheet.Name ?? string.Empty);
+        foreach (var row in platecoil.Sheet.TechnicalInfoOptions)
+            addTabbedLine(tabs, font, row.Value);
+        addBlankLine(font);
+        var table = new Table(1);
+        table.Width = 100f;
+        table.DefaultCellBorder = 0;
+        var cell = new Cell();
+        addSheetText(platecoil, cell);
+        table.AddCell(cell);
+        _currentChapter.Add(table);
+    }
+
     private void addSheetText(PlatecoilDocument platecoil, Cell cell)
     {
         var paragraph = new Paragraph();

@@ -160,6 +160,25 @@ public static class HeaderFooterBuilder
 		return result;
 	}
 
+	/// <summary>
+	/// The page footer: the rule cell over the full width, with the page number after it when numbered.
+	/// </summary>
+	public static HeaderFooter BuildHeaderFooter(ReportContext context, Document document, PlatecoilDocument platecoil, bool numbered)
+	{
+		Table table = new Table(1);
+		table.Width = 100f;
+		table.DefaultCellBorder = 0;
+		Cell cell = HeaderFooterBuilder.CreateRuleCell(1);
+		if (numbered)
+		{
+			cell.Add(new iTextSharp.text.rtf.field.RtfPageNumber(new Font(ReportContext.BaseFont, 9f)));
+		}
+		table.AddCell(cell);
+		RtfHeaderFooter result = new RtfHeaderFooter(table);
+		result.FooterBottom = document.BottomMargin;
+		return result;
+	}
+
 	private static Cell CreateRuleCell(int colspan)
 	{
 		float num = 10f;

@@ -5,7 +5,7 @@ using iTextSharp.text.pdf;
 /// The shared report settings the section writers read: the base font, the empty image and the
 /// layout flag. ReportStyles is the same thing under the name the PlatecoilReport writers use.
 /// </summary>
-public class ReportContext
+public partial class ReportContext
 {
     public static BaseFont BaseFont = BaseFont.CreateFont(BaseFont.HELVETICA, BaseFont.CP1252, BaseFont.NOT_EMBEDDED);
 

@@ -115,7 +115,7 @@ public static partial class ReportWriter2
             }
             if (input.whw)
             {
-                global::ReportContext.rbt<ReportModel, ReportSectionTwo, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
+                global::ReportContext.rbt<ReportModel, PricingTableWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
                 return;
             }
             global::ReportContext.rbt<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
@@ -133,7 +133,7 @@ public static partial class ReportWriter2
         }
         if (input.whw)
         {
-            global::ReportContext.rbt<ReportModel, ReportSectionTwo, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
+            global::ReportContext.rbt<ReportModel, PricingTableWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
             return;
         }
         global::ReportContext.rbt<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);

@@ -41,6 +41,30 @@ public partial class ChapterWriter : ContentElementB
             paragraph.Add(new Paragraph());
         return paragraph;
     }
+    /// <summary>
+    /// The technical information: its title over a rule, one tabbed line per row in the order they
+    /// were added (label, value, unit), then the captions in a cell of the full width.
+    /// </summary>
+    private void WriteBody(Document document, PlatecoilReport report)
+    {
+        Font font = new Font(ReportStyles.FontFamily, 9f);
+        Font titleFont = new Font(ReportStyles.FontFamily, 10f, Font.BOLD);
+        RtfTabGroup tabGroup = new RtfTabGroup();
+        tabGroup.Add(new RtfTab(250f, RtfTab.TAB_LEFT_ALIGN));
+        tabGroup.Add(new RtfTab(380f, RtfTab.TAB_LEFT_ALIGN));
+        WriteSection(null, titleFont, report.DataBlock.Title ?? string.Empty);
+        foreach (var row in report.DataBlock.TechnicalInfoRows)
+            WriteLine(tabGroup, font, row.Value);
+        WriteSection(font);
+        Table table = new Table(1);
+        table.Width = 100f;
+        table.DefaultCellBorder = 0;
+        Cell cell = new Cell();
+        AddCaptions(report, cell);
+        table.AddCell(cell);
+        chapter.Add(table);
+    }
+
     private void AddCaptions(PlatecoilReport report, Cell cell)
     {
         Paragraph paragraph = new Paragraph();

@@ -34,8 +34,8 @@ public partial class PricingReport : DocumentWriterBase
         document.SetMargins(36, 36, top, bottom);
         // The header and footer are set before any content is added, so the pages this section
         // starts carry them.
-        document.Header = HeaderFooterFactory.rkn(styles, document, report, report.PricingBlock.Currency);
-        document.Footer = HeaderFooterFactory.rkn(styles, document, report, true);
+        document.Header = HeaderFooterFactory.CreateHeaderFooter(styles, document, report, report.PricingBlock.Currency);
+        document.Footer = HeaderFooterFactory.CreateHeaderFooter(styles, document, report, true);
         WritePricing(document, report.PricingBlock);
         // The content is collected in the chapter, which is added only after WritePricing has
         // filled it. The chapter is created once per instance and never reset, so a second call on

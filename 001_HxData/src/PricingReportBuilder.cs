@@ -31,8 +31,8 @@ public partial class PricingReportBuilder : DocumentWriterBase
         document.SetMargins(36f, 36f, oldTopMargin, oldBottMargin);
 
         // Set the header and footer of page
-        document.Header = HeaderFooterFactory.Create(styles, document, report, report.PricingBlock.Currency);
-        document.Footer = HeaderFooterFactory.Create(styles, document, report, true);
+        document.Header = HeaderFooterFactory.CreateHeaderFooter(styles, document, report, report.PricingBlock.Currency);
+        document.Footer = HeaderFooterFactory.CreateHeaderFooter(styles, document, report, true);
 
         // Insert page contents to chapter
         WriteContent(document, report.PricingBlock);

@@ -318,47 +318,47 @@ public static partial class ReportBuilder
         // The writer chosen depends only on IsLocked and IsDoublePipe, because both IsValid
         // branches pick the same one. Locked inputs use WriteReport with the double-pipe or
         // pricing builder, and unlocked inputs use WriteSectionedReport with PricingReport or
-        // StandardReport.
+        // PricingReportBuilder.
         if (inputs.IsValid)
         {
             if (inputs.IsLocked)
             {
                 if (inputs.IsDoublePipe)
                 {
-                    ReportStyles.WriteReport<ReportDocumentFactory, DoublePipeReportBuilder, ReportPageBuilder, ReportTableFactory, ReportImageFactory>(OutputDocumentKind.Quotation, report, fileName, flag);
+                    ReportStyles.WriteReport<ReportDocumentFactory, PricingReport, ReportPageBuilder, ReportTableFactory, ChapterWriter>(OutputDocumentKind.Quotation, report, fileName, flag);
                 }
                 else
                 {
-                    ReportStyles.WriteReport<ReportDocumentFactory, PricingReportBuilder, ReportPageBuilder, ReportTableFactory, ReportImageFactory>(OutputDocumentKind.Quotation, report, fileName, flag);
+                    ReportStyles.WriteReport<ReportDocumentFactory, PricingReportBuilder, ReportPageBuilder, ReportTableFactory, ChapterWriter>(OutputDocumentKind.Quotation, report, fileName, flag);
                 }
             }
             else if (inputs.IsDoublePipe)
             {
-                ReportStyles.WriteSectionedReport<ReportDocumentFactory, PricingReport, RtfReportSection, ReportPageBuilder, ReportTableFactory, ReportImageFactory>(OutputDocumentKind.Quotation, report, fileName, flag);
+                ReportStyles.WriteSectionedReport<ReportDocumentFactory, PricingReport, RtfReportSection, ReportPageBuilder, ReportTableFactory, ChapterWriter>(OutputDocumentKind.Quotation, report, fileName, flag);
             }
             else
             {
-                ReportStyles.WriteSectionedReport<ReportDocumentFactory, StandardReport, RtfReportSection, ReportPageBuilder, ReportTableFactory, ReportImageFactory>(OutputDocumentKind.Quotation, report, fileName, flag);
+                ReportStyles.WriteSectionedReport<ReportDocumentFactory, PricingReportBuilder, RtfReportSection, ReportPageBuilder, ReportTableFactory, ChapterWriter>(OutputDocumentKind.Quotation, report, fileName, flag);
             }
         }
         else if (inputs.IsLocked)
         {
             if (inputs.IsDoublePipe)
             {
-                ReportStyles.WriteReport<ReportDocumentFactory, DoublePipeReportBuilder, ReportPageBuilder, ReportTableFactory, ReportImageFactory>(OutputDocumentKind.Quotation, report, fileName, flag);
+                ReportStyles.WriteReport<ReportDocumentFactory, PricingReport, ReportPageBuilder, ReportTableFactory, ChapterWriter>(OutputDocumentKind.Quotation, report, fileName, flag);
             }
             else
             {
-                ReportStyles.WriteReport<ReportDocumentFactory, PricingReportBuilder, ReportPageBuilder, ReportTableFactory, ReportImageFactory>(OutputDocumentKind.Quotation, report, fileName, flag);
+                ReportStyles.WriteReport<ReportDocumentFactory, PricingReportBuilder, ReportPageBuilder, ReportTableFactory, ChapterWriter>(OutputDocumentKind.Quotation, report, fileName, flag);
             }
         }
         else if (inputs.IsDoublePipe)
         {
-            ReportStyles.WriteSectionedReport<ReportDocumentFactory, PricingReport, RtfReportSection, ReportPageBuilder, ReportTableFactory, ReportImageFactory>(OutputDocumentKind.Quotation, report, fileName, flag);
+            ReportStyles.WriteSectionedReport<ReportDocumentFactory, PricingReport, RtfReportSection, ReportPageBuilder, ReportTableFactory, ChapterWriter>(OutputDocumentKind.Quotation, report, fileName, flag);
         }
         else
         {
-            ReportStyles.WriteSectionedReport<ReportDocumentFactory, StandardReport, RtfReportSection, ReportPageBuilder, ReportTableFactory, ReportImageFactory>(OutputDocumentKind.Quotation, report, fileName, flag);
+            ReportStyles.WriteSectionedReport<ReportDocumentFactory, PricingReportBuilder, RtfReportSection, ReportPageBuilder, ReportTableFactory, ChapterWriter>(OutputDocumentKind.Quotation, report, fileName, flag);
         }
     }
 

@@ -39,7 +39,7 @@ public partial class ReportContext
     }
 
     /// <summary>Simplified Chinese needs a CJK font; every other language uses Helvetica.</summary>
-    private static void UseFont(bool isSimplifiedChinese)
+    protected static void UseFont(bool isSimplifiedChinese)
     {
         BaseFont = isSimplifiedChinese
             ? BaseFont.CreateFont("STSong-Light", "UniGB-UCS2-H", BaseFont.NOT_EMBEDDED)

@@ -16,7 +16,7 @@ public partial class ReportContext
     public static bool xgb;
 }
 
-public class ReportStyles : ReportContext
+public partial class ReportStyles : ReportContext
 {
     public static BaseFont FontFamily { get { return BaseFont; } }
 

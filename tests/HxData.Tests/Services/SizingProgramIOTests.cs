@@ -58,7 +58,7 @@ namespace HxData.Tests.Services
         [Fact]
         public void CheckConnectionWithNoServerThrows()
         {
-            using (HxSizingProgramIOClient client = new HxSizingProgramIOClient(BindingFactory.CreateBinding(false), new EndpointAddress("http://127.0.0.1:8749/HxSizingProgramIOService.svc")))
+            using (HxSizingProgramIOClient client = new HxSizingProgramIOClient(BindingFactory.CreateBinding(false), new EndpointAddress("http://127.0.0.1:" + ServersFixture.FreePort() + "/HxSizingProgramIOService.svc")))
             {
                 Assert.ThrowsAny<CommunicationException>(() => client.CheckConnection());
                 client.Abort();

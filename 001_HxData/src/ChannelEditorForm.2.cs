@@ -443,9 +443,9 @@ public partial class ChannelEditorForm : Form
         }
         catch (Exception exception)
         {
-            // An OperationException carries a message meant for the user, so it is shown as it is
+            // A SequenceException carries a message meant for the user, so it is shown as it is
             // and not reported.
-            if (exception is OperationException)
+            if (exception is SequenceException)
             {
                 MessageBox.Show(exception.Message);
             }

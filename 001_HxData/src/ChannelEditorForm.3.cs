@@ -217,7 +217,7 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form {
 					this.metricRadio.Checked=true;
 				}
 				// Unlike the obsolete path above, rof is compared here without trimming.
-				System.String targetModel=NozzleFlowFactory.roe(model,parts[1]);
+				System.String targetModel=ModelExtensions.ToHxModelByName(model,parts[1]).ToString();
 				preset=this.entries.Find((System.Predicate<FlowPreset>)
 				                delegate(FlowPreset candidate) {
 				                	return(candidate.rof==targetModel);
@@ -548,9 +548,9 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form {
 		// checkedStateText. It is attached again once the state is restored.
 		this.ReverseCheck.CheckedChanged-=this.OnColdSideChecked;
 		FlowPreset preset=this.MethodComboBox.SelectedItem as FlowPreset;
-		// A FlowPreset must be selected in MethodComboBox. A rod result of 0 forces the cold side
+		// A FlowPreset must be selected in MethodComboBox. A CheckLimits result of 0 forces the cold side
 		// to start regardless of the saved state.
-		if(preset.rod(this.FullFlowRadio.Checked)==0)
+		if(preset.CheckLimits(this.FullFlowRadio.Checked)==0)
 		{
 			this.ReverseCheck.Checked=true;
 		}

@@ -431,7 +431,7 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form
 
             if (ShowObsolete)
             {
-                string str = preset.yql();
+                string str = preset.GetFamily();
 
                 if (str == StringTable.tne(103104) && str == StringTable.tne(103107) && str == StringTable.tne(103110) && str == StringTable.tne(82559))
                     continue;

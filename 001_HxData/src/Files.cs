@@ -13,14 +13,14 @@ internal static class Files
 namespace SEQ_GUI.Properties
 {
     /// <summary>
-    /// The texts of the sequencing tool's start: English, the culture it starts in when no culture
-    /// file has been written yet (the culture its screens compare with).
+    /// The tool's resources at its start: English, the name of the culture it starts in when no
+    /// culture file has been written yet.
     /// </summary>
     internal static class Resources
     {
         public static string English
         {
-            get { return StringTable.Get(1116); }
+            get { return "en"; }
         }
     }
 }

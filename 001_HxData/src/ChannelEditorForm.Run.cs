@@ -1,0 +1,109 @@
+using System;
+using System.Text;
+using System.Windows.Forms;
+using Common;
+
+public partial class ChannelEditorForm
+{
+    /// <summary>
+    /// Reads the run from the form: the model of the selected method in the chosen flow (diagonal
+    /// for full flow), the plates and channels of the two passes of each side, the channel names,
+    /// the gaskets, and the port of each role from the port grid. A box that is not a number
+    /// throws, which RunSequence reports. False when no method is selected.
+    /// </summary>
+    private bool ReadInputsAndValidate(ref ChannelEditorForm.InputData inputs)
+    {
+        FlowPreset preset = MethodComboBox.SelectedItem as FlowPreset;
+        if (preset == null)
+        {
+            return false;
+        }
+        inputs.ModelKind = (Sequencing.Model)Enum.Parse(typeof(Sequencing.Model), preset.GetFamily() + (FullFlowRadio.Checked ? "D" : "P"));
+        inputs.Revision = preset.GetSize();
+        inputs.Starts[0] = Convert.ToInt32(WidthA.Text);
+        inputs.Starts[1] = Convert.ToInt32(WidthB.Text);
+        inputs.Ends[0] = Convert.ToInt32(HeightA.Text);
+        inputs.Ends[1] = Convert.ToInt32(HeightB.Text);
+        inputs.Lengths[0] = Convert.ToInt32(OffsetA.Text);
+        inputs.Lengths[1] = Convert.ToInt32(OffsetB.Text);
+        inputs.Offsets[0] = Convert.ToInt32(SpanA.Text);
+        inputs.Offsets[1] = Convert.ToInt32(SpanB.Text);
+        inputs.Primary = HeaderTextA.Text;
+        inputs.Secondary = HeaderTextB.Text;
+        inputs.IsLocked = ForceCheck.Checked;
+        inputs.IsVisible = ReverseCheck.Checked;
+
+        // The channel names read "hot / cold", each side "first - second" when its passes differ,
+        // as ShowSequencing writes them.
+        string[] sides = ChannelCombo.Text.Split(new string[] { " / " }, StringSplitOptions.None);
+        string[] hot = sides[0].Split(new string[] { " - " }, StringSplitOptions.None);
+        string[] cold = (sides.Length > 1 ? sides[1] : sides[0]).Split(new string[] { " - " }, StringSplitOptions.None);
+        inputs.Names[0] = hot[0].Trim();
+        inputs.Names[1] = hot[hot.Length - 1].Trim();
+        inputs.Aliases[0] = cold[0].Trim();
+        inputs.Aliases[1] = cold[cold.Length - 1].Trim();
+
+        // Port roles as the sequencing service numbers them: 1 hot inlet, 2 hot outlet, 3 cold
+        // inlet, 4 cold outlet, 5 any other use.
+        IntList codes = new IntList();
+        for (int port = 0; port < NozzleGridData.Ports.Count && port < codes.Count; port++)
+        {
+            switch (NozzleGridData.Ports[port].Flow)
+            {
+                case NozzleFlow.HotInlet: codes[port] = 1; break;
+                case NozzleFlow.HotOutlet: codes[port] = 2; break;
+                case NozzleFlow.ColdInlet: codes[port] = 3; break;
+                case NozzleFlow.ColdOutlet: codes[port] = 4; break;
+                case NozzleFlow.Other: codes[port] = 5; break;
+            }
+        }
+        IntList positions = new IntList();
+        ObfuscatedLookupHelpers.UpdateState(inputs.Starts[0] + inputs.Starts[1], inputs.Ends[0] + inputs.Ends[1], !ReverseCheck.Checked, codes, ref positions);
+        inputs.Widths[0] = positions[0];
+        inputs.Widths[1] = positions[1];
+        inputs.Heights[0] = positions[2];
+        inputs.Heights[1] = positions[3];
+        inputs.Depths[0] = positions[4];
+        inputs.Depths[1] = positions[5];
+        inputs.Weights[0] = positions[6];
+        inputs.Weights[1] = positions[7];
+        return true;
+    }
+
+    /// <summary>Puts the channel rows of the computed sequence into a new result window.</summary>
+    private void ProcessChannels(Sequencing.Model model, int revision, NodeList rows)
+    {
+        StringBuilder text = new StringBuilder();
+        foreach (ChannelDescriptor row in rows)
+        {
+            if (row.Slot <= 0)
+            {
+                break;
+            }
+            text.AppendLine(string.Join("\t", row.Slot, row.Code, row.Side, row.Channel, row.Label, row.Alias));
+        }
+        reportDialog = new ReportDialog();
+        reportDialog.Text = model + " " + revision;
+        reportDialog.Tag = text.ToString();
+    }
+
+    /// <summary>
+    /// Shows the plate listing of the computed sequence: in the result window that RunSequence
+    /// opens when the details are asked for (below the channel rows), else in a window of its own.
+    /// </summary>
+    private void ShowSequenceDetail(Sequencing.Model model, int revision, ChannelEditorForm.InputData inputs, NodeList rows)
+    {
+        string listing = SequenceFormatter.FormatSequence(model, revision, inputs.Primary, inputs.Secondary, UseDefaults, rows);
+        if (detailsMenuItem.Checked && reportDialog != null && !reportDialog.IsDisposed)
+        {
+            reportDialog.Listing = listing + Environment.NewLine + reportDialog.Tag;
+            return;
+        }
+        using (ReportDialog dialog = new ReportDialog())
+        {
+            dialog.Text = model + " " + revision;
+            dialog.Listing = listing;
+            dialog.ShowDialog(this);
+        }
+    }
+}

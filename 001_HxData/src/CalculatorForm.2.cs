@@ -1,5 +1,4 @@
 using Common;
-using Common.Vera;
 using SEQ_GUI.Properties;
 using System;
 using System.Collections.Generic;

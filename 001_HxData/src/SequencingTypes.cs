@@ -101,3 +101,8 @@ public struct Segment
     public char rzw;
     public int rzx;
 }
+
+/// <summary>A segment of a channel's inputs (ChannelInputs.Segments); the calculation counts them.</summary>
+public class ArrangementBuilder
+{
+}

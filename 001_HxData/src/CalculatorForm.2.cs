@@ -718,7 +718,7 @@ public partial class CalculatorForm : Form
 		string line = "";
 		string language = "";
 		string culture = "";
-		LanguageDialog dialog = new LanguageDialog();
+		ChoiceDialog dialog = new ChoiceDialog();
 		try
 		{
 			using (StreamReader streamReader = new StreamReader(StringTable.GetText2(99654)))
@@ -748,12 +748,12 @@ public partial class CalculatorForm : Form
 			MessageBox.Show(StringTable.GetText2(107425));
 		}
 		// If the read failed, the dialog opens with an empty preselection.
-		dialog.SelectLanguage(language);
+		dialog.SelectOption(language);
 		try
 		{
 			if (dialog.ShowDialog() == DialogResult.OK)
 			{
-				language = dialog.SelectedLanguage;
+				language = dialog.SelectedOption;
 				string selected = language.Trim();
 				// Any selection other than the 99499 language is saved as the 1116 culture.
 				if (selected == StringTable.GetText2(107417))

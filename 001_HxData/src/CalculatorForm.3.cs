@@ -110,14 +110,14 @@ public partial class CalculatorForm : Form
         }
         else
         {
-            using (ResultsGridForm grid = new ResultsGridForm())
+            using (MainForm grid = new MainForm())
             {
                 for (int row = 0; row <= outputs.Count - 1; row++)
                 {
                     grid.AddColumn(row, outputs[row].MODEL_NAME.Trim(), outputs[row].HOT_PASS_1.ToString(), outputs[row].HOT_PASS_2.ToString(), outputs[row].CLD_PASS_1.ToString(), outputs[row].CLD_PASS_2.ToString(), outputs[row].HOT_CHNL_1.ToString(), outputs[row].HOT_CHNL_2.ToString(), outputs[row].CLD_CHNL_1.ToString(), outputs[row].CLD_CHNL_2.ToString(), outputs[row].HOT_CHNL_NAME_1.Trim(), outputs[row].HOT_CHNL_NAME_2.Trim(), outputs[row].CLD_CHNL_NAME_1.Trim(), outputs[row].CLD_CHNL_NAME_2.Trim(), outputs[row].DESCRIPTION);
                 }
                 grid.ShowDialog();
-                selected = grid.SelectedColumnIndex;
+                selected = grid.SelectedColumn;
             }
         }
         output = outputs[selected];
@@ -317,7 +317,7 @@ public partial class CalculatorForm : Form
         string selectedLanguage = "";
         string line = "";
         string stored = "";
-        LanguageDialog dialog = new LanguageDialog();
+        ChoiceDialog dialog = new ChoiceDialog();
         try
         {
             using (StreamReader reader = new StreamReader(StringTable.GetText2(99654)))
@@ -345,12 +345,12 @@ public partial class CalculatorForm : Form
         {
             MessageBox.Show(StringTable.GetText2(107425));
         }
-        dialog.SelectLanguage(language);
+        dialog.SelectOption(language);
         try
         {
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                selectedLanguage = dialog.SelectedLanguage;
+                selectedLanguage = dialog.SelectedOption;
                 string choice = selectedLanguage.Trim();
                 if (choice == StringTable.GetText2(107417))
                 {

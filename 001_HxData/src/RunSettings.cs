@@ -9,7 +9,7 @@ public class RunSettings
 
     public MeasurementSettings Measurement { get; set; }
 
-    public AreaCalculator Output { get; set; }
+    public Tank Output { get; set; }
 
     public HxData.Model.ProductionLocation ProductionLocation { get; set; }
 

@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Sizing works in whole units of wsx area each. Unless Stage.wua is set, the total must also stay
+/// Sizing works in whole units of wsx area each. Unless Stage.IsInsulated is set, the total must also stay
 /// within Output.wwj.
 /// </summary>
 public static class AreaSizing
@@ -21,13 +21,13 @@ public static class AreaSizing
 		do
 		{
 			count += step;
-			Measurements.Area area = (double)count * (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Measurement.wsx;
+			Measurements.Area area = (double)count * (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Measurement.InletArea;
 			// Area only grows with count, so once it passes wwj no larger count can fit. Stop here
 			// rather than calculate.
-			if (!settings.Stage.wua && (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)area > (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Output.wwj)
+			if (!settings.Stage.IsInsulated && (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)area > (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Output.LidArea)
 			{
 				feasible = false;
-				notice = new Advisory(Advisory.AdvisoryKind.Nominal, (int)settings.Measurement.wta.Convert(Measurements.LengthType.Inch), (int)settings.Measurement.wtb.Convert(Measurements.LengthType.Inch), settings.Stage.wty);
+				notice = new Advisory(Advisory.AdvisoryKind.Nominal, (int)settings.Measurement.Height.Convert(Measurements.LengthType.Inch), (int)settings.Measurement.Depth.Convert(Measurements.LengthType.Inch), settings.Stage.IsFixedTubes);
 				// This break can come before any calculation, so a result must still exist to be
 				// marked infeasible.
 				if (result == null)
@@ -59,12 +59,12 @@ public static class AreaSizing
 		Measurements.Area computedArea = new Measurements.Area();
 		// Rechecks with the area TryComputeArea derives from pipe length, which can be larger than
 		// count·wsx.
-		if (!settings.Stage.wua && TryComputeArea(settings, result, out computedArea))
+		if (!settings.Stage.IsInsulated && TryComputeArea(settings, result, out computedArea))
 		{
-			if ((Measurements.Measurement<Measurements.AreaType, Measurements.Area>)computedArea > (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Output.wwj)
+			if ((Measurements.Measurement<Measurements.AreaType, Measurements.Area>)computedArea > (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Output.LidArea)
 			{
 				feasible = false;
-				notice = new Advisory(Advisory.AdvisoryKind.Nominal, (int)settings.Measurement.wta.Convert(Measurements.LengthType.Inch), (int)settings.Measurement.wtb.Convert(Measurements.LengthType.Inch), settings.Stage.wty);
+				notice = new Advisory(Advisory.AdvisoryKind.Nominal, (int)settings.Measurement.Height.Convert(Measurements.LengthType.Inch), (int)settings.Measurement.Depth.Convert(Measurements.LengthType.Inch), settings.Stage.IsFixedTubes);
 				if (result == null)
 				{
 					result = new SizingResult();
@@ -73,7 +73,7 @@ public static class AreaSizing
 			else
 			{
 				// Rounds up so the units cover the area. Example: 10 m² over 3 m² units gives 4.
-				count = (int)Math.Ceiling((Measurements.Measurement<Measurements.AreaType, Measurements.Area>)computedArea / (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Measurement.wsx);
+				count = (int)Math.Ceiling((Measurements.Measurement<Measurements.AreaType, Measurements.Area>)computedArea / (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Measurement.InletArea);
 				result = ExchangerCalculator.CalculateHeatCoefficient(settings, count);
 			}
 		}
@@ -115,7 +115,7 @@ public static class AreaSizing
 					break;
 				}
 				// The int cast truncates both sizes to whole inches.
-				notice = new Advisory(kind, (int)settings.Measurement.wta.Convert(Measurements.LengthType.Inch), (int)settings.Measurement.wtb.Convert(Measurements.LengthType.Inch), settings.Stage.wty);
+				notice = new Advisory(kind, (int)settings.Measurement.Height.Convert(Measurements.LengthType.Inch), (int)settings.Measurement.Depth.Convert(Measurements.LengthType.Inch), settings.Stage.IsFixedTubes);
 			}
 		}
 		// Any Notice already on the result is left alone when there is nothing new to report.
@@ -128,7 +128,7 @@ public static class AreaSizing
 
 	/// <summary>
 	/// Returns 0 on pass, 1 when the coefficient ratio is below 2.0, and 2 when inlet pressure
-	/// exceeds Stage.wug. The coefficient is tested first, so a design failing both returns 1.
+	/// exceeds Stage.OperatingPressure. The coefficient is tested first, so a design failing both returns 1.
 	/// </summary>
 	internal static int CheckDesign(RunSettings settings, SizingResult result)
 	{
@@ -137,25 +137,25 @@ public static class AreaSizing
 		{
 			return 1;
 		}
-		if (!result.IsPressureAtMost(settings.Stage.wug))
+		if (!result.IsPressureAtMost(settings.Stage.OperatingPressure))
 		{
 			return 2;
 		}
-		if (!settings.Stage.wua)
+		if (!settings.Stage.IsInsulated)
 		{
 			Measurements.Area area = new Measurements.Area();
 			if (TryComputeArea(settings, result, out area))
 			{
-				if ((Measurements.Measurement<Measurements.AreaType, Measurements.Area>)area <= (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Output.wwj)
+				if ((Measurements.Measurement<Measurements.AreaType, Measurements.Area>)area <= (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Output.LidArea)
 				{
-					result.UnitCount = (int)Math.Ceiling((Measurements.Measurement<Measurements.AreaType, Measurements.Area>)area / (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Measurement.wsx);
+					result.UnitCount = (int)Math.Ceiling((Measurements.Measurement<Measurements.AreaType, Measurements.Area>)area / (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Measurement.InletArea);
 					// Uses the rounded-up count times MaximumArea, so this can exceed the computed
 					// area.
 					result.RequiredArea = (double)result.UnitCount * (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)result.MaximumArea;
 				}
 				else
 				{
-					new Advisory(Advisory.AdvisoryKind.Nominal, (int)settings.Measurement.wta.Convert(Measurements.LengthType.Inch), (int)settings.Measurement.wtb.Convert(Measurements.LengthType.Inch), settings.Stage.wty);
+					new Advisory(Advisory.AdvisoryKind.Nominal, (int)settings.Measurement.Height.Convert(Measurements.LengthType.Inch), (int)settings.Measurement.Depth.Convert(Measurements.LengthType.Inch), settings.Stage.IsFixedTubes);
 				}
 			}
 		}
@@ -170,34 +170,34 @@ public static class AreaSizing
 	internal static bool TryComputeArea(RunSettings settings, SizingResult result, out Measurements.Area area)
 	{
 		area = new Measurements.Area();
-		if (!settings.Stage.wty && !((Measurements.Measurement<Measurements.HeatUnitType, Measurements.HeatUnit>)settings.Stage.wtw <= (Measurements.Measurement<Measurements.HeatUnitType, Measurements.HeatUnit>)settings.Stage.wtx))
+		if (!settings.Stage.IsFixedTubes && !((Measurements.Measurement<Measurements.HeatUnitType, Measurements.HeatUnit>)settings.Stage.ExchangeDuty <= (Measurements.Measurement<Measurements.HeatUnitType, Measurements.HeatUnit>)settings.Stage.ShellDuty))
 		{
 			return false;
 		}
-		if (settings.Output.wvu == ConversionMode.Manual)
+		if (settings.Output.Shape == ConversionMode.Manual)
 		{
 			return false;
 		}
-		if ((Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.wvx <= (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 8.0))
+		if ((Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.Diameter <= (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 8.0))
 		{
 			// Example: wvx 6 ft and wtb 0.5 ft give π·3 ≈ 9.42 ft².
-			area = 3.1415926535897931 * (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)new Measurements.Area(Measurements.AreaType.FootSqrd, settings.Output.wvx.Convert(Measurements.LengthType.Foot) * settings.Measurement.wtb.Convert(Measurements.LengthType.Foot));
+			area = 3.1415926535897931 * (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)new Measurements.Area(Measurements.AreaType.FootSqrd, settings.Output.Diameter.Convert(Measurements.LengthType.Foot) * settings.Measurement.Depth.Convert(Measurements.LengthType.Foot));
 			area = new Measurements.Area(Measurements.AreaType.MeterSqrd, Math.Max(area.Convert(Measurements.AreaType.MeterSqrd), result.RequiredArea.Convert(Measurements.AreaType.MeterSqrd)));
 			return true;
 		}
-		if ((Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.wvx > (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 8.0) && (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.wvx <= (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 16.0))
+		if ((Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.Diameter > (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 8.0) && (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.Diameter <= (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 16.0))
 		{
 			area = new Measurements.Area(Measurements.AreaType.FootSqrd, Math.Max(area.Convert(Measurements.AreaType.FootSqrd) * 2.0, result.RequiredArea.Convert(Measurements.AreaType.FootSqrd, 50.0)));
 			area = new Measurements.Area(Measurements.AreaType.MeterSqrd, Math.Max(area.Convert(Measurements.AreaType.MeterSqrd), result.RequiredArea.Convert(Measurements.AreaType.MeterSqrd)));
 			return true;
 		}
-		if ((Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.wvx > (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 16.0) && (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.wvx <= (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 32.0))
+		if ((Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.Diameter > (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 16.0) && (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.Diameter <= (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 32.0))
 		{
 			area = new Measurements.Area(Measurements.AreaType.FootSqrd, Math.Max(area.Convert(Measurements.AreaType.FootSqrd) * 3.0, result.RequiredArea.Convert(Measurements.AreaType.FootSqrd, 75.0)));
 			area = new Measurements.Area(Measurements.AreaType.MeterSqrd, Math.Max(area.Convert(Measurements.AreaType.MeterSqrd), result.RequiredArea.Convert(Measurements.AreaType.MeterSqrd)));
 			return true;
 		}
-		if ((Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.wvx > (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 32.0))
+		if ((Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.Diameter > (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 32.0))
 		{
 			area = new Measurements.Area(Measurements.AreaType.FootSqrd, Math.Max(area.Convert(Measurements.AreaType.FootSqrd) * 4.0, result.RequiredArea.Convert(Measurements.AreaType.FootSqrd, 100.0)));
 			area = new Measurements.Area(Measurements.AreaType.MeterSqrd, Math.Max(area.Convert(Measurements.AreaType.MeterSqrd), result.RequiredArea.Convert(Measurements.AreaType.MeterSqrd)));

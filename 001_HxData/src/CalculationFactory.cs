@@ -65,7 +65,7 @@ public static partial class CalculationFactory
         // over the total area.
         lResult.Solution.OverallCoefficient = LmtdCalculator.Calculate(aModel.PrimaryHeatUnit / (double)aPSInput.SectionIndex,
             lResult.Solution.ChannelData, aPSInput.TotalArea);
-        lResult.Solution.CoefficientCopy = CopyHelper.Merge(lResult.Solution.OverallCoefficient, lResult.Solution.ReferenceCoefficient);
+        lResult.Solution.CoefficientCopy = CopyHelper.HXRatio(lResult.Solution.OverallCoefficient, lResult.Solution.ReferenceCoefficient);
         return lResult.Solution;
     }
 

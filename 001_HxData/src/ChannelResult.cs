@@ -54,7 +54,7 @@ internal sealed class ChannelResult
                                 passes[0] != 0 ? flow.Convert(MassFlowType.KiloGramsPerSec)/passes[0] : 0d,
                                 passes[1] == 0 ? 0 : flow.Convert(MassFlowType.KiloGramsPerSec)/passes[1]
                             };
-        double ht = exchanger.Geometry.wwo.Convert(LengthType.Meter);
+        double ht = exchanger.Geometry.Width.Convert(LengthType.Meter);
         double eta = viscosity.Convert(ViscosityType.PAS);
         // Bisection runs only when a method is set and both groups have passes. Otherwise each
         // group is computed on its own.
@@ -120,7 +120,7 @@ internal sealed class ChannelResult
                    {
                        Velocities = velocity,
                        MassFlows = new[] {new MassFlow(MassFlowType.KiloGramsPerSec, shellmassflux[0]), new MassFlow(MassFlowType.KiloGramsPerSec, shellmassflux[1])},
-                       MassFluxes = new[] {shellmassflux[0]/exchanger.Geometry.wxh.Convert(AreaType.MeterSqrd), shellmassflux[1]/exchanger.Geometry.wxh.Convert(AreaType.MeterSqrd)},
+                       MassFluxes = new[] {shellmassflux[0]/exchanger.Geometry.WettedArea.Convert(AreaType.MeterSqrd), shellmassflux[1]/exchanger.Geometry.WettedArea.Convert(AreaType.MeterSqrd)},
                        PressureDrops = new[] {Flow[0], Flow[1]}
                    };
     }

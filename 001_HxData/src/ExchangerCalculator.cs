@@ -62,7 +62,7 @@ public static partial class ExchangerCalculator
     result.Solution.MeanTemperatureDifference = ExchangerCell.SumLayerIntervals(model, null);
     // The duty is split across shell passes, so the coefficient applies to a single pass.
     result.Solution.OverallCoefficient = ExchangerCell.OverallCoefficient(model.Duty / exchanger.ShellPasses, result.Solution.MeanTemperatureDifference, exchanger.HeatTransferArea);
-    result.Solution.CoefficientMargin = CopyHelper.Combine(result.Solution.OverallCoefficient, result.Solution.DesignCoefficient);
+    result.Solution.CoefficientMargin = CopyHelper.HXRatio(result.Solution.OverallCoefficient, result.Solution.DesignCoefficient);
     return result.Solution;
   } // CalculateExchanger
 

@@ -106,7 +106,7 @@ internal sealed class ExchangerCell
 		List<HeatCoefficient[][]> coefficients = new List<HeatCoefficient[][]>();
 
 		// Wall plus both model resistances in m²K/W, which is the series term CreateCell adds.
-		double resistance = exchanger.Geometry.wxg.Convert( HxResistanceType.M2K_WATTS ) + model.Resistances[0].Convert( HxResistanceType.M2K_WATTS ) + model.Resistances[1].Convert( HxResistanceType.M2K_WATTS );
+		double resistance = exchanger.Geometry.TotalResistance.Convert( HxResistanceType.M2K_WATTS ) + model.Resistances[0].Convert( HxResistanceType.M2K_WATTS ) + model.Resistances[1].Convert( HxResistanceType.M2K_WATTS );
 
 		ExchangerCell[] cells = new ExchangerCell[segments.Count - 1];
 
@@ -229,7 +229,7 @@ internal sealed class ExchangerCell
 						fixedSides[side],
 						current[side],
 						previous[side],
-						exchanger.Geometry.wwx,
+						exchanger.Geometry.FlowRate,
 						lmtd,
 						resistanceSet.wom[index],
 						sideCoefficients,
@@ -262,7 +262,7 @@ internal sealed class ExchangerCell
 				// bulk temperature gap. For films of 1000 and 2000 W/m²K, a wall of 0.0001 m²K/W
 				// and a 10 K gap, that is 0.0016 / 10 = 0.00016. Only the wall term is added here,
 				// not the model resistances. Equal bulk temperatures divide by zero.
-				resistanceSet.wom[index] = ( 1d / cells[index].SideCoefficients[0].Convert( HeatCoefficientType.WATTS_M2K ) + 1d / cells[index].SideCoefficients[1].Convert( HeatCoefficientType.WATTS_M2K ) + exchanger.Geometry.wxg.Convert( HxResistanceType.M2K_WATTS ) ) / Math.Abs( current[0].Temperature.Convert( TemperatureType.Kelvin ) - current[1].Temperature.Convert( TemperatureType.Kelvin ) );
+				resistanceSet.wom[index] = ( 1d / cells[index].SideCoefficients[0].Convert( HeatCoefficientType.WATTS_M2K ) + 1d / cells[index].SideCoefficients[1].Convert( HeatCoefficientType.WATTS_M2K ) + exchanger.Geometry.TotalResistance.Convert( HxResistanceType.M2K_WATTS ) ) / Math.Abs( current[0].Temperature.Convert( TemperatureType.Kelvin ) - current[1].Temperature.Convert( TemperatureType.Kelvin ) );
 			}
 
 			pass++;
@@ -315,10 +315,10 @@ internal sealed class ExchangerCell
 
 		// When wua is set, fouling, output and stage resistances are all zeroed. Otherwise a fixed
 		// fouling of 0.008 h·ft²·°F/Btu is added.
-		HxResistance fouling = settings.Stage.wua ? new HxResistance( HxResistanceType.H_FTF_BTU, 0.0d ) : new HxResistance( HxResistanceType.H_FTF_BTU, 0.008d );
-		HxResistance outputResistance = settings.Stage.wua ? new HxResistance( HxResistanceType.H_FTF_BTU, 0.0d ) : settings.Output.wwf;
-		HxResistance stageResistance = settings.Stage.wua ? new HxResistance( HxResistanceType.H_FTF_BTU, 0.0d ) : settings.Stage.wui;
-		HxResistance total = fouling + outputResistance + stageResistance + settings.Measurement.wtl + model.Resistances[0] + model.Resistances[1];
+		HxResistance fouling = settings.Stage.IsInsulated ? new HxResistance( HxResistanceType.H_FTF_BTU, 0.0d ) : new HxResistance( HxResistanceType.H_FTF_BTU, 0.008d );
+		HxResistance outputResistance = settings.Stage.IsInsulated ? new HxResistance( HxResistanceType.H_FTF_BTU, 0.0d ) : settings.Output.Resistance;
+		HxResistance stageResistance = settings.Stage.IsInsulated ? new HxResistance( HxResistanceType.H_FTF_BTU, 0.0d ) : settings.Stage.FoulingResistance;
+		HxResistance total = fouling + outputResistance + stageResistance + settings.Measurement.Resistance + model.Resistances[0] + model.Resistances[1];
 
 		int hot = 0;
 		int cold = 1;
@@ -326,11 +326,11 @@ internal sealed class ExchangerCell
 		Viscosity[] bulkViscosities = new Viscosity[2];
 		for ( int side = 0; side < 2; side++ )
 		{
-			bulkViscosities[side] = model.Fluids[side].GetViscosity( settings.Stage.wuc[side], model.Fluids[side].GetVaporQuality( settings.Stage.wuc[side] ) ).Tertiary;
+			bulkViscosities[side] = model.Fluids[side].GetViscosity( settings.Stage.AverageTemperatures[side], model.Fluids[side].GetVaporQuality( settings.Stage.AverageTemperatures[side] ) ).Tertiary;
 		}
 
-		Temperature hotBulk = settings.Stage.wuc[hot];
-		Temperature coldBulk = settings.Stage.wuc[cold];
+		Temperature hotBulk = settings.Stage.AverageTemperatures[hot];
+		Temperature coldBulk = settings.Stage.AverageTemperatures[cold];
 
 		// Starting at zero makes the first outer comparison |0 - U| >= 0.2|U|, which always holds,
 		// so at least two outer passes run.
@@ -354,7 +354,7 @@ internal sealed class ExchangerCell
 			outerCount++;
 
 			hotCoefficient = CoefficientCalculator.pfy( settings, segment, (CoefficientMode) 1, out hotValue );
-			if ( settings.Stage.wub )
+			if ( settings.Stage.IsBaffled )
 			{
 				HeatCoefficient first = CoefficientCalculator.pfy( settings, segment, (CoefficientMode) 0, out coldValue );
 				// When both branches run, coldValue keeps the value written by this second call.
@@ -379,12 +379,12 @@ internal sealed class ExchangerCell
 				}
 				innerCount++;
 
-				double difference = settings.Stage.wuc[cold].Convert( TemperatureType.Fahrenheit ) - settings.Stage.wuc[hot].Convert( TemperatureType.Fahrenheit );
+				double difference = settings.Stage.AverageTemperatures[cold].Convert( TemperatureType.Fahrenheit ) - settings.Stage.AverageTemperatures[hot].Convert( TemperatureType.Fahrenheit );
 				// Wall temperature is Tw = Tbulk + (Tother - Tbulk) * U / h. For hot 200 °F, cold
 				// 100 °F, U 100 and h 400: 200 - 100 * 0.25 = 175 °F.
-				hotWall = new Temperature( TemperatureType.Fahrenheit, settings.Stage.wuc[hot].Convert( TemperatureType.Fahrenheit ) + difference * overall.Convert( HeatCoefficientType.BTU_H_FTF ) / hotCoefficient.Convert( HeatCoefficientType.BTU_H_FTF ) );
-				difference = settings.Stage.wuc[hot].Convert( TemperatureType.Fahrenheit ) - settings.Stage.wuc[cold].Convert( TemperatureType.Fahrenheit );
-				coldWall = new Temperature( TemperatureType.Fahrenheit, settings.Stage.wuc[cold].Convert( TemperatureType.Fahrenheit ) + difference * overall.Convert( HeatCoefficientType.BTU_H_FTF ) / coldCoefficient.Convert( HeatCoefficientType.BTU_H_FTF ) );
+				hotWall = new Temperature( TemperatureType.Fahrenheit, settings.Stage.AverageTemperatures[hot].Convert( TemperatureType.Fahrenheit ) + difference * overall.Convert( HeatCoefficientType.BTU_H_FTF ) / hotCoefficient.Convert( HeatCoefficientType.BTU_H_FTF ) );
+				difference = settings.Stage.AverageTemperatures[hot].Convert( TemperatureType.Fahrenheit ) - settings.Stage.AverageTemperatures[cold].Convert( TemperatureType.Fahrenheit );
+				coldWall = new Temperature( TemperatureType.Fahrenheit, settings.Stage.AverageTemperatures[cold].Convert( TemperatureType.Fahrenheit ) + difference * overall.Convert( HeatCoefficientType.BTU_H_FTF ) / coldCoefficient.Convert( HeatCoefficientType.BTU_H_FTF ) );
 
 				wallViscosities = new Viscosity[2];
 				wallViscosities[hot] = model.Fluids[hot].GetViscosity( hotWall, model.Fluids[hot].GetVaporQuality( hotWall ) ).Tertiary;
@@ -500,7 +500,7 @@ internal sealed class ExchangerCell
 			// same on every iteration.
 			TemperatureInterval lmtd = LogMeanTemperatureDifference( model.FlowDirection, model.TemperatureStates[0].Inlet, model.TemperatureStates[0].Outlet, model.TemperatureStates[1].Inlet, model.TemperatureStates[1].Outlet );
 
-			double ratio = CopyHelper.pgh( lmtd, model.TemperatureStates[referenceSide].Inlet, model.TemperatureStates[referenceSide].Outlet );
+			double ratio = CopyHelper.GetNozzleRatio( lmtd, model.TemperatureStates[referenceSide].Inlet, model.TemperatureStates[referenceSide].Outlet );
 			// The correction is floored at 0.635. A ratio of 1 gives 1 - 0.3 ln 2 = 0.792, and the
 			// floor is reached near a ratio of 2.38.
 			double correction = Math.Max( 0.635d, 1d - 0.3d * Math.Log( ratio + 1d ) );

@@ -461,9 +461,9 @@ internal sealed class HeatExchanger
 		if (!exchanger.IsInvalid)
 		{
 			int units = CountTransferUnits(exchanger);
-			return (double)units * exchanger.Geometry.wwp * (double)exchanger.Multiplier;
+			return (double)units * exchanger.Geometry.CrossSection * (double)exchanger.Multiplier;
 		}
-		return exchanger.Geometry.wwo * exchanger.Geometry.wwn * (double)exchanger.ZoneCount * (double)exchanger.Multiplier;
+		return exchanger.Geometry.Width * exchanger.Geometry.Spacing * (double)exchanger.ZoneCount * (double)exchanger.Multiplier;
 	}
 
 	/// <summary>

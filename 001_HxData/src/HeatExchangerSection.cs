@@ -128,7 +128,7 @@ public class HeatExchangerSection : HeatExchangerModel
         // 1.0 × 20 °F ÷ 2 h = 6240. The absolute value keeps heating and cooling positive. Zero
         // operating hours gives Infinity rather than an exception, because this is double
         // arithmetic.
-        double result = settings.Output.wwe.Convert(VolumeType.CubicFeet) * sDensity.Tertiary.Convert(DensityType.LB_FT3) * sSpecificHeat.Tertiary.Convert(SpecificHeatType.BT_LBF) * Math.Abs((inlet - outlet).Convert(TemperatureIntervalType.Fahrenheit)) / stage.OperatingTime.Convert(TimeType.Hour);
+        double result = settings.Output.FillVolume.Convert(VolumeType.CubicFeet) * sDensity.Tertiary.Convert(DensityType.LB_FT3) * sSpecificHeat.Tertiary.Convert(SpecificHeatType.BT_LBF) * Math.Abs((inlet - outlet).Convert(TemperatureIntervalType.Fahrenheit)) / stage.OperatingTime.Convert(TimeType.Hour);
         return new HeatUnit(HeatUnitType.BTU, result);
     }
 
@@ -137,20 +137,20 @@ public class HeatExchangerSection : HeatExchangerModel
         int side = 1;
         HeatExchangerSection stage = settings.Stage;
         var output = settings.Output;
-        bool isGas = FlowTypeResolver.pzm(output.wvu);
+        bool isGas = FlowTypeResolver.pzm(output.Shape);
 
         Temperature outlet_temp = stage.TemperatureStates[side].Outlet;
         Temperature wall_temp = stage.ApproachTemperature;
-        Length size_length = output.wvx;
+        Length size_length = output.Diameter;
         // For gas this is a default Length, so the gas paths use wvx alone.
-        Length asymetric = isGas ? new Length() : output.wvz;
+        Length asymetric = isGas ? new Length() : output.Height;
         Velocity velocity = stage.TubeVelocity;
-        Length gapShortAxis = output.wvx;
-        Length thickness = output.wwa;
-        ThermalConductivity wallConductivity = output.wwg;
-        Length channel_width = output.wvz;
+        Length gapShortAxis = output.Diameter;
+        Length thickness = output.Thickness;
+        ThermalConductivity wallConductivity = output.Conductivity;
+        Length channel_width = output.Height;
         // An open wwi means the area is computed; otherwise the given value is used.
-        Area area = output.wwi.IsValueOpen ? AreaCalculator.yeq(output, false) : output.wwi;
+        Area area = output.OpeningArea.IsValueOpen ? Tank.ComputeBaseArea(output, false) : output.OpeningArea;
 
         // Properties come from ExchangerSizing.PrimaryFluid at the approach temperature, not from
         // the stage's own fluids.
@@ -183,7 +183,7 @@ public class HeatExchangerSection : HeatExchangerModel
         // When wwk is false and no tube velocity is given, the duty comes only from the inside and
         // outside coefficients in series. Otherwise a film coefficient is derived from Reynolds
         // and Prandtl.
-        if (!output.wwk && stage.TubeVelocity.IsValueOpen)
+        if (!output.HasLid && stage.TubeVelocity.IsValueOpen)
         {
             heatUnit = new HeatUnit(HeatUnitType.BTU, 1.0 / (insideResistance + 1.0 / outsideCoefficient.Convert(HeatCoefficientType.BTU_H_FTF)) * area.Convert(AreaType.FootSqrd) * deltaT);
         }
@@ -208,9 +208,9 @@ public class HeatExchangerSection : HeatExchangerModel
             heatUnit = new HeatUnit(HeatUnitType.BTU, hc.Convert(HeatCoefficientType.BTU_H_FTF) * area.Convert(AreaType.FootSqrd) * deltaT);
         }
 
-        Area fullArea = AreaCalculator.pzb(output, false, true);
+        Area fullArea = Tank.ComputeSurfaceArea(output, false, true);
         // When wwl is set, a fixed fouling resistance in h·ft²·°F/BTU is added.
-        HxResistance fouling = output.wwl ? new HxResistance(HxResistanceType.H_FTF_BTU, 17.744) : new HxResistance();
+        HxResistance fouling = output.IsOpenTop ? new HxResistance(HxResistanceType.H_FTF_BTU, 17.744) : new HxResistance();
         double wallResistance = thickness.Convert(LengthType.Foot) / wallConductivity.Convert(ThermalConductivityType.B_HFF);
         // Series resistances: U = 1 / (Ri + Rwall + 1/ho + Rf). For example, 0.002 + 0.001 + 0.005
         // + 0 gives U = 125 BTU/(h·ft²·°F).

@@ -87,7 +87,7 @@ internal static class PressureDropCalculator
         // Dynamic pressure ρv²/2 times the friction term plus a fixed 5. For 1000 kg/m3 and 0.5
         // m/s the dynamic pressure is 125 Pa.
         pressureDrop = density * Math.Pow(vU.Convert(VelocityType.MeterPerSec), 2.0) / 2.0 *
-                       (4.0 * coefficient * exchanger.Geometry.wwn.Convert(LengthType.Meter) /
+                       (4.0 * coefficient * exchanger.Geometry.Spacing.Convert(LengthType.Meter) /
                         (2.0 * exchanger.TubeSpacings[side].Convert(LengthType.Meter)) * viscosityRatio + 5.0);
 
         return new Pressure(PressureType.PascalsAbsolute, pressureDrop);
@@ -302,7 +302,7 @@ internal static class PressureDropCalculator
         // Swapped sides use the Tertiary density directly; other sides use the two-phase mixture
         // density.
         density = asc ? densities.Tertiary.Convert(DensityType.KG_MT3) : ComputeMixtureDensity(vaporFraction, densities, fluid).Convert(DensityType.KG_MT3);
-        result = new Pressure(PressureType.PascalsAbsolute, density * FloatComparer.qri * geometry.wwn.Convert(LengthType.Meter)) * sign;
+        result = new Pressure(PressureType.PascalsAbsolute, density * FloatComparer.qri * geometry.Spacing.Convert(LengthType.Meter)) * sign;
         return result;
     }
 
@@ -391,7 +391,7 @@ internal static class PressureDropCalculator
                 sur = exchanger.TubePasses[side][0] + exchanger.TubePasses[side][1];
             // Mass flow over passes × wwo × density × wwt. For example, 2 kg/s over 4 × 0.5 m ×
             // 1000 kg/m3 × 0.002 m gives 0.5 m/s.
-            return new Measurements.Velocity(Measurements.VelocityType.MeterPerSec, model.StreamMassFlows[side].Convert(Measurements.MassFlowType.KiloGramsPerSec) / (sur * exchanger.Geometry.wwo.Convert(Measurements.LengthType.Meter) * density.Convert(Measurements.DensityType.KG_MT3) * exchanger.Geometry.wwt.Convert(Measurements.LengthType.Meter)));
+            return new Measurements.Velocity(Measurements.VelocityType.MeterPerSec, model.StreamMassFlows[side].Convert(Measurements.MassFlowType.KiloGramsPerSec) / (sur * exchanger.Geometry.Width.Convert(Measurements.LengthType.Meter) * density.Convert(Measurements.DensityType.KG_MT3) * exchanger.Geometry.Radius.Convert(Measurements.LengthType.Meter)));
         }
         return ComputeFlowVelocity(side, volumeFlow, exchanger);
     }
@@ -401,7 +401,7 @@ internal static class PressureDropCalculator
         double absFlow;
         absFlow = flow.Convert(VolumeFlowType.CubicMetersPerSec);
         double aq_pai;
-        aq_pai = absFlow / (exchanger.Geometry.wwo * exchanger.TubeSpacings[side]).Convert(Measurements.AreaType.MeterSqrd);
+        aq_pai = absFlow / (exchanger.Geometry.Width * exchanger.TubeSpacings[side]).Convert(Measurements.AreaType.MeterSqrd);
         double vq_dori;
         // ZoneCount / 2 is integer division done before the cast, so 5 zones divide by 2, not 2.5.
         vq_dori = aq_pai / (double)(exchanger.ZoneCount / 2);
@@ -419,7 +419,7 @@ internal static class PressureDropCalculator
         double twoholepressure;
         // Input and output are in kPa. The drop is divided by twice wwn, the tube count of both
         // rows and Multiplier.
-        twoholepressure = pressure.Convert(Measurements.PressureType.KilopascalsAbsolute) * exchanger.Geometry.wwt.Convert(Measurements.LengthType.Meter) / (2 * exchanger.Geometry.wwn.Convert(Measurements.LengthType.Meter) * (exchanger.TubeCounts[side][0] + exchanger.TubeCounts[side][1]) * exchanger.Multiplier);
+        twoholepressure = pressure.Convert(Measurements.PressureType.KilopascalsAbsolute) * exchanger.Geometry.Radius.Convert(Measurements.LengthType.Meter) / (2 * exchanger.Geometry.Spacing.Convert(Measurements.LengthType.Meter) * (exchanger.TubeCounts[side][0] + exchanger.TubeCounts[side][1]) * exchanger.Multiplier);
         return new Measurements.Pressure(Measurements.PressureType.KilopascalsAbsolute, twoholepressure);
     }
 

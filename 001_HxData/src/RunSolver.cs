@@ -71,29 +71,29 @@ public class RunSolver
         // Only missing or open values are filled, so values the user supplied stay. Each later
         // call gets settings.Output with the earlier fills already set, so reordering these steps
         // can change the results.
-        if (settings.Output.wwb == null || settings.Output.wwb.IsValueOpen)
+        if (settings.Output.Volume == null || settings.Output.Volume.IsValueOpen)
         {
-            settings.Output.wwb = AreaCalculator.pzb(settings.Output, false);
+            settings.Output.Volume = Tank.ComputeVolume(settings.Output, false);
         }
-        if (settings.Output.wwd == null || settings.Output.wwd.IsValueOpen)
+        if (settings.Output.Level == null || settings.Output.Level.IsValueOpen)
         {
-            settings.Output.wwd = AreaCalculator.yeo(settings.Output);
+            settings.Output.Level = Tank.ComputeLevel(settings.Output);
         }
-        if (settings.Output.wwj == null || settings.Output.wwj.IsValueOpen)
+        if (settings.Output.LidArea == null || settings.Output.LidArea.IsValueOpen)
         {
-            settings.Output.wwj = AreaCalculator.yep(settings.Output);
+            settings.Output.LidArea = Tank.ComputeWettedArea(settings.Output);
         }
-        if (settings.Output.wwh == null || settings.Output.wwh.IsValueOpen)
+        if (settings.Output.WallArea == null || settings.Output.WallArea.IsValueOpen)
         {
-            settings.Output.wwh = AreaCalculator.pzb(settings.Output, true, false);
+            settings.Output.WallArea = Tank.ComputeSurfaceArea(settings.Output, true, false);
         }
-        if (settings.Output.wwi == null || settings.Output.wwi.IsValueOpen)
+        if (settings.Output.OpeningArea == null || settings.Output.OpeningArea.IsValueOpen)
         {
-            settings.Output.wwi = AreaCalculator.yeq(settings.Output, false);
+            settings.Output.OpeningArea = Tank.ComputeBaseArea(settings.Output, false);
         }
-        if (settings.Output.wwe == null || settings.Output.wwe.IsValueOpen)
+        if (settings.Output.FillVolume == null || settings.Output.FillVolume.IsValueOpen)
         {
-            settings.Output.wwe = AreaCalculator.pzb(settings.Output);
+            settings.Output.FillVolume = Tank.ComputeFullVolume(settings.Output);
         }
         if (((HeatExchangerModel)settings.Stage).Duty == null || ((HeatExchangerModel)settings.Stage).Duty.IsValueOpen)
         {

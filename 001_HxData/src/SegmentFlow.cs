@@ -21,17 +21,17 @@ internal sealed class SegmentFlow
         // A single pass uses 1.1 and any other pass count 1.7.
         double turnFactor = passes == 1 ? 1.1 : 1.7;
 
-        double inMassVelocity = flow.Convert(MassFlowType.KiloGramsPerSec) / hx.Geometry.Nozzles.Inlet.Convert(AreaType.MeterSqrd);
-        double outMassVelocity = flow.Convert(MassFlowType.KiloGramsPerSec) / hx.Geometry.Nozzles.Outlet.Convert(AreaType.MeterSqrd);
+        double inMassVelocity = flow.Convert(MassFlowType.KiloGramsPerSec) / hx.Geometry.PortAreas.Inlet.Convert(AreaType.MeterSqrd);
+        double outMassVelocity = flow.Convert(MassFlowType.KiloGramsPerSec) / hx.Geometry.PortAreas.Outlet.Convert(AreaType.MeterSqrd);
         // Mass velocity is flow over nozzle area: 2 kg/s over 0.01 m² is 200 kg/(s·m²).
         double avMassVelocity = (inMassVelocity + outMassVelocity) / 2d;
 
         int inCount = hx.InletOutletFlags[side].Inlet ? 2 : 1;
-        Velocity nozzleIn = ComputeVelocity(flow, rhoIn, hx.Geometry.Nozzles.Inlet, inCount);
+        Velocity nozzleIn = ComputeVelocity(flow, rhoIn, hx.Geometry.PortAreas.Inlet, inCount);
         Velocity pairIn = ComputeVelocity(flow, rhoIn, hx.AreaPairs[side].Inlet, inCount);
 
         int outCount = hx.InletOutletFlags[side].Outlet ? 2 : 1;
-        Velocity nozzleOut = ComputeVelocity(flow, rhoOut, hx.Geometry.Nozzles.Outlet, outCount);
+        Velocity nozzleOut = ComputeVelocity(flow, rhoOut, hx.Geometry.PortAreas.Outlet, outCount);
         Velocity pairOut = ComputeVelocity(flow, rhoOut, hx.AreaPairs[side].Outlet, outCount);
 
         // The two densities are averaged, e.g. 1000 and 800 give 900; zero flow makes head zero
@@ -65,8 +65,8 @@ internal sealed class SegmentFlow
     {
         SegmentFlow inSide, outSide;
 
-        ComputeNozzleSegment(flow, hx.Geometry.Nozzles.Inlet, hx.AreaPairs[side].Inlet, rhoIn, hx.InletOutletFlags[side].Inlet, out inSide);
-        ComputeNozzleSegment(flow, hx.Geometry.Nozzles.Outlet, hx.AreaPairs[side].Outlet, rhoOut, hx.InletOutletFlags[side].Outlet, out outSide);
+        ComputeNozzleSegment(flow, hx.Geometry.PortAreas.Inlet, hx.AreaPairs[side].Inlet, rhoIn, hx.InletOutletFlags[side].Inlet, out inSide);
+        ComputeNozzleSegment(flow, hx.Geometry.PortAreas.Outlet, hx.AreaPairs[side].Outlet, rhoOut, hx.InletOutletFlags[side].Outlet, out outSide);
 
         int passes = hx.TubeCounts[side][0] + hx.TubeCounts[side][1];
         Pressure target = (inSide.PressureDrop + outSide.PressureDrop) * passes + pressDrop;
@@ -108,11 +108,11 @@ internal sealed class SegmentFlow
     {
         int inCount = hx.InletOutletFlags[side].Inlet ? 2 : 1;
         Velocity pairIn = ComputeVelocity(flow, rhoIn, hx.AreaPairs[side].Inlet, inCount);
-        Velocity nozzleIn = ComputeVelocity(flow, rhoIn, hx.Geometry.Nozzles.Inlet, inCount);
+        Velocity nozzleIn = ComputeVelocity(flow, rhoIn, hx.Geometry.PortAreas.Inlet, inCount);
 
         int outCount = hx.InletOutletFlags[side].Outlet ? 2 : 1;
         Velocity pairOut = ComputeVelocity(flow, rhoOut, hx.AreaPairs[side].Outlet, outCount);
-        Velocity nozzleOut = ComputeVelocity(flow, rhoOut, hx.Geometry.Nozzles.Outlet, outCount);
+        Velocity nozzleOut = ComputeVelocity(flow, rhoOut, hx.Geometry.PortAreas.Outlet, outCount);
 
         int passes = hx.TubeCounts[side][0] + hx.TubeCounts[side][1];
         // Includes the tube passes of both sides, not just this one: passes 2 with pass counts 1,
@@ -144,11 +144,11 @@ internal sealed class SegmentFlow
     {
         int inCount = hx.InletOutletFlags[side].Inlet ? 2 : 1;
         Velocity pairIn = ComputeVelocity(flow, rhoIn, hx.AreaPairs[side].Inlet, inCount);
-        Velocity nozzleIn = ComputeVelocity(flow, rhoIn, hx.Geometry.Nozzles.Inlet, inCount);
+        Velocity nozzleIn = ComputeVelocity(flow, rhoIn, hx.Geometry.PortAreas.Inlet, inCount);
 
         int outCount = hx.InletOutletFlags[side].Outlet ? 2 : 1;
         Velocity pairOut = ComputeVelocity(flow, rhoOut, hx.AreaPairs[side].Outlet, outCount);
-        Velocity nozzleOut = ComputeVelocity(flow, rhoOut, hx.Geometry.Nozzles.Outlet, outCount);
+        Velocity nozzleOut = ComputeVelocity(flow, rhoOut, hx.Geometry.PortAreas.Outlet, outCount);
 
         int passes = hx.TubeCounts[side][0] + hx.TubeCounts[side][1];
 

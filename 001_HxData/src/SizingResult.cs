@@ -221,7 +221,7 @@ public class SizingResult
 	/// Worked out from the current coefficients on every read, not stored. IsCoefficientAtLeast
 	/// compares this value, and CheckDesign requires at least 2.0.
 	/// </summary>
-	public double CoefficientRatio => CopyHelper.pgh(OuterCoefficient, InnerCoefficient);
+	public double CoefficientRatio => CopyHelper.HXRatio(OuterCoefficient, InnerCoefficient);
 
 	public Measurements.Length PipeLength
 	{

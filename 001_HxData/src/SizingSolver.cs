@@ -308,8 +308,8 @@ internal static class SizingSolver
 
             if (usePorts)
             {
-                inletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbj.wwr.Inlet, inletPorts);
-                outletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbj.wwr.Outlet, outletPorts);
+                inletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbj.PortAreas.Inlet, inletPorts);
+                outletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbj.PortAreas.Outlet, outletPorts);
                 // Momentum is density in kg/m³ times qrj of the port velocity in m/s.
                 inletMomentum = densities[side].Inlet.Convert(DensityType.KG_MT3) * FloatComparer.qrj(inletVelocity.Convert(VelocityType.MeterPerSec));
                 outletMomentum = densities[side].Outlet.Convert(DensityType.KG_MT3) * FloatComparer.qrj(outletVelocity.Convert(VelocityType.MeterPerSec));
@@ -331,7 +331,7 @@ internal static class SizingSolver
                     inletPorts = 2;//Two connections in
                     if (usePorts)
                     {
-                        inletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbj.wwr.Inlet, inletPorts);
+                        inletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbj.PortAreas.Inlet, inletPorts);
                         inletMomentum = densities[side].Inlet.Convert(DensityType.KG_MT3) * FloatComparer.qrj(inletVelocity.Convert(VelocityType.MeterPerSec));
                     }
 
@@ -350,7 +350,7 @@ internal static class SizingSolver
                     outletPorts = 2;//Two connections out
                     if (usePorts)
                     {
-                        outletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbj.wwr.Outlet, outletPorts);
+                        outletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbj.PortAreas.Outlet, outletPorts);
                         outletMomentum = densities[side].Outlet.Convert(DensityType.KG_MT3) * FloatComparer.qrj(outletVelocity.Convert(VelocityType.MeterPerSec));
                     }
 
@@ -1990,11 +1990,11 @@ internal static class SizingSolver
         internal static SolutionCandidate SolvePressure(List<ProcessState> states, BaseExchanger exchanger, HeatExchangerModel model, int passCount, InOut<bool>[] doublePorts, Func<bool> isCanceled, out CalcException error, ExchangerSegment progress = null)
         {
             error = null;
-            Length hydraulicLength = HydraulicGeometry.CalculateHydraulicDiameter(exchanger.xay, exchanger.xbc, exchanger.xbj.wwu, exchanger.xbj.wwo, exchanger.xaz, null);
-            Length minimumLength = HydraulicGeometry.CalculateHydraulicDiameterWithDefaults(exchanger.xay, exchanger.xbc, exchanger.xbj.wwu, exchanger.xbj.wwo, exchanger.xaz, 5); //Use at least 5 tubes
-            // The exchanger's xbj.wwn is overwritten here and on every iteration, so the caller
+            Length hydraulicLength = HydraulicGeometry.CalculateHydraulicDiameter(exchanger.xay, exchanger.xbc, exchanger.xbj.WallThickness, exchanger.xbj.Width, exchanger.xaz, null);
+            Length minimumLength = HydraulicGeometry.CalculateHydraulicDiameterWithDefaults(exchanger.xay, exchanger.xbc, exchanger.xbj.WallThickness, exchanger.xbj.Width, exchanger.xaz, 5); //Use at least 5 tubes
+            // The exchanger's xbj.Spacing is overwritten here and on every iteration, so the caller
             // sees the last width tried.
-            exchanger.xbj.wwn = minimumLength;
+            exchanger.xbj.Spacing = minimumLength;
 
             int iteration = 0;
             // The spiral layout always uses one connection per side.
@@ -2064,13 +2064,13 @@ internal static class SizingSolver
                 // never drops below minimumLength, and 0.001 m is added. Example: 10000 W, wox
                 // 2000, xby 10, wpa 5 K, wwo 0.5 m, xaz 2 gives 10000 / (1818.18 × 5 × 0.5 × 2) =
                 // 1.1 m, so 1.101 m.
-                exchanger.xbj.wwn = new Length(LengthType.Meter, Math.Max(minimumLength.Convert(LengthType.Meter), unitDuty.Convert(HeatUnitType.Watts) / (candidate.Result.wox.Convert(HeatCoefficientType.WATTS_M2K) / (1d + exchanger.xby / 100d) * candidate.Result.wpa.Convert(TemperatureIntervalType.Kelvin) * exchanger.xbj.wwo.Convert(LengthType.Meter) * exchanger.xaz) + 0.001));
+                exchanger.xbj.Spacing = new Length(LengthType.Meter, Math.Max(minimumLength.Convert(LengthType.Meter), unitDuty.Convert(HeatUnitType.Watts) / (candidate.Result.wox.Convert(HeatCoefficientType.WATTS_M2K) / (1d + exchanger.xby / 100d) * candidate.Result.wpa.Convert(TemperatureIntervalType.Kelvin) * exchanger.xbj.Width.Convert(LengthType.Meter) * exchanger.xaz) + 0.001));
                 // A width beyond the hydraulic length is thrown as an acj.Error CalcException. It
                 // is thrown here and not inside Evaluate, so it is not swallowed and it ends the
                 // whole sizing run.
-                if (exchanger.xbj.wwn > hydraulicLength)
+                if (exchanger.xbj.Spacing > hydraulicLength)
                 {
-                    string message = string.Format(StringTable.GetText2(91947), exchanger.xbj.wwn.Convert(LengthType.Meter), hydraulicLength.Convert(LengthType.Meter));
+                    string message = string.Format(StringTable.GetText2(91947), exchanger.xbj.Spacing.Convert(LengthType.Meter), hydraulicLength.Convert(LengthType.Meter));
                     throw new CalcException(message, acj.Error);
                 }
 

@@ -19,7 +19,7 @@ public sealed class SolverOutput
         Passes = exchanger.TubePasses;
         ChannelsPerPass = exchanger.TubeCounts;
         UnitCount = exchanger.Multiplier;
-        PlateArea = exchanger.Geometry.wwp;
+        PlateArea = exchanger.Geometry.CrossSection;
         NoOfPlates = (int)Math.Round(exchanger.HeatTransferArea / PlateArea);
         SidePressures = new InOut<Pressure>[2];
         Warnings = new InOut<RightLeft>[2];

@@ -50,4 +50,17 @@ internal sealed class StreamSet
     get { return _Index; }
     set { _Index = value; }
   }
+
+  /// <summary>A copy with its own arrays, so that summing flows into it leaves the source unchanged.</summary>
+  internal StreamSet Clone()
+  {
+    return new StreamSet
+    {
+      MassFlows = (MassFlow[])MassFlows.Clone(),
+      Temperatures = (InOut<Temperature>[])Temperatures.Clone(),
+      VaporFractions = (InOut<VaporFraction>[])VaporFractions.Clone(),
+      UpDowns = (UpDown[])UpDowns.Clone(),
+      Index = Index
+    };
+  }
 } // class StreamSet

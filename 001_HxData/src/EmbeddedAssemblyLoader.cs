@@ -42,9 +42,6 @@ internal sealed class EmbeddedAssemblyLoader
         }
     }
 
-    [ThreadStatic]
-    private static bool lookingUp;
-
     public static Assembly OnResourceResolve(object a, ResolveEventArgs b)
     {
         // Looking up its own resource when it is absent raises this event again; that lookup has
@@ -52,18 +49,14 @@ internal sealed class EmbeddedAssemblyLoader
         if (b.Name == EmbeddedAssemblyLoader.ResourceName)
             return null;
         // If the resource is absent, assemblyNames stays null, so every later call repeats the
-        // lookup and returns null. Looking up an absent resource raises ResourceResolve again on
-        // this thread: that nested call returns null instead of looking it up once more.
-        if (EmbeddedAssemblyLoader.assemblyNames == null && !EmbeddedAssemblyLoader.lookingUp)
+        // lookup and returns null.
+        if (EmbeddedAssemblyLoader.assemblyNames == null)
         {
             lock (EmbeddedAssemblyLoader.syncRoot)
             {
                 if (EmbeddedAssemblyLoader.assemblyNames == null)
                 {
-                    Stream managedResourceStream;
-                    EmbeddedAssemblyLoader.lookingUp = true;
-                    try { managedResourceStream = typeof (EmbeddedAssemblyLoader).Assembly.GetManifestResourceStream(EmbeddedAssemblyLoader.ResourceName); }
-                    finally { EmbeddedAssemblyLoader.lookingUp = false; }
+                    Stream managedResourceStream = typeof (EmbeddedAssemblyLoader).Assembly.GetManifestResourceStream(EmbeddedAssemblyLoader.ResourceName);
                     if (managedResourceStream != null)
                         EmbeddedAssemblyLoader.loadedAssembly = EmbeddedAssemblyLoader.LoadAssembly(managedResourceStream);
                 }

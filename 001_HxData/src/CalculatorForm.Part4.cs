@@ -18,12 +18,12 @@ public partial class CalculatorForm : Form {
 			if (index >= list.Count)
 				return;
 
-			if (list[index].Quantity > 0) {
+			if (list[index].Position > 0) {
 				foreach (object item in entries) {
 					RouteEntry entry = (RouteEntry)item;
-					if (entry.Symbol == list[index].Symbol && entry.Variant == list[index].Variant
-						&& entry.Active[0] == list[index].Active[0] && entry.Active[1] == list[index].Active[1]
-						&& entry.Active[2] == list[index].Active[2] && entry.Active[3] == list[index].Active[3]) {
+					if (entry.Symbol == list[index].Code && entry.Variant == list[index].Summary
+						&& entry.Active[0] == list[index].Primary[0] && entry.Active[1] == list[index].Primary[1]
+						&& entry.Active[2] == list[index].Primary[2] && entry.Active[3] == list[index].Primary[3]) {
 						found = true;
 						entry.Position++;
 						break;
@@ -33,13 +33,13 @@ public partial class CalculatorForm : Form {
 				if (!found) {
 					RouteEntry added = new RouteEntry();
 					added.Position = 1;
-					added.Symbol = list[index].Symbol;
-					added.Variant = list[index].Variant;
-					for (int k = 0; k <= 3; ++k) added.Active[k] = list[index].Active[k];
+					added.Symbol = list[index].Code;
+					added.Variant = list[index].Summary;
+					for (int k = 0; k <= 3; ++k) added.Active[k] = list[index].Primary[k];
 					entries.Add(added);
 				}
 			}
-		} while (index <= 1000 && list[index].Quantity != 0);
+		} while (index <= 1000 && list[index].Position != 0);
 	}
 
 	private void RecordChannelEntries(CalculationInputs inputs, ChannelList list, ArrayList channels) {
@@ -53,28 +53,28 @@ public partial class CalculatorForm : Form {
 			if (index >= list.Count)
 				return;
 
-			marked = list[index].Label.IndexOf(StringTable.GetText2(102671)) > -1 || list[index].Label.IndexOf(StringTable.GetText2(102677)) > -1;
+			marked = list[index].Description.IndexOf(StringTable.GetText2(102671)) > -1 || list[index].Description.IndexOf(StringTable.GetText2(102677)) > -1;
 			// A marked row with no kind of its own takes the kind of the row two ahead or two
 			// behind, depending on which marker its label holds.
-			if (marked && list[index].Kind == Sequencing.ChannelType.None)
-				kind = (list[index].Label.IndexOf(StringTable.GetText2(102671)) > -1) ? list[index + 2].Kind : list[index - 2].Kind;
-			else kind = list[index].Kind;
+			if (marked && list[index].ChannelKind == Sequencing.ChannelType.None)
+				kind = (list[index].Description.IndexOf(StringTable.GetText2(102671)) > -1) ? list[index + 2].ChannelKind : list[index - 2].ChannelKind;
+			else kind = list[index].ChannelKind;
 
-			if (list[index].Quantity > 0) {
+			if (list[index].Position > 0) {
 				foreach (object item in channels) {
 					ChannelInfo channel = (ChannelInfo)item;
-					bool sameFlags = channel.Flags[0] == list[index].Active[0] && channel.Flags[1] == list[index].Active[1]
-						&& channel.Flags[2] == list[index].Active[2] && channel.Flags[3] == list[index].Active[3];
+					bool sameFlags = channel.Flags[0] == list[index].Primary[0] && channel.Flags[1] == list[index].Primary[1]
+						&& channel.Flags[2] == list[index].Primary[2] && channel.Flags[3] == list[index].Primary[3];
 					// When Caption equals Description, the kind is left out of the match key, so
 					// rows that differ only in kind share one count.
 					if (inputs.Caption == inputs.Description) {
-						if (channel.Delimiter == list[index].Symbol && sameFlags && channel.Label == list[index].Label) {
+						if (channel.Delimiter == list[index].Code && sameFlags && channel.Label == list[index].Description) {
 							found = true;
 							channel.ChannelIndex++;
 							break;
 						}
 					} else {
-						if (channel.ChannelKind == kind && channel.Delimiter == list[index].Symbol && sameFlags && channel.Label == list[index].Label) {
+						if (channel.ChannelKind == kind && channel.Delimiter == list[index].Code && sameFlags && channel.Label == list[index].Description) {
 							found = true;
 							channel.ChannelIndex++;
 							break;
@@ -86,13 +86,13 @@ public partial class CalculatorForm : Form {
 					ChannelInfo added = new ChannelInfo();
 					added.ChannelIndex = 1;
 					added.ChannelKind = kind;
-					added.Delimiter = list[index].Symbol;
-					added.Label = list[index].Label;
-					for (int i = 0; i <= 3; ++i) added.Flags[i] = list[index].Active[i];
+					added.Delimiter = list[index].Code;
+					added.Label = list[index].Description;
+					for (int i = 0; i <= 3; ++i) added.Flags[i] = list[index].Primary[i];
 					channels.Add(added);
 				}
 			}
-		} while (index <= 1000 && list[index].Quantity != 0);
+		} while (index <= 1000 && list[index].Position != 0);
 	}
 
 	/// <summary>
@@ -103,26 +103,26 @@ public partial class CalculatorForm : Form {
 		int step = 0;
 		bool blank = false;
 		bool marked = false;
-		if (start < list.Count && list[start].Quantity > 0) {
+		if (start < list.Count && list[start].Position > 0) {
 			window.Head = start;
 			window.Names[0] = list[start].Name;
-			window.Flags[0] = list[start].Symbol;
-			window.Labels[0] = list[start].Label;
+			window.Flags[0] = list[start].Code;
+			window.Labels[0] = list[start].Description;
 		}
-		if (start + 1 < list.Count && list[start + 1].Quantity > 0) {
+		if (start + 1 < list.Count && list[start + 1].Position > 0) {
 			window.Names[1] = list[start + 1].Name;
-			window.Flags[1] = list[start + 1].Symbol;
-			window.Labels[1] = list[start + 1].Label;
+			window.Flags[1] = list[start + 1].Code;
+			window.Labels[1] = list[start + 1].Description;
 		}
-		if (start + 2 < list.Count && list[start + 2].Quantity > 0) {
+		if (start + 2 < list.Count && list[start + 2].Position > 0) {
 			window.Names[2] = list[start + 2].Name;
-			window.Flags[2] = list[start + 2].Symbol;
-			window.Labels[2] = list[start + 2].Label;
+			window.Flags[2] = list[start + 2].Code;
+			window.Labels[2] = list[start + 2].Description;
 		}
-		if (start + 3 < list.Count && list[start + 3].Quantity > 0) {
+		if (start + 3 < list.Count && list[start + 3].Position > 0) {
 			window.Names[3] = list[start + 3].Name;
-			window.Flags[3] = list[start + 3].Symbol;
-			window.Labels[3] = list[start + 3].Label;
+			window.Flags[3] = list[start + 3].Code;
+			window.Labels[3] = list[start + 3].Description;
 		}
 		do {
 			step++;
@@ -167,14 +167,14 @@ public partial class CalculatorForm : Form {
 				label = string.Concat(Convert.ToString(window.Head + 1), StringTable.GetText2(9647), Convert.ToString(window.Head + 3), StringTable.GetText2(102681), count.ToString());
 				break; }
 			record.Label = label;
-			record.Channel = list[window.Head].Kind;
+			record.Channel = list[window.Head].ChannelKind;
 			record.Separator = window.Flags[0];
-			if (span < 3 || window.Labels[0] == window.Labels[2] || window.Labels[2].IndexOf(StringTable.GetText2(102677)) > -1) record.FirstChannel = list[window.Head].Label;
+			if (span < 3 || window.Labels[0] == window.Labels[2] || window.Labels[2].IndexOf(StringTable.GetText2(102677)) > -1) record.FirstChannel = list[window.Head].Description;
 			else record.FirstChannel = string.Concat(window.Labels[0], '/', window.Labels[2]);
 			if (span >= 3 && window.Names[0] != window.Names[2]) record.SecondChannel = string.Concat(window.Names[0], window.Names[2]);
 			else record.SecondChannel = window.Names[0];
 			for (int j = 0; j <= 3; ++j) {
-				record.Muted[j] = list[window.Head].Muted[j];
+				record.Muted[j] = list[window.Head].Secondary[j];
 			}
 			records.Add(record);
 		}
@@ -193,14 +193,14 @@ public partial class CalculatorForm : Form {
 			label = string.Concat(Convert.ToString(window.Head + 2), StringTable.GetText2(9647), Convert.ToString(window.Head + 4), StringTable.GetText2(102681), count.ToString());
 			break; }
 		record.Label = label;
-		record.Channel = list[window.Head + 1].Kind;
+		record.Channel = list[window.Head + 1].ChannelKind;
 		record.Separator = window.Flags[1];
-		if (span <= 3 || window.Labels[1] == window.Labels[3] || window.Labels[3].IndexOf(StringTable.GetText2(102677)) > -1) record.FirstChannel = list[window.Head + 1].Label;
+		if (span <= 3 || window.Labels[1] == window.Labels[3] || window.Labels[3].IndexOf(StringTable.GetText2(102677)) > -1) record.FirstChannel = list[window.Head + 1].Description;
 		else record.FirstChannel = string.Concat(window.Labels[1], '/', window.Labels[3]);
 		if (span <= 3 || window.Names[1] == window.Names[3]) record.SecondChannel = window.Names[1];
 		else record.SecondChannel = string.Concat(window.Names[1], window.Names[3]);
 		for (int i = 0; i <= 3; ++i) {
-			record.Muted[i] = list[window.Head + 1].Muted[i];
+			record.Muted[i] = list[window.Head + 1].Secondary[i];
 		}
 		records.Add(record);
 	}
@@ -214,16 +214,16 @@ public partial class CalculatorForm : Form {
 		do {
 			// Only rows with all four Muted and Active flags set and no marker label can extend a
 			// segment. Every other row is written as a record of its own.
-			if (list[index].Muted[0] && list[index].Muted[1] && list[index].Muted[2] && list[index].Muted[3]
-				&& list[index].Active[0] && list[index].Active[1] && list[index].Active[2] && list[index].Active[3]
-				&& list[index].Label.IndexOf(StringTable.GetText2(102671)) <= -1 && list[index].Label.IndexOf(StringTable.GetText2(102677)) <= -1) {
+			if (list[index].Secondary[0] && list[index].Secondary[1] && list[index].Secondary[2] && list[index].Secondary[3]
+				&& list[index].Primary[0] && list[index].Primary[1] && list[index].Primary[2] && list[index].Primary[3]
+				&& list[index].Description.IndexOf(StringTable.GetText2(102671)) <= -1 && list[index].Description.IndexOf(StringTable.GetText2(102677)) <= -1) {
 				if (window.Names[0] == StringTable.GetText2(2013)) {
 					FillSegmentWindow(index, list, ref span, window);
 				} else {
 					if (index + 1 != window.Head)
 						offset = index + 1 - window.Head - (int)((double)(index + 1 - window.Head) / (double)span) * span;
 					else offset = 0;
-					if (list[index + 1].Name == window.Names[offset] && list[index + 1].Symbol == window.Flags[offset]) {
+					if (list[index + 1].Name == window.Names[offset] && list[index + 1].Code == window.Flags[offset]) {
 						index++;
 					} else {
 						AppendRouteLabels(index, window, span, list, records);
@@ -232,7 +232,7 @@ public partial class CalculatorForm : Form {
 						FillSegmentWindow(index, list, ref span, window);
 						// If the next row is not fully muted, the row just loaded is written alone
 						// with a span of 1.
-						if (!(list[index + 1].Muted[0] && list[index + 1].Muted[1] && list[index + 1].Muted[2] && list[index + 1].Muted[3])) {
+						if (!(list[index + 1].Secondary[0] && list[index + 1].Secondary[1] && list[index + 1].Secondary[2] && list[index + 1].Secondary[3])) {
 							span = 1;
 							AppendRouteLabels(index, window, span, list, records);
 							index++;
@@ -243,7 +243,7 @@ public partial class CalculatorForm : Form {
 				}
 			} else {
 				if (window.Head != index) {
-					if (list[index].Label.IndexOf(StringTable.GetText2(102677)) > -1 || list[index].Name != "" || list[index].Name != StringTable.GetText2(10196)) {
+					if (list[index].Description.IndexOf(StringTable.GetText2(102677)) > -1 || list[index].Name != "" || list[index].Name != StringTable.GetText2(10196)) {
 						AppendRouteLabels(index - 1, window, span, list, records);
 						window.Clear();
 						FillSegmentWindow(index, list, ref span, window);
@@ -257,6 +257,6 @@ public partial class CalculatorForm : Form {
 			}
 			if (index >= list.Count)
 				return;
-		} while (list[index].Quantity > 0);
+		} while (list[index].Position > 0);
 	}
 }

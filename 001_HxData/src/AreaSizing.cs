@@ -174,7 +174,7 @@ public static class AreaSizing
 		{
 			return false;
 		}
-		if (settings.Output.Shape == ConversionMode.Manual)
+		if (settings.Output.Shape == AreaCategory.Irregular)
 		{
 			return false;
 		}

@@ -97,4 +97,13 @@ public partial class Calculation
         }
         return true;
     }
+
+    /// <summary>
+    /// Whether each of the two sides' pressure drops stays within its allowed one.
+    /// </summary>
+    public void phn(Pressure[] allowed, out bool firstInSpec, out bool secondInSpec)
+    {
+        firstInSpec = !(PressureDrops[0] > allowed[0]);
+        secondInSpec = !(PressureDrops[1] > allowed[1]);
+    }
 }

@@ -31,7 +31,7 @@ internal sealed class ChannelResult
     /// </summary>
     public static ChannelResult CreateFromModel(HeatExchanger exchanger, HeatExchangerModel model, int stream, Viscosity fluidViscosity, double factor = 1d)
     {
-        double viscosity = exchanger.Nozzles[stream].wsg;
+        double viscosity = exchanger.Nozzles[stream].FactorB;
         int[] numShells = exchanger.TubePasses[stream];
         IFlow flow = model.StreamMassFlows[stream];
         ChannelModel[] hxlist = exchanger.Segments[stream];

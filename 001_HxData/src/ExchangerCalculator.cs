@@ -76,7 +76,7 @@ public static partial class ExchangerCalculator
     HeatCoefficientHelper.Initialize(settings.Stage.IsDoubleSided);
     // Coefficient in BTU/(h·ft²·°F) over the total area of all units. Example: 100000 BTU over 50
     // ft² × 2 units × 20 °F gives 50.
-    outerCoefficient = new HeatCoefficient(HeatCoefficientType.BTU_H_FTF, model.Duty.Convert(HeatUnitType.BTU) / (settings.Measurement.UnitArea.Convert(AreaType.FootSqrd) * unitCount * temperatureRise.Convert(TemperatureIntervalType.Fahrenheit)));
+    outerCoefficient = new HeatCoefficient(HeatCoefficientType.BTU_H_FTF, model.Duty.Convert(HeatUnitType.BTU) / (settings.Measurement.InletArea.Convert(AreaType.FootSqrd) * unitCount * temperatureRise.Convert(TemperatureIntervalType.Fahrenheit)));
     coefficientData = ExchangerCell.SolveSegment(settings, unitCount);
     // A single-sided, unbalanced stage keeps half the inner coefficient.
     if (!settings.Stage.IsDoubleSided && !settings.Stage.IsBalanced)
@@ -106,12 +106,12 @@ public static partial class ExchangerCalculator
     result.RequiredMassFlow = model.StreamMassFlows[0];
     result.MinVelocity = primaryVelocity;
     result.HeatLoad = model.Duty;
-    result.HeatDuty = settings.Stage.HeatDuty;
-    result.HeatAllowance = settings.Stage.HeatAllowance;
+    result.HeatDuty = settings.Stage.ExchangeDuty;
+    result.HeatAllowance = settings.Stage.ShellDuty;
     result.MaxVelocity = secondaryVelocity;
-    result.MaximumArea = settings.Measurement.UnitArea;
+    result.MaximumArea = settings.Measurement.InletArea;
     // The required area is the area of one unit times the unit count.
-    result.RequiredArea = settings.Measurement.UnitArea * unitCount;
+    result.RequiredArea = settings.Measurement.InletArea * unitCount;
     result.HeatCoefficients = coefficientData.HeatCoefficients;
     result.Ratios = coefficientData.Ratios;
     result.Temperatures = coefficientData.Temperatures;

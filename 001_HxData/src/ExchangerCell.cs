@@ -127,10 +127,10 @@ internal sealed class ExchangerCell
 					new VaporFraction[] { segments[index].VaporFractions[0], segments[index + 1].VaporFractions[1] }
 				);
 
-				Temperature[] outletTemperatures = new Temperature[2];
-				outletTemperatures[0] = segments[index + 1].Temperatures[0];
-				outletTemperatures[1] = segments[index].Temperatures[1];
-				ExchangerSegment2 outlet = new ExchangerSegment2( outletTemperatures,
+				Temperature[] segmentOutlets = new Temperature[2];
+				segmentOutlets[0] = segments[index + 1].Temperatures[0];
+				segmentOutlets[1] = segments[index].Temperatures[1];
+				ExchangerSegment2 outlet = new ExchangerSegment2( segmentOutlets,
 					new VaporFraction[] { segments[index + 1].VaporFractions[0], segments[index].VaporFractions[1] }
 				);
 
@@ -708,7 +708,7 @@ internal sealed class ExchangerCell
 			// single-phase case, the values are computed at once.
 			if ( !exchanger.IsInvalid )
 			{
-				double ratio = exchanger.Nozzles[side].wsg;
+				double ratio = exchanger.Nozzles[side].FactorB;
 				int[] passes = exchanger.TubePasses[side];
 				IFlow flow = model.StreamMassFlows[side];
 				ChannelModel[] channels = exchanger.Segments[side];
@@ -888,11 +888,11 @@ internal sealed class ExchangerCell
 		foreach ( ProcessState state in states )
 		{
 			TemperatureInterval interval = LogMeanTemperatureDifference( model.FlowDirection,
-				state.Input.wzj[0].Inlet.wzc,
-				state.Input.wzj[0].Outlet.wzc,
-				state.Input.wzj[1].Inlet.wzc,
-				state.Input.wzj[1].Outlet.wzc );
-			total = total + interval * ( state.Input.wzk / model.Duty );
+				state.Input.InOutStreams[0].Inlet.StreamTemperature,
+				state.Input.InOutStreams[0].Outlet.StreamTemperature,
+				state.Input.InOutStreams[1].Inlet.StreamTemperature,
+				state.Input.InOutStreams[1].Outlet.StreamTemperature );
+			total = total + interval * ( state.Input.HeatUnit / model.Duty );
 		}
 
 		return total;

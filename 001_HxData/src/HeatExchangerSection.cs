@@ -137,7 +137,7 @@ public class HeatExchangerSection : HeatExchangerModel
         int side = 1;
         HeatExchangerSection stage = settings.Stage;
         var output = settings.Output;
-        bool isGas = FlowTypeResolver.pzm(output.Shape);
+        bool isGas = StateExtensions.IsUsable(output.Shape);
 
         Temperature outlet_temp = stage.TemperatureStates[side].Outlet;
         Temperature wall_temp = stage.ApproachTemperature;

@@ -57,9 +57,9 @@ internal sealed partial class HeatExchangerSolver
         // A hot inlet already at its fluid minimum cannot cool, and a cold inlet at its maximum
         // cannot heat, so both fail before any iteration.
         if (inlet.TemperatureStates[hotIndex].Inlet == inlet.Fluids[hotIndex].GetMinTemp())
-            throw new TemperatureLimitException(inlet.Fluids[hotIndex].Name, true, inlet.Fluids[hotIndex].GetMinTemp());
+            throw new TemperatureRangeException(inlet.Fluids[hotIndex].Name, true, inlet.Fluids[hotIndex].GetMinTemp());
         if (inlet.TemperatureStates[coldIndex].Inlet == inlet.Fluids[coldIndex].GetMaxTemp())
-            throw new TemperatureLimitException(inlet.Fluids[coldIndex].Name, false, inlet.Fluids[coldIndex].GetMaxTemp());
+            throw new TemperatureRangeException(inlet.Fluids[coldIndex].Name, false, inlet.Fluids[coldIndex].GetMaxTemp());
 
         return Drive(inlet.HotSide, exchanger, inlet, ref outlet0Min, ref outlet1Max, stopDriver, inleteta);
     }
@@ -102,8 +102,8 @@ internal sealed partial class HeatExchangerSolver
         inlet.TemperatureStates[j].Inlet = new Measurements.Temperature();
         inlet.VaporQualities[j].Inlet = new Measurements.VaporFraction();
 
-        if (inlet.TemperatureStates[i].Inlet == inlet.Fluids[i].GetMinTemp()) throw new TemperatureLimitException(inlet.Fluids[i].Name, true, inlet.Fluids[i].GetMinTemp());
-        if (inlet.TemperatureStates[j].Outlet == inlet.Fluids[j].GetMinTemp()) throw new TemperatureLimitException(inlet.Fluids[j].Name, false, inlet.Fluids[j].GetMinTemp());
+        if (inlet.TemperatureStates[i].Inlet == inlet.Fluids[i].GetMinTemp()) throw new TemperatureRangeException(inlet.Fluids[i].Name, true, inlet.Fluids[i].GetMinTemp());
+        if (inlet.TemperatureStates[j].Outlet == inlet.Fluids[j].GetMinTemp()) throw new TemperatureRangeException(inlet.Fluids[j].Name, false, inlet.Fluids[j].GetMinTemp());
 
         return Drive(inlet.HotSide, exchanger, inlet, ref outlet1Min, ref outlet0Max, stopDriver, inleteta);
     }
@@ -137,8 +137,8 @@ internal sealed partial class HeatExchangerSolver
         inlet.TemperatureStates[i].Outlet = new Measurements.Temperature();
         inlet.VaporQualities[i].Outlet = new Measurements.VaporFraction();
 
-        if (inlet.TemperatureStates[j].Outlet == inlet.Fluids[j].GetMaxTemp()) throw new TemperatureLimitException(inlet.Fluids[j].Name, true, inlet.Fluids[j].GetMaxTemp());
-        if (inlet.TemperatureStates[i].Inlet == inlet.Fluids[i].GetMaxTemp()) throw new TemperatureLimitException(inlet.Fluids[i].Name, false, inlet.Fluids[i].GetMaxTemp());
+        if (inlet.TemperatureStates[j].Outlet == inlet.Fluids[j].GetMaxTemp()) throw new TemperatureRangeException(inlet.Fluids[j].Name, true, inlet.Fluids[j].GetMaxTemp());
+        if (inlet.TemperatureStates[i].Inlet == inlet.Fluids[i].GetMaxTemp()) throw new TemperatureRangeException(inlet.Fluids[i].Name, false, inlet.Fluids[i].GetMaxTemp());
 
         // Here the cold side carries the known outlet.
         return Drive(inlet.ColdSide, exchanger, inlet, ref outlet1Min, ref outlet0Max, stopDriver, inleteta);
@@ -392,7 +392,7 @@ internal sealed partial class HeatExchangerSolver
         {
             newI = true;
         }
-        catch (TemperatureLimitException)
+        catch (TemperatureRangeException)
         {
             newI = true;
         }

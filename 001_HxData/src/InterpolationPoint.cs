@@ -427,6 +427,9 @@ public class SeverityException : MeasurementException
 
 internal sealed class TemperatureRangeException : MeasurementException
 {
+   public TemperatureRangeException() : base(ErrorCode.serious)
+   { }
+
    public TemperatureRangeException(string LabelName, bool isGreater, Measurements.Temperature coolantInlet) : base(
       String.Format("The recorder is not sending data to the XFA app. Main temperature input {0} of {1}. Coolant INLET {2}.", LabelName, (isGreater ? "greater" : "less"), coolantInlet), ErrorCode.serious)
    { }

@@ -120,8 +120,8 @@ internal sealed class SegmentFlow
         int totalPasses = passes * (hx.TubePasses[0][0] + hx.TubePasses[0][1] + hx.TubePasses[1][0] + hx.TubePasses[1][1] + 1);
 
         // Flow becomes a volume rate per hour: 2 kg/s at 1000 kg/m³ gives 7.2.
-        Pressure inPress = new Pressure(PressureType.PascalsAbsolute, hx.Geometry.LossCoefficient * FloatComparer.Power(flow.Convert(MassFlowType.KiloGramsPerSec) / rhoIn.Convert(DensityType.KG_MT3) * 3600d, 1.424) * rhoIn.Convert(DensityType.KG_MT3) / 1000d * totalPasses / 100d * 98066.499999 / 2d);
-        Pressure outPress = new Pressure(PressureType.PascalsAbsolute, hx.Geometry.LossCoefficient * FloatComparer.Power(flow.Convert(MassFlowType.KiloGramsPerSec) / rhoOut.Convert(DensityType.KG_MT3) * 3600d, 1.424) * rhoOut.Convert(DensityType.KG_MT3) / 1000d * totalPasses / 100d * 98066.499999 / 2d);
+        Pressure inPress = new Pressure(PressureType.PascalsAbsolute, hx.Geometry.Velocity * FloatComparer.Power(flow.Convert(MassFlowType.KiloGramsPerSec) / rhoIn.Convert(DensityType.KG_MT3) * 3600d, 1.424) * rhoIn.Convert(DensityType.KG_MT3) / 1000d * totalPasses / 100d * 98066.499999 / 2d);
+        Pressure outPress = new Pressure(PressureType.PascalsAbsolute, hx.Geometry.Velocity * FloatComparer.Power(flow.Convert(MassFlowType.KiloGramsPerSec) / rhoOut.Convert(DensityType.KG_MT3) * 3600d, 1.424) * rhoOut.Convert(DensityType.KG_MT3) / 1000d * totalPasses / 100d * 98066.499999 / 2d);
 
         SegmentFlow inSide = new SegmentFlow
         {
@@ -154,8 +154,8 @@ internal sealed class SegmentFlow
 
         // Viscosity is scaled from Pa·s by 1000 and density divided by 1000 before the exponents
         // apply; this variant uses passes without the total pass count.
-        Pressure inPress = new Pressure(PressureType.PascalsAbsolute, hx.Geometry.LossCoefficient * FloatComparer.Power(flow.Convert(MassFlowType.KiloGramsPerSec) / rhoIn.Convert(DensityType.KG_MT3) * 3600d, 1.9) * FloatComparer.Power(rhoIn.Convert(DensityType.KG_MT3) / 1000d, 0.9) * FloatComparer.Power(muIn.Convert(ViscosityType.PAS) * 1000d, 0.1) * passes * 98066.499999 / 2d);
-        Pressure outPress = new Pressure(PressureType.PascalsAbsolute, hx.Geometry.LossCoefficient * FloatComparer.Power(flow.Convert(MassFlowType.KiloGramsPerSec) / rhoOut.Convert(DensityType.KG_MT3) * 3600d, 1.9) * FloatComparer.Power(rhoOut.Convert(DensityType.KG_MT3) / 1000d, 0.9) * FloatComparer.Power(muOut.Convert(ViscosityType.PAS) * 1000d, 0.1) * passes * 98066.499999 / 2d);
+        Pressure inPress = new Pressure(PressureType.PascalsAbsolute, hx.Geometry.Velocity * FloatComparer.Power(flow.Convert(MassFlowType.KiloGramsPerSec) / rhoIn.Convert(DensityType.KG_MT3) * 3600d, 1.9) * FloatComparer.Power(rhoIn.Convert(DensityType.KG_MT3) / 1000d, 0.9) * FloatComparer.Power(muIn.Convert(ViscosityType.PAS) * 1000d, 0.1) * passes * 98066.499999 / 2d);
+        Pressure outPress = new Pressure(PressureType.PascalsAbsolute, hx.Geometry.Velocity * FloatComparer.Power(flow.Convert(MassFlowType.KiloGramsPerSec) / rhoOut.Convert(DensityType.KG_MT3) * 3600d, 1.9) * FloatComparer.Power(rhoOut.Convert(DensityType.KG_MT3) / 1000d, 0.9) * FloatComparer.Power(muOut.Convert(ViscosityType.PAS) * 1000d, 0.1) * passes * 98066.499999 / 2d);
 
         SegmentFlow inSide = new SegmentFlow
         {
@@ -184,8 +184,8 @@ internal sealed class SegmentFlow
         Velocity pairOut = ComputeVelocity(flow, rhoOut, hx.AreaPairs[side].Outlet, outCount);
 
         // Only the first segment of this side sets the cross length and span.
-        Length crossLength = (hx.Geometry.TubePitch + hx.Geometry.TubeDiameter) * (passes * hx.TubePasses[side][0] * 2 + 1);
-        Area crossArea = hx.Segments[side][0].Span * crossLength;
+        Length crossLength = (hx.Geometry.Radius + hx.Geometry.WallThickness) * (passes * hx.TubePasses[side][0] * 2 + 1);
+        Area crossArea = hx.Segments[side][0].ChamberWidth * crossLength;
         // The smaller of the inlet and outlet pair areas is used for both sides.
         double areaRatio = Math.Min(hx.AreaPairs[side].Inlet.Convert(AreaType.MeterSqrd), hx.AreaPairs[side].Outlet.Convert(AreaType.MeterSqrd)) / crossArea.Convert(AreaType.MeterSqrd);
 
@@ -204,14 +204,14 @@ internal sealed class SegmentFlow
 
         // Code must have at least two elements; a second element of 'I' selects the inner loss
         // coefficient and the undoubled turn velocity.
-        bool innerSegment = hx.Segments[side][0].Code[1] == 'I';
+        bool innerSegment = hx.Segments[side][0].ChannelName[1] == 'I';
         double lossCoefficient = innerSegment
-            ? hx.Geometry.LossCoefficient + expansion + contraction
-            : hx.Geometry.AlternateLossCoefficient + expansion + contraction;
+            ? hx.Geometry.Velocity + expansion + contraction
+            : hx.Geometry.Temperature + expansion + contraction;
 
         // Uses the mean of the inlet and outlet densities, so both sides share the same
         // turnVelocity.
-        double crossVelocity = 2d * flow.Convert(MassFlowType.KiloGramsPerSec) / hx.TubePasses[side][0] / hx.Geometry.ChannelWidth.Convert(LengthType.Meter) / ((rhoIn + rhoOut).Convert(DensityType.KG_MT3) / 2d) / (hx.Geometry.TubePitch.Convert(LengthType.Meter) * 2d);
+        double crossVelocity = 2d * flow.Convert(MassFlowType.KiloGramsPerSec) / hx.TubePasses[side][0] / hx.Geometry.Width.Convert(LengthType.Meter) / ((rhoIn + rhoOut).Convert(DensityType.KG_MT3) / 2d) / (hx.Geometry.Radius.Convert(LengthType.Meter) * 2d);
         double turnVelocity = innerSegment ? crossVelocity : crossVelocity * 2d;
 
         // With a single pass the turn term is zero.
@@ -244,7 +244,7 @@ internal sealed class SegmentFlow
         Velocity pairOut = ComputeVelocity(flow, rhoOut, hx.AreaPairs[side].Outlet, outCount);
 
         int passes = hx.TubeCounts[side][0] + hx.TubeCounts[side][1];
-        double crossMassFlux = flow.Convert(MassFlowType.KiloGramsPerSec) / ((hx.TubePasses[side][0] * hx.TubeCounts[side][0] + hx.TubePasses[side][1] * hx.TubeCounts[side][1]) / (hx.TubeCounts[side][0] + hx.TubeCounts[side][1])) / (hx.Geometry.ChannelWidth.Convert(LengthType.Meter) * hx.Geometry.TubePitch.Convert(LengthType.Meter));
+        double crossMassFlux = flow.Convert(MassFlowType.KiloGramsPerSec) / ((hx.TubePasses[side][0] * hx.TubeCounts[side][0] + hx.TubePasses[side][1] * hx.TubeCounts[side][1]) / (hx.TubeCounts[side][0] + hx.TubeCounts[side][1])) / (hx.Geometry.Width.Convert(LengthType.Meter) * hx.Geometry.Radius.Convert(LengthType.Meter));
         double inMassFlux = flow.Convert(MassFlowType.KiloGramsPerSec) / (hx.AreaPairs[side].Inlet.Convert(AreaType.MeterSqrd) * inCount);
         double outMassFlux = flow.Convert(MassFlowType.KiloGramsPerSec) / (hx.AreaPairs[side].Outlet.Convert(AreaType.MeterSqrd) * outCount);
 
@@ -254,8 +254,8 @@ internal sealed class SegmentFlow
         double crossHeadOut = FloatComparer.Power(crossMassFlux) / (2d * rhoOut.Convert(DensityType.KG_MT3));
 
         // The coefficient depends on the regime and, for nozzles, on the pair area.
-        Pressure inPress = new Pressure(PressureType.PascalsAbsolute, (AreaCoefficientFor(hx.Geometry.Regime, hx.AreaPairs[side].Inlet) * inHead + (passes - 1) * crossHeadIn) / 2d);
-        Pressure outPress = new Pressure(PressureType.PascalsAbsolute, (AreaCoefficientFor(hx.Geometry.Regime, hx.AreaPairs[side].Outlet) * outHead + (passes - 1) * crossHeadOut) / 2d);
+        Pressure inPress = new Pressure(PressureType.PascalsAbsolute, (AreaCoefficientFor(hx.Geometry.FlowRegime, hx.AreaPairs[side].Inlet) * inHead + (passes - 1) * crossHeadIn) / 2d);
+        Pressure outPress = new Pressure(PressureType.PascalsAbsolute, (AreaCoefficientFor(hx.Geometry.FlowRegime, hx.AreaPairs[side].Outlet) * outHead + (passes - 1) * crossHeadOut) / 2d);
 
         SegmentFlow inSide = new SegmentFlow
         {
@@ -282,8 +282,8 @@ internal sealed class SegmentFlow
 
         // Sums the tube layout of both sides, whichever side is asked for, plus a step per extra
         // tube on this side and twice the shell length.
-        double pathLength = (hx.Geometry.TubeDiameter.Convert(LengthType.Meter) + hx.Geometry.TubePitch.Convert(LengthType.Meter)) * (hx.TubePasses[0][0] * hx.TubeCounts[0][0] + hx.TubePasses[0][1] * hx.TubeCounts[0][1])
-            + (hx.Geometry.TubeDiameter.Convert(LengthType.Meter) + hx.Geometry.TubePitch.Convert(LengthType.Meter)) * (hx.TubePasses[1][0] * hx.TubeCounts[1][0] + hx.TubePasses[1][1] * hx.TubeCounts[1][1])
+        double pathLength = (hx.Geometry.WallThickness.Convert(LengthType.Meter) + hx.Geometry.Radius.Convert(LengthType.Meter)) * (hx.TubePasses[0][0] * hx.TubeCounts[0][0] + hx.TubePasses[0][1] * hx.TubeCounts[0][1])
+            + (hx.Geometry.WallThickness.Convert(LengthType.Meter) + hx.Geometry.Radius.Convert(LengthType.Meter)) * (hx.TubePasses[1][0] * hx.TubeCounts[1][0] + hx.TubePasses[1][1] * hx.TubeCounts[1][1])
             + (Math.Max(hx.TubeCounts[side][0], hx.TubeCounts[side][1]) - 1) * tubeStep
             + 2d * hx.ShellLength.Convert(LengthType.Meter);
 

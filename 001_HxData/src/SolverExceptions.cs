@@ -23,3 +23,115 @@ public class ConvergenceException : Exception
 public class InvalidStateException : Exception
 {
 }
+
+/// <summary>
+/// Raised when a calculation of the thermal solvers fails; the callers then fall back to another
+/// solve or give up.
+/// </summary>
+public class CalculationException : Exception
+{
+    public CalculationException()
+    {
+    }
+
+    public CalculationException(string message)
+        : base(message)
+    {
+    }
+}
+
+/// <summary>
+/// Raised when a design cannot work, or when the user stops a sizing run.
+/// </summary>
+public class InvalidDesignException : CalculationException
+{
+    public InvalidDesignException()
+    {
+    }
+
+    public InvalidDesignException(string message)
+        : base(message)
+    {
+    }
+}
+
+/// <summary>
+/// Raised when the cell-by-cell rating does not settle within its passes.
+/// </summary>
+public class ConvergenceException2 : CalculationException
+{
+}
+
+/// <summary>
+/// Raised when a fluid gives a negative viscosity.
+/// </summary>
+public class NegativeViscosityException : CalculationException
+{
+}
+
+/// <summary>
+/// Raised when a solve ends without a solution.
+/// </summary>
+public class NoSolutionException : Exception
+{
+}
+
+/// <summary>
+/// Raised when a fluid's properties cannot be had at the requested state.
+/// </summary>
+public class FluidPropertyException : Exception
+{
+    public FluidPropertyException(string message)
+        : base(message)
+    {
+    }
+}
+
+/// <summary>
+/// Raised when a fluid property falls below zero at a temperature: the fluid is then used below
+/// the minimum of its range.
+/// </summary>
+public class PropertyRangeException : FluidPropertyException
+{
+    public PropertyRangeException(string fluidName, bool swapped, Measurements.Temperature temperature, string unit, string message)
+        : base(message)
+    {
+        FluidName = fluidName;
+        IsSwapped = swapped;
+        Temperature = temperature;
+        Unit = unit;
+        IsMinimum = true;
+    }
+
+    public string FluidName { get; private set; }
+
+    public bool IsSwapped { get; private set; }
+
+    public Measurements.Temperature Temperature { get; private set; }
+
+    public string Unit { get; private set; }
+
+    public bool IsMinimum { get; private set; }
+}
+
+/// <summary>
+/// Raised when a sizing run with free pass counts finds no candidate.
+/// </summary>
+public class acg : CalcException
+{
+    public acg(string message)
+        : base(message)
+    {
+    }
+}
+
+/// <summary>
+/// Raised when a sizing run with a fixed pass count finds no candidate.
+/// </summary>
+public class ach : CalcException
+{
+    public ach(string message)
+        : base(message)
+    {
+    }
+}

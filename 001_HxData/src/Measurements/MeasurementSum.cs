@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Measurements
+{
+    /// <summary>
+    /// Sums of measurements of one kind, in the unit of the first one.
+    /// </summary>
+    public static class Measurement
+    {
+        public static M Sum<T, M>(IEnumerable<T> items, Func<T, M> selector) where M : IMeasurement, new()
+        {
+            return Sum(items.Select(selector));
+        }
+
+        /// <summary>
+        /// 1 m² and 10 ft² give 1.929 m²; an empty list gives an open measurement.
+        /// </summary>
+        public static M Sum<M>(IEnumerable<M> values) where M : IMeasurement, new()
+        {
+            M total = default(M);
+            foreach (M value in values)
+            {
+                if (total == null)
+                {
+                    total = (M)value.Clone();
+                }
+                else
+                {
+                    total.Value += value.Convert(total.MeasurementUOM);
+                }
+            }
+            return total == null ? new M() : total;
+        }
+    }
+}

@@ -141,7 +141,7 @@ public static partial class ReportWriter2
 
     private static void WriteSheetContent(PlatecoilDocument document, CalculationInput input, CalculationResult result, string title)
     {
-        document.Pricing.xfl = Labels.viw;
+        document.Pricing.Label = Labels.viw;
         string model = result.wjx.ToString();
         int plateCount = result.wka;
         string plateCountText = plateCount.ToString();
@@ -181,7 +181,7 @@ public static partial class ReportWriter2
             gauge = StringTable.GetText2(47026);
         }
         // The production location bit is copied before the pricing rows are added.
-        document.Pricing.xfs = input.ProductionLocation.productionLocationBit;
+        document.Pricing.CategoryCode = input.ProductionLocation.productionLocationBit;
         document.Pricing.AddRow(new string[] { StringTable.GetText2(47033), string.Concat(areaText, StringTable.GetText2(2013), areaUnit) });
         document.Pricing.AddRow(new string[] { StringTable.GetText2(47054), string.Concat(gauge, StringTable.GetText2(47066), material) });
         // For whw the model name is built from wvs with one text removed and then trimmed, not
@@ -216,18 +216,18 @@ public static partial class ReportWriter2
         {
             address3 = company.address3;
         }
-        document.Pricing.xfq.Add(company.companyName);
+        document.Pricing.Items.Add(company.companyName);
         if (!string.IsNullOrEmpty(address1))
         {
-            document.Pricing.xfq.Add(address1);
+            document.Pricing.Items.Add(address1);
         }
         if (!string.IsNullOrEmpty(address2))
         {
-            document.Pricing.xfq.Add(address2);
+            document.Pricing.Items.Add(address2);
         }
         if (!string.IsNullOrEmpty(address3))
         {
-            document.Pricing.xfq.Add(address3);
+            document.Pricing.Items.Add(address3);
         }
         // City, state and postal code share one line, with a separator only between parts that are
         // present. City and postal code without a state give city, separator 2013, postal code. If
@@ -247,24 +247,24 @@ public static partial class ReportWriter2
         }
         if (cityLine.Length > 0)
         {
-            document.Pricing.xfq.Add(cityLine);
+            document.Pricing.Items.Add(cityLine);
         }
         if (!string.IsNullOrEmpty(company.country))
         {
-            document.Pricing.xfq.Add(company.country);
+            document.Pricing.Items.Add(company.country);
         }
         if (!string.IsNullOrEmpty(company.phone))
         {
-            document.Pricing.xfq.Add(company.phone);
+            document.Pricing.Items.Add(company.phone);
         }
         if (!string.IsNullOrEmpty(company.fax))
         {
             // The fax number gets a suffix text so it can be told apart from the phone line.
-            document.Pricing.xfq.Add(string.Concat(company.fax, StringTable.GetText2(45677)));
+            document.Pricing.Items.Add(string.Concat(company.fax, StringTable.GetText2(45677)));
         }
         if (!string.IsNullOrEmpty(company.email))
         {
-            document.Pricing.xfq.Add(company.email);
+            document.Pricing.Items.Add(company.email);
         }
     }
 

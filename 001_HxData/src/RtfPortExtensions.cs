@@ -1,13 +1,15 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
+using iTextSharp.text;
 using iTextSharp.text.rtf.graphic;
 using iTextSharp.text.rtf.headerfooter;
 using iTextSharp.text.rtf.text;
 
 /// <summary>
-/// Members the report writers read on the iTextSharp RTF classes that iTextSharp.LGPLv2.Core keeps
-/// private or lacks: a tab group's tabs, a tab's position and alignment, the shape "filled" flag and
-/// the header and footer distances.
+/// Members the report writers use on the iTextSharp classes that iTextSharp.LGPLv2.Core keeps
+/// private or lacks: a tab group's tabs, a tab's position and alignment, the shape "filled" flag,
+/// the header and footer distances, and an image made from a System.Drawing bitmap.
 /// </summary>
 public static class RtfPortExtensions
 {
@@ -44,5 +46,18 @@ public static class RtfPortExtensions
 
         /// <summary>See FooterBottom.</summary>
         public float HeaderTop { set { } }
+    }
+
+    extension(Image)
+    {
+        /// <summary>The picture encoded in the given format (the port reads only encoded bytes).</summary>
+        public static Image GetInstance(System.Drawing.Image picture, System.Drawing.Imaging.ImageFormat format)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                picture.Save(stream, format);
+                return Image.GetInstance(stream.ToArray());
+            }
+        }
     }
 }

@@ -427,7 +427,7 @@ public static partial class ReportBuilder
             report.PricingBlock.AddPricingRow(OutputReportWriter.Data.PricingRow.HeatExchangerPricing, new string[] { StringTable.GetString(47460) + currency + StringTable.GetString(24365) });
         }
         report.PricingBlock.AddPricingRow(OutputReportWriter.Data.PricingRow.ColumnHeaders, new string[] { StringTable.GetString(46026), StringTable.GetString(46031), StringTable.GetString(46042), StringTable.GetString(47482) });
-        AddPricingRow(report, OutputReportWriter.Data.PricingRow.Row1Data, currency, description, unitPriceText, quantity);
+        report.PricingBlock.AddPricingRow(OutputReportWriter.Data.PricingRow.Row1Data, currency, description, unitPriceText, quantity);
         string address1 = null;
         string address2 = null;
         string address3 = null;

@@ -196,7 +196,7 @@ public static partial class ReportWriter2
             document.Pricing.AddRow(OutputReportWriter.Data.PricingRow.HeatExchangerPricing, new string[] { string.Concat(StringTable.GetText2(47126), title, StringTable.GetText2(24101)) });
         }
         document.Pricing.AddRow(OutputReportWriter.Data.PricingRow.ColumnHeaders, new string[] { StringTable.GetText2(45615), StringTable.GetText2(45620), StringTable.GetText2(45631), StringTable.GetText2(47148) });
-        AddPricingRow(document, OutputReportWriter.Data.PricingRow.Row1Data, title, model, lengthPerPlateText, plateCountText);
+        document.Pricing.AddRow(OutputReportWriter.Data.PricingRow.Row1Data, title, model, lengthPerPlateText, plateCountText);
         // The supplier block always comes from the PREMIER company entry, never from the customer.
         // The company name is always the first line; each address line is added only when it is
         // non-empty.

@@ -239,7 +239,7 @@ public partial class MainWindow : StdMainForm {
             try
             {
                 if (options.ConvertToPdf)
-                    WordToPdfConverter.ConvertFile(fileName, ReportBuilder.GetOutputFolder());
+                    WordToPdfConverter.ConvertFile(fileName, ReportBuilder.GetReportFolder());
                 else
                     AssemblyPolicy.ProcessAssembly(fileName, ref fileName, true);
             }
@@ -254,7 +254,7 @@ public partial class MainWindow : StdMainForm {
     {
         ReportOptions options = sender as ReportOptions;
         // A random name keeps each viewed report from overwriting an earlier one.
-        string fileName = Path.Combine(ReportBuilder.GetOutputFolder(), Path.GetRandomFileName() + StringTable.Get(14237));
+        string fileName = Path.Combine(ReportBuilder.GetReportFolder(), Path.GetRandomFileName() + StringTable.Get(14237));
         ReportBuilder.WriteReport(fileName, ActiveSizing, dataCache, options);
         try
         {
@@ -375,7 +375,7 @@ public partial class MainWindow : StdMainForm {
         }
 
         string randomName = Path.GetRandomFileName();
-        string reportPath = Path.Combine(ReportBuilder.GetOutputFolder(), AssemblyPolicy.ChangeExtensionOrDefault(randomName, StringTable.Get(14237)));
+        string reportPath = Path.Combine(ReportBuilder.GetReportFolder(), AssemblyPolicy.ChangeExtensionOrDefault(randomName, StringTable.Get(14237)));
         ReportBuilder.WriteReport(reportPath, ActiveSizing, dataCache, context.Options);
         StringBuilder log = new StringBuilder();
         if (AssemblyPolicy.AssemblyAvailable)
@@ -391,7 +391,7 @@ public partial class MainWindow : StdMainForm {
                 {
                     if (context.Options.ConvertToPdf)
                     {
-                        string pdfFile = WordToPdfConverter.ConvertFile(reportPath, ReportBuilder.GetOutputFolder());
+                        string pdfFile = WordToPdfConverter.ConvertFile(reportPath, ReportBuilder.GetReportFolder());
                         Process.Start(pdfFile);
                     }
                     else

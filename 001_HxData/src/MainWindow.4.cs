@@ -79,7 +79,7 @@ public partial class MainWindow : CustomForms.StdMainForm
 
         // The report is rewritten before every action, so print, view and save all work on the
         // current inputs at path.
-        ReportBuilder.WriteReport(path, options, options.Inputs, options.Costing);
+        ReportBuilder.CreateReport(path, options, options.Inputs, options.Costing);
 
         if (b.Item == DocumentAction.Print)
         {

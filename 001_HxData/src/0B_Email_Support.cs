@@ -177,7 +177,7 @@ public static class ErrorReporter
     public static void ReportExceptionWithSubject(Exception exception, string subject)
     {
         // Log this in the server for safekeeping
-        ReportException(exception, subject, MiteVel.CredentialStore.SharedInstance.UserName);
+        ReportException(exception, subject, CredentialStore.SharedInstance.UserName);
     }
 
     /// <summary>
@@ -252,7 +252,7 @@ public static class ErrorReporter
 
         status.AppendLine(string.Concat( "Common Language Runtime Version: ", Environment.Version ));
 
-        status.AppendLine( "Operating System: " + ci.OSPlatform.Trim() + " - " + ( EnvironmentInfo.Is64BitProcess ? "64 Bit " : "32 Bit "));
+        status.AppendLine( "Operating System: " + ci.OSPlatform.Trim() + " - " + ( CredentialHelpers.Is64BitProcess ? "64 Bit " : "32 Bit "));
 
         status.AppendLine(StringTable.tne(2571) + ci.OSVersion);
 

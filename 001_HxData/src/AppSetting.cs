@@ -51,12 +51,12 @@ internal sealed class AppSetting {
     /// <summary>Convert setting to double</summary>
     internal double AsDouble() {
         // The invariant culture makes "1.5" parse the same under any user locale.
-        return Convert.ToDouble(this.Value, EnvironmentInfo.InvariantCulture);
+        return Convert.ToDouble(this.Value, CredentialHelpers.DefaultCulture);
     }
 
     /// <summary>Convert setting to int32</summary>
     internal int AsInt() {
-        return Convert.ToInt32(this.Value, EnvironmentInfo.InvariantCulture);
+        return Convert.ToInt32(this.Value, CredentialHelpers.DefaultCulture);
     }
 
     internal static bool IsFirstFlagSet {

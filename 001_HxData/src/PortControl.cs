@@ -1,5 +1,4 @@
 using System;
-using MiteVel;
 
 
 using System.ComponentModel;

@@ -17,11 +17,9 @@ public static class EnvironmentInfo
     private static string fcolumns;
     public static Color AccentColor;
     public static Color HighlightColor;
-    // Read from the string table when asked for, so that the rest of the class does not depend
-    // on these texts reading as versions.
-    private static Version TasldSupported { get { return new Version(StringTable.tne(893)); } }
-    private static Version PowerShellSearchSupported { get { return new Version(StringTable.tne(908)); } }
-    private static Version FileOperationSearchSupported { get { return new Version(StringTable.tne(923)); } }
+    private static readonly Version TasldSupported;
+    private static readonly Version PowerShellSearchSupported;
+    private static readonly Version FileOperationSearchSupported;
 
     public static string SharedText
     {
@@ -40,6 +38,9 @@ public static class EnvironmentInfo
         CachedAssemblyResolver.RegisterResolver();
         AccentColor = Color.Tomato;
         HighlightColor = Color.RoyalBlue;
+        TasldSupported = new Version(StringTable.tne(893));
+        PowerShellSearchSupported = new Version(StringTable.tne(908));
+        FileOperationSearchSupported = new Version(StringTable.tne(923));
     }
 
     public static string RegionCode(this Regions region)
@@ -98,17 +99,6 @@ public static class EnvironmentInfo
         get
         {
             return CultureInfo.GetCultureInfo(StringTable.tne(1116));
-        }
-    }
-
-    /// <summary>
-    /// The culture that stored numbers are written and read in.
-    /// </summary>
-    public static CultureInfo InvariantCulture
-    {
-        get
-        {
-            return CultureInfo.InvariantCulture;
         }
     }
 

@@ -51,7 +51,7 @@ internal sealed class ServerLocation
 
     public override string ToString()
     {
-        return EnvironmentInfo.RegionCode(Region);
+        return CredentialHelpers.RegionName(Region);
     }
     #endregion
 }

@@ -6,8 +6,6 @@ using System.Globalization;
 using System.Drawing;
 using System.Security.AccessControl;
 
-namespace MiteVel
-{
 	/// <summary>
 	/// Global object that is used to store tokens that need to be referenced by any and all forms of the project.
 	/// </summary>
@@ -255,4 +253,3 @@ namespace MiteVel
 
 		#endregion
 	}
-}

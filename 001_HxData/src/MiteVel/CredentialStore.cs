@@ -4,8 +4,6 @@ using System.Globalization;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 
-namespace MiteVel
-{
 	/// <summary>
 	/// There is one process-wide instance, reached through SharedInstance. The private constructor
 	/// stops any others.
@@ -227,4 +225,3 @@ namespace MiteVel
 
 		#endregion
 	}
-}

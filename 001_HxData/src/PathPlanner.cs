@@ -549,7 +549,7 @@ public sealed class PathPlanner
 		}
 		int num = s + t;
 		int num2 = w + x;
-		List<Cell[]> list;
+		List<TrackCell[]> list;
 		TrackLayout.BuildLayout((ChannelMode)b, d, y, ac, l, s, m, t, p, w, r, x, out ar, out list);
 		if (ap)
 		{

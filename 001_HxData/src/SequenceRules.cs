@@ -740,7 +740,7 @@ public sealed class SequenceRules
 		return list;
 	}
 
-	public static List<Endpoint> BuildDisplayRows(CalcMode a, bool b, int c, List<SessionOptions> d, string e, string f, List<Cell[]> g)
+	public static List<Endpoint> BuildDisplayRows(CalcMode a, bool b, int c, List<SessionOptions> d, string e, string f, List<TrackCell[]> g)
 	{
 		List<Endpoint> list = new List<Endpoint>();
 		int num = 0;

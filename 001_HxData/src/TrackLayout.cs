@@ -10,7 +10,7 @@ public sealed class TrackLayout
     /// <summary>行ごとの開始位置計算</summary>
     /// <param name="aiMaxStep"></param>
     /// <param name="blshexGetBoundary"></param>
-    public static void AssignRowStarts(int aiMaxStep, ref System.Collections.Generic.List<Cell[]> blshexGetBoundary)
+    public static void AssignRowStarts(int aiMaxStep, ref System.Collections.Generic.List<TrackCell[]> blshexGetBoundary)
     {
         // Row 0 is the template. The list needs at least aiMaxStep rows, and row 0 needs three
         // cells. The largest End of those three cells fixes where the later rows begin.
@@ -244,7 +244,7 @@ public sealed class TrackLayout
     /// <summary>ブロック内の指定位置の文字を取得する</summary>
     /// <param name="aoChar">完成ブロック</param>
     /// <param name="aintIdIndex"></param>
-    public static char PickGlyph(int aintIdIndex, Cell aoChar)
+    public static char PickGlyph(int aintIdIndex, TrackCell aoChar)
     {
         int iPlus, iFall;
         char[] chrtpArray = new char[4];
@@ -306,7 +306,7 @@ public sealed class TrackLayout
     /// <summary>今の座標がどれかを返す</summary>
     /// <param name="aintIdIndex"></param>
     /// <param name="aoCharArray">全体配列</param>
-    public static char FindGlyphAt(int aintIdIndex, List<Cell[]> aoCharArray)
+    public static char FindGlyphAt(int aintIdIndex, List<TrackCell[]> aoCharArray)
     {
         bool ablnIsCheck = false;
         int[] aintIndex = new int[2];
@@ -439,7 +439,7 @@ public sealed class TrackLayout
     public static void BuildLayout(ChannelMode amMode, int aiStep, int aiRowCount, bool ablnIsFlipX,
         string astrFirst, int aiFirst, string astrSecond, int aiSecond,
         string astrThird, int aiThird, string astrFourth, int aiFourth,
-        out CounterSet aoCounters, out List<Cell[]> alsCells)
+        out CounterSet aoCounters, out List<TrackCell[]> alsCells)
     {
         char[] chrGlyphs = new char[4];
         int
@@ -458,7 +458,7 @@ public sealed class TrackLayout
         chrCenter = astrFirst[0];
         iLimit = (aiFirst + aiSecond) * aiRowCount + (aiThird + aiFourth) * aiRowCount + 1;
         chrBefore = MapGlyph(amMode, ablnIsFlipX, chrCenter, aiStep);
-        alsCells = new List<Cell[]>(aiRowCount);
+        alsCells = new List<TrackCell[]>(aiRowCount);
         aoCounters = new CounterSet();
         // Column 0 takes iCountX, column 1 takes iCountStep and column 2 takes iCountY. Any count
         // that ResolveSpan leaves unset stays 0, and its column is skipped.
@@ -468,10 +468,10 @@ public sealed class TrackLayout
         // rows.
         for (int iRow = 1; iRow <= aiRowCount; iRow++)
         {
-            Cell[] aoRow = new Cell[3];
+            TrackCell[] aoRow = new TrackCell[3];
             for (int iCell = 0; iCell < aoRow.Length; iCell++)
             {
-                aoRow[iCell] = new Cell();
+                aoRow[iCell] = new TrackCell();
             }
             alsCells.Add(aoRow);
 
@@ -598,21 +598,21 @@ public sealed class TrackLayout
     }
 
     /// <summary>ブロック配列の初期化</summary>
-    public static void InitializeCells(ref Cell[] aoCells)
+    public static void InitializeCells(ref TrackCell[] aoCells)
     {
         for (int iCell = 0; iCell < aoCells.Length; iCell++)
         {
-            aoCells[iCell] = new Cell();
+            aoCells[iCell] = new TrackCell();
         }
     }
 
     /// <summary>ブロック表の初期化</summary>
-    public static void InitializeGrid(ref Cell[][] aoGrid)
+    public static void InitializeGrid(ref TrackCell[][] aoGrid)
     {
         // Each row is replaced with three new cells. The array must already have its length.
         for (int iRow = 0; iRow < aoGrid.Length; iRow++)
         {
-            aoGrid[iRow] = new Cell[3];
+            aoGrid[iRow] = new TrackCell[3];
             InitializeCells(ref aoGrid[iRow]);
         }
     }

@@ -199,7 +199,7 @@ public class Endpoint
 		Meta = new FlagSet();
 	}
 }
-public class Cell
+public class TrackCell
 {
 	public int Level;
 
@@ -213,7 +213,7 @@ public class Cell
 
 	public int Ticks;
 
-	public Cell()
+	public TrackCell()
 	{
 		Level = 0;
 		Start = 'Z';

@@ -19,7 +19,7 @@ internal sealed class HeatExchangerModel3
         // CountActiveCells and Clone index Weights[side][0..1], so they throw until then.
         Weights      = new int[2][];
         Counts       = new int[][] { new int[2], new int[2] };
-        Geometry     = new HeatExchanger();
+        Geometry     = new ShellGeometry();
         Cells        = new ChannelModel[][]
                        {
                            new ChannelModel[] { new ChannelModel(), new ChannelModel() },
@@ -81,7 +81,7 @@ internal sealed class HeatExchangerModel3
     /// <summary>
     ///     Gets or sets the <see cref="HeatExchanger"/> geometry
     /// </summary>
-    internal HeatExchanger Geometry { get; set; }
+    internal ShellGeometry Geometry { get; set; }
 
     /// <summary>
     ///     Gets or sets the channel cells

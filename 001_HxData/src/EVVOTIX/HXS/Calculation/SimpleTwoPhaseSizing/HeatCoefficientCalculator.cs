@@ -184,7 +184,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// Film coefficient is k / film thickness, built from liquid loading per unit width. A zero
         /// thickness gives 0 rather than a division by zero.
         /// </summary>
-        internal static Measurements.HeatCoefficient[] CalculateFilmCoefficients(Measurements.VaporFraction quality, IFluid fluid, ValueSet<Measurements.ThermalConductivity> conductivity, ValueSet<Measurements.Density> density, ValueSet<Measurements.Viscosity> viscosity, int[] weights, HeatExchanger geometry, Measurements.MassFlow[] massFlows)
+        internal static Measurements.HeatCoefficient[] CalculateFilmCoefficients(Measurements.VaporFraction quality, IFluid fluid, ValueSet<Measurements.ThermalConductivity> conductivity, ValueSet<Measurements.Density> density, ValueSet<Measurements.Viscosity> viscosity, int[] weights, ShellGeometry geometry, Measurements.MassFlow[] massFlows)
         {
             double[] loadings = new double[2];
             for (int i = 0; i < 2; i++)
@@ -576,7 +576,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             return result;
         }
 
-        internal static void CalculateFrictionFactors(double reynolds, ChannelModel channel, HeatExchanger geometry, out double friction, out double smoothFriction)
+        internal static void CalculateFrictionFactors(double reynolds, ChannelModel channel, ShellGeometry geometry, out double friction, out double smoothFriction)
         {
             friction = 1000.0 * channel.ChamberFp * MathHelper.IsNearlyEqual(geometry.WettedArea.Convert(Measurements.AreaType.MeterSqrd)) * geometry.ShapeFactor / geometry.CrossSection.Convert(Measurements.AreaType.MeterSqrd) * MathHelper.IsNearlyBelowOrEqual(reynolds, -channel.XFp[3]);
             smoothFriction = 0.0014 + 0.125 / MathHelper.IsNearlyBelowOrEqual(reynolds, 0.32);
@@ -617,7 +617,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// A zero Froude value returns 1.0, meaning no two-phase enhancement, and skips the
         /// Martinelli call.
         /// </summary>
-        internal static double CalculateTwoPhaseMultiplier(Measurements.VaporFraction quality, IFluid fluid, ValueSet<Measurements.Density> density, ValueSet<Measurements.Viscosity> viscosity, double massFlux, ChannelModel channel, HeatExchanger geometry, int index)
+        internal static double CalculateTwoPhaseMultiplier(Measurements.VaporFraction quality, IFluid fluid, ValueSet<Measurements.Density> density, ValueSet<Measurements.Viscosity> viscosity, double massFlux, ChannelModel channel, ShellGeometry geometry, int index)
         {
             double froude = MathHelper.IsNearlyBelowOrEqual(massFlux) / (MathHelper.IsNearlyBelowOrEqual(density.Quaternary.Convert(Measurements.DensityType.KG_MT3)) * MathHelper.Gravity * geometry.Perimeter.Convert(Measurements.LengthType.Meter));
             if (froude == 0.0)

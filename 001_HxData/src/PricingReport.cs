@@ -34,8 +34,8 @@ public partial class PricingReport : DocumentWriterBase
         document.SetMargins(36, 36, top, bottom);
         // The header and footer are set before any content is added, so the pages this section
         // starts carry them.
-        document.Header = HeaderFooterFactory.rkn(styles, document, report, report.PricingBlock.Currency);
-        document.Footer = HeaderFooterFactory.rkn(styles, document, report, true);
+        document.Header = HeaderFooterFactory.CreateHeaderFooter(styles, document, report, report.PricingBlock.Currency);
+        document.Footer = HeaderFooterFactory.CreateHeaderFooter(styles, document, report, true);
         WritePricing(document, report.PricingBlock);
         // The content is collected in the chapter, which is added only after WritePricing has
         // filled it. The chapter is created once per instance and never reset, so a second call on
@@ -283,5 +283,11 @@ public partial class PricingReport : DocumentWriterBase
             paragraph.Add(chunk);
         }
         ((Section)chapter).Add(paragraph);
+    }
+
+    private void WriteTabbedLine<T>(RtfTabGroup tabs, Font font, KeyValuePair<T, string[]> row)
+    {
+        // A keyed row is one tabbed line: text 2301 before every value, as in the string overload.
+        WriteLine(tabs, font, -10.5f, row.PairToFlaggedChunkWithText(StringTable.GetText2(2301), font, false, StringTable.GetText2(2301), tabs));
     }
 }

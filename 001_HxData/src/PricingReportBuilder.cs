@@ -31,8 +31,8 @@ public partial class PricingReportBuilder : DocumentWriterBase
         document.SetMargins(36f, 36f, oldTopMargin, oldBottMargin);
 
         // Set the header and footer of page
-        document.Header = HeaderFooterFactory.Create(styles, document, report, report.PricingBlock.Currency);
-        document.Footer = HeaderFooterFactory.Create(styles, document, report, true);
+        document.Header = HeaderFooterFactory.CreateHeaderFooter(styles, document, report, report.PricingBlock.Currency);
+        document.Footer = HeaderFooterFactory.CreateHeaderFooter(styles, document, report, true);
 
         // Insert page contents to chapter
         WriteContent(document, report.PricingBlock);
@@ -334,5 +334,11 @@ public partial class PricingReportBuilder : DocumentWriterBase
         // Paragraphs go into the chapter, not the document. They are only written when the chapter
         // is added in the public WriteContent.
         _mainChapter.Add(paragraph);
+    }
+
+    private void WriteParagraphLine<T>(RtfTabGroup tabs, Font font, KeyValuePair<T, string[]> row)
+    {
+        // A keyed row is one tabbed line: text 2301 before every value, as in the string overload.
+        WriteParagraphLine(tabs, font, -10.5f, row.PairToFlaggedChunkWithText(StringTable.GetText2(2301), font, false, StringTable.GetText2(2301), tabs));
     }
 }

@@ -679,16 +679,16 @@ internal sealed class ExchangerCell
 			Temperature temperature = state.Temperature;
 			VaporFraction vaporFraction = state.VaporFraction;
 
-			state.DensityInOut = new DeferredPair<ValueSet<Density>>(
+			state.DensityInOut = new DeferredInOut<ValueSet<Density>>(
 				() => fluid.GetDensity( temperatures.Inlet, vaporFractions.Inlet ),
 				() => fluid.GetDensity( temperatures.Outlet, vaporFractions.Outlet ) );
-			state.ThermalConductivityInOut = new DeferredPair<ValueSet<ThermalConductivity>>(
+			state.ThermalConductivityInOut = new DeferredInOut<ValueSet<ThermalConductivity>>(
 				() => fluid.GetThermalConductivity( temperatures.Inlet, vaporFractions.Inlet ),
 				() => fluid.GetThermalConductivity( temperatures.Outlet, vaporFractions.Outlet ) );
-			state.ViscosityInOut = new DeferredPair<ValueSet<Viscosity>>(
+			state.ViscosityInOut = new DeferredInOut<ValueSet<Viscosity>>(
 				() => fluid.GetViscosity( temperatures.Inlet, vaporFractions.Inlet ),
 				() => fluid.GetViscosity( temperatures.Outlet, vaporFractions.Outlet ) );
-			state.HeatInOut = new DeferredPair<ValueSet<IHeat>>(
+			state.HeatInOut = new DeferredInOut<ValueSet<IHeat>>(
 				() => fluid.GetSpecificHeat( temperatures.Inlet, vaporFractions.Inlet ),
 				() => fluid.GetSpecificHeat( temperatures.Outlet, vaporFractions.Outlet ) );
 

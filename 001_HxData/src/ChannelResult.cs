@@ -1,5 +1,6 @@
 using System;
 using Common;
+using EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing;
 using Measurements;
 
 /// <summary>
@@ -262,11 +263,11 @@ internal sealed class ChannelResult
         // v reaches that level's threshold.
         for (; u >= 1; --u)
         {
-            double v1 = CoefficientCalculator.pfy(vaporFraction, properties, densities, viscosities, factor, exchanger.Segments[stream][segment], exchanger.Geometry, u);
+            double v1 = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(vaporFraction, properties, densities, viscosities, factor, exchanger.Segments[stream][segment], exchanger.Geometry, u);
             n = exchanger.Segments[stream][segment].NuCount;
             for (; n >= 1; --n)
             {
-                coefficient = CoefficientCalculator.pfy(v1, exchanger.Segments[stream][segment], n, u);
+                coefficient = HeatCoefficientCalculator.CalculateNusseltFactor(v1, exchanger.Segments[stream][segment], n, u);
                 // For example, value 1000 and coefficient 4 give v = 1000*4^1.5 = 8000.
                 v = value*Math.Pow(coefficient, 3.0/2);
                 if (v >= (exchanger.Segments[stream][segment].CrNu[n - 1]))

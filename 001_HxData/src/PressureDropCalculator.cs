@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing;
 using Measurements;
 using Common;
 
@@ -236,8 +237,8 @@ internal static class PressureDropCalculator
             pressures[1] *= FloatComparer.qrj(sH.MassFlows[1].Convert(MassFlowType.KiloGramsPerSec)) * viscosityRatios[1];
 
         densities = new double[2];
-        densities[0] = CoefficientCalculator.pfy(state.VaporFraction, (IFluid)model.Fluids[0], state.Densities, state.Viscosities, massFluxes[0], exchanger.Segments[side][0], exchanger.Geometry, secondCounts[0]);     // kg/m3
-        densities[1] = CoefficientCalculator.pfy(state.VaporFraction, (IFluid)model.Fluids[1], state.Densities, state.Viscosities, massFluxes[1], exchanger.Segments[side][1], exchanger.Geometry, secondCounts[1]);     // kg/m3
+        densities[0] = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(state.VaporFraction, (IFluid)model.Fluids[0], state.Densities, state.Viscosities, massFluxes[0], exchanger.Segments[side][0], exchanger.Geometry, secondCounts[0]);     // kg/m3
+        densities[1] = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(state.VaporFraction, (IFluid)model.Fluids[1], state.Densities, state.Viscosities, massFluxes[1], exchanger.Segments[side][1], exchanger.Geometry, secondCounts[1]);     // kg/m3
 
         // Scales by the liquid mass share and by the ratio of the computed density to the Primary
         // density, leaving kPa.

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing;
 
 using Measurements;
 
@@ -71,7 +72,7 @@ internal sealed class ChannelFlowResult
         // A group with zero channels gets zero flow instead of a division by zero.
         chnFlow[0] = nChan[0] != 0 ? ((IMeasurement)totalFlow).Convert(MassFlowType.KiloGramsPerSec) / nChan[0] : 0.0;
         chnFlow[1] = nChan[1] != 0 ? ((IMeasurement)totalFlow).Convert(MassFlowType.KiloGramsPerSec) / nChan[1] : 0.0;
-        double TDen = Data.Geometry.HydraulicDiameter.Convert(LengthType.Meter);
+        double TDen = Data.Geometry.Perimeter.Convert(LengthType.Meter);
         double nuM3 = mu.Convert(ViscosityType.PAS);
         // Method 0 with both groups in use bisects on the group 1 Reynolds number until both
         // groups show about the same loss.
@@ -134,8 +135,8 @@ internal sealed class ChannelFlowResult
         HxCalc.MassFlows[0] = new MassFlow(MassFlowType.KiloGramsPerSec, chnFlow[0]);
         HxCalc.MassFlows[1] = new MassFlow(MassFlowType.KiloGramsPerSec, chnFlow[1]);
         // Both fluxes divide by the same geometry flow area.
-        HxCalc.MassFluxes[0] = chnFlow[0] / Data.Geometry.FlowArea.Convert(AreaType.MeterSqrd);
-        HxCalc.MassFluxes[1] = chnFlow[1] / Data.Geometry.FlowArea.Convert(AreaType.MeterSqrd);
+        HxCalc.MassFluxes[0] = chnFlow[0] / Data.Geometry.CrossSection.Convert(AreaType.MeterSqrd);
+        HxCalc.MassFluxes[1] = chnFlow[1] / Data.Geometry.CrossSection.Convert(AreaType.MeterSqrd);
         HxCalc.PressureDrops[0] = dPs[0];
         HxCalc.PressureDrops[1] = dPs[1];
         HxCalc.ReynoldsNumbers[0] = reNum[0];
@@ -223,24 +224,24 @@ internal sealed class ChannelFlowResult
 
     /// <summary>
     /// Stepwise friction table. Starts at entry FpCount, so the table needs more than FpCount
-    /// entries. Below that entry's LeftValue it takes the first entry whose successor starts at or
-    /// above G. Result is Integral·G^(-Position).
+    /// entries. Below that entry's Gradient it takes the first entry whose successor starts at or
+    /// above G. Result is Coefficient·G^(-Position).
     /// </summary>
     internal static double LookupChannelValue(double G, ChannelModel Cal)
     {
-        ChannelModel.ChannelCalc calc = Cal.FrictionChannels[Cal.FpCount];
-        if (G < calc.LeftValue)
+        ChannelModel.ChannelCalc calc = Cal.ReverseCalcs[Cal.FpCount];
+        if (G < calc.Gradient)
         {
-            for (int h = 0; h < Cal.FrictionChannels.Length - 1; h++)
+            for (int h = 0; h < Cal.ReverseCalcs.Length - 1; h++)
             {
-                if (G <= Cal.FrictionChannels[h + 1].LeftValue)
+                if (G <= Cal.ReverseCalcs[h + 1].Gradient)
                 {
-                    calc = Cal.FrictionChannels[h];
+                    calc = Cal.ReverseCalcs[h];
                     break;
                 }
             }
         }
-        double result = calc.Integral * MathHelper.Pow(G, -calc.Position);
+        double result = calc.Coefficient * MathHelper.Pow(G, -calc.Position);
         return result;
     }
 
@@ -250,14 +251,14 @@ internal sealed class ChannelFlowResult
     /// </summary>
     internal static double InterpolateChannelValue(double G, ChannelModel Cal, TemperatureInterval tempUnitRangeAdj = null, LossFactors areaData = null)
     {
-        ChannelModel.ChannelCalc channelCalc = Cal.NusseltChannels[Cal.NusseltCount];
-        if (G < channelCalc.LeftValue)
+        ChannelModel.ChannelCalc channelCalc = Cal.ForwardCalcs[Cal.NuCount];
+        if (G < channelCalc.Gradient)
         {
-            for (int i = 0; i < Cal.NusseltChannels.Length - 1; i++)
+            for (int i = 0; i < Cal.ForwardCalcs.Length - 1; i++)
             {
-                if (G <= Cal.NusseltChannels[i + 1].LeftValue)
+                if (G <= Cal.ForwardCalcs[i + 1].Gradient)
                 {
-                    channelCalc = Cal.NusseltChannels[i];
+                    channelCalc = Cal.ForwardCalcs[i];
                     break;
                 }
             }
@@ -267,7 +268,7 @@ internal sealed class ChannelFlowResult
         {
             multiplier = areaData.ComputeFactor(tempUnitRangeAdj);
         }
-        double yeah = channelCalc.Integral * MathHelper.Pow(G, channelCalc.Position) * multiplier;
+        double yeah = channelCalc.Coefficient * MathHelper.Pow(G, channelCalc.Position) * multiplier;
         return yeah;
     }
 
@@ -293,7 +294,7 @@ internal sealed class ChannelFlowResult
         int t = 0;
         int w = 0;
         fpIndex = channel.FpCount;
-        nusseltIndex = channel.NusseltCount;
+        nusseltIndex = channel.NuCount;
         ratio = 0.0;
         if (reynolds == 0.0)
         {
@@ -302,12 +303,12 @@ internal sealed class ChannelFlowResult
         double crossValue = 0.0;
         for (t = channel.FpCount; t >= 1; t--)
         {
-            double coefficient = HeatCoefficientCalculator.ComputeCoefficient(quality, fluid, densities, viscosities, flowValue, channel, Data.Geometry, t);
-            for (w = channel.NusseltCount; w >= 1; w--)
+            double coefficient = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(quality, fluid, densities, viscosities, flowValue, channel, Data.Geometry, t);
+            for (w = channel.NuCount; w >= 1; w--)
             {
-                ratio = HeatCoefficientCalculator.ComputeCoefficient(coefficient, channel, w, t);
+                ratio = HeatCoefficientCalculator.CalculateNusseltFactor(coefficient, channel, w, t);
                 crossValue = reynolds * MathHelper.Pow(ratio, 1.5);
-                if (crossValue >= channel.CrossNusselt[w - 1])
+                if (crossValue >= channel.CrNu[w - 1])
                 {
                     break;
                 }
@@ -328,10 +329,10 @@ internal sealed class ChannelFlowResult
             {
                 multiplier = Data.Sections[section].ComputeFactor(tempRange);
             }
-            ChannelModel.ChannelCalc nusselt = channel.NusseltChannels[w];
-            return nusselt.Integral * MathHelper.Pow(reynolds, nusselt.Position) * multiplier;
+            ChannelModel.ChannelCalc nusselt = channel.ForwardCalcs[w];
+            return nusselt.Coefficient * MathHelper.Pow(reynolds, nusselt.Position) * multiplier;
         }
-        ChannelModel.ChannelCalc friction = channel.FrictionChannels[t];
-        return friction.Integral * MathHelper.Pow(reynolds, -friction.Position);
+        ChannelModel.ChannelCalc friction = channel.ReverseCalcs[t];
+        return friction.Coefficient * MathHelper.Pow(reynolds, -friction.Position);
     }
 }

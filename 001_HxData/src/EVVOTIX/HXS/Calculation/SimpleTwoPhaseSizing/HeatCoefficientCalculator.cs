@@ -43,7 +43,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 return CalculateSideCoefficients(model, exchanger, side, properties, previousProperties, wallTemperature, lmtd, factor, iteration, previousCoefficients, ref convectiveCoefficients, ref dryoutIterations, 1.0);
             }
 
-            return CalculateSinglePhaseCoefficients(model, side, properties.Composition.Tertiary, properties.Workspace.CorrectionFactors.Third, properties.ThermalConductivity.Tertiary, lmtd);
+            return CalculateSinglePhaseCoefficients(model, side, properties.Composition.Tertiary, properties.Workspace.ConductivityProfile.Tertiary, properties.ThermalConductivity.Tertiary, lmtd);
         }
 
         /// <summary>
@@ -120,7 +120,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             }
 
             Measurements.HeatCoefficient[] gravityCoefficients = CalculateFilmCoefficients(quality, fluid, properties.ThermalConductivity, properties.Density, properties.Viscosity, model.Weights[side], model.Geometry, properties.Composition.Primary.MassFlows);
-            Measurements.HeatCoefficient[] shearCoefficients = CalculateConvectiveCoefficients(model, side, iteration, reynolds, properties.OutletVaporFraction, fluid, properties.Density, properties.Viscosity, properties.ThermalConductivity, properties.Workspace.CorrectionFactors, properties.Composition.Primary.MassFluxes, lmtd);
+            Measurements.HeatCoefficient[] shearCoefficients = CalculateConvectiveCoefficients(model, side, iteration, reynolds, properties.OutletVaporFraction, fluid, properties.Density, properties.Viscosity, properties.ThermalConductivity, properties.Workspace.ConductivityProfile, properties.Composition.Primary.MassFluxes, lmtd);
             Measurements.HeatCoefficient[] result = new Measurements.HeatCoefficient[2];
             for (int i = 0; i < 2; i++)
             {
@@ -255,12 +255,12 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             double[] parameters = CalculateVaporVelocityParameters(model, side, quality, fluid, properties.Density, properties.Composition.Primary.MassFluxes);
             if (parameters[0] > 0.4 || parameters[1] > 0.4)
             {
-                gravityCoefficients = CalculateGravityCoefficients(model, side, properties.Composition, properties.ThermalConductivity, properties.Density, properties.Viscosity, properties.Workspace.PrandtlNumbers);
+                gravityCoefficients = CalculateGravityCoefficients(model, side, properties.Composition, properties.ThermalConductivity, properties.Density, properties.Viscosity, properties.Workspace.HeatProfile);
             }
 
             if ((parameters[0] > 0.0 && parameters[0] < 1.0) || (parameters[1] > 0.0 && parameters[1] < 1.0))
             {
-                shearCoefficients = CalculateShearCoefficients(model, side, properties.Density, properties.ThermalConductivity, properties.Workspace.CorrectionFactors, properties.Composition, lmtd, parameters);
+                shearCoefficients = CalculateShearCoefficients(model, side, properties.Density, properties.ThermalConductivity, properties.Workspace.ConductivityProfile, properties.Composition, lmtd, parameters);
             }
 
             Measurements.HeatCoefficient[] result = new Measurements.HeatCoefficient[2];
@@ -445,7 +445,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 double correction;
                 // ComputeTableValue sets column and correction through out parameters; the
                 // Martinelli call and the scaling below depend on them.
-                double convective = ChannelFlowResult.ComputeTableValue(model, side, i, liquidReynolds[i], lmtd, qualities.Inlet, fluid, properties.DensityRange.Inlet, properties.ViscosityRange.Inlet, properties.Composition.Primary.MassFluxes[i], out row, out column, out correction, true) * properties.Workspace.CorrectionFactors.First;
+                double convective = ChannelFlowResult.ComputeTableValue(model, side, i, liquidReynolds[i], lmtd, qualities.Inlet, fluid, properties.DensityRange.Inlet, properties.ViscosityRange.Inlet, properties.Composition.Primary.MassFluxes[i], out row, out column, out correction, true) * properties.Workspace.ConductivityProfile.Primary;
                 double martinelli = CalculateMartinelliParameter(qualities.Inlet, fluid, properties.DensityRange.Inlet, properties.ViscosityRange.Inlet, model.Cells[side][i], column);
                 // Dryout ratio is mass flux / (2441 * Martinelli), and 1 or above counts as dried
                 // out. For example, a mass flux of 100 with Martinelli 0.02 gives 100/48.82 ≈
@@ -463,7 +463,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                     // The quality-weighted harmonic mean keeps the vapor side dominant. For
                     // example, x 0.5, kL 0.6 and kV 0.02 give 1/(0.833 + 25) ≈ 0.0387 W/mK.
                     double mixedConductivity = 1.0 / ((1.0 - inletQuality) / properties.ThermalConductivityRange.Inlet.Primary.Convert(Measurements.ThermalConductivityType.W_MK) + inletQuality / properties.ThermalConductivityRange.Inlet.Secondary.Convert(Measurements.ThermalConductivityType.W_MK));
-                    double mixedCorrection = 1.0 / ((1.0 - inletQuality) / properties.Workspace.CorrectionFactors.First + inletQuality / properties.Workspace.CorrectionFactors.Second);
+                    double mixedCorrection = 1.0 / ((1.0 - inletQuality) / properties.Workspace.ConductivityProfile.Primary + inletQuality / properties.Workspace.ConductivityProfile.Secondary);
                     double vaporCoefficient = ChannelFlowResult.InterpolateChannelValue(vaporReynolds[i], model.Cells[side][i], (Measurements.TemperatureInterval)null, (LossFactors)null) * mixedCorrection * mixedConductivity / perimeter * multiplier;
                     values[i] = vaporCoefficient;
                     // On the first dried-out iteration after iteration 1, with the ratio strictly
@@ -478,7 +478,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                         dryoutIterations[i] = iteration - 1;
                         double previousQuality = previousProperties.InletVaporFraction.Inlet.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid);
                         mixedConductivity = 1.0 / ((1.0 - previousQuality) / previousProperties.ThermalConductivityRange.Inlet.Primary.Convert(Measurements.ThermalConductivityType.W_MK) + previousQuality / previousProperties.ThermalConductivityRange.Inlet.Secondary.Convert(Measurements.ThermalConductivityType.W_MK));
-                        mixedCorrection = 1.0 / ((1.0 - previousQuality) / previousProperties.Workspace.CorrectionFactors.First + previousQuality / previousProperties.Workspace.CorrectionFactors.Second);
+                        mixedCorrection = 1.0 / ((1.0 - previousQuality) / previousProperties.Workspace.ConductivityProfile.Primary + previousQuality / previousProperties.Workspace.ConductivityProfile.Secondary);
                         vaporCoefficient = ChannelFlowResult.InterpolateChannelValue(vaporReynolds[i], model.Cells[side][i], (Measurements.TemperatureInterval)null, (LossFactors)null) * mixedCorrection * mixedConductivity / perimeter * multiplier;
                         double previousMartinelli = CalculateMartinelliParameter(previousProperties.InletVaporFraction.Inlet, fluid, previousProperties.DensityRange.Inlet, previousProperties.ViscosityRange.Inlet, model.Cells[side][i], column);
                         double previousDryout = properties.Composition.Primary.MassFluxes[i] / (2441.0 * previousMartinelli);
@@ -610,7 +610,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
 
         internal static double CalculateNusseltFactor(double value, ChannelModel channel, int nusseltIndex, int frictionIndex)
         {
-            return MathHelper.IsNearlyBelowOrEqual(value, channel.XNusselt[nusseltIndex] / (2.0 - channel.XFp[frictionIndex]));
+            return MathHelper.IsNearlyBelowOrEqual(value, channel.XNu[nusseltIndex] / (2.0 - channel.XFp[frictionIndex]));
         }
 
         /// <summary>
@@ -666,11 +666,11 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             // channels.
             double dewCorrection = Math.Pow(exchanger.Fluids[side].GetDewTemperature().Convert(Measurements.TemperatureType.Kelvin) / wallTemperatures[side].Convert(Measurements.TemperatureType.Kelvin), 0.47);
             double[] liquidCoefficients = new double[2];
-            liquidCoefficients[0] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Quaternary, side, 0, properties.Composition.Quaternary.ReynoldsNumbers[0], properties.Workspace.PrandtlNumbers.Fourth, properties.Composition.Primary.MassFluxes[0], viscosityCorrections[0]);
-            liquidCoefficients[1] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Quaternary, side, 1, properties.Composition.Quaternary.ReynoldsNumbers[1], properties.Workspace.PrandtlNumbers.Fourth, properties.Composition.Primary.MassFluxes[1], viscosityCorrections[1]);
+            liquidCoefficients[0] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Quaternary, side, 0, properties.Composition.Quaternary.ReynoldsNumbers[0], properties.Workspace.HeatProfile.Quaternary, properties.Composition.Primary.MassFluxes[0], viscosityCorrections[0]);
+            liquidCoefficients[1] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Quaternary, side, 1, properties.Composition.Quaternary.ReynoldsNumbers[1], properties.Workspace.HeatProfile.Quaternary, properties.Composition.Primary.MassFluxes[1], viscosityCorrections[1]);
             double[] vaporCoefficients = new double[2];
-            vaporCoefficients[0] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Quinary, side, 0, properties.Composition.Quinary.ReynoldsNumbers[0], properties.Workspace.PrandtlNumbers.Second, properties.Composition.Secondary.MassFluxes[0], dewCorrection);
-            vaporCoefficients[1] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Quinary, side, 1, properties.Composition.Quinary.ReynoldsNumbers[1], properties.Workspace.PrandtlNumbers.Second, properties.Composition.Secondary.MassFluxes[1], dewCorrection);
+            vaporCoefficients[0] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Quinary, side, 0, properties.Composition.Quinary.ReynoldsNumbers[0], properties.Workspace.HeatProfile.Secondary, properties.Composition.Secondary.MassFluxes[0], dewCorrection);
+            vaporCoefficients[1] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Quinary, side, 1, properties.Composition.Quinary.ReynoldsNumbers[1], properties.Workspace.HeatProfile.Secondary, properties.Composition.Secondary.MassFluxes[1], dewCorrection);
             double[] additionalCoefficients = new double[2];
             double nucleate = CalculateNucleateBoiling(side, exchanger, properties, model, heatFlux, surfaceTension, latentHeat);
             // Single-component fluids skip the mixture correction. CalculateMixtureCorrection
@@ -834,7 +834,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             // 1/16 gives 2*0.5 = 1, clamped to 0.35.
             exponent = Math.Min(Math.Max(0.2, exponent), 0.35);
             // Prandtl is capped at 10, so the base is at most 5.5 times the multiplier.
-            double prandtl = Math.Min(10.0, properties.Workspace.PrandtlNumbers.Fourth);
+            double prandtl = Math.Min(10.0, properties.Workspace.HeatProfile.Quaternary);
             return Math.Pow((prandtl + 1.0) / 2.0 * twoPhaseMultiplier, exponent);
         }
 
@@ -1255,7 +1255,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// </summary>
         internal static Measurements.HeatCoefficient[] CalculateDeferredCoefficients(int side, HeatExchangerModel exchanger, HeatExchangerModel3 model, StreamProperties properties)
         {
-            double nusselt = CalculateMaximumNusselt(side, properties.Composition.Tertiary.ReynoldsNumbers[0], properties.Workspace.PrandtlNumbers.Third, model);
+            double nusselt = CalculateMaximumNusselt(side, properties.Composition.Tertiary.ReynoldsNumbers[0], properties.Workspace.HeatProfile.Tertiary, model);
             Measurements.HeatCoefficient coefficient = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, Math.Max(7.6, nusselt) * properties.ThermalConductivity.Tertiary.Convert(Measurements.ThermalConductivityType.W_MK) / (2.0 * model.Depths[side].Convert(Measurements.LengthType.Meter)));
             Measurements.HeatCoefficient[] result = new Measurements.HeatCoefficient[2];
             result[0] = coefficient;

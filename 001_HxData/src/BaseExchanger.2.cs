@@ -6,7 +6,7 @@ public partial class BaseExchanger
     internal ChannelModel[][] ChannelModels { get; set; }
     internal ChannelModel[][] Cells { get { return ChannelModels; } set { ChannelModels = value; } }
     internal ChannelModel[][] xbk { get { return ChannelModels; } set { ChannelModels = value; } }
-    internal HeatExchanger CalcConfig { get; set; }
+    internal ShellGeometry CalcConfig { get; set; }
     internal NozzleSet[] PerformanceFactors { get; set; }
     internal NozzleSet[] xbn { get { return PerformanceFactors; } set { PerformanceFactors = value; } }
 }

@@ -440,7 +440,7 @@ internal sealed class HeatExchangerModel3
 
         // A deferred model returns the first value unchanged. InletOutlet weights by Counts, and
         // every other method weights by Weights.
-        return CalcMethod == CalcMethods.InletOutlet ? WeightedMean(nRatios, Counts[nWhichSide]) : 
+        return CalcMethod == CalcMethods.Normal ? WeightedMean(nRatios, Counts[nWhichSide]) : 
                                                        WeightedMeanAlternate(nRatios, Weights[nWhichSide]);
     }
 
@@ -515,7 +515,7 @@ internal sealed class HeatExchangerModel3
 
         const double nHeatTransferFactor = 0.9;
         double nTotalResistances;
-        if (nCs.CalcMethod == CalcMethods.InletOutlet)
+        if (nCs.CalcMethod == CalcMethods.Normal)
         {
             // InletOutlet uses twice the smaller of the two sides' first weights. Other methods
             // add all four weights.
@@ -557,7 +557,7 @@ internal sealed class HeatExchangerModel3
         double nCalcPx;
         switch (nCst.CalcMethod)
         {
-            case CalcMethods.InletOutlet:
+            case CalcMethods.Normal:
                 // InletOutlet returns a count-weighted sum, not a mean, in the units of the given
                 // pressures.
                 return nOther[0] * nCst.Counts[nWhichSide][0] + 
@@ -604,7 +604,7 @@ internal sealed class HeatExchangerModel3
 
         // If no values are passed, nRatios[0] throws IndexOutOfRangeException, in the deferred
         // branch as well.
-        return nCs.CalcMethod == CalcMethods.InletOutlet ? WeightedMean(nRatios, nCs.Counts[nWhichSide]) : 
+        return nCs.CalcMethod == CalcMethods.Normal ? WeightedMean(nRatios, nCs.Counts[nWhichSide]) : 
                                                            WeightedMeanAlternate(nRatios, nCs.Weights[nWhichSide]);
     }
     
@@ -747,7 +747,7 @@ internal sealed class HeatExchangerModel3
         int nShellSideCount, nTubeSideCount;
         switch (nCs.CalcMethod)
         {
-            case CalcMethods.InletOutlet:
+            case CalcMethods.Normal:
                 // Example for InletOutlet: Weights {2,1} and Counts {1,1} on both sides give 3 + 3
                 // cells, which is 5 when mirrored.
                 nTubeSideCount  = nCs.Weights[0][0] * nCs.Counts[0][0] + 

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using Common;
+using EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing;
 using Measurements;
 
 internal static class PressureCalculator
@@ -150,8 +151,8 @@ internal static class PressureCalculator
 		}
 		double[] multipliers = new double[2];
 		// columns[j] is still 0 when the cell lookup branch was taken.
-		multipliers[0] = HeatCoefficientCalculator.ComputeLiquidMultiplier(stream.OutletVaporFraction, (IFluid)exchanger.Fluids[0], stream.Density, stream.Viscosity, fluxes[0], model.Cells[side][0], model.Geometry, columns[0]);
-		multipliers[1] = HeatCoefficientCalculator.ComputeLiquidMultiplier(stream.OutletVaporFraction, (IFluid)exchanger.Fluids[1], stream.Density, stream.Viscosity, fluxes[1], model.Cells[side][1], model.Geometry, columns[1]);
+		multipliers[0] = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(stream.OutletVaporFraction, (IFluid)exchanger.Fluids[0], stream.Density, stream.Viscosity, fluxes[0], model.Cells[side][0], model.Geometry, columns[0]);
+		multipliers[1] = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(stream.OutletVaporFraction, (IFluid)exchanger.Fluids[1], stream.Density, stream.Viscosity, fluxes[1], model.Cells[side][1], model.Geometry, columns[1]);
 		drops[0] *= MathHelper.IsNearlyBelowOrEqual(1d - stream.OutletVaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)exchanger.Fluids[0])) * multipliers[0] / stream.Density.Primary.Convert(DensityType.KG_MT3);
 		drops[1] *= MathHelper.IsNearlyBelowOrEqual(1d - stream.OutletVaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)exchanger.Fluids[1])) * multipliers[1] / stream.Density.Primary.Convert(DensityType.KG_MT3);
 		Pressure[] pressures = new Pressure[2];
@@ -176,7 +177,7 @@ internal static class PressureCalculator
 		return pressures;
 	}
 
-	internal static Pressure ComputeElevationPressure(HeatExchanger geometry, bool active, IFluid fluid, ValueSet<Density> densities, VaporFraction vaporFraction, Common.UpDown direction) {
+	internal static Pressure ComputeElevationPressure(ShellGeometry geometry, bool active, IFluid fluid, ValueSet<Density> densities, VaporFraction vaporFraction, Common.UpDown direction) {
 		double sign = 1d;
 		switch (direction) {
 		case UpDown.Up:
@@ -239,9 +240,8 @@ internal static class PressureCalculator
 			return ComputeVelocityFromVolumeFlow(side, volumeFlow, model);
 		}
 		int channels;
-		// In the VaporFraction method both channel weights carry flow. Otherwise only channel 0
-		// does.
-		if (model.CalcMethod == CalcMethods.VaporFraction) {
+		// Every method but Normal carries flow in both channel weights. Normal uses channel 0 only.
+		if (model.CalcMethod != HxData.Model.CalcMethods.Normal) {
 			channels = model.Weights[side][0] + model.Weights[side][1];
 		}
 		else {

@@ -60,10 +60,10 @@ public static partial class CalculationFactory
         // fall back to the default solver
         HeatExchangerSolver.SolveResult lResult = HeatExchangerSolver.SolveDefault(aPSInput, aModel, aIHxProgress,
             aModel.TemperatureInOuts[(int)aModel.PrimarySide].Outlet);
-        lResult.Solution.ChannelData = LmtdCalculator.Calculate(aModel, (List<ChannelInputs>)null);
+        lResult.Solution.ChannelData = ExchangerCell.SumLayerIntervals(aModel, null);
         // The primary heat load is split evenly across SectionIndex sections before it is spread
         // over the total area.
-        lResult.Solution.OverallCoefficient = LmtdCalculator.Calculate(aModel.PrimaryHeatUnit / (double)aPSInput.SectionIndex,
+        lResult.Solution.OverallCoefficient = ExchangerCell.OverallCoefficient(aModel.PrimaryHeatUnit / (double)aPSInput.SectionIndex,
             lResult.Solution.ChannelData, aPSInput.TotalArea);
         lResult.Solution.CoefficientCopy = CopyHelper.HXRatio(lResult.Solution.OverallCoefficient, lResult.Solution.ReferenceCoefficient);
         return lResult.Solution;
@@ -74,7 +74,7 @@ public static partial class CalculationFactory
         HeatExchangerModel lModel = (HeatExchangerModel)aSpec.Header;
         // The mean temperature difference is always taken as co-current from sides 0 and 1,
         // whatever the model's arrangement.
-        TemperatureInterval lLmtd = LmtdCalculator.Calculate(FlowDirectionFluid.CoCurrent,
+        TemperatureInterval lLmtd = ExchangerCell.LogMeanTemperatureDifference(FlowDirectionFluid.CoCurrent,
             lModel.TemperatureInOuts[0].Inlet, lModel.TemperatureInOuts[0].Outlet,
             lModel.TemperatureInOuts[1].Inlet, lModel.TemperatureInOuts[1].Outlet);
         CoefficientTable.SetCoefficients(aSpec.Header.UseTableCoefficients);

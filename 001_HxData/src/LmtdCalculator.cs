@@ -4,50 +4,12 @@ using Measurements;
 
 
 /// <summary>
-/// Log-mean temperature difference of two streams, and the correction factor F that multipass
-/// arrangements apply to it. Temperatures are taken in one scale (°F) so the differences compare.
+/// The correction factor F that multipass arrangements apply to the log-mean temperature
+/// difference (ExchangerCell.LogMeanTemperatureDifference). Temperatures are taken in one scale
+/// (°F) so the differences compare.
 /// </summary>
 internal static class LmtdCalculator
 {
-	/// <summary>
-	/// LMTD from side 0's inlet and outlet and side 1's inlet and outlet. Co-current pairs the
-	/// inlets and the outlets; every other direction pairs each inlet with the other side's outlet.
-	/// Equal end differences give that difference; a difference of zero or less gives 0.
-	/// </summary>
-	internal static TemperatureInterval Calculate(FlowDirectionFluid direction, Temperature inlet0, Temperature outlet0, Temperature inlet1, Temperature outlet1)
-	{
-		double in0 = inlet0.Convert(TemperatureType.Fahrenheit);
-		double out0 = outlet0.Convert(TemperatureType.Fahrenheit);
-		double in1 = inlet1.Convert(TemperatureType.Fahrenheit);
-		double out1 = outlet1.Convert(TemperatureType.Fahrenheit);
-		double first;
-		double second;
-		if (direction == FlowDirectionFluid.CoCurrent)
-		{
-			first = Math.Abs(in0 - in1);
-			second = Math.Abs(out0 - out1);
-		}
-		else
-		{
-			first = Math.Abs(in0 - out1);
-			second = Math.Abs(out0 - in1);
-		}
-		double lmtd;
-		if (first <= 0.0 || second <= 0.0)
-		{
-			lmtd = 0.0;
-		}
-		else if (Math.Abs(first - second) < 1E-09)
-		{
-			lmtd = first;
-		}
-		else
-		{
-			lmtd = (first - second) / Math.Log(first / second);
-		}
-		return new TemperatureInterval(TemperatureIntervalType.Fahrenheit, lmtd);
-	}
-
 	/// <summary>
 	/// Multipass correction factor F for passes0 and passes1 passes on the two sides: the side with
 	/// fewer passes is the shell (N shell passes in series), the other the tubes. F is the

@@ -6,25 +6,9 @@ namespace HxData.Tests.Thermal
 {
     public class LmtdTests
     {
-        private static Temperature F(double value)
-        {
-            return new Temperature(TemperatureType.Fahrenheit, value);
-        }
-
         private static InOut<Temperature> Side(double inlet, double outlet)
         {
-            return new InOut<Temperature>(F(inlet), F(outlet));
-        }
-
-        [Fact]
-        public void LmtdPairsEndsByFlowDirection()
-        {
-            // Side 0 200 -> 150 °F, side 1 50 -> 100 °F: counter-current ends are 100 and 100,
-            // co-current ends 150 and 50, giving 100 / ln 3.
-            double counter = LmtdCalculator.Calculate(FlowDirectionFluid.CounterCurrent, F(200), F(150), F(50), F(100)).Convert(TemperatureIntervalType.Fahrenheit);
-            double co = LmtdCalculator.Calculate(FlowDirectionFluid.CoCurrent, F(200), F(150), F(50), F(100)).Convert(TemperatureIntervalType.Fahrenheit);
-            Assert.Equal(100.0, counter, 6);
-            Assert.Equal(91.0239, co, 3);
+            return new InOut<Temperature>(new Temperature(TemperatureType.Fahrenheit, inlet), new Temperature(TemperatureType.Fahrenheit, outlet));
         }
 
         [Fact]

@@ -647,7 +647,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             Measurements.Length perimeter = model.Geometry.Perimeter;
             // Heat flux is in kW/m²; for example, 50 kW over 10 m² gives 5.
             double heatFlux = exchanger.Duty.Convert(Measurements.HeatUnitType.KiloWatts) / model.TotalArea.Convert(Measurements.AreaType.MeterSqrd);
-            Measurements.LatentHeat latentHeat = exchanger.Fluids[side].HasEnthalpy ? exchanger.Fluids[side].GetEnthalpy(inlet, inletQuality).Total - exchanger.Fluids[side].GetEnthalpy(outlet, outletQuality).Total : exchanger.Fluids[side].GetLatentHeat(average);
+            Measurements.LatentHeat latentHeat = exchanger.Fluids[side].HasEnthalpy ? exchanger.Fluids[side].GetEnthalpy(inlet, inletQuality).FinalHeat - exchanger.Fluids[side].GetEnthalpy(outlet, outletQuality).FinalHeat : exchanger.Fluids[side].GetLatentHeat(average);
             // A zero latent heat is rejected as invalid data before any correlation uses it.
             if (latentHeat.Value == 0.0)
             {
@@ -799,7 +799,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
 
             int row;
             int column;
-            Measurements.TemperatureInterval lmtd = LmtdCalculator.Calculate(exchanger, (List<ChannelInputs>)null);
+            Measurements.TemperatureInterval lmtd = ExchangerCell.SumLayerIntervals(exchanger, null);
             double[] liquidFriction = new double[2];
             liquidFriction[0] = ChannelFlowResult.ComputeTableValue(model, side, channel, liquid.ReynoldsNumbers[0], lmtd, properties.OutletVaporFraction, (IFluid)exchanger.Fluids[side], properties.Density, properties.Viscosity, massFluxes[0], out row, out column, false);
             liquidFriction[1] = ChannelFlowResult.ComputeTableValue(model, side, channel, liquid.ReynoldsNumbers[1], lmtd, properties.OutletVaporFraction, (IFluid)exchanger.Fluids[side], properties.Density, properties.Viscosity, massFluxes[1], out row, out column, false);
@@ -959,7 +959,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             double prandtlFactor = Math.Pow(prandtl, Math.Exp(6.4 / (prandtl + 30.0)) / 3.0 - 0.3333333333333333);
             // The LMTD is always counter-current from both sides' inlets and outlets, whichever
             // side is being computed.
-            Measurements.TemperatureInterval lmtd = LmtdCalculator.Calculate(Common.FlowDirectionFluid.CounterCurrent, exchanger.TemperatureStates[0].Inlet, exchanger.TemperatureStates[0].Outlet, exchanger.TemperatureStates[1].Inlet, exchanger.TemperatureStates[1].Outlet);
+            Measurements.TemperatureInterval lmtd = ExchangerCell.LogMeanTemperatureDifference(Common.FlowDirectionFluid.CounterCurrent, exchanger.TemperatureStates[0].Inlet, exchanger.TemperatureStates[0].Outlet, exchanger.TemperatureStates[1].Inlet, exchanger.TemperatureStates[1].Outlet);
             int row;
             int column;
             double friction = ChannelFlowResult.ComputeTableValue(model, side, channel, reynolds, lmtd, properties.OutletVaporFraction, (IFluid)exchanger.Fluids[side], properties.DensityRange.Inlet, properties.ViscosityRange.Inlet, massFlux, out row, out column, true) * prandtlFactor * viscosityCorrection;

@@ -73,7 +73,7 @@ public static partial class ExchangerCalculator
     HeatCoefficientData coefficientData;
     // The mean difference is always taken as co-current, whatever the stream directions are.
     TemperatureInterval temperatureRise = ExchangerCell.LogMeanTemperatureDifference(FlowDirectionFluid.CoCurrent, model.TemperatureStates[0].Inlet, model.TemperatureStates[0].Outlet, model.TemperatureStates[1].Inlet, model.TemperatureStates[1].Outlet);
-    HeatCoefficientHelper.Initialize(settings.Stage.IsDoubleSided);
+    CoefficientTable.SetCoefficients(settings.Stage.IsDoubleSided);
     // Coefficient in BTU/(h·ft²·°F) over the total area of all units. Example: 100000 BTU over 50
     // ft² × 2 units × 20 °F gives 50.
     outerCoefficient = new HeatCoefficient(HeatCoefficientType.BTU_H_FTF, model.Duty.Convert(HeatUnitType.BTU) / (settings.Measurement.InletArea.Convert(AreaType.FootSqrd) * unitCount * temperatureRise.Convert(TemperatureIntervalType.Fahrenheit)));

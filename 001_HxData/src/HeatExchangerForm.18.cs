@@ -201,8 +201,8 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
             }
             // The whole file is read first so a wrapped payload can be unwrapped before it is
             // parsed as XML.
-            if (DisplayLabel.ReadBoolFlag(text))
-                text = DisplayLabel.ReadText(text);
+            if (LicenseText.CheckFlag(text))
+                text = LicenseText.ResolveValue(text);
 
             using (XmlReader xmlReader = XmlReader.Create(new StringReader(text)))
             {

@@ -176,7 +176,7 @@ public partial class MainForm2 : CustomForms.StdMainForm
 
 		// The release info fetch runs whatever the login outcome was. Its failures are reported
 		// and never thrown.
-		if (ClientConfiguration.IsOffline)
+		if (ClientConfiguration.OfflineMode)
 		{
 			SetStatusText(StringTable.GetText2(13274));
 		}
@@ -185,8 +185,8 @@ public partial class MainForm2 : CustomForms.StdMainForm
 			try
 			{
 				// fetch the current version info
-				string releaseInfo = ClientConfiguration.FetchReleaseInfo(AppSettings2.ProductCode);
-				ClientConfiguration.FetchReleaseInfo(releaseInfo, null);
+				string releaseInfo = ClientConfiguration.RequestInstallKey(AppSettings2.ProductCode);
+				ClientConfiguration.ValidateAsync(releaseInfo, null);
 			}
 			catch (Exception ex)
 			{

@@ -220,7 +220,7 @@ public partial class MainForm2 : StdMainForm
   }
 
   /// <summary>
-  /// A configured EndpointAddress overrides the region lookup. If DisplayLabel resolves it, the
+  /// A configured EndpointAddress overrides the region lookup. If LicenseText resolves it, the
   /// resolved text is returned; otherwise the raw setting is returned. A null or empty setting
   /// falls back to the region from AppSettings2.vnv.
   /// </summary>
@@ -232,7 +232,7 @@ public partial class MainForm2 : StdMainForm
       return ResolveEndpointForRegion(useIpAddress, AppSettings2.vnv);
     }
     string f;
-    var v = DisplayLabel.TryResolveText(endpointAddress, out f);
+    var v = LicenseText.TryDecodeText(endpointAddress, out f);
     return v ? f : endpointAddress;
   }
 
@@ -346,8 +346,8 @@ public partial class MainForm2 : StdMainForm
         // Application.CommonAppDataPath ends in a product-version folder. Taking its parent keeps
         // the key storage path the same across versions.
         var path = Path.Combine(Directory.GetParent(Application.CommonAppDataPath).FullName, StringTable.tej(13093));
-        clientConfig.KeyStorage = new InMemoryKeyStorage(path);
-        clientConfig.ValidationCompleted += new EventHandler<ErrorEventArgs>(OnErrorRaised);
+        clientConfig.KeyStorage = new FileSuretyStore(path);
+        clientConfig.ValidationCompleted += new EventHandler<ValidationEventArgs>(OnErrorRaised);
       }
 
       clientConfig.ServerUrl = string.Format(StringTable.tej(13107), GetDefaultEndpointAddress());
@@ -359,11 +359,11 @@ public partial class MainForm2 : StdMainForm
   /// Reading ClientConfiguration here also refreshes ServerUrl. The status text reflects
   /// IsLicenseValid whether or not an exception was supplied.
   /// </summary>
-  private void OnErrorRaised(object sender, ErrorEventArgs e)
+  private void OnErrorRaised(object sender, ValidationEventArgs e)
   {
-    if (e.xdk != null)
+    if (e.Error != null)
     {
-      ErrorReporter.fae(e.xdk, string.Format(StringTable.tej(13159), ClientConfiguration.IsLicenseValid));
+      ErrorReporter.fae(e.Error, string.Format(StringTable.tej(13159), ClientConfiguration.IsLicenseValid));
     }
     SetStatusText(ClientConfiguration.IsLicenseValid ? StringTable.tej(13215) : StringTable.tej(13212));
   }

@@ -353,10 +353,10 @@ internal sealed class ExchangerCell
 			}
 			outerCount++;
 
-			hotCoefficient = CoefficientCalculator.pfy( settings, segment, (CoefficientMode) 1, out hotValue );
+			hotCoefficient = CoefficientCalculator.pfy( settings, segment, (FlowArrangement2) 1, out hotValue );
 			if ( settings.Stage.IsBaffled )
 			{
-				HeatCoefficient first = CoefficientCalculator.pfy( settings, segment, (CoefficientMode) 0, out coldValue );
+				HeatCoefficient first = CoefficientCalculator.pfy( settings, segment, (FlowArrangement2) 0, out coldValue );
 				// When both branches run, coldValue keeps the value written by this second call.
 				HeatCoefficient second = CoefficientCalculator.pfy( settings, out coldValue, (CoefficientKind) 3 );
 				coldCoefficient = new HeatCoefficient( HeatCoefficientType.BTU_H_FTF, Math.Max( first.Convert( HeatCoefficientType.BTU_H_FTF ), second.Convert( HeatCoefficientType.BTU_H_FTF ) ) );

@@ -234,12 +234,12 @@ internal sealed class HeatExchangerModel3
     internal double Factor { get; set; }
     
     /// <summary>
-    ///     Gets the <see cref="ModelType"/> for the model that has been selected 
+    ///     Gets the <see cref="FamilyKind"/> for the model that has been selected 
     /// </summary>
     /// <returns>
-    ///     <see cref="ModelType"/>
+    ///     <see cref="FamilyKind"/>
     /// </returns>
-    internal ModelType ResolveModelType()
+    internal FamilyKind ResolveModelType()
     {
         return CopyHelper.GetModelType(FamilyCode, ModelVariant, IsExtended);
     }
@@ -507,8 +507,8 @@ internal sealed class HeatExchangerModel3
     internal static double ComputeSpacingFactor(HeatExchangerModel3 nCs)
     {
         var nModelType = nCs.ResolveModelType();
-        // Series units and deferred models always use a factor of 1.
-        if (nModelType == ModelType.SeriesUnit || nCs.IsDeferred)
+        // Pure counterflow units and deferred models always use a factor of 1.
+        if (nModelType == FamilyKind.PureCounterflow || nCs.IsDeferred)
         {
             return 1.0;
         }

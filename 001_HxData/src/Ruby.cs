@@ -207,7 +207,7 @@ public class ProcessStream
     {
         get
         {
-            return CopyHelper.DeepCopy(this.OverallCoefficient, this.FilmCoefficient);
+            return CopyHelper.HXRatio(this.OverallCoefficient, this.FilmCoefficient);
         }
     }
 

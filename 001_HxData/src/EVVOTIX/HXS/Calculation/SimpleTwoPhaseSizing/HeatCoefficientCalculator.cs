@@ -578,7 +578,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
 
         internal static void CalculateFrictionFactors(double reynolds, ChannelModel channel, ShellGeometry geometry, out double friction, out double smoothFriction)
         {
-            friction = 1000.0 * channel.ChamberFp * MathHelper.IsNearlyEqual(geometry.WettedArea.Convert(Measurements.AreaType.MeterSqrd)) * geometry.ShapeFactor / geometry.CrossSection.Convert(Measurements.AreaType.MeterSqrd) * MathHelper.IsNearlyBelowOrEqual(reynolds, -channel.XFp[3]);
+            friction = 1000.0 * channel.FpCoefficient * MathHelper.IsNearlyEqual(geometry.WettedArea.Convert(Measurements.AreaType.MeterSqrd)) * geometry.ShapeFactor / geometry.CrossSection.Convert(Measurements.AreaType.MeterSqrd) * MathHelper.IsNearlyBelowOrEqual(reynolds, -channel.XFp[3]);
             smoothFriction = 0.0014 + 0.125 / MathHelper.IsNearlyBelowOrEqual(reynolds, 0.32);
         }
 

@@ -358,12 +358,12 @@ internal sealed class ExchangerCell
 			{
 				HeatCoefficient first = CoefficientCalculator.pfy( settings, segment, (FlowArrangement2) 0, out coldValue );
 				// When both branches run, coldValue keeps the value written by this second call.
-				HeatCoefficient second = CoefficientCalculator.pfy( settings, out coldValue, (CoefficientKind) 3 );
+				HeatCoefficient second = CoefficientCalculator.pfy( settings, out coldValue, (ReferenceMode) 3 );
 				coldCoefficient = new HeatCoefficient( HeatCoefficientType.BTU_H_FTF, Math.Max( first.Convert( HeatCoefficientType.BTU_H_FTF ), second.Convert( HeatCoefficientType.BTU_H_FTF ) ) );
 			}
 			else
 			{
-				coldCoefficient = CoefficientCalculator.pfy( settings, out coldValue, (CoefficientKind) 3 );
+				coldCoefficient = CoefficientCalculator.pfy( settings, out coldValue, (ReferenceMode) 3 );
 			}
 
 			outerPrevious = overall;

@@ -29,9 +29,7 @@ public enum CoefficientKind
     ZonedOutlet = FlowRegime.Outlet,
     ZonedOutletAlternate = FlowRegime.OutletBypass,
     FullStage = FlowRegime.Laminar,
-    AreaDependent = FlowRegime.Nozzle,
-    Inside = 16,
-    Outside = 17
+    AreaDependent = FlowRegime.Nozzle
 }
 
 /// <summary>

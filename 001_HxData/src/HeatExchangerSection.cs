@@ -170,8 +170,8 @@ public class HeatExchangerSection : HeatExchangerModel
 
         double insideFactor;
         double outsideFactor;
-        HeatCoefficient insideCoefficient = CoefficientCalculator.pfy(settings, out insideFactor, CoefficientKind.Inside);
-        HeatCoefficient outsideCoefficient = CoefficientCalculator.pfy(settings, out outsideFactor, CoefficientKind.Outside);
+        HeatCoefficient insideCoefficient = CoefficientCalculator.pfy(settings, out insideFactor, ReferenceMode.Inside);
+        HeatCoefficient outsideCoefficient = CoefficientCalculator.pfy(settings, out outsideFactor, ReferenceMode.Outside);
         // A zero inside coefficient counts as no inside resistance instead of dividing by zero.
         double insideResistance = insideCoefficient.Value == 0.0 ? 0.0 : 1.0 / insideCoefficient.Convert(HeatCoefficientType.BTU_H_FTF);
 

@@ -43,8 +43,8 @@ public partial class MainForm2 : StdMainForm
     // Needed for a WPF window shown modelessly from Windows Forms to receive keyboard input.
     ElementHost.EnableModelessKeyboardInterop(UserControl);
 
-    UserControl.SelectedPressureType = UnitsControl.DefaultPressuresGauge;
-    UserControl.SelectedTemperatureType = UnitsControl.DefaultTemperature;
+    UserControl.PressureUnit = UnitsControl.DefaultPressuresGauge;
+    UserControl.TemperatureUnit = UnitsControl.DefaultTemperature;
 
     UserControl.Show();
   }

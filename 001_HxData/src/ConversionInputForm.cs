@@ -73,7 +73,7 @@ public class ConversionInputForm : CustomInputForm
 			// call back into this handler and convert in the opposite direction.
 			pressureUserControl.TextChanged -= new System.EventHandler(UnitType_Changed);
 			pressureUserControl.SelectedIndexChanged -= new System.EventHandler(UnitType_Changed);
-			pressureUserControl.Value = TempToPressure(muc.SelectedItem as Temperature).Convert(pressureUserControl.SelectedPressureType);
+			pressureUserControl.Value = TempToPressure(muc.SelectedMeasure as Temperature).Convert(pressureUserControl.SelectedPressureType);
 
 			double temp = pressureUserControl.Value;
 			// A computed zero is shown as a blank box instead of 0.
@@ -88,7 +88,7 @@ public class ConversionInputForm : CustomInputForm
 			// Detach the temperature handlers for the same reason as the pressure branch.
 			temperatureUserControl.TextChanged -= new System.EventHandler(UnitType_Changed);
 			temperatureUserControl.SelectedIndexChanged -= new System.EventHandler(UnitType_Changed);
-			temperatureUserControl.Value = PressureToTemp(muc.SelectedItem as Pressure).Convert(temperatureUserControl.SelectedTemperatureType);
+			temperatureUserControl.Value = PressureToTemp(muc.SelectedMeasure as Pressure).Convert(temperatureUserControl.SelectedTemperatureType);
 
 			double temp = temperatureUserControl.Value;
 			// A result of exactly -9999 is shown as a blank box.

@@ -253,7 +253,7 @@ namespace CustomCommon.Conversion
 
         private MethodInfo Units(string name)
         {
-            return typeof(Measurement<>).MakeGenericType(unitType).GetMethod(name);
+            return typeof(Measurement<>).MakeGenericType(unitType).GetMethod(name, BindingFlags.Public | BindingFlags.Static);
         }
 
         /// <summary>The measure class of the unit type: Measurements.Temperature for TemperatureType.</summary>

@@ -55,12 +55,12 @@ sealed class ElementOption {
    public Volume ComputeVolume(CustomCommon.Conversion.LengthUserControl heightUC, CustomCommon.Conversion.LengthUserControl diameterUC, CustomCommon.Conversion.LengthUserControl depthUC) {
       Tank tank = new Tank();
       // The "as" cast leaves the value null when the selection is not a Length.
-      tank.Height = heightUC.SelectedItem as Measurements.Length;
-      tank.Diameter = diameterUC.SelectedItem as Measurements.Length;
-      tank.Depth = depthUC.SelectedItem as Measurements.Length;
+      tank.Height = heightUC.SelectedMeasure as Measurements.Length;
+      tank.Diameter = diameterUC.SelectedMeasure as Measurements.Length;
+      tank.Depth = depthUC.SelectedMeasure as Measurements.Length;
       tank.Shape = this.Kind;
       // Width takes the depth selection only for Square. Every other shape gets a default Length.
-      tank.Width = tank.Shape == AreaCategory.Square ? depthUC.SelectedItem as Measurements.Length : new Measurements.Length();
+      tank.Width = tank.Shape == AreaCategory.Square ? depthUC.SelectedMeasure as Measurements.Length : new Measurements.Length();
 
       return Tank.ComputeVolume(tank, false);
    }

@@ -474,7 +474,7 @@ public class DuplicateModelForm : CustomInputForm
         {
             // The return value is unused. The call serves only as a check, and any exception keeps
             // the dialog open.
-            DeepCopyHelper.GetModelType(duplicate.Model.FamilyCode.Code, duplicate.Model.model, false);
+            CopyHelper.GetModelType(duplicate.Model.FamilyCode.Code, duplicate.Model.model, false);
         }
         catch
         {
@@ -554,7 +554,7 @@ public class DuplicateModelForm : CustomInputForm
         this.modelTextBox.Location = new System.Drawing.Point(120, 38);
         this.modelTextBox.Name = "modelTextBox";
         this.modelTextBox.Size = new System.Drawing.Size(121, 20);
-        this.modelTextBox.NumberMode = default(Alignment2);
+        this.modelTextBox.InputMode = ColumnKind.Any;
         this.modelTextBox.TabIndex = 1;
         // 
         // nominalModelTextBox
@@ -648,7 +648,7 @@ public class DuplicateModelForm : CustomInputForm
         this.maxPlatesTextBox.Location = new System.Drawing.Point(120, 90);
         this.maxPlatesTextBox.Name = "maxPlatesTextBox";
         this.maxPlatesTextBox.Size = new System.Drawing.Size(121, 20);
-        this.maxPlatesTextBox.NumberMode = default(Alignment2);
+        this.maxPlatesTextBox.InputMode = ColumnKind.Any;
         this.maxPlatesTextBox.TabIndex = 1;
         // 
         // maxPlatesLabel

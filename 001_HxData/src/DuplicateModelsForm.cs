@@ -43,7 +43,7 @@ public class DuplicateModelsForm : CustomForms.CustomInputForm
         // The bundles are built before the save dialog opens, so they are built even when the user
         // cancels.
         System.Collections.Generic.List<IxdeTec.LiteWeight.Serialize.ModelComb> thisList = new System.Collections.Generic.List<IxdeTec.LiteWeight.Serialize.ModelComb>();
-        System.Collections.Generic.List<HxData.Model.DuplicateModelComb> combList = this.AddInList.Items<HxData.Model.DuplicateModelComb>();
+        System.Collections.Generic.List<HxData.Model.DuplicateModelComb> combList = this.AddInList.GetCheckedItems<HxData.Model.DuplicateModelComb>();
 
         foreach (HxData.Model.DuplicateModelComb comb in combList)
         {

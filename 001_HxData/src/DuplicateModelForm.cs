@@ -61,6 +61,8 @@ public class DuplicateModelForm : CustomInputForm
         // Since the user can choose nothing for the FD option, we add an empty selection for nothing selected by a user
         flowDiverterOptions.Insert(0, string.Empty);
 
+        // Mono's grid sizes the new-row cells before adding them, so it sizes columns only once they are all added and bound.
+        channelConstantsGrid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
         channelConstantsGrid.Columns.Add(GridHelpers.CreateTextColumn(StringTable.tne(37347), StringTable.tne(37359), true, string.Empty, false));
         // The combo cells hold diverter names, not ids. OK looks each name up again in
         // FlowDiverters to get its id.
@@ -148,6 +150,7 @@ public class DuplicateModelForm : CustomInputForm
         familyComboBox.SelectedItem = duplicateFromModel.Model.FamilyCode;
 
         channelConstantsGrid.DataSource = cc;
+        channelConstantsGrid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
 
         maxPlatesTextBox.Text = duplicateFromModel.Model.GetModelControl(ProductionLocations.WichitaFalls).maxNoPlates.ToString();
 

@@ -12,7 +12,7 @@ namespace HxData.Tests.Data
     public class ModelDataTests
     {
         /// <summary>A model of family GX with one combination, its control, plate and channel constants.</summary>
-        private static void AddModel(TestDatabase db)
+        internal static void AddModel(TestDatabase db)
         {
             db.Execute("INSERT INTO FamilyCode (codeId, code, label) VALUES (3, 0, 'GX'), (4, 9, 'UX')");
             db.Execute("INSERT INTO GasketFlowCode (codeId, code, label) VALUES (5, 1, 'Diagonal')");

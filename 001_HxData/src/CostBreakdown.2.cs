@@ -4,7 +4,7 @@ using System.Text;
 /// Per-item plate-pack and shell prices, written as text lines for the cost breakdown. An item left
 /// null prints no line.
 /// </summary>
-internal sealed class CostBreakdown : PricedQuote
+internal sealed class CostBreakdown2 : PricedQuote
 {
 	private Measurements.Length thickness;
 
@@ -46,9 +46,18 @@ internal sealed class CostBreakdown : PricedQuote
 
 	private Pricing shellAccessories;
 
-	public CostBreakdown()
+	public CostBreakdown2()
 	{
 	}
+
+	// Superchanger items, set by AreaCalculator2 beside the frame and gasket prices it works out.
+	public Pricing ShroudAdderPrice { get; set; }
+	public Pricing ShroudLaborPrice { get; set; }
+	public Pricing LFrameUnitPrice { get; set; }
+	public Pricing FramePrice { get; set; }
+	public Pricing[] GasketPrices { get; set; }
+	public int NoOfGaskets { get; set; }
+	public int NoOfLFrames { get; set; }
 
 	public Measurements.Length Thickness
 	{

@@ -14,7 +14,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
     /// </summary>
     private static Pricing GetShellPricingInfo(ProductionLocation productionLocation, ModelComb modelComb, Length shellLength,
         ModelShell shell, PressureClassMapping mapping, bool isSpringLoaded, bool isRemovableCore, int totalNoOfPlates,
-        int extraPasses, CostBreakdown breakDown, Model model, bool isCostBreakdownRequired)
+        int extraPasses, CostBreakdown2 breakDown, Model model, bool isCostBreakdownRequired)
     {
         Pricing shellPrice = null;
         Dictionary<CostTypes, ModelShellCost> shellCosts =
@@ -171,7 +171,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
     /// material, plate material and thickness.
     /// </summary>
     private static Pricing GetLanvaroPlateCostInfo(ProductionLocation productionLocation, ModelComb modelComb, ModelShell shell,
-        Length shellLength, ModelPlate plate, int totalNoOfPlates, CostBreakdown breakDown, bool isCostBreakdownRequired)
+        Length shellLength, ModelPlate plate, int totalNoOfPlates, CostBreakdown2 breakDown, bool isCostBreakdownRequired)
     {
         Pricing platePrice = null;
         double priceMultiplier = 1d;

@@ -29,6 +29,9 @@ public class SuperchangerDesign : CalcState
 
 	private Pricing shroudPrice;
 
+	// Item prices AreaCalculator2 hands on with the design.
+	internal CostBreakdown2 CostBreakdown { get; set; }
+
 	public FrameAssembly Frame
 	{
 		get

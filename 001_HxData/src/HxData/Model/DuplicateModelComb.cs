@@ -46,6 +46,9 @@ namespace HxData.Model
         {
             SerializableData.Model = model;
             this.nominalModel = nominalModel;
+            // Empty constant lists, which the duplicate-model dialog fills.
+            SerializableData.ChnlConstants = new List<ChnlConstant>();
+            SerializableData.PlateConstants = new List<PlateConstant>();
             // Random.Next returns 0 to 2147483646, so the id ends up between -2147483646 and 0.
             this.modelCombId = -new Random().Next();         
         }

@@ -18,7 +18,7 @@ public class FlowNozzle : FlowNozzle2<object>
         get { return Diameter; }
         set { Diameter = value; }
     }
-    public FlowPosition Position
+    public Common.NozzleFlow Position
     {
         get
         {
@@ -27,43 +27,43 @@ public class FlowNozzle : FlowNozzle2<object>
             switch (flow)
             {
                 case Common.NozzleFlow.HotInlet:
-                    return FlowPosition.HotInlet;
+                    return Common.NozzleFlow.HotInlet;
                 case Common.NozzleFlow.HotOutlet:
-                    return FlowPosition.HotOutlet;
+                    return Common.NozzleFlow.HotOutlet;
                 case Common.NozzleFlow.ColdInlet:
-                    return FlowPosition.ColdInlet;
+                    return Common.NozzleFlow.ColdInlet;
                 case Common.NozzleFlow.ColdOutlet:
-                    return FlowPosition.ColdOutlet;
+                    return Common.NozzleFlow.ColdOutlet;
                 case Common.NozzleFlow.NotSet:
-                    return FlowPosition.NotSet;
+                    return Common.NozzleFlow.NotSet;
                 case Common.NozzleFlow.Other:
-                    return FlowPosition.Other;
+                    return Common.NozzleFlow.Other;
                 default:
-                    return FlowPosition.NotSet;
+                    return Common.NozzleFlow.NotSet;
             }
         }
         set
         {
-            FlowPosition stage = value;
-            // There is no default case, so an unlisted FlowPosition value leaves Flow unchanged.
+            Common.NozzleFlow stage = value;
+            // There is no default case, so an unlisted Common.NozzleFlow value leaves Flow unchanged.
             switch (stage)
             {
-                case FlowPosition.NotSet:
+                case Common.NozzleFlow.NotSet:
                     Flow = Common.NozzleFlow.NotSet;
                     break;
-                case FlowPosition.HotInlet:
+                case Common.NozzleFlow.HotInlet:
                     Flow = Common.NozzleFlow.HotInlet;
                     break;
-                case FlowPosition.HotOutlet:
+                case Common.NozzleFlow.HotOutlet:
                     Flow = Common.NozzleFlow.HotOutlet;
                     break;
-                case FlowPosition.ColdInlet:
+                case Common.NozzleFlow.ColdInlet:
                     Flow = Common.NozzleFlow.ColdInlet;
                     break;
-                case FlowPosition.ColdOutlet:
+                case Common.NozzleFlow.ColdOutlet:
                     Flow = Common.NozzleFlow.ColdOutlet;
                     break;
-                case FlowPosition.Other:
+                case Common.NozzleFlow.Other:
                     Flow = Common.NozzleFlow.Other;
                     break;
             }

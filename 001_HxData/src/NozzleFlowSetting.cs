@@ -1,5 +1,5 @@
 /// <summary>
-/// Exposes the base members udn and udo as a flow amount and a FlowPosition.
+/// Exposes the base members udn and udo as a flow amount and a Common.NozzleFlow.
 /// </summary>
 public class NozzleFlowSetting : NozzleHolder<object>
 {
@@ -17,7 +17,7 @@ public class NozzleFlowSetting : NozzleHolder<object>
         set { udn = value; }
     }
 
-    public FlowPosition Position
+    public Common.NozzleFlow Position
     {
         get 
         { 
@@ -25,43 +25,43 @@ public class NozzleFlowSetting : NozzleHolder<object>
             switch (base.udo)
             {
                 case Common.NozzleFlow.ColdInlet:
-                    return FlowPosition.ColdInlet;
+                    return Common.NozzleFlow.ColdInlet;
                 case Common.NozzleFlow.ColdOutlet:
-                    return FlowPosition.ColdOutlet;                    
+                    return Common.NozzleFlow.ColdOutlet;                    
                 case Common.NozzleFlow.HotInlet:
-                    return FlowPosition.HotInlet;
+                    return Common.NozzleFlow.HotInlet;
                 case Common.NozzleFlow.HotOutlet:
-                    return FlowPosition.HotOutlet;
+                    return Common.NozzleFlow.HotOutlet;
                 case Common.NozzleFlow.NotSet:
-                    return FlowPosition.NotSet;
+                    return Common.NozzleFlow.NotSet;
                 case Common.NozzleFlow.Other:
-                    return FlowPosition.Other;
+                    return Common.NozzleFlow.Other;
                 default:
-                    return FlowPosition.NotSet;
+                    return Common.NozzleFlow.NotSet;
 
             }
         }
         set 
         {
-            FlowPosition selection = value;
+            Common.NozzleFlow selection = value;
             switch (selection)
             {
-                case FlowPosition.HotInlet:
+                case Common.NozzleFlow.HotInlet:
                     udo = Common.NozzleFlow.HotInlet;
                     break;
-                case FlowPosition.HotOutlet:
+                case Common.NozzleFlow.HotOutlet:
                     udo = Common.NozzleFlow.HotOutlet;
                     break;
-                case FlowPosition.ColdInlet:
+                case Common.NozzleFlow.ColdInlet:
                     udo = Common.NozzleFlow.ColdInlet;
                     break;
-                case FlowPosition.ColdOutlet:
+                case Common.NozzleFlow.ColdOutlet:
                     udo = Common.NozzleFlow.ColdOutlet;
                     break;
-                case FlowPosition.Other:
+                case Common.NozzleFlow.Other:
                     udo = Common.NozzleFlow.Other;
                     break;
-                case FlowPosition.NotSet:
+                case Common.NozzleFlow.NotSet:
                     udo = Common.NozzleFlow.NotSet;
                     break;
                 // A value that is not listed leaves udo unchanged.

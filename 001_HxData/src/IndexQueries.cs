@@ -12,11 +12,11 @@ public static class IndexQueries
     /// </summary>
     /// <param name="grains">The list of grains.</param>
     /// <returns>The one-based position of the last grain with the highest value, or 0 for an empty list.</returns>
-    public static int CountNonZeroChannels(List<RecordOptions> grains)
+    public static int CountNonZeroChannels(List<SessionOptions> grains)
     {
         // FindLastIndex never calls the predicate on an empty list, so Max is not reached and the
         // result is 0. Max is evaluated again for each grain. Example: values 3, 7, 2, 7 give 4.
-        return grains.FindLastIndex(item => item.sin == grains.Max(grain => grain.sin)) + 1;
+        return grains.FindLastIndex(item => item.Priority == grains.Max(grain => grain.Priority)) + 1;
     }
 
     /// <summary>
@@ -25,10 +25,10 @@ public static class IndexQueries
     /// <param name="value">The value to look for.</param>
     /// <param name="grains">The list of grains.</param>
     /// <returns>The zero-based index, or -1 if no grain has the value.</returns>
-    public static int FindLastIndexOfSin(int value, List<RecordOptions> grains)
+    public static int FindLastIndexOfSin(int value, List<SessionOptions> grains)
     {
         // Zero-based, unlike FindSinPosition, which is one-based.
-        return grains.FindLastIndex(grain => grain.sin == value);
+        return grains.FindLastIndex(grain => grain.Priority == value);
     }
 
     /// <summary>
@@ -36,19 +36,19 @@ public static class IndexQueries
     /// </summary>
     /// <param name="index">The index to resolve.</param>
     /// <param name="layouts">The two layouts to look in.</param>
-    public static char ResolveSymbol(int index, LayoutInfo[] layouts)
+    public static char ResolveSymbol(int index, RecordHeader[] layouts)
     {
-        // Only the first layout's Start is checked, and the array must hold at least two layouts.
-        if (index < layouts[0].Start)
+        // Only the first layout's Sequence is checked, and the array must hold at least two layouts.
+        if (index < layouts[0].Sequence)
         {
             return 'Z';
         }
-        // The upper bound is the larger Length alone, not Start plus Length.
+        // The upper bound is the larger Length alone, not Sequence plus Length.
         if (index <= Math.Max(layouts[0].Length, layouts[1].Length))
         {
             // Example: with lengths 4 and 6, index 5 falls in the second layout and, being odd,
-            // gives its LastChar. Index 4 gives the first layout's FirstChar.
-            return index <= layouts[0].Length ? index % 2 == 0 ? layouts[0].FirstChar : layouts[0].LastChar : index % 2 == 0 ? layouts[1].FirstChar : layouts[1].LastChar;
+            // gives its Suffix. Index 4 gives the first layout's Prefix.
+            return index <= layouts[0].Length ? index % 2 == 0 ? layouts[0].Prefix : layouts[0].Suffix : index % 2 == 0 ? layouts[1].Prefix : layouts[1].Suffix;
         }
         return 'Z';
     }
@@ -84,13 +84,13 @@ public static class IndexQueries
     /// </summary>
     /// <param name="grains">List of the grains to be counted.</param>
     /// <returns>The number of leading grains with a non-zero value.</returns>
-    public static int CountNonZeroSegments(List<RecordOptions> grains)
+    public static int CountNonZeroSegments(List<SessionOptions> grains)
     {
         // Starting at 1 and subtracting 1 at the end gives 0 for an empty list. Negative values
         // count as non-zero. Example: 5, 3, 0, 9 gives 2.
         int index = 1; foreach (var grain in grains)
         {
-            if (grain.sin != 0)
+            if (grain.Priority != 0)
             {
                 index += 1;
             }
@@ -106,12 +106,12 @@ public static class IndexQueries
     /// Counts the data points that come before the first data point with a value of zero.
     /// </summary>
     /// <param name="points">The data points to be counted.</param>
-    public static int CountNonZeroChannels(List<Channel2> points)
+    public static int CountNonZeroChannels(List<RouteSettings> points)
     {
-        // This counts the same way as CountNonZeroSegments, on siu.
+        // This counts the same way as CountNonZeroSegments, on Rank.
         int index = 1; foreach (var point in points)
         {
-            if (point.siu != 0)
+            if (point.Rank != 0)
             {
                 index += 1;
             }
@@ -127,12 +127,12 @@ public static class IndexQueries
     /// Counts the standards plot data points that come before the first data point with a value of zero.
     /// </summary>
     /// <param name="plotData">The standards plot data points to be counted.</param>
-    public static int CountNonZeroChannels(List<ChannelRecord> plotData)
+    public static int CountNonZeroChannels(List<Route> plotData)
     {
-        // This counts the same way as CountNonZeroSegments, on sjx.
+        // This counts the same way as CountNonZeroSegments, on Ordinal.
         int index = 1; foreach (var plotPoint in plotData)
         {
-            if (plotPoint.sjx != 0)
+            if (plotPoint.Ordinal != 0)
             {
                 index += 1;
             }
@@ -149,10 +149,10 @@ public static class IndexQueries
     /// </summary>
     /// <param name="value">The value to look for.</param>
     /// <param name="grains">The list of grains.</param>
-    public static int FindSinPosition(int value, List<RecordOptions> grains)
+    public static int FindSinPosition(int value, List<SessionOptions> grains)
     {
         // The result is one-based, so 0 can mean "not found".
-        int index; if ((index = grains.FindIndex(grain => grain.sin == value)) >= 0)
+        int index; if ((index = grains.FindIndex(grain => grain.Priority == value)) >= 0)
         {
             return index + 1;
         }
@@ -163,7 +163,7 @@ public static class IndexQueries
     /// Sorts the provided list.
     /// </summary>
     /// <param name="data">The list to sort.</param>
-    public static void SortBySin(ref List<RecordOptions> data)
+    public static void SortBySin(ref List<SessionOptions> data)
     {
         // The list is sorted in place. List.Sort is not stable, so records with equal values may
         // change order.
@@ -173,22 +173,22 @@ public static class IndexQueries
     /// <summary>
     /// Orders records by value, with zero values first.
     /// </summary>
-    private sealed class SinComparer : Comparer<RecordOptions>
+    private sealed class SinComparer : Comparer<SessionOptions>
     {
-        public override int Compare(RecordOptions x, RecordOptions y)
+        public override int Compare(SessionOptions x, SessionOptions y)
         {
             // This check comes first so that two zeros compare equal.
-            if (x.sin == y.sin)
+            if (x.Priority == y.Priority)
             {
                 return 0;
             }
-            if (x.sin != 0 && y.sin != 0)
+            if (x.Priority != 0 && y.Priority != 0)
             {
-                return x.sin.CompareTo(y.sin);
+                return x.Priority.CompareTo(y.Priority);
             }
             // This is reached only when exactly one value is zero. Zero sorts before every
             // non-zero value, negatives included. Example: -2, 5, 0 sorts to 0, -2, 5.
-            return x.sin != 0 ? 1 : -1;
+            return x.Priority != 0 ? 1 : -1;
         }
     }
 }

@@ -509,7 +509,7 @@ public sealed class PathPlanner
 		SequenceRules.ApplyPrimaryTags(ref list2);
 		// The count is taken after the merge and tag steps, and the end flags go on the entry at
 		// that count rather than at num11.
-		num21 = Counter.CountRoutes(list2);
+		num21 = IndexQueries.CountNonZeroChannels(list2);
 		// Runs after sessions and lanes have set Extras, so the merged start and end flags replace
 		// whatever they left on the first and last entry.
 		list2[0].Extras = MergeRightFlags(f, g);

@@ -616,7 +616,7 @@ public sealed class SequenceRules
 				c.Add(entry2);
 			}
 		}
-		Counter.rrg(ref c);
+		IndexQueries.SortBySin(ref c);
 	}
 
 	public static List<Route> BuildSequenceRows(CalcMode a, bool b, int c, List<SessionOptions> d, RecordHeader[] e)
@@ -633,7 +633,7 @@ public sealed class SequenceRules
 			// end of each pass; the stop test below reads the snapshot.
 			Array.Copy(e, array, 2);
 			num++;
-			int num4 = Counter.rrh(num, d);
+			int num4 = IndexQueries.FindSinPosition(num, d);
 			Route route = new Route();
 			if (num4 != 0)
 			{
@@ -642,13 +642,13 @@ public sealed class SequenceRules
 				// one and equals the longer header length.
 				route.Ordinal = d[num4 - 1].Priority;
 				route.Spacer = d[num4 - 1].Grade;
-				route.Pad = Counter.rrg(d[num4 - 1].Priority, array);
+				route.Pad = IndexQueries.ResolveSymbol(d[num4 - 1].Priority, array);
 				route.Detail = d[num4 - 1].Details.Clone();
 				if (num4 == 1)
 				{
 					route.Gap = 'D';
 				}
-				else if (d[num4 - 1].Priority == d[Counter.rrh(d) - 1].Priority && d[Counter.rrh(d) - 1].Priority == Math.Max(e[0].Length, e[1].Length))
+				else if (d[num4 - 1].Priority == d[IndexQueries.CountNonZeroChannels(d) - 1].Priority && d[IndexQueries.CountNonZeroChannels(d) - 1].Priority == Math.Max(e[0].Length, e[1].Length))
 				{
 					route.Gap = 'E';
 				}
@@ -671,7 +671,7 @@ public sealed class SequenceRules
 				{
 					route.Spacer = d[0].Grade;
 				}
-				route.Pad = Counter.rrg(num, array);
+				route.Pad = IndexQueries.ResolveSymbol(num, array);
 				for (int i = 0; i < 4; i++)
 				{
 					route.Detail[i] = true;
@@ -731,8 +731,8 @@ public sealed class SequenceRules
 			}
 			num3 = 0;
 			// The loop ends only once a pass completes at or beyond the priority of the entry
-			// picked by Counter.rrh(d).
-			if (num >= d[Counter.rrh(d) - 1].Priority)
+			// picked by IndexQueries.CountNonZeroChannels(d).
+			if (num >= d[IndexQueries.CountNonZeroChannels(d) - 1].Priority)
 			{
 				break;
 			}
@@ -754,13 +754,13 @@ public sealed class SequenceRules
 		}
 		for (int k = 1; k <= num; k++)
 		{
-			int num4 = Counter.rrh(k, d);
+			int num4 = IndexQueries.FindSinPosition(k, d);
 			Endpoint endpoint = new Endpoint();
 			if (num4 != 0)
 			{
 				endpoint.Retries = d[num4 - 1].Priority;
 				endpoint.Prefix = TrackLayout.FindGlyphAt(k, g);
-				endpoint.Suffix = Counter.rrg(endpoint.Prefix);
+				endpoint.Suffix = IndexQueries.MapLetterCode(endpoint.Prefix);
 				endpoint.Options = d[num4 - 1].Details.Clone();
 				if (num4 == 1)
 				{
@@ -777,7 +777,7 @@ public sealed class SequenceRules
 					StringBuilder stringBuilder = new StringBuilder();
 					for (int l = k - 1; l <= k + 1; l++)
 					{
-						if (Counter.rrh(l, d) > 0)
+						if (IndexQueries.FindSinPosition(l, d) > 0)
 						{
 							stringBuilder.Append(StringTable.GetText2(4018));
 						}
@@ -821,7 +821,7 @@ public sealed class SequenceRules
 			{
 				endpoint.Retries = k;
 				endpoint.Prefix = TrackLayout.FindGlyphAt(k, g);
-				endpoint.Suffix = Counter.rrg(endpoint.Prefix);
+				endpoint.Suffix = IndexQueries.MapLetterCode(endpoint.Prefix);
 				if (k % 2 == 0)
 				{
 					endpoint.Host = StringTable.GetText2(108118);
@@ -847,10 +847,10 @@ public sealed class SequenceRules
 	public static List<SessionOptions> ClearMarkers(CalcMode a, int b, ParseState c, ref List<SessionOptions> d)
 	{
 		bool flag = false;
-		// The last priority is read before Counter.rrg(ref d) runs, so it comes from the list as
+		// The last priority is read before IndexQueries.SortBySin(ref d) runs, so it comes from the list as
 		// the caller passed it.
 		int num = d[d.Count - 1].Priority;
-		Counter.rrg(ref d);
+		IndexQueries.SortBySin(ref d);
 		for (int j = 0; j < d.Count; j++)
 		{
 			// Only closed entries strictly between priority 1 and that last priority lose flags.
@@ -870,16 +870,16 @@ public sealed class SequenceRules
 	public static List<SessionOptions> ClearPairedMarkers(CalcMode a, int b, ParseState c, ref List<SessionOptions> d)
 	{
 		bool flag = false;
-		int num = Counter.rrg(d);
+		int num = IndexQueries.CountNonZeroSegments(d);
 		int num2 = d[num - 1].Priority;
-		Counter.rrg(ref d);
+		IndexQueries.SortBySin(ref d);
 		for (int j = 0; j < d.Count && d[j].Priority != 0; j++)
 		{
 			// This works like ClearMarkers but on open interior entries, and the loop also stops
 			// at the first priority of 0.
 			if (d[j].Priority > 1 && d[j].Priority < num2 && d[j].IsOpen)
 			{
-				int num3 = Counter.rrh(d[j].Priority, d);
+				int num3 = IndexQueries.FindSinPosition(d[j].Priority, d);
 				d[num3 - 1].Details[c.Code - 1] = false;
 				c.Code = SymbolDecoder.LookupSecondTable(a, c.Code, out flag);
 				d[num3 - 1].Details[c.Offset - 1] = false;
@@ -1124,7 +1124,7 @@ public sealed class SequenceRules
 			for (int n = 1; n <= num6 - 1; n++)
 			{
 				num11 += ((n > r) ? (p * 2) : (m * 2));
-				int num12 = Counter.rrg(num11, list);
+				int num12 = IndexQueries.FindLastIndexOfSin(num11, list);
 				bool added = false;
 				// A negative lookup means no entry has that priority yet. An existing entry is
 				// reused and keeps its letter, IsLoaded and IsDirty, losing only one more flag.
@@ -1156,7 +1156,7 @@ public sealed class SequenceRules
 			for (int q = 1; q <= num6 - 1; q++)
 			{
 				num13 += ((q > r) ? (p * 2) : (m * 2));
-				int num14 = Counter.rrg(num13, list);
+				int num14 = IndexQueries.FindLastIndexOfSin(num13, list);
 				bool added = false;
 				if (num14 < 0)
 				{
@@ -1437,7 +1437,7 @@ public sealed class SequenceRules
 
 	public static void MergeSequenceFlags(ref List<Route> a)
 	{
-		int num = Counter.rrg(a);
+		int num = IndexQueries.CountNonZeroChannels(a);
 		// Unlike the RouteSettings version, this starts at row 0 and stops once the next row's
 		// ordinal equals num.
 		for (int i = 0; i + 1 < a.Count && a[i + 1].Ordinal != num; i++)

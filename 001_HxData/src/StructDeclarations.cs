@@ -55,7 +55,6 @@ public struct Size2
 public class RecordOptions
 {
     public int Index;
-    public int sin { get { return Index; } set { Index = value; } }
     public char Code;
     /// <summary>
     /// Route starts as an object, unlike ChannelConfig.Source and Target, which stay null until

@@ -54,47 +54,6 @@ public class ChannelList : List<ChannelSpec2>
 {
 }
 
-/// <summary>A row of a single-stream run as the block builder reads it: its slot (0 ends the list),
-/// its code letter, flags, channel, label and alias.</summary>
-public class Channel2
-{
-    public int siu;
-    public char six = ' ';
-    public FlagSet siy = new FlagSet();
-    public string sja = string.Empty;
-    public Sequencing.ChannelType sjc;
-    public string sjd = string.Empty;
-    public FlagSet sje = new FlagSet();
-}
-
-/// <summary>A row of a two-stream run: its slot (0 ends the list), side letters, flags, channel,
-/// label and alias.</summary>
-public class ChannelRecord
-{
-    public int sjx;
-    public char sjy = ' ';
-    public char ska = ' ';
-    public FlagSet skb = new FlagSet();
-    public Sequencing.ChannelType skc;
-    public string skd = string.Empty;
-    public string ske = string.Empty;
-    public FlagSet skf = new FlagSet();
-}
-
-/// <summary>A row of a run with split streams: its slot (0 ends the list), code and side letters,
-/// flags, label, channel and alias.</summary>
-public class ExtendedRecord
-{
-    public int sji;
-    public char sjj = ' ';
-    public char sjk = ' ';
-    public FlagSet sjm = new FlagSet();
-    public string sjn = string.Empty;
-    public Sequencing.ChannelType sjo;
-    public string sjp = string.Empty;
-    public FlagSet sjq = new FlagSet();
-}
-
 /// <summary>A run segment for the route sums: its side code letter (rzw) and its length (rzx).</summary>
 public struct Segment
 {

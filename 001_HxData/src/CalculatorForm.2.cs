@@ -700,9 +700,9 @@ public partial class CalculatorForm : Form
 		// ColdSideStartsChanged. It is attached again afterwards, which keeps a single
 		// subscription.
 		CheckA.CheckedChanged -= new EventHandler(ColdSideStartsChanged);
-		// Models for which GetSequencingModel returns false always force CheckA on. The others get
+		// A sequencing model of 0 always forces CheckA on, as in InitializeModelView. The others get
 		// back the state recorded on the first change.
-		if (!candidate.GetSequencingModel(DualModeRadio.Checked))
+		if (candidate.GetSequencingModel(DualModeRadio.Checked) == 0)
 		{
 			CheckA.Checked = true;
 		}

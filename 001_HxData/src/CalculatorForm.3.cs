@@ -17,10 +17,10 @@ public partial class CalculatorForm : Form
         List<OutputSequencing> outputs = null;
         int number = 0;
         int selected = 0;
-        SequencingType type = KindComboBox.SelectedItem as SequencingType;
+        StateLabel type = KindComboBox.SelectedItem as StateLabel;
         // Programs above 1 fetch one stored result by number. Program 1 can return several, which
         // the user picks from.
-        if (type.Program > 1 && SequenceNumberText.Text != "")
+        if (type.State > 1 && SequenceNumberText.Text != "")
         {
             if (!int.TryParse(SequenceNumberText.Text, out number))
             {
@@ -35,7 +35,7 @@ public partial class CalculatorForm : Form
                     {
                         // Program 2 uses its own service call, and every program above 2 uses the
                         // other.
-                        if (type.Program == 2)
+                        if (type.State == 2)
                         {
                             output = client.GetCdIISequencingOutput(number);
                         }
@@ -48,7 +48,7 @@ public partial class CalculatorForm : Form
                     {
                         // Service failures are reported and then treated as "not found", so the
                         // user sees the same message either way.
-                        ErrorReporter.Report(exception, string.Format(StringTable.GetText2(107586), type.Program));
+                        ErrorReporter.Report(exception, string.Format(StringTable.GetText2(107586), type.State));
                         output = null;
                     }
                 }
@@ -67,7 +67,7 @@ public partial class CalculatorForm : Form
         }
         // This path is reached for program 1, and also for any program with an empty number. Only
         // program 1 with a number carries on.
-        if (type.Program != 1 || SequenceNumberText.Text == "")
+        if (type.State != 1 || SequenceNumberText.Text == "")
         {
             MessageBox.Show(StringTable.GetText2(107679), StringTable.GetText2(107216));
             return;

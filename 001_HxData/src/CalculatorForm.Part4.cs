@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 public partial class CalculatorForm : Form {
 	/// <summary>
-	/// Counts repeated rows into entries keyed by Symbol, Variant and the four Active flags, with
+	/// Counts repeated rows into entries keyed by Symbol, Name and the four Active flags, with
 	/// Position holding the count. The walk stops at the list end, at the first row whose Quantity
 	/// is zero, or once index passes 1000. A row with a negative Quantity is skipped but does not
 	/// end the walk.
@@ -21,7 +21,7 @@ public partial class CalculatorForm : Form {
 			if (list[index].Position > 0) {
 				foreach (object item in entries) {
 					RouteEntry entry = (RouteEntry)item;
-					if (entry.Symbol == list[index].Code && entry.Variant == list[index].Summary
+					if (entry.Symbol == list[index].Code && entry.Name == list[index].Summary
 						&& entry.Active[0] == list[index].Primary[0] && entry.Active[1] == list[index].Primary[1]
 						&& entry.Active[2] == list[index].Primary[2] && entry.Active[3] == list[index].Primary[3]) {
 						found = true;
@@ -34,7 +34,7 @@ public partial class CalculatorForm : Form {
 					RouteEntry added = new RouteEntry();
 					added.Position = 1;
 					added.Symbol = list[index].Code;
-					added.Variant = list[index].Summary;
+					added.Name = list[index].Summary;
 					for (int k = 0; k <= 3; ++k) added.Active[k] = list[index].Primary[k];
 					entries.Add(added);
 				}

@@ -43,22 +43,7 @@ public partial class ChannelEditorForm
         inputs.Aliases[0] = cold[0].Trim();
         inputs.Aliases[1] = cold[cold.Length - 1].Trim();
 
-        // Port roles as the sequencing service numbers them: 1 hot inlet, 2 hot outlet, 3 cold
-        // inlet, 4 cold outlet, 5 any other use.
-        IntList codes = new IntList();
-        for (int port = 0; port < NozzleGridData.Ports.Count && port < codes.Count; port++)
-        {
-            switch (NozzleGridData.Ports[port].Flow)
-            {
-                case NozzleFlow.HotInlet: codes[port] = 1; break;
-                case NozzleFlow.HotOutlet: codes[port] = 2; break;
-                case NozzleFlow.ColdInlet: codes[port] = 3; break;
-                case NozzleFlow.ColdOutlet: codes[port] = 4; break;
-                case NozzleFlow.Other: codes[port] = 5; break;
-            }
-        }
-        IntList positions = new IntList();
-        ObfuscatedLookupHelpers.UpdateState(inputs.Starts[0] + inputs.Starts[1], inputs.Ends[0] + inputs.Ends[1], !ReverseCheck.Checked, codes, ref positions);
+        IntList positions = PortPositions(NozzleGridData, inputs.Starts[0] + inputs.Starts[1], inputs.Ends[0] + inputs.Ends[1], !ReverseCheck.Checked);
         inputs.Widths[0] = positions[0];
         inputs.Widths[1] = positions[1];
         inputs.Heights[0] = positions[2];
@@ -68,6 +53,30 @@ public partial class ChannelEditorForm
         inputs.Weights[0] = positions[6];
         inputs.Weights[1] = positions[7];
         return true;
+    }
+
+    /// <summary>
+    /// The port of each role (UpdateState) from the flows set on the port grid, coded as the
+    /// sequencing service numbers them: 1 hot inlet, 2 hot outlet, 3 cold inlet, 4 cold outlet,
+    /// 5 any other use. CalculatorForm reads its grid the same way.
+    /// </summary>
+    internal static IntList PortPositions(PortGridControl grid, int hotPlates, int coldPlates, bool horizontal)
+    {
+        IntList codes = new IntList();
+        for (int port = 0; port < grid.Ports.Count && port < codes.Count; port++)
+        {
+            switch (grid.Ports[port].Flow)
+            {
+                case NozzleFlow.HotInlet: codes[port] = 1; break;
+                case NozzleFlow.HotOutlet: codes[port] = 2; break;
+                case NozzleFlow.ColdInlet: codes[port] = 3; break;
+                case NozzleFlow.ColdOutlet: codes[port] = 4; break;
+                case NozzleFlow.Other: codes[port] = 5; break;
+            }
+        }
+        IntList positions = new IntList();
+        ObfuscatedLookupHelpers.UpdateState(hotPlates, coldPlates, horizontal, codes, ref positions);
+        return positions;
     }
 
     /// <summary>Puts the channel rows of the computed sequence into a new result window.</summary>

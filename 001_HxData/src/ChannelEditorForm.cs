@@ -283,7 +283,12 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form
     /// </summary>
     public string EndpointUrl
     {
-        get
+        get { return ResolveEndpointUrl(Region, UseRegionEndpoint); }
+    }
+
+    /// <summary>The base address of the sequencing servers for a region (CalculatorForm asks it too).</summary>
+    internal static string ResolveEndpointUrl(Common.Regions Region, bool UseRegionEndpoint)
+    {
         {
             string address = SEQ_GUI.Properties.Settings.Instance.EndpointAddress;
 
@@ -340,9 +345,12 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form
 
     public System.ServiceModel.EndpointAddress PrimaryEndpoint
     {
-        get
+        get { return PrimaryAddress(EndpointUrl); }
+    }
+
+    internal static System.ServiceModel.EndpointAddress PrimaryAddress(string address)
+    {
         {
-            string address = EndpointUrl;
             string uriSeparator = StringTable.tne(103005);
             string stringFormat = StringTable.tne(103015);
 
@@ -355,9 +363,12 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form
 
     public System.ServiceModel.EndpointAddress SecondaryEndpoint
     {
-        get
+        get { return SecondaryAddress(EndpointUrl); }
+    }
+
+    internal static System.ServiceModel.EndpointAddress SecondaryAddress(string address)
+    {
         {
-            string address = EndpointUrl;
             string uriSeparator = StringTable.tne(103049);
             string stringFormat = StringTable.tne(103063);
 

@@ -64,11 +64,11 @@ internal sealed class ModelIdentifier
     /// <returns>enumumeration</returns>
     public Sequencing.Model GetSequencingModel(bool HiRes)
     {
-        // Enum.Parse throws ArgumentException when there is no member named prefix plus "HiRes" or
-        // "LowRes". For example, prefix "XY" with HiRes looks up "XYHiRes".
+        // Enum.Parse throws ArgumentException when there is no member named prefix plus "D" (the
+        // diagonal gasket) or "P". For example, prefix "GX" with HiRes looks up "GXD".
         return (Sequencing.Model)Enum.Parse(
             typeof(Sequencing.Model),
-            this.GetPrefix() + ((HiRes) ? "HiRes" : "LowRes")
+            this.GetPrefix() + ((HiRes) ? "D" : "P")
             );
     }
 

@@ -17,12 +17,12 @@ public partial class CalculatorForm
     private Button runButton;
     private TextBox ColdGasketText;
     private Label pathLabel;
-    private TextBox HotInletOneBox;
+    internal TextBox HotInletOneBox;
     internal ComboBox CandidateCombo;
     private ComboBox ChannelNameCombo;
-    private TextBox ColdPass1Text;
-    private TextBox HotPass2Text;
-    private TextBox ColdPass2Text;
+    internal TextBox ColdPass1Text;
+    internal TextBox HotPass2Text;
+    internal TextBox ColdPass2Text;
     private TextBox HotChannel1Text;
     private TextBox FourthBox;
     private TextBox ColdChannel1Text;
@@ -31,7 +31,7 @@ public partial class CalculatorForm
     private Button browseButton;
     private CheckBox CheckB;
     private CheckBox CheckA;
-    private PortGridControl NozzleFlowGrid;
+    internal PortGridControl NozzleFlowGrid;
     private GroupBox sourceGroup;
     private Label statusLabel;
     private Label countLabel;

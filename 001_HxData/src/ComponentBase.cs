@@ -33,4 +33,16 @@ public abstract class ComponentBase<T> : SketchBase where T : ComponentBase2, ne
         get { return settings; }
         set { settings = value; }
     }
+
+    /// <summary>
+    /// The footer shows the four summary boxes: hot inlet and outlet, cold inlet and outlet.
+    /// </summary>
+    protected override string[][] FooterBoxes()
+    {
+        return new string[][]
+        {
+            settings.xmt.BuildDisplayLines(), settings.xmu.BuildDisplayLines(),
+            settings.xmv.BuildDisplayLines(), settings.xmw.BuildDisplayLines()
+        };
+    }
 }

@@ -87,12 +87,72 @@ public abstract class SketchBase : SketchRenderer
     #region Footer
 
     /// <summary>
-    /// The footer has no text of its own in this program, so it takes no room and draws nothing;
-    /// the sketches reserve and place it only while <see cref="soh"/> is set.
+    /// The boxes of lines the footer shows side by side; a sketch with a settings page gives its
+    /// four summary boxes (see <see cref="ComponentBase{T}"/>). None by default.
     /// </summary>
-    protected SizeF MeasureFooter(Graphics g) { return SizeF.Empty; }
+    protected virtual string[][] FooterBoxes()
+    {
+        return new string[0][];
+    }
 
-    protected void DrawFooter(Point pt, Graphics g) { }
+    /// <summary>
+    /// Every box gets the widest line plus 10 and the longest box's height; boxes stand 10 apart,
+    /// as the <see cref="Measurement2"/> sketches' table does. No lines at all take no room.
+    /// </summary>
+    protected SizeF MeasureFooter(Graphics g)
+    {
+        string[][] boxes = FooterBoxes();
+        Font font = new Font(ResolveFont(true).Name, 14f, FontStyle.Bold);
+        float lineWidth = 0, lineHeight = 0;
+        int lines = 0;
+        foreach (string[] box in boxes)
+        {
+            foreach (string line in box)
+            {
+                SizeF size = g.MeasureString(line, font);
+                lineWidth = System.Math.Max(lineWidth, size.Width);
+                lineHeight = System.Math.Max(lineHeight, size.Height);
+            }
+            lines = System.Math.Max(lines, box.Length);
+        }
+        if (lines == 0)
+        {
+            return SizeF.Empty;
+        }
+        return new SizeF((lineWidth + 10) * boxes.Length + 10 * (boxes.Length - 1), lineHeight * lines);
+    }
+
+    protected void DrawFooter(Point pt, Graphics g)
+    {
+        string[][] boxes = FooterBoxes();
+        SizeF total = MeasureFooter(g);
+        if (total.IsEmpty)
+        {
+            return;
+        }
+        Font font = new Font(ResolveFont(true).Name, 14f, FontStyle.Bold);
+        int lines = 0;
+        foreach (string[] box in boxes)
+        {
+            lines = System.Math.Max(lines, box.Length);
+        }
+        float boxWidth = (total.Width - 10 * (boxes.Length - 1)) / boxes.Length;
+        float lineHeight = total.Height / lines;
+        Rectangle rect = new Rectangle(pt, new Size((int)boxWidth, (int)total.Height));
+        foreach (string[] box in boxes)
+        {
+            g.DrawRectangle(Pens.Black, rect);
+            for (int j = 0; j < box.Length; j++)
+            {
+                g.DrawString(box[j], font, Brushes.Black, PointF.Add(rect.Location, new SizeF(0, lineHeight * j)));
+            }
+            rect.Offset((int)boxWidth + 10, 0);
+        }
+    }
+
+    protected SizeF MeasureDescription(Graphics g) { return MeasureFooter(g); }
+
+    protected void DrawDescription(Point pt, Graphics g) { DrawFooter(pt, g); }
 
     protected SizeF sov(Graphics g) { return MeasureFooter(g); }
 

@@ -1,0 +1,176 @@
+using System;
+using System.Drawing;
+
+/// <summary>
+/// The side view that <see cref="VesselNozzleSketch"/> (measuring with <see cref="Dimension"/>)
+/// and <see cref="ShellSketch"/> (measuring with <see cref="Measurement2"/>) both draw: a horizontal
+/// shell with its plate pack, an end cover at each end, two supports below and the overall
+/// dimensions. Lengths are given in inches; <see cref="Fit"/> picks the pixels per inch, and every
+/// position after it is in pixels. The supports and nozzles are drawn by the sketches themselves.
+/// </summary>
+internal sealed class ShellOutline
+{
+    /// <summary>Shell outside diameter, plate diameter, end-cover thicknesses (inches).</summary>
+    public float Diameter, PlateDiameter, CoverLeft, CoverRight;
+
+    /// <summary>Plate-pack length, the shell's projection beyond the pack at each end (inches).</summary>
+    public float Pack, Projection;
+
+    /// <summary>Support position from each shell end, support thickness, support height below the
+    /// shell and the base plates' reach beyond a support (inches).</summary>
+    public float LegOffset, LegThickness, SupportLength, BaseReach;
+
+    /// <summary>The room kept for the nozzles around the shell (inches).</summary>
+    public float NozzleLength;
+
+    /// <summary>Pixels per inch, once fitted.</summary>
+    public float PixelsPerInch { get; private set; }
+
+    /// <summary>The shell body, in pixels.</summary>
+    public RectangleF Shell { get; private set; }
+
+    /// <summary>The plate pack's ends on the centre line, in pixels.</summary>
+    public Point PackStart { get; private set; }
+    public Point PackEnd { get; private set; }
+
+    /// <summary>Shell length: the pack with its projections, and never so short that the two
+    /// supports stand less than half a diameter apart.</summary>
+    public float Length
+    {
+        get { return Math.Max(Pack + 2f * Projection, 2f * (LegOffset + LegThickness) + Diameter / 2f); }
+    }
+
+    private float Width { get { return CoverLeft + Length + CoverRight + 2f * NozzleLength; } }
+
+    private float Height { get { return NozzleLength + Diameter + SupportLength + LegThickness + 2f; } }
+
+    /// <summary>
+    /// Chooses the scale so the sketch fits into area, no larger than the preferred pixels per
+    /// inch (a preference of 0 or less fits only), and places the shell centred across the area.
+    /// Returns the pixels per inch.
+    /// </summary>
+    public float Fit(Rectangle area, float preferredPixelsPerInch)
+    {
+        float fit = Math.Min(area.Width / Width, area.Height / Height);
+        PixelsPerInch = preferredPixelsPerInch > 0 ? Math.Min(fit, preferredPixelsPerInch) : fit;
+        float ppi = PixelsPerInch;
+        float left = area.Left + (area.Width - Width * ppi) / 2f + (NozzleLength + CoverLeft) * ppi;
+        float top = area.Top + (NozzleLength + 1f) * ppi;
+        Shell = new RectangleF(left, top, Length * ppi, Diameter * ppi);
+        float packStart = left + (Length - Pack) / 2f * ppi;
+        int centre = (int)(top + Diameter * ppi / 2f);
+        PackStart = new Point((int)packStart, centre);
+        PackEnd = new Point((int)(packStart + Pack * ppi), centre);
+        return ppi;
+    }
+
+    /// <summary>From the pack start leftwards to the left support's left edge (pixels).</summary>
+    public float ToLeftEdgeOfLeftSupport
+    {
+        get { return PackStart.X - (Shell.Left + LegOffset * PixelsPerInch); }
+    }
+
+    /// <summary>From the pack end rightwards to the right support's left edge (pixels).</summary>
+    public float ToLeftEdgeOfRightSupport
+    {
+        get { return Shell.Right - (LegOffset + LegThickness) * PixelsPerInch - PackEnd.X; }
+    }
+
+    /// <summary>From the centre line down to the top of the base plates (pixels): the supports
+    /// bend into their plates half an inch above it.</summary>
+    public float ToBase
+    {
+        get { return (Diameter / 2f + SupportLength - 0.5f) * PixelsPerInch; }
+    }
+
+    /// <summary>
+    /// Draws the shell, the plate pack inside it (dashed) and the end covers, which stand out of
+    /// the shell by the base reach; a removable pack shows its covers bolted (a dashed bolt line).
+    /// </summary>
+    public void DrawShell(Graphics g, bool removable)
+    {
+        float ppi = PixelsPerInch;
+        RectangleF shell = Shell;
+        g.FillRectangle(Brushes.White, shell);
+        g.DrawRectangle(Pens.Black, shell.X, shell.Y, shell.Width, shell.Height);
+        float plate = Math.Min(PlateDiameter, Diameter) * ppi;
+        using (Pen dashed = new Pen(Color.Black) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash })
+        {
+            if (Pack > 0)
+            {
+                g.DrawRectangle(dashed, PackStart.X, PackStart.Y - plate / 2f, PackEnd.X - PackStart.X, plate);
+            }
+            float reach = BaseReach * ppi;
+            RectangleF leftCover = new RectangleF(shell.Left - CoverLeft * ppi, shell.Top - reach, CoverLeft * ppi, shell.Height + 2f * reach);
+            RectangleF rightCover = new RectangleF(shell.Right, shell.Top - reach, CoverRight * ppi, shell.Height + 2f * reach);
+            foreach (RectangleF cover in new[] { leftCover, rightCover })
+            {
+                g.FillRectangle(Brushes.White, cover);
+                g.DrawRectangle(Pens.Black, cover.X, cover.Y, cover.Width, cover.Height);
+                if (removable)
+                {
+                    float x = cover.Left + cover.Width / 2f;
+                    g.DrawLine(dashed, x, cover.Top, x, cover.Bottom);
+                }
+            }
+        }
+        // The centre line.
+        using (Pen centre = new Pen(Color.Black) { DashStyle = System.Drawing.Drawing2D.DashStyle.DashDot })
+        {
+            g.DrawLine(centre, shell.Left - (CoverLeft + 0.5f) * ppi, PackStart.Y, shell.Right + (CoverRight + 0.5f) * ppi, PackStart.Y);
+        }
+    }
+
+    /// <summary>
+    /// The points and turns (degrees clockwise from up) of the eight nozzle positions, in the order
+    /// the sketches take their nozzles (positions 5, 6, 8, 7, 4, 3, 1, 2): 5 and 6 on the shell's
+    /// top, 7 and 8 under it between the supports, 3 and 4 out of the right cover, 1 and 2 out of
+    /// the left cover.
+    /// </summary>
+    public void NozzlePlaces(out Point[] places, out float[] turns)
+    {
+        RectangleF shell = Shell;
+        float quarter = shell.Height / 4f;
+        float leftFace = shell.Left - CoverLeft * PixelsPerInch;
+        float rightFace = shell.Right + CoverRight * PixelsPerInch;
+        places = new Point[]
+        {
+            new Point((int)(shell.Left + shell.Width / 4f), (int)shell.Top),
+            new Point((int)(shell.Left + shell.Width * 3f / 4f), (int)shell.Top),
+            new Point((int)(shell.Left + shell.Width * 2f / 3f), (int)shell.Bottom),
+            new Point((int)(shell.Left + shell.Width / 3f), (int)shell.Bottom),
+            new Point((int)rightFace, (int)(PackStart.Y + quarter)),
+            new Point((int)rightFace, (int)(PackStart.Y - quarter)),
+            new Point((int)leftFace, (int)(PackStart.Y - quarter)),
+            new Point((int)leftFace, (int)(PackStart.Y + quarter)),
+        };
+        turns = new float[] { 0f, 0f, 180f, 180f, 90f, 90f, 270f, 270f };
+    }
+
+    /// <summary>
+    /// Draws the overall length (covers included) below the base plates and the height from the
+    /// base plates to the centre line right of the sketch; format turns inches into the label.
+    /// </summary>
+    public void DrawDimensions(Graphics g, Func<float, string> format, float baseThickness)
+    {
+        float ppi = PixelsPerInch;
+        RectangleF shell = Shell;
+        float ground = PackStart.Y + ToBase + (0.5f + baseThickness) * ppi;
+        float y = ground + 0.75f * ppi;
+        float left = shell.Left - CoverLeft * ppi;
+        float right = shell.Right + CoverRight * ppi;
+        DrawDimensionLine(g, new PointF(left, y), new PointF(right, y), format(CoverLeft + Length + CoverRight));
+        float x = right + 0.75f * ppi;
+        DrawDimensionLine(g, new PointF(x, PackStart.Y), new PointF(x, ground), format((ground - PackStart.Y) / ppi));
+    }
+
+    private static void DrawDimensionLine(Graphics g, PointF a, PointF b, string text)
+    {
+        g.DrawLine(Pens.Black, a, b);
+        bool across = a.Y == b.Y;
+        SizeF tick = across ? new SizeF(0, 4) : new SizeF(4, 0);
+        g.DrawLine(Pens.Black, PointF.Subtract(a, tick), PointF.Add(a, tick));
+        g.DrawLine(Pens.Black, PointF.Subtract(b, tick), PointF.Add(b, tick));
+        SketchBase.RenderLabelName(text, new Point((int)((a.X + b.X) / 2f), (int)((a.Y + b.Y) / 2f)), g);
+    }
+}

@@ -10,7 +10,6 @@ public enum DimensionUnit
     MILLIMETERS = Millimeter,
     mm = Millimeter,
     MM = Millimeter,
-    m = Millimeter,
     metric = Millimeter,
     Metric = Millimeter,
     Native = Millimeter,
@@ -37,6 +36,7 @@ public enum DimensionUnit
     GeometryMeasure_Inches = Inch,
     GeometryMeasure_UsMiles = Inch,
     pix = Inch,
+    m = Inch,
 
     Pixel = 2,
     Pixels = Pixel,

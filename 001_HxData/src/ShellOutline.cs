@@ -42,7 +42,7 @@ internal sealed class ShellOutline
 
     private float Width { get { return CoverLeft + Length + CoverRight + 2f * NozzleLength; } }
 
-    private float Height { get { return NozzleLength + Diameter + SupportLength + LegThickness + 2f; } }
+    private float Height { get { return NozzleLength + Diameter + SupportLength + LegThickness + 3f; } }
 
     /// <summary>
     /// Chooses the scale so the sketch fits into area, no larger than the preferred pixels per

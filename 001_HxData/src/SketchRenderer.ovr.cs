@@ -92,7 +92,7 @@ public abstract class SketchRenderer
     /// <summary>
     /// The canvas size of the current texture.
     /// </summary>
-    protected Size SketchSize { get; private set; }
+    protected internal Size SketchSize { get; private set; }
 
     #endregion
 

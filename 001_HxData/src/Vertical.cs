@@ -15,7 +15,7 @@ public class SaddleSupportStandard : ShellSketch
         else ShellDiameter2 = levelHeight;
         // The base constructor has already run, so these presets replace anything it assigned to
         // the same members, and code in that constructor never sees them. Each value carries its
-        // own unit: 0.5 m here equals 500 mm.
+        // own unit: m stands for inches here, as in the other presets' 0.5 in and 24 in.
         PlateSpan = new Measurement2(0.5f, DimensionUnit.m);
         SupportLength = new Measurement2(24f, DimensionUnit.m);
         BaseInset = new Measurement2(1f, DimensionUnit.m);
@@ -51,8 +51,8 @@ public class SaddleSupportHeavy : ShellSketch
         // A null levelHeight falls back to 845 mm. Any other value is used as given.
         if (levelHeight == null) ShellDiameter2 = new Measurement2(845f, DimensionUnit.mm);
         else ShellDiameter2 = levelHeight;
-        // Each preset is at least as large as in SaddleSupportStandard. For example, 0.75 m (750
-        // mm) here against 0.5 m, and 31 m against 24 m.
+        // Each preset is at least as large as in SaddleSupportStandard. For example, 0.75 in here
+        // against 0.5 in, and 31 in against 24 in.
         PlateSpan = new Measurement2(0.75f, DimensionUnit.m);
         SupportLength = new Measurement2(31f, DimensionUnit.m);
         BaseInset = new Measurement2(2f, DimensionUnit.m);

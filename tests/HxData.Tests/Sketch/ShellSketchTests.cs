@@ -1,0 +1,130 @@
+using System.Drawing;
+using HxData.Model;
+using Xunit;
+
+namespace HxData.Tests.Sketch
+{
+    /// <summary>
+    /// The shell-and-plate sketches the output report draws (VesselNozzleSketch and its support
+    /// sizes), rendered through SketchRenderer.RenderSketch. The scale Dimension.xmz and the footer
+    /// switch are shared by all sketches; each test puts them back.
+    /// </summary>
+    public class ShellSketchTests
+    {
+        private static Nozzle Flanged(float size)
+        {
+            return new Nozzle(new Dimension(size, DimensionUnit.Inch), new Dimension(5f, DimensionUnit.Inch), false, FlangeTypes.RFSO);
+        }
+
+        /// <summary>The model 6/7 sketch as the output report builds it, with a nozzle at position 5 or none.</summary>
+        private static VesselNozzleSketch SmallSaddle(Nozzle position5)
+        {
+            return new SaddleSupportBase(position5, null, null, null, Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f),
+                new Dimension(6f, DimensionUnit.Inch), 60, new Dimension(0.6f, DimensionUnit.Millimeter),
+                new Dimension(40f, DimensionUnit.Millimeter), true, 2, true,
+                new Dimension(0f, DimensionUnit.Millimeter), new Dimension(7f, DimensionUnit.Millimeter));
+        }
+
+        private static Rectangle Render(SketchRenderer sketch, int width, int height, out Bitmap bitmap)
+        {
+            bitmap = new Bitmap(width, height);
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                g.Clear(Color.White);
+                SketchRenderer.RenderSketch(sketch, g, new Rectangle(0, 0, width, height));
+            }
+            // The bounds of what was drawn.
+            int left = width, top = height, right = -1, bottom = -1;
+            for (int x = 0; x < width; x++)
+                for (int y = 0; y < height; y++)
+                    if (bitmap.GetPixel(x, y).GetBrightness() < 0.5f)
+                    {
+                        left = System.Math.Min(left, x);
+                        right = System.Math.Max(right, x);
+                        top = System.Math.Min(top, y);
+                        bottom = System.Math.Max(bottom, y);
+                    }
+            return Rectangle.FromLTRB(left, top, right + 1, bottom + 1);
+        }
+
+        [Fact]
+        public void TheSketchFitsItsAreaScalesWithItAndKeepsToThePlateScale()
+        {
+            float scale = Dimension.xmz;
+            try
+            {
+                Bitmap big, small;
+                Rectangle drawnBig = Render(SmallSaddle(Flanged(3f)), 800, 600, out big);
+                float fitted = Dimension.xmz;
+                Rectangle drawnSmall = Render(SmallSaddle(Flanged(3f)), 400, 300, out small);
+                using (big)
+                using (small)
+                {
+                    // Inside the area, and drawn at about half the size in half the area.
+                    Assert.True(drawnBig.Left >= 3 && drawnBig.Right <= 797 && drawnBig.Top >= 3 && drawnBig.Bottom <= 597);
+                    Assert.True(drawnBig.Width > 400 || drawnBig.Height > 300);
+                    Assert.InRange(drawnSmall.Width * 2, drawnBig.Width - 12, drawnBig.Width + 12);
+                    Assert.InRange(drawnSmall.Height * 2, drawnBig.Height - 12, drawnBig.Height + 12);
+                }
+
+                // A plate radius (Zoom, inches) asks for ZoomLevel x width / Zoom pixels per inch
+                // when that is smaller than the fit: 0.098 x 794 / 20 is about 3.9.
+                VesselNozzleSketch zoomed = SmallSaddle(Flanged(3f));
+                zoomed.Zoom = 20f;
+                Bitmap bitmap;
+                Rectangle drawn = Render(zoomed, 800, 600, out bitmap);
+                bitmap.Dispose();
+                Assert.Equal(0.098f * 794 / 20f, Dimension.xmz, 3);
+                Assert.True(Dimension.xmz < fitted);
+                Assert.True(drawn.Width < drawnBig.Width);
+            }
+            finally
+            {
+                Dimension.xmz = scale;
+            }
+        }
+
+        [Fact]
+        public void APositionWithoutANozzleStaysEmptyAndTheSummaryBoxesTakeTheFooter()
+        {
+            float scale = Dimension.xmz;
+            bool footer = SketchBase.soh;
+            try
+            {
+                Bitmap with, without;
+                Rectangle drawnWith = Render(SmallSaddle(Flanged(3f)), 800, 600, out with);
+                Rectangle drawnWithout = Render(SmallSaddle(null), 800, 600, out without);
+                using (with)
+                using (without)
+                {
+                    // Position 5 stands on the shell's top: without it the drawing starts lower
+                    // (at the covers' top edge), with it at the nozzle's flange.
+                    Assert.True(drawnWith.Top < drawnWithout.Top - 10);
+                }
+
+                VesselNozzleSketch sketch = SmallSaddle(Flanged(3f));
+                sketch.xms.xmt.Heading = "Hot inlet";
+                SketchBase.soh = true;
+                Bitmap boxed;
+                Rectangle drawnBoxed = Render(sketch, 800, 600, out boxed);
+                using (boxed)
+                {
+                    // The boxes stand on the area's bottom edge, the sketch shrinks above them.
+                    Assert.InRange(drawnBoxed.Bottom, 596, 598);
+                    Assert.True(drawnBoxed.Bottom > drawnWith.Bottom);
+                    int darkInBottomRow = 0;
+                    for (int x = 0; x < 800; x++)
+                        if (boxed.GetPixel(x, drawnBoxed.Bottom - 1).GetBrightness() < 0.5f)
+                            darkInBottomRow++;
+                    // Four boxes side by side, ten pixels apart.
+                    Assert.True(darkInBottomRow > 200);
+                }
+            }
+            finally
+            {
+                Dimension.xmz = scale;
+                SketchBase.soh = footer;
+            }
+        }
+    }
+}

@@ -1,4 +1,5 @@
 using System;
+using Corner = HeatReleaseKind;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections.Generic;

@@ -8,7 +8,7 @@ using Microsoft.VisualBasic;
 
 using Measurements;
 
-using MiscUtility = Fabrication.Utility.MiscUtility;
+using FormatUtility = Fabrication.Utility.MiscUtility;
 
 /// <summary>
 /// Draws the cover plate picture for the given sides and a three-row size table below it, with
@@ -26,6 +26,14 @@ public class DimensionSketch : TableRenderer<SlotSet>
     private Length ivarCoverPlateLeftPartLength;
 
     private Length ivarCoverPlateRightPartLength;
+
+    /// <summary>
+    /// The format code the table's values are written with: as many decimals as the unit shows.
+    /// </summary>
+    private int nFormatCode
+    {
+        get { return NoOfDecimals; }
+    }
 
     public DimensionSketch(
         Length theUpperBottomCoverPlateWidthLength, 
@@ -216,7 +224,7 @@ public class DimensionSketch : TableRenderer<SlotSet>
         double result;
 
         result = Math.Round((double)retDouble, NoOfDecimals);
-        return result.ToString(MiscUtility.GetFormatCodeDescription(this.nFormatCode));
+        return result.ToString(FormatUtility.GetFormatCodeDescription(this.nFormatCode));
     }
 
     /// <summary>
@@ -228,7 +236,7 @@ public class DimensionSketch : TableRenderer<SlotSet>
         double result;
 
         result = Math.Round(Measurement<LengthType, Length>.Convert(LengthType.Meter, MeasurementUnit, retDouble), NoOfDecimals);
-        return result.ToString(MiscUtility.GetFormatCodeDescription(this.nFormatCode));
+        return result.ToString(FormatUtility.GetFormatCodeDescription(this.nFormatCode));
     }
 
 }

@@ -625,9 +625,9 @@ internal static class Formatter
         }
         ShellConfiguration shellConfig = entity.vvg as ShellConfiguration;
         ModularConstruction construction = entity.vvg as ModularConstruction;
-        Measurements.Length ofs_e1_pl_dz = entity.vvd.wft ? construction.ModularEndCoverOne.ShellCoverThickness.thickness : shellConfig.LeftCoverPlate.vql;
-        Measurements.Length ofs_e2_pl_dz = entity.vvd.wft ? construction.ModularEndCoverTwo.ShellCoverThickness.thickness : shellConfig.RightCoverPlate.vql;
-        Measurements.Length outsideDiameter = entity.vvd.wft ? construction.ModularShell.OutsideDiameter : shellConfig.Shell.vvr;
+        Measurements.Length ofs_e1_pl_dz = entity.vvd.wft ? construction.ModularEndCoverOne.ShellCoverThickness.thickness : shellConfig.LeftCoverPlate.Thickness;
+        Measurements.Length ofs_e2_pl_dz = entity.vvd.wft ? construction.ModularEndCoverTwo.ShellCoverThickness.thickness : shellConfig.RightCoverPlate.Thickness;
+        Measurements.Length outsideDiameter = entity.vvd.wft ? construction.ModularShell.OutsideDiameter : shellConfig.Shell.OutsideDiameter;
         bool isRemoveable = !entity.vvd.wft && shellConfig.IsRemoveable;
         VesselNozzleSketch sketch = null;
         // The cutout flag is true only for the Vanersborg production location.

@@ -1,7 +1,8 @@
 /// <summary>
 /// How a custom two-phase fluid gives up its heat: one latent heat at one phase-change
 /// temperature, a table of enthalpy against vapour quality (average duty), or that table with the
-/// duty taken from the inlet mass flow. The form pieces name the three kinds in three ways.
+/// duty taken from the inlet mass flow. The form pieces name the three kinds in four ways; the
+/// conversion settings form calls the enum Corner.
 /// </summary>
 public enum HeatReleaseKind
 {
@@ -19,5 +20,15 @@ public enum HeatReleaseKind
 
     Combined = PhaseChange,
     Sensible = ConstantAverage,
-    Latent = ConstantInlet
+    Latent = ConstantInlet,
+
+    Both = PhaseChange,
+    Inlet = ConstantAverage,
+    Outlet = ConstantInlet,
+
+    Mass = PhaseChange,
+    ANDT = ConstantAverage,
+    Table = ConstantAverage,
+    Bulk = ConstantInlet,
+    NTUDischargePressureANDHeat = ConstantInlet
 }

@@ -2,11 +2,11 @@
 
 namespace ZENNEMEX
 {
-internal sealed class PressureStageSetup : PressureSetup
+internal sealed class PressureStageSetup : ConfigurableLayout
 {
 protected override void OnFrameChanged()
 {
-// Set before the base call so PressureSetup's frame handling sees these values.
+// Set before the base call so ConfigurableLayout's frame handling sees these values.
 if(SketchBase.CurrentMode == ComponentMode.Metric && (int)base.OwnerFrame.PressureClass == 12)
 {
 this.SupportDepth = new Dimension(55f , DimensionUnit.Millimeter);
@@ -35,7 +35,7 @@ internal override Dimension BasePanelWidth
 {
 get
 {
-// Only metric class P has its own width; every other case falls back to PressureSetup.
+// Only metric class P has its own width; every other case falls back to ConfigurableLayout.
 if(SketchBase.CurrentMode == ComponentMode.Metric && base.OwnerFrame.PressureClass == HxData.Model.PressureClassCodes.P)
 return new Dimension(285f , DimensionUnit.Millimeter);
 return base.BasePanelWidth;

@@ -345,7 +345,7 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
     /// <summary>
     /// Explicit interface member backed by feeBox, so it reads and writes the same value as Fee.
     /// </summary>
-    double IAmountInput.EnvisedUsedPower
+    double IAmountInput.Surface
     {
         get { return Fee; }
         set { feeBox.Text = value.ToString(StringTable.tne(46052)); }
@@ -369,6 +369,36 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
     public event EventHandler AmountChanged;
 
     public event EventHandler StatusChanged;
+
+    // The results window reads this tab through IAmountInput: the list price is the displayed
+    // total, the shroud price the fee, and their totals the reported ones.
+    double IAmountInput.Price
+    {
+        get { return DisplayedTotal; }
+        set { DisplayedTotal = value; }
+    }
+
+    double IAmountInput.TotalPrice
+    {
+        get { return ReportedTotal; }
+    }
+
+    double IAmountInput.TotalSurface
+    {
+        get { return ReportedFee; }
+    }
+
+    event EventHandler IAmountInput.ListPriceChanged
+    {
+        add { AmountChanged += value; }
+        remove { AmountChanged -= value; }
+    }
+
+    event EventHandler IAmountInput.TotalChanged
+    {
+        add { StatusChanged += value; }
+        remove { StatusChanged -= value; }
+    }
 
     protected override void Dispose(bool disposing)
     {

@@ -163,7 +163,7 @@ public partial class FittingFilterForm : PersistStateForm
 		// The total is formatted with the display format and parsed back, so the quote stores the
 		// displayed rounded value. A parse failure stores 0. For example, a total of 250 with a
 		// currency factor of 2 stores 125.
-		dimensionValue11.Text = (sizeRules.TotalPrice / GetActiveDesign().Units.CurrencyFactor).ToString(StringTable.GetString(24497));
+		dimensionValue11.Text = (sizeRules.TotalSurface / GetActiveDesign().Units.CurrencyFactor).ToString(StringTable.GetString(24497));
 		double dummyValue;
 		double.TryParse(dimensionValue11.Text, out dummyValue);
 		Currency currency = GetActiveDesign().Quote.PricePerUnit.Amount.Currency;
@@ -174,7 +174,7 @@ public partial class FittingFilterForm : PersistStateForm
 	{
 		// This rounds the same way as the total. It is priced in the default currency from
 		// settings, whereas the total uses the quote's own currency.
-		dimensionValue1.Text = (sizeRules.ListPrice / GetActiveDesign().Units.CurrencyFactor).ToString(StringTable.GetString(24497));
+		dimensionValue1.Text = (sizeRules.TotalPrice / GetActiveDesign().Units.CurrencyFactor).ToString(StringTable.GetString(24497));
 		double dummyValue;
 		double.TryParse(dimensionValue1.Text, out dummyValue);
 		Currency defaultCurrency = Settings.Currencies.Where(IsDefaultCurrency).FirstOrDefault();

@@ -384,7 +384,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 	{
 		get
 		{
-			return this.sizeRules.ShellAmount;
+			return this.sizeRules.TotalPrice;
 		}
 	}
 
@@ -402,7 +402,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 	{
 		get
 		{
-			return this.sizeRules.PlateAmount;
+			return this.sizeRules.TotalSurface;
 		}
 	}
 

@@ -502,7 +502,7 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
         totalBox.Location = new Point(96, 134);
         totalBox.Name = StringTable.tne(59278);
         totalBox.Size = new Size(100, 20);
-        totalBox.NumberMode = default(Alignment2);
+        totalBox.InputMode = ColumnKind.Any;
         totalBox.TabIndex = 4;
         //
         // feeBox
@@ -511,7 +511,7 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
         feeBox.Location = new Point(96, 160);
         feeBox.Name = StringTable.tne(59306);
         feeBox.Size = new Size(100, 20);
-        feeBox.NumberMode = default(Alignment2);
+        feeBox.InputMode = ColumnKind.Any;
         feeBox.TabIndex = 5;
         //
         // shippingBox
@@ -520,7 +520,7 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
         shippingBox.Location = new Point(96, 108);
         shippingBox.Name = StringTable.tne(59335);
         shippingBox.Size = new Size(100, 20);
-        shippingBox.NumberMode = default(Alignment2);
+        shippingBox.InputMode = ColumnKind.Any;
         shippingBox.TabIndex = 3;
         //
         // discountBox
@@ -529,7 +529,7 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
         discountBox.Location = new Point(96, 82);
         discountBox.Name = StringTable.tne(59363);
         discountBox.Size = new Size(100, 20);
-        discountBox.NumberMode = default(Alignment2);
+        discountBox.InputMode = ColumnKind.Any;
         discountBox.TabIndex = 2;
         //
         // taxBox
@@ -538,7 +538,7 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
         taxBox.Location = new Point(96, 56);
         taxBox.Name = StringTable.tne(59392);
         taxBox.Size = new Size(100, 20);
-        taxBox.NumberMode = default(Alignment2);
+        taxBox.InputMode = ColumnKind.Any;
         taxBox.TabIndex = 1;
         //
         // subtotalBox
@@ -547,7 +547,7 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
         subtotalBox.Location = new Point(96, 30);
         subtotalBox.Name = StringTable.tne(59426);
         subtotalBox.Size = new Size(100, 20);
-        subtotalBox.NumberMode = default(Alignment2);
+        subtotalBox.InputMode = ColumnKind.Any;
         subtotalBox.TabIndex = 0;
         //
         // rebateBox
@@ -556,7 +556,7 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
         rebateBox.Location = new Point(3, 124);
         rebateBox.Name = StringTable.tne(59459);
         rebateBox.Size = new Size(100, 20);
-        rebateBox.NumberMode = default(Alignment2);
+        rebateBox.InputMode = ColumnKind.Any;
         rebateBox.TabIndex = 4;
         //
         // surchargeBox
@@ -565,7 +565,7 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
         surchargeBox.Location = new Point(3, 150);
         surchargeBox.Name = StringTable.tne(59486);
         surchargeBox.Size = new Size(100, 20);
-        surchargeBox.NumberMode = default(Alignment2);
+        surchargeBox.InputMode = ColumnKind.Any;
         surchargeBox.TabIndex = 5;
         //
         // adjustmentBox
@@ -574,7 +574,7 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
         adjustmentBox.Location = new Point(3, 98);
         adjustmentBox.Name = StringTable.tne(59514);
         adjustmentBox.Size = new Size(100, 20);
-        adjustmentBox.NumberMode = default(Alignment2);
+        adjustmentBox.InputMode = ColumnKind.Any;
         adjustmentBox.TabIndex = 3;
         //
         // depositBox
@@ -583,7 +583,7 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
         depositBox.Location = new Point(3, 72);
         depositBox.Name = StringTable.tne(59541);
         depositBox.Size = new Size(100, 20);
-        depositBox.NumberMode = default(Alignment2);
+        depositBox.InputMode = ColumnKind.Any;
         depositBox.TabIndex = 2;
         //
         // creditBox
@@ -592,7 +592,7 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
         creditBox.Location = new Point(3, 46);
         creditBox.Name = StringTable.tne(59569);
         creditBox.Size = new Size(100, 20);
-        creditBox.NumberMode = default(Alignment2);
+        creditBox.InputMode = ColumnKind.Any;
         creditBox.TabIndex = 1;
         //
         // balanceBox
@@ -601,7 +601,7 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
         balanceBox.Location = new Point(3, 20);
         balanceBox.Name = StringTable.tne(59602);
         balanceBox.Size = new Size(100, 20);
-        balanceBox.NumberMode = default(Alignment2);
+        balanceBox.InputMode = ColumnKind.Any;
         balanceBox.TabIndex = 0;
         //
         // priceHeaderLabel

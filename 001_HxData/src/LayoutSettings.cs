@@ -147,4 +147,39 @@ public class LayoutSettings : IAmountInput
             while (current != handler2);
         }
     }
+
+    // The results window reads this tab through IAmountInput.
+    double IAmountInput.Price
+    {
+        get { return DefaultWidth; }
+        set { DefaultWidth = value; }
+    }
+
+    double IAmountInput.Surface
+    {
+        get { return DefaultHeight; }
+        set { DefaultHeight = value; }
+    }
+
+    double IAmountInput.TotalPrice
+    {
+        get { return EffectiveWidth; }
+    }
+
+    double IAmountInput.TotalSurface
+    {
+        get { return EffectiveHeight; }
+    }
+
+    event EventHandler IAmountInput.ListPriceChanged
+    {
+        add { WidthChanged += value; }
+        remove { WidthChanged -= value; }
+    }
+
+    event EventHandler IAmountInput.TotalChanged
+    {
+        add { HeightChanged += value; }
+        remove { HeightChanged -= value; }
+    }
 }

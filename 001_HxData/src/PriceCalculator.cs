@@ -546,7 +546,7 @@ public class PriceCalculator : UserControl, IAmountInput
         this.totalTextBox.Location = new System.Drawing.Point(226, 129);
         this.totalTextBox.Name = StringTable.tne(60599);
         this.totalTextBox.Size = new System.Drawing.Size(73, 26);
-        this.totalTextBox.NumberMode = Alignment2.Left;
+        this.totalTextBox.InputMode = ColumnKind.Default;
         this.totalTextBox.TabIndex = 12;
         this.totalTextBox.TextChanged += new System.EventHandler(this.TotalTextChanged);
 
@@ -601,7 +601,7 @@ public class PriceCalculator : UserControl, IAmountInput
         this.taxTextBox.Location = new System.Drawing.Point(226, 211);
         this.taxTextBox.Name = StringTable.tne(60538);
         this.taxTextBox.Size = new System.Drawing.Size(73, 26);
-        this.taxTextBox.NumberMode = Alignment2.Left;
+        this.taxTextBox.InputMode = ColumnKind.Default;
         this.taxTextBox.TabIndex = 22;
         this.taxTextBox.TextChanged += new System.EventHandler(this.TaxTextChanged);
 
@@ -619,7 +619,7 @@ public class PriceCalculator : UserControl, IAmountInput
         this.inputTextBox.MaxLength = 6;
         this.inputTextBox.Name = StringTable.tne(60866);
         this.inputTextBox.Size = new System.Drawing.Size(73, 26);
-        this.inputTextBox.NumberMode = Alignment2.Right;
+        this.inputTextBox.InputMode = ColumnKind.Default;
         this.inputTextBox.TabIndex = 6;
         this.inputTextBox.Validating += new System.ComponentModel.CancelEventHandler(this.InputValidating);
 
@@ -676,4 +676,39 @@ public class PriceCalculator : UserControl, IAmountInput
         this.PerformLayout();
     }
     #endregion
+
+    // The results window reads this tab through IAmountInput.
+    double IAmountInput.Price
+    {
+        get { return Quantity; }
+        set { Quantity = value; }
+    }
+
+    double IAmountInput.Surface
+    {
+        get { return UnitPrice; }
+        set { UnitPrice = value; }
+    }
+
+    double IAmountInput.TotalPrice
+    {
+        get { return Total; }
+    }
+
+    double IAmountInput.TotalSurface
+    {
+        get { return Tax; }
+    }
+
+    event EventHandler IAmountInput.ListPriceChanged
+    {
+        add { ValueChanged += value; }
+        remove { ValueChanged -= value; }
+    }
+
+    event EventHandler IAmountInput.TotalChanged
+    {
+        add { Recalculated += value; }
+        remove { Recalculated -= value; }
+    }
 }

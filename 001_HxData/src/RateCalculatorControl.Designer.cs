@@ -124,7 +124,7 @@ public partial class RateCalculatorControl
         // 
         this.txtSecondValue.AllowNegative = false;
         this.txtSecondValue.DecimalPlaces = 0;
-        this.txtSecondValue.NumberMode = Alignment2.Left;
+        this.txtSecondValue.InputMode = ColumnKind.Default;
         this.txtSecondValue.Font = new System.Drawing.Font(this.Font.FontFamily, 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.txtSecondValue.Location = new System.Drawing.Point(167, 288);
         this.txtSecondValue.Name = "txtSecondValue";
@@ -136,7 +136,7 @@ public partial class RateCalculatorControl
         // 
         this.txtPercent.AllowNegative = false;
         this.txtPercent.DecimalPlaces = 1;
-        this.txtPercent.NumberMode = Alignment2.Right;
+        this.txtPercent.InputMode = ColumnKind.Default;
         this.txtPercent.Font = new System.Drawing.Font(this.Font.FontFamily, 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.txtPercent.Location = new System.Drawing.Point(278, 186);
         this.txtPercent.Name = "txtPercent";
@@ -166,7 +166,7 @@ public partial class RateCalculatorControl
         // 
         this.txtSecondAmount.AllowNegative = false;
         this.txtSecondAmount.DecimalPlaces = 0;
-        this.txtSecondAmount.NumberMode = Alignment2.Left;
+        this.txtSecondAmount.InputMode = ColumnKind.Default;
         this.txtSecondAmount.Font = new System.Drawing.Font(this.Font.FontFamily, 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.txtSecondAmount.Location = new System.Drawing.Point(167, 153);
         this.txtSecondAmount.Name = "txtSecondAmount";

@@ -232,4 +232,39 @@ public partial class RateCalculatorControl : UserControl, IAmountInput
         SecondValueChanged?.Invoke(this, EventArgs.Empty);
     }
     #endregion
+
+    // The results window reads this tab through IAmountInput.
+    double IAmountInput.Price
+    {
+        get { return FirstAmount; }
+        set { FirstAmount = value; }
+    }
+
+    double IAmountInput.Surface
+    {
+        get { return FirstValue; }
+        set { FirstValue = value; }
+    }
+
+    double IAmountInput.TotalPrice
+    {
+        get { return SecondAmount; }
+    }
+
+    double IAmountInput.TotalSurface
+    {
+        get { return SecondValue; }
+    }
+
+    event EventHandler IAmountInput.ListPriceChanged
+    {
+        add { FirstValueChanged += value; }
+        remove { FirstValueChanged -= value; }
+    }
+
+    event EventHandler IAmountInput.TotalChanged
+    {
+        add { SecondValueChanged += value; }
+        remove { SecondValueChanged -= value; }
+    }
 }

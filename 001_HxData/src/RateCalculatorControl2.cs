@@ -393,7 +393,7 @@ public class RateCalculatorControl2 : UserControl, IAmountInput
         this.amountTextBox.Location = new System.Drawing.Point(163, 123);
         this.amountTextBox.Name = StringTable.Get(60599);
         this.amountTextBox.Size = new System.Drawing.Size(73, 26);
-        this.amountTextBox.NumberMode = default(Alignment2);
+        this.amountTextBox.InputMode = ColumnKind.Any;
         this.amountTextBox.TabIndex = 107;
         this.amountTextBox.TextChanged += new System.EventHandler(this.OnAmountTextChanged);
         // 
@@ -523,4 +523,39 @@ public class RateCalculatorControl2 : UserControl, IAmountInput
         this.PerformLayout();
     }
     #endregion
+
+    // The results window reads this tab through IAmountInput.
+    double IAmountInput.Price
+    {
+        get { return Factor; }
+        set { Factor = value; }
+    }
+
+    double IAmountInput.Surface
+    {
+        get { return ReservedFirst; }
+        set { ReservedFirst = value; }
+    }
+
+    double IAmountInput.TotalPrice
+    {
+        get { return Amount; }
+    }
+
+    double IAmountInput.TotalSurface
+    {
+        get { return ReservedSecond; }
+    }
+
+    event EventHandler IAmountInput.ListPriceChanged
+    {
+        add { ValueChanged += value; }
+        remove { ValueChanged -= value; }
+    }
+
+    event EventHandler IAmountInput.TotalChanged
+    {
+        add { ValueCommitted += value; }
+        remove { ValueCommitted -= value; }
+    }
 }

@@ -69,26 +69,29 @@ public sealed class ConnectionMonitor
     {
         bool connected = false;
 
-        using (HxSizingProgramIOClient client = new HxSizingProgramIOClient(
-            WcfBindingFactory.CreateHttpBinding(AppSettings2.vpb), BuildEndpointAddress(useRegional)))
+        // The address is built and the client closed inside the try, so a failure there (an
+        // address that isn't a URI, a channel faulted by the call) takes the same fallback as the
+        // call itself instead of escaping on the pool thread.
+        try
         {
-            try
+            using (HxSizingProgramIOClient client = new HxSizingProgramIOClient(
+                WcfBindingFactory.CreateHttpBinding(AppSettings2.vpb), BuildEndpointAddress(useRegional)))
             {
                 if (client.CheckConnection())
                 {
                     connected = true;
                 }
             }
-            catch (Exception)
+        }
+        catch (Exception)
+        {
+            if (!useRegional)
             {
-                if (!useRegional)
-                {
-                    connected = TestConnection(true);
-                }
-                else
-                {
-                    connected = false;
-                }
+                connected = TestConnection(true);
+            }
+            else
+            {
+                connected = false;
             }
         }
 

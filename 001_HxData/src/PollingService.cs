@@ -58,22 +58,23 @@ public sealed class PollingService
     private static bool CheckConnection(bool staging)
     {
         bool connected = false;
-        using (HxSizingProgramIOClient client = new HxSizingProgramIOClient(BindingFactory.CreateBinding(AppSettings.UseSecureBinding), GetServiceAddress(staging)))
+        try
         {
-            try
+            // Closing a client whose call faulted throws too: it takes the same fallback.
+            using (HxSizingProgramIOClient client = new HxSizingProgramIOClient(BindingFactory.CreateBinding(AppSettings.UseSecureBinding), GetServiceAddress(staging)))
             {
                 if (client.CheckConnection())
                     connected = true;
             }
-            catch (Exception)
-            {
-                // Only an exception falls back to the staging endpoint, and only once; a false
-                // reply from the main endpoint is returned as is.
-                if (!staging)
-                    connected = CheckConnection(true);
-                else
-                    connected = false;
-            }
+        }
+        catch (Exception)
+        {
+            // Only an exception falls back to the staging endpoint, and only once; a false
+            // reply from the main endpoint is returned as is.
+            if (!staging)
+                connected = CheckConnection(true);
+            else
+                connected = false;
         }
 
         // Changed only after a successful check.

@@ -8,6 +8,7 @@ using Fluids;
 using System.ComponentModel;
 using Measurements;
 using CustomCommon.Conversion;
+using MeasurementDataGridViewTextBoxColumn = FluidPropertyForm.MeasurementDataGridViewTextBoxColumn;
 
 public partial class ConversionSettingsForm : CustomInputForm
 {

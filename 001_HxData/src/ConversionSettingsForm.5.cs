@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using Measurements;
 using Microsoft.VisualBasic;
+using CustomDataGridViewTextBoxColumn = FluidPropertyForm.CustomDataGridViewTextBoxColumn;
 
 public partial class ConversionSettingsForm : CustomForms.CustomInputForm
 {

@@ -6,6 +6,8 @@ using CustomCommon.Conversion;
 using Fluids;
 using Measurements;
 using Measurements.UnitSystems;
+using CustomDataGridViewTextBoxColumn = FluidPropertyForm.CustomDataGridViewTextBoxColumn;
+using MeasurementDataGridViewTextBoxColumn = FluidPropertyForm.MeasurementDataGridViewTextBoxColumn;
 
 
 public partial class ConversionSettingsForm : CustomForms.CustomInputForm

@@ -195,9 +195,9 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
     private ContextMenuStrip gridContextMenu;
     private ToolStripMenuItem copyMenuItem;
     private BindingSource gridBindingSource;
-    private DisplayGroup connectionListSelector;
+    private ItemListBox connectionListSelector;
     private TabPage materialTabPage;
-    private DisplayGroup materialListSelector;
+    private ItemListBox materialListSelector;
     internal GroupBox FirstGroup;
     private GroupBox SecondGroup;
     private GroupBox ThirdGroup;
@@ -300,7 +300,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
     internal Panel resistancePanel;
     internal BindableComboBox SideOneSelector;
     internal Label TwentyFourthLabel;
-    internal DisplayGroup resistanceListSelector;
+    internal ItemListBox resistanceListSelector;
     internal HxResistanceUserControl hxResistanceControl;
     internal Label TwentyFifthLabel, TwentySixthLabel, TwentySeventhLabel;
     internal TabControl conversionTabs;

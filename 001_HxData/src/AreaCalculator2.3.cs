@@ -374,20 +374,20 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
             // Crosses each side 1 inlet size with the side 2 sizes that SelectInletSizes yields.
             // Each side uses one size for both inlet and outlet. Distinct relies on the equality
-            // that InOutPair defines.
-            IEnumerable<InOutPair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>> nozzlePairs = channelClosure.nozzlesToSize[0].Inlet
+            // that ValuePair defines.
+            IEnumerable<ValuePair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>> nozzlePairs = channelClosure.nozzlesToSize[0].Inlet
                 .SelectMany(s1In => channelClosure.SelectInletSizes(s1In),
-                    (s1In, s2In) => new InOutPair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>(
+                    (s1In, s2In) => new ValuePair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>(
                         new InOut<ScheduleNominalSize>(s1In, s1In),
                         new InOut<ScheduleNominalSize>(s2In, s2In)))
                 .Distinct();
 
-            foreach (InOutPair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>> nozzlePair in nozzlePairs)
+            foreach (ValuePair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>> nozzlePair in nozzlePairs)
             {
-                // One calculator per channel combination and nozzle pair: In carries the side 1
-                // sizes and Out the side 2 sizes.
+                // One calculator per channel combination and nozzle pair: First carries the side 1
+                // sizes and Second the side 2 sizes.
                 PlateExchangerCalculator plateAssembly = new PlateExchangerCalculator(dataContext, holder.Context,
-                    calculationCase, modelControl, channelComb, new[] { nozzlePair.In, nozzlePair.Out },
+                    calculationCase, modelControl, channelComb, new[] { nozzlePair.First, nozzlePair.Second },
                     metalMatlCode, holder.plateThickness, maxPlates, new[] { gasketMatlCode1, gasketMatlCode2 });
 
                 plateAssemblies.Add(plateAssembly);
@@ -453,9 +453,9 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
         // The query is deferred, so it is evaluated again, with SelectInletSizes called again, on
         // every pass of the nested loops below.
-        IEnumerable<InOutPair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>> spiralPairs = plateClosure.nozzlesToSize[0].Inlet
+        IEnumerable<ValuePair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>> spiralPairs = plateClosure.nozzlesToSize[0].Inlet
             .SelectMany(s1In => plateClosure.SelectInletSizes(s1In),
-                (s1In, s2In) => new InOutPair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>(
+                (s1In, s2In) => new ValuePair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>(
                     new InOut<ScheduleNominalSize>(s1In, s1In),
                     new InOut<ScheduleNominalSize>(s2In, s2In)))
             .Distinct();
@@ -465,7 +465,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             // In the fit modes, side 2 simply takes the side 1 inlet size, and SelectInletSizes is
             // not consulted.
             spiralPairs = plateClosure.nozzlesToSize[0].Inlet
-                .Select(s1In => new InOutPair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>(
+                .Select(s1In => new ValuePair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>(
                     new InOut<ScheduleNominalSize>(s1In, s1In),
                     new InOut<ScheduleNominalSize>(s1In, s1In)))
                 .Distinct();
@@ -551,7 +551,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
                         spacerLength = new Measurements.Length(Measurements.LengthType.MilliMeter, spacer.Value);
 
-                        foreach (InOutPair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>> spiralPair in spiralPairs)
+                        foreach (ValuePair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>> spiralPair in spiralPairs)
                         {
                             Measurements.Length[] widthPitches =
                             {
@@ -567,7 +567,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                             // Candidates = side 1 heights × side 2 heights × spacers × stud
                             // entries × pairs. For example, 16 × 1 × 2 × 3 × 4 = 384.
                             PlateExchangerCalculator spiralAssembly = new PlateExchangerCalculator(dataContext, holder.Context,
-                                calculationCase, modelControl, new[] { spiralPair.In, spiralPair.Out },
+                                calculationCase, modelControl, new[] { spiralPair.First, spiralPair.Second },
                                 metalMatlCode, holder.plateThickness, maxPlates, new[] { gasketMatlCode1, gasketMatlCode2 },
                                 spacerLength, widthPitches, lengthPitches, new[] { height1, height2 });
 

@@ -326,21 +326,21 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         return s.description == StringTable.GetText2(89684);
     }
 
-    private static InOutPair<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>> MakeInOutPair(ScheduleNominalSize s1In, ScheduleNominalSize s2In)
+    private static ValuePair<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>> MakeInOutPair(ScheduleNominalSize s1In, ScheduleNominalSize s2In)
     {
-        return new InOutPair<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>>(
+        return new ValuePair<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>>(
             new Common.InOut<ScheduleNominalSize>(s1In, s1In), new Common.InOut<ScheduleNominalSize>(s2In, s2In));
     }
 
-    private static InOutPair<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>> MakeInOutPairAlt(ScheduleNominalSize s1In, ScheduleNominalSize s2In)
+    private static ValuePair<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>> MakeInOutPairAlt(ScheduleNominalSize s1In, ScheduleNominalSize s2In)
     {
-        return new InOutPair<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>>(
+        return new ValuePair<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>>(
             new Common.InOut<ScheduleNominalSize>(s1In, s1In), new Common.InOut<ScheduleNominalSize>(s2In, s2In));
     }
 
-    private static InOutPair<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>> MakeSingleInOutPair(ScheduleNominalSize s1In)
+    private static ValuePair<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>> MakeSingleInOutPair(ScheduleNominalSize s1In)
     {
-        return new InOutPair<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>>(
+        return new ValuePair<Common.InOut<ScheduleNominalSize>, Common.InOut<ScheduleNominalSize>>(
             new Common.InOut<ScheduleNominalSize>(s1In, s1In), new Common.InOut<ScheduleNominalSize>(s1In, s1In));
     }
 

@@ -6,4 +6,11 @@ internal static partial class AppSettings
     /// nothing in the program sets it, so it stays off.
     /// </summary>
     public static bool twv;
+
+    /// <summary>The culture (LCID) of the translated texts, chosen on the language page.</summary>
+    public static int vwn
+    {
+        get { return IxdeTec.Properties.Settings.Instance.Lcid; }
+        set { IxdeTec.Properties.Settings.Instance.Lcid = value; }
+    }
 }

@@ -46,7 +46,7 @@ public class AutoCompleteOptionsPanel : CustomForms.Options.OptionsPanel
 	
 	void SelectCurrentCulture(List<CultureItem> a)
 	{
-		customComboText1.SelectedItem = CultureItem.GetCultureById(uj.vwn);
+		customComboText1.SelectedItem = CultureItem.GetCultureById(AppSettings.vwn);
 		
 		if(customComboText1.SelectedItem == null)
 		{
@@ -61,13 +61,13 @@ public class AutoCompleteOptionsPanel : CustomForms.Options.OptionsPanel
 		// Before OnLoad the combo holds no items, so saving would dereference a null selection.
 		if(PanelLoaded)
 		{
-			uj.vwn = (customComboText1.SelectedItem as CultureItem).Lcid;
+			AppSettings.vwn = (customComboText1.SelectedItem as CultureItem).Lcid;
 			
-			uj.lyk();
+			AppSettings.Save();
 			
-			Localizer.CurrentLcid = uj.vwn;
+			Localizer.CurrentLcid = AppSettings.vwn;
 			
-			TranslationCache.CacheVersion = uj.vwn;
+			TranslationCache.CacheVersion = AppSettings.vwn;
 		}
 	}
 	

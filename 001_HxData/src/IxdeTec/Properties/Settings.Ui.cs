@@ -31,5 +31,14 @@ namespace IxdeTec.Properties
             get { return (string)this["LcdName"]; }
             set { this["LcdName"] = value; }
         }
+
+        /// <summary>Culture (LCID) of the translated texts, English by default.</summary>
+        [UserScopedSetting]
+        [DefaultSettingValue("9")]
+        public int Lcid
+        {
+            get { return (int)this["Lcid"]; }
+            set { this["Lcid"] = value; }
+        }
     }
 }

@@ -1,4 +1,4 @@
-using IxdeTec;
+using OutputReport = IxdeTec.OutputReport;
 
 /// <summary>
 /// Holds one report unit system so it can be listed with a readable label.

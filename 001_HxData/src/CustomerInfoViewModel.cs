@@ -300,7 +300,7 @@ public class CustomerInfoViewModel
 	{
 		get
 		{
-			string address = MainWindow.GetEndpointAddress();
+			string address = MainForm2.GetDefaultEndpointAddress();
 			string text = StringTable.tne(21759);
 			address = string.Format(StringTable.tne(21778), address, text);
 			return new EndpointAddress(address);

@@ -259,6 +259,11 @@ public class FluidInputDialog : CloseIconControl, FlagChangedEventArgs
         }
     }
 
+    bool FlagChangedEventArgs.IsSet
+    {
+        get { return IsDirty; }
+    }
+
     private EventHandler isDirtyChanged;
     /// <summary>
     /// Fires when IsDirty has changed.

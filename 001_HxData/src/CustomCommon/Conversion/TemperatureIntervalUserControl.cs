@@ -1,21 +1,5 @@
-using System.Drawing.Design;
 using System.Windows.Forms;
-using System.ServiceModel;
-using System.Windows.Forms.Integration;
-using System.Windows;
-using System.Windows.Controls;
-using Measurements = CustomCommon.Conversion;
-using Microsoft.VisualBasic;
-using Inspector = CustomCommon.LiveData;
-using Microsoft.Win32;
 using System.ComponentModel;
-using ST = Calculators.HxSizing.ValueTypes;
-using Calculators.HxSizing.ValueTypes;
-using PEFlow = ProcessDataBrowser;
-using Calculators.SpreadsheetBridge;
-using DataGridView2 = ScreenDesign.DataGridView;
-using StlInput = Stl.Printing.Input;
-using StlPrint = Stl.Printing;
 
 namespace CustomCommon.Conversion
 {

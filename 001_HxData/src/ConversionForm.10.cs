@@ -162,7 +162,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         {
             for (int index = 1; index < alloyCheckList.Items.Count; index++)
             {
-                int flag = (alloyCheckList.Items[index] as FlagItems.BitFlagItem).Flag;
+                int flag = (alloyCheckList.Items[index] as PlatecoilCatalog.PlateDimension).Multiplier;
                 if (flag == (specification.PlatecoilLength & flag))
                     alloyCheckList.SetItemChecked(index, true);
             }
@@ -173,7 +173,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         {
             for (int index = 1; index < firstCheckList.Items.Count; index++)
             {
-                int flag = (firstCheckList.Items[index] as FlagItems.BitFlagItem).Flag;
+                int flag = (firstCheckList.Items[index] as PlatecoilCatalog.PlateDimension).Multiplier;
                 if (flag == (specification.PlatecoilWidth & flag))
                     firstCheckList.SetItemChecked(index, true);
             }
@@ -418,7 +418,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         {
             for (int index = 1; index < alloyCheckList.Items.Count; index++)
             {
-                int flag = (alloyCheckList.Items[index] as FlagItems.BitFlagItem).Flag;
+                int flag = (alloyCheckList.Items[index] as PlatecoilCatalog.PlateDimension).Multiplier;
                 if (flag == (input.platecoilLength & flag))
                     alloyCheckList.SetItemChecked(index, true);
             }
@@ -428,7 +428,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         {
             for (int index = 1; index < firstCheckList.Items.Count; index++)
             {
-                int flag = (firstCheckList.Items[index] as FlagItems.BitFlagItem).Flag;
+                int flag = (firstCheckList.Items[index] as PlatecoilCatalog.PlateDimension).Multiplier;
                 if (flag == (input.platecoilWidth & flag))
                     firstCheckList.SetItemChecked(index, true);
             }

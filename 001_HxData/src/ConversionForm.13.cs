@@ -82,8 +82,8 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		optionsGroup.Visible = agitatedCheckBox.Checked;
 		heatUnitInput.TextChanged += SyncSecondHeatUnit;
 		geometrySlot.DataSource = MeasurementSettings.CreateEntries();
-		alloyCheckList.DataSource = FlagItems.GetPlateLengths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
-		firstCheckList.DataSource = FlagItems.GetPlateWidths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
+		alloyCheckList.DataSource = PlatecoilCatalog.GetPlateLengths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
+		firstCheckList.DataSource = PlatecoilCatalog.GetPlateWidths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
 
 		// These headers append unit text to the existing header text, so they assume the designer
 		// text carries no unit yet.
@@ -206,8 +206,8 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 			}
 			platecoilSource.DataSource = mats;
 			materialBinder.DataSource = GetPlatecoilPlateThicknesses(true, (int)platecoilSource.MetalMatlCode);
-			alloyCheckList.DataSource = FlagItems.GetPlateLengths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
-			firstCheckList.DataSource = FlagItems.GetPlateWidths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
+			alloyCheckList.DataSource = PlatecoilCatalog.GetPlateLengths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
+			firstCheckList.DataSource = PlatecoilCatalog.GetPlateWidths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
 			break;
 		}
 	}
@@ -229,22 +229,22 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		}
 		platecoilSource.DataSource = mats;
 		materialBinder.DataSource = GetPlatecoilPlateThicknesses(true, (int)platecoilSource.MetalMatlCode);
-		alloyCheckList.DataSource = FlagItems.GetPlateLengths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
-		firstCheckList.DataSource = FlagItems.GetPlateWidths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
+		alloyCheckList.DataSource = PlatecoilCatalog.GetPlateLengths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
+		firstCheckList.DataSource = PlatecoilCatalog.GetPlateWidths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
 	}
 	#endregion
 
 	// Supporting functions
-	public static List<FlagItems.BitFlagItem> AdjustPlateSizeForPrecision(List<FlagItems.BitFlagItem> _platelist)
+	public static List<PlatecoilCatalog.PlateDimension> AdjustPlateSizeForPrecision(List<PlatecoilCatalog.PlateDimension> _platelist)
 	{
-		foreach (FlagItems.BitFlagItem _plateobj in _platelist)
+		foreach (PlatecoilCatalog.PlateDimension _plateobj in _platelist)
 		{
-			// Entries with plateindex -1 are left unrounded.
-			if (_plateobj.plateindex == -1) continue;
+			// Entries with Multiplier -1 are left unrounded.
+			if (_plateobj.Multiplier == -1) continue;
 			// Math.Round defaults to round-half-to-even, so 2.5 becomes 2 and 3.5 becomes 4. The
 			// items are changed in place, and the returned list is the same instance that was
 			// passed in.
-			_plateobj.platearea = Math.Round(_plateobj.platearea);
+			_plateobj.Length = Math.Round(_plateobj.Length);
 		}
 		return _platelist;
 	}

@@ -21,8 +21,8 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 	public void CalculatePrices()
 	{
 		List<Length> thicknesses = new List<Length>();
-		List<FlagItems.BitFlagItem> widths;
-		List<FlagItems.BitFlagItem> lengths;
+		List<PlatecoilCatalog.PlateDimension> widths;
+		List<PlatecoilCatalog.PlateDimension> lengths;
 		List<CoilSpecification> specifications = new List<CoilSpecification>();
 		MetalMatlCode material = new MetalMatlCode();
 		// Throws if the quantity box is empty or not a whole number.
@@ -78,10 +78,10 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 					// Plate sizes are in inches, so dividing by 144 gives square feet. For
 					// example, 24 x 48 gives 8 sq ft, or 18.08 with the custom factor of 2.26.
 					double area = (useCustom == true ?
-						widths[h].whk * lengths[i].whk * 2.26 / 144 :
-						widths[h].whk * lengths[i].whk / 144);
+						widths[h].Length * lengths[i].Length * 2.26 / 144 :
+						widths[h].Length * lengths[i].Length / 144);
 					double totalArea = quantity * area;
-					Money price = FlagItems.GetPlatecoilPrice(widths[h].whk, lengths[i].whk, pt.plateThicknessId, material.codeId, ProductionLocation, IsRefreshPending, useCustom);
+					Money price = PlatecoilCatalog.GetPlatecoilPrice(widths[h].Length, lengths[i].Length, pt.plateThicknessId, material.codeId, ProductionLocation, IsRefreshPending, useCustom);
 					// The price is scaled to the whole quantity and rounded to a whole amount
 					// before it is converted to the display currency.
 					price *= quantity;
@@ -92,9 +92,9 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 					// width in MaxThickness, length in MinThickness, total area in Pressure and
 					// the price in Material.
 					spec.NominalThickness = Math.Round(Area.Convert(AreaType.FootSqrd, CurrentUnitSystem.DefaultArea, area), 2);
-					spec.MaxThickness = Math.Round(Length.Convert(LengthType.Inch, CurrentUnitSystem.DefaultLength, widths[h].whk));
+					spec.MaxThickness = Math.Round(Length.Convert(LengthType.Inch, CurrentUnitSystem.DefaultLength, widths[h].Length));
 					spec.LayerCount = quantity;
-					spec.MinThickness = Math.Round(Length.Convert(LengthType.Inch, CurrentUnitSystem.DefaultLength, lengths[i].whk));
+					spec.MinThickness = Math.Round(Length.Convert(LengthType.Inch, CurrentUnitSystem.DefaultLength, lengths[i].Length));
 					spec.Pressure = Math.Round(Area.Convert(AreaType.FootSqrd, CurrentUnitSystem.DefaultArea, totalArea), 2);
 					// The price is shown in the first currency that passes the filter. If no
 					// currency passes, First throws.

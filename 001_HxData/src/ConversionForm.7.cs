@@ -82,8 +82,8 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         // Mass flow is used only when flow is positive and the alternate temperature is set and
         // not zero in Fahrenheit.
         bool flag = flowInput.Value > 0.0 && !(altTemperatureInput.SelectedItem as Measurements.Temperature).IsValueOpen && altTemperatureInput.Convert(Measurements.TemperatureType.Fahrenheit) != 0.0;
-        List<FlagItems.BitFlagItem> plateLengths = GetCheckedPlateSizes(alloyCheckList);
-        List<FlagItems.BitFlagItem> plateWidths = GetCheckedPlateSizes(firstCheckList);
+        List<PlatecoilCatalog.PlateDimension> plateLengths = GetCheckedPlateSizes(alloyCheckList);
+        List<PlatecoilCatalog.PlateDimension> plateWidths = GetCheckedPlateSizes(firstCheckList);
         try
         {
             List<Measurements.Length> thicknessesForComputation = new List<Measurements.Length>();
@@ -242,9 +242,9 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         return dataOutPoint.IsBelowLine(pressure, temperature, false, false);
     }
 
-    private List<FlagItems.BitFlagItem> GetCheckedPlateSizes(CheckedListBox listbox)
+    private List<PlatecoilCatalog.PlateDimension> GetCheckedPlateSizes(CheckedListBox listbox)
     {
-        List<FlagItems.BitFlagItem> similarThicknesses = new List<FlagItems.BitFlagItem>();
+        List<PlatecoilCatalog.PlateDimension> similarThicknesses = new List<PlatecoilCatalog.PlateDimension>();
         // Item 0 acts as "all": the full list for the location is taken, keeping every second
         // entry (indices 0, 2, 4 …). The list box must have at least one item.
         if (listbox.GetItemChecked(0))
@@ -252,7 +252,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             // Only alloyCheckList is treated as lengths; any other list box yields widths.
             if (listbox == alloyCheckList)
             {
-                List<FlagItems.BitFlagItem> temp = FlagItems.GetPlateLengths(ProductionLocation, IsRefreshPending, Measurements.LengthType.Inch, false);
+                List<PlatecoilCatalog.PlateDimension> temp = PlatecoilCatalog.GetPlateLengths(ProductionLocation, IsRefreshPending, Measurements.LengthType.Inch, false);
                 for (int index = 0; index < temp.Count; index += 2)
                 {
                     similarThicknesses.Add(temp[index]);
@@ -260,7 +260,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             }
             else
             {
-                List<FlagItems.BitFlagItem> temp = FlagItems.GetPlateWidths(ProductionLocation, IsRefreshPending, Measurements.LengthType.Inch, false);
+                List<PlatecoilCatalog.PlateDimension> temp = PlatecoilCatalog.GetPlateWidths(ProductionLocation, IsRefreshPending, Measurements.LengthType.Inch, false);
                 for (int index = 0; index < temp.Count; index += 2)
                 {
                     similarThicknesses.Add(temp[index]);
@@ -271,9 +271,9 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         {
             for (int index = 0; index < listbox.CheckedItems.Count; index++)
             {
-                FlagItems.BitFlagItem checkedItem = listbox.CheckedItems[index] as FlagItems.BitFlagItem;
+                PlatecoilCatalog.PlateDimension checkedItem = listbox.CheckedItems[index] as PlatecoilCatalog.PlateDimension;
                 // Checked values are held in DefaultLengthUnit and converted to inches here.
-                FlagItems.BitFlagItem size = new FlagItems.BitFlagItem(Measurements.Measurement<Measurements.LengthType, Measurements.Length>.Convert(DefaultLengthUnit, Measurements.LengthType.Inch, checkedItem.Value), checkedItem.DisplayText, Measurements.LengthType.Inch);
+                PlatecoilCatalog.PlateDimension size = new PlatecoilCatalog.PlateDimension(Measurements.Measurement<Measurements.LengthType, Measurements.Length>.Convert(DefaultLengthUnit, Measurements.LengthType.Inch, checkedItem.Length), checkedItem.Multiplier, Measurements.LengthType.Inch);
                 similarThicknesses.Add(size);
             }
         }

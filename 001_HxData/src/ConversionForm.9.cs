@@ -185,23 +185,23 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         // The first checked item's bits seed the mask, and later items are OR-ed in, so 0x1 and
         // 0x4 give 0x5. A value of -1 already has every bit set, so combining stops there. At
         // least one item must be checked, or CheckedItems[0] throws.
-        int tempPlateLen = (alloyCheckList.CheckedItems[0] as FlagItems.BitFlagItem).Bits;
+        int tempPlateLen = (alloyCheckList.CheckedItems[0] as PlatecoilCatalog.PlateDimension).Multiplier;
         if (tempPlateLen != -1)
         {
             for (int i = 1; i < alloyCheckList.CheckedItems.Count; i++)
             {
-                tempPlateLen |= (alloyCheckList.CheckedItems[i] as FlagItems.BitFlagItem).Bits;
+                tempPlateLen |= (alloyCheckList.CheckedItems[i] as PlatecoilCatalog.PlateDimension).Multiplier;
             }
         }
 
         // Combined the same way as the length mask: bits are OR-ed, -1 stops the loop, and at
         // least one item must be checked.
-        int tempPlateWidth = (firstCheckList.CheckedItems[0] as FlagItems.BitFlagItem).Bits;
+        int tempPlateWidth = (firstCheckList.CheckedItems[0] as PlatecoilCatalog.PlateDimension).Multiplier;
         if (tempPlateWidth != -1)
         {
             for (int i = 1; i < firstCheckList.CheckedItems.Count; i++)
             {
-                tempPlateWidth |= (firstCheckList.CheckedItems[i] as FlagItems.BitFlagItem).Bits;
+                tempPlateWidth |= (firstCheckList.CheckedItems[i] as PlatecoilCatalog.PlateDimension).Multiplier;
             }
         }
 
@@ -367,21 +367,21 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 
         // Same mask rule as the thermal input: bits are OR-ed, -1 skips the loop, and an empty
         // checked list throws.
-        int tempPlateLen = (alloyCheckList.CheckedItems[0] as FlagItems.BitFlagItem).Bits;
+        int tempPlateLen = (alloyCheckList.CheckedItems[0] as PlatecoilCatalog.PlateDimension).Multiplier;
         if (tempPlateLen != -1)
         {
             for (int i = 1; i < alloyCheckList.CheckedItems.Count; i++)
             {
-                tempPlateLen |= (alloyCheckList.CheckedItems[i] as FlagItems.BitFlagItem).Bits;
+                tempPlateLen |= (alloyCheckList.CheckedItems[i] as PlatecoilCatalog.PlateDimension).Multiplier;
             }
         }
 
-        int tempPlateWidth = (firstCheckList.CheckedItems[0] as FlagItems.BitFlagItem).Bits;
+        int tempPlateWidth = (firstCheckList.CheckedItems[0] as PlatecoilCatalog.PlateDimension).Multiplier;
         if (tempPlateWidth != -1)
         {
             for (int i = 1; i < firstCheckList.CheckedItems.Count; i++)
             {
-                tempPlateWidth |= (firstCheckList.CheckedItems[i] as FlagItems.BitFlagItem).Bits;
+                tempPlateWidth |= (firstCheckList.CheckedItems[i] as PlatecoilCatalog.PlateDimension).Multiplier;
             }
         }
 

@@ -53,7 +53,7 @@ public partial class ExchangerSpecification  {
 		public int NoOfSerialUnits { get; set; }
 		public List<HxData.Model.MetalMatlCode> PlateMatlCode { get; set; }
 		public List<HxData.Model.PlateThickness> PlateThickness { get; set; }
-		public List<FlagItems.BitFlagItem> ExtraItems { get; set; }
+		public List<PlatecoilCatalog.PlateDimension> ExtraItems { get; set; }
 		public double PlateExpansion { get; set; }
 		public string FlowDiverter { get; set; }
 		public PerformanceFactorSet PerformanceFactor { get; set; }

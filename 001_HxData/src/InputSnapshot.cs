@@ -59,6 +59,18 @@ public class InputSnapshot
     CachedAssemblyResolver.RegisterResolver();
   }
 
+  /// <summary>An empty side whose code lists start empty, for the sizing form to fill.</summary>
+  public InputSnapshot()
+  {
+    this.NozzleDiameterInlet = new List<NominalSize>();
+    this.NozzleMatlCodeInlet = new List<MetalMatlCode>();
+    this.NozzleTypeInlet = new List<ConnectionCode>();
+    this.NozzleDiameterOutlet = new List<NominalSize>();
+    this.NozzleMatlCodeOutlet = new List<MetalMatlCode>();
+    this.NozzleTypeOutlet = new List<ConnectionCode>();
+    this.GasketMatlCode = new List<GasketMatlCode>();
+  }
+
   /// <summary>
   /// Every array on side must be non-null, because ToList throws ArgumentNullException on a null
   /// source. The arrays are copied into new lists, so editing these lists leaves side untouched.

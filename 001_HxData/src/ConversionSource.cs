@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using Measurements;
+
+/// <summary>
+/// Tank shapes of the platecoil form (ConversionForm) and the pass arrangements its report names.
+/// </summary>
+public enum ConversionMode
+{
+    Box,
+    Cone,
+    ConeCylinder,
+    Dished,
+    Horizontal,
+    PartialFill,
+    Vertical,
+    VerticalExtended,
+    VerticalRounded,
+    VerticalShort,
+    ConeBottom,
+    Capsule,
+    Combined,
+    Single,
+    Dual,
+    DualParallel,
+    DualCrossed,
+    Triple,
+    Return,
+    Offset
+}
+
+/// <summary>
+/// One tank shape of the platecoil form's shape list with its label: the ConversionForm version of
+/// ElementOption. ToString gives the label so the list shows it.
+/// </summary>
+public sealed class ConversionSource
+{
+    public ConversionSource(ConversionMode mode, string name)
+    {
+        Mode = mode;
+        Name = name;
+    }
+
+    public ConversionMode Mode { get; private set; }
+    public ConversionMode urr { get { return Mode; } }
+    public ConversionMode ShapeType { get { return Mode; } }
+    public ConversionMode Kind { get { return Mode; } }
+    public string Name { get; private set; }
+
+    public override string ToString() { return Name; }
+
+    /// <summary>
+    /// The shapes in list order; a tank type is its index plus one, as ConversionForm selects them.
+    /// </summary>
+    public static List<ConversionSource> GetSources()
+    {
+        return new List<ConversionSource>
+        {
+            new ConversionSource(ConversionMode.Cone, StringTable.getText(57278)),
+            new ConversionSource(ConversionMode.Horizontal, StringTable.getText(57288)),
+            new ConversionSource(ConversionMode.Box, StringTable.getText(57297)),
+            new ConversionSource(ConversionMode.ConeCylinder, StringTable.getText(57320)),
+            new ConversionSource(ConversionMode.Dished, StringTable.getText(57361)),
+            new ConversionSource(ConversionMode.PartialFill, StringTable.getText(57400))
+        };
+    }
+
+    /// <summary>
+    /// The full tank's volume from the form's three lengths (height, diameter, depth), through
+    /// Tank.ComputeVolume with the matching tank shape; null for a shape Tank does not compute.
+    /// </summary>
+    public Volume CalculateVolume(CustomCommon.Conversion.LengthUserControl heightInput, CustomCommon.Conversion.LengthUserControl diameterInput, CustomCommon.Conversion.LengthUserControl depthInput)
+    {
+        Tank tank = new Tank();
+        tank.Height = heightInput.SelectedMeasure as Length;
+        tank.Diameter = diameterInput.SelectedMeasure as Length;
+        tank.Depth = depthInput.SelectedMeasure as Length;
+        tank.Width = new Length();
+        switch (Mode)
+        {
+            case ConversionMode.Box: tank.Shape = AreaCategory.Rectangular; break;
+            case ConversionMode.Cone: tank.Shape = AreaCategory.VerticalCylinder; break;
+            case ConversionMode.ConeCylinder: tank.Shape = AreaCategory.ConeBottom; break;
+            case ConversionMode.Dished: tank.Shape = AreaCategory.DishedBottom; break;
+            case ConversionMode.Horizontal: tank.Shape = AreaCategory.HorizontalCylinder; break;
+            case ConversionMode.PartialFill: tank.Shape = AreaCategory.DishedEnds; break;
+            default: tank.Shape = AreaCategory.Irregular; break;
+        }
+        return Tank.ComputeVolume(tank, false);
+    }
+
+    public Volume jkm(CustomCommon.Conversion.LengthUserControl heightInput, CustomCommon.Conversion.LengthUserControl diameterInput, CustomCommon.Conversion.LengthUserControl depthInput)
+    {
+        return CalculateVolume(heightInput, diameterInput, depthInput);
+    }
+}

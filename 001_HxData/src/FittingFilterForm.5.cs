@@ -29,7 +29,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 
         for (int l = 0; l < Fields.Count; l++)
         {
-            FlangeDescription flange = Fields[l].Flange;
+            FlangeDescription flange = Fields[l].Nozzle;
             NozzleInfo source = flange.Payload;
             // Fields without a connection code add no nozzle, so nozzleIndex counts only added
             // nozzles and always points at the entry just added.

@@ -193,9 +193,9 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		}
 		for (int i = 0; i < this.Fields.Count; i++)
 		{
-			// Every Flange in Fields must be a FlowNozzle2<NozzleInfo>, or this cast throws
+			// Every Nozzle in Fields must be a FlowNozzle2<NozzleInfo>, or this cast throws
 			// InvalidCastException.
-			FlowNozzle2<NozzleInfo> nozzle = (FlowNozzle2<NozzleInfo>)this.Fields[i].Flange;
+			FlowNozzle2<NozzleInfo> nozzle = (FlowNozzle2<NozzleInfo>)this.Fields[i].Nozzle;
 			if ((int)nozzle.Payload.Flow != 0)
 			{
 				// Nozzle locations are 1-based, so location 1 fills slot 0. Nozzles whose flow is

@@ -25,22 +25,22 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
     {
         // Null fields never match; any non-null value must be a FlowNozzle2<NozzleInfo> or the
         // cast throws.
-        return (field.vbm != null) && (((FlowNozzle2<NozzleInfo>)field.vbm).Flow == NozzleFlow.HotInlet);
+        return (field.Nozzle != null) && (((FlowNozzle2<NozzleInfo>)field.Nozzle).Flow == NozzleFlow.HotInlet);
     }
 
     private static bool IsHotOutlet(EditableField field)
     {
-        return (field.vbm != null) && (((FlowNozzle2<NozzleInfo>)field.vbm).Flow == NozzleFlow.HotOutlet);
+        return (field.Nozzle != null) && (((FlowNozzle2<NozzleInfo>)field.Nozzle).Flow == NozzleFlow.HotOutlet);
     }
 
     private static bool IsColdInlet(EditableField field)
     {
-        return (field.vbm != null) && (((FlowNozzle2<NozzleInfo>)field.vbm).Flow == NozzleFlow.ColdInlet);
+        return (field.Nozzle != null) && (((FlowNozzle2<NozzleInfo>)field.Nozzle).Flow == NozzleFlow.ColdInlet);
     }
 
     private static bool IsColdOutlet(EditableField field)
     {
-        return (field.vbm != null) && (((FlowNozzle2<NozzleInfo>)field.vbm).Flow == NozzleFlow.ColdOutlet);
+        return (field.Nozzle != null) && (((FlowNozzle2<NozzleInfo>)field.Nozzle).Flow == NozzleFlow.ColdOutlet);
     }
 
     private static bool IsPrefixedEntry(KeyValuePair<Pricing2, string> entry)

@@ -80,7 +80,7 @@ public partial class FittingFilterForm : PersistStateForm
         this.ModelField
       });
       foreach (EditableField field in editableFields)
-        field.vbm = new FlangeDescription();
+        field.Nozzle = new FlangeDescription();
       this.Fields = editableFields.AsReadOnly();
       this.controlGrid = panelArray;
       this.controlGrid[0, 0] = this.shellPanel;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CustomForms;
 using HxData.Model;
+using MetalMaterial = GuiMetalMatlCode;
 
 public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 {

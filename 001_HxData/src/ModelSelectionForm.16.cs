@@ -13,6 +13,7 @@ using Fluids;
 using System.Text;
 using CustomForms;
 using System.Data.SQLite;
+using MetalMaterial = GuiMetalMatlCode;
 
 public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSelectionView
 {

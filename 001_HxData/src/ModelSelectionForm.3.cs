@@ -12,6 +12,7 @@ using IxdeTec;
 using IxdeTec.Common;
 using Measurements;
 using Measurements.UnitSystems;
+using MetalMaterial = GuiMetalMatlCode;
 
 public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 {

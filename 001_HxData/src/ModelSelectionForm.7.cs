@@ -9,6 +9,7 @@ using Fluids;
 using HxData.Model;
 using HxRemoting.Input;
 using Measurements;
+using MetalMaterial = GuiMetalMatlCode;
 
 public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 {

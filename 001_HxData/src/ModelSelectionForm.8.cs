@@ -9,6 +9,7 @@ using CustomCommon;
 using CustomForms;
 using HxData.Model;
 using IxdeTec;
+using MetalMaterial = GuiMetalMatlCode;
 
 public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 	

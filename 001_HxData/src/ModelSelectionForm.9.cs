@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using CustomForms;
 using IxdeTec;
 using HxData.Model;
+using MetalMaterial = GuiMetalMatlCode;
 
 public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 {

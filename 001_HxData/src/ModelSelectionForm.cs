@@ -9,6 +9,7 @@ using Fluids;
 using HxData.Model;
 using IxdeTec;
 using Measurements;
+using MetalMaterial = GuiMetalMatlCode;
 
 public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
     #region Private constants

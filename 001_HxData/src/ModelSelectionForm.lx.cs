@@ -9,6 +9,7 @@ using CustomForms;
 using HxData.Model;
 using IxdeTec;
 using MiscUtility;
+using MetalMaterial = GuiMetalMatlCode;
 
 public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 {

@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.Linq;
 using Measurements.UnitSystems;
 using CustomForms;
+using MetalMaterial = GuiMetalMatlCode;
 
 /// <summary>
 /// Form used to edit the data of a single nozzle.

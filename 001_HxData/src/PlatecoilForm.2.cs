@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using HxData;
 using HxData.Model;
 using Measurements;
+using MetalMaterial = GuiMetalMatlCode;
 
 public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelectionView
 {

@@ -11,6 +11,7 @@ using Measurements;
 using CustomCommon.Conversion;
 
 using CustomForms;
+using MetalMaterial = GuiMetalMatlCode;
 public partial class PlatecoilForm : PersistStateForm, IModelSelectionView {
 
     public void BuildPriceGrid() {

@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using Measurements;
 using HxData.Model;
+using MetalMaterial = GuiMetalMatlCode;
 
 public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelectionView
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Fluids;
+using MetalMaterial = GuiMetalMatlCode;
 
 public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelectionView
 {

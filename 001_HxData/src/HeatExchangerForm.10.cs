@@ -20,7 +20,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
                                       UserName = CredentialStore.SharedInstance.UserName,
                                       isPlateCoil = false,
                                       RunNumber = runNumber,
-                                      Input = GetInputSheet().GetInput(),
+                                      Input = CurrentCalculation.ToInput(),
                                       InputId = inputType,
                                       inputType = 1
                                   };

@@ -194,7 +194,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         }
     }
 
-    public void Recalculate() => ConversionState.Recalculate();
+    public void Recalculate() => ConversionState.Calculate();
 
     public void ApplySelectedUnits() => SaveInput(this.inputId);
 

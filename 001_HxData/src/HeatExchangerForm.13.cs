@@ -64,11 +64,11 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
       // This section is added only while the first side reports errors, and under its own heading
       // rather than a tab caption.
-      if ((!worker.CancellationPending) && Inputs.FirstSide.HasErrors)
+      if ((!worker.CancellationPending) && Inputs.side1Panel.ValidateAll())
       {
         int firstProgress = 0, firstTotal = 0;
 
-        CountFlaggedControls(Inputs.FirstSide.Page, worker, ref firstProgress, ref firstTotal);
+        CountFlaggedControls(Inputs.side1Panel.calculator, worker, ref firstProgress, ref firstTotal);
 
         progressDelegate(StringTable.GetText2(71645), firstProgress, firstTotal);
 
@@ -82,11 +82,11 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
       #region Second Side Checks
 
-      if ((!worker.CancellationPending) && Inputs.SecondSide.HasErrors)
+      if ((!worker.CancellationPending) && Inputs.side2Panel.ValidateAll())
       {
         int secondProgress = 0, secondTotal = 0;
 
-        CountFlaggedControls(Inputs.SecondSide.Page, worker, ref secondProgress, ref secondTotal);
+        CountFlaggedControls(Inputs.side2Panel.calculator, worker, ref secondProgress, ref secondTotal);
 
         progressDelegate(StringTable.GetText2(71661), secondProgress, secondTotal);
 
@@ -105,7 +105,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
       {
         int batchProgress = 0, batchTotal = 0;
 
-        CountFlaggedControls(Inputs.WarningsPage, worker, ref batchProgress, ref batchTotal);
+        CountFlaggedControls(Inputs.batchState, worker, ref batchProgress, ref batchTotal);
 
         progressDelegate(StringTable.GetText2(71677), batchProgress, batchTotal);
 
@@ -328,7 +328,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
       }
 
       // The handler is called directly because events are unhooked at this point.
-      OnRunTypeChanged(null, EventArgs.Empty);
+      WhenRunningModeChanged(null, EventArgs.Empty);
 
       #endregion
 
@@ -364,12 +364,12 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
       PrimaryResultView.SetFluid(1, FluidPackageKind.Standard);
       OutletResultView.SetFluid(1, FluidPackageKind.Standard);
 
-      ConversionState.SetUnitSystem(SelectedUnitSystem);
-      ConversionState.WarningsPage.ClearWarnings();
-      ConversionState.FirstSide.Page.ResetValues();
-      ConversionState.SecondSide.Page.ResetValues();
+      ConversionState.ApplyUnitSystem(SelectedUnitSystem);
+      ConversionState.ShowTemperatureWarnings(false);
+      ConversionState.side1Panel.ResetInputs();
+      ConversionState.side2Panel.ResetInputs();
 
-      printSettings.Page = new PageModel();
+      printSettings.Remarks = new PlatecoilRemark();
 
       #endregion
 

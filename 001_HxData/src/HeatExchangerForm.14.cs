@@ -204,8 +204,8 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         this.ApplyVisitorToControls(this, group);
         // The side panels' input controls are visited explicitly after the tree walk. The cast
         // throws if either one is not an ApplyEventArgs.
-        group.Visit((ApplyEventArgs)this.Inputs.side1Panel.InputControl);
-        group.Visit((ApplyEventArgs)this.Inputs.side2Panel.InputControl);
+        group.Visit((ApplyEventArgs)this.Inputs.side1Panel.calculator);
+        group.Visit((ApplyEventArgs)this.Inputs.side2Panel.calculator);
     }
 
     void IConversionView.Complete(ControlGroup group)
@@ -284,9 +284,9 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
                 minPressure.ValueValidating += ValidateLabelEntry;
                 PrimaryPressure.ValueValidating += ValidateNameEntry;
                 DischargePressureControl.ValueValidating += ValidateNameEntry;
-                maxTemperature.ValueValidating += ConversionState.ValidateTemperature;
-                inletTemperature.ValueValidating += ConversionState.ValidateTemperature;
-                designTemperature.ValueValidating += ConversionState.ValidateTemperature;
+                maxTemperature.ValueValidating += ConversionState.OnHeatUnitValidating;
+                inletTemperature.ValueValidating += ConversionState.OnHeatUnitValidating;
+                designTemperature.ValueValidating += ConversionState.OnHeatUnitValidating;
                 maxPressure.TextChanged += SyncPressureValueOne;
                 inletPressure.TextChanged += SyncPressureValueThree;
                 designPressure.TextChanged += SyncPressureValueFour;
@@ -305,7 +305,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
                 dualModeRadio.CheckedChanged += OnModeChanged;
                 thirdModeRadio.CheckedChanged += OnModeChanged;
                 firstModeRadio.CheckedChanged += OnModeChanged;
-                ConversionState.SetReady(true);
+                ConversionState.AttachHandlers(true);
                 ValidateOnExit = true;
             }
         }

@@ -49,23 +49,23 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
             return;
         }
 
-        FlangeUnitCombo.InputValidating -= ValidateUnitSelection;
-        PlateUnitCombo.InputValidating -= ValidateUnitSelection;
-        BaseValue.InputValidating -= ValidateUnitSelection;
-        PlateAreaInput.InputValidating -= ValidateUnitSelection;
-        ShellUnitCombo.InputValidating -= ValidateUnitSelection;
-        HeadUnitCombo.InputValidating -= ValidateUnitSelection;
-        TubeUnitCombo.InputValidating -= ValidateUnitSelection;
-        NozzleUnitCombo.InputValidating -= ValidateUnitSelection;
+        FlangeUnitCombo.InputValidating -= ValidateUnit;
+        PlateUnitCombo.InputValidating -= ValidateUnit;
+        BaseValue.InputValidating -= ValidateUnit;
+        PlateAreaInput.InputValidating -= ValidateUnit;
+        ShellUnitCombo.InputValidating -= ValidateUnit;
+        HeadUnitCombo.InputValidating -= ValidateUnit;
+        TubeUnitCombo.InputValidating -= ValidateUnit;
+        NozzleUnitCombo.InputValidating -= ValidateUnit;
         TubeDiameterBox.InputValidating -= ValidateDiameter;
         HeadDiameterBox.InputValidating -= ValidateDiameter;
-        BaffleSpacingBox.InputValidating -= ValidateBaffleSpacing;
-        TubeCountBox.InputValidating -= ValidateBaffleSpacing;
+        BaffleSpacingBox.InputValidating -= ValidateCount;
+        TubeCountBox.InputValidating -= ValidateCount;
         BaffleCutBox.InputValidating -= ValidateThickness;
         HeadThicknessBox.InputValidating -= ValidateThickness;
         PassCountBox.InputValidating -= ValidateTubeLength;
         TubeLengthBox.InputValidating -= ValidateTubeLength;
-        ChnlPanel.InputValidating -= ValidateChannelPanel;
+        ChnlPanel.InputValidating -= PopulateForm;
         ChnlPanel.ValueChanged -= ValidateShellThickness;
         ShellDiameterBox.InputValidating -= ValidateShellDiameter;
         ShellLengthBox.InputValidating -= ValidateShellLength;
@@ -81,9 +81,9 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         minPressure.InputValidating -= ValidateLabelEntry;
         PrimaryPressure.InputValidating -= ValidateNameEntry;
         DischargePressureControl.InputValidating -= ValidateNameEntry;
-        maxTemperature.InputValidating -= ConversionState.Commit;
-        inletTemperature.InputValidating -= ConversionState.Commit;
-        designTemperature.InputValidating -= ConversionState.Commit;
+        maxTemperature.InputValidating -= ConversionState.OnHeatUnitValidating;
+        inletTemperature.InputValidating -= ConversionState.OnHeatUnitValidating;
+        designTemperature.InputValidating -= ConversionState.OnHeatUnitValidating;
         maxPressure.TextChanged -= SyncPressureValueOne;
         inletPressure.TextChanged -= SyncPressureValueThree;
         designPressure.TextChanged -= SyncPressureValueFour;
@@ -99,7 +99,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         dualModeRadio.CheckedChanged -= OnModeChanged;
         thirdModeRadio.CheckedChanged -= OnModeChanged;
         firstModeRadio.CheckedChanged -= OnModeChanged;
-        ConversionState.Detach();
+        ConversionState.DetachHandlers();
 
         // Clearing the flag here makes every later call return at the guard above.
         ValidateOnExit = false;
@@ -197,21 +197,21 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         // One args object is shared by all validators. If any of them sets Cancel, the whole form
         // fails, whatever _valid holds.
         CancelEventArgs _args = new CancelEventArgs(false);
-        bool _valid = ConversionState.IsValid();
+        bool _valid = ConversionState.ValidateInputs();
         ValidatePressures();
         ValidateShellThickness(ShellThicknessBox, _args);
         ValidateShellLength(ShellLengthBox, _args);
         ValidateShellDiameter(ShellDiameterBox, _args);
-        ValidateMinimumValue(MinimumValueInput, _args);
+        WhenValidatingRvalue(MinimumValueInput, _args);
         ValidateTubeLength(PassCountBox, _args);
         ValidateTubeLength(TubeLengthBox, _args);
         ValidateThickness(BaffleCutBox, _args);
         ValidateThickness(HeadThicknessBox, _args);
-        ValidateBaffleSpacing(BaffleSpacingBox, _args);
-        ValidateBaffleSpacing(TubeCountBox, _args);
+        ValidateCount(BaffleSpacingBox, _args);
+        ValidateCount(TubeCountBox, _args);
         ValidateDiameter(TubeDiameterBox, _args);
         ValidateDiameter(HeadDiameterBox, _args);
-        ValidateChannelPanel(ChnlPanel, _args);
+        WhenValidatingChannel(ChnlPanel, _args);
         _valid = flowListBox.ValidateChildren();
         if (_args.Cancel)
         {

@@ -196,7 +196,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
 	private void OnSummaryTabChanged(object sender, System.EventArgs e)
 	{
-		ConversionState.itv(mainTabs.SelectedTab.Equals(mainTabs.TabPages[StringTable.GetText2(26192)]));
+		ConversionState.SetExportLinkVisible(mainTabs.SelectedTab.Equals(mainTabs.TabPages[StringTable.GetText2(26192)]));
 	}
 
 
@@ -269,14 +269,14 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			{
 				formState.IsDirty = false;
 			}
-			ConversionState.itx(false);
+			ConversionState.SetDirty(false);
 		}
 	}
 
 
 	private void OnReportLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		printSettings.fpb(reportLink);
+		printSettings.ShowDropDown(reportLink);
 	}
 
 
@@ -284,13 +284,13 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 	{
 		// A 14-character name shows its first 10 characters plus the suffix. A name of exactly 10
 		// characters is shown whole.
-		if (printSettings.Page.wkj.Length > 10)
+		if (printSettings.Remarks.Remark.Length > 10)
 		{
-			reportLink.Text = StringTable.GetText2(71930) + printSettings.Page.wkj.Substring(0, 10) + StringTable.GetText2(45960);
+			reportLink.Text = StringTable.GetText2(71930) + printSettings.Remarks.Remark.Substring(0, 10) + StringTable.GetText2(45960);
 		}
 		else
 		{
-			reportLink.Text = StringTable.GetText2(71930) + printSettings.Page.wkj;
+			reportLink.Text = StringTable.GetText2(71930) + printSettings.Remarks.Remark;
 		}
 	}
 

@@ -230,7 +230,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                 if (Owner.ValidateOnExit)
                 {
                     // DoEvents processes pending window messages before the result mode is chosen.
-                    Owner.ConversionState.Complete();
+                    Owner.ConversionState.Calculate();
                     Application.DoEvents();
                 }
 

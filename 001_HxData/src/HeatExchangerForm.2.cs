@@ -175,14 +175,14 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         // filled.
         ConversionState = new HeatExchangerPresenter(this);
 
-        MinimumValueInput.uci += OnMinimumValueValidating;
+        MinimumValueInput.ValueValidating += WhenValidatingRvalue;
         CheckBoxEnabled.CheckedChanged += OnWeldedPheCheckChanged;
         formState = new RecordEditForm();
         formState.DataSubmitted += MarshalToUiThread;
         formState.IsDirtyChanged += OnFlagChanged;
-        formController = new LengthForm();
+        formController = new LengthInputPanel();
         printSettings = new PageEditor();
-        printSettings.udf += OnReportTextChanged;
+        printSettings.RemarksChanged += OnReportTextChanged;
         // These run before any measurement handler below is attached, so the initial sync and
         // ApplyLocalizedTexts cannot fire OnMeasurementChanged, OnMeasurementSelected or
         // OnMeasurementEdited. Moving the subscriptions above this point would make those handlers

@@ -394,7 +394,7 @@ private string currentFileName;
 private bool isBusy;
 private bool ValidateOnExit;
 private RecordEditForm formState;
-private LengthForm formController;
+private LengthInputPanel formController;
 private PageEditor printSettings;
 private bool suppressEvents;
 private EventHandler pendingHandler;

@@ -98,7 +98,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             this.IsLoading = true;
 
             this.DefaultsLink.Location = this.ExportLink.Location;
-            foreach (EngineeringStandard standard in this.dataProvider.EngineeringStandards.Where(this.IsShownOnGui)) {
+            foreach (EngineeringStandard standard in this.dataProvider.EngineeringStandards.Where(IsShownOnGui)) {
                 engineeringStandardsBindingList.Add(standard);
             }
             foreach (HxData.Model.ProductionLocation productionLocation in this.dataProvider.ProductionLocations) {
@@ -117,7 +117,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             if(!Common.RunType.Optimization.Equals(this.ModeSelector.SelectedValue)) {
                 this.ModeSelector.SelectedIndex = 0;
             }
-            this.ValidateInput(null, EventArgs.Empty);
+            this.WhenRunningModeChanged(null, EventArgs.Empty);
             ModelFlowType flowType = AppSettings2.CurrentFlowType;
 
             switch (flowType) {
@@ -149,12 +149,12 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             this.ConversionState.side2Panel.StateChanged += new EventHandler(this.OnViewChanged);
 
             // Seeds the two-decimal cache that OnEngineeringStandardChanged compares against.
-            this.cachedFlowRate = Math.Round((this.engineeringStandardInput.SelectedItem as EngineeringStandard).testPressureFactor, 2);
+            cachedFlowRate = Math.Round((this.engineeringStandardInput.SelectedItem as EngineeringStandard).testPressureFactor, 2);
 
             this.SyncPressureValueOne(null, EventArgs.Empty);
             this.SyncPressureValueThree(null, EventArgs.Empty);
             this.SyncPressureValueFour(null, EventArgs.Empty);
-            this.printSettings.Page = new PageModel();
+            this.printSettings.Remarks = new PlatecoilRemark();
             if (this.dataProvider.PerformanceFactors.Count() == 0) {
                 ((ValidatedTextBox) this.performanceFactorInput).InputEnabled = false;
             } else {
@@ -293,18 +293,18 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             this.angleCombo.Visible = isCustomizable;
             this.pitchCombo.Visible = isCustomizable;
             // In metric mode, IsCalculated follows factor id 3 alone, with no site check.
-            if (this.IsMetricMode) {
-                this.IsCalculated = appPf.performanceFactorId == 3;
+            if (IsMetricMode) {
+                IsCalculated = appPf.performanceFactorId == 3;
             } else if (ProductionLocation.Location == ProductionLocations.WichitaFalls) {
                 if (appPf.performanceFactorId == 3) {
-                    this.IsCalculated = true;
+                    IsCalculated = true;
                     this.PressureFilterCheck.Visible = false;
                     this.calculationResults.Clear();
                     this.PopulateCustomerStandards();
-                } else if (this.IsCalculated) {
-                    this.IsCalculated = false;
+                } else if (IsCalculated) {
+                    IsCalculated = false;
                     this.PressureFilterCheck.Visible = true;
-                    IList<CalculationCase> models = this.CollectModels(this.modelTree.Nodes, ModelFlowType.Optimum);
+                    IList<CalculationCase> models = CollectModels(this.modelTree.Nodes, ModelFlowType.Optimum);
                     this.modelTree.SelectedNode = null;
                     this.RefreshModelCombs();
                     this.ApplyControlValues(models.ToList());
@@ -335,8 +335,8 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         Double testPressureMultiplier = Math.Round((this.engineeringStandardInput.SelectedItem as EngineeringStandard).testPressureFactor, 2);
         // Both sides are rounded to two decimals the same way, so the exact comparison holds. For
         // example, factors of 1.3 and 1.304 both give 1.30 and skip the resync.
-        if (testPressureMultiplier != this.cachedFlowRate) {
-            this.cachedFlowRate = testPressureMultiplier;
+        if (testPressureMultiplier != cachedFlowRate) {
+            cachedFlowRate = testPressureMultiplier;
             this.SyncPressureValueOne(sender, EventArgs.Empty);
             this.SyncPressureValueThree(sender, EventArgs.Empty);
             this.SyncPressureValueFour(sender, EventArgs.Empty);
@@ -368,8 +368,8 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         // Every group shares this nominal-model order. The queries are deferred, so each GetNodes
         // call reruns the filter and sort.
         IOrderedEnumerable<ModelComb> ordered = available.OrderBy(this.GetNominalModel);
-        IEnumerable<ModelComb> alphaCombs = ordered.Where(this.IsSelectableAlphaOnly);
-        IEnumerable<ModelComb> standardCombs = ordered.Where(this.IsSelectableNonAlpha);
+        IEnumerable<ModelComb> alphaCombs = ordered.Where(IsSelectableAlphaOnly);
+        IEnumerable<ModelComb> standardCombs = ordered.Where(IsSelectableNonAlpha);
 
         // The order of these calls sets the order of the top-level nodes. A combination can appear
         // in more than one group.
@@ -406,6 +406,6 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             this.modelTree.Nodes.Add(node);
         }
         // Flags are applied after all groups exist, so they reach every node.
-        this.SetNodeFlags(this.modelTree.Nodes, true);
+        SetNodeFlags(this.modelTree.Nodes, true);
     }
 }

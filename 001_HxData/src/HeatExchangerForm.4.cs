@@ -19,7 +19,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		this.HeadPanel.Location = new Point(192, this.ProjectPanel.Location.Y);
 		// When a result already exists and WichitaFalls is the selected plant, this layout
 		// discards that result.
-		if (this.IsCalculated && ((ProductionLocation)this.productionLocationBox.SelectedItem).Location == ProductionLocations.WichitaFalls)
+		if (IsCalculated && ((ProductionLocation)this.productionLocationBox.SelectedItem).Location == ProductionLocations.WichitaFalls)
 		{
 			this.calculationResults.Clear();
 			this.UpdateResultsView();
@@ -149,7 +149,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 	{
 		// Corrosion allowance is recalculated only in metric mode, after loading, and with an
 		// error-free material selection other than -1; Override runs only when these all hold.
-		if (this.IsMetricMode && !this.isLoaded && this.ShellThicknessBox.SelectedObject != null && !((ValidatedTextBox)this.ShellThicknessBox).HasError && (int)this.ShellThicknessBox.CurrentValue != -1)
+		if (IsMetricMode && !this.isLoaded && this.ShellThicknessBox.SelectedObject != null && !((ValidatedTextBox)this.ShellThicknessBox).HasError && (int)this.ShellThicknessBox.CurrentValue != -1)
 		{
 			if ((MetalMatlCodes)this.ShellThicknessBox.CurrentValue == MetalMatlCodes.Carbon_Steel || (MetalMatlCodes)this.ShellThicknessBox.CurrentValue == MetalMatlCodes.P265GH || (MetalMatlCodes)this.ShellThicknessBox.CurrentValue == MetalMatlCodes.SA_516_70)
 			{
@@ -158,21 +158,21 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 				// its previous value.
 				if (((ProductionLocations)this.productionLocationBox.SelectedValue == ProductionLocations.WichitaFalls && (EngineeringStandards)this.engineeringStandardInput.CurrentValue == EngineeringStandards.ASME) || (EngineeringStandards)this.engineeringStandardInput.CurrentValue == EngineeringStandards.NonCode)
 				{
-					this.formController.NSCC = new Measurements.Length(LengthType.MilliMeter, 1.6);
+					this.formController.SecondLength = new Measurements.Length(LengthType.MilliMeter, 1.6);
 				}
 				if ((ProductionLocations)this.productionLocationBox.SelectedValue == ProductionLocations.Vanersborg && (EngineeringStandards)this.engineeringStandardInput.CurrentValue == EngineeringStandards.PED)
 				{
-					this.formController.NSCC = new Measurements.Length(LengthType.MilliMeter, 1.3);
+					this.formController.SecondLength = new Measurements.Length(LengthType.MilliMeter, 1.3);
 				}
 			}
 			else
 			{
 				// Other materials zero both allowances, but the carbon-steel branch never changes
 				// Tubing_CC.
-				this.formController.NSCC = new Measurements.Length(LengthType.MilliMeter, 0);
-				this.formController.Tubing_CC = new Measurements.Length(LengthType.MilliMeter, 0);
+				this.formController.SecondLength = new Measurements.Length(LengthType.MilliMeter, 0);
+				this.formController.ThirdLength = new Measurements.Length(LengthType.MilliMeter, 0);
 			}
-			this.formController.Override();
+			this.formController.PushValuesToInputs();
 		}
 	}
 
@@ -184,7 +184,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		// selected decides which one gets each. Any other direction gives both the same caption.
 		if (check_flowsheet_direction == Common.FlowDirectionFluid.CounterFlow)
 		{
-			if (this.ConversionState.Side == Common.HeatExchangerSide.Side2)
+			if (this.ConversionState.ActiveSide == Common.HeatExchangerSide.Side2)
 			{
 				this.tubeGroup.Text = StringTable.GetText2(69983);
 				this.nozzleGroup.Text = StringTable.GetText2(69997);
@@ -219,15 +219,15 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		bool flag = false;
 		// The flag can be true only outside metric mode, so metric mode always hides the option
 		// boxes.
-		if (!this.IsMetricMode)
+		if (!IsMetricMode)
 		{
 			IList<CalculationCase> cases = this.calculationResults;
 			// The selector delegate is created on first use and reused after that.
 			if (this.modelOfItem == null)
 			{
-				this.modelOfItem = new Func<CalculationCase, Model>(this.GetModelOfWrapper);
+				this.modelOfItem = new Func<CalculationCase, Model>(GetModelOfWrapper);
 			}
-			flag = this.IsSuperChangerSelected(Enumerable.Select<CalculationCase, Model>(cases, this.modelOfItem)) || this.IsSuperMaxSelected(Enumerable.Select<CalculationCase, Model>(this.calculationResults, (CalculationCase mc) => mc.ModelComb.Model));
+			flag = this.IsSuperChangerSelected(Enumerable.Select<CalculationCase, Model>(cases, this.modelOfItem)) || IsSuperMaxSelected(Enumerable.Select<CalculationCase, Model>(this.calculationResults, (CalculationCase mc) => mc.ModelComb.Model));
 		}
 		if (!this.RefreshOnChange)
 		{

@@ -149,7 +149,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			if (CurrentRunType != ThreadSafeRunType)
 			{
 				ApplyControlValues(ValueCache);
-				Inputs.UpdateStatus();
+				Inputs.Calculate();
 			}
 
 			// Back-calculation and batch runs clear the heat unit and exclude it from validation.
@@ -226,7 +226,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		RefreshOutputs();
 	}
 
-	private void WhenValidatingFieldA(object sender, CancelEventArgs e)
+	private void ValidateDiameter(object sender, CancelEventArgs e)
 	{
 		ComboBoxHost box = sender as ComboBoxHost;
 
@@ -239,7 +239,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		box.ClearError(Labels.FieldRequiredA);
 	}
 
-	private void WhenValidatingFieldB(object sender, CancelEventArgs e)
+	private void ValidateCount(object sender, CancelEventArgs e)
 	{
 		ComboBoxHost box = sender as ComboBoxHost;
 
@@ -252,7 +252,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		box.ClearError(Labels.FieldRequiredB);
 	}
 
-	private void WhenValidatingFieldC(object sender, CancelEventArgs e)
+	private void ValidateThickness(object sender, CancelEventArgs e)
 	{
 		ComboBoxHost box = sender as ComboBoxHost;
 
@@ -265,7 +265,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		box.ClearError(Labels.FieldRequiredC);
 	}
 
-	private void WhenValidatingFieldD(object sender, CancelEventArgs e)
+	private void ValidateTubeLength(object sender, CancelEventArgs e)
 	{
 		ComboBoxHost box = sender as ComboBoxHost;
 
@@ -278,7 +278,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		box.ClearError(Labels.FieldRequiredD);
 	}
 
-	private void WhenValidatingFieldE(object sender, CancelEventArgs e)
+	private void ValidateShellDiameter(object sender, CancelEventArgs e)
 	{
 		ComboBoxHost box = sender as ComboBoxHost;
 
@@ -291,7 +291,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		box.ClearError(Labels.FieldRequiredE);
 	}
 
-	private void WhenValidatingFieldF(object sender, CancelEventArgs e)
+	private void ValidateShellLength(object sender, CancelEventArgs e)
 	{
 		ComboBoxHost box = sender as ComboBoxHost;
 
@@ -304,7 +304,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		box.ClearError(Labels.FieldRequiredF);
 	}
 
-	private void WhenValidatingFieldG(object sender, CancelEventArgs e)
+	private void ValidateShellThickness(object sender, EventArgs e)
 	{
 		ComboBoxHost box = sender as ComboBoxHost;
 
@@ -520,7 +520,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		MinimumValueInput.ClearError(StringTable.GetText2(70228));
 	}
 
-	private void WhenValidatingApplication(object sender, CancelEventArgs e)
+	private void ValidateUnit(object sender, CancelEventArgs e)
 	{
 		RefreshOutputs();
 	}
@@ -578,7 +578,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		}
 	}
 
-	private void WhenPatchnumberEvolutionChanging(object sender, CancelEventArgs e)
+	private void ValidateThreshold(object sender, CancelEventArgs e)
 	{
 		bool boolCancel = true;
 

@@ -24,7 +24,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         runCalc.FlowDirectionFluid = FlowDirection;
         runCalc.FlowDiverter = Convert.ToString(flowDiverterPanel.SelectedObject);
         runCalc.FoulingResistance = HxResistanceControl.SelectedHXResistance;
-        runCalc.HotSide = ConversionState.HotSide;
+        runCalc.HotSide = ConversionState.ActiveSide;
         runCalc.IsRemovableCore = AutoSizeCheck.Checked;
         runCalc.IsSpringLoaded = ShowNotesCheck.Checked;
         // ToList makes a separate list, so the removals and additions below do not touch
@@ -237,7 +237,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             PassCountBox, burstPressure, PlateAreaInput, BaseValue, FlangeUnitCombo, PlateUnitCombo,
             selectedInletMinPressures[0],
             BaffleSpacingBox, TubeDiameterBox, BaffleCutBox, ShellEnabledCheck,
-            ConversionState.Side1Options, 0);
+            ConversionState.side1Panel, 0);
 
         runCalc.Sides[1] = BuildSizingData(
             OutletResultView, OutletDropdown, ExportHeaderCheck, LockRatioCheck,
@@ -246,7 +246,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             TubeLengthBox, minPressure, NozzleUnitCombo, TubeUnitCombo, ShellUnitCombo, HeadUnitCombo,
             selectedInletMinPressures[1],
             TubeCountBox, HeadDiameterBox, HeadThicknessBox, ShellEnabledCheck,
-            ConversionState.Side2Options, 1);
+            ConversionState.side2Panel, 1);
 
         if (type == Common.RunType.Batch)
         {
@@ -386,11 +386,11 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             runCalc.ChannelSpacing2BestFit = areaCheckBox.Checked;
 
             // The allowances must be refreshed before the four values below are read.
-            formController.UpdateAllowances();
-            runCalc.EndCoverCorrosionAllowance = formController.EndCoverCorrosionAllowance;
-            runCalc.ShellCorrosionAllowance = formController.ShellCorrosionAllowance;
-            runCalc.CoilCorrosionAllowance = formController.CoilCorrosionAllowance;
-            runCalc.MillingTolerance = formController.MillingTolerance;
+            formController.PullValuesFromInputs();
+            runCalc.EndCoverCorrosionAllowance = formController.FirstLength;
+            runCalc.ShellCorrosionAllowance = formController.SecondLength;
+            runCalc.CoilCorrosionAllowance = formController.ThirdLength;
+            runCalc.MillingTolerance = formController.FourthLength;
 
             // This getter also rewrites group captions on the form. Tag must hold a
             // FlowDirectionFluid, or the unboxing cast throws. In counter-current mode, an active

@@ -1,5 +1,7 @@
 // The plainest layout for HeatExchangerForm, whose designer code is missing: it creates the controls its
 // code uses and lays them out in one scrolling flow; the code fills and wires them.
+using System.Windows.Forms;
+
 public partial class HeatExchangerForm
 {
     private System.Windows.Forms.FlowLayoutPanel layoutPanel;
@@ -781,14 +783,13 @@ public partial class HeatExchangerForm
         reportLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(OnReportLinkClicked);
         modelTree.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(OnTreeNodeAfterSelect);
         ChnlPanel.Validating += new System.ComponentModel.CancelEventHandler(WhenValidatingChannel);
-        MinimumValueInput.Validating += new System.ComponentModel.CancelEventHandler(WhenValidatingRvalue);
-        ThresholdInput.Validating += new System.ComponentModel.CancelEventHandler(WhenPatchnumberEvolutionChanging);
         pressureLimitDecimal.ValueChanged += new System.EventHandler(OnFirstLimitChanged);
         NoteComboThree.ValueChanged += new System.EventHandler(OnSecondLimitChanged);
         maxPressure.Leave += new System.EventHandler(OnPressureValueChanged);
         designPressureInput.TextChanged += new System.EventHandler(SyncPressureValueTwo);
         areaControl.Enter += new System.EventHandler(OnAreaControlReset);
         lengthControl.Enter += new System.EventHandler(OnLengthControlReset);
+        Load += new System.EventHandler(PopulateForm);
         layoutPanel.AutoScroll = true;
         layoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
         Controls.Add(layoutPanel);

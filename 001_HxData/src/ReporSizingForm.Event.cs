@@ -116,7 +116,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			}
 			IsLoading = false;
 			
-			AppController.BeginLoad();
+			ConversionState.DetachHandlers();
 			burstPressure.SelectedItem = args.Sides[0].PressureLimit;
 			minPressure.SelectedItem = args.Sides[1].PressureLimit;
 			PrimaryPressure.SelectedItem = args.Sides[0].PressureDrop;
@@ -162,7 +162,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			}
 			
 			SetFlowDirection(args.FlowDirectionFluid);
-			AppController.ApplySpecification(args);
+			ConversionState.LoadSpecification(args);
 			ChnlPanel.SelectedEntry = args.ChnlCombination;
 			// If the saved channel combination is not in the list, an optimisation run with side 0
 			// on its default option falls back to a fixed entry.
@@ -284,7 +284,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 				UpdateDirtyTitle(true);
 			}
 			
-			AppController.EndLoad();
+			ConversionState.AttachHandlers();
 			
 			// Spiral-only block. isLoaded stays true while these controls are set, and the finally
 			// block resets it. ChannelHeight, LengthStudPitch, WidthStudPitch, StudDiameter and
@@ -359,12 +359,12 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 				legRadio.Checked = args.WeldingMethod == 1;
 				ringRadio.Checked = args.WeldingMethod == 2;
 				saddleRadio.Checked = args.WeldingMethod == 3;
-				formController.EndCoverCorrosionAllowance = args.EndCoverCorrosionAllowance;
-				formController.ShellCorrosionAllowance = args.ShellCorrosionAllowance;
-				formController.CoilCorrosionAllowance = args.CoilCorrosionAllowance;
-				formController.MillingTolerance = args.MillingTolerance;
+				formController.FirstLength = args.EndCoverCorrosionAllowance;
+				formController.SecondLength = args.ShellCorrosionAllowance;
+				formController.ThirdLength = args.CoilCorrosionAllowance;
+				formController.FourthLength = args.MillingTolerance;
 				// Recalculate runs once, after all four allowances are set.
-				formController.Recalculate();
+				formController.PushValuesToInputs();
 			}
 			
 			autoCalcCheck.Checked = args.IsModular;
@@ -437,7 +437,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 	}
 
 	public void SaveInputFile(string path) {
-		ExchangerSpecification specification = BuildSpecification();
+		ExchangerSpecification specification = CurrentCalculation;
 		// With the secondary setting on, duplicate wrappers are left out of the saved file.
 		if (AppSetting.IsSecondarySettingOn) {
 			specification.Models.RemoveAll(IsDuplicateWrapper);

@@ -107,7 +107,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
             StandardItems.Clear();
             BatchItems.Clear();
         }
-        BindingInputs(null, EventArgs.Empty);
+        WhenReviewingValues(null, EventArgs.Empty);
         ChnlPanel.ValidateChildren();
     }
 

@@ -322,7 +322,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
     /// </summary>
     private void OnModeChanged(object sender, EventArgs e)
     {
-        RateModelConditionallyFromCUC();
+        RefreshModelList(false);
         UpdateDirtyTitle(true);
     }
 

@@ -116,7 +116,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
     {
         // The pending conversion is committed before the drop down closes, so the last entered
         // value is applied.
-        ConversionState.Commit();
+        ConversionState.CloseDropDowns();
         ((CloseIconControl)formState).DropDown.Close();
     }
 
@@ -280,7 +280,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         // Metric values are refreshed after the errors are set.
         if (IsMetricMode)
         {
-            RefreshMetricValues();
+            Fluid_Side1();
         }
     }
 

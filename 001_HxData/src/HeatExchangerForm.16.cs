@@ -141,7 +141,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			}
 		}
 		// These run even when the selected node is not a ThreeStateTreeNode.
-		ksl();
+		Enable_SolveButton();
 		UpdateDirtyTitle(true);
 	}
 
@@ -329,7 +329,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		if (hasChanges && !ModeChanged)
 		{
 			performanceFactorInput.SelectedItemValue = compositionCombo.SelectedValue;
-			ksi();
+			Update_limits_variables();
 		}
 	}
 
@@ -346,7 +346,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			Fluid fluid = PrimaryResultView.umx;
 			// The outlet temperature goes before the vapor fraction and the inlet temperature
 			// after it.
-			density = DensityCalculator.icb(fluid, outletTemperature, vaporFraction, inletTemperatureValue);
+			density = PlateExchangerCalculator.GetFluidDensity(fluid, outletTemperature, vaporFraction, inletTemperatureValue);
 		}
 		catch
 		{
@@ -368,7 +368,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			Measurements.Temperature wallTemperature = WallTempControl.SelectedTemperature;
 			Measurements.VaporFraction vaporFraction = ConversionState.side2Panel.iuc.jru.SelectedVaporFraction;
 			Fluid fluid = OutletResultView.umx;
-			density = DensityCalculator.icb(fluid, foulingTemperature, vaporFraction, wallTemperature);
+			density = PlateExchangerCalculator.GetFluidDensity(fluid, foulingTemperature, vaporFraction, wallTemperature);
 		}
 		catch
 		{
@@ -395,7 +395,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		filterCheck.Visible = visible;
 		if (IsMetricMode)
 		{
-			ksg();
+			Update_engineeringstandard_combobox();
 		}
 	}
 
@@ -437,7 +437,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
 	private void HideDetailPanels(object sender, System.EventArgs e)
 	{
-		krt(false);
+		RefreshDisplay(false);
 	}
 
 	#endregion

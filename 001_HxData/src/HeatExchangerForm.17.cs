@@ -56,7 +56,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			this.ApplyControlValues(models.ToList());
 		}
 		this.RefreshModelList(false);
-		UpdateFilterState();
+		UpdatePerformanceCheckVisibility(null, EventArgs.Empty);
 	}
 
 	private void OnFirstOptionChanged(object sender, EventArgs e)
@@ -255,7 +255,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			this.NoteValueBox.Location = new Point(this.ChnlPanel.Location.X + this.ChnlPanel.Width + 42, this.ChnlPanel.Location.Y);
 			this.LabelSchedule.BringToFront();
 		}
-		UpdateLayoutState();
+		RefreshVisibility();
 	}
 
 	private void OnFirstGroupToggled(object sender, EventArgs e)
@@ -354,7 +354,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		if (this.PressureFilterCheck.Checked)
 		{
 			this.RefreshModelList(false);
-			this.ResetResultDisplay();
+			this.Enable_SolveButton_for_superchanger();
 			this.PlateAreaInput.Value = 1m;
 			this.NozzleUnitCombo.Value = 1m;
 			this.maxPressure.SelectedPressure = new Pressure(PressureType.PoundPerSquareInchGauge, 100.0);

@@ -61,7 +61,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 
                 if (HeatExchangerForm.IsMetricMode)
                 {
-                    Owner.ApplyResultMode(ResultMode.Standard);
+                    Owner.ApplyResultMode(ResultMode.None);
                     Owner.InitializeNozzleBindingList();
 
                     // Cases are collected again after the calls above, so matchedModels and combs
@@ -83,7 +83,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                     // reset.
                     Owner.modelTree.DataSource = null;
                     Owner.RefreshModelCombs();
-                    Owner.ResetNozzleBindingList();
+                    Owner.ApplySizingLayout();
                 }
                 else
                 {
@@ -175,8 +175,8 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                     }
                 }
 
-                Owner.UpdateChannelOptions();
-                Owner.UpdateSummaryOptions();
+                Owner.Enable_SolveButton_for_superchanger();
+                Owner.UpdateNullCheckVisibility(null, EventArgs.Empty);
 
                 Owner.SetAvailableNozzles(matchedModels);
                 Owner.SetAvailableGasketMatls(matchedModels);
@@ -240,27 +240,27 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 
                 var hxsToShow = viableModelCombs.Where(HasRemovableCore).Select(SelectItemOfPair);
 
-                // If any case allows a removable core, the mode is SpringLoaded when one of those
-                // also allows spring loading, and Removable otherwise. With none, Standard is
-                // applied, except in metric mode where it was already applied above.
+                // If any case allows a removable core, the mode is Detailed (the spring-loaded check
+                // too) when one of those also allows spring loading, and Simple otherwise. With
+                // none, None is applied, except in metric mode where it was already applied above.
                 if (hxsToShow.Any())
                 {
                     var springLoaded = hxsToShow.Where(AllowsSpringLoaded);
                     var anySpringLoaded = springLoaded.Any();
                     if (anySpringLoaded)
                     {
-                        Owner.ApplyResultMode(ResultMode.SpringLoaded);
+                        Owner.ApplyResultMode(ResultMode.Detailed);
                     }
                     else
                     {
-                        Owner.ApplyResultMode(ResultMode.Removable);
+                        Owner.ApplyResultMode(ResultMode.Simple);
                     }
                 }
                 else
                 {
                     if (!HeatExchangerForm.IsMetricMode)
                     {
-                        Owner.ApplyResultMode(ResultMode.Standard);
+                        Owner.ApplyResultMode(ResultMode.None);
                     }
                 }
                 // Cleared only after a refresh that throws nothing, so the project-name prefix
@@ -426,7 +426,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                 Owner.ShowNotesCheck.Checked = false;
             }
 
-            Owner.UpdateOptionStates();
+            Owner.ApplyAutoSizeState();
             Owner.UpdateModelBinding(Sender, EventData);
         }
     }

@@ -384,10 +384,10 @@ private bool PendingRefresh;
 private IList<CalculationCase> calculationResults;
 private bool isInitialized;
 /// <summary>
-/// Every new form starts with US.Instance until another unit system is assigned. The static
+/// Every new form starts with the US unit system until another unit system is assigned. The static
 /// IsMetricMode flag is declared separately and is not set from this field here.
 /// </summary>
-private UnitSystem unitSystem = US.Instance;
+private UnitSystem unitSystem = UnitSystem.CreateInstance(UnitSystems.US);
 private int runNumber;
 private int inputId;
 private string currentFileName;

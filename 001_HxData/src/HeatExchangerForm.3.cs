@@ -218,7 +218,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                 // clear the results and load customer standards.
                 if (ProductionLocation.Location == ProductionLocations.WichitaFalls && p.performanceFactorId == 3) {
                     this.calculationResults.Clear();
-                    this.PopulateCustomerStandards();
+                    this.ClearModelSelection();
                 }
             }
 
@@ -300,7 +300,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                     IsCalculated = true;
                     this.PressureFilterCheck.Visible = false;
                     this.calculationResults.Clear();
-                    this.PopulateCustomerStandards();
+                    this.ClearModelSelection();
                 } else if (IsCalculated) {
                     IsCalculated = false;
                     this.PressureFilterCheck.Visible = true;
@@ -349,8 +349,8 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         } else {
             this.PressureFilterCheck.Visible = false;
         }
-        this.SaveStateToSettings();
-        this.CheckRunTypeForIdealCondtions();
+        this.Enable_SolveButton();
+        this.Update_engineeringstandard_combobox();
     }
 
     #endregion

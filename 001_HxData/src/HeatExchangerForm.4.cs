@@ -22,7 +22,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		if (IsCalculated && ((ProductionLocation)this.productionLocationBox.SelectedItem).Location == ProductionLocations.WichitaFalls)
 		{
 			this.calculationResults.Clear();
-			this.UpdateResultsView();
+			this.Enable_SolveButton_for_superchanger();
 		}
 		this.ShellEnabledCheck.Visible = false;
 		this.ShellEnabledCheck.Checked = false;

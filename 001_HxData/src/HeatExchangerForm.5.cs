@@ -139,7 +139,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
 			if (RefreshOnChange == true)
 			{
-				RefreshDependentInputs();
+				UpdateRunTypeTexts();
 			}
 
 			CheckBoxLogging.Enabled = ThreadSafeRunType == Common.RunType.Rating || ThreadSafeRunType == Common.RunType.BackCalculation;
@@ -169,7 +169,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 				}
 			}
 
-			UpdateModels(true);
+			RefreshModelList(true);
 
 			SetValidState();
 			WhenReviewingValues(null, EventArgs.Empty);

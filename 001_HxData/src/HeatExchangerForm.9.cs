@@ -163,7 +163,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         var tmpIsMassVarying = sip.FlowValue.IsKnown;
         // Density is taken from the user's fluid even when DesignFluid was replaced by the special
         // fluid.
-        var tmpFluidDensity = DensityCalculator.GetDensity(designFluid, sm.InletTemperature, sm.InletVaporFraction, sm.OutletTemperature);
+        var tmpFluidDensity = PlateExchangerCalculator.GetFluidDensity(designFluid, sm.InletTemperature, sm.InletVaporFraction, sm.OutletTemperature);
         sm.VolumeFlow = Flow.ConvertToVolumeFlow(tmpMassFlow, tmpFluidDensity);
         sm.MassFlow = Flow.ConvertToMassFlow(tmpMassFlow, tmpFluidDensity);
         // Only the flow kind the user entered can be known. Entering a mass flow leaves

@@ -22,7 +22,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			performanceFactorInput.SelectedItemValue = args.PerformanceFactor.Id;
 			PressureFilterCheck.Checked = false;
 			
-			if (IsMetricMode) { GetDetailForm(); }
+			if (IsMetricMode) { InitializeNozzleBindingList(); }
 			
 			// Only a stored input with a positive id carries a file name and run number. Otherwise
 			// DisplayedNumber keeps its previous value.
@@ -273,7 +273,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			AutoSizeCheck.Checked = args.IsRemovableCore;
 			ShowNotesCheck.Checked = args.IsSpringLoaded;
 			ValueCache.Clear();
-			LoadConvertionToIP();
+			ApplyUnitSystem(SelectedUnitSystem);
 			isExporting = false;
 			
 			// A run with a positive run number loads as unchanged; otherwise the title is marked
@@ -420,7 +420,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 	/// Models are reset before the child controls validate.
 	/// </summary>
 	private void ValidateInputs() {
-		this.ResetModels(false);
+		this.RefreshModelList(false);
 		ValidateChildren();
 	}
 

@@ -1,3 +1,5 @@
+using System.Linq;
+
 /// <summary>
 /// The inputs, the selection, the thermal answer (ExchangerCase) and the construction answer
 /// (ConstructionQuote) of one sized candidate. The short names stand for the same values.
@@ -12,6 +14,34 @@ public partial class ModelOutput
         Performance = performance;
         Answer = answer;
         Name = selection.ModelComb.nominalModel;
+    }
+
+    /// <summary>
+    /// A candidate recalled from the sizing-program I/O service, beside the input it was sized for.
+    /// </summary>
+    public ModelOutput(HxRemoting.Output.v2.Output output, ExchangerSpecification input)
+        : this(input, new CalculationCase(output.Model), new ExchangerCase(output.EngineAnswer), ConstructionQuote.CreateFromAnswer(output.ConstructionAnswer))
+    {
+        Id = output.Id;
+        Name = output.Name;
+        if (output.Messages != null)
+            Messages.AddRange(output.Messages.Select(m => new ValidationMessage(m.Text, m.Severity, m.Type)));
+    }
+
+    /// <summary>
+    /// The form this candidate is saved in on the sizing-program I/O service.
+    /// </summary>
+    public HxRemoting.Output.v2.Output ToOutput()
+    {
+        return new HxRemoting.Output.v2.Output
+        {
+            Id = Id,
+            Name = Name,
+            Model = Selection.ojs(),
+            EngineAnswer = Performance.BuildEngineAnswer(),
+            ConstructionAnswer = Answer.CreateConstructionAnswer(),
+            Messages = Messages.Select(m => new HxRemoting.Output.v2.OutputMessage { Text = m.Text, Severity = m.Severity, Type = m.Type }).ToList()
+        };
     }
 
     public ExchangerSpecification Input { get; set; }

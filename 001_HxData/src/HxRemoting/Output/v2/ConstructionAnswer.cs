@@ -8,6 +8,7 @@ namespace HxRemoting.Output.v2
     /// (version 2 of the contract), one member for each value ConstructionQuote carries.
     /// </summary>
     [DataContract]
+    [KnownType(typeof(SPWAnswer)), KnownType(typeof(MaxchangerAnswer)), KnownType(typeof(ModularSPWAnswer)), KnownType(typeof(SpiralAnswer)), KnownType(typeof(SuperchangerAnswer))]
     public partial class ConstructionAnswer
     {
         [DataMember] public Measurements.Mass FloodedWeightPerUnit { get; set; }

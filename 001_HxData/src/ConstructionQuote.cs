@@ -14,6 +14,14 @@ public class ConstructionQuote
     #region Constructor
 
     /// <summary>
+    /// An empty quote, with no nozzles yet, that a calculator fills.
+    /// </summary>
+    public ConstructionQuote()
+    {
+        Nozzles = new List<NozzleInfo>();
+    }
+
+    /// <summary>
     /// ans and ans.Nozzles must be non-null. Select throws on a null source.
     /// </summary>
     public ConstructionQuote(ConstructionAnswer ans)

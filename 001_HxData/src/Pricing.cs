@@ -63,8 +63,8 @@ public partial class Pricing
 	{
 		return new Pricing
 		{
-			Cost = Cost.Copy(),
-			Price = Price.Copy()
+			Cost = Cost.Clone(),
+			Price = Price.Clone()
 		};
 	}
 
@@ -106,7 +106,7 @@ public partial class Pricing
 	public static implicit operator Pricing(CostDetail costDetail)
 	{
 		Pricing result = new Pricing();
-		double num = AreaCalculator2.GetPriceFactor();
+		double num = AreaCalculator2.GetCachedFactor();
 		Model model = AreaCalculator2.selectedModel;
 		bool flag = model != null;
 		if (flag)
@@ -142,7 +142,7 @@ public partial class Pricing
 	public static implicit operator Pricing(double cost)
 	{
 		Pricing result = new Pricing();
-		double num = AreaCalculator2.GetPriceFactor();
+		double num = AreaCalculator2.GetCachedFactor();
 		Model model = AreaCalculator2.selectedModel;
 		bool flag = model != null;
 		if (flag)

@@ -10,11 +10,11 @@ public class ShellConfiguration : CalcState
 
     private bool isSpringLoaded;
 
-    private ShellPart shell;
+    private ShellDimensions shell;
 
-    private CoverPlate leftCoverPlate;
+    private CoverPlateModel leftCoverPlate;
 
-    private CoverPlate rightCoverPlate;
+    private CoverPlateModel rightCoverPlate;
 
     private Pricing shellPrice;
 
@@ -29,9 +29,9 @@ public class ShellConfiguration : CalcState
 	{
 		IsRemoveable = answer.IsRemoveableCore;
 		IsSpringLoaded = answer.IsSpringLoaded;
-		LeftCoverPlate = new CoverPlate(answer.LeftCoverPlate);
-		RightCoverPlate = new CoverPlate(answer.RightCoverPlate);
-		Shell = new ShellPart(answer.Shell);
+		LeftCoverPlate = new CoverPlateModel(answer.LeftCoverPlate);
+		RightCoverPlate = new CoverPlateModel(answer.RightCoverPlate);
+		Shell = new ShellDimensions(answer.Shell);
 		ShellPrice = new Pricing(answer.ShellPrice);
 	}
 
@@ -59,7 +59,7 @@ public class ShellConfiguration : CalcState
 		}
 	}
 
-	public ShellPart Shell
+	public ShellDimensions Shell
 	{
 		get
 		{
@@ -71,7 +71,7 @@ public class ShellConfiguration : CalcState
 		}
 	}
 
-	public CoverPlate LeftCoverPlate
+	public CoverPlateModel LeftCoverPlate
 	{
 		get
 		{
@@ -83,7 +83,7 @@ public class ShellConfiguration : CalcState
 		}
 	}
 
-	public CoverPlate RightCoverPlate
+	public CoverPlateModel RightCoverPlate
 	{
 		get
 		{
@@ -117,9 +117,9 @@ public class ShellConfiguration : CalcState
 		answer = new HxRemoting.Output.v2.SPWAnswer();
 		answer.IsRemoveableCore = isRemoveableCore;
 		answer.IsSpringLoaded = isSpringLoaded;
-		answer.LeftCoverPlate = leftCoverPlate.Convert();
-		answer.RightCoverPlate = rightCoverPlate.Convert();
-		answer.Shell = shell.Convert();
+		answer.LeftCoverPlate = leftCoverPlate.ToCoverPlate();
+		answer.RightCoverPlate = rightCoverPlate.ToCoverPlate();
+		answer.Shell = shell.ToShell();
 		answer.ShellPrice = shellPrice.ToComponentPricing();
 		// The base overload writes the shared fields after the shell-specific ones.
 		ToAnswer(answer);

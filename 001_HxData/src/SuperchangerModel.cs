@@ -211,7 +211,7 @@ public class SuperchangerModel : ConstructionQuote
         return longModelName;
     }
 
-    public override string ClassAlignedStr()
+    public override string GetModelSuffix()
     {
         return Frame.SupportTypeCode.label;
     }

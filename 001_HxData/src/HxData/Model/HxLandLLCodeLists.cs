@@ -163,6 +163,7 @@ namespace HxData.Model
         EX = 13,
         SD = 14,
         TL = 15,
+        UFD = 16,
         Maxchanger = 30,
         UltraMax = 31,
         WideMax = 32,

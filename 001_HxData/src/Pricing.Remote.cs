@@ -1,0 +1,34 @@
+using HxRemoting.Output.v2;
+
+/// <summary>
+/// The constructors Pricing's callers use beside the (cost, price) one: an empty pricing (zero
+/// cost and price in no currency, each its own amount) and one read back from its contract form.
+/// </summary>
+public partial class Pricing
+{
+	public Pricing()
+		: this(new Money(null, 0), new Money(null, 0))
+	{
+	}
+
+	public Pricing(ComponentPricing pricing)
+		: this(new Money(pricing.Cost), new Money(pricing.Price))
+	{
+	}
+}
+
+/// <summary>
+/// The same two constructors for Pricing2.
+/// </summary>
+public partial class Pricing2
+{
+	public Pricing2()
+		: this(new Money(null, 0), new Money(null, 0))
+	{
+	}
+
+	public Pricing2(ComponentPricing pricing)
+		: this(new Money(pricing.Cost), new Money(pricing.Price))
+	{
+	}
+}

@@ -1,0 +1,101 @@
+using System;
+using System.Linq;
+using HxData.Model;
+using HxData.Tests.Data;
+using Measurements;
+using Xunit;
+
+namespace HxData.Tests.Costing
+{
+    // The plate assembly choice of a sizing run (PlateAssemblyCalculator.GetPlateAssy) on an
+    // all-welded model read from the parts database: the cheapest rated plate at the site. The
+    // design pressure is overridden: the rating curves are read through a hidden column name.
+    public class PlateAssemblyTests
+    {
+        private static void AddTwoRatedPlates(TestDatabase db)
+        {
+            // Maxchanger (family code 30), all-welded: no gasket filter.
+            db.Execute("INSERT INTO FamilyCode (codeId, code, label) VALUES (1, 30, 'MX')");
+            db.Execute("INSERT INTO GasketMatlCode (codeId, code, label) VALUES (30, 0, 'none')");
+            db.Execute("INSERT INTO Model (modelId, model, familyCodeId) VALUES (10, 12, 1)");
+            db.Execute("INSERT INTO MetalMatlCode (codeId, code, defaultLabel) VALUES (20, 1, '304 SS'), (21, 2, '316 SS')");
+            db.Execute("INSERT INTO PlateThickness (plateThicknessId, thickness, description, isMM) VALUES (40, 0.8, '0.8 mm', 1)");
+            db.Execute("INSERT INTO EngineeringStandard (engineeringStandardId, description, enumValue, showOnGUI) VALUES (60, 'ASME', 1, 1)");
+            db.Execute("INSERT INTO CostType (costTypeId, description, enumValue) VALUES (5, 'base', ?)", (int)CostTypes.BaseCost);
+            // The 304 plate costs 200, the 316 plate 100; both are made everywhere.
+            db.Execute("INSERT INTO ModelPlate (modelPlateId, modelId, matlCodeId, plateThicknessId, productionLocationBitMask) VALUES (80, 10, 20, 40, 0), (81, 10, 21, 40, 0)");
+            db.Execute("INSERT INTO ModelPlateCost (modelPlateCostId, modelPlateId, costTypeId, cost, divisor, effectiveDate, productionLocationBitMask) VALUES (1, 80, 5, 200, 1, '2001-01-01 00:00:00', 0), (2, 81, 5, 100, 1, '2001-01-01 00:00:00', 0)");
+            db.Execute("INSERT INTO DataPoint (dataPointId, description) VALUES (50, 'rating')");
+            // The 304 assembly is rated at sites 1 and 2, the 316 one at site 1 only.
+            db.Execute("INSERT INTO PlateAssemblyRating (plateAssemblyRatingId, modelId, plateMatlCodeId, plateThicknessId, gasketMatlCodeId, dataPointId, engineeringStandardBitMask, productionLocationBitMask) VALUES (70, 10, 20, 40, 30, 50, 1, 3), (71, 10, 21, 40, 30, 50, 1, 1)");
+        }
+
+        private static HxRemoting.Input.v2.InputSide Side(double inletCelsius)
+        {
+            return new HxRemoting.Input.v2.InputSide
+            {
+                Inlet = new Temperature(TemperatureType.Celsius, inletCelsius),
+                NozzleMatlCodeInlet = new MetalMatlCode[0],
+                NozzleMatlCodeOutlet = new MetalMatlCode[0],
+                NozzleDiameterInlet = new NominalSize[0],
+                NozzleDiameterOutlet = new NominalSize[0],
+                NozzleTypeInlet = new ConnectionCode[0],
+                NozzleTypeOutlet = new ConnectionCode[0],
+                GasketMatlCode = new GasketMatlCode[0]
+            };
+        }
+
+        /// <summary>
+        /// Runs the choice at a site for the requested plate materials (none: any) and gives the
+        /// chosen plate material's id.
+        /// </summary>
+        private static int ChoosePlate(int site, params int[] requestedMaterials)
+        {
+            var context = new CurrencyCatalog();
+            HxData.Model.Model model = context.Models.Single();
+            var input = new ExchangerModel
+            {
+                wlw = new Temperature(TemperatureType.Celsius, 100),
+                SideInputs = new[] { new InputSnapshot(Side(90)), new InputSnapshot(Side(20)) }
+            };
+            MetalMatlCode plateMatl;
+            PlateThickness thickness;
+            GasketMatlCode gasket1, gasket2;
+            PlateAssemblyCalculator.GetPlateAssy(new Pressure(PressureType.BarGauge, 10), new Temperature(TemperatureType.Celsius, 100), true, false,
+                model, context.EngineeringStandards.Single(), new ProductionLocation { productionLocationBit = site },
+                context.MetalMatlCodes.Where(m => requestedMaterials.Contains(m.codeId)).ToList(), new PlateThickness[0], new GasketMatlCode[0], new GasketMatlCode[0],
+                out plateMatl, out thickness, out gasket1, out gasket2, input, new ModelComb { nominalModel = "MX12" });
+            Assert.Equal(40, thickness.plateThicknessId);
+            return plateMatl.codeId;
+        }
+
+        [Fact]
+        public void TheCheapestPlateRatedAtTheSiteIsChosen()
+        {
+            using (var db = new TestDatabase())
+            {
+                AddTwoRatedPlates(db);
+
+                Assert.Equal(21, ChoosePlate(1));
+                // At site 2 only the dearer 304 plate is rated.
+                Assert.Equal(20, ChoosePlate(2));
+                // A requested material narrows the choice.
+                Assert.Equal(20, ChoosePlate(1, 20));
+            }
+        }
+
+        [Fact]
+        public void NoRatingOrNoRatedRequestedMaterialIsAnError()
+        {
+            using (var db = new TestDatabase())
+            {
+                AddTwoRatedPlates(db);
+
+                // Nothing is rated at site 4.
+                Assert.Throws<StorageFullException>(() => ChoosePlate(4));
+                // At site 2 only the 304 plate is rated, and the user asked for 316.
+                Assert.Throws<SyncFailureException>(() => ChoosePlate(2, 21));
+            }
+        }
+    }
+}

@@ -92,11 +92,11 @@ public static partial class ExchangerCalculator
     // For this fluid the velocities and pressure drop stay at their default values.
     if (!model.Fluids[0].IsFluidHackSteam)
     {
-      FlowResult flowResult = FlowResult.CalculateFlowResult(settings, settings.Measurement.IncludeNozzles);
-      referenceVelocity = flowResult.ReferenceVelocity;
-      secondaryVelocity = flowResult.SecondaryVelocity;
-      primaryVelocity = flowResult.PrimaryVelocity;
-      meanVelocity = flowResult.MeanVelocity;
+      PressureProfile flowResult = PressureProfile.BuildPressureProfile(settings, settings.Measurement.IncludeNozzles);
+      referenceVelocity = flowResult.SuctionVelocity;
+      secondaryVelocity = flowResult.DischargeVelocity;
+      primaryVelocity = flowResult.MainVelocity;
+      meanVelocity = flowResult.AverageVelocity;
       totalPressureDrop = flowResult.TotalPressureDrop;
     }
 
@@ -124,8 +124,8 @@ public static partial class ExchangerCalculator
     result.UnitCount = unitCount;
     result.PipeLength = settings.Measurement.PipeLength;
     result.NominalLength = settings.Measurement.NominalLength;
-    result.TotalVolume = settings.Output.TotalVolume;
-    result.CoreArea = settings.Output.CoreArea;
+    result.TotalVolume = settings.Output.Volume;
+    result.CoreArea = settings.Output.WallArea;
     return result;
   } // CalculateHeatCoefficient
 

@@ -8,6 +8,7 @@ using Fluids;
 using HxData.Model;
 
 using Measurements;
+using EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing;
 
 internal sealed class ExchangerCell
 {
@@ -353,17 +354,17 @@ internal sealed class ExchangerCell
 			}
 			outerCount++;
 
-			hotCoefficient = CoefficientCalculator.pfy( settings, segment, (FlowArrangement2) 1, out hotValue );
+			hotCoefficient = HeatCoefficientCalculator.CalculateJacketCoefficient( settings, segment, (FlowArrangement2) 1, out hotValue );
 			if ( settings.Stage.IsBaffled )
 			{
-				HeatCoefficient first = CoefficientCalculator.pfy( settings, segment, (FlowArrangement2) 0, out coldValue );
+				HeatCoefficient first = HeatCoefficientCalculator.CalculateJacketCoefficient( settings, segment, (FlowArrangement2) 0, out coldValue );
 				// When both branches run, coldValue keeps the value written by this second call.
-				HeatCoefficient second = CoefficientCalculator.pfy( settings, out coldValue, (ReferenceMode) 3 );
+				HeatCoefficient second = HeatCoefficientCalculator.CalculateNaturalConvectionCoefficient( settings.Stage, settings.Stage.ApproachTemperature, out coldValue, (ReferenceMode) 3 );
 				coldCoefficient = new HeatCoefficient( HeatCoefficientType.BTU_H_FTF, Math.Max( first.Convert( HeatCoefficientType.BTU_H_FTF ), second.Convert( HeatCoefficientType.BTU_H_FTF ) ) );
 			}
 			else
 			{
-				coldCoefficient = CoefficientCalculator.pfy( settings, out coldValue, (ReferenceMode) 3 );
+				coldCoefficient = HeatCoefficientCalculator.CalculateNaturalConvectionCoefficient( settings.Stage, settings.Stage.ApproachTemperature, out coldValue, (ReferenceMode) 3 );
 			}
 
 			outerPrevious = overall;
@@ -862,7 +863,7 @@ internal sealed class ExchangerCell
 			? ( model.SideSwapped[side] ? model.Fluids[side].GetBubTemperature() : model.Fluids[side].GetDewTemperature() )
 			: null;
 
-		return CoefficientCalculator.pfy( exchanger, model, side, state, previousState, segment, isFixed, saturation, tolerance, geometryValue, interval, coefficients, ref previousCoefficients, ref iterations );
+		return HeatCoefficientCalculator.CalculateCoefficients( exchanger, model, side, state, previousState, segment, isFixed, saturation, tolerance, geometryValue, interval, coefficients, ref previousCoefficients, ref iterations );
 	}
 
 	/// <summary>

@@ -233,8 +233,8 @@ public class ExchangerStreams : HeatExchangerModel {
 
         double insideFactor;
         double outsideFactor;
-        HeatCoefficient insideCoefficient = HeatCoefficientCalculator.CalculateNaturalConvectionCoefficient(spec, out insideFactor, ReferenceMode.Inside);
-        HeatCoefficient outsideCoefficient = HeatCoefficientCalculator.CalculateNaturalConvectionCoefficient(spec, out outsideFactor, ReferenceMode.Outside);
+        HeatCoefficient insideCoefficient = HeatCoefficientCalculator.CalculateNaturalConvectionCoefficient(spec.Header, spec.Header.ReferenceTemperature, out insideFactor, ReferenceMode.Inside);
+        HeatCoefficient outsideCoefficient = HeatCoefficientCalculator.CalculateNaturalConvectionCoefficient(spec.Header, spec.Header.ReferenceTemperature, out outsideFactor, ReferenceMode.Outside);
         // A zero inside coefficient is treated as no inside resistance, so there is no division by
         // zero.
         double insideResistance = insideCoefficient.Value == 0d ? 0d : 1d / insideCoefficient.Convert(HeatCoefficientType.BTU_H_FTF);

@@ -4,6 +4,7 @@ using System;
 using Common;
 using Fluids;
 using Measurements;
+using EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing;
 
 #endregion
 
@@ -109,6 +110,15 @@ public class HeatExchangerSection : HeatExchangerModel
 		get { return operatingTime; }
 		set { operatingTime = value; }
 	}
+	// The jacket and agitated-vessel inputs the jacket coefficient reads.
+	public bool IsDoubleSided { get; set; }
+	public bool IsBalanced { get; set; }
+	public bool IsAgitated { get; set; }
+	public bool IsFullWidth { get; set; }
+	public Length AgitatorDiameter { get; set; } = new Length();
+	public int AgitatorSpeed { get; set; }
+	public Velocity JacketVelocity { get; set; } = new Velocity();
+	public bool IsVertical { get; set; }
 	#endregion
 	
 	#region Methods
@@ -170,8 +180,8 @@ public class HeatExchangerSection : HeatExchangerModel
 
         double insideFactor;
         double outsideFactor;
-        HeatCoefficient insideCoefficient = CoefficientCalculator.pfy(settings, out insideFactor, ReferenceMode.Inside);
-        HeatCoefficient outsideCoefficient = CoefficientCalculator.pfy(settings, out outsideFactor, ReferenceMode.Outside);
+        HeatCoefficient insideCoefficient = HeatCoefficientCalculator.CalculateNaturalConvectionCoefficient(settings.Stage, settings.Stage.ApproachTemperature, out insideFactor, ReferenceMode.Inside);
+        HeatCoefficient outsideCoefficient = HeatCoefficientCalculator.CalculateNaturalConvectionCoefficient(settings.Stage, settings.Stage.ApproachTemperature, out outsideFactor, ReferenceMode.Outside);
         // A zero inside coefficient counts as no inside resistance instead of dividing by zero.
         double insideResistance = insideCoefficient.Value == 0.0 ? 0.0 : 1.0 / insideCoefficient.Convert(HeatCoefficientType.BTU_H_FTF);
 
@@ -316,6 +326,14 @@ public class HeatExchangerSection : HeatExchangerModel
 		config.isCleanable = isCleanable;
 		config.isInsulated = isInsulated;
 		config.isFixedTubes = isFixedTubes;
+		config.IsDoubleSided = IsDoubleSided;
+		config.IsBalanced = IsBalanced;
+		config.IsAgitated = IsAgitated;
+		config.IsFullWidth = IsFullWidth;
+		config.IsVertical = IsVertical;
+		config.AgitatorDiameter = CopyHelper.DeepCopy<Length>(AgitatorDiameter);
+		config.AgitatorSpeed = AgitatorSpeed;
+		config.JacketVelocity = CopyHelper.DeepCopy<Velocity>(JacketVelocity);
 		// Covers both streams of the two-element per-side arrays.
 		for (int i = 0; i < 2; i++)
 		{

@@ -400,4 +400,27 @@ internal static class HeatExchangerSolver2
         return result;
     }
     #endregion Private Methods
+
+    /// <summary>
+    /// Rates a multi-pass exchanger: its heat units are rated as one pass, and the mean
+    /// temperature difference is corrected by the multi-pass factor, which raises the required
+    /// area by its inverse. A factor that cannot be had throws CalculationException, which sends
+    /// CalculateExchanger to its fallback solver.
+    /// </summary>
+    internal static Calculation Solve(HeatExchanger exchanger, HeatExchangerModel model, Func<bool> isCancelled, bool reRun)
+    {
+        double factor;
+        bool failed;
+        exchanger.TryComputeLmtd(FlowArrangement.MultiPass, model.TemperatureStates, out factor, out failed);
+        if (failed || factor <= 0d)
+        {
+            throw new CalculationException();
+        }
+        ExchangerResult result = ExchangerCalculator.CalculateFromHeatUnits(ExchangerSegment2.BuildHeatUnits(model, reRun), exchanger, model, isCancelled, null);
+        result.Effectiveness = factor;
+        result.MeanTemperatureDifference = result.MeanTemperatureDifference * factor;
+        result.Area = result.Area / factor;
+        ExchangerCalculator.SetCoefficients(result, exchanger, model);
+        return result;
+    }
 }

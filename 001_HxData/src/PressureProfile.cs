@@ -73,12 +73,12 @@ public class PressureProfile
     /// <param name="outlet_velocity"> The velocity in the outlet segment.</param>
     /// <param name="average_velocity"> The average of the outlet and channel velocity.</param>
     /// <returns> Returns the pressure drop.</returns>
-    public static Pressure CalculateSegmentPressure(ExchangerSpecification process_case, int unit_count, out Velocity first_velocity, out Velocity channel_velocity, out Velocity outlet_velocity, out Velocity average_velocity)
+    public static Pressure CalculateSegmentPressure(RunSettings process_case, int unit_count, out Velocity first_velocity, out Velocity channel_velocity, out Velocity outlet_velocity, out Velocity average_velocity)
     {
         // Declare variables.
         int FluidIndex = 0;
         // The header must be a HeatExchangerModel, otherwise the cast throws InvalidCastException.
-        HeatExchangerModel Model = (HeatExchangerModel)process_case.Header;
+        HeatExchangerModel Model = (HeatExchangerModel)process_case.Stage;
         // 32.185 ft/s² is used only in the direct-flow branch. The segment losses use
         // MathHelper.GravitationalAcceleration instead.
         Acceleration GravitationalAcceleration = new Acceleration(AccelerationType.FeetPerSqrSec, 32.185);
@@ -95,11 +95,11 @@ public class PressureProfile
         // Perform calculations.
         UnitMassFlow = Model.StreamMassFlows[FluidIndex].Convert(MassFlowType.PoundsPerHour) / unit_count;
         // The per-unit flow is further split over this ratio for the channel velocity only.
-        SizeRatio = process_case.Geometry.SizeFactor / process_case.Geometry.SectionCount;
+        SizeRatio = process_case.Measurement.SizeFactor / process_case.Measurement.SectionCount;
         LiquidPhase = Model.Fluids[FluidIndex];
-        PhaseVaporFraction = LiquidPhase.GetVaporQuality(process_case.Header.MeanTemperatures[FluidIndex]);
-        PhaseDensity = LiquidPhase.GetDensity(process_case.Header.MeanTemperatures[FluidIndex], PhaseVaporFraction).Value;
-        PhaseViscosity = LiquidPhase.GetViscosity(process_case.Header.MeanTemperatures[FluidIndex], PhaseVaporFraction).Value;
+        PhaseVaporFraction = LiquidPhase.GetVaporQuality(process_case.Stage.AverageTemperatures[FluidIndex]);
+        PhaseDensity = LiquidPhase.GetDensity(process_case.Stage.AverageTemperatures[FluidIndex], PhaseVaporFraction).Tertiary;
+        PhaseViscosity = LiquidPhase.GetViscosity(process_case.Stage.AverageTemperatures[FluidIndex], PhaseVaporFraction).Tertiary;
 
         // Mass flow in lb/h divided by density and area, then by 3600, gives ft/s. For example,
         // 36000 lb/h at 50 lb/ft³ through 0.2 ft² gives 1 ft/s.
@@ -115,21 +115,21 @@ public class PressureProfile
 
         // Direct flow returns early. It uses only the channel friction factor with the header
         // design velocity split over the units, so the four segment losses below are skipped.
-        if (process_case.Geometry.UsesDirectFlow)
+        if (process_case.Measurement.UsesDirectFlow)
         {
             // This is the design velocity per unit, not the computed channel velocity, although
             // ChannelFriction comes from channel_velocity.
-            double HeaderVelocity = process_case.Header.DesignVelocity.Convert(VelocityType.FeetPerSec) / unit_count;
-            return new Pressure(PressureType.PoundPerSquareInchAbsolute, 4d * ChannelFriction * process_case.Geometry.HeaderLength.Convert(LengthType.Foot) * PhaseDensity.Convert(DensityType.LB_FT3) * Math.Pow(HeaderVelocity, 2) / (2d * GravitationalAcceleration.Convert(AccelerationType.FeetPerSqrSec) * CoefficientTable.Coefficient3) / PressureDivisor);
+            double HeaderVelocity = process_case.Stage.ShellVelocity.Convert(VelocityType.FeetPerSec) / unit_count;
+            return new Pressure(PressureType.PoundPerSquareInchAbsolute, 4d * ChannelFriction * process_case.Measurement.HeaderLength.Convert(LengthType.Foot) * PhaseDensity.Convert(DensityType.LB_FT3) * Math.Pow(HeaderVelocity, 2) / (2d * GravitationalAcceleration.Convert(AccelerationType.FeetPerSqrSec) * CoefficientTable.Coefficient3) / PressureDivisor);
         }
 
-        double FirstLossFactor = CalculateFrictionLossFactor(new Length(LengthType.Foot, CoefficientTable.Coefficient1), process_case.Geometry.FirstSegmentLength, PhaseDensity, first_velocity, FirstFriction);
-        double OutletLossFactor = CalculateFrictionLossFactor(new Length(LengthType.Foot, CoefficientTable.Coefficient5), process_case.Geometry.SecondSegmentLength, PhaseDensity, outlet_velocity, OutletFriction);
-        double AverageLossFactor = CalculateFrictionLossFactor(new Length(LengthType.Foot, CoefficientTable.Coefficient7), process_case.Geometry.ThirdSegmentLength, PhaseDensity, average_velocity, AverageFriction);
-        double ChannelLossFactor = CalculateFrictionLossFactor(new Length(LengthType.Foot, CoefficientTable.Coefficient3), process_case.Geometry.FourthSegmentLength, PhaseDensity, channel_velocity, ChannelFriction);
+        double FirstLossFactor = CalculateFrictionLossFactor(new Length(LengthType.Foot, CoefficientTable.Coefficient1), process_case.Measurement.FirstSegmentLength, PhaseDensity, first_velocity, FirstFriction);
+        double OutletLossFactor = CalculateFrictionLossFactor(new Length(LengthType.Foot, CoefficientTable.Coefficient5), process_case.Measurement.SecondSegmentLength, PhaseDensity, outlet_velocity, OutletFriction);
+        double AverageLossFactor = CalculateFrictionLossFactor(new Length(LengthType.Foot, CoefficientTable.Coefficient7), process_case.Measurement.ThirdSegmentLength, PhaseDensity, average_velocity, AverageFriction);
+        double ChannelLossFactor = CalculateFrictionLossFactor(new Length(LengthType.Foot, CoefficientTable.Coefficient3), process_case.Measurement.FourthSegmentLength, PhaseDensity, channel_velocity, ChannelFriction);
 
         // Return the resulting value.
-        return new Pressure(PressureType.PoundPerSquareInchAbsolute, (FirstLossFactor + (OutletLossFactor + AverageLossFactor) / (GetPipeScheduleIndex(process_case.Geometry.SizeFactor) - 1) + ChannelLossFactor) / PressureDivisor);
+        return new Pressure(PressureType.PoundPerSquareInchAbsolute, (FirstLossFactor + (OutletLossFactor + AverageLossFactor) / (GetPipeScheduleIndex(process_case.Measurement.SizeFactor) - 1) + ChannelLossFactor) / PressureDivisor);
     }
 
     /// <summary>
@@ -138,37 +138,37 @@ public class PressureProfile
     /// <param name="process_case"> The exchanger specification.</param>
     /// <param name="is_detailed"> Whether the detailed sizing is used.</param>
     /// <returns> Returns the pressure profile.</returns>
-    public static PressureProfile BuildPressureProfile(ExchangerSpecification process_case, bool is_detailed)
+    public static PressureProfile BuildPressureProfile(RunSettings process_case, bool is_detailed)
     {
         // Declare variables.
         int FluidIndex = 0;
-        HeatExchangerModel Model = (HeatExchangerModel)process_case.Header;
+        HeatExchangerModel Model = (HeatExchangerModel)process_case.Stage;
         // The cast truncates, so a 1.5 in nominal diameter becomes 1.
-        int NominalSize = (int)process_case.Geometry.NominalDiameter.Convert(LengthType.Inch);
+        int NominalSize = (int)process_case.Measurement.NominalDiameter.Convert(LengthType.Inch);
 
         // Perform calculations.
-        process_case.Geometry.SizeFactor = TubeSizing.ComputeSizeFactor(NominalSize, is_detailed);
-        process_case.Geometry.SectionCount = TubeSizing.GetFactorByKind(process_case.Geometry.Kind, NominalSize, process_case.Geometry.IsCompact);
-        // Flow is split evenly over process_case.Count units, while only the inner section further
+        process_case.Measurement.SizeFactor = TubeSizing.ComputeSizeFactor(NominalSize, is_detailed);
+        process_case.Measurement.SectionCount = TubeSizing.GetFactorByKind(process_case.Measurement.NozzleType, NominalSize, process_case.Measurement.IsCompact);
+        // Flow is split evenly over process_case.Sequence units, while only the inner section further
         // divides by the size factor for the kind.
-        MassFlow UnitMassFlow = Model.StreamMassFlows[FluidIndex] / process_case.Count;
-        MassFlow SectionMassFlow = UnitMassFlow / TubeSizing.ComputeSizeFactorForKind(NominalSize, is_detailed, process_case.Geometry.Kind);
+        MassFlow UnitMassFlow = Model.StreamMassFlows[FluidIndex] / process_case.Sequence;
+        MassFlow SectionMassFlow = UnitMassFlow / TubeSizing.ComputeSizeFactorForKind(NominalSize, is_detailed, process_case.Measurement.NozzleType);
         // Properties are taken at the inlet temperature here, while CalculateSegmentPressure uses
         // the mean temperature.
         Density PhaseDensity = Model.Fluids[FluidIndex].GetDensity(Model.TemperatureStates[FluidIndex].Inlet, Model.Fluids[FluidIndex].GetVaporQuality(Model.TemperatureStates[FluidIndex].Inlet)).Tertiary;
         Viscosity PhaseViscosity = Model.Fluids[FluidIndex].GetViscosity(Model.TemperatureStates[FluidIndex].Inlet, Model.Fluids[FluidIndex].GetVaporQuality(Model.TemperatureStates[FluidIndex].Inlet)).Tertiary;
 
-        process_case.Geometry.UsesDirectFlow = process_case.Geometry.Kind == ErrorCode2.Type1 || process_case.Geometry.Kind == ErrorCode2.Type2;
-        TubeSizing.TubeSpec Tube = !process_case.Geometry.IsCompact ? TubeSizing.BuildSpecForType(TubeSizing.TubeType.Standard, !process_case.Header.IsVertical) : TubeSizing.BuildLayoutSpec(process_case, TubeSizing.TubeType.Standard, !process_case.Header.IsVertical);
-        TubeSizing.FlowMode Mode = TubeSizing.PickFlowMode(process_case.Geometry.UsesDirectFlow);
+        process_case.Measurement.UsesDirectFlow = process_case.Measurement.NozzleType == ErrorCode2.Type1 || process_case.Measurement.NozzleType == ErrorCode2.Type2;
+        TubeSizing.TubeSpec Tube = !process_case.Measurement.IsCompact ? TubeSizing.BuildSpecForType(TubeSizing.TubeType.Kind0, !process_case.Stage.IsVertical) : TubeSizing.BuildLayoutSpec(process_case, TubeSizing.TubeType.Kind0, !process_case.Stage.IsVertical);
+        TubeSizing.FlowMode Mode = TubeSizing.PickFlowMode(process_case.Measurement.UsesDirectFlow);
         // Compact layouts size the nominal pipe at 0.75, and others at 1.
-        TubeSizing.NominalPipe Pipe = TubeSizing.CreateNominalPipe(process_case.Geometry.IsCompact ? 0.75 : 1d);
+        TubeSizing.NominalPipe Pipe = TubeSizing.CreateNominalPipe(process_case.Measurement.IsCompact ? 0.75 : 1d);
         // Non-compact layouts use a fixed 8.1 ft + 3 in = 8.35 ft. Compact layouts use twice the
         // table length of the pipe diameter plus 24 in for Type1 or Type5, and 8 in otherwise.
-        Length PipePathLength = !process_case.Geometry.IsCompact ? new Length(LengthType.Foot, 8.1) + new Length(LengthType.Inch, 3d) : GetPipeWallThickness(Pipe.Length) * 2d + (process_case.Geometry.Kind == ErrorCode2.Type1 || process_case.Geometry.Kind == ErrorCode2.Type5 ? new Length(LengthType.Inch, 24d) : new Length(LengthType.Inch, 8d));
+        Length PipePathLength = !process_case.Measurement.IsCompact ? new Length(LengthType.Foot, 8.1) + new Length(LengthType.Inch, 3d) : GetPipeWallThickness(Pipe.Length) * 2d + (process_case.Measurement.NozzleType == ErrorCode2.Type1 || process_case.Measurement.NozzleType == ErrorCode2.Type5 ? new Length(LengthType.Inch, 24d) : new Length(LengthType.Inch, 8d));
 
         // Pipe section.
-        Velocity PipeVelocity = FlowStage.CalculateVelocity(UnitMassFlow, PhaseDensity, Pipe.Area, 1);
+        Velocity PipeVelocity = SegmentFlow.ComputeVelocity(UnitMassFlow, PhaseDensity, Pipe.Area, 1);
         double PipeReynolds = PhaseDensity.Convert(DensityType.LB_FT3) * PipeVelocity.Convert(VelocityType.FeetPerSec) * Pipe.Length.Convert(LengthType.Foot) / PhaseViscosity.Convert(ViscosityType.LB_FT_S);
         double PipeFriction = GetFrictionFactor(PipeReynolds);
         // Path length and pipe diameter are both in inches, so their ratio has no unit. The 144
@@ -176,42 +176,42 @@ public class PressureProfile
         Pressure PipePressure = new Pressure(PressureType.PoundPerSquareInchAbsolute, 4d * PipeFriction * PipePathLength.Convert(LengthType.Inch) * PhaseDensity.Convert(DensityType.LB_FT3) * Math.Pow(PipeVelocity.Convert(VelocityType.FeetPerSec), 2) / (2d * MathHelper.GravitationalAcceleration * 3.28083992462135 * Pipe.Length.Convert(LengthType.Inch) * 144d));
 
         // Outer section.
-        Velocity OuterVelocity = Mode == TubeSizing.FlowMode.None || process_case.Geometry.IsCompact ? new Velocity() : FlowStage.CalculateVelocity(UnitMassFlow, PhaseDensity, Tube.OuterArea, 1) / (Mode == TubeSizing.FlowMode.Split ? 1.5 : 1d);
+        Velocity OuterVelocity = Mode == TubeSizing.FlowMode.None || process_case.Measurement.IsCompact ? new Velocity() : SegmentFlow.ComputeVelocity(UnitMassFlow, PhaseDensity, Tube.OuterArea, 1) / (Mode == TubeSizing.FlowMode.Double ? 1.5 : 1d);
         double OuterReynolds = PhaseDensity.Convert(DensityType.LB_FT3) * OuterVelocity.Convert(VelocityType.FeetPerSec) * Tube.OuterLength.Convert(LengthType.Foot) / PhaseViscosity.Convert(ViscosityType.LB_FT_S);
         double OuterFriction = GetFrictionFactor(OuterReynolds);
-        Pressure OuterPressure = process_case.Geometry.IsCompact ? new Pressure(PressureType.PoundPerSquareInchAbsolute, 0d) : new Pressure(PressureType.PoundPerSquareInchAbsolute, 4d * OuterFriction * process_case.Geometry.SectionCount * 3.3 * PhaseDensity.Convert(DensityType.LB_FT3) * Math.Pow(OuterVelocity.Convert(VelocityType.FeetPerSec), 2) / (2d * MathHelper.GravitationalAcceleration * 3.28083992462135 * Tube.OuterLength.Convert(LengthType.Foot) * 144d));
+        Pressure OuterPressure = process_case.Measurement.IsCompact ? new Pressure(PressureType.PoundPerSquareInchAbsolute, 0d) : new Pressure(PressureType.PoundPerSquareInchAbsolute, 4d * OuterFriction * process_case.Measurement.SectionCount * 3.3 * PhaseDensity.Convert(DensityType.LB_FT3) * Math.Pow(OuterVelocity.Convert(VelocityType.FeetPerSec), 2) / (2d * MathHelper.GravitationalAcceleration * 3.28083992462135 * Tube.OuterLength.Convert(LengthType.Foot) * 144d));
 
         // Inner section.
-        Velocity InnerVelocity = FlowStage.CalculateVelocity(SectionMassFlow, PhaseDensity, Tube.InnerArea, 1);
+        Velocity InnerVelocity = SegmentFlow.ComputeVelocity(SectionMassFlow, PhaseDensity, Tube.InnerArea, 1);
         double InnerReynolds = PhaseDensity.Convert(DensityType.LB_FT3) * InnerVelocity.Convert(VelocityType.FeetPerSec) * Tube.InnerLength.Convert(LengthType.Foot) / PhaseViscosity.Convert(ViscosityType.LB_FT_S);
         double InnerFriction = GetFrictionFactor(InnerReynolds);
-        Length InnerPathLength = process_case.Geometry.TubeLength;
+        Length InnerPathLength = process_case.Measurement.TubeLength;
         if (is_detailed)
         {
             // The detailed path adds 16 ft between consecutive sections. For example, 4 sections
             // of 10 ft give 3 × 16 + 4 × 10 = 88 ft.
-            InnerPathLength = new Length(LengthType.Foot, (process_case.Geometry.SectionCount - 1) * 16 + process_case.Geometry.SectionCount * process_case.Geometry.TubeLength.Convert(LengthType.Foot));
+            InnerPathLength = new Length(LengthType.Foot, (process_case.Measurement.SectionCount - 1) * 16 + process_case.Measurement.SectionCount * process_case.Measurement.TubeLength.Convert(LengthType.Foot));
         }
         // 9273.6 is 2 × 32.2 × 144, which folds gravity and the ft²-to-in² conversion into one
         // constant. The path is (n - 1) × 1.2 ft plus n tube lengths less 2 in each, in feet. For
         // example, n = 4 and 120 in tubes give 3.6 + 4 × 118 / 12 ≈ 42.93 ft.
-        Pressure InnerPressure = is_detailed ? new Pressure(PressureType.PoundPerSquareInchAbsolute, CalculateFrictionLossFactor(Tube.InnerLength, InnerPathLength, PhaseDensity, InnerVelocity, InnerFriction)) : new Pressure(PressureType.PoundPerSquareInchAbsolute, 4d * InnerFriction * ((process_case.Geometry.SectionCount - 1) * 1.2 + process_case.Geometry.SectionCount * (process_case.Geometry.TubeLength.Convert(LengthType.Inch) - 2d) / 12d) * PhaseDensity.Convert(DensityType.LB_FT3) * Math.Pow(InnerVelocity.Convert(VelocityType.FeetPerSec), 2) / (9273.6 * Tube.InnerLength.Convert(LengthType.Foot)));
+        Pressure InnerPressure = is_detailed ? new Pressure(PressureType.PoundPerSquareInchAbsolute, CalculateFrictionLossFactor(Tube.InnerLength, InnerPathLength, PhaseDensity, InnerVelocity, InnerFriction)) : new Pressure(PressureType.PoundPerSquareInchAbsolute, 4d * InnerFriction * ((process_case.Measurement.SectionCount - 1) * 1.2 + process_case.Measurement.SectionCount * (process_case.Measurement.TubeLength.Convert(LengthType.Inch) - 2d) / 12d) * PhaseDensity.Convert(DensityType.LB_FT3) * Math.Pow(InnerVelocity.Convert(VelocityType.FeetPerSec), 2) / (9273.6 * Tube.InnerLength.Convert(LengthType.Foot)));
 
         // Average of outer and inner section.
-        Velocity MeanVelocity = Mode == TubeSizing.FlowMode.None || process_case.Geometry.IsCompact ? new Velocity() : (OuterVelocity + InnerVelocity) / 2d;
+        Velocity MeanVelocity = Mode == TubeSizing.FlowMode.None || process_case.Measurement.IsCompact ? new Velocity() : (OuterVelocity + InnerVelocity) / 2d;
         double MeanReynolds = PhaseDensity.Convert(DensityType.LB_FT3) * MeanVelocity.Convert(VelocityType.FeetPerSec) * Tube.OuterLength.Convert(LengthType.Foot) / PhaseViscosity.Convert(ViscosityType.LB_FT_S);
         double MeanFriction = GetFrictionFactor(MeanReynolds);
-        Pressure MeanPressure = process_case.Geometry.IsCompact ? new Pressure(PressureType.PoundPerSquareInchAbsolute, 0d) : new Pressure(PressureType.PoundPerSquareInchAbsolute, 4d * MeanFriction * (2d * process_case.Geometry.NominalDiameter.Convert(LengthType.Foot) + 3.3) * PhaseDensity.Convert(DensityType.LB_FT3) * Math.Pow(MeanVelocity.Convert(VelocityType.FeetPerSec), 2) / (2d * MathHelper.GravitationalAcceleration * 3.28083992462135 * Tube.OuterLength.Convert(LengthType.Foot) * 144d));
+        Pressure MeanPressure = process_case.Measurement.IsCompact ? new Pressure(PressureType.PoundPerSquareInchAbsolute, 0d) : new Pressure(PressureType.PoundPerSquareInchAbsolute, 4d * MeanFriction * (2d * process_case.Measurement.NominalDiameter.Convert(LengthType.Foot) + 3.3) * PhaseDensity.Convert(DensityType.LB_FT3) * Math.Pow(MeanVelocity.Convert(VelocityType.FeetPerSec), 2) / (2d * MathHelper.GravitationalAcceleration * 3.28083992462135 * Tube.OuterLength.Convert(LengthType.Foot) * 144d));
 
         // Losses of the compact layout.
-        Pressure KineticPressure = !process_case.Geometry.IsCompact ? new Pressure(PressureType.PoundPerSquareInchAbsolute, 0d) : CalculateKineticPressureDifference(InnerVelocity, PipeVelocity, PhaseDensity);
-        Pressure HeadPressure = !process_case.Geometry.IsCompact ? new Pressure(PressureType.PoundPerSquareInchAbsolute, 0d) : CalculateVelocityHeadPressure(process_case.Geometry.SectionCount, Pipe.Length, PipeVelocity, PhaseDensity);
+        Pressure KineticPressure = !process_case.Measurement.IsCompact ? new Pressure(PressureType.PoundPerSquareInchAbsolute, 0d) : CalculateKineticPressureDifference(InnerVelocity, PipeVelocity, PhaseDensity);
+        Pressure HeadPressure = !process_case.Measurement.IsCompact ? new Pressure(PressureType.PoundPerSquareInchAbsolute, 0d) : CalculateVelocityHeadPressure(process_case.Measurement.SectionCount, Pipe.Length, PipeVelocity, PhaseDensity);
 
         // Correction factors.
-        double InnerFactor = !process_case.Geometry.IsCompact ? 1d : 1.7999999999999998;
-        double PipeFactor = !process_case.Geometry.IsCompact ? 1d : 2.04;
-        double KineticFactor = !process_case.Geometry.IsCompact ? 1d : 2.04;
-        double HeadFactor = !process_case.Geometry.IsCompact ? 1d : 2.04;
+        double InnerFactor = !process_case.Measurement.IsCompact ? 1d : 1.7999999999999998;
+        double PipeFactor = !process_case.Measurement.IsCompact ? 1d : 2.04;
+        double KineticFactor = !process_case.Measurement.IsCompact ? 1d : 2.04;
+        double HeadFactor = !process_case.Measurement.IsCompact ? 1d : 2.04;
 
         PressureProfile Profile = new PressureProfile();
         // Each section's pressure is stored beside the other section's velocity name. The outer

@@ -544,13 +544,13 @@ public static class TubeSizing
     /// Builds a layout spec with only the inner length and area set; the outer values are left
     /// default-constructed.
     /// </summary>
-    internal static TubeSpec BuildLayoutSpec(ExchangerSpecification specification, TubeType tubeType, bool alternate)
+    internal static TubeSpec BuildLayoutSpec(RunSettings specification, TubeType tubeType, bool alternate)
     {
         checked
         {
             // Integer division truncates before the +1. For example, 20 plates over 3 passes gives
             // 6 + 1 = 7. Zero Passes throws DivideByZeroException.
-            int count = specification.Geometry.Tubes / specification.Geometry.Passes + 1;
+            int count = specification.Measurement.Tubes / specification.Measurement.Passes + 1;
             Length length = alternate ? new Length(LengthType.Foot, 0.0131) : new Length(LengthType.Foot, 0.0262);
             // The area is 0.25 in² per unit of count, so 7 gives 1.75 in². The alternate layout
             // takes a quarter of that (0.4375) and half the length.

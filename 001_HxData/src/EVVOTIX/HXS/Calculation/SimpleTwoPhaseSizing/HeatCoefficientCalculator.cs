@@ -9,7 +9,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
 {
     /// <summary>
     /// Static helpers that return coefficient pairs indexed by channel. A channel with zero weight
-    /// in model.Weights is left at 0 or at a default coefficient.
+    /// in model.TubePasses is left at 0 or at a default coefficient.
     /// </summary>
     internal sealed class HeatCoefficientCalculator
     {
@@ -31,9 +31,9 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// A deferred model is checked first, so it ignores twoPhase. Single-phase flow uses the
         /// Third composition entries.
         /// </summary>
-        internal static Measurements.HeatCoefficient[] CalculateCoefficients(HeatExchangerModel3 model, HeatExchangerModel exchanger, int side, StreamProperties properties, StreamProperties previousProperties, int iteration, bool twoPhase, Measurements.Temperature wallTemperature, double factor, double secondaryFactor, Measurements.TemperatureInterval lmtd, Measurements.HeatCoefficient[] previousCoefficients, ref Measurements.HeatCoefficient[] convectiveCoefficients, ref int[] dryoutIterations)
+        internal static Measurements.HeatCoefficient[] CalculateCoefficients(HeatExchanger model, HeatExchangerModel exchanger, int side, StreamState properties, StreamState previousProperties, int iteration, bool twoPhase, Measurements.Temperature wallTemperature, double factor, double secondaryFactor, Measurements.TemperatureInterval lmtd, Measurements.HeatCoefficient[] previousCoefficients, ref Measurements.HeatCoefficient[] convectiveCoefficients, ref int[] dryoutIterations)
         {
-            if (model.IsDeferred)
+            if (model.IsInvalid)
             {
                 return CalculateDeferredCoefficients(side, exchanger, model, properties);
             }
@@ -43,7 +43,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 return CalculateSideCoefficients(model, exchanger, side, properties, previousProperties, wallTemperature, lmtd, factor, iteration, previousCoefficients, ref convectiveCoefficients, ref dryoutIterations, 1.0);
             }
 
-            return CalculateSinglePhaseCoefficients(model, side, properties.Composition.Tertiary, properties.Workspace.ConductivityProfile.Tertiary, properties.ThermalConductivity.Tertiary, lmtd);
+            return CalculateSinglePhaseCoefficients(model, side, properties.PhaseList.Tertiary, properties.PropertyModel.ConductivityProfile.Tertiary, properties.ThermalConductivities.Tertiary, lmtd);
         }
 
         /// <summary>
@@ -51,16 +51,16 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// channels stay 0. For example, FlowRate 1, k 0.6 and perimeter 0.004 give a factor of
         /// 150, so Nu 20 becomes 3000.
         /// </summary>
-        internal static Measurements.HeatCoefficient[] CalculateSinglePhaseCoefficients(HeatExchangerModel3 model, int side, ChannelFlowResult flow, double correction, Measurements.ThermalConductivity conductivity, Measurements.TemperatureInterval lmtd)
+        internal static Measurements.HeatCoefficient[] CalculateSinglePhaseCoefficients(HeatExchanger model, int side, ChannelResult flow, double correction, Measurements.ThermalConductivity conductivity, Measurements.TemperatureInterval lmtd)
         {
             double perimeter = model.Geometry.Perimeter.Convert(Measurements.LengthType.Meter);
             double[] values = new double[2];
             double[] nusselt = new double[2];
             for (int i = 0; i < 2; i++)
             {
-                if (model.Weights[side][i] > 0)
+                if (model.TubePasses[side][i] > 0)
                 {
-                    nusselt[i] = ChannelFlowResult.InterpolateChannelValue(flow.ReynoldsNumbers[i], model.Cells[side][i], lmtd, model.Sections[side]);
+                    nusselt[i] = ChannelResult.ComputeChannelValue(flow.Velocities[i], model.Segments[side][i], lmtd, model.Nozzles[side]);
                     values[i] = nusselt[i] * correction;
                 }
             }
@@ -75,7 +75,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             };
         }
 
-        internal static Measurements.HeatCoefficient[] CalculateSideCoefficients(HeatExchangerModel3 model, HeatExchangerModel exchanger, int side, StreamProperties properties, StreamProperties previousProperties, Measurements.Temperature wallTemperature, Measurements.TemperatureInterval lmtd, double factor, int iteration, Measurements.HeatCoefficient[] previousCoefficients, ref Measurements.HeatCoefficient[] convectiveCoefficients, ref int[] dryoutIterations, double multiplier = 1.0)
+        internal static Measurements.HeatCoefficient[] CalculateSideCoefficients(HeatExchanger model, HeatExchangerModel exchanger, int side, StreamState properties, StreamState previousProperties, Measurements.Temperature wallTemperature, Measurements.TemperatureInterval lmtd, double factor, int iteration, Measurements.HeatCoefficient[] previousCoefficients, ref Measurements.HeatCoefficient[] convectiveCoefficients, ref int[] dryoutIterations, double multiplier = 1.0)
         {
             // An active side condenses; an inactive side boils.
             if (exchanger.SideSwapped[side])
@@ -95,16 +95,16 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// Condensing blends film (gravity) and shear coefficients per channel by a shear
         /// parameter.
         /// </summary>
-        internal static Measurements.HeatCoefficient[] CalculateCondensingCoefficients(HeatExchangerModel3 model, int side, int iteration, IFluid fluid, StreamProperties properties, Measurements.TemperatureInterval lmtd)
+        internal static Measurements.HeatCoefficient[] CalculateCondensingCoefficients(HeatExchanger model, int side, int iteration, IFluid fluid, StreamState properties, Measurements.TemperatureInterval lmtd)
         {
-            Measurements.VaporFraction quality = properties.OutletVaporFraction;
+            Measurements.VaporFraction quality = properties.VaporFraction;
             double massQuality = quality.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid);
             double[] reynolds = new double[2];
             // Reynolds is blended by mass quality. For example, liquid 1000, vapor 5000 and x 0.2
             // give 0.8*1000 + 0.2*5000 = 1800. The 1E-06 floor keeps later powers and divisions
             // away from zero.
-            reynolds[0] = Math.Max(1E-06, properties.Composition.Primary.ReynoldsNumbers[0] * (1.0 - massQuality) + properties.Composition.Secondary.ReynoldsNumbers[0] * massQuality);
-            reynolds[1] = Math.Max(1E-06, properties.Composition.Primary.ReynoldsNumbers[1] * (1.0 - massQuality) + properties.Composition.Secondary.ReynoldsNumbers[1] * massQuality);
+            reynolds[0] = Math.Max(1E-06, properties.PhaseList.Primary.Velocities[0] * (1.0 - massQuality) + properties.PhaseList.Secondary.Velocities[0] * massQuality);
+            reynolds[1] = Math.Max(1E-06, properties.PhaseList.Primary.Velocities[1] * (1.0 - massQuality) + properties.PhaseList.Secondary.Velocities[1] * massQuality);
 
             double[] shearParameters;
             // With zero quality the shear formula would divide by a zero mass quality, so both
@@ -116,11 +116,11 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             }
             else
             {
-                shearParameters = CalculateShearParameters(model, side, reynolds, quality, fluid, properties.Density, properties.Viscosity, properties.Composition.Primary.MassFluxes);
+                shearParameters = CalculateShearParameters(model, side, reynolds, quality, fluid, properties.Densities, properties.Viscosities, properties.PhaseList.Primary.MassFluxes);
             }
 
-            Measurements.HeatCoefficient[] gravityCoefficients = CalculateFilmCoefficients(quality, fluid, properties.ThermalConductivity, properties.Density, properties.Viscosity, model.Weights[side], model.Geometry, properties.Composition.Primary.MassFlows);
-            Measurements.HeatCoefficient[] shearCoefficients = CalculateConvectiveCoefficients(model, side, iteration, reynolds, properties.OutletVaporFraction, fluid, properties.Density, properties.Viscosity, properties.ThermalConductivity, properties.Workspace.ConductivityProfile, properties.Composition.Primary.MassFluxes, lmtd);
+            Measurements.HeatCoefficient[] gravityCoefficients = CalculateFilmCoefficients(quality, fluid, properties.ThermalConductivities, properties.Densities, properties.Viscosities, model.TubePasses[side], model.Geometry, properties.PhaseList.Primary.MassFlows);
+            Measurements.HeatCoefficient[] shearCoefficients = CalculateConvectiveCoefficients(model, side, iteration, reynolds, properties.VaporFraction, fluid, properties.Densities, properties.Viscosities, properties.ThermalConductivities, properties.PropertyModel.ConductivityProfile, properties.PhaseList.Primary.MassFluxes, lmtd);
             Measurements.HeatCoefficient[] result = new Measurements.HeatCoefficient[2];
             for (int i = 0; i < 2; i++)
             {
@@ -156,7 +156,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// needs a non-zero mass quality, and CalculateCondensingCoefficients calls this only when
         /// quality is non-zero.
         /// </summary>
-        public static double[] CalculateShearParameters(HeatExchangerModel3 model, int side, double[] reynolds, Measurements.VaporFraction quality, IFluid fluid, ValueSet<Measurements.Density> density, ValueSet<Measurements.Viscosity> viscosity, double[] massFluxes)
+        public static double[] CalculateShearParameters(HeatExchanger model, int side, double[] reynolds, Measurements.VaporFraction quality, IFluid fluid, ValueSet<Measurements.Density> density, ValueSet<Measurements.Viscosity> viscosity, double[] massFluxes)
         {
             double[] parameters = new double[2];
             double[] flows = new double[2];
@@ -164,15 +164,15 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             double massQuality = quality.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid);
             for (int i = 0; i < 2; i++)
             {
-                if (model.Weights[side][i] != 0)
+                if (model.TubePasses[side][i] != 0)
                 {
                     double friction;
                     double smoothFriction;
-                    CalculateFrictionFactors(reynolds[i], model.Cells[side][i], model.Geometry, out friction, out smoothFriction);
+                    CalculateFrictionFactors(reynolds[i], model.Segments[side][i], model.Geometry, out friction, out smoothFriction);
                     // The equivalent flow scales Reynolds by sqrt(friction / smoothFriction), so a
                     // rougher channel than the smooth reference raises the shear flux.
-                    flows[i] = reynolds[i] * Math.Sqrt(friction / smoothFriction) * model.Weights[side][i] * model.Geometry.Width.Convert(Measurements.LengthType.Meter) * viscosity.Primary.Convert(Measurements.ViscosityType.PAS) / 2.0;
-                    fluxes[i] = flows[i] / (model.Weights[side][i] * model.Geometry.WettedArea.Convert(Measurements.AreaType.MeterSqrd));
+                    flows[i] = reynolds[i] * Math.Sqrt(friction / smoothFriction) * model.TubePasses[side][i] * model.Geometry.Width.Convert(Measurements.LengthType.Meter) * viscosity.Primary.Convert(Measurements.ViscosityType.PAS) / 2.0;
+                    fluxes[i] = flows[i] / (model.TubePasses[side][i] * model.Geometry.WettedArea.Convert(Measurements.AreaType.MeterSqrd));
                     parameters[i] = Math.Sqrt(model.Geometry.Perimeter.Convert(Measurements.LengthType.Meter) * MathHelper.Gravity * density.Secondary.Convert(Measurements.DensityType.KG_MT3) * (density.Primary - density.Secondary).Convert(Measurements.DensityType.KG_MT3) * (1.0 - massQuality) / massQuality) / fluxes[i];
                 }
             }
@@ -218,7 +218,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// Table value times factors.Fourth, then times k/perimeter times the table correction.
         /// Zero-weight channels keep 0.
         /// </summary>
-        internal static Measurements.HeatCoefficient[] CalculateConvectiveCoefficients(HeatExchangerModel3 model, int side, int iteration, double[] reynolds, Measurements.VaporFraction quality, IFluid fluid, ValueSet<Measurements.Density> density, ValueSet<Measurements.Viscosity> viscosity, ValueSet<Measurements.ThermalConductivity> conductivity, ValueSet<double> factors, double[] massFluxes, Measurements.TemperatureInterval lmtd)
+        internal static Measurements.HeatCoefficient[] CalculateConvectiveCoefficients(HeatExchanger model, int side, int iteration, double[] reynolds, Measurements.VaporFraction quality, IFluid fluid, ValueSet<Measurements.Density> density, ValueSet<Measurements.Viscosity> viscosity, ValueSet<Measurements.ThermalConductivity> conductivity, ValueSet<double> factors, double[] massFluxes, Measurements.TemperatureInterval lmtd)
         {
             Measurements.HeatCoefficient[] result = new Measurements.HeatCoefficient[2];
             result[0] = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, 0.0);
@@ -226,13 +226,13 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             double perimeter = model.Geometry.Perimeter.Convert(Measurements.LengthType.Meter);
             for (int i = 0; i < 2; i++)
             {
-                if (model.Weights[side][i] != 0)
+                if (model.TubePasses[side][i] != 0)
                 {
                     int row;
                     int column;
                     double correction;
                     // correction is set through an out parameter here and used on the next line.
-                    result[i] = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, ChannelFlowResult.ComputeTableValue(model, side, i, reynolds[i], lmtd, quality, fluid, density, viscosity, massFluxes[i], out row, out column, out correction, true)) * factors.Quaternary;
+                    result[i] = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, ChannelResult.CalculateSegmentValueDetailed(model, side, i, reynolds[i], lmtd, quality, fluid, density, viscosity, massFluxes[i], out row, out column, out correction, true)) * factors.Quaternary;
                     result[i] = result[i] * (conductivity.Quaternary.Convert(Measurements.ThermalConductivityType.W_MK) / perimeter * correction);
                 }
             }
@@ -247,20 +247,20 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// non-negative parameters the guards below match the branches, so each branch reads an
         /// array that was built.
         /// </summary>
-        internal static Measurements.HeatCoefficient[] CalculateBlendedCoefficients(HeatExchangerModel3 model, int side, IFluid fluid, StreamProperties properties, Measurements.TemperatureInterval lmtd)
+        internal static Measurements.HeatCoefficient[] CalculateBlendedCoefficients(HeatExchanger model, int side, IFluid fluid, StreamState properties, Measurements.TemperatureInterval lmtd)
         {
             Measurements.HeatCoefficient[] gravityCoefficients = null;
             Measurements.HeatCoefficient[] shearCoefficients = null;
-            Measurements.VaporFraction quality = properties.OutletVaporFraction;
-            double[] parameters = CalculateVaporVelocityParameters(model, side, quality, fluid, properties.Density, properties.Composition.Primary.MassFluxes);
+            Measurements.VaporFraction quality = properties.VaporFraction;
+            double[] parameters = CalculateVaporVelocityParameters(model, side, quality, fluid, properties.Densities, properties.PhaseList.Primary.MassFluxes);
             if (parameters[0] > 0.4 || parameters[1] > 0.4)
             {
-                gravityCoefficients = CalculateGravityCoefficients(model, side, properties.Composition, properties.ThermalConductivity, properties.Density, properties.Viscosity, properties.Workspace.HeatProfile);
+                gravityCoefficients = CalculateGravityCoefficients(model, side, properties.PhaseList, properties.ThermalConductivities, properties.Densities, properties.Viscosities, properties.PropertyModel.HeatProfile);
             }
 
             if ((parameters[0] > 0.0 && parameters[0] < 1.0) || (parameters[1] > 0.0 && parameters[1] < 1.0))
             {
-                shearCoefficients = CalculateShearCoefficients(model, side, properties.Density, properties.ThermalConductivity, properties.Workspace.ConductivityProfile, properties.Composition, lmtd, parameters);
+                shearCoefficients = CalculateShearCoefficients(model, side, properties.Densities, properties.ThermalConductivities, properties.PropertyModel.ConductivityProfile, properties.PhaseList, lmtd, parameters);
             }
 
             Measurements.HeatCoefficient[] result = new Measurements.HeatCoefficient[2];
@@ -289,7 +289,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             return result;
         }
 
-        public static double[] CalculateVaporVelocityParameters(HeatExchangerModel3 model, int side, Measurements.VaporFraction quality, IFluid fluid, ValueSet<Measurements.Density> density, double[] massFluxes)
+        public static double[] CalculateVaporVelocityParameters(HeatExchanger model, int side, Measurements.VaporFraction quality, IFluid fluid, ValueSet<Measurements.Density> density, double[] massFluxes)
         {
             double[] parameters = new double[2];
             // With zero quality every channel gets 1.0, even a zero-weight one. This selects
@@ -304,12 +304,12 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             double liquidDensity = density.Primary.Convert(Measurements.DensityType.KG_MT3);
             double vaporDensity = density.Secondary.Convert(Measurements.DensityType.KG_MT3);
             double velocity = Math.Sqrt(model.Geometry.Perimeter.Convert(Measurements.LengthType.Meter) * MathHelper.Gravity * liquidDensity * (liquidDensity - vaporDensity) * (1.0 - massQuality) / massQuality);
-            if (model.Weights[side][0] != 0)
+            if (model.TubePasses[side][0] != 0)
             {
                 parameters[0] = velocity / massFluxes[0];
             }
 
-            if (model.Weights[side][1] != 0)
+            if (model.TubePasses[side][1] != 0)
             {
                 parameters[1] = velocity / massFluxes[1];
             }
@@ -321,17 +321,17 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// Liquid-only single-phase coefficients times a two-phase multiplier from a Martinelli
         /// value. That value is the square root of the liquid/vapor outlet pressure ratio.
         /// </summary>
-        internal static Measurements.HeatCoefficient[] CalculateShearCoefficients(HeatExchangerModel3 model, int side, ValueSet<Measurements.Density> density, ValueSet<Measurements.ThermalConductivity> conductivity, ValueSet<double> factors, ValueSet<ChannelFlowResult> composition, Measurements.TemperatureInterval lmtd, double[] parameters)
+        internal static Measurements.HeatCoefficient[] CalculateShearCoefficients(HeatExchanger model, int side, ValueSet<Measurements.Density> density, ValueSet<Measurements.ThermalConductivity> conductivity, ValueSet<double> factors, ValueSet<ChannelResult> composition, Measurements.TemperatureInterval lmtd, double[] parameters)
         {
             Measurements.HeatCoefficient[] result = new Measurements.HeatCoefficient[2];
             result[0] = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, 0.0);
             result[1] = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, 0.0);
             Measurements.HeatCoefficient[] liquidCoefficients = CalculateSinglePhaseCoefficients(model, side, composition.Primary, factors.Primary, conductivity.Primary, lmtd);
-            Measurements.Pressure[] liquidPressures = PressureCalculator.ComputeOutletPressures(composition.Primary, density.Primary, new double[] { 1.0, 1.0 });
-            Measurements.Pressure[] vaporPressures = PressureCalculator.ComputeOutletPressures(composition.Secondary, density.Secondary, new double[] { 1.0, 1.0 });
+            Measurements.Pressure[] liquidPressures = PressureDropCalculator.ComputeOutletPressures(composition.Primary, density.Primary, new double[] { 1.0, 1.0 });
+            Measurements.Pressure[] vaporPressures = PressureDropCalculator.ComputeOutletPressures(composition.Secondary, density.Secondary, new double[] { 1.0, 1.0 });
             for (int i = 0; i < 2; i++)
             {
-                if (model.Weights[side][i] != 0)
+                if (model.TubePasses[side][i] != 0)
                 {
                     // Parameters of 0.5 or more use a scale of 1.0.
                     double scale = parameters[i] >= 0.5 ? 1.0 : MathHelper.IsNearlyEqual(parameters[i] + 0.5);
@@ -352,7 +352,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// Gravity-driven film coefficients from liquid Reynolds per channel, switching from a
         /// laminar term to a turbulent term. Zero-weight channels stay at 0.
         /// </summary>
-        internal static Measurements.HeatCoefficient[] CalculateGravityCoefficients(HeatExchangerModel3 model, int side, ValueSet<ChannelFlowResult> composition, ValueSet<Measurements.ThermalConductivity> conductivity, ValueSet<Measurements.Density> density, ValueSet<Measurements.Viscosity> viscosity, ValueSet<double> prandtlNumbers)
+        internal static Measurements.HeatCoefficient[] CalculateGravityCoefficients(HeatExchanger model, int side, ValueSet<ChannelResult> composition, ValueSet<Measurements.ThermalConductivity> conductivity, ValueSet<Measurements.Density> density, ValueSet<Measurements.Viscosity> viscosity, ValueSet<double> prandtlNumbers)
         {
             Measurements.HeatCoefficient[] result = new Measurements.HeatCoefficient[2];
             result[0] = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, 0.0);
@@ -365,14 +365,14 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             double turbulentFactor = filmFactor * 0.02 * MathHelper.IsNearlyBelowOrEqual(prandtlNumbers.Primary, 0.3333333333333333);
             for (int i = 0; i < 2; i++)
             {
-                if (model.Weights[side][i] == 0)
+                if (model.TubePasses[side][i] == 0)
                 {
                     continue;
                 }
 
                 double laminar = 0.0;
                 double turbulent = 0.0;
-                double reynolds = composition.Primary.ReynoldsNumbers[i];
+                double reynolds = composition.Primary.Velocities[i];
                 // Laminar applies up to 150 and turbulent from 100, so in the 100–150 band both
                 // terms can be set.
                 if (reynolds < 100.0 || MathHelper.IsNearlyBelowOrEqual(reynolds, 100.0, 150.0, 0.0001, false))
@@ -413,18 +413,18 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// convection plus suppressed, pressure-capped nucleate boiling. Zero-weight channels
         /// return 0.
         /// </summary>
-        internal static Measurements.HeatCoefficient[] CalculateBoilingCoefficients(HeatExchangerModel3 model, int side, IFluid fluid, Measurements.Temperature wallTemperature, StreamProperties properties, StreamProperties previousProperties, Measurements.TemperatureInterval lmtd, double factor, int iteration, Measurements.HeatCoefficient[] previousCoefficients, ref Measurements.HeatCoefficient[] convectiveCoefficients, ref int[] dryoutIterations, double multiplier = 1.0)
+        internal static Measurements.HeatCoefficient[] CalculateBoilingCoefficients(HeatExchanger model, int side, IFluid fluid, Measurements.Temperature wallTemperature, StreamState properties, StreamState previousProperties, Measurements.TemperatureInterval lmtd, double factor, int iteration, Measurements.HeatCoefficient[] previousCoefficients, ref Measurements.HeatCoefficient[] convectiveCoefficients, ref int[] dryoutIterations, double multiplier = 1.0)
         {
             double[] vaporReynolds = new double[2];
             double[] liquidReynolds = new double[2];
             double[] values = new double[2];
             double perimeter = model.Geometry.Perimeter.Convert(Measurements.LengthType.Meter);
-            Common.InOut<Measurements.VaporFraction> qualities = properties.InletVaporFraction;
+            Common.InOut<Measurements.VaporFraction> qualities = properties.VaporFractionInOut;
             double inletQuality = qualities.Inlet.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid);
-            vaporReynolds[0] = Math.Max(1E-06, properties.Composition.Secondary.ReynoldsNumbers[0] * inletQuality);
-            vaporReynolds[1] = Math.Max(1E-06, properties.Composition.Secondary.ReynoldsNumbers[1] * inletQuality);
-            liquidReynolds[0] = Math.Max(1E-06, properties.Composition.Primary.ReynoldsNumbers[0] * (1.0 - inletQuality));
-            liquidReynolds[1] = Math.Max(1E-06, properties.Composition.Primary.ReynoldsNumbers[1] * (1.0 - inletQuality));
+            vaporReynolds[0] = Math.Max(1E-06, properties.PhaseList.Secondary.Velocities[0] * inletQuality);
+            vaporReynolds[1] = Math.Max(1E-06, properties.PhaseList.Secondary.Velocities[1] * inletQuality);
+            liquidReynolds[0] = Math.Max(1E-06, properties.PhaseList.Primary.Velocities[0] * (1.0 - inletQuality));
+            liquidReynolds[1] = Math.Max(1E-06, properties.PhaseList.Primary.Velocities[1] * (1.0 - inletQuality));
             // On iteration 0 the caller's array is replaced with -1 markers, meaning no channel
             // has dried out yet. Later iterations rely on these markers to record only the first
             // dryout iteration.
@@ -435,7 +435,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
 
             for (int i = 0; i < 2; i++)
             {
-                if (model.Weights[side][i] == 0)
+                if (model.TubePasses[side][i] == 0)
                 {
                     continue;
                 }
@@ -445,12 +445,12 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 double correction;
                 // ComputeTableValue sets column and correction through out parameters; the
                 // Martinelli call and the scaling below depend on them.
-                double convective = ChannelFlowResult.ComputeTableValue(model, side, i, liquidReynolds[i], lmtd, qualities.Inlet, fluid, properties.DensityRange.Inlet, properties.ViscosityRange.Inlet, properties.Composition.Primary.MassFluxes[i], out row, out column, out correction, true) * properties.Workspace.ConductivityProfile.Primary;
-                double martinelli = CalculateMartinelliParameter(qualities.Inlet, fluid, properties.DensityRange.Inlet, properties.ViscosityRange.Inlet, model.Cells[side][i], column);
+                double convective = ChannelResult.CalculateSegmentValueDetailed(model, side, i, liquidReynolds[i], lmtd, qualities.Inlet, fluid, properties.DensityInOut.Inlet, properties.ViscosityInOut.Inlet, properties.PhaseList.Primary.MassFluxes[i], out row, out column, out correction, true) * properties.PropertyModel.ConductivityProfile.Primary;
+                double martinelli = CalculateMartinelliParameter(qualities.Inlet, fluid, properties.DensityInOut.Inlet, properties.ViscosityInOut.Inlet, model.Segments[side][i], column);
                 // Dryout ratio is mass flux / (2441 * Martinelli), and 1 or above counts as dried
                 // out. For example, a mass flux of 100 with Martinelli 0.02 gives 100/48.82 ≈
                 // 2.05.
-                double dryout = properties.Composition.Primary.MassFluxes[i] / (2441.0 * martinelli);
+                double dryout = properties.PhaseList.Primary.MassFluxes[i] / (2441.0 * martinelli);
                 if (dryout >= 1.0)
                 {
                     // Only the first iteration that reaches dryout is recorded; later ones keep
@@ -462,9 +462,9 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
 
                     // The quality-weighted harmonic mean keeps the vapor side dominant. For
                     // example, x 0.5, kL 0.6 and kV 0.02 give 1/(0.833 + 25) ≈ 0.0387 W/mK.
-                    double mixedConductivity = 1.0 / ((1.0 - inletQuality) / properties.ThermalConductivityRange.Inlet.Primary.Convert(Measurements.ThermalConductivityType.W_MK) + inletQuality / properties.ThermalConductivityRange.Inlet.Secondary.Convert(Measurements.ThermalConductivityType.W_MK));
-                    double mixedCorrection = 1.0 / ((1.0 - inletQuality) / properties.Workspace.ConductivityProfile.Primary + inletQuality / properties.Workspace.ConductivityProfile.Secondary);
-                    double vaporCoefficient = ChannelFlowResult.InterpolateChannelValue(vaporReynolds[i], model.Cells[side][i], (Measurements.TemperatureInterval)null, (LossFactors)null) * mixedCorrection * mixedConductivity / perimeter * multiplier;
+                    double mixedConductivity = 1.0 / ((1.0 - inletQuality) / properties.ThermalConductivityInOut.Inlet.Primary.Convert(Measurements.ThermalConductivityType.W_MK) + inletQuality / properties.ThermalConductivityInOut.Inlet.Secondary.Convert(Measurements.ThermalConductivityType.W_MK));
+                    double mixedCorrection = 1.0 / ((1.0 - inletQuality) / properties.PropertyModel.ConductivityProfile.Primary + inletQuality / properties.PropertyModel.ConductivityProfile.Secondary);
+                    double vaporCoefficient = ChannelResult.ComputeChannelValue(vaporReynolds[i], model.Segments[side][i], (Measurements.TemperatureInterval)null, (NozzleSet)null) * mixedCorrection * mixedConductivity / perimeter * multiplier;
                     values[i] = vaporCoefficient;
                     // On the first dried-out iteration after iteration 1, with the ratio strictly
                     // above 1, the crossing is moved back one iteration. convectiveCoefficients[i]
@@ -476,12 +476,12 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                     if (dryout > 1.0 && dryoutIterations[i] == iteration && iteration > 1)
                     {
                         dryoutIterations[i] = iteration - 1;
-                        double previousQuality = previousProperties.InletVaporFraction.Inlet.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid);
-                        mixedConductivity = 1.0 / ((1.0 - previousQuality) / previousProperties.ThermalConductivityRange.Inlet.Primary.Convert(Measurements.ThermalConductivityType.W_MK) + previousQuality / previousProperties.ThermalConductivityRange.Inlet.Secondary.Convert(Measurements.ThermalConductivityType.W_MK));
-                        mixedCorrection = 1.0 / ((1.0 - previousQuality) / previousProperties.Workspace.ConductivityProfile.Primary + previousQuality / previousProperties.Workspace.ConductivityProfile.Secondary);
-                        vaporCoefficient = ChannelFlowResult.InterpolateChannelValue(vaporReynolds[i], model.Cells[side][i], (Measurements.TemperatureInterval)null, (LossFactors)null) * mixedCorrection * mixedConductivity / perimeter * multiplier;
-                        double previousMartinelli = CalculateMartinelliParameter(previousProperties.InletVaporFraction.Inlet, fluid, previousProperties.DensityRange.Inlet, previousProperties.ViscosityRange.Inlet, model.Cells[side][i], column);
-                        double previousDryout = properties.Composition.Primary.MassFluxes[i] / (2441.0 * previousMartinelli);
+                        double previousQuality = previousProperties.VaporFractionInOut.Inlet.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid);
+                        mixedConductivity = 1.0 / ((1.0 - previousQuality) / previousProperties.ThermalConductivityInOut.Inlet.Primary.Convert(Measurements.ThermalConductivityType.W_MK) + previousQuality / previousProperties.ThermalConductivityInOut.Inlet.Secondary.Convert(Measurements.ThermalConductivityType.W_MK));
+                        mixedCorrection = 1.0 / ((1.0 - previousQuality) / previousProperties.PropertyModel.ConductivityProfile.Primary + previousQuality / previousProperties.PropertyModel.ConductivityProfile.Secondary);
+                        vaporCoefficient = ChannelResult.ComputeChannelValue(vaporReynolds[i], model.Segments[side][i], (Measurements.TemperatureInterval)null, (NozzleSet)null) * mixedCorrection * mixedConductivity / perimeter * multiplier;
+                        double previousMartinelli = CalculateMartinelliParameter(previousProperties.VaporFractionInOut.Inlet, fluid, previousProperties.DensityInOut.Inlet, previousProperties.ViscosityInOut.Inlet, model.Segments[side][i], column);
+                        double previousDryout = properties.PhaseList.Primary.MassFluxes[i] / (2441.0 * previousMartinelli);
                         convectiveCoefficients[i] = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, (1.0 - previousDryout) * convectiveCoefficients[i].Convert(Measurements.HeatCoefficientType.WATTS_M2K) + (dryout - 1.0) * vaporCoefficient) / (dryout - previousDryout);
                     }
 
@@ -494,7 +494,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 // The resistance comes from the previous iteration's coefficient and is scaled by
                 // factor, so previousCoefficients[i] must be non-zero.
                 double resistance = 1.0 / previousCoefficients[i].Convert(Measurements.HeatCoefficientType.WATTS_M2K) / factor;
-                convective *= properties.ThermalConductivityRange.Inlet.Primary.Convert(Measurements.ThermalConductivityType.W_MK) / perimeter * correction;
+                convective *= properties.ThermalConductivityInOut.Inlet.Primary.Convert(Measurements.ThermalConductivityType.W_MK) / perimeter * correction;
                 double liquidCoefficient = convective;
                 double suppression;
                 // With no vapor at the inlet, suppression comes from outlet temperature,
@@ -502,7 +502,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 // and anything more negative throws AccessException.
                 if (inletQuality < 1E-06)
                 {
-                    suppression = (properties.OutletTemperature.Convert(Measurements.TemperatureType.Celsius) + resistance - wallTemperature.Convert(Measurements.TemperatureType.Celsius)) / resistance;
+                    suppression = (properties.Temperature.Convert(Measurements.TemperatureType.Celsius) + resistance - wallTemperature.Convert(Measurements.TemperatureType.Celsius)) / resistance;
                     if (suppression < 0.0 && Math.Abs(suppression) < 1.0)
                     {
                         suppression = Math.Abs(suppression);
@@ -517,7 +517,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 {
                     double friction;
                     double smoothFriction;
-                    CalculateFrictionFactors(liquidReynolds[i], model.Cells[side][i], model.Geometry, out friction, out smoothFriction);
+                    CalculateFrictionFactors(liquidReynolds[i], model.Segments[side][i], model.Geometry, out friction, out smoothFriction);
                     double twoPhaseReynolds = Math.Sqrt(friction / smoothFriction) * liquidReynolds[i] * MathHelper.IsNearlyBelowOrEqual(correction, 1.5);
                     double scaledReynolds = twoPhaseReynolds * 0.0001;
                     // Scaled Reynolds is Re * 1E-4. Bands are up to 32.5, 32.5–70, and 70 or
@@ -635,18 +635,18 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// vapor convection) and a nucleate part. The nucleate part is suppressed,
         /// mixture-corrected and scaled by wall superheat. additionalCoefficients stays zero.
         /// </summary>
-        internal static Measurements.HeatCoefficient[] CalculateFlowBoilingCoefficients(HeatExchangerModel exchanger, HeatExchangerModel3 model, int side, IFluid fluid, Measurements.Temperature wallTemperature, StreamProperties properties, StreamProperties previousProperties, Measurements.TemperatureInterval lmtd, Measurements.Temperature[] wallTemperatures, double factor, int iteration, Measurements.HeatCoefficient[] previousCoefficients, ref Measurements.HeatCoefficient[] convectiveCoefficients, ref int[] dryoutIterations, double multiplier = 1.0)
+        internal static Measurements.HeatCoefficient[] CalculateFlowBoilingCoefficients(HeatExchangerModel exchanger, HeatExchanger model, int side, IFluid fluid, Measurements.Temperature wallTemperature, StreamState properties, StreamState previousProperties, Measurements.TemperatureInterval lmtd, Measurements.Temperature[] wallTemperatures, double factor, int iteration, Measurements.HeatCoefficient[] previousCoefficients, ref Measurements.HeatCoefficient[] convectiveCoefficients, ref int[] dryoutIterations, double multiplier = 1.0)
         {
             Measurements.Temperature inlet = exchanger.TemperatureStates[side].Inlet;
             Measurements.Temperature outlet = exchanger.TemperatureStates[side].Outlet;
             Measurements.Temperature average = (inlet + outlet) / 2.0;
-            Measurements.VaporFraction inletQuality = properties.InletVaporFraction.Inlet;
-            Measurements.VaporFraction outletQuality = properties.InletVaporFraction.Outlet;
+            Measurements.VaporFraction inletQuality = properties.VaporFractionInOut.Inlet;
+            Measurements.VaporFraction outletQuality = properties.VaporFractionInOut.Outlet;
             Measurements.VaporFraction averageQuality = exchanger.Fluids[side].GetVaporQuality(average);
             double surfaceTension = exchanger.Fluids[side].HasSurfaceTension ? exchanger.Fluids[side].GetSurfaceTension(average, averageQuality) : 0.0;
             Measurements.Length perimeter = model.Geometry.Perimeter;
             // Heat flux is in kW/m²; for example, 50 kW over 10 m² gives 5.
-            double heatFlux = exchanger.Duty.Convert(Measurements.HeatUnitType.KiloWatts) / model.TotalArea.Convert(Measurements.AreaType.MeterSqrd);
+            double heatFlux = exchanger.Duty.Convert(Measurements.HeatUnitType.KiloWatts) / model.HeatTransferArea.Convert(Measurements.AreaType.MeterSqrd);
             Measurements.LatentHeat latentHeat = exchanger.Fluids[side].HasEnthalpy ? exchanger.Fluids[side].GetEnthalpy(inlet, inletQuality).FinalHeat - exchanger.Fluids[side].GetEnthalpy(outlet, outletQuality).FinalHeat : exchanger.Fluids[side].GetLatentHeat(average);
             // A zero latent heat is rejected as invalid data before any correlation uses it.
             if (latentHeat.Value == 0.0)
@@ -660,30 +660,30 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             Measurements.VaporFraction wallQuality = exchanger.Fluids[side].GetVaporQuality(wallTemperatures[side]);
             Measurements.Viscosity wallViscosity = exchanger.Fluids[side].GetViscosity(wallTemperatures[side], wallQuality).Tertiary;
             double[] viscosityCorrections = new double[2];
-            viscosityCorrections[0] = Math.Pow(properties.Viscosity.Tertiary.Convert(Measurements.ViscosityType.KG_MTS) / wallViscosity.Convert(Measurements.ViscosityType.KG_MTS), properties.Coefficients.Primary[0]);
-            viscosityCorrections[1] = Math.Pow(properties.Viscosity.Tertiary.Convert(Measurements.ViscosityType.KG_MTS) / wallViscosity.Convert(Measurements.ViscosityType.KG_MTS), properties.Coefficients.Primary[1]);
+            viscosityCorrections[0] = Math.Pow(properties.Viscosities.Tertiary.Convert(Measurements.ViscosityType.KG_MTS) / wallViscosity.Convert(Measurements.ViscosityType.KG_MTS), properties.Coefficients.Primary[0]);
+            viscosityCorrections[1] = Math.Pow(properties.Viscosities.Tertiary.Convert(Measurements.ViscosityType.KG_MTS) / wallViscosity.Convert(Measurements.ViscosityType.KG_MTS), properties.Coefficients.Primary[1]);
             // The dew correction is (dew / wall)^0.47 in kelvin and is applied to both vapor
             // channels.
             double dewCorrection = Math.Pow(exchanger.Fluids[side].GetDewTemperature().Convert(Measurements.TemperatureType.Kelvin) / wallTemperatures[side].Convert(Measurements.TemperatureType.Kelvin), 0.47);
             double[] liquidCoefficients = new double[2];
-            liquidCoefficients[0] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Quaternary, side, 0, properties.Composition.Quaternary.ReynoldsNumbers[0], properties.Workspace.HeatProfile.Quaternary, properties.Composition.Primary.MassFluxes[0], viscosityCorrections[0]);
-            liquidCoefficients[1] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Quaternary, side, 1, properties.Composition.Quaternary.ReynoldsNumbers[1], properties.Workspace.HeatProfile.Quaternary, properties.Composition.Primary.MassFluxes[1], viscosityCorrections[1]);
+            liquidCoefficients[0] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivities.Quaternary, side, 0, properties.PhaseList.Quaternary.Velocities[0], properties.PropertyModel.HeatProfile.Quaternary, properties.PhaseList.Primary.MassFluxes[0], viscosityCorrections[0]);
+            liquidCoefficients[1] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivities.Quaternary, side, 1, properties.PhaseList.Quaternary.Velocities[1], properties.PropertyModel.HeatProfile.Quaternary, properties.PhaseList.Primary.MassFluxes[1], viscosityCorrections[1]);
             double[] vaporCoefficients = new double[2];
-            vaporCoefficients[0] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Quinary, side, 0, properties.Composition.Quinary.ReynoldsNumbers[0], properties.Workspace.HeatProfile.Secondary, properties.Composition.Secondary.MassFluxes[0], dewCorrection);
-            vaporCoefficients[1] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivity.Quinary, side, 1, properties.Composition.Quinary.ReynoldsNumbers[1], properties.Workspace.HeatProfile.Secondary, properties.Composition.Secondary.MassFluxes[1], dewCorrection);
+            vaporCoefficients[0] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivities.Quinary, side, 0, properties.PhaseList.Quinary.Velocities[0], properties.PropertyModel.HeatProfile.Secondary, properties.PhaseList.Secondary.MassFluxes[0], dewCorrection);
+            vaporCoefficients[1] = CalculateLiquidConvection(exchanger, model, properties, perimeter, properties.ThermalConductivities.Quinary, side, 1, properties.PhaseList.Quinary.Velocities[1], properties.PropertyModel.HeatProfile.Secondary, properties.PhaseList.Secondary.MassFluxes[1], dewCorrection);
             double[] additionalCoefficients = new double[2];
             double nucleate = CalculateNucleateBoiling(side, exchanger, properties, model, heatFlux, surfaceTension, latentHeat);
             // Single-component fluids skip the mixture correction. CalculateMixtureCorrection
             // casts the fluid to MultiCompFluid, so it is reached only for mixtures.
             double mixtureCorrection = exchanger.Fluids[side].NumComponents == 1 ? 1.0 : CalculateMixtureCorrection(side, exchanger, properties, heatFlux);
-            double outletMassQuality = properties.OutletVaporFraction.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)exchanger.Fluids[side]);
+            double outletMassQuality = properties.VaporFraction.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)exchanger.Fluids[side]);
             double[] enhancements = new double[2];
             for (int i = 0; i < 2; i++)
             {
                 // For a single component the enhancement is 1.0. For mixtures it shrinks with
                 // outlet quality squared, the Heat Second/Third ratio, and the shear-weighted
                 // liquid-to-vapor coefficient ratio.
-                enhancements[i] = exchanger.Fluids[side].NumComponents == 1 ? 1.0 : 1.0 / (1.0 + Math.Pow(outletMassQuality, 2.0) * (properties.Heat.Secondary.Convert(Measurements.SpecificHeatType.J_KGK) / properties.Heat.Tertiary.Convert(Measurements.SpecificHeatType.J_KGK)) * (liquidCoefficients[i] * shearFactors[i] / vaporCoefficients[i]));
+                enhancements[i] = exchanger.Fluids[side].NumComponents == 1 ? 1.0 : 1.0 / (1.0 + Math.Pow(outletMassQuality, 2.0) * (properties.HeatValues.Secondary.Convert(Measurements.SpecificHeatType.J_KGK) / properties.HeatValues.Tertiary.Convert(Measurements.SpecificHeatType.J_KGK)) * (liquidCoefficients[i] * shearFactors[i] / vaporCoefficients[i]));
             }
 
             double[] convective = new double[2];
@@ -698,7 +698,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             {
                 // Suppression is min(1, 1.5*exp(-Re/10000)). For example, Re 10000 gives 0.552,
                 // and the cap of 1 holds up to Re ≈ 4055.
-                suppression[i] = Math.Min(1.0, 1.5 * Math.Exp(-properties.Composition.Tertiary.ReynoldsNumbers[i] / 10000.0));
+                suppression[i] = Math.Min(1.0, 1.5 * Math.Exp(-properties.PhaseList.Tertiary.Velocities[i] / 10000.0));
             }
 
             for (int i = 0; i < 2; i++)
@@ -706,7 +706,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 // The nucleate part is 0 when the wall equals the outlet temperature, which avoids
                 // a zero divisor, or when Reynolds is 0. Otherwise it is scaled by (wall - onset)
                 // / (wall - outlet).
-                nucleateCoefficients[i] = wallTemperatures[side] == properties.OutletTemperature ? 0.0 : properties.Composition.Tertiary.ReynoldsNumbers[i] == 0.0 ? 0.0 : suppression[i] * mixtureCorrection * nucleate * ((wallTemperatures[side] - fluid.GetInitialPhaseChangeTemperature(false)) / (wallTemperatures[side] - properties.OutletTemperature));
+                nucleateCoefficients[i] = wallTemperatures[side] == properties.Temperature ? 0.0 : properties.PhaseList.Tertiary.Velocities[i] == 0.0 ? 0.0 : suppression[i] * mixtureCorrection * nucleate * ((wallTemperatures[side] - fluid.GetInitialPhaseChangeTemperature(false)) / (wallTemperatures[side] - properties.Temperature));
             }
 
             Measurements.HeatCoefficient[] result = new Measurements.HeatCoefficient[2];
@@ -722,17 +722,17 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// Finds a fixed point of the integrand on [0, 1]. Limit is at least 0.4, and Scale is
         /// 100*sqrt(vapor/liquid density).
         /// </summary>
-        private static double CalculateSuppressionFactor(int side, HeatExchangerModel exchanger, StreamProperties properties, HeatExchangerModel3 model, double offset, double bias, double length, double factor, double slope, Measurements.LatentHeat latentHeat, Measurements.Temperature[] wallTemperatures)
+        private static double CalculateSuppressionFactor(int side, HeatExchangerModel exchanger, StreamState properties, HeatExchanger model, double offset, double bias, double length, double factor, double slope, Measurements.LatentHeat latentHeat, Measurements.Temperature[] wallTemperatures)
         {
             Integrand integrand = new Integrand();
             integrand.Offset = offset;
             integrand.Bias = bias;
             integrand.Slope = slope;
-            double densityRatio = properties.Density.Secondary / properties.Density.Primary;
+            double densityRatio = properties.Densities.Secondary / properties.Densities.Primary;
             integrand.Scale = 100.0 * Math.Pow(densityRatio, 0.5);
             integrand.Span = 3E-07;
-            integrand.Factor = 2.0 * factor * (properties.OutletTemperature.Convert(Measurements.TemperatureType.Celsius) * integrand.Slope * (1.0 - densityRatio) / (latentHeat.Convert(Measurements.LatentHeatType.J_KG) * properties.Density.Secondary.Convert(Measurements.DensityType.KG_MT3) * length));
-            integrand.Limit = Math.Max(0.4, 1.0 - (integrand.Bias + integrand.Offset) * (wallTemperatures[side] - properties.OutletTemperature).Convert(Measurements.TemperatureIntervalType.Celsius) / length);
+            integrand.Factor = 2.0 * factor * (properties.Temperature.Convert(Measurements.TemperatureType.Celsius) * integrand.Slope * (1.0 - densityRatio) / (latentHeat.Convert(Measurements.LatentHeatType.J_KG) * properties.Densities.Secondary.Convert(Measurements.DensityType.KG_MT3) * length));
+            integrand.Limit = Math.Max(0.4, 1.0 - (integrand.Bias + integrand.Offset) * (wallTemperatures[side] - properties.Temperature).Convert(Measurements.TemperatureIntervalType.Celsius) / length);
             Func<double, double> function = new Func<double, double>(integrand.Evaluate);
             return FindFixedPoint(0.0, 1.0, function);
         }
@@ -787,11 +787,11 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// Two-phase shear factor for one channel. A zero mass flux or a zero Martinelli value
         /// returns 0.
         /// </summary>
-        private static double CalculateVaporShearFactor(int side, int channel, HeatExchangerModel exchanger, StreamProperties properties, HeatExchangerModel3 model, Measurements.Temperature[] wallTemperatures, Measurements.Length perimeter)
+        private static double CalculateVaporShearFactor(int side, int channel, HeatExchangerModel exchanger, StreamState properties, HeatExchanger model, Measurements.Temperature[] wallTemperatures, Measurements.Length perimeter)
         {
-            ChannelFlowResult liquid = properties.Composition.Quaternary;
-            ChannelFlowResult vapor = properties.Composition.Quinary;
-            double[] massFluxes = properties.Composition.Primary.MassFluxes;
+            ChannelResult liquid = properties.PhaseList.Quaternary;
+            ChannelResult vapor = properties.PhaseList.Quinary;
+            double[] massFluxes = properties.PhaseList.Primary.MassFluxes;
             if (massFluxes[channel] == 0.0)
             {
                 return 0.0;
@@ -801,11 +801,11 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             int column;
             Measurements.TemperatureInterval lmtd = ExchangerCell.SumLayerIntervals(exchanger, null);
             double[] liquidFriction = new double[2];
-            liquidFriction[0] = ChannelFlowResult.ComputeTableValue(model, side, channel, liquid.ReynoldsNumbers[0], lmtd, properties.OutletVaporFraction, (IFluid)exchanger.Fluids[side], properties.Density, properties.Viscosity, massFluxes[0], out row, out column, false);
-            liquidFriction[1] = ChannelFlowResult.ComputeTableValue(model, side, channel, liquid.ReynoldsNumbers[1], lmtd, properties.OutletVaporFraction, (IFluid)exchanger.Fluids[side], properties.Density, properties.Viscosity, massFluxes[1], out row, out column, false);
+            liquidFriction[0] = ChannelResult.CalculateSegmentValue(model, side, channel, liquid.Velocities[0], lmtd, properties.VaporFraction, (IFluid)exchanger.Fluids[side], properties.Densities, properties.Viscosities, massFluxes[0], out row, out column, false);
+            liquidFriction[1] = ChannelResult.CalculateSegmentValue(model, side, channel, liquid.Velocities[1], lmtd, properties.VaporFraction, (IFluid)exchanger.Fluids[side], properties.Densities, properties.Viscosities, massFluxes[1], out row, out column, false);
             double[] vaporFriction = new double[2];
-            vaporFriction[0] = ChannelFlowResult.ComputeTableValue(model, side, channel, vapor.ReynoldsNumbers[0], lmtd, properties.OutletVaporFraction, (IFluid)exchanger.Fluids[side], properties.Density, properties.Viscosity, massFluxes[0], out row, out column, false);
-            vaporFriction[1] = ChannelFlowResult.ComputeTableValue(model, side, channel, vapor.ReynoldsNumbers[1], lmtd, properties.OutletVaporFraction, (IFluid)exchanger.Fluids[side], properties.Density, properties.Viscosity, massFluxes[1], out row, out column, false);
+            vaporFriction[0] = ChannelResult.CalculateSegmentValue(model, side, channel, vapor.Velocities[0], lmtd, properties.VaporFraction, (IFluid)exchanger.Fluids[side], properties.Densities, properties.Viscosities, massFluxes[0], out row, out column, false);
+            vaporFriction[1] = ChannelResult.CalculateSegmentValue(model, side, channel, vapor.Velocities[1], lmtd, properties.VaporFraction, (IFluid)exchanger.Fluids[side], properties.Densities, properties.Viscosities, massFluxes[1], out row, out column, false);
             double radius = model.Geometry.Radius.Convert(Measurements.LengthType.Meter);
             double width = model.Geometry.Width.Convert(Measurements.LengthType.Meter);
             double spacing = model.Geometry.Spacing.Convert(Measurements.LengthType.Meter);
@@ -813,11 +813,11 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             double liquidLoss = Math.Max(0.001863 * liquidFriction[0] * (Math.Pow(radius, 3.0) * Math.Pow(width, 2.0) / spacing), 0.001863 * liquidFriction[1] * (Math.Pow(radius, 3.0) * Math.Pow(width, 2.0) / spacing));
             double vaporLoss = Math.Max(0.001863 * vaporFriction[0] * (Math.Pow(radius, 3.0) * Math.Pow(width, 2.0) / spacing), 0.001863 * vaporFriction[1] * (Math.Pow(radius, 3.0) * Math.Pow(width, 2.0) / spacing));
             Measurements.VaporFraction wallQuality = exchanger.Fluids[side].GetVaporQuality(wallTemperatures[side]);
-            double quality = properties.OutletVaporFraction.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)exchanger.Fluids[side]);
+            double quality = properties.VaporFraction.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)exchanger.Fluids[side]);
             Measurements.Viscosity wallViscosity = exchanger.Fluids[side].GetViscosity(wallTemperatures[side], wallQuality).Tertiary;
-            double liquidDensity = properties.Density.Quaternary.Convert(Measurements.DensityType.KG_MT3);
-            double vaporDensity = properties.Density.Quinary.Convert(Measurements.DensityType.KG_MT3);
-            double liquidPressure = 4.0 * liquidLoss * (Math.Pow(massFluxes[channel], 2.0) * Math.Pow(1.0 - quality, 2.0) / (2.0 * liquidDensity)) * (spacing / perimeter.Convert(Measurements.LengthType.Meter) * Math.Pow(wallViscosity.Convert(Measurements.ViscosityType.KG_MTS) / properties.Viscosity.Primary.Convert(Measurements.ViscosityType.KG_MTS), 0.17));
+            double liquidDensity = properties.Densities.Quaternary.Convert(Measurements.DensityType.KG_MT3);
+            double vaporDensity = properties.Densities.Quinary.Convert(Measurements.DensityType.KG_MT3);
+            double liquidPressure = 4.0 * liquidLoss * (Math.Pow(massFluxes[channel], 2.0) * Math.Pow(1.0 - quality, 2.0) / (2.0 * liquidDensity)) * (spacing / perimeter.Convert(Measurements.LengthType.Meter) * Math.Pow(wallViscosity.Convert(Measurements.ViscosityType.KG_MTS) / properties.Viscosities.Primary.Convert(Measurements.ViscosityType.KG_MTS), 0.17));
             double vaporPressure = 4.0 * vaporLoss * (Math.Pow(massFluxes[channel], 2.0) * Math.Pow(quality, 2.0) / (2.0 * vaporDensity)) * (spacing / perimeter.Convert(Measurements.LengthType.Meter)) * Math.Pow(wallTemperatures[side].Convert(Measurements.TemperatureType.Kelvin) / exchanger.Fluids[side].GetDewTemperature().Convert(Measurements.TemperatureType.Kelvin), 0.25);
             double martinelli = Math.Sqrt(liquidPressure / vaporPressure);
             if (martinelli == 0.0)
@@ -834,7 +834,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             // 1/16 gives 2*0.5 = 1, clamped to 0.35.
             exponent = Math.Min(Math.Max(0.2, exponent), 0.35);
             // Prandtl is capped at 10, so the base is at most 5.5 times the multiplier.
-            double prandtl = Math.Min(10.0, properties.Workspace.HeatProfile.Quaternary);
+            double prandtl = Math.Min(10.0, properties.PropertyModel.HeatProfile.Quaternary);
             return Math.Pow((prandtl + 1.0) / 2.0 * twoPhaseMultiplier, exponent);
         }
 
@@ -843,12 +843,12 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// depends on it. Without Heat data, specific heat is taken at the side inlet at zero mass
         /// quality.
         /// </summary>
-        private static double CalculateNucleateBoiling(int side, HeatExchangerModel exchanger, StreamProperties properties, HeatExchangerModel3 model, double heatFlux, double surfaceTension, Measurements.LatentHeat latentHeat)
+        private static double CalculateNucleateBoiling(int side, HeatExchangerModel exchanger, StreamState properties, HeatExchanger model, double heatFlux, double surfaceTension, Measurements.LatentHeat latentHeat)
         {
-            double liquidDensity = properties.Density.Quaternary.Convert(Measurements.DensityType.KG_MT3);
-            double liquidConductivity = properties.ThermalConductivity.Quaternary.Convert(Measurements.ThermalConductivityType.W_MK);
-            double liquidSpecificHeat = properties.Heat != null ? properties.Heat.Quaternary.Convert(Measurements.SpecificHeatType.J_KGK) : exchanger.Fluids[side].GetSpecificHeat(exchanger.TemperatureStates[side].Inlet, new Measurements.VaporFraction(Measurements.VaporFractionType.Mass, 0.0)).Quaternary.Convert(Measurements.SpecificHeatType.J_KGK);
-            double vaporDensity = properties.Density.Quinary.Convert(Measurements.DensityType.KG_MT3);
+            double liquidDensity = properties.Densities.Quaternary.Convert(Measurements.DensityType.KG_MT3);
+            double liquidConductivity = properties.ThermalConductivities.Quaternary.Convert(Measurements.ThermalConductivityType.W_MK);
+            double liquidSpecificHeat = properties.HeatValues != null ? properties.HeatValues.Quaternary.Convert(Measurements.SpecificHeatType.J_KGK) : exchanger.Fluids[side].GetSpecificHeat(exchanger.TemperatureStates[side].Inlet, new Measurements.VaporFraction(Measurements.VaporFractionType.Mass, 0.0)).Quaternary.Convert(Measurements.SpecificHeatType.J_KGK);
+            double vaporDensity = properties.Densities.Quinary.Convert(Measurements.DensityType.KG_MT3);
             double diffusivity = liquidConductivity / (liquidDensity * liquidSpecificHeat);
             if (surfaceTension == 0.0)
             {
@@ -869,7 +869,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// components. Composition only matters for binaries with a first-component liquid mole
         /// fraction of 0.85 or above.
         /// </summary>
-        private static double CalculateMixtureCorrection(int side, HeatExchangerModel exchanger, StreamProperties properties, double heatFlux)
+        private static double CalculateMixtureCorrection(int side, HeatExchangerModel exchanger, StreamState properties, double heatFlux)
         {
             int components = exchanger.Fluids[side].NumComponents;
             double compositionFactor = 0.0;
@@ -898,7 +898,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 criticalFactor = 1.12;
             }
 
-            double temperature = properties.OutletTemperature.Convert(Measurements.TemperatureType.Celsius);
+            double temperature = properties.Temperature.Convert(Measurements.TemperatureType.Celsius);
             double critical = exchanger.Fluids[side].CriticalTemperature.Convert(Measurements.TemperatureType.Celsius);
             double bubble = exchanger.Fluids[side].GetBubTemperature().Convert(Measurements.TemperatureType.Celsius);
             double dew = exchanger.Fluids[side].GetDewTemperature().Convert(Measurements.TemperatureType.Celsius);
@@ -923,7 +923,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             // The minimum superheat is an 8 °F interval, about 4.44 °C.
             double minimumSuperheat = new Measurements.TemperatureInterval(Measurements.TemperatureIntervalType.Fahrenheit, 8.0).Convert(Measurements.TemperatureIntervalType.Celsius);
             double superheat = Math.Max(minimumSuperheat, critical - criticalFactor * temperature);
-            double moleFraction = (exchanger.Fluids[side] as Fluids.MultiCompFluid).ComponentSpecs[0].MoleFraction * (1.0 - exchanger.Fluids[side].GetVaporQuality(properties.OutletTemperature).Convert(Measurements.VaporFractionType.Molar, (Measurements.IVaporFractionConverter)exchanger.Fluids[side]));
+            double moleFraction = (exchanger.Fluids[side] as Fluids.MultiCompFluid).ComponentSpecs[0].MoleFraction * (1.0 - exchanger.Fluids[side].GetVaporQuality(properties.Temperature).Convert(Measurements.VaporFractionType.Molar, (Measurements.IVaporFractionConverter)exchanger.Fluids[side]));
             if (moleFraction < 0.85 || components > 2)
             {
                 compositionFactor = 1.0;
@@ -947,7 +947,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// <summary>
         /// Single-phase convection for one channel; Reynolds 0 returns 0.
         /// </summary>
-        private static double CalculateLiquidConvection(HeatExchangerModel exchanger, HeatExchangerModel3 model, StreamProperties properties, Measurements.Length perimeter, Measurements.ThermalConductivity conductivity, int side, int channel, double reynolds, double prandtl, double massFlux, double viscosityCorrection)
+        private static double CalculateLiquidConvection(HeatExchangerModel exchanger, HeatExchanger model, StreamState properties, Measurements.Length perimeter, Measurements.ThermalConductivity conductivity, int side, int channel, double reynolds, double prandtl, double massFlux, double viscosityCorrection)
         {
             if (reynolds == 0.0)
             {
@@ -962,7 +962,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             Measurements.TemperatureInterval lmtd = ExchangerCell.LogMeanTemperatureDifference(Common.FlowDirectionFluid.CounterCurrent, exchanger.TemperatureStates[0].Inlet, exchanger.TemperatureStates[0].Outlet, exchanger.TemperatureStates[1].Inlet, exchanger.TemperatureStates[1].Outlet);
             int row;
             int column;
-            double friction = ChannelFlowResult.ComputeTableValue(model, side, channel, reynolds, lmtd, properties.OutletVaporFraction, (IFluid)exchanger.Fluids[side], properties.DensityRange.Inlet, properties.ViscosityRange.Inlet, massFlux, out row, out column, true) * prandtlFactor * viscosityCorrection;
+            double friction = ChannelResult.CalculateSegmentValue(model, side, channel, reynolds, lmtd, properties.VaporFraction, (IFluid)exchanger.Fluids[side], properties.DensityInOut.Inlet, properties.ViscosityInOut.Inlet, massFlux, out row, out column, true) * prandtlFactor * viscosityCorrection;
             double coefficient = friction * Math.Pow(prandtl, 0.3333333333333333) * Math.Pow(viscosityCorrection, 0.17) * (conductivity.Convert(Measurements.ThermalConductivityType.W_MK) / perimeter.Convert(Measurements.LengthType.Meter));
             // In creeping flow (Reynolds up to 10) the Nusselt number is floored at 6.
             if (coefficient * perimeter.Convert(Measurements.LengthType.Meter) / conductivity.Convert(Measurements.ThermalConductivityType.W_MK) < 6.0 && reynolds <= 10.0)
@@ -977,11 +977,11 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// Jacket or vessel coefficient in US customary units, with side 0 as jacket and side 1 as
         /// vessel. Steam in a jacket returns a fixed 1532 BTU/h·ft²·°F and a reynolds of 0.
         /// </summary>
-        internal static Measurements.HeatCoefficient CalculateJacketCoefficient(ExchangerSpecification specification, int count, FlowArrangement2 arrangement, out double reynolds)
+        internal static Measurements.HeatCoefficient CalculateJacketCoefficient(RunSettings settings, int count, FlowArrangement2 arrangement, out double reynolds)
         {
             int jacketSide = 0;
             int vesselSide = 1;
-            HeatExchangerModel exchanger = (HeatExchangerModel)specification.Header;
+            HeatExchangerModel exchanger = settings.Stage;
             if (arrangement == FlowArrangement2.Jacket && exchanger.Fluids[jacketSide].IsFluidHackSteam)
             {
                 reynolds = 0.0;
@@ -999,7 +999,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
 
             Measurements.Temperature jacketInlet = exchanger.TemperatureStates[jacketSide].Inlet;
             Measurements.Temperature jacketOutlet = exchanger.TemperatureStates[jacketSide].Outlet;
-            Measurements.Temperature vesselWall = specification.Header.WallTemperatures[vesselSide];
+            Measurements.Temperature vesselWall = settings.Stage.AverageTemperatures[vesselSide];
             double jacketDensity = exchanger.Fluids[jacketSide].GetDensity(jacketInlet, qualities[jacketSide].Inlet).Tertiary.Convert(Measurements.DensityType.LB_FT3);
             double jacketViscosity = exchanger.Fluids[jacketSide].GetViscosity(jacketInlet, qualities[jacketSide].Inlet).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
             double jacketSpecificHeat = exchanger.Fluids[jacketSide].GetSpecificHeat(jacketInlet, qualities[jacketSide].Inlet).Tertiary.Convert(Measurements.SpecificHeatType.BT_LBF);
@@ -1010,11 +1010,11 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             double vesselInletViscosity = exchanger.Fluids[vesselSide].GetViscosity(exchanger.TemperatureStates[vesselSide].Inlet, qualities[vesselSide].Inlet).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
             double vesselOutletViscosity = exchanger.Fluids[vesselSide].GetViscosity(exchanger.TemperatureStates[vesselSide].Outlet, qualities[vesselSide].Outlet).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
             double vesselWallViscosity = exchanger.Fluids[vesselSide].GetViscosity(vesselWall, averageQualities[vesselSide]).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
-            double agitatorDiameter = specification.Header.AgitatorDiameter.Convert(Measurements.LengthType.Foot);
+            double agitatorDiameter = settings.Stage.AgitatorDiameter.Convert(Measurements.LengthType.Foot);
             // Velocity goes from ft/s to ft/h and is split over count. For example, 2 ft/s with
             // count 2 gives 3600 ft/h.
-            double velocity = specification.Header.JacketVelocity.Convert(Measurements.VelocityType.FeetPerSec) * 3600.0 / count;
-            double vesselDiameter = specification.Material.VesselDiameter.Convert(Measurements.LengthType.Foot);
+            double velocity = settings.Stage.JacketVelocity.Convert(Measurements.VelocityType.FeetPerSec) * 3600.0 / count;
+            double vesselDiameter = settings.Output.Diameter.Convert(Measurements.LengthType.Foot);
             double equivalentDiameter = 0.0;
             double reynoldsNumber;
             double prandtl;
@@ -1022,14 +1022,14 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             {
                 // Coils use 0.564 ft full width or 0.282 ft half width; other jackets use
                 // Coefficient3.
-                equivalentDiameter = !specification.Geometry.IsCoil ? CoefficientTable.Coefficient3 : (specification.Header.IsFullWidth ? 0.564 : 0.282);
+                equivalentDiameter = !settings.Measurement.IsCoil ? CoefficientTable.Coefficient3 : (settings.Stage.IsFullWidth ? 0.564 : 0.282);
                 reynoldsNumber = jacketDensity * velocity * equivalentDiameter / jacketViscosity;
                 prandtl = jacketSpecificHeat * jacketViscosity / jacketConductivity;
             }
             else
             {
                 Measurements.VaporFraction wallQuality = exchanger.Fluids[vesselSide].GetVaporQuality(vesselWall);
-                reynoldsNumber = Math.Pow(agitatorDiameter, 2.0) * (specification.Header.AgitatorSpeed * TubeSizing.DefaultTemperature) * exchanger.Fluids[vesselSide].GetDensity(vesselWall, wallQuality).Tertiary.Convert(Measurements.DensityType.LB_FT3) / exchanger.Fluids[vesselSide].GetViscosity(vesselWall, exchanger.Fluids[vesselSide].GetVaporQuality(vesselWall)).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
+                reynoldsNumber = Math.Pow(agitatorDiameter, 2.0) * (settings.Stage.AgitatorSpeed * TubeSizing.DefaultTemperature) * exchanger.Fluids[vesselSide].GetDensity(vesselWall, wallQuality).Tertiary.Convert(Measurements.DensityType.LB_FT3) / exchanger.Fluids[vesselSide].GetViscosity(vesselWall, exchanger.Fluids[vesselSide].GetVaporQuality(vesselWall)).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
                 prandtl = vesselSpecificHeat * vesselWallViscosity / vesselConductivity;
             }
 
@@ -1038,11 +1038,11 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             reynolds = reynoldsNumber;
             // Order matters: an agitated vessel wins, then a coil, then turbulent or laminar
             // jacket flow.
-            if (specification.Header.IsAgitated && arrangement == FlowArrangement2.Vessel)
+            if (settings.Stage.IsAgitated && arrangement == FlowArrangement2.Vessel)
             {
                 coefficient = 0.74 * Math.Pow(reynoldsNumber, 0.67) * Math.Pow(prandtl, 0.33) * (vesselConductivity / vesselDiameter) * Math.Pow(vesselInletViscosity / vesselOutletViscosity, 0.14);
             }
-            else if (specification.Geometry.IsCoil)
+            else if (settings.Measurement.IsCoil)
             {
                 coefficient = 0.0225 * jacketConductivity / equivalentDiameter * Math.Pow(reynoldsNumber, 0.8) * Math.Pow(prandtl, 0.4);
             }
@@ -1052,7 +1052,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             }
             else
             {
-                coefficient = 1.86 * Math.Pow(reynoldsNumber, 0.33) * Math.Pow(prandtl, 0.33) * Math.Pow(CoefficientTable.Coefficient3 / specification.Geometry.JacketLength.Convert(Measurements.LengthType.Foot), 0.33) * (jacketConductivity / CoefficientTable.Coefficient3) * Math.Pow(jacketViscosity / jacketOutletViscosity, 0.14);
+                coefficient = 1.86 * Math.Pow(reynoldsNumber, 0.33) * Math.Pow(prandtl, 0.33) * Math.Pow(CoefficientTable.Coefficient3 / settings.Measurement.JacketLength.Convert(Measurements.LengthType.Foot), 0.33) * (jacketConductivity / CoefficientTable.Coefficient3) * Math.Pow(jacketViscosity / jacketOutletViscosity, 0.14);
             }
 
             return new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.BTU_H_FTF, coefficient);
@@ -1063,7 +1063,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// tables by temperature in °F. ReferenceFluid mode uses the default fluid at the reference
         /// temperature; other modes use the vessel fluid at the wall.
         /// </summary>
-        internal static Measurements.HeatCoefficient CalculateNaturalConvectionCoefficient(ExchangerSpecification specification, out double grashof, ReferenceMode mode)
+        internal static Measurements.HeatCoefficient CalculateNaturalConvectionCoefficient(HeatExchangerModel exchanger, Measurements.Temperature referenceTemperature, out double grashof, ReferenceMode mode)
         {
             double rayleigh = 0.0;
             double expansion = 0.0;
@@ -1075,13 +1075,12 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             grashof = 0.0;
             int jacketSide = 0;
             int vesselSide = 1;
-            HeatExchangerModel exchanger = (HeatExchangerModel)specification.Header;
-            Measurements.Temperature wallTemperature = specification.Header.WallTemperatures[vesselSide];
+            Measurements.Temperature wallTemperature = (exchanger.TemperatureStates[vesselSide].Inlet + exchanger.TemperatureStates[vesselSide].Outlet) / 2.0;
             Fluids.Fluid fluid;
             if (mode == ReferenceMode.ReferenceFluid)
             {
                 fluid = TubeSizing.DefaultFluid;
-                Measurements.Temperature reference = specification.Header.ReferenceTemperature;
+                Measurements.Temperature reference = referenceTemperature;
                 Measurements.VaporFraction quality = fluid.GetVaporQuality(reference);
                 density = fluid.GetDensity(reference, quality).Tertiary.Convert(Measurements.DensityType.LB_FT3);
                 viscosity = fluid.GetViscosity(reference, quality).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
@@ -1160,7 +1159,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             {
                 // Other modes use the mean of wall and reference temperatures. Above 1500 °F the
                 // expansion stays 0, so the coefficient is 0.
-                Measurements.Temperature average = (specification.Header.WallTemperatures[vesselSide] + specification.Header.ReferenceTemperature) / 2.0;
+                Measurements.Temperature average = (wallTemperature + referenceTemperature) / 2.0;
                 double averageTemperature = average.Convert(Measurements.TemperatureType.Fahrenheit);
                 if (averageTemperature <= 0.0)
                 {
@@ -1236,7 +1235,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                     rayleigh = constant * Math.Pow(density, 2.0) * expansion * specificHeat * Math.Abs(exchanger.TemperatureStates[0].Inlet.Convert(Measurements.TemperatureType.Fahrenheit) - exchanger.TemperatureStates[vesselSide].Inlet.Convert(Measurements.TemperatureType.Fahrenheit)) / (viscosity * conductivity);
                     break;
                 case ReferenceMode.ReferenceFluid:
-                    rayleigh = constant * Math.Pow(density, 2.0) * expansion * specificHeat * Math.Abs(wallTemperature.Convert(Measurements.TemperatureType.Fahrenheit) - specification.Header.ReferenceTemperature.Convert(Measurements.TemperatureType.Fahrenheit)) / (viscosity * conductivity);
+                    rayleigh = constant * Math.Pow(density, 2.0) * expansion * specificHeat * Math.Abs(wallTemperature.Convert(Measurements.TemperatureType.Fahrenheit) - referenceTemperature.Convert(Measurements.TemperatureType.Fahrenheit)) / (viscosity * conductivity);
                     break;
                 case ReferenceMode.WallReference:
                     rayleigh = constant * Math.Pow(density, 2.0) * expansion * specificHeat * Math.Abs(exchanger.TemperatureStates[0].Inlet.Convert(Measurements.TemperatureType.Fahrenheit) - exchanger.TemperatureStates[vesselSide].Inlet.Convert(Measurements.TemperatureType.Fahrenheit)) / (viscosity * conductivity);
@@ -1253,10 +1252,10 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         /// floored at 7.6 over a length of twice the depth. For example, 7.6*0.6/0.004 = 1140
         /// W/m²K.
         /// </summary>
-        internal static Measurements.HeatCoefficient[] CalculateDeferredCoefficients(int side, HeatExchangerModel exchanger, HeatExchangerModel3 model, StreamProperties properties)
+        internal static Measurements.HeatCoefficient[] CalculateDeferredCoefficients(int side, HeatExchangerModel exchanger, HeatExchanger model, StreamState properties)
         {
-            double nusselt = CalculateMaximumNusselt(side, properties.Composition.Tertiary.ReynoldsNumbers[0], properties.Workspace.HeatProfile.Tertiary, model);
-            Measurements.HeatCoefficient coefficient = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, Math.Max(7.6, nusselt) * properties.ThermalConductivity.Tertiary.Convert(Measurements.ThermalConductivityType.W_MK) / (2.0 * model.Depths[side].Convert(Measurements.LengthType.Meter)));
+            double nusselt = CalculateMaximumNusselt(side, properties.PhaseList.Tertiary.Velocities[0], properties.PropertyModel.HeatProfile.Tertiary, model);
+            Measurements.HeatCoefficient coefficient = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, Math.Max(7.6, nusselt) * properties.ThermalConductivities.Tertiary.Convert(Measurements.ThermalConductivityType.W_MK) / (2.0 * model.TubeSpacings[side].Convert(Measurements.LengthType.Meter)));
             Measurements.HeatCoefficient[] result = new Measurements.HeatCoefficient[2];
             result[0] = coefficient;
             result[1] = new Measurements.HeatCoefficient();
@@ -1264,15 +1263,15 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         }
 
         /// <summary>
-        /// Returns the largest of five correlations. Writes model.Diameter as a side effect, which
+        /// Returns the largest of five correlations. Writes model.ShellDiameter as a side effect, which
         /// the ratio below then uses.
         /// </summary>
-        internal static double CalculateMaximumNusselt(int side, double reynolds, double prandtl, HeatExchangerModel3 model)
+        internal static double CalculateMaximumNusselt(int side, double reynolds, double prandtl, HeatExchanger model)
         {
             double[] correlations = new double[5];
-            double diameter = Math.Pow((model.Thickness - (model.Depths[0] + model.Depths[1])).Convert(Measurements.LengthType.Meter), 2.0) + 4.0 * ((model.Depths[0] + model.Depths[1]).Convert(Measurements.LengthType.Meter) + 2.0 * model.Geometry.WallThickness.Convert(Measurements.LengthType.Meter)) / 2.0 * model.TotalArea.Convert(Measurements.AreaType.MeterSqrd) / Math.Pow(model.Geometry.Width.Convert(Measurements.LengthType.Meter) * 3.141592653589793, 0.5);
-            model.Diameter = new Measurements.Length(Measurements.LengthType.Meter, diameter);
-            double ratio = 2.0 * model.Depths[side].Convert(Measurements.LengthType.Meter) / Math.Pow((Math.Pow(diameter, 2.0) + Math.Pow(model.Thickness.Convert(Measurements.LengthType.Meter), 2.0)) / 2.0, 0.5);
+            double diameter = Math.Pow((model.TubeLength - (model.TubeSpacings[0] + model.TubeSpacings[1])).Convert(Measurements.LengthType.Meter), 2.0) + 4.0 * ((model.TubeSpacings[0] + model.TubeSpacings[1]).Convert(Measurements.LengthType.Meter) + 2.0 * model.Geometry.WallThickness.Convert(Measurements.LengthType.Meter)) / 2.0 * model.HeatTransferArea.Convert(Measurements.AreaType.MeterSqrd) / Math.Pow(model.Geometry.Width.Convert(Measurements.LengthType.Meter) * 3.141592653589793, 0.5);
+            model.ShellDiameter = new Measurements.Length(Measurements.LengthType.Meter, diameter);
+            double ratio = 2.0 * model.TubeSpacings[side].Convert(Measurements.LengthType.Meter) / Math.Pow((Math.Pow(diameter, 2.0) + Math.Pow(model.TubeLength.Convert(Measurements.LengthType.Meter), 2.0)) / 2.0, 0.5);
             // Below Reynolds ≈ 370 this correlation turns negative, and the maximum then comes
             // from the others.
             correlations[0] = (0.0315 * Math.Pow(reynolds, 0.8) - 6.65E-07 * Math.Pow(5500.0, 1.8)) * Math.Pow(prandtl, 0.25);

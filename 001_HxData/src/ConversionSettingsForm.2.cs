@@ -9,6 +9,7 @@ using Fluids;
 using System.ComponentModel;
 using Measurements;
 using CustomCommon.Conversion;
+using MeasurementDataGridViewTextBoxColumn = FluidPropertyForm.MeasurementDataGridViewTextBoxColumn;
 
 public partial class ConversionSettingsForm : CustomInputForm
 {

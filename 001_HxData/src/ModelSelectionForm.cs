@@ -9,6 +9,7 @@ using Fluids;
 using HxData.Model;
 using IxdeTec;
 using Measurements;
+using MetalMaterial = GuiMetalMatlCode;
 
 public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
     #region Private constants
@@ -195,9 +196,9 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
     private ContextMenuStrip gridContextMenu;
     private ToolStripMenuItem copyMenuItem;
     private BindingSource gridBindingSource;
-    private DisplayGroup connectionListSelector;
+    private ItemListBox connectionListSelector;
     private TabPage materialTabPage;
-    private DisplayGroup materialListSelector;
+    private ItemListBox materialListSelector;
     internal GroupBox FirstGroup;
     private GroupBox SecondGroup;
     private GroupBox ThirdGroup;
@@ -300,7 +301,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
     internal Panel resistancePanel;
     internal BindableComboBox SideOneSelector;
     internal Label TwentyFourthLabel;
-    internal DisplayGroup resistanceListSelector;
+    internal ItemListBox resistanceListSelector;
     internal HxResistanceUserControl hxResistanceControl;
     internal Label TwentyFifthLabel, TwentySixthLabel, TwentySeventhLabel;
     internal TabControl conversionTabs;

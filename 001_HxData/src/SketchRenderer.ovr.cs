@@ -105,10 +105,9 @@ public abstract class SketchRenderer
          * graphical components. Specially the DXF control needed that.*/
 
         area.Inflate(-3, -3);
-        // SketchSize is only assigned after drawing, so inside DrawSketch it still holds the
-        // previous call's area, or an empty size on the first call.
-        gnx.DrawSketch(g, area);
+        // The sketches centre their pieces on SketchSize, so it is the area being drawn.
         gnx.SketchSize = area.Size;
+        gnx.DrawSketch(g, area);
     }
 
     #region Static draw helper methods.

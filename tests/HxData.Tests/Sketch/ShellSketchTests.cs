@@ -126,5 +126,24 @@ namespace HxData.Tests.Sketch
                 SketchBase.soh = footer;
             }
         }
+
+        [Fact]
+        public void TheModel54SketchCentresItsDimensionTableOnTheAreaItIsDrawnInto()
+        {
+            // The first render of a sketch: its table is centred on the area being drawn.
+            VesselNozzleSketch sketch = new SketchedSupport(Flanged(3f), null, null, null, null, null, null, null,
+                new Dimension(6f, DimensionUnit.Inch), 100, new Dimension(0.6f, DimensionUnit.Millimeter),
+                new Dimension(40f, DimensionUnit.Millimeter), new Dimension(40f, DimensionUnit.Millimeter), true, 2, true,
+                new Dimension(20f, DimensionUnit.Millimeter), new Dimension(8f, DimensionUnit.Millimeter));
+            Bitmap bitmap;
+            Rectangle drawn = Render(sketch, 800, 600, out bitmap);
+            using (bitmap)
+            {
+                // Five columns of three rows, inside the area and centred on its 794 px width.
+                Assert.True(drawn.Left > 3 && drawn.Right < 797);
+                Assert.InRange(drawn.Left + drawn.Right, 2 * 400 - 6, 2 * 400 + 6);
+                Assert.True(drawn.Width > 200);
+            }
+        }
     }
 }

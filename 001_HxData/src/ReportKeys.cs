@@ -361,6 +361,31 @@ public enum OutputDocumentKind
     Quotation,
 }
 
+/// <summary>
+/// What a report is written for: the model family (ReportWriter2.GetModelType), the label set of a
+/// nozzle (NozzleLabel.Parts) and the sheets and units a report carries, each its own bit.
+/// </summary>
+[System.Flags]
+public enum ReportFlags
+{
+    Standard = 0x1,
+    Extended = 0x2,
+    Detailed = 0x4,
+    Custom = 0x8,
+    Named = 0x10,
+    Compact = 0x20,
+    SuperMax = 0x40,
+    MaxChanger = 0x80,
+    UltraMaxChanger = 0x100,
+    Wetted = 0x200,
+    UltraMax = 0x400,
+    Results = 0x800,
+    SpiralSheet = 0x1000,
+    CalcSheet = 0x2000,
+    CustomerSheet = 0x4000,
+    Imperial = 0x8000,
+}
+
 /// <summary>The sections a PlatecoilDocument holds; BuildReport sets one flag per section chosen.</summary>
 [System.Flags]
 public enum HeaderBlock

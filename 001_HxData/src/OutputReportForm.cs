@@ -354,7 +354,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         {
             altPricesCheckBox.Visible = false;
         }
-        List<LcdLoader> languages = LcdLoader.lcc();
+        List<LcdLoader> languages = LcdLoader.Load();
         languages.Sort();
         languageComboBox.ItemCollection.AddRange(languages.ToArray());
         if (AppSettings2.vny)
@@ -391,8 +391,8 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
             alternateFlowRadioButton.Checked = AppSettings2.vns == 1;
             primaryFlowRadioButton.Checked = AppSettings2.vns == 0;
         }
-        // Falls back to the first language in sorted order when the stored vno matches none.
-        languageComboBox.SelectedEntry = LcdLoader.lcc(AppSettings2.vno);
+        // Falls back to the first language in sorted order when the stored language name matches none.
+        languageComboBox.SelectedEntry = LcdLoader.Load(AppSettings2.LcdName);
         if (languageComboBox.SelectedEntry == null)
         {
             languageComboBox.SelectedItemIndex = 0;
@@ -516,9 +516,9 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         bool valid = true;
         // The report language is switched before any check. It stays switched even if validation
         // fails, and it also switches on the paths that skip the file check.
-        if (Labels.uyp != (languageComboBox.SelectedEntry as LcdLoader).uyl)
+        if (Labels.LcdName != (languageComboBox.SelectedEntry as LcdLoader).Name)
         {
-            Labels.uyp = (languageComboBox.SelectedEntry as LcdLoader).uyl;
+            Labels.LcdName = (languageComboBox.SelectedEntry as LcdLoader).Name;
         }
         if (checkFile)
         {
@@ -621,7 +621,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         {
             AppSettings2.vnt = flags;
         }
-        AppSettings2.vno = (languageComboBox.SelectedEntry as LcdLoader).uyl;
+        AppSettings2.LcdName = (languageComboBox.SelectedEntry as LcdLoader).Name;
         AppSettings2.vny = customUnitsRadioButton.Checked;
         AppSettings2.vol = totalsCheckBox.Checked;
         AppSettings2.vom = taxesCheckBox.Checked;
@@ -654,8 +654,8 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         }
         // Letter is stored as value 0, anything else as 1.
         AppSettings2.vot = (IxdeTec.OutputReport.OutputReportPageSize)(letterRadioButton.Checked ? 0 : 1);
-        FluidNameHandler.uyn = AppSettings2.vno;
-        AppSettings2.ltd();
+        FluidNameHandler.LcdName = AppSettings2.LcdName;
+        AppSettings2.Save();
     }
 
     /// <summary>

@@ -148,7 +148,7 @@ public partial class ReportOptionsForm : CustomInputForm
     {
         base.OnLoad(e);
 
-        okActiveButton.Attach(reportSink);
+        okActiveButton.fec(reportSink);
         bool previewAvailable = AppSetting.Settings[StringTable.GetText2(24243)].ValueEquals(StringTable.GetText2(4018));
         checkBoxPreview.Visible = previewAvailable;
         bool headerAvailable = AppSetting.Settings[StringTable.GetText2(56707)].ValueEquals(StringTable.GetText2(4018));
@@ -171,8 +171,8 @@ public partial class ReportOptionsForm : CustomInputForm
         comboBoxTitle.BoundDataSource = CurrencyItem.AllCurrencies;
         comboBoxTitle.SelectedItemIndex = comboBoxTitle.FindItem(AppSettings2.LastTitle);
 
-        // populate label positions
-        List<LcdLoader> labelPositions = LcdLoader.LoadAll();
+        // populate the label languages
+        List<LcdLoader> labelPositions = LcdLoader.Load();
         labelPositions.Sort();
         comboBoxLabelVariable.ItemCollection.AddRange(labelPositions.ToArray());
 
@@ -206,9 +206,9 @@ public partial class ReportOptionsForm : CustomInputForm
             radioButtonImperial.Checked = (AppSettings2.MeasurementSystem == 1);
             radioButtonMetric.Checked = (AppSettings2.MeasurementSystem == 0);
         }
-        comboBoxLabelVariable.SelectedEntry = LcdLoader.FindByPosition(AppSettings2.LabelPosition);
+        comboBoxLabelVariable.SelectedEntry = LcdLoader.Load(AppSettings2.LcdName);
 
-        // This falls back to the first label position when the stored one is not found.
+        // This falls back to the first label language when the stored one is not found.
         // ValidateOutput and buttonOkClick read the selected entry as an LcdLoader.
         if (comboBoxLabelVariable.SelectedEntry == null)
         {
@@ -340,15 +340,15 @@ public partial class ReportOptionsForm : CustomInputForm
     }
 
     /// <summary>
-    /// Applies the selected label position and, if requested, makes sure the output file can be written.
+    /// Applies the selected label language and, if requested, makes sure the output file can be written.
     /// </summary>
     private bool ValidateOutput(bool createFile)
     {
         bool result = true;
-        // The label position is written only when it differs from the current one.
-        if (Labels.Position != (comboBoxLabelVariable.SelectedEntry as LcdLoader).Position)
+        // The label language is written only when it differs from the current one.
+        if (Labels.LcdName != (comboBoxLabelVariable.SelectedEntry as LcdLoader).Name)
         {
-            Labels.Position = (comboBoxLabelVariable.SelectedEntry as LcdLoader).Position;
+            Labels.LcdName = (comboBoxLabelVariable.SelectedEntry as LcdLoader).Name;
         }
         if (createFile)
         {
@@ -429,7 +429,7 @@ public partial class ReportOptionsForm : CustomInputForm
         {
             AppSettings2.ReportFlags = flags;
         }
-        AppSettings2.LabelPosition = (comboBoxLabelVariable.SelectedEntry as LcdLoader).Position;
+        AppSettings2.LcdName = (comboBoxLabelVariable.SelectedEntry as LcdLoader).Name;
         AppSettings2.LandscapeEnabled = radioButtonLandscape.Checked;
         AppSettings2.PageLayout = PageLayout;
         // 1 is stored for imperial, 0 for anything else.
@@ -449,14 +449,14 @@ public partial class ReportOptionsForm : CustomInputForm
                 break;
         }
         AppSettings2.ReportPageSize = radioButtonLetterSize.Checked ? OutputReportPageSize.Letter : OutputReportPageSize.A4;
-        FluidNameHandler.Position = AppSettings2.LabelPosition;
+        FluidNameHandler.LcdName = AppSettings2.LcdName;
 
         AppSettings2.Save();
     }
 
     private void buttonView_Click(object sender, EventArgs e)
     {
-        // View and Print check the label position only, with no file created.
+        // View and Print check the label language only, with no file created.
         if (ValidateOutput(false))
         {
             buttonOkClick();

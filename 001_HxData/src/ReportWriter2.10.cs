@@ -98,7 +98,7 @@ public static partial class ReportWriter2
             return;
         }
         // 2052 is the Windows locale ID for Chinese (Simplified, PRC).
-        bool isSimplifiedChinese = Labels.uyp == 2052;
+        bool isSimplifiedChinese = Labels.LanguageCode == 2052;
         // Writer choice: wid selects rbu, otherwise rbt. whw then selects the writer type passed
         // in.
         if (input.wjo)

@@ -1,0 +1,171 @@
+using Settings = IxdeTec.Properties.Settings;
+
+/// <summary>
+/// The settings the report dialogs read and write: ReportOptionsForm (the platecoil report) under
+/// the first names, OutputReportForm (the output report) under the v-names. Each is the user setting
+/// of Settings.Reports.cs named beside it.
+/// </summary>
+internal static partial class AppSettings2
+{
+    public static int ReportFlags
+    {
+        get { return Settings.Instance.ReportSections; }
+        set { Settings.Instance.ReportSections = value; }
+    }
+
+    public static string LastTitle
+    {
+        get { return Settings.Instance.ReportCurrency; }
+        set { Settings.Instance.ReportCurrency = value; }
+    }
+
+    public static bool LandscapeEnabled
+    {
+        get { return Settings.Instance.ReportLandscape; }
+        set { Settings.Instance.ReportLandscape = value; }
+    }
+
+    public static bool ExtraEnabled
+    {
+        get { return Settings.Instance.ReportExtra; }
+        set { Settings.Instance.ReportExtra = value; }
+    }
+
+    public static int MeasurementSystem
+    {
+        get { return Settings.Instance.ReportMeasurementSystem; }
+        set { Settings.Instance.ReportMeasurementSystem = value; }
+    }
+
+    public static IxdeTec.OutputReport.OutputReportPageSize ReportPageSize
+    {
+        get { return Settings.Instance.ReportPageSize; }
+        set { Settings.Instance.ReportPageSize = value; }
+    }
+
+    public static PageLayoutKind PageLayout
+    {
+        get { return Settings.Instance.ReportPageLayout; }
+        set { Settings.Instance.ReportPageLayout = value; }
+    }
+
+    public static string OutputDirectory
+    {
+        get { return Settings.Instance.ReportOutputDirectory; }
+        set { Settings.Instance.ReportOutputDirectory = value; }
+    }
+
+    public static string OutputFileName
+    {
+        get { return Settings.Instance.ReportOutputFileName; }
+        set { Settings.Instance.ReportOutputFileName = value; }
+    }
+
+    public static int vnt
+    {
+        get { return Settings.Instance.OutputSections; }
+        set { Settings.Instance.OutputSections = value; }
+    }
+
+    public static bool vox
+    {
+        get { return Settings.Instance.OutputShowSpecs; }
+        set { Settings.Instance.OutputShowSpecs = value; }
+    }
+
+    public static bool vog
+    {
+        get { return Settings.Instance.OutputShowDimensions; }
+        set { Settings.Instance.OutputShowDimensions = value; }
+    }
+
+    public static bool voy
+    {
+        get { return Settings.Instance.OutputShowLogo; }
+        set { Settings.Instance.OutputShowLogo = value; }
+    }
+
+    public static bool vos
+    {
+        get { return Settings.Instance.OutputListPricesOffered; }
+        set { Settings.Instance.OutputListPricesOffered = value; }
+    }
+
+    public static bool vor
+    {
+        get { return Settings.Instance.OutputShowListPrices; }
+        set { Settings.Instance.OutputShowListPrices = value; }
+    }
+
+    public static bool vny
+    {
+        get { return Settings.Instance.OutputCustomUnits; }
+        set { Settings.Instance.OutputCustomUnits = value; }
+    }
+
+    public static bool vom
+    {
+        get { return Settings.Instance.OutputShowTaxes; }
+        set { Settings.Instance.OutputShowTaxes = value; }
+    }
+
+    public static bool von
+    {
+        get { return Settings.Instance.OutputShowHeaders; }
+        set { Settings.Instance.OutputShowHeaders = value; }
+    }
+
+    public static bool vol
+    {
+        get { return Settings.Instance.OutputShowTotals; }
+        set { Settings.Instance.OutputShowTotals = value; }
+    }
+
+    public static bool vov
+    {
+        get { return Settings.Instance.OutputShowWeights; }
+        set { Settings.Instance.OutputShowWeights = value; }
+    }
+
+    public static bool vow
+    {
+        get { return Settings.Instance.OutputShowCosts; }
+        set { Settings.Instance.OutputShowCosts = value; }
+    }
+
+    public static int vns
+    {
+        get { return Settings.Instance.OutputFlowBasis; }
+        set { Settings.Instance.OutputFlowBasis = value; }
+    }
+
+    public static string vnp
+    {
+        get { return Settings.Instance.OutputCurrency; }
+        set { Settings.Instance.OutputCurrency = value; }
+    }
+
+    public static IxdeTec.OutputReport.OutputReportPageSize vot
+    {
+        get { return Settings.Instance.OutputPageSize; }
+        set { Settings.Instance.OutputPageSize = value; }
+    }
+
+    public static PageLayoutKind vou
+    {
+        get { return Settings.Instance.OutputPageLayout; }
+        set { Settings.Instance.OutputPageLayout = value; }
+    }
+
+    public static string vnq
+    {
+        get { return Settings.Instance.OutputDirectory; }
+        set { Settings.Instance.OutputDirectory = value; }
+    }
+
+    public static string vnr
+    {
+        get { return Settings.Instance.OutputFileName; }
+        set { Settings.Instance.OutputFileName = value; }
+    }
+}

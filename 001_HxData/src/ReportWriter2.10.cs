@@ -151,8 +151,8 @@ public static partial class ReportWriter2
         // The area is normalised to square feet first and then converted to the display unit.
         Area area = new Measurements.Area(AreaType.FootSqrd, result.wkb.Convert(AreaType.FootSqrd));
         string material = result.PlateMatlCode.label;
-        string areaUnit = Measurement<Measurements.AreaType, Area>.ToString(DefaultUnits2.DefaultArea);
-        string areaText = FormatHelper.ezo(area.Convert(DefaultUnits2.DefaultArea), 2);
+        string areaUnit = Measurement<Measurements.AreaType, Area>.ToString(ActiveUnitSystem.DefaultArea);
+        string areaText = NumberFormat2.FormatNumber(area.Convert(ActiveUnitSystem.DefaultArea), 2);
         string gauge = "";
         // Thickness is matched by exact equality in millimetres. Only these six values get a gauge
         // label; any other thickness leaves the gauge text empty.
@@ -285,11 +285,11 @@ public static partial class ReportWriter2
         {
             // In Offset mode the third dimension is wjj minus wjf. For example, 40 and 5 give 35.
             sketch = new DimensionedSketch(
-                input.wje.Convert(DefaultUnits2.DefaultLength),
-                input.wjf.Convert(DefaultUnits2.DefaultLength),
-                input.wjj.Convert(DefaultUnits2.DefaultLength) - (input.wjb == ConversionMode.Offset ? input.wjf.Convert(DefaultUnits2.DefaultLength) : 0d),
-                result.wke.Convert(DefaultUnits2.DefaultLength),
-                result.wkd.Convert(DefaultUnits2.DefaultLength),
+                input.wje.Convert(ActiveUnitSystem.DefaultLength),
+                input.wjf.Convert(ActiveUnitSystem.DefaultLength),
+                input.wjj.Convert(ActiveUnitSystem.DefaultLength) - (input.wjb == ConversionMode.Offset ? input.wjf.Convert(ActiveUnitSystem.DefaultLength) : 0d),
+                result.wke.Convert(ActiveUnitSystem.DefaultLength),
+                result.wkd.Convert(ActiveUnitSystem.DefaultLength),
                 result.wka,
                 AreaCalculator.pzb(input.wjb),
                 input.wid,
@@ -300,7 +300,7 @@ public static partial class ReportWriter2
         double scale = letterSize ? 0.72 : 0.65;
         System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(1775, (int)(1775 * scale));
         // soo is static, so the unit it reads must be set before drawing.
-        SketchBase.sog = DefaultUnits2.DefaultLength;
+        SketchBase.sog = ActiveUnitSystem.DefaultLength;
         using (System.Drawing.Graphics graphic = System.Drawing.Graphics.FromImage(bitmap))
         {
             // The background is cleared to white, because JPEG has no transparency.
@@ -330,7 +330,7 @@ public static partial class ReportWriter2
         SketchBase sketch = new LocationSketch(input.wia.wvt, input.whw, input.ProductionLocation);
         double scale = letterSize ? 0.72 : 0.65;
         System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(1775, (int)(1775 * scale));
-        SketchBase.sog = DefaultUnits2.DefaultLength;
+        SketchBase.sog = ActiveUnitSystem.DefaultLength;
         using (System.Drawing.Graphics graphic = System.Drawing.Graphics.FromImage(bitmap))
         {
             graphic.Clear(System.Drawing.Color.White);
@@ -380,11 +380,11 @@ public static partial class ReportWriter2
                 StringTable.GetText2(47182),
                 model,
                 StringTable.GetText2(2555),
-                Math.Round(result.wkd.Convert(DefaultUnits2.DefaultLength), 0),
-                Measurement<Measurements.LengthType, Length>.ToString(DefaultUnits2.DefaultLength),
+                Math.Round(result.wkd.Convert(ActiveUnitSystem.DefaultLength), 0),
+                Measurement<Measurements.LengthType, Length>.ToString(ActiveUnitSystem.DefaultLength),
                 StringTable.GetText2(45586),
-                Math.Round(result.wke.Convert(DefaultUnits2.DefaultLength), 0),
-                Measurement<Measurements.LengthType, Length>.ToString(DefaultUnits2.DefaultLength)
+                Math.Round(result.wke.Convert(ActiveUnitSystem.DefaultLength), 0),
+                Measurement<Measurements.LengthType, Length>.ToString(ActiveUnitSystem.DefaultLength)
             })
         });
         document.Summary.rat(FieldKey.Notes, new string[] { Labels.vkc });

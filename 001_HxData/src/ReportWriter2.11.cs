@@ -176,10 +176,10 @@ public static partial class ReportWriter2
 
             // The first dimensionless number is always formatted. The second is shown only when
             // ShowSecondaryValues is set and otherwise keeps the placeholder text.
-            string numberFirst = FormatHelper.FormatNumber(Convert.ToDouble(heatExchangerInputs.TubeSide.DimensionlessNumbers[0]), 4);
+            string numberFirst = NumberFormat2.FormatNumber(Convert.ToDouble(heatExchangerInputs.TubeSide.DimensionlessNumbers[0]), 4);
             string numberSecond;
             if (heatCoilType.ShowSecondaryValues)
-                numberSecond = FormatHelper.FormatNumber(Convert.ToDouble(heatExchangerInputs.TubeSide.DimensionlessNumbers[1]), 4);
+                numberSecond = NumberFormat2.FormatNumber(Convert.ToDouble(heatExchangerInputs.TubeSide.DimensionlessNumbers[1]), 4);
             else
                 numberSecond = StringTable.GetText2(3506);
 
@@ -207,10 +207,10 @@ public static partial class ReportWriter2
             FormatMeasurement(heatExchangerInputs.ShellSide.FilmCoefficients[0], StringTable.GetText2(45752), out filmFirst);
             FormatMeasurement(heatExchangerInputs.ShellSide.FilmCoefficients[1], StringTable.GetText2(45752), out filmSecond);
 
-            string numberFirst = FormatHelper.FormatNumber(Convert.ToDouble(heatExchangerInputs.ShellSide.DimensionlessNumbers[0]), 4);
+            string numberFirst = NumberFormat2.FormatNumber(Convert.ToDouble(heatExchangerInputs.ShellSide.DimensionlessNumbers[0]), 4);
             string numberSecond;
             if (heatCoilType.ShowSecondaryValues)
-                numberSecond = FormatHelper.FormatNumber(Convert.ToDouble(heatExchangerInputs.ShellSide.DimensionlessNumbers[1]), 4);
+                numberSecond = NumberFormat2.FormatNumber(Convert.ToDouble(heatExchangerInputs.ShellSide.DimensionlessNumbers[1]), 4);
             else
                 numberSecond = StringTable.GetText2(3506);
 
@@ -236,7 +236,7 @@ public static partial class ReportWriter2
         string areaUnit = Measurements.Measurement<Measurements.AreaType, Measurements.Area>.ToString(ActiveUnitSystem.DefaultArea);
         // The area is converted to the active default area unit, so it matches the unit text
         // written beside it.
-        string area = FormatHelper.FormatNumber(heatExchangerInputs.HeatTransferArea.Convert(ActiveUnitSystem.DefaultArea), 4);
+        string area = NumberFormat2.FormatNumber(heatExchangerInputs.HeatTransferArea.Convert(ActiveUnitSystem.DefaultArea), 4);
         output.Frame.AddTechnicalInfo(OutputReportWriter.Data.TechnicalInfo.HeatTransferArea, Labels.HeatTransferArea, StringTable.GetText2(35093), area, areaUnit);
 
         string tubeRequired = StringTable.GetText2(3506);

@@ -35,13 +35,13 @@ public static partial class ReportWriter2
 		string cold_temperaturerise = StringTable.GetText2(3506);
 		// These units are the defaults. A side that is present replaces them with the unit its
 		// formatting call returns.
-		string coefficient_unit = Measurements.Measurement<Measurements.HeatCoefficientType, Measurements.HeatCoefficient>.ToString(DefaultUnits2.DefaultHeatCoefficient);
-		string area_unit = Measurements.Measurement<Measurements.AreaType, Measurements.Area>.ToString(DefaultUnits2.DefaultArea);
-		string temperature_unit = Measurements.Measurement<Measurements.TemperatureType, Measurements.Temperature>.ToString(DefaultUnits2.DefaultTemperature);
-		string cold_flow_unit = Measurements.Measurement<Measurements.MassFlowType, Measurements.MassFlow>.ToString(DefaultUnits2.DefaultMassFlow);
-		string hot_flow_unit = Measurements.Measurement<Measurements.MassFlowType, Measurements.MassFlow>.ToString(DefaultUnits2.DefaultMassFlow);
-		string flow_unit = Measurements.Measurement<Measurements.MassFlowType, Measurements.MassFlow>.ToString(DefaultUnits2.DefaultMassFlow);
-		string time_unit = Measurements.Measurement<Measurements.TimeType, Measurements.Time>.ToString(DefaultUnits2.DefaultTime);
+		string coefficient_unit = Measurements.Measurement<Measurements.HeatCoefficientType, Measurements.HeatCoefficient>.ToString(ActiveUnitSystem.DefaultHeatCoefficient);
+		string area_unit = Measurements.Measurement<Measurements.AreaType, Measurements.Area>.ToString(ActiveUnitSystem.DefaultArea);
+		string temperature_unit = Measurements.Measurement<Measurements.TemperatureType, Measurements.Temperature>.ToString(ActiveUnitSystem.DefaultTemperature);
+		string cold_flow_unit = Measurements.Measurement<Measurements.MassFlowType, Measurements.MassFlow>.ToString(ActiveUnitSystem.DefaultMassFlow);
+		string hot_flow_unit = Measurements.Measurement<Measurements.MassFlowType, Measurements.MassFlow>.ToString(ActiveUnitSystem.DefaultMassFlow);
+		string flow_unit = Measurements.Measurement<Measurements.MassFlowType, Measurements.MassFlow>.ToString(ActiveUnitSystem.DefaultMassFlow);
+		string time_unit = Measurements.Measurement<Measurements.TimeType, Measurements.Time>.ToString(ActiveUnitSystem.DefaultTime);
 
 		if (hot_side != null)
 		{
@@ -80,7 +80,7 @@ public static partial class ReportWriter2
 			FormatMeasurement(cold_side.RequiredArea, StringTable.GetText2(24233), out cold_area);
 		}
 
-		string pressuredrop = Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(DefaultUnits2.DefaultPressureDrops);
+		string pressuredrop = Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(ActiveUnitSystem.DefaultPressureDrops);
 		string allowed_pressuredrop;
 		string pressuredrop_text;
 		string hot_pressuredrop = StringTable.GetText2(3506);
@@ -88,18 +88,18 @@ public static partial class ReportWriter2
 		// The allowed figure is fixed at 10 psia, converted to the default pressure-drop unit. The
 		// same figure goes in front of both sides' cells.
 		FormatPressureWithUnit(new Measurements.Pressure(Measurements.PressureType.PoundPerSquareInchAbsolute, 10), StringTable.GetText2(24233),
-			DefaultUnits2.DefaultPressureDrops, out allowed_pressuredrop, out pressuredrop_text);
+			ActiveUnitSystem.DefaultPressureDrops, out allowed_pressuredrop, out pressuredrop_text);
 		// When the cold fluid is steam, both sides show the text from key 47284 instead of their
 		// inlet pressures.
 		if (!input.wij.IsFluidHackSteam)
 		{
 			if (hot_side != null)
 			{
-				FormatPressureWithUnit(hot_side.InletPressure, StringTable.GetText2(24233), DefaultUnits2.DefaultPressureDrops, out hot_pressuredrop, out pressuredrop_text);
+				FormatPressureWithUnit(hot_side.InletPressure, StringTable.GetText2(24233), ActiveUnitSystem.DefaultPressureDrops, out hot_pressuredrop, out pressuredrop_text);
 			}
 			if (cold_side != null)
 			{
-				FormatPressureWithUnit(cold_side.InletPressure, StringTable.GetText2(24233), DefaultUnits2.DefaultPressureDrops, out cold_pressuredrop, out pressuredrop_text);
+				FormatPressureWithUnit(cold_side.InletPressure, StringTable.GetText2(24233), ActiveUnitSystem.DefaultPressureDrops, out cold_pressuredrop, out pressuredrop_text);
 			}
 		}
 		else
@@ -124,7 +124,7 @@ public static partial class ReportWriter2
 		// the cold column gets the 3506 text.
 		if (!input.wiv)
 		{
-			document.Process.AddOption(ItemKey.Time, new string[] {StringTable.GetText2(47719), time_unit, input.wie.Convert(DefaultUnits2.DefaultTime).ToString(), StringTable.GetText2(3506)});
+			document.Process.AddOption(ItemKey.Time, new string[] {StringTable.GetText2(47719), time_unit, input.wie.Convert(ActiveUnitSystem.DefaultTime).ToString(), StringTable.GetText2(3506)});
 		}
 	}
 
@@ -134,10 +134,10 @@ public static partial class ReportWriter2
 	/// </summary>
 	private static void WriteFluidSummary(PlatecoilDocument document, CalculationResult result, CalculationInput input, ReportOptionsForm options)
 	{
-		string s1 = Measurements.Measurement<Measurements.SpecificHeatType, Measurements.SpecificHeat>.ToString(DefaultUnits2.DefaultSpecificHeat);
-		string s2 = Measurements.Measurement<Measurements.ThermalConductivityType, Measurements.ThermalConductivity>.ToString(DefaultUnits2.DefaultThermalConductivity);
-		string str3 = Measurements.Measurement<Measurements.ViscosityType, Measurements.Viscosity>.ToString(DefaultUnits2.DefaultViscosity);
-		string str4 = Measurements.Measurement<Measurements.DensityType, Measurements.Density>.ToString(DefaultUnits2.DefaultDensity);
+		string s1 = Measurements.Measurement<Measurements.SpecificHeatType, Measurements.SpecificHeat>.ToString(ActiveUnitSystem.DefaultSpecificHeat);
+		string s2 = Measurements.Measurement<Measurements.ThermalConductivityType, Measurements.ThermalConductivity>.ToString(ActiveUnitSystem.DefaultThermalConductivity);
+		string str3 = Measurements.Measurement<Measurements.ViscosityType, Measurements.Viscosity>.ToString(ActiveUnitSystem.DefaultViscosity);
+		string str4 = Measurements.Measurement<Measurements.DensityType, Measurements.Density>.ToString(ActiveUnitSystem.DefaultDensity);
 		Fluids.Fluid hot = input.wii;
 		Fluids.Fluid cold = input.wij;
 		bool is_cold_steam = cold.IsFluidHackSteam;
@@ -167,7 +167,7 @@ public static partial class ReportWriter2
 		// Hot properties are taken at wim and win, and cold properties at wik and wil.
 		FormatFluidProperties(hot, input.wim, input.win, out hot_cp_in, out hot_cp_out, out hot_k_in, out hot_k_out, out hot_mu_in, out hot_mu_out, out hot_rho_in, out hot_rho_out, out hot_sg_in, out hot_sg_out);
 		FormatFluidProperties(cold, input.wik, input.wil, out cold_cp_in, out cold_cp_out, out cold_k_in, out cold_k_out, out cold_mu_in, out cold_mu_out, out cold_rho_in, out cold_rho_out, out cold_sg_in, out cold_sg_out);
-		string latentheat_string = Measurements.LatentHeat.ToString(DefaultUnits2.DefaultSpecificHeat);
+		string latentheat_string = Measurements.LatentHeat.ToString(ActiveUnitSystem.DefaultSpecificHeat);
 		// For steam, the computed cold conductivity is replaced by the vfj label, and the
 		// schematic is switched on.
 		if (is_cold_steam)
@@ -221,24 +221,24 @@ public static partial class ReportWriter2
 		Measurements.VaporFraction quality_first = fluid.GetVaporQuality(first);
 		Measurements.VaporFraction quality_second = fluid.GetVaporQuality(second);
 
-		double specificheat_first_value = fluid.GetSpecificHeat(first, quality_first).ugs.Convert(DefaultUnits2.DefaultSpecificHeat);
+		double specificheat_first_value = fluid.GetSpecificHeat(first, quality_first).ugs.Convert(ActiveUnitSystem.DefaultSpecificHeat);
 		specificheat_first = specificheat_first_value.ToString(StringTable.GetText2(24233));
-		double specificheat_second_value = fluid.GetSpecificHeat(second, quality_second).ugs.Convert(DefaultUnits2.DefaultSpecificHeat);
+		double specificheat_second_value = fluid.GetSpecificHeat(second, quality_second).ugs.Convert(ActiveUnitSystem.DefaultSpecificHeat);
 		specificheat_second = specificheat_second_value.ToString(StringTable.GetText2(24233));
 
-		double conductivity_first_value = fluid.GetThermalConductivity(first, quality_first).ugs.Convert(DefaultUnits2.DefaultThermalConductivity);
+		double conductivity_first_value = fluid.GetThermalConductivity(first, quality_first).ugs.Convert(ActiveUnitSystem.DefaultThermalConductivity);
 		conductivity_first = conductivity_first_value.ToString(StringTable.GetText2(24233));
-		double conductivity_second_value = fluid.GetThermalConductivity(second, quality_second).ugs.Convert(DefaultUnits2.DefaultThermalConductivity);
+		double conductivity_second_value = fluid.GetThermalConductivity(second, quality_second).ugs.Convert(ActiveUnitSystem.DefaultThermalConductivity);
 		conductivity_second = conductivity_second_value.ToString(StringTable.GetText2(24233));
 
-		double viscosity_first_value = fluid.GetViscosity(first, quality_first).ugs.Convert(DefaultUnits2.DefaultViscosity);
+		double viscosity_first_value = fluid.GetViscosity(first, quality_first).ugs.Convert(ActiveUnitSystem.DefaultViscosity);
 		viscosity_first = viscosity_first_value.ToString(StringTable.GetText2(24233));
-		double viscosity_second_value = fluid.GetViscosity(second, quality_second).ugs.Convert(DefaultUnits2.DefaultViscosity);
+		double viscosity_second_value = fluid.GetViscosity(second, quality_second).ugs.Convert(ActiveUnitSystem.DefaultViscosity);
 		viscosity_second = viscosity_second_value.ToString(StringTable.GetText2(24233));
 
-		double density_first_value = fluid.GetDensity(first, quality_first).ugs.Convert(DefaultUnits2.DefaultDensity);
+		double density_first_value = fluid.GetDensity(first, quality_first).ugs.Convert(ActiveUnitSystem.DefaultDensity);
 		density_first = density_first_value.ToString(StringTable.GetText2(24233));
-		double density_second_value = fluid.GetDensity(second, quality_second).ugs.Convert(DefaultUnits2.DefaultDensity);
+		double density_second_value = fluid.GetDensity(second, quality_second).ugs.Convert(ActiveUnitSystem.DefaultDensity);
 		density_second = density_second_value.ToString(StringTable.GetText2(24233));
 
 		// Specific gravity is not converted because it is a ratio with no unit.

@@ -5,10 +5,10 @@ public static partial class ReportWriter2
         // Unit texts are taken from the default units, the same units the property values are
         // converted to in GetFluidPropertyTexts. The steam branch later replaces the specific heat
         // unit.
-        string specificHeatUnit = Measurements.Measurement<Measurements.SpecificHeatType, Measurements.SpecificHeat>.ToString(DefaultUnits2.DefaultSpecificHeat);
-        string conductivityUnit = Measurements.Measurement<Measurements.ThermalConductivityType, Measurements.ThermalConductivity>.ToString(DefaultUnits2.DefaultThermalConductivity);
-        string viscosityUnit = Measurements.Measurement<Measurements.ViscosityType, Measurements.Viscosity>.ToString(DefaultUnits2.DefaultViscosity);
-        string densityUnit = Measurements.Measurement<Measurements.DensityType, Measurements.Density>.ToString(DefaultUnits2.DefaultDensity);
+        string specificHeatUnit = Measurements.Measurement<Measurements.SpecificHeatType, Measurements.SpecificHeat>.ToString(ActiveUnitSystem.DefaultSpecificHeat);
+        string conductivityUnit = Measurements.Measurement<Measurements.ThermalConductivityType, Measurements.ThermalConductivity>.ToString(ActiveUnitSystem.DefaultThermalConductivity);
+        string viscosityUnit = Measurements.Measurement<Measurements.ViscosityType, Measurements.Viscosity>.ToString(ActiveUnitSystem.DefaultViscosity);
+        string densityUnit = Measurements.Measurement<Measurements.DensityType, Measurements.Density>.ToString(ActiveUnitSystem.DefaultDensity);
 
         // HotSideIndex and ComplementSideIndex index both spec.Sides and
         // output.Results.SideResults, so both lists must use the same side order.
@@ -91,7 +91,7 @@ public static partial class ReportWriter2
             otherOutletVaporViscosity = viscosityUnit;
             otherOutletVaporDensity = densityUnit;
             otherOutletVaporGravity = string.Empty;
-            specificHeatUnit = Measurements.LatentHeat.ToString(DefaultUnits2.DefaultSpecificHeat);
+            specificHeatUnit = Measurements.LatentHeat.ToString(ActiveUnitSystem.DefaultSpecificHeat);
         }
 
         document.Specification.AddOption(MaterialKey.RunType, new string[] { GetRunTypeLabel(spec, true), GetRunTypeLabel(spec, false) });
@@ -340,35 +340,35 @@ public static partial class ReportWriter2
             // 1 mean the same in any fraction basis.
             if (inletQuality.Value > 0.0)
             {
-                inletVaporDensity = FormatHelper.FormatDecimals(fluid.GetDensity(inletTemperature, inletQuality).Vapor.Convert(DefaultUnits2.DefaultDensity), 2);
-                inletVaporGravity = FormatHelper.FormatDecimals(fluid.GetSpecificGravity(inletTemperature, inletQuality).Vapor, 2);
-                inletVaporViscosity = FormatHelper.FormatDecimals(fluid.GetViscosity(inletTemperature, inletQuality).Vapor.Convert(DefaultUnits2.DefaultViscosity), 2);
-                inletVaporSpecificHeat = FormatHelper.FormatDecimals(fluid.GetSpecificHeat(inletTemperature, inletQuality).Vapor.Convert(DefaultUnits2.DefaultSpecificHeat), 2);
-                inletVaporConductivity = FormatHelper.FormatDecimals(fluid.GetThermalConductivity(inletTemperature, inletQuality).Vapor.Convert(DefaultUnits2.DefaultThermalConductivity), 2);
+                inletVaporDensity = NumberFormat2.FormatNumber(fluid.GetDensity(inletTemperature, inletQuality).Vapor.Convert(ActiveUnitSystem.DefaultDensity), 2);
+                inletVaporGravity = NumberFormat2.FormatNumber(fluid.GetSpecificGravity(inletTemperature, inletQuality).Vapor, 2);
+                inletVaporViscosity = NumberFormat2.FormatNumber(fluid.GetViscosity(inletTemperature, inletQuality).Vapor.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+                inletVaporSpecificHeat = NumberFormat2.FormatNumber(fluid.GetSpecificHeat(inletTemperature, inletQuality).Vapor.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+                inletVaporConductivity = NumberFormat2.FormatNumber(fluid.GetThermalConductivity(inletTemperature, inletQuality).Vapor.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
             }
             if (outletQuality.Value > 0.0)
             {
-                outletVaporDensity = FormatHelper.FormatDecimals(fluid.GetDensity(outletTemperature, outletQuality).Vapor.Convert(DefaultUnits2.DefaultDensity), 2);
-                outletVaporGravity = FormatHelper.FormatDecimals(fluid.GetSpecificGravity(outletTemperature, outletQuality).Vapor, 2);
-                outletVaporViscosity = FormatHelper.FormatDecimals(fluid.GetViscosity(outletTemperature, outletQuality).Vapor.Convert(DefaultUnits2.DefaultViscosity), 2);
-                outletVaporSpecificHeat = FormatHelper.FormatDecimals(fluid.GetSpecificHeat(outletTemperature, outletQuality).Vapor.Convert(DefaultUnits2.DefaultSpecificHeat), 2);
-                outletVaporConductivity = FormatHelper.FormatDecimals(fluid.GetThermalConductivity(outletTemperature, outletQuality).Vapor.Convert(DefaultUnits2.DefaultThermalConductivity), 2);
+                outletVaporDensity = NumberFormat2.FormatNumber(fluid.GetDensity(outletTemperature, outletQuality).Vapor.Convert(ActiveUnitSystem.DefaultDensity), 2);
+                outletVaporGravity = NumberFormat2.FormatNumber(fluid.GetSpecificGravity(outletTemperature, outletQuality).Vapor, 2);
+                outletVaporViscosity = NumberFormat2.FormatNumber(fluid.GetViscosity(outletTemperature, outletQuality).Vapor.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+                outletVaporSpecificHeat = NumberFormat2.FormatNumber(fluid.GetSpecificHeat(outletTemperature, outletQuality).Vapor.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+                outletVaporConductivity = NumberFormat2.FormatNumber(fluid.GetThermalConductivity(outletTemperature, outletQuality).Vapor.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
             }
             if (inletQuality.Value < 1.0)
             {
-                inletDensity = FormatHelper.FormatDecimals(fluid.GetDensity(inletTemperature, inletQuality).Liquid.Convert(DefaultUnits2.DefaultDensity), 2);
-                inletGravity = FormatHelper.FormatDecimals(fluid.GetSpecificGravity(inletTemperature, inletQuality).Liquid, 2);
-                inletViscosity = FormatHelper.FormatDecimals(fluid.GetViscosity(inletTemperature, inletQuality).Liquid.Convert(DefaultUnits2.DefaultViscosity), 2);
-                inletSpecificHeat = FormatHelper.FormatDecimals(fluid.GetSpecificHeat(inletTemperature, inletQuality).Liquid.Convert(DefaultUnits2.DefaultSpecificHeat), 2);
-                inletConductivity = FormatHelper.FormatDecimals(fluid.GetThermalConductivity(inletTemperature, inletQuality).Liquid.Convert(DefaultUnits2.DefaultThermalConductivity), 2);
+                inletDensity = NumberFormat2.FormatNumber(fluid.GetDensity(inletTemperature, inletQuality).Liquid.Convert(ActiveUnitSystem.DefaultDensity), 2);
+                inletGravity = NumberFormat2.FormatNumber(fluid.GetSpecificGravity(inletTemperature, inletQuality).Liquid, 2);
+                inletViscosity = NumberFormat2.FormatNumber(fluid.GetViscosity(inletTemperature, inletQuality).Liquid.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+                inletSpecificHeat = NumberFormat2.FormatNumber(fluid.GetSpecificHeat(inletTemperature, inletQuality).Liquid.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+                inletConductivity = NumberFormat2.FormatNumber(fluid.GetThermalConductivity(inletTemperature, inletQuality).Liquid.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
             }
             if (outletQuality.Value < 1.0)
             {
-                outletDensity = FormatHelper.FormatDecimals(fluid.GetDensity(outletTemperature, outletQuality).Liquid.Convert(DefaultUnits2.DefaultDensity), 2);
-                outletGravity = FormatHelper.FormatDecimals(fluid.GetSpecificGravity(outletTemperature, outletQuality).Liquid, 2);
-                outletViscosity = FormatHelper.FormatDecimals(fluid.GetViscosity(outletTemperature, outletQuality).Liquid.Convert(DefaultUnits2.DefaultViscosity), 2);
-                outletSpecificHeat = FormatHelper.FormatDecimals(fluid.GetSpecificHeat(outletTemperature, outletQuality).Liquid.Convert(DefaultUnits2.DefaultSpecificHeat), 2);
-                outletConductivity = FormatHelper.FormatDecimals(fluid.GetThermalConductivity(outletTemperature, outletQuality).Liquid.Convert(DefaultUnits2.DefaultThermalConductivity), 2);
+                outletDensity = NumberFormat2.FormatNumber(fluid.GetDensity(outletTemperature, outletQuality).Liquid.Convert(ActiveUnitSystem.DefaultDensity), 2);
+                outletGravity = NumberFormat2.FormatNumber(fluid.GetSpecificGravity(outletTemperature, outletQuality).Liquid, 2);
+                outletViscosity = NumberFormat2.FormatNumber(fluid.GetViscosity(outletTemperature, outletQuality).Liquid.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+                outletSpecificHeat = NumberFormat2.FormatNumber(fluid.GetSpecificHeat(outletTemperature, outletQuality).Liquid.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+                outletConductivity = NumberFormat2.FormatNumber(fluid.GetThermalConductivity(outletTemperature, outletQuality).Liquid.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
             }
             // The split path returns here, so the mixture assignments below run only when
             // useMixtureValues is true.
@@ -377,14 +377,14 @@ public static partial class ReportWriter2
 
         // Mixture values are formatted with the string-table format 24233, not with FormatDecimals
         // to two places. Changing either path changes how the two cases look in the report.
-        inletSpecificHeat = fluid.GetSpecificHeat(inletTemperature, inletQuality).Mixture.Convert(DefaultUnits2.DefaultSpecificHeat).ToString(StringTable.GetText2(24233));
-        outletSpecificHeat = fluid.GetSpecificHeat(outletTemperature, outletQuality).Mixture.Convert(DefaultUnits2.DefaultSpecificHeat).ToString(StringTable.GetText2(24233));
-        inletConductivity = fluid.GetThermalConductivity(inletTemperature, inletQuality).Mixture.Convert(DefaultUnits2.DefaultThermalConductivity).ToString(StringTable.GetText2(24233));
-        outletConductivity = fluid.GetThermalConductivity(outletTemperature, outletQuality).Mixture.Convert(DefaultUnits2.DefaultThermalConductivity).ToString(StringTable.GetText2(24233));
-        inletViscosity = fluid.GetViscosity(inletTemperature, inletQuality).Mixture.Convert(DefaultUnits2.DefaultViscosity).ToString(StringTable.GetText2(24233));
-        outletViscosity = fluid.GetViscosity(outletTemperature, outletQuality).Mixture.Convert(DefaultUnits2.DefaultViscosity).ToString(StringTable.GetText2(24233));
-        inletDensity = fluid.GetDensity(inletTemperature, inletQuality).Mixture.Convert(DefaultUnits2.DefaultDensity).ToString(StringTable.GetText2(24233));
-        outletDensity = fluid.GetDensity(outletTemperature, outletQuality).Mixture.Convert(DefaultUnits2.DefaultDensity).ToString(StringTable.GetText2(24233));
+        inletSpecificHeat = fluid.GetSpecificHeat(inletTemperature, inletQuality).Mixture.Convert(ActiveUnitSystem.DefaultSpecificHeat).ToString(StringTable.GetText2(24233));
+        outletSpecificHeat = fluid.GetSpecificHeat(outletTemperature, outletQuality).Mixture.Convert(ActiveUnitSystem.DefaultSpecificHeat).ToString(StringTable.GetText2(24233));
+        inletConductivity = fluid.GetThermalConductivity(inletTemperature, inletQuality).Mixture.Convert(ActiveUnitSystem.DefaultThermalConductivity).ToString(StringTable.GetText2(24233));
+        outletConductivity = fluid.GetThermalConductivity(outletTemperature, outletQuality).Mixture.Convert(ActiveUnitSystem.DefaultThermalConductivity).ToString(StringTable.GetText2(24233));
+        inletViscosity = fluid.GetViscosity(inletTemperature, inletQuality).Mixture.Convert(ActiveUnitSystem.DefaultViscosity).ToString(StringTable.GetText2(24233));
+        outletViscosity = fluid.GetViscosity(outletTemperature, outletQuality).Mixture.Convert(ActiveUnitSystem.DefaultViscosity).ToString(StringTable.GetText2(24233));
+        inletDensity = fluid.GetDensity(inletTemperature, inletQuality).Mixture.Convert(ActiveUnitSystem.DefaultDensity).ToString(StringTable.GetText2(24233));
+        outletDensity = fluid.GetDensity(outletTemperature, outletQuality).Mixture.Convert(ActiveUnitSystem.DefaultDensity).ToString(StringTable.GetText2(24233));
         inletGravity = fluid.GetSpecificGravity(inletTemperature, inletQuality).Mixture.ToString(StringTable.GetText2(24233));
         outletGravity = fluid.GetSpecificGravity(outletTemperature, outletQuality).Mixture.ToString(StringTable.GetText2(24233));
         // In the mixture case the vapour cells become empty rather than keeping the default text,

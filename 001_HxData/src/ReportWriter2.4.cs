@@ -34,19 +34,19 @@ public static partial class ReportWriter2
             if (hx.m_hxState.RunType == Common.RunType.BackCalculation ||
                                     hx.m_hxState.RunType == Common.RunType.Rating)
             {
-                ConvertPressureValue(hx.m_results.HxMdl[hot].DeltaP, DefaultUnits2.DefaultPressureDrops, out hotGuess, out hotUnits);
-                line = line.Replace(StringTable.GetText2(CavHot), string.Format(Labels.ValueWithUnits, FormatHelper.ToSignificantDigits(hotGuess, 2, hotUnits)));
+                ConvertPressureValue(hx.m_results.HxMdl[hot].DeltaP, ActiveUnitSystem.DefaultPressureDrops, out hotGuess, out hotUnits);
+                line = line.Replace(StringTable.GetText2(CavHot), string.Format(Labels.ValueWithUnits, NumberFormat2.FormatNumber(hotGuess, 2, hotUnits)));
 
-                ConvertPressureValue(hx.m_results.HxMdl[cold].DeltaP, DefaultUnits2.DefaultPressureDrops, out coldGuess, out coldUnits);
-                line = line.Replace(StringTable.GetText2(CavCold), string.Format(Labels.ValueWithUnitsAsComparison, FormatHelper.ToSignificantDigits(coldGuess, 2, coldUnits)));
+                ConvertPressureValue(hx.m_results.HxMdl[cold].DeltaP, ActiveUnitSystem.DefaultPressureDrops, out coldGuess, out coldUnits);
+                line = line.Replace(StringTable.GetText2(CavCold), string.Format(Labels.ValueWithUnitsAsComparison, NumberFormat2.FormatNumber(coldGuess, 2, coldUnits)));
             }
             else
             {
-                ConvertPressureValue(hx.m_hxState.Terminal[hot].Guess, DefaultUnits2.DefaultPressureDrops, out hotGuess, out hotUnits);
-                line = line.Replace(StringTable.GetText2(CavHot), string.Format(Labels.ValueWithUnits, FormatHelper.ToSignificantDigits(hotGuess, 2, hotUnits)));
+                ConvertPressureValue(hx.m_hxState.Terminal[hot].Guess, ActiveUnitSystem.DefaultPressureDrops, out hotGuess, out hotUnits);
+                line = line.Replace(StringTable.GetText2(CavHot), string.Format(Labels.ValueWithUnits, NumberFormat2.FormatNumber(hotGuess, 2, hotUnits)));
 
-                ConvertPressureValue(hx.m_hxState.Terminal[cold].Guess, DefaultUnits2.DefaultPressureDrops, out coldGuess, out coldUnits);
-                line = line.Replace(StringTable.GetText2(CavCold), string.Format(Labels.ValueWithUnitsAsComparison, FormatHelper.ToSignificantDigits(coldGuess, 2, coldUnits)));
+                ConvertPressureValue(hx.m_hxState.Terminal[cold].Guess, ActiveUnitSystem.DefaultPressureDrops, out coldGuess, out coldUnits);
+                line = line.Replace(StringTable.GetText2(CavCold), string.Format(Labels.ValueWithUnitsAsComparison, NumberFormat2.FormatNumber(coldGuess, 2, coldUnits)));
             }
         }
         else if (hx.m_hxState.Terminal[hot].Fluid.IsFluidHackSteam)
@@ -56,13 +56,13 @@ public static partial class ReportWriter2
             if (hx.m_hxState.RunType == Common.RunType.BackCalculation ||
                                 hx.m_hxState.RunType == Common.RunType.Rating)
             {
-                ConvertPressureValue(hx.m_results.HxMdl[cold].DeltaP, DefaultUnits2.DefaultPressureDrops, out coldGuess, out coldUnits);
-                line = line.Replace(StringTable.GetText2(CavCold), string.Format(Labels.SingleValueWithUnits, FormatHelper.ToSignificantDigits(coldGuess, 2, coldUnits)));
+                ConvertPressureValue(hx.m_results.HxMdl[cold].DeltaP, ActiveUnitSystem.DefaultPressureDrops, out coldGuess, out coldUnits);
+                line = line.Replace(StringTable.GetText2(CavCold), string.Format(Labels.SingleValueWithUnits, NumberFormat2.FormatNumber(coldGuess, 2, coldUnits)));
             }
             else
             {
-                ConvertPressureValue(hx.m_hxState.Terminal[cold].Guess, DefaultUnits2.DefaultPressureDrops, out coldGuess, out coldUnits);
-                line = line.Replace(StringTable.GetText2(CavCold), string.Format(Labels.SingleValueWithUnits, FormatHelper.ToSignificantDigits(coldGuess, 2, coldUnits)));
+                ConvertPressureValue(hx.m_hxState.Terminal[cold].Guess, ActiveUnitSystem.DefaultPressureDrops, out coldGuess, out coldUnits);
+                line = line.Replace(StringTable.GetText2(CavCold), string.Format(Labels.SingleValueWithUnits, NumberFormat2.FormatNumber(coldGuess, 2, coldUnits)));
             }
         }
         else
@@ -70,13 +70,13 @@ public static partial class ReportWriter2
             if (hx.m_hxState.RunType == Common.RunType.BackCalculation ||
                                 hx.m_hxState.RunType == Common.RunType.Rating)
             {
-                ConvertPressureValue(hx.m_results.HxMdl[hot].DeltaP, DefaultUnits2.DefaultPressureDrops, out hotGuess, out hotUnits);
-                line = line.Replace(StringTable.GetText2(CavHot), string.Format(Labels.ValueWithUnits, FormatHelper.ToSignificantDigits(hotGuess, 2, hotUnits)));
+                ConvertPressureValue(hx.m_results.HxMdl[hot].DeltaP, ActiveUnitSystem.DefaultPressureDrops, out hotGuess, out hotUnits);
+                line = line.Replace(StringTable.GetText2(CavHot), string.Format(Labels.ValueWithUnits, NumberFormat2.FormatNumber(hotGuess, 2, hotUnits)));
             }
             else
             {
-                ConvertPressureValue(hx.m_hxState.Terminal[hot].Guess, DefaultUnits2.DefaultPressureDrops, out hotGuess, out hotUnits);
-                line = line.Replace(StringTable.GetText2(CavHot), string.Format(Labels.ValueWithUnits, FormatHelper.ToSignificantDigits(hotGuess, 2, hotUnits)));
+                ConvertPressureValue(hx.m_hxState.Terminal[hot].Guess, ActiveUnitSystem.DefaultPressureDrops, out hotGuess, out hotUnits);
+                line = line.Replace(StringTable.GetText2(CavHot), string.Format(Labels.ValueWithUnits, NumberFormat2.FormatNumber(hotGuess, 2, hotUnits)));
             }
 
             line = line.Replace(StringTable.GetText2(CavColdSteam), string.Empty);
@@ -149,8 +149,8 @@ public static partial class ReportWriter2
         // The difference is taken as an absolute value, so heating and cooling both print a
         // positive change: 80 in and 60 out gives 20, as does 60 in and 80 out. The outlet units
         // label the result.
-        line = line.Replace(StringTable.GetText2(CaDelta), FormatHelper.ToSignificantDigits(Math.Abs(inletTemp - outletTemp), 2, outletUnits));
-        line = line.Replace(StringTable.GetText2(CaOther), FormatHelper.ToSignificantDigits(otherInletTemp, 2, otherInletUnits));
+        line = line.Replace(StringTable.GetText2(CaDelta), NumberFormat2.FormatNumber(Math.Abs(inletTemp - outletTemp), 2, outletUnits));
+        line = line.Replace(StringTable.GetText2(CaOther), NumberFormat2.FormatNumber(otherInletTemp, 2, otherInletUnits));
 
         return line;
     }

@@ -133,13 +133,13 @@ public static partial class ReportWriter2
         string coldArrangement = string.Format(StringTable.GetText2(24185), coldCondition.FlowState[0], coldCondition.FlowTypes[0], coldCondition.FlowState[1], coldCondition.FlowTypes[1]);
 
         #region Design Pressure/ Temperatures
-        string pressureUnit = Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(DefaultUnits2.DefaultPressuresGauge);
-        string temperatureUnit = Measurements.Measurement<Measurements.TemperatureType, Measurements.Temperature>.ToString(DefaultUnits2.DefaultTemperature);
+        string pressureUnit = Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(ActiveUnitSystem.DefaultPressuresGauge);
+        string temperatureUnit = Measurements.Measurement<Measurements.TemperatureType, Measurements.Temperature>.ToString(ActiveUnitSystem.DefaultTemperature);
         string hotDesignPressure, coldDesignPressure, hotTestPressure, coldTestPressure, hotMaxTemperature, coldMaxTemperature;
-        FormatPressureValue(spec.Sides[hot].DesignPressure, StringTable.GetText2(24233), DefaultUnits2.DefaultPressuresGauge, out hotDesignPressure);
-        FormatPressureValue(spec.Sides[cold].DesignPressure, StringTable.GetText2(24233), DefaultUnits2.DefaultPressuresGauge, out coldDesignPressure);
-        FormatPressureValue(spec.Sides[hot].TestPressure, StringTable.GetText2(24233), DefaultUnits2.DefaultPressuresGauge, out hotTestPressure);
-        FormatPressureValue(spec.Sides[cold].TestPressure, StringTable.GetText2(24233), DefaultUnits2.DefaultPressuresGauge, out coldTestPressure);
+        FormatPressureValue(spec.Sides[hot].DesignPressure, StringTable.GetText2(24233), ActiveUnitSystem.DefaultPressuresGauge, out hotDesignPressure);
+        FormatPressureValue(spec.Sides[cold].DesignPressure, StringTable.GetText2(24233), ActiveUnitSystem.DefaultPressuresGauge, out coldDesignPressure);
+        FormatPressureValue(spec.Sides[hot].TestPressure, StringTable.GetText2(24233), ActiveUnitSystem.DefaultPressuresGauge, out hotTestPressure);
+        FormatPressureValue(spec.Sides[cold].TestPressure, StringTable.GetText2(24233), ActiveUnitSystem.DefaultPressuresGauge, out coldTestPressure);
         FormatMeasurement(spec.Sides[hot].DesignTemperature, StringTable.GetText2(24233), out hotMaxTemperature);
         FormatMeasurement(spec.Sides[cold].DesignTemperature, StringTable.GetText2(24233), out coldMaxTemperature);
 
@@ -151,23 +151,23 @@ public static partial class ReportWriter2
         if (spec.OverrideTemperature)
         {
             Measurements.Temperature minTemp = coldCondition.MinimumTemperature;
-            hotMinTemperature = minTemp.Convert(DefaultUnits2.DefaultTemperature).ToString(StringTable.GetText2(24233));
-            coldMinTemperature = minTemp.Convert(DefaultUnits2.DefaultTemperature).ToString(StringTable.GetText2(24233));
+            hotMinTemperature = minTemp.Convert(ActiveUnitSystem.DefaultTemperature).ToString(StringTable.GetText2(24233));
+            coldMinTemperature = minTemp.Convert(ActiveUnitSystem.DefaultTemperature).ToString(StringTable.GetText2(24233));
         }
         else
         {
             Measurements.Temperature minTemp = new Measurements.Temperature(Measurements.TemperatureType.Celsius, -10d);
             Measurements.Temperature minOp = coldCondition.MinimumTemperature;
             minTemp = minOp < minTemp ? minOp : minTemp;
-            hotMinTemperature = minTemp.Convert(DefaultUnits2.DefaultTemperature).ToString(StringTable.GetText2(24233));
-            coldMinTemperature = minTemp.Convert(DefaultUnits2.DefaultTemperature).ToString(StringTable.GetText2(24233));
+            hotMinTemperature = minTemp.Convert(ActiveUnitSystem.DefaultTemperature).ToString(StringTable.GetText2(24233));
+            coldMinTemperature = minTemp.Convert(ActiveUnitSystem.DefaultTemperature).ToString(StringTable.GetText2(24233));
         }
         #endregion
 
-        Measurements.LengthType lengthUnit = DefaultUnits2.DefaultLength;
+        Measurements.LengthType lengthUnit = ActiveUnitSystem.DefaultLength;
         // Widths are shown in the default length unit with two decimals.
-        string gasketWidthText = FormatHelper.FormatNumber(form.gasketWidth.Convert(lengthUnit), 2);
-        string frameWidthText = FormatHelper.FormatNumber(form.frameWidth.Convert(lengthUnit), 2);
+        string gasketWidthText = NumberFormat2.FormatNumber(form.gasketWidth.Convert(lengthUnit), 2);
+        string frameWidthText = NumberFormat2.FormatNumber(form.frameWidth.Convert(lengthUnit), 2);
 
         document.Specification.AddOption(FinishKey.Title, new string[] { Labels.DataSheetTitle.ToUpper() });
         // Spiral specs skip the passes, unit count, flow arrangement, plate material, gaskets and
@@ -260,14 +260,14 @@ public static partial class ReportWriter2
                         Measurements.Temperature minTemp = new Measurements.Temperature(Measurements.TemperatureType.Fahrenheit, -20d);
                         Measurements.Temperature minOp = coldCondition.MinimumTemperature;
                         minTemp = minOp < minTemp ? minOp : minTemp;
-                        hotMinTemperature = minTemp.Convert(DefaultUnits2.DefaultTemperature).ToString(StringTable.GetText2(24233));
-                        coldMinTemperature = minTemp.Convert(DefaultUnits2.DefaultTemperature).ToString(StringTable.GetText2(24233));
+                        hotMinTemperature = minTemp.Convert(ActiveUnitSystem.DefaultTemperature).ToString(StringTable.GetText2(24233));
+                        coldMinTemperature = minTemp.Convert(ActiveUnitSystem.DefaultTemperature).ToString(StringTable.GetText2(24233));
                     }
                     else if (matl.Code == MetalMatlCodes.m316L_SS)
                     {
                         Measurements.Temperature minOp = coldCondition.MinimumTemperature;
-                        hotMinTemperature = minOp.Convert(DefaultUnits2.DefaultTemperature).ToString(StringTable.GetText2(24233));
-                        coldMinTemperature = minOp.Convert(DefaultUnits2.DefaultTemperature).ToString(StringTable.GetText2(24233));
+                        hotMinTemperature = minOp.Convert(ActiveUnitSystem.DefaultTemperature).ToString(StringTable.GetText2(24233));
+                        coldMinTemperature = minOp.Convert(ActiveUnitSystem.DefaultTemperature).ToString(StringTable.GetText2(24233));
                     }
                 }
                 else if (form.PrimaryLayout.ProductionLocation.Location.Equals(ProductionLocations.Vanersborg))
@@ -299,20 +299,20 @@ public static partial class ReportWriter2
                 string closureOne = ((HxMiddleLayer.Spiral.ChannelClosure)spec.ChannelClosure[0]).ToString();
                 string closureTwo = ((HxMiddleLayer.Spiral.ChannelClosure)spec.ChannelClosure[1]).ToString();
                 string spiralMaterial = model.Design.PlateMatl.GetLabel(spec.EngineeringStandard);
-                string outsideDiameter = spiral.OutsideDiameter.Convert(DefaultUnits2.DefaultLength).ToString(StringTable.GetText2(24233));
-                string outsideWidth = spiral.OutsideWidth.Convert(DefaultUnits2.DefaultLength).ToString(StringTable.GetText2(24233));
+                string outsideDiameter = spiral.OutsideDiameter.Convert(ActiveUnitSystem.DefaultLength).ToString(StringTable.GetText2(24233));
+                string outsideWidth = spiral.OutsideWidth.Convert(ActiveUnitSystem.DefaultLength).ToString(StringTable.GetText2(24233));
                 string channelMaterial = model.Design.PlateMatl.GetLabel(spec.EngineeringStandard);
-                string plateWidth = spiral.PlateWidth.Convert(DefaultUnits2.DefaultLength).ToString(StringTable.GetText2(24233));
-                string spiralThickness = spiral.PlateThickness.Thickness.Convert(DefaultUnits2.DefaultLength).ToString(StringTable.GetText2(24233));
+                string plateWidth = spiral.PlateWidth.Convert(ActiveUnitSystem.DefaultLength).ToString(StringTable.GetText2(24233));
+                string spiralThickness = spiral.PlateThickness.Thickness.Convert(ActiveUnitSystem.DefaultLength).ToString(StringTable.GetText2(24233));
                 // Indices 0 and 1 are the two channels, so the pitch and height arrays need at
                 // least two entries.
-                string lengthPitchOne = model.Specification.LengthStudPitch[0].Convert(DefaultUnits2.DefaultLength).ToString(StringTable.GetText2(24233));
-                string widthPitchOne = model.Specification.WidthStudPitch[0].Convert(DefaultUnits2.DefaultLength).ToString(StringTable.GetText2(24233));
-                string lengthPitchTwo = model.Specification.LengthStudPitch[1].Convert(DefaultUnits2.DefaultLength).ToString(StringTable.GetText2(24233));
-                string widthPitchTwo = model.Specification.WidthStudPitch[1].Convert(DefaultUnits2.DefaultLength).ToString(StringTable.GetText2(24233));
-                string channelHeightOne = model.Specification.ChannelHeight[0].Convert(DefaultUnits2.DefaultLength).ToString(StringTable.GetText2(24233));
-                string channelHeightTwo = model.Specification.ChannelHeight[1].Convert(DefaultUnits2.DefaultLength).ToString(StringTable.GetText2(24233));
-                string coreDiameter = model.Specification.CoreDiameter.Convert(DefaultUnits2.DefaultLength).ToString(StringTable.GetText2(24233));
+                string lengthPitchOne = model.Specification.LengthStudPitch[0].Convert(ActiveUnitSystem.DefaultLength).ToString(StringTable.GetText2(24233));
+                string widthPitchOne = model.Specification.WidthStudPitch[0].Convert(ActiveUnitSystem.DefaultLength).ToString(StringTable.GetText2(24233));
+                string lengthPitchTwo = model.Specification.LengthStudPitch[1].Convert(ActiveUnitSystem.DefaultLength).ToString(StringTable.GetText2(24233));
+                string widthPitchTwo = model.Specification.WidthStudPitch[1].Convert(ActiveUnitSystem.DefaultLength).ToString(StringTable.GetText2(24233));
+                string channelHeightOne = model.Specification.ChannelHeight[0].Convert(ActiveUnitSystem.DefaultLength).ToString(StringTable.GetText2(24233));
+                string channelHeightTwo = model.Specification.ChannelHeight[1].Convert(ActiveUnitSystem.DefaultLength).ToString(StringTable.GetText2(24233));
+                string coreDiameter = model.Specification.CoreDiameter.Convert(ActiveUnitSystem.DefaultLength).ToString(StringTable.GetText2(24233));
                 string coils = model.Specification.NoOfCoils.ToString();
 
                 // These coating rules repeat the customer-sheet branch, so keep the two in step.
@@ -356,7 +356,7 @@ public static partial class ReportWriter2
                     }
                 }
 
-                string lengthUnitText = Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(DefaultUnits2.DefaultLength);
+                string lengthUnitText = Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(ActiveUnitSystem.DefaultLength);
                 document.Specification.AddOption(FinishKey.ChannelClosure, new string[] { StringTable.GetText2(46428), closureOne, closureTwo });
                 document.Specification.AddOption(FinishKey.StudPitch, new string[] { StringTable.GetText2(46445), lengthUnitText, lengthPitchOne, StringTable.GetText2(46477), widthPitchOne, StringTable.GetText2(2013), lengthPitchTwo, StringTable.GetText2(46477), widthPitchTwo });
                 document.Specification.AddOption(FinishKey.ChannelHeight, new string[] { StringTable.GetText2(46479), lengthUnitText, channelHeightOne, StringTable.GetText2(2013), channelHeightTwo });
@@ -413,11 +413,11 @@ public static partial class ReportWriter2
             string hotVolume, coldVolume;
             FormatMeasurement(hotCondition.HoldUpVolume, StringTable.GetText2(24233), out hotVolume);
             FormatMeasurement(coldCondition.HoldUpVolume, StringTable.GetText2(24233), out coldVolume);
-            string volumeUnit = Measurements.Measurement<Measurements.VolumeType, Measurements.Volume>.ToString(DefaultUnits2.DefaultVolume);
+            string volumeUnit = Measurements.Measurement<Measurements.VolumeType, Measurements.Volume>.ToString(ActiveUnitSystem.DefaultVolume);
             document.Specification.AddOption(FinishKey.HoldUpVolume, new string[] { Labels.HoldUpVolume, volumeUnit, hotVolume, coldVolume });
         }
 
-        string massUnit = Measurements.Measurement<Measurements.MassType, Measurements.Mass>.ToString(DefaultUnits2.DefaultMass);
+        string massUnit = Measurements.Measurement<Measurements.MassType, Measurements.Mass>.ToString(ActiveUnitSystem.DefaultMass);
         string productMassText, feedMassText;
         FormatSelectedMeasure(form.productMass, StringTable.GetText2(45964), out productMassText);
         FormatSelectedMeasure(form.feedMass, StringTable.GetText2(45964), out feedMassText);

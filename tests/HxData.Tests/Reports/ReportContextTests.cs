@@ -1,4 +1,6 @@
 using System.IO;
+using OutputReportWriter.Data;
+using OutputReportWriter.Data.Platecoil;
 using Xunit;
 
 namespace HxData.Tests.Reports
@@ -13,7 +15,7 @@ namespace HxData.Tests.Reports
             {
                 var data = new PlatecoilDocument();
                 data.Specification.Title = "Specification of PC-12";
-                data.Frame.AddTechnicalInfo(OutputReportWriter.Data.TechnicalInfo.PlateCount, "Plates", "42");
+                data.Frame.AddTechnicalInfo(TechnicalInfo.PlateCount, "Plates", "42");
                 data.Header = HeaderBlock.OutputReport;
 
                 // The section writers that build today stand in the slots whose sections are not chosen.
@@ -24,6 +26,45 @@ namespace HxData.Tests.Reports
                 Assert.Contains("Plates", text);
                 Assert.Contains("42", text);
                 Assert.DoesNotContain("Specification of PC-12", text);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// The platecoil report as BuildReport hands it on for input that is neither locked nor
+        /// double-pipe: every section chosen, each through the section writer BuildReport names.
+        /// </summary>
+        [Fact]
+        public void ThePlatecoilReportHoldsEachChosenSection()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".rtf");
+            try
+            {
+                var data = new PlatecoilDocument();
+                data.Header = HeaderBlock.SchematicReport | HeaderBlock.OutputReport | HeaderBlock.ExceptionReport | HeaderBlock.SchematicDrawing;
+                data.Specification.Title = "Specification of PC-12";
+                data.Process.AddOption(MeasureRowKind.Temperatures, "Service", "Tank heating");
+                data.Frame.AddTechnicalInfo(TechnicalInfo.PlateCount, "Plates", "42");
+                data.Sheet.Name = "Technical information sheet";
+                data.Sheet.AddTechnicalInfo(PlatecoilTechnicalInfo.Model, "Model", "EZ-Coil 8");
+                data.Pricing.Label = "EUR";
+                data.Pricing.Rows.Add(new[] { "Quotation", "Q-2026-117" });
+                data.Logo.AddOption(FieldKey.Title, "Northwind Dairy");
+                // BuildReport sets the logo (PrepareDocument) and renders the drawing and the product image
+                // before the sections are written.
+                data.SideImage = ReportStylesTests.Picture();
+                data.Logo.LogoImage = ReportStylesTests.Picture();
+                data.Summary.MainImage = ReportStylesTests.Picture();
+
+                ReportContext.rbt<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, data, file, false);
+
+                string text = File.ReadAllText(file);
+                Assert.StartsWith("{\\rtf1", text);
+                foreach (string expected in new[] { "Specification of PC-12", "Tank heating", "42", "Technical information sheet", "EZ-Coil 8", "Q-2026-117", "Northwind Dairy" })
+                    Assert.Contains(expected, text);
             }
             finally
             {

@@ -47,7 +47,7 @@ namespace HxData.Tests.Reports
             }
         }
 
-        private static iTextSharp.text.Image Picture()
+        internal static iTextSharp.text.Image Picture()
         {
             using (var bitmap = new System.Drawing.Bitmap(40, 20))
             using (var stream = new MemoryStream())

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Measurements;
 using HxData.Model;
 using MetalMaterial = GuiMetalMatlCode;
+using PlateDimension = PlatecoilCatalog.PlateDimension;
 
 public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelectionView
 {

@@ -15,7 +15,7 @@ public abstract class SketchBase : SketchRenderer
     public static ComponentMode xmr = ComponentMode.Imperial;
 
     /// <summary>
-    /// Whether the sketches draw their footer.
+    /// Whether the sketches draw their footer (the summary boxes of <see cref="FooterBoxes"/>).
     /// </summary>
     public static bool soh;
 

@@ -1,3 +1,5 @@
+using System.Windows.Forms;
+
 // The plainest layout for ExchangerDataForm, whose designer code is missing: it creates the controls its
 // code uses and lays them out in one scrolling flow; the code fills and wires them.
 public partial class ExchangerDataForm

@@ -45,7 +45,7 @@ public partial class MainForm2 : StdMainForm
         // the default and is saved.
         if ((Settings.Instance.EndpointAddress.Length == 0) && (AppSettings2.CurrentRegion != AppSettings2.DefaultRegion))
         {
-            if (!this.CheckUserForRegion(AppSettings2.CurrentRegion))
+            if (!CheckUserForRegion(AppSettings2.CurrentRegion))
             {
                 string message = string.Format(StringTable.GetText2(13416),
                     CredentialHelpers.RegionName(AppSettings2.CurrentRegion),
@@ -283,7 +283,7 @@ public partial class MainForm2 : StdMainForm
                                 this.LoadInput(inputInfo.Input, inputInfo, recallInfo.Version);
                                 if (promptForOutput && inputInfo.HasOutputAttached)
                                 {
-                                    CustomMessageBoxResult answer = CustomMessageBox.Show(this, StringTable.GetText2(13769), StringTable.GetText2(13876), CustomMessageBoxButtons.YesNo, CustomMessageBoxButton.Yes);
+                                    CustomMessageBoxResult answer = CustomMessageBox.Show(this, StringTable.GetText2(13769), StringTable.GetText2(13876), CustomMessageBoxButtons.YesNo, CustomMessageBoxButton.Yes, 0);
                                     // The result is tested as a flag, so any answer that includes
                                     // Yes counts.
                                     showOutput = ((answer & CustomMessageBoxResult.Yes) == CustomMessageBoxResult.Yes);

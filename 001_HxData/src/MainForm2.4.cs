@@ -341,7 +341,7 @@ public partial class MainForm2 : StdMainForm {
     while (true) {
 
       if (ActiveMdiChild == null) {
-        offlineOptions.IsActive = false;
+        offlineOptions.Enabled = false;
         editCommand.Enabled = false;
         closeCommand.Enabled = false;
         newCommand.Enabled = true;
@@ -350,7 +350,7 @@ public partial class MainForm2 : StdMainForm {
       }
       if (activeReport != null && ActiveMdiChild.Equals(activeReport)) {
         {
-          offlineOptions.IsActive = true;
+          offlineOptions.Enabled = true;
           editCommand.Enabled = IsLocked && true;
           // Close needs a positive displayed number as well as an enabled edit command.
           closeCommand.Enabled = (activeReport.DisplayedNumber > 0) && editCommand.Enabled;
@@ -363,7 +363,7 @@ public partial class MainForm2 : StdMainForm {
 
       if (detailsForm != null && ActiveMdiChild.Equals(detailsForm)) {
         closeCommand.Enabled = IsLocked;
-        offlineOptions.IsActive = false;
+        offlineOptions.Enabled = false;
         editCommand.Enabled = false;
         newCommand.Enabled = false;
         reportMenuItem.Enabled = true;
@@ -373,7 +373,7 @@ public partial class MainForm2 : StdMainForm {
       }
 
       if (ActiveMdiChild as ConversionForm != null) {
-        offlineOptions.IsActive = true;
+        offlineOptions.Enabled = true;
         editCommand.Enabled = IsLocked;
         closeCommand.Enabled = (ActiveMdiChild as ConversionForm).ItemNumber > 0 && editCommand.Enabled;
         newCommand.Enabled = true;

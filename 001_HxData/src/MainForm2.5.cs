@@ -375,15 +375,15 @@ public partial class MainForm2 : StdMainForm
     Action advanceProgress = () => progress = AdvanceProgress(progress, step);
 
     sbarPrg0.Visible = true;
-    ModelCache.Clear();
+    CacheRegistry.ResetCaches();
     advanceProgress();
-    Labels.Load();
+    Localizer.ClearCache();
     LcdLoader.Load();
-    FluidNameHandler.Load();
+    TranslationCache.ClearAll();
     // Cleared first so a repeated load does not add entries, or Add keys, left over from an
     // earlier load.
     AppSetting.Settings.Clear();
-    Company.Companies.Clear();
+    IxdeTec.Data.Company.Companies.Clear();
     CurrencyItem.AllCurrencies.Clear();
     advanceProgress();
     CurrencyItem.LoadCurrencies();
@@ -491,7 +491,7 @@ public partial class MainForm2 : StdMainForm
       AppSettings2.UseMetricPrefixes = true;
       if (AppSettings2.HasValue(StringTable.GetText2(15545)))
       {
-        AppSettings2.MetricPrefixes = Value.ValueEquals(StringTable.GetText2(4018));
+        AppSettings2.MetricPrefixes = Value.MatchesValue(StringTable.GetText2(4018));
       }
     }
 
@@ -503,7 +503,7 @@ public partial class MainForm2 : StdMainForm
 
     if (Value2 != null)
     {
-      int result = Value2.GetInt();
+      int result = Value2.AsInt();
 
       // Undefined numbers are ignored, and HeaderFooter keeps its current value.
       if (Enum.IsDefined(typeof(HeaderFooterStyle), result))
@@ -518,7 +518,7 @@ public partial class MainForm2 : StdMainForm
     }
 
     advanceProgress();
-    bool flag = AppSetting.Settings[StringTable.GetText2(15572)].ValueEquals(StringTable.GetText2(4018));
+    bool flag = AppSetting.Settings[StringTable.GetText2(15572)].MatchesValue(StringTable.GetText2(4018));
     if (!flag)
     {
       rulerMenuItem.DropDownItems.Remove(cascadeMenuItem);
@@ -530,7 +530,7 @@ public partial class MainForm2 : StdMainForm
 
     advanceProgress();
     arrangeMenuItem.Visible = false;
-    bool flag2 = AppSetting.Settings[StringTable.GetText2(15603)].ValueEquals(StringTable.GetText2(4018));
+    bool flag2 = AppSetting.Settings[StringTable.GetText2(15603)].MatchesValue(StringTable.GetText2(4018));
     if (flag2)
     {
       arrangeMenuItem.Visible = true;
@@ -567,7 +567,7 @@ public partial class MainForm2 : StdMainForm
     regionComboBox.SelectedItem = RecallVersion.ConductorIII;
 
     // The third version is listed only when that setting is on.
-    if (AppSetting.IsQuaternarySettingOn)
+    if (AppSetting.IsFourthFlagSet)
     {
       regionComboBox.Items.Add(new RecallVersionHolder(RecallVersion.ConductorIIPlatecoil));
     }

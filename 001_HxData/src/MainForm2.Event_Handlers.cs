@@ -199,7 +199,7 @@ public partial class MainForm2
             System.TimeSpan span2 = date.Subtract(time);
             // This comes before the seven-day test, so in this case the program opens however old
             // the last sync is.
-            if (this.CheckUserForRegion(AppSettings2.Region) && DatabaseSync.ErrorNotified)
+            if (CheckUserForRegion(AppSettings2.Region) && DatabaseSync.ErrorNotified)
             {
                 MessageBox.Show(StringTable.GetText2(14886), StringTable.GetText2(15038), MessageBoxButtons.OK);
                 DatabaseSync.LogUtcTimestamp(System.DateTime.UtcNow);

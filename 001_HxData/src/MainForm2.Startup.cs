@@ -67,6 +67,30 @@ public partial class MainForm2
     ShowDocumentWindow();
   }
 
+  /// <summary>Sent to the UI thread when the lock state changes: the title shows it.</summary>
+  private void RefreshTitle(object state)
+  {
+    UpdateTitle();
+  }
+
+  /// <summary>Sent to the UI thread after each lock update: the menus follow the active window.</summary>
+  private void RefreshState(object state)
+  {
+    UpdateMenuStates();
+  }
+
+  /// <summary>The currency the settings name (AppSettings2.Currency).</summary>
+  private static bool IsCurrencySelected(CurrencyItem item)
+  {
+    return item.Description == AppSettings2.Currency;
+  }
+
+  /// <summary>The models the model-count button counts: the user's duplicated models.</summary>
+  private static bool IsCountedModel(HxData.Model.Model model)
+  {
+    return model.IsDuplicate;
+  }
+
   /// <summary>
   /// The database sync of the start-up check (CheckTrialPeriod), sent to the UI thread: it brings
   /// the user's local database up to date, which records the sync time that the check reads back.

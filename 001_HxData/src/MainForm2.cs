@@ -57,9 +57,9 @@ public partial class MainForm2 : StdMainForm
   private ToolStripMenuItem copyMenuItem;
   private ToolStripSeparator pasteSeparator;
   private ToolStripMenuItem pasteMenuItem;
-  private ToolStripMenuItem deleteMenuItem;
+  private ToolStripMenuItem copyShortcutItem;
   private ToolStripMenuItem selectAllMenuItem;
-  private ToolStripSeparator viewSeparator;
+  private ToolStripSeparator selectionSeparator;
   private ToolStripMenuItem zoomInMenuItem;
   private ToolStripMenuItem zoomOutMenuItem;
   private ToolStripMenuItem fitMenuItem;
@@ -125,7 +125,7 @@ public partial class MainForm2 : StdMainForm
     IsLocked = false;
     sessionId = 0;
     useRegionalEndpoint = false;
-    Fluids.Fluid.GetTranslatedFluidName += new EventHandler<NameEventArgs>(FluidNameHandler.lcn);
+    Fluids.Fluid.GetTranslatedFluidName += new EventHandler<NameEventArgs>(TranslationCache.ApplyTranslation);
     CustomCommon.Conversion.MeasurementUserControl.TabStopComboBox = AppSettings2.voi;
     UseRegionalEndpoint = false;
     if (startupCallback == null)

@@ -20,7 +20,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
                                       UserName = CredentialStore.SharedInstance.UserName,
                                       isPlateCoil = false,
                                       RunNumber = runNumber,
-                                      Input = GetInputSheet().GetInput(),
+                                      Input = CurrentCalculation.ToInput(),
                                       InputId = inputType,
                                       inputType = 1
                                   };
@@ -107,7 +107,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
             StandardItems.Clear();
             BatchItems.Clear();
         }
-        BindingInputs(null, EventArgs.Empty);
+        WhenReviewingValues(null, EventArgs.Empty);
         ChnlPanel.ValidateChildren();
     }
 

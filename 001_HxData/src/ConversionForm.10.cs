@@ -61,7 +61,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 
         coldTemperatureInput.SelectedItem = specification.TankOutletTemperature;
 
-        Measurements.HxResistance fouling = new Measurements.HxResistance(DefaultUnits3.DefaultFoulingResistance);
+        Measurements.HxResistance fouling = new Measurements.HxResistance(CurrentUnitSystem.DefaultFoulingResistance);
         if (specification.HxResistance != null)
         {
             fouling = specification.HxResistance;
@@ -316,7 +316,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         coldTemperatureInput.Value = Measurements.Measurement<Measurements.TemperatureType, Measurements.Temperature>.Convert(Measurements.TemperatureType.Kelvin, (Measurements.TemperatureType)input.tankEndingTemperatureUnitEnum, (double)input.tankEndingTemperature);
         coldTemperatureInput.SelectedTemperatureType = (Measurements.TemperatureType)input.tankEndingTemperatureUnitEnum;
 
-        Measurements.HxResistance fouling = new Measurements.HxResistance(DefaultUnits3.DefaultFoulingResistance);
+        Measurements.HxResistance fouling = new Measurements.HxResistance(CurrentUnitSystem.DefaultFoulingResistance);
         // The fouling factor is applied only when both the value and its unit are present. Unlike
         // the other fields, the value is taken as already in that unit and is not converted.
         if (input.foulingFactor != null && input.foulingFactorUnitEnum != null)

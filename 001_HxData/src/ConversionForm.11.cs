@@ -30,8 +30,8 @@ public partial class ConversionForm : PersistStateForm, IConversionView
 		this.coneHeightInput.Text = string.Empty;
 		this.exportCheckBox.Checked = false;
 		// 60 °F in the default unit; for example, in Celsius this becomes about 15.56.
-		double defaultTemperature = Measurement<TemperatureType, Temperature>.Convert(TemperatureType.Fahrenheit, DefaultUnits3.DefaultTemperature, 60.0);
-		this.temperatureInput.SelectedItem = new Temperature(DefaultUnits3.DefaultTemperature, defaultTemperature);
+		double defaultTemperature = Measurement<TemperatureType, Temperature>.Convert(TemperatureType.Fahrenheit, CurrentUnitSystem.DefaultTemperature, 60.0);
+		this.temperatureInput.SelectedItem = new Temperature(CurrentUnitSystem.DefaultTemperature, defaultTemperature);
 		this.velocityInput.Text = string.Empty;
 		this.coldTemperatureInput.Text = string.Empty;
 		this.alternateTempCheckBox.Checked = false;

@@ -484,16 +484,16 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             {
                 TemperatureType unit = hotTemperatureInput.SelectedTemperatureType;
                 hotTemperatureInput.ShowError(string.Format(StringTable.GetText2(54016),
-                    FormatHelper.FormatValue(hotMinTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit)),
-                    FormatHelper.FormatValue(hotMaxTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit))));
+                    NumberFormat2.FormatNumber(hotMinTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit)),
+                    NumberFormat2.FormatNumber(hotMaxTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit))));
             }
 
             if (inletTemperature < hotMinTemp.Convert(TemperatureType.Fahrenheit) || inletTemperature > hotMaxTemp.Convert(TemperatureType.Fahrenheit))
             {
                 TemperatureType unit = inletTemperatureInput.SelectedTemperatureType;
                 inletTemperatureInput.ShowError(string.Format(StringTable.GetText2(54072),
-                    FormatHelper.FormatValue(hotMinTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit)),
-                    FormatHelper.FormatValue(hotMaxTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit))));
+                    NumberFormat2.FormatNumber(hotMinTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit)),
+                    NumberFormat2.FormatNumber(hotMaxTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit))));
             }
         }
 
@@ -513,8 +513,8 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         {
             TemperatureType unit = coldTemperatureInput.SelectedTemperatureType;
             coldTemperatureInput.ShowError(string.Format(StringTable.GetText2(54129),
-                FormatHelper.FormatValue(coldMinTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit)),
-                FormatHelper.FormatValue(coldMaxTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit))));
+                NumberFormat2.FormatNumber(coldMinTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit)),
+                NumberFormat2.FormatNumber(coldMaxTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit))));
         }
 
         if (altTemperatureInput.SelectedTemperature.Value != -9999)
@@ -525,8 +525,8 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             {
                 TemperatureType unit = altTemperatureInput.SelectedTemperatureType;
                 altTemperatureInput.ShowError(string.Format(StringTable.GetText2(54186),
-                    FormatHelper.FormatValue(coldMinTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit)),
-                    FormatHelper.FormatValue(coldMaxTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit))));
+                    NumberFormat2.FormatNumber(coldMinTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit)),
+                    NumberFormat2.FormatNumber(coldMaxTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit))));
             }
         }
 
@@ -541,8 +541,8 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         {
             TemperatureType unit = alternateTemperatureInput.SelectedTemperatureType;
             alternateTemperatureInput.ShowError(string.Format(StringTable.GetText2(54247),
-                FormatHelper.FormatValue(coldMinTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit)),
-                FormatHelper.FormatValue(coldMaxTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit))));
+                NumberFormat2.FormatNumber(coldMinTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit)),
+                NumberFormat2.FormatNumber(coldMaxTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit))));
         }
     }
 

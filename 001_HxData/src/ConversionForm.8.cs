@@ -89,49 +89,49 @@ public partial class ConversionForm : PersistStateForm, IConversionView
 
         // Values are rounded to two decimals in the default units. For example, 12.3456 becomes
         // 12.35.
-        outputText.Append((string.Format(outputHeader + StringTable.GetText(54995), Math.Round(input.Result.TotalArea.Convert(DefaultUnits3.DefaultArea), 2),
-                                         Area.ToString(DefaultUnits3.DefaultArea))));
-        outputText.Append((string.Format(outputHeader + StringTable.GetText(55021), Math.Round(input.Result.CoilWidth.Convert(DefaultUnits3.DefaultLength), 2),
-                                        Length.ToString(DefaultUnits3.DefaultLength))));
-        outputText.Append(string.Format(outputHeader + StringTable.GetText(55038), Math.Round(input.Result.CoilLength.Convert(DefaultUnits3.DefaultLength), 2),
-                                        Length.ToString(DefaultUnits3.DefaultLength)));
-        outputText.Append((string.Format(StringTable.GetText(55056), Math.Round(input.Result.SurfaceArea.Convert(DefaultUnits3.DefaultArea), 2),
-                                         Area.ToString(DefaultUnits3.DefaultArea))));
-        outputText.Append((string.Format(StringTable.GetText(55079), Math.Round(input.Result.TankVolume.Convert(DefaultUnits3.DefaultVolume), 2),
-                                         Volume.ToString(DefaultUnits3.DefaultVolume))));
+        outputText.Append((string.Format(outputHeader + StringTable.GetText(54995), Math.Round(input.Result.TotalArea.Convert(CurrentUnitSystem.DefaultArea), 2),
+                                         Area.ToString(CurrentUnitSystem.DefaultArea))));
+        outputText.Append((string.Format(outputHeader + StringTable.GetText(55021), Math.Round(input.Result.CoilWidth.Convert(CurrentUnitSystem.DefaultLength), 2),
+                                        Length.ToString(CurrentUnitSystem.DefaultLength))));
+        outputText.Append(string.Format(outputHeader + StringTable.GetText(55038), Math.Round(input.Result.CoilLength.Convert(CurrentUnitSystem.DefaultLength), 2),
+                                        Length.ToString(CurrentUnitSystem.DefaultLength)));
+        outputText.Append((string.Format(StringTable.GetText(55056), Math.Round(input.Result.SurfaceArea.Convert(CurrentUnitSystem.DefaultArea), 2),
+                                         Area.ToString(CurrentUnitSystem.DefaultArea))));
+        outputText.Append((string.Format(StringTable.GetText(55079), Math.Round(input.Result.TankVolume.Convert(CurrentUnitSystem.DefaultVolume), 2),
+                                         Volume.ToString(CurrentUnitSystem.DefaultVolume))));
 
         // A side with no result leaves out its whole block.
         if (summaryPc != null)
         {
-            outputText.Append((string.Format(StringTable.GetText(55096), Math.Round(summaryPc.InnerCoefficient.Convert(DefaultUnits3.DefaultHeatCoefficient), 2),
-                                             HeatCoefficient.ToString(DefaultUnits3.DefaultHeatCoefficient))));
-            outputText.Append((string.Format(StringTable.GetText(55123), Math.Round(summaryPc.OuterCoefficient.Convert(DefaultUnits3.DefaultHeatCoefficient), 2),
-                                             HeatCoefficient.ToString(DefaultUnits3.DefaultHeatCoefficient))));
-            outputText.Append((string.Format(StringTable.GetText(55153), Math.Round(summaryPc.TemperatureRise.Convert(DefaultUnits3.DefaultTemperature), 2),
-                                             Temperature.ToString(DefaultUnits3.DefaultTemperature))));
-            outputText.Append((string.Format(StringTable.GetText(55178), Math.Round(summaryPc.HeatLoad.Convert(DefaultUnits3.DefaultHeatUnit), 2),
-                                             HeatUnit.ToString(DefaultUnits3.DefaultHeatUnit))));
+            outputText.Append((string.Format(StringTable.GetText(55096), Math.Round(summaryPc.InnerCoefficient.Convert(CurrentUnitSystem.DefaultHeatCoefficient), 2),
+                                             HeatCoefficient.ToString(CurrentUnitSystem.DefaultHeatCoefficient))));
+            outputText.Append((string.Format(StringTable.GetText(55123), Math.Round(summaryPc.OuterCoefficient.Convert(CurrentUnitSystem.DefaultHeatCoefficient), 2),
+                                             HeatCoefficient.ToString(CurrentUnitSystem.DefaultHeatCoefficient))));
+            outputText.Append((string.Format(StringTable.GetText(55153), Math.Round(summaryPc.TemperatureRise.Convert(CurrentUnitSystem.DefaultTemperature), 2),
+                                             Temperature.ToString(CurrentUnitSystem.DefaultTemperature))));
+            outputText.Append((string.Format(StringTable.GetText(55178), Math.Round(summaryPc.HeatLoad.Convert(CurrentUnitSystem.DefaultHeatUnit), 2),
+                                             HeatUnit.ToString(CurrentUnitSystem.DefaultHeatUnit))));
             // The inlet pressure is written without rounding, unlike the other values.
-            outputText.Append((string.Format(StringTable.GetText(55208), summaryPc.InletPressure.Convert(DefaultUnits3.DefaultPressureDrops),
-                                             Pressure.ToString(DefaultUnits3.DefaultPressureDrops))));
-            outputText.Append((string.Format(StringTable.GetText(55242), Math.Round(summaryPc.RequiredMassFlow.Convert(DefaultUnits3.DefaultMassFlow), 2),
-                                             MassFlow.ToString(DefaultUnits3.DefaultMassFlow))));
+            outputText.Append((string.Format(StringTable.GetText(55208), summaryPc.InletPressure.Convert(CurrentUnitSystem.DefaultPressureDrops),
+                                             Pressure.ToString(CurrentUnitSystem.DefaultPressureDrops))));
+            outputText.Append((string.Format(StringTable.GetText(55242), Math.Round(summaryPc.RequiredMassFlow.Convert(CurrentUnitSystem.DefaultMassFlow), 2),
+                                             MassFlow.ToString(CurrentUnitSystem.DefaultMassFlow))));
         }
 
         if (summaryTc != null)
         {
-            outputText.Append((string.Format(StringTable.GetText(55280), Math.Round(summaryTc.InnerCoefficient.Convert(DefaultUnits3.DefaultHeatCoefficient), 2),
-                                             HeatCoefficient.ToString(DefaultUnits3.DefaultHeatCoefficient))));
-            outputText.Append((string.Format(StringTable.GetText(55309), Math.Round(summaryTc.OuterCoefficient.Convert(DefaultUnits3.DefaultHeatCoefficient), 2),
-                                             HeatCoefficient.ToString(DefaultUnits3.DefaultHeatCoefficient))));
-            outputText.Append((string.Format(StringTable.GetText(55341), Math.Round(summaryTc.TemperatureRise.Convert(DefaultUnits3.DefaultTemperature), 2),
-                                             Temperature.ToString(DefaultUnits3.DefaultTemperature))));
-            outputText.Append((string.Format(StringTable.GetText(55368), Math.Round(summaryTc.HeatLoad.Convert(DefaultUnits3.DefaultHeatUnit), 2),
-                                             HeatUnit.ToString(DefaultUnits3.DefaultHeatUnit))));
-            outputText.Append((string.Format(StringTable.GetText(55400), summaryTc.InletPressure.Convert(DefaultUnits3.DefaultPressureDrops),
-                                             Pressure.ToString(DefaultUnits3.DefaultPressureDrops))));
-            outputText.Append((string.Format(StringTable.GetText(55436), Math.Round(summaryTc.RequiredMassFlow.Convert(DefaultUnits3.DefaultMassFlow), 2),
-                                             MassFlow.ToString(DefaultUnits3.DefaultMassFlow))));
+            outputText.Append((string.Format(StringTable.GetText(55280), Math.Round(summaryTc.InnerCoefficient.Convert(CurrentUnitSystem.DefaultHeatCoefficient), 2),
+                                             HeatCoefficient.ToString(CurrentUnitSystem.DefaultHeatCoefficient))));
+            outputText.Append((string.Format(StringTable.GetText(55309), Math.Round(summaryTc.OuterCoefficient.Convert(CurrentUnitSystem.DefaultHeatCoefficient), 2),
+                                             HeatCoefficient.ToString(CurrentUnitSystem.DefaultHeatCoefficient))));
+            outputText.Append((string.Format(StringTable.GetText(55341), Math.Round(summaryTc.TemperatureRise.Convert(CurrentUnitSystem.DefaultTemperature), 2),
+                                             Temperature.ToString(CurrentUnitSystem.DefaultTemperature))));
+            outputText.Append((string.Format(StringTable.GetText(55368), Math.Round(summaryTc.HeatLoad.Convert(CurrentUnitSystem.DefaultHeatUnit), 2),
+                                             HeatUnit.ToString(CurrentUnitSystem.DefaultHeatUnit))));
+            outputText.Append((string.Format(StringTable.GetText(55400), summaryTc.InletPressure.Convert(CurrentUnitSystem.DefaultPressureDrops),
+                                             Pressure.ToString(CurrentUnitSystem.DefaultPressureDrops))));
+            outputText.Append((string.Format(StringTable.GetText(55436), Math.Round(summaryTc.RequiredMassFlow.Convert(CurrentUnitSystem.DefaultMassFlow), 2),
+                                             MassFlow.ToString(CurrentUnitSystem.DefaultMassFlow))));
         }
         notesBox.Text = outputText.ToString();
     }

@@ -92,10 +92,10 @@ public partial class ExchangerDataForm :
                     }
                     if (chnlCombStruct.Specification.IsSpiral)
                     {
-                        lvi.SubItems[column++].Text = FormatHelper.FormatValue(
+                        lvi.SubItems[column++].Text = NumberFormat2.FormatNumber(
                             chnlCombStruct.Performance.Width.Convert(Measurements.LengthType.MilliMeter),
                             2, Measurements.Length.ToString(Measurements.LengthType.MilliMeter));
-                        lvi.SubItems[column++].Text = FormatHelper.FormatValue(
+                        lvi.SubItems[column++].Text = NumberFormat2.FormatNumber(
                             chnlCombStruct.Performance.Length.Convert(Measurements.LengthType.Meter),
                             2, Measurements.Length.ToString(Measurements.LengthType.Meter));
                         lvi.SubItems[column++].Text = chnlCombStruct.Unit.PlateThickness.Thickness.ToString();
@@ -122,7 +122,7 @@ public partial class ExchangerDataForm :
                     }
 
                     //  Area
-                    lvi.SubItems[column++].Text = FormatHelper.FormatValue(
+                    lvi.SubItems[column++].Text = NumberFormat2.FormatNumber(
                         chnlCombStruct.Performance.Area.Convert(this.unitSystem.DefaultArea),
                         2, Measurements.Area.ToString(this.unitSystem.DefaultArea));
 
@@ -137,11 +137,11 @@ public partial class ExchangerDataForm :
                     }
                     else
                     {
-                        subItemPressureDrop.Text = FormatHelper.FormatValue(
+                        subItemPressureDrop.Text = NumberFormat2.FormatNumber(
                             chnlCombStruct.Performance.Sides[hot].PressureDrop.Convert(this.unitSystem.DefaultPressureDrops),
                             Measurements.Pressure.ToString(this.unitSystem.DefaultPressureDrops));
                     }
-                    lvi.SubItems[column++].Text = FormatHelper.FormatValue(
+                    lvi.SubItems[column++].Text = NumberFormat2.FormatNumber(
                         chnlCombStruct.Performance.Sides[cold].PressureDrop.Convert(this.unitSystem.DefaultPressureDrops),
                         Measurements.Pressure.ToString(this.unitSystem.DefaultPressureDrops));
 
@@ -172,7 +172,7 @@ public partial class ExchangerDataForm :
                     }
 
                     //  Q/Qmax
-                    lvi.SubItems[column++].Text = FormatHelper.FormatValue(chnlCombStruct.Performance.LoadRatio,
+                    lvi.SubItems[column++].Text = NumberFormat2.FormatNumber(chnlCombStruct.Performance.LoadRatio,
                         System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.PercentDecimalDigits,
                         System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.PercentSymbol);
 
@@ -234,7 +234,7 @@ public partial class ExchangerDataForm :
 
                 //  Area
                 System.Windows.Forms.ListViewItem.ListViewSubItem subItemArea = new
-                    System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, FormatHelper.FormatValue(
+                    System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, NumberFormat2.FormatNumber(
                         chnlCombStruct.Performance.Area.Convert(this.unitSystem.DefaultArea),
                         2, Measurements.Area.ToString(this.unitSystem.DefaultArea)));
 
@@ -249,7 +249,7 @@ public partial class ExchangerDataForm :
                 else
                 {
                     subItemPressureDrop = new System.Windows.Forms.ListViewItem.ListViewSubItem(
-                        lvi, FormatHelper.FormatValue(chnlCombStruct.Performance.Sides[hot].PressureDrop.Convert(this.unitSystem.DefaultPressureDrops),
+                        lvi, NumberFormat2.FormatNumber(chnlCombStruct.Performance.Sides[hot].PressureDrop.Convert(this.unitSystem.DefaultPressureDrops),
                         Measurements.Pressure.ToString(this.unitSystem.DefaultPressureDrops)));
                 }
 
@@ -273,7 +273,7 @@ public partial class ExchangerDataForm :
 
                 System.Windows.Forms.ListViewItem.ListViewSubItem subItemPressureDrop2 = new
                     System.Windows.Forms.ListViewItem.ListViewSubItem(
-                        lvi, FormatHelper.FormatValue(chnlCombStruct.Performance.Sides[cold].PressureDrop.Convert(this.unitSystem.DefaultPressureDrops),
+                        lvi, NumberFormat2.FormatNumber(chnlCombStruct.Performance.Sides[cold].PressureDrop.Convert(this.unitSystem.DefaultPressureDrops),
                         Measurements.Pressure.ToString(this.unitSystem.DefaultPressureDrops)));
 
                 System.Windows.Forms.ListViewItem.ListViewSubItem subItemFactors2 = new
@@ -297,7 +297,7 @@ public partial class ExchangerDataForm :
                 //  Q/Qmax
                 System.Windows.Forms.ListViewItem.ListViewSubItem subItemQQmax = new
                     System.Windows.Forms.ListViewItem.ListViewSubItem(
-                    lvi, FormatHelper.FormatValue(chnlCombStruct.Performance.LoadRatio,
+                    lvi, NumberFormat2.FormatNumber(chnlCombStruct.Performance.LoadRatio,
                     System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.PercentDecimalDigits,
                     System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.PercentSymbol));
 
@@ -320,39 +320,39 @@ public partial class ExchangerDataForm :
                     // Width is shown in millimetres and length in metres, each with 2 decimals.
                     // The A to F dimensions and the thickness use millimetres.
                     System.Windows.Forms.ListViewItem.ListViewSubItem subItemWidth = new
-                        System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, FormatHelper.FormatValue(
+                        System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, NumberFormat2.FormatNumber(
                             chnlCombStruct.Performance.Width.Convert(Measurements.LengthType.MilliMeter),
                             2, Measurements.Length.ToString(Measurements.LengthType.MilliMeter)));
                     System.Windows.Forms.ListViewItem.ListViewSubItem subItemLength = new
-                        System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, FormatHelper.FormatValue(
+                        System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, NumberFormat2.FormatNumber(
                             chnlCombStruct.Performance.Length.Convert(Measurements.LengthType.Meter),
                             2, Measurements.Length.ToString(Measurements.LengthType.Meter)));
                     System.Windows.Forms.ListViewItem.ListViewSubItem subItemDimensionA = new
-                        System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, FormatHelper.FormatValue(
+                        System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, NumberFormat2.FormatNumber(
                             chnlCombStruct.Performance.DimensionA.Convert(Measurements.LengthType.MilliMeter),
                             2, Measurements.Length.ToString(Measurements.LengthType.MilliMeter)));
                     System.Windows.Forms.ListViewItem.ListViewSubItem subItemDimensionB = new
-                        System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, FormatHelper.FormatValue(
+                        System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, NumberFormat2.FormatNumber(
                             chnlCombStruct.Performance.DimensionB.Convert(Measurements.LengthType.MilliMeter),
                             2, Measurements.Length.ToString(Measurements.LengthType.MilliMeter)));
                     System.Windows.Forms.ListViewItem.ListViewSubItem subItemDimensionC = new
-                        System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, FormatHelper.FormatValue(
+                        System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, NumberFormat2.FormatNumber(
                             chnlCombStruct.Performance.DimensionC.Convert(Measurements.LengthType.MilliMeter),
                             2, Measurements.Length.ToString(Measurements.LengthType.MilliMeter)));
                     System.Windows.Forms.ListViewItem.ListViewSubItem subItemDimensionD = new
-                        System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, FormatHelper.FormatValue(
+                        System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, NumberFormat2.FormatNumber(
                             chnlCombStruct.Performance.DimensionD.Convert(Measurements.LengthType.MilliMeter),
                             2, Measurements.Length.ToString(Measurements.LengthType.MilliMeter)));
                     System.Windows.Forms.ListViewItem.ListViewSubItem subItemThickness = new
-                        System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, FormatHelper.FormatValue(
+                        System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, NumberFormat2.FormatNumber(
                             chnlCombStruct.Unit.PlateThickness.Thickness.Convert(Measurements.LengthType.MilliMeter),
                             2, Measurements.Length.ToString(Measurements.LengthType.MilliMeter)));
                     System.Windows.Forms.ListViewItem.ListViewSubItem subItemDimensionE = new
-                        System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, FormatHelper.FormatValue(
+                        System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, NumberFormat2.FormatNumber(
                             chnlCombStruct.Performance.DimensionE.Convert(Measurements.LengthType.MilliMeter),
                             2, Measurements.Length.ToString(Measurements.LengthType.MilliMeter)));
                     System.Windows.Forms.ListViewItem.ListViewSubItem subItemDimensionF = new
-                        System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, FormatHelper.FormatValue(
+                        System.Windows.Forms.ListViewItem.ListViewSubItem(lvi, NumberFormat2.FormatNumber(
                             chnlCombStruct.Performance.DimensionF.Convert(Measurements.LengthType.MilliMeter),
                             2, Measurements.Length.ToString(Measurements.LengthType.MilliMeter)));
 

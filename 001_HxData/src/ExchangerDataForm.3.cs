@@ -29,14 +29,14 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
             // showing in °F.
             if (!designInput.Streams[0].InletTemperature.IsValueOpen) _PrimTi_InputTempUOM = designInput.Streams[0].InletTemperature.MeasurementUOM;
             else if (!designInput.Streams[0].OutletTemperature.IsValueOpen) _PrimTi_InputTempUOM = designInput.Streams[0].OutletTemperature.MeasurementUOM;
-            else _PrimTi_InputTempUOM = DefaultUnits.DefaultTemperature;
+            else _PrimTi_InputTempUOM = unitSystem.DefaultTemperature;
 
             Measurements.TemperatureType _PrimTi_ResultTempUOM;
             // The result unit prefers the outlet's unit first, the reverse of the order used for
             // the inlet field.
             if (!designInput.Streams[0].OutletTemperature.IsValueOpen) _PrimTi_ResultTempUOM = designInput.Streams[0].OutletTemperature.MeasurementUOM;
             else if (!designInput.Streams[0].InletTemperature.IsValueOpen) _PrimTi_ResultTempUOM = designInput.Streams[0].InletTemperature.MeasurementUOM;
-            else _PrimTi_ResultTempUOM = DefaultUnits.DefaultTemperature;
+            else _PrimTi_ResultTempUOM = unitSystem.DefaultTemperature;
 
             // flow UOM's
             Measurements.VolumeFlowType _PrimVol_InputFlowUOM;
@@ -101,20 +101,20 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
             shellOutletPressure.SelectedPressureType = designInput.Streams[0].Pressure.MeasurementUOM;
             // Wall shear stress is shown in a pressure control, always in the default shear stress
             // unit.
-            tubeOutletPressure.Value = _modelOutput.Run.Streams[0].WallShearStress.Convert(DefaultUnits.DefaultShearStress);
-            tubeOutletPressure.SelectedPressureType = DefaultUnits.DefaultShearStress;
+            tubeOutletPressure.Value = _modelOutput.Run.Streams[0].WallShearStress.Convert(unitSystem.DefaultShearStress);
+            tubeOutletPressure.SelectedPressureType = unitSystem.DefaultShearStress;
 
             // secondary variables
 
             //  Tin
             if (!designInput.Streams[1].InletTemperature.IsValueOpen) _PrimTi_InputTempUOM = designInput.Streams[1].InletTemperature.MeasurementUOM;
             else if (!designInput.Streams[1].OutletTemperature.IsValueOpen) _PrimTi_InputTempUOM = designInput.Streams[1].OutletTemperature.MeasurementUOM;
-            else _PrimTi_InputTempUOM = DefaultUnits.DefaultTemperature;
+            else _PrimTi_InputTempUOM = unitSystem.DefaultTemperature;
 
             // Tout
             if (!designInput.Streams[1].OutletTemperature.IsValueOpen) _PrimTi_ResultTempUOM = designInput.Streams[1].OutletTemperature.MeasurementUOM;
             else if (!designInput.Streams[1].InletTemperature.IsValueOpen) _PrimTi_ResultTempUOM = designInput.Streams[1].InletTemperature.MeasurementUOM;
-            else _PrimTi_ResultTempUOM = DefaultUnits.DefaultTemperature;
+            else _PrimTi_ResultTempUOM = unitSystem.DefaultTemperature;
 
             // Vol
             if (designInput.Streams[1].HasVolumeFlow && !designInput.Streams[1].VolumeFlow.IsValueOpen) _PrimVol_InputFlowUOM = designInput.Streams[1].VolumeFlow.MeasurementUOM;
@@ -162,8 +162,8 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
 
             shellInletPressure.Value = _modelOutput.Run.Streams[1].Pressure.Convert(designInput.Streams[1].Pressure.MeasurementUOM);
             shellInletPressure.SelectedPressureType = designInput.Streams[1].Pressure.MeasurementUOM;
-            tubeInletPressure.Value = _modelOutput.Run.Streams[1].WallShearStress.Convert(DefaultUnits.DefaultShearStress);
-            tubeInletPressure.SelectedPressureType = DefaultUnits.DefaultShearStress;
+            tubeInletPressure.Value = _modelOutput.Run.Streams[1].WallShearStress.Convert(unitSystem.DefaultShearStress);
+            tubeInletPressure.SelectedPressureType = unitSystem.DefaultShearStress;
 
             // run results
             heatFluxInput.Value = Math.Round(_modelOutput.Run.HeatLoad.Convert(unitSystem.DefaultHeatUnit), 2);
@@ -182,7 +182,7 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
             logMeanInput.SelectedTemperatureIntervalType = (Measurements.TemperatureIntervalType)unitSystem.DefaultTemperature;
             efficiencyResistanceInput.Value = _modelOutput.Run.FoulingResistance.Convert(unitSystem.DefaultFoulingResistance);
             efficiencyResistanceInput.SelectedHXResistanceType = unitSystem.DefaultFoulingResistance;
-            efficiencyValue.Text = FormatHelper.FormatValue(_modelOutput.Run.Efficiency);
+            efficiencyValue.Text = NumberFormat2.FormatNumber(_modelOutput.Run.Efficiency);
 
             // messages
             messageBox.Clear();
@@ -201,18 +201,18 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
                 // Frame fields are filled only for a SuperchangerDesign. For other designs they
                 // keep their previous contents.
                 SuperchangerDesign _superchanger = _modelOutput.Design as SuperchangerDesign;
-                coverWidth.Value = _superchanger.ADimMin.Convert(DefaultUnits.DefaultLength);
-                coverWidth.SelectedLengthType = DefaultUnits.DefaultLength;
-                coverLength.Value = _superchanger.ADimMax.Convert(DefaultUnits.DefaultLength);
-                coverLength.SelectedLengthType = DefaultUnits.DefaultLength;
-                gasketWidth.Value = _superchanger.ADim.Convert(DefaultUnits.DefaultLength);
-                gasketWidth.SelectedLengthType = DefaultUnits.DefaultLength;
-                gasketLength.Value = _superchanger.CalculateBaseLength().Convert(DefaultUnits.DefaultLength);
-                gasketLength.SelectedLengthType = DefaultUnits.DefaultLength;
-                frameWidth.Value = _superchanger.CalculateTotalLength().Convert(DefaultUnits.DefaultLength);
-                frameWidth.SelectedLengthType = DefaultUnits.DefaultLength;
-                frameLength.Value = _superchanger.Frame.FrameLength.Convert(DefaultUnits.DefaultLength);
-                frameLength.SelectedLengthType = DefaultUnits.DefaultLength;
+                coverWidth.Value = _superchanger.ADimMin.Convert(unitSystem.DefaultLength);
+                coverWidth.SelectedLengthType = unitSystem.DefaultLength;
+                coverLength.Value = _superchanger.ADimMax.Convert(unitSystem.DefaultLength);
+                coverLength.SelectedLengthType = unitSystem.DefaultLength;
+                gasketWidth.Value = _superchanger.ADim.Convert(unitSystem.DefaultLength);
+                gasketWidth.SelectedLengthType = unitSystem.DefaultLength;
+                gasketLength.Value = _superchanger.CalculateBaseLength().Convert(unitSystem.DefaultLength);
+                gasketLength.SelectedLengthType = unitSystem.DefaultLength;
+                frameWidth.Value = _superchanger.CalculateTotalLength().Convert(unitSystem.DefaultLength);
+                frameWidth.SelectedLengthType = unitSystem.DefaultLength;
+                frameLength.Value = _superchanger.Frame.FrameLength.Convert(unitSystem.DefaultLength);
+                frameLength.SelectedLengthType = unitSystem.DefaultLength;
                 shellLengthInput.Value = _superchanger.Frame.ShellLength.Convert(unitSystem.DefaultLength);
                 shellLengthInput.SelectedLengthType = unitSystem.DefaultLength;
                 tubeLengthInput.Value = _superchanger.Frame.TubeLength.Convert(unitSystem.DefaultLength);
@@ -293,14 +293,14 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
                 }
 
                 // frameDimension
-                weightMaxLength.Value = _superchanger.Frame.MaxLength.Convert(DefaultUnits.DefaultLength);
+                weightMaxLength.Value = _superchanger.Frame.MaxLength.Convert(unitSystem.DefaultLength);
                 weightMaxLength.SelectedLengthType = unitSystem.DefaultLength;
-                weightMinLength.Value = _superchanger.Frame.MinLength.Convert(DefaultUnits.DefaultLength);
+                weightMinLength.Value = _superchanger.Frame.MinLength.Convert(unitSystem.DefaultLength);
                 weightMinLength.SelectedLengthType = unitSystem.DefaultLength;
-                heightInput.Value = _superchanger.Frame.Height.Convert(DefaultUnits.DefaultLength);
+                heightInput.Value = _superchanger.Frame.Height.Convert(unitSystem.DefaultLength);
                 heightInput.SelectedLengthType = unitSystem.DefaultLength;
                 heightEnableCheck.Checked = _superchanger.Frame.HeightEnabled;
-                widthInput.Value = _superchanger.Frame.Width.Convert(DefaultUnits.DefaultLength);
+                widthInput.Value = _superchanger.Frame.Width.Convert(unitSystem.DefaultLength);
                 widthInput.SelectedLengthType = unitSystem.DefaultLength;
                 widthEnableCheck.Checked = _superchanger.Frame.WidthEnabled;
                 frameSupportTypeField.SelectedCode = _superchanger.Frame.SupportTypeCode;
@@ -454,23 +454,23 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
             temperatureIntervalInput.SelectedTemperatureIntervalType = (Measurements.TemperatureIntervalType)unitSystem.DefaultTemperature;
             foulingResistanceInput.Value = _modelOutput.Run.FoulingResistance.Convert(unitSystem.DefaultFoulingResistance);
             foulingResistanceInput.SelectedHXResistanceType = unitSystem.DefaultFoulingResistance;
-            foulingInput.Text = FormatHelper.FormatValue(_modelOutput.Run.Efficiency);
+            foulingInput.Text = NumberFormat2.FormatNumber(_modelOutput.Run.Efficiency);
             outletFoulingTemperature.Value = Math.Round(_modelOutput.Run.FoulingOutletTemperature.Convert(unitSystem.DefaultTemperature), 2);
             outletFoulingTemperature.SelectedTemperatureType = unitSystem.DefaultTemperature;
             inletFoulingTemperature.Value = Math.Round(_modelOutput.Run.FoulingInletTemperature.Convert(unitSystem.DefaultTemperature), 2);
             inletFoulingTemperature.SelectedTemperatureType = unitSystem.DefaultTemperature;
-            densityValue.Text = FormatHelper.FormatValue(_modelOutput.Run.Streams[0].FrictionFactor);
+            densityValue.Text = NumberFormat2.FormatNumber(_modelOutput.Run.Streams[0].FrictionFactor);
             wallViscosityInput.Value = _modelOutput.Run.Streams[0].Viscosity.Convert(unitSystem.DefaultViscosity);
             wallViscosityInput.SelectedViscosityType = unitSystem.DefaultViscosity;
             densityInput.Value = _modelOutput.Run.Streams[0].HeatCoefficient.Convert(unitSystem.DefaultHeatCoefficient);
             densityInput.SelectedHeatCoefficientType = unitSystem.DefaultHeatCoefficient;
-            wallViscosityValue.Text = FormatHelper.FormatValue(_modelOutput.Run.Streams[0].Reynolds);
-            viscosityValue.Text = FormatHelper.FormatValue(_modelOutput.Run.Streams[1].FrictionFactor);
+            wallViscosityValue.Text = NumberFormat2.FormatNumber(_modelOutput.Run.Streams[0].Reynolds);
+            viscosityValue.Text = NumberFormat2.FormatNumber(_modelOutput.Run.Streams[1].FrictionFactor);
             viscosityInput.Value = _modelOutput.Run.Streams[1].Viscosity.Convert(unitSystem.DefaultViscosity);
             viscosityInput.SelectedViscosityType = unitSystem.DefaultViscosity;
             wallCoefficientInput.Value = _modelOutput.Run.Streams[1].HeatCoefficient.Convert(unitSystem.DefaultHeatCoefficient);
             wallCoefficientInput.SelectedHeatCoefficientType = unitSystem.DefaultHeatCoefficient;
-            coefficientValue.Text = FormatHelper.FormatValue(_modelOutput.Run.Streams[1].Reynolds);
+            coefficientValue.Text = NumberFormat2.FormatNumber(_modelOutput.Run.Streams[1].Reynolds);
 
             // velocities
             inletPressureDrop.Value = Math.Round(_modelOutput.Run.Streams[0].PressureDrop.Convert(unitSystem.DefaultPressureDrops), 4);

@@ -34,7 +34,7 @@ internal class ActiveDocument : Form
     {
         base.OnShown(e);
         statusLabel.Text = NumberValue > 0 ? NumberValue.ToString().PadLeft(6, '0') : string.Empty;
-        calculator = new AreaCalculator2();
+        calculator = new AreaCalculator2(new DataContext());
         calculator.Completed += OnCalculationCompleted;
         calculator.RunAsync(input, Guid.NewGuid());
     }

@@ -226,14 +226,14 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 
         // Warnings are cleared before any check runs, so each refresh shows only what the current
         // values trigger. Several later checks can target the same control.
-        this.PlateAreaInput.ClearWarning();
-        this.BaseValue.ClearWarning();
-        this.NozzleUnitCombo.ClearWarning();
-        this.TubeUnitCombo.ClearWarning();
-        this.FlangeUnitCombo.ClearWarning();
-        this.PlateUnitCombo.ClearWarning();
-        this.ShellUnitCombo.ClearWarning();
-        this.HeadUnitCombo.ClearWarning();
+        this.PlateAreaInput.ClearError();
+        this.BaseValue.ClearError();
+        this.NozzleUnitCombo.ClearError();
+        this.TubeUnitCombo.ClearError();
+        this.FlangeUnitCombo.ClearError();
+        this.PlateUnitCombo.ClearError();
+        this.ShellUnitCombo.ClearError();
+        this.HeadUnitCombo.ClearError();
 
         // Count checks run only for Rating and BackCalculation outside metric mode. In metric mode
         // those run types show the area and length inputs instead.
@@ -247,23 +247,23 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 
                 if (sideOneFirst <= 0 && sideOneSecond <= 0)
                 {
-                    this.PlateAreaInput.ShowWarning(string.Format(missingCountText, 1));
-                    this.BaseValue.ShowWarning(string.Format(missingCountText, 1));
+                    this.PlateAreaInput.AddError(string.Format(missingCountText, 1));
+                    this.BaseValue.AddError(string.Format(missingCountText, 1));
                 }
                 if (sideTwoFirst <= 0 && sideTwoSecond <= 0)
                 {
-                    this.NozzleUnitCombo.ShowWarning(string.Format(missingCountText, 2));
-                    this.TubeUnitCombo.ShowWarning(string.Format(missingCountText, 2));
+                    this.NozzleUnitCombo.AddError(string.Format(missingCountText, 2));
+                    this.TubeUnitCombo.AddError(string.Format(missingCountText, 2));
                 }
                 if (groupsOneFirst <= 0 && groupsOneSecond <= 0)
                 {
-                    this.FlangeUnitCombo.ShowWarning(string.Format(missingGroupText, 1));
-                    this.PlateUnitCombo.ShowWarning(string.Format(missingGroupText, 1));
+                    this.FlangeUnitCombo.AddError(string.Format(missingGroupText, 1));
+                    this.PlateUnitCombo.AddError(string.Format(missingGroupText, 1));
                 }
                 if (groupsTwoFirst <= 0 && groupsTwoSecond <= 0)
                 {
-                    this.ShellUnitCombo.ShowWarning(string.Format(missingGroupText, 2));
-                    this.HeadUnitCombo.ShowWarning(string.Format(missingGroupText, 2));
+                    this.ShellUnitCombo.AddError(string.Format(missingGroupText, 2));
+                    this.HeadUnitCombo.AddError(string.Format(missingGroupText, 2));
                 }
 
                 // These rules apply only without a separator. They flag a count with no matching
@@ -275,43 +275,43 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 
                     if (sideOneFirst == 0 && groupsOneFirst != 0)
                     {
-                        this.PlateAreaInput.ShowWarning(string.Format(countWithoutGroupText, 1, 1));
-                        this.FlangeUnitCombo.ShowWarning(string.Format(countWithoutGroupText, 1, 1));
+                        this.PlateAreaInput.AddError(string.Format(countWithoutGroupText, 1, 1));
+                        this.FlangeUnitCombo.AddError(string.Format(countWithoutGroupText, 1, 1));
                     }
                     if (sideOneSecond == 0 && groupsOneSecond != 0)
                     {
-                        this.BaseValue.ShowWarning(string.Format(countWithoutGroupText, 1, 2));
-                        this.PlateUnitCombo.ShowWarning(string.Format(countWithoutGroupText, 1, 2));
+                        this.BaseValue.AddError(string.Format(countWithoutGroupText, 1, 2));
+                        this.PlateUnitCombo.AddError(string.Format(countWithoutGroupText, 1, 2));
                     }
                     if (sideTwoFirst == 0 && groupsTwoFirst != 0)
                     {
-                        this.NozzleUnitCombo.ShowWarning(string.Format(countWithoutGroupText, 2, 1));
-                        this.ShellUnitCombo.ShowWarning(string.Format(countWithoutGroupText, 2, 1));
+                        this.NozzleUnitCombo.AddError(string.Format(countWithoutGroupText, 2, 1));
+                        this.ShellUnitCombo.AddError(string.Format(countWithoutGroupText, 2, 1));
                     }
                     if (sideTwoSecond == 0 && groupsTwoSecond != 0)
                     {
-                        this.TubeUnitCombo.ShowWarning(string.Format(countWithoutGroupText, 2, 2));
-                        this.HeadUnitCombo.ShowWarning(string.Format(countWithoutGroupText, 2, 2));
+                        this.TubeUnitCombo.AddError(string.Format(countWithoutGroupText, 2, 2));
+                        this.HeadUnitCombo.AddError(string.Format(countWithoutGroupText, 2, 2));
                     }
                     if (sideOneFirst != 0 && groupsOneFirst == 0)
                     {
-                        this.PlateAreaInput.ShowWarning(string.Format(groupWithoutCountText, 1, 1));
-                        this.FlangeUnitCombo.ShowWarning(string.Format(groupWithoutCountText, 1, 1));
+                        this.PlateAreaInput.AddError(string.Format(groupWithoutCountText, 1, 1));
+                        this.FlangeUnitCombo.AddError(string.Format(groupWithoutCountText, 1, 1));
                     }
                     if (sideOneSecond != 0 && groupsOneSecond == 0)
                     {
-                        this.BaseValue.ShowWarning(string.Format(groupWithoutCountText, 1, 2));
-                        this.PlateUnitCombo.ShowWarning(string.Format(groupWithoutCountText, 1, 2));
+                        this.BaseValue.AddError(string.Format(groupWithoutCountText, 1, 2));
+                        this.PlateUnitCombo.AddError(string.Format(groupWithoutCountText, 1, 2));
                     }
                     if (sideTwoFirst != 0 && groupsTwoFirst == 0)
                     {
-                        this.NozzleUnitCombo.ShowWarning(string.Format(groupWithoutCountText, 2, 1));
-                        this.ShellUnitCombo.ShowWarning(string.Format(groupWithoutCountText, 2, 1));
+                        this.NozzleUnitCombo.AddError(string.Format(groupWithoutCountText, 2, 1));
+                        this.ShellUnitCombo.AddError(string.Format(groupWithoutCountText, 2, 1));
                     }
                     if (sideTwoSecond != 0 && groupsTwoSecond == 0)
                     {
-                        this.TubeUnitCombo.ShowWarning(string.Format(groupWithoutCountText, 2, 2));
-                        this.HeadUnitCombo.ShowWarning(string.Format(groupWithoutCountText, 2, 2));
+                        this.TubeUnitCombo.AddError(string.Format(groupWithoutCountText, 2, 2));
+                        this.HeadUnitCombo.AddError(string.Format(groupWithoutCountText, 2, 2));
                     }
                 }
 
@@ -322,10 +322,10 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                     if (sideOneFirst + sideOneSecond != sideTwoFirst + sideTwoSecond)
                     {
                         string unequalText = StringTable.GetText2(71214);
-                        this.PlateAreaInput.ShowWarning(unequalText);
-                        this.BaseValue.ShowWarning(unequalText);
-                        this.NozzleUnitCombo.ShowWarning(unequalText);
-                        this.TubeUnitCombo.ShowWarning(unequalText);
+                        this.PlateAreaInput.AddError(unequalText);
+                        this.BaseValue.AddError(unequalText);
+                        this.NozzleUnitCombo.AddError(unequalText);
+                        this.TubeUnitCombo.AddError(unequalText);
                     }
                 }
                 else
@@ -333,13 +333,13 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                     string firstCountText = StringTable.GetText2(71261);
                     string firstGroupText = StringTable.GetText2(71341);
                     if (sideOneFirst <= 0 && sideOneSecond > 0)
-                        this.PlateAreaInput.ShowWarning(string.Format(firstCountText, 1));
+                        this.PlateAreaInput.AddError(string.Format(firstCountText, 1));
                     if (sideTwoFirst <= 0 && sideTwoSecond > 0)
-                        this.NozzleUnitCombo.ShowWarning(string.Format(firstCountText, 2));
+                        this.NozzleUnitCombo.AddError(string.Format(firstCountText, 2));
                     if (groupsOneFirst <= 0 && groupsOneSecond > 0)
-                        this.FlangeUnitCombo.ShowWarning(string.Format(firstGroupText, 1));
+                        this.FlangeUnitCombo.AddError(string.Format(firstGroupText, 1));
                     if (groupsTwoFirst <= 0 && groupsTwoSecond > 0)
-                        this.ShellUnitCombo.ShowWarning(string.Format(firstGroupText, 2));
+                        this.ShellUnitCombo.AddError(string.Format(firstGroupText, 2));
                 }
 
                 // The totals are compared only once at least one calculation result exists,
@@ -372,27 +372,27 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                         if (totalOne != totalTwo)
                         {
                             string mismatchText = StringTable.GetText2(71427);
-                            this.PlateAreaInput.ShowWarning(mismatchText);
-                            this.BaseValue.ShowWarning(mismatchText);
-                            this.NozzleUnitCombo.ShowWarning(mismatchText);
-                            this.TubeUnitCombo.ShowWarning(mismatchText);
-                            this.FlangeUnitCombo.ShowWarning(mismatchText);
-                            this.PlateUnitCombo.ShowWarning(mismatchText);
-                            this.ShellUnitCombo.ShowWarning(mismatchText);
-                            this.HeadUnitCombo.ShowWarning(mismatchText);
+                            this.PlateAreaInput.AddError(mismatchText);
+                            this.BaseValue.AddError(mismatchText);
+                            this.NozzleUnitCombo.AddError(mismatchText);
+                            this.TubeUnitCombo.AddError(mismatchText);
+                            this.FlangeUnitCombo.AddError(mismatchText);
+                            this.PlateUnitCombo.AddError(mismatchText);
+                            this.ShellUnitCombo.AddError(mismatchText);
+                            this.HeadUnitCombo.AddError(mismatchText);
                         }
                     }
                     else if (Math.Abs(totalOne - totalTwo) > 1)
                     {
                         string differenceText = StringTable.GetText2(71506);
-                        this.PlateAreaInput.ShowWarning(differenceText);
-                        this.BaseValue.ShowWarning(differenceText);
-                        this.NozzleUnitCombo.ShowWarning(differenceText);
-                        this.TubeUnitCombo.ShowWarning(differenceText);
-                        this.FlangeUnitCombo.ShowWarning(differenceText);
-                        this.PlateUnitCombo.ShowWarning(differenceText);
-                        this.ShellUnitCombo.ShowWarning(differenceText);
-                        this.HeadUnitCombo.ShowWarning(differenceText);
+                        this.PlateAreaInput.AddError(differenceText);
+                        this.BaseValue.AddError(differenceText);
+                        this.NozzleUnitCombo.AddError(differenceText);
+                        this.TubeUnitCombo.AddError(differenceText);
+                        this.FlangeUnitCombo.AddError(differenceText);
+                        this.PlateUnitCombo.AddError(differenceText);
+                        this.ShellUnitCombo.AddError(differenceText);
+                        this.HeadUnitCombo.AddError(differenceText);
                     }
                 }
             }
@@ -459,13 +459,13 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         string singlePassText = StringTable.GetText2(71557);
         if (this.ConversionState.side1Panel.IsActive && sideOneFirst + sideOneSecond > 1)
         {
-            this.PlateAreaInput.ShowWarning(singlePassText);
-            this.BaseValue.ShowWarning(singlePassText);
+            this.PlateAreaInput.AddError(singlePassText);
+            this.BaseValue.AddError(singlePassText);
         }
         if (this.ConversionState.side2Panel.IsActive && sideTwoFirst + sideTwoSecond > 1)
         {
-            this.NozzleUnitCombo.ShowWarning(singlePassText);
-            this.TubeUnitCombo.ShowWarning(singlePassText);
+            this.NozzleUnitCombo.AddError(singlePassText);
+            this.TubeUnitCombo.AddError(singlePassText);
         }
     }
 

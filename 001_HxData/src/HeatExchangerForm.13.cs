@@ -213,7 +213,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
       #region General Settings
 
       productionLocationBox.SelectedValue = AppSetting.ConfiguredLimit;
-      engineeringStandardInput.SelectedKey = (EngineeringStandards)AppSetting.Settings[StringTable.GetText2(70583)].GetInt();
+      engineeringStandardInput.SelectedItemValue = (EngineeringStandards)AppSetting.Settings[StringTable.GetText2(70583)].GetInt();
       currentFileName = string.Empty;
       descendingRadio.Checked = true;
       helpLink.Text = StringTable.GetText2(21637);
@@ -253,7 +253,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
       HeadDiameterBox.SelectedEntry = new ConnectionCodeEntry();
 
       DisplayedNumber = 0;
-      MinimumValueInput.NumericValue = (decimal)AppSettings2.DefaultMinimum;
+      MinimumValueInput.Value = (decimal)AppSettings2.DefaultMinimum;
 
       PrintCheck.Checked = false;
       UseDefaultsCheck.Checked = false;
@@ -265,14 +265,14 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
       PrimaryResultView.ClearResult();
       OutletResultView.ClearResult();
 
-      PlateAreaInput.NumericValue = 0;
-      BaseValue.NumericValue = 0;
-      NozzleUnitCombo.NumericValue = 0;
-      TubeUnitCombo.NumericValue = 0;
-      FlangeUnitCombo.NumericValue = 0;
-      PlateUnitCombo.NumericValue = 0;
-      ShellUnitCombo.NumericValue = 0;
-      HeadUnitCombo.NumericValue = 0;
+      PlateAreaInput.Value = 0;
+      BaseValue.Value = 0;
+      NozzleUnitCombo.Value = 0;
+      TubeUnitCombo.Value = 0;
+      FlangeUnitCombo.Value = 0;
+      PlateUnitCombo.Value = 0;
+      ShellUnitCombo.Value = 0;
+      HeadUnitCombo.Value = 0;
 
       CheckBoxLogging.Checked = false;
       CheckBoxVisible.Checked = false;
@@ -315,12 +315,12 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
       HeatUnitControl.Text = string.Empty;
 
       // Reset the run mode to optimization
-      ModeSelector.SelectedKey = Common.RunType.Optimization;
+      ModeSelector.SelectedItemValue = Common.RunType.Optimization;
 
       // This falls back to the first entry when the optimization key is not among the selector's
       // items.
-      if (ModeSelector.SelectedKey == null)
-        ModeSelector.SelectedPosition = 0;
+      if (ModeSelector.SelectedItemValue == null)
+        ModeSelector.SelectedItemIndex = 0;
 
       if (CurrentRunType == Common.RunType.Optimization)
       {
@@ -381,7 +381,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
       {
         try
         {
-          compositionCombo.SelectedValue = performanceFactorInput.SelectedKey;
+          compositionCombo.SelectedValue = performanceFactorInput.SelectedItemValue;
 
           // When the key is not among the items, the first item is chosen. The catch does the same
           // if the assignment throws.
@@ -397,7 +397,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
       compositionCombo.SelectedIndexChanged += OnUnitChanged;
 
-      applicationTypeInput.SelectedPosition = applicationTypeInput.FindEntry(StringTable.GetText2(12355));
+      applicationTypeInput.SelectedItemIndex = applicationTypeInput.FindExactItem(StringTable.GetText2(12355));
 
       UpdateInputStates();
       // IsLoading is cleared before OnValuesApplied so that call sees a finished form.

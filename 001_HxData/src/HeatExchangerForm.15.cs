@@ -49,53 +49,53 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
             return;
         }
 
-        FlangeUnitCombo.InputValidating -= ValidateUnit;
-        PlateUnitCombo.InputValidating -= ValidateUnit;
-        BaseValue.InputValidating -= ValidateUnit;
-        PlateAreaInput.InputValidating -= ValidateUnit;
-        ShellUnitCombo.InputValidating -= ValidateUnit;
-        HeadUnitCombo.InputValidating -= ValidateUnit;
-        TubeUnitCombo.InputValidating -= ValidateUnit;
-        NozzleUnitCombo.InputValidating -= ValidateUnit;
-        TubeDiameterBox.InputValidating -= ValidateDiameter;
-        HeadDiameterBox.InputValidating -= ValidateDiameter;
-        BaffleSpacingBox.InputValidating -= ValidateCount;
-        TubeCountBox.InputValidating -= ValidateCount;
-        BaffleCutBox.InputValidating -= ValidateThickness;
-        HeadThicknessBox.InputValidating -= ValidateThickness;
-        PassCountBox.InputValidating -= ValidateTubeLength;
-        TubeLengthBox.InputValidating -= ValidateTubeLength;
-        ChnlPanel.InputValidating -= PopulateForm;
-        ChnlPanel.ValueChanged -= ValidateShellThickness;
-        ShellDiameterBox.InputValidating -= ValidateShellDiameter;
-        ShellLengthBox.InputValidating -= ValidateShellLength;
-        ShellThicknessBox.InputValidating -= ValidateShellThickness;
-        ThresholdInput.InputValidating -= ValidateThreshold;
-        inletPressure.InputValidating -= ValidateLabelEntry;
-        outletPressure.InputValidating -= ValidateLabelEntry;
-        designPressure.InputValidating -= ValidateLabelEntry;
-        designPressure2.InputValidating -= ValidateLabelEntry;
-        maxPressure.InputValidating -= ValidateLabelEntry;
-        minPressureControl.InputValidating -= ValidateLabelEntry;
-        burstPressure.InputValidating -= ValidateLabelEntry;
-        minPressure.InputValidating -= ValidateLabelEntry;
-        PrimaryPressure.InputValidating -= ValidateNameEntry;
-        DischargePressureControl.InputValidating -= ValidateNameEntry;
-        maxTemperature.InputValidating -= ConversionState.OnHeatUnitValidating;
-        inletTemperature.InputValidating -= ConversionState.OnHeatUnitValidating;
-        designTemperature.InputValidating -= ConversionState.OnHeatUnitValidating;
+        FlangeUnitCombo.ValueValidating -= ValidateUnit;
+        PlateUnitCombo.ValueValidating -= ValidateUnit;
+        BaseValue.ValueValidating -= ValidateUnit;
+        PlateAreaInput.ValueValidating -= ValidateUnit;
+        ShellUnitCombo.ValueValidating -= ValidateUnit;
+        HeadUnitCombo.ValueValidating -= ValidateUnit;
+        TubeUnitCombo.ValueValidating -= ValidateUnit;
+        NozzleUnitCombo.ValueValidating -= ValidateUnit;
+        TubeDiameterBox.ValueValidating -= ValidateDiameter;
+        HeadDiameterBox.ValueValidating -= ValidateDiameter;
+        BaffleSpacingBox.ValueValidating -= ValidateCount;
+        TubeCountBox.ValueValidating -= ValidateCount;
+        BaffleCutBox.ValueValidating -= ValidateThickness;
+        HeadThicknessBox.ValueValidating -= ValidateThickness;
+        PassCountBox.ValueValidating -= ValidateTubeLength;
+        TubeLengthBox.ValueValidating -= ValidateTubeLength;
+        ChnlPanel.ValueValidating -= PopulateForm;
+        ChnlPanel.ChildValidating -= ValidateShellThickness;
+        ShellDiameterBox.ValueValidating -= ValidateShellDiameter;
+        ShellLengthBox.ValueValidating -= ValidateShellLength;
+        ShellThicknessBox.ValueValidating -= ValidateShellThickness;
+        ThresholdInput.ValueValidating -= ValidateThreshold;
+        inletPressure.ValueValidating -= ValidateLabelEntry;
+        outletPressure.ValueValidating -= ValidateLabelEntry;
+        designPressure.ValueValidating -= ValidateLabelEntry;
+        designPressure2.ValueValidating -= ValidateLabelEntry;
+        maxPressure.ValueValidating -= ValidateLabelEntry;
+        minPressureControl.ValueValidating -= ValidateLabelEntry;
+        burstPressure.ValueValidating -= ValidateLabelEntry;
+        minPressure.ValueValidating -= ValidateLabelEntry;
+        PrimaryPressure.ValueValidating -= ValidateNameEntry;
+        DischargePressureControl.ValueValidating -= ValidateNameEntry;
+        maxTemperature.ValueValidating -= ConversionState.OnHeatUnitValidating;
+        inletTemperature.ValueValidating -= ConversionState.OnHeatUnitValidating;
+        designTemperature.ValueValidating -= ConversionState.OnHeatUnitValidating;
         maxPressure.TextChanged -= SyncPressureValueOne;
         inletPressure.TextChanged -= SyncPressureValueThree;
         designPressure.TextChanged -= SyncPressureValueFour;
-        maxTemperature.InputValidating -= OnInputChanged;
-        inletTemperature.InputValidating -= OnInputChanged;
-        designTemperature.InputValidating -= OnInputChanged;
-        maxPressure.InputValidating -= OnInputChanged;
-        inletPressure.InputValidating -= OnInputChanged;
-        designPressure.InputValidating -= OnInputChanged;
+        maxTemperature.ValueValidating -= OnInputChanged;
+        inletTemperature.ValueValidating -= OnInputChanged;
+        designTemperature.ValueValidating -= OnInputChanged;
+        maxPressure.ValueValidating -= OnInputChanged;
+        inletPressure.ValueValidating -= OnInputChanged;
+        designPressure.ValueValidating -= OnInputChanged;
         CheckBoxEnabled.CheckedChanged -= OnInputChanged;
         CheckBoxVisible.CheckedChanged -= OnInputChanged;
-        engineeringStandardInput.ValueChanged -= OnEngineeringStandardChanged;
+        engineeringStandardInput.ChildValidating -= OnEngineeringStandardChanged;
         dualModeRadio.CheckedChanged -= OnModeChanged;
         thirdModeRadio.CheckedChanged -= OnModeChanged;
         firstModeRadio.CheckedChanged -= OnModeChanged;
@@ -235,46 +235,46 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
             {
                 // Both sides are converted to Fahrenheit, so entries in different units compare
                 // correctly.
-                if (temperature1 != null && inletTemperature.Convert(TemperatureType.Fahrenheit) < temperature1.Convert(TemperatureType.Fahrenheit))
+                if (temperature1 != null && inletTemperature.SelectedTemperature.Convert(TemperatureType.Fahrenheit) < temperature1.Convert(TemperatureType.Fahrenheit))
                     inletTemperature.ShowError(StringTable.GetText2(71748));
                 else
-                    inletTemperature.ClearError(StringTable.GetText2(71748));
+                    inletTemperature.RemoveError(StringTable.GetText2(71748));
 
-                if (temperature4 != null && designTemperature.Convert(TemperatureType.Fahrenheit) < temperature4.Convert(TemperatureType.Fahrenheit))
+                if (temperature4 != null && designTemperature.SelectedTemperature.Convert(TemperatureType.Fahrenheit) < temperature4.Convert(TemperatureType.Fahrenheit))
                     designTemperature.ShowError(StringTable.GetText2(71748));
                 else
-                    designTemperature.ClearError(StringTable.GetText2(71748));
+                    designTemperature.RemoveError(StringTable.GetText2(71748));
             }
             else
             {
-                if (temperature3 != null && designTemperature.Convert(TemperatureType.Fahrenheit) < temperature3.Convert(TemperatureType.Fahrenheit))
+                if (temperature3 != null && designTemperature.SelectedTemperature.Convert(TemperatureType.Fahrenheit) < temperature3.Convert(TemperatureType.Fahrenheit))
                     designTemperature.ShowError(StringTable.GetText2(71748));
                 else
-                    designTemperature.ClearError(StringTable.GetText2(71748));
+                    designTemperature.RemoveError(StringTable.GetText2(71748));
 
-                if (temperature2 != null && inletTemperature.Convert(TemperatureType.Fahrenheit) < temperature2.Convert(TemperatureType.Fahrenheit))
+                if (temperature2 != null && inletTemperature.SelectedTemperature.Convert(TemperatureType.Fahrenheit) < temperature2.Convert(TemperatureType.Fahrenheit))
                     inletTemperature.ShowError(StringTable.GetText2(71748));
                 else
-                    inletTemperature.ClearError(StringTable.GetText2(71748));
+                    inletTemperature.RemoveError(StringTable.GetText2(71748));
             }
-            maxTemperature.ClearError(StringTable.GetText2(71748));
+            maxTemperature.RemoveError(StringTable.GetText2(71748));
         }
         else
         {
             if (side == HeatExchangerSide.Side1)
             {
-                if (temperature1 != null && maxTemperature.Convert(TemperatureType.Fahrenheit) < temperature1.Convert(TemperatureType.Fahrenheit))
+                if (temperature1 != null && maxTemperature.SelectedTemperature.Convert(TemperatureType.Fahrenheit) < temperature1.Convert(TemperatureType.Fahrenheit))
                     maxTemperature.ShowError(StringTable.GetText2(71748));
                 else
-                    maxTemperature.ClearError(StringTable.GetText2(71748));
+                    maxTemperature.RemoveError(StringTable.GetText2(71748));
             }
-            else if (temperature3 != null && maxTemperature.Convert(TemperatureType.Fahrenheit) < temperature3.Convert(TemperatureType.Fahrenheit))
+            else if (temperature3 != null && maxTemperature.SelectedTemperature.Convert(TemperatureType.Fahrenheit) < temperature3.Convert(TemperatureType.Fahrenheit))
                 maxTemperature.ShowError(StringTable.GetText2(71748));
             else
-                maxTemperature.ClearError(StringTable.GetText2(71748));
+                maxTemperature.RemoveError(StringTable.GetText2(71748));
 
-            inletTemperature.ClearError(StringTable.GetText2(71748));
-            designTemperature.ClearError(StringTable.GetText2(71748));
+            inletTemperature.RemoveError(StringTable.GetText2(71748));
+            designTemperature.RemoveError(StringTable.GetText2(71748));
         }
 
         // Metric values are refreshed after the errors are set.
@@ -300,18 +300,18 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
         double _minimum;
         // _minimum is the larger of the burst and minimum pressures, in psia.
-        if (burstPressure.Convert(PressureType.PoundPerSquareInchAbsolute) > minPressure.Convert(PressureType.PoundPerSquareInchAbsolute))
-            _minimum = burstPressure.Convert(PressureType.PoundPerSquareInchAbsolute);
+        if (burstPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchAbsolute) > minPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchAbsolute))
+            _minimum = burstPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchAbsolute);
         else
-            _minimum = minPressure.Convert(PressureType.PoundPerSquareInchAbsolute);
+            _minimum = minPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchAbsolute);
 
         double _primary;
         // The larger entry is picked in psia but taken in psig. For example, 100 psia against 80
         // psia gives the first entry, about 85.3 psig with 14.7 psi atmospheric.
-        if (PrimaryPressure.Convert(PressureType.PoundPerSquareInchAbsolute) > DischargePressureControl.Convert(PressureType.PoundPerSquareInchAbsolute))
-            _primary = PrimaryPressure.Convert(PressureType.PoundPerSquareInchGauge);
+        if (PrimaryPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchAbsolute) > DischargePressureControl.SelectedPressure.Convert(PressureType.PoundPerSquareInchAbsolute))
+            _primary = PrimaryPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge);
         else
-            _primary = DischargePressureControl.Convert(PressureType.PoundPerSquareInchGauge);
+            _primary = DischargePressureControl.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge);
 
         string _message = StringTable.GetText2(71779);
         // Semi-welded mode checks inlet or design pressure for the active side only. Each field
@@ -321,7 +321,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
             if (ConversionState.ActiveSide == HeatExchangerSide.Side1)
             {
                 // The entry must be at least both _primary and _minimum.
-                if (inletPressure.Convert(PressureType.PoundPerSquareInchGauge) < _primary || inletPressure.Convert(PressureType.PoundPerSquareInchGauge) < _minimum)
+                if (inletPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) < _primary || inletPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) < _minimum)
                     inletPressure.ShowError(_message);
                 else
                     inletPressure.ClearErrors();
@@ -329,7 +329,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
             }
             else
             {
-                if (designPressure.Convert(PressureType.PoundPerSquareInchGauge) < _primary || designPressure.Convert(PressureType.PoundPerSquareInchGauge) < _minimum)
+                if (designPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) < _primary || designPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) < _minimum)
                     designPressure.ShowError(_message);
                 else
                     designPressure.ClearErrors();
@@ -339,7 +339,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         }
         else
         {
-            if (maxPressure.Convert(PressureType.PoundPerSquareInchGauge) < _primary || maxPressure.Convert(PressureType.PoundPerSquareInchGauge) < _minimum)
+            if (maxPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) < _primary || maxPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) < _minimum)
                 maxPressure.ShowError(_message);
             else
                 maxPressure.ClearErrors();
@@ -353,12 +353,12 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         if (_semiWelded)
         {
             // cachedHeatDuty is the upper bound here, compared in psig.
-            if (inletPressure.Convert(PressureType.PoundPerSquareInchGauge) > cachedHeatDuty)
+            if (inletPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) > cachedHeatDuty)
                 inletPressure.ShowError(_message);
-            if (designPressure.Convert(PressureType.PoundPerSquareInchGauge) > cachedHeatDuty)
+            if (designPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) > cachedHeatDuty)
                 designPressure.ShowError(_message);
         }
-        else if (maxPressure.Convert(PressureType.PoundPerSquareInchGauge) > cachedHeatDuty)
+        else if (maxPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) > cachedHeatDuty)
         {
             maxPressure.ShowError(_message);
         }
@@ -368,11 +368,11 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         _message = StringTable.GetText2(71829);
         if (_semiWelded)
         {
-            if (outletPressure.Convert(PressureType.PoundPerSquareInchGauge) < inletPressure.Convert(PressureType.PoundPerSquareInchGauge))
+            if (outletPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) < inletPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge))
                 outletPressure.ShowError(_message);
             else
                 outletPressure.ClearErrors();
-            if (designPressure2.Convert(PressureType.PoundPerSquareInchGauge) < designPressure.Convert(PressureType.PoundPerSquareInchGauge))
+            if (designPressure2.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) < designPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge))
                 designPressure2.ShowError(_message);
             else
                 designPressure2.ClearErrors();
@@ -380,7 +380,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         }
         else
         {
-            if (minPressureControl.Convert(PressureType.PoundPerSquareInchGauge) < maxPressure.Convert(PressureType.PoundPerSquareInchGauge))
+            if (minPressureControl.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) < maxPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge))
                 minPressureControl.ShowError(_message);
             else
                 minPressureControl.ClearErrors();
@@ -399,12 +399,12 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         {
             // The paired value may be at most 1.501 times its source. For example, inlet 100 psig
             // flags any outlet above 150.1 psig.
-            if (outletPressure.Convert(PressureType.PoundPerSquareInchGauge) > inletPressure.Convert(PressureType.PoundPerSquareInchGauge) * 1.501)
+            if (outletPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) > inletPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) * 1.501)
                 outletPressure.ShowError(_message);
-            if (designPressure2.Convert(PressureType.PoundPerSquareInchGauge) > designPressure.Convert(PressureType.PoundPerSquareInchGauge) * 1.501)
+            if (designPressure2.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) > designPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) * 1.501)
                 designPressure2.ShowError(_message);
         }
-        else if (minPressureControl.Convert(PressureType.PoundPerSquareInchGauge) > maxPressure.Convert(PressureType.PoundPerSquareInchGauge) * 1.501)
+        else if (minPressureControl.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) > maxPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) * 1.501)
         {
             minPressureControl.ShowError(_message);
         }
@@ -447,7 +447,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         }
         else
         {
-            (sender as ValidatedTextBox).ClearError(StringTable.GetText2(71683));
+            (sender as ValidatedTextBox).RemoveError(StringTable.GetText2(71683));
         }
         ValidatePressures();
     }
@@ -463,7 +463,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         }
         else
         {
-            (sender as ValidatedTextBox).ClearError(StringTable.GetText2(71715));
+            (sender as ValidatedTextBox).RemoveError(StringTable.GetText2(71715));
         }
         ValidatePressures();
     }

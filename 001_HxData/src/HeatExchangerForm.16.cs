@@ -315,7 +315,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			return;
 		}
 		// A non-positive value is rejected only in a Rating run with a mode selected.
-		if (ctrlHost.uae <= 0 && ModeSelector.SelectedItemValue != null && ThreadSafeRunType == Common.RunType.Rating)
+		if (ctrlHost.Value <= 0 && ModeSelector.SelectedItemValue != null && ThreadSafeRunType == Common.RunType.Rating)
 		{
 			ctrlHost.fju(StringTable.GetText2(70228));
 			return;

@@ -72,7 +72,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		// turns it into a warning.
 		if (this.SelectedCalculationMode != FlowArrangement.Parallel && this.HeadMaterialCombo.Value > 1m)
 		{
-			this.HeadMaterialCombo.ShowWarning(text);
+			this.HeadMaterialCombo.AddError(text);
 		}
 		else
 		{
@@ -260,8 +260,8 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
 	private void OnFirstGroupToggled(object sender, EventArgs e)
 	{
-		((ValidatedTextBox)this.FilterComboTwo).ValidationEnabled = !this.TubeEnabledCheck.Checked;
-		((ValidatedTextBox)this.filterCombo).ValidationEnabled = !this.TubeEnabledCheck.Checked;
+		((ControlBase)this.FilterComboTwo).ValidationEnabled = !this.TubeEnabledCheck.Checked;
+		((ControlBase)this.filterCombo).ValidationEnabled = !this.TubeEnabledCheck.Checked;
 		if (this.TubeEnabledCheck.Checked)
 		{
 			this.FilterComboTwo.Visible = false;
@@ -282,8 +282,8 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
 	private void OnSecondGroupToggled(object sender, EventArgs e)
 	{
-		((ValidatedTextBox)this.FilterComboFour).ValidationEnabled = !this.HeadEnabledCheck.Checked;
-		((ValidatedTextBox)this.FilterComboThree).ValidationEnabled = !this.HeadEnabledCheck.Checked;
+		((ControlBase)this.FilterComboFour).ValidationEnabled = !this.HeadEnabledCheck.Checked;
+		((ControlBase)this.FilterComboThree).ValidationEnabled = !this.HeadEnabledCheck.Checked;
 		if (this.HeadEnabledCheck.Checked)
 		{
 			this.FilterComboFour.Visible = false;

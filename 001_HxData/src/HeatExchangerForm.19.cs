@@ -149,8 +149,8 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                             Owner.isInitialized = false;
                         }
 
-                        ((ValidatedTextBox)Owner.PassCountBox).AllowUserEdit = false;
-                        ((ValidatedTextBox)Owner.TubeLengthBox).AllowUserEdit = false;
+                        ((ValidatedTextBox)Owner.PassCountBox).IsEditable = false;
+                        ((ValidatedTextBox)Owner.TubeLengthBox).IsEditable = false;
                     }
                     else if (!Owner.isInitialized)
                     {
@@ -170,8 +170,8 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                         Owner.panelFlangeHost.Top -= offset;
                         Owner.bottomRightPanel.Top -= offset;
                         Owner.isInitialized = true;
-                        ((ValidatedTextBox)Owner.PassCountBox).AllowUserEdit = true;
-                        ((ValidatedTextBox)Owner.TubeLengthBox).AllowUserEdit = true;
+                        ((ValidatedTextBox)Owner.PassCountBox).IsEditable = true;
+                        ((ValidatedTextBox)Owner.TubeLengthBox).IsEditable = true;
                     }
                 }
 

@@ -213,7 +213,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         ReadyCheckBox.CheckedChanged += OnMeasurementEdited;
         ImperialRadio.CheckedChanged += OnMeasurementEdited;
         applicationTypeInput.ChildValidating += OnMeasurementChanged;
-        HeadMaterialCombo.uam += OnMeasurementRemoved;
+        HeadMaterialCombo.ValueChanged += OnMeasurementRemoved;
 
         inletPressure.SelectedIndexChanged += OnMeasurementChanged;
         inletPressure.TextChanged += OnMeasurementSelected;
@@ -241,7 +241,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
         this.UseEnterKeyAsTab = AppSettings2.vnx;
         DisplayedNumber = 0;
-        MinimumValueInput.uae = (decimal)AppSettings2.voo;
+        MinimumValueInput.Value = (decimal)AppSettings2.voo;
         // Counter-current is the default flow direction. It is set after all handlers are
         // attached.
         SetFlowDirection(FlowDirectionFluid.CounterCurrent);

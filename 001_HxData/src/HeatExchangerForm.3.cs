@@ -111,11 +111,11 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                 this.PressureFilterCheck.Visible = true;
             }
 
-            this.ModeSelector.SelectedValue = Common.RunType.Optimization;
+            this.ModeSelector.SelectedItemValue = Common.RunType.Optimization;
             // If the mode list has no Optimization entry, the selection does not take and the
             // first entry is used instead.
-            if(!Common.RunType.Optimization.Equals(this.ModeSelector.SelectedValue)) {
-                this.ModeSelector.SelectedIndex = 0;
+            if(!Common.RunType.Optimization.Equals(this.ModeSelector.SelectedItemValue)) {
+                this.ModeSelector.SelectedItemIndex = 0;
             }
             this.WhenRunningModeChanged(null, EventArgs.Empty);
             ModelFlowType flowType = AppSettings2.CurrentFlowType;
@@ -149,14 +149,14 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             this.ConversionState.side2Panel.StateChanged += new EventHandler(this.OnViewChanged);
 
             // Seeds the two-decimal cache that OnEngineeringStandardChanged compares against.
-            cachedFlowRate = Math.Round((this.engineeringStandardInput.SelectedItem as EngineeringStandard).testPressureFactor, 2);
+            cachedFlowRate = Math.Round((this.engineeringStandardInput.SelectedEntry as EngineeringStandard).testPressureFactor, 2);
 
             this.SyncPressureValueOne(null, EventArgs.Empty);
             this.SyncPressureValueThree(null, EventArgs.Empty);
             this.SyncPressureValueFour(null, EventArgs.Empty);
             this.printSettings.Remarks = new PlatecoilRemark();
             if (this.dataProvider.PerformanceFactors.Count() == 0) {
-                ((ValidatedTextBox) this.performanceFactorInput).InputEnabled = false;
+                ((ValidatedTextBox) this.performanceFactorInput).IsEditable = false;
             } else {
                 foreach (PerformanceFactor pf in this.dataProvider.PerformanceFactors.OrderBy(pf => pf.bit)) {
                     // Matches the location bitmask by equality, not by a bitwise test.
@@ -168,14 +168,14 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                         }
                     }
                 }
-                ((ValidatedTextBox) this.performanceFactorInput).InputEnabled = true;
+                ((ValidatedTextBox) this.performanceFactorInput).IsEditable = true;
 
                 Int32 performanceFactorId = AppSetting.Settings[StringTable.GetText2(69623)].GetInt();
-                this.performanceFactorInput.SelectedValue = performanceFactorId;
+                this.performanceFactorInput.SelectedItemValue = performanceFactorId;
                 // If the saved factor id is not in the list, SelectedIndex is -1 and the factor
                 // with id 0 is selected instead.
-                if (this.performanceFactorInput.SelectedIndex == -1) {
-                    this.performanceFactorInput.SelectedValue = 0;
+                if (this.performanceFactorInput.SelectedItemIndex == -1) {
+                    this.performanceFactorInput.SelectedItemValue = 0;
                 }
             }
 
@@ -190,7 +190,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             // falls back to the first item.
             if(this.hasChanges) {
                 try {
-                    this.compositionCombo.SelectedValue = this.performanceFactorInput.SelectedValue;
+                    this.compositionCombo.SelectedItemValue = this.performanceFactorInput.SelectedItemValue;
 
                     //If we can't find the selected value, use the first entry
                     if(this.compositionCombo.SelectedValue == null && this.compositionCombo.Items.Count > 0) {
@@ -206,14 +206,14 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             // Applies the initial factor state once by a direct call and only then subscribes, so
             // it is not applied twice.
             this.OnPerformanceFactorChanged(this.performanceFactorInput, EventArgs.Empty);
-            this.performanceFactorInput.SelectedValueChanged += new EventHandler(this.OnPerformanceFactorChanged);
+            this.performanceFactorInput.SelectionCommitted += new EventHandler(this.OnPerformanceFactorChanged);
 
             this.AutoSizeCheck.CheckedChanged += new EventHandler(checkChangedHandler.HandleCheckChanged);
             this.ShowNotesCheck.CheckedChanged += new EventHandler(this.EnsureDefaultChecked);
             this.modelTree.SelectedNode = null;
             this.RefreshModelCombs();
-            if (((ValidatedTextBox) this.performanceFactorInput).InputEnabled && this.performanceFactorInput.SelectedItem is PerformanceFactor) {
-                PerformanceFactor p = (this.performanceFactorInput.SelectedItem as PerformanceFactor);
+            if (((ValidatedTextBox) this.performanceFactorInput).IsEditable && this.performanceFactorInput.SelectedEntry is PerformanceFactor) {
+                PerformanceFactor p = (this.performanceFactorInput.SelectedEntry as PerformanceFactor);
                 // The same site-specific branch OnPerformanceFactorChanged takes for factor id 3:
                 // clear the results and load customer standards.
                 if (ProductionLocation.Location == ProductionLocations.WichitaFalls && p.performanceFactorId == 3) {
@@ -232,7 +232,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             this.isBusy = false;
 
             this.WireEvents();
-            this.applicationTypeInput.DataSource = this.frameTypeItems;
+            this.applicationTypeInput.BoundDataSource = this.frameTypeItems;
             this.PopulateGeometrySelection();
 
             this.calculationList.DataSource = SizeCatalog.BuildSizeList();
@@ -258,9 +258,9 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             this.passCountItems.Add(550);
             this.passCountItems.Add(600);
 
-            this.factorInput.DataSource = this.passCountItems;
+            this.factorInput.BoundDataSource = this.passCountItems;
             // Index 1 selects 300 as the default.
-            this.factorInput.SelectedIndex = 1;
+            this.factorInput.SelectedItemIndex = 1;
 
             if (AppSetting.Settings[StringTable.GetText2(69653)].ValueEquals(StringTable.GetText2(4018))) {
                 this.autoCalcCheck.Visible = true;
@@ -273,14 +273,14 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
     }
 
     private void OnPerformanceFactorChanged(object sender, EventArgs e) {
-        PerformanceFactor pf = this.performanceFactorInput.SelectedItem as PerformanceFactor;
+        PerformanceFactor pf = this.performanceFactorInput.SelectedEntry as PerformanceFactor;
         if (pf != null) {
-            PerformanceFactor appPf = this.performanceFactorInput.SelectedItem as PerformanceFactor;
+            PerformanceFactor appPf = this.performanceFactorInput.SelectedEntry as PerformanceFactor;
 
             Boolean isCustomizable = appPf.IsCustomizable;
-            ((ValidatedTextBox) this.ratioCombo).InputEnabled = isCustomizable;
-            ((ValidatedTextBox) this.angleCombo).InputEnabled = isCustomizable;
-            ((ValidatedTextBox) this.pitchCombo).InputEnabled = isCustomizable;
+            ((ControlBase) this.ratioCombo).InputEnabled = isCustomizable;
+            ((ControlBase) this.angleCombo).InputEnabled = isCustomizable;
+            ((ControlBase) this.pitchCombo).InputEnabled = isCustomizable;
             // The A, B and C values are loaded even when the factor is not customizable. The
             // controls are then disabled and hidden.
             this.ratioCombo.Value = System.Convert.ToDecimal(appPf.A);
@@ -323,7 +323,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
     }
 
     private void OnEngineeringStandardChanged(object sender, EventArgs e) {
-        EngineeringStandard currStandard = this.engineeringStandardInput.SelectedItem as EngineeringStandard;
+        EngineeringStandard currStandard = this.engineeringStandardInput.SelectedEntry as EngineeringStandard;
         // The standard is stored before the early return, so it stays current even while loading
         // or during a mode change.
         GuiMetalMatlCode.EngineeringStandard = currStandard;
@@ -332,7 +332,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         if (this.ModeChanged || this.IsLoading) {
             return;
         }
-        Double testPressureMultiplier = Math.Round((this.engineeringStandardInput.SelectedItem as EngineeringStandard).testPressureFactor, 2);
+        Double testPressureMultiplier = Math.Round((this.engineeringStandardInput.SelectedEntry as EngineeringStandard).testPressureFactor, 2);
         // Both sides are rounded to two decimals the same way, so the exact comparison holds. For
         // example, factors of 1.3 and 1.304 both give 1.30 and skip the resync.
         if (testPressureMultiplier != cachedFlowRate) {
@@ -343,8 +343,8 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         }
 
         // The pressure filter is offered only for ASME and NonCode.
-        if ((EngineeringStandards) this.engineeringStandardInput.SelectedValue == EngineeringStandards.ASME ||
-            (EngineeringStandards) this.engineeringStandardInput.SelectedValue == EngineeringStandards.NonCode) {
+        if ((EngineeringStandards) this.engineeringStandardInput.SelectedItemValue == EngineeringStandards.ASME ||
+            (EngineeringStandards) this.engineeringStandardInput.SelectedItemValue == EngineeringStandards.NonCode) {
             this.PressureFilterCheck.Visible = true;
         } else {
             this.PressureFilterCheck.Visible = false;

@@ -63,7 +63,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		this.panelNozzleRight.Height = 88;
 		this.panelNozzleLeft.Height = 88;
 		this.LabelSchedule.Text = StringTable.GetText2(62799);
-		this.ChnlPanel.ItemsSource = this.ResultBindingSource;
+		this.ChnlPanel.BoundDataSource = this.ResultBindingSource;
 		this.LabelMode.Text = StringTable.GetText2(69974);
 		this.LabelMode.Location = new Point(152, 299);
 		this.PlateAreaInput.Visible = true;
@@ -91,7 +91,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		this.GroupBoxSummary.Visible = true;
 		this.optionGroup.Visible = true;
 		this.codeGroup.Visible = false;
-		this.ShellThicknessBox.ItemsSource = this.metalMatlList;
+		this.ShellThicknessBox.BoundDataSource = this.metalMatlList;
 		this.FilterComboFour.Visible = false;
 		this.FilterComboThree.Visible = false;
 		this.FilterComboTwo.Visible = false;
@@ -149,18 +149,18 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 	{
 		// Corrosion allowance is recalculated only in metric mode, after loading, and with an
 		// error-free material selection other than -1; Override runs only when these all hold.
-		if (IsMetricMode && !this.isLoaded && this.ShellThicknessBox.SelectedObject != null && !((ValidatedTextBox)this.ShellThicknessBox).HasError && (int)this.ShellThicknessBox.CurrentValue != -1)
+		if (IsMetricMode && !this.isLoaded && this.ShellThicknessBox.SelectedEntry != null && !((ValidatedTextBox)this.ShellThicknessBox).HasError && (int)this.ShellThicknessBox.SelectedItemValue != -1)
 		{
-			if ((MetalMatlCodes)this.ShellThicknessBox.CurrentValue == MetalMatlCodes.Carbon_Steel || (MetalMatlCodes)this.ShellThicknessBox.CurrentValue == MetalMatlCodes.P265GH || (MetalMatlCodes)this.ShellThicknessBox.CurrentValue == MetalMatlCodes.SA_516_70)
+			if ((MetalMatlCodes)this.ShellThicknessBox.SelectedItemValue == MetalMatlCodes.Carbon_Steel || (MetalMatlCodes)this.ShellThicknessBox.SelectedItemValue == MetalMatlCodes.P265GH || (MetalMatlCodes)this.ShellThicknessBox.SelectedItemValue == MetalMatlCodes.SA_516_70)
 			{
 				// The NonCode branch applies at any plant, while ASME applies only at
 				// WichitaFalls. If neither this nor the Vanersborg/PED case matches, NSCC keeps
 				// its previous value.
-				if (((ProductionLocations)this.productionLocationBox.SelectedValue == ProductionLocations.WichitaFalls && (EngineeringStandards)this.engineeringStandardInput.CurrentValue == EngineeringStandards.ASME) || (EngineeringStandards)this.engineeringStandardInput.CurrentValue == EngineeringStandards.NonCode)
+				if (((ProductionLocations)this.productionLocationBox.SelectedValue == ProductionLocations.WichitaFalls && (EngineeringStandards)this.engineeringStandardInput.SelectedItemValue == EngineeringStandards.ASME) || (EngineeringStandards)this.engineeringStandardInput.SelectedItemValue == EngineeringStandards.NonCode)
 				{
 					this.formController.SecondLength = new Measurements.Length(LengthType.MilliMeter, 1.6);
 				}
-				if ((ProductionLocations)this.productionLocationBox.SelectedValue == ProductionLocations.Vanersborg && (EngineeringStandards)this.engineeringStandardInput.CurrentValue == EngineeringStandards.PED)
+				if ((ProductionLocations)this.productionLocationBox.SelectedValue == ProductionLocations.Vanersborg && (EngineeringStandards)this.engineeringStandardInput.SelectedItemValue == EngineeringStandards.PED)
 				{
 					this.formController.SecondLength = new Measurements.Length(LengthType.MilliMeter, 1.3);
 				}

@@ -113,7 +113,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		}
 		else
 		{
-			ModeSelector.ClearError(StringTable.GetText2(70145));
+			ModeSelector.RemoveError(StringTable.GetText2(70145));
 
 			if (IsLoading == false)
 			{
@@ -394,9 +394,9 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 							{
 								HeatCaptionLabel.Text = Labels.InputsDisabledNote;
 								BaseValue.ValidState = false;
-								((ValidatedTextBox)BaseValue).ValidationState = false;
+								((ControlBase)BaseValue).ValidationState = false;
 								TubeUnitCombo.ValidState = false;
-								((ValidatedTextBox)TubeUnitCombo).ValidationState = false;
+								((ControlBase)TubeUnitCombo).ValidationState = false;
 								BaseValue.Value = decimal.Zero;
 								TubeUnitCombo.Value = decimal.Zero;
 							}
@@ -404,19 +404,19 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 							{
 								HeatCaptionLabel.Text = Labels.InputsEnabledNote;
 								BaseValue.ValidState = true;
-								((ValidatedTextBox)BaseValue).ValidationState = true;
+								((ControlBase)BaseValue).ValidationState = true;
 								TubeUnitCombo.ValidState = true;
-								((ValidatedTextBox)TubeUnitCombo).ValidationState = true;
+								((ControlBase)TubeUnitCombo).ValidationState = true;
 							}
 
 							FlangeUnitCombo.ValidState = true;
-							((ValidatedTextBox)FlangeUnitCombo).ValidationState = true;
+							((ControlBase)FlangeUnitCombo).ValidationState = true;
 							PlateUnitCombo.ValidState = true;
-							((ValidatedTextBox)PlateUnitCombo).ValidationState = true;
+							((ControlBase)PlateUnitCombo).ValidationState = true;
 							ShellUnitCombo.ValidState = true;
-							((ValidatedTextBox)ShellUnitCombo).ValidationState = true;
+							((ControlBase)ShellUnitCombo).ValidationState = true;
 							HeadUnitCombo.ValidState = true;
-							((ValidatedTextBox)HeadUnitCombo).ValidationState = true;
+							((ControlBase)HeadUnitCombo).ValidationState = true;
 
 							break;
 						}
@@ -429,17 +429,17 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 							ApplyAutoSizeState();
 							HeatCaptionLabel.Text = Labels.InputsDisabledNote;
 							BaseValue.ValidState = false;
-							((ValidatedTextBox)BaseValue).ValidationState = false;
+							((ControlBase)BaseValue).ValidationState = false;
 							TubeUnitCombo.ValidState = false;
-							((ValidatedTextBox)TubeUnitCombo).ValidationState = false;
+							((ControlBase)TubeUnitCombo).ValidationState = false;
 							FlangeUnitCombo.ValidState = false;
-							((ValidatedTextBox)FlangeUnitCombo).ValidationState = false;
+							((ControlBase)FlangeUnitCombo).ValidationState = false;
 							PlateUnitCombo.ValidState = false;
-							((ValidatedTextBox)PlateUnitCombo).ValidationState = false;
+							((ControlBase)PlateUnitCombo).ValidationState = false;
 							ShellUnitCombo.ValidState = false;
-							((ValidatedTextBox)ShellUnitCombo).ValidationState = false;
+							((ControlBase)ShellUnitCombo).ValidationState = false;
 							HeadUnitCombo.ValidState = false;
-							((ValidatedTextBox)HeadUnitCombo).ValidationState = false;
+							((ControlBase)HeadUnitCombo).ValidationState = false;
 							BaseValue.Value = decimal.Zero;
 							TubeUnitCombo.Value = decimal.Zero;
 							FlangeUnitCombo.Value = decimal.Zero;
@@ -476,10 +476,10 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
 	private void ApplyAutoSizeState()
 	{
-		((ValidatedTextBox)PlateAreaInput).ValidationState = !AutoSizeCheck.Checked;
-		((ValidatedTextBox)BaseValue).ValidationState = !AutoSizeCheck.Checked;
-		((ValidatedTextBox)NozzleUnitCombo).ValidationState = !AutoSizeCheck.Checked;
-		((ValidatedTextBox)TubeUnitCombo).ValidationState = !AutoSizeCheck.Checked;
+		((ControlBase)PlateAreaInput).ValidationState = !AutoSizeCheck.Checked;
+		((ControlBase)BaseValue).ValidationState = !AutoSizeCheck.Checked;
+		((ControlBase)NozzleUnitCombo).ValidationState = !AutoSizeCheck.Checked;
+		((ControlBase)TubeUnitCombo).ValidationState = !AutoSizeCheck.Checked;
 		// Unchecking only re-enables validation and keeps whatever values the fields hold.
 		if (AutoSizeCheck.Checked)
 		{
@@ -517,7 +517,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			}
 		}
 
-		MinimumValueInput.ClearError(StringTable.GetText2(70228));
+		MinimumValueInput.RemoveError(StringTable.GetText2(70228));
 	}
 
 	private void ValidateUnit(object sender, CancelEventArgs e)

@@ -162,7 +162,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			return;
 		}
 
-		var node = modelTree.SelectedItem as ThreeStateTreeNode;
+		var node = modelTree.SelectedNode as ThreeStateTreeNode;
 
 		if (node == null)
 		{
@@ -181,7 +181,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 
 	private void OnDuplicateClicked(object sender, EventArgs e)
 	{
-		var node = modelTree.SelectedItem as ThreeStateTreeNode;
+		var node = modelTree.SelectedNode as ThreeStateTreeNode;
 
 		if (node == null)
 		{
@@ -202,7 +202,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 
 	private void OnRemoveDuplicateClicked(object sender, EventArgs e)
 	{
-		var node = modelTree.SelectedItem as ThreeStateTreeNode;
+		var node = modelTree.SelectedNode as ThreeStateTreeNode;
 
 		if (node == null)
 		{

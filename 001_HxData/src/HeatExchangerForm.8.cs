@@ -19,10 +19,10 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 
         var runCalc = new ExchangerSpecification();
 
-        runCalc.ChnlCombination = Convert.ToString(ChnlPanel.SelectedObject);
-        runCalc.EngineeringStandard = engineeringStandardInput.SelectedObject as HxData.Model.EngineeringStandard;
+        runCalc.ChnlCombination = Convert.ToString(ChnlPanel.SelectedEntry);
+        runCalc.EngineeringStandard = engineeringStandardInput.SelectedEntry as HxData.Model.EngineeringStandard;
         runCalc.FlowDirectionFluid = FlowDirection;
-        runCalc.FlowDiverter = Convert.ToString(flowDiverterPanel.SelectedObject);
+        runCalc.FlowDiverter = Convert.ToString(flowDiverterPanel.SelectedEntry);
         runCalc.FoulingResistance = HxResistanceControl.SelectedHXResistance;
         runCalc.HotSide = ConversionState.ActiveSide;
         runCalc.IsRemovableCore = AutoSizeCheck.Checked;
@@ -30,10 +30,10 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         // ToList makes a separate list, so the removals and additions below do not touch
         // calculationResults.
         runCalc.Models = calculationResults.ToList();
-        runCalc.NoOfParallelUnits = (int)MinimumValueInput.NumericValue;
+        runCalc.NoOfParallelUnits = (int)MinimumValueInput.Value;
         // The serial unit count comes from the input only in serial arrangement. Any other
         // arrangement is a single unit.
-        runCalc.NoOfSerialUnits = flowArrangement == FlowArrangement.Serial ? (int)HeadMaterialCombo.NumericValue : 1;
+        runCalc.NoOfSerialUnits = flowArrangement == FlowArrangement.Serial ? (int)HeadMaterialCombo.Value : 1;
         runCalc.OverrideMaxPlates = CheckBoxLogging.Checked;
         runCalc.OverridePressure = CheckBoxEnabled.Checked;
         runCalc.OverrideTemperature = CheckBoxVisible.Checked;
@@ -72,16 +72,16 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 
         // A performance factor is built only when a key is selected, and SelectedObject must then
         // be a PerformanceFactor.
-        if (performanceFactorInput.SelectedKey != null)
+        if (performanceFactorInput.SelectedItemValue != null)
         {
             runCalc.PerformanceFactor = new DefaultFactors(
-                (double)ratioCombo.NumericValue,
-                (double)angleCombo.NumericValue,
-                (double)pitchCombo.NumericValue,
-                (int)performanceFactorInput.SelectedKey,
-                (performanceFactorInput.SelectedObject as HxData.Model.PerformanceFactor).performanceFactorId,
-                (performanceFactorInput.SelectedObject as HxData.Model.PerformanceFactor).margin,
-                (performanceFactorInput.SelectedObject as HxData.Model.PerformanceFactor).description);
+                (double)ratioCombo.Value,
+                (double)angleCombo.Value,
+                (double)pitchCombo.Value,
+                (int)performanceFactorInput.SelectedItemValue,
+                (performanceFactorInput.SelectedEntry as HxData.Model.PerformanceFactor).performanceFactorId,
+                (performanceFactorInput.SelectedEntry as HxData.Model.PerformanceFactor).margin,
+                (performanceFactorInput.SelectedEntry as HxData.Model.PerformanceFactor).description);
 
             // When the selected production location is WichitaFalls and the user's profile
             // location is not, the factor value is replaced by a margin from PerformanceFactors.
@@ -107,25 +107,25 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 
         // Default material codes are not added, so the list stays as the specification created it.
         // `plate` is reused later for nozzle materials in spiral mode.
-        var shell = ShellThicknessBox.SelectedObject as GuiMetalMatlCode;
+        var shell = ShellThicknessBox.SelectedEntry as GuiMetalMatlCode;
         if (shell != null && !DefaultChecks.IsDefaultCode(shell))
         {
             runCalc.FrameMatlCode.Add((HxData.Model.MetalMatlCode)shell);
         }
 
-        var plate = ShellLengthBox.SelectedObject as GuiMetalMatlCode;
+        var plate = ShellLengthBox.SelectedEntry as GuiMetalMatlCode;
         if (plate != null && !DefaultChecks.IsDefaultCode(plate))
         {
             runCalc.PlateMatlCode.Add((HxData.Model.MetalMatlCode)plate);
         }
 
-        var plateThickness = ShellDiameterBox.SelectedObject as HxData.Model.PlateThickness;
+        var plateThickness = ShellDiameterBox.SelectedEntry as HxData.Model.PlateThickness;
         if (plateThickness != null && !DefaultChecks.IsDefaultCode(plateThickness))
         {
             runCalc.PlateThickness.Add(plateThickness);
         }
 
-        var frame = applicationTypeInput.SelectedObject as IxdeTec.FrameType;
+        var frame = applicationTypeInput.SelectedEntry as IxdeTec.FrameType;
         if (frame != null && !DefaultChecks.IsDefaultCode(frame))
         {
             runCalc.PressureClassCode.Add(frame.PressureClass);
@@ -258,17 +258,17 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         {
             runCalc.IsSpiral = true;
 
-            runCalc.ChannelHeight[0] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)pressureLimitDecimal.NumericValue);
-            runCalc.ChannelHeight[1] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)NoteComboThree.NumericValue);
+            runCalc.ChannelHeight[0] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)pressureLimitDecimal.Value);
+            runCalc.ChannelHeight[1] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)NoteComboThree.Value);
             // Convert.ToInt32 turns a null selection into 0.
             runCalc.NoOfCoils = Convert.ToInt32(codeCombo.SelectedItem);
-            runCalc.LengthStudPitch[0] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)FilterComboThree.NumericValue);
-            runCalc.LengthStudPitch[1] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)filterCombo.NumericValue);
-            runCalc.WidthStudPitch[0] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)FilterComboFour.NumericValue);
-            runCalc.WidthStudPitch[1] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)FilterComboTwo.NumericValue);
-            runCalc.CoreDiameter = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)Convert.ToInt32(factorInput.SelectedObject));
-            runCalc.StudDiameter[0] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)NoteComboTwo.NumericValue);
-            runCalc.StudDiameter[1] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)NoteComboOne.NumericValue);
+            runCalc.LengthStudPitch[0] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)FilterComboThree.Value);
+            runCalc.LengthStudPitch[1] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)filterCombo.Value);
+            runCalc.WidthStudPitch[0] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)FilterComboFour.Value);
+            runCalc.WidthStudPitch[1] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)FilterComboTwo.Value);
+            runCalc.CoreDiameter = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)Convert.ToInt32(factorInput.SelectedEntry));
+            runCalc.StudDiameter[0] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)NoteComboTwo.Value);
+            runCalc.StudDiameter[1] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)NoteComboOne.Value);
 
             // At least one spacer must be checked, because the first checked item is read without
             // a guard. A multiplier of -1 selects the whole size catalog minus its first entry,
@@ -302,30 +302,30 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             // The end cover material comes from the same combo as the frame material. When that
             // combo holds the default code, code 10 is selected briefly to get a concrete material
             // object, and the combo is then set back to code 0.
-            var endCover = ShellThicknessBox.SelectedObject as GuiMetalMatlCode;
+            var endCover = ShellThicknessBox.SelectedEntry as GuiMetalMatlCode;
             runCalc.endCoverMaterial = (HxData.Model.MetalMatlCode)endCover;
 
             if (endCover != null && DefaultChecks.IsDefaultCode(endCover))
             {
-                ShellThicknessBox.SelectedCode = 10;
-                endCover = ShellThicknessBox.SelectedObject as GuiMetalMatlCode;
+                ShellThicknessBox.SelectedItemValue = 10;
+                endCover = ShellThicknessBox.SelectedEntry as GuiMetalMatlCode;
                 runCalc.endCoverMaterial = (HxData.Model.MetalMatlCode)endCover;
-                ShellThicknessBox.SelectedCode = 0;
+                ShellThicknessBox.SelectedItemValue = 0;
             }
 
             runCalc.IsSide1StudSpacingCheckBox = HeadEnabledCheck.Checked;
             runCalc.IsSide2StudSpacingCheckBox = TubeEnabledCheck.Checked;
 
-            runCalc.ChannelClosure[0] = ChnlPanel.SelectedCode;
-            runCalc.ChannelClosure[1] = NoteValueBox.SelectedCode;
+            runCalc.ChannelClosure[0] = ChnlPanel.SelectedItemValue;
+            runCalc.ChannelClosure[1] = NoteValueBox.SelectedItemValue;
 
-            var nomMatl = NozzleRatingBox.SelectedObject as HxData.Model.NominalSize;
+            var nomMatl = NozzleRatingBox.SelectedEntry as HxData.Model.NominalSize;
             if (nomMatl != null && !DefaultChecks.IsDefaultCode(nomMatl))
             {
                 runCalc.SpiralSide1ShellNozzle1Diameter.Add(nomMatl);
             }
 
-            nomMatl = TubeRatingBox.SelectedObject as HxData.Model.NominalSize;
+            nomMatl = TubeRatingBox.SelectedEntry as HxData.Model.NominalSize;
             if (nomMatl != null && !DefaultChecks.IsDefaultCode(nomMatl))
             {
                 runCalc.SpiralSide2ShellNozzle1Diameter.Add(nomMatl);
@@ -333,13 +333,13 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 
             if (ShellEnabledCheck.Checked)
             {
-                nomMatl = HeadRatingBox.SelectedObject as HxData.Model.NominalSize;
+                nomMatl = HeadRatingBox.SelectedEntry as HxData.Model.NominalSize;
                 if (nomMatl != null && !DefaultChecks.IsDefaultCode(nomMatl))
                 {
                     runCalc.SpiralSide1ShellNozzle2Diameter.Add(nomMatl);
                 }
 
-                nomMatl = ShellRatingBox.SelectedObject as HxData.Model.NominalSize;
+                nomMatl = ShellRatingBox.SelectedEntry as HxData.Model.NominalSize;
                 if (nomMatl != null && !DefaultChecks.IsDefaultCode(nomMatl))
                 {
                     runCalc.SpiralSide2ShellNozzle2Diameter.Add(nomMatl);
@@ -464,8 +464,8 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 
         // A nozzle size chosen on either side turns velocity filtering off.
         bool hasNozzleSize = false;
-        var side1Nozzle = BaffleSpacingBox.SelectedObject as HxData.Model.NominalSize;
-        var side2Nozzle = TubeCountBox.SelectedObject as HxData.Model.NominalSize;
+        var side1Nozzle = BaffleSpacingBox.SelectedEntry as HxData.Model.NominalSize;
+        var side2Nozzle = TubeCountBox.SelectedEntry as HxData.Model.NominalSize;
 
         if (side1Nozzle != null && !DefaultChecks.IsDefaultCode(side1Nozzle))
         {

@@ -85,10 +85,10 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         sm.DesignFluid = designFluid;
 
         sm.AllowedPressureDrop = upcSelectedPressureDrop.SelectedPressure;
-        sm.TemperatureClassLower = (int)cboSelectedTemperatureClassLower.SelectedValue;
-        sm.CoverType = (int)cboSelectedCoverType.SelectedValue;
-        sm.CsaCode = (int)cboSelectedCSA.SelectedValue;
-        sm.SheetMaterialCode = (int)cboSelectedSheetMatlCode.SelectedValue;
+        sm.TemperatureClassLower = (int)cboSelectedTemperatureClassLower.Value;
+        sm.CoverType = (int)cboSelectedCoverType.Value;
+        sm.CsaCode = (int)cboSelectedCSA.Value;
+        sm.SheetMaterialCode = (int)cboSelectedSheetMatlCode.Value;
 
         sm.OperatingPressure = designFluid.OperatingPressure;
         sm.BreachPressure = upcSelectedBreachPressure.SelectedPressure;
@@ -126,12 +126,12 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         else
         {
             sm.InletVaporFraction = sip.VaporFractionValue.Value;
-            sm.IsInletVaporFractionKnown = sip.VaporFractionValue.IsKnown;
+            sm.IsInletVaporFractionKnown = sip.VaporFractionValue.HasValue;
 
             sm.OutletVaporFraction = sip.OutletVaporFractionValue.Value;
-            sm.IsOutletVaporFractionKnown = sip.OutletVaporFractionValue.IsKnown;
+            sm.IsOutletVaporFractionKnown = sip.OutletVaporFractionValue.HasValue;
 
-            sm.IsPressureKnown = sip.PressureValue.IsKnown;
+            sm.IsPressureKnown = sip.PressureValue.HasValue;
         }
 
         // The gasket material is only sent outside metric mode.
@@ -155,12 +155,12 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         // These run for both branches, so they overwrite the inlet and outlet known flags set in
         // the steam branch.
         sm.InletTemperature = sip.InletTemperatureValue.Value;
-        sm.IsInletTemperatureKnown = sip.InletTemperatureValue.IsKnown;
+        sm.IsInletTemperatureKnown = sip.InletTemperatureValue.HasValue;
         sm.OutletTemperature = sip.OutletTemperatureValue.Value;
-        sm.IsOutletTemperatureKnown = sip.OutletTemperatureValue.IsKnown;
+        sm.IsOutletTemperatureKnown = sip.OutletTemperatureValue.HasValue;
 
         var tmpMassFlow = sip.FlowValue.Value;
-        var tmpIsMassVarying = sip.FlowValue.IsKnown;
+        var tmpIsMassVarying = sip.FlowValue.HasValue;
         // Density is taken from the user's fluid even when DesignFluid was replaced by the special
         // fluid.
         var tmpFluidDensity = PlateExchangerCalculator.GetFluidDensity(designFluid, sm.InletTemperature, sm.InletVaporFraction, sm.OutletTemperature);
@@ -172,7 +172,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         sm.IsMassFlowKnown = !(tmpMassFlow is MassFlow) ? false : tmpIsMassVarying;
 
         sm.SideTemperature = sip.TemperatureOfSide.Value;
-        sm.IsSideTemperatureKnown = sip.TemperatureOfSide.IsKnown;
+        sm.IsSideTemperatureKnown = sip.TemperatureOfSide.HasValue;
         return sm;
     }
 

@@ -354,7 +354,7 @@ public class HeatExchangerPresenter
         side1Panel.ResetInputs();
         side2Panel.ResetInputs();
 
-        if (((ValidatedTextBox)form.HeatUnitControl).IsInputEnabled)
+        if (((ValidatedTextBox)form.HeatUnitControl).IsEditable)
         {
             form.HeatUnitControl.ForeColor = Control.DefaultForeColor;
             form.HeatUnitControl.Font = Control.DefaultFont;
@@ -633,21 +633,21 @@ public class HeatExchangerPresenter
                     // is re-enabled and emptied so a stale value is not reused.
                     if (isSteam1)
                     {
-                        form.InletFlowControl.IsInputEnabled = false;
+                        form.InletFlowControl.IsEditable = false;
                     }
-                    else if (!((ValidatedTextBox)form.InletFlowControl).IsInputEnabled)
+                    else if (!((ValidatedTextBox)form.InletFlowControl).IsEditable)
                     {
-                        form.InletFlowControl.IsInputEnabled = true;
+                        form.InletFlowControl.IsEditable = true;
                         form.InletFlowControl.Text = string.Empty;
                     }
 
                     if (isSteam2)
                     {
-                        form.OutletFlowControl.IsInputEnabled = false;
+                        form.OutletFlowControl.IsEditable = false;
                     }
-                    else if (!((ValidatedTextBox)form.OutletFlowControl).IsInputEnabled)
+                    else if (!((ValidatedTextBox)form.OutletFlowControl).IsEditable)
                     {
-                        form.OutletFlowControl.IsInputEnabled = true;
+                        form.OutletFlowControl.IsEditable = true;
                         form.OutletFlowControl.Text = string.Empty;
                     }
                 }
@@ -708,7 +708,7 @@ public class HeatExchangerPresenter
                     }
                 }
 
-                if (HeatUnitInput.IsSpecified)
+                if (HeatUnitInput.HasValue)
                     heat = HeatUnitInput.Value;
 
                 try
@@ -749,8 +749,8 @@ public class HeatExchangerPresenter
                     if (side2OutletReset)
                         outlet2Known = false;
 
-                    side1Panel.SetState(inlet1, outlet1, phase1.Value, flow1, vaporIn1, vaporOut1, inlet1Known, outlet1Known, phase1.IsSpecified, flow1Known, vaporIn1Known, vaporOut1Known);
-                    side2Panel.SetState(inlet2, outlet2, phase2.Value, flow2, vaporIn2, vaporOut2, inlet2Known, outlet2Known, phase2.IsSpecified, flow2Known, vaporIn2Known, vaporOut2Known);
+                    side1Panel.SetState(inlet1, outlet1, phase1.Value, flow1, vaporIn1, vaporOut1, inlet1Known, outlet1Known, phase1.HasValue, flow1Known, vaporIn1Known, vaporOut1Known);
+                    side2Panel.SetState(inlet2, outlet2, phase2.Value, flow2, vaporIn2, vaporOut2, inlet2Known, outlet2Known, phase2.HasValue, flow2Known, vaporIn2Known, vaporOut2Known);
 
                     // Back-calculation clears every field the solver could not establish, so only
                     // known values remain on screen.
@@ -785,13 +785,13 @@ public class HeatExchangerPresenter
                         if (!vaporOut2Known)
                             side2Panel.calculator.VaporFractionControl.Text = string.Empty;
 
-                        if (!phase1.IsSpecified)
+                        if (!phase1.HasValue)
                             side1Panel.calculator.SaturationTemperatureControl.Text = string.Empty;
 
-                        if (!phase2.IsSpecified)
+                        if (!phase2.HasValue)
                             side2Panel.calculator.SaturationTemperatureControl.Text = string.Empty;
                     }
-                    else if (!heatKnown && !form.HeatUnitControl.ContainsFocus && ((ValidatedTextBox)form.HeatUnitControl).IsInputEnabled)
+                    else if (!heatKnown && !form.HeatUnitControl.ContainsFocus && ((ValidatedTextBox)form.HeatUnitControl).IsEditable)
                     {
                         if (heat != null)
                         {
@@ -975,7 +975,7 @@ public class HeatExchangerPresenter
                 // it lies between the inlet and the entered phase value, and the inlet temperature
                 // otherwise. It is filled only in second mode, with a specified pressure and a
                 // non-isothermal fluid.
-                if (side1Panel.IsSecondMode && pressure1.IsSpecified && inlet1 != null && !firstFluid.IsIsoThermal)
+                if (side1Panel.IsSecondMode && pressure1.HasValue && inlet1 != null && !firstFluid.IsIsoThermal)
                 {
                     Temperature phaseChange = firstFluid.GetInitialPhaseChangeTemperature(side1Panel.calculator.IsHotSide);
 
@@ -985,7 +985,7 @@ public class HeatExchangerPresenter
                         side1Panel.calculator.PhaseChangeTemperatureControl.Value = inlet1.Convert(side1Panel.calculator.PhaseChangeTemperatureControl.SelectedTemperatureType);
                 }
 
-                if (side2Panel.IsSecondMode && pressure2.IsSpecified && inlet2 != null && !secondFluid.IsIsoThermal)
+                if (side2Panel.IsSecondMode && pressure2.HasValue && inlet2 != null && !secondFluid.IsIsoThermal)
                 {
                     Temperature phaseChange = secondFluid.GetInitialPhaseChangeTemperature(side2Panel.calculator.IsHotSide);
 
@@ -1098,8 +1098,8 @@ public class HeatExchangerPresenter
                                     outlet2.Value = secondProfile[secondLast].HeatInput.Outlet;
                                 }
 
-                                side1Panel.SetState(inlet1, outlet1, phase1.Value, flow1, vaporIn1, vaporOut1, inlet1Known, outlet1Known, phase1.IsSpecified, flow1Known, vaporIn1Known, vaporOut1Known);
-                                side2Panel.SetState(inlet2, outlet2, phase2.Value, flow2, vaporIn2, vaporOut2, inlet2Known, outlet2Known, phase2.IsSpecified, flow2Known, vaporIn2Known, vaporOut2Known);
+                                side1Panel.SetState(inlet1, outlet1, phase1.Value, flow1, vaporIn1, vaporOut1, inlet1Known, outlet1Known, phase1.HasValue, flow1Known, vaporIn1Known, vaporOut1Known);
+                                side2Panel.SetState(inlet2, outlet2, phase2.Value, flow2, vaporIn2, vaporOut2, inlet2Known, outlet2Known, phase2.HasValue, flow2Known, vaporIn2Known, vaporOut2Known);
                             }
                         }
                     }

@@ -193,8 +193,8 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			SetChoiceFromList(ShellDiameterBox, args.PlateThickness);
 			// The double-to-decimal casts throw OverflowException for NaN, infinity or
 			// out-of-range values.
-			MinimumValueInput.NumericValue = (decimal)args.NoOfParallelUnits;
-			HeadMaterialCombo.NumericValue = (decimal)args.NoOfSerialUnits;
+			MinimumValueInput.Value = (decimal)args.NoOfParallelUnits;
+			HeadMaterialCombo.Value = (decimal)args.NoOfSerialUnits;
 			
 			// Zero means unset and shows as blank text.
 			if (args.Oversurface != 0d) {
@@ -232,14 +232,14 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			UseDefaultsCheck.Checked = args.Sides[0].UseOutletOption;
 			ExportHeaderCheck.Checked = args.Sides[1].UseInletOption;
 			LockRatioCheck.Checked = args.Sides[1].UseOutletOption;
-			PlateAreaInput.NumericValue = (decimal)args.Sides[0].MaxValue;
-			NozzleUnitCombo.NumericValue = (decimal)args.Sides[1].MaxValue;
-			BaseValue.NumericValue = (decimal)args.Sides[0].DefaultValue;
-			TubeUnitCombo.NumericValue = (decimal)args.Sides[1].DefaultValue;
-			FlangeUnitCombo.NumericValue = (decimal)args.Sides[0].MinValue;
-			ShellUnitCombo.NumericValue = (decimal)args.Sides[1].MinValue;
-			PlateUnitCombo.NumericValue = (decimal)args.Sides[0].StepValue;
-			HeadUnitCombo.NumericValue = (decimal)args.Sides[1].StepValue;
+			PlateAreaInput.Value = (decimal)args.Sides[0].MaxValue;
+			NozzleUnitCombo.Value = (decimal)args.Sides[1].MaxValue;
+			BaseValue.Value = (decimal)args.Sides[0].DefaultValue;
+			TubeUnitCombo.Value = (decimal)args.Sides[1].DefaultValue;
+			FlangeUnitCombo.Value = (decimal)args.Sides[0].MinValue;
+			ShellUnitCombo.Value = (decimal)args.Sides[1].MinValue;
+			PlateUnitCombo.Value = (decimal)args.Sides[0].StepValue;
+			HeadUnitCombo.Value = (decimal)args.Sides[1].StepValue;
 			
 			// A saved factor id that is not in the list leaves the value null. The configured
 			// default is used instead and the user is told which factor was applied.
@@ -291,17 +291,17 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			// ChannelClosure each need at least two entries.
 			if (args.IsSpiral) {
 				isLoaded = true;
-				pressureLimitDecimal.NumericValue = (decimal)args.ChannelHeight[0].Value;
-				NoteComboThree.NumericValue = (decimal)args.ChannelHeight[1].Value;
+				pressureLimitDecimal.Value = (decimal)args.ChannelHeight[0].Value;
+				NoteComboThree.Value = (decimal)args.ChannelHeight[1].Value;
 				codeCombo.SelectedItem = args.NoOfCoils;
-				FilterComboThree.NumericValue = (decimal)args.LengthStudPitch[0].Value;
-				filterCombo.NumericValue = (decimal)args.LengthStudPitch[1].Value;
-				FilterComboFour.NumericValue = (decimal)args.WidthStudPitch[0].Value;
-				FilterComboTwo.NumericValue = (decimal)args.WidthStudPitch[1].Value;
+				FilterComboThree.Value = (decimal)args.LengthStudPitch[0].Value;
+				filterCombo.Value = (decimal)args.LengthStudPitch[1].Value;
+				FilterComboFour.Value = (decimal)args.WidthStudPitch[0].Value;
+				FilterComboTwo.Value = (decimal)args.WidthStudPitch[1].Value;
 				factorInput.SelectedEntry = (int)args.CoreDiameter.Convert(Measurements.LengthType.MilliMeter);
-				args.StudDiameter[0] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)NoteComboTwo.NumericValue);
-				NoteComboTwo.NumericValue = (decimal)args.StudDiameter[0].Value;
-				NoteComboOne.NumericValue = (decimal)args.StudDiameter[1].Value;
+				args.StudDiameter[0] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)NoteComboTwo.Value);
+				NoteComboTwo.Value = (decimal)args.StudDiameter[0].Value;
+				NoteComboOne.Value = (decimal)args.StudDiameter[1].Value;
 				// Item 0 is always checked; the mask loop starts at item 1.
 				calculationList.SetItemChecked(0, true);
 				
@@ -341,12 +341,12 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 					ShellEnabledCheck.Checked = true;
 				}
 				
-				BaffleCutBox.RefreshDisplay();
-				HeadThicknessBox.RefreshDisplay();
-				NozzleRatingBox.RefreshDisplay();
-				TubeRatingBox.RefreshDisplay();
-				HeadRatingBox.RefreshDisplay();
-				ShellRatingBox.RefreshDisplay();
+				BaffleCutBox.Refresh();
+				HeadThicknessBox.Refresh();
+				NozzleRatingBox.Refresh();
+				TubeRatingBox.Refresh();
+				HeadRatingBox.Refresh();
+				ShellRatingBox.Refresh();
 				ResistanceControlTwo.SelectedHXResistance = args.Side2FoulingResistance;
 				flangeItems = new BindingList<GuiMetalMatlCode>(modelItems);
 				ShellThicknessBox.BoundDataSource = flangeItems;

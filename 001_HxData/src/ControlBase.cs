@@ -13,6 +13,7 @@ public class ControlBase : UserControl, ApplyEventArgs
     private readonly ErrorProvider errorProvider = new ErrorProvider();
     private readonly List<string> errors = new List<string>();
     private bool isEditable = true;
+    private bool validationEnabled = true;
     private object appliedValue;
 
     public ControlBase()
@@ -68,16 +69,22 @@ public class ControlBase : UserControl, ApplyEventArgs
         get { return !HasError(); }
     }
 
-    [Browsable(false)]
+    /// <summary>
+    /// Whether the control's value is checked at all: the sizing form turns it off for inputs that
+    /// a run type or a layout leaves out.
+    /// </summary>
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public bool ValidationState
     {
-        get { return IsValid; }
+        get { return validationEnabled; }
+        set { validationEnabled = value; }
     }
 
-    [Browsable(false)]
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public bool ValidState
     {
-        get { return IsValid; }
+        get { return ValidationState; }
+        set { ValidationState = value; }
     }
 
     [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -16,7 +16,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         this.minPressureControl.SelectedPressureType = a.DefaultPressuresGauge;
         this.outletPressure.SelectedPressureType = a.DefaultPressuresGauge;
         this.designPressure2.SelectedPressureType = a.DefaultPressuresGauge;
-        this.HxResistanceControl.SelectedHXResistanceType = a.DefaultFoulingResistance;
+        this.HxResistanceControl.SelectedHxResistanceType = a.DefaultFoulingResistance;
         this.BaffleVelocityControl.SelectedVelocityType = a.DefaultVelocity;
         this.ShellVelocityControl.SelectedVelocityType = a.DefaultVelocity;
         this.TubeVelocityControl.SelectedVelocityType = a.DefaultVelocity;

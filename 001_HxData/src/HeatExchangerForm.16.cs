@@ -34,10 +34,10 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		for (int i = 0; i < parent.Controls.Count; i++)
 		{
 			Control child = parent.Controls[i];
-			ApplyEventArgs target = (object)child as ApplyEventArgs;
+			ControlBase target = child as ControlBase;
 			if (target != null)
 			{
-				target.uff = value;
+				target.ValidationState = value;
 			}
 			if (child is ValidatedTextBox)
 			{
@@ -63,19 +63,19 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 				PanelTop.Top = HeadPanel.Top;
 				PanelTop.Left = NozzlePanel.Left;
 				PanelTop.Visible = true;
-				inletPressure.ucg = suppressEvents;
-				outletPressure.ucg = suppressEvents;
-				inletTemperature.ucg = suppressEvents;
+				inletPressure.ValidationState = suppressEvents;
+				outletPressure.ValidationState = suppressEvents;
+				inletTemperature.ValidationState = suppressEvents;
 				PanelMiddle.Top = HeadPanel.Top;
 				PanelMiddle.Left = FlangePanel.Left;
 				PanelMiddle.Visible = true;
-				designPressure.ucg = suppressEvents;
-				designPressure2.ucg = suppressEvents;
-				designTemperature.ucg = suppressEvents;
+				designPressure.ValidationState = suppressEvents;
+				designPressure2.ValidationState = suppressEvents;
+				designTemperature.ValidationState = suppressEvents;
 				HeadPanel.Visible = false;
-				maxPressure.ucg = !suppressEvents;
-				minPressureControl.ucg = !suppressEvents;
-				maxTemperature.ucg = !suppressEvents;
+				maxPressure.ValidationState = !suppressEvents;
+				minPressureControl.ValidationState = !suppressEvents;
+				maxTemperature.ValidationState = !suppressEvents;
 				// Entering the semi-welded view copies the head values into both the inlet/outlet
 				// fields and the design fields.
 				inletPressure.SelectedItem = maxPressure.SelectedItem;
@@ -106,15 +106,15 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			minPressureControl.Text = outletPressure.Text;
 			maxTemperature.SelectedItem = inletTemperature.SelectedItem;
 			maxTemperature.Text = inletTemperature.Text;
-			inletPressure.ucg = suppressEvents;
-			outletPressure.ucg = suppressEvents;
-			inletTemperature.ucg = suppressEvents;
-			designPressure.ucg = suppressEvents;
-			designPressure2.ucg = suppressEvents;
-			designTemperature.ucg = suppressEvents;
-			maxPressure.ucg = !suppressEvents;
-			minPressureControl.ucg = !suppressEvents;
-			maxTemperature.ucg = !suppressEvents;
+			inletPressure.ValidationState = suppressEvents;
+			outletPressure.ValidationState = suppressEvents;
+			inletTemperature.ValidationState = suppressEvents;
+			designPressure.ValidationState = suppressEvents;
+			designPressure2.ValidationState = suppressEvents;
+			designTemperature.ValidationState = suppressEvents;
+			maxPressure.ValidationState = !suppressEvents;
+			minPressureControl.ValidationState = !suppressEvents;
+			maxTemperature.ValidationState = !suppressEvents;
 		}
 		// Runs on every call, including calls where neither branch changed anything.
 		Application.DoEvents();

@@ -260,8 +260,8 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
 	private void OnFirstGroupToggled(object sender, EventArgs e)
 	{
-		((ControlBase)this.FilterComboTwo).ValidationEnabled = !this.TubeEnabledCheck.Checked;
-		((ControlBase)this.filterCombo).ValidationEnabled = !this.TubeEnabledCheck.Checked;
+		((ControlBase)this.FilterComboTwo).ValidationState = !this.TubeEnabledCheck.Checked;
+		((ControlBase)this.filterCombo).ValidationState = !this.TubeEnabledCheck.Checked;
 		if (this.TubeEnabledCheck.Checked)
 		{
 			this.FilterComboTwo.Visible = false;
@@ -282,8 +282,8 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
 	private void OnSecondGroupToggled(object sender, EventArgs e)
 	{
-		((ControlBase)this.FilterComboFour).ValidationEnabled = !this.HeadEnabledCheck.Checked;
-		((ControlBase)this.FilterComboThree).ValidationEnabled = !this.HeadEnabledCheck.Checked;
+		((ControlBase)this.FilterComboFour).ValidationState = !this.HeadEnabledCheck.Checked;
+		((ControlBase)this.FilterComboThree).ValidationState = !this.HeadEnabledCheck.Checked;
 		if (this.HeadEnabledCheck.Checked)
 		{
 			this.FilterComboFour.Visible = false;

@@ -278,9 +278,9 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             PerformanceFactor appPf = this.performanceFactorInput.SelectedEntry as PerformanceFactor;
 
             Boolean isCustomizable = appPf.IsCustomizable;
-            ((ControlBase) this.ratioCombo).InputEnabled = isCustomizable;
-            ((ControlBase) this.angleCombo).InputEnabled = isCustomizable;
-            ((ControlBase) this.pitchCombo).InputEnabled = isCustomizable;
+            ((ControlBase) this.ratioCombo).IsEditable = isCustomizable;
+            ((ControlBase) this.angleCombo).IsEditable = isCustomizable;
+            ((ControlBase) this.pitchCombo).IsEditable = isCustomizable;
             // The A, B and C values are loaded even when the factor is not customizable. The
             // controls are then disabled and hidden.
             this.ratioCombo.Value = System.Convert.ToDecimal(appPf.A);
@@ -367,7 +367,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         IEnumerable<ModelComb> available = this.dataProvider.ModelCombs.Where(m => m.Model.GetModelControl(ProductionLocation) != null);
         // Every group shares this nominal-model order. The queries are deferred, so each GetNodes
         // call reruns the filter and sort.
-        IOrderedEnumerable<ModelComb> ordered = available.OrderBy(this.GetNominalModel);
+        IOrderedEnumerable<ModelComb> ordered = available.OrderBy(GetNominalModel);
         IEnumerable<ModelComb> alphaCombs = ordered.Where(IsSelectableAlphaOnly);
         IEnumerable<ModelComb> standardCombs = ordered.Where(IsSelectableNonAlpha);
 

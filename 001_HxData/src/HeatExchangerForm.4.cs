@@ -83,7 +83,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		this.NoteComboThree.Visible = false;
 		this.LabelSchedule.Visible = true;
 		this.ChnlPanel.Visible = true;
-		((ValidatedTextBox)this.ChnlPanel).IsLocked = true;
+		((ValidatedTextBox)this.ChnlPanel).IsEditable = true;
 		this.NoteValueBox.Visible = false;
 		this.LabelSchedule.Location = new Point(195, 207);
 		this.ChnlPanel.Location = new Point(352, 201);
@@ -129,8 +129,8 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			// This flag is set inside the guarded block, so it also stops the two boxes below from
 			// being locked again.
 			this.isInitialized = true;
-			((ValidatedTextBox)this.PassCountBox).IsLocked = true;
-			((ValidatedTextBox)this.TubeLengthBox).IsLocked = true;
+			((ValidatedTextBox)this.PassCountBox).IsEditable = true;
+			((ValidatedTextBox)this.TubeLengthBox).IsEditable = true;
 		}
 		this.thirdModeRadio.Visible = true;
 		this.dualModeRadio.Visible = true;
@@ -182,7 +182,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		Common.FlowDirectionFluid check_flowsheet_direction = (Common.FlowDirectionFluid)this.flowDirectionButton.Tag;
 		// In counter flow, the shell and tube groups take opposite captions, and which side is
 		// selected decides which one gets each. Any other direction gives both the same caption.
-		if (check_flowsheet_direction == Common.FlowDirectionFluid.CounterFlow)
+		if (check_flowsheet_direction == Common.FlowDirectionFluid.CounterCurrent)
 		{
 			if (this.ConversionState.ActiveSide == Common.HeatExchangerSide.Side2)
 			{

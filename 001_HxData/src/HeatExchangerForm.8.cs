@@ -23,7 +23,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         runCalc.EngineeringStandard = engineeringStandardInput.SelectedEntry as HxData.Model.EngineeringStandard;
         runCalc.FlowDirectionFluid = FlowDirection;
         runCalc.FlowDiverter = Convert.ToString(flowDiverterPanel.SelectedEntry);
-        runCalc.FoulingResistance = HxResistanceControl.SelectedHXResistance;
+        runCalc.FoulingResistance = HxResistanceControl.SelectedHxResistance;
         runCalc.HotSide = ConversionState.ActiveSide;
         runCalc.IsRemovableCore = AutoSizeCheck.Checked;
         runCalc.IsSpringLoaded = ShowNotesCheck.Checked;
@@ -74,7 +74,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         // be a PerformanceFactor.
         if (performanceFactorInput.SelectedItemValue != null)
         {
-            runCalc.PerformanceFactor = new DefaultFactors(
+            runCalc.PerformanceFactor = new PerformanceFactorSet(
                 (double)ratioCombo.Value,
                 (double)angleCombo.Value,
                 (double)pitchCombo.Value,
@@ -316,8 +316,8 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             runCalc.IsSide1StudSpacingCheckBox = HeadEnabledCheck.Checked;
             runCalc.IsSide2StudSpacingCheckBox = TubeEnabledCheck.Checked;
 
-            runCalc.ChannelClosure[0] = ChnlPanel.SelectedItemValue;
-            runCalc.ChannelClosure[1] = NoteValueBox.SelectedItemValue;
+            runCalc.ChannelClosure[0] = (int)ChnlPanel.SelectedItemValue;
+            runCalc.ChannelClosure[1] = (int)NoteValueBox.SelectedItemValue;
 
             var nomMatl = NozzleRatingBox.SelectedEntry as HxData.Model.NominalSize;
             if (nomMatl != null && !DefaultChecks.IsDefaultCode(nomMatl))
@@ -365,7 +365,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                 runCalc.Sides[1].NozzleMatlCodeOutlet.Add((HxData.Model.MetalMatlCode)plate);
             }
 
-            runCalc.Side2FoulingResistance = ResistanceControlTwo.SelectedHXResistance;
+            runCalc.Side2FoulingResistance = ResistanceControlTwo.SelectedHxResistance;
 
             // Codes 1, 2 and 3 follow the leg, ring and saddle radios. With none checked,
             // WeldingMethod keeps its value.
@@ -661,9 +661,9 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         {
             // Distinct drops repeated candidates before they are added back.
             modelsInVelocityRange = possibleModelCombAvailable
-                .Select<CalculationCase, DiameterPair<CalculationCase, double>>(CreateDiameterPair)
+                .Select<CalculationCase, ValuePair<CalculationCase, double>>(CreateDiameterPair)
                 .Where(limits.IsVelocityInRange)
-                .Select<DiameterPair<CalculationCase, double>, CalculationCase>(GetModelOfPair)
+                .Select<ValuePair<CalculationCase, double>, CalculationCase>(GetModelOfPair)
                 .Distinct()
                 .ToList();
         }

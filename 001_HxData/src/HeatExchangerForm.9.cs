@@ -23,7 +23,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         // ΔTlo and ΔThi gives the same result.
         switch (flowDirection)
         {
-            case Common.FlowDirectionFluid.CounterFlow:
+            case Common.FlowDirectionFluid.CounterCurrent:
                 deltaTLo = Math.Abs(tempHot1.Convert(TemperatureType.Celsius) - tempCold2.Convert(TemperatureType.Celsius));
                 deltaTHi = Math.Abs(tempColdOut.Convert(TemperatureType.Celsius) - tempHotOut.Convert(TemperatureType.Celsius));
                 break;

@@ -80,7 +80,7 @@ public partial class HeatExchangerForm
         hintTooltip = new ToolTip(components);
         statusStrip = new StatusStrip();
         ProgressStatusLabel = new ToolStripStatusLabel();
-        ConversionWorker = new BackgroundWorker();
+        ConversionWorker = new System.ComponentModel.BackgroundWorker();
         refreshTimer = new System.Windows.Forms.Timer(components);
         engineeringStandardInput = new ComboBoxHost();
         unitBindingSource = new BindingSource(components);
@@ -215,7 +215,7 @@ public partial class HeatExchangerForm
         ascendingRadio = new RadioButton();
         descendingRadio = new RadioButton();
         sortLabel = new Label();
-        exportWorker = new BackgroundWorker();
+        exportWorker = new System.ComponentModel.BackgroundWorker();
         filterGroup = new GroupBox();
         allFilterRadio = new RadioButton();
         activeFilterRadio = new RadioButton();
@@ -267,8 +267,8 @@ public partial class HeatExchangerForm
         testPressureInput = new CustomCommon.Conversion.PressureUserControl();
         clearLink = new LinkLabel();
         autoCalcCheck = new CheckBox();
-        addDuplicateItem = new ToolStripItem();
-        removeDuplicateItem = new ToolStripItem();
+        addDuplicateItem = new ToolStripMenuItem();
+        removeDuplicateItem = new ToolStripMenuItem();
         layoutPanel = new System.Windows.Forms.FlowLayoutPanel();
         SuspendLayout();
         flowDirectionButton.Name = "flowDirectionButton";

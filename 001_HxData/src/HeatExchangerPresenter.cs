@@ -395,8 +395,8 @@ public class HeatExchangerPresenter
             if (control.Controls.Count > 0)
                 SetApplyRecursive(control, apply);
 
-            if (control is ApplyEventArgs)
-                (control as ApplyEventArgs).Apply = apply;
+            if (control is ControlBase)
+                (control as ControlBase).ValidationState = apply;
         }
     }
 
@@ -483,7 +483,7 @@ public class HeatExchangerPresenter
         ApplyEventArgs args = sender as ApplyEventArgs;
 
         if (args != null)
-            args.Applied = args.Apply;
+            args.AppliedValue = args.EnteredValue;
     }
 
     /// <summary>
@@ -499,7 +499,7 @@ public class HeatExchangerPresenter
 
         if (handlersAttached)
         {
-            form.HeatUnitControl.Committed -= new EventHandler(OnHeatUnitCommitted);
+            form.HeatUnitControl.ValueApplied -= new EventHandler(OnHeatUnitCommitted);
             form.HeatUnitControl.ValueValidating -= new CancelEventHandler(OnHeatUnitValidating);
             handlersAttached = false;
             detached = true;
@@ -521,8 +521,8 @@ public class HeatExchangerPresenter
 
         if (!handlersAttached)
         {
-            form.HeatUnitControl.Committed += new EventHandler(OnHeatUnitCommitted);
-            form.HeatUnitControl.CommittedValue = form.HeatUnitControl.CurrentValue;
+            form.HeatUnitControl.ValueApplied += new EventHandler(OnHeatUnitCommitted);
+            form.HeatUnitControl.AppliedValue = form.HeatUnitControl.EnteredValue;
             form.HeatUnitControl.ValueValidating += new CancelEventHandler(OnHeatUnitValidating);
             handlersAttached = true;
             attached = true;

@@ -347,7 +347,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 				TubeRatingBox.Refresh();
 				HeadRatingBox.Refresh();
 				ShellRatingBox.Refresh();
-				ResistanceControlTwo.SelectedHXResistance = args.Side2FoulingResistance;
+				ResistanceControlTwo.SelectedHxResistance = args.Side2FoulingResistance;
 				flangeItems = new BindingList<GuiMetalMatlCode>(modelItems);
 				ShellThicknessBox.BoundDataSource = flangeItems;
 				ShellThicknessBox.SelectedEntry = args.endCoverMaterial;

@@ -149,14 +149,14 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
       if (collection != null)
       {
-        if (collection.IsMonitored)
+        if (collection.ValidationState)
         {
           // The first count tallies invalid boxes and the second tallies flagged ones, and the two
           // are tested independently.
           if (!collection.IsValid)
             progressCount++;
 
-          if (collection.IsFlagged)
+          if (collection.ValidationState)
             progressTotal++;
 
           if (current.HasChildren)

@@ -16,7 +16,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		ProductionLocation location = this.productionLocationBox.SelectedItem as ProductionLocation;
 		// The pressure filter option is offered only for the United States site in non-metric
 		// mode; any other combination hides it.
-		if (location.Location == ProductionLocations.UnitedStates && !HeatExchangerForm.IsMetricMode)
+		if (location.Location == ProductionLocations.WichitaFalls && !HeatExchangerForm.IsMetricMode)
 		{
 			this.PressureFilterCheck.Visible = true;
 			PerformanceFactor factor = this.performanceFactorInput.SelectedEntry as PerformanceFactor;
@@ -76,7 +76,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		}
 		else
 		{
-			this.HeadMaterialCombo.ShowInfo(text);
+			this.HeadMaterialCombo.RemoveError(text);
 		}
 	}
 

@@ -190,7 +190,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             // falls back to the first item.
             if(this.hasChanges) {
                 try {
-                    this.compositionCombo.SelectedItemValue = this.performanceFactorInput.SelectedItemValue;
+                    this.compositionCombo.SelectedValue = this.performanceFactorInput.SelectedItemValue;
 
                     //If we can't find the selected value, use the first entry
                     if(this.compositionCombo.SelectedValue == null && this.compositionCombo.Items.Count > 0) {
@@ -283,9 +283,9 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             ((ControlBase) this.pitchCombo).IsEditable = isCustomizable;
             // The A, B and C values are loaded even when the factor is not customizable. The
             // controls are then disabled and hidden.
-            this.ratioCombo.Value = System.Convert.ToDecimal(appPf.A);
-            this.angleCombo.Value = System.Convert.ToDecimal(appPf.B);
-            this.pitchCombo.Value = System.Convert.ToDecimal(appPf.C);
+            this.ratioCombo.Value = System.Convert.ToDecimal(appPf.CoefficientA);
+            this.angleCombo.Value = System.Convert.ToDecimal(appPf.CoefficientB);
+            this.pitchCombo.Value = System.Convert.ToDecimal(appPf.CoefficientC);
             this.sortLabel.Visible = isCustomizable;
             this.angleLabel.Visible = isCustomizable;
             this.pitchLabel.Visible = isCustomizable;
@@ -313,10 +313,10 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             if (isCustomizable) {
                 // The threshold is required only for customizable factors and only while hasErrors
                 // is set.
-                this.ThresholdInput.Required = this.hasErrors;
+                this.ThresholdInput.ValidationState = this.hasErrors;
                 this.ResistanceGroup.Height = 200;
             } else {
-                this.ThresholdInput.Required = false;
+                this.ThresholdInput.ValidationState = false;
                 this.ResistanceGroup.Height = 75;
             }
         }

@@ -596,7 +596,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
 		if (boolCancel == true)
 		{
-			ThresholdInput.ClearError(Labels.ThresholdMessage);
+			ThresholdInput.RemoveError(Labels.ThresholdMessage);
 		}
 	}
 

@@ -43,7 +43,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         runCalc.Remarks = printSettings.Remarks;
         runCalc.Customer = formState.Project.Customer;
         runCalc.SequenceNumber = DisplayedNumber;
-        runCalc.IntendedUse = ExportRadio.Checked ? Common.IntendedUse.Fence : Common.IntendedUse.NoFence;
+        runCalc.IntendedUse = ExportRadio.Checked ? Common.IntendedUse.Heating : Common.IntendedUse.Cooling;
         runCalc.MultiPassAlgorithm = flowArrangement;
         runCalc.IsPlatecoilInput = false;
 
@@ -97,7 +97,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                                     && pf.productionLocationBitMask == 1
                                 select pf.margin);
 
-                runCalc.PerformanceFactor.performanceFactor = query.First();
+                runCalc.PerformanceFactor.Weight = query.First();
             }
         }
 

@@ -43,7 +43,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
     private void ApplyResultValues(ExchangerSpecification value)
     {
-        ExchangerParameters parameters = AppContext.Current.ExchangerParameters;
+        ExchangerParameters parameters = ConversionState.batchState.CurrentInput;
         value.BatchSide = parameters.Side;
         value.BatchTime = parameters.Time;
         value.BatchSize = parameters.Volume;
@@ -108,7 +108,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         {
             ActiveFluid = designFluid;
             ActiveFluidIndex = designFluidSide;
-            sm.DesignFluid = (Fluid)SeldalixFluid.GetFluids().First(IsSpecialFluid);
+            sm.DesignFluid = (Fluids.Fluid)SeldalixFluid.GetFluids().First(IsSpecialFluid);
 
             sm.DesignFluid.OperatingPressure = sm.DesignFluid.GetDewPressure((Temperature)sip.InletTemperatureValue);
             sm.IsPressureKnown = true;

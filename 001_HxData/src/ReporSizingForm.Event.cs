@@ -19,7 +19,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			if (args.FilteredOutModels.Count != 0 && (args.RunType != Common.RunType.Rating) && (args.RunType != Common.RunType.BackCalculation)) { args.Models.AddRange(args.FilteredOutModels); }
 			
 			productionLocationBox.SelectedItem = args.ProductionLocation;
-			performanceFactorInput.SelectedItemValue = args.PerformanceFactor.Id;
+			performanceFactorInput.SelectedItemValue = args.PerformanceFactor.PerformanceValue;
 			PressureFilterCheck.Checked = false;
 			
 			if (IsMetricMode) { InitializeNozzleBindingList(); }
@@ -249,9 +249,9 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 				MessageBox.Show(string.Format(StringTable.GetText2(70767), performanceFactorInput.Text), StringTable.GetText2(70826));
 			}
 			
-			ratioCombo.Text = args.PerformanceFactor.Ratio.ToString();
-			angleCombo.Text = args.PerformanceFactor.Angle.ToString();
-			pitchCombo.Text = args.PerformanceFactor.Pitch.ToString();
+			ratioCombo.Text = args.PerformanceFactor.FactorA.ToString();
+			angleCombo.Text = args.PerformanceFactor.FactorB.ToString();
+			pitchCombo.Text = args.PerformanceFactor.FactorC.ToString();
 			
 			// OnUnitChanged is detached while the value is set. The fallback order is the saved
 			// bit, then the trimmed setting value, then the first item.

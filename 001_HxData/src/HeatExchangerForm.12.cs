@@ -398,8 +398,8 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             }
             else
             {
-                this.lengthControl.IsRequired = false;
-                this.areaControl.IsRequired = false;
+                this.lengthControl.ValidationState = false;
+                this.areaControl.ValidationState = false;
                 // The area and length inputs are laid out left to right with 20 px gaps, each
                 // placed from the right edge of the one before. A width change in one moves all
                 // the controls after it.

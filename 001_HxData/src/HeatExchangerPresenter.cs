@@ -728,7 +728,7 @@ public class HeatExchangerPresenter
 
                     // activeSide is overwritten here by the solver's out value, so the batch side
                     // assigned just above only lasts until this call returns.
-                    HeatExchangerBalance.SolveExchanger((IFluid)firstFluid, (IFluid)secondFluid,
+                    HeatExchangerBalance.ValidateExchangerState((IFluid)firstFluid, (IFluid)secondFluid,
                         ref vaporIn1, ref vaporOut1, ref flow1, ref inlet1, ref outlet1,
                         ref vaporIn2, ref vaporOut2, ref flow2, ref inlet2, ref outlet2,
                         ref heat, out activeSide, form.FlowDirection, RunType,

@@ -52,4 +52,10 @@ internal static partial class Labels
     {
         return Localizer.FormatCaption(message);
     }
+
+    /// <summary>Steam is on the side that is not the hot one.</summary>
+    public static string SteamSideMessage
+    {
+        get { return Localizer.LocalizedText125; }
+    }
 }

@@ -270,7 +270,7 @@ public class NozzleInfo
         _projection = new Measurements.Length();
     }
 
-    public NozzleInfo(Nozzle n)
+    public NozzleInfo(HxRemoting.Output.v2.Nozzle n)
     {
         this.ConnectionCode = n.ConnectionCode;
         _nozzleFlow = n.Flow;
@@ -501,9 +501,9 @@ public class NozzleInfo
     /// from the result queries those records again. Price must be set first, or ToComponentPricing
     /// fails on null.
     /// </summary>
-    public Nozzle ToNozzle()
+    public HxRemoting.Output.v2.Nozzle ToNozzle()
     {
-        Nozzle return_value = new Nozzle();
+        HxRemoting.Output.v2.Nozzle return_value = new HxRemoting.Output.v2.Nozzle();
 
         return_value.ConnectionCode = ConnectionCode;
         return_value.Flow = _nozzleFlow;

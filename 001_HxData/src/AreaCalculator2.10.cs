@@ -21,17 +21,17 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       filter.Assembly = input;
       filter.productionLocation = productionLocation;
 
-      var construction = new ExchangerOptions();
+      var construction = new SpiralDesign();
       var costReport = new CostBreakdownReport();
-      construction.CostReport = costReport;
+      construction.Breakdown = costReport;
 
       construction.ModelComb = hxCalcResult.ModelComb;
       construction.PlateMatl = hxCalcResult.PlateMatlCode;
       construction.PlateThickness = hxCalcResult.PlateThickness;
       construction.CoreDiameter = engineAnswer.CoreDiameter;
-      construction.OuterDiameter = engineAnswer.ExternalSpiralDiameter;
-      construction.PlateLength = engineAnswer.SpiralPlateLength;
-      construction.PlateWidth = engineAnswer.SpiralPlateWidth;
+      construction.ExternalSpiralDiameter = engineAnswer.ExternalSpiralDiameter;
+      construction.SpiralPlateLength = engineAnswer.SpiralPlateLength;
+      construction.SpiralPlateWidth = engineAnswer.SpiralPlateWidth;
 
       var density = hxCalcResult.PlateMatlCode.Density;
       var allowableStress = construction.PlateMatl.MatlAllowableStress.GetPressure(input.MaxSideTemperature);
@@ -82,8 +82,8 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       construction.NozzleList.AddRange(GetNozzles(hxCalcResult, engineAnswer, input, model, productionLocation, modelControl,
         nozzleLocations, channelNames));
 
-      construction.PlateLength = engineAnswer.SpiralPlateLength;
-      construction.PlateWidth = engineAnswer.SpiralPlateWidth;
+      construction.SpiralPlateLength = engineAnswer.SpiralPlateLength;
+      construction.SpiralPlateWidth = engineAnswer.SpiralPlateWidth;
 
       // The nozzle mass is summed once, so the nozzle list must be filled before this line.
       var nozzleMass = Measurement.Sum<Nozzle2, Mass>(construction.NozzleList, GetNozzleMassFourth);
@@ -136,7 +136,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
       // spiral plates
       var plateMass = new Mass(MassType.KiloGrams,
-          construction.PlateLength.Convert(LengthType.Meter)*(construction.PlateWidth.Convert(LengthType.Meter)*input.NoOfCoils)*
+          construction.SpiralPlateLength.Convert(LengthType.Meter)*(construction.SpiralPlateWidth.Convert(LengthType.Meter)*input.NoOfCoils)*
           construction.PlateThickness.Thickness.Convert(LengthType.Meter)*density.Convert(DensityType.KG_MT3));
       var plateMassWithAllowance = plateMass*1.05;
 
@@ -153,13 +153,13 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       // 1) × (10 + 1) = 2211 studs. Convert.ToInt32 rounds to nearest, so the second factor is
       // rounded, not truncated.
       var side1StudCount = (Convert.ToInt32(Math.Round(engineAnswer.HeatTransferArea.Convert(AreaType.MeterSqrd)/
-                                                       construction.PlateWidth.Convert(LengthType.Meter)/2.0/
+                                                       construction.SpiralPlateWidth.Convert(LengthType.Meter)/2.0/
                                                        side1WidthPitch.Convert(LengthType.Meter))) + 1)*
-                           (Convert.ToInt32(construction.PlateWidth.Convert(LengthType.Meter)/side1LengthPitch.Convert(LengthType.Meter)) + 1);
+                           (Convert.ToInt32(construction.SpiralPlateWidth.Convert(LengthType.Meter)/side1LengthPitch.Convert(LengthType.Meter)) + 1);
       var side2StudCount = (Convert.ToInt32(Math.Round(engineAnswer.HeatTransferArea.Convert(AreaType.MeterSqrd)/
-                                                       construction.PlateWidth.Convert(LengthType.Meter)/2.0/
+                                                       construction.SpiralPlateWidth.Convert(LengthType.Meter)/2.0/
                                                        side2WidthPitch.Convert(LengthType.Meter))) + 1)*
-                           (Convert.ToInt32(construction.PlateWidth.Convert(LengthType.Meter)/side2LengthPitch.Convert(LengthType.Meter)) + 1);
+                           (Convert.ToInt32(construction.SpiralPlateWidth.Convert(LengthType.Meter)/side2LengthPitch.Convert(LengthType.Meter)) + 1);
       var totalStudCount = side1StudCount + side2StudCount;
 
       var studDiameter = new Length(input.StudDiameter.FirstOrDefault().MeasurementUOM, input.StudDiameter.FirstOrDefault().Value);
@@ -174,8 +174,8 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       // shell
       var spiralDiameter = CalculateSpiralOuterDiameter(engineAnswer.HeatTransferArea, construction.CoreDiameter,
           hxCalcResult.ChannelSpacings[0], hxCalcResult.ChannelSpacings[1], construction.PlateThickness.Thickness,
-          construction.PlateWidth, gap);
-      var requiredShellThickness = CalculateRequiredThickness(input.ProductionLocation, input.MaxSidePressure, construction.PlateWidth,
+          construction.SpiralPlateWidth, gap);
+      var requiredShellThickness = CalculateRequiredThickness(input.ProductionLocation, input.MaxSidePressure, construction.SpiralPlateWidth,
           spiralDiameter, allowableStress, standard, input.ShellCorrosionAllowance, input.MillingTolerance, engineAnswer.TotalUnits);
       var shellThickness = RoundUpToStandardThickness(requiredShellThickness, thicknesses);
       construction.ShellThickness = shellThickness;
@@ -183,8 +183,8 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       // 1.264 m.
       var shellDiameter = new Length(LengthType.Meter,
           spiralDiameter.Convert(LengthType.Meter) + 2.0*shellThickness.Convert(LengthType.Meter));
-      construction.ShellDiameter = shellDiameter;
-      var shellLength = construction.PlateWidth;
+      construction.ShellOutsideDiameter = shellDiameter;
+      var shellLength = construction.SpiralPlateWidth;
       var shellMass = CalculateWeight(shellLength, spiralDiameter, shellDiameter, construction.PlateMatl);
       var shellMassWithAllowance = shellMass*1.1;
 
@@ -194,7 +194,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       // rim.
       var rimThickness = new Length(LengthType.Meter,
           Math.Max(shellThickness.Convert(LengthType.Meter), minimumRimThickness.Convert(LengthType.Meter)));
-      construction.RimThickness = rimThickness;
+      construction.BodyFlangeThickness = rimThickness;
       var coverDiameter = new Length(LengthType.Meter,
           shellDiameter.Convert(LengthType.Meter) + 2.0*rimThickness.Convert(LengthType.Meter));
       var coverSpan = coverDiameter;
@@ -207,7 +207,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
           shellDiameter, side2Nozzle, coverSpan, rimThickness, endCoverPlate, thicknesses, input.EndCoverCorrosionAllowance);
       var coverThickness = new Length(LengthType.MilliMeter,
           Math.Max(side1CoverThickness.Convert(LengthType.MilliMeter), side2CoverThickness.Convert(LengthType.MilliMeter)));
-      construction.CoverThickness = coverThickness;
+      construction.EndCoverThickness = coverThickness;
 
       // Thickness in mm times span squared in m² times 8, independent of the cover plate's
       // density. Example: 40 mm and 1.264 m gives 40 × 1.598 × 8 ≈ 511 kg per cover.
@@ -215,7 +215,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
           coverThickness.Convert(LengthType.MilliMeter)*Math.Pow(coverSpan.Convert(LengthType.Meter), 2.0)*8.0);
       var coverPairMass = 2.0*coverMass;
       // Computed always, but counted in weight and cost only for carbon steel covers.
-      var coverLiningMass = CalculateEndCoverLiningWeight(shellLength, construction.PlateWidth, coverDiameter, construction.PlateMatl);
+      var coverLiningMass = CalculateEndCoverLiningWeight(shellLength, construction.SpiralPlateWidth, coverDiameter, construction.PlateMatl);
       var coverLiningPairMass = 2.0*coverLiningMass;
 
       // flanges
@@ -235,7 +235,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       }
       // From here on, filter.MinimumLength holds the flange thickness. The nozzle pipe length and
       // cover machining labour read it too.
-      construction.FlangeThickness = filter.MinimumLength;
+      construction.BodyFlangeWidth = filter.MinimumLength;
 
       var coverCount = 2;
       var flangeMass = new Mass(MassType.KiloGrams,
@@ -323,7 +323,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       // The pipe runs the plate width less one flange thickness at each end. Example: 1000 − 2 ×
       // 50 = 900 mm.
       var nozzleLength = new Length(LengthType.MilliMeter,
-          construction.PlateWidth.Convert(LengthType.MilliMeter) - 2.0*filter.MinimumLength.Convert(LengthType.MilliMeter));
+          construction.SpiralPlateWidth.Convert(LengthType.MilliMeter) - 2.0*filter.MinimumLength.Convert(LengthType.MilliMeter));
       var nozzle1PipeMass = CalculateWeight(nozzleLength, nozzle1Diameter, nozzle1OuterDiameter, construction.PlateMatl)/2.0;
       var nozzle3PipeMass = CalculateWeight(nozzleLength, nozzle3Diameter, nozzle3OuterDiameter, construction.PlateMatl)/2.0;
       var nozzlePipeMass = nozzle1PipeMass + nozzle3PipeMass;
@@ -348,7 +348,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       var nozzleFlangeMass = nozzle1FlangeMass + nozzle3FlangeMass;
 
       // weights
-      construction.EmptyWeight = plateMass + studMass + nozzleMass + shellMass + flangeMass + coverPairMass + boltMass +
+      construction.DryWeight = plateMass + studMass + nozzleMass + shellMass + flangeMass + coverPairMass + boltMass +
                                  nozzleFlangeMass + nozzlePipeMass + girderMass + stiffenerMass + coreMass + coreInsertMass +
                                  coreHeadMass;
       // This writes back into the caller's input, so later reads of input.endCoverMaterial see
@@ -356,9 +356,9 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       // covers.
       if (isCarbonSteelCover) {
         input.endCoverMaterial = endCoverPlate.MetalMatlCode;
-        construction.EmptyWeight = construction.EmptyWeight + coverLiningMass;
+        construction.DryWeight = construction.DryWeight + coverLiningMass;
       }
-      construction.EmptyWeight = construction.EmptyWeight*1.05;
+      construction.DryWeight = construction.DryWeight*1.05;
 
       var spiralVolume = new Volume(VolumeType.CubicMeters,
           Math.Pow(spiralDiameter.Convert(LengthType.Meter), 2.0)*Math.PI/4.0*engineAnswer.SpiralPlateWidth.Convert(LengthType.Meter));
@@ -393,7 +393,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         construction.OperatingWeight = construction.OperatingWeight + fluidMass;
       }
       // The empty weight, already including its 5%, is added after the fluids.
-      construction.OperatingWeight = construction.OperatingWeight + construction.EmptyWeight;
+      construction.OperatingWeight = construction.OperatingWeight + construction.DryWeight;
 
       // supports
       var supportArcLength = Math.PI*shellDiameter/3.0;
@@ -501,17 +501,17 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                          nozzleCost + supportCost + diaphragmCost + sundryCost + pivotArmCost + pipeConnectionCost;
 
       // labor
-      var generalLabor = GeneralSpiralLabor(shellDiameter.Convert(LengthType.MilliMeter), construction.PlateWidth.Convert(LengthType.MilliMeter),
+      var generalLabor = GeneralSpiralLabor(shellDiameter.Convert(LengthType.MilliMeter), construction.SpiralPlateWidth.Convert(LengthType.MilliMeter),
           construction.PlateMatl)*(Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
       // Each labour term is a routine's result times the site's spiral hourly labour rate. Rolling
       // takes the allowance plate mass and the plate length over all coils.
       var rollingLabor = CoilRolingLabor(construction.PlateThickness.Thickness.Convert(LengthType.MilliMeter),
-          plateMassWithAllowance.Convert(MassType.KiloGrams), construction.PlateLength.Convert(LengthType.Meter)*input.NoOfCoils,
+          plateMassWithAllowance.Convert(MassType.KiloGrams), construction.SpiralPlateLength.Convert(LengthType.Meter)*input.NoOfCoils,
           construction.PlateMatl)*(Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
       var studLabor = StudWeldingLabor(side1StudCount, input.StudDiameter[0].Convert(LengthType.MilliMeter), side2StudCount,
           input.StudDiameter[1].Convert(LengthType.MilliMeter))*
           (Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
-      var coilWeldingLabor = CoilWeldingLabor(input.NoOfCoils, construction.PlateWidth.Convert(LengthType.MilliMeter), construction.PlateMatl)*
+      var coilWeldingLabor = CoilWeldingLabor(input.NoOfCoils, construction.SpiralPlateWidth.Convert(LengthType.MilliMeter), construction.PlateMatl)*
           (Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
       var wrapLabor = WrapLabor(totalStudCount, construction.PlateMatl)*
           (Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
@@ -522,20 +522,20 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         weldPasses = 2;
       else if (construction.PlateThickness.Thickness.Convert(LengthType.MilliMeter) > 4.0)
         weldPasses = 3;
-      var spiralWeldingLabor = SpiralWeldingLabor(construction.PlateLength.Convert(LengthType.Meter)*input.NoOfCoils, weldPasses,
+      var spiralWeldingLabor = SpiralWeldingLabor(construction.SpiralPlateLength.Convert(LengthType.Meter)*input.NoOfCoils, weldPasses,
           (WeldSpec)input.WeldingMethod, (HxMiddleLayer.Spiral.ChannelClosure)input.ChannelClosure[0],
           (HxMiddleLayer.Spiral.ChannelClosure)input.ChannelClosure[1], construction.PlateMatl)*
           (Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
       var weldingLabor = WeldingLabor(input.NoOfCoils, (WeldSpec)input.WeldingMethod, shellDiameter.Convert(LengthType.MilliMeter),
-          construction.PlateWidth.Convert(LengthType.MilliMeter), construction.PlateMatl)*
+          construction.SpiralPlateWidth.Convert(LengthType.MilliMeter), construction.PlateMatl)*
           (Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
       var stiffenerLabor = StiffenerWeldingLabor(stiffenerCount, shellDiameter.Convert(LengthType.MilliMeter))*
           (Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
       var spacingLabor = SpacingLabor(GetSpacingFactor(construction.PlateThickness.Thickness, hxCalcResult.ChannelSpacings[0],
-          hxCalcResult.ChannelSpacings[1]), construction.PlateLength.Convert(LengthType.Meter)*input.NoOfCoils)*
+          hxCalcResult.ChannelSpacings[1]), construction.SpiralPlateLength.Convert(LengthType.Meter)*input.NoOfCoils)*
           (Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
       var assemblingLabor = AssemblingLabor(input.NoOfCoils, shellDiameter.Convert(LengthType.MilliMeter),
-          construction.PlateWidth.Convert(LengthType.MilliMeter), shellThickness.Convert(LengthType.MilliMeter), construction.PlateMatl)*
+          construction.SpiralPlateWidth.Convert(LengthType.MilliMeter), shellThickness.Convert(LengthType.MilliMeter), construction.PlateMatl)*
           (Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
       var coverMachiningLabor = CoverMachiningLabor(coverThickness.Convert(LengthType.MilliMeter),
           filter.MinimumLength.Convert(LengthType.MilliMeter), shellDiameter.Convert(LengthType.MilliMeter))*
@@ -549,11 +549,11 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                       stiffenerLabor + spacingLabor + assemblingLabor + coverMachiningLabor + shellMachiningLabor + channelClosureLabor;
 
       // other costs
-      var otherCost = LohmüllerCraneCost(construction.EmptyWeight, model, productionLocation) +
-                      CalculateBaseOverheadCost(shellDiameter.Convert(LengthType.MilliMeter), construction.PlateWidth.Convert(LengthType.MilliMeter),
+      var otherCost = LohmüllerCraneCost(construction.DryWeight, model, productionLocation) +
+                      CalculateBaseOverheadCost(shellDiameter.Convert(LengthType.MilliMeter), construction.SpiralPlateWidth.Convert(LengthType.MilliMeter),
                         rimThickness.Convert(LengthType.MilliMeter), stiffenerCount, engineAnswer.HeatTransferArea.Convert(AreaType.MeterSqrd),
                         (HxMiddleLayer.Spiral.ChannelClosure)input.ChannelClosure[0], (HxMiddleLayer.Spiral.ChannelClosure)input.ChannelClosure[1]) +
-                      SpiralTestCost(construction.PlateWidth, construction.PlateMatl) +
+                      SpiralTestCost(construction.SpiralPlateWidth, construction.PlateMatl) +
                       SpiralEngineeringDocumenmtation(stiffenerCount, construction.PlateMatl, input.EngineeringStandard.Standard,
                         engineAnswer.TotalUnits) +
                       SpiralApprovalCost(input.ProductionLocation, engineAnswer.Sides[0].Volume.Convert(VolumeType.Liters),
@@ -565,10 +565,10 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       otherCost.Cost.Currency = platePrice.Cost.Currency;
 
       var unitCost = materialCost + laborCost + otherCost;
-      construction.UnitCost = unitCost;
+      construction.UnitPrice = unitCost;
       // The unit cost includes every material, labour and other cost; the total scales it by the
       // unit count.
-      construction.TotalCost = construction.UnitCost*engineAnswer.TotalUnits;
+      construction.ClientCost = construction.UnitPrice*engineAnswer.TotalUnits;
 
       costReport.PrimaryMaterial = coreCost;
       costReport.SecondaryMaterial = coreInsertCost;
@@ -610,18 +610,18 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       // These routines are called again with the same arguments as in otherCost. They must give
       // the same results for the entries to match OtherAllowance.
       costReport.OtherBase = CalculateBaseOverheadCost(shellDiameter.Convert(LengthType.MilliMeter),
-          construction.PlateWidth.Convert(LengthType.MilliMeter), rimThickness.Convert(LengthType.MilliMeter), stiffenerCount,
+          construction.SpiralPlateWidth.Convert(LengthType.MilliMeter), rimThickness.Convert(LengthType.MilliMeter), stiffenerCount,
           engineAnswer.HeatTransferArea.Convert(AreaType.MeterSqrd), (HxMiddleLayer.Spiral.ChannelClosure)input.ChannelClosure[0],
           (HxMiddleLayer.Spiral.ChannelClosure)input.ChannelClosure[1]);
-      costReport.OtherFreight = LohmüllerCraneCost(construction.EmptyWeight, model, productionLocation);
-      costReport.OtherPermit = SpiralTestCost(construction.PlateWidth, construction.PlateMatl);
+      costReport.OtherFreight = LohmüllerCraneCost(construction.DryWeight, model, productionLocation);
+      costReport.OtherPermit = SpiralTestCost(construction.SpiralPlateWidth, construction.PlateMatl);
       costReport.OtherTaxes = SpiralEngineeringDocumenmtation(stiffenerCount, construction.PlateMatl,
           input.EngineeringStandard.Standard, engineAnswer.TotalUnits);
       costReport.OtherInsurance = SpiralApprovalCost(input.ProductionLocation, engineAnswer.Sides[0].Volume.Convert(VolumeType.Liters),
           engineAnswer.Sides[1].Volume.Convert(VolumeType.Liters));
       costReport.OtherSurcharge = SpiralPackingAndShippingLabor(engineAnswer);
       costReport.OtherAllowance = otherCost;
-      costReport.OtherReserve = construction.UnitCost;
+      costReport.OtherReserve = construction.UnitPrice;
 
       return construction;
     }

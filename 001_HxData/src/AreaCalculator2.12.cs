@@ -130,7 +130,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             {
                 // Spiral type A looks up the flange without channel names or frame and is priced
                 // with the spiral flange cost type.
-                var ff = AreaFormulas.GetFlange(tempStream.MaterialCodes, tempStream.DesignTemperature, input.OverridePressure, input.OverrideTemperature, model, productionLocation, sNS, tempIsAllVert, key_location.Value.PrimaryIndex, matlCodes, connCodes, input);
+                var ff = NozzleFlangeSelector.GetFlange(tempStream.MaterialCodes, tempStream.DesignTemperature, input.OverridePressure, input.OverrideTemperature, model, productionLocation, sNS, tempIsAllVert, key_location.Value.PrimaryIndex, matlCodes, connCodes, input);
                 retVal.Add(new Nozzle2
                 {
                     ConnectionCode = ff.Flange.ConnectionCode,
@@ -149,7 +149,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             {
                 // Other families pass channel names and frame to the lookup and are priced at base
                 // cost.
-                var ff = AreaFormulas.GetFlange(tempStream.MaterialCodes, tempStream.DesignTemperature, input.OverridePressure, input.OverrideTemperature, model, productionLocation, sNS, tempIsAllVert, key_location.Value.PrimaryIndex, matlCodes, connCodes, input, channelNames, selectedFrame);
+                var ff = NozzleFlangeSelector.GetFlange(tempStream.MaterialCodes, tempStream.DesignTemperature, input.OverridePressure, input.OverrideTemperature, model, productionLocation, sNS, tempIsAllVert, key_location.Value.PrimaryIndex, matlCodes, connCodes, input, channelNames, selectedFrame);
                 retVal.Add(new Nozzle2
                 {
                     ConnectionCode = ff.Flange.ConnectionCode,
@@ -299,7 +299,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         // calculation and a high-category warning.
         if (IsTemperatureDifferenceSafe(input))
         {
-            if (SettingsLookup.GetBool(ioh.Settings, StringTable.GetText2(87822), StringTable.GetText2(4018)))
+            if (SettingExtensions.GetBool(ioh.Settings, StringTable.GetText2(87822), StringTable.GetText2(4018)))
             {
                 throw new CalculationException2(ErrorCode.InputOptionsError, StringTable.GetText2(87841));
             }
@@ -443,7 +443,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
     {
         // Gives at most one throw or warning for all sides together, not one per side. Nothing
         // happens when no side is above maxTemp.
-        Double maxTemp = SettingsLookup.GetDouble(ioh.Settings, StringTable.GetText2(88753));
+        Double maxTemp = SettingExtensions.GetDouble(ioh.Settings, StringTable.GetText2(88753));
         bool nozzleThermalMismatch = false;
 
         foreach (ChannelState engineAnswer in input.Case.Sides)
@@ -455,7 +455,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         if (nozzleThermalMismatch == false)
         {
         }
-        else if (SettingsLookup.GetBool(ioh.Settings, StringTable.GetText2(88767), StringTable.GetText2(4018)))
+        else if (SettingExtensions.GetBool(ioh.Settings, StringTable.GetText2(88767), StringTable.GetText2(4018)))
         {
             throw new CalculationException2(ErrorCode.InputOptionsError, String.Format(StringTable.GetText2(88788), maxTemp));
         }
@@ -475,7 +475,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
     private static void CheckVelocityLimits(ModelOutput input, DataContext ioh)
     {
         // The whole check is skipped unless this setting is true.
-        var allGood = SettingsLookup.GetBool(ioh.Settings, StringTable.GetText2(88861), StringTable.GetText2(4018));
+        var allGood = SettingExtensions.GetBool(ioh.Settings, StringTable.GetText2(88861), StringTable.GetText2(4018));
 
         if (allGood)
         {
@@ -483,7 +483,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             // over sides whose mass vapor fraction is equal at inlet and outlet. Sides that change
             // phase are ignored. If no side qualifies it stays zero and neither warning fires.
             var maxLimit = new Velocity();
-            var allowedVelocity = new Velocity(VelocityType.MeterPerSec, SettingsLookup.GetDouble(ioh.Settings, StringTable.GetText2(88889)));
+            var allowedVelocity = new Velocity(VelocityType.MeterPerSec, SettingExtensions.GetDouble(ioh.Settings, StringTable.GetText2(88889)));
             for (var index = 0; index < 2; index++)
             {
                 if (input.Case.Sides[index].InletVaporFraction.Convert(VaporFractionType.Mass, input.Specification.Sides[index].Fluid) == input.Case.Sides[index].OutletVaporFraction.Convert(VaporFractionType.Mass, input.Specification.Sides[index].Fluid))

@@ -28,7 +28,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
                 bool isHotSide = output.Specification.HotSideIndex == j;
                 // First throws if the design has no matching inlet nozzle.
-                Nozzle2 inletNozzle = isHotSide ? output.Design.Nozzles.First(IsHotInletFlowAlt) : output.Design.Nozzles.First(IsColdInletFlowAlt);
+                Nozzle2 inletNozzle = isHotSide ? output.Design.NozzleList.First(IsHotInletFlowAlt) : output.Design.NozzleList.First(IsColdInletFlowAlt);
 
                 string messageFormat = StringTable.GetText2(89033);
                 string messageSuffix = StringTable.GetText2(89195);
@@ -123,13 +123,13 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             Nozzle2 firstNozzle, secondNozzle;
             if (output.Specification.HotSide == SideSelection.Spray)
             {
-                firstNozzle = output.Design.Nozzles.First(IsHotInletFlowThird);
-                secondNozzle = output.Design.Nozzles.First(IsColdInletFlowThird);
+                firstNozzle = output.Design.NozzleList.First(IsHotInletFlowThird);
+                secondNozzle = output.Design.NozzleList.First(IsColdInletFlowThird);
             }
             else
             {
-                secondNozzle = output.Design.Nozzles.First(IsHotInletFlowFourth);
-                firstNozzle = output.Design.Nozzles.First(IsColdInletFlowFourth);
+                secondNozzle = output.Design.NozzleList.First(IsHotInletFlowFourth);
+                firstNozzle = output.Design.NozzleList.First(IsColdInletFlowFourth);
             }
 
             string[] nozzleSizes = { firstNozzle.NominalSize.nominalSize, secondNozzle.NominalSize.nominalSize };
@@ -176,9 +176,9 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             Setting setting;
 
             if (output.Selection.ModelComb.Model.IsAllWelded)
-                setting = SettingsLookup.GetSetting(context.Settings, StringTable.GetText2(23533));
+                setting = SettingExtensions.GetSetting(context.Settings, StringTable.GetText2(23533));
             else
-                setting = SettingsLookup.GetSetting(context.Settings, StringTable.GetText2(23516));
+                setting = SettingExtensions.GetSetting(context.Settings, StringTable.GetText2(23516));
 
             string[] settingValues = setting.value.Split(new char[] { ';' });
             // The limit is parsed with a fixed culture, so the decimal separator does not follow

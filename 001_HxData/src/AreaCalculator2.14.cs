@@ -152,12 +152,12 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 						}
 
 						state.owner.results.Add(output);
-						state.owner.source.AddLoad(output, ref processedCount);
+						state.owner.source.AddCandidate(output, ref processedCount);
 					}
 					else
 					{
 						state.owner.results.Add(output);
-						state.owner.source.AddLoad(output, ref processedCount);
+						state.owner.source.AddCandidate(output, ref processedCount);
 					}
 
 					// AddLoad updates processedCount through ref. A spiral item that pushes the
@@ -210,7 +210,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
 	private sealed class BuildContext
 	{
-		public ModularConstruction plateLimits;
+		public ModularSpwModel plateLimits;
 		public PlateExchangerCalculator plateItem;
 		public ExchangerSpecification modelSet;
 

@@ -39,7 +39,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                     ? input.MaxNozzleVelocityGas
                     : input.MaxNozzleVelocityLiquid;
 
-                capacityLateral[index] = AreaFormulas.GetRequiredArea(secondaryDensity, m.MassFlow, velocity);
+                capacityLateral[index] = NozzleFlangeSelector.CalculateFlowArea(secondaryDensity, m.MassFlow, velocity);
             }
 
             // Equals is used because NaN == NaN is false, while double.Equals treats NaN as equal
@@ -99,7 +99,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             var averager = new ParallelAverager();
             averager.Stage = context;
             int count = context.Input.Models.Count;
-            var mode = new ProcessingMode(count == 1);
+            var mode = new CandidateSelector(count == 1);
             Func<PlateExchangerCalculator, ModelOutput> loader = context.LoadSafely;
 
             Action onProgress = averager.ProcessInputs;

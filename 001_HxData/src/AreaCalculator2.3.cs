@@ -240,7 +240,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             {
                 for (int i = 0; i < 2; i++)
                 {
-                    availableSizes[i] = new InOut<Dictionary<ScheduleNominalSize, HxData.Model.FlangeLocation>>(AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation, sched, holder.Context.Sides[i].NozzleDiameterInlet, holder.Context.OverrideConstruction));
+                    availableSizes[i] = new InOut<Dictionary<ScheduleNominalSize, HxData.Model.FlangeLocation>>(NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation, sched, holder.Context.Sides[i].NozzleDiameterInlet, holder.Context.OverrideConstruction));
 
                     if (availableSizes[i].Inlet.Count == 0)
                     {
@@ -248,7 +248,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                     }
                     if (holder.Context.Sides[i].NozzleDiameterOutlet.Count > 0)
                     {
-                        availableSizes[i].Outlet = AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation, sched, holder.Context.Sides[i].NozzleDiameterOutlet, holder.Context.OverrideConstruction);
+                        availableSizes[i].Outlet = NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation, sched, holder.Context.Sides[i].NozzleDiameterOutlet, holder.Context.OverrideConstruction);
                     }
                     else
                     {
@@ -263,15 +263,15 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 if (holder.Context.HotSide == ExchangerSide.Side1)
                 {
                     availableSizes[0] = new InOut<Dictionary<ScheduleNominalSize, HxData.Model.FlangeLocation>>(
-                        AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model,
+                        NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model,
                             holder.Context.ProductionLocation, sched, holder.Context.Sides[0].NozzleDiameterInlet, holder.Context.OverrideConstruction),
-                        AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
+                        NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
                             sched, holder.Context.SpiralSide1ShellNozzle1Diameter, holder.Context.OverrideConstruction));
 
                     availableSizes[1] = new InOut<Dictionary<ScheduleNominalSize, HxData.Model.FlangeLocation>>(
-                        AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model,
+                        NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model,
                             holder.Context.ProductionLocation, sched, holder.Context.SpiralSide2ShellNozzle1Diameter, holder.Context.OverrideConstruction),
-                        AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
+                        NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
                             sched, holder.Context.Sides[1].NozzleDiameterInlet, holder.Context.OverrideConstruction));
                 }
                 else
@@ -279,15 +279,15 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                     // Side 2 hot: both sides enter at shell nozzle 1 and leave at their own
                     // nozzle.
                     availableSizes[0] = new InOut<Dictionary<ScheduleNominalSize, HxData.Model.FlangeLocation>>(
-                        AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model,
+                        NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model,
                             holder.Context.ProductionLocation, sched, holder.Context.SpiralSide1ShellNozzle1Diameter, holder.Context.OverrideConstruction),
-                        AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
+                        NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
                             sched, holder.Context.Sides[0].NozzleDiameterInlet, holder.Context.OverrideConstruction));
 
                     availableSizes[1] = new InOut<Dictionary<ScheduleNominalSize, HxData.Model.FlangeLocation>>(
-                        AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model,
+                        NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model,
                             holder.Context.ProductionLocation, sched, holder.Context.Sides[1].NozzleDiameterInlet, holder.Context.OverrideConstruction),
-                        AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
+                        NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
                             sched, holder.Context.SpiralSide2ShellNozzle1Diameter, holder.Context.OverrideConstruction));
                 }
             }
@@ -296,15 +296,15 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 // Any flow direction other than counter-current sizes both sides alike: inlet at
                 // the side nozzle, outlet at shell nozzle 1.
                 availableSizes[0] = new InOut<Dictionary<ScheduleNominalSize, HxData.Model.FlangeLocation>>(
-                    AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model,
+                    NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model,
                         holder.Context.ProductionLocation, sched, holder.Context.Sides[0].NozzleDiameterInlet, holder.Context.OverrideConstruction),
-                    AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
+                    NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
                         sched, holder.Context.SpiralSide1ShellNozzle1Diameter, holder.Context.OverrideConstruction));
 
                 availableSizes[1] = new InOut<Dictionary<ScheduleNominalSize, HxData.Model.FlangeLocation>>(
-                    AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model,
+                    NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model,
                         holder.Context.ProductionLocation, sched, holder.Context.Sides[1].NozzleDiameterInlet, holder.Context.OverrideConstruction),
-                    AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
+                    NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
                         sched, holder.Context.SpiralSide2ShellNozzle1Diameter, holder.Context.OverrideConstruction));
             }
         }
@@ -339,14 +339,14 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 {
                     // Only the first channel constant of each side supplies the channel name and
                     // port diameter.
-                    channelClosure.nozzlesToSize[side] = new InOut<List<ScheduleNominalSize>>(AreaFormulas.GetScheduleNominalSizes(holder.modelComb.Model,
+                    channelClosure.nozzlesToSize[side] = new InOut<List<ScheduleNominalSize>>(NozzleFlangeSelector.GetScheduleNominalSizes(holder.modelComb.Model,
                         holder.Context.ProductionLocation,
                         channelComb.ChnlConstants[side][0].chnlName,
                         channelComb.ChnlConstants[side][0].PortDiameter,
                         areas[side], availableSizes[side].Inlet, holder.Context.OverrideConstruction));
                     if (availableSizes[side].Outlet.Count > 0)
                     {
-                        channelClosure.nozzlesToSize[side].Outlet = AreaFormulas.GetScheduleNominalSizes(holder.modelComb.Model,
+                        channelClosure.nozzlesToSize[side].Outlet = NozzleFlangeSelector.GetScheduleNominalSizes(holder.modelComb.Model,
                             holder.Context.ProductionLocation,
                             channelComb.ChnlConstants[side][0].chnlName,
                             channelComb.ChnlConstants[side][0].PortDiameter,
@@ -421,12 +421,12 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             for (int side = 0; side < 2; side++)
             {
                 // Spiral sizing passes no channel name or port diameter.
-                plateClosure.nozzlesToSize[side] = new InOut<List<ScheduleNominalSize>>(AreaFormulas.GetScheduleNominalSizes(holder.modelComb.Model,
+                plateClosure.nozzlesToSize[side] = new InOut<List<ScheduleNominalSize>>(NozzleFlangeSelector.GetScheduleNominalSizes(holder.modelComb.Model,
                     holder.Context.ProductionLocation, null, null,
                     areas[side], availableSizes[side].Inlet, holder.Context.OverrideConstruction));
                 if (availableSizes[side].Outlet.Count > 0)
                 {
-                    plateClosure.nozzlesToSize[side].Outlet = AreaFormulas.GetScheduleNominalSizes(holder.modelComb.Model,
+                    plateClosure.nozzlesToSize[side].Outlet = NozzleFlangeSelector.GetScheduleNominalSizes(holder.modelComb.Model,
                         holder.Context.ProductionLocation, null, null,
                         areas[side], availableSizes[side].Outlet, holder.Context.OverrideConstruction);
                 }

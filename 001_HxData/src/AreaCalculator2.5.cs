@@ -158,12 +158,12 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         }
         // First throws InvalidOperationException if the nozzle list has no nozzle matching a
         // predicate, so each of the four flows needs a nozzle here.
-        if (answer.Nozzles != null)
+        if (answer.NozzleList != null)
         {
-            answer.Nozzles.flowLookup.Add(NozzleFlow.InletForSide1Flow, answer.NozzleList.First(AreaCalculator2.IsHotInletFlow).workPointNozzle);
-            answer.Nozzles.flowLookup.Add(NozzleFlow.InletForSide2Flow, answer.NozzleList.First(AreaCalculator2.IsHotOutletFlow).workPointNozzle);
-            answer.Nozzles.flowLookup.Add(NozzleFlow.SideOutlet1Flow, answer.NozzleList.First(AreaCalculator2.IsColdInletFlow).workPointNozzle);
-            answer.Nozzles.flowLookup.Add(NozzleFlow.SideOutlet2Flow, answer.NozzleList.First(AreaCalculator2.IsColdOutletFlow).workPointNozzle);
+            answer.NozzleList.flowLookup.Add(NozzleFlow.InletForSide1Flow, answer.NozzleList.First(AreaCalculator2.IsHotInletFlow).workPointNozzle);
+            answer.NozzleList.flowLookup.Add(NozzleFlow.InletForSide2Flow, answer.NozzleList.First(AreaCalculator2.IsHotOutletFlow).workPointNozzle);
+            answer.NozzleList.flowLookup.Add(NozzleFlow.SideOutlet1Flow, answer.NozzleList.First(AreaCalculator2.IsColdInletFlow).workPointNozzle);
+            answer.NozzleList.flowLookup.Add(NozzleFlow.SideOutlet2Flow, answer.NozzleList.First(AreaCalculator2.IsColdOutletFlow).workPointNozzle);
         }
         // Set on every path, including the fallback.
         answer.ProductionLocation = productionLocation;
@@ -176,7 +176,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
     /// </summary>
     private static CalcState GetMaxchangerConstruction(PlateExchangerCalculator hxCalcResult, ExchangerCase engineAnswer, ExchangerSpecification input, Model model, ProductionLocation productionLocation, ModelControl modelControl, int[][] noOfPasses, int[][] noOfChannels, int[] totalNoOfChannels, string[][] channelNames, bool[] hasDoubleInlet, bool[] hasDoubleOutlet, Dictionary<NozzleFlow, NozzleLayout.NozzlePosition> nozzleLocations)
     {
-        AnswerBase answer = new AnswerBase();
+        ExtendedConstructionAnswer answer = new ExtendedConstructionAnswer();
         answer.ModelComb = hxCalcResult.ModelComb;
         // First throws when the model has no plate in the selected material.
         ModelPlate modelPlate = (from p in model.ModelPlates
@@ -186,8 +186,8 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         MxCornerAngle mxCornerAngle = hxCalcResult.ModelComb.CornerAngle;
         answer.PlateThickness = hxCalcResult.PlateThickness;
         answer.PlateMatl = hxCalcResult.PlateMatlCode;
-        answer.CornerAnglePlate = hxCalcResult.ModelComb.CornerAngle.descr;
-        answer.CoverPlate = hxCalcResult.ModelComb.CoverPlate.descr;
+        answer.CornerAngleDescription = hxCalcResult.ModelComb.CornerAngle.descr;
+        answer.CoverPlateDescription = hxCalcResult.ModelComb.CoverPlate.descr;
         // Unlike the fallback, this sum adds no extra plate. For example, passes {2,1}/{1,0} with
         // channels {5,3}/{8,0} give 10 + 3 + 8 + 0 = 21.
         answer.NoOfPlates = noOfPasses[0][0] * noOfChannels[0][0] + noOfPasses[0][1] * noOfChannels[0][1] + noOfPasses[1][0] * noOfChannels[1][0] + noOfPasses[1][1] * noOfChannels[1][1];

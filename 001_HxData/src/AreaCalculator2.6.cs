@@ -1,7 +1,7 @@
 using System.Linq;
 
 public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, CalculationResult3> {
-    private static Measurements.Mass GetMaxChangerWeight(AnswerBase mxAnswer,
+    private static Measurements.Mass GetMaxChangerWeight(ExtendedConstructionAnswer mxAnswer,
         HxData.Model.MxCoverPlate mxCoverPlate, HxData.Model.MxCornerAngle mxCornerAngle,
         HxData.Model.ModelPlate modelPlate, ExchangerSpecification input, int[][] noOfPasses,
         HxData.Model.ModelControl modelControl, ExchangerCase engineAnswer, out Measurements.Length maxChangerHeight) {
@@ -65,11 +65,11 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             coverPlateWeightPerInch = 31.94;
 
         // A stack of n plates has n - 1 gaps, e.g. 10 plates give 9 × 0.04068 = 0.366 lb.
-        var pad2AreaWeightChangerHtStack = (mxAnswer.NoTopBeadsExtnsions - 1) * pad2AreaWeight;
+        var pad2AreaWeightChangerHtStack = (mxAnswer.NoOfPlates - 1) * pad2AreaWeight;
         // Plate stack, one pad in each gap, two cover plates, and one padInterval per pass change.
         // For example, 3 and 2 passes give (2 + 1) × 0.1406 = 0.4218 in.
-        maxChangerHeight = mxAnswer.NoTopBeadsExtnsions * mxAnswer.PlateThickness.Thickness +
-                           (mxAnswer.NoTopBeadsExtnsions - 1) * pad1Thickness + 2.0 * topPlateThickness +
+        maxChangerHeight = mxAnswer.NoOfPlates * mxAnswer.PlateThickness.Thickness +
+                           (mxAnswer.NoOfPlates - 1) * pad1Thickness + 2.0 * topPlateThickness +
                            (side1TotalPasses - 1 + (side2TotalPasses - 1)) * padInterval;
 
         // The base plates span the stack without the two cover plates, measured in feet.
@@ -86,7 +86,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         Measurements.Mass basePadWeight = new Measurements.Mass(Measurements.MassType.Pounds,
             (width.Convert(Measurements.LengthType.Foot) * height.Convert(Measurements.LengthType.Foot) * 2 *
              coverPlateWeightPerInch));
-        Measurements.Mass maxChangerWeight = modelPlate.GetWeight(modelControl) * mxAnswer.NoTopBeadsExtnsions;
+        Measurements.Mass maxChangerWeight = modelPlate.GetWeight(modelControl) * mxAnswer.NoOfPlates;
 
         maxChangerWeight += pad2AreaWeightChangerHtStack;
         maxChangerWeight += basePadWeight;

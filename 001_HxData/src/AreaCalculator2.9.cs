@@ -18,7 +18,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         BuildContext buildContext = new BuildContext();
         buildContext.plateItem = hxCalcResult;
         buildContext.modelSet = input;
-        ModularConstruction modularSPWConstruction = new ModularConstruction();
+        ModularSpwModel modularSPWConstruction = new ModularSpwModel();
         buildContext.plateLimits = modularSPWConstruction;
         ConstructionCosts constructionCosts = new ConstructionCosts();
         // Costs is attached now and filled at the end, so the returned construction and its Costs

@@ -77,21 +77,21 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
     public static List<DetailItem> GetDetailItems()
     {
         List<DetailItem> items = new List<DetailItem>();
-        items.Add(new DetailItem(DetailKind.Detail1, StringTable.GetText2(4018)));
-        items.Add(new DetailItem(DetailKind.Detail2, StringTable.GetText2(86747)));
-        items.Add(new DetailItem(DetailKind.Detail3, StringTable.GetText2(4010)));
-        items.Add(new DetailItem(DetailKind.Detail4, StringTable.GetText2(4002)));
-        items.Add(new DetailItem(DetailKind.Detail5, StringTable.GetText2(3994)));
-        items.Add(new DetailItem(DetailKind.Detail6, StringTable.GetText2(86751)));
-        items.Add(new DetailItem(DetailKind.Detail7, StringTable.GetText2(86753)));
-        items.Add(new DetailItem(DetailKind.Detail8, StringTable.GetText2(46204)));
-        items.Add(new DetailItem(DetailKind.Detail9, StringTable.GetText2(21649)));
-        items.Add(new DetailItem(DetailKind.Detail10, StringTable.GetText2(54936)));
-        items.Add(new DetailItem(DetailKind.Detail11, StringTable.GetText2(54939)));
-        items.Add(new DetailItem(DetailKind.Detail12, StringTable.GetText2(54942)));
-        items.Add(new DetailItem(DetailKind.Detail13, StringTable.GetText2(81807)));
-        items.Add(new DetailItem(DetailKind.Detail14, StringTable.GetText2(81810)));
-        items.Add(new DetailItem(DetailKind.Detail15, StringTable.GetText2(86755)));
+        items.Add(new DetailItem(DetailKind.Size1, StringTable.GetText2(4018)));
+        items.Add(new DetailItem(DetailKind.Size2, StringTable.GetText2(86747)));
+        items.Add(new DetailItem(DetailKind.Size3, StringTable.GetText2(4010)));
+        items.Add(new DetailItem(DetailKind.Size4, StringTable.GetText2(4002)));
+        items.Add(new DetailItem(DetailKind.Size5, StringTable.GetText2(3994)));
+        items.Add(new DetailItem(DetailKind.Size6, StringTable.GetText2(86751)));
+        items.Add(new DetailItem(DetailKind.Size7, StringTable.GetText2(86753)));
+        items.Add(new DetailItem(DetailKind.Size8, StringTable.GetText2(46204)));
+        items.Add(new DetailItem(DetailKind.Size9, StringTable.GetText2(21649)));
+        items.Add(new DetailItem(DetailKind.Size10, StringTable.GetText2(54936)));
+        items.Add(new DetailItem(DetailKind.Size11, StringTable.GetText2(54939)));
+        items.Add(new DetailItem(DetailKind.Size12, StringTable.GetText2(54942)));
+        items.Add(new DetailItem(DetailKind.Size13, StringTable.GetText2(81807)));
+        items.Add(new DetailItem(DetailKind.Size14, StringTable.GetText2(81810)));
+        items.Add(new DetailItem(DetailKind.Size15, StringTable.GetText2(86755)));
         return items;
     }
 

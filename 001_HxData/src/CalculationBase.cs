@@ -80,10 +80,45 @@ public abstract class CalculationBase<TIn, TOut>
 /// </summary>
 public abstract class CalculatorBase<TIn, TOut> : CalculationBase<TIn, TOut>
 {
+    /// <summary>
+    /// Raised from the worker with what the run has produced so far and how far it has come.
+    /// </summary>
+    public event EventHandler<PartialResultEventArgs<TOut>> PartialResult;
+
     protected bool ShouldCancel()
     {
         return IsCancellationRequested();
     }
+
+    public bool IsCancelled()
+    {
+        return IsCancellationRequested();
+    }
+
+    public void ReportPartialResult(TOut result, int percent)
+    {
+        EventHandler<PartialResultEventArgs<TOut>> handler = PartialResult;
+        if (handler != null)
+        {
+            handler(this, new PartialResultEventArgs<TOut>(result, percent));
+        }
+    }
+}
+
+/// <summary>
+/// What a run has produced so far, and the percentage of its work done.
+/// </summary>
+public class PartialResultEventArgs<TOut> : EventArgs
+{
+    public PartialResultEventArgs(TOut result, int percent)
+    {
+        Result = result;
+        Percent = percent;
+    }
+
+    public TOut Result { get; private set; }
+
+    public int Percent { get; private set; }
 }
 
 /// <summary>

@@ -8,8 +8,10 @@ public class CalculationException2 : Exception
     public CalculationException2(ErrorCode code, string message)
         : base(message)
     {
-        wac = code;
+        Code = code;
     }
 
-    public ErrorCode wac { get; private set; }
+    public ErrorCode Code { get; private set; }
+
+    public ErrorCode wac { get { return Code; } }
 }

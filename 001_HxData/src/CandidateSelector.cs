@@ -57,7 +57,7 @@ public class CandidateSelector
       // the last kept candidate, and resets to 0 otherwise.
       if (items.Count == CandidateSelector.MaxCandidates)
       {
-        if (items[CandidateSelector.MaxCandidates - 1].wel.vze.vyy.weu < item.wel.vze.vyy.weu)
+        if (items[CandidateSelector.MaxCandidates - 1].Answer.TotalPrice.Price.Value < item.Answer.TotalPrice.Price.Value)
         {
           ++offset;
         }

@@ -627,7 +627,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         private List<PlateExchangerCalculator> items;
         private IList<PlateExchangerCalculator> itemsView;
         private ConcurrentBag<ModelOutput> results;
-        private ProcessingMode source;
+        private CandidateSelector source;
         private Func<PlateExchangerCalculator, ModelOutput> converter;
 
         // The task that we run on a separate thread to handle the inputs
@@ -648,7 +648,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
         private bool isPaused;
 
-        public InputProcessor(Func<PlateExchangerCalculator, ModelOutput> processRow, ProcessingMode processor,
+        public InputProcessor(Func<PlateExchangerCalculator, ModelOutput> processRow, CandidateSelector processor,
             Action progress, ParallelOptions parOpts, Func<bool> validateRow)
         {
             // ConcurrentBag lets worker threads add outputs without locking, but it keeps no
@@ -702,7 +702,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             }
             // When runFlag is false nothing runs and the existing outputs are returned as they
             // stand.
-            return source.ResultOutputs;
+            return source.CandidateList;
         }
     }
 

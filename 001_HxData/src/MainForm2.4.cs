@@ -29,7 +29,7 @@ public partial class MainForm2 : StdMainForm {
     if (xmlData == null)
       return;
     xmlData.SequenceNumber = activeReport.NumberValue;
-    ProcessingMode.Current = AppSettings2.CalculationMode;
+    CandidateSelector.MaxCandidates = AppSettings2.CalculationMode;
     // Once shown, closing this form raises FormClosed, whose handler disposes it and clears the
     // field, so the check below builds a fresh window.
     if (detailsForm != null)

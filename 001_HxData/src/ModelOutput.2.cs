@@ -1,10 +1,12 @@
+using System;
 using System.Linq;
 
 /// <summary>
 /// The inputs, the selection, the thermal answer (ExchangerCase) and the construction answer
 /// (ConstructionQuote) of one sized candidate. The short names stand for the same values.
+/// Candidates sort by their total price, the cheapest first.
 /// </summary>
-public partial class ModelOutput
+public partial class ModelOutput : IComparable<ModelOutput>
 {
     public ModelOutput(ExchangerSpecification input, CalculationCase selection, ExchangerCase performance, ConstructionQuote answer)
         : this()
@@ -42,6 +44,11 @@ public partial class ModelOutput
             ConstructionAnswer = Answer.CreateConstructionAnswer(),
             Messages = Messages.Select(m => new HxRemoting.Output.v2.OutputMessage { Text = m.Text, Severity = m.Severity, Type = m.Type }).ToList()
         };
+    }
+
+    public int CompareTo(ModelOutput other)
+    {
+        return Answer.TotalPrice.Price.CompareTo(other.Answer.TotalPrice.Price);
     }
 
     public ExchangerSpecification Input { get; set; }

@@ -3,9 +3,21 @@ using HxRemoting.Output.v2;
 /// <summary>
 /// The constructors Pricing's callers use beside the (cost, price) one: an empty pricing (zero
 /// cost and price in no currency, each its own amount) and one read back from its contract form.
+/// Pricing and Pricing2 are one cost-and-price pair under two names: each converts to the other,
+/// sharing the two amounts.
 /// </summary>
 public partial class Pricing
 {
+	public static implicit operator Pricing2(Pricing pricing)
+	{
+		return pricing == null ? null : new Pricing2(pricing.Cost, pricing.Price);
+	}
+
+	public static implicit operator Pricing(Pricing2 pricing)
+	{
+		return pricing == null ? null : new Pricing(pricing.Cost, pricing.Price);
+	}
+
 	public Pricing()
 		: this(new Money(null, 0), new Money(null, 0))
 	{

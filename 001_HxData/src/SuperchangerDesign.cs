@@ -200,7 +200,7 @@ public class SuperchangerDesign : CalcState
 		Bootstrapper.tew();
 	}
 
-	public override string BuildModelName(bool isBranded, bool isCybera)
+	public override string GetFullModelName(bool isBranded, bool isCybera)
 	{
 		string nominalModel = ModelComb.nominalModel;
 		// The nominal model must contain a '-', because array[1] is read on several paths and
@@ -313,7 +313,7 @@ public class SuperchangerDesign : CalcState
 		return text;
 	}
 
-	public override string __n5af0acca57065538ce20fc86()
+	public override string GetModelSuffix()
 	{
 		return this.Frame.SupportTypeCode.label;
 	}

@@ -8,7 +8,7 @@ using Measurements;
 /// A construction quote that carries cover-plate, corner-angle and metal details. It turns them
 /// into a service answer and builds the long model designation from a calculated output.
 /// </summary>
-public class ExtendedConstructionAnswer : ConstructionQuote
+public class ExtendedConstructionAnswer : CalcState
 {
     #region Variables
 

@@ -1,4 +1,5 @@
 using System;
+using Corner = HeatReleaseKind;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -6,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using Measurements;
 using Microsoft.VisualBasic;
+using CustomDataGridViewTextBoxColumn = FluidPropertyForm.CustomDataGridViewTextBoxColumn;
 
 public partial class ConversionSettingsForm : CustomForms.CustomInputForm
 {

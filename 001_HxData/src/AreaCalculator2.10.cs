@@ -386,8 +386,8 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         // The denser of inlet and outlet state is taken, so the fluid mass is the larger of the
         // two.
         var fluidDensity = Measurement.Max<Density>(
-            channelSpec.Fluid.GetDensity(channelState.InletTemperature, channelState.InletPressure).Density,
-            channelSpec.Fluid.GetDensity(channelState.OutletTemperature, channelState.OutletPressure).Density);
+            channelSpec.Fluid.GetDensity(channelState.Inlet, channelState.InletVaporQuality).Density,
+            channelSpec.Fluid.GetDensity(channelState.Outlet, channelState.OutletVaporQuality).Density);
         var fluidMass = new Mass(MassType.KiloGrams,
             engineAnswer.Sides[side].Volume.Convert(VolumeType.CubicMeters)*fluidDensity.Convert(DensityType.KG_MT3));
         construction.OperatingWeight = construction.OperatingWeight + fluidMass;

@@ -260,7 +260,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
             // Any side carrying vapor at the first point with an approach under 5 there gives a
             // single warning. The same 5 is passed into the message, so both must change together.
-            foreach (ChannelState engineAnswer in input.Case.Sides)
+            foreach (AnswerSideModel engineAnswer in input.Performance.Sides)
             {
                 if (engineAnswer.VaporLoads[0] > 0)
                 {
@@ -372,16 +372,16 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         for (zIndex = 0; zIndex < 2; ++zIndex)
         {
             zStreamName = (zIndex == input.Specification.HotSideIndex ? StringTable.GetText2(88341) : StringTable.GetText2(88336));
-            if (input.Case.Sides[zIndex].InletTemperature.Convert(TemperatureType.Celsius) - 0.05 > input.Specification.Sides[zIndex].DesignTemperature.Convert(TemperatureType.Celsius))
+            if (input.Performance.Sides[zIndex].InletTemperature.Convert(TemperatureType.Celsius) - 0.05 > input.Specification.Sides[zIndex].DesignTemperature.Convert(TemperatureType.Celsius))
             {
-                throw new CalculationException2(ErrorCode.InputOptionsError, String.Format(StringTable.GetText2(88345), zStreamName, input.Case.Sides[zIndex].InletTemperature.Convert(input.Specification.Sides[zIndex].DesignTemperature.MeasurementUOM), input.Specification.Sides[zIndex].DesignTemperature.Value));
+                throw new CalculationException2(ErrorCode.InputOptionsError, String.Format(StringTable.GetText2(88345), zStreamName, input.Performance.Sides[zIndex].InletTemperature.Convert(input.Specification.Sides[zIndex].DesignTemperature.MeasurementUOM), input.Specification.Sides[zIndex].DesignTemperature.Value));
             }
 
             // Outlet uses the same rule with its own message. The inlet check throws first, so it
             // wins when both exceed the limit.
-            if (input.Case.Sides[zIndex].OutletTemperature.Convert(TemperatureType.Celsius) - 0.05 > input.Specification.Sides[zIndex].DesignTemperature.Convert(TemperatureType.Celsius))
+            if (input.Performance.Sides[zIndex].OutletTemperature.Convert(TemperatureType.Celsius) - 0.05 > input.Specification.Sides[zIndex].DesignTemperature.Convert(TemperatureType.Celsius))
             {
-                throw new CalculationException2(ErrorCode.InputOptionsError, String.Format(StringTable.GetText2(88426), zStreamName, input.Case.Sides[zIndex].OutletTemperature.Convert(input.Specification.Sides[zIndex].DesignTemperature.MeasurementUOM), input.Specification.Sides[zIndex].DesignTemperature.Value));
+                throw new CalculationException2(ErrorCode.InputOptionsError, String.Format(StringTable.GetText2(88426), zStreamName, input.Performance.Sides[zIndex].OutletTemperature.Convert(input.Specification.Sides[zIndex].DesignTemperature.MeasurementUOM), input.Specification.Sides[zIndex].DesignTemperature.Value));
             }
         }
         #endregion
@@ -394,14 +394,14 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         // Only for spiral optimization runs. Each disabled side warns separately.
         if (input.Specification.IsSpiral && input.Specification.RunType == RunType.Optimization)
         {
-            if (!input.Case.SideEnabled[0])
+            if (!input.Performance.SideEnabled[0])
             {
                 input.Messages.Add(new ValidationMessage(StringTable.GetText2(88508),
                                            MessageSeverity.Warning,
                                            MessageCategory.High));
             }
 
-            if (!input.Case.SideEnabled[1])
+            if (!input.Performance.SideEnabled[1])
             {
                 input.Messages.Add(new ValidationMessage(StringTable.GetText2(88561),
                                            MessageSeverity.Warning,
@@ -422,7 +422,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             // Warns when the drop is above 30% of the allowed drop. Example: allowed 100 gives 30,
             // so a drop of 31 warns and 30 does not. An allowed drop of zero warns for any
             // positive drop. count is 0 exactly when the limit is exceeded.
-            bool exceedsLimit = input.Case.Sides[i].PressureDrop > input.Case.Sides[i].AllowedPressureDrop*0.3;
+            bool exceedsLimit = input.Performance.Sides[i].PressureDrop > input.Performance.Sides[i].AllowedPressureDrop*0.3;
             var count = exceedsLimit ? 0 : 1;
             if (count == 0)
             {
@@ -446,7 +446,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         Double maxTemp = SettingExtensions.GetDouble(ioh.Settings, StringTable.GetText2(88753));
         bool nozzleThermalMismatch = false;
 
-        foreach (ChannelState engineAnswer in input.Case.Sides)
+        foreach (AnswerSideModel engineAnswer in input.Performance.Sides)
         {
             if (engineAnswer.MaxTemperature > maxTemp)
                 nozzleThermalMismatch = true;
@@ -486,9 +486,9 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             var allowedVelocity = new Velocity(VelocityType.MeterPerSec, SettingExtensions.GetDouble(ioh.Settings, StringTable.GetText2(88889)));
             for (var index = 0; index < 2; index++)
             {
-                if (input.Case.Sides[index].InletVaporFraction.Convert(VaporFractionType.Mass, input.Specification.Sides[index].Fluid) == input.Case.Sides[index].OutletVaporFraction.Convert(VaporFractionType.Mass, input.Specification.Sides[index].Fluid))
+                if (input.Performance.Sides[index].InletVaporFraction.Convert(VaporFractionType.Mass, input.Specification.Sides[index].Fluid) == input.Performance.Sides[index].OutletVaporFraction.Convert(VaporFractionType.Mass, input.Specification.Sides[index].Fluid))
                 {
-                    ChannelState engineAnswer = input.Case.Sides[index];
+                    AnswerSideModel engineAnswer = input.Performance.Sides[index];
                     if (engineAnswer.InletNozzleVelocity > maxLimit)
                     {
                         maxLimit = engineAnswer.InletNozzleVelocity.Clone();
@@ -515,8 +515,8 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
             // Both ratios come from Details[0] only, for nozzle sets 0 and 1, together with the
             // case LMTD.
-            pernoz[0] = CopyHelper.GetNozzleRatio(input.Case.LMTD, input.Case.Details[0].Nozzles[0].Inlet, input.Case.Details[0].Nozzles[0].Outlet);
-            pernoz[1] = CopyHelper.GetNozzleRatio(input.Case.LMTD, input.Case.Details[0].Nozzles[1].Inlet, input.Case.Details[0].Nozzles[1].Outlet);
+            pernoz[0] = CopyHelper.GetNozzleRatio(input.Performance.LMTD, input.Performance.Details[0].Nozzles[0].Inlet, input.Performance.Details[0].Nozzles[0].Outlet);
+            pernoz[1] = CopyHelper.GetNozzleRatio(input.Performance.LMTD, input.Performance.Details[0].Nozzles[1].Inlet, input.Performance.Details[0].Nozzles[1].Outlet);
 
             Boolean anyMaxLimitReached = pernoz.Any(IsGreaterThanFive);
 

@@ -16,14 +16,14 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
             for (int j = 0; j < 2; j++)
             {
-                double vfsi = output.Results.Sides[j].VaporFractionIn.Convert(Measurements.VaporFractionType.Mass, output.Specification.Sides[j].Fluid), vfsp = output.Results.Sides[j].VaporFractionOut.Convert(Measurements.VaporFractionType.Mass, output.Specification.Sides[j].Fluid);
+                double vfsi = output.Performance.Sides[j].VaporFractionIn.Convert(Measurements.VaporFractionType.Mass, output.Specification.Sides[j].Fluid), vfsp = output.Performance.Sides[j].VaporFractionOut.Convert(Measurements.VaporFractionType.Mass, output.Specification.Sides[j].Fluid);
 
                 //Phase change with known vapor fractions is not checked
-                if (vfsi != vfsp && !output.Results.Sides[j].VaporFractionIn.IsValueOpen && !output.Results.Sides[j].VaporFractionOut.IsValueOpen)
+                if (vfsi != vfsp && !output.Performance.Sides[j].VaporFractionIn.IsValueOpen && !output.Performance.Sides[j].VaporFractionOut.IsValueOpen)
                     continue;
 
                 // Only a velocity strictly below 0.1 m/s warns. Exactly 0.1 m/s passes.
-                if (!(output.Results.Sides[j].ChannelVelocity < minimumVelocity))
+                if (!(output.Performance.Sides[j].ChannelVelocity < minimumVelocity))
                     continue;
 
                 bool isHotSide = output.Specification.HotSideIndex == j;
@@ -38,9 +38,9 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 int otherIndex = isHotSide ? output.Specification.ComplementSideIndex : output.Specification.HotSideIndex;
 
                 // Both sides' velocities are shown in the unit of the side being warned about.
-                var unit = output.Results.Sides[j].ChannelVelocity.MeasurementUOM;
-                string velocity = output.Results.Sides[thisIndex].ChannelVelocity.Convert(unit).ToString(StringTable.GetText2(89199));
-                string otherVelocity = output.Results.Sides[otherIndex].ChannelVelocity.Convert(unit).ToString(StringTable.GetText2(89199));
+                var unit = output.Performance.Sides[j].ChannelVelocity.MeasurementUOM;
+                string velocity = output.Performance.Sides[thisIndex].ChannelVelocity.Convert(unit).ToString(StringTable.GetText2(89199));
+                string otherVelocity = output.Performance.Sides[otherIndex].ChannelVelocity.Convert(unit).ToString(StringTable.GetText2(89199));
 
                 // Each slow side adds one warning and two information messages.
                 output.Messages.Add(new ValidationMessage(string.Format(messageFormat, velocity, sideName, otherVelocity, otherSideName, minimumVelocity.Convert(Measurements.VelocityType.MeterPerSec), messageSuffix), MessageSeverity.Warning, MessageCategory.Configuration));
@@ -61,10 +61,10 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             for (int i = 0; i < 2; i++)
             {
                 //Only sides without phase change are checked
-                if (output.Results.Sides[i].VaporFractionIn.Convert(Measurements.VaporFractionType.Mass, output.Specification.Sides[i].Fluid) != output.Results.Sides[i].VaporFractionOut.Convert(Measurements.VaporFractionType.Mass, output.Specification.Sides[i].Fluid))
+                if (output.Performance.Sides[i].VaporFractionIn.Convert(Measurements.VaporFractionType.Mass, output.Specification.Sides[i].Fluid) != output.Performance.Sides[i].VaporFractionOut.Convert(Measurements.VaporFractionType.Mass, output.Specification.Sides[i].Fluid))
                     continue;
 
-                var side = output.Results.Sides[i];
+                var side = output.Performance.Sides[i];
                 // Fully vapor requires both specified fractions to equal exactly 1.
                 bool fullyVapor = output.Specification.Sides[i].VaporFractionIn.Value == 1d && output.Specification.Sides[i].VaporFractionOut.Value == 1d;
 
@@ -139,10 +139,10 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             {
                 // A side is skipped when it has no positive minimum, or on a SuperMax model whose
                 // first channel constant name ends with the configured text.
-                if ((model.FamilyCode.Code == FamilyCodes.SuperMax && output.Results.ChnlCombination.ChnlConstantNames[j][0].EndsWith(StringTable.GetText2(10196))) || pass[j] <= 0)
+                if ((model.FamilyCode.Code == FamilyCodes.SuperMax && output.Performance.ChnlCombination.ChnlConstantNames[j][0].EndsWith(StringTable.GetText2(10196))) || pass[j] <= 0)
                     continue;
 
-                pass[j] *= output.Results.Sides[j].PassCounts.Sum();
+                pass[j] *= output.Performance.Sides[j].PassCounts.Sum();
 
                 Common.NozzleFlow[] nf;
                 if (j == output.Specification.HotSideIndex)
@@ -223,10 +223,10 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
             // All four temperatures are converted to Celsius so that the differences can be
             // compared with the constant above.
-            double hotInlet = output.Results.Sides[output.Specification.HotSideIndex].InletTemperature.Convert(Measurements.TemperatureType.Celsius);
-            double hotOutlet = output.Results.Sides[output.Specification.HotSideIndex].OutletTemperature.Convert(Measurements.TemperatureType.Celsius);
-            double coldInlet = output.Results.Sides[output.Specification.ComplementSideIndex].InletTemperature.Convert(Measurements.TemperatureType.Celsius);
-            double coldOutlet = output.Results.Sides[output.Specification.ComplementSideIndex].OutletTemperature.Convert(Measurements.TemperatureType.Celsius);
+            double hotInlet = output.Performance.Sides[output.Specification.HotSideIndex].InletTemperature.Convert(Measurements.TemperatureType.Celsius);
+            double hotOutlet = output.Performance.Sides[output.Specification.HotSideIndex].OutletTemperature.Convert(Measurements.TemperatureType.Celsius);
+            double coldInlet = output.Performance.Sides[output.Specification.ComplementSideIndex].InletTemperature.Convert(Measurements.TemperatureType.Celsius);
+            double coldOutlet = output.Performance.Sides[output.Specification.ComplementSideIndex].OutletTemperature.Convert(Measurements.TemperatureType.Celsius);
 
             // Co-current flow compares the inlets with each other and the outlets with each other.
             // Counter-current flow compares each hot end with the opposite cold end. For example,

@@ -32,26 +32,26 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         {
         new int[]
         {
-            engineAnswer.Sides[0].Passes[0],
-            engineAnswer.Sides[0].Passes[1]
+            engineAnswer.Sides[0].NoOfPasses[0],
+            engineAnswer.Sides[0].NoOfPasses[1]
         },
         new int[]
         {
-            engineAnswer.Sides[1].Passes[0],
-            engineAnswer.Sides[1].Passes[1]
+            engineAnswer.Sides[1].NoOfPasses[0],
+            engineAnswer.Sides[1].NoOfPasses[1]
         }
         };
         int[][] noOfChannels = new int[][]
         {
         new int[]
         {
-            engineAnswer.Sides[0].Channels[0],
-            engineAnswer.Sides[0].Channels[1]
+            engineAnswer.Sides[0].NoOfChannels[0],
+            engineAnswer.Sides[0].NoOfChannels[1]
         },
         new int[]
         {
-            engineAnswer.Sides[1].Channels[0],
-            engineAnswer.Sides[1].Channels[1]
+            engineAnswer.Sides[1].NoOfChannels[0],
+            engineAnswer.Sides[1].NoOfChannels[1]
         }
         };
         int[] totalNoOfChannels;
@@ -102,7 +102,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         // Counts as a state change only when inlet and outlet pressures are different objects and
         // neither is open. This is a reference test, so two separate objects holding equal values
         // still count as a change.
-        bool hasStateChange = !object.ReferenceEquals(engineAnswer.Sides[input.HotSideIndex].InletPressure, engineAnswer.Sides[input.HotSideIndex].OutletPressure) && !engineAnswer.Sides[input.HotSideIndex].InletPressure.IsValueOpen && !engineAnswer.Sides[input.HotSideIndex].OutletPressure.IsValueOpen;
+        bool hasStateChange = !object.ReferenceEquals(engineAnswer.Sides[input.HotSideIndex].InletVaporQuality, engineAnswer.Sides[input.HotSideIndex].OutletVaporQuality) && !engineAnswer.Sides[input.HotSideIndex].InletVaporQuality.IsValueOpen && !engineAnswer.Sides[input.HotSideIndex].OutletVaporQuality.IsValueOpen;
         Dictionary<NozzleFlow, NozzleLayout.NozzlePosition> nozzleLocations = NozzleLayout.GetNozzleLocations(hxCalcResult.ModelComb, noOfPasses[input.HotSideIndex].Sum(), noOfPasses[input.ComplementSideIndex].Sum(), totalNoOfChannels[input.HotSideIndex], totalNoOfChannels[input.ComplementSideIndex], input.FlowDirectionFluid, hasStateChange);
         CalcState answer = null;
         // A null answer after this block sends the work to the generic fallback below. That also
@@ -138,7 +138,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             // Generic count is the pass-weighted channels of both sides plus one.
             answer = new CalcState
             {
-                NoOfPlates = AreaCalculator2.DotProductOfPairs(engineAnswer.Sides[0].Passes, engineAnswer.Sides[0].Channels) + AreaCalculator2.DotProductOfPairs(engineAnswer.Sides[1].Passes, engineAnswer.Sides[1].Channels) + 1,
+                NoOfPlates = AreaCalculator2.DotProductOfPairs(engineAnswer.Sides[0].NoOfPasses, engineAnswer.Sides[0].NoOfChannels) + AreaCalculator2.DotProductOfPairs(engineAnswer.Sides[1].NoOfPasses, engineAnswer.Sides[1].NoOfChannels) + 1,
                 ModelComb = hxCalcResult.ModelComb,
                 PlateThickness = hxCalcResult.PlateThickness,
                 PlateMatl = hxCalcResult.PlateMatlCode
@@ -192,7 +192,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         // channels {5,3}/{8,0} give 10 + 3 + 8 + 0 = 21.
         answer.NoOfPlates = noOfPasses[0][0] * noOfChannels[0][0] + noOfPasses[0][1] * noOfChannels[0][1] + noOfPasses[1][0] * noOfChannels[1][0] + noOfPasses[1][1] * noOfChannels[1][1];
         answer.NozzleList.AddRange(AreaCalculator2.GetNozzles(hxCalcResult, engineAnswer, input, model, productionLocation, modelControl, nozzleLocations, channelNames));
-        bool hasStateChange = !object.ReferenceEquals(engineAnswer.Sides[input.HotSideIndex].InletPressure, engineAnswer.Sides[input.HotSideIndex].OutletPressure) && !engineAnswer.Sides[input.HotSideIndex].InletPressure.IsValueOpen && !engineAnswer.Sides[input.HotSideIndex].OutletPressure.IsValueOpen;
+        bool hasStateChange = !object.ReferenceEquals(engineAnswer.Sides[input.HotSideIndex].InletVaporQuality, engineAnswer.Sides[input.HotSideIndex].OutletVaporQuality) && !engineAnswer.Sides[input.HotSideIndex].InletVaporQuality.IsValueOpen && !engineAnswer.Sides[input.HotSideIndex].OutletVaporQuality.IsValueOpen;
         nozzleLocations = NozzleLayout.GetNozzleLocations(hxCalcResult.ModelComb, noOfPasses[input.HotSideIndex].Sum(), noOfPasses[input.ComplementSideIndex].Sum(), noOfChannels[input.HotSideIndex].Sum(), noOfChannels[input.ComplementSideIndex].Sum(), input.FlowDirectionFluid, hasStateChange);
         // Nozzles are grouped by opposite sides (1/4 and 2/3) and ordered by location. The stagger
         // check only runs when a group has exactly two nozzles that both need it.
@@ -211,11 +211,11 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         for (int side = 0; side < 2; side++)
         {
             ChannelSpec channelSpec = input.Sides[side];
-            ChannelState channelState = engineAnswer.Sides[side];
+            AnswerSideModel channelState = engineAnswer.Sides[side];
             // The denser of the inlet and outlet states is used, so hold-up mass is the larger of
             // the two. For example, 0.002 m³ at 998 kg/m³ gives 1.996 kg.
             Density density = Measurement.Max(channelSpec.FluidInfo.GetDensity(channelState.InletTemperature, channelState.InletPressure).Value, channelSpec.FluidInfo.GetDensity(channelState.OutletTemperature, channelState.OutletPressure).Value);
-            Mass fluidMass = new Mass(MassType.KiloGrams, engineAnswer.Sides[side].HoldUpVolume.Convert(VolumeType.CubicMeters) * density.Convert(DensityType.KG_MT3));
+            Mass fluidMass = new Mass(MassType.KiloGrams, engineAnswer.Sides[side].Volume.Convert(VolumeType.CubicMeters) * density.Convert(DensityType.KG_MT3));
             answer.OperatingWeight += fluidMass;
         }
         // Operating weight is the fluid hold-up of both sides plus the dry weight.

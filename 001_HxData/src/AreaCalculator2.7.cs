@@ -230,11 +230,11 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
 			// Uses the denser of the inlet and outlet states, so the flooded weight covers the
 			// heavier fluid condition.
-			var density = Measurement.Max(sideInput.Fluid.GetDensity(sideAnswer.InletTemperature, sideAnswer.InletPressure).Density, sideInput.Fluid.GetDensity(sideAnswer.OutletTemperature, sideAnswer.OutletPressure).Density);
+			var density = Measurement.Max(sideInput.Fluid.GetDensity(sideAnswer.Inlet, sideAnswer.InletVaporQuality).Density, sideInput.Fluid.GetDensity(sideAnswer.Outlet, sideAnswer.OutletVaporQuality).Density);
 
 			// Hold-up volume in cubic meters times density in kg per cubic meter gives kilograms.
 			// For example, 0.05 m3 of fluid at 1000 gives 50 kg.
-			var weight = new Mass(MassType.KiloGrams, engineAnswer.Sides[i].HoldUpVolume.Convert(VolumeType.CubicMeters) *
+			var weight = new Mass(MassType.KiloGrams, engineAnswer.Sides[i].Volume.Convert(VolumeType.CubicMeters) *
 				density.Convert(DensityType.KG_MT3));
 			hxConstruction.FloodedWeight += weight;
 		}

@@ -89,9 +89,9 @@ public class FlangeDescription : FlowNozzle2<NozzleInfo>
                 // PED, IS and NBT47004 take the ped material code; every other standard, including
                 // the ASME default, takes the asme code.
                 if (standard == HxData.Model.EngineeringStandards.PED || standard == HxData.Model.EngineeringStandards.IS || standard == HxData.Model.EngineeringStandards.NBT47004)
-                    matlstr = Payload.MatlCode.ped;
+                    matlstr = Payload.MatlCode.PedLabel;
                 else
-                    matlstr = Payload.MatlCode.asme;
+                    matlstr = Payload.MatlCode.AsmeLabel;
                 // Only this production location gets a weld end code; elsewhere the last field
                 // stays empty, so the summary ends in a trailing ", ".
                 if (Location.Location == HxData.Model.ProductionLocations.WichitaFalls)

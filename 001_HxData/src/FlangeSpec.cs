@@ -41,7 +41,7 @@ public class FlangeSpec : NozzleHolder<Nozzle2>
 
                 nominalSize = this.versioned.NominalSize.nominalSize;
                 // Units must be set before this runs.
-                String flangeType = FormatHelper.WithUnit(this.versioned.length.Convert(Units.DefaultLength), Measurement<LengthType, Length>.ToString(Units.DefaultLength));
+                String flangeType = NumberFormat2.FormatNumber(this.versioned.length.Convert(Units.DefaultLength), Measurement<LengthType, Length>.ToString(Units.DefaultLength));
                 flangeTypeLabel = this.versioned.ConnectionCode.label;
                 ratingLabel = this.versioned.RatingCode.label;
                 material = String.Empty;
@@ -49,11 +49,11 @@ public class FlangeSpec : NozzleHolder<Nozzle2>
                 // takes asme.
                 if (Standard == EngineeringStandards.PED || Standard == EngineeringStandards.IS || Standard == EngineeringStandards.NBT47004)
                 {
-                    material = this.versioned.MatlCode.ped;
+                    material = this.versioned.MatlCode.PedLabel;
                 }
                 else
                 {
-                    material = this.versioned.MatlCode.asme;
+                    material = this.versioned.MatlCode.AsmeLabel;
                 }
 
                 // Argument order must match placeholders {0}–{6} of text 58660: header, size,

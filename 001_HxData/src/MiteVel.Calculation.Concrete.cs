@@ -247,7 +247,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             AreaCalculator2.NozzleFlowCounter.NozzleFlowMatch match = new AreaCalculator2.NozzleFlowCounter.NozzleFlowMatch();
             match.Owner = this;
             match.Flow = flow;
-            return System.Linq.Enumerable.Count<Nozzle2>((System.Collections.Generic.IEnumerable<Nozzle2>)Assembly.NozzleArrangement.Nozzles, new System.Func<Nozzle2, bool>(match.MatchesFlow)) > 1;
+            return System.Linq.Enumerable.Count<Nozzle2>((System.Collections.Generic.IEnumerable<Nozzle2>)Assembly.Design.NozzleList, new System.Func<Nozzle2, bool>(match.MatchesFlow)) > 1;
         }
         internal sealed class NozzleFlowMatch {
             public AreaCalculator2.NozzleFlowCounter Owner;

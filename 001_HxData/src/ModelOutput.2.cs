@@ -73,4 +73,9 @@ public partial class ModelOutput : IComparable<ModelOutput>
     public ConstructionQuote Quote { get { return Answer; } }
     public ConstructionQuote State { get { return Answer; } }
     public ConstructionQuote wel { get { return Answer; } }
+
+    /// <summary>
+    /// The construction answer as AreaCalculator2 builds it.
+    /// </summary>
+    public CalcState Design { get { return Answer as CalcState; } }
 }

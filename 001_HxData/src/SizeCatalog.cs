@@ -87,7 +87,7 @@ public static class SizeCatalog
         {
             properties = new double[] { 228, 191, 172, 157, 145, 135, 129, 125, 122 };
         }
-        else if (material.ped == StringTable.GetText2(90028) || material.Code == MetalMatlCodes.m304L_SS)
+        else if (material.PedLabel == StringTable.GetText2(90028) || material.Code == MetalMatlCodes.m304L_SS)
         {
             properties = new double[] { 218, 181, 162, 147, 137, 127, 121, 116, 112 };
         }
@@ -99,15 +99,15 @@ public static class SizeCatalog
         {
             properties = new double[] { 237, 199, 181, 167, 157, 145, 139, 135, 130 };
         }
-        else if (material.ped == StringTable.GetText2(90035))
+        else if (material.PedLabel == StringTable.GetText2(90035))
         {
             properties = new double[] { 314, 270, 245, 225, 215, 205, 190, 170, 160 };
         }
-        else if (material.ped == StringTable.GetText2(90042))
+        else if (material.PedLabel == StringTable.GetText2(90042))
         {
             properties = new double[] { 251, 235, 220, 205, 190, 175, 165, 155, 145 };
         }
-        else if (material.ped == StringTable.GetText2(90049))
+        else if (material.PedLabel == StringTable.GetText2(90049))
         {
             properties = new double[] { 410, 360, 335, 310, 295, 285, 999, 999, 999 };
         }
@@ -123,7 +123,7 @@ public static class SizeCatalog
         {
             properties = new double[] { 314, 270, 245, 225, 212, 200, 195, 190, 184 };
         }
-        else if (material.ped == StringTable.GetText2(87436))
+        else if (material.PedLabel == StringTable.GetText2(87436))
         {
             properties = new double[] { 245, 195, 191, 145, 115, 105, 999, 999, 999 };
         }
@@ -131,19 +131,19 @@ public static class SizeCatalog
         {
             properties = new double[] { 275, 275, 260, 245, 230, 215, 207.5, 200, 999 };
         }
-        else if (material.ped == StringTable.GetText2(90056))
+        else if (material.PedLabel == StringTable.GetText2(90056))
         {
             properties = new double[] { 228, 208, 196, 186, 177, 167, 161, 156, 152 };
         }
-        else if (material.ped == StringTable.GetText2(90063))
+        else if (material.PedLabel == StringTable.GetText2(90063))
         {
             properties = new double[] { 275, 275, 260, 245, 230, 215, 207.5, 200, 999 };
         }
-        else if (material.ped == StringTable.GetText2(90070))
+        else if (material.PedLabel == StringTable.GetText2(90070))
         {
             properties = new double[] { 270, 265, 245, 225, 212.5, 200, 192.5, 185, 999 };
         }
-        else if (material.ped == StringTable.GetText2(90077))
+        else if (material.PedLabel == StringTable.GetText2(90077))
         {
             properties = new double[] { 305, 305, 292.5, 280, 267.5, 255, 247.5, 240 };
         }

@@ -326,7 +326,7 @@ public class SuperchangerDesign : CalcState
 	public static string DescribeOutputChannels(ModelOutput output)
 	{
 		string result = string.Empty;
-		string nominalModel = output.vvg.ModelComb.nominalModel;
+		string nominalModel = output.Selection.ModelComb.nominalModel;
 		int num = output.vvf.vqz[output.vvd.wcl].vta[0];
 		int num2 = output.vvf.vqz[output.vvd.wcl].vta[1];
 		string text = output.vvf.vqz[output.vvd.wcl].vtc[0];

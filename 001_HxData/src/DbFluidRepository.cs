@@ -7,6 +7,9 @@ using System.Linq;
 /// </summary>
 internal sealed partial class DbFluidRepository : FluidRepository
 {
+  // The stored fluid list the catalogues are filtered against.
+  private readonly CurrencyRepository repository;
+
   internal DbFluidRepository()
   {
     repository = new CurrencyRepository();

@@ -29,10 +29,10 @@ internal static partial class FloatComparer
         return value * value;
     }
 
-    /// <summary>The point a fraction of the way from first to second.</summary>
-    public static double qrk(double first, double second, double fraction)
+    /// <summary>The value held within the range the two bounds span, in either order.</summary>
+    public static double qrk(double first, double second, double value)
     {
-        return first + (second - first) * fraction;
+        return Math.Max(Math.Min(first, second), Math.Min(Math.Max(first, second), value));
     }
 
     public static bool AreClose(double value1, double value2, double tolerance)

@@ -1,0 +1,126 @@
+using Common;
+using Fluids;
+using Measurements;
+using Xunit;
+
+namespace HxData.Tests.Thermal
+{
+    public class SolverRunTests
+    {
+        private static Temperature C(double value)
+        {
+            return new Temperature(TemperatureType.Celsius, value);
+        }
+
+        /// <summary>A plate channel whose Nusselt and friction tables are one power law each.</summary>
+        private static ChannelModel Channel()
+        {
+            ChannelModel channel = new ChannelModel();
+            channel.ChannelName = "T";
+            channel.NuCount = 1;
+            channel.NuCoefficient = 0.3;
+            channel.XNu = new[] { 0d, 0.7 };
+            channel.CrNu = new[] { 0d };
+            channel.FpCount = 1;
+            channel.FpCoefficient = 2.5;
+            channel.XFp = new[] { 0d, 0.25 };
+            channel.CrossFp = new[] { 0d };
+            return channel;
+        }
+
+        /// <summary>A counter-current water/water plate unit, 1 pass of 20 channels a side.</summary>
+        internal static BaseExchanger Unit(RunType runType)
+        {
+            BaseExchanger unit = new BaseExchanger();
+            unit.RunType = runType;
+            unit.xbo = 1;
+            unit.xbq = 1;
+            unit.ConnectionFlags = new[] { new InOut<bool>(false, false), new InOut<bool>(false, false) };
+            unit.Passes = new[] { new[] { 1, 0 }, new[] { 1, 0 } };
+            unit.ChannelsPerPass = new[] { new[] { 20, 0 }, new[] { 20, 0 } };
+            unit.IsPortless = new bool[2];
+            Area nozzle = new Area(AreaType.MeterSqrd, 0.005);
+            unit.NozzleAreas = new[] { new InOut<Area>(nozzle, nozzle), new InOut<Area>(nozzle, nozzle) };
+            unit.ChannelModels = new[] { new[] { Channel(), Channel() }, new[] { Channel(), Channel() } };
+            unit.PerformanceFactors = new[] { new NozzleSet { FactorB = 1 }, new NozzleSet { FactorB = 1 } };
+            ShellGeometry geometry = new ShellGeometry();
+            geometry.Width = new Length(LengthType.Meter, 0.4);
+            geometry.Spacing = new Length(LengthType.Meter, 0.003);
+            geometry.Radius = new Length(LengthType.Meter, 0.003);
+            geometry.ShapeFactor = 1;
+            geometry.Fouling = new HxResistance(HxResistanceType.M2K_WATTS, 0);
+            geometry.CrossSection = new Area(AreaType.MeterSqrd, 0.5);
+            geometry.WallThickness = new Length(LengthType.Meter, 0.0006);
+            geometry.Conductivity = new ThermalConductivity(ThermalConductivityType.W_MK, 16);
+            geometry.PortLengths = new InOut<Length>(new Length(LengthType.Meter, 0.1), new Length(LengthType.Meter, 0.1));
+            geometry.FlowType = (int)FlowRegime.Velocity;
+            geometry.FlowRate = 1;
+            geometry.Velocity = 1;
+            unit.Geometry = geometry;
+            return unit;
+        }
+
+        internal static HeatExchangerModel Model()
+        {
+            CustomFluid water = HeatBalanceTests.Water();
+            HeatExchangerModel model = new HeatExchangerModel();
+            model.Fluids = new Fluid[] { water, water };
+            model.FlowDirection = FlowDirectionFluid.CounterCurrent;
+            // Side 0 is the hot side.
+            model.SideSwapped = new[] { true, false };
+            model.TemperatureStates = new[] { new InOut<Temperature>(C(80), new Temperature()), new InOut<Temperature>(C(20), C(40)) };
+            model.VaporQualities = new[] { new InOut<VaporFraction>(new VaporFraction(), new VaporFraction()), new InOut<VaporFraction>(new VaporFraction(), new VaporFraction()) };
+            model.FlagStates = new[] { new InOut<bool>(true, false), new InOut<bool>(true, true) };
+            model.FlagOverrides = new[] { new InOut<bool>(false, false), new InOut<bool>(false, false) };
+            model.StreamMassFlows = new[] { new MassFlow(MassFlowType.KiloGramsPerSec, 1), new MassFlow(MassFlowType.KiloGramsPerSec, 2) };
+            return model;
+        }
+
+        [Fact]
+        public void RatingRunGivesTheMarginOfTheUnitsArea()
+        {
+            HeatExchangerModel model = Model();
+            ExchangerSegment2.PrepareUnit(ref model, null);
+
+            SolverOutput output = RunSolver.CreateResult(Unit(RunType.Rating), model, () => false);
+
+            Calculation result = output.Coefficients;
+            Assert.Equal(167.2, model.Duty.Convert(HeatUnitType.KiloWatts), 1);
+            // Counter-current 80→40 against 20→40 leaves 40 and 20 K at the ends: LMTD 20/ln 2.
+            Assert.Equal(20 / System.Math.Log(2), result.Lmtd.Convert(TemperatureIntervalType.Celsius), 1);
+            // The unit's coefficient needed for its area against the one the films give.
+            double required = 167200 / (39 * 0.5 * result.Lmtd.Convert(TemperatureIntervalType.Celsius));
+            Assert.Equal(required, result.RequiredCoefficient.Convert(HeatCoefficientType.WATTS_M2K), 0);
+            Assert.Equal((result.ServiceCoefficient.Convert(HeatCoefficientType.WATTS_M2K) / required - 1) * 100, result.Margin, 3);
+            Assert.True(result.PressureDrops[0].Convert(PressureType.KilopascalsAbsolute) > 0);
+        }
+    
+
+        [Fact]
+        public void SizingRunFindsAUnitThatMeetsTheDuty()
+        {
+            HeatExchangerModel model = Model();
+            ExchangerSegment2.PrepareUnit(ref model, null);
+            BaseExchanger unit = Unit(RunType.Optimization);
+            unit.HasChannelsSpecified = new[] { false, false };
+            unit.MaxPasses = 1;
+            Velocity limit = new Velocity(VelocityType.MeterPerSec, 10);
+            unit.MaxChannelVelocities = new[] { limit, limit };
+            unit.MaxNozzleVelocities = new[] { new InOut<Velocity>(limit, limit), new InOut<Velocity>(limit, limit) };
+            unit.MaxPortVelocities = new[] { new InOut<Velocity>(limit, limit), new InOut<Velocity>(limit, limit) };
+            Pressure allowed = new Pressure(PressureType.KilopascalsAbsolute, 5000);
+            unit.DesignPressures = new[] { allowed, allowed };
+            unit.MinPlateCount = 3;
+            unit.MaxPlateCount = 400;
+            unit.PlateCounts = new System.Collections.Generic.List<int>();
+
+            SolverOutput output = RunSolver.CreateResult(unit, model, () => false);
+
+            // The duty needs far fewer plates than the 41 of the rated unit, and the sized unit
+            // carries it with its area to spare.
+            Assert.NotNull(output);
+            Assert.InRange(output.NoOfPlates, 3, 40);
+            Assert.True(output.Coefficients.Margin >= 0);
+        }
+}
+}

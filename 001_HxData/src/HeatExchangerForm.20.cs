@@ -384,17 +384,17 @@ private bool PendingRefresh;
 private IList<CalculationCase> calculationResults;
 private bool isInitialized;
 /// <summary>
-/// Every new form starts with US.Instance until another unit system is assigned. The static
+/// Every new form starts with the US unit system until another unit system is assigned. The static
 /// IsMetricMode flag is declared separately and is not set from this field here.
 /// </summary>
-private UnitSystem unitSystem = US.Instance;
+private UnitSystem unitSystem = UnitSystem.CreateInstance(UnitSystems.US);
 private int runNumber;
 private int inputId;
 private string currentFileName;
 private bool isBusy;
 private bool ValidateOnExit;
 private RecordEditForm formState;
-private LengthForm formController;
+private LengthInputPanel formController;
 private PageEditor printSettings;
 private bool suppressEvents;
 private EventHandler pendingHandler;

@@ -87,9 +87,9 @@ public partial class ConversionSettingsForm : CustomForms.CustomInputForm
         SelectedUnits = new List<string>();
         notesTextBox.Text = string.Empty;
 
-        pressureModeCombo.Items.Add(new FluidStateKey(Phase2.Liquid, StringTable.tne(18640)));
-        pressureModeCombo.Items.Add(new FluidStateKey(Phase2.Vapor, StringTable.tne(18651)));
-        pressureModeCombo.Items.Add(new FluidStateKey(Phase2.Bulk, StringTable.tne(18661)));
+        pressureModeCombo.Items.Add(new FluidStateItem(Phase2.Liquid, StringTable.tne(18640)));
+        pressureModeCombo.Items.Add(new FluidStateItem(Phase2.Vapor, StringTable.tne(18651)));
+        pressureModeCombo.Items.Add(new FluidStateItem(Phase2.Bulk, StringTable.tne(18661)));
         pressureModeCombo.SelectedIndex = 0;
 
         // configure temperature conversion
@@ -386,7 +386,7 @@ public partial class ConversionSettingsForm : CustomForms.CustomInputForm
 
     public Phase2 FluidState
     {
-        get { return (pressureModeCombo.SelectedItem as FluidStateKey).FluidState; }
+        get { return (pressureModeCombo.SelectedItem as FluidStateItem).FluidState; }
         set { pressureModeCombo.SelectedItem = value; }
     }
 

@@ -53,26 +53,27 @@ namespace HxRemoting.Input.v2
         [DataMember] public int? SpiralPlateWidth { get; set; }
         [DataMember] public Measurements.Length[] ChannelHeight { get; set; }
         [DataMember] public bool isModular { get; set; }
-        [DataMember] public HxData.Model.NominalSize[] SpiralSide1ShellNozzle1Diameter { get; set; }
+        [DataMember] public bool isPlatecoilInput { get; set; }
+        [DataMember] public System.Collections.Generic.List<HxData.Model.NominalSize> SpiralSide1ShellNozzle1Diameter { get; set; }
         [DataMember] public int weldingMethodEnum { get; set; }
         [DataMember] public Common.IntendedUse IntendedUse { get; set; }
         [DataMember] public bool IsSide2StudSpacingCheckBox { get; set; }
         [DataMember] public Measurements.Length shellCorrosionAllowance { get; set; }
         [DataMember] public Measurements.HxResistance Side2FoulingResistance { get; set; }
-        [DataMember] public HxData.Model.NominalSize[] SpiralSide1ShellNozzle2Diameter { get; set; }
+        [DataMember] public System.Collections.Generic.List<HxData.Model.NominalSize> SpiralSide1ShellNozzle2Diameter { get; set; }
         [DataMember] public Measurements.Length CoreDiameter { get; set; }
         [DataMember] public Measurements.Length[] StudDiameter { get; set; }
         [DataMember] public Measurements.Length coilCorrosionAllowance { get; set; }
         [DataMember] public bool SpiralDoubleShellNozzle { get; set; }
         [DataMember] public int ApplicationTypeBit { get; set; }
         [DataMember] public int MultiPassAlgorithm { get; set; }
-        [DataMember] public HxData.Model.NominalSize[] SpiralSide2ShellNozzle1Diameter { get; set; }
+        [DataMember] public System.Collections.Generic.List<HxData.Model.NominalSize> SpiralSide2ShellNozzle1Diameter { get; set; }
         [DataMember] public Measurements.Length millingTolerance { get; set; }
         [DataMember] public bool IsSpiral { get; set; }
         [DataMember] public bool channelSpacing2BestFit { get; set; }
         [DataMember] public Remarks Remarks { get; set; }
         [DataMember] public Measurements.Length[] LengthStudPitch { get; set; }
-        [DataMember] public HxData.Model.NominalSize[] SpiralSide2ShellNozzle2Diameter { get; set; }
+        [DataMember] public System.Collections.Generic.List<HxData.Model.NominalSize> SpiralSide2ShellNozzle2Diameter { get; set; }
         [DataMember] public HxData.Model.MetalMatlCode endCoverMaterial { get; set; }
         [DataMember] public HxData.Model.SupportTypeCode[] SupportTypeCode { get; set; }
         [DataMember] public bool IsSide1StudSpacingCheckBox { get; set; }
@@ -101,7 +102,7 @@ namespace HxRemoting.Input.v2
         [DataMember] public bool IsAgitated { get; set; }
         [DataMember] public Measurements.VolumeFlow VolumetricFlowRate { get; set; }
         [DataMember] public bool IsImmersionApplication { get; set; }
-        [DataMember] public HxData.Model.MetalMatlCode[] PlatecoilMatlCode { get; set; }
+        [DataMember] public System.Collections.Generic.List<HxData.Model.MetalMatlCode> PlatecoilMatlCode { get; set; }
         [DataMember] public Measurements.HeatUnit LoadOverride { get; set; }
         [DataMember] public HxData.Model.ProductionLocation productionLocation { get; set; }
         [DataMember] public Measurements.Volume FluidVolume { get; set; }
@@ -110,7 +111,7 @@ namespace HxRemoting.Input.v2
         [DataMember] public Measurements.Length LiquidHeight { get; set; }
         [DataMember] public Measurements.HeatUnit Additionaload { get; set; }
         [DataMember] public Fluids.Fluid PlatecoilFluid { get; set; }
-        [DataMember] public HxData.Model.PlateThickness[] PlatecoilThickness { get; set; }
+        [DataMember] public System.Collections.Generic.List<HxData.Model.PlateThickness> PlatecoilThickness { get; set; }
         [DataMember] public Measurements.Length TankLength { get; set; }
         [DataMember] public Measurements.Time HeatUpCoolDownPeriod { get; set; }
         [DataMember] public Measurements.Temperature ThruputTemperature { get; set; }

@@ -9,6 +9,7 @@ using CustomForms;
 using Fluids;
 using IxdeTec;
 using IxdeTec.HxMultiCompFluidService;
+using IMultiCompFluid = Fluids.IMultiCompFluid;
 using Measurements;
 using Wintellect.Threading.AsyncProgModel;
 

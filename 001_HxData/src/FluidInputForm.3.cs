@@ -17,14 +17,6 @@ using Measurements.UnitSystems;
 
 public partial class FluidInputForm : CustomInputForm
 {
-    private IMultiCompFluid multiCompFluid;
-    private TextBox fluidNameBox;
-    private DataGridView resultsGrid;
-    private NumericUpDown intervalInput;
-    private TemperatureIntervalUserControl intervalInput2;
-    private RadioButton countRadio;
-    private RadioButton intervalRadio;
-    private BindableComboBox fluidGroupSelector;
 
     /// <summary>
     /// Reads a fluid file in either the current MultiComponentFluid2 layout or the older

@@ -7,6 +7,7 @@ using Measurements;
 using Measurements.UnitSystems;
 using System.ServiceModel;
 using IxdeTec.HxMultiCompFluidService;
+using IMultiCompFluid = Fluids.IMultiCompFluid;
 using IxdeTec;
 using Fluids;
 using CustomForms;

@@ -61,3 +61,16 @@ public static class RtfPortExtensions
         }
     }
 }
+
+namespace iTextSharp.text
+{
+    /// <summary>The colours under the names the report writers use; iTextSharp.LGPLv2.Core names the class BaseColor.</summary>
+    public static class Color
+    {
+        public static readonly BaseColor BLACK = BaseColor.Black;
+
+        public static readonly BaseColor LIGHT_GRAY = BaseColor.LightGray;
+
+        public static readonly BaseColor WHITE = BaseColor.White;
+    }
+}

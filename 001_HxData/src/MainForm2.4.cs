@@ -226,9 +226,9 @@ public partial class MainForm2 : StdMainForm {
 
     savePath = sendMenu.OutputPath;
     ReportWriter2.BuildReport(savePath, activeReport, detailsForm, sendMenu);
-    if (AssemblyHelper.IsAvailable) {
+    if (AssemblyPolicy.AssemblyAvailable) {
       try {
-        AssemblyHelper.InvokeComAction(savePath, ref savePath, false);
+        AssemblyPolicy.ProcessAssembly(savePath, ref savePath, false);
       }
       catch (System.Exception Ex) {
         // The failure is reported but not rethrown; the written file stays in place.
@@ -246,15 +246,15 @@ public partial class MainForm2 : StdMainForm {
 
     sendMenu = sender as OutputReportForm;
     saveName = Path.GetRandomFileName();
-    savePath = Path.Combine(ReportWriter2.CreateTempFolder(), AssemblyHelper.ChangeFileExtension(saveName, StringTable.GetText2(14258)));
+    savePath = Path.Combine(ReportWriter2.CreateTempFolder(), AssemblyPolicy.ChangeExtensionOrDefault(saveName, StringTable.GetText2(14258)));
     ReportWriter2.BuildReport(savePath, activeReport, detailsForm, sendMenu);
     sb = new StringBuilder();
-    if (AssemblyHelper.IsAvailable) {
+    if (AssemblyPolicy.AssemblyAvailable) {
       // The builder logs progress, so a failure report shows how far the action got.
       sb.AppendLine(StringTable.GetText2(14296));
       try {
         sb.AppendLine(StringTable.GetText2(14350));
-        AssemblyHelper.InvokeComAction(savePath, ref savePath, true);
+        AssemblyPolicy.ProcessAssembly(savePath, ref savePath, true);
         sb.AppendLine(StringTable.GetText2(14367));
       }
       catch (System.Exception ex) {

@@ -87,12 +87,12 @@ public partial class MainForm2 : StdMainForm
     {
       bool useShell = true;
 
-      if (AssemblyHelper.IsAvailable)
+      if (AssemblyPolicy.AssemblyAvailable)
       {
         try
         {
           // fileName is passed by ref, so the helper may replace the path used afterwards.
-          AssemblyHelper.InvokeComAction(fileName, ref fileName, true);
+          AssemblyPolicy.ProcessAssembly(fileName, ref fileName, true);
           // Reached only if the helper did not throw. After an error is reported, the file is
           // opened through the shell instead.
           useShell = false;
@@ -117,11 +117,11 @@ public partial class MainForm2 : StdMainForm
         }
       }
     }
-    else if (e.Page == ActionKind.Save && AssemblyHelper.IsAvailable)
+    else if (e.Page == ActionKind.Save && AssemblyPolicy.AssemblyAvailable)
     {
       try
       {
-        AssemblyHelper.InvokeComAction(fileName, ref fileName, false);
+        AssemblyPolicy.ProcessAssembly(fileName, ref fileName, false);
       }
       catch (Exception ex)
       {

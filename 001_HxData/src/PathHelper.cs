@@ -53,13 +53,13 @@ public static class PathHelper
             filePath = filePath.Remove(filePath.Length - 4, 4);
         }
 
-        if (AssemblyHelper.IsAvailable)
+        if (AssemblyPolicy.AssemblyAvailable)
         {
             // Case-insensitive checks stop an existing suffix in other casing from being appended
             // twice.
-            if (!filePath.EndsWith(AssemblyHelper.ResolvedName, StringComparison.InvariantCultureIgnoreCase))
+            if (!filePath.EndsWith(AssemblyPolicy.FallbackExtension, StringComparison.InvariantCultureIgnoreCase))
             {
-                filePath += AssemblyHelper.ResolvedName;
+                filePath += AssemblyPolicy.FallbackExtension;
             }
         }
         else if (!filePath.EndsWith(StringTable.GetText2(14258), StringComparison.InvariantCultureIgnoreCase))

@@ -3,8 +3,8 @@ using iTextSharp.text;
 using iTextSharp.text.rtf.text;
 
 /// <summary>
-/// PlatecoilDocument's specification section (SchematicReport): its title, the process rows of each
-/// kind in the order they were added, the notes and the remarks.
+/// PlatecoilDocument's specification section (SchematicReport): its title, the specification's rows
+/// and the process rows, each kind in the order they were added, the notes and the remarks.
 /// </summary>
 public class ReportModel : DocumentWriterBase2
 {
@@ -12,7 +12,14 @@ public class ReportModel : DocumentWriterBase2
     {
         Font font;
         RtfTabGroup tabs;
-        Chapter chapter = SectionRows.Begin(data.Specification.Title, out font, out tabs);
+        TechnicalData specification = data.Specification;
+        Chapter chapter = SectionRows.Begin(specification.Title, out font, out tabs);
+        SectionRows.Add(chapter, specification.ComponentOptions, font, tabs);
+        SectionRows.Add(chapter, specification.ConnectionOptions, font, tabs);
+        SectionRows.Add(chapter, specification.MaterialOptions, font, tabs);
+        SectionRows.Add(chapter, specification.DrawingOptions, font, tabs);
+        SectionRows.Add(chapter, specification.SurfaceOptions, font, tabs);
+        SectionRows.Add(chapter, specification.FinishOptions, font, tabs);
         ProcessData process = data.Process;
         SectionRows.Add(chapter, process.ValveOptions, font, tabs);
         SectionRows.Add(chapter, process.FlowOptions, font, tabs);
@@ -24,7 +31,7 @@ public class ReportModel : DocumentWriterBase2
         SectionRows.Add(chapter, process.TextOptions, font, tabs);
         if (!string.IsNullOrEmpty(process.Notes))
             chapter.Add(new Paragraph(process.Notes, font));
-        foreach (string remark in data.Specification.Remarks ?? new string[0])
+        foreach (string remark in specification.Remarks ?? new string[0])
             chapter.Add(new Paragraph(remark, font));
         document.Add(chapter);
     }

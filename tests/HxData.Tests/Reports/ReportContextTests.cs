@@ -47,6 +47,7 @@ namespace HxData.Tests.Reports
                 data.Header = HeaderBlock.SchematicReport | HeaderBlock.OutputReport | HeaderBlock.ExceptionReport | HeaderBlock.SchematicDrawing;
                 data.Specification.Title = "Specification of PC-12";
                 data.Process.AddOption(MeasureRowKind.Temperatures, "Service", "Tank heating");
+                data.Specification.AddOption(FinishKey.DesignCode, "Design code", "ASME VIII-1");
                 data.Frame.AddTechnicalInfo(TechnicalInfo.PlateCount, "Plates", "42");
                 data.Sheet.Name = "Technical information sheet";
                 data.Sheet.AddTechnicalInfo(PlatecoilTechnicalInfo.Model, "Model", "EZ-Coil 8");
@@ -63,7 +64,7 @@ namespace HxData.Tests.Reports
 
                 string text = File.ReadAllText(file);
                 Assert.StartsWith("{\\rtf1", text);
-                foreach (string expected in new[] { "Specification of PC-12", "Tank heating", "42", "Technical information sheet", "EZ-Coil 8", "Q-2026-117", "Northwind Dairy" })
+                foreach (string expected in new[] { "Specification of PC-12", "Tank heating", "ASME VIII-1", "42", "Technical information sheet", "EZ-Coil 8", "Q-2026-117", "Northwind Dairy" })
                     Assert.Contains(expected, text);
             }
             finally

@@ -1,4 +1,5 @@
 using System;
+using Corner = HeatReleaseKind;
 using System.Text;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -8,6 +9,7 @@ using Fluids;
 using System.ComponentModel;
 using Measurements;
 using CustomCommon.Conversion;
+using MeasurementDataGridViewTextBoxColumn = FluidPropertyForm.MeasurementDataGridViewTextBoxColumn;
 
 public partial class ConversionSettingsForm : CustomInputForm
 {

@@ -1,4 +1,5 @@
 using System;
+using Corner = HeatReleaseKind;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections.Generic;
@@ -6,6 +7,8 @@ using CustomCommon.Conversion;
 using Fluids;
 using Measurements;
 using Measurements.UnitSystems;
+using CustomDataGridViewTextBoxColumn = FluidPropertyForm.CustomDataGridViewTextBoxColumn;
+using MeasurementDataGridViewTextBoxColumn = FluidPropertyForm.MeasurementDataGridViewTextBoxColumn;
 
 
 public partial class ConversionSettingsForm : CustomForms.CustomInputForm

@@ -29,9 +29,13 @@ public abstract class ReportChoicesForm : Form
         AutoSize = true;
         AutoSizeMode = AutoSizeMode.GrowAndShrink;
         panel.FlowDirection = FlowDirection.TopDown;
+        panel.WrapContents = false;
         panel.AutoSize = true;
-        panel.Dock = DockStyle.Fill;
+        panel.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+        panel.Padding = new Padding(6);
+        buttons.WrapContents = false;
         buttons.AutoSize = true;
+        buttons.AutoSizeMode = AutoSizeMode.GrowAndShrink;
         units.DropDownStyle = ComboBoxStyle.DropDownList;
         foreach (OutputUnitSystem system in Enum.GetValues(typeof(OutputUnitSystem)))
             units.Items.Add(system);

@@ -19,13 +19,13 @@ public static partial class ReportWriter2
     {
         PlatecoilDocument document = null;
         CustomerDetails customer = null;
-        if (input.wjk == null)
+        if (input.Customer == null)
         {
             customer = new CustomerDetails();
         }
         else
         {
-            customer = (CustomerDetails)input.wjk;
+            customer = (CustomerDetails)input.Customer;
         }
         // These are shared static settings, so they are reset or set before any sketch is rendered
         // or section written. Otherwise a previous report's values would carry into this one.

@@ -240,7 +240,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             {
                 for (int i = 0; i < 2; i++)
                 {
-                    availableSizes[i] = new InOut<Dictionary<ScheduleNominalSize, HxData.Model.FlangeLocation>>(AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation, sched, holder.Context.Sides[i].NozzleDiameterInlet, holder.Context.OverrideConstruction));
+                    availableSizes[i] = new InOut<Dictionary<ScheduleNominalSize, HxData.Model.FlangeLocation>>(NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation, sched, holder.Context.Sides[i].NozzleDiameterInlet, holder.Context.OverrideConstruction));
 
                     if (availableSizes[i].Inlet.Count == 0)
                     {
@@ -248,7 +248,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                     }
                     if (holder.Context.Sides[i].NozzleDiameterOutlet.Count > 0)
                     {
-                        availableSizes[i].Outlet = AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation, sched, holder.Context.Sides[i].NozzleDiameterOutlet, holder.Context.OverrideConstruction);
+                        availableSizes[i].Outlet = NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation, sched, holder.Context.Sides[i].NozzleDiameterOutlet, holder.Context.OverrideConstruction);
                     }
                     else
                     {
@@ -263,15 +263,15 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 if (holder.Context.HotSide == ExchangerSide.Side1)
                 {
                     availableSizes[0] = new InOut<Dictionary<ScheduleNominalSize, HxData.Model.FlangeLocation>>(
-                        AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model,
+                        NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model,
                             holder.Context.ProductionLocation, sched, holder.Context.Sides[0].NozzleDiameterInlet, holder.Context.OverrideConstruction),
-                        AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
+                        NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
                             sched, holder.Context.SpiralSide1ShellNozzle1Diameter, holder.Context.OverrideConstruction));
 
                     availableSizes[1] = new InOut<Dictionary<ScheduleNominalSize, HxData.Model.FlangeLocation>>(
-                        AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model,
+                        NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model,
                             holder.Context.ProductionLocation, sched, holder.Context.SpiralSide2ShellNozzle1Diameter, holder.Context.OverrideConstruction),
-                        AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
+                        NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
                             sched, holder.Context.Sides[1].NozzleDiameterInlet, holder.Context.OverrideConstruction));
                 }
                 else
@@ -279,15 +279,15 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                     // Side 2 hot: both sides enter at shell nozzle 1 and leave at their own
                     // nozzle.
                     availableSizes[0] = new InOut<Dictionary<ScheduleNominalSize, HxData.Model.FlangeLocation>>(
-                        AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model,
+                        NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model,
                             holder.Context.ProductionLocation, sched, holder.Context.SpiralSide1ShellNozzle1Diameter, holder.Context.OverrideConstruction),
-                        AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
+                        NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
                             sched, holder.Context.Sides[0].NozzleDiameterInlet, holder.Context.OverrideConstruction));
 
                     availableSizes[1] = new InOut<Dictionary<ScheduleNominalSize, HxData.Model.FlangeLocation>>(
-                        AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model,
+                        NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model,
                             holder.Context.ProductionLocation, sched, holder.Context.Sides[1].NozzleDiameterInlet, holder.Context.OverrideConstruction),
-                        AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
+                        NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
                             sched, holder.Context.SpiralSide2ShellNozzle1Diameter, holder.Context.OverrideConstruction));
                 }
             }
@@ -296,15 +296,15 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 // Any flow direction other than counter-current sizes both sides alike: inlet at
                 // the side nozzle, outlet at shell nozzle 1.
                 availableSizes[0] = new InOut<Dictionary<ScheduleNominalSize, HxData.Model.FlangeLocation>>(
-                    AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model,
+                    NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model,
                         holder.Context.ProductionLocation, sched, holder.Context.Sides[0].NozzleDiameterInlet, holder.Context.OverrideConstruction),
-                    AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
+                    NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
                         sched, holder.Context.SpiralSide1ShellNozzle1Diameter, holder.Context.OverrideConstruction));
 
                 availableSizes[1] = new InOut<Dictionary<ScheduleNominalSize, HxData.Model.FlangeLocation>>(
-                    AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model,
+                    NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model,
                         holder.Context.ProductionLocation, sched, holder.Context.Sides[1].NozzleDiameterInlet, holder.Context.OverrideConstruction),
-                    AreaFormulas.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
+                    NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model, holder.Context.ProductionLocation,
                         sched, holder.Context.SpiralSide2ShellNozzle1Diameter, holder.Context.OverrideConstruction));
             }
         }
@@ -339,14 +339,14 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 {
                     // Only the first channel constant of each side supplies the channel name and
                     // port diameter.
-                    channelClosure.nozzlesToSize[side] = new InOut<List<ScheduleNominalSize>>(AreaFormulas.GetScheduleNominalSizes(holder.modelComb.Model,
+                    channelClosure.nozzlesToSize[side] = new InOut<List<ScheduleNominalSize>>(NozzleFlangeSelector.GetScheduleNominalSizes(holder.modelComb.Model,
                         holder.Context.ProductionLocation,
                         channelComb.ChnlConstants[side][0].chnlName,
                         channelComb.ChnlConstants[side][0].PortDiameter,
                         areas[side], availableSizes[side].Inlet, holder.Context.OverrideConstruction));
                     if (availableSizes[side].Outlet.Count > 0)
                     {
-                        channelClosure.nozzlesToSize[side].Outlet = AreaFormulas.GetScheduleNominalSizes(holder.modelComb.Model,
+                        channelClosure.nozzlesToSize[side].Outlet = NozzleFlangeSelector.GetScheduleNominalSizes(holder.modelComb.Model,
                             holder.Context.ProductionLocation,
                             channelComb.ChnlConstants[side][0].chnlName,
                             channelComb.ChnlConstants[side][0].PortDiameter,
@@ -374,20 +374,20 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
             // Crosses each side 1 inlet size with the side 2 sizes that SelectInletSizes yields.
             // Each side uses one size for both inlet and outlet. Distinct relies on the equality
-            // that InOutPair defines.
-            IEnumerable<InOutPair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>> nozzlePairs = channelClosure.nozzlesToSize[0].Inlet
+            // that ValuePair defines.
+            IEnumerable<ValuePair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>> nozzlePairs = channelClosure.nozzlesToSize[0].Inlet
                 .SelectMany(s1In => channelClosure.SelectInletSizes(s1In),
-                    (s1In, s2In) => new InOutPair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>(
+                    (s1In, s2In) => new ValuePair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>(
                         new InOut<ScheduleNominalSize>(s1In, s1In),
                         new InOut<ScheduleNominalSize>(s2In, s2In)))
                 .Distinct();
 
-            foreach (InOutPair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>> nozzlePair in nozzlePairs)
+            foreach (ValuePair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>> nozzlePair in nozzlePairs)
             {
-                // One calculator per channel combination and nozzle pair: In carries the side 1
-                // sizes and Out the side 2 sizes.
+                // One calculator per channel combination and nozzle pair: First carries the side 1
+                // sizes and Second the side 2 sizes.
                 PlateExchangerCalculator plateAssembly = new PlateExchangerCalculator(dataContext, holder.Context,
-                    calculationCase, modelControl, channelComb, new[] { nozzlePair.In, nozzlePair.Out },
+                    calculationCase, modelControl, channelComb, new[] { nozzlePair.First, nozzlePair.Second },
                     metalMatlCode, holder.plateThickness, maxPlates, new[] { gasketMatlCode1, gasketMatlCode2 });
 
                 plateAssemblies.Add(plateAssembly);
@@ -421,12 +421,12 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             for (int side = 0; side < 2; side++)
             {
                 // Spiral sizing passes no channel name or port diameter.
-                plateClosure.nozzlesToSize[side] = new InOut<List<ScheduleNominalSize>>(AreaFormulas.GetScheduleNominalSizes(holder.modelComb.Model,
+                plateClosure.nozzlesToSize[side] = new InOut<List<ScheduleNominalSize>>(NozzleFlangeSelector.GetScheduleNominalSizes(holder.modelComb.Model,
                     holder.Context.ProductionLocation, null, null,
                     areas[side], availableSizes[side].Inlet, holder.Context.OverrideConstruction));
                 if (availableSizes[side].Outlet.Count > 0)
                 {
-                    plateClosure.nozzlesToSize[side].Outlet = AreaFormulas.GetScheduleNominalSizes(holder.modelComb.Model,
+                    plateClosure.nozzlesToSize[side].Outlet = NozzleFlangeSelector.GetScheduleNominalSizes(holder.modelComb.Model,
                         holder.Context.ProductionLocation, null, null,
                         areas[side], availableSizes[side].Outlet, holder.Context.OverrideConstruction);
                 }
@@ -453,9 +453,9 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
         // The query is deferred, so it is evaluated again, with SelectInletSizes called again, on
         // every pass of the nested loops below.
-        IEnumerable<InOutPair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>> spiralPairs = plateClosure.nozzlesToSize[0].Inlet
+        IEnumerable<ValuePair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>> spiralPairs = plateClosure.nozzlesToSize[0].Inlet
             .SelectMany(s1In => plateClosure.SelectInletSizes(s1In),
-                (s1In, s2In) => new InOutPair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>(
+                (s1In, s2In) => new ValuePair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>(
                     new InOut<ScheduleNominalSize>(s1In, s1In),
                     new InOut<ScheduleNominalSize>(s2In, s2In)))
             .Distinct();
@@ -465,7 +465,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             // In the fit modes, side 2 simply takes the side 1 inlet size, and SelectInletSizes is
             // not consulted.
             spiralPairs = plateClosure.nozzlesToSize[0].Inlet
-                .Select(s1In => new InOutPair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>(
+                .Select(s1In => new ValuePair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>>(
                     new InOut<ScheduleNominalSize>(s1In, s1In),
                     new InOut<ScheduleNominalSize>(s1In, s1In)))
                 .Distinct();
@@ -551,7 +551,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
                         spacerLength = new Measurements.Length(Measurements.LengthType.MilliMeter, spacer.Value);
 
-                        foreach (InOutPair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>> spiralPair in spiralPairs)
+                        foreach (ValuePair<InOut<ScheduleNominalSize>, InOut<ScheduleNominalSize>> spiralPair in spiralPairs)
                         {
                             Measurements.Length[] widthPitches =
                             {
@@ -567,7 +567,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                             // Candidates = side 1 heights × side 2 heights × spacers × stud
                             // entries × pairs. For example, 16 × 1 × 2 × 3 × 4 = 384.
                             PlateExchangerCalculator spiralAssembly = new PlateExchangerCalculator(dataContext, holder.Context,
-                                calculationCase, modelControl, new[] { spiralPair.In, spiralPair.Out },
+                                calculationCase, modelControl, new[] { spiralPair.First, spiralPair.Second },
                                 metalMatlCode, holder.plateThickness, maxPlates, new[] { gasketMatlCode1, gasketMatlCode2 },
                                 spacerLength, widthPitches, lengthPitches, new[] { height1, height2 });
 

@@ -1,4 +1,5 @@
 using System;
+using Corner = HeatReleaseKind;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections.Generic;
@@ -6,6 +7,8 @@ using CustomCommon.Conversion;
 using Fluids;
 using Measurements;
 using Measurements.UnitSystems;
+using CustomDataGridViewTextBoxColumn = FluidPropertyForm.CustomDataGridViewTextBoxColumn;
+using MeasurementDataGridViewTextBoxColumn = FluidPropertyForm.MeasurementDataGridViewTextBoxColumn;
 
 
 public partial class ConversionSettingsForm : CustomForms.CustomInputForm
@@ -84,9 +87,9 @@ public partial class ConversionSettingsForm : CustomForms.CustomInputForm
         SelectedUnits = new List<string>();
         notesTextBox.Text = string.Empty;
 
-        pressureModeCombo.Items.Add(new FluidStateKey(Phase2.Liquid, StringTable.tne(18640)));
-        pressureModeCombo.Items.Add(new FluidStateKey(Phase2.Vapor, StringTable.tne(18651)));
-        pressureModeCombo.Items.Add(new FluidStateKey(Phase2.Bulk, StringTable.tne(18661)));
+        pressureModeCombo.Items.Add(new FluidStateItem(Phase2.Liquid, StringTable.tne(18640)));
+        pressureModeCombo.Items.Add(new FluidStateItem(Phase2.Vapor, StringTable.tne(18651)));
+        pressureModeCombo.Items.Add(new FluidStateItem(Phase2.Bulk, StringTable.tne(18661)));
         pressureModeCombo.SelectedIndex = 0;
 
         // configure temperature conversion
@@ -383,7 +386,7 @@ public partial class ConversionSettingsForm : CustomForms.CustomInputForm
 
     public Phase2 FluidState
     {
-        get { return (pressureModeCombo.SelectedItem as FluidStateKey).FluidState; }
+        get { return (pressureModeCombo.SelectedItem as FluidStateItem).FluidState; }
         set { pressureModeCombo.SelectedItem = value; }
     }
 

@@ -34,10 +34,10 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		for (int i = 0; i < parent.Controls.Count; i++)
 		{
 			Control child = parent.Controls[i];
-			ApplyEventArgs target = (object)child as ApplyEventArgs;
+			ControlBase target = child as ControlBase;
 			if (target != null)
 			{
-				target.uff = value;
+				target.ValidationState = value;
 			}
 			if (child is ValidatedTextBox)
 			{
@@ -63,19 +63,19 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 				PanelTop.Top = HeadPanel.Top;
 				PanelTop.Left = NozzlePanel.Left;
 				PanelTop.Visible = true;
-				inletPressure.ucg = suppressEvents;
-				outletPressure.ucg = suppressEvents;
-				inletTemperature.ucg = suppressEvents;
+				inletPressure.ValidationState = suppressEvents;
+				outletPressure.ValidationState = suppressEvents;
+				inletTemperature.ValidationState = suppressEvents;
 				PanelMiddle.Top = HeadPanel.Top;
 				PanelMiddle.Left = FlangePanel.Left;
 				PanelMiddle.Visible = true;
-				designPressure.ucg = suppressEvents;
-				designPressure2.ucg = suppressEvents;
-				designTemperature.ucg = suppressEvents;
+				designPressure.ValidationState = suppressEvents;
+				designPressure2.ValidationState = suppressEvents;
+				designTemperature.ValidationState = suppressEvents;
 				HeadPanel.Visible = false;
-				maxPressure.ucg = !suppressEvents;
-				minPressureControl.ucg = !suppressEvents;
-				maxTemperature.ucg = !suppressEvents;
+				maxPressure.ValidationState = !suppressEvents;
+				minPressureControl.ValidationState = !suppressEvents;
+				maxTemperature.ValidationState = !suppressEvents;
 				// Entering the semi-welded view copies the head values into both the inlet/outlet
 				// fields and the design fields.
 				inletPressure.SelectedItem = maxPressure.SelectedItem;
@@ -106,15 +106,15 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			minPressureControl.Text = outletPressure.Text;
 			maxTemperature.SelectedItem = inletTemperature.SelectedItem;
 			maxTemperature.Text = inletTemperature.Text;
-			inletPressure.ucg = suppressEvents;
-			outletPressure.ucg = suppressEvents;
-			inletTemperature.ucg = suppressEvents;
-			designPressure.ucg = suppressEvents;
-			designPressure2.ucg = suppressEvents;
-			designTemperature.ucg = suppressEvents;
-			maxPressure.ucg = !suppressEvents;
-			minPressureControl.ucg = !suppressEvents;
-			maxTemperature.ucg = !suppressEvents;
+			inletPressure.ValidationState = suppressEvents;
+			outletPressure.ValidationState = suppressEvents;
+			inletTemperature.ValidationState = suppressEvents;
+			designPressure.ValidationState = suppressEvents;
+			designPressure2.ValidationState = suppressEvents;
+			designTemperature.ValidationState = suppressEvents;
+			maxPressure.ValidationState = !suppressEvents;
+			minPressureControl.ValidationState = !suppressEvents;
+			maxTemperature.ValidationState = !suppressEvents;
 		}
 		// Runs on every call, including calls where neither branch changed anything.
 		Application.DoEvents();
@@ -141,7 +141,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			}
 		}
 		// These run even when the selected node is not a ThreeStateTreeNode.
-		ksl();
+		Enable_SolveButton();
 		UpdateDirtyTitle(true);
 	}
 
@@ -196,7 +196,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
 	private void OnSummaryTabChanged(object sender, System.EventArgs e)
 	{
-		ConversionState.itv(mainTabs.SelectedTab.Equals(mainTabs.TabPages[StringTable.GetText2(26192)]));
+		ConversionState.SetExportLinkVisible(mainTabs.SelectedTab.Equals(mainTabs.TabPages[StringTable.GetText2(26192)]));
 	}
 
 
@@ -269,14 +269,14 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			{
 				formState.IsDirty = false;
 			}
-			ConversionState.itx(false);
+			ConversionState.SetDirty(false);
 		}
 	}
 
 
 	private void OnReportLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		printSettings.fpb(reportLink);
+		printSettings.ShowDropDown(reportLink);
 	}
 
 
@@ -284,13 +284,13 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 	{
 		// A 14-character name shows its first 10 characters plus the suffix. A name of exactly 10
 		// characters is shown whole.
-		if (printSettings.Page.wkj.Length > 10)
+		if (printSettings.Remarks.Remark.Length > 10)
 		{
-			reportLink.Text = StringTable.GetText2(71930) + printSettings.Page.wkj.Substring(0, 10) + StringTable.GetText2(45960);
+			reportLink.Text = StringTable.GetText2(71930) + printSettings.Remarks.Remark.Substring(0, 10) + StringTable.GetText2(45960);
 		}
 		else
 		{
-			reportLink.Text = StringTable.GetText2(71930) + printSettings.Page.wkj;
+			reportLink.Text = StringTable.GetText2(71930) + printSettings.Remarks.Remark;
 		}
 	}
 
@@ -315,7 +315,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			return;
 		}
 		// A non-positive value is rejected only in a Rating run with a mode selected.
-		if (ctrlHost.uae <= 0 && ModeSelector.SelectedItemValue != null && ThreadSafeRunType == Common.RunType.Rating)
+		if (ctrlHost.Value <= 0 && ModeSelector.SelectedItemValue != null && ThreadSafeRunType == Common.RunType.Rating)
 		{
 			ctrlHost.fju(StringTable.GetText2(70228));
 			return;
@@ -329,7 +329,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		if (hasChanges && !ModeChanged)
 		{
 			performanceFactorInput.SelectedItemValue = compositionCombo.SelectedValue;
-			ksi();
+			Update_limits_variables();
 		}
 	}
 
@@ -346,7 +346,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			Fluid fluid = PrimaryResultView.umx;
 			// The outlet temperature goes before the vapor fraction and the inlet temperature
 			// after it.
-			density = DensityCalculator.icb(fluid, outletTemperature, vaporFraction, inletTemperatureValue);
+			density = PlateExchangerCalculator.GetFluidDensity(fluid, outletTemperature, vaporFraction, inletTemperatureValue);
 		}
 		catch
 		{
@@ -368,7 +368,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			Measurements.Temperature wallTemperature = WallTempControl.SelectedTemperature;
 			Measurements.VaporFraction vaporFraction = ConversionState.side2Panel.iuc.jru.SelectedVaporFraction;
 			Fluid fluid = OutletResultView.umx;
-			density = DensityCalculator.icb(fluid, foulingTemperature, vaporFraction, wallTemperature);
+			density = PlateExchangerCalculator.GetFluidDensity(fluid, foulingTemperature, vaporFraction, wallTemperature);
 		}
 		catch
 		{
@@ -395,7 +395,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		filterCheck.Visible = visible;
 		if (IsMetricMode)
 		{
-			ksg();
+			Update_engineeringstandard_combobox();
 		}
 	}
 
@@ -437,7 +437,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
 	private void HideDetailPanels(object sender, System.EventArgs e)
 	{
-		krt(false);
+		RefreshDisplay(false);
 	}
 
 	#endregion

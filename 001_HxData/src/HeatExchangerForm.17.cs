@@ -16,7 +16,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		ProductionLocation location = this.productionLocationBox.SelectedItem as ProductionLocation;
 		// The pressure filter option is offered only for the United States site in non-metric
 		// mode; any other combination hides it.
-		if (location.Location == ProductionLocations.UnitedStates && !HeatExchangerForm.IsMetricMode)
+		if (location.Location == ProductionLocations.WichitaFalls && !HeatExchangerForm.IsMetricMode)
 		{
 			this.PressureFilterCheck.Visible = true;
 			PerformanceFactor factor = this.performanceFactorInput.SelectedEntry as PerformanceFactor;
@@ -56,7 +56,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			this.ApplyControlValues(models.ToList());
 		}
 		this.RefreshModelList(false);
-		UpdateFilterState();
+		UpdatePerformanceCheckVisibility(null, EventArgs.Empty);
 	}
 
 	private void OnFirstOptionChanged(object sender, EventArgs e)
@@ -72,11 +72,11 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		// turns it into a warning.
 		if (this.SelectedCalculationMode != FlowArrangement.Parallel && this.HeadMaterialCombo.Value > 1m)
 		{
-			this.HeadMaterialCombo.ShowWarning(text);
+			this.HeadMaterialCombo.AddError(text);
 		}
 		else
 		{
-			this.HeadMaterialCombo.ShowInfo(text);
+			this.HeadMaterialCombo.RemoveError(text);
 		}
 	}
 
@@ -255,13 +255,13 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			this.NoteValueBox.Location = new Point(this.ChnlPanel.Location.X + this.ChnlPanel.Width + 42, this.ChnlPanel.Location.Y);
 			this.LabelSchedule.BringToFront();
 		}
-		UpdateLayoutState();
+		RefreshVisibility();
 	}
 
 	private void OnFirstGroupToggled(object sender, EventArgs e)
 	{
-		((ValidatedTextBox)this.FilterComboTwo).ValidationEnabled = !this.TubeEnabledCheck.Checked;
-		((ValidatedTextBox)this.filterCombo).ValidationEnabled = !this.TubeEnabledCheck.Checked;
+		((ControlBase)this.FilterComboTwo).ValidationState = !this.TubeEnabledCheck.Checked;
+		((ControlBase)this.filterCombo).ValidationState = !this.TubeEnabledCheck.Checked;
 		if (this.TubeEnabledCheck.Checked)
 		{
 			this.FilterComboTwo.Visible = false;
@@ -282,8 +282,8 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
 	private void OnSecondGroupToggled(object sender, EventArgs e)
 	{
-		((ValidatedTextBox)this.FilterComboFour).ValidationEnabled = !this.HeadEnabledCheck.Checked;
-		((ValidatedTextBox)this.FilterComboThree).ValidationEnabled = !this.HeadEnabledCheck.Checked;
+		((ControlBase)this.FilterComboFour).ValidationState = !this.HeadEnabledCheck.Checked;
+		((ControlBase)this.FilterComboThree).ValidationState = !this.HeadEnabledCheck.Checked;
 		if (this.HeadEnabledCheck.Checked)
 		{
 			this.FilterComboFour.Visible = false;
@@ -354,7 +354,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		if (this.PressureFilterCheck.Checked)
 		{
 			this.RefreshModelList(false);
-			this.ResetResultDisplay();
+			this.Enable_SolveButton_for_superchanger();
 			this.PlateAreaInput.Value = 1m;
 			this.NozzleUnitCombo.Value = 1m;
 			this.maxPressure.SelectedPressure = new Pressure(PressureType.PoundPerSquareInchGauge, 100.0);

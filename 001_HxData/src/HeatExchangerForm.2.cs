@@ -175,14 +175,14 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         // filled.
         ConversionState = new HeatExchangerPresenter(this);
 
-        MinimumValueInput.uci += OnMinimumValueValidating;
+        MinimumValueInput.ValueValidating += WhenValidatingRvalue;
         CheckBoxEnabled.CheckedChanged += OnWeldedPheCheckChanged;
         formState = new RecordEditForm();
         formState.DataSubmitted += MarshalToUiThread;
         formState.IsDirtyChanged += OnFlagChanged;
-        formController = new LengthForm();
+        formController = new LengthInputPanel();
         printSettings = new PageEditor();
-        printSettings.udf += OnReportTextChanged;
+        printSettings.RemarksChanged += OnReportTextChanged;
         // These run before any measurement handler below is attached, so the initial sync and
         // ApplyLocalizedTexts cannot fire OnMeasurementChanged, OnMeasurementSelected or
         // OnMeasurementEdited. Moving the subscriptions above this point would make those handlers
@@ -213,7 +213,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         ReadyCheckBox.CheckedChanged += OnMeasurementEdited;
         ImperialRadio.CheckedChanged += OnMeasurementEdited;
         applicationTypeInput.ChildValidating += OnMeasurementChanged;
-        HeadMaterialCombo.uam += OnMeasurementRemoved;
+        HeadMaterialCombo.ValueChanged += OnMeasurementRemoved;
 
         inletPressure.SelectedIndexChanged += OnMeasurementChanged;
         inletPressure.TextChanged += OnMeasurementSelected;
@@ -241,7 +241,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
         this.UseEnterKeyAsTab = AppSettings2.vnx;
         DisplayedNumber = 0;
-        MinimumValueInput.uae = (decimal)AppSettings2.voo;
+        MinimumValueInput.Value = (decimal)AppSettings2.voo;
         // Counter-current is the default flow direction. It is set after all handlers are
         // attached.
         SetFlowDirection(FlowDirectionFluid.CounterCurrent);

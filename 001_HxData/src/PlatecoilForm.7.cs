@@ -6,6 +6,8 @@ using System.Text;
 using System.Windows.Forms;
 using Measurements;
 using HxData.Model;
+using MetalMaterial = GuiMetalMatlCode;
+using PlateDimension = PlatecoilCatalog.PlateDimension;
 
 public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelectionView
 {

@@ -19,10 +19,10 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			if (args.FilteredOutModels.Count != 0 && (args.RunType != Common.RunType.Rating) && (args.RunType != Common.RunType.BackCalculation)) { args.Models.AddRange(args.FilteredOutModels); }
 			
 			productionLocationBox.SelectedItem = args.ProductionLocation;
-			performanceFactorInput.SelectedItemValue = args.PerformanceFactor.Id;
+			performanceFactorInput.SelectedItemValue = args.PerformanceFactor.PerformanceValue;
 			PressureFilterCheck.Checked = false;
 			
-			if (IsMetricMode) { GetDetailForm(); }
+			if (IsMetricMode) { InitializeNozzleBindingList(); }
 			
 			// Only a stored input with a positive id carries a file name and run number. Otherwise
 			// DisplayedNumber keeps its previous value.
@@ -116,7 +116,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			}
 			IsLoading = false;
 			
-			AppController.BeginLoad();
+			ConversionState.DetachHandlers();
 			burstPressure.SelectedItem = args.Sides[0].PressureLimit;
 			minPressure.SelectedItem = args.Sides[1].PressureLimit;
 			PrimaryPressure.SelectedItem = args.Sides[0].PressureDrop;
@@ -162,7 +162,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			}
 			
 			SetFlowDirection(args.FlowDirectionFluid);
-			AppController.ApplySpecification(args);
+			ConversionState.LoadSpecification(args);
 			ChnlPanel.SelectedEntry = args.ChnlCombination;
 			// If the saved channel combination is not in the list, an optimisation run with side 0
 			// on its default option falls back to a fixed entry.
@@ -193,8 +193,8 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			SetChoiceFromList(ShellDiameterBox, args.PlateThickness);
 			// The double-to-decimal casts throw OverflowException for NaN, infinity or
 			// out-of-range values.
-			MinimumValueInput.NumericValue = (decimal)args.NoOfParallelUnits;
-			HeadMaterialCombo.NumericValue = (decimal)args.NoOfSerialUnits;
+			MinimumValueInput.Value = (decimal)args.NoOfParallelUnits;
+			HeadMaterialCombo.Value = (decimal)args.NoOfSerialUnits;
 			
 			// Zero means unset and shows as blank text.
 			if (args.Oversurface != 0d) {
@@ -232,14 +232,14 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			UseDefaultsCheck.Checked = args.Sides[0].UseOutletOption;
 			ExportHeaderCheck.Checked = args.Sides[1].UseInletOption;
 			LockRatioCheck.Checked = args.Sides[1].UseOutletOption;
-			PlateAreaInput.NumericValue = (decimal)args.Sides[0].MaxValue;
-			NozzleUnitCombo.NumericValue = (decimal)args.Sides[1].MaxValue;
-			BaseValue.NumericValue = (decimal)args.Sides[0].DefaultValue;
-			TubeUnitCombo.NumericValue = (decimal)args.Sides[1].DefaultValue;
-			FlangeUnitCombo.NumericValue = (decimal)args.Sides[0].MinValue;
-			ShellUnitCombo.NumericValue = (decimal)args.Sides[1].MinValue;
-			PlateUnitCombo.NumericValue = (decimal)args.Sides[0].StepValue;
-			HeadUnitCombo.NumericValue = (decimal)args.Sides[1].StepValue;
+			PlateAreaInput.Value = (decimal)args.Sides[0].MaxValue;
+			NozzleUnitCombo.Value = (decimal)args.Sides[1].MaxValue;
+			BaseValue.Value = (decimal)args.Sides[0].DefaultValue;
+			TubeUnitCombo.Value = (decimal)args.Sides[1].DefaultValue;
+			FlangeUnitCombo.Value = (decimal)args.Sides[0].MinValue;
+			ShellUnitCombo.Value = (decimal)args.Sides[1].MinValue;
+			PlateUnitCombo.Value = (decimal)args.Sides[0].StepValue;
+			HeadUnitCombo.Value = (decimal)args.Sides[1].StepValue;
 			
 			// A saved factor id that is not in the list leaves the value null. The configured
 			// default is used instead and the user is told which factor was applied.
@@ -249,9 +249,9 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 				MessageBox.Show(string.Format(StringTable.GetText2(70767), performanceFactorInput.Text), StringTable.GetText2(70826));
 			}
 			
-			ratioCombo.Text = args.PerformanceFactor.Ratio.ToString();
-			angleCombo.Text = args.PerformanceFactor.Angle.ToString();
-			pitchCombo.Text = args.PerformanceFactor.Pitch.ToString();
+			ratioCombo.Text = args.PerformanceFactor.FactorA.ToString();
+			angleCombo.Text = args.PerformanceFactor.FactorB.ToString();
+			pitchCombo.Text = args.PerformanceFactor.FactorC.ToString();
 			
 			// OnUnitChanged is detached while the value is set. The fallback order is the saved
 			// bit, then the trimmed setting value, then the first item.
@@ -273,7 +273,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			AutoSizeCheck.Checked = args.IsRemovableCore;
 			ShowNotesCheck.Checked = args.IsSpringLoaded;
 			ValueCache.Clear();
-			LoadConvertionToIP();
+			ApplyUnitSystem(SelectedUnitSystem);
 			isExporting = false;
 			
 			// A run with a positive run number loads as unchanged; otherwise the title is marked
@@ -284,24 +284,24 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 				UpdateDirtyTitle(true);
 			}
 			
-			AppController.EndLoad();
+			ConversionState.AttachHandlers();
 			
 			// Spiral-only block. isLoaded stays true while these controls are set, and the finally
 			// block resets it. ChannelHeight, LengthStudPitch, WidthStudPitch, StudDiameter and
 			// ChannelClosure each need at least two entries.
 			if (args.IsSpiral) {
 				isLoaded = true;
-				pressureLimitDecimal.NumericValue = (decimal)args.ChannelHeight[0].Value;
-				NoteComboThree.NumericValue = (decimal)args.ChannelHeight[1].Value;
+				pressureLimitDecimal.Value = (decimal)args.ChannelHeight[0].Value;
+				NoteComboThree.Value = (decimal)args.ChannelHeight[1].Value;
 				codeCombo.SelectedItem = args.NoOfCoils;
-				FilterComboThree.NumericValue = (decimal)args.LengthStudPitch[0].Value;
-				filterCombo.NumericValue = (decimal)args.LengthStudPitch[1].Value;
-				FilterComboFour.NumericValue = (decimal)args.WidthStudPitch[0].Value;
-				FilterComboTwo.NumericValue = (decimal)args.WidthStudPitch[1].Value;
+				FilterComboThree.Value = (decimal)args.LengthStudPitch[0].Value;
+				filterCombo.Value = (decimal)args.LengthStudPitch[1].Value;
+				FilterComboFour.Value = (decimal)args.WidthStudPitch[0].Value;
+				FilterComboTwo.Value = (decimal)args.WidthStudPitch[1].Value;
 				factorInput.SelectedEntry = (int)args.CoreDiameter.Convert(Measurements.LengthType.MilliMeter);
-				args.StudDiameter[0] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)NoteComboTwo.NumericValue);
-				NoteComboTwo.NumericValue = (decimal)args.StudDiameter[0].Value;
-				NoteComboOne.NumericValue = (decimal)args.StudDiameter[1].Value;
+				args.StudDiameter[0] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)NoteComboTwo.Value);
+				NoteComboTwo.Value = (decimal)args.StudDiameter[0].Value;
+				NoteComboOne.Value = (decimal)args.StudDiameter[1].Value;
 				// Item 0 is always checked; the mask loop starts at item 1.
 				calculationList.SetItemChecked(0, true);
 				
@@ -341,13 +341,13 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 					ShellEnabledCheck.Checked = true;
 				}
 				
-				BaffleCutBox.RefreshDisplay();
-				HeadThicknessBox.RefreshDisplay();
-				NozzleRatingBox.RefreshDisplay();
-				TubeRatingBox.RefreshDisplay();
-				HeadRatingBox.RefreshDisplay();
-				ShellRatingBox.RefreshDisplay();
-				ResistanceControlTwo.SelectedHXResistance = args.Side2FoulingResistance;
+				BaffleCutBox.Refresh();
+				HeadThicknessBox.Refresh();
+				NozzleRatingBox.Refresh();
+				TubeRatingBox.Refresh();
+				HeadRatingBox.Refresh();
+				ShellRatingBox.Refresh();
+				ResistanceControlTwo.SelectedHxResistance = args.Side2FoulingResistance;
 				flangeItems = new BindingList<GuiMetalMatlCode>(modelItems);
 				ShellThicknessBox.BoundDataSource = flangeItems;
 				ShellThicknessBox.SelectedEntry = args.endCoverMaterial;
@@ -359,12 +359,12 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 				legRadio.Checked = args.WeldingMethod == 1;
 				ringRadio.Checked = args.WeldingMethod == 2;
 				saddleRadio.Checked = args.WeldingMethod == 3;
-				formController.EndCoverCorrosionAllowance = args.EndCoverCorrosionAllowance;
-				formController.ShellCorrosionAllowance = args.ShellCorrosionAllowance;
-				formController.CoilCorrosionAllowance = args.CoilCorrosionAllowance;
-				formController.MillingTolerance = args.MillingTolerance;
+				formController.FirstLength = args.EndCoverCorrosionAllowance;
+				formController.SecondLength = args.ShellCorrosionAllowance;
+				formController.ThirdLength = args.CoilCorrosionAllowance;
+				formController.FourthLength = args.MillingTolerance;
 				// Recalculate runs once, after all four allowances are set.
-				formController.Recalculate();
+				formController.PushValuesToInputs();
 			}
 			
 			autoCalcCheck.Checked = args.IsModular;
@@ -420,7 +420,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 	/// Models are reset before the child controls validate.
 	/// </summary>
 	private void ValidateInputs() {
-		this.ResetModels(false);
+		this.RefreshModelList(false);
 		ValidateChildren();
 	}
 
@@ -437,7 +437,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 	}
 
 	public void SaveInputFile(string path) {
-		ExchangerSpecification specification = BuildSpecification();
+		ExchangerSpecification specification = CurrentCalculation;
 		// With the secondary setting on, duplicate wrappers are left out of the saved file.
 		if (AppSetting.IsSecondarySettingOn) {
 			specification.Models.RemoveAll(IsDuplicateWrapper);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
@@ -36,13 +37,11 @@ public partial class CalculatorForm
 
         // The channel names read hot and cold, each side first and second when its passes differ,
         // with the separators ShowSequencing writes.
-        string[] sides = ChannelNameCombo.Text.Split(new string[] { StringTable.GetText2(3506) }, StringSplitOptions.None);
-        string[] hot = sides[0].Split(new string[] { StringTable.GetText2(2011) }, StringSplitOptions.None);
-        string[] cold = (sides.Length > 1 ? sides[1] : sides[0]).Split(new string[] { StringTable.GetText2(2011) }, StringSplitOptions.None);
-        inputs.Names[0] = hot[0].Trim();
-        inputs.Names[1] = hot[hot.Length - 1].Trim();
-        inputs.Tags[0] = cold[0].Trim();
-        inputs.Tags[1] = cold[cold.Length - 1].Trim();
+        string[] names = ChannelEditorForm.SplitChannelNames(ChannelNameCombo.Text, StringTable.GetText2(3506), StringTable.GetText2(2011));
+        inputs.Names[0] = names[0];
+        inputs.Names[1] = names[1];
+        inputs.Tags[0] = names[2];
+        inputs.Tags[1] = names[3];
 
         IntList positions = ChannelEditorForm.PortPositions(NozzleFlowGrid, inputs.Starts[0] + inputs.Starts[1], inputs.Ends[0] + inputs.Ends[1], !CheckA.Checked);
         inputs.Gains[0] = positions[0];
@@ -59,18 +58,8 @@ public partial class CalculatorForm
     /// <summary>Puts the channel rows of the computed sequence into a new result window.</summary>
     private void ExportChannels(Sequencing.Model model, int level, ChannelList channels)
     {
-        StringBuilder text = new StringBuilder();
-        foreach (ChannelSpec2 row in channels)
-        {
-            if (row.Position <= 0)
-            {
-                break;
-            }
-            text.AppendLine(string.Join("\t", row.Position, row.Name, row.Code, row.ChannelKind, row.Description, row.Summary));
-        }
-        ResultDialog = new ReportDialog();
-        ResultDialog.Text = model + " " + level;
-        ResultDialog.Tag = text.ToString();
+        ResultDialog = ReportDialog.ForRows(model + " " + level, channels.TakeWhile(row => row.Position > 0)
+            .Select(row => string.Join("\t", row.Position, row.Name, row.Code, row.ChannelKind, row.Description, row.Summary)));
     }
 
     /// <summary>
@@ -103,16 +92,6 @@ public partial class CalculatorForm
         {
             report.AppendLine(string.Join("\t", plate.Position, plate.Symbol, plate.Name));
         }
-        if (DetailedMenuItem.Checked && ResultDialog != null && !ResultDialog.IsDisposed)
-        {
-            ResultDialog.Listing = report + Environment.NewLine + ResultDialog.Tag;
-            return;
-        }
-        using (ReportDialog dialog = new ReportDialog())
-        {
-            dialog.Text = model + " " + level;
-            dialog.Listing = report.ToString();
-            dialog.ShowDialog(this);
-        }
+        ReportDialog.ShowListing(this, ResultDialog, DetailedMenuItem.Checked, model + " " + level, report.ToString());
     }
 }

@@ -1,5 +1,5 @@
 using System;
-using System.Text;
+using System.Linq;
 using System.Windows.Forms;
 using Common;
 
@@ -35,13 +35,11 @@ public partial class ChannelEditorForm
 
         // The channel names read "hot / cold", each side "first - second" when its passes differ,
         // as ShowSequencing writes them.
-        string[] sides = ChannelCombo.Text.Split(new string[] { " / " }, StringSplitOptions.None);
-        string[] hot = sides[0].Split(new string[] { " - " }, StringSplitOptions.None);
-        string[] cold = (sides.Length > 1 ? sides[1] : sides[0]).Split(new string[] { " - " }, StringSplitOptions.None);
-        inputs.Names[0] = hot[0].Trim();
-        inputs.Names[1] = hot[hot.Length - 1].Trim();
-        inputs.Aliases[0] = cold[0].Trim();
-        inputs.Aliases[1] = cold[cold.Length - 1].Trim();
+        string[] names = SplitChannelNames(ChannelCombo.Text, " / ", " - ");
+        inputs.Names[0] = names[0];
+        inputs.Names[1] = names[1];
+        inputs.Aliases[0] = names[2];
+        inputs.Aliases[1] = names[3];
 
         IntList positions = PortPositions(NozzleGridData, inputs.Starts[0] + inputs.Starts[1], inputs.Ends[0] + inputs.Ends[1], !ReverseCheck.Checked);
         inputs.Widths[0] = positions[0];
@@ -53,6 +51,19 @@ public partial class ChannelEditorForm
         inputs.Weights[0] = positions[6];
         inputs.Weights[1] = positions[7];
         return true;
+    }
+
+    /// <summary>
+    /// The first and second hot and cold channel names of a channel list item: the two sides
+    /// apart at sideSeparator, each side's two passes at passSeparator (one name for both).
+    /// CalculatorForm reads its own items the same way.
+    /// </summary>
+    internal static string[] SplitChannelNames(string text, string sideSeparator, string passSeparator)
+    {
+        string[] sides = text.Split(new string[] { sideSeparator }, StringSplitOptions.None);
+        string[] hot = sides[0].Split(new string[] { passSeparator }, StringSplitOptions.None);
+        string[] cold = (sides.Length > 1 ? sides[1] : sides[0]).Split(new string[] { passSeparator }, StringSplitOptions.None);
+        return new string[] { hot[0].Trim(), hot[hot.Length - 1].Trim(), cold[0].Trim(), cold[cold.Length - 1].Trim() };
     }
 
     /// <summary>
@@ -82,18 +93,8 @@ public partial class ChannelEditorForm
     /// <summary>Puts the channel rows of the computed sequence into a new result window.</summary>
     private void ProcessChannels(Sequencing.Model model, int revision, NodeList rows)
     {
-        StringBuilder text = new StringBuilder();
-        foreach (ChannelDescriptor row in rows)
-        {
-            if (row.Slot <= 0)
-            {
-                break;
-            }
-            text.AppendLine(string.Join("\t", row.Slot, row.Code, row.Side, row.Channel, row.Label, row.Alias));
-        }
-        reportDialog = new ReportDialog();
-        reportDialog.Text = model + " " + revision;
-        reportDialog.Tag = text.ToString();
+        reportDialog = ReportDialog.ForRows(model + " " + revision, rows.TakeWhile(row => row.Slot > 0)
+            .Select(row => string.Join("\t", row.Slot, row.Code, row.Side, row.Channel, row.Label, row.Alias)));
     }
 
     /// <summary>
@@ -103,16 +104,6 @@ public partial class ChannelEditorForm
     private void ShowSequenceDetail(Sequencing.Model model, int revision, ChannelEditorForm.InputData inputs, NodeList rows)
     {
         string listing = SequenceFormatter.FormatSequence(model, revision, inputs.Primary, inputs.Secondary, UseDefaults, rows);
-        if (detailsMenuItem.Checked && reportDialog != null && !reportDialog.IsDisposed)
-        {
-            reportDialog.Listing = listing + Environment.NewLine + reportDialog.Tag;
-            return;
-        }
-        using (ReportDialog dialog = new ReportDialog())
-        {
-            dialog.Text = model + " " + revision;
-            dialog.Listing = listing;
-            dialog.ShowDialog(this);
-        }
+        ReportDialog.ShowListing(this, reportDialog, detailsMenuItem.Checked, model + " " + revision, listing);
     }
 }

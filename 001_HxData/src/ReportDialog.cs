@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -29,5 +31,33 @@ public class ReportDialog : Form
     {
         get { return listingBox.Text; }
         set { listingBox.Text = value; }
+    }
+
+    /// <summary>A result window holding the channel rows of a computed sequence, one a line.</summary>
+    internal static ReportDialog ForRows(string title, IEnumerable<string> rows)
+    {
+        ReportDialog dialog = new ReportDialog();
+        dialog.Text = title;
+        dialog.Tag = string.Join(Environment.NewLine, rows) + Environment.NewLine;
+        return dialog;
+    }
+
+    /// <summary>
+    /// Shows a listing: in the result window the run opens when the details are asked for (above
+    /// its channel rows), else in a window of its own.
+    /// </summary>
+    internal static void ShowListing(IWin32Window owner, ReportDialog results, bool detailed, string title, string listing)
+    {
+        if (detailed && results != null && !results.IsDisposed)
+        {
+            results.Listing = listing + Environment.NewLine + results.Tag;
+            return;
+        }
+        using (ReportDialog dialog = new ReportDialog())
+        {
+            dialog.Text = title;
+            dialog.Listing = listing;
+            dialog.ShowDialog(owner);
+        }
     }
 }

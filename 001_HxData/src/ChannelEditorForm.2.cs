@@ -586,10 +586,10 @@ public partial class ChannelEditorForm : Form
     //! @brief Refills the channel list and the check boxes for the selected preset.
     private void OnProfileChanged(object sender, EventArgs e)
     {
-        // SelectedItem must be a FlowPreset, or the cast throws.
-        FlowPreset preset = (FlowPreset)MethodComboBox.SelectedItem;
-        int size = preset.GetSize();
-        string typeText = preset.GetFamily();
+        // SelectedItem must be a ModelIdentifier, or the cast throws.
+        ModelIdentifier preset = (ModelIdentifier)MethodComboBox.SelectedItem;
+        int size = preset.GetNumber();
+        string typeText = preset.GetPrefix();
 
                 // The reverse state is captured only once, the first time this runs, and later
                 // presets restore it from this text.
@@ -699,9 +699,9 @@ public partial class ChannelEditorForm : Form
                 // The handler is detached so that setting Checked from code does not run
                 // OnColdSideChecked. It is attached again after the value is set.
                 ReverseCheck.CheckedChanged -= this.OnColdSideChecked;
-                // A zero from CheckLimits forces the reverse option on. Otherwise the state saved
+                // A sequencing model of 0 forces the reverse option on. Otherwise the state saved
                 // on the first call is restored.
-                if (preset.CheckLimits(FullFlowRadio.Checked) == 0)
+                if (preset.GetSequencingModel(FullFlowRadio.Checked) == 0)
                 {
                     ReverseCheck.Checked = true;
                 }

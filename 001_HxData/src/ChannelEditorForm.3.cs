@@ -159,14 +159,14 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form {
 	private void ShowSequencing(HxRemoting.Output.OutputSequencing sequencing,System.Boolean fromLookup) {
 		System.String modelName=sequencing.MODEL_NAME.ToString().Trim();
 		System.String[] parts=modelName.Split(new char[]{'-'});
-		FlowPreset preset=null;
+		ModelIdentifier preset=null;
 		// Records shown from outside a lookup in obsolete mode are matched on the full trimmed
 		// model name. The model name must contain a '-', because parts[1] is read here and at 203.
 		if(this.ShowObsolete && !(fromLookup))
 		{
-			preset=this.entries.Find((System.Predicate<FlowPreset>)
-			                delegate(FlowPreset candidate) {
-			                	return(candidate.rof.Trim()==modelName);
+			preset=this.entries.Find((System.Predicate<ModelIdentifier>)
+			                delegate(ModelIdentifier candidate) {
+			                	return(candidate.Model.ToString().Trim()==modelName);
 			                });
 			switch(parts[1].Trim())
 			{
@@ -216,11 +216,11 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form {
 				{
 					this.metricRadio.Checked=true;
 				}
-				// Unlike the obsolete path above, rof is compared here without trimming.
+				// Unlike the obsolete path above, the model name is compared here without trimming.
 				System.String targetModel=ModelExtensions.ToHxModelByName(model,parts[1]).ToString();
-				preset=this.entries.Find((System.Predicate<FlowPreset>)
-				                delegate(FlowPreset candidate) {
-				                	return(candidate.rof==targetModel);
+				preset=this.entries.Find((System.Predicate<ModelIdentifier>)
+				                delegate(ModelIdentifier candidate) {
+				                	return(candidate.Model.ToString()==targetModel);
 				                });
 			}
 			else
@@ -547,10 +547,10 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form {
 		// The handler is detached so that setting ReverseCheck here does not overwrite
 		// checkedStateText. It is attached again once the state is restored.
 		this.ReverseCheck.CheckedChanged-=this.OnColdSideChecked;
-		FlowPreset preset=this.MethodComboBox.SelectedItem as FlowPreset;
-		// A FlowPreset must be selected in MethodComboBox. A CheckLimits result of 0 forces the cold side
+		ModelIdentifier preset=this.MethodComboBox.SelectedItem as ModelIdentifier;
+		// A ModelIdentifier must be selected in MethodComboBox. A sequencing model of 0 forces the cold side
 		// to start regardless of the saved state.
-		if(preset.CheckLimits(this.FullFlowRadio.Checked)==0)
+		if(preset.GetSequencingModel(this.FullFlowRadio.Checked)==0)
 		{
 			this.ReverseCheck.Checked=true;
 		}

@@ -16,7 +16,7 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form
     /// <summary>
     /// Gives the same text that NameMatcher compares against Names[0].
     /// </summary>
-    private static string Describe(FlowPreset a)
+    private static string Describe(ModelIdentifier a)
     {
         return a.ToString();
     }
@@ -28,7 +28,7 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form
         {
         }
 
-        public bool MatchesName(FlowPreset a)
+        public bool MatchesName(ModelIdentifier a)
         {
             // Only the first entry of Names is checked, so Names must be set to a non-empty array
             // before this is called; null throws NullReferenceException and an empty array throws
@@ -46,11 +46,11 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form
         }
 
         /// <summary>
-        /// Decides on xpq alone; NameFilter plays no part in the result.
+        /// Decides on Model alone; NameFilter plays no part in the result.
         /// </summary>
-        public bool MatchesModel(FlowPreset a)
+        public bool MatchesModel(ModelIdentifier a)
         {
-            return (a.xpq == TargetModel);
+            return (a.Model == TargetModel);
         }
     }
 

@@ -13,13 +13,13 @@ public partial class ChannelEditorForm
     /// </summary>
     private bool ReadInputsAndValidate(ref ChannelEditorForm.InputData inputs)
     {
-        FlowPreset preset = MethodComboBox.SelectedItem as FlowPreset;
+        ModelIdentifier preset = MethodComboBox.SelectedItem as ModelIdentifier;
         if (preset == null)
         {
             return false;
         }
-        inputs.ModelKind = (Sequencing.Model)Enum.Parse(typeof(Sequencing.Model), preset.GetFamily() + (FullFlowRadio.Checked ? "D" : "P"));
-        inputs.Revision = preset.GetSize();
+        inputs.ModelKind = preset.GetSequencingModel(FullFlowRadio.Checked);
+        inputs.Revision = preset.GetNumber();
         inputs.Starts[0] = Convert.ToInt32(WidthA.Text);
         inputs.Starts[1] = Convert.ToInt32(WidthB.Text);
         inputs.Ends[0] = Convert.ToInt32(HeightA.Text);

@@ -24,7 +24,7 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form
     /// <summary>
     /// This holds the presets built by the last PopulateModels, in enum order.
     /// </summary>
-    private List<FlowPreset> entries = new List<FlowPreset>();
+    private List<ModelIdentifier> entries = new List<ModelIdentifier>();
 
     private bool controlsEnabled = true;
     private string checkedStateText = string.Empty;
@@ -438,11 +438,11 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form
 
         foreach (object model in Enum.GetValues(typeof(HxModels)))
         {
-            FlowPreset preset = new FlowPreset((HxModels)model, showObsolete);
+            ModelIdentifier preset = new ModelIdentifier((HxModels)model, showObsolete);
 
             if (ShowObsolete)
             {
-                string str = preset.GetFamily();
+                string str = preset.GetPrefix();
 
                 if (str == StringTable.tne(103104) && str == StringTable.tne(103107) && str == StringTable.tne(103110) && str == StringTable.tne(82559))
                     continue;
@@ -454,7 +454,7 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form
         // The combo box shows presets sorted by Describe, while entries keeps enum order. A combo
         // index therefore does not index entries. OrderBy is stable, so equal descriptions keep
         // enum order.
-        MethodComboBox.Items.AddRange(entries.OrderBy<FlowPreset, string>(Describe).ToArray());
+        MethodComboBox.Items.AddRange(entries.OrderBy<ModelIdentifier, string>(Describe).ToArray());
 
         // Select the first model
         MethodComboBox.SelectedIndex = 0;

@@ -13,7 +13,7 @@ namespace HxData.Tests.Sequencing
             {
                 Assert.Equal(Enum.GetValues(typeof(SEQ_GUI.HxModels)).Length, form.MethodComboBox.Items.Count);
                 Assert.Equal(0, form.MethodComboBox.SelectedIndex);
-                Assert.IsType<FlowPreset>(form.MethodComboBox.Items[0]);
+                Assert.IsType<ModelIdentifier>(form.MethodComboBox.Items[0]);
             }
         }
     }

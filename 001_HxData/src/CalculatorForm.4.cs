@@ -148,7 +148,7 @@ public partial class CalculatorForm : global::System.Windows.Forms.Form
 
         public string[] Tags = new string[2];
 
-        public LaneSet Slots = new LaneSet();
+        public PairList Slots = new PairList();
 
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public CalculationInputs() : base()
@@ -175,8 +175,8 @@ public partial class CalculatorForm : global::System.Windows.Forms.Form
                 this.Delays[index] = 0;
                 this.Names[index] = "";
                 this.Tags[index] = "";
-                this.Slots[index].rys = 0;
-                this.Slots[index].ryt = false;
+                this.Slots[index].Step = 0;
+                this.Slots[index].Running = false;
             }
         }
     }

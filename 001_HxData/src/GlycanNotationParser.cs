@@ -155,7 +155,7 @@ public sealed class GlycanNotationParser
     /// model. Returns 0 on success, otherwise the error number from the checks, or 1 for a model
     /// without a build case. Both outputs are always assigned and stay empty on any error.
     /// </summary>
-    public static int BuildStructure(Sequencing.Model model, int code, int leftCount, int leftExtraCount, int rightCount, int rightExtraCount, int leftLength, int leftExtraLength, int rightLength, int rightExtraLength, string leftTag, string leftExtraTag, string rightTag, string rightExtraTag, int leftStart, int leftPair, int leftFirst, int leftSecond, int rightStart, int rightPair, int rightFirst, int rightSecond, bool adjusted, bool reversed, LaneSet lanes, CalcMode mode, bool balanced, out CounterSet counters, out ChannelList channels)
+    public static int BuildStructure(Sequencing.Model model, int code, int leftCount, int leftExtraCount, int rightCount, int rightExtraCount, int leftLength, int leftExtraLength, int rightLength, int rightExtraLength, string leftTag, string leftExtraTag, string rightTag, string rightExtraTag, int leftStart, int leftPair, int leftFirst, int leftSecond, int rightStart, int rightPair, int rightFirst, int rightSecond, bool adjusted, bool reversed, PairList lanes, CalcMode mode, bool balanced, out CounterSet counters, out ChannelList channels)
     {
         ParseState linkage;
         // reached and marked are indexed by position minus 1 and must hold 8 entries.

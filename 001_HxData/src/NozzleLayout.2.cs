@@ -61,7 +61,7 @@ internal static class NozzleLayout
         tierLevel = Convert.ToInt32(patternParts[1]);
         Sequencing.Model model = (Sequencing.Model)Enum.Parse(typeof(Sequencing.Model), patternParts[0]);
 
-        LaneSet patterns = new LaneSet();
+        PairList patterns = new PairList();
         CounterSet counters = new CounterSet();
         CalcMode flow = CalcMode.Upflow;
         switch (gasketFlow)

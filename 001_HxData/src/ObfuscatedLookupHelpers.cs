@@ -17,7 +17,7 @@ internal static class ObfuscatedLookupHelpers
     public static int ComputeSequence(Sequencing.Model model, int code, int leftCount, int leftExtraCount, int rightCount, int rightExtraCount,
         int leftLength, int leftExtraLength, int rightLength, int rightExtraLength, string leftTag, string leftExtraTag, string rightTag, string rightExtraTag,
         int leftStart, int leftPair, int leftFirst, int leftSecond, int rightStart, int rightPair, int rightFirst, int rightSecond,
-        bool adjusted, bool reversed, LaneSet lanes, CalcMode mode, bool balanced, ref CounterSet counters, ref ChannelList channels)
+        bool adjusted, bool reversed, PairList lanes, CalcMode mode, bool balanced, ref CounterSet counters, ref ChannelList channels)
     {
         return GlycanNotationParser.BuildStructure(model, code, leftCount, leftExtraCount, rightCount, rightExtraCount,
             leftLength, leftExtraLength, rightLength, rightExtraLength, leftTag, leftExtraTag, rightTag, rightExtraTag,
@@ -25,23 +25,17 @@ internal static class ObfuscatedLookupHelpers
             adjusted, reversed, lanes, mode, balanced, out counters, out channels);
     }
 
-    /// <summary>The same, for the screens that keep the lanes in a PairList and the rows in a NodeList.</summary>
+    /// <summary>The same, for the screens that keep the rows in a NodeList.</summary>
     public static int ComputeSequence(Sequencing.Model model, int code, int leftCount, int leftExtraCount, int rightCount, int rightExtraCount,
         int leftLength, int leftExtraLength, int rightLength, int rightExtraLength, string leftTag, string leftExtraTag, string rightTag, string rightExtraTag,
         int leftStart, int leftPair, int leftFirst, int leftSecond, int rightStart, int rightPair, int rightFirst, int rightSecond,
         bool adjusted, bool reversed, PairList pairs, ChannelMode mode, bool balanced, ref CounterSet counters, ref NodeList nodes)
     {
-        LaneSet lanes = new LaneSet();
-        for (int lane = 0; lane < lanes.Count && lane < pairs.Count; lane++)
-        {
-            lanes[lane].Counter = pairs[lane].Step;
-            lanes[lane].IsActive = pairs[lane].Running;
-        }
         ChannelList channels = new ChannelList();
         int result = ComputeSequence(model, code, leftCount, leftExtraCount, rightCount, rightExtraCount,
             leftLength, leftExtraLength, rightLength, rightExtraLength, leftTag, leftExtraTag, rightTag, rightExtraTag,
             leftStart, leftPair, leftFirst, leftSecond, rightStart, rightPair, rightFirst, rightSecond,
-            adjusted, reversed, lanes, (CalcMode)mode, balanced, ref counters, ref channels);
+            adjusted, reversed, pairs, (CalcMode)mode, balanced, ref counters, ref channels);
         nodes = new NodeList();
         foreach (ChannelSpec2 spec in channels)
         {

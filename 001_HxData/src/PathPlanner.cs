@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public sealed class PathPlanner
 {
-	public static List<ChannelConfig> BuildSegments(Sequencing.Model a, CalcMode b, LaneSet c, int d, int e, bool[] f, bool[] g, ParseState i, string l, string m, int p, int r, int s, int t)
+	public static List<ChannelConfig> BuildSegments(Sequencing.Model a, CalcMode b, PairList c, int d, int e, bool[] f, bool[] g, ParseState i, string l, string m, int p, int r, int s, int t)
 	{
 		// Always exactly four segments, filled in order at indices 0..3.
 		List<ChannelConfig> list = new List<ChannelConfig>(4);
@@ -16,7 +16,7 @@ public sealed class PathPlanner
 		bool flag = false;
 		for (int k = 0; k < c.Count; k++)
 		{
-			c[k].Counter = 0;
+			c[k].Step = 0;
 		}
 		// Entries 1..4 of f fill array and entries 5..8 fill array2, so f needs eight entries.
 		for (int index = 1; index < 9; index++)
@@ -31,17 +31,17 @@ public sealed class PathPlanner
 		}
 		for (int lane = 1; lane < 3; lane++)
 		{
-			if (c[lane - 1].IsActive)
+			if (c[lane - 1].Running)
 			{
 				if (lane == 1)
 				{
-					c[lane - 1].Counter = SequenceRules.ResolveIndex(b, d, flag);
+					c[lane - 1].Step = SequenceRules.ResolveIndex(b, d, flag);
 				}
 				else
 				{
-					c[lane - 1].Counter = SequenceRules.ResolveIndex(b, e, flag);
+					c[lane - 1].Step = SequenceRules.ResolveIndex(b, e, flag);
 				}
-				int counter = c[lane - 1].Counter;
+				int counter = c[lane - 1].Step;
 				// Counters 5..8 and 1..4 both map onto array2 indices 0..3.
 				if (counter > 4)
 				{
@@ -122,15 +122,15 @@ public sealed class PathPlanner
 		return list;
 	}
 
-	public static List<RouteSettings> BuildMoves(Sequencing.Model a, CalcMode b, LaneSet c, int d, int e, bool[] f, bool[] g, ParseState i, string l, string m, int p, int r, int s, int t, int w, int x, int y, int ac, ref bool ap, bool ar)
+	public static List<RouteSettings> BuildMoves(Sequencing.Model a, CalcMode b, PairList c, int d, int e, bool[] f, bool[] g, ParseState i, string l, string m, int p, int r, int s, int t, int w, int x, int y, int ac, ref bool ap, bool ar)
 	{
 		int num3;
 		int num4;
 		List<SessionOptions> list = new List<SessionOptions>();
 		List<RouteSettings> list2 = new List<RouteSettings>();
-		for (int k = 0; k < c.LaneCount; k++)
+		for (int k = 0; k < c.ItemCount; k++)
 		{
-			c[k].Counter = 0;
+			c[k].Step = 0;
 		}
 		if (p * w + r * x > s * y + t * ac)
 		{
@@ -477,25 +477,25 @@ public sealed class PathPlanner
 			list2[num23].IsPinned = true;
 			list2[num23].Extras = list[num22].Details;
 		}
-		for (int num24 = 0; num24 < c.LaneCount; num24++)
+		for (int num24 = 0; num24 < c.ItemCount; num24++)
 		{
-			if (c[num24].IsActive)
+			if (c[num24].Running)
 			{
-				c[num24].Counter = SequenceRules.ResolveIndex(b, d, flag);
+				c[num24].Step = SequenceRules.ResolveIndex(b, d, flag);
 			}
 			else
 			{
-				c[num24].Counter = SequenceRules.ResolveIndex(b, e, flag);
+				c[num24].Step = SequenceRules.ResolveIndex(b, e, flag);
 			}
 			// Counters 5..8 set end-entry flag counter-5, and counters 1..4 set start-entry flag
 			// counter-1.
-			if (c[num24].Counter > 4)
+			if (c[num24].Step > 4)
 			{
-				list2[num21 - 1].Extras[c[num24].Counter - 4 - 1] = true;
+				list2[num21 - 1].Extras[c[num24].Step - 4 - 1] = true;
 			}
 			else
 			{
-				list2[0].Extras[c[num24].Counter - 1] = true;
+				list2[0].Extras[c[num24].Step - 1] = true;
 			}
 		}
 		if (ar)
@@ -533,7 +533,7 @@ public sealed class PathPlanner
 		return list2;
 	}
 
-	public static List<Endpoint> BuildRows(Sequencing.Model a, CalcMode b, LaneSet c, int d, int e, bool[] f, bool[] g, ParseState i, string l, string m, string p, string r, int s, int t, int w, int x, int y, ref bool ac, bool ap, out CounterSet ar, ref bool @as)
+	public static List<Endpoint> BuildRows(Sequencing.Model a, CalcMode b, PairList c, int d, int e, bool[] f, bool[] g, ParseState i, string l, string m, string p, string r, int s, int t, int w, int x, int y, ref bool ac, bool ap, out CounterSet ar, ref bool @as)
 	{
 		List<SessionOptions> by = null;
 		string text = string.Empty;
@@ -687,7 +687,7 @@ public sealed class PathPlanner
 		return list2;
 	}
 
-	public static List<Route> BuildRoutes(Sequencing.Model a, int b, CalcMode c, LaneSet d, int e, int f, bool[] g, bool[] i, ParseState l, string m, string p, string r, string s, int t, int w, int x, int y, int ac, int ap, int ar, int @as, int by, int ca, int cc, int cd, ref bool cp, bool ct, bool dh)
+	public static List<Route> BuildRoutes(Sequencing.Model a, int b, CalcMode c, PairList d, int e, int f, bool[] g, bool[] i, ParseState l, string m, string p, string r, string s, int t, int w, int x, int y, int ac, int ap, int ar, int @as, int by, int ca, int cc, int cd, ref bool cp, bool ct, bool dh)
 	{
 		int num = 0;
 		bool flag = false;

@@ -908,15 +908,15 @@ public sealed class SequenceRules
 		return 'L';
 	}
 
-	public static List<SessionOptions> BuildLayoutEntries(CalcMode a, LaneSet b, int c, int d, int e, int f, int g, bool[] i, bool l)
+	public static List<SessionOptions> BuildLayoutEntries(CalcMode a, PairList b, int c, int d, int e, int f, int g, bool[] i, bool l)
 	{
 		bool[] array = new bool[4];
 		bool[] array2 = new bool[4];
 		SplitFlags(a, i, ref array, ref array2);
 		// Lane indices are reset first so lanes without ryt end up at 0.
-		for (int k = 0; k < b.xid; k++)
+		for (int k = 0; k < b.ItemCount; k++)
 		{
-			b[k].rys = 0;
+			b[k].Step = 0;
 		}
 		List<SessionOptions> list = new List<SessionOptions>();
 		// The factory delegate is created on first use and cached in the static field.
@@ -957,13 +957,13 @@ public sealed class SequenceRules
 		entry.IsOpen = false;
 		entry.Details = (FlagSet)array2;
 		list.Add(entry);
-		for (int n = 0; n < b.xid; n++)
+		for (int n = 0; n < b.ItemCount; n++)
 		{
-			if (b[n].ryt)
+			if (b[n].Running)
 			{
 				int num2 = 0;
 				num2 = ((n != 0) ? ResolveIndex(a, d, found) : ResolveIndex(a, c, found));
-				b[n].rys = num2;
+				b[n].Step = num2;
 				// ResolveIndex must give 1–8 here. Values 1–4 set a flag on the first entry, and
 				// 5–8 set flag (index − 4) on the last one.
 				if (num2 <= 4)
@@ -979,14 +979,14 @@ public sealed class SequenceRules
 		return list;
 	}
 
-	public static List<SessionOptions> BuildExtendedEntries(CalcMode a, bool b, LaneSet c, int d, int e, int f, int g, int i, int l, int m, int p, int r, int s, bool t, bool[] w, ref bool x)
+	public static List<SessionOptions> BuildExtendedEntries(CalcMode a, bool b, PairList c, int d, int e, int f, int g, int i, int l, int m, int p, int r, int s, bool t, bool[] w, ref bool x)
 	{
 		bool[] array = new bool[4];
 		bool[] array2 = new bool[4];
 		bool flag = false;
-		for (int num = 0; num < c.xid; num++)
+		for (int num = 0; num < c.ItemCount; num++)
 		{
-			c[num].rys = 0;
+			c[num].Step = 0;
 		}
 		List<SessionOptions> list = new List<SessionOptions>();
 		int num2;
@@ -1187,27 +1187,27 @@ public sealed class SequenceRules
 		entry.Details = (FlagSet)array2;
 		entry.IsOpen = false;
 		list.Add(entry);
-		for (int num16 = 0; num16 < c.xid; num16++)
+		for (int num16 = 0; num16 < c.ItemCount; num16++)
 		{
-			if (c[num16].ryt)
+			if (c[num16].Running)
 			{
 				int num17 = 0;
 				num17 = ((num16 != 0) ? ResolveIndex(a, e, flag) : ResolveIndex(a, d, flag));
-				c[num16].rys = num17;
+				c[num16].Step = num17;
 				if (num17 > 4)
 				{
 					list[list.Count - 1].Details[num17 - 4 - 1] = true;
 				}
 				else
 				{
-					list[0].Details[c[num16].rys - 1] = true;
+					list[0].Details[c[num16].Step - 1] = true;
 				}
 			}
 		}
 		return list;
 	}
 
-	public static List<SessionOptions> BuildCrossEntries(CalcMode a, LaneSet b, int c, int d, int e, int f, int g, bool[] i, bool l)
+	public static List<SessionOptions> BuildCrossEntries(CalcMode a, PairList b, int c, int d, int e, int f, int g, bool[] i, bool l)
 	{
 		bool[] array = new bool[4];
 		bool[] array2 = new bool[4];
@@ -1256,20 +1256,20 @@ public sealed class SequenceRules
 		}
 		// Unlike the other builders, rys is not reset here, so lanes without ryt keep their
 		// previous value.
-		for (int n = 0; n < b.xid; n++)
+		for (int n = 0; n < b.ItemCount; n++)
 		{
-			if (b[n].ryt)
+			if (b[n].Running)
 			{
 				int num2 = 0;
 				num2 = ((n != 0) ? ResolveIndex(a, d, found) : ResolveIndex(a, c, found));
-				b[n].rys = num2;
+				b[n].Step = num2;
 				if (num2 > 4)
 				{
 					list.Last().Details[num2 - 4 - 1] = true;
 				}
 				else
 				{
-					list[0].Details[b[n].rys - 1] = true;
+					list[0].Details[b[n].Step - 1] = true;
 				}
 			}
 		}

@@ -34,21 +34,6 @@ public enum SideType
     ThreeShiftsUsed = MPO
 }
 
-/// <summary>The two lanes of a run (hot and cold side), each with its counter and whether it is active.</summary>
-public class LaneSet : List<ProbeState>
-{
-    public LaneSet() : base(2)
-    {
-        for (int index = 0; index < 2; index++)
-        {
-            Add(new ProbeState());
-        }
-    }
-
-    public int LaneCount { get { return Count; } }
-    public int xid { get { return Count; } }
-}
-
 /// <summary>The channel rows of a computed sequence, in order.</summary>
 public class ChannelList : List<ChannelSpec2>
 {

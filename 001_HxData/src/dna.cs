@@ -4,10 +4,6 @@ public class ProbeState
 
 	public bool IsActive;
 
-	public int rys { get { return Counter; } set { Counter = value; } }
-
-	public bool ryt { get { return IsActive; } set { IsActive = value; } }
-
 	public ProbeState()
 	{
 		Counter = 0;

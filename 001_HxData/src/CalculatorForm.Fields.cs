@@ -38,7 +38,7 @@ public partial class CalculatorForm
     private Label hintLabel;
     private Button ActionButton;
     private GroupBox formatGroup;
-    private RadioButton PrimaryRadioButton;
+    internal RadioButton PrimaryRadioButton;
     private RadioButton DualModeRadio;
     private Label formatLabel;
     private ComboBox OutletComboBox;

@@ -44,5 +44,19 @@ namespace HxData.Tests.Sequencing
                 Assert.Equal(4, Array.FindAll(form.NozzleFlowGrid.Ports.ToArray(), port => port.Flow == NozzleFlow.NotSet).Length);
             }
         }
+
+        // Choosing the parallel gasket (primary) moves the hot inlet across to port 4 and the cold
+        // outlet to port 1; the diagonal one (the default) has them the other way round.
+        [Fact]
+        public void TheGasketChoiceSetsTheInletSide()
+        {
+            using (CalculatorForm form = new CalculatorForm())
+            {
+                Assert.Equal(NozzleFlow.HotInlet, form.NozzleFlowGrid.Ports[0].Flow);
+                form.PrimaryRadioButton.Checked = true;
+                Assert.Equal(NozzleFlow.ColdOutlet, form.NozzleFlowGrid.Ports[0].Flow);
+                Assert.Equal(NozzleFlow.HotInlet, form.NozzleFlowGrid.Ports[3].Flow);
+            }
+        }
     }
 }

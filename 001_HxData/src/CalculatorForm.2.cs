@@ -20,7 +20,7 @@ public partial class CalculatorForm : Form
 	/// </summary>
 	private void RunCalculation(object sender, EventArgs e)
 	{
-		ChannelList channels = new ChannelList();
+		NodeList channels = new NodeList();
 		CalculationInputs inputs = new CalculationInputs();
 		CalcMode mode;
 		CounterSet counters = new CounterSet();

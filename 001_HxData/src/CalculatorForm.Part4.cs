@@ -9,7 +9,7 @@ public partial class CalculatorForm : Form {
 	/// is zero, or once index passes 1000. A row with a negative Quantity is skipped but does not
 	/// end the walk.
 	/// </summary>
-	private void RecordRouteEntries(ChannelList list, ArrayList entries) {
+	private void RecordRouteEntries(NodeList list, ArrayList entries) {
 		int index = -1;
 		bool found;
 		do {
@@ -18,10 +18,10 @@ public partial class CalculatorForm : Form {
 			if (index >= list.Count)
 				return;
 
-			if (list[index].Position > 0) {
+			if (list[index].Slot > 0) {
 				foreach (object item in entries) {
 					RouteEntry entry = (RouteEntry)item;
-					if (entry.Symbol == list[index].Code && entry.Name == list[index].Summary
+					if (entry.Symbol == list[index].Side && entry.Name == list[index].Alias
 						&& entry.Active[0] == list[index].Primary[0] && entry.Active[1] == list[index].Primary[1]
 						&& entry.Active[2] == list[index].Primary[2] && entry.Active[3] == list[index].Primary[3]) {
 						found = true;
@@ -33,16 +33,16 @@ public partial class CalculatorForm : Form {
 				if (!found) {
 					RouteEntry added = new RouteEntry();
 					added.Position = 1;
-					added.Symbol = list[index].Code;
-					added.Name = list[index].Summary;
+					added.Symbol = list[index].Side;
+					added.Name = list[index].Alias;
 					for (int k = 0; k <= 3; ++k) added.Active[k] = list[index].Primary[k];
 					entries.Add(added);
 				}
 			}
-		} while (index <= 1000 && list[index].Position != 0);
+		} while (index <= 1000 && list[index].Slot != 0);
 	}
 
-	private void RecordChannelEntries(CalculationInputs inputs, ChannelList list, ArrayList channels) {
+	private void RecordChannelEntries(CalculationInputs inputs, NodeList list, ArrayList channels) {
 		int index = -1;
 		bool found;
 		bool marked;
@@ -53,14 +53,14 @@ public partial class CalculatorForm : Form {
 			if (index >= list.Count)
 				return;
 
-			marked = list[index].Description.IndexOf(StringTable.GetText2(102671)) > -1 || list[index].Description.IndexOf(StringTable.GetText2(102677)) > -1;
+			marked = list[index].Label.IndexOf(StringTable.GetText2(102671)) > -1 || list[index].Label.IndexOf(StringTable.GetText2(102677)) > -1;
 			// A marked row with no kind of its own takes the kind of the row two ahead or two
 			// behind, depending on which marker its label holds.
-			if (marked && list[index].ChannelKind == Sequencing.ChannelType.None)
-				kind = (list[index].Description.IndexOf(StringTable.GetText2(102671)) > -1) ? list[index + 2].ChannelKind : list[index - 2].ChannelKind;
-			else kind = list[index].ChannelKind;
+			if (marked && list[index].Channel == Sequencing.ChannelType.None)
+				kind = (list[index].Label.IndexOf(StringTable.GetText2(102671)) > -1) ? list[index + 2].Channel : list[index - 2].Channel;
+			else kind = list[index].Channel;
 
-			if (list[index].Position > 0) {
+			if (list[index].Slot > 0) {
 				foreach (object item in channels) {
 					ChannelInfo channel = (ChannelInfo)item;
 					bool sameFlags = channel.Flags[0] == list[index].Primary[0] && channel.Flags[1] == list[index].Primary[1]
@@ -68,13 +68,13 @@ public partial class CalculatorForm : Form {
 					// When Caption equals Description, the kind is left out of the match key, so
 					// rows that differ only in kind share one count.
 					if (inputs.Caption == inputs.Description) {
-						if (channel.Delimiter == list[index].Code && sameFlags && channel.Label == list[index].Description) {
+						if (channel.Delimiter == list[index].Side && sameFlags && channel.Label == list[index].Label) {
 							found = true;
 							channel.ChannelIndex++;
 							break;
 						}
 					} else {
-						if (channel.ChannelKind == kind && channel.Delimiter == list[index].Code && sameFlags && channel.Label == list[index].Description) {
+						if (channel.ChannelKind == kind && channel.Delimiter == list[index].Side && sameFlags && channel.Label == list[index].Label) {
 							found = true;
 							channel.ChannelIndex++;
 							break;
@@ -86,43 +86,43 @@ public partial class CalculatorForm : Form {
 					ChannelInfo added = new ChannelInfo();
 					added.ChannelIndex = 1;
 					added.ChannelKind = kind;
-					added.Delimiter = list[index].Code;
-					added.Label = list[index].Description;
+					added.Delimiter = list[index].Side;
+					added.Label = list[index].Label;
 					for (int i = 0; i <= 3; ++i) added.Flags[i] = list[index].Primary[i];
 					channels.Add(added);
 				}
 			}
-		} while (index <= 1000 && list[index].Position != 0);
+		} while (index <= 1000 && list[index].Slot != 0);
 	}
 
 	/// <summary>
 	/// Rows past the list end or with Quantity of zero or less leave their slots as they were, so
 	/// callers clear the window before refilling it.
 	/// </summary>
-	private void FillSegmentWindow(int start, ChannelList list, ref int span, SegmentWindow window) {
+	private void FillSegmentWindow(int start, NodeList list, ref int span, SegmentWindow window) {
 		int step = 0;
 		bool blank = false;
 		bool marked = false;
-		if (start < list.Count && list[start].Position > 0) {
+		if (start < list.Count && list[start].Slot > 0) {
 			window.Head = start;
-			window.Names[0] = list[start].Name;
-			window.Flags[0] = list[start].Code;
-			window.Labels[0] = list[start].Description;
+			window.Names[0] = list[start].Code;
+			window.Flags[0] = list[start].Side;
+			window.Labels[0] = list[start].Label;
 		}
-		if (start + 1 < list.Count && list[start + 1].Position > 0) {
-			window.Names[1] = list[start + 1].Name;
-			window.Flags[1] = list[start + 1].Code;
-			window.Labels[1] = list[start + 1].Description;
+		if (start + 1 < list.Count && list[start + 1].Slot > 0) {
+			window.Names[1] = list[start + 1].Code;
+			window.Flags[1] = list[start + 1].Side;
+			window.Labels[1] = list[start + 1].Label;
 		}
-		if (start + 2 < list.Count && list[start + 2].Position > 0) {
-			window.Names[2] = list[start + 2].Name;
-			window.Flags[2] = list[start + 2].Code;
-			window.Labels[2] = list[start + 2].Description;
+		if (start + 2 < list.Count && list[start + 2].Slot > 0) {
+			window.Names[2] = list[start + 2].Code;
+			window.Flags[2] = list[start + 2].Side;
+			window.Labels[2] = list[start + 2].Label;
 		}
-		if (start + 3 < list.Count && list[start + 3].Position > 0) {
-			window.Names[3] = list[start + 3].Name;
-			window.Flags[3] = list[start + 3].Code;
-			window.Labels[3] = list[start + 3].Description;
+		if (start + 3 < list.Count && list[start + 3].Slot > 0) {
+			window.Names[3] = list[start + 3].Code;
+			window.Flags[3] = list[start + 3].Side;
+			window.Labels[3] = list[start + 3].Label;
 		}
 		do {
 			step++;
@@ -143,7 +143,7 @@ public partial class CalculatorForm : Form {
 		case 3: if (window.Names[0] == window.Names[2] && window.Names[1] == window.Names[3]) { span = 2; return; } span = 4; return;
 		default: span = 1; return; } }
 
-	private void AppendRouteLabels(int end, SegmentWindow window, int span, ChannelList list, ArrayList records) {
+	private void AppendRouteLabels(int end, SegmentWindow window, int span, NodeList list, ArrayList records) {
 		int upper = 0;
 		int lower = 0;
 		int count;
@@ -167,9 +167,9 @@ public partial class CalculatorForm : Form {
 				label = string.Concat(Convert.ToString(window.Head + 1), StringTable.GetText2(9647), Convert.ToString(window.Head + 3), StringTable.GetText2(102681), count.ToString());
 				break; }
 			record.Label = label;
-			record.Channel = list[window.Head].ChannelKind;
+			record.Channel = list[window.Head].Channel;
 			record.Separator = window.Flags[0];
-			if (span < 3 || window.Labels[0] == window.Labels[2] || window.Labels[2].IndexOf(StringTable.GetText2(102677)) > -1) record.FirstChannel = list[window.Head].Description;
+			if (span < 3 || window.Labels[0] == window.Labels[2] || window.Labels[2].IndexOf(StringTable.GetText2(102677)) > -1) record.FirstChannel = list[window.Head].Label;
 			else record.FirstChannel = string.Concat(window.Labels[0], '/', window.Labels[2]);
 			if (span >= 3 && window.Names[0] != window.Names[2]) record.SecondChannel = string.Concat(window.Names[0], window.Names[2]);
 			else record.SecondChannel = window.Names[0];
@@ -193,9 +193,9 @@ public partial class CalculatorForm : Form {
 			label = string.Concat(Convert.ToString(window.Head + 2), StringTable.GetText2(9647), Convert.ToString(window.Head + 4), StringTable.GetText2(102681), count.ToString());
 			break; }
 		record.Label = label;
-		record.Channel = list[window.Head + 1].ChannelKind;
+		record.Channel = list[window.Head + 1].Channel;
 		record.Separator = window.Flags[1];
-		if (span <= 3 || window.Labels[1] == window.Labels[3] || window.Labels[3].IndexOf(StringTable.GetText2(102677)) > -1) record.FirstChannel = list[window.Head + 1].Description;
+		if (span <= 3 || window.Labels[1] == window.Labels[3] || window.Labels[3].IndexOf(StringTable.GetText2(102677)) > -1) record.FirstChannel = list[window.Head + 1].Label;
 		else record.FirstChannel = string.Concat(window.Labels[1], '/', window.Labels[3]);
 		if (span <= 3 || window.Names[1] == window.Names[3]) record.SecondChannel = window.Names[1];
 		else record.SecondChannel = string.Concat(window.Names[1], window.Names[3]);
@@ -205,7 +205,7 @@ public partial class CalculatorForm : Form {
 		records.Add(record);
 	}
 
-	private void CollectRouteLabels(ChannelList list, ArrayList records) {
+	private void CollectRouteLabels(NodeList list, ArrayList records) {
 		int index = 0;
 		int span = 0;
 		int offset = 0;
@@ -216,14 +216,14 @@ public partial class CalculatorForm : Form {
 			// segment. Every other row is written as a record of its own.
 			if (list[index].Secondary[0] && list[index].Secondary[1] && list[index].Secondary[2] && list[index].Secondary[3]
 				&& list[index].Primary[0] && list[index].Primary[1] && list[index].Primary[2] && list[index].Primary[3]
-				&& list[index].Description.IndexOf(StringTable.GetText2(102671)) <= -1 && list[index].Description.IndexOf(StringTable.GetText2(102677)) <= -1) {
+				&& list[index].Label.IndexOf(StringTable.GetText2(102671)) <= -1 && list[index].Label.IndexOf(StringTable.GetText2(102677)) <= -1) {
 				if (window.Names[0] == StringTable.GetText2(2013)) {
 					FillSegmentWindow(index, list, ref span, window);
 				} else {
 					if (index + 1 != window.Head)
 						offset = index + 1 - window.Head - (int)((double)(index + 1 - window.Head) / (double)span) * span;
 					else offset = 0;
-					if (list[index + 1].Name == window.Names[offset] && list[index + 1].Code == window.Flags[offset]) {
+					if (list[index + 1].Code == window.Names[offset] && list[index + 1].Side == window.Flags[offset]) {
 						index++;
 					} else {
 						AppendRouteLabels(index, window, span, list, records);
@@ -243,7 +243,7 @@ public partial class CalculatorForm : Form {
 				}
 			} else {
 				if (window.Head != index) {
-					if (list[index].Description.IndexOf(StringTable.GetText2(102677)) > -1 || list[index].Name != "" || list[index].Name != StringTable.GetText2(10196)) {
+					if (list[index].Label.IndexOf(StringTable.GetText2(102677)) > -1 || list[index].Code != "" || list[index].Code != StringTable.GetText2(10196)) {
 						AppendRouteLabels(index - 1, window, span, list, records);
 						window.Clear();
 						FillSegmentWindow(index, list, ref span, window);
@@ -257,6 +257,6 @@ public partial class CalculatorForm : Form {
 			}
 			if (index >= list.Count)
 				return;
-		} while (list[index].Position > 0);
+		} while (list[index].Slot > 0);
 	}
 }

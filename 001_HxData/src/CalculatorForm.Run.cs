@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
@@ -56,10 +55,9 @@ public partial class CalculatorForm
     }
 
     /// <summary>Puts the channel rows of the computed sequence into a new result window.</summary>
-    private void ExportChannels(Sequencing.Model model, int level, ChannelList channels)
+    private void ExportChannels(Sequencing.Model model, int level, NodeList channels)
     {
-        ResultDialog = ReportDialog.ForRows(model + " " + level, channels.TakeWhile(row => row.Position > 0)
-            .Select(row => string.Join("\t", row.Position, row.Name, row.Code, row.ChannelKind, row.Description, row.Summary)));
+        ResultDialog = ReportDialog.ForRows(model + " " + level, channels);
     }
 
     /// <summary>
@@ -68,7 +66,7 @@ public partial class CalculatorForm
     /// (RecordRouteEntries). It goes into the result window when the details are asked for (above
     /// the channel rows), else into a window of its own.
     /// </summary>
-    private void PrintReport(Sequencing.Model model, int level, CalculationInputs inputs, ChannelList channels)
+    private void PrintReport(Sequencing.Model model, int level, CalculationInputs inputs, NodeList channels)
     {
         ArrayList records = new ArrayList();
         ArrayList counts = new ArrayList();

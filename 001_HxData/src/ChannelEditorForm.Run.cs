@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Windows.Forms;
 using Common;
 
@@ -93,8 +92,7 @@ public partial class ChannelEditorForm
     /// <summary>Puts the channel rows of the computed sequence into a new result window.</summary>
     private void ProcessChannels(Sequencing.Model model, int revision, NodeList rows)
     {
-        reportDialog = ReportDialog.ForRows(model + " " + revision, rows.TakeWhile(row => row.Slot > 0)
-            .Select(row => string.Join("\t", row.Slot, row.Code, row.Side, row.Channel, row.Label, row.Alias)));
+        reportDialog = ReportDialog.ForRows(model + " " + revision, rows);
     }
 
     /// <summary>

@@ -155,7 +155,7 @@ public sealed class GlycanNotationParser
     /// model. Returns 0 on success, otherwise the error number from the checks, or 1 for a model
     /// without a build case. Both outputs are always assigned and stay empty on any error.
     /// </summary>
-    public static int BuildStructure(Sequencing.Model model, int code, int leftCount, int leftExtraCount, int rightCount, int rightExtraCount, int leftLength, int leftExtraLength, int rightLength, int rightExtraLength, string leftTag, string leftExtraTag, string rightTag, string rightExtraTag, int leftStart, int leftPair, int leftFirst, int leftSecond, int rightStart, int rightPair, int rightFirst, int rightSecond, bool adjusted, bool reversed, PairList lanes, CalcMode mode, bool balanced, out CounterSet counters, out ChannelList channels)
+    public static int BuildStructure(Sequencing.Model model, int code, int leftCount, int leftExtraCount, int rightCount, int rightExtraCount, int leftLength, int leftExtraLength, int rightLength, int rightExtraLength, string leftTag, string leftExtraTag, string rightTag, string rightExtraTag, int leftStart, int leftPair, int leftFirst, int leftSecond, int rightStart, int rightPair, int rightFirst, int rightSecond, bool adjusted, bool reversed, PairList lanes, CalcMode mode, bool balanced, out CounterSet counters, out NodeList channels)
     {
         ParseState linkage;
         // reached and marked are indexed by position minus 1 and must hold 8 entries.
@@ -176,7 +176,7 @@ public sealed class GlycanNotationParser
         leftTotal = leftCount + leftExtraCount;
         rightTotal = rightCount + rightExtraCount;
         counters = new CounterSet();
-        channels = new ChannelList();
+        channels = new NodeList();
         // Linkage and reachability use the positions as passed and run before the model is
         // remapped, so they do not depend on model or code.
         ResolveLinkage(leftStart, rightStart, leftTotal, rightTotal, mode, out linkage);

@@ -32,7 +32,7 @@ internal static class NozzleLayout
 
     internal static PlateCounts SetPlateOutput(ModelComb modelComb, int hotSideNdx, int[][] passes, int[][] channels, string[][] channelNames, PlateThetaCode substituteThetaCode, bool[] hasDoubleInlet, bool[] hasDoubleOutlet, Dictionary<Common.NozzleFlow, NozzlePosition> nozzleLocations, ProductionLocation productionLocation)
     {
-        ChannelList inputs_UVersion = new ChannelList();
+        NodeList inputs_UVersion = new NodeList();
         int coldSideNdx = hotSideNdx == 0 ? 1 : 0;
         bool hasPHEProductionLocation = modelComb.Model.ModelLFrames.Count(l => l.HasProductionLocation(productionLocation)) > 0;
         int[]

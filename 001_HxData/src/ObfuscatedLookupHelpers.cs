@@ -17,7 +17,7 @@ internal static class ObfuscatedLookupHelpers
     public static int ComputeSequence(Sequencing.Model model, int code, int leftCount, int leftExtraCount, int rightCount, int rightExtraCount,
         int leftLength, int leftExtraLength, int rightLength, int rightExtraLength, string leftTag, string leftExtraTag, string rightTag, string rightExtraTag,
         int leftStart, int leftPair, int leftFirst, int leftSecond, int rightStart, int rightPair, int rightFirst, int rightSecond,
-        bool adjusted, bool reversed, PairList lanes, CalcMode mode, bool balanced, ref CounterSet counters, ref ChannelList channels)
+        bool adjusted, bool reversed, PairList lanes, CalcMode mode, bool balanced, ref CounterSet counters, ref NodeList channels)
     {
         return GlycanNotationParser.BuildStructure(model, code, leftCount, leftExtraCount, rightCount, rightExtraCount,
             leftLength, leftExtraLength, rightLength, rightExtraLength, leftTag, leftExtraTag, rightTag, rightExtraTag,
@@ -25,33 +25,16 @@ internal static class ObfuscatedLookupHelpers
             adjusted, reversed, lanes, mode, balanced, out counters, out channels);
     }
 
-    /// <summary>The same, for the screens that keep the rows in a NodeList.</summary>
+    /// <summary>The same, for the screens that choose the layout as a ChannelMode.</summary>
     public static int ComputeSequence(Sequencing.Model model, int code, int leftCount, int leftExtraCount, int rightCount, int rightExtraCount,
         int leftLength, int leftExtraLength, int rightLength, int rightExtraLength, string leftTag, string leftExtraTag, string rightTag, string rightExtraTag,
         int leftStart, int leftPair, int leftFirst, int leftSecond, int rightStart, int rightPair, int rightFirst, int rightSecond,
         bool adjusted, bool reversed, PairList pairs, ChannelMode mode, bool balanced, ref CounterSet counters, ref NodeList nodes)
     {
-        ChannelList channels = new ChannelList();
-        int result = ComputeSequence(model, code, leftCount, leftExtraCount, rightCount, rightExtraCount,
+        return ComputeSequence(model, code, leftCount, leftExtraCount, rightCount, rightExtraCount,
             leftLength, leftExtraLength, rightLength, rightExtraLength, leftTag, leftExtraTag, rightTag, rightExtraTag,
             leftStart, leftPair, leftFirst, leftSecond, rightStart, rightPair, rightFirst, rightSecond,
-            adjusted, reversed, pairs, (CalcMode)mode, balanced, ref counters, ref channels);
-        nodes = new NodeList();
-        foreach (ChannelSpec2 spec in channels)
-        {
-            ChannelDescriptor node = new ChannelDescriptor();
-            node.Slot = spec.Position;
-            node.Code = spec.Name;
-            node.Side = spec.Code;
-            node.Primary = spec.Primary;
-            node.Channel = spec.ChannelKind;
-            node.Label = spec.Description;
-            node.Alias = spec.Summary;
-            node.Secondary = spec.Secondary;
-            node.Tertiary = spec.Tertiary;
-            nodes.Add(node);
-        }
-        return result;
+            adjusted, reversed, pairs, (CalcMode)mode, balanced, ref counters, ref nodes);
     }
 
     /// <summary>

@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -34,11 +34,12 @@ public class ReportDialog : Form
     }
 
     /// <summary>A result window holding the channel rows of a computed sequence, one a line.</summary>
-    internal static ReportDialog ForRows(string title, IEnumerable<string> rows)
+    internal static ReportDialog ForRows(string title, NodeList rows)
     {
         ReportDialog dialog = new ReportDialog();
         dialog.Text = title;
-        dialog.Tag = string.Join(Environment.NewLine, rows) + Environment.NewLine;
+        dialog.Tag = string.Join(Environment.NewLine, rows.TakeWhile(row => row.Slot > 0)
+            .Select(row => string.Join("\t", row.Slot, row.Code, row.Side, row.Channel, row.Label, row.Alias))) + Environment.NewLine;
         return dialog;
     }
 

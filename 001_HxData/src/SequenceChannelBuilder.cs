@@ -11,9 +11,9 @@ public sealed class SequenceChannelBuilder
 		Bootstrapper.Initialize();
 	}
 
-	public static ChannelList BuildChannelRecords(global::Sequencing.Model model, CalcMode address, List<Route> data)
+	public static NodeList BuildChannelRecords(global::Sequencing.Model model, CalcMode address, List<Route> data)
 	{
-		ChannelList result = new ChannelList();
+		NodeList result = new NodeList();
 		string rightName = StringTable.GetText2(99956);
 		string leftName = StringTable.GetText2(108145);
 		for (int num = 0; num < data.Count; num++)
@@ -25,46 +25,46 @@ public sealed class SequenceChannelBuilder
 			{
 				break;
 			}
-			ChannelSpec2 spec = new ChannelSpec2();
-			spec.Position = current.Ordinal;
+			ChannelDescriptor spec = new ChannelDescriptor();
+			spec.Slot = current.Ordinal;
 			if (current.Spacer == 'R')
 			{
-				spec.Name = rightName;
+				spec.Code = rightName;
 			}
 			else if (current.Spacer == 'L')
 			{
-				spec.Name = leftName;
+				spec.Code = leftName;
 			}
 			else
 			{
-				spec.Name = current.Spacer.ToString();
+				spec.Code = current.Spacer.ToString();
 			}
-			spec.Code = current.Pad;
+			spec.Side = current.Pad;
 			spec.Primary = current.Detail.Clone();
 			// A blank spacer together with a blank pad marks an empty slot, so its own channel
 			// type is ignored.
 			if (current.Spacer == ' ' && current.Pad == ' ')
 			{
-				spec.ChannelKind = global::Sequencing.ChannelType.None;
+				spec.Channel = global::Sequencing.ChannelType.None;
 			}
 			else
 			{
-				spec.ChannelKind = current.Channel;
+				spec.Channel = current.Channel;
 			}
-			spec.Description = current.Hint;
-			spec.Summary = current.Summary;
+			spec.Label = current.Hint;
+			spec.Alias = current.Summary;
 			spec.Secondary = current.Reserve.Clone();
 			spec.Tertiary = current.Detail.Clone();
 			if (ModelExtensions.IsPulseFormat(model))
 			{
 				// Matching is on the resolved text. Here 'L' rows were given text 108145, so they
 				// reorder under both branches.
-				if (spec.Name == StringTable.GetText2(108149) || spec.Name == StringTable.GetText2(108145))
+				if (spec.Code == StringTable.GetText2(108149) || spec.Code == StringTable.GetText2(108145))
 				{
 					spec.Tertiary = (FlagSet)SequenceChannelBuilder.ReorderFlags((bool[])current.Detail);
 				}
 			}
-			else if (spec.Name == StringTable.GetText2(108152) || spec.Name == StringTable.GetText2(108145))
+			else if (spec.Code == StringTable.GetText2(108152) || spec.Code == StringTable.GetText2(108145))
 			{
 				spec.Tertiary = (FlagSet)SequenceChannelBuilder.ReorderFlags((bool[])current.Detail);
 			}
@@ -73,9 +73,9 @@ public sealed class SequenceChannelBuilder
 		return result;
 	}
 
-	public static ChannelList BuildChannelRecordsVariant(global::Sequencing.Model model, CalcMode address, List<Route> data)
+	public static NodeList BuildChannelRecordsVariant(global::Sequencing.Model model, CalcMode address, List<Route> data)
 	{
-		ChannelList result = new ChannelList();
+		NodeList result = new NodeList();
 		string rightName = StringTable.GetText2(99956);
 		// Differs from BuildChannelRecords only in the text given to 'L' rows, which changes which
 		// rows match the reorder test below.
@@ -87,42 +87,42 @@ public sealed class SequenceChannelBuilder
 			{
 				break;
 			}
-			ChannelSpec2 spec = new ChannelSpec2();
-			spec.Position = current.Ordinal;
+			ChannelDescriptor spec = new ChannelDescriptor();
+			spec.Slot = current.Ordinal;
 			if (current.Spacer == 'R')
 			{
-				spec.Name = rightName;
+				spec.Code = rightName;
 			}
 			else if (current.Spacer == 'L')
 			{
-				spec.Name = leftName;
+				spec.Code = leftName;
 			}
 			else
 			{
-				spec.Name = current.Spacer.ToString();
+				spec.Code = current.Spacer.ToString();
 			}
-			spec.Code = current.Pad;
+			spec.Side = current.Pad;
 			spec.Primary = current.Detail.Clone();
 			if (current.Spacer == ' ' && current.Pad == ' ')
 			{
-				spec.ChannelKind = global::Sequencing.ChannelType.None;
+				spec.Channel = global::Sequencing.ChannelType.None;
 			}
 			else
 			{
-				spec.ChannelKind = current.Channel;
+				spec.Channel = current.Channel;
 			}
-			spec.Description = current.Hint;
-			spec.Summary = current.Summary;
+			spec.Label = current.Hint;
+			spec.Alias = current.Summary;
 			spec.Secondary = current.Reserve.Clone();
 			spec.Tertiary = current.Detail.Clone();
 			if (ModelExtensions.IsPulseFormat(model))
 			{
-				if (spec.Name == StringTable.GetText2(108149) || spec.Name == StringTable.GetText2(108145))
+				if (spec.Code == StringTable.GetText2(108149) || spec.Code == StringTable.GetText2(108145))
 				{
 					spec.Tertiary = (FlagSet)SequenceChannelBuilder.ReorderFlags((bool[])current.Detail);
 				}
 			}
-			else if (spec.Name == StringTable.GetText2(108152) || spec.Name == StringTable.GetText2(108145))
+			else if (spec.Code == StringTable.GetText2(108152) || spec.Code == StringTable.GetText2(108145))
 			{
 				spec.Tertiary = (FlagSet)SequenceChannelBuilder.ReorderFlags((bool[])current.Detail);
 			}
@@ -131,9 +131,9 @@ public sealed class SequenceChannelBuilder
 		return result;
 	}
 
-	public static ChannelList BuildChannelRecordsAlternate(global::Sequencing.Model model, CalcMode address, List<Route> data)
+	public static NodeList BuildChannelRecordsAlternate(global::Sequencing.Model model, CalcMode address, List<Route> data)
 	{
-		ChannelList result = new ChannelList();
+		NodeList result = new NodeList();
 		string rightName;
 		string leftName;
 		// Outside standard mode the two side names trade places, so 'R' rows take text 108159 and
@@ -155,42 +155,42 @@ public sealed class SequenceChannelBuilder
 			{
 				break;
 			}
-			ChannelSpec2 spec = new ChannelSpec2();
-			spec.Position = current.Ordinal;
+			ChannelDescriptor spec = new ChannelDescriptor();
+			spec.Slot = current.Ordinal;
 			if (current.Spacer == 'R')
 			{
-				spec.Name = rightName;
+				spec.Code = rightName;
 			}
 			else if (current.Spacer == 'L')
 			{
-				spec.Name = leftName;
+				spec.Code = leftName;
 			}
 			else
 			{
-				spec.Name = current.Spacer.ToString();
+				spec.Code = current.Spacer.ToString();
 			}
-			spec.Code = current.Pad;
+			spec.Side = current.Pad;
 			spec.Primary = current.Detail.Clone();
 			if (current.Spacer == ' ' && current.Pad == ' ')
 			{
-				spec.ChannelKind = global::Sequencing.ChannelType.None;
+				spec.Channel = global::Sequencing.ChannelType.None;
 			}
 			else
 			{
-				spec.ChannelKind = current.Channel;
+				spec.Channel = current.Channel;
 			}
-			spec.Description = current.Hint;
-			spec.Summary = current.Summary;
+			spec.Label = current.Hint;
+			spec.Alias = current.Summary;
 			spec.Secondary = current.Reserve.Clone();
 			spec.Tertiary = current.Detail.Clone();
 			if (ModelExtensions.IsPulseFormat(model))
 			{
-				if (spec.Name == StringTable.GetText2(108149) || spec.Name == StringTable.GetText2(108145))
+				if (spec.Code == StringTable.GetText2(108149) || spec.Code == StringTable.GetText2(108145))
 				{
 					spec.Tertiary = (FlagSet)SequenceChannelBuilder.ReorderFlags((bool[])current.Detail);
 				}
 			}
-			else if (spec.Name == StringTable.GetText2(108152) || spec.Name == StringTable.GetText2(108145))
+			else if (spec.Code == StringTable.GetText2(108152) || spec.Code == StringTable.GetText2(108145))
 			{
 				spec.Tertiary = (FlagSet)SequenceChannelBuilder.ReorderFlags((bool[])current.Detail);
 			}
@@ -199,9 +199,9 @@ public sealed class SequenceChannelBuilder
 		return result;
 	}
 
-	public static ChannelList BuildPackedChannels(global::Sequencing.Model model, List<ChannelConfig> data)
+	public static NodeList BuildPackedChannels(global::Sequencing.Model model, List<ChannelConfig> data)
 	{
-		ChannelList result = new ChannelList();
+		NodeList result = new NodeList();
 		// Total record count is the sum of the first four block heights, so data needs at least
 		// four entries. For heights 1, 2, 2, 1 the total is 6, and positions 1 to 6 come from
 		// blocks 0, 1, 2, 1, 2, 3.
@@ -212,39 +212,39 @@ public sealed class SequenceChannelBuilder
 		// negative.
 		do
 		{
-			ChannelSpec2 spec = new ChannelSpec2();
+			ChannelDescriptor spec = new ChannelDescriptor();
 			int num4;
 			// This test comes before the last-position test, so a total of 1 yields a single
 			// record from block 0 and block 3 is never used.
 			if (num2 == 1)
 			{
-				spec.Position = 1;
+				spec.Slot = 1;
 				num4 = 0;
 			}
 			else if (num2 == num)
 			{
-				spec.Position = num;
+				spec.Slot = num;
 				// Only the last record gets this text, and the block's own description is appended
 				// to it below.
-				spec.Description = StringTable.GetText2(108163);
+				spec.Label = StringTable.GetText2(108163);
 				num4 = 3;
 			}
 			else if (num2 % 2 == 0)
 			{
-				spec.Position = num2;
+				spec.Slot = num2;
 				num4 = 1;
 			}
 			else
 			{
-				spec.Position = num2;
+				spec.Slot = num2;
 				num4 = 2;
 			}
-			spec.Name = data[num4].Label;
+			spec.Code = data[num4].Label;
 			spec.Primary = data[num4].Inner.Clone();
-			spec.ChannelKind = data[num4].Channel;
-			spec.Description += data[num4].Description;
-			spec.Code = data[num4].Separator;
-			spec.Summary = data[num4].Caption;
+			spec.Channel = data[num4].Channel;
+			spec.Label += data[num4].Description;
+			spec.Side = data[num4].Separator;
+			spec.Alias = data[num4].Caption;
 			spec.Secondary = data[num4].Fallback.Clone();
 			if (flag)
 			{
@@ -261,9 +261,9 @@ public sealed class SequenceChannelBuilder
 		return result;
 	}
 
-	public static ChannelList BuildPackedChannels(global::Sequencing.Model model, List<RouteSettings> data)
+	public static NodeList BuildPackedChannels(global::Sequencing.Model model, List<RouteSettings> data)
 	{
-		ChannelList result = new ChannelList();
+		NodeList result = new NodeList();
 		// Reads the third character of the model's enum name, so a name shorter than three
 		// characters throws.
 		bool flag = model.ToString()[2] == 'K' || model.ToString()[2] == 'R';
@@ -275,43 +275,43 @@ public sealed class SequenceChannelBuilder
 			{
 				break;
 			}
-			ChannelSpec2 spec = new ChannelSpec2();
-			spec.Position = data[num].Rank;
+			ChannelDescriptor spec = new ChannelDescriptor();
+			spec.Slot = data[num].Rank;
 			// 'K', 'S', 'R' and 'L' keep their letter as the name. Every other symbol, 'P'
 			// included, takes text 10196.
 			if (data[num].Symbol == 'K')
 			{
-				spec.Name = data[num].Symbol.ToString();
+				spec.Code = data[num].Symbol.ToString();
 			}
 			else if (data[num].Symbol == 'S')
 			{
-				spec.Name = data[num].Symbol.ToString();
+				spec.Code = data[num].Symbol.ToString();
 			}
 			else if (data[num].Symbol == 'R')
 			{
-				spec.Name = data[num].Symbol.ToString();
+				spec.Code = data[num].Symbol.ToString();
 			}
 			else if (data[num].Symbol == 'L')
 			{
-				spec.Name = data[num].Symbol.ToString();
+				spec.Code = data[num].Symbol.ToString();
 			}
 			else
 			{
-				spec.Name = StringTable.GetText2(10196);
+				spec.Code = StringTable.GetText2(10196);
 			}
 			Array.Copy((bool[])data[num].Extras, (bool[])spec.Primary, 4);
 			spec.Primary = data[num].Extras.Clone();
 			// 'P' alone clears the channel type. Its name is still text 10196.
 			if (data[num].Symbol == 'P')
 			{
-				spec.ChannelKind = global::Sequencing.ChannelType.None;
+				spec.Channel = global::Sequencing.ChannelType.None;
 			}
 			else
 			{
-				spec.ChannelKind = data[num].Mode;
+				spec.Channel = data[num].Mode;
 			}
-			spec.Description = data[num].Key;
-			spec.Summary = data[num].Alias;
+			spec.Label = data[num].Key;
+			spec.Alias = data[num].Alias;
 			spec.Secondary = data[num].Backup.Clone();
 			if (flag)
 			{
@@ -327,9 +327,9 @@ public sealed class SequenceChannelBuilder
 		return result;
 	}
 
-	public static ChannelList BuildPackedChannels(global::Sequencing.Model model, List<Endpoint> data)
+	public static NodeList BuildPackedChannels(global::Sequencing.Model model, List<Endpoint> data)
 	{
-		ChannelList result = new ChannelList();
+		NodeList result = new NodeList();
 		bool flag = ModelExtensions.IsPulseFormat(model);
 		int num = 0;
 		while (num < data.Count)
@@ -339,25 +339,25 @@ public sealed class SequenceChannelBuilder
 			{
 				break;
 			}
-			ChannelSpec2 spec = new ChannelSpec2();
-			spec.Position = data[num].Retries;
-			spec.Name = data[num].Prefix.ToString();
-			spec.Code = data[num].Suffix;
+			ChannelDescriptor spec = new ChannelDescriptor();
+			spec.Slot = data[num].Retries;
+			spec.Code = data[num].Prefix.ToString();
+			spec.Side = data[num].Suffix;
 			spec.Primary = data[num].Options.Clone();
 			if (data[num].Prefix == 'P')
 			{
-				spec.ChannelKind = global::Sequencing.ChannelType.None;
+				spec.Channel = global::Sequencing.ChannelType.None;
 			}
 			else
 			{
-				spec.ChannelKind = data[num].Kind;
+				spec.Channel = data[num].Kind;
 			}
-			spec.Description = data[num].Path;
-			spec.Summary = data[num].Token;
+			spec.Label = data[num].Path;
+			spec.Alias = data[num].Token;
 			spec.Secondary = data[num].Meta.Clone();
 			// Reordering needs both a swapped-pair model and a name that equals one of these four
 			// texts. Every other row keeps its options in their original order.
-			if (flag && (spec.Name == StringTable.GetText2(94314) || spec.Name == StringTable.GetText2(2015) || spec.Name == StringTable.GetText2(99951) || spec.Name == StringTable.GetText2(10200)))
+			if (flag && (spec.Code == StringTable.GetText2(94314) || spec.Code == StringTable.GetText2(2015) || spec.Code == StringTable.GetText2(99951) || spec.Code == StringTable.GetText2(10200)))
 			{
 				spec.Tertiary = (FlagSet)SequenceChannelBuilder.ReorderFlags((bool[])data[num].Options);
 			}
@@ -371,9 +371,9 @@ public sealed class SequenceChannelBuilder
 		return result;
 	}
 
-	public static ChannelList BuildChannelRecordsByModel(global::Sequencing.Model model, CalcMode address, List<Route> data)
+	public static NodeList BuildChannelRecordsByModel(global::Sequencing.Model model, CalcMode address, List<Route> data)
 	{
-		ChannelList result = new ChannelList();
+		NodeList result = new NodeList();
 		bool flag = ModelExtensions.IsPulseFormat(model);
 		string rightName;
 		string leftName;
@@ -423,44 +423,44 @@ public sealed class SequenceChannelBuilder
 			{
 				break;
 			}
-			ChannelSpec2 spec = new ChannelSpec2();
-			spec.Position = data[num3].Ordinal;
+			ChannelDescriptor spec = new ChannelDescriptor();
+			spec.Slot = data[num3].Ordinal;
 			if (data[num3].Spacer == 'R')
 			{
-				spec.Name = rightName;
+				spec.Code = rightName;
 			}
 			else if (data[num3].Spacer == 'L')
 			{
-				spec.Name = leftName;
+				spec.Code = leftName;
 			}
 			else
 			{
 				// Unlike the other route builders, any spacer other than 'R' or 'L' gets text
 				// 10196 rather than its own character.
-				spec.Name = StringTable.GetText2(10196);
+				spec.Code = StringTable.GetText2(10196);
 			}
-			spec.Code = data[num3].Pad;
+			spec.Side = data[num3].Pad;
 			spec.Primary = data[num3].Detail.Clone();
 			if (data[num3].Spacer == ' ' && data[num3].Pad == ' ')
 			{
-				spec.ChannelKind = global::Sequencing.ChannelType.None;
+				spec.Channel = global::Sequencing.ChannelType.None;
 			}
 			else
 			{
-				spec.ChannelKind = data[num3].Channel;
+				spec.Channel = data[num3].Channel;
 			}
-			spec.Description = data[num3].Hint;
-			spec.Summary = data[num3].Summary;
+			spec.Label = data[num3].Hint;
+			spec.Alias = data[num3].Summary;
 			spec.Secondary = data[num3].Reserve.Clone();
 			spec.Tertiary = data[num3].Detail.Clone();
 			if (flag)
 			{
-				if (spec.Name == StringTable.GetText2(108149) || spec.Name == StringTable.GetText2(108145))
+				if (spec.Code == StringTable.GetText2(108149) || spec.Code == StringTable.GetText2(108145))
 				{
 					spec.Tertiary = (FlagSet)SequenceChannelBuilder.ReorderFlags((bool[])data[num3].Detail);
 				}
 			}
-			else if (spec.Name == StringTable.GetText2(108152) || spec.Name == StringTable.GetText2(108145))
+			else if (spec.Code == StringTable.GetText2(108152) || spec.Code == StringTable.GetText2(108145))
 			{
 				spec.Tertiary = (FlagSet)SequenceChannelBuilder.ReorderFlags((bool[])data[num3].Detail);
 			}

@@ -34,11 +34,6 @@ public enum SideType
     ThreeShiftsUsed = MPO
 }
 
-/// <summary>The channel rows of a computed sequence, in order.</summary>
-public class ChannelList : List<ChannelSpec2>
-{
-}
-
 /// <summary>A run segment for the route sums: its side code letter (rzw) and its length (rzx).</summary>
 public struct Segment
 {

@@ -1,5 +1,5 @@
 /// <summary>A message a calculation leaves for the user: its text, how grave it is and what it concerns.</summary>
-public class ValidationMessage
+public partial class ValidationMessage
 {
     public ValidationMessage(string text, MessageSeverity severity, MessageCategory type)
     {

@@ -97,5 +97,52 @@ namespace HxData.Tests.Costing
                 Assert.Throws<SyncFailureException>(() => ChoosePlate(2, 21));
             }
         }
+        [Fact]
+        public void AGasketedModelTakesTheAssemblyOfTheRequestedGasket()
+        {
+            using (var db = new TestDatabase())
+            {
+                // A gasketed model (family code 2) with one plate at 0.5 mm rated with NBR and at
+                // 0.6 mm rated with EPDM; both gaskets are made for it.
+                db.Execute("INSERT INTO FamilyCode (codeId, code, label) VALUES (1, 2, 'GL')");
+                db.Execute("INSERT INTO Model (modelId, model, familyCodeId) VALUES (10, 20, 1)");
+                db.Execute("INSERT INTO MetalMatlCode (codeId, code, defaultLabel) VALUES (20, 1, '304 SS')");
+                db.Execute("INSERT INTO PlateThickness (plateThicknessId, thickness, description, isMM) VALUES (40, 0.5, '0.5 mm', 1), (41, 0.6, '0.6 mm', 1)");
+                db.Execute("INSERT INTO GasketMatlCode (codeId, code, label) VALUES (30, ?, 'NBR'), (31, ?, 'EPDM'), (32, ?, 'FKM')", (int)GasketMatlCodes.NBR, (int)GasketMatlCodes.EPDM, (int)GasketMatlCodes.FKM);
+                db.Execute("INSERT INTO EngineeringStandard (engineeringStandardId, description, enumValue, showOnGUI) VALUES (60, 'ASME', 1, 1)");
+                db.Execute("INSERT INTO ModelPlate (modelPlateId, modelId, matlCodeId, plateThicknessId, productionLocationBitMask) VALUES (80, 10, 20, 40, 0), (81, 10, 20, 41, 0)");
+                db.Execute("INSERT INTO ModelGasket (modelGasketId, modelId, matlCodeId, productionLocationBitMask) VALUES (90, 10, 30, 0), (91, 10, 31, 0)");
+                db.Execute("INSERT INTO DataPoint (dataPointId, description) VALUES (50, 'rating')");
+                db.Execute("INSERT INTO PlateAssemblyRating (plateAssemblyRatingId, modelId, plateMatlCodeId, plateThicknessId, gasketMatlCodeId, dataPointId, engineeringStandardBitMask, productionLocationBitMask) VALUES (70, 10, 20, 40, 30, 50, 1, 0), (71, 10, 20, 41, 31, 50, 1, 0)");
+                var context = new CurrencyCatalog();
+                HxData.Model.Model model = context.Models.Single();
+                var input = new ExchangerModel
+                {
+                    wlw = new Temperature(TemperatureType.Celsius, 100),
+                    SideInputs = new[] { new InputSnapshot(Side(90)), new InputSnapshot(Side(20)) }
+                };
+                Func<int, Tuple<PlateThickness, GasketMatlCode, GasketMatlCode>> choose = gasketId =>
+                {
+                    MetalMatlCode plateMatl;
+                    PlateThickness thickness;
+                    GasketMatlCode gasket1, gasket2;
+                    GasketMatlCode[] requested = context.GasketMatlCodes.Where(g => g.codeId == gasketId).ToArray();
+                    PlateAssemblyCalculator.GetPlateAssy(new Pressure(PressureType.BarGauge, 10), new Temperature(TemperatureType.Celsius, 100), true, false,
+                        model, context.EngineeringStandards.Single(), new ProductionLocation { productionLocationBit = 1 },
+                        new MetalMatlCode[0], new PlateThickness[0], requested, requested,
+                        out plateMatl, out thickness, out gasket1, out gasket2, input, new ModelComb { nominalModel = "GL20" });
+                    return Tuple.Create(thickness, gasket1, gasket2);
+                };
+
+                var epdm = choose(31);
+                Assert.Equal(41, epdm.Item1.plateThicknessId);
+                Assert.Equal(31, epdm.Item2.codeId);
+                // The second side asked for the same gasket, so it takes the same assembly's.
+                Assert.Equal(31, epdm.Item3.codeId);
+                Assert.Equal(40, choose(30).Item1.plateThicknessId);
+                // No assembly is rated with FKM.
+                Assert.Throws<CriticalFailureException>(() => choose(32));
+            }
+        }
     }
 }

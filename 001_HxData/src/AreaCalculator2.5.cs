@@ -160,10 +160,10 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         // predicate, so each of the four flows needs a nozzle here.
         if (answer.NozzleList != null)
         {
-            answer.NozzleList.flowLookup.Add(NozzleFlow.InletForSide1Flow, answer.NozzleList.First(AreaCalculator2.IsHotInletFlow).workPointNozzle);
-            answer.NozzleList.flowLookup.Add(NozzleFlow.InletForSide2Flow, answer.NozzleList.First(AreaCalculator2.IsHotOutletFlow).workPointNozzle);
-            answer.NozzleList.flowLookup.Add(NozzleFlow.SideOutlet1Flow, answer.NozzleList.First(AreaCalculator2.IsColdInletFlow).workPointNozzle);
-            answer.NozzleList.flowLookup.Add(NozzleFlow.SideOutlet2Flow, answer.NozzleList.First(AreaCalculator2.IsColdOutletFlow).workPointNozzle);
+            answer.NozzleList.flowLookup.Add(NozzleFlow.HotInlet, answer.NozzleList.First(AreaCalculator2.IsHotInletFlow).workPointNozzle);
+            answer.NozzleList.flowLookup.Add(NozzleFlow.HotOutlet, answer.NozzleList.First(AreaCalculator2.IsHotOutletFlow).workPointNozzle);
+            answer.NozzleList.flowLookup.Add(NozzleFlow.ColdInlet, answer.NozzleList.First(AreaCalculator2.IsColdInletFlow).workPointNozzle);
+            answer.NozzleList.flowLookup.Add(NozzleFlow.ColdOutlet, answer.NozzleList.First(AreaCalculator2.IsColdOutletFlow).workPointNozzle);
         }
         // Set on every path, including the fallback.
         answer.ProductionLocation = productionLocation;

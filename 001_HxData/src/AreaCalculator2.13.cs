@@ -157,7 +157,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 // counts, doubled when an inlet or outlet nozzle carries more than one flow. For
                 // example, 3 plates with passes {1, 2} give 9, doubled to 18, so a design with 17
                 // passes throws. The first failing side throws, so the other side is not reported.
-                if (output.Design.PassCount < pass[j])
+                if (output.Design.PlateCount < pass[j])
                 {
                     throw new CalculationException2(ErrorCode.InsufficientNozzles, string.Format(StringTable.GetText2(89554), nozzleSizes[j], pass[j]));
                 }
@@ -200,7 +200,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             else
             {
                 // First throws if no currency has this description.
-                double cost = output.Design.Pricing.TotalPrice.Convert(context.Currencies.First(c => c.description == settingValues[1]));
+                double cost = output.Design.TotalPrice.Price.Convert(context.Currencies.First(c => c.description == settingValues[1]));
                 // The comparison is strict, so a price equal to the limit is rejected.
                 isWithinLimit = cost < globalLimit;
             }

@@ -52,6 +52,8 @@ public class CalcState : ConstructionQuote
 
     public Pricing ClientCost { get { return TotalPrice; } set { TotalPrice = value; } }
 
+    public Pricing Price { get { return TotalPrice; } set { TotalPrice = value; } }
+
     /// <summary>
     /// The nozzles of the candidate, each side's inlet and outlet also under its flow.
     /// </summary>

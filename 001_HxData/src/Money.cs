@@ -68,6 +68,12 @@ public class Money : IComparable<Money>, IComparable
         set { Value = value; }
     }
 
+    public double Amount
+    {
+        get { return Value; }
+        set { Value = value; }
+    }
+
     public double Convert(Currency currency)
     {
         return Currency.Convert(Currency, currency, Value);

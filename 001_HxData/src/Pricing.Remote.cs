@@ -27,10 +27,19 @@ public partial class Pricing
 		: this(new Money(pricing.Cost), new Money(pricing.Price))
 	{
 	}
+
+	/// <summary>
+	/// The price, the amount the callers show and convert.
+	/// </summary>
+	public Money Amount
+	{
+		get { return Price; }
+		set { Price = value; }
+	}
 }
 
 /// <summary>
-/// The same two constructors for Pricing2.
+/// The same two constructors, and the same amount, for Pricing2.
 /// </summary>
 public partial class Pricing2
 {
@@ -42,5 +51,11 @@ public partial class Pricing2
 	public Pricing2(ComponentPricing pricing)
 		: this(new Money(pricing.Cost), new Money(pricing.Price))
 	{
+	}
+
+	public Money Amount
+	{
+		get { return Price; }
+		set { Price = value; }
 	}
 }

@@ -57,7 +57,7 @@ public static partial class PricingExtensions
 		bool flag = items.Any<T0>();
 		if (flag)
 		{
-			result = selector(items.ElementAt(0)).Copy();
+			result = selector(items.ElementAt(0)).Clone();
 		}
 		for (int i = 1; i < items.Count<T0>(); i++)
 		{

@@ -315,7 +315,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       return output;
     }
 
-    private static EmptyCalcResult BuildEmptyResult(PlateExchangerCalculator calculator, ExchangerCase exchangerCase) {
+    private static ModelOutput BuildEmptyResult(PlateExchangerCalculator calculator, ExchangerCase exchangerCase) {
       return null;
     }  
 }

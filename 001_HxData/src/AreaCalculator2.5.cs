@@ -1,9 +1,7 @@
 using Common;
 using HxData;
 using HxData.Model;
-using HxEngine;
 using Measurements;
-using Resources;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,6 +1,4 @@
-using HsRc;
 using HxData.Model;
-using HxData.Utilities;
 using Measurements;
 using System;
 using System.Collections.Generic;

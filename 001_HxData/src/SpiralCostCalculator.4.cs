@@ -347,9 +347,9 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         return output;
     }
 
-    private static ResultPart ResolveResultPart(ExchangerRating rating, HeatExchangerSpec spec)
+    private static ModelOutput ResolveResultPart(ExchangerRating rating, HeatExchangerSpec spec)
     {
-        ResultPart part = null;
+        ModelOutput part = null;
         return part;
     }
 }

@@ -3,17 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Common;
-using Configuration;
-using FeatureControl;
 using HxData;
 using HxData.Model;
 using Measurements;
-using POCOs;
 using System.Threading.Tasks;
 using System.Collections.Concurrent;
-using HxData.Enums;
-using HxData.Mapping;
-using Validations;
 
 public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, MessageCollection>
 {

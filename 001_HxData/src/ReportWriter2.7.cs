@@ -61,7 +61,7 @@ public static partial class ReportWriter2
             captions[2] = Labels.vgg.ToString();
             captions[3] = Labels.vgg.ToString();
             captions[4] = Labels.vki.ToString();
-            cell = new Cell(new Phrase(string.Format(StringTable.GetText2(46928), Labels.veb.ToUpper()), new Font(uot, TitleFontSize, Font.NORMAL)));
+            cell = new Cell(new Phrase(string.Format(StringTable.GetText2(46928), Labels.veb.ToUpper()), new Font(ReportBaseFont, TitleFontSize, Font.NORMAL)));
             // The widths 3.6 + 1 + 1 + 1 + 1 = 7.6 give the labels block about 47% of the row.
             // Each value column gets about 13%.
             mainTable = new Table(5, 1);
@@ -101,7 +101,7 @@ public static partial class ReportWriter2
             topTable.Widths = topWidths;
             bottomTable = new Table(2, 5);
             bottomTable.DefaultCellBorder = 3;
-            bodyFont = new Font(uot, BodyFontSize, Font.NORMAL);
+            bodyFont = new Font(ReportBaseFont, BodyFontSize, Font.NORMAL);
             // cell still refers to the title cell here. Moving this below the loops would colour a
             // different cell.
             cell.BackgroundColor = Color.LIGHT_GRAY;
@@ -202,7 +202,7 @@ public static partial class ReportWriter2
         {
             var table = new Table(1, 1);
             table.Cellspacing = table.Cellpadding = 1.0f;
-            var cell = new Cell(new Phrase(string.Format(StringTable.GetText2(46937), Labels.vfk.ToUpper(), text), new Font(uot, BodyFontSize, Font.NORMAL)));
+            var cell = new Cell(new Phrase(string.Format(StringTable.GetText2(46937), Labels.vfk.ToUpper(), text), new Font(ReportBaseFont, BodyFontSize, Font.NORMAL)));
             table.AddCell(cell);
             Document.Add(table);
         }
@@ -246,7 +246,7 @@ public static partial class ReportWriter2
             units[3] = form.heatCoefficientInput.SelectedItem.ToString();
             units[4] = form.hot.SelectedItem.ToString();
             units[5] = StringTable.GetText2(22070);
-            bodyFont = new Font(uot, BodyFontSize, Font.NORMAL);
+            bodyFont = new Font(ReportBaseFont, BodyFontSize, Font.NORMAL);
             int labelIndex = 0, unitIndex = 0, valueIndex = 0;
             // Row 0 holds triples 0 and 1, row 1 triple 2, row 2 triples 3 and 4, and row 3 triple
             // 5. The remaining cells are blank. Each array is therefore read exactly six times.

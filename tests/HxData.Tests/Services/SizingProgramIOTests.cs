@@ -44,6 +44,25 @@ namespace HxData.Tests.Services
             }
         }
 
+        // As the results window saves a candidate under its run number and the main window recalls it.
+        [Fact]
+        public void SavedOutputIsRecalledByItsRunNumber()
+        {
+            using (HxSizingProgramIOClient client = Client())
+            {
+                Guid id = Guid.NewGuid();
+                var output = new HxRemoting.Output.v2.Output { Id = id, Name = "PX-40",
+                    Messages = new System.Collections.Generic.List<HxRemoting.Output.v2.OutputMessage> { new HxRemoting.Output.v2.OutputMessage { Text = "fouling high" } } };
+                Assert.True(client.SaveOutput(4711, output));
+
+                HxRemoting.Output.v2.Output recalled = client.GetOutput(4711);
+                Assert.Equal(id, recalled.Id);
+                Assert.Equal("PX-40", recalled.Name);
+                Assert.Equal("fouling high", Assert.Single(recalled.Messages).Text);
+                Assert.Null(client.GetOutput(4712));
+            }
+        }
+
         [Fact]
         public void UnknownRunNumberHasNoInput()
         {

@@ -454,16 +454,16 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
     {
         switch (volumeFluid.Package)
         {
-            case FluidPackageKind.WaterGlycolVMG:
+            case Tier.Ralriro:
                 savedSizingInputSide.ralriroFluidNumber = volumeFluid.FluidNumber;
 
                 return;
-            case FluidPackageKind.VMGThermo:
+            case Tier.VmgThermo:
                 savedSizingInputSide.multiComponentFluid = (volumeFluid as Fluids.IMultiCompFluid).GetSerializableFluid();
                 savedSizingInputSide.vmgThermoFluidId = volumeFluid.FluidNumber;
 
                 return;
-            case FluidPackageKind.Seldalix:
+            case Tier.Seldalix:
                 savedSizingInputSide.fluidId = volumeFluid.FluidNumber;
                 savedSizingInputSide.IsSeldalixFluid = 1;
                 return;

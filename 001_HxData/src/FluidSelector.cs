@@ -52,6 +52,14 @@ public class FluidSelector : ComboBoxHost
     /// <summary>Same as ClearFluids: the list and the selection are emptied.</summary>
     public void ClearResult() { ClearFluids(); }
 
+    /// <summary>Drops the entered fluid from the list, as before an input is loaded; the listed fluids stay.</summary>
+    public void ResetView()
+    {
+        if (enteredFluid != null && ItemCollection.Contains(enteredFluid))
+            ItemCollection.Remove(enteredFluid);
+        enteredFluid = null;
+    }
+
     /// <summary>Fluids already listed are skipped, so adding twice gives no duplicates.</summary>
     public void AddFluids(FluidList fluids)
     {

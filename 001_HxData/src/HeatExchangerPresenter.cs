@@ -354,7 +354,7 @@ public class HeatExchangerPresenter
         side1Panel.ResetInputs();
         side2Panel.ResetInputs();
 
-        if (((ValidatedTextBox)form.HeatUnitControl).IsInputEnabled)
+        if (((ValidatedTextBox)form.HeatUnitControl).IsEditable)
         {
             form.HeatUnitControl.ForeColor = Control.DefaultForeColor;
             form.HeatUnitControl.Font = Control.DefaultFont;
@@ -395,8 +395,8 @@ public class HeatExchangerPresenter
             if (control.Controls.Count > 0)
                 SetApplyRecursive(control, apply);
 
-            if (control is ApplyEventArgs)
-                (control as ApplyEventArgs).Apply = apply;
+            if (control is ControlBase)
+                (control as ControlBase).ValidationState = apply;
         }
     }
 
@@ -483,7 +483,7 @@ public class HeatExchangerPresenter
         ApplyEventArgs args = sender as ApplyEventArgs;
 
         if (args != null)
-            args.Applied = args.Apply;
+            args.AppliedValue = args.EnteredValue;
     }
 
     /// <summary>
@@ -499,7 +499,7 @@ public class HeatExchangerPresenter
 
         if (handlersAttached)
         {
-            form.HeatUnitControl.Committed -= new EventHandler(OnHeatUnitCommitted);
+            form.HeatUnitControl.ValueApplied -= new EventHandler(OnHeatUnitCommitted);
             form.HeatUnitControl.ValueValidating -= new CancelEventHandler(OnHeatUnitValidating);
             handlersAttached = false;
             detached = true;
@@ -521,8 +521,8 @@ public class HeatExchangerPresenter
 
         if (!handlersAttached)
         {
-            form.HeatUnitControl.Committed += new EventHandler(OnHeatUnitCommitted);
-            form.HeatUnitControl.CommittedValue = form.HeatUnitControl.CurrentValue;
+            form.HeatUnitControl.ValueApplied += new EventHandler(OnHeatUnitCommitted);
+            form.HeatUnitControl.AppliedValue = form.HeatUnitControl.EnteredValue;
             form.HeatUnitControl.ValueValidating += new CancelEventHandler(OnHeatUnitValidating);
             handlersAttached = true;
             attached = true;
@@ -633,21 +633,21 @@ public class HeatExchangerPresenter
                     // is re-enabled and emptied so a stale value is not reused.
                     if (isSteam1)
                     {
-                        form.InletFlowControl.IsInputEnabled = false;
+                        form.InletFlowControl.IsEditable = false;
                     }
-                    else if (!((ValidatedTextBox)form.InletFlowControl).IsInputEnabled)
+                    else if (!((ValidatedTextBox)form.InletFlowControl).IsEditable)
                     {
-                        form.InletFlowControl.IsInputEnabled = true;
+                        form.InletFlowControl.IsEditable = true;
                         form.InletFlowControl.Text = string.Empty;
                     }
 
                     if (isSteam2)
                     {
-                        form.OutletFlowControl.IsInputEnabled = false;
+                        form.OutletFlowControl.IsEditable = false;
                     }
-                    else if (!((ValidatedTextBox)form.OutletFlowControl).IsInputEnabled)
+                    else if (!((ValidatedTextBox)form.OutletFlowControl).IsEditable)
                     {
-                        form.OutletFlowControl.IsInputEnabled = true;
+                        form.OutletFlowControl.IsEditable = true;
                         form.OutletFlowControl.Text = string.Empty;
                     }
                 }
@@ -708,7 +708,7 @@ public class HeatExchangerPresenter
                     }
                 }
 
-                if (HeatUnitInput.IsSpecified)
+                if (HeatUnitInput.HasValue)
                     heat = HeatUnitInput.Value;
 
                 try
@@ -728,7 +728,7 @@ public class HeatExchangerPresenter
 
                     // activeSide is overwritten here by the solver's out value, so the batch side
                     // assigned just above only lasts until this call returns.
-                    HeatExchangerBalance.SolveExchanger((IFluid)firstFluid, (IFluid)secondFluid,
+                    HeatExchangerBalance.ValidateExchangerState((IFluid)firstFluid, (IFluid)secondFluid,
                         ref vaporIn1, ref vaporOut1, ref flow1, ref inlet1, ref outlet1,
                         ref vaporIn2, ref vaporOut2, ref flow2, ref inlet2, ref outlet2,
                         ref heat, out activeSide, form.FlowDirection, RunType,
@@ -749,8 +749,8 @@ public class HeatExchangerPresenter
                     if (side2OutletReset)
                         outlet2Known = false;
 
-                    side1Panel.SetState(inlet1, outlet1, phase1.Value, flow1, vaporIn1, vaporOut1, inlet1Known, outlet1Known, phase1.IsSpecified, flow1Known, vaporIn1Known, vaporOut1Known);
-                    side2Panel.SetState(inlet2, outlet2, phase2.Value, flow2, vaporIn2, vaporOut2, inlet2Known, outlet2Known, phase2.IsSpecified, flow2Known, vaporIn2Known, vaporOut2Known);
+                    side1Panel.SetState(inlet1, outlet1, phase1.Value, flow1, vaporIn1, vaporOut1, inlet1Known, outlet1Known, phase1.HasValue, flow1Known, vaporIn1Known, vaporOut1Known);
+                    side2Panel.SetState(inlet2, outlet2, phase2.Value, flow2, vaporIn2, vaporOut2, inlet2Known, outlet2Known, phase2.HasValue, flow2Known, vaporIn2Known, vaporOut2Known);
 
                     // Back-calculation clears every field the solver could not establish, so only
                     // known values remain on screen.
@@ -785,13 +785,13 @@ public class HeatExchangerPresenter
                         if (!vaporOut2Known)
                             side2Panel.calculator.VaporFractionControl.Text = string.Empty;
 
-                        if (!phase1.IsSpecified)
+                        if (!phase1.HasValue)
                             side1Panel.calculator.SaturationTemperatureControl.Text = string.Empty;
 
-                        if (!phase2.IsSpecified)
+                        if (!phase2.HasValue)
                             side2Panel.calculator.SaturationTemperatureControl.Text = string.Empty;
                     }
-                    else if (!heatKnown && !form.HeatUnitControl.ContainsFocus && ((ValidatedTextBox)form.HeatUnitControl).IsInputEnabled)
+                    else if (!heatKnown && !form.HeatUnitControl.ContainsFocus && ((ValidatedTextBox)form.HeatUnitControl).IsEditable)
                     {
                         if (heat != null)
                         {
@@ -975,7 +975,7 @@ public class HeatExchangerPresenter
                 // it lies between the inlet and the entered phase value, and the inlet temperature
                 // otherwise. It is filled only in second mode, with a specified pressure and a
                 // non-isothermal fluid.
-                if (side1Panel.IsSecondMode && pressure1.IsSpecified && inlet1 != null && !firstFluid.IsIsoThermal)
+                if (side1Panel.IsSecondMode && pressure1.HasValue && inlet1 != null && !firstFluid.IsIsoThermal)
                 {
                     Temperature phaseChange = firstFluid.GetInitialPhaseChangeTemperature(side1Panel.calculator.IsHotSide);
 
@@ -985,7 +985,7 @@ public class HeatExchangerPresenter
                         side1Panel.calculator.PhaseChangeTemperatureControl.Value = inlet1.Convert(side1Panel.calculator.PhaseChangeTemperatureControl.SelectedTemperatureType);
                 }
 
-                if (side2Panel.IsSecondMode && pressure2.IsSpecified && inlet2 != null && !secondFluid.IsIsoThermal)
+                if (side2Panel.IsSecondMode && pressure2.HasValue && inlet2 != null && !secondFluid.IsIsoThermal)
                 {
                     Temperature phaseChange = secondFluid.GetInitialPhaseChangeTemperature(side2Panel.calculator.IsHotSide);
 
@@ -1098,8 +1098,8 @@ public class HeatExchangerPresenter
                                     outlet2.Value = secondProfile[secondLast].HeatInput.Outlet;
                                 }
 
-                                side1Panel.SetState(inlet1, outlet1, phase1.Value, flow1, vaporIn1, vaporOut1, inlet1Known, outlet1Known, phase1.IsSpecified, flow1Known, vaporIn1Known, vaporOut1Known);
-                                side2Panel.SetState(inlet2, outlet2, phase2.Value, flow2, vaporIn2, vaporOut2, inlet2Known, outlet2Known, phase2.IsSpecified, flow2Known, vaporIn2Known, vaporOut2Known);
+                                side1Panel.SetState(inlet1, outlet1, phase1.Value, flow1, vaporIn1, vaporOut1, inlet1Known, outlet1Known, phase1.HasValue, flow1Known, vaporIn1Known, vaporOut1Known);
+                                side2Panel.SetState(inlet2, outlet2, phase2.Value, flow2, vaporIn2, vaporOut2, inlet2Known, outlet2Known, phase2.HasValue, flow2Known, vaporIn2Known, vaporOut2Known);
                             }
                         }
                     }

@@ -1,10 +1,12 @@
+using System;
 using System.Linq;
 
 /// <summary>
 /// The inputs, the selection, the thermal answer (ExchangerCase) and the construction answer
 /// (ConstructionQuote) of one sized candidate. The short names stand for the same values.
+/// Candidates sort by their total price, the cheapest first.
 /// </summary>
-public partial class ModelOutput
+public partial class ModelOutput : IComparable<ModelOutput>
 {
     public ModelOutput(ExchangerSpecification input, CalculationCase selection, ExchangerCase performance, ConstructionQuote answer)
         : this()
@@ -44,6 +46,11 @@ public partial class ModelOutput
         };
     }
 
+    public int CompareTo(ModelOutput other)
+    {
+        return Answer.TotalPrice.Price.CompareTo(other.Answer.TotalPrice.Price);
+    }
+
     public ExchangerSpecification Input { get; set; }
     public ExchangerSpecification Specification { get { return Input; } }
     public ExchangerSpecification Exchanger { get { return Input; } }
@@ -66,4 +73,9 @@ public partial class ModelOutput
     public ConstructionQuote Quote { get { return Answer; } }
     public ConstructionQuote State { get { return Answer; } }
     public ConstructionQuote wel { get { return Answer; } }
+
+    /// <summary>
+    /// The construction answer as AreaCalculator2 builds it.
+    /// </summary>
+    public CalcState Design { get { return Answer as CalcState; } }
 }

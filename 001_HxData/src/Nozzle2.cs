@@ -9,6 +9,14 @@ using Measurements;
 /// </summary>
 public class Nozzle2
 {
+    /// <summary>
+    /// A new nozzle has an empty projection for the nozzle dialog to show, as NozzleInfo does.
+    /// </summary>
+    public Nozzle2()
+    {
+        Projection = new Length();
+    }
+
     public ConnectionCode ConnectionCode { get; set; }
 
     public bool IsOptional { get; set; }
@@ -22,6 +30,11 @@ public class Nozzle2
     public Mass Weight { get; set; }
 
     public Length Projection { get; set; }
+
+    /// <summary>
+    /// Whether the nozzle takes an elbow (the nozzle dialog's check box).
+    /// </summary>
+    public bool IsElbow { get; set; }
 
     public NozzleFlow Flow { get; set; }
 

@@ -40,7 +40,7 @@ public partial class NozzleInputForm : CustomInputForm
 
         EngineeringStandard = std;
 
-        UseEnterKeyAsTab = AppSettings2.EnterKeyAsTab;
+        UseEnterKeyAsTab = AppSettings2.UseEnterKeyAsTab;
         // These controls are registered with the OK button, which the designer sets to
         // ValidateOnClick. The metal material combo is not registered and is checked only in the
         // OK handler.
@@ -131,15 +131,15 @@ public partial class NozzleInputForm : CustomInputForm
         // The unit type is set before the value, and the stored distance is converted to the
         // default length so both agree.
         lengthUserControlAttachmentDistance.SelectedLengthType = Units.DefaultLength;
-        lengthUserControlAttachmentDistance.Value = nozzleWizardInput.Properties.AttachmentDistance.Convert(Units.DefaultLength);
+        lengthUserControlAttachmentDistance.Value = nozzleWizardInput.udp.Projection.Convert(Units.DefaultLength);
 
         // Selections come after the lists are filled so the stored entries exist. The material is
         // set as a bare MetalMatlCode; MaterialItem.Equals accepts that type.
-        comboBoxEditNominalSize.SelectedEntry = nozzleWizardInput.Properties.NominalSize;
-        comboBoxEditConnectionCode.SelectedEntry = nozzleWizardInput.Properties.ConnectionCode;
-        comboBoxEditRatingCode.SelectedEntry = nozzleWizardInput.Properties.RatingCode;
-        comboBoxEditMetalMatlCode.SelectedEntry = nozzleWizardInput.Properties.MatlCode;
-        checkEditInsertShell.Checked = nozzleWizardInput.Properties.InsertShell;
+        comboBoxEditNominalSize.SelectedEntry = nozzleWizardInput.udp.NominalSize;
+        comboBoxEditConnectionCode.SelectedEntry = nozzleWizardInput.udp.ConnectionCode;
+        comboBoxEditRatingCode.SelectedEntry = nozzleWizardInput.udp.RatingCode;
+        comboBoxEditMetalMatlCode.SelectedEntry = nozzleWizardInput.udp.MatlCode;
+        checkEditInsertShell.Checked = nozzleWizardInput.udp.IsElbow;
 
         // Counts 1–4 give "Reference n". Counts 5–8 give "Attachment n-4", so 6 gives "Attachment
         // 2". Any other count leaves the title unchanged.
@@ -209,7 +209,7 @@ public partial class NozzleInputForm : CustomInputForm
         }
         else
         {
-            comboBox.ClearError("Required");
+            comboBox.RemoveError("Required");
         }
     }
 
@@ -221,7 +221,7 @@ public partial class NozzleInputForm : CustomInputForm
         }
         else
         {
-            lengthUserControlAttachmentDistance.ClearError("Required");
+            lengthUserControlAttachmentDistance.RemoveError("Required");
         }
     }
 
@@ -240,7 +240,7 @@ public partial class NozzleInputForm : CustomInputForm
         }
         // The nozzle size is derived from the displayed text of the nominal size, not from the
         // selected object.
-        nozzleWizardInput.NozzleSize = ReportHelpers.NozzleSize(comboBoxEditNominalSize.Text);
+        nozzleWizardInput.udn = ReportHelpers.NozzleSize(comboBoxEditNominalSize.Text);
 
         // Validate the data
         if (this.comboBoxEditFlow.SelectedEntry == null)
@@ -253,15 +253,15 @@ public partial class NozzleInputForm : CustomInputForm
         {
             nozzleWizardInput.Flow = (NozzleFlow)comboBoxEditFlow.SelectedEntry;
             // Flow is kept on both the spec and its Properties.
-            nozzleWizardInput.Properties.Flow = nozzleWizardInput.Flow;
+            nozzleWizardInput.udp.Flow = nozzleWizardInput.Flow;
         }
 
-        nozzleWizardInput.Properties.NominalSize = (NominalSize)comboBoxEditNominalSize.SelectedEntry;
+        nozzleWizardInput.udp.NominalSize = (NominalSize)comboBoxEditNominalSize.SelectedEntry;
 
         // The value is stored with the unit shown in the control. Load converts it back to the
         // default length.
-        nozzleWizardInput.Properties.AttachmentDistance.MeasurementUOM = lengthUserControlAttachmentDistance.SelectedLengthType;
-        nozzleWizardInput.Properties.AttachmentDistance.Value = lengthUserControlAttachmentDistance.Value;
+        nozzleWizardInput.udp.Projection.MeasurementUOM = lengthUserControlAttachmentDistance.SelectedLengthType;
+        nozzleWizardInput.udp.Projection.Value = lengthUserControlAttachmentDistance.Value;
 
         if (comboBoxEditConnectionCode.SelectedEntry == null)
         {
@@ -269,7 +269,7 @@ public partial class NozzleInputForm : CustomInputForm
             comboBoxEditConnectionCode.Focus();
             return;
         }
-        nozzleWizardInput.Properties.ConnectionCode = (ConnectionCode)comboBoxEditConnectionCode.SelectedEntry;
+        nozzleWizardInput.udp.ConnectionCode = (ConnectionCode)comboBoxEditConnectionCode.SelectedEntry;
 
         if (comboBoxEditRatingCode.SelectedEntry == null)
         {
@@ -277,7 +277,7 @@ public partial class NozzleInputForm : CustomInputForm
             comboBoxEditRatingCode.Focus();
             return;
         }
-        nozzleWizardInput.Properties.RatingCode = (RatingCode)comboBoxEditRatingCode.SelectedEntry;
+        nozzleWizardInput.udp.RatingCode = (RatingCode)comboBoxEditRatingCode.SelectedEntry;
 
 
         if (comboBoxEditMetalMatlCode.SelectedEntry == null)
@@ -287,9 +287,9 @@ public partial class NozzleInputForm : CustomInputForm
             return;
         }
         // Stores the underlying code, not the wrapper item.
-        nozzleWizardInput.Properties.MatlCode = ((MaterialItem)comboBoxEditMetalMatlCode.SelectedEntry).MetalMatlCode;
+        nozzleWizardInput.udp.MatlCode = ((MaterialItem)comboBoxEditMetalMatlCode.SelectedEntry).MetalMatlCode;
 
-        nozzleWizardInput.Properties.InsertShell = checkEditInsertShell.Checked;
+        nozzleWizardInput.udp.IsElbow = checkEditInsertShell.Checked;
 
         this.Close();
     }

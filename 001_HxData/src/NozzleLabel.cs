@@ -88,7 +88,7 @@ public class NozzleLabel : LinkLabel, EditableControl
         {
             // At run time the label shows the nozzle's text. In the designer it shows the stored
             // text.
-            if (!AppSettings.IsDesignMode && nozzle != null)
+            if (!DesignMode && nozzle != null)
             {
                 return nozzle.ToString();
             }
@@ -252,11 +252,11 @@ public class NozzleLabel : LinkLabel, EditableControl
     private Color GetFlowColor()
     {
         Color color = defaultColor;
-        if (!AppSettings.IsDesignMode)
+        if (!DesignMode)
         {
             // At run time Nozzle and its Item must not be null. An inlet gets a light shade and
             // the matching outlet a lighter one.
-            NozzleFlow flow = Nozzle.Item.Flow;
+            NozzleFlow flow = Nozzle.udp.Flow;
             switch (flow)
             {
                 case NozzleFlow.NotSet:
@@ -323,7 +323,7 @@ public class NozzleLabel : LinkLabel, EditableControl
             {
                 // Selection is cast straight to NozzleLocation, so position numbers must match
                 // that enum's values.
-                dialog.NozzleData.Item.Location = (NozzleLocation)Selection;
+                dialog.NozzleData.udp.Location = (NozzleLocation)Selection;
             }
 
             Invalidate();
@@ -406,7 +406,7 @@ public class NozzleLabel : LinkLabel, EditableControl
         }
         else if (object.Equals( e.ClickedItem, clearMenuItem ))
         {
-            Nozzle.Item = new Nozzle2();
+            Nozzle.udp = new Nozzle2();
             Nozzle.Flow = NozzleFlow.NotSet;
         }
 
@@ -430,33 +430,33 @@ public class NozzleLabel : LinkLabel, EditableControl
                 // Assigned through the property so the new instance's Changed event repaints this
                 // label.
                 Nozzle = new FlangeSpec();
-                Nozzle.Item.NominalSize = move.Nozzle.Nozzle.Item.NominalSize;
-                Nozzle.Item.ConnectionCode = move.Nozzle.Nozzle.Item.ConnectionCode;
-                Nozzle.Item.Location = (NozzleLocation)Selection;
-                Nozzle.Item.RatingCode = move.Nozzle.Nozzle.Item.RatingCode;
+                Nozzle.udp.NominalSize = move.Nozzle.Nozzle.udp.NominalSize;
+                Nozzle.udp.ConnectionCode = move.Nozzle.Nozzle.udp.ConnectionCode;
+                Nozzle.udp.Location = (NozzleLocation)Selection;
+                Nozzle.udp.RatingCode = move.Nozzle.Nozzle.udp.RatingCode;
                 // Dimensions are cloned so the two positions do not share one object.
-                Nozzle.Item.Dimensions = move.Nozzle.Nozzle.Item.Dimensions.Clone();
+                Nozzle.udp.Projection = move.Nozzle.Nozzle.udp.Projection.Clone();
                 Nozzle.Flow = move.Nozzle.Nozzle.Flow;
-                Nozzle.Item.Flow = move.Nozzle.Nozzle.Item.Flow;
-                Nozzle.Item.Orientation = move.Nozzle.Nozzle.Item.Orientation;
-                Nozzle.Item.MatlCode = move.Nozzle.Nozzle.Item.MatlCode;
+                Nozzle.udp.Flow = move.Nozzle.Nozzle.udp.Flow;
+                Nozzle.udp.IsElbow = move.Nozzle.Nozzle.udp.IsElbow;
+                Nozzle.udp.MatlCode = move.Nozzle.Nozzle.udp.MatlCode;
                 break;
             }
 
             case NozzleOperation.Move:
             {
-                Nozzle.Item.NominalSize = move.Nozzle.Nozzle.Item.NominalSize;
-                Nozzle.Item.ConnectionCode = move.Nozzle.Nozzle.Item.ConnectionCode;
-                Nozzle.Item.Location = (NozzleLocation)Selection;
-                Nozzle.Item.RatingCode = move.Nozzle.Nozzle.Item.RatingCode;
+                Nozzle.udp.NominalSize = move.Nozzle.Nozzle.udp.NominalSize;
+                Nozzle.udp.ConnectionCode = move.Nozzle.Nozzle.udp.ConnectionCode;
+                Nozzle.udp.Location = (NozzleLocation)Selection;
+                Nozzle.udp.RatingCode = move.Nozzle.Nozzle.udp.RatingCode;
                 // Dimensions are taken by reference. The source gets a fresh Nozzle2 just below,
                 // so the object ends up held by this position only.
-                Nozzle.Item.Dimensions = move.Nozzle.Nozzle.Item.Dimensions;
+                Nozzle.udp.Projection = move.Nozzle.Nozzle.udp.Projection;
                 Nozzle.Flow = move.Nozzle.Nozzle.Flow;
-                Nozzle.Item.Flow = move.Nozzle.Nozzle.Item.Flow;
-                Nozzle.Item.Orientation = move.Nozzle.Nozzle.Item.Orientation;
-                Nozzle.Item.MatlCode = move.Nozzle.Nozzle.Item.MatlCode;
-                move.Nozzle.Nozzle.Item = new Nozzle2();
+                Nozzle.udp.Flow = move.Nozzle.Nozzle.udp.Flow;
+                Nozzle.udp.IsElbow = move.Nozzle.Nozzle.udp.IsElbow;
+                Nozzle.udp.MatlCode = move.Nozzle.Nozzle.udp.MatlCode;
+                move.Nozzle.Nozzle.udp = new Nozzle2();
                 move.Nozzle.Nozzle.Flow = NozzleFlow.NotSet;
                 break;
             }
@@ -469,17 +469,17 @@ public class NozzleLabel : LinkLabel, EditableControl
                 Nozzle.Flow = move.Nozzle.Nozzle.Flow;
                 // Location is only rewritten when it is set, so an unset location stays unset on
                 // both sides.
-                if (Nozzle.Item.Location > NozzleLocation.NotSet)
+                if ((int)Nozzle.udp.Location > 0)
                 {
-                    Nozzle.Item.Location = (NozzleLocation)Selection;
+                    Nozzle.udp.Location = (NozzleLocation)Selection;
                 }
 
                 move.Nozzle.Nozzle = previous;
                 move.Nozzle.Nozzle.Flow = previous.Flow;
-                if (previous.Item.Location > NozzleLocation.NotSet)
+                if ((int)previous.udp.Location > 0)
                 {
                     // The source side takes the source label's own position number.
-                    move.Nozzle.Nozzle.Item.Location = (NozzleLocation)move.Nozzle.Selection;
+                    move.Nozzle.Nozzle.udp.Location = (NozzleLocation)move.Nozzle.Selection;
                 }
 
                 break;

@@ -61,7 +61,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 
         coldTemperatureInput.SelectedItem = specification.TankOutletTemperature;
 
-        Measurements.HxResistance fouling = new Measurements.HxResistance(DefaultUnits3.DefaultFoulingResistance);
+        Measurements.HxResistance fouling = new Measurements.HxResistance(CurrentUnitSystem.DefaultFoulingResistance);
         if (specification.HxResistance != null)
         {
             fouling = specification.HxResistance;
@@ -162,7 +162,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         {
             for (int index = 1; index < alloyCheckList.Items.Count; index++)
             {
-                int flag = (alloyCheckList.Items[index] as FlagItems.BitFlagItem).Flag;
+                int flag = (alloyCheckList.Items[index] as PlatecoilCatalog.PlateDimension).Multiplier;
                 if (flag == (specification.PlatecoilLength & flag))
                     alloyCheckList.SetItemChecked(index, true);
             }
@@ -173,7 +173,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         {
             for (int index = 1; index < firstCheckList.Items.Count; index++)
             {
-                int flag = (firstCheckList.Items[index] as FlagItems.BitFlagItem).Flag;
+                int flag = (firstCheckList.Items[index] as PlatecoilCatalog.PlateDimension).Multiplier;
                 if (flag == (specification.PlatecoilWidth & flag))
                     firstCheckList.SetItemChecked(index, true);
             }
@@ -316,7 +316,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         coldTemperatureInput.Value = Measurements.Measurement<Measurements.TemperatureType, Measurements.Temperature>.Convert(Measurements.TemperatureType.Kelvin, (Measurements.TemperatureType)input.tankEndingTemperatureUnitEnum, (double)input.tankEndingTemperature);
         coldTemperatureInput.SelectedTemperatureType = (Measurements.TemperatureType)input.tankEndingTemperatureUnitEnum;
 
-        Measurements.HxResistance fouling = new Measurements.HxResistance(DefaultUnits3.DefaultFoulingResistance);
+        Measurements.HxResistance fouling = new Measurements.HxResistance(CurrentUnitSystem.DefaultFoulingResistance);
         // The fouling factor is applied only when both the value and its unit are present. Unlike
         // the other fields, the value is taken as already in that unit and is not converted.
         if (input.foulingFactor != null && input.foulingFactorUnitEnum != null)
@@ -418,7 +418,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         {
             for (int index = 1; index < alloyCheckList.Items.Count; index++)
             {
-                int flag = (alloyCheckList.Items[index] as FlagItems.BitFlagItem).Flag;
+                int flag = (alloyCheckList.Items[index] as PlatecoilCatalog.PlateDimension).Multiplier;
                 if (flag == (input.platecoilLength & flag))
                     alloyCheckList.SetItemChecked(index, true);
             }
@@ -428,7 +428,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         {
             for (int index = 1; index < firstCheckList.Items.Count; index++)
             {
-                int flag = (firstCheckList.Items[index] as FlagItems.BitFlagItem).Flag;
+                int flag = (firstCheckList.Items[index] as PlatecoilCatalog.PlateDimension).Multiplier;
                 if (flag == (input.platecoilWidth & flag))
                     firstCheckList.SetItemChecked(index, true);
             }

@@ -39,7 +39,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         {
             // The using block sits inside the try, so an exception raised while the client is
             // closed or disposed is shown to the user like a failed call.
-            using (HxSizingProgramIOClient ioClient = new HxSizingProgramIOClient(WcfBindingFactory.CreateHttpBinding(AppSettings2.UseHttps), MainForm2.SecondaryEndpoint))
+            using (HxSizingProgramIOClient ioClient = new HxSizingProgramIOClient(WcfBindingFactory.CreateHttpBinding(AppSettings2.UseSecureBinding), MainForm2.SecondaryEndpoint))
             {
                 savedInput = ioClient.SaveInput(inputInfo);
             }
@@ -62,8 +62,8 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         DisplayedNumber = savedInput.RunNumber;
         inputId = savedInput.InputId;
         UpdateDirtyTitle(false);
-        AppSettings2.Update(savedInput.RunNumber);
-        AppSettings2.Update(false);
+        AppSettings2.SetConductorIIIRunNumber(savedInput.RunNumber);
+        AppSettings2.SetRunNumberUsed(false);
     }
 
     void SetAvailableChnlCombos(IList<ModelComb> selectedModels)
@@ -221,17 +221,17 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
                         }
 
                         if (model.FamilyCode.Code == FamilyCodes.GL && model.model == 13 ||
-                            model.FamilyCode.Code == FamilyCodes.Unknown && model.model == 26 ||
+                            model.FamilyCode.Code == FamilyCodes.GX && model.model == 26 ||
                             model.FamilyCode.Code == FamilyCodes.GC && model.model == 26 ||
                             model.FamilyCode.Code == FamilyCodes.GC && model.model == 16 ||
-                            model.FamilyCode.Code == FamilyCodes.Unknown && model.model == 42)
+                            model.FamilyCode.Code == FamilyCodes.GX && model.model == 42)
                         {
                             matchingFrames = matchingFrames.Where(f => f.PressureClassCode.Code == PressureClassCodes.H || f.PressureClassCode.Code == PressureClassCodes.N);
                         }
 
                         // All type 51 frames are valid N frames 
                         if (model.FamilyCode.Code == FamilyCodes.GC && model.model == 51 ||
-                            model.FamilyCode.Code == FamilyCodes.Unknown && model.model == 51 ||
+                            model.FamilyCode.Code == FamilyCodes.GX && model.model == 51 ||
                             model.FamilyCode.Code == FamilyCodes.GC && model.model == 54)
                         {
                             matchingFrames = matchingFrames.Where(f => f.PressureClassCode.Code == PressureClassCodes.N);

@@ -212,8 +212,8 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
       #region General Settings
 
-      productionLocationBox.SelectedValue = AppSetting.ConfiguredLimit;
-      engineeringStandardInput.SelectedItemValue = (EngineeringStandards)AppSetting.Settings[StringTable.GetText2(70583)].GetInt();
+      productionLocationBox.SelectedValue = AppSetting.ConfiguredIntValue;
+      engineeringStandardInput.SelectedItemValue = (EngineeringStandards)AppSetting.Settings[StringTable.GetText2(70583)].AsInt();
       currentFileName = string.Empty;
       descendingRadio.Checked = true;
       helpLink.Text = StringTable.GetText2(21637);
@@ -361,8 +361,8 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
       SyncPressureValueThree(null, EventArgs.Empty);
       SyncPressureValueFour(null, EventArgs.Empty);
 
-      PrimaryResultView.SetFluid(1, FluidPackageKind.Standard);
-      OutletResultView.SetFluid(1, FluidPackageKind.Standard);
+      PrimaryResultView.SetFluid(1, Tier.Standard);
+      OutletResultView.SetFluid(1, Tier.Standard);
 
       ConversionState.ApplyUnitSystem(SelectedUnitSystem);
       ConversionState.ShowTemperatureWarnings(false);

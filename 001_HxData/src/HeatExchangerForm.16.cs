@@ -302,7 +302,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		{
 			ResistanceGroup.Visible = false;
 			AppSettings2.voq = true;
-			AppSettings2.ltd();
+			AppSettings2.Save();
 		}
 	}
 

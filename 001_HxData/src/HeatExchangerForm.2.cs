@@ -146,22 +146,22 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         // Only the modes flagged in the settings are offered, and they appear in this order:
         // Optimization, Batch, BackCalculation, Rating. If no flag is set, the mode list stays
         // empty.
-        if (AppSetting.HasRunTypeFlag(RunType.Optimization))
+        if (AppSetting.IsRunTypeEnabled(RunType.Optimization))
         {
             runTypeItems.Add(new RunTypeGUI(RunType.Optimization));
         }
 
-        if (AppSetting.HasRunTypeFlag(RunType.Batch))
+        if (AppSetting.IsRunTypeEnabled(RunType.Batch))
         {
             runTypeItems.Add(new RunTypeGUI(RunType.Batch));
         }
 
-        if (AppSetting.HasRunTypeFlag(RunType.BackCalculation))
+        if (AppSetting.IsRunTypeEnabled(RunType.BackCalculation))
         {
             runTypeItems.Add(new RunTypeGUI(RunType.BackCalculation));
         }
 
-        if (AppSetting.HasRunTypeFlag(RunType.Rating))
+        if (AppSetting.IsRunTypeEnabled(RunType.Rating))
         {
             runTypeItems.Add(new RunTypeGUI(RunType.Rating));
         }
@@ -239,9 +239,9 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         changedFieldNames.Add(TubeLengthBox.Name);
         changedFieldNames.Add(HeadThicknessBox.Name);
 
-        this.UseEnterKeyAsTab = AppSettings2.vnx;
+        this.UseEnterKeyAsTab = AppSettings2.UseEnterKeyAsTab;
         DisplayedNumber = 0;
-        MinimumValueInput.Value = (decimal)AppSettings2.voo;
+        MinimumValueInput.Value = (decimal)AppSettings2.DefaultMinimum;
         // Counter-current is the default flow direction. It is set after all handlers are
         // attached.
         SetFlowDirection(FlowDirectionFluid.CounterCurrent);
@@ -254,7 +254,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
         // The filter radios keep their designer state only when ConfiguredLimit is exactly 2. Any
         // other value selects the active filter.
-        if (AppSetting.ConfiguredLimit != 2)
+        if (AppSetting.ConfiguredIntValue != 2)
         {
             allFilterRadio.Checked = false;
             activeFilterRadio.Checked = true;

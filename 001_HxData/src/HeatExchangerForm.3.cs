@@ -105,9 +105,9 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                 productionLocationsBindingList.Add(productionLocation);
             }
 
-            productionLocationBox.SelectedValue = AppSetting.ConfiguredLimit;
+            productionLocationBox.SelectedValue = AppSetting.ConfiguredIntValue;
 
-            if (AppSetting.ConfiguredLimit == 1) {
+            if (AppSetting.ConfiguredIntValue == 1) {
                 this.PressureFilterCheck.Visible = true;
             }
 
@@ -118,7 +118,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                 this.ModeSelector.SelectedItemIndex = 0;
             }
             this.WhenRunningModeChanged(null, EventArgs.Empty);
-            ModelFlowType flowType = AppSettings2.CurrentFlowType;
+            ModelFlowType flowType = AppSettings2.DefaultFlowType;
 
             switch (flowType) {
                 case ModelFlowType.Optimum:
@@ -170,7 +170,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                 }
                 ((ValidatedTextBox) this.performanceFactorInput).IsEditable = true;
 
-                Int32 performanceFactorId = AppSetting.Settings[StringTable.GetText2(69623)].GetInt();
+                Int32 performanceFactorId = AppSetting.Settings[StringTable.GetText2(69623)].AsInt();
                 this.performanceFactorInput.SelectedItemValue = performanceFactorId;
                 // If the saved factor id is not in the list, SelectedIndex is -1 and the factor
                 // with id 0 is selected instead.
@@ -262,7 +262,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             // Index 1 selects 300 as the default.
             this.factorInput.SelectedItemIndex = 1;
 
-            if (AppSetting.Settings[StringTable.GetText2(69653)].ValueEquals(StringTable.GetText2(4018))) {
+            if (AppSetting.Settings[StringTable.GetText2(69653)].MatchesValue(StringTable.GetText2(4018))) {
                 this.autoCalcCheck.Visible = true;
             }
         } catch (Exception) {
@@ -361,7 +361,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
     private void RefreshModelCombs() {
         this.modelTree.IsPopulated = false;
         TreeNode node;
-        Boolean spiralEnabled = AppSetting.Settings[StringTable.GetText2(69672)].ValueEquals(StringTable.GetText2(4018));
+        Boolean spiralEnabled = AppSetting.Settings[StringTable.GetText2(69672)].MatchesValue(StringTable.GetText2(4018));
 
         // Only combinations with a model control for the current production location are listed.
         IEnumerable<ModelComb> available = this.dataProvider.ModelCombs.Where(m => m.Model.GetModelControl(ProductionLocation) != null);

@@ -14,7 +14,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 	{
 		// Each key is a string-table id for a setting name; a setting counts as on only when its
 		// value equals the text of entry 4018.
-		bool IsSet(int key) => AppSetting.Settings[StringTable.GetText2(key)].ValueEquals(StringTable.GetText2(4018));
+		bool IsSet(int key) => AppSetting.Settings[StringTable.GetText2(key)].MatchesValue(StringTable.GetText2(4018));
 
 		var hasLogging = IsSet(70261);
 		var hasVisible = IsSet(70285);
@@ -96,14 +96,14 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			}
 		}
 
-		cachedHeatDuty = AppSetting.Settings[StringTable.GetText2(70474)].GetDouble();
+		cachedHeatDuty = AppSetting.Settings[StringTable.GetText2(70474)].AsDouble();
 		// Both pressures are rounded to two decimals, but the temperature is not rounded.
 		absolutePressure = new Measurements.Pressure(Measurements.PressureType.PascalsAbsolute,
-			Math.Round(AppSetting.Settings[StringTable.GetText2(70499)].GetDouble(), 2));
+			Math.Round(AppSetting.Settings[StringTable.GetText2(70499)].AsDouble(), 2));
 		cachedDesignPressure = new Measurements.Pressure(Measurements.PressureType.PascalsGauge,
-			Math.Round(AppSetting.Settings[StringTable.GetText2(70522)].GetDouble(), 2));
+			Math.Round(AppSetting.Settings[StringTable.GetText2(70522)].AsDouble(), 2));
 		cachedDesignTemp = new Measurements.Temperature(Measurements.TemperatureType.Kelvin,
-			AppSetting.Settings[StringTable.GetText2(70544)].GetDouble());
+			AppSetting.Settings[StringTable.GetText2(70544)].AsDouble());
 
 		var hasExtra = IsSet(23369);
 		ExtraGroup.Visible = hasExtra;
@@ -117,9 +117,9 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 
 		// The setting holds the enum's integer value.
 		engineeringStandardInput.SelectedItemValue =
-			(EngineeringStandards)AppSetting.Settings[StringTable.GetText2(70583)].GetInt();
+			(EngineeringStandards)AppSetting.Settings[StringTable.GetText2(70583)].AsInt();
 
-		if (AppSetting.IsSecondarySettingOn)
+		if (AppSetting.IsSecondFlagSet)
 		{
 			BuildContextMenu();
 		}
@@ -127,7 +127,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 
 	private void BuildContextMenu()
 	{
-		var showContextMenus = AppSetting.Settings[StringTable.GetText2(23382)].ValueEquals(StringTable.GetText2(4018));
+		var showContextMenus = AppSetting.Settings[StringTable.GetText2(23382)].MatchesValue(StringTable.GetText2(4018));
 
 		if (showContextMenus)
 		{

@@ -244,7 +244,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			// A saved factor id that is not in the list leaves the value null. The configured
 			// default is used instead and the user is told which factor was applied.
 			if (performanceFactorInput.SelectedItemValue == null) {
-				int defaultFactor = AppSetting.Settings[StringTable.GetText2(69623)].GetInt();
+				int defaultFactor = AppSetting.Settings[StringTable.GetText2(69623)].AsInt();
 				performanceFactorInput.SelectedItemValue = defaultFactor;
 				MessageBox.Show(string.Format(StringTable.GetText2(70767), performanceFactorInput.Text), StringTable.GetText2(70826));
 			}
@@ -439,7 +439,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 	public void SaveInputFile(string path) {
 		ExchangerSpecification specification = CurrentCalculation;
 		// With the secondary setting on, duplicate wrappers are left out of the saved file.
-		if (AppSetting.IsSecondarySettingOn) {
+		if (AppSetting.IsSecondFlagSet) {
 			specification.Models.RemoveAll(IsDuplicateWrapper);
 		}
 		HxRemoting.Input.v2.Input input = specification.ToInput();

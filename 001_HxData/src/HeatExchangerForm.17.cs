@@ -16,7 +16,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		ProductionLocation location = this.productionLocationBox.SelectedItem as ProductionLocation;
 		// The pressure filter option is offered only for the United States site in non-metric
 		// mode; any other combination hides it.
-		if (location.Location == ProductionLocations.UnitedStates && !HeatExchangerForm.IsMetricMode)
+		if (location.Location == ProductionLocations.WichitaFalls && !HeatExchangerForm.IsMetricMode)
 		{
 			this.PressureFilterCheck.Visible = true;
 			PerformanceFactor factor = this.performanceFactorInput.SelectedEntry as PerformanceFactor;
@@ -72,11 +72,11 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		// turns it into a warning.
 		if (this.SelectedCalculationMode != FlowArrangement.Parallel && this.HeadMaterialCombo.Value > 1m)
 		{
-			this.HeadMaterialCombo.ShowWarning(text);
+			this.HeadMaterialCombo.AddError(text);
 		}
 		else
 		{
-			this.HeadMaterialCombo.ShowInfo(text);
+			this.HeadMaterialCombo.RemoveError(text);
 		}
 	}
 
@@ -260,8 +260,8 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
 	private void OnFirstGroupToggled(object sender, EventArgs e)
 	{
-		((ValidatedTextBox)this.FilterComboTwo).ValidationEnabled = !this.TubeEnabledCheck.Checked;
-		((ValidatedTextBox)this.filterCombo).ValidationEnabled = !this.TubeEnabledCheck.Checked;
+		((ControlBase)this.FilterComboTwo).ValidationState = !this.TubeEnabledCheck.Checked;
+		((ControlBase)this.filterCombo).ValidationState = !this.TubeEnabledCheck.Checked;
 		if (this.TubeEnabledCheck.Checked)
 		{
 			this.FilterComboTwo.Visible = false;
@@ -282,8 +282,8 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
 	private void OnSecondGroupToggled(object sender, EventArgs e)
 	{
-		((ValidatedTextBox)this.FilterComboFour).ValidationEnabled = !this.HeadEnabledCheck.Checked;
-		((ValidatedTextBox)this.FilterComboThree).ValidationEnabled = !this.HeadEnabledCheck.Checked;
+		((ControlBase)this.FilterComboFour).ValidationState = !this.HeadEnabledCheck.Checked;
+		((ControlBase)this.FilterComboThree).ValidationState = !this.HeadEnabledCheck.Checked;
 		if (this.HeadEnabledCheck.Checked)
 		{
 			this.FilterComboFour.Visible = false;

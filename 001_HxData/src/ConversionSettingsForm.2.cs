@@ -30,12 +30,12 @@ public partial class ConversionSettingsForm : CustomInputForm
 
         // Both is counted as liquid and as vapour, so a two-phase fluid collects rows from both
         // grids.
-        if (FluidState == Phase2.Liquid || FluidState == Phase2.Both)
+        if (FluidState == FluidPhase.Liquid || FluidState == FluidPhase.TwoPhase)
             fluid.LiquidProperties.AddRange(GetFluidProperties(this.liquidGrid));
-        if (FluidState == Phase2.Vapor || FluidState == Phase2.Both)
+        if (FluidState == FluidPhase.Vapor || FluidState == FluidPhase.TwoPhase)
             fluid.VaporProperties.AddRange(GetFluidProperties(this.vaporGrid));
         // Single-phase fluids carry no heat-release data, so they stop here.
-        if (FluidState != Phase2.Both)
+        if (FluidState != FluidPhase.TwoPhase)
             return fluid;
 
         Corner heatReleaseKind = GetHeatReleaseKind();
@@ -145,16 +145,16 @@ public partial class ConversionSettingsForm : CustomInputForm
         // counts as liquid, even when both lists are empty.
         this.FluidState = isTwoPhase == false
             ? fluid.VaporProperties.Count > 0
-                ? Phase2.Vapor
-                : Phase2.Liquid
-            : Phase2.Both;
+                ? FluidPhase.Vapor
+                : FluidPhase.Liquid
+            : FluidPhase.TwoPhase;
 
         // Both grids are refilled whatever the phase, so an empty list empties its grid.
         SetFluidProperties(fluid.LiquidProperties, this.liquidGrid, convertToUOMOnGUI);
         SetFluidProperties(fluid.VaporProperties, this.vaporGrid, convertToUOMOnGUI);
         // The bulk grid is only touched for a two-phase fluid with bulk rows. Otherwise its rows
         // stay as they were.
-        if (this.FluidState == Phase2.Both && fluid.BulkProperties.Count > 0)
+        if (this.FluidState == FluidPhase.TwoPhase && fluid.BulkProperties.Count > 0)
             SetFluidProperties(fluid.BulkProperties, this.bulkGrid, convertToUOMOnGUI);
 
         Corner heatType = fluid.GetHeatReleaseType();

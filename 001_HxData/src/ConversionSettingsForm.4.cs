@@ -37,7 +37,7 @@ return;
 } else if(bulkProperties.Count != 0 && bulkProperties.Count<3&&!ConfirmFewProperties(bulkProperties.Count))return;
 var draft=new FluidDraft();
 draft.Fluid=BuildFluid();
-if(FluidState == Phase2.Liquid) {
+if(FluidState == FluidPhase.Liquid) {
 // Grouping by temperature gives fewer groups than rows only when two rows share a temperature, so
 // a count mismatch means duplicate temperatures.
 IEnumerable<IGrouping<Temperature, CustomFluidProperty>> c=draft.Fluid.LiquidProperties.GroupBy(p => p.Temperature)
@@ -48,7 +48,7 @@ List<SeldalixFluid> fluids=SeldalixFluid.GetFluids();
 
 // With no liquid rows, the table is seeded from the fluid whose name matches. First throws if none
 // matches. The seeded fluid goes on to Close with no further checks.
-CustomFluid customFluid=CustomFluid.CreateLike(fluids.First(MatchesFluidName),Phase2.Liquid,10);
+CustomFluid customFluid=CustomFluid.CreateLike(fluids.First(MatchesFluidName),FluidPhase.Liquid,10);
 LoadFluid(customFluid,true);
 } else {
 System.Windows.Forms.MessageBox.Show(StringTable.tne(19665),StringTable.tne(4272),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand);
@@ -58,7 +58,7 @@ return;
 System.Windows.Forms.MessageBox.Show(StringTable.tne(19710),StringTable.tne(4272),MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand);
 return;
 }
-} else if(FluidState == Phase2.Vapor) {
+} else if(FluidState == FluidPhase.Vapor) {
 IEnumerable<IGrouping<Temperature, CustomFluidProperty>> c=draft.Fluid.VaporProperties.GroupBy(p => p.Temperature)
 .Select(grpTemp => grpTemp);
 if(draft.Fluid.VaporProperties.Count == 0) {
@@ -159,8 +159,8 @@ return;
 }
 // For two-phase, non-mass data, compare the bulk temperatures at the lowest and highest quality
 // with the table ends. Qualities are unique, so each end matches one bulk row.
-if(FluidState != Phase2.Vapor
- &&FluidState != Phase2.Liquid) {
+if(FluidState != FluidPhase.Vapor
+ &&FluidState != FluidPhase.Liquid) {
 Temperature minBulkT=new Temperature(),maxBulkT=new Temperature();
 if(GetHeatReleaseKind()!=Corner.Mass) {
 double minQual=draft.Fluid.BulkProperties.Min(i => i.MassVaporQuality),

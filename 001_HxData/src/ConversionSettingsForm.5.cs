@@ -14,8 +14,8 @@ public partial class ConversionSettingsForm : CustomForms.CustomInputForm
     private void UpdateFormState(object sender, System.EventArgs e)
     {
         Measurements.Pressure d = default(Measurements.Pressure);
-        Phase2 i = FluidState;
-        if (i == Phase2.Liquid)
+        FluidPhase i = FluidState;
+        if (i == FluidPhase.Liquid)
         {
             if (!this.mainTabControl.TabPages.Contains(this.liquidTab))
             {
@@ -30,7 +30,7 @@ public partial class ConversionSettingsForm : CustomForms.CustomInputForm
                 this.mainTabControl.TabPages.Remove(this.bulkTab);
             }
         }
-        else if ((this.FluidState == Phase2.Vapor))
+        else if ((this.FluidState == FluidPhase.Vapor))
         {
             if (!this.mainTabControl.TabPages.Contains(this.vaporTab))
             {

@@ -87,9 +87,9 @@ public partial class ConversionSettingsForm : CustomForms.CustomInputForm
         SelectedUnits = new List<string>();
         notesTextBox.Text = string.Empty;
 
-        pressureModeCombo.Items.Add(new FluidStateItem(Phase2.Liquid, StringTable.tne(18640)));
-        pressureModeCombo.Items.Add(new FluidStateItem(Phase2.Vapor, StringTable.tne(18651)));
-        pressureModeCombo.Items.Add(new FluidStateItem(Phase2.Bulk, StringTable.tne(18661)));
+        pressureModeCombo.Items.Add(new FluidStateItem(FluidPhase.Liquid, StringTable.tne(18640)));
+        pressureModeCombo.Items.Add(new FluidStateItem(FluidPhase.Vapor, StringTable.tne(18651)));
+        pressureModeCombo.Items.Add(new FluidStateItem(FluidPhase.TwoPhase, StringTable.tne(18661)));
         pressureModeCombo.SelectedIndex = 0;
 
         // configure temperature conversion
@@ -384,7 +384,7 @@ public partial class ConversionSettingsForm : CustomForms.CustomInputForm
         set { unitNames = value; }
     }
 
-    public Phase2 FluidState
+    public FluidPhase FluidState
     {
         get { return (pressureModeCombo.SelectedItem as FluidStateItem).FluidState; }
         set { pressureModeCombo.SelectedItem = value; }

@@ -572,7 +572,7 @@ public class ExchangerCase
 		answer.RightLeftDirection = RightLeftDirection;
 		// Sides must not be null. ToArray keeps the side order, so side 1 and side 2 stay in the
 		// positions the engine reported.
-		answer.Side = Sides.Select(side => side.mcn()).ToArray();
+		answer.Side = Sides.Select(side => side.ToEngineAnswerSide()).ToArray();
 		answer.UClean = UClean;
 		answer.URequired = URequired;
 		answer.spiralPlateWidth = SpiralPlateWidth;

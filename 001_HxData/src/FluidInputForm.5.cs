@@ -10,6 +10,7 @@ using IxdeTec.HxMultiCompFluidService;
 using CustomForms;
 using System.ServiceModel;
 using Wintellect.Threading.AsyncProgModel;
+using BulkRawProperty = HxRemoting.Input.BulkRawProperty;
 
 public partial class FluidInputForm : CustomInputForm
 {

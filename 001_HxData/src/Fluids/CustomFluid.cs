@@ -112,6 +112,27 @@ namespace Fluids
             return temps.Length == 0 ? new Temperature() : temps.Max().Clone();
         }
 
+        /// <summary>The temperatures of one state's table: liquid, vapour, or else the bulk (two-phase) points.</summary>
+        private Temperature[] StateTemperatures(FluidPhase state)
+        {
+            IEnumerable<Temperature> temps = state == FluidPhase.Liquid ? LiquidProperties.Select(p => p.Temperature)
+                : state == FluidPhase.Vapor ? VaporProperties.Select(p => p.Temperature)
+                : BulkProperties.Select(p => p.Temperature);
+            return temps.Where(t => t != null && !t.IsValueOpen).ToArray();
+        }
+
+        public override Temperature GetMinTemp(FluidPhase state)
+        {
+            Temperature[] temps = StateTemperatures(state);
+            return temps.Length == 0 ? new Temperature() : temps.Min().Clone();
+        }
+
+        public override Temperature GetMaxTemp(FluidPhase state)
+        {
+            Temperature[] temps = StateTemperatures(state);
+            return temps.Length == 0 ? new Temperature() : temps.Max().Clone();
+        }
+
         #region Phase change
 
         private CustomBulkFluidProperty[] BulkByQuality

@@ -145,6 +145,17 @@ namespace Fluids
 
         public abstract Temperature GetMinTemp();
 
+        /// <summary>The range of one state's data; a fluid without data per state gives its whole range.</summary>
+        public virtual Temperature GetMaxTemp(FluidPhase state)
+        {
+            return GetMaxTemp();
+        }
+
+        public virtual Temperature GetMinTemp(FluidPhase state)
+        {
+            return GetMinTemp();
+        }
+
         public virtual double GetMaxConc()
         {
             return 100d;

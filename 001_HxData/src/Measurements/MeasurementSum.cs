@@ -33,5 +33,25 @@ namespace Measurements
             }
             return total == null ? new M() : total;
         }
+
+        public static M Average<T, M>(IEnumerable<T> items, Func<T, M> selector) where M : IMeasurement, new()
+        {
+            return Average(items.Select(selector));
+        }
+
+        /// <summary>
+        /// The mean in the unit of the first one: 1 m² and 3 m² give 2 m²; an empty list gives an
+        /// open measurement.
+        /// </summary>
+        public static M Average<M>(IEnumerable<M> values) where M : IMeasurement, new()
+        {
+            List<M> list = values.ToList();
+            M total = Sum(list);
+            if (list.Count > 0)
+            {
+                total.Value /= list.Count;
+            }
+            return total;
+        }
     }
 }

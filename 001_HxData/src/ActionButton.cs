@@ -28,6 +28,7 @@ public class ActionButton : Button
     public bool txd { get { return Highlighted; } set { Highlighted = value; } }
 
     public bool uga { get { return Highlighted; } set { Highlighted = value; } }
+    public bool ugb { get { return IsActive; } set { IsActive = value; } }
 
     [DefaultValue(false)]
     public bool IsPrimary

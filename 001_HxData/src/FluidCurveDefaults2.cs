@@ -71,6 +71,11 @@ public class ValueSet<T0>
     public virtual T0 Tertiary { get { return _tertiary; } }
     public virtual T0 Quaternary { get { return _quaternary; } }
     public virtual T0 Quinary { get { return _quinary; } }
+
+    // The fluid dialogs' names: the liquid, vapour and bulk (two-phase) values.
+    public T0 upo { get { return Primary; } }
+    public T0 upp { get { return Secondary; } }
+    public T0 upq { get { return Tertiary; } }
 }
 
 /// <summary>

@@ -10,6 +10,7 @@ using Fluids;
 using IxdeTec;
 using IxdeTec.HxMultiCompFluidService;
 using IMultiCompFluid = Fluids.IMultiCompFluid;
+using Component = HxRemoting.Input.Component;
 using Measurements;
 using Wintellect.Threading.AsyncProgModel;
 

@@ -154,7 +154,7 @@ public partial class FluidInputForm : CustomInputForm
                                 // A non-numeric entry throws here and is reported by the catch
                                 // below.
                                 double temperature = Convert.ToDouble(Owner.temperatureTextBox.Text);
-                                MultiCompFluidRaw fluid = MultiCompFluidRaw.CreateFluid(result, Owner.fluidNameBox.Text, pressure, minTemp, maxTemp, Mixture.Components, temperature, Mixture.IsMolar, Mixture.PackageNameLiq, Mixture.PackageNameVap, Mixture.IsSinglePhase, (Owner.fluidGroupSelector.SelectedEntry as CeFluidGroupItem).CeFluidGroup);
+                                MultiCompFluidRaw fluid = MultiCompFluidRaw.CreateFluid(result, Owner.fluidNameBox.Text, pressure, minTemp, maxTemp, Mixture.Components, temperature, Mixture.IsMolar, Mixture.PackageNameLiq, Mixture.PackageNameVap, Mixture.IsSinglePhase, (Owner.fluidGroupSelector.SelectedItem as CeFluidGroupItem).CeFluidGroup);
                                 Owner.ApplyFluid(fluid);
                                 Owner.tabControl.SelectedTab = Owner.compositionTab;
                             }

@@ -11,7 +11,15 @@ namespace CustomCommon.Conversion
     {
         public TemperatureIntervalUserControl()
         {
+            // A negative interval fails validation unless AllowNegative is set.
+            ValueValidating += (sender, e) =>
+            {
+                if (!AllowNegative && SelectedTemperatureInterval != null && SelectedTemperatureInterval.Value < 0d)
+                    e.Cancel = true;
+            };
         }
+
+        public bool AllowNegative { get; set; } = true;
         
         /// <summary>
         /// Hidden from the property grid and never written into designer-generated code, so it can

@@ -29,7 +29,7 @@ public partial class MainForm2 : StdMainForm {
     if (xmlData == null)
       return;
     xmlData.SequenceNumber = activeReport.NumberValue;
-    ProcessingMode.Current = AppSettings2.CalculationMode;
+    CandidateSelector.MaxCandidates = AppSettings2.CalculationMode;
     // Once shown, closing this form raises FormClosed, whose handler disposes it and clears the
     // field, so the check below builds a fresh window.
     if (detailsForm != null)
@@ -226,9 +226,9 @@ public partial class MainForm2 : StdMainForm {
 
     savePath = sendMenu.OutputPath;
     ReportWriter2.BuildReport(savePath, activeReport, detailsForm, sendMenu);
-    if (AssemblyHelper.IsAvailable) {
+    if (AssemblyPolicy.AssemblyAvailable) {
       try {
-        AssemblyHelper.InvokeComAction(savePath, ref savePath, false);
+        AssemblyPolicy.ProcessAssembly(savePath, ref savePath, false);
       }
       catch (System.Exception Ex) {
         // The failure is reported but not rethrown; the written file stays in place.
@@ -246,15 +246,15 @@ public partial class MainForm2 : StdMainForm {
 
     sendMenu = sender as OutputReportForm;
     saveName = Path.GetRandomFileName();
-    savePath = Path.Combine(ReportWriter2.CreateTempFolder(), AssemblyHelper.ChangeFileExtension(saveName, StringTable.GetText2(14258)));
+    savePath = Path.Combine(ReportWriter2.CreateTempFolder(), AssemblyPolicy.ChangeExtensionOrDefault(saveName, StringTable.GetText2(14258)));
     ReportWriter2.BuildReport(savePath, activeReport, detailsForm, sendMenu);
     sb = new StringBuilder();
-    if (AssemblyHelper.IsAvailable) {
+    if (AssemblyPolicy.AssemblyAvailable) {
       // The builder logs progress, so a failure report shows how far the action got.
       sb.AppendLine(StringTable.GetText2(14296));
       try {
         sb.AppendLine(StringTable.GetText2(14350));
-        AssemblyHelper.InvokeComAction(savePath, ref savePath, true);
+        AssemblyPolicy.ProcessAssembly(savePath, ref savePath, true);
         sb.AppendLine(StringTable.GetText2(14367));
       }
       catch (System.Exception ex) {
@@ -341,7 +341,7 @@ public partial class MainForm2 : StdMainForm {
     while (true) {
 
       if (ActiveMdiChild == null) {
-        offlineOptions.IsActive = false;
+        offlineOptions.Enabled = false;
         editCommand.Enabled = false;
         closeCommand.Enabled = false;
         newCommand.Enabled = true;
@@ -350,7 +350,7 @@ public partial class MainForm2 : StdMainForm {
       }
       if (activeReport != null && ActiveMdiChild.Equals(activeReport)) {
         {
-          offlineOptions.IsActive = true;
+          offlineOptions.Enabled = true;
           editCommand.Enabled = IsLocked && true;
           // Close needs a positive displayed number as well as an enabled edit command.
           closeCommand.Enabled = (activeReport.DisplayedNumber > 0) && editCommand.Enabled;
@@ -363,7 +363,7 @@ public partial class MainForm2 : StdMainForm {
 
       if (detailsForm != null && ActiveMdiChild.Equals(detailsForm)) {
         closeCommand.Enabled = IsLocked;
-        offlineOptions.IsActive = false;
+        offlineOptions.Enabled = false;
         editCommand.Enabled = false;
         newCommand.Enabled = false;
         reportMenuItem.Enabled = true;
@@ -373,7 +373,7 @@ public partial class MainForm2 : StdMainForm {
       }
 
       if (ActiveMdiChild as ConversionForm != null) {
-        offlineOptions.IsActive = true;
+        offlineOptions.Enabled = true;
         editCommand.Enabled = IsLocked;
         closeCommand.Enabled = (ActiveMdiChild as ConversionForm).ItemNumber > 0 && editCommand.Enabled;
         newCommand.Enabled = true;

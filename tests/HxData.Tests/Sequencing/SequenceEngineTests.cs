@@ -40,5 +40,24 @@ namespace HxData.Tests.Sequencing
             Assert.NotEqual(0, result);
             Assert.Empty(rows);
         }
+
+        // The planner's lookups over its entries: unset (zero) priorities sort first, positions are
+        // one-based with 0 for "none", and a corner letter gives its side.
+        [Fact]
+        public void ThePlannerOrdersAndFindsItsEntries()
+        {
+            System.Collections.Generic.List<SessionOptions> entries = new System.Collections.Generic.List<SessionOptions>();
+            foreach (int priority in new[] { 5, 0, -2, 7 })
+            {
+                entries.Add(new SessionOptions { Priority = priority });
+            }
+            IndexQueries.SortBySin(ref entries);
+            Assert.Equal(new[] { 0, -2, 5, 7 }, entries.ConvertAll(entry => entry.Priority).ToArray());
+            Assert.Equal(3, IndexQueries.FindSinPosition(5, entries));
+            Assert.Equal(0, IndexQueries.FindSinPosition(9, entries));
+            Assert.Equal(4, IndexQueries.CountNonZeroChannels(entries));
+            Assert.Equal('H', IndexQueries.MapLetterCode('G'));
+            Assert.Equal('L', IndexQueries.MapLetterCode('K'));
+        }
     }
 }

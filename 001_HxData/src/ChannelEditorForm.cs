@@ -289,58 +289,56 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form
     /// <summary>The base address of the sequencing servers for a region (CalculatorForm asks it too).</summary>
     internal static string ResolveEndpointUrl(Common.Regions Region, bool UseRegionEndpoint)
     {
-        {
-            string address = SEQ_GUI.Properties.Settings.Instance.EndpointAddress;
+        string address = SEQ_GUI.Properties.Settings.Instance.EndpointAddress;
 
-            if (string.IsNullOrEmpty(address))
+        if (string.IsNullOrEmpty(address))
+        {
+            if (UseRegionEndpoint)
             {
-                if (UseRegionEndpoint)
+                // The region IP addresses are used only when UseRegionEndpoint is true. A
+                // region outside these four cases leaves address as the empty or null value
+                // read above.
+                switch (Region)
                 {
-                    // The region IP addresses are used only when UseRegionEndpoint is true. A
-                    // region outside these four cases leaves address as the empty or null value
-                    // read above.
-                    switch (Region)
-                    {
-                        case Common.Regions.US:
-                            address = SEQ_GUI.Properties.Settings.Instance.USIpAddress;
-                            break;
-                        case Common.Regions.EU:
-                            address = SEQ_GUI.Properties.Settings.Instance.EuIpAddress;
-                            break;
-                        case Common.Regions.IN:
-                            address = SEQ_GUI.Properties.Settings.Instance.IndiaIpAddress;
-                            break;
-                        case Common.Regions.CN:
-                            address = SEQ_GUI.Properties.Settings.Instance.ChinaIpAddress;
-                            break;
-                    }
-                }
-                else
-                {
-                    switch (Region)
-                    {
-                        case Common.Regions.US:
-                            address = SEQ_GUI.Properties.Settings.Instance.USEndpointAddress;
-                            break;
-                        case Common.Regions.EU:
-                            address = SEQ_GUI.Properties.Settings.Instance.EuEndpointAddress;
-                            break;
-                        case Common.Regions.IN:
-                            address = SEQ_GUI.Properties.Settings.Instance.IndiaEndpointAddress;
-                            break;
-                        case Common.Regions.CN:
-                            address = SEQ_GUI.Properties.Settings.Instance.ChinaEndpointAddress;
-                            break;
-                    }
+                    case Common.Regions.US:
+                        address = SEQ_GUI.Properties.Settings.Instance.USIpAddress;
+                        break;
+                    case Common.Regions.EU:
+                        address = SEQ_GUI.Properties.Settings.Instance.EuIpAddress;
+                        break;
+                    case Common.Regions.IN:
+                        address = SEQ_GUI.Properties.Settings.Instance.IndiaIpAddress;
+                        break;
+                    case Common.Regions.CN:
+                        address = SEQ_GUI.Properties.Settings.Instance.ChinaIpAddress;
+                        break;
                 }
             }
-
-            // This check applies to every source, including the explicit EndpointAddress setting.
-            if (LicenseText.CheckFlag(address))
-                return LicenseText.ResolveValue(address);
-
-            return address;
+            else
+            {
+                switch (Region)
+                {
+                    case Common.Regions.US:
+                        address = SEQ_GUI.Properties.Settings.Instance.USEndpointAddress;
+                        break;
+                    case Common.Regions.EU:
+                        address = SEQ_GUI.Properties.Settings.Instance.EuEndpointAddress;
+                        break;
+                    case Common.Regions.IN:
+                        address = SEQ_GUI.Properties.Settings.Instance.IndiaEndpointAddress;
+                        break;
+                    case Common.Regions.CN:
+                        address = SEQ_GUI.Properties.Settings.Instance.ChinaEndpointAddress;
+                        break;
+                }
+            }
         }
+
+        // This check applies to every source, including the explicit EndpointAddress setting.
+        if (LicenseText.CheckFlag(address))
+            return LicenseText.ResolveValue(address);
+
+        return address;
     }
 
     public System.ServiceModel.EndpointAddress PrimaryEndpoint
@@ -350,15 +348,13 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form
 
     internal static System.ServiceModel.EndpointAddress PrimaryAddress(string address)
     {
-        {
-            string uriSeparator = StringTable.tne(103005);
-            string stringFormat = StringTable.tne(103015);
+        string uriSeparator = StringTable.tne(103005);
+        string stringFormat = StringTable.tne(103015);
 
-            // The base address is passed as argument 0 and the separator as argument 1. A result
-            // that is not a valid absolute URI makes the EndpointAddress constructor throw.
-            address = string.Format(stringFormat, address, uriSeparator);
-            return new System.ServiceModel.EndpointAddress(address);
-        }
+        // The base address is passed as argument 0 and the separator as argument 1. A result
+        // that is not a valid absolute URI makes the EndpointAddress constructor throw.
+        address = string.Format(stringFormat, address, uriSeparator);
+        return new System.ServiceModel.EndpointAddress(address);
     }
 
     public System.ServiceModel.EndpointAddress SecondaryEndpoint
@@ -368,15 +364,13 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form
 
     internal static System.ServiceModel.EndpointAddress SecondaryAddress(string address)
     {
-        {
-            string uriSeparator = StringTable.tne(103049);
-            string stringFormat = StringTable.tne(103063);
+        string uriSeparator = StringTable.tne(103049);
+        string stringFormat = StringTable.tne(103063);
 
-            // Uses the same base address as PrimaryEndpoint. Only the separator and format ids
-            // differ, so both endpoints always point at the same host.
-            address = string.Format(stringFormat, address, uriSeparator);
-            return new System.ServiceModel.EndpointAddress(address);
-        }
+        // Uses the same base address as PrimaryEndpoint. Only the separator and format ids
+        // differ, so both endpoints always point at the same host.
+        address = string.Format(stringFormat, address, uriSeparator);
+        return new System.ServiceModel.EndpointAddress(address);
     }
 
     public bool IsRunning

@@ -6,7 +6,7 @@ namespace IxdeTec
     /// A frame choice of the sizing form: a support type with a pressure class. Two frame types
     /// with the same support type and pressure class are equal, so a set holds each choice once.
     /// </summary>
-    public class FrameType
+    public class FrameType : System.IComparable
     {
         public SupportTypeCode SupportType { get; set; }
 
@@ -30,6 +30,12 @@ namespace IxdeTec
         public override string ToString()
         {
             return SupportType + " " + PressureClass;
+        }
+
+        /// <summary>The sizing form lists frame types in the order of their text.</summary>
+        public int CompareTo(object obj)
+        {
+            return string.Compare(ToString(), obj == null ? null : obj.ToString(), System.StringComparison.CurrentCulture);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace HxData.Model
     /// code the enums of Enums.cs name, and the label shown in the lists.
     /// </summary>
     [DataContract]
-    public class Code : DbObject
+    public class Code : DbObject, System.IComparable
     {
         [XmlAttribute]
         [DataMember]
@@ -28,6 +28,13 @@ namespace HxData.Model
         public override string ToString()
         {
             return label;
+        }
+
+        /// <summary>The sizing form's lists are sorted by the codes' labels.</summary>
+        public int CompareTo(object obj)
+        {
+            Code other = obj as Code;
+            return string.Compare(label, other == null ? null : other.label, System.StringComparison.CurrentCulture);
         }
     }
 }

@@ -9,6 +9,8 @@ using CustomForms;
 using Fluids;
 using IxdeTec;
 using IxdeTec.HxMultiCompFluidService;
+using IMultiCompFluid = Fluids.IMultiCompFluid;
+using Component = HxRemoting.Input.Component;
 using Measurements;
 using Wintellect.Threading.AsyncProgModel;
 

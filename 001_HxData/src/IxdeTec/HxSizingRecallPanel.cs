@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Collections.Concurrent;
-using Wintellect.Threading.AsyncProgModel;
 
 using HxData.Model;
 

@@ -457,12 +457,12 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             return;
 
         string singlePassText = StringTable.GetText2(71557);
-        if (this.ConversionState.side1Panel.IsActive && sideOneFirst + sideOneSecond > 1)
+        if (this.ConversionState.side1Panel.IsSideMatched && sideOneFirst + sideOneSecond > 1)
         {
             this.PlateAreaInput.AddError(singlePassText);
             this.BaseValue.AddError(singlePassText);
         }
-        if (this.ConversionState.side2Panel.IsActive && sideTwoFirst + sideTwoSecond > 1)
+        if (this.ConversionState.side2Panel.IsSideMatched && sideTwoFirst + sideTwoSecond > 1)
         {
             this.NozzleUnitCombo.AddError(singlePassText);
             this.TubeUnitCombo.AddError(singlePassText);

@@ -217,7 +217,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
       currentFileName = string.Empty;
       descendingRadio.Checked = true;
       helpLink.Text = StringTable.GetText2(21637);
-      formState.Reset();
+      formState.ResetForm();
 
       // Clear the results and the cached control values
       calculationResults.Clear();

@@ -342,7 +342,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		{
 			Measurements.Temperature outletTemperature = OutletTempControl.SelectedTemperature;
 			Measurements.Temperature inletTemperatureValue = InletTempControl.SelectedTemperature;
-			Measurements.VaporFraction vaporFraction = ConversionState.side1Panel.iuc.jru.SelectedVaporFraction;
+			Measurements.VaporFraction vaporFraction = ConversionState.side1Panel.calculator.vaporFractionInput.SelectedVaporFraction;
 			Fluid fluid = PrimaryResultView.umx;
 			// The outlet temperature goes before the vapor fraction and the inlet temperature
 			// after it.
@@ -366,7 +366,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		{
 			Measurements.Temperature foulingTemperature = FoulingTempControl.SelectedTemperature;
 			Measurements.Temperature wallTemperature = WallTempControl.SelectedTemperature;
-			Measurements.VaporFraction vaporFraction = ConversionState.side2Panel.iuc.jru.SelectedVaporFraction;
+			Measurements.VaporFraction vaporFraction = ConversionState.side2Panel.calculator.vaporFractionInput.SelectedVaporFraction;
 			Fluid fluid = OutletResultView.umx;
 			density = PlateExchangerCalculator.GetFluidDensity(fluid, foulingTemperature, vaporFraction, wallTemperature);
 		}

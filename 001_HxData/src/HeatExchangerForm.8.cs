@@ -41,7 +41,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         runCalc.RunType = type;
         runCalc.ProductionLocation = ProductionLocation;
         runCalc.Remarks = printSettings.Remarks;
-        runCalc.Customer = formState.Project.Customer;
+        runCalc.Customer = formState.Model.Customer;
         runCalc.SequenceNumber = DisplayedNumber;
         runCalc.IntendedUse = ExportRadio.Checked ? Common.IntendedUse.Heating : Common.IntendedUse.Cooling;
         runCalc.MultiPassAlgorithm = flowArrangement;
@@ -456,11 +456,11 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         // A side counts as single-phase only if its fluid says so and both inlet and outlet
         // quality are exactly 1.
         bool side1SinglePhase = runCalc.Sides[0].Fluid.IsSinglePhase
-            && runCalc.Sides[0].InletQuality.Value == 1
-            && runCalc.Sides[0].OutletQuality.Value == 1;
+            && runCalc.Sides[0].InletVaporFraction.Value == 1
+            && runCalc.Sides[0].OutletVaporFraction.Value == 1;
         bool side2SinglePhase = runCalc.Sides[1].Fluid.IsSinglePhase
-            && runCalc.Sides[1].InletQuality.Value == 1
-            && runCalc.Sides[1].OutletQuality.Value == 1;
+            && runCalc.Sides[1].InletVaporFraction.Value == 1
+            && runCalc.Sides[1].OutletVaporFraction.Value == 1;
 
         // A nozzle size chosen on either side turns velocity filtering off.
         bool hasNozzleSize = false;
@@ -481,8 +481,8 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         // user-defined, neither side is isothermal or purely single-phase, and no nozzle size was
         // chosen. In every other case Models is returned unfiltered.
         if (!allFilterRadio.Checked
-            || runCalc.Sides[0].IsUserDefinedFluid
-            || runCalc.Sides[1].IsUserDefinedFluid
+            || runCalc.Sides[0].Fluid.IsCustomFluid
+            || runCalc.Sides[1].Fluid.IsCustomFluid
             || side1Isothermal || side2Isothermal
             || side1SinglePhase || side2SinglePhase
             || hasNozzleSize)

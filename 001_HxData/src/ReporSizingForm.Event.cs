@@ -48,8 +48,8 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			}
 			
 			// At least two sides are assumed here and throughout this method.
-			if (args.Sides[0].IsDefaultOption) { CalculationRadioButton.Checked = true; } else { ImperialRadio.Checked = true; }
-			if (args.Sides[1].IsDefaultOption) { BatchRadioButton.Checked = true; } else { XmlRadio.Checked = true; }
+			if (args.Sides[0].IsSecondMode) { CalculationRadioButton.Checked = true; } else { ImperialRadio.Checked = true; }
+			if (args.Sides[1].IsSecondMode) { BatchRadioButton.Checked = true; } else { XmlRadio.Checked = true; }
 			
 			// Events stay unhooked until the finally block calls WireEvents, even on failure.
 			UnhookEvents();
@@ -59,13 +59,13 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			
 			PrimaryResultView.ResetView();
 			OutletResultView.ResetView();
-			formState.LoadCodes(true);
+			formState.ResetFields(true);
 			
 			if (args.Customer != null) {
-				formState.CustomerDetails = new CustomerDetails(args.Customer);
-				formState.CustomerDetails.LoadReference(args.Customer.ReferenceNumber, false);
-				formState.CustomerDetails.IsLoadedFromRun = true;
-				formState.ApplyCustomer();
+				formState.Model = new CustomerDetails(args.Customer);
+				formState.Model.LoadReference(args.Customer.ReferenceNumber, false);
+				formState.Model.IsLoadedFromRun = true;
+				formState.LoadFieldsFromModel();
 			}
 			
 			printSettings.Remarks = args.Remarks;
@@ -117,12 +117,12 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			IsLoading = false;
 			
 			ConversionState.DetachHandlers();
-			burstPressure.SelectedItem = args.Sides[0].PressureLimit;
-			minPressure.SelectedItem = args.Sides[1].PressureLimit;
-			PrimaryPressure.SelectedItem = args.Sides[0].PressureDrop;
-			PrimaryPressure.IsUserDefined = args.Sides[0].IsPressureDropUserDefined;
-			DischargePressureControl.SelectedItem = args.Sides[1].PressureDrop;
-			DischargePressureControl.IsUserDefined = args.Sides[1].IsPressureDropUserDefined;
+			burstPressure.SelectedItem = args.Sides[0].AllowedPressureDrop;
+			minPressure.SelectedItem = args.Sides[1].AllowedPressureDrop;
+			PrimaryPressure.SelectedItem = args.Sides[0].OperatingPressure;
+			PrimaryPressure.IsUserDefined = args.Sides[0].OperatingPressureUserDefined;
+			DischargePressureControl.SelectedItem = args.Sides[1].OperatingPressure;
+			DischargePressureControl.IsUserDefined = args.Sides[1].OperatingPressureUserDefined;
 			
 			// With events active, side 0 goes into the max/min controls, and the inlet, outlet and
 			// design fields are blanked but take their unit types. Side 1 is only set in metric
@@ -228,18 +228,18 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			SetChoiceFromList(HeadDiameterBox, args.Sides[1].NozzleTypeInlet);
 			SetChoiceFromList(BaffleSpacingBox, args.Sides[0].NozzleDiameterInlet);
 			SetChoiceFromList(TubeCountBox, args.Sides[1].NozzleDiameterInlet);
-			PrintCheck.Checked = args.Sides[0].UseInletOption;
-			UseDefaultsCheck.Checked = args.Sides[0].UseOutletOption;
-			ExportHeaderCheck.Checked = args.Sides[1].UseInletOption;
-			LockRatioCheck.Checked = args.Sides[1].UseOutletOption;
-			PlateAreaInput.Value = (decimal)args.Sides[0].MaxValue;
-			NozzleUnitCombo.Value = (decimal)args.Sides[1].MaxValue;
-			BaseValue.Value = (decimal)args.Sides[0].DefaultValue;
-			TubeUnitCombo.Value = (decimal)args.Sides[1].DefaultValue;
-			FlangeUnitCombo.Value = (decimal)args.Sides[0].MinValue;
-			ShellUnitCombo.Value = (decimal)args.Sides[1].MinValue;
-			PlateUnitCombo.Value = (decimal)args.Sides[0].StepValue;
-			HeadUnitCombo.Value = (decimal)args.Sides[1].StepValue;
+			PrintCheck.Checked = args.Sides[0].TrueVapor;
+			UseDefaultsCheck.Checked = args.Sides[0].TrueCondensate;
+			ExportHeaderCheck.Checked = args.Sides[1].TrueVapor;
+			LockRatioCheck.Checked = args.Sides[1].TrueCondensate;
+			PlateAreaInput.Value = (decimal)args.Sides[0].CsaCode;
+			NozzleUnitCombo.Value = (decimal)args.Sides[1].CsaCode;
+			BaseValue.Value = (decimal)args.Sides[0].SheetMaterialCode;
+			TubeUnitCombo.Value = (decimal)args.Sides[1].SheetMaterialCode;
+			FlangeUnitCombo.Value = (decimal)args.Sides[0].TemperatureClassLower;
+			ShellUnitCombo.Value = (decimal)args.Sides[1].TemperatureClassLower;
+			PlateUnitCombo.Value = (decimal)args.Sides[0].CoverType;
+			HeadUnitCombo.Value = (decimal)args.Sides[1].CoverType;
 			
 			// A saved factor id that is not in the list leaves the value null. The configured
 			// default is used instead and the user is told which factor was applied.

@@ -269,7 +269,7 @@ internal sealed class ConversionPanel : CloseIconControl, ApplyEventArgs, FlagCh
         {
             VaporFractionUserControl control = sender as VaporFractionUserControl;
 
-            if (control.SelectedVaporFractionType != VaporFractionType.Mass && !_processFluid.HasMolarVaporQaulity)
+            if (control.SelectedVaporFractionType != VaporFractionType.Mass && !_processFluid.HasMolarVaporQuality)
             {
                 control.fju(StringTable.GetText2(58026));
                 return;

@@ -55,6 +55,12 @@ namespace Fluids
             return HeatReleaseKind.ConstantAverage;
         }
 
+        /// <summary>Its two-phase table gives a molar vapour quality on every row (-1 marks one not given).</summary>
+        public override bool HasMolarVaporQuality
+        {
+            get { return BulkProperties.Count > 0 && BulkProperties.All(p => p.MolarVaporQuality >= 0); }
+        }
+
         private bool HasPhaseChange
         {
             get

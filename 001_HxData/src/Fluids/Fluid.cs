@@ -429,6 +429,12 @@ namespace Fluids
 
         #region IVaporFractionConverter
 
+        /// <summary>Whether the fluid's vapour qualities can be given on the molar basis.</summary>
+        public virtual bool HasMolarVaporQuality
+        {
+            get { return false; }
+        }
+
         public virtual double CalculateMassVaporFraction(double molarVaporFraction)
         {
             return molarVaporFraction;

@@ -169,6 +169,18 @@ internal static partial class AppSettings2
         Save();
     }
 
+    /// <summary>Keeps a saved platecoil run number first in the platecoil run list.</summary>
+    public static void Store(int runNumber)
+    {
+        Settings.Instance.PlatecoilRunNumbers = AddRunNumber(Settings.Instance.PlatecoilRunNumbers, runNumber);
+        Save();
+    }
+
+    public static void Store(bool runNumberUsed)
+    {
+        SetRunNumberUsed(runNumberUsed);
+    }
+
     public static void SetRunNumberUsed(bool used)
     {
         Settings.Instance.RunNumberUsed = used;

@@ -197,7 +197,7 @@ public partial class ExchangerDataForm : PersistStateForm {
 
 		HxRemoting.Output.v2.Output output = model.ToOutput();
 		bool result = false;
-		HxSizingProgramIOClient proxy = new HxSizingProgramIOClient(WcfBindingFactory.CreateHttpBinding(AppSettings2.UseHttps), MainForm2.SecondaryEndpoint);
+		HxSizingProgramIOClient proxy = new HxSizingProgramIOClient(WcfBindingFactory.CreateHttpBinding(AppSettings2.UseSecureBinding), MainForm2.SecondaryEndpoint);
 
 		using (proxy) {
 			try {
@@ -237,7 +237,7 @@ public partial class ExchangerDataForm : PersistStateForm {
 	/// </summary>
 	private void PopulateLookupLists(object sender, EventArgs e) {
 		// Returns early in the designer, before any settings or model data are read.
-		if (AppSettings.IsDesignTime) {
+		if (AppFlags.IsDesignMode) {
 			return;
 		}
 		if (this.designInput.SequenceNumber > 0) {
@@ -370,7 +370,7 @@ public partial class ExchangerDataForm : PersistStateForm {
 		bool showDetails = AppSetting.Settings[StringTable.GetText2(24493)].ValueEquals(StringTable.GetText2(4018));
 		// The breakdown is worked out for every design. Spiral and modular specifications show
 		// their cost rows in a grid instead.
-		breakdown = model.Design.GetBreakDownInfo(showDetails, CurrencyItem.FindCurrency(AppSettings2.CurrencyCode).DbCurrency);
+		breakdown = model.Design.GetBreakDownInfo(showDetails, CurrencyItem.FindCurrency(AppSettings2.Currency).DbCurrency);
 		if (model.Specification.IsSpiral) {
 			DataGridDialog dialog = new DataGridDialog(CostBreakdownReport.CostRows, showDetails, false, true);
 			dialog.ShowDialog(this);
@@ -383,7 +383,7 @@ public partial class ExchangerDataForm : PersistStateForm {
 		}
 		// The plain text box is shown only when the breakdown has text.
 		if (!string.IsNullOrEmpty(breakdown.ToString())) {
-			MessageBox.Show(breakdown.ToString(), String.Format(StringTable.GetText2(24506), AppSettings2.CurrencyCode));
+			MessageBox.Show(breakdown.ToString(), String.Format(StringTable.GetText2(24506), AppSettings2.Currency));
 		}
 	}
 	#endregion

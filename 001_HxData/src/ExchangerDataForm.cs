@@ -75,7 +75,7 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm
 
         InitializeComponent();
 
-        UseEnterKeyAsTab = AppSettings2.vnx;
+        UseEnterKeyAsTab = AppSettings2.UseEnterKeyAsTab;
 
         // Six rows by two columns. ApplyCellColors picks the column by side index, so both side
         // indexes must be 0 or 1.

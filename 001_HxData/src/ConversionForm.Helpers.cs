@@ -1,0 +1,43 @@
+using CustomCommon.Conversion;
+using HxData.Model;
+
+/// <summary>
+/// Which platecoil sides carry the heat: one side, both, or both with the alternate temperature.
+/// </summary>
+public enum CoilSides
+{
+    Single,
+    Double,
+    DoubleAlternate
+}
+
+/// <summary>
+/// The small checks and lookups the platecoil form's pieces call.
+/// </summary>
+public partial class ConversionForm
+{
+    private bool isUpdating;
+
+    /// <summary>True when the box holds a measurement whose value is zero.</summary>
+    private static bool IsZeroValue(MeasurementUserControl input)
+    {
+        return input.SelectedMeasure != null && input.SelectedMeasure.Value == 0d;
+    }
+
+    /// <summary>True when nothing is entered in the box.</summary>
+    private static bool IsMeasurementEmpty(MeasurementUserControl input)
+    {
+        return input.Text.Length == 0 || input.SelectedMeasure == null || input.SelectedMeasure.IsValueOpen;
+    }
+
+    private static int GetThicknessId(PlateThickness thickness)
+    {
+        return thickness.plateThicknessId;
+    }
+
+    /// <summary>The currency the settings name (AppSettings2.Currency).</summary>
+    private static bool IsSelectedCurrency(Currency currency)
+    {
+        return currency.description == AppSettings2.Currency;
+    }
+}

@@ -65,27 +65,17 @@ public sealed class ConversionSource
     }
 
     /// <summary>
-    /// The full tank's volume from the form's three lengths (height, diameter, depth), through
-    /// Tank.ComputeVolume with the matching tank shape; null for a shape Tank does not compute.
+    /// The full tank's volume from the form's three lengths (height, diameter, third length), as
+    /// AreaCalculator works it out for this shape; null for a shape Tank does not compute.
     /// </summary>
     public Volume CalculateVolume(CustomCommon.Conversion.LengthUserControl heightInput, CustomCommon.Conversion.LengthUserControl diameterInput, CustomCommon.Conversion.LengthUserControl depthInput)
     {
-        Tank tank = new Tank();
-        tank.Height = heightInput.SelectedMeasure as Length;
-        tank.Diameter = diameterInput.SelectedMeasure as Length;
-        tank.Depth = depthInput.SelectedMeasure as Length;
-        tank.Width = new Length();
-        switch (Mode)
-        {
-            case ConversionMode.Box: tank.Shape = AreaCategory.Rectangular; break;
-            case ConversionMode.Cone: tank.Shape = AreaCategory.VerticalCylinder; break;
-            case ConversionMode.ConeCylinder: tank.Shape = AreaCategory.ConeBottom; break;
-            case ConversionMode.Dished: tank.Shape = AreaCategory.DishedBottom; break;
-            case ConversionMode.Horizontal: tank.Shape = AreaCategory.HorizontalCylinder; break;
-            case ConversionMode.PartialFill: tank.Shape = AreaCategory.DishedEnds; break;
-            default: tank.Shape = AreaCategory.Irregular; break;
-        }
-        return Tank.ComputeVolume(tank, false);
+        AreaCalculator calculator = new AreaCalculator();
+        calculator.Mode = Mode;
+        calculator.ConeHeight = heightInput.SelectedMeasure as Length;
+        calculator.Diameter = diameterInput.SelectedMeasure as Length;
+        calculator.CylinderLength = depthInput.SelectedMeasure as Length;
+        return AreaCalculator.pzb(calculator, false);
     }
 
     public Volume jkm(CustomCommon.Conversion.LengthUserControl heightInput, CustomCommon.Conversion.LengthUserControl diameterInput, CustomCommon.Conversion.LengthUserControl depthInput)

@@ -1,0 +1,74 @@
+using Measurements;
+
+/// <summary>
+/// The tank of the platecoil form (ConversionForm): its shape and lengths as the form enters them,
+/// with the volume and liquid level worked out through Tank, the tank of the other platecoil form.
+/// </summary>
+public class AreaCalculator
+{
+    public ConversionMode Mode { get; set; }
+    /// <summary>The tank's height (the cone height of a cone-bottom tank).</summary>
+    public Length ConeHeight { get; set; }
+    public Length Diameter { get; set; }
+    /// <summary>The third length: depth of a box, cylinder length of a horizontal tank.</summary>
+    public Length CylinderLength { get; set; }
+    /// <summary>The straight part above the cone of a cone-cylinder tank.</summary>
+    public Length ExtraLength { get; set; }
+    /// <summary>The entered liquid volume.</summary>
+    public Volume Volume { get; set; }
+    /// <summary>The liquid level.</summary>
+    public Length Level { get; set; }
+    public Volume FullVolume { get; set; }
+    public Volume LevelVolume { get; set; }
+
+    public ConversionMode wvu { get { return Mode; } set { Mode = value; } }
+    public Length wvz { get { return ConeHeight; } set { ConeHeight = value; } }
+    public Length wvx { get { return Diameter; } set { Diameter = value; } }
+    public Length wvy { get { return CylinderLength; } set { CylinderLength = value; } }
+    public Length wvw { get { return ExtraLength; } set { ExtraLength = value; } }
+    public Volume wwc { get { return Volume; } set { Volume = value; } }
+    public Length wwd { get { return Level; } set { Level = value; } }
+    public Volume wwb { get { return FullVolume; } set { FullVolume = value; } }
+    public Volume wwe { get { return LevelVolume; } set { LevelVolume = value; } }
+
+    /// <summary>The tank's volume, or at atLevel the volume up to the liquid level; null for a shape Tank does not compute.</summary>
+    public static Volume pzb(AreaCalculator calculator, bool atLevel)
+    {
+        return Tank.ComputeVolume(ToTank(calculator), atLevel);
+    }
+
+    /// <summary>The liquid level that holds the entered volume.</summary>
+    public static Length CalculateLevel(AreaCalculator calculator)
+    {
+        Tank tank = ToTank(calculator);
+        tank.Volume = Tank.ComputeVolume(tank, false);
+        tank.MaxVolume = calculator.Volume;
+        return Tank.ComputeLevel(tank);
+    }
+
+    public static Length yeo(AreaCalculator calculator)
+    {
+        return CalculateLevel(calculator);
+    }
+
+    private static Tank ToTank(AreaCalculator calculator)
+    {
+        Tank tank = new Tank();
+        tank.Height = calculator.ConeHeight ?? new Length();
+        tank.Diameter = calculator.Diameter ?? new Length();
+        tank.Depth = calculator.CylinderLength ?? new Length();
+        tank.Width = calculator.ExtraLength ?? new Length();
+        tank.Level = calculator.Level ?? new Length();
+        switch (calculator.Mode)
+        {
+            case ConversionMode.Box: tank.Shape = AreaCategory.Rectangular; break;
+            case ConversionMode.Cone: tank.Shape = AreaCategory.VerticalCylinder; break;
+            case ConversionMode.ConeCylinder: tank.Shape = AreaCategory.ConeBottom; break;
+            case ConversionMode.Dished: tank.Shape = AreaCategory.DishedBottom; break;
+            case ConversionMode.Horizontal: tank.Shape = AreaCategory.HorizontalCylinder; break;
+            case ConversionMode.PartialFill: tank.Shape = AreaCategory.DishedEnds; break;
+            default: tank.Shape = AreaCategory.Irregular; break;
+        }
+        return tank;
+    }
+}

@@ -83,3 +83,26 @@ public sealed class ConversionSource
         return CalculateVolume(heightInput, diameterInput, depthInput);
     }
 }
+
+/// <summary>
+/// What the platecoil form and its report read from a ConversionMode: whether a tank shape is
+/// round, and the name a mode is shown under.
+/// </summary>
+public static class FlowTypeResolver
+{
+    /// <summary>True for the round tank shapes: every shape but the box.</summary>
+    public static bool IsMatch(ConversionMode kind)
+    {
+        return kind != ConversionMode.Box;
+    }
+
+    public static string GetName(ConversionMode mode)
+    {
+        return mode.ToString();
+    }
+
+    public static string Resolve(ConversionMode mode)
+    {
+        return GetName(mode);
+    }
+}

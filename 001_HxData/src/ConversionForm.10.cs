@@ -240,7 +240,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         // The temperature check runs with a null sender. Its CancelEventArgs result is not read,
         // so a failed range does not stop loading.
         ValidateTemperatureRanges(null, new CancelEventArgs());
-        RefreshInputState(false, false);
+        RefreshMeasurements(false, false);
     }
 
     /// <summary>
@@ -394,14 +394,14 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 
         // Each side is applied only when its conversion returns a fluid, so a null side leaves
         // that selector and its concentration text unchanged.
-        Fluids.Fluid tankFluid = _convertInputToMeasurements(input.tankSide, false);
+        Fluids.Fluid tankFluid = FluidFromData(input.tankSide, false);
         if (tankFluid != null)
         {
             applyFluid(tankFluid, firstPanel);
             concentrationBInput.Text = tankFluid.Concentration.ToString();
         }
 
-        Fluids.Fluid platecoilFluid = _convertInputToMeasurements(input.platecoilSide, true);
+        Fluids.Fluid platecoilFluid = FluidFromData(input.platecoilSide, true);
         if (platecoilFluid != null)
         {
             applyFluid(platecoilFluid, coldFluidSelector);
@@ -512,7 +512,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 
         isDirtyTrackingEnabled = false;
 
-        RefreshInputState(false, false);
+        RefreshMeasurements(false, false);
     }
 
     /// <summary>

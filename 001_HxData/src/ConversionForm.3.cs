@@ -120,11 +120,11 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         // set.
         if (volumeInput.ContainsFocus && volumeInput.Text.Length > 0 && isDirty)
         {
-            UpdateLinkedMeasurement(capHeightInput);
+            MarkAsDefaulted(capHeightInput);
         }
         if (capHeightInput.ContainsFocus && capHeightInput.Text.Length > 0 && isReady)
         {
-            UpdateLinkedMeasurement(volumeInput);
+            MarkAsDefaulted(volumeInput);
         }
 
         // The level's messages are rebuilt from a cleared state on every pass.

@@ -372,16 +372,16 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         for (zIndex = 0; zIndex < 2; ++zIndex)
         {
             zStreamName = (zIndex == input.Specification.HotSideIndex ? StringTable.GetText2(88341) : StringTable.GetText2(88336));
-            if (input.Performance.Sides[zIndex].InletTemperature.Convert(TemperatureType.Celsius) - 0.05 > input.Specification.Sides[zIndex].DesignTemperature.Convert(TemperatureType.Celsius))
+            if (input.Performance.Sides[zIndex].Inlet.Convert(TemperatureType.Celsius) - 0.05 > input.Specification.Sides[zIndex].DesignTemperature.Convert(TemperatureType.Celsius))
             {
-                throw new CalculationException2(ErrorCode.InputOptionsError, String.Format(StringTable.GetText2(88345), zStreamName, input.Performance.Sides[zIndex].InletTemperature.Convert(input.Specification.Sides[zIndex].DesignTemperature.MeasurementUOM), input.Specification.Sides[zIndex].DesignTemperature.Value));
+                throw new CalculationException2(ErrorCode.InputOptionsError, String.Format(StringTable.GetText2(88345), zStreamName, input.Performance.Sides[zIndex].Inlet.Convert(input.Specification.Sides[zIndex].DesignTemperature.MeasurementUOM), input.Specification.Sides[zIndex].DesignTemperature.Value));
             }
 
             // Outlet uses the same rule with its own message. The inlet check throws first, so it
             // wins when both exceed the limit.
-            if (input.Performance.Sides[zIndex].OutletTemperature.Convert(TemperatureType.Celsius) - 0.05 > input.Specification.Sides[zIndex].DesignTemperature.Convert(TemperatureType.Celsius))
+            if (input.Performance.Sides[zIndex].Outlet.Convert(TemperatureType.Celsius) - 0.05 > input.Specification.Sides[zIndex].DesignTemperature.Convert(TemperatureType.Celsius))
             {
-                throw new CalculationException2(ErrorCode.InputOptionsError, String.Format(StringTable.GetText2(88426), zStreamName, input.Performance.Sides[zIndex].OutletTemperature.Convert(input.Specification.Sides[zIndex].DesignTemperature.MeasurementUOM), input.Specification.Sides[zIndex].DesignTemperature.Value));
+                throw new CalculationException2(ErrorCode.InputOptionsError, String.Format(StringTable.GetText2(88426), zStreamName, input.Performance.Sides[zIndex].Outlet.Convert(input.Specification.Sides[zIndex].DesignTemperature.MeasurementUOM), input.Specification.Sides[zIndex].DesignTemperature.Value));
             }
         }
         #endregion
@@ -486,7 +486,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             var allowedVelocity = new Velocity(VelocityType.MeterPerSec, SettingExtensions.GetDouble(ioh.Settings, StringTable.GetText2(88889)));
             for (var index = 0; index < 2; index++)
             {
-                if (input.Performance.Sides[index].InletVaporFraction.Convert(VaporFractionType.Mass, input.Specification.Sides[index].Fluid) == input.Performance.Sides[index].OutletVaporFraction.Convert(VaporFractionType.Mass, input.Specification.Sides[index].Fluid))
+                if (input.Performance.Sides[index].InletVaporQuality.Convert(VaporFractionType.Mass, input.Specification.Sides[index].Fluid) == input.Performance.Sides[index].OutletVaporQuality.Convert(VaporFractionType.Mass, input.Specification.Sides[index].Fluid))
                 {
                     AnswerSideModel engineAnswer = input.Performance.Sides[index];
                     if (engineAnswer.InletNozzleVelocity > maxLimit)

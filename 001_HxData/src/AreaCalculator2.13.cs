@@ -16,10 +16,10 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
             for (int j = 0; j < 2; j++)
             {
-                double vfsi = output.Performance.Sides[j].VaporFractionIn.Convert(Measurements.VaporFractionType.Mass, output.Specification.Sides[j].Fluid), vfsp = output.Performance.Sides[j].VaporFractionOut.Convert(Measurements.VaporFractionType.Mass, output.Specification.Sides[j].Fluid);
+                double vfsi = output.Performance.Sides[j].InletVaporQuality.Convert(Measurements.VaporFractionType.Mass, output.Specification.Sides[j].Fluid), vfsp = output.Performance.Sides[j].OutletVaporQuality.Convert(Measurements.VaporFractionType.Mass, output.Specification.Sides[j].Fluid);
 
                 //Phase change with known vapor fractions is not checked
-                if (vfsi != vfsp && !output.Performance.Sides[j].VaporFractionIn.IsValueOpen && !output.Performance.Sides[j].VaporFractionOut.IsValueOpen)
+                if (vfsi != vfsp && !output.Performance.Sides[j].InletVaporQuality.IsValueOpen && !output.Performance.Sides[j].OutletVaporQuality.IsValueOpen)
                     continue;
 
                 // Only a velocity strictly below 0.1 m/s warns. Exactly 0.1 m/s passes.
@@ -61,7 +61,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             for (int i = 0; i < 2; i++)
             {
                 //Only sides without phase change are checked
-                if (output.Performance.Sides[i].VaporFractionIn.Convert(Measurements.VaporFractionType.Mass, output.Specification.Sides[i].Fluid) != output.Performance.Sides[i].VaporFractionOut.Convert(Measurements.VaporFractionType.Mass, output.Specification.Sides[i].Fluid))
+                if (output.Performance.Sides[i].InletVaporQuality.Convert(Measurements.VaporFractionType.Mass, output.Specification.Sides[i].Fluid) != output.Performance.Sides[i].OutletVaporQuality.Convert(Measurements.VaporFractionType.Mass, output.Specification.Sides[i].Fluid))
                     continue;
 
                 var side = output.Performance.Sides[i];
@@ -75,14 +75,14 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                     // The comparisons are strict, so a velocity equal to its limit raises no
                     // warning.
                     channelError = side.ChannelVelocity > output.Specification.MaxChannelVelocityGas;
-                    nozzleError = side.NozzleVelocityIn > output.Specification.MaxNozzleVelocityGas || side.NozzleVelocityOut > output.Specification.MaxNozzleVelocityGas;
-                    portError = side.PortVelocityIn > output.Specification.MaxPortVelocityGas || side.PortVelocityOut > output.Specification.MaxPortVelocityGas;
+                    nozzleError = side.InletNozzleVelocity > output.Specification.MaxNozzleVelocityGas || side.OutletNozzleVelocity > output.Specification.MaxNozzleVelocityGas;
+                    portError = side.InletPortVelocity > output.Specification.MaxPortVelocityGas || side.OutletPortVelocity > output.Specification.MaxPortVelocityGas;
                 }
                 else
                 {
                     channelError = side.ChannelVelocity > output.Specification.MaxChannelVelocityLiquid;
-                    nozzleError = side.NozzleVelocityIn > output.Specification.MaxNozzleVelocityLiquid || side.NozzleVelocityOut > output.Specification.MaxNozzleVelocityLiquid;
-                    portError = side.PortVelocityIn > output.Specification.MaxPortVelocityLiquid || side.PortVelocityOut > output.Specification.MaxPortVelocityLiquid;
+                    nozzleError = side.InletNozzleVelocity > output.Specification.MaxNozzleVelocityLiquid || side.OutletNozzleVelocity > output.Specification.MaxNozzleVelocityLiquid;
+                    portError = side.InletPortVelocity > output.Specification.MaxPortVelocityLiquid || side.OutletPortVelocity > output.Specification.MaxPortVelocityLiquid;
                 }
 
                 string sideName = output.Specification.HotSideIndex == i ? StringTable.GetText2(88614) : StringTable.GetText2(88618);
@@ -142,7 +142,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 if ((model.FamilyCode.Code == FamilyCodes.SuperMax && output.Performance.ChnlCombination.ChnlConstantNames[j][0].EndsWith(StringTable.GetText2(10196))) || pass[j] <= 0)
                     continue;
 
-                pass[j] *= output.Performance.Sides[j].PassCounts.Sum();
+                pass[j] *= output.Performance.Sides[j].NoOfPasses.Sum();
 
                 Common.NozzleFlow[] nf;
                 if (j == output.Specification.HotSideIndex)
@@ -223,10 +223,10 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
             // All four temperatures are converted to Celsius so that the differences can be
             // compared with the constant above.
-            double hotInlet = output.Performance.Sides[output.Specification.HotSideIndex].InletTemperature.Convert(Measurements.TemperatureType.Celsius);
-            double hotOutlet = output.Performance.Sides[output.Specification.HotSideIndex].OutletTemperature.Convert(Measurements.TemperatureType.Celsius);
-            double coldInlet = output.Performance.Sides[output.Specification.ComplementSideIndex].InletTemperature.Convert(Measurements.TemperatureType.Celsius);
-            double coldOutlet = output.Performance.Sides[output.Specification.ComplementSideIndex].OutletTemperature.Convert(Measurements.TemperatureType.Celsius);
+            double hotInlet = output.Performance.Sides[output.Specification.HotSideIndex].Inlet.Convert(Measurements.TemperatureType.Celsius);
+            double hotOutlet = output.Performance.Sides[output.Specification.HotSideIndex].Outlet.Convert(Measurements.TemperatureType.Celsius);
+            double coldInlet = output.Performance.Sides[output.Specification.ComplementSideIndex].Inlet.Convert(Measurements.TemperatureType.Celsius);
+            double coldOutlet = output.Performance.Sides[output.Specification.ComplementSideIndex].Outlet.Convert(Measurements.TemperatureType.Celsius);
 
             // Co-current flow compares the inlets with each other and the outlets with each other.
             // Counter-current flow compares each hot end with the opposite cold end. For example,

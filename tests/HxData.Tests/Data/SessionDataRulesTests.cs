@@ -73,7 +73,10 @@ namespace HxData.Tests.Data
                 catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
                 var entities = types
                     .Where(t => t.IsSubclassOf(typeof(DbObject)) && !t.IsAbstract && !t.IsGenericTypeDefinition && t.GetConstructor(Type.EmptyTypes) != null
-                        && t.GetCustomAttributes(typeof(TableAttribute), true).Length > 0
+                        // A subclass of a concrete entity (a list's placeholder entry) maps no table
+                        // of its own unless it names one.
+                        && (t.GetCustomAttributes(typeof(TableAttribute), false).Length > 0
+                            || (t.BaseType.IsAbstract && t.GetCustomAttributes(typeof(TableAttribute), true).Length > 0))
                         && EntityQueryBase.GetMetadata(t).Columns.Count > 0)
                     .ToList();
                 Assert.NotEmpty(entities);

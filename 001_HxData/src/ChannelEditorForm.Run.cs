@@ -1,5 +1,5 @@
 using System;
-using System.Text;
+using System.Linq;
 using System.Windows.Forms;
 using Common;
 
@@ -35,30 +35,13 @@ public partial class ChannelEditorForm
 
         // The channel names read "hot / cold", each side "first - second" when its passes differ,
         // as ShowSequencing writes them.
-        string[] sides = ChannelCombo.Text.Split(new string[] { " / " }, StringSplitOptions.None);
-        string[] hot = sides[0].Split(new string[] { " - " }, StringSplitOptions.None);
-        string[] cold = (sides.Length > 1 ? sides[1] : sides[0]).Split(new string[] { " - " }, StringSplitOptions.None);
-        inputs.Names[0] = hot[0].Trim();
-        inputs.Names[1] = hot[hot.Length - 1].Trim();
-        inputs.Aliases[0] = cold[0].Trim();
-        inputs.Aliases[1] = cold[cold.Length - 1].Trim();
+        string[] names = SplitChannelNames(ChannelCombo.Text, " / ", " - ");
+        inputs.Names[0] = names[0];
+        inputs.Names[1] = names[1];
+        inputs.Aliases[0] = names[2];
+        inputs.Aliases[1] = names[3];
 
-        // Port roles as the sequencing service numbers them: 1 hot inlet, 2 hot outlet, 3 cold
-        // inlet, 4 cold outlet, 5 any other use.
-        IntList codes = new IntList();
-        for (int port = 0; port < NozzleGridData.Ports.Count && port < codes.Count; port++)
-        {
-            switch (NozzleGridData.Ports[port].Flow)
-            {
-                case NozzleFlow.HotInlet: codes[port] = 1; break;
-                case NozzleFlow.HotOutlet: codes[port] = 2; break;
-                case NozzleFlow.ColdInlet: codes[port] = 3; break;
-                case NozzleFlow.ColdOutlet: codes[port] = 4; break;
-                case NozzleFlow.Other: codes[port] = 5; break;
-            }
-        }
-        IntList positions = new IntList();
-        ObfuscatedLookupHelpers.UpdateState(inputs.Starts[0] + inputs.Starts[1], inputs.Ends[0] + inputs.Ends[1], !ReverseCheck.Checked, codes, ref positions);
+        IntList positions = PortPositions(NozzleGridData, inputs.Starts[0] + inputs.Starts[1], inputs.Ends[0] + inputs.Ends[1], !ReverseCheck.Checked);
         inputs.Widths[0] = positions[0];
         inputs.Widths[1] = positions[1];
         inputs.Heights[0] = positions[2];
@@ -70,21 +53,48 @@ public partial class ChannelEditorForm
         return true;
     }
 
+    /// <summary>
+    /// The first and second hot and cold channel names of a channel list item: the two sides
+    /// apart at sideSeparator, each side's two passes at passSeparator (one name for both).
+    /// CalculatorForm reads its own items the same way.
+    /// </summary>
+    internal static string[] SplitChannelNames(string text, string sideSeparator, string passSeparator)
+    {
+        string[] sides = text.Split(new string[] { sideSeparator }, StringSplitOptions.None);
+        string[] hot = sides[0].Split(new string[] { passSeparator }, StringSplitOptions.None);
+        string[] cold = (sides.Length > 1 ? sides[1] : sides[0]).Split(new string[] { passSeparator }, StringSplitOptions.None);
+        return new string[] { hot[0].Trim(), hot[hot.Length - 1].Trim(), cold[0].Trim(), cold[cold.Length - 1].Trim() };
+    }
+
+    /// <summary>
+    /// The port of each role (UpdateState) from the flows set on the port grid, coded as the
+    /// sequencing service numbers them: 1 hot inlet, 2 hot outlet, 3 cold inlet, 4 cold outlet,
+    /// 5 any other use. CalculatorForm reads its grid the same way.
+    /// </summary>
+    internal static IntList PortPositions(PortGridControl grid, int hotPlates, int coldPlates, bool horizontal)
+    {
+        IntList codes = new IntList();
+        for (int port = 0; port < grid.Ports.Count && port < codes.Count; port++)
+        {
+            switch (grid.Ports[port].Flow)
+            {
+                case NozzleFlow.HotInlet: codes[port] = 1; break;
+                case NozzleFlow.HotOutlet: codes[port] = 2; break;
+                case NozzleFlow.ColdInlet: codes[port] = 3; break;
+                case NozzleFlow.ColdOutlet: codes[port] = 4; break;
+                case NozzleFlow.Other: codes[port] = 5; break;
+            }
+        }
+        IntList positions = new IntList();
+        ObfuscatedLookupHelpers.UpdateState(hotPlates, coldPlates, horizontal, codes, ref positions);
+        return positions;
+    }
+
     /// <summary>Puts the channel rows of the computed sequence into a new result window.</summary>
     private void ProcessChannels(Sequencing.Model model, int revision, NodeList rows)
     {
-        StringBuilder text = new StringBuilder();
-        foreach (ChannelDescriptor row in rows)
-        {
-            if (row.Slot <= 0)
-            {
-                break;
-            }
-            text.AppendLine(string.Join("\t", row.Slot, row.Code, row.Side, row.Channel, row.Label, row.Alias));
-        }
-        reportDialog = new ReportDialog();
-        reportDialog.Text = model + " " + revision;
-        reportDialog.Tag = text.ToString();
+        reportDialog = ReportDialog.ForRows(model + " " + revision, rows.TakeWhile(row => row.Slot > 0)
+            .Select(row => string.Join("\t", row.Slot, row.Code, row.Side, row.Channel, row.Label, row.Alias)));
     }
 
     /// <summary>
@@ -94,16 +104,6 @@ public partial class ChannelEditorForm
     private void ShowSequenceDetail(Sequencing.Model model, int revision, ChannelEditorForm.InputData inputs, NodeList rows)
     {
         string listing = SequenceFormatter.FormatSequence(model, revision, inputs.Primary, inputs.Secondary, UseDefaults, rows);
-        if (detailsMenuItem.Checked && reportDialog != null && !reportDialog.IsDisposed)
-        {
-            reportDialog.Listing = listing + Environment.NewLine + reportDialog.Tag;
-            return;
-        }
-        using (ReportDialog dialog = new ReportDialog())
-        {
-            dialog.Text = model + " " + revision;
-            dialog.Listing = listing;
-            dialog.ShowDialog(this);
-        }
+        ReportDialog.ShowListing(this, reportDialog, detailsMenuItem.Checked, model + " " + revision, listing);
     }
 }

@@ -122,5 +122,69 @@ namespace HxData.Tests.Thermal
             Assert.InRange(output.NoOfPlates, 3, 40);
             Assert.True(output.Coefficients.Margin >= 0);
         }
+
+        private static SolverOutput Run(BaseExchanger unit, bool crossflow = false)
+        {
+            HeatExchangerModel model = Model();
+            ExchangerSegment2.PrepareUnit(ref model, null);
+            if (crossflow)
+                model.Arrangement = FlowArrangement.Crossflow;
+            return RunSolver.CreateResult(unit, model, () => false);
+        }
+
+        [Fact]
+        public void BackCalculationFindsTheOutletsAnUndersizedUnitReaches()
+        {
+            // One channel a side is about 15 % short of the duty at the given outlets.
+            BaseExchanger rated = Unit(RunType.Rating);
+            rated.ChannelsPerPass = new[] { new[] { 1, 0 }, new[] { 1, 0 } };
+            Assert.True(Run(rated).Coefficients.Margin < -10);
+
+            BaseExchanger unit = Unit(RunType.BackCalculation);
+            unit.ChannelsPerPass = new[] { new[] { 1, 0 }, new[] { 1, 0 } };
+            SolverOutput output = Run(unit);
+
+            // The solved outlets leave no margin, carry less duty, and both sides balance it.
+            double hotOut = output.Model.TemperatureStates[0].Outlet.Convert(TemperatureType.Celsius);
+            double coldOut = output.Model.TemperatureStates[1].Outlet.Convert(TemperatureType.Celsius);
+            Assert.Equal(0, output.Coefficients.Margin, 1);
+            Assert.InRange(hotOut, 40.5, 79);
+            Assert.Equal(1 * 4.18 * (80 - hotOut), 2 * 4.18 * (coldOut - 20), 1);
+        }
+
+        [Fact]
+        public void AMultipassUnitCorrectsItsMeanTemperatureDifference()
+        {
+            BaseExchanger unit = Unit(RunType.Rating);
+            unit.ChannelsPerPass = new[] { new[] { 20, 0 }, new[] { 10, 0 } };
+            SolverOutput output = Run(unit, true);
+
+            double factor = LmtdCalculator.oza(20, 10, output.Model.TemperatureStates[0], output.Model.TemperatureStates[1], true);
+            Assert.True(factor < 1);
+            Assert.Equal(factor, output.Coefficients.Effectiveness, 6);
+            Assert.Equal(20 / System.Math.Log(2) * factor, output.Coefficients.Lmtd.Convert(TemperatureIntervalType.Celsius), 3);
+        }
+
+        [Fact]
+        public void MultipliedUnitsRunInSeries()
+        {
+            SolverOutput single = Run(Unit(RunType.Rating));
+            BaseExchanger unit = Unit(RunType.Rating);
+            unit.xbq = 2;
+            SolverOutput output = Run(unit, true);
+
+            // Each unit carries the whole flow, so the pressure drops add up; the duty is shared.
+            Assert.Equal(2, output.UnitCount);
+            Assert.Equal(2 * single.Coefficients.PressureDrops[0].Convert(PressureType.KilopascalsAbsolute), output.Coefficients.PressureDrops[0].Convert(PressureType.KilopascalsAbsolute), 3);
+            Assert.Equal(167.2, ((ExchangerResult)output.Coefficients).Duty.Convert(HeatUnitType.KiloWatts), 1);
+        }
+
+        [Fact]
+        public void ACancelledRunStops()
+        {
+            HeatExchangerModel model = Model();
+            ExchangerSegment2.PrepareUnit(ref model, null);
+            Assert.Throws<InvalidDesignException>(() => RunSolver.CreateResult(Unit(RunType.Rating), model, () => true));
+        }
 }
 }

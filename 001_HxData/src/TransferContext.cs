@@ -2,7 +2,7 @@ internal sealed class TransferContext
 {
 	#region Instance Variables
 
-	private ModelInputs origin;
+	private BaseExchanger origin;
 
 	private HeatExchangerModel destination;
 	#endregion
@@ -13,13 +13,13 @@ internal sealed class TransferContext
 	/// Arguments are stored unchecked, so either property may be null; neither can change
 	/// afterwards.
 	/// </summary>
-	public TransferContext(ModelInputs origin, HeatExchangerModel destination)
+	public TransferContext(BaseExchanger origin, HeatExchangerModel destination)
 	{
 		Origin = origin;
 		Destination = destination;
 	}
 	#endregion
 
-	public ModelInputs Origin { get { return origin; } private set { origin = value; } }
+	public BaseExchanger Origin { get { return origin; } private set { origin = value; } }
 	public HeatExchangerModel Destination { get { return destination; } private set { destination = value; } }
 }

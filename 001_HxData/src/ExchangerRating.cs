@@ -6,6 +6,7 @@ using Common;
 using Fluids;
 using HxData.Model;
 using Measurements;
+using Fluid = Fluids.Fluid;
 
 /// <summary>
 /// Rates one exchanger design from its run input and lookup data and caches the resulting spec.
@@ -359,7 +360,7 @@ public class ExchangerRating
 
 		if (RunInput.woc == false)
 		{
-			HeatExchanger plate = new HeatExchanger();
+			ShellGeometry plate = new ShellGeometry();
 			plate.CrossSection = new Area(AreaType.MeterSqrd, PlateConstant.AllowablePressure);
 			plate.SegmentCounts = new int[] {PlateConstant.depth1, PlateConstant.depth2};
 			plate.Fouling = new HxResistance(HxResistanceType.DIMENSIONLESS, ChannelComb.ChnlConstants[0][0].slitResistance ?? 0);
@@ -396,7 +397,7 @@ public class ExchangerRating
 		}
 		else
 		{
-			HeatExchanger spiral = new HeatExchanger();
+			ShellGeometry spiral = new ShellGeometry();
 			spiral.Conductivity = PlateMatlCode.ThermalConductivity;
 			spiral.WallThickness = PlateThickness.Thickness;
 			spiral.Width = SpiralPlateWidth;
@@ -421,18 +422,18 @@ public class ExchangerRating
 
 		HeatExchangerModel model = new HeatExchangerModel();
 		model.FlowDirection = RunInput.wkx;
-		model.MassFlows = new MassFlow[2] { RunInput.wkm[0].wpk, RunInput.wkm[1].wpk };
-		model.SideFlags = new bool[2] { RunInput.wkm[0].wqb, RunInput.wkm[1].wqb };
+		model.StreamMassFlows = new MassFlow[2] { RunInput.wkm[0].wpk, RunInput.wkm[1].wpk };
+		model.FlowReversed = new bool[2] { RunInput.wkm[0].wqb, RunInput.wkm[1].wqb };
 		model.Fluids = new Fluid[2] { RunInput.wkm[0].wpl, RunInput.wkm[1].wpl };
 		// Side 2 resistance is empty except on the spiral path, where woo replaces it below.
 		model.Resistances = new HxResistance[2] { RunInput.wlf, new HxResistance() };
-		model.PrimaryHeatUnit = RunInput.wkt;
-		model.IsActive = RunInput.wku;
-		model.SideActive = new bool[2] { RunInput.wlp == HeatExchangerSide.Side1, RunInput.wlp == HeatExchangerSide.Side2 };
-		model.TemperatureInOuts = new InOut<Temperature>[2] { new InOut<Temperature>(RunInput.wkm[0].wph, RunInput.wkm[0].wpi), new InOut<Temperature>(RunInput.wkm[1].wph, RunInput.wkm[1].wpi) };
-		model.StateInOuts = new InOut<bool>[2] { new InOut<bool>(RunInput.wkm[0].wpv, RunInput.wkm[0].wpw), new InOut<bool>(RunInput.wkm[1].wpv, RunInput.wkm[1].wpw) };
-		model.VaporFractionInOuts = new InOut<VaporFraction>[2] { new InOut<VaporFraction>(RunInput.wkm[0].wpf, RunInput.wkm[0].wpg), new InOut<VaporFraction>(RunInput.wkm[1].wpf, RunInput.wkm[1].wpg) };
-		model.ActiveInOuts = new InOut<bool>[2] { new InOut<bool>(RunInput.wkm[0].wpx, RunInput.wkm[0].wpy), new InOut<bool>(RunInput.wkm[1].wpx, RunInput.wkm[1].wpy) };
+		model.Duty = RunInput.wkt;
+		model.HasPhaseChange = RunInput.wku;
+		model.SideSwapped = new bool[2] { RunInput.wlp == HeatExchangerSide.Side1, RunInput.wlp == HeatExchangerSide.Side2 };
+		model.TemperatureStates = new InOut<Temperature>[2] { new InOut<Temperature>(RunInput.wkm[0].wph, RunInput.wkm[0].wpi), new InOut<Temperature>(RunInput.wkm[1].wph, RunInput.wkm[1].wpi) };
+		model.FlagStates = new InOut<bool>[2] { new InOut<bool>(RunInput.wkm[0].wpv, RunInput.wkm[0].wpw), new InOut<bool>(RunInput.wkm[1].wpv, RunInput.wkm[1].wpw) };
+		model.VaporQualities = new InOut<VaporFraction>[2] { new InOut<VaporFraction>(RunInput.wkm[0].wpf, RunInput.wkm[0].wpg), new InOut<VaporFraction>(RunInput.wkm[1].wpf, RunInput.wkm[1].wpg) };
+		model.FlagOverrides = new InOut<bool>[2] { new InOut<bool>(RunInput.wkm[0].wpx, RunInput.wkm[0].wpy), new InOut<bool>(RunInput.wkm[1].wpx, RunInput.wkm[1].wpy) };
 		model.Arrangement = RunInput.wmg;
 		if (RunInput.woc)
 		{
@@ -444,14 +445,14 @@ public class ExchangerRating
 		if (RunInput.wkv == RunType.Batch)
 		{
 			BatchResults batch = RunInput.oqg();
-			model.PrimaryHeatUnit = batch.wjd.Clone();
-			model.TemperatureInOuts[0] = new InOut<Temperature>
+			model.Duty = batch.wjd.Clone();
+			model.TemperatureStates[0] = new InOut<Temperature>
 				(batch.wjb[0].Inlet.Clone(), batch.wjb[0].Outlet.Clone());
-			model.TemperatureInOuts[1] = new InOut<Temperature>
+			model.TemperatureStates[1] = new InOut<Temperature>
 				(batch.wjb[1].Inlet.Clone(), batch.wjb[1].Outlet.Clone());
-			model.VaporFractionInOuts[0] = new InOut<VaporFraction>
+			model.VaporQualities[0] = new InOut<VaporFraction>
 				(batch.wjc[0].Inlet.Clone(), batch.wjc[0].Outlet.Clone());
-			model.VaporFractionInOuts[1] = new InOut<VaporFraction>
+			model.VaporQualities[1] = new InOut<VaporFraction>
 				(batch.wjc[1].Inlet.Clone(), batch.wjc[1].Outlet.Clone());
 		}
 
@@ -461,8 +462,8 @@ public class ExchangerRating
 		// else clears both.
 		if (RunInput.woc)
 		{
-			int primary = (int)model.PrimarySide;
-			int secondary = (int)model.SecondarySide;
+			int primary = (int)model.HotSide;
+			int secondary = (int)model.ColdSide;
 			if (inputs.SwitchStates[primary].Inlet && model.FlowDirection == FlowDirectionFluid.CounterCurrent)
 			{
 				inputs.SwitchStates[primary] = new InOut<bool>(false, true);
@@ -593,7 +594,7 @@ public class ExchangerRating
 		Temperature activeTemperature;
 		Temperature otherTemperature;
 		// activeTemperature follows side 1 when side 1 is active; otherwise it follows side 2.
-		if (planner.Config.SideActive[0])
+		if (planner.Config.SideSwapped[0])
 		{
 			activeTemperature = calc.wyj[0];
 			otherTemperature = calc.wyj[1];
@@ -607,10 +608,10 @@ public class ExchangerRating
 		AnswerSideModel[] sides = new AnswerSideModel[2];
 		for (int i = 0; i <= 1; i++)
 		{
-			Temperature inletTemperature = planner.Config.TemperatureInOuts[i].Inlet;
-			Temperature outletTemperature = planner.Config.TemperatureInOuts[i].Outlet;
-			VaporFraction inletVapor = planner.Config.VaporFractionInOuts[i].Inlet;
-			VaporFraction outletVapor = planner.Config.VaporFractionInOuts[i].Outlet;
+			Temperature inletTemperature = planner.Config.TemperatureStates[i].Inlet;
+			Temperature outletTemperature = planner.Config.TemperatureStates[i].Outlet;
+			VaporFraction inletVapor = planner.Config.VaporQualities[i].Inlet;
+			VaporFraction outletVapor = planner.Config.VaporQualities[i].Outlet;
 
 			Velocity[] channelVelocities = new Velocity[3];
 			channelVelocities[0] = calc.wyu[i];
@@ -620,8 +621,8 @@ public class ExchangerRating
 			Velocity maxVelocity = channelVelocities.Max();
 
 			Viscosity viscosity = calc.wyk[i];
-			MassFlow massFlow = planner.Config.MassFlows[i];
-			Density density = GetFluidDensity(planner.Config.Fluids[i], inletTemperature, planner.Config.VaporFractionInOuts[i].Inlet, outletTemperature);
+			MassFlow massFlow = planner.Config.StreamMassFlows[i];
+			Density density = GetFluidDensity(planner.Config.Fluids[i], inletTemperature, planner.Config.VaporQualities[i].Inlet, outletTemperature);
 			VolumeFlow volumeFlow = Flow.ConvertToVolumeFlow(massFlow, density);
 			Pressure sidePressure = calc.wyr[i];
 			Pressure portPressureDrop = calc.wyq[i].Inlet + calc.wyq[i].Outlet;
@@ -630,7 +631,7 @@ public class ExchangerRating
 			HeatCoefficient filmCoefficient = calc.wyi[i];
 			// This is the side temperature change over the MTD, so 80 to 40 with an MTD of 20
 			// gives 2.0.
-			double mtdRatio = Math.Abs((planner.Config.TemperatureInOuts[i].Inlet - planner.Config.TemperatureInOuts[i].Outlet) / calc.wyh);
+			double mtdRatio = Math.Abs((planner.Config.TemperatureStates[i].Inlet - planner.Config.TemperatureStates[i].Outlet) / calc.wyh);
 			double reynoldsNumber = calc.wyl[i];
 			Pressure nozzlePressure = calc.wyx[i];
 			Velocity inletPortVelocity = calc.wyt[i].Inlet;
@@ -693,7 +694,7 @@ public class ExchangerRating
 		{
 			spec = new HeatExchangerSpec(new Energy(), ChannelComb.ChnlCombination,
 				calc.wyn,
-				planner.Config.PrimaryHeatUnit,
+				planner.Config.Duty,
 				totalArea,
 				calc.wyh,
 				otherTemperature,
@@ -711,7 +712,7 @@ public class ExchangerRating
 		{
 			spec = new HeatExchangerSpec(new Energy(),
 				calc.wyn,
-				planner.Config.PrimaryHeatUnit,
+				planner.Config.Duty,
 				totalArea,
 				calc.wyh,
 				otherTemperature,
@@ -772,7 +773,7 @@ public class ExchangerRating
 
 		AnswerDetailModel detail = new AnswerDetailModel();
 		detail.FoulingResistance = fouling;
-		detail.HeatLoad = node.Config.PrimaryHeatUnit;
+		detail.HeatLoad = node.Config.Duty;
 		detail.HeatTransferArea = node.Area;
 		detail.MTD = calc.wyh;
 		detail.UClean = calc.wye;
@@ -786,13 +787,13 @@ public class ExchangerRating
 		detail.Oversurface = calc.wyg;
 		detail.Temperatures = new InOut<Temperature>[]
 		{
-			new InOut<Temperature>(node.Config.TemperatureInOuts[0].Inlet, node.Config.TemperatureInOuts[0].Outlet),
-			new InOut<Temperature>(node.Config.TemperatureInOuts[1].Inlet, node.Config.TemperatureInOuts[1].Outlet)
+			new InOut<Temperature>(node.Config.TemperatureStates[0].Inlet, node.Config.TemperatureStates[0].Outlet),
+			new InOut<Temperature>(node.Config.TemperatureStates[1].Inlet, node.Config.TemperatureStates[1].Outlet)
 		};
 		detail.VaporQualities = new InOut<VaporFraction>[]
 		{
-			new InOut<VaporFraction>(node.Config.VaporFractionInOuts[0].Inlet, node.Config.VaporFractionInOuts[0].Outlet),
-			new InOut<VaporFraction>(node.Config.VaporFractionInOuts[1].Inlet, node.Config.VaporFractionInOuts[1].Outlet)
+			new InOut<VaporFraction>(node.Config.VaporQualities[0].Inlet, node.Config.VaporQualities[0].Outlet),
+			new InOut<VaporFraction>(node.Config.VaporQualities[1].Inlet, node.Config.VaporQualities[1].Outlet)
 		};
 
 		for (int i = 0; i < node.Entries.Count; i++)

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Windows.Forms;
 using Common;
 
@@ -13,13 +12,13 @@ public partial class ChannelEditorForm
     /// </summary>
     private bool ReadInputsAndValidate(ref ChannelEditorForm.InputData inputs)
     {
-        FlowPreset preset = MethodComboBox.SelectedItem as FlowPreset;
+        ModelIdentifier preset = MethodComboBox.SelectedItem as ModelIdentifier;
         if (preset == null)
         {
             return false;
         }
-        inputs.ModelKind = (Sequencing.Model)Enum.Parse(typeof(Sequencing.Model), preset.GetFamily() + (FullFlowRadio.Checked ? "D" : "P"));
-        inputs.Revision = preset.GetSize();
+        inputs.ModelKind = preset.GetSequencingModel(FullFlowRadio.Checked);
+        inputs.Revision = preset.GetNumber();
         inputs.Starts[0] = Convert.ToInt32(WidthA.Text);
         inputs.Starts[1] = Convert.ToInt32(WidthB.Text);
         inputs.Ends[0] = Convert.ToInt32(HeightA.Text);
@@ -93,8 +92,7 @@ public partial class ChannelEditorForm
     /// <summary>Puts the channel rows of the computed sequence into a new result window.</summary>
     private void ProcessChannels(Sequencing.Model model, int revision, NodeList rows)
     {
-        reportDialog = ReportDialog.ForRows(model + " " + revision, rows.TakeWhile(row => row.Slot > 0)
-            .Select(row => string.Join("\t", row.Slot, row.Code, row.Side, row.Channel, row.Label, row.Alias)));
+        reportDialog = ReportDialog.ForRows(model + " " + revision, rows);
     }
 
     /// <summary>

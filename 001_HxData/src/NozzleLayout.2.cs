@@ -32,7 +32,7 @@ internal static class NozzleLayout
 
     internal static PlateCounts SetPlateOutput(ModelComb modelComb, int hotSideNdx, int[][] passes, int[][] channels, string[][] channelNames, PlateThetaCode substituteThetaCode, bool[] hasDoubleInlet, bool[] hasDoubleOutlet, Dictionary<Common.NozzleFlow, NozzlePosition> nozzleLocations, ProductionLocation productionLocation)
     {
-        ChannelList inputs_UVersion = new ChannelList();
+        NodeList inputs_UVersion = new NodeList();
         int coldSideNdx = hotSideNdx == 0 ? 1 : 0;
         bool hasPHEProductionLocation = modelComb.Model.ModelLFrames.Count(l => l.HasProductionLocation(productionLocation)) > 0;
         int[]
@@ -61,7 +61,7 @@ internal static class NozzleLayout
         tierLevel = Convert.ToInt32(patternParts[1]);
         Sequencing.Model model = (Sequencing.Model)Enum.Parse(typeof(Sequencing.Model), patternParts[0]);
 
-        LaneSet patterns = new LaneSet();
+        PairList patterns = new PairList();
         CounterSet counters = new CounterSet();
         CalcMode flow = CalcMode.Upflow;
         switch (gasketFlow)

@@ -1,12 +1,15 @@
 using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
+using Measurements;
 
 /// <summary>
 /// The side view that <see cref="VesselNozzleSketch"/> (measuring with <see cref="Dimension"/>)
 /// and <see cref="ShellSketch"/> (measuring with <see cref="Measurement2"/>) both draw: a horizontal
 /// shell with its plate pack, an end cover at each end, two supports below and the overall
 /// dimensions. Lengths are given in inches; <see cref="Fit"/> picks the pixels per inch, and every
-/// position after it is in pixels. The supports and nozzles are drawn by the sketches themselves.
+/// position after it is in pixels. <see cref="Draw"/> draws a whole sketch; the sketches hand in
+/// their supports and nozzles, each converting its own lengths.
 /// </summary>
 internal sealed class ShellOutline
 {
@@ -84,6 +87,71 @@ internal sealed class ShellOutline
     }
 
     /// <summary>
+    /// Draws a whole sketch into r: fits the outline to the area left above the table (of the
+    /// given size; empty for none), at no more than zoomLevel pixels per inch for each pixel of
+    /// the area's width per inch of half the plate diameter (a plate diameter of 0 fits only);
+    /// hands the scale to setScale, for each family keeps its own in a static; then draws the
+    /// shell, the supports (drawSupports, given the pack's two ends: the base plates first, as
+    /// the legs open their ends into the bends), the eight nozzles and the dimensions, labelled
+    /// to the given decimals. drawNozzle(i, upright) draws position i upwards from the origin,
+    /// turned so it points out of its face; only the upright ones carry their flow label, so no
+    /// label stands on its side. Returns where the table goes, centred under the sketch.
+    /// </summary>
+    public Point Draw(Graphics g, Rectangle r, SizeF table, float zoomLevel, Action<float> setScale, bool removable,
+        Action<Point, Point> drawSupports, Action<int, bool> drawNozzle, int decimals)
+    {
+        Rectangle area = new Rectangle(r.X, r.Y, r.Width, r.Height - (int)table.Height);
+        setScale(Fit(area, PlateDiameter > 0 ? zoomLevel * r.Width / (PlateDiameter / 2f) : 0f));
+        DrawShell(g, removable);
+        drawSupports(PackStart, PackEnd);
+        Point[] places;
+        float[] turns;
+        NozzlePlaces(out places, out turns);
+        for (int i = 0; i < places.Length; i++)
+        {
+            Matrix saved = g.Transform;
+            g.TranslateTransform(places[i].X, places[i].Y);
+            g.RotateTransform(turns[i]);
+            drawNozzle(i, turns[i] == 0f);
+            g.Transform = saved;
+        }
+        DrawDimensions(g, decimals);
+        return new Point((int)(r.Left + (r.Width - table.Width) / 2f), (int)(r.Bottom - table.Height));
+    }
+
+    /// <summary>
+    /// Draws a base plate under each support, reaching reach beyond it on both sides, with its
+    /// top at top below the centre line (all in pixels). Returns the right plate's far end from
+    /// pAfterPlates.
+    /// </summary>
+    public static float DrawBasePlates(Graphics g, Point p, Point pAfterPlates, float top, float reach, float thickness, float toLeftEdgeOfLeftSupport, float toLeftEdgeOfRightSupport)
+    {
+        Size plate = new Size((int)(2f * reach + thickness), (int)thickness);
+        g.DrawRectangle(Pens.Black, new Rectangle(Point.Add(p, new Size((int)(-toLeftEdgeOfLeftSupport - reach), (int)top)), plate));
+        g.DrawRectangle(Pens.Black, new Rectangle(Point.Add(pAfterPlates, new Size((int)(toLeftEdgeOfRightSupport - reach), (int)top)), plate));
+        return toLeftEdgeOfRightSupport + thickness + reach;
+    }
+
+    /// <summary>
+    /// Draws each support straight down from where a saddle meets the shell (a quarter of the
+    /// diameter below the centre line) to the base plate, in front of the shell (all in pixels).
+    /// </summary>
+    public static void DrawLegs(Graphics g, Point p, Point pAfterPlates, float diameter, float thickness, float toBase, float toLeftEdgeOfLeftSupport, float toLeftEdgeOfRightSupport)
+    {
+        int horn = (int)(diameter / 4f);
+        Size leg = new Size((int)thickness, (int)(toBase - horn));
+        foreach (Rectangle rect in new[]
+        {
+            new Rectangle(Point.Add(p, new Size((int)-toLeftEdgeOfLeftSupport, horn)), leg),
+            new Rectangle(Point.Add(pAfterPlates, new Size((int)toLeftEdgeOfRightSupport, horn)), leg),
+        })
+        {
+            g.FillRectangle(Brushes.White, rect);
+            g.DrawRectangle(Pens.Black, rect);
+        }
+    }
+
+    /// <summary>
     /// Draws the shell, the plate pack inside it (dashed) and the end covers, which stand out of
     /// the shell by the base reach; a removable pack shows its covers bolted (a dashed bolt line).
     /// </summary>
@@ -94,7 +162,7 @@ internal sealed class ShellOutline
         g.FillRectangle(Brushes.White, shell);
         g.DrawRectangle(Pens.Black, shell.X, shell.Y, shell.Width, shell.Height);
         float plate = Math.Min(PlateDiameter, Diameter) * ppi;
-        using (Pen dashed = new Pen(Color.Black) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash })
+        using (Pen dashed = new Pen(Color.Black) { DashStyle = DashStyle.Dash })
         {
             if (Pack > 0)
             {
@@ -115,7 +183,7 @@ internal sealed class ShellOutline
             }
         }
         // The centre line.
-        using (Pen centre = new Pen(Color.Black) { DashStyle = System.Drawing.Drawing2D.DashStyle.DashDot })
+        using (Pen centre = new Pen(Color.Black) { DashStyle = DashStyle.DashDot })
         {
             g.DrawLine(centre, shell.Left - (CoverLeft + 0.5f) * ppi, PackStart.Y, shell.Right + (CoverRight + 0.5f) * ppi, PackStart.Y);
         }
@@ -149,13 +217,15 @@ internal sealed class ShellOutline
 
     /// <summary>
     /// Draws the overall length (covers included) below the base plates and the height from the
-    /// base plates to the centre line right of the sketch; format turns inches into the label.
+    /// base plates to the centre line right of the sketch, in the sketch unit to the given decimals.
     /// </summary>
-    public void DrawDimensions(Graphics g, Func<float, string> format, float baseThickness)
+    private void DrawDimensions(Graphics g, int decimals)
     {
         float ppi = PixelsPerInch;
         RectangleF shell = Shell;
-        float ground = PackStart.Y + ToBase + (0.5f + baseThickness) * ppi;
+        Func<float, string> format = inches => Math.Round(Measurement<LengthType, Length>.Convert(LengthType.Inch, SketchRenderer.MeasurementUnit, inches), decimals)
+            + " " + Measurement<LengthType, Length>.ToString(SketchRenderer.MeasurementUnit);
+        float ground = PackStart.Y + ToBase + (0.5f + LegThickness) * ppi;
         float y = ground + 0.75f * ppi;
         float left = shell.Left - CoverLeft * ppi;
         float right = shell.Right + CoverRight * ppi;

@@ -1,7 +1,4 @@
-using System;
 using System.Drawing;
-using System.Drawing.Drawing2D;
-using Measurements;
 
 /// <summary>
 /// The shell-and-plate exchanger sketch that measures with <see cref="Measurement2"/> (the
@@ -19,7 +16,7 @@ public class ShellSketch : TableRenderer<SlotSet>
     /// Takes the nozzles by position in the order 5, 6, 8, 7, 4, 3, 1, 2 (a position without a
     /// nozzle is null), the room kept for the nozzles, the plate count and thickness, the two end
     /// covers' thicknesses, the channel count on the other side, whether the pack is removable,
-    /// and the outer and inner ring sizes.
+    /// and the outer and inner ring sizes (the rings and the cutout flag are not drawn).
     /// </summary>
     public ShellSketch(NozzleFlange n5, NozzleFlange n6, NozzleFlange n8, NozzleFlange n7, NozzleFlange n4, NozzleFlange n3, NozzleFlange n1, NozzleFlange n2,
         Measurement2 nozzleRoom, int plateCount, Measurement2 plateThickness, Measurement2 coverOne, Measurement2 coverTwo,
@@ -31,11 +28,8 @@ public class ShellSketch : TableRenderer<SlotSet>
         PlateThickness = plateThickness;
         CoverOne = coverOne;
         CoverTwo = sameCovers ? coverOne : coverTwo;
-        NoCutout = noCutout;
         PlacementIndex = otherSideCount;
         IsRemoveable = isRemoveable;
-        OuterRing = outerRing;
-        InnerRing = innerRing;
         // The smallest size's values; every size class sets its own after this.
         ShellDiameter2 = new Measurement2(14f, DimensionUnit.Inch);
         Scale = 0.098f;
@@ -76,9 +70,6 @@ public class ShellSketch : TableRenderer<SlotSet>
     public Measurement2 PlateThickness { get; private set; }
     public Measurement2 CoverOne { get; private set; }
     public Measurement2 CoverTwo { get; private set; }
-    public Measurement2 OuterRing { get; private set; }
-    public Measurement2 InnerRing { get; private set; }
-    public bool NoCutout { get; private set; }
     public bool IsRemoveable { get; private set; }
 
     /// <summary>The plate count.</summary>
@@ -97,12 +88,7 @@ public class ShellSketch : TableRenderer<SlotSet>
 
     protected override void DrawSketch(Graphics g, Rectangle r)
     {
-        SizeF table = SizeF.Empty;
-        if (SketchRenderer.IsDrawingSuspended)
-        {
-            table = MeasureTable(g);
-        }
-        Rectangle area = new Rectangle(r.X, r.Y, r.Width, r.Height - (int)table.Height);
+        SizeF table = SketchRenderer.IsDrawingSuspended ? MeasureTable(g) : SizeF.Empty;
         ShellOutline outline = new ShellOutline
         {
             Diameter = Inches(ShellDiameter2),
@@ -119,83 +105,33 @@ public class ShellSketch : TableRenderer<SlotSet>
         };
         // Measurement2.UnitScale is static: every Measurement2 of this sketch converts at the
         // fitted scale.
-        Measurement2.UnitScale = outline.Fit(area, SketchScale > 0 ? Scale * r.Width / SketchScale : 0f);
-        outline.DrawShell(g, IsRemoveable);
-
-        Point p = outline.PackStart;
-        Point pAfterPlates = outline.PackEnd;
-        float toLeft = outline.ToLeftEdgeOfLeftSupport;
-        float toRight = outline.ToLeftEdgeOfRightSupport;
-        // The plates first: the legs open their ends into the bends.
-        DrawBase(ShellDiameter2, PlateSpan, ref p, g, ref pAfterPlates, toLeft, toRight);
-        DrawLegs(ShellDiameter2, PlateSpan, ref p, g, outline.ToBase, ref pAfterPlates, toLeft, toRight);
-
-        Point[] places;
-        float[] turns;
-        outline.NozzlePlaces(out places, out turns);
-        for (int i = 0; i < nozzles.Length; i++)
+        Point tableAt = outline.Draw(g, r, table, Scale, ppi => Measurement2.UnitScale = ppi, IsRemoveable, (p, pAfterPlates) =>
         {
-            if (nozzles[i] == null)
-            {
-                continue;
-            }
-            // The nozzle draws upwards from its point; the turn points it out of its face. Only
-            // the upright ones carry their flow label, so no label stands on its side.
-            Matrix saved = g.Transform;
-            g.TranslateTransform(places[i].X, places[i].Y);
-            g.RotateTransform(turns[i]);
-            nozzles[i].DrawNozzle(Point.Empty, g, 0f, false, turns[i] == 0f, BoltSide.Left);
-            g.Transform = saved;
-        }
-
-        outline.DrawDimensions(g, FormatInches, Inches(PlateSpan));
+            DrawBase(ShellDiameter2, PlateSpan, ref p, g, ref pAfterPlates, outline.ToLeftEdgeOfLeftSupport, outline.ToLeftEdgeOfRightSupport);
+            DrawLegs(ShellDiameter2, PlateSpan, ref p, g, outline.ToBase, ref pAfterPlates, outline.ToLeftEdgeOfLeftSupport, outline.ToLeftEdgeOfRightSupport);
+        }, (i, upright) => nozzles[i]?.DrawNozzle(Point.Empty, g, 0f, false, upright, BoltSide.Left), NoOfDecimals);
         if (!table.IsEmpty)
         {
-            DrawTable(new Point((int)(r.Left + (r.Width - table.Width) / 2f), (int)(r.Bottom - table.Height)), g);
+            DrawTable(tableAt, g);
         }
     }
 
     /// <summary>
     /// Draws a base plate under each support, reaching <see cref="BaseInset"/> beyond it on both
-    /// sides, with its top at <c>ToBase</c> below the centre line. Returns the right plate's far
+    /// sides, with its top half an inch above the supports' foot. Returns the right plate's far
     /// end from <paramref name="pAfterPlates"/>.
     /// </summary>
     protected virtual float DrawBase(Measurement2 shellDiameter, Measurement2 supportThickness, ref Point p, Graphics g, ref Point pAfterPlates, float ToLeftEdgeOfLeftSupport, float ToLeftEdgeOfRightSupport)
     {
-        float reach = Measurement2.ScaleUp(Inches(BaseInset));
-        float thickness = supportThickness.ToAlternateValue();
         float top = shellDiameter.ToAlternateValue() / 2f + SupportLength.ToAlternateValue() - Measurement2.ScaleUp(0.5f);
-        Size plate = new Size((int)(2f * reach + thickness), (int)thickness);
-        g.DrawRectangle(Pens.Black, new Rectangle(Point.Add(p, new Size((int)(-ToLeftEdgeOfLeftSupport - reach), (int)top)), plate));
-        g.DrawRectangle(Pens.Black, new Rectangle(Point.Add(pAfterPlates, new Size((int)(ToLeftEdgeOfRightSupport - reach), (int)top)), plate));
-        return ToLeftEdgeOfRightSupport + thickness + reach;
+        return ShellOutline.DrawBasePlates(g, p, pAfterPlates, top, BaseInset.ToAlternateValue(), supportThickness.ToAlternateValue(), ToLeftEdgeOfLeftSupport, ToLeftEdgeOfRightSupport);
     }
 
     /// <summary>
-    /// Draws each support straight down from where a saddle meets the shell (a quarter of the
-    /// diameter below the centre line) to the base plate, in front of the shell.
+    /// Draws each support straight down from where a saddle meets the shell to the base plate.
     /// </summary>
     protected virtual void DrawLegs(Measurement2 shellDiameter, Measurement2 supportThickness, ref Point p, Graphics g, float ToBase, ref Point pAfterPlates, float ToLeftEdgeOfLeftSupport, float ToLeftEdgeOfRightSupport)
     {
-        int horn = (int)(shellDiameter.ToAlternateValue() / 4f);
-        Size leg = new Size((int)supportThickness.ToAlternateValue(), (int)(ToBase - horn));
-        foreach (Rectangle rect in new[]
-        {
-            new Rectangle(Point.Add(p, new Size((int)-ToLeftEdgeOfLeftSupport, horn)), leg),
-            new Rectangle(Point.Add(pAfterPlates, new Size((int)ToLeftEdgeOfRightSupport, horn)), leg),
-        })
-        {
-            g.FillRectangle(Brushes.White, rect);
-            g.DrawRectangle(Pens.Black, rect);
-        }
-    }
-
-    /// <summary>
-    /// A length in inches as the label shows it: in the sketch unit, to <see cref="SketchRenderer.NoOfDecimals"/>.
-    /// </summary>
-    private string FormatInches(float inches)
-    {
-        double value = Math.Round(Measurement<LengthType, Length>.Convert(LengthType.Inch, SketchRenderer.MeasurementUnit, inches), NoOfDecimals);
-        return value + " " + Measurement<LengthType, Length>.ToString(SketchRenderer.MeasurementUnit);
+        ShellOutline.DrawLegs(g, p, pAfterPlates, shellDiameter.ToAlternateValue(), supportThickness.ToAlternateValue(), ToBase, ToLeftEdgeOfLeftSupport, ToLeftEdgeOfRightSupport);
     }
 }

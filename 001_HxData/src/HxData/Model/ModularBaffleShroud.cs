@@ -1,18 +1,8 @@
 namespace HxData.Model
 {
-  [DbTable(Category = "Part")]
-  public class ModularBaffleShroud : DbObject
+  public class ModularBaffleShroud : ModularCombPart
   {
     [Column(isPrimaryKey = true)]
     public int modularBaffleShroudId { get; set; }
-
-    [Column]
-    public int modelCombId { get; set; }
-
-    [Column]
-    public string partNo { get; set; }
-
-    [Column]
-    public string description { get; set; }
   }
 }

@@ -1,11 +1,12 @@
 namespace HxData.Model
 {
+  /// <summary>
+  /// A modular part listed by model combination: its part number and description. Each kind of
+  /// part has its own table and key.
+  /// </summary>
   [DbTable(Category = "Part")]
-  public class ModularComb : DbObject
+  public abstract class ModularCombPart : DbObject
   {
-    [Column(isPrimaryKey = true)]
-    public int modularCombId { get; set; }
-
     [Column]
     public int modelCombId { get; set; }
 
@@ -14,5 +15,11 @@ namespace HxData.Model
 
     [Column]
     public string description { get; set; }
+  }
+
+  public class ModularComb : ModularCombPart
+  {
+    [Column(isPrimaryKey = true)]
+    public int modularCombId { get; set; }
   }
 }

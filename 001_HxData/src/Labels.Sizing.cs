@@ -58,4 +58,71 @@ internal static partial class Labels
     {
         get { return Localizer.LocalizedText125; }
     }
+
+    // Texts neither version of the form shows anywhere else: the plain texts of these resources.
+
+    /// <summary>The error of the empty channel box.</summary>
+    public static string ChannelRequired
+    {
+        get { return "Select a channel."; }
+    }
+
+    /// <summary>The errors of the empty option boxes A to G.</summary>
+    public static string FieldRequiredA
+    {
+        get { return "A value is required."; }
+    }
+
+    public static string FieldRequiredB
+    {
+        get { return FieldRequiredA; }
+    }
+
+    public static string FieldRequiredC
+    {
+        get { return FieldRequiredA; }
+    }
+
+    public static string FieldRequiredD
+    {
+        get { return FieldRequiredA; }
+    }
+
+    public static string FieldRequiredE
+    {
+        get { return FieldRequiredA; }
+    }
+
+    public static string FieldRequiredF
+    {
+        get { return FieldRequiredA; }
+    }
+
+    public static string FieldRequiredG
+    {
+        get { return FieldRequiredA; }
+    }
+
+    /// <summary>The caption over the two size inputs when the run type sets them.</summary>
+    public static string InputsDisabledNote
+    {
+        get { return "Set by the calculation for this run type."; }
+    }
+
+    /// <summary>The caption over the two size inputs when they are entered.</summary>
+    public static string InputsEnabledNote
+    {
+        get { return "Enter the sizes to rate."; }
+    }
+
+    /// <summary>The tooltips of the flow-direction button: co-current, counter-current.</summary>
+    public static string FlowDirection_Tooltip
+    {
+        get { return "Co-current flow (click to change)"; }
+    }
+
+    public static string FlowDirection_Tooltip2
+    {
+        get { return "Counter-current flow (click to change)"; }
+    }
 }

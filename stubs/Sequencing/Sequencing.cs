@@ -3,10 +3,12 @@
 namespace Sequencing
 {
     /// <summary>Plate models the sequencer knows, by model code: two letters for the series and
-    /// D (diagonal flow) or P (parallel flow) for the gasket.</summary>
+    /// D (diagonal flow) or P (parallel flow) for the gasket; every series the tool offers
+    /// (SEQ_GUI.HxModels) in both, as ModelIdentifier asks them. The screens read a model of 0 as
+    /// none, so the codes start at 1.</summary>
     public enum Model
     {
-        GCD, GCP, GFD, GFP, GLD, GLP, GMD, GMP, GTP, GWD, GWP, GXD, GXP,
+        GCD = 1, GCP, GFD, GFP, GLD, GLP, GMD, GMP, GTD, GTP, GWD, GWP, GXD, GXP,
         SXD, SXP, UMD, UMP, UNP, UXD, UXP, YLD, YLP, EXD, EXP
     }
 

@@ -16,5 +16,20 @@ namespace HxData.Tests.Sequencing
                 Assert.IsType<ModelIdentifier>(form.MethodComboBox.Items[0]);
             }
         }
+
+        // Picking any model fills the channel list for it and selects its first channel.
+        [Fact]
+        public void PickingAModelFillsItsChannels()
+        {
+            using (ChannelEditorForm form = new ChannelEditorForm())
+            {
+                for (int index = 0; index < form.MethodComboBox.Items.Count; index++)
+                {
+                    form.MethodComboBox.SelectedIndex = index;
+                    Assert.NotEmpty(form.ChannelCombo.Items);
+                    Assert.Equal(0, form.ChannelCombo.SelectedIndex);
+                }
+            }
+        }
     }
 }

@@ -2,6 +2,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CustomForms.Options;
+using HxData.Tests.Data;
 using IxdeTec.Data;
 using Measurements.UnitSystems;
 using Xunit;
@@ -98,6 +99,38 @@ namespace HxData.Tests.Ui
                 name.Text = "quote.pdf";
                 Assert.False(name.HasError());
                 Assert.True(ok.IsActive);
+            }
+        }
+
+        [Fact]
+        public void TheLanguagePageOfHxSettingsFormSavesTheChosenCulture()
+        {
+            using (var db = new TestDatabase())
+            {
+                db.Execute("INSERT INTO Culture (cultureId, lcid, englishName, isBase64, isAvailable) VALUES (1, 9, 'English', 0, 1), (2, 1031, 'German', 0, 1)");
+                CultureItem.ClearCache();
+                AppSettings.vwn = 9;
+                // The start puts the user's company in before any options are shown.
+                Company.Companies[CompanyId.UserCompany] = new Company { companyName = "Heat Works", initials = "HW" };
+                using (var form = new HxSettingsForm())
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    Assert.Equal(new[] { typeof(CompanyOptionsPanel), typeof(UnitSystemOptionsPanel), typeof(UnitSystemOptionsPanel2),
+                        typeof(AdvancedPanel), typeof(AutoCompleteOptionsPanel), typeof(FolderPathOptionsPanel) },
+                        form.Panels.Select(p => p.GetType()));
+                    var page = form.Panels.OfType<AutoCompleteOptionsPanel>().Single();
+                    form.SelectPanel(page);
+                    Application.DoEvents();
+                    var combo = Field<BindableComboBox>(page, "customComboText1");
+                    Assert.Equal(9, ((CultureItem)combo.SelectedItem).Lcid);
+                    combo.SelectedItem = CultureItem.GetCultureById(1031);
+                    Field<ActionButton>(form, "okActiveButton").PerformClick();
+                }
+                Assert.Equal(1031, IxdeTec.Properties.Settings.Instance.Lcid);
+                Assert.Equal(1031, Localizer.CurrentLcid);
+                Localizer.CurrentLcid = 9;
+                CultureItem.ClearCache();
             }
         }
     }

@@ -25,6 +25,12 @@ internal static partial class AppSettings2
         get { return Settings.Instance.TabStopComboBox; }
     }
 
+    /// <summary>How many candidate models a sizing run keeps.</summary>
+    public static int CalculationMode
+    {
+        get { return Settings.Instance.MaxCandidates; }
+    }
+
     /// <summary>The region whose endpoint is used when no endpoint address is configured.</summary>
     public static Regions vnv
     {

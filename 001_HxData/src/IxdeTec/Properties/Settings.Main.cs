@@ -14,6 +14,15 @@ namespace IxdeTec.Properties
             set { this["TabStopComboBox"] = value; }
         }
 
+        /// <summary>How many candidate models a sizing run keeps (CandidateSelector.MaxCandidates).</summary>
+        [UserScopedSetting]
+        [DefaultSettingValue("6")]
+        public int MaxCandidates
+        {
+            get { return (int)this["MaxCandidates"]; }
+            set { this["MaxCandidates"] = value; }
+        }
+
         /// <summary>The sales region whose server the program talks to.</summary>
         [UserScopedSetting]
         [DefaultSettingValue("US")]

@@ -21,7 +21,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
 		this.ItemNumber = 0;
 		this.immersionRadio.Checked = false;
 		this.disableOptionCheckBox.Checked = false;
-		this.contextHolder.SelectedIndex = 0;
+		this.contextHolder.SelectedItemIndex = 0;
 		this.volumeInput.Text = string.Empty;
 		this.capHeightInput.Text = string.Empty;
 		this.cylinderLengthInput.Focus();

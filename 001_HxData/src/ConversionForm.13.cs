@@ -71,17 +71,17 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		mats.Add((GuiMetalMatlCode)materialLookup.MetalMatlCodes.First(m => m.code == 21));
 		// The display and value members are set before DataSource so the first binding already
 		// uses them.
-		platecoilSource.DisplayMember = StringTable.GetText2(51082);
-		platecoilSource.ValueMember = StringTable.GetText2(51847);
-		platecoilSource.DataSource = mats;
+		platecoilSource.DisplayMemberName = StringTable.GetText2(51082);
+		platecoilSource.ValueMemberName = StringTable.GetText2(51847);
+		platecoilSource.BoundDataSource = mats;
 		// Code 21 must be selected before the thickness list below is built from MetalMatlCode.
-		platecoilSource.MetalMatlCode = 21;
+		platecoilSource.SelectedItemValue = 21;
 		locationCombo.SelectedValue = AppSetting.ConfiguredLimit;
-		materialBinder.DataSource = GetPlatecoilPlateThicknesses(true, (int)platecoilSource.MetalMatlCode);
+		materialBinder.BoundDataSource = GetPlatecoilPlateThicknesses(true, (int)platecoilSource.SelectedItemValue);
 		certificationComboBox.DataSource = materialLookup.EngineeringStandards.Where(es => es.ShowOnGUI).ToList<EngineeringStandard>();
 		optionsGroup.Visible = agitatedCheckBox.Checked;
 		heatUnitInput.TextChanged += SyncSecondHeatUnit;
-		geometrySlot.DataSource = MeasurementSettings.CreateEntries();
+		geometrySlot.BoundDataSource = MeasurementSettings.CreateEntries();
 		alloyCheckList.DataSource = PlatecoilCatalog.GetPlateLengths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
 		firstCheckList.DataSource = PlatecoilCatalog.GetPlateWidths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
 
@@ -204,8 +204,8 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 			{
 				mats.Add((GuiMetalMatlCode)materialLookup.MetalMatlCodes.First(m => m.code == 70));
 			}
-			platecoilSource.DataSource = mats;
-			materialBinder.DataSource = GetPlatecoilPlateThicknesses(true, (int)platecoilSource.MetalMatlCode);
+			platecoilSource.BoundDataSource = mats;
+			materialBinder.BoundDataSource = GetPlatecoilPlateThicknesses(true, (int)platecoilSource.SelectedItemValue);
 			alloyCheckList.DataSource = PlatecoilCatalog.GetPlateLengths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
 			firstCheckList.DataSource = PlatecoilCatalog.GetPlateWidths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
 			break;
@@ -227,8 +227,8 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		{
 			mats.Add((GuiMetalMatlCode)materialLookup.MetalMatlCodes.First(m => m.code == 70));
 		}
-		platecoilSource.DataSource = mats;
-		materialBinder.DataSource = GetPlatecoilPlateThicknesses(true, (int)platecoilSource.MetalMatlCode);
+		platecoilSource.BoundDataSource = mats;
+		materialBinder.BoundDataSource = GetPlatecoilPlateThicknesses(true, (int)platecoilSource.SelectedItemValue);
 		alloyCheckList.DataSource = PlatecoilCatalog.GetPlateLengths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
 		firstCheckList.DataSource = PlatecoilCatalog.GetPlateWidths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
 	}

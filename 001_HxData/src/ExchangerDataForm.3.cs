@@ -193,8 +193,8 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
                 messageBox.AppendText(StringTable.GetText2(20403));
             }
 
-            TitleLabel.SelectedCode = _modelOutput.Design.PlateMatl;
-            designPressureValue.SelectedCode = _modelOutput.Design.PlateThickness;
+            TitleLabel.SelectedEntry = _modelOutput.Design.PlateMatl;
+            designPressureValue.SelectedEntry = _modelOutput.Design.PlateThickness;
 
             // frame
             if (_modelOutput.Design is SuperchangerDesign) {
@@ -217,42 +217,42 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
                 shellLengthInput.SelectedLengthType = unitSystem.DefaultLength;
                 tubeLengthInput.Value = _superchanger.Frame.TubeLength.Convert(unitSystem.DefaultLength);
                 tubeLengthInput.SelectedLengthType = unitSystem.DefaultLength;
-                side1GasketField.SelectedCode = _superchanger.Gasket[0];
-                side2GasketField.SelectedCode = _superchanger.Gasket[1];
-                LabelSeven.SelectedCode = _superchanger.Frame.MetalMatlCode;
+                side1GasketField.SelectedEntry = _superchanger.Gasket[0];
+                side2GasketField.SelectedEntry = _superchanger.Gasket[1];
+                LabelSeven.SelectedEntry = _superchanger.Frame.MetalMatlCode;
                 // A null code leaves the field's current selection untouched.
                 if (_superchanger.Frame.FrameSupportMatlCode != null) {
-                    LabelEight.SelectedCode = _superchanger.Frame.FrameSupportMatlCode;
+                    LabelEight.SelectedEntry = _superchanger.Frame.FrameSupportMatlCode;
                 }
                 if (_superchanger.Frame.LowerGuideBarSurfaceTypeCode != null) {
-                    LabelSix.SelectedCode = _superchanger.Frame.LowerGuideBarSurfaceTypeCode;
+                    LabelSix.SelectedEntry = _superchanger.Frame.LowerGuideBarSurfaceTypeCode;
                 }
                 if (_superchanger.Frame.UpperGuideBarMatlCode != null) {
-                    LabelTen.SelectedCode = _superchanger.Frame.UpperGuideBarMatlCode;
+                    LabelTen.SelectedEntry = _superchanger.Frame.UpperGuideBarMatlCode;
                 }
                 if (_superchanger.Frame.RollerAssyMatlCode != null) {
-                    labelFive.SelectedCode = _superchanger.Frame.RollerAssyMatlCode;
+                    labelFive.SelectedEntry = _superchanger.Frame.RollerAssyMatlCode;
                 }
                 if (_superchanger.Frame.FootPadMatlCode != null) {
-                    footPadMaterialField.SelectedCode = _superchanger.Frame.FootPadMatlCode;
+                    footPadMaterialField.SelectedEntry = _superchanger.Frame.FootPadMatlCode;
                 }
                 if (_superchanger.Frame.FrameSurfaceTypeCode != null) {
-                    frameSurfaceTypeField.SelectedCode = _superchanger.Frame.FrameSurfaceTypeCode;
+                    frameSurfaceTypeField.SelectedEntry = _superchanger.Frame.FrameSurfaceTypeCode;
                 }
                 if (_superchanger.Frame.FrameSupportSurfaceTypeCode != null) {
-                    frameSupportSurfaceTypeField.SelectedCode = _superchanger.Frame.FrameSupportSurfaceTypeCode;
+                    frameSupportSurfaceTypeField.SelectedEntry = _superchanger.Frame.FrameSupportSurfaceTypeCode;
                 }
                 if (_superchanger.Frame.BoltAssySurfaceTypeCode != null) {
-                    boltAssySurfaceTypeField.SelectedCode = _superchanger.Frame.BoltAssySurfaceTypeCode;
+                    boltAssySurfaceTypeField.SelectedEntry = _superchanger.Frame.BoltAssySurfaceTypeCode;
                 }
                 if (_superchanger.Frame.LowerGuideBarSurfaceTypeCode != null) {
-                    lowerGuideBarSurfaceTypeField.SelectedCode = _superchanger.Frame.LowerGuideBarSurfaceTypeCode;
+                    lowerGuideBarSurfaceTypeField.SelectedEntry = _superchanger.Frame.LowerGuideBarSurfaceTypeCode;
                 }
                 if (_superchanger.Frame.UpperGuideBarSurfaceTypeCode != null) {
-                    heightMax.SelectedCode = _superchanger.Frame.UpperGuideBarSurfaceTypeCode;
+                    heightMax.SelectedEntry = _superchanger.Frame.UpperGuideBarSurfaceTypeCode;
                 }
                 if (_superchanger.Frame.FootPadSurfaceTypeCode != null) {
-                    footPadSurfaceTypeField.SelectedCode = _superchanger.Frame.FootPadSurfaceTypeCode;
+                    footPadSurfaceTypeField.SelectedEntry = _superchanger.Frame.FootPadSurfaceTypeCode;
                 }
                 // The override writes one shared SurfaceColorCode into all five colour properties
                 // of the design object itself, not only into the fields. It has to run before the
@@ -271,25 +271,25 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
                     _superchanger.Frame.FootPadSurfaceColorCode = _preventActiveX;
                 }
                 if (_superchanger.Frame.FrameSurfaceColorCode != null) {
-                    frameSurfaceColorField.SelectedCode = _superchanger.Frame.FrameSurfaceColorCode;
+                    frameSurfaceColorField.SelectedEntry = _superchanger.Frame.FrameSurfaceColorCode;
                 }
                 if (_superchanger.Frame.FrameSupportSurfaceColorCode != null) {
-                    frameSupportSurfaceColorField.SelectedCode = _superchanger.Frame.FrameSupportSurfaceColorCode;
+                    frameSupportSurfaceColorField.SelectedEntry = _superchanger.Frame.FrameSupportSurfaceColorCode;
                 }
                 if (_superchanger.Frame.LowerGuideBarSurfaceColorCode != null) {
-                    lowerGuideBarAssyColorField.SelectedCode = _superchanger.Frame.LowerGuideBarSurfaceColorCode;
+                    lowerGuideBarAssyColorField.SelectedEntry = _superchanger.Frame.LowerGuideBarSurfaceColorCode;
                 }
                 if (_superchanger.Frame.UpperGuideBarSurfaceColorCode != null) {
-                    heightMin.SelectedCode = _superchanger.Frame.UpperGuideBarSurfaceColorCode;
+                    heightMin.SelectedEntry = _superchanger.Frame.UpperGuideBarSurfaceColorCode;
                 }
                 if (_superchanger.Frame.FootPadSurfaceColorCode != null) {
-                    footPadSurfaceColorField.SelectedCode = _superchanger.Frame.FootPadSurfaceColorCode;
+                    footPadSurfaceColorField.SelectedEntry = _superchanger.Frame.FootPadSurfaceColorCode;
                 }
                 // boltHardware
-                framePressureClassField.SelectedCode = _superchanger.Frame.PressureClassCode;
-                boltDiameterField.SelectedCode = _superchanger.Frame.BoltDiameterCode;
+                framePressureClassField.SelectedEntry = _superchanger.Frame.PressureClassCode;
+                boltDiameterField.SelectedEntry = _superchanger.Frame.BoltDiameterCode;
                 if (_superchanger.Frame.BoltMatlCode != null) {
-                    LabelNine.SelectedCode = _superchanger.Frame.BoltMatlCode;
+                    LabelNine.SelectedEntry = _superchanger.Frame.BoltMatlCode;
                 }
 
                 // frameDimension
@@ -303,7 +303,7 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
                 widthInput.Value = _superchanger.Frame.Width.Convert(unitSystem.DefaultLength);
                 widthInput.SelectedLengthType = unitSystem.DefaultLength;
                 widthEnableCheck.Checked = _superchanger.Frame.WidthEnabled;
-                frameSupportTypeField.SelectedCode = _superchanger.Frame.SupportTypeCode;
+                frameSupportTypeField.SelectedEntry = _superchanger.Frame.SupportTypeCode;
             }
 
             productMass.Value = _modelOutput.Design.ProductMass.Convert(unitSystem.DefaultMass);
@@ -340,9 +340,9 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
             // shell
             if (_modelOutput.Design is ShellConfiguration) {
                 ShellConfiguration _shellConfiguration = _modelOutput.Design as ShellConfiguration;
-                LabelThree.SelectedCode = _shellConfiguration.Shell.MatlCode;
-                LabelTwo.SelectedCode = _shellConfiguration.LeftCoverPlate.MatlCode;
-                LabelOne.SelectedCode = _shellConfiguration.RightCoverPlate.MatlCode;
+                LabelThree.SelectedEntry = _shellConfiguration.Shell.MatlCode;
+                LabelTwo.SelectedEntry = _shellConfiguration.LeftCoverPlate.MatlCode;
+                LabelOne.SelectedEntry = _shellConfiguration.RightCoverPlate.MatlCode;
                 edgeLength.Value = _shellConfiguration.Shell.EdgeLength.Convert(unitSystem.DefaultLength);
                 edgeLength.SelectedLengthType = unitSystem.DefaultLength;
                 edgeOffset.Value = _shellConfiguration.Shell.EdgeOffset.Convert(unitSystem.DefaultLength);
@@ -584,9 +584,9 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
                 summaryPrintCheck.Checked = m1.PrintSelected;
                 // These run after the shell section, so for a modular design they overwrite the
                 // three material fields set there.
-                LabelThree.SelectedCode = m1.ModularShell.ShellMaterial;
-                LabelTwo.SelectedCode = m1.ModularEndCoverOne.MetalMatlCode;
-                LabelOne.SelectedCode = m1.ModularEndCoverTwo.MetalMatlCode;
+                LabelThree.SelectedEntry = m1.ModularShell.ShellMaterial;
+                LabelTwo.SelectedEntry = m1.ModularEndCoverOne.MetalMatlCode;
+                LabelOne.SelectedEntry = m1.ModularEndCoverTwo.MetalMatlCode;
                 if (m1.ApproveSelected) {
                     passCountUpDown.Value = (decimal)m1.PassCount;
                 }

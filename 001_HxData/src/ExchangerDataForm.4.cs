@@ -99,36 +99,36 @@ public partial class ExchangerDataForm : PersistStateForm {
 			}
 		}
 
-		model.Design.PlateMatl = (MetalMatlCode)this.TitleLabel.SelectedCode;
-		model.Design.PlateThickness = (PlateThickness)this.designPressureValue.SelectedCode;
+		model.Design.PlateMatl = (MetalMatlCode)this.TitleLabel.SelectedEntry;
+		model.Design.PlateThickness = (PlateThickness)this.designPressureValue.SelectedEntry;
 
 		// A design may match several of the types below. Each matching block is applied on its
 		// own.
 		SuperchangerDesign superchangerDesign = model.Design as SuperchangerDesign;
 		if (superchangerDesign != null) {
-			superchangerDesign.Gasket[0] = (GasketMatlCode)this.side1GasketField.SelectedCode;
-			superchangerDesign.Gasket[1] = (GasketMatlCode)this.side2GasketField.SelectedCode;
-			superchangerDesign.Frame.LowerGuideBarMatlCode = (MetalMatlCode)this.LabelSix.SelectedCode;
-			superchangerDesign.Frame.UpperGuideBarMatlCode = (MetalMatlCode)this.LabelTen.SelectedCode;
-			superchangerDesign.Frame.FrameSupportMatlCode = (MetalMatlCode)this.LabelEight.SelectedCode;
-			superchangerDesign.Frame.MetalMatlCode = (MetalMatlCode)this.LabelSeven.SelectedCode;
-			superchangerDesign.Frame.BoltMatlCode = (MetalMatlCode)this.LabelNine.SelectedCode;
-			superchangerDesign.Frame.RollerAssyMatlCode = (MetalMatlCode)this.labelFive.SelectedCode;
-			superchangerDesign.Frame.FootPadMatlCode = (MetalMatlCode)this.footPadMaterialField.SelectedCode;
-			superchangerDesign.Frame.LowerGuideBarSurfaceTypeCode = (SurfaceTypeCode)this.lowerGuideBarSurfaceTypeField.SelectedCode;
-			superchangerDesign.Frame.LowerGuideBarSurfaceColorCode = (SurfaceColorCode)this.lowerGuideBarAssyColorField.SelectedCode;
-			superchangerDesign.Frame.UpperGuideBarSurfaceTypeCode = (SurfaceTypeCode)this.heightMax.SelectedCode;
-			superchangerDesign.Frame.UpperGuideBarSurfaceColorCode = (SurfaceColorCode)this.heightMin.SelectedCode;
-			superchangerDesign.Frame.FrameSupportSurfaceTypeCode = (SurfaceTypeCode)this.frameSupportSurfaceTypeField.SelectedCode;
-			superchangerDesign.Frame.FrameSupportSurfaceColorCode = (SurfaceColorCode)this.frameSupportSurfaceColorField.SelectedCode;
-			superchangerDesign.Frame.FrameSurfaceTypeCode = (SurfaceTypeCode)this.frameSurfaceTypeField.SelectedCode;
-			superchangerDesign.Frame.FrameSurfaceColorCode = (SurfaceColorCode)this.frameSurfaceColorField.SelectedCode;
-			superchangerDesign.Frame.FootPadSurfaceTypeCode = (SurfaceTypeCode)this.footPadSurfaceTypeField.SelectedCode;
-			superchangerDesign.Frame.FootPadSurfaceColorCode = (SurfaceColorCode)this.footPadSurfaceColorField.SelectedCode;
-			superchangerDesign.Frame.BoltAssySurfaceTypeCode = (SurfaceTypeCode)this.boltAssySurfaceTypeField.SelectedCode;
-			superchangerDesign.Frame.SupportTypeCode = (SupportTypeCode)this.frameSupportTypeField.SelectedCode;
-			superchangerDesign.Frame.PressureClassCode = (PressureClassCode)this.framePressureClassField.SelectedCode;
-			superchangerDesign.Frame.BoltDiameterCode = (BoltDiameterCode)this.boltDiameterField.SelectedCode;
+			superchangerDesign.Gasket[0] = (GasketMatlCode)this.side1GasketField.SelectedEntry;
+			superchangerDesign.Gasket[1] = (GasketMatlCode)this.side2GasketField.SelectedEntry;
+			superchangerDesign.Frame.LowerGuideBarMatlCode = (MetalMatlCode)this.LabelSix.SelectedEntry;
+			superchangerDesign.Frame.UpperGuideBarMatlCode = (MetalMatlCode)this.LabelTen.SelectedEntry;
+			superchangerDesign.Frame.FrameSupportMatlCode = (MetalMatlCode)this.LabelEight.SelectedEntry;
+			superchangerDesign.Frame.MetalMatlCode = (MetalMatlCode)this.LabelSeven.SelectedEntry;
+			superchangerDesign.Frame.BoltMatlCode = (MetalMatlCode)this.LabelNine.SelectedEntry;
+			superchangerDesign.Frame.RollerAssyMatlCode = (MetalMatlCode)this.labelFive.SelectedEntry;
+			superchangerDesign.Frame.FootPadMatlCode = (MetalMatlCode)this.footPadMaterialField.SelectedEntry;
+			superchangerDesign.Frame.LowerGuideBarSurfaceTypeCode = (SurfaceTypeCode)this.lowerGuideBarSurfaceTypeField.SelectedEntry;
+			superchangerDesign.Frame.LowerGuideBarSurfaceColorCode = (SurfaceColorCode)this.lowerGuideBarAssyColorField.SelectedEntry;
+			superchangerDesign.Frame.UpperGuideBarSurfaceTypeCode = (SurfaceTypeCode)this.heightMax.SelectedEntry;
+			superchangerDesign.Frame.UpperGuideBarSurfaceColorCode = (SurfaceColorCode)this.heightMin.SelectedEntry;
+			superchangerDesign.Frame.FrameSupportSurfaceTypeCode = (SurfaceTypeCode)this.frameSupportSurfaceTypeField.SelectedEntry;
+			superchangerDesign.Frame.FrameSupportSurfaceColorCode = (SurfaceColorCode)this.frameSupportSurfaceColorField.SelectedEntry;
+			superchangerDesign.Frame.FrameSurfaceTypeCode = (SurfaceTypeCode)this.frameSurfaceTypeField.SelectedEntry;
+			superchangerDesign.Frame.FrameSurfaceColorCode = (SurfaceColorCode)this.frameSurfaceColorField.SelectedEntry;
+			superchangerDesign.Frame.FootPadSurfaceTypeCode = (SurfaceTypeCode)this.footPadSurfaceTypeField.SelectedEntry;
+			superchangerDesign.Frame.FootPadSurfaceColorCode = (SurfaceColorCode)this.footPadSurfaceColorField.SelectedEntry;
+			superchangerDesign.Frame.BoltAssySurfaceTypeCode = (SurfaceTypeCode)this.boltAssySurfaceTypeField.SelectedEntry;
+			superchangerDesign.Frame.SupportTypeCode = (SupportTypeCode)this.frameSupportTypeField.SelectedEntry;
+			superchangerDesign.Frame.PressureClassCode = (PressureClassCode)this.framePressureClassField.SelectedEntry;
+			superchangerDesign.Frame.BoltDiameterCode = (BoltDiameterCode)this.boltDiameterField.SelectedEntry;
 			superchangerDesign.Frame.IsWidthFixed = this.widthEnableCheck.Checked;
 			superchangerDesign.Frame.IsHeightFixed = this.heightEnableCheck.Checked;
 		}
@@ -137,11 +137,11 @@ public partial class ExchangerDataForm : PersistStateForm {
 		if (shellConfiguration != null) {
 			shellConfiguration.Shell.EdgeOffset = this.edgeOffset.SelectedLength;
 			shellConfiguration.Shell.CornerWidth = this.cornerWidth.SelectedLength;
-			shellConfiguration.Shell.MatlCode = (MetalMatlCode)this.LabelThree.SelectedCode;
+			shellConfiguration.Shell.MatlCode = (MetalMatlCode)this.LabelThree.SelectedEntry;
 			shellConfiguration.Shell.CornerHeight = this.cornerHeight.SelectedLength;
-			shellConfiguration.LeftCoverPlate.MatlCode = (MetalMatlCode)this.LabelTwo.SelectedCode;
+			shellConfiguration.LeftCoverPlate.MatlCode = (MetalMatlCode)this.LabelTwo.SelectedEntry;
 			shellConfiguration.LeftCoverPlate.Length = this.flowLength.SelectedLength;
-			shellConfiguration.RightCoverPlate.MatlCode = (MetalMatlCode)this.LabelOne.SelectedCode;
+			shellConfiguration.RightCoverPlate.MatlCode = (MetalMatlCode)this.LabelOne.SelectedEntry;
 			shellConfiguration.RightCoverPlate.Length = this.clearanceLength.SelectedLength;
 		}
 

@@ -53,8 +53,8 @@ public partial class ConversionForm : PersistStateForm, IConversionView
 		this.firstPanel.SelectedIndex = -1;
 		this.coldFluidSelector.SelectedIndex = -1;
 		this.resistanceInput.Text = string.Empty;
-		this.platecoilSource.SelectedIndex = 0;
-		this.materialBinder.SelectedIndex = 0;
+		this.platecoilSource.SelectedItemIndex = 0;
+		this.materialBinder.SelectedItemIndex = 0;
 		this.certificationComboBox.SelectedIndex = 0;
 		// All items are unchecked, then the first is checked again. Both lists need at least one
 		// item, or SetItemChecked(0, ...) throws ArgumentOutOfRangeException.
@@ -70,7 +70,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
 		this.alloyCheckList.SetItemChecked(0, true);
 		this.defaultTemp.Text = string.Empty;
 		this.pressureInput.Text = string.Empty;
-		this.geometrySlot.SelectedIndex = 0;
+		this.geometrySlot.SelectedItemIndex = 0;
 	}
 
 	private Fluids.Fluid FluidFromData(PlatecoilInputSide side, bool useDefaultTemps)

@@ -31,7 +31,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         /// <summary>
         /// The argument is ignored; only the flag captured in flagValue is applied.
         /// </summary>
-        public void ApplyFlag(object a) { Form.customerPresenter.ush = flagValue; }
+        public void ApplyFlag(object a) { Form.customerPresenter.Enabled = flagValue; }
     }
     private sealed class ApplyContext
     {

@@ -122,9 +122,9 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		resistanceInput.SelectedHXResistanceType = CurrentUnitSystem.DefaultFoulingResistance;
 
 		mainTabs.SelectedIndexChanged += HandleTabChanged;
-		geometrySlot.ValueChanged += UpdateToolTipText;
+		geometrySlot.ChildValidating += UpdateToolTipText;
 		helpLink.Click += ShowHelp;
-		customerPresenter.LengthChanged += ApplyUpdate;
+		customerPresenter.DataSubmitted += ApplyUpdate;
 		temperatureInput.ValueValidating += ValidateTemperature;
 		geometrySlot.ValueValidating += ValidateTemperature;
 		firstPanel.ValueValidating += InvokeChangeHandlers;
@@ -156,7 +156,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		// defaultTemp has two validators, and they run in the order they were subscribed.
 		defaultTemp.ValueValidating += ValidateTemperatureRanges;
 		platecoilSource.ValueValidating += ValidateTemperature;
-		platecoilSource.ValueChanged += LoadPlateThicknesses;
+		platecoilSource.ChildValidating += LoadPlateThicknesses;
 
 		// These run the validators once against the default values. The sender is null, or the
 		// control itself, and a fresh CancelEventArgs is used, so the form starts in a validated

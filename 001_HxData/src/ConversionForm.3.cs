@@ -15,7 +15,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
     {
         if (changeHandlers == null)
         {
-            changeHandlers = new Action<FluidSelector, CaptionLabel>(ConversionForm.ApplyFluidConcentration);
+            changeHandlers = new Action<FluidSelector, CaptionLabel>(ConversionForm.ValidateConcentration);
         }
         Action<FluidSelector, CaptionLabel> handler = changeHandlers;
         handler(firstPanel, concentrationBInput);

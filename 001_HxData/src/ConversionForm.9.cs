@@ -12,7 +12,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
     {
         ExchangerSpecification spec = new ExchangerSpecification();
         spec.ProductionLocation = ProductionLocation;
-        spec.Customer = customerPresenter.Details.Account;
+        spec.Customer = customerPresenter.Model.Account;
         spec.IsPlatecoilInput = true;
         spec.SequenceNumber = ItemNumber;
 
@@ -214,7 +214,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         spec.DesignPressure = pressureInput.SelectedPressure;
         spec.Style = (int)(geometrySlot.SelectedEntry as LabelledItem).Parent;
 
-        string styleText = geometrySlot.SelectedCaption.ToString().Trim();
+        string styleText = geometrySlot.SelectedEntry.ToString().Trim();
         // The style is treated as serpentine only when the trimmed caption equals this localized
         // text exactly.
         if (styleText == StringTable.GetText2(55590))
@@ -401,7 +401,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 
         platecoilInput.styleEnumValue = (int)(geometrySlot.SelectedEntry as LabelledItem).Parent;
 
-        CustomerDetails customer = customerPresenter.Details;
+        CustomerDetails customer = customerPresenter.Model;
         platecoilInput.companyName = customer.CompanyName;
         platecoilInput.firstName = customer.FirstName;
         platecoilInput.middleName = customer.MiddleName;
@@ -588,13 +588,13 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 
         // A missing customer is replaced with empty details, so listeners always receive a
         // non-null Customer.
-        if (customerPresenter.Details == null)
+        if (customerPresenter.Model == null)
         {
             lastInput.Customer = new CustomerDetails();
         }
         else
         {
-            lastInput.Customer = customerPresenter.Details;
+            lastInput.Customer = customerPresenter.Model;
         }
 
         PairEventArgs<CalculationInput, CalculationResult> args = new PairEventArgs<CalculationInput, CalculationResult>(lastInput, result);

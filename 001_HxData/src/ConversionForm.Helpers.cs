@@ -30,6 +30,16 @@ public partial class ConversionForm
         return input.Text.Length == 0 || input.SelectedMeasure == null || input.SelectedMeasure.IsValueOpen;
     }
 
+    /// <summary>
+    /// An emptied box is no longer a worked-out (defaulted) value: it takes the normal colour and
+    /// font again, as entering a defaulted box does.
+    /// </summary>
+    private void ResetMeasurement(MeasurementUserControl input)
+    {
+        input.ForeColor = System.Windows.Forms.Control.DefaultForeColor;
+        input.Font = System.Windows.Forms.Control.DefaultFont;
+    }
+
     private static int GetThicknessId(PlateThickness thickness)
     {
         return thickness.plateThicknessId;

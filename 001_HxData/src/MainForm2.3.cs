@@ -382,7 +382,7 @@ public partial class MainForm2 : StdMainForm
                     detailsForm.FormClosed += new FormClosedEventHandler(OnDetailsFormClosed);
                     detailsForm.ModelSelector = new CurrencyRepository();
                 }
-                ExchangerSpecification specification = activeReport.GetSpecification();
+                ExchangerSpecification specification = activeReport.CurrentCalculation;
                 detailsForm.Units = UnitSystem.CreateInstance(AppSettings2.ActiveUnitSystem);
                 detailsForm.LayoutIndex = activeReport.DisplayedNumber;
                 detailsForm.PrimaryLayout = specification;

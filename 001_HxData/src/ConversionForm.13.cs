@@ -71,17 +71,17 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		mats.Add((GuiMetalMatlCode)materialLookup.MetalMatlCodes.First(m => m.code == 21));
 		// The display and value members are set before DataSource so the first binding already
 		// uses them.
-		platecoilSource.DisplayMember = StringTable.GetText2(51082);
-		platecoilSource.ValueMember = StringTable.GetText2(51847);
-		platecoilSource.DataSource = mats;
+		platecoilSource.DisplayMemberName = StringTable.GetText2(51082);
+		platecoilSource.ValueMemberName = StringTable.GetText2(51847);
+		platecoilSource.BoundDataSource = mats;
 		// Code 21 must be selected before the thickness list below is built from MetalMatlCode.
-		platecoilSource.MetalMatlCode = 21;
+		platecoilSource.SelectedItemValue = 21;
 		locationCombo.SelectedValue = AppSetting.ConfiguredLimit;
-		materialBinder.DataSource = GetPlatecoilPlateThicknesses(true, (int)platecoilSource.MetalMatlCode);
+		materialBinder.BoundDataSource = GetPlatecoilPlateThicknesses(true, (int)platecoilSource.SelectedItemValue);
 		certificationComboBox.DataSource = materialLookup.EngineeringStandards.Where(es => es.ShowOnGUI).ToList<EngineeringStandard>();
 		optionsGroup.Visible = agitatedCheckBox.Checked;
 		heatUnitInput.TextChanged += SyncSecondHeatUnit;
-		geometrySlot.DataSource = MeasurementSettings.CreateEntries();
+		geometrySlot.BoundDataSource = MeasurementSettings.CreateEntries();
 		alloyCheckList.DataSource = PlatecoilCatalog.GetPlateLengths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
 		firstCheckList.DataSource = PlatecoilCatalog.GetPlateWidths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
 
@@ -122,9 +122,9 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		resistanceInput.SelectedHXResistanceType = CurrentUnitSystem.DefaultFoulingResistance;
 
 		mainTabs.SelectedIndexChanged += HandleTabChanged;
-		geometrySlot.ValueChanged += UpdateToolTipText;
+		geometrySlot.ChildValidating += UpdateToolTipText;
 		helpLink.Click += ShowHelp;
-		customerPresenter.LengthChanged += ApplyUpdate;
+		customerPresenter.DataSubmitted += ApplyUpdate;
 		temperatureInput.ValueValidating += ValidateTemperature;
 		geometrySlot.ValueValidating += ValidateTemperature;
 		firstPanel.ValueValidating += InvokeChangeHandlers;
@@ -156,7 +156,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		// defaultTemp has two validators, and they run in the order they were subscribed.
 		defaultTemp.ValueValidating += ValidateTemperatureRanges;
 		platecoilSource.ValueValidating += ValidateTemperature;
-		platecoilSource.ValueChanged += LoadPlateThicknesses;
+		platecoilSource.ChildValidating += LoadPlateThicknesses;
 
 		// These run the validators once against the default values. The sender is null, or the
 		// control itself, and a fresh CancelEventArgs is used, so the form starts in a validated
@@ -204,8 +204,8 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 			{
 				mats.Add((GuiMetalMatlCode)materialLookup.MetalMatlCodes.First(m => m.code == 70));
 			}
-			platecoilSource.DataSource = mats;
-			materialBinder.DataSource = GetPlatecoilPlateThicknesses(true, (int)platecoilSource.MetalMatlCode);
+			platecoilSource.BoundDataSource = mats;
+			materialBinder.BoundDataSource = GetPlatecoilPlateThicknesses(true, (int)platecoilSource.SelectedItemValue);
 			alloyCheckList.DataSource = PlatecoilCatalog.GetPlateLengths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
 			firstCheckList.DataSource = PlatecoilCatalog.GetPlateWidths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
 			break;
@@ -227,8 +227,8 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		{
 			mats.Add((GuiMetalMatlCode)materialLookup.MetalMatlCodes.First(m => m.code == 70));
 		}
-		platecoilSource.DataSource = mats;
-		materialBinder.DataSource = GetPlatecoilPlateThicknesses(true, (int)platecoilSource.MetalMatlCode);
+		platecoilSource.BoundDataSource = mats;
+		materialBinder.BoundDataSource = GetPlatecoilPlateThicknesses(true, (int)platecoilSource.SelectedItemValue);
 		alloyCheckList.DataSource = PlatecoilCatalog.GetPlateLengths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
 		firstCheckList.DataSource = PlatecoilCatalog.GetPlateWidths(ProductionLocation, IsRefreshPending, DefaultLengthUnit, true);
 	}

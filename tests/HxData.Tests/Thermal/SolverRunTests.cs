@@ -17,14 +17,14 @@ namespace HxData.Tests.Thermal
         {
             ChannelModel channel = new ChannelModel();
             channel.ChannelName = "T";
-            channel.NuCount = 1;
+            channel.NuCount = 3;
             channel.NuCoefficient = 0.3;
-            channel.XNu = new[] { 0d, 0.7 };
-            channel.CrNu = new[] { 0d };
-            channel.FpCount = 1;
+            channel.XNu = new[] { 0d, 0.7, 0.7, 0.7 };
+            channel.CrNu = new[] { 0d, 0d, 0d };
+            channel.FpCount = 3;
             channel.FpCoefficient = 2.5;
-            channel.XFp = new[] { 0d, 0.25 };
-            channel.CrossFp = new[] { 0d };
+            channel.XFp = new[] { 0d, 0.25, 0.25, 0.25 };
+            channel.CrossFp = new[] { 0d, 0d, 0d };
             return channel;
         }
 
@@ -185,6 +185,30 @@ namespace HxData.Tests.Thermal
             HeatExchangerModel model = Model();
             ExchangerSegment2.PrepareUnit(ref model, null);
             Assert.Throws<InvalidDesignException>(() => RunSolver.CreateResult(Unit(RunType.Rating), model, () => true));
+        }
+
+        [Fact]
+        public void ACondensingSideIsRatedWithItsTwoPhaseCoefficient()
+        {
+            // Steam condensing at its saturation temperature heats the water from 20 to 40 °C.
+            RalriroFluid steam = RalriroFluid.GetFluids().Find(f => f.FluidNumber == 5);
+            HeatExchangerModel model = Model();
+            Temperature saturation = steam.GetDewTemperature();
+            model.Fluids = new Fluid[] { steam, model.Fluids[1] };
+            model.TemperatureStates[0] = new InOut<Temperature>(saturation, saturation.Clone());
+            model.VaporQualities[0] = new InOut<VaporFraction>(new VaporFraction(VaporFractionType.Mass, 1), new VaporFraction(VaporFractionType.Mass, 0));
+            model.FlagStates[0] = new InOut<bool>(true, true);
+            model.FlagOverrides[0] = new InOut<bool>(true, true);
+            model.StreamMassFlows = new MassFlow[] { null, model.StreamMassFlows[1] };
+            ExchangerSegment2.PrepareUnit(ref model, null);
+
+            Calculation result = RunSolver.CreateResult(Unit(RunType.Rating), model, () => false).Coefficients;
+
+            double ts = saturation.Convert(TemperatureType.Celsius);
+            Assert.Equal(((ts - 20) - (ts - 40)) / System.Math.Log((ts - 20) / (ts - 40)), result.Lmtd.Convert(TemperatureIntervalType.Celsius), 2);
+            double condensing = result.FilmCoefficients[0].Convert(HeatCoefficientType.WATTS_M2K);
+            Assert.True(condensing > 100 && condensing < 1e5);
+            Assert.True(result.Margin > 0);
         }
 }
 }

@@ -12,4 +12,9 @@ internal sealed class ExchangerState
     internal InOut<Temperature>[] vzw = new InOut<Temperature>[2];
 
     internal InOut<VaporFraction>[] vzx = new InOut<VaporFraction>[2];
+
+    // The plate calculator's names for the same values.
+    internal HeatUnit Duty { get { return vzy; } }
+    internal InOut<Temperature>[] Temperatures { get { return vzw; } }
+    internal InOut<VaporFraction>[] VaporQualities { get { return vzx; } }
 }

@@ -261,27 +261,27 @@ public class PlateExchangerCalculator {
 
         if (!InputData.IsSpiral) {
             ShellGeometry geometry = new ShellGeometry();
-            geometry.PlateArea = new Measurements.Area(Measurements.AreaType.MeterSqrd, PlateConstant.ap);
-            geometry.Depths = new int[] { PlateConstant.depth1, PlateConstant.depth2 };
+            geometry.CrossSection = new Measurements.Area(Measurements.AreaType.MeterSqrd, PlateConstant.AllowablePressure);
+            geometry.SegmentCounts = new int[] { PlateConstant.depth1, PlateConstant.depth2 };
             double? slitResistance = ChannelComb.ChnlConstants[0][0].slitResistance;
             // A missing slit resistance becomes 0. It is taken from the first channel of side 0
             // only.
-            geometry.SlitResistance = new Measurements.HxResistance(Measurements.HxResistanceType.M2K_WATTS, slitResistance.GetValueOrDefault(0d));
+            geometry.Fouling = new Measurements.HxResistance(Measurements.HxResistanceType.M2K_WATTS, slitResistance.GetValueOrDefault(0d));
             // The channel gap is half the hydraulic diameter. For example, dh = 0.006 m gives
             // 0.003 m.
-            geometry.ChannelGap = new Measurements.Length(Measurements.LengthType.Meter, PlateConstant.dh / 2d);
-            geometry.EnlargementFactor = PlateConstant.enl;
-            geometry.FlowAreaConstant = PlateConstant.ac;
-            geometry.PlateLength = new Measurements.Length(Measurements.LengthType.Meter, PlateConstant.l);
-            geometry.ThermalConductivity = PlateMatlCode.ThermalConductivity;
-            geometry.PlateThickness = PlateThickness.Thickness;
-            geometry.PlateWidth = new Measurements.Length(Measurements.LengthType.Meter, PlateConstant.w);
-            geometry.PortPressureConstant = PlateConstant.portPressureConstant;
+            geometry.Radius = new Measurements.Length(Measurements.LengthType.Meter, PlateConstant.DepthHeight / 2d);
+            geometry.ShapeFactor = PlateConstant.EnlargedLength;
+            geometry.FlowRate = PlateConstant.AreaCoefficient;
+            geometry.Spacing = new Measurements.Length(Measurements.LengthType.Meter, PlateConstant.Length);
+            geometry.Conductivity = PlateMatlCode.ThermalConductivity;
+            geometry.WallThickness = PlateThickness.Thickness;
+            geometry.Width = new Measurements.Length(Measurements.LengthType.Meter, PlateConstant.Width);
+            geometry.Velocity = PlateConstant.portPressureConstant;
             double? portPressureConstantAlt = PlateConstant.portPressureConstantAlt;
             // A missing alternate port pressure constant is passed on as -1.
-            geometry.PortPressureConstantAlt = portPressureConstantAlt.GetValueOrDefault(-1d);
-            geometry.PortPressure = PlateConstant.portPressure;
-            geometry.Splits = new int[] { PlateConstant.split1, PlateConstant.split2 };
+            geometry.Temperature = portPressureConstantAlt.GetValueOrDefault(-1d);
+            geometry.FlowType = PlateConstant.portPressure;
+            geometry.TubeCounts = new int[] { PlateConstant.split1, PlateConstant.split2 };
             exchanger.Geometry = geometry;
 
             // Both port diameters come from the first channel constant of side 0, and both sides
@@ -295,7 +295,7 @@ public class PlateExchangerCalculator {
             } else {
                 outletPortDiameter = ChannelComb.ChnlConstants[0][0].PortDiameter;
             }
-            exchanger.Geometry.PortDiameters = new Common.InOut<Measurements.Length>(inletPortDiameter, outletPortDiameter);
+            exchanger.Geometry.PortLengths = new Common.InOut<Measurements.Length>(inletPortDiameter, outletPortDiameter);
             exchanger.IsModular = InputData.IsModular;
             // For SPW model 42, removable core and spring loading are forced off regardless of the
             // input.
@@ -307,15 +307,15 @@ public class PlateExchangerCalculator {
             // Spiral geometry uses an enlargement factor of 1 and sets no plate constants or port
             // data.
             ShellGeometry geometry = new ShellGeometry();
-            geometry.ThermalConductivity = PlateMatlCode.ThermalConductivity;
-            geometry.PlateThickness = PlateThickness.Thickness;
-            geometry.PlateWidth = SpiralWidth;
-            geometry.EnlargementFactor = 1d;
+            geometry.Conductivity = PlateMatlCode.ThermalConductivity;
+            geometry.WallThickness = PlateThickness.Thickness;
+            geometry.Width = SpiralWidth;
+            geometry.ShapeFactor = 1d;
             exchanger.Geometry = geometry;
             // Spiral plate length is passed only for rating and back-calculation runs. Other run
             // types leave it unset.
             if (InputData.RunType == Common.RunType.Rating || InputData.RunType == Common.RunType.BackCalculation) {
-                exchanger.Geometry.PlateLength = InputData.SpiralPlateLength;
+                exchanger.Geometry.Spacing = InputData.SpiralPlateLength;
             }
             exchanger.CalcMethod = HxData.Model.CalcMethods.Spiral;
             exchanger.IsSpiral = true;
@@ -390,7 +390,7 @@ public class PlateExchangerCalculator {
     internal int[] ComputeMinPlateCounts() {
         int[] counts = new int[2];
         if (ModelComb.Model.IsAllWelded && !InputData.OverrideConstruction && !ModelComb.IsDuplicate) {
-            Measurements.Length hydraulicDiameter = new Measurements.Length(Measurements.LengthType.Meter, PlateConstant.dh);
+            Measurements.Length hydraulicDiameter = new Measurements.Length(Measurements.LengthType.Meter, PlateConstant.DepthHeight);
             for (int side = 0; side < 2; side++) {
                 counts[side] = MinimumPlateCalculator.GetMinimumNoOfPlates(ModelComb.Model, InputData, PlateThickness.Thickness, hydraulicDiameter, NozzleSizes[side].Inlet, ChannelComb.ChnlConstants[side][0].chnlName, CalcContext.NozzleRatings, CalcContext.FlangeInfos, CalcContext.ModularShell, CalcContext.ModularPlates, CalcContext.ModularShellLengths, CalcContext.ModularShellLengthPlateMap, CalcContext.modularCoreClosing, CalcContext.PressureClassCodes, CalcContext.ModularShellThicknesses, CalcContext.ModularCoreClosingThicknesses, CalcContext.ModularEndConnection, CalcContext.ModularReinforcementPad);
             }
@@ -492,8 +492,8 @@ public class PlateExchangerCalculator {
             Measurements.Velocity nozzleInletVelocity = output.Coefficients.NozzleVelocities[i].Inlet;
             Measurements.Velocity nozzleOutletVelocity = output.Coefficients.NozzleVelocities[i].Outlet;
             // Portless sides report empty port diameters instead of the shared port pair.
-            Measurements.Length inletPortDiameter = dependencies.FirstDependencyValue.IsPortless[i] ? new Measurements.Length() : dependencies.FirstDependencyValue.Geometry.PortDiameters.Inlet;
-            Measurements.Length outletPortDiameter = dependencies.FirstDependencyValue.IsPortless[i] ? new Measurements.Length() : dependencies.FirstDependencyValue.Geometry.PortDiameters.Outlet;
+            Measurements.Length inletPortDiameter = dependencies.FirstDependencyValue.IsPortless[i] ? new Measurements.Length() : dependencies.FirstDependencyValue.Geometry.PortLengths.Inlet;
+            Measurements.Length outletPortDiameter = dependencies.FirstDependencyValue.IsPortless[i] ? new Measurements.Length() : dependencies.FirstDependencyValue.Geometry.PortLengths.Outlet;
             Measurements.Velocity portInletVelocity = output.Coefficients.PortVelocities[i].Inlet;
             Measurements.Velocity portOutletVelocity = output.Coefficients.PortVelocities[i].Outlet;
             // Volume below scales the first channel's volume by this side's channel count from

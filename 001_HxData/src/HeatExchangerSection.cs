@@ -110,14 +110,12 @@ public class HeatExchangerSection : HeatExchangerModel
 		get { return operatingTime; }
 		set { operatingTime = value; }
 	}
-	// The jacket and agitated-vessel inputs the jacket coefficient reads.
+	// Inputs the coefficient table, the jacket coefficient and the pressure profile read; the
+	// agitator's diameter and speed, the agitated flag and the jacket velocity are TubeLength,
+	// TubeCount, IsBaffled and TubeVelocity, as the platecoil input fills their twins.
 	public bool IsDoubleSided { get; set; }
 	public bool IsBalanced { get; set; }
-	public bool IsAgitated { get; set; }
 	public bool IsFullWidth { get; set; }
-	public Length AgitatorDiameter { get; set; } = new Length();
-	public int AgitatorSpeed { get; set; }
-	public Velocity JacketVelocity { get; set; } = new Velocity();
 	public bool IsVertical { get; set; }
 	#endregion
 	
@@ -328,12 +326,8 @@ public class HeatExchangerSection : HeatExchangerModel
 		config.isFixedTubes = isFixedTubes;
 		config.IsDoubleSided = IsDoubleSided;
 		config.IsBalanced = IsBalanced;
-		config.IsAgitated = IsAgitated;
 		config.IsFullWidth = IsFullWidth;
 		config.IsVertical = IsVertical;
-		config.AgitatorDiameter = CopyHelper.DeepCopy<Length>(AgitatorDiameter);
-		config.AgitatorSpeed = AgitatorSpeed;
-		config.JacketVelocity = CopyHelper.DeepCopy<Velocity>(JacketVelocity);
 		// Covers both streams of the two-element per-side arrays.
 		for (int i = 0; i < 2; i++)
 		{

@@ -1010,10 +1010,10 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             double vesselInletViscosity = exchanger.Fluids[vesselSide].GetViscosity(exchanger.TemperatureStates[vesselSide].Inlet, qualities[vesselSide].Inlet).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
             double vesselOutletViscosity = exchanger.Fluids[vesselSide].GetViscosity(exchanger.TemperatureStates[vesselSide].Outlet, qualities[vesselSide].Outlet).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
             double vesselWallViscosity = exchanger.Fluids[vesselSide].GetViscosity(vesselWall, averageQualities[vesselSide]).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
-            double agitatorDiameter = settings.Stage.AgitatorDiameter.Convert(Measurements.LengthType.Foot);
+            double agitatorDiameter = settings.Stage.TubeLength.Convert(Measurements.LengthType.Foot);
             // Velocity goes from ft/s to ft/h and is split over count. For example, 2 ft/s with
             // count 2 gives 3600 ft/h.
-            double velocity = settings.Stage.JacketVelocity.Convert(Measurements.VelocityType.FeetPerSec) * 3600.0 / count;
+            double velocity = settings.Stage.TubeVelocity.Convert(Measurements.VelocityType.FeetPerSec) * 3600.0 / count;
             double vesselDiameter = settings.Output.Diameter.Convert(Measurements.LengthType.Foot);
             double equivalentDiameter = 0.0;
             double reynoldsNumber;
@@ -1029,7 +1029,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             else
             {
                 Measurements.VaporFraction wallQuality = exchanger.Fluids[vesselSide].GetVaporQuality(vesselWall);
-                reynoldsNumber = Math.Pow(agitatorDiameter, 2.0) * (settings.Stage.AgitatorSpeed * TubeSizing.DefaultTemperature) * exchanger.Fluids[vesselSide].GetDensity(vesselWall, wallQuality).Tertiary.Convert(Measurements.DensityType.LB_FT3) / exchanger.Fluids[vesselSide].GetViscosity(vesselWall, exchanger.Fluids[vesselSide].GetVaporQuality(vesselWall)).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
+                reynoldsNumber = Math.Pow(agitatorDiameter, 2.0) * (settings.Stage.TubeCount * TubeSizing.DefaultTemperature) * exchanger.Fluids[vesselSide].GetDensity(vesselWall, wallQuality).Tertiary.Convert(Measurements.DensityType.LB_FT3) / exchanger.Fluids[vesselSide].GetViscosity(vesselWall, exchanger.Fluids[vesselSide].GetVaporQuality(vesselWall)).Tertiary.Convert(Measurements.ViscosityType.LB_FT_H);
                 prandtl = vesselSpecificHeat * vesselWallViscosity / vesselConductivity;
             }
 
@@ -1038,7 +1038,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             reynolds = reynoldsNumber;
             // Order matters: an agitated vessel wins, then a coil, then turbulent or laminar
             // jacket flow.
-            if (settings.Stage.IsAgitated && arrangement == FlowArrangement2.Vessel)
+            if (settings.Stage.IsBaffled && arrangement == FlowArrangement2.Vessel)
             {
                 coefficient = 0.74 * Math.Pow(reynoldsNumber, 0.67) * Math.Pow(prandtl, 0.33) * (vesselConductivity / vesselDiameter) * Math.Pow(vesselInletViscosity / vesselOutletViscosity, 0.14);
             }

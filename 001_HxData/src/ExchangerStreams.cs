@@ -99,6 +99,9 @@ public class ExchangerStreams : HeatExchangerModel {
         }
     }
 
+    // The platecoil costing's name: the immersion flag, which the platecoil input carries as IsHorizontal.
+    public bool xdh { get { return IsHorizontal; } }
+
     // Type: Temperature[] readable
     public Temperature[] AverageTemperatures {
         get {

@@ -212,6 +212,6 @@ namespace HxRemoting.Input.v2
     {
         [DataMember] public string Intials { get; set; }
         [DataMember] public string Remark { get; set; }
-        [DataMember] public int ItemNumber { get; set; }
+        [DataMember] public string ItemNumber { get; set; }
     }
 }

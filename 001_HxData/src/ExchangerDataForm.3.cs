@@ -362,7 +362,7 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
             // Every nozzle slot is cleared to an empty fitting with NotSet flow first. A slot this
             // design does not use then shows blank, not a fitting from an earlier run.
             foreach (EditableControl _control in EditableControls) {
-                ((NozzleHolder<Nozzle2>)_control.Holder).Fitting = new Nozzle2();
+                ((FlowNozzle2<Nozzle2>)_control.Holder).Payload = new Nozzle2();
                 _control.Holder.Flow = Common.NozzleFlow.NotSet;
                 _control.Flags = _reportFlags;
             }
@@ -372,7 +372,7 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
                 // larger than the number of controls would index past the list.
                 if ((int)_modelOutput.Design.Fittings[t].Location > 0) {
                     EditableControl _control = EditableControls[(int)_modelOutput.Design.Fittings[t].Location - 1];
-                    ((NozzleHolder<Nozzle2>)_control.Holder).Fitting = _modelOutput.Design.Fittings[t];
+                    ((FlowNozzle2<Nozzle2>)_control.Holder).Payload = _modelOutput.Design.Fittings[t];
                     _control.Holder.Flow = _modelOutput.Design.Fittings[t].Flow;
                 }
             }

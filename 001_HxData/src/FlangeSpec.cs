@@ -3,7 +3,7 @@ using Measurements;
 using Measurements.UnitSystems;
 using HxData.Model;
 
-public class FlangeSpec : NozzleHolder<Nozzle2>
+public class FlangeSpec : FlowNozzle2<Nozzle2>
 {
     static FlangeSpec()
     {
@@ -12,7 +12,7 @@ public class FlangeSpec : NozzleHolder<Nozzle2>
 
     public FlangeSpec()
     {
-        base.versioned = new Nozzle2();
+        Payload = new Nozzle2();
     }
 
     /// <summary>
@@ -22,43 +22,43 @@ public class FlangeSpec : NozzleHolder<Nozzle2>
     public static UnitSystem Units { get; set; }
     public static DataContext Options { get; set; }
 
-    public override ComponentCopy Clone()
+    public override ICopyable Clone()
     {
         FlangeSpec _sizingMethod = (FlangeSpec)base.Clone();
-        _sizingMethod.versioned = versioned;
+        _sizingMethod.Payload = Payload;
         return _sizingMethod;
     }
 
     public override string ToString()
     {
         String output = StringTable.GetText2(58660);
-        if (this.versioned.NominalSize != null)
+        if (this.Payload.NominalSize != null)
         {
             try
             {
-                String header = _header.ToString();
+                String header = Flow.ToString();
                 String nominalSize = "", ratingLabel = "", material = "", flangeTypeLabel = "";
 
-                nominalSize = this.versioned.NominalSize.nominalSize;
+                nominalSize = this.Payload.NominalSize.nominalSize;
                 // Units must be set before this runs.
-                String flangeType = NumberFormat2.FormatNumber(this.versioned.length.Convert(Units.DefaultLength), Measurement<LengthType, Length>.ToString(Units.DefaultLength));
-                flangeTypeLabel = this.versioned.ConnectionCode.label;
-                ratingLabel = this.versioned.RatingCode.label;
+                String flangeType = NumberFormat2.FormatNumber(this.Payload.length.Convert(Units.DefaultLength), Measurement<LengthType, Length>.ToString(Units.DefaultLength));
+                flangeTypeLabel = this.Payload.ConnectionCode.label;
+                ratingLabel = this.Payload.RatingCode.label;
                 material = String.Empty;
                 // PED, IS and NBT47004 take the ped grade; every other standard, including ASME,
                 // takes asme.
                 if (Standard == EngineeringStandards.PED || Standard == EngineeringStandards.IS || Standard == EngineeringStandards.NBT47004)
                 {
-                    material = this.versioned.MatlCode.PedLabel;
+                    material = this.Payload.MatlCode.PedLabel;
                 }
                 else
                 {
-                    material = this.versioned.MatlCode.AsmeLabel;
+                    material = this.Payload.MatlCode.AsmeLabel;
                 }
 
                 // Argument order must match placeholders {0}–{6} of text 58660: header, size,
                 // length, flange type, connection label, rating, material.
-                return String.Format(output, header, nominalSize, flangeType, this.versioned.ConnectionCode.GetFlangeType().ToString(), flangeTypeLabel, ratingLabel, material);
+                return String.Format(output, header, nominalSize, flangeType, this.Payload.ConnectionCode.GetFlangeType().ToString(), flangeTypeLabel, ratingLabel, material);
             }
             catch
             {

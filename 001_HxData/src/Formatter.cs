@@ -391,21 +391,21 @@ internal static class Formatter
     private static void FillSummary(ExchangerDataForm data, SummaryFields refNo, FlangeSpec flange, string entityName)
     {
         refNo.Heading = entityName;
-        NozzleHolder<Nozzle2> holder = flange;
+        FlowNozzle2<Nozzle2> holder = flange;
         refNo.FirstLabel = Labels.vlm;
-        refNo.FirstValue = holder.udp.ConnectionCode.GetFlangeType().ToString();
+        refNo.FirstValue = holder.Payload.ConnectionCode.GetFlangeType().ToString();
         refNo.SecondLabel = Labels.vkb;
-        refNo.SecondValue = holder.udp.NominalSize.nominalSize;
+        refNo.SecondValue = holder.Payload.NominalSize.nominalSize;
         refNo.FourthLabel = Labels.viy;
         refNo.FifthLabel = Labels.vei;
-        refNo.FifthValue = holder.udp.MatlCode.GetLabel(data.PrimaryLayout.EngineeringStandard);
-        if (holder.udp.RatingCode.Code == HxData.Model.RatingCodes.Tube_Connection)
+        refNo.FifthValue = holder.Payload.MatlCode.GetLabel(data.PrimaryLayout.EngineeringStandard);
+        if (holder.Payload.RatingCode.Code == HxData.Model.RatingCodes.Tube_Connection)
         {
             refNo.FourthValue = string.Empty;
         }
         else
         {
-            refNo.FourthValue = holder.udp.RatingCode.label;
+            refNo.FourthValue = holder.Payload.RatingCode.label;
         }
     }
 
@@ -748,17 +748,17 @@ internal static class Formatter
         for (int index = 0; index < data.EditableControls.Count; index++)
         {
             FlangeSpec flange = data.EditableControls[index].usn;
-            NozzleHolder<Nozzle2> holder = flange;
-            if (holder.udo == default(Common.NozzleFlow))
+            FlowNozzle2<Nozzle2> holder = flange;
+            if (holder.Flow == default(Common.NozzleFlow))
             {
                 continue;
             }
-            HxData.Model.FlangeTypes flangeType = holder.udp.ConnectionCode.GetFlangeType();
+            HxData.Model.FlangeTypes flangeType = holder.Payload.ConnectionCode.GetFlangeType();
             if (flangeType == default(HxData.Model.FlangeTypes))
             {
                 return false;
             }
-            switch (holder.udo)
+            switch (holder.Flow)
             {
                 case Common.NozzleFlow.HotInlet:
                     hotInlet = flange;
@@ -778,28 +778,28 @@ internal static class Formatter
             switch (data.EditableControls[index].usp)
             {
                 case 1:
-                    position1 = new Nozzle((Dimension)holder.udp.NominalSize.Size, (Dimension)holder.udp.vur, holder.udp.vuq, flangeType, holder.udo);
+                    position1 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.vur, holder.Payload.vuq, flangeType, holder.Flow);
                     break;
                 case 2:
-                    position2 = new Nozzle((Dimension)holder.udp.NominalSize.Size, (Dimension)holder.udp.vur, holder.udp.vuq, flangeType, holder.udo);
+                    position2 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.vur, holder.Payload.vuq, flangeType, holder.Flow);
                     break;
                 case 3:
-                    position3 = new Nozzle((Dimension)holder.udp.NominalSize.Size, (Dimension)holder.udp.vur, holder.udp.vuq, flangeType, holder.udo);
+                    position3 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.vur, holder.Payload.vuq, flangeType, holder.Flow);
                     break;
                 case 4:
-                    position4 = new Nozzle((Dimension)holder.udp.NominalSize.Size, (Dimension)holder.udp.vur, holder.udp.vuq, flangeType, holder.udo);
+                    position4 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.vur, holder.Payload.vuq, flangeType, holder.Flow);
                     break;
                 case 5:
-                    position5 = new Nozzle((Dimension)holder.udp.NominalSize.Size, (Dimension)holder.udp.vur, holder.udp.vuq, flangeType, holder.udo);
+                    position5 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.vur, holder.Payload.vuq, flangeType, holder.Flow);
                     break;
                 case 6:
-                    position6 = new Nozzle((Dimension)holder.udp.NominalSize.Size, (Dimension)holder.udp.vur, holder.udp.vuq, flangeType, holder.udo);
+                    position6 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.vur, holder.Payload.vuq, flangeType, holder.Flow);
                     break;
                 case 7:
-                    position7 = new Nozzle((Dimension)holder.udp.NominalSize.Size, (Dimension)holder.udp.vur, holder.udp.vuq, flangeType, holder.udo);
+                    position7 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.vur, holder.Payload.vuq, flangeType, holder.Flow);
                     break;
                 case 8:
-                    position8 = new Nozzle((Dimension)holder.udp.NominalSize.Size, (Dimension)holder.udp.vur, holder.udp.vuq, flangeType, holder.udo);
+                    position8 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.vur, holder.Payload.vuq, flangeType, holder.Flow);
                     break;
             }
         }

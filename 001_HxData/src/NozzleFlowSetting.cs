@@ -1,20 +1,20 @@
 /// <summary>
-/// Exposes the base members udn and udo as a flow amount and a Common.NozzleFlow.
+/// Exposes the base members Diameter and Flow as a flow amount and a Common.NozzleFlow.
 /// </summary>
-public class NozzleFlowSetting : NozzleHolder<object>
+public class NozzleFlowSetting : FlowNozzle2<object>
 {
     public NozzleFlowSetting()
     {
-        // udp starts as a fresh object instead of null.
-        udp = new object();
+        // Payload starts as a fresh object instead of null.
+        Payload = new object();
     }
 
 
     public double Amount
     {
         // The value is stored as given.
-        get { return base.udn; }
-        set { udn = value; }
+        get { return Diameter; }
+        set { Diameter = value; }
     }
 
     public Common.NozzleFlow Position
@@ -22,7 +22,7 @@ public class NozzleFlowSetting : NozzleHolder<object>
         get 
         { 
             // One-to-one mapping. Any value that is not listed reads back as NotSet.
-            switch (base.udo)
+            switch (Flow)
             {
                 case Common.NozzleFlow.ColdInlet:
                     return Common.NozzleFlow.ColdInlet;
@@ -47,24 +47,24 @@ public class NozzleFlowSetting : NozzleHolder<object>
             switch (selection)
             {
                 case Common.NozzleFlow.HotInlet:
-                    udo = Common.NozzleFlow.HotInlet;
+                    Flow = Common.NozzleFlow.HotInlet;
                     break;
                 case Common.NozzleFlow.HotOutlet:
-                    udo = Common.NozzleFlow.HotOutlet;
+                    Flow = Common.NozzleFlow.HotOutlet;
                     break;
                 case Common.NozzleFlow.ColdInlet:
-                    udo = Common.NozzleFlow.ColdInlet;
+                    Flow = Common.NozzleFlow.ColdInlet;
                     break;
                 case Common.NozzleFlow.ColdOutlet:
-                    udo = Common.NozzleFlow.ColdOutlet;
+                    Flow = Common.NozzleFlow.ColdOutlet;
                     break;
                 case Common.NozzleFlow.Other:
-                    udo = Common.NozzleFlow.Other;
+                    Flow = Common.NozzleFlow.Other;
                     break;
                 case Common.NozzleFlow.NotSet:
-                    udo = Common.NozzleFlow.NotSet;
+                    Flow = Common.NozzleFlow.NotSet;
                     break;
-                // A value that is not listed leaves udo unchanged.
+                // A value that is not listed leaves Flow unchanged.
                 default:
                     break;
             }

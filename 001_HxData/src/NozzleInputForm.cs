@@ -131,15 +131,15 @@ public partial class NozzleInputForm : CustomInputForm
         // The unit type is set before the value, and the stored distance is converted to the
         // default length so both agree.
         lengthUserControlAttachmentDistance.SelectedLengthType = Units.DefaultLength;
-        lengthUserControlAttachmentDistance.Value = nozzleWizardInput.udp.Projection.Convert(Units.DefaultLength);
+        lengthUserControlAttachmentDistance.Value = nozzleWizardInput.Payload.Projection.Convert(Units.DefaultLength);
 
         // Selections come after the lists are filled so the stored entries exist. The material is
         // set as a bare MetalMatlCode; MaterialItem.Equals accepts that type.
-        comboBoxEditNominalSize.SelectedEntry = nozzleWizardInput.udp.NominalSize;
-        comboBoxEditConnectionCode.SelectedEntry = nozzleWizardInput.udp.ConnectionCode;
-        comboBoxEditRatingCode.SelectedEntry = nozzleWizardInput.udp.RatingCode;
-        comboBoxEditMetalMatlCode.SelectedEntry = nozzleWizardInput.udp.MatlCode;
-        checkEditInsertShell.Checked = nozzleWizardInput.udp.IsElbow;
+        comboBoxEditNominalSize.SelectedEntry = nozzleWizardInput.Payload.NominalSize;
+        comboBoxEditConnectionCode.SelectedEntry = nozzleWizardInput.Payload.ConnectionCode;
+        comboBoxEditRatingCode.SelectedEntry = nozzleWizardInput.Payload.RatingCode;
+        comboBoxEditMetalMatlCode.SelectedEntry = nozzleWizardInput.Payload.MatlCode;
+        checkEditInsertShell.Checked = nozzleWizardInput.Payload.IsElbow;
 
         // Counts 1–4 give "Reference n". Counts 5–8 give "Attachment n-4", so 6 gives "Attachment
         // 2". Any other count leaves the title unchanged.
@@ -240,7 +240,7 @@ public partial class NozzleInputForm : CustomInputForm
         }
         // The nozzle size is derived from the displayed text of the nominal size, not from the
         // selected object.
-        nozzleWizardInput.udn = ReportHelpers.NozzleSize(comboBoxEditNominalSize.Text);
+        nozzleWizardInput.Diameter = ReportHelpers.NozzleSize(comboBoxEditNominalSize.Text);
 
         // Validate the data
         if (this.comboBoxEditFlow.SelectedEntry == null)
@@ -253,15 +253,15 @@ public partial class NozzleInputForm : CustomInputForm
         {
             nozzleWizardInput.Flow = (NozzleFlow)comboBoxEditFlow.SelectedEntry;
             // Flow is kept on both the spec and its Properties.
-            nozzleWizardInput.udp.Flow = nozzleWizardInput.Flow;
+            nozzleWizardInput.Payload.Flow = nozzleWizardInput.Flow;
         }
 
-        nozzleWizardInput.udp.NominalSize = (NominalSize)comboBoxEditNominalSize.SelectedEntry;
+        nozzleWizardInput.Payload.NominalSize = (NominalSize)comboBoxEditNominalSize.SelectedEntry;
 
         // The value is stored with the unit shown in the control. Load converts it back to the
         // default length.
-        nozzleWizardInput.udp.Projection.MeasurementUOM = lengthUserControlAttachmentDistance.SelectedLengthType;
-        nozzleWizardInput.udp.Projection.Value = lengthUserControlAttachmentDistance.Value;
+        nozzleWizardInput.Payload.Projection.MeasurementUOM = lengthUserControlAttachmentDistance.SelectedLengthType;
+        nozzleWizardInput.Payload.Projection.Value = lengthUserControlAttachmentDistance.Value;
 
         if (comboBoxEditConnectionCode.SelectedEntry == null)
         {
@@ -269,7 +269,7 @@ public partial class NozzleInputForm : CustomInputForm
             comboBoxEditConnectionCode.Focus();
             return;
         }
-        nozzleWizardInput.udp.ConnectionCode = (ConnectionCode)comboBoxEditConnectionCode.SelectedEntry;
+        nozzleWizardInput.Payload.ConnectionCode = (ConnectionCode)comboBoxEditConnectionCode.SelectedEntry;
 
         if (comboBoxEditRatingCode.SelectedEntry == null)
         {
@@ -277,7 +277,7 @@ public partial class NozzleInputForm : CustomInputForm
             comboBoxEditRatingCode.Focus();
             return;
         }
-        nozzleWizardInput.udp.RatingCode = (RatingCode)comboBoxEditRatingCode.SelectedEntry;
+        nozzleWizardInput.Payload.RatingCode = (RatingCode)comboBoxEditRatingCode.SelectedEntry;
 
 
         if (comboBoxEditMetalMatlCode.SelectedEntry == null)
@@ -287,9 +287,9 @@ public partial class NozzleInputForm : CustomInputForm
             return;
         }
         // Stores the underlying code, not the wrapper item.
-        nozzleWizardInput.udp.MatlCode = ((MaterialItem)comboBoxEditMetalMatlCode.SelectedEntry).MetalMatlCode;
+        nozzleWizardInput.Payload.MatlCode = ((MaterialItem)comboBoxEditMetalMatlCode.SelectedEntry).MetalMatlCode;
 
-        nozzleWizardInput.udp.IsElbow = checkEditInsertShell.Checked;
+        nozzleWizardInput.Payload.IsElbow = checkEditInsertShell.Checked;
 
         this.Close();
     }

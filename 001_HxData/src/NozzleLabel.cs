@@ -57,7 +57,7 @@ public class NozzleLabel : LinkLabel, EditableControl
             nozzle = value;
             if (nozzle != null)
             {
-                ( (ComponentCopy)nozzle ).Changed += new EventHandler( this.OnNozzleChanged );
+                ( (ICopyable)nozzle ).Changed += new EventHandler( this.OnNozzleChanged );
             }
 
             Invalidate();
@@ -256,7 +256,7 @@ public class NozzleLabel : LinkLabel, EditableControl
         {
             // At run time Nozzle and its Item must not be null. An inlet gets a light shade and
             // the matching outlet a lighter one.
-            NozzleFlow flow = Nozzle.udp.Flow;
+            NozzleFlow flow = Nozzle.Payload.Flow;
             switch (flow)
             {
                 case NozzleFlow.NotSet:
@@ -323,7 +323,7 @@ public class NozzleLabel : LinkLabel, EditableControl
             {
                 // Selection is cast straight to NozzleLocation, so position numbers must match
                 // that enum's values.
-                dialog.NozzleData.udp.Location = (NozzleLocation)Selection;
+                dialog.NozzleData.Payload.Location = (NozzleLocation)Selection;
             }
 
             Invalidate();
@@ -406,7 +406,7 @@ public class NozzleLabel : LinkLabel, EditableControl
         }
         else if (object.Equals( e.ClickedItem, clearMenuItem ))
         {
-            Nozzle.udp = new Nozzle2();
+            Nozzle.Payload = new Nozzle2();
             Nozzle.Flow = NozzleFlow.NotSet;
         }
 
@@ -430,33 +430,33 @@ public class NozzleLabel : LinkLabel, EditableControl
                 // Assigned through the property so the new instance's Changed event repaints this
                 // label.
                 Nozzle = new FlangeSpec();
-                Nozzle.udp.NominalSize = move.Nozzle.Nozzle.udp.NominalSize;
-                Nozzle.udp.ConnectionCode = move.Nozzle.Nozzle.udp.ConnectionCode;
-                Nozzle.udp.Location = (NozzleLocation)Selection;
-                Nozzle.udp.RatingCode = move.Nozzle.Nozzle.udp.RatingCode;
+                Nozzle.Payload.NominalSize = move.Nozzle.Nozzle.Payload.NominalSize;
+                Nozzle.Payload.ConnectionCode = move.Nozzle.Nozzle.Payload.ConnectionCode;
+                Nozzle.Payload.Location = (NozzleLocation)Selection;
+                Nozzle.Payload.RatingCode = move.Nozzle.Nozzle.Payload.RatingCode;
                 // Dimensions are cloned so the two positions do not share one object.
-                Nozzle.udp.Projection = move.Nozzle.Nozzle.udp.Projection.Clone();
+                Nozzle.Payload.Projection = move.Nozzle.Nozzle.Payload.Projection.Clone();
                 Nozzle.Flow = move.Nozzle.Nozzle.Flow;
-                Nozzle.udp.Flow = move.Nozzle.Nozzle.udp.Flow;
-                Nozzle.udp.IsElbow = move.Nozzle.Nozzle.udp.IsElbow;
-                Nozzle.udp.MatlCode = move.Nozzle.Nozzle.udp.MatlCode;
+                Nozzle.Payload.Flow = move.Nozzle.Nozzle.Payload.Flow;
+                Nozzle.Payload.IsElbow = move.Nozzle.Nozzle.Payload.IsElbow;
+                Nozzle.Payload.MatlCode = move.Nozzle.Nozzle.Payload.MatlCode;
                 break;
             }
 
             case NozzleOperation.Move:
             {
-                Nozzle.udp.NominalSize = move.Nozzle.Nozzle.udp.NominalSize;
-                Nozzle.udp.ConnectionCode = move.Nozzle.Nozzle.udp.ConnectionCode;
-                Nozzle.udp.Location = (NozzleLocation)Selection;
-                Nozzle.udp.RatingCode = move.Nozzle.Nozzle.udp.RatingCode;
+                Nozzle.Payload.NominalSize = move.Nozzle.Nozzle.Payload.NominalSize;
+                Nozzle.Payload.ConnectionCode = move.Nozzle.Nozzle.Payload.ConnectionCode;
+                Nozzle.Payload.Location = (NozzleLocation)Selection;
+                Nozzle.Payload.RatingCode = move.Nozzle.Nozzle.Payload.RatingCode;
                 // Dimensions are taken by reference. The source gets a fresh Nozzle2 just below,
                 // so the object ends up held by this position only.
-                Nozzle.udp.Projection = move.Nozzle.Nozzle.udp.Projection;
+                Nozzle.Payload.Projection = move.Nozzle.Nozzle.Payload.Projection;
                 Nozzle.Flow = move.Nozzle.Nozzle.Flow;
-                Nozzle.udp.Flow = move.Nozzle.Nozzle.udp.Flow;
-                Nozzle.udp.IsElbow = move.Nozzle.Nozzle.udp.IsElbow;
-                Nozzle.udp.MatlCode = move.Nozzle.Nozzle.udp.MatlCode;
-                move.Nozzle.Nozzle.udp = new Nozzle2();
+                Nozzle.Payload.Flow = move.Nozzle.Nozzle.Payload.Flow;
+                Nozzle.Payload.IsElbow = move.Nozzle.Nozzle.Payload.IsElbow;
+                Nozzle.Payload.MatlCode = move.Nozzle.Nozzle.Payload.MatlCode;
+                move.Nozzle.Nozzle.Payload = new Nozzle2();
                 move.Nozzle.Nozzle.Flow = NozzleFlow.NotSet;
                 break;
             }
@@ -469,17 +469,17 @@ public class NozzleLabel : LinkLabel, EditableControl
                 Nozzle.Flow = move.Nozzle.Nozzle.Flow;
                 // Location is only rewritten when it is set, so an unset location stays unset on
                 // both sides.
-                if ((int)Nozzle.udp.Location > 0)
+                if ((int)Nozzle.Payload.Location > 0)
                 {
-                    Nozzle.udp.Location = (NozzleLocation)Selection;
+                    Nozzle.Payload.Location = (NozzleLocation)Selection;
                 }
 
                 move.Nozzle.Nozzle = previous;
                 move.Nozzle.Nozzle.Flow = previous.Flow;
-                if ((int)previous.udp.Location > 0)
+                if ((int)previous.Payload.Location > 0)
                 {
                     // The source side takes the source label's own position number.
-                    move.Nozzle.Nozzle.udp.Location = (NozzleLocation)move.Nozzle.Selection;
+                    move.Nozzle.Nozzle.Payload.Location = (NozzleLocation)move.Nozzle.Selection;
                 }
 
                 break;

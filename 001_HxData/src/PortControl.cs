@@ -74,11 +74,11 @@ public class PortControl : UserControl
 
 
 
-    private ComponentCopy port;
+    private ICopyable port;
 
     [RefreshProperties(RefreshProperties.Repaint)]
 
-    public ComponentCopy Port
+    public ICopyable Port
 
     {
 
@@ -96,9 +96,9 @@ public class PortControl : UserControl
 
 
 
-                port.udk += OnPortChanged;
+                port.Refreshed += OnPortChanged;
 
-                port.udj += OnPortInvalidated;
+                port.Changed += OnPortInvalidated;
 
 
 
@@ -237,7 +237,7 @@ public class PortControl : UserControl
 
 
 
-    private ComponentCopy savedPort;
+    private ICopyable savedPort;
 
     private SizeF savedPortSize = SizeF.Empty;
 
@@ -285,7 +285,7 @@ public class PortControl : UserControl
 
 
 
-        port = new NozzleHolder<object>();
+        port = new FlowNozzle2<object>();
 
         text = "";
 
@@ -424,17 +424,17 @@ public class PortControl : UserControl
             // of a stream share a hue.
             if (AppSettings.twv) { tmpPortColor = (emptyColor); }
 
-            else if (Port.udi == Common.NozzleFlow.NotSet) { tmpPortColor = (emptyColor); }
+            else if (Port.Flow == Common.NozzleFlow.NotSet) { tmpPortColor = (emptyColor); }
 
-            else if (Port.udi == Common.NozzleFlow.Other) { tmpPortColor = (ControlPaint.LightLight(otherColor)); }
+            else if (Port.Flow == Common.NozzleFlow.Other) { tmpPortColor = (ControlPaint.LightLight(otherColor)); }
 
-            else if (Port.udi == Common.NozzleFlow.HotInlet) { tmpPortColor = (ControlPaint.Light(hotColor)); }
+            else if (Port.Flow == Common.NozzleFlow.HotInlet) { tmpPortColor = (ControlPaint.Light(hotColor)); }
 
-            else if (Port.udi == Common.NozzleFlow.HotOutlet) { tmpPortColor = (ControlPaint.LightLight(ControlPaint.Light(hotColor))); }
+            else if (Port.Flow == Common.NozzleFlow.HotOutlet) { tmpPortColor = (ControlPaint.LightLight(ControlPaint.Light(hotColor))); }
 
-            else if (Port.udi == Common.NozzleFlow.ColdInlet) { tmpPortColor = (ControlPaint.Light(coldColor)); }
+            else if (Port.Flow == Common.NozzleFlow.ColdInlet) { tmpPortColor = (ControlPaint.Light(coldColor)); }
 
-            else if (Port.udi == Common.NozzleFlow.ColdOutlet) { tmpPortColor = (ControlPaint.LightLight(ControlPaint.Light(coldColor))); }
+            else if (Port.Flow == Common.NozzleFlow.ColdOutlet) { tmpPortColor = (ControlPaint.LightLight(ControlPaint.Light(coldColor))); }
 
         };
 
@@ -977,7 +977,7 @@ public class PortControl : UserControl
 
                 // A clone is shown so that changing the flow type below does not alter the source
                 // control's port.
-                ComponentCopy tmpSC = tmpPort.Port.Clone();
+                ICopyable tmpSC = tmpPort.Port.Clone();
 
 
 
@@ -985,7 +985,7 @@ public class PortControl : UserControl
 
                 {
 
-                    tmpSC.udi = Common.NozzleFlow.Other;
+                    tmpSC.Flow = Common.NozzleFlow.Other;
 
                 };
 

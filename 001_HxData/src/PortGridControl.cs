@@ -41,10 +41,10 @@ public class PortGridControl : UserControl
         // 11 + 36 / 2 = 29, the distance from a panel edge to a port centre. The field is static,
         // but every instance writes the same value.
         portOffset = 11 + defaultPortSize.Width / 2;
-        ports = new ParameterCollection(8);
+        ports = new FlowItemList(8);
         for (int i = 0; i < 8; i++)
         {
-            ports.Add(new NozzleHolder<object>());
+            ports.Add(new FlowNozzle2<object>());
         }
         InitializeComponent();
 
@@ -89,7 +89,7 @@ public class PortGridControl : UserControl
 
     private static int portOffset;
 
-    private ParameterCollection ports;
+    private FlowItemList ports;
     private List<PortControl> portControls;
     private int copySource = -1;
     private int cutSource = -1;
@@ -151,7 +151,7 @@ public class PortGridControl : UserControl
     }
 
     [System.ComponentModel.Browsable(false)]
-    public ParameterCollection Ports
+    public FlowItemList Ports
     {
         get { return ports; }
         set
@@ -236,7 +236,7 @@ public class PortGridControl : UserControl
     protected virtual void OnPortsSwapped(PortsSwappedEventArgs e)
     {
         // Apply the change to the port collection as well.
-        ComponentCopy newPortA,
+        ICopyable newPortA,
             pPortA = ports[e.udw - 1],
             newPortB;
         // udw and udv are one-based port numbers, and udw names the entry that is read. Copy puts
@@ -248,7 +248,7 @@ public class PortGridControl : UserControl
                 newPortA = pPortA.Clone();
                 // Flow Other keeps the copy out of the longest-port search, so it is drawn at
                 // default size.
-                newPortA.udi = NozzleFlow.Other;
+                newPortA.Flow = NozzleFlow.Other;
                 ports[e.udv - 1] = newPortA;
                 break;
 
@@ -341,7 +341,7 @@ public class PortGridControl : UserControl
         for (int i = 0; i < ports.Count; i++)
         {
             PortControl hq = portControls[i];
-            ComponentCopy nb = ports[i];
+            ICopyable nb = ports[i];
             hq.Port = nb;
         }
         updatePortSizes();
@@ -356,17 +356,17 @@ public class PortGridControl : UserControl
         // is Other, referenceFlow stays -1 and nothing is resized.
         bool allSame = ports.TrueForAll(x =>
         {
-            if (referenceFlow == -1 && x.udi != NozzleFlow.Other)
-                referenceFlow = x.udh;
-            return referenceFlow == x.udh || x.udi == NozzleFlow.NotSet;
+            if (referenceFlow == -1 && x.Flow != NozzleFlow.Other)
+                referenceFlow = x.Diameter;
+            return referenceFlow == x.Diameter || x.Flow == NozzleFlow.NotSet;
         });
         double longestPort = referenceFlow;
         if (!allSame)
         {
             for (int i = 0; i < ports.Count; i++)
             {
-                if (ports[i].udh > longestPort && ports[i].udi != NozzleFlow.Other)
-                    longestPort = ports[i].udh;
+                if (ports[i].Diameter > longestPort && ports[i].Flow != NozzleFlow.Other)
+                    longestPort = ports[i].Diameter;
             }
         }
         // This guards the division in setPortSize. With no positive length, every port keeps its
@@ -383,17 +383,17 @@ public class PortGridControl : UserControl
 
     private void setPortSize(int i, double longestPort)
     {
-        NozzleFlow type = portControls[i].Port.udi;
+        NozzleFlow type = portControls[i].Port.Flow;
         if (type != NozzleFlow.Other)
         {
-            double d2 = portControls[i].Port.udh;
+            double d2 = portControls[i].Port.Diameter;
             double d3 = longestPort;
             // This relies on portControls[i].Port and ports[i] being the same entry, which
             // RefreshPortViews sets up. Ports with flow Other and the longest port are drawn at
             // the full 36 x 36.
             if (d2 != d3)
             {
-                float ratio = (float)(ports[i].udh / longestPort);
+                float ratio = (float)(ports[i].Diameter / longestPort);
                 Size s = defaultPortSize;
                 // Both sides use Width, so the symbol stays square. The factor ratio * (2 - ratio)
                 // shrinks short ports less than linear scaling would: ratio 0.5 gives 36 * 0.5 *
@@ -435,7 +435,7 @@ public class PortGridControl : UserControl
         // Creates a blank entry of the same runtime type. That type needs a public parameterless
         // constructor, or Activator throws.
         Type t = ports[selIndex].GetType();
-        ports[selIndex] = (ComponentCopy)Activator.CreateInstance(t);
+        ports[selIndex] = (ICopyable)Activator.CreateInstance(t);
     }
 
     private void deleteSelectedPorts()

@@ -122,9 +122,9 @@ public static partial class ReportWriter2
 	{
 		for (int i = 0; i < p.EditableControls.Count; i++)
 		{
-			// Every Port must be a NozzleHolder<Nozzle2>, or this cast throws
+			// Every Port must be a FlowNozzle2<Nozzle2>, or this cast throws
 			// InvalidCastException.
-			NozzleFlow noz = ((NozzleHolder<Nozzle2>)p.EditableControls[i].Port).Flow;
+			NozzleFlow noz = ((FlowNozzle2<Nozzle2>)p.EditableControls[i].Port).Flow;
 			switch (noz)
 			{
 				case NozzleFlow.HotInlet: hi = p.EditableControls[i].Port; break;
@@ -166,7 +166,7 @@ public static partial class ReportWriter2
 
 		while (i < p.EditableControls.Count)
 		{
-			NozzleFlow noz = ((NozzleHolder<Nozzle2>)p.EditableControls[i].Port).Flow; 
+			NozzleFlow noz = ((FlowNozzle2<Nozzle2>)p.EditableControls[i].Port).Flow; 
 			switch (noz)
 			{
 				case NozzleFlow.HotInlet: if (hi == null) hi = p.EditableControls[i].Port; else hhi = p.EditableControls[i].Port; break;

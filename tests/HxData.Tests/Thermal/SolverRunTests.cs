@@ -210,5 +210,27 @@ namespace HxData.Tests.Thermal
             Assert.True(condensing > 100 && condensing < 1e5);
             Assert.True(result.Margin > 0);
         }
+
+        [Fact]
+        public void AMultipassUnitPastItsCorrectionFallsBackToTheOutletSolve()
+        {
+            // Equal flows crossing from 80 → 22 °C against 20 → 78 °C leave no usable multi-pass
+            // correction, so the rating falls back to the outlet solver and keeps the plain
+            // 2 K mean difference of the duty it was given.
+            HeatExchangerModel model = Model();
+            model.StreamMassFlows = new[] { new MassFlow(MassFlowType.KiloGramsPerSec, 1), new MassFlow(MassFlowType.KiloGramsPerSec, 1) };
+            model.TemperatureStates[1] = new InOut<Temperature>(C(20), C(78));
+            ExchangerSegment2.PrepareUnit(ref model, null);
+            model.Arrangement = FlowArrangement.Crossflow;
+            Assert.Equal(-2, LmtdCalculator.oza(20, 10, model.TemperatureStates[0], model.TemperatureStates[1], true));
+            BaseExchanger unit = Unit(RunType.Rating);
+            unit.ChannelsPerPass = new[] { new[] { 20, 0 }, new[] { 10, 0 } };
+
+            Calculation result = RunSolver.CreateResult(unit, model, () => false).Coefficients;
+
+            Assert.Equal(2, result.Lmtd.Convert(TemperatureIntervalType.Celsius), 6);
+            double area = (20 + 10 - 1) * 0.5;
+            Assert.Equal(1 * 4.18 * 58 * 1000 / (2 * area), result.OverallCoefficient.Convert(HeatCoefficientType.WATTS_M2K), 0);
+        }
 }
 }

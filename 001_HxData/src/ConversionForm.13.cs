@@ -119,7 +119,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		fourthLengthInput.SelectedLengthType = CurrentUnitSystem.DefaultLength;
 		pressureInput.SelectedPressureType = CurrentUnitSystem.DefaultPressures;
 		defaultTemp.SelectedTemperatureType = CurrentUnitSystem.DefaultTemperature;
-		resistanceInput.SelectedHXResistanceType = CurrentUnitSystem.DefaultFoulingResistance;
+		resistanceInput.SelectedHxResistanceType = CurrentUnitSystem.DefaultFoulingResistance;
 
 		mainTabs.SelectedIndexChanged += HandleTabChanged;
 		geometrySlot.ChildValidating += UpdateToolTipText;

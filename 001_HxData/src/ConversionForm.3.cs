@@ -38,7 +38,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         ConversionMode mode = (contextHolder.SelectedEntry as ConversionSource).Mode;
 
         // Cone height is required in every mode except Capsule.
-        coneHeightInput.IsRequired = mode != ConversionMode.Capsule;
+        coneHeightInput.ValidationState = mode != ConversionMode.Capsule;
 
         // Cylinder length is required only in these three modes. Other modes clear any error left
         // from an earlier mode.
@@ -67,7 +67,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
             diameterInput.ClearError();
         }
 
-        if (coneHeightInput.IsRequired && coneHeightInput.Text.Length == 0)
+        if (coneHeightInput.ValidationState && coneHeightInput.Text.Length == 0)
         {
             coneHeightInput.ShowError(StringTable.GetText2(53149));
         }
@@ -213,17 +213,17 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
     /// </summary>
     private void SyncSecondHeatUnit(object sender, EventArgs e)
     {
-        secondHeatUnitInput.AllowInput = heatUnitInput.Value == 0d;
+        secondHeatUnitInput.AllowEdit = heatUnitInput.Value == 0d;
     }
 
     private void RefreshHeatUnitPanels(object sender, EventArgs e)
     {
-        heatUnitInput.AllowInput = secondHeatUnitInput.Value == 0d;
+        heatUnitInput.AllowEdit = secondHeatUnitInput.Value == 0d;
         // The alternate heat panel shows only when the second heat unit is zero and its box is
         // checked.
         bool showAltHeat = secondHeatUnitInput.Value == 0d && altHeatCheck.Checked;
-        altTemperatureInput.AllowInput = showAltHeat;
-        flowInput.AllowInput = showAltHeat;
+        altTemperatureInput.AllowEdit = showAltHeat;
+        flowInput.AllowEdit = showAltHeat;
         altHeatGroup.Visible = showAltHeat;
         // Each control is placed below the one positioned just before it, so this order keeps the
         // stack without overlaps.
@@ -246,8 +246,8 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
             PositionBelow(altHeatGroup, altHeatCheck);
             PositionBelow(alternateTempCheckBox, altHeatGroup);
             bool enabled = secondHeatUnitInput.Value == 0d;
-            altTemperatureInput.AllowInput = enabled;
-            flowInput.AllowInput = enabled;
+            altTemperatureInput.AllowEdit = enabled;
+            flowInput.AllowEdit = enabled;
         }
         else
         {

@@ -274,8 +274,8 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 				}
 				else
 				{
-					volumeInput.xxs(StringTable.GetText2(54762));
-					capHeightInput.xxs(StringTable.GetText2(54762));
+					volumeInput.HideError(StringTable.GetText2(54762));
+					capHeightInput.HideError(StringTable.GetText2(54762));
 					volumeInput.Value = Math.Round(shownVolume.Convert(volumeInput.SelectedVolumeType), 6);
 				}
 			}

@@ -53,7 +53,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         spec.TankOutletTemperature = coldTemperatureInput.SelectedTemperature;
 
         //Plate Coil Side
-        spec.HxResistance = resistanceInput.SelectedHXResistance;
+        spec.HxResistance = resistanceInput.SelectedHxResistance;
 
         if (altHeatCheck.Checked)
         {
@@ -285,7 +285,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 
         //Plate Coil Side
         platecoilInput.foulingFactor = resistanceInput.Convert(Measurements.HxResistance.GetDatabaseUOM());
-        platecoilInput.foulingFactorUnitEnum = (int)resistanceInput.SelectedHXResistanceType;
+        platecoilInput.foulingFactorUnitEnum = (int)resistanceInput.SelectedHxResistanceType;
 
         if (altHeatCheck.Checked)
         {

@@ -1,3 +1,5 @@
+using System.ComponentModel;
+
 namespace CustomCommon.Conversion
 {
     public partial class MeasurementUserControl
@@ -12,6 +14,18 @@ namespace CustomCommon.Conversion
         {
             unitBox.TabStop = TabStopComboBox;
             base.OnCreateControl();
+        }
+
+        /// <summary>The entered measurement in the given unit.</summary>
+        public double Convert(object unit)
+        {
+            return SelectedMeasure.Convert(unit);
+        }
+
+        /// <summary>Runs the value's validation as leaving the box does, e.g. after a value is set from code.</summary>
+        public void ValidateInput()
+        {
+            OnValueValidating(this, new CancelEventArgs());
         }
     }
 }

@@ -115,7 +115,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
 			sb.AppendFormat(StringTable.GetText2(55681), side.ralriroFluidNumber.Value);
 			ret = FluidRepository.FetchSinglePhaseFluids(false).Find((Fluids.Fluid F) => F.FluidNumber == side.ralriroFluidNumber.Value);
 		}
-		else if (side.IsSeldalixFluid == true)
+		else if (side.IsSeldalixFluid == 1)
 		{
 			sb.AppendFormat(StringTable.GetText2(55705), side.fluidId.Value);
 			ret = FluidRepository.FetchSinglePhaseFluids(true).Find((Fluids.Fluid F) => F.FluidNumber == side.fluidId.Value);
@@ -129,7 +129,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
 				Name = side.fluid.fluidName,
 				FluidNumber = side.fluid.fluidId.Value
 			};
-			IsGas = side.fluid.isGas;
+			IsGas = side.fluid.isGas == 1;
 			// A null isGas counts as liquid, so every row goes to LiquidProperties.
 			bool isVapor = IsGas != null && IsGas.Value;
 			if (side.fluid.ceFluidGroup != null)

@@ -76,7 +76,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		platecoilSource.BoundDataSource = mats;
 		// Code 21 must be selected before the thickness list below is built from MetalMatlCode.
 		platecoilSource.SelectedItemValue = 21;
-		locationCombo.SelectedValue = AppSetting.ConfiguredLimit;
+		locationCombo.SelectedValue = AppSetting.ConfiguredIntValue;
 		materialBinder.BoundDataSource = GetPlatecoilPlateThicknesses(true, (int)platecoilSource.SelectedItemValue);
 		certificationComboBox.DataSource = materialLookup.EngineeringStandards.Where(es => es.ShowOnGUI).ToList<EngineeringStandard>();
 		optionsGroup.Visible = agitatedCheckBox.Checked;

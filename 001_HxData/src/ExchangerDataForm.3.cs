@@ -427,12 +427,12 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
             }
 
             // The properties tab is removed unless the setting matches. The velocity tab is also
-            // removed unless ConfiguredLimit is 2. Tabs removed here are not re-added by this
+            // removed unless ConfiguredIntValue is 2. Tabs removed here are not re-added by this
             // method.
-            bool _showProperties = AppSetting.Settings[StringTable.GetText2(24243)].ValueEquals(StringTable.GetText2(4018));
+            bool _showProperties = AppSetting.Settings[StringTable.GetText2(24243)].MatchesValue(StringTable.GetText2(4018));
             if (!_showProperties) {
                 settingsTabs.Controls.Remove(propertiesTab);
-                if (AppSetting.ConfiguredLimit != 2) {
+                if (AppSetting.ConfiguredIntValue != 2) {
                     settingsTabs.Controls.Remove(velocityTab);
                 }
             } else {

@@ -244,7 +244,7 @@ public partial class ExchangerDataForm : PersistStateForm {
 			this.Text = String.Format(StringTable.GetText2(13290), this.designInput.SequenceNumber.ToString().PadLeft(6, '0'));
 		}
 		// OnFormClosing removes this handler and hides the menu item again.
-		if (AppSetting.Settings[StringTable.GetText2(24478)].ValueEquals(StringTable.GetText2(4018))) {
+		if (AppSetting.Settings[StringTable.GetText2(24478)].MatchesValue(StringTable.GetText2(4018))) {
 			(this.ParentForm as MainForm2).reportMenuItem.Visible = true;
 			(this.ParentForm as MainForm2).reportMenuItem.Click += new System.EventHandler(this.ShowCostBreakdown);
 		}
@@ -333,13 +333,13 @@ public partial class ExchangerDataForm : PersistStateForm {
 	/// </summary>
 	private void UpdateRunTypeControls() {
 		if (this.rightSelection != null && (this.rightSelection.RunType == RunType.Optimization || this.rightSelection.RunType == RunType.BackCalculation)) {
-			if (AppSetting.HasRunTypeFlag(RunType.Rating) || AppSetting.HasRunTypeFlag(RunType.BackCalculation)) {
+			if (AppSetting.IsRunTypeEnabled(RunType.Rating) || AppSetting.IsRunTypeEnabled(RunType.BackCalculation)) {
 				this.ItemList.ContextMenuStrip = this.contextMenu;
-				this.resultStatus.Visible = this.rightSelection.RunType == RunType.Optimization && AppSetting.HasRunTypeFlag(RunType.Rating);
-				this.copyMenuItem.Visible = this.rightSelection.RunType == RunType.Optimization && AppSetting.HasRunTypeFlag(RunType.Rating);
-				this.messageStatus.Visible = AppSetting.HasRunTypeFlag(RunType.BackCalculation);
-				this.pasteMenuItem.Visible = AppSetting.HasRunTypeFlag(RunType.BackCalculation);
-				if (!AppSetting.HasRunTypeFlag(RunType.BackCalculation)) {
+				this.resultStatus.Visible = this.rightSelection.RunType == RunType.Optimization && AppSetting.IsRunTypeEnabled(RunType.Rating);
+				this.copyMenuItem.Visible = this.rightSelection.RunType == RunType.Optimization && AppSetting.IsRunTypeEnabled(RunType.Rating);
+				this.messageStatus.Visible = AppSetting.IsRunTypeEnabled(RunType.BackCalculation);
+				this.pasteMenuItem.Visible = AppSetting.IsRunTypeEnabled(RunType.BackCalculation);
+				if (!AppSetting.IsRunTypeEnabled(RunType.BackCalculation)) {
 					// With no back-calculation label, the result label moves so its right edge
 					// lines up with that label's right edge.
 					this.resultStatus.Left = this.messageStatus.Right - this.resultStatus.Width;
@@ -367,7 +367,7 @@ public partial class ExchangerDataForm : PersistStateForm {
 		if (model == null) {
 			return;
 		}
-		bool showDetails = AppSetting.Settings[StringTable.GetText2(24493)].ValueEquals(StringTable.GetText2(4018));
+		bool showDetails = AppSetting.Settings[StringTable.GetText2(24493)].MatchesValue(StringTable.GetText2(4018));
 		// The breakdown is worked out for every design. Spiral and modular specifications show
 		// their cost rows in a grid instead.
 		breakdown = model.Design.GetBreakDownInfo(showDetails, CurrencyItem.FindCurrency(AppSettings2.Currency).DbCurrency);

@@ -4,6 +4,7 @@ using System.Linq;
 using Common;
 using HxData.Model;
 using Measurements;
+using static SpiralCostCalculator;
 
 public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, CalculationResult3> {
     /// <summary>
@@ -39,13 +40,13 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       var standard = input.EngineeringStandard.Standard;
       var gap = 5.0;
 
-      NozzleSize side1Nozzle;
-      NozzleSize side2Nozzle;
+      ScheduleNominalSize side1Nozzle;
+      ScheduleNominalSize side2Nozzle;
       // These nozzle sizes feed only the two cover thickness calls. In counter-current flow, which
       // end's nozzle each side uses follows from the hot side. Otherwise both sides take their
       // inlet.
       if (input.FlowDirectionFluid == FlowDirectionFluid.CounterCurrent) {
-        if (input.HotSide == ChannelNoOneOrTwo.One) {
+        if (input.HotSide == HeatExchangerSide.Side1) {
           side1Nozzle = hxCalcResult.NozzleSizes[0].Inlet;
           side2Nozzle = hxCalcResult.NozzleSizes[1].Outlet;
         }
@@ -306,10 +307,10 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                                || endCoverPlate.MetalMatlCode.Code == MetalMatlCodes.SA_516_70;
 
       // nozzle pipes and flanges
-      var nozzle1Diameter = GetPipeOutsideDiameter(construction.NozzleList[0].NominalSize.Size);
+      var nozzle1Diameter = GetStandardPipeSize(construction.NozzleList[0].NominalSize.Size);
       // Only nozzles 0 and 2 get sized pipes and flanges. Nozzle 1 and any others add only their
       // own mass and cost.
-      var nozzle3Diameter = GetPipeOutsideDiameter(construction.NozzleList[2].NominalSize.Size);
+      var nozzle3Diameter = GetStandardPipeSize(construction.NozzleList[2].NominalSize.Size);
       var nozzle1RequiredWall = CalculateRequiredPipeThickness(input.ProductionLocation, input.MaxSidePressure, false, nozzle1Diameter,
           allowableStress, standard, input.MillingTolerance, input.CoilCorrosionAllowance);
       var nozzle3RequiredWall = CalculateRequiredPipeThickness(input.ProductionLocation, input.MaxSidePressure, false, nozzle3Diameter,
@@ -386,8 +387,8 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         // The denser of inlet and outlet state is taken, so the fluid mass is the larger of the
         // two.
         var fluidDensity = Measurement.Max<Density>(
-            channelSpec.Fluid.GetDensity(channelState.Inlet, channelState.InletVaporQuality).Density,
-            channelSpec.Fluid.GetDensity(channelState.Outlet, channelState.OutletVaporQuality).Density);
+            channelSpec.Fluid.GetDensity(channelState.Inlet, channelState.InletVaporQuality).Tertiary,
+            channelSpec.Fluid.GetDensity(channelState.Outlet, channelState.OutletVaporQuality).Tertiary);
         var fluidMass = new Mass(MassType.KiloGrams,
             engineAnswer.Sides[side].Volume.Convert(VolumeType.CubicMeters)*fluidDensity.Convert(DensityType.KG_MT3));
         construction.OperatingWeight = construction.OperatingWeight + fluidMass;
@@ -464,7 +465,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         coverLiningCost = coverLiningPairMass.Convert(MassType.KiloGrams)*platePrice;
       }
       var stiffenerCost = coverPlatePrice*stiffenerMass.Convert(MassType.KiloGrams);
-      var diaphragmCost = CalculateDiaphragmCost(stiffenerLength, stiffenerThickness, density, coverPlatePrice, isCarbonSteelCover);
+      var diaphragmCost = CoverRibCost(stiffenerLength, stiffenerThickness, density, coverPlatePrice, isCarbonSteelCover);
       var girderCost = coverPlatePrice*girderPricedMass.Convert(MassType.KiloGrams);
       var boltCost = boltCount*(Pricing)clampingBoltCost;
       // One gasket per cover.
@@ -508,7 +509,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       var rollingLabor = CoilRolingLabor(construction.PlateThickness.Thickness.Convert(LengthType.MilliMeter),
           plateMassWithAllowance.Convert(MassType.KiloGrams), construction.SpiralPlateLength.Convert(LengthType.Meter)*input.NoOfCoils,
           construction.PlateMatl)*(Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
-      var studLabor = StudWeldingLabor(side1StudCount, input.StudDiameter[0].Convert(LengthType.MilliMeter), side2StudCount,
+      var studLabor = PlateEdgeCost(side1StudCount, input.StudDiameter[0].Convert(LengthType.MilliMeter), side2StudCount,
           input.StudDiameter[1].Convert(LengthType.MilliMeter))*
           (Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
       var coilWeldingLabor = CoilWeldingLabor(input.NoOfCoils, construction.SpiralPlateWidth.Convert(LengthType.MilliMeter), construction.PlateMatl)*
@@ -523,24 +524,24 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       else if (construction.PlateThickness.Thickness.Convert(LengthType.MilliMeter) > 4.0)
         weldPasses = 3;
       var spiralWeldingLabor = SpiralWeldingLabor(construction.SpiralPlateLength.Convert(LengthType.Meter)*input.NoOfCoils, weldPasses,
-          (WeldSpec)input.WeldingMethod, (HxMiddleLayer.Spiral.ChannelClosure)input.ChannelClosure[0],
+          (WeldType)input.WeldingMethod, (HxMiddleLayer.Spiral.ChannelClosure)input.ChannelClosure[0],
           (HxMiddleLayer.Spiral.ChannelClosure)input.ChannelClosure[1], construction.PlateMatl)*
           (Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
-      var weldingLabor = WeldingLabor(input.NoOfCoils, (WeldSpec)input.WeldingMethod, shellDiameter.Convert(LengthType.MilliMeter),
+      var weldingLabor = WeldingLabor(input.NoOfCoils, (WeldType)input.WeldingMethod, shellDiameter.Convert(LengthType.MilliMeter),
           construction.SpiralPlateWidth.Convert(LengthType.MilliMeter), construction.PlateMatl)*
           (Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
-      var stiffenerLabor = StiffenerWeldingLabor(stiffenerCount, shellDiameter.Convert(LengthType.MilliMeter))*
+      var stiffenerLabor = SeamPrepLabor(stiffenerCount, shellDiameter.Convert(LengthType.MilliMeter))*
           (Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
-      var spacingLabor = SpacingLabor(GetSpacingFactor(construction.PlateThickness.Thickness, hxCalcResult.ChannelSpacings[0],
+      var spacingLabor = SquareMeterCost(WallThicknessFactor(construction.PlateThickness.Thickness, hxCalcResult.ChannelSpacings[0],
           hxCalcResult.ChannelSpacings[1]), construction.SpiralPlateLength.Convert(LengthType.Meter)*input.NoOfCoils)*
           (Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
       var assemblingLabor = AssemblingLabor(input.NoOfCoils, shellDiameter.Convert(LengthType.MilliMeter),
           construction.SpiralPlateWidth.Convert(LengthType.MilliMeter), shellThickness.Convert(LengthType.MilliMeter), construction.PlateMatl)*
           (Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
-      var coverMachiningLabor = CoverMachiningLabor(coverThickness.Convert(LengthType.MilliMeter),
+      var coverMachiningLabor = ChannelDepthFactor(coverThickness.Convert(LengthType.MilliMeter),
           filter.MinimumLength.Convert(LengthType.MilliMeter), shellDiameter.Convert(LengthType.MilliMeter))*
           (Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
-      var shellMachiningLabor = ShellMachiningLabor(shellDiameter.Convert(LengthType.MilliMeter))*
+      var shellMachiningLabor = DiameterAdjustment(shellDiameter.Convert(LengthType.MilliMeter))*
           (Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
       var channelClosureLabor = ChannelClosureLabor(model, (HxMiddleLayer.Spiral.ChannelClosure)input.ChannelClosure[0],
           (HxMiddleLayer.Spiral.ChannelClosure)input.ChannelClosure[1])*
@@ -550,7 +551,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
       // other costs
       var otherCost = LohmüllerCraneCost(construction.DryWeight, model, productionLocation) +
-                      CalculateBaseOverheadCost(shellDiameter.Convert(LengthType.MilliMeter), construction.SpiralPlateWidth.Convert(LengthType.MilliMeter),
+                      SpiralAccessoryCost(shellDiameter.Convert(LengthType.MilliMeter), construction.SpiralPlateWidth.Convert(LengthType.MilliMeter),
                         rimThickness.Convert(LengthType.MilliMeter), stiffenerCount, engineAnswer.HeatTransferArea.Convert(AreaType.MeterSqrd),
                         (HxMiddleLayer.Spiral.ChannelClosure)input.ChannelClosure[0], (HxMiddleLayer.Spiral.ChannelClosure)input.ChannelClosure[1]) +
                       SpiralTestCost(construction.SpiralPlateWidth, construction.PlateMatl) +
@@ -609,7 +610,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       costReport.LaborPackaging = laborCost;
       // These routines are called again with the same arguments as in otherCost. They must give
       // the same results for the entries to match OtherAllowance.
-      costReport.OtherBase = CalculateBaseOverheadCost(shellDiameter.Convert(LengthType.MilliMeter),
+      costReport.OtherBase = SpiralAccessoryCost(shellDiameter.Convert(LengthType.MilliMeter),
           construction.SpiralPlateWidth.Convert(LengthType.MilliMeter), rimThickness.Convert(LengthType.MilliMeter), stiffenerCount,
           engineAnswer.HeatTransferArea.Convert(AreaType.MeterSqrd), (HxMiddleLayer.Spiral.ChannelClosure)input.ChannelClosure[0],
           (HxMiddleLayer.Spiral.ChannelClosure)input.ChannelClosure[1]);

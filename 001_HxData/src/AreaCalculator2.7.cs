@@ -230,7 +230,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
 			// Uses the denser of the inlet and outlet states, so the flooded weight covers the
 			// heavier fluid condition.
-			var density = Measurement.Max(sideInput.Fluid.GetDensity(sideAnswer.Inlet, sideAnswer.InletVaporQuality).Density, sideInput.Fluid.GetDensity(sideAnswer.Outlet, sideAnswer.OutletVaporQuality).Density);
+			var density = Measurement.Max(sideInput.Fluid.GetDensity(sideAnswer.Inlet, sideAnswer.InletVaporQuality).Tertiary, sideInput.Fluid.GetDensity(sideAnswer.Outlet, sideAnswer.OutletVaporQuality).Tertiary);
 
 			// Hold-up volume in cubic meters times density in kg per cubic meter gives kilograms.
 			// For example, 0.05 m3 of fluid at 1000 gives 50 kg.

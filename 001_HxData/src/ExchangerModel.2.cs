@@ -7,4 +7,5 @@ public partial class ExchangerModel
     public PerformanceFactorSet PerformanceFactors { get { return wld; } set { wld = value; } }
     public InputSnapshot[] SideInputs { get; set; }
     public InputSnapshot[] wkm { get { return SideInputs; } set { SideInputs = value; } }
+    public InputSnapshot[] Paths { get { return SideInputs; } }
 }

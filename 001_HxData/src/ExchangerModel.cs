@@ -81,6 +81,8 @@ public partial class ExchangerModel
     public Length ShellTolerance { get; set; }
     public Length UndermilledTolerance { get; set; }
     public int UnitCount { get; set; }
+    public HxMiddleLayer.Spiral.ChannelClosure[] ChannelClosures { get; set; }
+    public WeldType WeldType { get; set; }
     public Velocity TargetLiquidVelocity { get; set; }
     public Velocity TargetVaporVelocity { get; set; }
     public Temperature TemperatureTend { get; set; }

@@ -47,7 +47,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         // Allowable stress is read at TemperatureTend and reused for the shell and the nozzle
         // pipes.
         var matlSigmaAllowStress = shellAndTubeDetail.PlateMatl.MatlAllowableStress.GetPressure(input.TemperatureTend);
-        var thicknesses = GetOptionsOfPlateThicknesses();
+        var thicknesses = GetStandardThicknesses();
         var engineeringStandard = input.EngineeringStandard.Standard;
         const Double maximumStress = 5;
         ScheduleNominalSize coldInlet;
@@ -128,7 +128,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         // Thickness is the governing value plus 1 mm, rounded up to the next available thickness
         // option.
         var centerPieceThickness = new Length(LengthType.MilliMeter,
-                                              RoundUpToAvailableThickness(new Length(LengthType.MilliMeter, CalculateGoverningStress(shellAndTubeDetail, hxCalcResult, engineAnswer, input) + 1d),
+                                              RoundUpToStandardThickness(new Length(LengthType.MilliMeter, CalculateGoverningStress(shellAndTubeDetail, hxCalcResult, engineAnswer, input) + 1d),
                                                                           thicknesses).Convert(LengthType.MilliMeter));
         // The centre piece is a third larger than the core. A 0.3 m core gives 0.4 m.
         var centerPieceDiameter = engineAnswer.CoreDiameter.Convert(LengthType.Meter) * 8d / 6d;
@@ -143,7 +143,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         // Span of the core cover is the core diameter divided by cos 30°, about 1.1547 × D. A 300
         // mm core gives 346.4 mm.
         var coreCoverSpan = new Length(LengthType.MilliMeter, engineAnswer.CoreDiameter.Convert(LengthType.MilliMeter) / Math.Cos(Math.PI / 6.0));
-        var coreCoverThickness = RoundUpToAvailableThickness(
+        var coreCoverThickness = RoundUpToStandardThickness(
             new Length(LengthType.MilliMeter,
                        ComputeIntermediateValue(0.45,
                                                 EvaluateSeriesRatio(0.65 * coreCoverSpan.Convert(LengthType.MilliMeter), coreCoverSpan.Convert(LengthType.MilliMeter)),
@@ -221,7 +221,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
                                                                 input.ShellTolerance,
                                                                 input.NozzleLocationMaximumOffset,
                                                                 engineAnswer.TotalUnits);
-        var shellThickness = RoundUpToAvailableThickness(requiredShellThickness, thicknesses);
+        var shellThickness = RoundUpToStandardThickness(requiredShellThickness, thicknesses);
         shellAndTubeDetail.ShellThickness = shellThickness;
         // The shell wraps the spiral, so its outside diameter is the spiral diameter plus two wall
         // thicknesses.
@@ -290,12 +290,12 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 
         // The deflection is rounded up through the same list of plate-thickness options used for
         // thicknesses. Its result is compared against 90 mm.
-        var coverDeflection = RoundUpToAvailableThickness(
+        var coverDeflection = RoundUpToStandardThickness(
             new Length(LengthType.MilliMeter,
                        CoverDeflection(input.DynamicCaseMaximumPressure.Convert(PressureType.BarGauge),
                                        (coverDiameter - bodyFlangeThickness).Convert(LengthType.MilliMeter),
                                        1.8, endCover, input.TemperatureTend)),
-            GetOptionsOfPlateThicknesses());
+            GetStandardThicknesses());
         // Ribs are added only when the rounded cover deflection exceeds 90 mm. Then there are
         // always 24 ribs and 2 arms, and otherwise none of either.
         var ribCount = coverDeflection > new Length(LengthType.MilliMeter, 90d) ? 24 : 0;
@@ -309,7 +309,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
                                        shellOutsideDiameter.Convert(LengthType.MilliMeter) + bodyFlangeThickness.Convert(LengthType.MilliMeter));
         // The stiffener check uses the cover thickness less 3 mm.
         var stiffenerCoverThickness = new Length(LengthType.MilliMeter, endCoverThickness.Convert(LengthType.MilliMeter) - 3d);
-        var stiffenerDepth = CalculateCoverStiffenerDepth(input.DynamicCaseMaximumPressure, stiffenerSpan, stiffenerCoverThickness,
+        var stiffenerDepth = CalculateCoverDisplacement(input.DynamicCaseMaximumPressure, stiffenerSpan, stiffenerCoverThickness,
                                                           endCover.MetalMatlCode.MatlElasticModulus.GetPressure(input.TemperatureTend));
         var ribHeight = new Length();
         // Rib height steps with stiffener depth: below 10 mm gives 150, below 15 gives 175, below
@@ -347,8 +347,8 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
                                       armCount * Math.Pow(armLength.Convert(LengthType.Meter), 2d) *
                                       armThickness.Convert(LengthType.MilliMeter) * 8d * 1.1);
 
-        var boltCountForPressure = CountBoltsForPressure(flangeCount, shellOutsideDiameter, input.DynamicCaseMaximumPressure, input.TemperatureTend);
-        var boltCountForFlange = CountBoltsForFlange(flangeCount, bodyFlangeThickness, shellOutsideDiameter);
+        var boltCountForPressure = GetRequiredBoltCount(flangeCount, shellOutsideDiameter, input.DynamicCaseMaximumPressure, input.TemperatureTend);
+        var boltCountForFlange = GetMinimumBoltCount(flangeCount, bodyFlangeThickness, shellOutsideDiameter);
         // The larger of the pressure-based and flange-based counts is used, at 2.5 kg per bolt.
         var boltCount = Math.Max(boltCountForPressure, boltCountForFlange);
         var boltWeight = new Mass(MassType.KiloGrams, boltCount * 2.5);
@@ -368,8 +368,8 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         var thirdNozzleRequiredThickness = CalculateRequiredPipeThickness(input.ProductionLocation, input.DynamicCaseMaximumPressure, false,
                                                                           thirdNozzlePipeSize, matlSigmaAllowStress, engineeringStandard,
                                                                           input.NozzleLocationMaximumOffset, input.NozzleLocationCorrosionAllowance);
-        var firstNozzlePipeThickness = RoundUpToAvailableThickness(firstNozzleRequiredThickness, thicknesses);
-        var thirdNozzlePipeThickness = RoundUpToAvailableThickness(thirdNozzleRequiredThickness, thicknesses);
+        var firstNozzlePipeThickness = RoundUpToStandardThickness(firstNozzleRequiredThickness, thicknesses);
+        var thirdNozzlePipeThickness = RoundUpToStandardThickness(thirdNozzleRequiredThickness, thicknesses);
         var firstNozzleOutsideDiameter = new Length(LengthType.MilliMeter,
                                                     firstNozzlePipeSize.Convert(LengthType.MilliMeter) + 2d * firstNozzlePipeThickness.Convert(LengthType.MilliMeter));
         var thirdNozzleOutsideDiameter = new Length(LengthType.MilliMeter,
@@ -394,8 +394,8 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
                                                                                   matlSigmaAllowStress.Convert(PressureType.MegapascalsGauge), 1.5,
                                                                                   input.NozzleLocationMaximumOffset.Convert(LengthType.MilliMeter),
                                                                                   input.NozzleLocationCorrosionAllowance.Convert(LengthType.MilliMeter)));
-        var firstNozzlePadThickness = RoundUpToAvailableThickness(firstNozzlePadRequiredThickness, thicknesses);
-        var thirdNozzlePadThickness = RoundUpToAvailableThickness(thirdNozzlePadRequiredThickness, thicknesses);
+        var firstNozzlePadThickness = RoundUpToStandardThickness(firstNozzlePadRequiredThickness, thicknesses);
+        var thirdNozzlePadThickness = RoundUpToStandardThickness(thirdNozzlePadRequiredThickness, thicknesses);
         // Pad weight is 2 × d² × thickness × density with a 10% allowance.
         var firstNozzlePadWeight = new Mass(MassType.KiloGrams,
                                             2d * Math.Pow(firstNozzlePipeSize.Convert(LengthType.Meter), 2d) *
@@ -449,8 +449,8 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         {
             var sideInput = input.Paths[j];
             var side = engineAnswer.Side[j];
-            var fluidDensityOfIndividualPath = Measurement.Max<Density>(sideInput.Fluid.GetDensity(side.Inlet, side.InletVaporQuality).Density,
-                                                                        sideInput.Fluid.GetDensity(side.Outlet, side.OutletVaporQuality).Density);
+            var fluidDensityOfIndividualPath = Measurement.Max<Density>(sideInput.Fluid.GetDensity(side.Inlet, side.InletVaporQuality).Tertiary,
+                                                                        sideInput.Fluid.GetDensity(side.Outlet, side.OutletVaporQuality).Tertiary);
             var fluidMass = new Mass(MassType.KiloGrams,
                                      engineAnswer.Side[j].Volume.Convert(VolumeType.CubicMeters) *
                                      fluidDensityOfIndividualPath.Convert(DensityType.KG_MT3));

@@ -18,6 +18,17 @@ public partial class Pricing
 		return pricing == null ? null : new Pricing(pricing.Cost, pricing.Price);
 	}
 
+	// A sum that mixes the two names (the spiral formulas give Pricing2) is a Pricing.
+	public static Pricing operator +(Pricing pricing1, Pricing2 pricing2)
+	{
+		return pricing1 + (Pricing)pricing2;
+	}
+
+	public static Pricing operator +(Pricing2 pricing1, Pricing pricing2)
+	{
+		return (Pricing)pricing1 + pricing2;
+	}
+
 	public Pricing()
 		: this(new Money(null, 0), new Money(null, 0))
 	{

@@ -63,7 +63,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 
     #region Shell and pipe thickness calculation methods
 
-    private static Measurements.Length CalculateRequiredThickness(
+    internal static Measurements.Length CalculateRequiredThickness(
         HxData.Model.ProductionLocation productionLocation,
         Measurements.Pressure designPressure,
         Measurements.Length coilWidth,
@@ -107,7 +107,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         return result * 1.25;
     }
 
-    private static Measurements.Length CalculateRequiredPipeThickness(
+    internal static Measurements.Length CalculateRequiredPipeThickness(
         HxData.Model.ProductionLocation productionLocation,
         Measurements.Pressure designPressure,
         bool multipass,
@@ -172,13 +172,13 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
             // instead, reduced by 10 mm and floored at 55. At 100 mm or below, the deflection
             // thickness is clamped to 55–110 mm. For example, a deflection value of 40 gives 55,
             // and 70 gives 70.
-            if (Math.Max(NormalizedPlateThickness(new Measurements.Length(LengthType.MilliMeter, deflection), sprialThicknessIncrements).Convert(LengthType.MilliMeter), 55) > 100)
+            if (Math.Max(RoundUpToStandardThickness(new Measurements.Length(LengthType.MilliMeter, deflection), sprialThicknessIncrements).Convert(LengthType.MilliMeter), 55) > 100)
             {
-                result = new Measurements.Length(LengthType.MilliMeter, Math.Max(NormalizedPlateThickness(new Measurements.Length(LengthType.MilliMeter, calculatedCoeff), sprialThicknessIncrements).Convert(LengthType.MilliMeter) - 10, 55));
+                result = new Measurements.Length(LengthType.MilliMeter, Math.Max(RoundUpToStandardThickness(new Measurements.Length(LengthType.MilliMeter, calculatedCoeff), sprialThicknessIncrements).Convert(LengthType.MilliMeter) - 10, 55));
             }
             else
             {
-                result = new Measurements.Length(LengthType.MilliMeter, Math.Min(110, Math.Max(NormalizedPlateThickness(new Measurements.Length(LengthType.MilliMeter, deflection), sprialThicknessIncrements).Convert(LengthType.MilliMeter), 55)));
+                result = new Measurements.Length(LengthType.MilliMeter, Math.Min(110, Math.Max(RoundUpToStandardThickness(new Measurements.Length(LengthType.MilliMeter, deflection), sprialThicknessIncrements).Convert(LengthType.MilliMeter), 55)));
             }
         }
         else
@@ -209,7 +209,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
     /// Each band includes its upper limit, so 50 mm maps to 100 and 60 mm maps to 160. Sizes above
     /// 400 mm fall through every branch and return the default-constructed Length.
     /// </summary>
-    private static Measurements.Length GetStandardPipeSize(Measurements.Length size)
+    internal static Measurements.Length GetStandardPipeSize(Measurements.Length size)
     {
         Measurements.Length result = new Measurements.Length();
         if (size.Convert(LengthType.MilliMeter) <= 50)

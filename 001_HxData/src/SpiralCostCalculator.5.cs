@@ -205,8 +205,8 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
             // Takes the higher of inlet and outlet density, so the flooded weight uses the heavier
             // fluid state.
             Density density = Measurement.Max<Density>(
-                sideInput.Fluid.GetDensity(sideAnswer.Inlet, sideAnswer.InletVaporQuality).Density,
-                sideInput.Fluid.GetDensity(sideAnswer.Outlet, sideAnswer.OutletVaporQuality).Density);
+                sideInput.Fluid.GetDensity(sideAnswer.Inlet, sideAnswer.InletVaporQuality).Tertiary,
+                sideInput.Fluid.GetDensity(sideAnswer.Outlet, sideAnswer.OutletVaporQuality).Tertiary);
             Mass fluidMass = new Mass(MassType.KiloGrams, engineAnswer.Side[side].Volume.Convert(VolumeType.CubicMeters) * density.Convert(DensityType.KG_MT3));
             answer.FloodedWeightPerUnit = answer.FloodedWeightPerUnit + fluidMass;
         }

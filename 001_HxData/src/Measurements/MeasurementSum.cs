@@ -34,6 +34,14 @@ namespace Measurements
             return total == null ? new M() : total;
         }
 
+        /// <summary>
+        /// The larger of two measurements of one kind.
+        /// </summary>
+        public static M Max<M>(M first, M second) where M : IMeasurement
+        {
+            return second.Convert(first.MeasurementUOM) > first.Value ? second : first;
+        }
+
         public static M Average<T, M>(IEnumerable<T> items, Func<T, M> selector) where M : IMeasurement, new()
         {
             return Average(items.Select(selector));

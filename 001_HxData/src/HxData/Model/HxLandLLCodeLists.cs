@@ -21,6 +21,7 @@ namespace HxData.Model
         GB150 = 32,
         EN13445 = 64,
         NBT47006 = 128,
+        GostR52857 = 256,
         
     }
 

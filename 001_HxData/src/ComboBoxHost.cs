@@ -6,7 +6,7 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 
 [DefaultProperty("Items"), DefaultEvent("SelectedIndexChanged"), DefaultBindingProperty("Text")]
-public class ComboBoxHost : ValidatedTextBox
+public partial class ComboBoxHost : ValidatedTextBox
 {
     // Fields
     private IContainer components;

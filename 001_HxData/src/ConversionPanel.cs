@@ -108,6 +108,9 @@ internal sealed class ConversionPanel : CloseIconControl, ApplyEventArgs, FlagCh
         set { _pressureIndex = value; }
     }
 
+    /// <summary>Whether the panel's side is the hot one; the sizing presenter sets it for the phase-change lookup.</summary>
+    public bool IsHotSide { get; set; }
+
     /// <summary>Gets a value indicating whether the input vapor fraction is higher than the output vapor fraction.</summary>
     public bool IsVaporFractionHigher
     {

@@ -220,7 +220,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		}
 		else
 		{
-			ChnlPanel.ClearError(Labels.ChannelRequired);
+			ChnlPanel.RemoveError(Labels.ChannelRequired);
 		}
 
 		RefreshOutputs();
@@ -236,7 +236,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			return;
 		}
 
-		box.ClearError(Labels.FieldRequiredA);
+		box.RemoveError(Labels.FieldRequiredA);
 	}
 
 	private void ValidateCount(object sender, CancelEventArgs e)
@@ -249,7 +249,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			return;
 		}
 
-		box.ClearError(Labels.FieldRequiredB);
+		box.RemoveError(Labels.FieldRequiredB);
 	}
 
 	private void ValidateThickness(object sender, CancelEventArgs e)
@@ -262,7 +262,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			return;
 		}
 
-		box.ClearError(Labels.FieldRequiredC);
+		box.RemoveError(Labels.FieldRequiredC);
 	}
 
 	private void ValidateTubeLength(object sender, CancelEventArgs e)
@@ -275,7 +275,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			return;
 		}
 
-		box.ClearError(Labels.FieldRequiredD);
+		box.RemoveError(Labels.FieldRequiredD);
 	}
 
 	private void ValidateShellDiameter(object sender, CancelEventArgs e)
@@ -288,7 +288,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			return;
 		}
 
-		box.ClearError(Labels.FieldRequiredE);
+		box.RemoveError(Labels.FieldRequiredE);
 	}
 
 	private void ValidateShellLength(object sender, CancelEventArgs e)
@@ -301,7 +301,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			return;
 		}
 
-		box.ClearError(Labels.FieldRequiredF);
+		box.RemoveError(Labels.FieldRequiredF);
 	}
 
 	private void ValidateShellThickness(object sender, EventArgs e)
@@ -314,7 +314,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			return;
 		}
 
-		box.ClearError(Labels.FieldRequiredG);
+		box.RemoveError(Labels.FieldRequiredG);
 	}
 
 	/// <summary>

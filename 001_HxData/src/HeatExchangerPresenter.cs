@@ -780,16 +780,16 @@ public class HeatExchangerPresenter
                             form.OutletFlowControl.Text = string.Empty;
 
                         if (!vaporOut1Known)
-                            side1Panel.calculator.VaporFractionControl.Text = string.Empty;
+                            side1Panel.calculator.vaporFractionOutput.Text = string.Empty;
 
                         if (!vaporOut2Known)
-                            side2Panel.calculator.VaporFractionControl.Text = string.Empty;
+                            side2Panel.calculator.vaporFractionOutput.Text = string.Empty;
 
                         if (!phase1.HasValue)
-                            side1Panel.calculator.SaturationTemperatureControl.Text = string.Empty;
+                            side1Panel.calculator.temperatureInput.Text = string.Empty;
 
                         if (!phase2.HasValue)
-                            side2Panel.calculator.SaturationTemperatureControl.Text = string.Empty;
+                            side2Panel.calculator.temperatureInput.Text = string.Empty;
                     }
                     else if (!heatKnown && !form.HeatUnitControl.ContainsFocus && ((ValidatedTextBox)form.HeatUnitControl).IsEditable)
                     {
@@ -980,9 +980,9 @@ public class HeatExchangerPresenter
                     Temperature phaseChange = firstFluid.GetInitialPhaseChangeTemperature(side1Panel.calculator.IsHotSide);
 
                     if (phaseChange.Between(inlet1, phase1.Value, false))
-                        side1Panel.calculator.PhaseChangeTemperatureControl.Value = phaseChange.Convert(side1Panel.calculator.PhaseChangeTemperatureControl.SelectedTemperatureType);
+                        side1Panel.calculator.temperatureOutput.Value = phaseChange.Convert(side1Panel.calculator.temperatureOutput.SelectedTemperatureType);
                     else
-                        side1Panel.calculator.PhaseChangeTemperatureControl.Value = inlet1.Convert(side1Panel.calculator.PhaseChangeTemperatureControl.SelectedTemperatureType);
+                        side1Panel.calculator.temperatureOutput.Value = inlet1.Convert(side1Panel.calculator.temperatureOutput.SelectedTemperatureType);
                 }
 
                 if (side2Panel.IsSecondMode && pressure2.HasValue && inlet2 != null && !secondFluid.IsIsoThermal)
@@ -990,9 +990,9 @@ public class HeatExchangerPresenter
                     Temperature phaseChange = secondFluid.GetInitialPhaseChangeTemperature(side2Panel.calculator.IsHotSide);
 
                     if (phaseChange.Between(inlet2, phase2.Value, false))
-                        side2Panel.calculator.PhaseChangeTemperatureControl.Value = phaseChange.Convert(side2Panel.calculator.PhaseChangeTemperatureControl.SelectedTemperatureType);
+                        side2Panel.calculator.temperatureOutput.Value = phaseChange.Convert(side2Panel.calculator.temperatureOutput.SelectedTemperatureType);
                     else
-                        side2Panel.calculator.PhaseChangeTemperatureControl.Value = inlet2.Convert(side2Panel.calculator.PhaseChangeTemperatureControl.SelectedTemperatureType);
+                        side2Panel.calculator.temperatureOutput.Value = inlet2.Convert(side2Panel.calculator.temperatureOutput.SelectedTemperatureType);
                 }
 
                 side1Panel.UpdateVaporFractionMessages();

@@ -45,7 +45,7 @@ public class FrameLayout
 }
 
 /// <summary>The customer a report is made for; an empty one stands where the input names none.</summary>
-public class CustomerDetails
+public partial class CustomerDetails
 {
     public CustomerDetails()
     {

@@ -2,6 +2,9 @@ using System.ComponentModel;
 
 namespace CustomCommon.Conversion
 {
+    /// <summary>Works out the density a flow's conversion between mass and volume takes.</summary>
+    public delegate Measurements.Density CalculateDensityDelegate(object sender, System.EventArgs e);
+
     /// <summary>
     /// Control for a flow, by mass or by volume, and its unit. Tolerance and open value come from
     /// the base.
@@ -19,5 +22,8 @@ namespace CustomCommon.Conversion
             get { return SelectedMeasure as Measurements.IFlow; }
             set { SelectedMeasure = value; }
         }
+
+        /// <summary>Asks the form for the fluid's density at the side's conditions.</summary>
+        public event CalculateDensityDelegate CalculateDensity;
     }
 }

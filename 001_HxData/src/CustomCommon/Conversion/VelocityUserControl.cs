@@ -32,5 +32,9 @@ namespace CustomCommon.Conversion
             get { return SelectedMeasure as Measurements.Velocity; }
             set { SelectedMeasure = value; }
         }
+
+        /// <summary>Whether the velocity is shown as a head loss; the sizing form sets it from its options.</summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool IsHeadLoss { get; set; }
     }
 }

@@ -200,7 +200,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         if (specification.Customer != null)
         {
             customerPresenter.Model = new CustomerDetails(specification.Customer);
-            customerPresenter.Model.SetReferenceNumber(specification.Customer.ReferenceNumber, false);
+            customerPresenter.Model.LoadReference(specification.Customer.ReferenceNumber, false);
             customerPresenter.Model.HasData = true;
             customerPresenter.LoadFieldsFromModel();
         }
@@ -465,7 +465,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
             // Missing fields become empty strings, so the details never hold null text.
             details.City = input.city ?? string.Empty;
             details.CompanyName = input.companyName ?? string.Empty;
-            details.CustomerReferenceNumber = input.customerReferenceNumber ?? string.Empty;
+            details.Reference = input.customerReferenceNumber ?? string.Empty;
             details.LastName = input.lastName ?? string.Empty;
             details.MiddleName = input.middleName ?? string.Empty;
             details.FirstName = input.firstName ?? string.Empty;
@@ -484,7 +484,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
             customerPresenter.Model.AddressLines.Add(input.addressLine2 ?? string.Empty);
 
             if (input.customerReferenceNumber != null)
-                customerPresenter.Model.SetReferenceNumber(input.ralriroPHEReferenceNumber, false);
+                customerPresenter.Model.LoadReference(input.ralriroPHEReferenceNumber, false);
 
             customerPresenter.Model.HasData = true;
             customerPresenter.LoadFieldsFromModel();

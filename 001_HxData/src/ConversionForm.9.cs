@@ -12,7 +12,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
     {
         ExchangerSpecification spec = new ExchangerSpecification();
         spec.ProductionLocation = ProductionLocation;
-        spec.Customer = customerPresenter.Model.Account;
+        spec.Customer = customerPresenter.Model.Customer;
         spec.IsPlatecoilInput = true;
         spec.SequenceNumber = ItemNumber;
 
@@ -414,7 +414,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         platecoilInput.fax = customer.Fax;
         platecoilInput.email = customer.Email;
         // Both reference numbers must be non-null because they are trimmed before sending.
-        platecoilInput.customerReferenceNumber = customer.CustomerReferenceNumber.Trim();
+        platecoilInput.customerReferenceNumber = customer.Reference.Trim();
         platecoilInput.ralriroPHEReferenceNumber = customer.PheReferenceNumber.Trim();
         platecoilInput.isMapicsReferenceNumber = 0;
 

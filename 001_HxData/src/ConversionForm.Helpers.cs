@@ -2,16 +2,6 @@ using CustomCommon.Conversion;
 using HxData.Model;
 
 /// <summary>
-/// Which platecoil sides carry the heat: one side, both, or both with the alternate temperature.
-/// </summary>
-public enum CoilSides
-{
-    Single,
-    Double,
-    DoubleAlternate
-}
-
-/// <summary>
 /// The small checks and lookups the platecoil form's pieces call.
 /// </summary>
 public partial class ConversionForm

@@ -65,6 +65,7 @@ public class AnswerHolder
     public InOut<Temperature>[] Temperatures { get; set; }
     public InOut<VaporFraction>[] VaporQualities { get; set; }
     public InOut<VaporFraction>[] VaporFractions { get { return VaporQualities; } }
+    public InOut<Temperature>[] Nozzles { get { return Temperatures; } }
     public List<AnswerHolder> Children { get; set; }
     public List<AnswerHolder> vsd { get { return Children; } }
 

@@ -138,15 +138,15 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 					// design is neither stored nor counted.
 					if (item.InputData.IsSpareFlag)
 					{
-						if (output.Calculator.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.GL && output.Calculator.ModelComb.Model.model == 13 && output.State.PlateCount > 177)
+						if (output.Calculator.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.GL && output.Calculator.ModelComb.Model.model == 13 && output.State.NoOfPlates > 177)
 						{
 							return;
 						}
-						if (output.Calculator.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.UX && output.Calculator.ModelComb.Model.model == 5 && output.State.PlateCount > 110)
+						if (output.Calculator.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.UX && output.Calculator.ModelComb.Model.model == 5 && output.State.NoOfPlates > 110)
 						{
 							return;
 						}
-						if (output.State.PlateCount > 300)
+						if (output.State.NoOfPlates > 300)
 						{
 							return;
 						}

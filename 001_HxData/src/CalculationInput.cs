@@ -43,13 +43,14 @@ public partial class CalculationInput
     public int TankCount { get; set; }
     public Length TankHeight { get; set; }
     public bool HasSteamSupply { get; set; }
+    public bool IsDoublePipe { get; set; }
     public bool HasTankDimensions { get; set; }
     public bool IsBoxAnneal { get; set; }
     public bool IsPolished { get; set; }
     public bool AlternateSideNames { get; set; }
     public bool ShowSecondaryValues { get; set; }
     public bool UseModelPrefix { get; set; }
-    public bool whw { get { return HasSteamSupply; } set { HasSteamSupply = value; } }
+    public bool whw { get { return IsDoublePipe; } set { IsDoublePipe = value; } }
     public bool wir { get { return IsBoxAnneal; } set { IsBoxAnneal = value; } }
     public bool wiv { get { return IsPolished; } set { IsPolished = value; } }
 }

@@ -519,11 +519,11 @@ public class ModularSpwModel : CalcState
             foreach (KeyValuePair<Pricing2, String> adderCost in this.MaterialAdderCosts)
             {
                 ComponentPricing componentPricing = new ComponentPricing();
-                Pricing cost = new Pricing();
-                Pricing price = new Pricing();
-                cost.Value = adderCost.Key.Cost.weu;
+                HxRemoting.Output.v2.Pricing cost = new HxRemoting.Output.v2.Pricing();
+                HxRemoting.Output.v2.Pricing price = new HxRemoting.Output.v2.Pricing();
+                cost.Value = adderCost.Key.Cost.Value;
                 cost.Currency = adderCost.Key.Cost.Currency;
-                price.Value = adderCost.Key.Price.weu;
+                price.Value = adderCost.Key.Price.Value;
                 price.Currency = adderCost.Key.Price.Currency;
                 componentPricing.Cost = cost;
                 componentPricing.Price = price;

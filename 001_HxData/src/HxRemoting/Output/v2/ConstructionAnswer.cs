@@ -145,6 +145,7 @@ namespace HxRemoting.Output.v2
         [DataMember] public int NoOfGaskets { get; set; }
         [DataMember] public HxData.Model.ModelLFrame LFrame { get; set; }
         [DataMember] public ComponentPricing LFramePricePerUnit { get; set; }
+        [DataMember] public ComponentPricing ShroudPricePerUnit { get; set; }
         [DataMember] public int NoOfLFrames { get; set; }
         [DataMember] public Measurements.Length LooseDimension { get; set; }
     }

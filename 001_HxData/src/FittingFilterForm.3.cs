@@ -4,22 +4,14 @@ using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 using System.Text;
 using System.Resources;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using Measurements;
 using HxData;
 using HxData.Model;
 using MelnoNia;
-using HxSizing.CalcCore;
-using HxSizing.CommandCenter.ControlParts;
-using HxSizing.CommandCenter.Dialog;
-using HxSizing.Model;
 using Common;
 using CustomForms;
-using HxSizing.CommandCenter.SaveReport;
-using ComponentOwl.BetterListView;
 using System.Collections.Generic;
 using System.Linq;
-using HxSizing.CimCode;
 
 public partial class FittingFilterForm : CustomForms.PersistStateForm
 {

@@ -38,4 +38,9 @@ public interface IModelSelectionView
     Measurements.UnitSystems.UnitSystem UnitSystemSetting { get; set; }
 
     HeatExchangerPanel Presenter { get; }
+
+    /// <summary>Puts the form's selectable inputs in the group the status menu and toolbar follow.</summary>
+    void AttachSelectables(ComponentGroup group);
+
+    void DetachSelectables(ComponentGroup group);
 }

@@ -319,9 +319,9 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
     /// Each group is placed one pixel below the one before it and reads that group's new location,
     /// so these steps must keep their order.
     /// </summary>
-    private void SetChoiceLayout(ChoiceMode mode) {
+    private void SetChoiceLayout(ResultMode mode) {
         switch (mode) {
-        case ChoiceMode.None:
+        case ResultMode.None:
             checksGroupBox.Visible = false;
             optionsGroupBox.Location = new System.Drawing.Point(DetailsGroup.Location.X, DetailsGroup.Location.Y + DetailsGroup.Height + 1);
             firstOptionCheck.Checked = false;
@@ -329,15 +329,15 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
             includeGasketCheck.Checked = false;
             includeGasketCheck.TabStop = false;
             break;
-        case ChoiceMode.Single:
-        case ChoiceMode.Multiple:
+        case ResultMode.Simple:
+        case ResultMode.Detailed:
             firstOptionCheck.TabStop = true;
             checksGroupBox.Visible = true;
-            checksGroupBox.Height = mode == ChoiceMode.Single ? 38 : 61;
-            includeGasketCheck.TabStop = mode == ChoiceMode.Multiple;
+            checksGroupBox.Height = mode == ResultMode.Simple ? 38 : 61;
+            includeGasketCheck.TabStop = mode == ResultMode.Detailed;
             // The gasket option keeps its state only in Multiple mode and is cleared in Single
             // mode.
-            includeGasketCheck.Checked = mode != ChoiceMode.Single && includeGasketCheck.Checked;
+            includeGasketCheck.Checked = mode != ResultMode.Simple && includeGasketCheck.Checked;
             optionsGroupBox.Location = new System.Drawing.Point(DetailsGroup.Location.X, checksGroupBox.Location.Y + checksGroupBox.Height + 1);
             break;
         }

@@ -99,7 +99,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 
 				if (IsBatchMode)
 				{
-					owner.SetChoiceLayout(ChoiceMode.None);
+					owner.SetChoiceLayout(ResultMode.None);
 					owner.kwr();
 					// The lists are fetched again after kwr() so the option steps below use the
 					// permitted set as it stands now.
@@ -274,16 +274,16 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 					var allowedSpringLoadedModels = availSpringLoadedModels.Where(m => m.ModelComb.AllowSpringLoaded);
 					if (allowedSpringLoadedModels.Any())
 					{
-						owner.SetChoiceLayout(ChoiceMode.Changeable);
+						owner.SetChoiceLayout(ResultMode.Detailed);
 					}
 					else
 					{
-						owner.SetChoiceLayout(ChoiceMode.Fixed);
+						owner.SetChoiceLayout(ResultMode.Simple);
 					}
 				}
 				else if (IsBatchMode == false)
 				{
-					owner.SetChoiceLayout(ChoiceMode.None);
+					owner.SetChoiceLayout(ResultMode.None);
 				}
 
 				// Cleared only when no exception occurs.

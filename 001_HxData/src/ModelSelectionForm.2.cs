@@ -142,7 +142,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         ResultsProvider.ProfileChanged += new EventHandler<LengthValueEventArgs>(SendToUiContext);
         ResultsProvider.IsDirtyChanged += new EventHandler(HandleSelectionChanged);
         ValidationService = new LengthInputPanel();
-        ChangeTracker = new EntryEditorForm();
+        ChangeTracker = new PageEditor();
         ChangeTracker.Closed += new EventHandler(ShowTruncatedLabel);
         // These run once with a null sender to set the starting state, so the handlers must accept
         // a null sender.
@@ -373,5 +373,17 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         {
             return PresenterInstance;
         }
+    }
+
+    /// <summary>The user whose numbered run the form holds (empty for the current user's new one).</summary>
+    public string SequenceOwner
+    {
+        get { return SequenceSuffix; }
+    }
+
+    public System.Collections.Generic.List<HxData.Model.DuplicateModelComb> DuplicateModels
+    {
+        get { return duplicateModels; }
+        set { duplicateModels = value; }
     }
 }

@@ -98,7 +98,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
     public static string ActiveFileName;
     public static bool IsBatchMode;
     public static bool IsCalculated;
-    public static Fluid ActiveFluid;
+    public static Fluids.Fluid ActiveFluid;
     public static int PendingSideIndex;
 
     /// <summary>
@@ -123,7 +123,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
     private static object SyncLock;
     private IList<InputModelMapper> DuplicateItems;
     private bool IsUnitSystemEnabled;
-    private UnitSystems.UnitSystem unitSystem;
+    private Measurements.UnitSystems.UnitSystem unitSystem;
     private int SequenceNumber;
     private int lastInputId;
     private string SequenceSuffix;
@@ -135,7 +135,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
     private bool isResized;
     private ProfileForm ResultsProvider;
     private LengthInputPanel ValidationService;
-    private EntryEditorForm ChangeTracker;
+    private PageEditor ChangeTracker;
     private bool isFormReady;
     private EventHandler ValueChangedHandler;
     private bool IsLocked;
@@ -158,7 +158,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
     private BindingSource modelBindingSource;
     private BindingSource plateBindingSource;
     private TabPage channelTabPage;
-    private ChannelPanel modelTree;
+    private ThreeStateTreeControl modelTree;
     private Panel headerPanel;
     private Panel bodyPanel;
     private Panel footerPanel;

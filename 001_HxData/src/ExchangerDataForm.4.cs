@@ -99,36 +99,36 @@ public partial class ExchangerDataForm : PersistStateForm {
 			}
 		}
 
-		model.Design.PlateMatl = (MetalMatlCode)this.TitleLabel.SelectedCode;
-		model.Design.PlateThickness = (PlateThickness)this.designPressureValue.SelectedCode;
+		model.Design.PlateMatl = (MetalMatlCode)this.TitleLabel.SelectedEntry;
+		model.Design.PlateThickness = (PlateThickness)this.designPressureValue.SelectedEntry;
 
 		// A design may match several of the types below. Each matching block is applied on its
 		// own.
 		SuperchangerDesign superchangerDesign = model.Design as SuperchangerDesign;
 		if (superchangerDesign != null) {
-			superchangerDesign.Gasket[0] = (GasketMatlCode)this.side1GasketField.SelectedCode;
-			superchangerDesign.Gasket[1] = (GasketMatlCode)this.side2GasketField.SelectedCode;
-			superchangerDesign.Frame.LowerGuideBarMatlCode = (MetalMatlCode)this.LabelSix.SelectedCode;
-			superchangerDesign.Frame.UpperGuideBarMatlCode = (MetalMatlCode)this.LabelTen.SelectedCode;
-			superchangerDesign.Frame.FrameSupportMatlCode = (MetalMatlCode)this.LabelEight.SelectedCode;
-			superchangerDesign.Frame.MetalMatlCode = (MetalMatlCode)this.LabelSeven.SelectedCode;
-			superchangerDesign.Frame.BoltMatlCode = (MetalMatlCode)this.LabelNine.SelectedCode;
-			superchangerDesign.Frame.RollerAssyMatlCode = (MetalMatlCode)this.labelFive.SelectedCode;
-			superchangerDesign.Frame.FootPadMatlCode = (MetalMatlCode)this.footPadMaterialField.SelectedCode;
-			superchangerDesign.Frame.LowerGuideBarSurfaceTypeCode = (SurfaceTypeCode)this.lowerGuideBarSurfaceTypeField.SelectedCode;
-			superchangerDesign.Frame.LowerGuideBarSurfaceColorCode = (SurfaceColorCode)this.lowerGuideBarAssyColorField.SelectedCode;
-			superchangerDesign.Frame.UpperGuideBarSurfaceTypeCode = (SurfaceTypeCode)this.heightMax.SelectedCode;
-			superchangerDesign.Frame.UpperGuideBarSurfaceColorCode = (SurfaceColorCode)this.heightMin.SelectedCode;
-			superchangerDesign.Frame.FrameSupportSurfaceTypeCode = (SurfaceTypeCode)this.frameSupportSurfaceTypeField.SelectedCode;
-			superchangerDesign.Frame.FrameSupportSurfaceColorCode = (SurfaceColorCode)this.frameSupportSurfaceColorField.SelectedCode;
-			superchangerDesign.Frame.FrameSurfaceTypeCode = (SurfaceTypeCode)this.frameSurfaceTypeField.SelectedCode;
-			superchangerDesign.Frame.FrameSurfaceColorCode = (SurfaceColorCode)this.frameSurfaceColorField.SelectedCode;
-			superchangerDesign.Frame.FootPadSurfaceTypeCode = (SurfaceTypeCode)this.footPadSurfaceTypeField.SelectedCode;
-			superchangerDesign.Frame.FootPadSurfaceColorCode = (SurfaceColorCode)this.footPadSurfaceColorField.SelectedCode;
-			superchangerDesign.Frame.BoltAssySurfaceTypeCode = (SurfaceTypeCode)this.boltAssySurfaceTypeField.SelectedCode;
-			superchangerDesign.Frame.SupportTypeCode = (SupportTypeCode)this.frameSupportTypeField.SelectedCode;
-			superchangerDesign.Frame.PressureClassCode = (PressureClassCode)this.framePressureClassField.SelectedCode;
-			superchangerDesign.Frame.BoltDiameterCode = (BoltDiameterCode)this.boltDiameterField.SelectedCode;
+			superchangerDesign.Gasket[0] = (GasketMatlCode)this.side1GasketField.SelectedEntry;
+			superchangerDesign.Gasket[1] = (GasketMatlCode)this.side2GasketField.SelectedEntry;
+			superchangerDesign.Frame.LowerGuideBarMatlCode = (MetalMatlCode)this.LabelSix.SelectedEntry;
+			superchangerDesign.Frame.UpperGuideBarMatlCode = (MetalMatlCode)this.LabelTen.SelectedEntry;
+			superchangerDesign.Frame.FrameSupportMatlCode = (MetalMatlCode)this.LabelEight.SelectedEntry;
+			superchangerDesign.Frame.MetalMatlCode = (MetalMatlCode)this.LabelSeven.SelectedEntry;
+			superchangerDesign.Frame.BoltMatlCode = (MetalMatlCode)this.LabelNine.SelectedEntry;
+			superchangerDesign.Frame.RollerAssyMatlCode = (MetalMatlCode)this.labelFive.SelectedEntry;
+			superchangerDesign.Frame.FootPadMatlCode = (MetalMatlCode)this.footPadMaterialField.SelectedEntry;
+			superchangerDesign.Frame.LowerGuideBarSurfaceTypeCode = (SurfaceTypeCode)this.lowerGuideBarSurfaceTypeField.SelectedEntry;
+			superchangerDesign.Frame.LowerGuideBarSurfaceColorCode = (SurfaceColorCode)this.lowerGuideBarAssyColorField.SelectedEntry;
+			superchangerDesign.Frame.UpperGuideBarSurfaceTypeCode = (SurfaceTypeCode)this.heightMax.SelectedEntry;
+			superchangerDesign.Frame.UpperGuideBarSurfaceColorCode = (SurfaceColorCode)this.heightMin.SelectedEntry;
+			superchangerDesign.Frame.FrameSupportSurfaceTypeCode = (SurfaceTypeCode)this.frameSupportSurfaceTypeField.SelectedEntry;
+			superchangerDesign.Frame.FrameSupportSurfaceColorCode = (SurfaceColorCode)this.frameSupportSurfaceColorField.SelectedEntry;
+			superchangerDesign.Frame.FrameSurfaceTypeCode = (SurfaceTypeCode)this.frameSurfaceTypeField.SelectedEntry;
+			superchangerDesign.Frame.FrameSurfaceColorCode = (SurfaceColorCode)this.frameSurfaceColorField.SelectedEntry;
+			superchangerDesign.Frame.FootPadSurfaceTypeCode = (SurfaceTypeCode)this.footPadSurfaceTypeField.SelectedEntry;
+			superchangerDesign.Frame.FootPadSurfaceColorCode = (SurfaceColorCode)this.footPadSurfaceColorField.SelectedEntry;
+			superchangerDesign.Frame.BoltAssySurfaceTypeCode = (SurfaceTypeCode)this.boltAssySurfaceTypeField.SelectedEntry;
+			superchangerDesign.Frame.SupportTypeCode = (SupportTypeCode)this.frameSupportTypeField.SelectedEntry;
+			superchangerDesign.Frame.PressureClassCode = (PressureClassCode)this.framePressureClassField.SelectedEntry;
+			superchangerDesign.Frame.BoltDiameterCode = (BoltDiameterCode)this.boltDiameterField.SelectedEntry;
 			superchangerDesign.Frame.IsWidthFixed = this.widthEnableCheck.Checked;
 			superchangerDesign.Frame.IsHeightFixed = this.heightEnableCheck.Checked;
 		}
@@ -137,11 +137,11 @@ public partial class ExchangerDataForm : PersistStateForm {
 		if (shellConfiguration != null) {
 			shellConfiguration.Shell.EdgeOffset = this.edgeOffset.SelectedLength;
 			shellConfiguration.Shell.CornerWidth = this.cornerWidth.SelectedLength;
-			shellConfiguration.Shell.MatlCode = (MetalMatlCode)this.LabelThree.SelectedCode;
+			shellConfiguration.Shell.MatlCode = (MetalMatlCode)this.LabelThree.SelectedEntry;
 			shellConfiguration.Shell.CornerHeight = this.cornerHeight.SelectedLength;
-			shellConfiguration.LeftCoverPlate.MatlCode = (MetalMatlCode)this.LabelTwo.SelectedCode;
+			shellConfiguration.LeftCoverPlate.MatlCode = (MetalMatlCode)this.LabelTwo.SelectedEntry;
 			shellConfiguration.LeftCoverPlate.Length = this.flowLength.SelectedLength;
-			shellConfiguration.RightCoverPlate.MatlCode = (MetalMatlCode)this.LabelOne.SelectedCode;
+			shellConfiguration.RightCoverPlate.MatlCode = (MetalMatlCode)this.LabelOne.SelectedEntry;
 			shellConfiguration.RightCoverPlate.Length = this.clearanceLength.SelectedLength;
 		}
 
@@ -244,7 +244,7 @@ public partial class ExchangerDataForm : PersistStateForm {
 			this.Text = String.Format(StringTable.GetText2(13290), this.designInput.SequenceNumber.ToString().PadLeft(6, '0'));
 		}
 		// OnFormClosing removes this handler and hides the menu item again.
-		if (AppSetting.Settings[StringTable.GetText2(24478)].ValueEquals(StringTable.GetText2(4018))) {
+		if (AppSetting.Settings[StringTable.GetText2(24478)].MatchesValue(StringTable.GetText2(4018))) {
 			(this.ParentForm as MainForm2).reportMenuItem.Visible = true;
 			(this.ParentForm as MainForm2).reportMenuItem.Click += new System.EventHandler(this.ShowCostBreakdown);
 		}
@@ -333,13 +333,13 @@ public partial class ExchangerDataForm : PersistStateForm {
 	/// </summary>
 	private void UpdateRunTypeControls() {
 		if (this.rightSelection != null && (this.rightSelection.RunType == RunType.Optimization || this.rightSelection.RunType == RunType.BackCalculation)) {
-			if (AppSetting.HasRunTypeFlag(RunType.Rating) || AppSetting.HasRunTypeFlag(RunType.BackCalculation)) {
+			if (AppSetting.IsRunTypeEnabled(RunType.Rating) || AppSetting.IsRunTypeEnabled(RunType.BackCalculation)) {
 				this.ItemList.ContextMenuStrip = this.contextMenu;
-				this.resultStatus.Visible = this.rightSelection.RunType == RunType.Optimization && AppSetting.HasRunTypeFlag(RunType.Rating);
-				this.copyMenuItem.Visible = this.rightSelection.RunType == RunType.Optimization && AppSetting.HasRunTypeFlag(RunType.Rating);
-				this.messageStatus.Visible = AppSetting.HasRunTypeFlag(RunType.BackCalculation);
-				this.pasteMenuItem.Visible = AppSetting.HasRunTypeFlag(RunType.BackCalculation);
-				if (!AppSetting.HasRunTypeFlag(RunType.BackCalculation)) {
+				this.resultStatus.Visible = this.rightSelection.RunType == RunType.Optimization && AppSetting.IsRunTypeEnabled(RunType.Rating);
+				this.copyMenuItem.Visible = this.rightSelection.RunType == RunType.Optimization && AppSetting.IsRunTypeEnabled(RunType.Rating);
+				this.messageStatus.Visible = AppSetting.IsRunTypeEnabled(RunType.BackCalculation);
+				this.pasteMenuItem.Visible = AppSetting.IsRunTypeEnabled(RunType.BackCalculation);
+				if (!AppSetting.IsRunTypeEnabled(RunType.BackCalculation)) {
 					// With no back-calculation label, the result label moves so its right edge
 					// lines up with that label's right edge.
 					this.resultStatus.Left = this.messageStatus.Right - this.resultStatus.Width;
@@ -367,7 +367,7 @@ public partial class ExchangerDataForm : PersistStateForm {
 		if (model == null) {
 			return;
 		}
-		bool showDetails = AppSetting.Settings[StringTable.GetText2(24493)].ValueEquals(StringTable.GetText2(4018));
+		bool showDetails = AppSetting.Settings[StringTable.GetText2(24493)].MatchesValue(StringTable.GetText2(4018));
 		// The breakdown is worked out for every design. Spiral and modular specifications show
 		// their cost rows in a grid instead.
 		breakdown = model.Design.GetBreakDownInfo(showDetails, CurrencyItem.FindCurrency(AppSettings2.Currency).DbCurrency);

@@ -17,14 +17,14 @@ namespace HxData.Tests.Thermal
         {
             ChannelModel channel = new ChannelModel();
             channel.ChannelName = "T";
-            channel.NuCount = 1;
+            channel.NuCount = 3;
             channel.NuCoefficient = 0.3;
-            channel.XNu = new[] { 0d, 0.7 };
-            channel.CrNu = new[] { 0d };
-            channel.FpCount = 1;
+            channel.XNu = new[] { 0d, 0.7, 0.7, 0.7 };
+            channel.CrNu = new[] { 0d, 0d, 0d };
+            channel.FpCount = 3;
             channel.FpCoefficient = 2.5;
-            channel.XFp = new[] { 0d, 0.25 };
-            channel.CrossFp = new[] { 0d };
+            channel.XFp = new[] { 0d, 0.25, 0.25, 0.25 };
+            channel.CrossFp = new[] { 0d, 0d, 0d };
             return channel;
         }
 
@@ -185,6 +185,52 @@ namespace HxData.Tests.Thermal
             HeatExchangerModel model = Model();
             ExchangerSegment2.PrepareUnit(ref model, null);
             Assert.Throws<InvalidDesignException>(() => RunSolver.CreateResult(Unit(RunType.Rating), model, () => true));
+        }
+
+        [Fact]
+        public void ACondensingSideIsRatedWithItsTwoPhaseCoefficient()
+        {
+            // Steam condensing at its saturation temperature heats the water from 20 to 40 °C.
+            RalriroFluid steam = RalriroFluid.GetFluids().Find(f => f.FluidNumber == 5);
+            HeatExchangerModel model = Model();
+            Temperature saturation = steam.GetDewTemperature();
+            model.Fluids = new Fluid[] { steam, model.Fluids[1] };
+            model.TemperatureStates[0] = new InOut<Temperature>(saturation, saturation.Clone());
+            model.VaporQualities[0] = new InOut<VaporFraction>(new VaporFraction(VaporFractionType.Mass, 1), new VaporFraction(VaporFractionType.Mass, 0));
+            model.FlagStates[0] = new InOut<bool>(true, true);
+            model.FlagOverrides[0] = new InOut<bool>(true, true);
+            model.StreamMassFlows = new MassFlow[] { null, model.StreamMassFlows[1] };
+            ExchangerSegment2.PrepareUnit(ref model, null);
+
+            Calculation result = RunSolver.CreateResult(Unit(RunType.Rating), model, () => false).Coefficients;
+
+            double ts = saturation.Convert(TemperatureType.Celsius);
+            Assert.Equal(((ts - 20) - (ts - 40)) / System.Math.Log((ts - 20) / (ts - 40)), result.Lmtd.Convert(TemperatureIntervalType.Celsius), 2);
+            double condensing = result.FilmCoefficients[0].Convert(HeatCoefficientType.WATTS_M2K);
+            Assert.True(condensing > 100 && condensing < 1e5);
+            Assert.True(result.Margin > 0);
+        }
+
+        [Fact]
+        public void AMultipassUnitPastItsCorrectionFallsBackToTheOutletSolve()
+        {
+            // Equal flows crossing from 80 → 22 °C against 20 → 78 °C leave no usable multi-pass
+            // correction, so the rating falls back to the outlet solver and keeps the plain
+            // 2 K mean difference of the duty it was given.
+            HeatExchangerModel model = Model();
+            model.StreamMassFlows = new[] { new MassFlow(MassFlowType.KiloGramsPerSec, 1), new MassFlow(MassFlowType.KiloGramsPerSec, 1) };
+            model.TemperatureStates[1] = new InOut<Temperature>(C(20), C(78));
+            ExchangerSegment2.PrepareUnit(ref model, null);
+            model.Arrangement = FlowArrangement.Crossflow;
+            Assert.Equal(-2, LmtdCalculator.oza(20, 10, model.TemperatureStates[0], model.TemperatureStates[1], true));
+            BaseExchanger unit = Unit(RunType.Rating);
+            unit.ChannelsPerPass = new[] { new[] { 20, 0 }, new[] { 10, 0 } };
+
+            Calculation result = RunSolver.CreateResult(unit, model, () => false).Coefficients;
+
+            Assert.Equal(2, result.Lmtd.Convert(TemperatureIntervalType.Celsius), 6);
+            double area = (20 + 10 - 1) * 0.5;
+            Assert.Equal(1 * 4.18 * 58 * 1000 / (2 * area), result.OverallCoefficient.Convert(HeatCoefficientType.WATTS_M2K), 0);
         }
 }
 }

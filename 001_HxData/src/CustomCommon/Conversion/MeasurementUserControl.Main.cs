@@ -1,0 +1,31 @@
+using System.ComponentModel;
+
+namespace CustomCommon.Conversion
+{
+    public partial class MeasurementUserControl
+    {
+        /// <summary>
+        /// Whether the unit drop-downs take the Tab key; the main window sets it from the settings
+        /// at start, before any input control is made.
+        /// </summary>
+        public static bool TabStopComboBox { get; set; }
+
+        protected override void OnCreateControl()
+        {
+            unitBox.TabStop = TabStopComboBox;
+            base.OnCreateControl();
+        }
+
+        /// <summary>The entered measurement in the given unit.</summary>
+        public double Convert(object unit)
+        {
+            return SelectedMeasure.Convert(unit);
+        }
+
+        /// <summary>Runs the value's validation as leaving the box does, e.g. after a value is set from code.</summary>
+        public void ValidateInput()
+        {
+            OnValueValidating(this, new CancelEventArgs());
+        }
+    }
+}

@@ -24,6 +24,8 @@ namespace HxData.Tests.Main
         {
             using (var dialog = new ProgressForm())
             {
+                // The UI thread's context, where the save resumes (the test thread pumps it below).
+                System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 var ae = new AsyncEnumerator();
                 var seen = new List<bool>();
                 IAsyncResult run = ae.BeginExecute(SaveSteps(ae, seen), null);

@@ -131,6 +131,12 @@ public class ControlBase : UserControl, ApplyEventArgs
         ShowErrors();
     }
 
+    /// <summary>Validates the control as leaving it does, so its Validating handlers run on a value set from code.</summary>
+    public void ValidateInput()
+    {
+        OnValidating(new CancelEventArgs());
+    }
+
     public void ClearErrors() { ClearError(); }
     public void ShowError(string message) { SetError(message); }
     public void HideError() { ClearError(); }

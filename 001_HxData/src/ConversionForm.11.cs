@@ -302,17 +302,17 @@ public partial class ConversionForm : PersistStateForm, IConversionView
 	/// </summary>
 	private void ReloadOnValidating(object sender, CancelEventArgs e)
 	{
-		this.TryLoadPlatecoilInput(false, false);
+		this.RefreshMeasurements(false, false);
 	}
 
 	private void ReloadOnValidating2(object sender, CancelEventArgs e)
 	{
-		this.TryLoadPlatecoilInput(false, false);
+		this.RefreshMeasurements(false, false);
 	}
 
 	private void ReloadOnValidating3(object sender, CancelEventArgs e)
 	{
-		this.TryLoadPlatecoilInput(false, false);
+		this.RefreshMeasurements(false, false);
 	}
 
 	private static bool IsMaterialCode11(MetalMatlCode m)
@@ -400,7 +400,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
 
 	private static bool RetrieveCurrencyPdf(Currency c)
 	{
-		return c.description == AppSettings2.PdfCurrency;
+		return c.description == AppSettings2.Currency;
 	}
 
 	private static int RetrievePlateThickness(PlateThickness row)

@@ -43,9 +43,9 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 				// The title omits the owner when the current user owns the run or no owner is
 				// recorded. Otherwise it names the last user. Padding turns 42 into "000042".
 				if (lastUserName.Equals(CredentialStore.SharedInstance.UserName) || lastUserName.Length == 0)
-					Text = String.Format(StringTable.GetText2(51783), Labels.EncodeMnemonics(currentRunNumber.ToString().PadLeft(6, '0')));
+					Text = String.Format(StringTable.GetText2(51783), Localizer.FormatMessage(currentRunNumber.ToString().PadLeft(6, '0')));
 				else
-					Text = String.Format(StringTable.GetText2(51812), Labels.EncodeMnemonics(currentRunNumber.ToString().PadLeft(6, '0')), lastUserName);
+					Text = String.Format(StringTable.GetText2(51812), Localizer.FormatMessage(currentRunNumber.ToString().PadLeft(6, '0')), lastUserName);
 			}
 		}
 	}

@@ -620,7 +620,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
 
             // A value outside the range is replaced with the maximum, not moved to the nearer
             // bound. For example, with a range of 10 to 50, an entry of 5 becomes 50.
-            if (!FloatComparer.IsWithin(concentrationB, minConcentration, maxConcentration, 0.0001, false))
+            if (!FloatComparer.IsInRange(concentrationB, minConcentration, maxConcentration, 0.0001, false))
             {
                 concentrationBInput.Text = maxConcentration.ToString();
             }
@@ -630,7 +630,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         double concentrationA = -1;
         double.TryParse(concentrationAInput.Text, out concentrationA);
 
-        if (!FloatComparer.IsWithin(concentrationA, minConcentration, maxConcentration, 0.0001, false))
+        if (!FloatComparer.IsInRange(concentrationA, minConcentration, maxConcentration, 0.0001, false))
         {
             concentrationAInput.Text = maxConcentration.ToString();
         }

@@ -173,10 +173,10 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
             }
         }
 
-        // Platecoil input is loaded only when the level passed every check.
+        // The volume and level are worked out again only when the level passed every check.
         if (capHeightInput.IsValid)
         {
-            TryLoadPlatecoilInput(false, false);
+            RefreshMeasurements(false, false);
         }
     }
 
@@ -257,7 +257,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 
     private void ShowDefaultLayout(object sender, CancelEventArgs e)
     {
-        TryLoadPlatecoilInput(true, false);
+        RefreshMeasurements(true, false);
     }
 
     private void UpdateCheckBoxLayout(object sender, EventArgs e)

@@ -14,8 +14,8 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
     {
         double _drum_volume = b.jkm(coneHeightInput, diameterInput, cylinderLengthInput).Convert(Measurements.VolumeType.CubicMeters);
         float _water_top = 0;
-        float _drum_height = c.jjz();
-        float _drum_width = d.jjz();
+        float _drum_height = c.AsFloat();
+        float _drum_width = d.AsFloat();
 
         // Rim ellipses are 10% of the width tall, and this is half of that. For example, width 100
         // gives a 10 px ellipse with a 5 px half.
@@ -78,14 +78,14 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
     private void DrawPartialFill(System.Windows.Forms.PaintEventArgs a, ConversionSource b, Dimension2 c, Dimension2 d)
     {
         var _drum_volume = b.jkm(coneHeightInput, diameterInput, cylinderLengthInput).Convert(Measurements.VolumeType.CubicMeters);
-        float _drum_width = d.jjz() * 0.25f;
-        float _drum_height = d.jjz() * 0.1f;
+        float _drum_width = d.AsFloat() * 0.25f;
+        float _drum_height = d.AsFloat() * 0.1f;
 
         float _fluid_height = 0;
         float _top = 0;
 
-        float _length = c.jjz();
-        float _height = d.jjz();
+        float _length = c.AsFloat();
+        float _height = d.AsFloat();
 
         float _left = _drum_width / 2;
         float _right = _drum_height / 2;
@@ -194,7 +194,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
     /// </summary>
     private void DrawHorizontalTank(System.Windows.Forms.PaintEventArgs a, ConversionSource b, Dimension2 c, Dimension2 d)
     {
-        float _drum_width = d.jjz();
+        float _drum_width = d.AsFloat();
         float _dish_height = _drum_width * 0.25f;
 
         // Each head holds 0.1309·D³. For example, D = 2 m gives 1.0472 m³.
@@ -238,11 +238,11 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         var _shell = new GraphicsPath();
         _shell.AddArc(0, _top_dish.GetLastPoint().Y - _ellipse_radius, _drum_width, _ellipse_height, 180, -180);
         var _shell_right_top = _shell.GetLastPoint();
-        _shell.AddLine(_shell_right_top.X, _shell_right_top.Y, _shell_right_top.X, c.jjz());
+        _shell.AddLine(_shell_right_top.X, _shell_right_top.Y, _shell_right_top.X, c.AsFloat());
         var _shell_right_bottom = _shell.GetLastPoint();
 
         var _bottom_dish = new GraphicsPath();
-        _bottom_dish.AddLine(0, _top_left.Y, 0, c.jjz());
+        _bottom_dish.AddLine(0, _top_left.Y, 0, c.AsFloat());
         var _bottom_left = _bottom_dish.GetLastPoint();
         _bottom_dish.AddArc(0, _bottom_left.Y - _dish_radius, _drum_width, _dish_height, 180, -180);
 

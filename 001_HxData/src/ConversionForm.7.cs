@@ -120,7 +120,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             parameters.ExportResults = exportCheckBox.Checked;
             parameters.Time = timeInput.SelectedItem as Measurements.Time;
             parameters.FourthLength = fourthLengthInput.SelectedItem as Measurements.Length;
-            parameters.Count = Convert.ToInt32(countInput.NumericValue);
+            parameters.Count = Convert.ToInt32(countInput.Value);
             parameters.Agitated = agitatedCheckBox.Checked;
             parameters.ColdBelowHot = coldBelowHot;
             parameters.Immersion = immersionRadio.Checked;

@@ -214,7 +214,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         }
         catch (Exception ex)
         {
-            MessageBox.Show(Labels.FormatMessage(ex.Message));
+            MessageBox.Show(Localizer.FormatMessage(ex.Message));
             return;
         }
 

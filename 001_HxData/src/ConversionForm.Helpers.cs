@@ -41,3 +41,10 @@ public partial class ConversionForm
         return currency.description == AppSettings2.Currency;
     }
 }
+
+/// <summary>
+/// Thrown when no checked plate thickness qualifies, so the platecoil run has nothing to size.
+/// </summary>
+internal sealed class NoPlateDataException : System.Exception
+{
+}

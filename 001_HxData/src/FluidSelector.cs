@@ -117,12 +117,6 @@ public class FluidSelector : ComboBoxHost
             SelectFluid(fluid.FluidNumber, fluid.Package);
     }
 
-    /// <summary>Validates the selector as leaving it would, so its ValueValidating handlers run.</summary>
-    public void ValidateInput()
-    {
-        OnValidating(new CancelEventArgs());
-    }
-
     private void SelectEntered(Fluid fluid)
     {
         if (fluid == null)

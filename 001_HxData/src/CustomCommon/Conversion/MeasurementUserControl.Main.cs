@@ -23,7 +23,7 @@ namespace CustomCommon.Conversion
         }
 
         /// <summary>Runs the value's validation as leaving the box does, e.g. after a value is set from code.</summary>
-        public void ValidateInput()
+        public new void ValidateInput()
         {
             OnValueValidating(this, new CancelEventArgs());
         }

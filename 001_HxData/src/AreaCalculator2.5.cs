@@ -212,7 +212,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             AnswerSideModel channelState = engineAnswer.Sides[side];
             // The denser of the inlet and outlet states is used, so hold-up mass is the larger of
             // the two. For example, 0.002 m³ at 998 kg/m³ gives 1.996 kg.
-            Density density = Measurement.Max(channelSpec.FluidInfo.GetDensity(channelState.Inlet, channelState.InletPressure).Value, channelSpec.FluidInfo.GetDensity(channelState.Outlet, channelState.OutletPressure).Value);
+            Density density = Measurement.Max(channelSpec.FluidInfo.GetDensity(channelState.Inlet, channelState.InletVaporQuality).Tertiary, channelSpec.FluidInfo.GetDensity(channelState.Outlet, channelState.OutletVaporQuality).Tertiary);
             Mass fluidMass = new Mass(MassType.KiloGrams, engineAnswer.Sides[side].Volume.Convert(VolumeType.CubicMeters) * density.Convert(DensityType.KG_MT3));
             answer.OperatingWeight += fluidMass;
         }

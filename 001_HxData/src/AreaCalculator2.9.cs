@@ -205,7 +205,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             }
             else
             {
-                modularContext.plateTheta = engineAnswer.Sides[0].ModelNames[0].First().ToString();
+                modularContext.plateTheta = engineAnswer.Sides[0].ChannelName[0].First().ToString();
                 modularContext.plateTheta = modularContext.plateTheta.Substring(0, 1);
             }
 
@@ -475,8 +475,8 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             Fluids.Fluid channel1CurrentFluid = input.Sides[input.HotSideIndex].Fluid;
             // Flow is critical only when both outlet vapor mass fractions are set and the upper
             // and lower values differ.
-            isCriticalFlow[input.HotSideIndex] = engineAnswer.Sides[input.HotSideIndex].outVaporUpperOperatingCriticalRelevant.Convert(VaporFractionType.Mass, channel1CurrentFluid) != engineAnswer.Sides[input.HotSideIndex].outVaporLowerOperatingCriticalRelevant.Convert(VaporFractionType.Mass, channel1CurrentFluid)
-                && (!engineAnswer.Sides[input.HotSideIndex].outVaporLowerOperatingCriticalRelevant.IsValueOpen && !engineAnswer.Sides[input.HotSideIndex].outVaporUpperOperatingCriticalRelevant.IsValueOpen);
+            isCriticalFlow[input.HotSideIndex] = engineAnswer.Sides[input.HotSideIndex].InletVaporQuality.Convert(VaporFractionType.Mass, channel1CurrentFluid) != engineAnswer.Sides[input.HotSideIndex].OutletVaporQuality.Convert(VaporFractionType.Mass, channel1CurrentFluid)
+                && (!engineAnswer.Sides[input.HotSideIndex].OutletVaporQuality.IsValueOpen && !engineAnswer.Sides[input.HotSideIndex].InletVaporQuality.IsValueOpen);
             // Assigning to the parameter gives this method a new map. The dictionary the caller
             // passed is not replaced.
             nozzleLocations = NozzleLayout.BuildNozzleMap(input.HotSide, isHotSide1, isCriticalFlow, noOfPasses[input.HotSideIndex].Sum(), noOfPasses[input.ComplementSideIndex].Sum(), input.FlowDirectionFluid);

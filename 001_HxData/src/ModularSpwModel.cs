@@ -590,7 +590,7 @@ public class ModularSpwModel : CalcState
         String secondSidePasses = String.Empty;
         String longName = String.Empty;
         Int32 thickness = Convert.ToInt32(this.PlateThickness.thickness * 10);
-        String firstSide = output.wek.vzy[0].wcb[0];
+        String firstSide = output.wek.vzy[0].ChannelName[0];
         if (firstSide.EndsWith(StringTable.tne(10202)))
         {
             Int32 firstSum = output.wek.vzy[0].wca[0] + output.wek.vzy[0].wca[1];

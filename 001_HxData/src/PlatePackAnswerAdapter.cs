@@ -67,7 +67,7 @@ public class PlatePackAnswerAdapter : ConstructionQuote
 		// even, so 0.6 gives 6.
 		int platethickness = Convert.ToInt32(PlateThickness.thickness * 10);
 
-		orientation = output.wek.vzy[0].wcb[0];
+		orientation = output.wek.vzy[0].ChannelName[0];
 
 		// When the orientation ends in V, vzy[0] holds the leftmost plates; otherwise vzy[1] does
 		// and the two sides swap. vzy needs two entries, each with at least two wca values.

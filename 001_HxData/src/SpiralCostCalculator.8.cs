@@ -232,7 +232,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 			if ((FamilyCodes)hxCalcResult.ModelComb.Model.FamilyCode != FamilyCodes.DPW
 				&& !hxCalcResult.ModelComb.nominalModel.Split('-').First().Trim().Equals("Z"))
 			{ 
-				setPressureType = engineAnswer.Side[0].wcb[0].First().ToString();
+				setPressureType = engineAnswer.Side[0].ChannelName[0].First().ToString();
 				setPressureType = setPressureType.Substring(0, 1);
 			}
 			else 
@@ -705,9 +705,9 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 
 			// Only the hot side is set. It is true when the inlet and outlet mass vapour fractions
 			// are both known and differ. The cold side stays false.
-			goThroughNozzleFlowList[input.wlr] = engineAnswer.Side[input.wlr].wbh.Convert(VaporFractionType.Mass, hotFluid)
-				  != engineAnswer.Side[input.wlr].wbo.Convert(VaporFractionType.Mass, hotFluid) &&
-					 (!engineAnswer.Side[input.wlr].wbo.IsValueOpen && !engineAnswer.Side[input.wlr].wbh.IsValueOpen);
+			goThroughNozzleFlowList[input.wlr] = engineAnswer.Side[input.wlr].InletVaporQuality.Convert(VaporFractionType.Mass, hotFluid)
+				  != engineAnswer.Side[input.wlr].OutletVaporQuality.Convert(VaporFractionType.Mass, hotFluid) &&
+					 (!engineAnswer.Side[input.wlr].OutletVaporQuality.IsValueOpen && !engineAnswer.Side[input.wlr].InletVaporQuality.IsValueOpen);
 
 			// Reassigning this parameter does not change the caller's dictionary.
 			nozzleLocations = NozzleLayout.ComputeNozzleLocations(input.wlp, isCouPlate, goThroughNozzleFlowList,

@@ -30,7 +30,8 @@ namespace HxData.Model
         /// 3 or 12 would read as two sites.
         /// </summary>
         Beijing = 8,
-        MSL = 16
+        MSL = 16,
+        Southsea = 32
     }
     #endregion
 
@@ -65,10 +66,11 @@ namespace HxData.Model
     #region PressureClassCodes
     /// <summary>
     /// Letter names are not in alphabetical order; the numbers 1–14 follow declaration order.
-    /// default(PressureClassCodes) is 0, which has no name.
+    /// default(PressureClassCodes) is 0, None.
     /// </summary>
     public enum PressureClassCodes
     {
+        None = 0,
         K = 1,
         H = 2,
         U = 3,

@@ -45,7 +45,8 @@ namespace HxData.Model
         MoveableFrame = 2,
         ShellSide = 4,
         PlateSide = 8,
-        NotSet=16
+        NotSet=16,
+        Maxchanger = 32
     }
 
     #endregion
@@ -179,6 +180,7 @@ namespace HxData.Model
         GT=17,
         EZ = 18,
         Size150Plus = 19,
+        FKG = 20,
         // The first all-welded family: Model.IsAllWelded counts every code from here on.
         RW = 29,
 

@@ -121,7 +121,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 return;
 
             Nozzle2 firstNozzle, secondNozzle;
-            if (output.Specification.HotSide == SideSelection.Spray)
+            if (output.Specification.HotSide == HeatExchangerSide.Side1)
             {
                 firstNozzle = output.Design.NozzleList.First(IsHotInletFlowThird);
                 secondNozzle = output.Design.NozzleList.First(IsColdInletFlowThird);

@@ -260,7 +260,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             {
                 // Side 1 hot: side 1 enters at its nozzle and leaves at shell nozzle 1, while side
                 // 2 enters at shell nozzle 1 and leaves at its nozzle.
-                if (holder.Context.HotSide == ExchangerSide.Side1)
+                if (holder.Context.HotSide == HeatExchangerSide.Side1)
                 {
                     availableSizes[0] = new InOut<Dictionary<ScheduleNominalSize, HxData.Model.FlangeLocation>>(
                         NozzleFlangeSelector.GetAvailableNominalSizes(holder.modelComb.Model,

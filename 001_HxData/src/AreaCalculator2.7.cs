@@ -271,7 +271,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 		sideConstruction.ShroudLaborPrice = new Pricing(shroudLaborCost, shroudLaborPrice);
 		hxConstruction.ShroudPrice = perMMCost + new Pricing(shroudLaborCost, shroudLaborPrice);
 
-		Pricing[] gasketcosts = gaskets.Select(s => s.GetEffectiveBaseCost(productionLocation)).ToArray();
+		Pricing[] gasketcosts = gaskets.Select(s => (Pricing)s.GetEffectiveBaseCost(productionLocation)).ToArray();
 		for (int i = 0; i < 2; i++) {
 			// Cost-to-price ratio of the gasket's base cost. It turns a labour or adder cost into
 			// a price when the cost row has no positive divisor. For example, cost 80 and price

@@ -18,7 +18,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 			// The query is lazy and runs again on each pass below and inside UseLGasket. Sorting
 			// by base cost, then thickness, makes the first low-profile match the cheapest one
 			// below the rating line.
-			IEnumerable<HxData.Model.PlateAssemblyRating> plateAssys2 = model.PlateAssemblyRatings.Join(model.ModelPlates, MakeMatlThicknessKey, MakeMatlThicknessKeyModel, MakePlateAssemblyPair).Where(costContext.IsBelowRatingLine).OrderBy(costContext.GetBaseCost).ThenBy(a => a.tvn.PlateThickness.thickness).Select(a => a.tvn);
+			IEnumerable<HxData.Model.PlateAssemblyRating> plateAssys2 = model.PlateAssemblyRatings.Join(model.ModelPlates, MakeMatlThicknessKey, MakeMatlThicknessKeyModel, MakePlateAssemblyPair).Where(costContext.IsBelowRatingLine).OrderBy(costContext.GetBaseCost).ThenBy(a => a.First.PlateThickness.thickness).Select(a => a.First);
 			if(productionLocation.Location == HxData.Model.ProductionLocations.WichitaFalls)
 			{
 				if(UseLGasket(plateAssys2, gasketMatlCode, hxCalcResult, noOfPlates, productionLocation))

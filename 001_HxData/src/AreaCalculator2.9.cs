@@ -199,7 +199,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             // text, use a fixed theta text. All others use the first character of side 0's first
             // model name, so an empty name list throws there.
             modularContext.plateTheta = "";
-            if (hxCalcResult.ModelComb.Model.FamilyCode == (Int32)FamilyCodes.DPW || hxCalcResult.ModelComb.nominalModel.Split('-').First().Trim().Equals(StringTable.GetText2(48099)))
+            if (hxCalcResult.ModelComb.Model.FamilyCode.code == (Int32)FamilyCodes.DPW || hxCalcResult.ModelComb.nominalModel.Split('-').First().Trim().Equals(StringTable.GetText2(48099)))
             {
                 modularContext.plateTheta = StringTable.GetText2(24548);
             }

@@ -9,6 +9,11 @@ namespace Common
         {
         }
 
+        public InOut(T inlet)
+        {
+            Inlet = inlet;
+        }
+
         public InOut(T inlet, T outlet)
         {
             Inlet = inlet;

@@ -34,7 +34,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                     vapor = new Measurements.VaporFraction();
                 }
 
-                var secondaryDensity = m.Fluid.GetDensity(tempHigh, vapor).SecondaryUOM;
+                var secondaryDensity = m.Fluid.GetDensity(tempHigh, vapor).Secondary;
                 var velocity = m.Fluid.IsGas
                     ? input.MaxNozzleVelocityGas
                     : input.MaxNozzleVelocityLiquid;

@@ -170,33 +170,33 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 			}
 		}
 
-		hxConstruction.Nozzles.AddRange(GetNozzles(hxCalcResult, engineAnswer,
+		hxConstruction.NozzleList.AddRange(GetNozzles(hxCalcResult, engineAnswer,
 			input, model, productionLocation, modelControl, nozzleLocations, channelNames));
 
-		var topNozzles = hxConstruction.Nozzles.Where(IsSideOneOrFourAlt).OrderBy(GetNozzleLocation3).ToList();
-		var sideNozzles = hxConstruction.Nozzles.Where(IsSideTwoOrThreeAlt).OrderBy(GetNozzleLocation4).ToList();
+		var topNozzles = hxConstruction.NozzleList.Where(IsSideOneOrFourAlt).OrderBy(GetNozzleLocation3).ToList();
+		var sideNozzles = hxConstruction.NozzleList.Where(IsSideTwoOrThreeAlt).OrderBy(GetNozzleLocation4).ToList();
 		var pipeLocations = new NozzleLocation[] { NozzleLocation.M1, NozzleLocation.M2, NozzleLocation.M3, NozzleLocation.M4 };
 
 		// Any nozzle at M1 to M4 makes the movable frame take its thickness with holes.
-		var hasTop = hxConstruction.Nozzles.Any(a => pipeLocations.Contains(a.Location));
+		var hasTop = hxConstruction.NozzleList.Any(a => pipeLocations.Contains(a.Location));
 
 		#region//checking location of M1 M2 M3 M4 for pipe
 
 		// Pipes are marked only at WichitaFalls and only for M1 to M4 nozzles whose connection
 		// requires one.
 		if (input.ProductionLocation.Location.Equals(ProductionLocations.WichitaFalls)) {
-			for (int i = 0; i < hxConstruction.Nozzles.Count; i++) {
-				if (hxConstruction.Nozzles[i].Location.Equals(NozzleLocation.M1) && hxConstruction.Nozzles[i].ConnectionCode.PipeRequired) {
-					hxConstruction.Nozzles[i].HasPipe = true;
+			for (int i = 0; i < hxConstruction.NozzleList.Count; i++) {
+				if (hxConstruction.NozzleList[i].Location.Equals(NozzleLocation.M1) && hxConstruction.NozzleList[i].ConnectionCode.PipeRequired) {
+					hxConstruction.NozzleList[i].HasPipe = true;
 				}
-				else if (hxConstruction.Nozzles[i].Location.Equals(NozzleLocation.M2) && hxConstruction.Nozzles[i].ConnectionCode.PipeRequired) {
-					hxConstruction.Nozzles[i].HasPipe = true;
+				else if (hxConstruction.NozzleList[i].Location.Equals(NozzleLocation.M2) && hxConstruction.NozzleList[i].ConnectionCode.PipeRequired) {
+					hxConstruction.NozzleList[i].HasPipe = true;
 				}
-				else if (hxConstruction.Nozzles[i].Location.Equals(NozzleLocation.M3) && hxConstruction.Nozzles[i].ConnectionCode.PipeRequired) {
-					hxConstruction.Nozzles[i].HasPipe = true;
+				else if (hxConstruction.NozzleList[i].Location.Equals(NozzleLocation.M3) && hxConstruction.NozzleList[i].ConnectionCode.PipeRequired) {
+					hxConstruction.NozzleList[i].HasPipe = true;
 				}
-				else if (hxConstruction.Nozzles[i].Location.Equals(NozzleLocation.M4) && hxConstruction.Nozzles[i].ConnectionCode.PipeRequired) {
-					hxConstruction.Nozzles[i].HasPipe = true;
+				else if (hxConstruction.NozzleList[i].Location.Equals(NozzleLocation.M4) && hxConstruction.NozzleList[i].ConnectionCode.PipeRequired) {
+					hxConstruction.NozzleList[i].HasPipe = true;
 				}
 			}
 		}
@@ -221,7 +221,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 		var frameWeight = frame.Weight;
 		// L-frame mass is left empty when there are no L-frames, since LFrame may be null then.
 		var lframeWeight = hxConstruction.NoOfLFrames > 0 ? hxConstruction.LFrame.Weight * hxConstruction.NoOfLFrames : new Mass();
-		var nozzleWeight = hxConstruction.Nozzles.Sum(GetNozzleMassAlt);
+		var nozzleWeight = hxConstruction.NozzleList.Sum(GetNozzleMassAlt);
 		hxConstruction.DryWeight = plateWeight + channelGasketWeight + frameWeight + lframeWeight + nozzleWeight;
 
 		for (int i = 0; i < 2; i++) {

@@ -149,7 +149,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 		// Throws when no plate matches the plate material.
 		ModelPlate modelPlate = model.ModelPlates.Where(state.MatchesPlateMaterial).First();
 
-		answer.LFrame = LFrameProvider.GetLFrame(productionLocation, model, hxCalcResult.PlateMatlCode);
+		answer.LFrame = LFrameFactory.GetLFrame(productionLocation, model, hxCalcResult.PlateMatlCode);
 
 		// This check must stay before the weight and price steps, which dereference LFrame
 		// whenever NoOfLFrames is above zero.

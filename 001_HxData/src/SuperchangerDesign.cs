@@ -176,6 +176,10 @@ public class SuperchangerDesign : CalcState
 		}
 	}
 
+	public SuperchangerDesign()
+	{
+	}
+
 	public SuperchangerDesign(SuperchangerAnswer answer)
 		: base(answer)
 	{

@@ -178,14 +178,14 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         answer.ModelComb = hxCalcResult.ModelComb;
         // First throws when the model has no plate in the selected material.
         ModelPlate modelPlate = (from p in model.ModelPlates
-                                 where p.Material == hxCalcResult.PlateMatlCode
+                                 where p.MetalMatlCode == hxCalcResult.PlateMatlCode
                                  select p).First<ModelPlate>();
-        MxCoverPlate coverPlate = hxCalcResult.ModelComb.CoverPlate;
-        MxCornerAngle mxCornerAngle = hxCalcResult.ModelComb.CornerAngle;
+        MxCoverPlate coverPlate = hxCalcResult.CoverPlate;
+        MxCornerAngle mxCornerAngle = hxCalcResult.CornerAngle;
         answer.PlateThickness = hxCalcResult.PlateThickness;
         answer.PlateMatl = hxCalcResult.PlateMatlCode;
-        answer.CornerAngleDescription = hxCalcResult.ModelComb.CornerAngle.descr;
-        answer.CoverPlateDescription = hxCalcResult.ModelComb.CoverPlate.descr;
+        answer.CornerAngleDescription = hxCalcResult.CornerAngle.descr;
+        answer.CoverPlateDescription = hxCalcResult.CoverPlate.descr;
         // Unlike the fallback, this sum adds no extra plate. For example, passes {2,1}/{1,0} with
         // channels {5,3}/{8,0} give 10 + 3 + 8 + 0 = 21.
         answer.NoOfPlates = noOfPasses[0][0] * noOfChannels[0][0] + noOfPasses[0][1] * noOfChannels[0][1] + noOfPasses[1][0] * noOfChannels[1][0] + noOfPasses[1][1] * noOfChannels[1][1];

@@ -221,7 +221,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 		var frameWeight = frame.Weight;
 		// L-frame mass is left empty when there are no L-frames, since LFrame may be null then.
 		var lframeWeight = hxConstruction.NoOfLFrames > 0 ? hxConstruction.LFrame.Weight * hxConstruction.NoOfLFrames : new Mass();
-		var nozzleWeight = hxConstruction.NozzleList.Sum(GetNozzleMassAlt);
+		var nozzleWeight = Measurement.Sum<Nozzle2, Mass>(hxConstruction.NozzleList, GetNozzleMassAlt);
 		hxConstruction.DryWeight = plateWeight + channelGasketWeight + frameWeight + lframeWeight + nozzleWeight;
 
 		for (int i = 0; i < 2; i++) {
@@ -315,7 +315,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 		// times plate count.
 		hxConstruction.PlatePackPrice = (fixedCostPerChannel * hxConstruction.NoOfPlates) +
 			((gasketcosts[0] + gasketcosts[1]) / 2 * hxConstruction.NoOfGaskets);
-		hxConstruction.NozzlePrice = hxConstruction.Nozzles.SumAmountsBy(GetNozzlePriceAlt);
+		hxConstruction.NozzlePrice = hxConstruction.NozzleList.SumAmountsBy(GetNozzlePriceAlt);
 
 		hxConstruction.FramePrice = (Pricing)frame.GetEffectiveBaseCost(productionLocation);
 		// Ratio taken from the bare frame price before any L-frame price is added, so the ASME

@@ -20,10 +20,10 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         buildContext.modelSet = input;
         ModularSpwModel modularSPWConstruction = new ModularSpwModel();
         buildContext.plateLimits = modularSPWConstruction;
-        ConstructionCosts constructionCosts = new ConstructionCosts();
+        BreakDownReport constructionCosts = new BreakDownReport();
         // Costs is attached now and filled at the end, so the returned construction and its Costs
         // are the same objects that get filled.
-        modularSPWConstruction.Costs = constructionCosts;
+        modularSPWConstruction.Breakdown = constructionCosts;
         DataContext dataContext = hxCalcResult.CalcContext;
 
         try
@@ -480,7 +480,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             // Assigning to the parameter gives this method a new map. The dictionary the caller
             // passed is not replaced.
             nozzleLocations = NozzleLayout.BuildNozzleMap(input.HotSide, isHotSide1, isCriticalFlow, noOfPasses[input.HotSideIndex].Sum(), noOfPasses[input.ComplementSideIndex].Sum(), input.FlowDirectionFluid);
-            modularSPWConstruction.plateConConnList.AddRange(GetNozzles(hxCalcResult, engineAnswer, input, model, productionLocation, modelControl, nozzleLocations, channelNames));
+            modularSPWConstruction.NozzleList.AddRange(GetNozzles(hxCalcResult, engineAnswer, input, model, productionLocation, modelControl, nozzleLocations, channelNames));
 
             // Each nozzle adds its parts to the part lists again. A connection, fitting or pad
             // shared by four nozzles therefore appears four times and is costed four times in the
@@ -488,7 +488,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             // inlet-index side, and hot nozzles get them when the hot side is. Otherwise the
             // nozzle gets shell-side parts. Only shell-side nozzles get a reinforcement pad.
             // Nozzles with any other NozzleFlow get no parts.
-            foreach (Nozzle2 plateConnection in modularSPWConstruction.plateConConnList)
+            foreach (Nozzle2 plateConnection in modularSPWConstruction.NozzleList)
             {
                 if (plateConnection.NozzleFlow == NozzleFlow.ColdInlet || plateConnection.NozzleFlow == NozzleFlow.ColdOutlet)
                 {
@@ -635,9 +635,9 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             modularSPWConstruction.ModularShell.InsideDiameter = new Length(LengthType.MilliMeter, modularSPWConstruction.ModularShell.PlateDiameter.diameter.Convert(LengthType.MilliMeter) + (2 * modularSPWConstruction.ModularShell.annularSpacing));
             modularSPWConstruction.ModularShell.OutsideDiameter = new Length(LengthType.MilliMeter, modularSPWConstruction.ModularShell.PlateDiameter.diameter.Convert(LengthType.MilliMeter) + (2 * (modularSPWConstruction.ModularShell.annularSpacing + modularSPWConstruction.ModularShell.ShellThickness.thickness.Convert(LengthType.MilliMeter))));
 
-            Dictionary<Pricing, ModularSPWLaborTime> laborOperations = new Dictionary<Pricing, ModularSPWLaborTime>();
-            Dictionary<Pricing, ModularSPWMaterialCost> cost = new Dictionary<Pricing, ModularSPWMaterialCost>();
-            Dictionary<Pricing, String> uop = new Dictionary<Pricing, String>();
+            Dictionary<Pricing2, ModularSPWLaborTime> laborOperations = new Dictionary<Pricing2, ModularSPWLaborTime>();
+            Dictionary<Pricing2, ModularSPWMaterialCost> cost = new Dictionary<Pricing2, ModularSPWMaterialCost>();
+            Dictionary<Pricing2, String> uop = new Dictionary<Pricing2, String>();
             Pricing unitOfTotalMaterialCost = new Pricing();
             // This yields the distinct labor sequence numbers for this build. The switch below
             // handles each one.
@@ -664,7 +664,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 // other sequence is charged once with the plate filter.
                 if (filterState.Sequence == 200)
                 {
-                    foreach (Nozzle2 plateConnection in modularSPWConstruction.plateConConnList)
+                    foreach (Nozzle2 plateConnection in modularSPWConstruction.NozzleList)
                     {
                         FirstWorkCenterRateFilter rateFilter = new FirstWorkCenterRateFilter();
                         rateFilter.Matcher = filterState;
@@ -706,7 +706,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 {
                     if (modularContext.modularShellFitting != null)
                     {
-                        foreach (Nozzle2 plateConnection in modularSPWConstruction.plateConConnList)
+                        foreach (Nozzle2 plateConnection in modularSPWConstruction.NozzleList)
                         {
                             SecondWorkCenterRateFilter rateFilter = new SecondWorkCenterRateFilter();
                             rateFilter.Matcher = filterState;
@@ -735,7 +735,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 }
                 else if (filterState.Sequence == 220)
                 {
-                    foreach (Nozzle2 plateConnection in modularSPWConstruction.plateConConnList)
+                    foreach (Nozzle2 plateConnection in modularSPWConstruction.NozzleList)
                     {
                         ShellLaborContext rateFilter = new ShellLaborContext();
                         rateFilter.Matcher = filterState;
@@ -807,7 +807,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 }
                 else if (filterState.Sequence == 230)
                 {
-                    foreach (Nozzle2 plateConnection in modularSPWConstruction.plateConConnList)
+                    foreach (Nozzle2 plateConnection in modularSPWConstruction.NozzleList)
                     {
                         PadLaborContext rateFilter = new PadLaborContext();
                         rateFilter.Matcher = filterState;
@@ -978,15 +978,15 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             // The per-unit total is the material and labor sums added together. Prices collected
             // in uop for fittings and reducers are not part of it. For example, 1000 material plus
             // 250 labor gives 1250, and three units give 3750.
-            modularSPWConstruction.material = unitOfTotalMaterialCost + unitOfLaborCost;
-            modularSPWConstruction.unitOfASProcess = modularSPWConstruction.material * (double)engineAnswer.TotalUnits;
+            modularSPWConstruction.UnitPrice = unitOfTotalMaterialCost + unitOfLaborCost;
+            modularSPWConstruction.ClientCost = modularSPWConstruction.UnitPrice * (double)engineAnswer.TotalUnits;
             constructionCosts.modularSPWMaterialCosts = cost;
             constructionCosts.modularSPWLaborCosts = laborOperations;
-            constructionCosts.TotalMaterialCost = unitOfTotalMaterialCost;
-            constructionCosts.TotalLaborCost = unitOfLaborCost;
-            constructionCosts.TotalCost = modularSPWConstruction.material;
-            constructionCosts.MissingList = missingFittingsOrParts;
-            modularSPWConstruction.uop = uop;
+            constructionCosts.PipeCost = unitOfTotalMaterialCost;
+            constructionCosts.ElbowCost = unitOfLaborCost;
+            constructionCosts.ReducerCost = modularSPWConstruction.UnitPrice;
+            constructionCosts.ExtraCostRows = missingFittingsOrParts;
+            modularSPWConstruction.MaterialAdderCosts = uop;
         }
         catch (Exception)
         {

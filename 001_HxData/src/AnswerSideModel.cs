@@ -144,6 +144,15 @@ public class AnswerSideModel
     }
 
     /// <summary>
+    /// The higher of the inlet and outlet temperatures, in the database unit the settings hold
+    /// their limits in.
+    /// </summary>
+    public double MaxTemperature
+    {
+        get { return System.Math.Max(Inlet.Convert(Temperature.GetDatabaseUOM()), Outlet.Convert(Temperature.GetDatabaseUOM())); }
+    }
+
+    /// <summary>
     /// Passes references without copying, so the output's arrays are this model's arrays.
     /// </summary>
     public EngineAnswerSide ToEngineAnswerSide()

@@ -422,7 +422,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             // Warns when the drop is above 30% of the allowed drop. Example: allowed 100 gives 30,
             // so a drop of 31 warns and 30 does not. An allowed drop of zero warns for any
             // positive drop. count is 0 exactly when the limit is exceeded.
-            bool exceedsLimit = input.Performance.Sides[i].PressureDrop > input.Performance.Sides[i].AllowedPressureDrop*0.3;
+            bool exceedsLimit = input.Performance.Sides[i].PressureDrop > input.Specification.Sides[i].AllowedPressureDrop*0.3;
             var count = exceedsLimit ? 0 : 1;
             if (count == 0)
             {

@@ -10,19 +10,6 @@ namespace HxData.Tests.Sketch
     /// </summary>
     public class FlangeSymbolTests
     {
-        private static bool IsDark(Bitmap bitmap, int x, int y)
-        {
-            return bitmap.GetPixel(x, y).GetBrightness() < 0.5f;
-        }
-
-        private static Bitmap WhiteBitmap(int width, int height, out Graphics graphics)
-        {
-            var bitmap = new Bitmap(width, height);
-            graphics = Graphics.FromImage(bitmap);
-            graphics.Clear(Color.White);
-            return bitmap;
-        }
-
         [Fact]
         public void TheSlipOnFlangeIsDrawnAtTheNozzleEndAndMeasuresWhatItDraws()
         {
@@ -36,7 +23,7 @@ namespace HxData.Tests.Sketch
                 var length = new Dimension(6f, DimensionUnit.Inches);
                 var origin = new Point(20, 20);
                 Graphics g;
-                using (Bitmap bitmap = WhiteBitmap(140, 80, out g))
+                using (Bitmap bitmap = Pixels.White(140, 80, out g))
                 {
                     float depth = flange.ComputeOffset(size, length, origin, g);
                     g.Dispose();
@@ -45,13 +32,13 @@ namespace HxData.Tests.Sketch
                     Assert.Equal(flange.ComputeOffsetOf(size), depth);
                     Assert.Equal(15f, depth);
                     // Top line, both sides of the 80 px body and the foot below it.
-                    Assert.True(IsDark(bitmap, 20 + 40, 20));
-                    Assert.True(IsDark(bitmap, 20, 20 + 5));
-                    Assert.True(IsDark(bitmap, 20 + 80, 20 + 5));
-                    Assert.True(IsDark(bitmap, 20 + 15, 20 + 11 + 3));
+                    Assert.True(Pixels.IsDark(bitmap, 20 + 40, 20));
+                    Assert.True(Pixels.IsDark(bitmap, 20, 20 + 5));
+                    Assert.True(Pixels.IsDark(bitmap, 20 + 80, 20 + 5));
+                    Assert.True(Pixels.IsDark(bitmap, 20 + 15, 20 + 11 + 3));
                     // Nothing inside the body, nor past its right side.
-                    Assert.False(IsDark(bitmap, 20 + 40, 20 + 5));
-                    Assert.False(IsDark(bitmap, 20 + 90, 20 + 5));
+                    Assert.False(Pixels.IsDark(bitmap, 20 + 40, 20 + 5));
+                    Assert.False(Pixels.IsDark(bitmap, 20 + 90, 20 + 5));
                 }
             }
             finally
@@ -71,7 +58,7 @@ namespace HxData.Tests.Sketch
                 Measurement2.UnitScale = 8f;
                 var origin = new Point(10, 10);
                 Graphics g;
-                using (Bitmap frame = WhiteBitmap(120, 90, out g))
+                using (Bitmap frame = Pixels.White(120, 90, out g))
                 {
                     float frameDepth = new ComponentSymbolRenderer().MeasureSecond(
                         new Measurement2(4f, DimensionUnit.Inch), new Measurement2(6f, DimensionUnit.Inch), origin, g);
@@ -80,7 +67,7 @@ namespace HxData.Tests.Sketch
                     Assert.Equal(3f, Dimension.xmz);
 
                     Dimension.xmz = 8f;
-                    using (Bitmap other = WhiteBitmap(120, 90, out g))
+                    using (Bitmap other = Pixels.White(120, 90, out g))
                     {
                         float depth = new NodeShapeRenderer().ComputeOffset(
                             new Dimension(4f, DimensionUnit.Inch), new Dimension(6f, DimensionUnit.Inch), origin, g);
@@ -88,8 +75,8 @@ namespace HxData.Tests.Sketch
                         Assert.Equal(depth, frameDepth);
                         for (int x = 0; x < 120; x++)
                             for (int y = 0; y < 90; y++)
-                                Assert.Equal(IsDark(other, x, y), IsDark(frame, x, y));
-                        Assert.True(IsDark(frame, 10 + 32, 10));
+                                Assert.Equal(Pixels.IsDark(other, x, y), Pixels.IsDark(frame, x, y));
+                        Assert.True(Pixels.IsDark(frame, 10 + 32, 10));
                     }
                 }
             }

@@ -27,24 +27,8 @@ namespace HxData.Tests.Sketch
 
         private static Rectangle Render(SketchRenderer sketch, int width, int height, out Bitmap bitmap)
         {
-            bitmap = new Bitmap(width, height);
-            using (Graphics g = Graphics.FromImage(bitmap))
-            {
-                g.Clear(Color.White);
-                SketchRenderer.RenderSketch(sketch, g, new Rectangle(0, 0, width, height));
-            }
-            // The bounds of what was drawn.
-            int left = width, top = height, right = -1, bottom = -1;
-            for (int x = 0; x < width; x++)
-                for (int y = 0; y < height; y++)
-                    if (bitmap.GetPixel(x, y).GetBrightness() < 0.5f)
-                    {
-                        left = System.Math.Min(left, x);
-                        right = System.Math.Max(right, x);
-                        top = System.Math.Min(top, y);
-                        bottom = System.Math.Max(bottom, y);
-                    }
-            return Rectangle.FromLTRB(left, top, right + 1, bottom + 1);
+            bitmap = Pixels.Render(sketch, width, height);
+            return Pixels.Drawn(bitmap);
         }
 
         [Fact]
@@ -114,7 +98,7 @@ namespace HxData.Tests.Sketch
                     Assert.True(drawnBoxed.Bottom > drawnWith.Bottom);
                     int darkInBottomRow = 0;
                     for (int x = 0; x < 800; x++)
-                        if (boxed.GetPixel(x, drawnBoxed.Bottom - 1).GetBrightness() < 0.5f)
+                        if (Pixels.IsDark(boxed, x, drawnBoxed.Bottom - 1))
                             darkInBottomRow++;
                     // Four boxes side by side, ten pixels apart.
                     Assert.True(darkInBottomRow > 200);

@@ -11,21 +11,6 @@ namespace HxData.Tests.Sketch
     /// </summary>
     public class SketchDrawingTests
     {
-        private static bool IsDark(Bitmap bitmap, int x, int y)
-        {
-            return bitmap.GetPixel(x, y).GetBrightness() < 0.5f;
-        }
-
-        private static int CountDark(Bitmap bitmap)
-        {
-            int count = 0;
-            for (int x = 0; x < bitmap.Width; x++)
-                for (int y = 0; y < bitmap.Height; y++)
-                    if (IsDark(bitmap, x, y))
-                        count++;
-            return count;
-        }
-
         private static Bitmap DrawNozzle(Nozzle nozzle, Point start)
         {
             var bitmap = new Bitmap(200, 160);
@@ -51,14 +36,14 @@ namespace HxData.Tests.Sketch
                 using (Bitmap bitmap = DrawNozzle(nozzle, start))
                 {
                     // The body's sides, 20 px either side of the point, below the flange.
-                    Assert.True(IsDark(bitmap, 100 - 20, 120 - 20));
-                    Assert.True(IsDark(bitmap, 100 + 20, 120 - 20));
-                    Assert.False(IsDark(bitmap, 100, 120 - 20));
+                    Assert.True(Pixels.IsDark(bitmap, 100 - 20, 120 - 20));
+                    Assert.True(Pixels.IsDark(bitmap, 100 + 20, 120 - 20));
+                    Assert.False(Pixels.IsDark(bitmap, 100, 120 - 20));
                     // The flange's top line, 60 px up, runs wider than the body.
-                    Assert.True(IsDark(bitmap, 100 - 30, 120 - 60));
-                    Assert.True(IsDark(bitmap, 100 + 30, 120 - 60));
+                    Assert.True(Pixels.IsDark(bitmap, 100 - 30, 120 - 60));
+                    Assert.True(Pixels.IsDark(bitmap, 100 + 30, 120 - 60));
                     // Nothing below the point.
-                    Assert.False(IsDark(bitmap, 100, 120 + 10));
+                    Assert.False(Pixels.IsDark(bitmap, 100, 120 + 10));
                 }
             }
             finally
@@ -81,8 +66,8 @@ namespace HxData.Tests.Sketch
                 using (Bitmap a = DrawNozzle(threaded, new Point(100, 120)))
                 using (Bitmap b = DrawNozzle(shortNozzle, new Point(100, 120)))
                 {
-                    Assert.Equal(0, CountDark(a));
-                    Assert.Equal(0, CountDark(b));
+                    Assert.True(Pixels.Drawn(a).IsEmpty);
+                    Assert.True(Pixels.Drawn(b).IsEmpty);
                 }
             }
             finally
@@ -96,19 +81,14 @@ namespace HxData.Tests.Sketch
         {
             // A 24 in tank with twelve 10 in plates, laid out below the header picture.
             SketchRenderer sketch = new DimensionedSketch(24d, 10d, 10d, 10d, 10d, 12, true, true, 1);
-            using (var bitmap = new Bitmap(800, 700))
+            using (Bitmap bitmap = Pixels.Render(sketch, 800, 700))
             {
-                using (Graphics g = Graphics.FromImage(bitmap))
-                {
-                    g.Clear(Color.White);
-                    SketchRenderer.RenderSketch(sketch, g, new Rectangle(0, 0, 800, 700));
-                }
                 // The layout frame: from (100, 240), 180 px narrower than the area less its
                 // 3 px border, 300 px shorter than the area after the 120 px header picture.
-                Assert.True(IsDark(bitmap, 100, 300));
-                Assert.True(IsDark(bitmap, 100 + 794 - 180, 300));
-                Assert.True(IsDark(bitmap, 300, 240));
-                Assert.False(IsDark(bitmap, 300, 300));
+                Assert.True(Pixels.IsDark(bitmap, 100, 300));
+                Assert.True(Pixels.IsDark(bitmap, 100 + 794 - 180, 300));
+                Assert.True(Pixels.IsDark(bitmap, 300, 240));
+                Assert.False(Pixels.IsDark(bitmap, 300, 300));
             }
         }
     }

@@ -52,7 +52,7 @@ internal sealed class ShellOutline
     /// inch (a preference of 0 or less fits only), and places the shell centred across the area.
     /// Returns the pixels per inch.
     /// </summary>
-    public float Fit(Rectangle area, float preferredPixelsPerInch)
+    private float Fit(Rectangle area, float preferredPixelsPerInch)
     {
         float fit = Math.Min(area.Width / Width, area.Height / Height);
         PixelsPerInch = preferredPixelsPerInch > 0 ? Math.Min(fit, preferredPixelsPerInch) : fit;
@@ -155,7 +155,7 @@ internal sealed class ShellOutline
     /// Draws the shell, the plate pack inside it (dashed) and the end covers, which stand out of
     /// the shell by the base reach; a removable pack shows its covers bolted (a dashed bolt line).
     /// </summary>
-    public void DrawShell(Graphics g, bool removable)
+    private void DrawShell(Graphics g, bool removable)
     {
         float ppi = PixelsPerInch;
         RectangleF shell = Shell;
@@ -195,7 +195,7 @@ internal sealed class ShellOutline
     /// top, 7 and 8 under it between the supports, 3 and 4 out of the right cover, 1 and 2 out of
     /// the left cover.
     /// </summary>
-    public void NozzlePlaces(out Point[] places, out float[] turns)
+    private void NozzlePlaces(out Point[] places, out float[] turns)
     {
         RectangleF shell = Shell;
         float quarter = shell.Height / 4f;

@@ -20,9 +20,6 @@ public partial class CustomerDetails
         Reference = customer.ReferenceNumber ?? string.Empty;
     }
 
-    /// <summary>Whether the details stand for a customer (the drop-down's entries were confirmed).</summary>
-    public bool IsValid { get; set; }
-
     /// <summary>Whether the details came with a recalled run rather than from the user.</summary>
     public bool IsLoadedFromRun { get; set; }
 

@@ -473,8 +473,8 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 
         public void ShowStateText(object state)
         {
-            // Falls back to looked-up text when the length is not valid.
-            if (State.Length.IsValid)
+            // The customer is shown once its drop-down was closed; until then the looked-up text.
+            if (State.Length.IsClosed)
             {
                 Owner.helpLink.Text = State.Length.ToString();
                 return;

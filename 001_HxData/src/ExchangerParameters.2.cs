@@ -1,8 +1,6 @@
 using System;
 using Common;
 using HxData.Model;
-using HxData.Controller;
-using HxAtlas;
 using Wintellect.Threading.AsyncProgModel;
 using Environment = System.Environment;
 using Measurements;

@@ -140,7 +140,7 @@ public class PlateExchangerCalculator {
                 maxChannelVelocities[side] = InputData.MaxChannelVelocityGas;
                 maxNozzleVelocities[side] = InputData.MaxNozzleVelocityGas;
                 maxPortVelocities[side] = InputData.MaxPortVelocityGas;
-            } else if (InputData.Sides[side].HasVaporPhase) {
+            } else if (InputData.Sides[side].IsTwoPhase) {
                 if (ModelComb.Model.FamilyCode.code < 30) {
                     maxChannelVelocities[side] = new Measurements.Velocity(Measurements.VelocityType.MeterPerSec, 150d);
                     maxNozzleVelocities[side] = new Measurements.Velocity(Measurements.VelocityType.MeterPerSec, 150d);
@@ -173,14 +173,14 @@ public class PlateExchangerCalculator {
         exchanger.FamilyCode = ModelComb.Model.FamilyCode.Code;
         // Input connection flags per side. For spirals they are rewritten near the end of this
         // method, so that step must stay after this one.
-        exchanger.ConnectionFlags = new Common.InOut<bool>[] { new Common.InOut<bool>(InputData.Sides[0].InletConnectionFlag, InputData.Sides[0].OutletConnectionFlag), new Common.InOut<bool>(InputData.Sides[1].InletConnectionFlag, InputData.Sides[1].OutletConnectionFlag) };
-        exchanger.Passes = new int[][] { new int[] { InputData.Sides[0].PrimaryPasses, InputData.Sides[0].SecondaryPasses }, new int[] { InputData.Sides[1].PrimaryPasses, InputData.Sides[1].SecondaryPasses } };
+        exchanger.ConnectionFlags = new Common.InOut<bool>[] { new Common.InOut<bool>(InputData.Sides[0].ConsiderDoubleInlet, InputData.Sides[0].ConsiderDoubleOutlet), new Common.InOut<bool>(InputData.Sides[1].ConsiderDoubleInlet, InputData.Sides[1].ConsiderDoubleOutlet) };
+        exchanger.Passes = new int[][] { new int[] { InputData.Sides[0].NoOfPassesSplit1, InputData.Sides[0].NoOfPassesSplit2 }, new int[] { InputData.Sides[1].NoOfPassesSplit1, InputData.Sides[1].NoOfPassesSplit2 } };
         exchanger.NoOfParallelUnits = InputData.NoOfParallelUnits;
         // Any positive parallel count marks the unit as parallel. Serial units are clamped to at
         // least 1, so 0 or a negative count runs as 1.
         exchanger.IsParallel = InputData.NoOfParallelUnits > 0;
         exchanger.NoOfSerialUnits = Math.Max(1, InputData.NoOfSerialUnits);
-        exchanger.ChannelsPerPass = new int[][] { new int[] { InputData.Sides[0].PrimaryChannels, InputData.Sides[0].SecondaryChannels }, new int[] { InputData.Sides[1].PrimaryChannels, InputData.Sides[1].SecondaryChannels } };
+        exchanger.ChannelsPerPass = new int[][] { new int[] { InputData.Sides[0].NoOfChannelsSplit1, InputData.Sides[0].NoOfChannelsSplit2 }, new int[] { InputData.Sides[1].NoOfChannelsSplit1, InputData.Sides[1].NoOfChannelsSplit2 } };
         exchanger.Oversurface = InputData.Oversurface;
         exchanger.HasLFrames = ModelComb.Model.ModelLFrames.Count > 0;
         exchanger.NozzleAreas = new Common.InOut<Measurements.Area>[] { new Common.InOut<Measurements.Area>(NozzleSizes[0].Inlet.FlowArea, NozzleSizes[0].Outlet.FlowArea), new Common.InOut<Measurements.Area>(NozzleSizes[1].Inlet.FlowArea, NozzleSizes[1].Outlet.FlowArea) };
@@ -228,20 +228,20 @@ public class PlateExchangerCalculator {
         exchanger.HasChannelsSpecified = new bool[] { exchanger.ChannelsPerPass[0].Sum() > 0, exchanger.ChannelsPerPass[1].Sum() > 0 };
 
         NozzleSet factors = new NozzleSet();
-        factors.FactorA = InputData.PerformanceFactor.A;
-        factors.FactorB = InputData.PerformanceFactor.B;
-        factors.FactorC = InputData.PerformanceFactor.C;
-        factors.ExponentA = DefaultFactors.ExponentA;
-        factors.ExponentC = DefaultFactors.ExponentC;
+        factors.FactorA = InputData.PerformanceFactor.FactorA;
+        factors.FactorB = InputData.PerformanceFactor.FactorB;
+        factors.FactorC = InputData.PerformanceFactor.FactorC;
+        factors.ExponentA = PerformanceFactorSet.MaxFactor;
+        factors.ExponentC = PerformanceFactorSet.MinFactor;
 
         // Uses the first exception matching both the model combination and the performance factor.
         // With no match, the exception factors keep their defaults.
         HxData.Model.PerformanceFactorException factorException = CalcContext.PerformanceFactorExceptions
-            .Where(pfe => pfe.modelCombId == ModelComb.modelCombId && pfe.performanceFactorId == InputData.PerformanceFactor.Id)
+            .Where(pfe => pfe.modelCombId == ModelComb.modelCombId && pfe.performanceFactorId == InputData.PerformanceFactor.Level)
             .FirstOrDefault();
         if (factorException != null) {
-            factors.ExceptionFactorA = factorException.A;
-            factors.ExceptionFactorC = factorException.C;
+            factors.ExceptionFactorA = factorException.CoefficientA;
+            factors.ExceptionFactorC = factorException.CoefficientC;
         }
         // All-welded and DRARETRA models never apply factors A or C, even when values are given.
         if (ModelComb.Model.IsAllWelded || ModelComb.IsDRARETRA) {
@@ -330,7 +330,7 @@ public class PlateExchangerCalculator {
         HeatExchangerModel model = new HeatExchangerModel();
         model.FlowDirection = InputData.FlowDirectionFluid;
         model.StreamMassFlows = new Measurements.MassFlow[] { InputData.Sides[0].MassFlow, InputData.Sides[1].MassFlow };
-        model.FlowReversed = new bool[] { InputData.Sides[0].IsFlowReversed, InputData.Sides[1].IsFlowReversed };
+        model.FlowReversed = new bool[] { InputData.Sides[0].AnyFlowUserSpecified, InputData.Sides[1].AnyFlowUserSpecified };
         model.Fluids = new Fluids.Fluid[] { InputData.Sides[0].Fluid, InputData.Sides[1].Fluid };
         // For plates, all input fouling goes through the first resistance and the second stays
         // empty. For spirals, the second is replaced by the side-2 fouling further down.
@@ -341,9 +341,9 @@ public class PlateExchangerCalculator {
         // wall temperature belongs to the hot side.
         model.SideSwapped = new bool[] { InputData.HotSide == Common.HeatExchangerSide.Side1, InputData.HotSide == Common.HeatExchangerSide.Side2 };
         model.TemperatureStates = new Common.InOut<Measurements.Temperature>[] { new Common.InOut<Measurements.Temperature>(InputData.Sides[0].InletTemperature, InputData.Sides[0].OutletTemperature), new Common.InOut<Measurements.Temperature>(InputData.Sides[1].InletTemperature, InputData.Sides[1].OutletTemperature) };
-        model.FlagStates = new Common.InOut<bool>[] { new Common.InOut<bool>(InputData.Sides[0].InletFlag, InputData.Sides[0].OutletFlag), new Common.InOut<bool>(InputData.Sides[1].InletFlag, InputData.Sides[1].OutletFlag) };
+        model.FlagStates = new Common.InOut<bool>[] { new Common.InOut<bool>(InputData.Sides[0].InletUserSpecified, InputData.Sides[0].OutletUserSpecified), new Common.InOut<bool>(InputData.Sides[1].InletUserSpecified, InputData.Sides[1].OutletUserSpecified) };
         model.VaporQualities = new Common.InOut<Measurements.VaporFraction>[] { new Common.InOut<Measurements.VaporFraction>(InputData.Sides[0].InletVaporFraction, InputData.Sides[0].OutletVaporFraction), new Common.InOut<Measurements.VaporFraction>(InputData.Sides[1].InletVaporFraction, InputData.Sides[1].OutletVaporFraction) };
-        model.FlagOverrides = new Common.InOut<bool>[] { new Common.InOut<bool>(InputData.Sides[0].InletFlagOverride, InputData.Sides[0].OutletFlagOverride), new Common.InOut<bool>(InputData.Sides[1].InletFlagOverride, InputData.Sides[1].OutletFlagOverride) };
+        model.FlagOverrides = new Common.InOut<bool>[] { new Common.InOut<bool>(InputData.Sides[0].InletVaporQualityUserSpecified, InputData.Sides[0].OutletVaporQualityUserSpecified), new Common.InOut<bool>(InputData.Sides[1].InletVaporQualityUserSpecified, InputData.Sides[1].OutletVaporQualityUserSpecified) };
         model.Arrangement = InputData.MultiPassAlgorithm;
         if (InputData.IsSpiral) {
             model.Resistances[1] = InputData.Side2FoulingResistance;
@@ -460,7 +460,7 @@ public class PlateExchangerCalculator {
             coldWallTemperature = output.Coefficients.WallTemperatures[0];
         }
 
-        ChannelState[] channels = new ChannelState[2];
+        AnswerSideModel[] channels = new AnswerSideModel[2];
         for (int i = 0; i <= 1; i++) {
             Measurements.Temperature inletTemperature = output.Model.TemperatureStates[i].Inlet;
             Measurements.Temperature outletTemperature = output.Model.TemperatureStates[i].Outlet;
@@ -508,14 +508,14 @@ public class PlateExchangerCalculator {
                 // Spirals carry no channel names and keep an empty volume.
                 channelNames = new string[] { "", "" };
             }
-            channels[i] = new ChannelState(inletTemperature, outletTemperature, inletVapor, outletVapor, massFlow, volumeFlow, viscosity, filmCoefficient, thermalLength, heatTransferFactor, nozzlePressureDrop, channelPressureDrop, pressureDrop, maxVelocity, extraPressureDrop, nozzleInletVelocity, nozzleOutletVelocity, inletPortDiameter, outletPortDiameter, portPressureDrop, portInletVelocity, portOutletVelocity, channelNames, output.ChannelsPerPass[i], output.Passes[i], output.Coefficients.FlowFactor, output.SidePressures[i].Inlet, output.SidePressures[i].Outlet, volume);
+            channels[i] = new AnswerSideModel(inletTemperature, outletTemperature, inletVapor, outletVapor, massFlow, volumeFlow, viscosity, filmCoefficient, thermalLength, heatTransferFactor, nozzlePressureDrop, channelPressureDrop, pressureDrop, maxVelocity, extraPressureDrop, nozzleInletVelocity, nozzleOutletVelocity, inletPortDiameter, outletPortDiameter, portPressureDrop, portInletVelocity, portOutletVelocity, channelNames, output.ChannelsPerPass[i], output.Passes[i], new double[] { output.Coefficients.FlowFactor }, dependencies.FirstDependencyValue.ConnectionFlags[i].Inlet, dependencies.FirstDependencyValue.ConnectionFlags[i].Outlet, volume);
         }
 
         ExchangerCase exchangerCase;
         if (!dependencies.FirstDependencyValue.IsSpiral) {
-            exchangerCase = new ExchangerCase(new Measurements.Energy(), ChannelComb.ChnlCombination, output.Coefficients.Effectiveness, output.Model.Duty, area, output.Coefficients.Lmtd, coldWallTemperature, hotWallTemperature, output.NoOfPlates, output.UnitCount, output.Coefficients.RequiredCoefficient, fouling, output.Coefficients.CleanCoefficient, output.Coefficients.ServiceCoefficient, channels, output.Warnings);
+            exchangerCase = new ExchangerCase(new Measurements.Energy(), ChannelComb.ChnlCombination, output.Coefficients.Effectiveness, output.Model.Duty, area, output.Coefficients.Lmtd, coldWallTemperature, hotWallTemperature, output.NoOfPlates, output.UnitCount, output.Coefficients.CoefficientMargin, fouling, output.Coefficients.CleanCoefficient, output.Coefficients.ServiceCoefficient, channels, output.Warnings);
         } else {
-            exchangerCase = new ExchangerCase(new Measurements.Energy(), output.Coefficients.Effectiveness, output.Model.Duty, area, output.Coefficients.Lmtd, coldWallTemperature, hotWallTemperature, output.NoOfPlates, output.UnitCount, output.Coefficients.RequiredCoefficient, fouling, output.Coefficients.CleanCoefficient, output.Coefficients.ServiceCoefficient, channels, output.Warnings, output.SpiralLength, output.SpiralOuterDiameter, output.ChannelSpacingSide1, output.ChannelSpacingSide2, output.StudPitchWidth, output.StudPitchLength, output.NoOfStuds, output.CoilCount, output.ShellDiameter, output.Weight, output.Coefficients.SpiralData);
+            exchangerCase = new ExchangerCase(new Measurements.Energy(), output.Coefficients.Effectiveness, output.Model.Duty, area, output.Coefficients.Lmtd, coldWallTemperature, hotWallTemperature, output.NoOfPlates, output.UnitCount, output.Coefficients.CoefficientMargin, fouling, output.Coefficients.CleanCoefficient, output.Coefficients.ServiceCoefficient, channels, output.Warnings, output.SpiralLength, output.SpiralOuterDiameter, output.ChannelSpacingSide1, output.ChannelSpacingSide2, output.StudPitchWidth, output.StudPitchLength, output.NoOfStuds, output.CoilCount, output.ShellDiameter, output.Weight, output.Coefficients.SpiralData);
         }
         // The solver's section tree is attached under the case, keeping its nesting.
         exchangerCase.Details.AddRange(ConvertNodes(output.Nodes));
@@ -619,6 +619,6 @@ public class PlateExchangerCalculator {
         } else if (outletTemperature != null && !outletTemperature.IsValueOpen) {
             temperature = outletTemperature;
         }
-        return fluid.GetDensity(temperature, vaporFraction).Density;
+        return fluid.GetDensity(temperature, vaporFraction).Tertiary;
     }
 }

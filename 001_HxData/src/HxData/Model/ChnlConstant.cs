@@ -88,6 +88,9 @@ namespace HxData.Model
 
         public Length PortDiameterAlt { get { return new Length(Measurement<LengthType, Length>.GetDatabaseUOM(), portDiameterAlt.GetValueOrDefault()); } }
 
+        /// <summary>One channel's volume.</summary>
+        public Volume Volume { get { return new Volume(Measurement<VolumeType, Volume>.GetDatabaseUOM(), volume); } }
+
         /// <summary>The critical Reynolds numbers and exponents as arrays; a missing value reads -1.</summary>
         public double[] crNu { get { return Values(crNu1, crNu2, crNu3, crNu4); } }
         public double[] xNu { get { return Values(xNu0, xNu1, xNu2, xNu3, xNu4); } }

@@ -301,7 +301,7 @@ public class ExchangerRating
 			// For DRARETRA models these values replace the performance-factor exception. An DRARETRA model
 			// without a matching DRARETRA exception gets zero scale and second loss, even if pfe was
 			// found.
-			if (ModelComb.IsDraretra)
+			if (ModelComb.IsDRARETRA)
 			{
 				DRARETRAPerformanceFactorException Apf = Context.DRARETRAPerformanceFactorExceptions
 					.Where(delegate(DRARETRAPerformanceFactorException Apf1)

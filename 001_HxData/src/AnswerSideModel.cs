@@ -4,7 +4,7 @@ using HxRemoting.Output.v2;
 /// <summary>
 /// Results for one fluid side; converts to and from the engine's EngineAnswerSide.
 /// </summary>
-public class AnswerSideModel
+public partial class AnswerSideModel
 {
 
     /// <summary>

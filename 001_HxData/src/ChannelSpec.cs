@@ -47,6 +47,9 @@ public class ChannelSpec : InputSnapshot
     public VolumeFlow wgd { get { return VolumeFlow; } }
     public MassFlow wgc { get { return MassFlow; } }
 
+    public bool InletTemperatureFixed { get { return InletUserSpecified; } }
+    public bool OutletTemperatureFixed { get { return OutletUserSpecified; } }
+    public Pressure Pressure { get { return MaxPressureDrop; } }
     public bool IsPressureKnown { get { return OperatingPressureUserDefined; } set { OperatingPressureUserDefined = value; } }
     public Pressure AllowedPressureDrop { get { return MaxPressureDrop; } set { MaxPressureDrop = value; } }
     public Pressure wgh { get { return DesignPressure; } }

@@ -11,7 +11,7 @@ using Common;
 /// EngineAnswer. The value constructors clone most unit values. The EngineAnswer constructor and
 /// BuildEngineAnswer share objects by reference instead.
 /// </summary>
-public class ExchangerCase
+public partial class ExchangerCase
 {
 	private Energy batchHeatLoad;
 

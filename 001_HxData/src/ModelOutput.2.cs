@@ -54,7 +54,7 @@ public partial class ModelOutput : IComparable<ModelOutput>
     public ExchangerSpecification Input { get; set; }
     public ExchangerSpecification Specification { get { return Input; } }
     public ExchangerSpecification Exchanger { get { return Input; } }
-    public ExchangerSpecification Run { get { return Input; } }
+    public ExchangerCase Run { get { return Performance; } }
     public ExchangerSpecification vvd { get { return Input; } }
 
     public CalculationCase Selection { get; set; }

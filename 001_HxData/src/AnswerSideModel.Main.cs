@@ -21,4 +21,8 @@ public partial class AnswerSideModel
     public Length HangerLength { get { return InletPortDiameter; } }
     public Velocity HangerVelocity { get { return InletPortVelocity; } }
     public Length ChannelLength { get { return OutletPortDiameter; } }
+    public int[] ChannelConstants { get { return NoOfChannels; } }
+    public int[] Factors { get { return NoOfPasses; } }
+    public int[] vta { get { return NoOfChannels; } }
+    public int[] vtb { get { return NoOfPasses; } }
 }

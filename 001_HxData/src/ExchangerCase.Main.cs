@@ -18,4 +18,18 @@ public partial class ExchangerCase
     public double Efficiency { get { return Oversurface; } }
     public Temperature FoulingOutletTemperature { get { return MaxColdTemperature; } }
     public Temperature FoulingInletTemperature { get { return MinHotTemperature; } }
+    public double LoadRatio { get { return Oversurface; } }
+    public string SizeName { get { return ChnlCombination == null ? string.Empty : ChnlCombination.chnlCombination; } }
+    public IList<AnswerSideModel> vqz { get { return Sides; } }
+    public int vrc { get { return TotalUnits; } }
+
+    // A spiral's plate and its stud pitches and channel spacings, as the results list shows them.
+    public Length Width { get { return SpiralPlateWidth; } }
+    public Length Length { get { return SpiralPlateLength; } }
+    public Length DimensionA { get { return Side1WidthStudPitch; } }
+    public Length DimensionB { get { return Side1LengthStudPitch; } }
+    public Length DimensionC { get { return Side2WidthStudPitch; } }
+    public Length DimensionD { get { return Side2LengthStudPitch; } }
+    public Length DimensionE { get { return ChannelSpacing1; } }
+    public Length DimensionF { get { return ChannelSpacing2; } }
 }

@@ -78,4 +78,7 @@ public partial class ModelOutput : IComparable<ModelOutput>
     /// The construction answer as AreaCalculator2 builds it.
     /// </summary>
     public CalcState Design { get { return Answer as CalcState; } }
+    public CalcState vvg { get { return Design; } }
+    public CalcState Unit { get { return Design; } }
+    public System.Collections.Generic.List<ValidationMessage> vvh { get { return Messages; } }
 }

@@ -209,6 +209,13 @@ internal static partial class AppSettings2
         numbers.Insert(0, number);
         return string.Join(",", numbers.Take(RecalledRunNumbers));
     }
+
+    /// <summary>
+    /// The results window's side colours (ExchangerDataForm): the hot side's and the other side's,
+    /// the colours the sizing form gives them.
+    /// </summary>
+    public static System.Drawing.Color voj { get { return CredentialHelpers.AccentColor; } }
+    public static System.Drawing.Color vok { get { return CredentialHelpers.HighlightColor; } }
 }
 
 /// <summary>

@@ -392,9 +392,9 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
                     SuperchangerDesign _shroudDesign = _modelOutput.Design as SuperchangerDesign;
                     // Shroud price is a per-plate amount times the plate count, rounded up to a
                     // whole currency unit. For example, 12.34 × 40 = 493.6 shows as 494.
-                    flowRates.ShroudPrice = Math.Ceiling(CurrencyExtensions.ConvertFromCurrency(_shroudDesign.ShroudPrice.Amount, AppSettings2.Currency) * _modelOutput.Run.Plates);
+                    flowRates.Surface = Math.Ceiling(CurrencyExtensions.ConvertFromCurrency(_shroudDesign.ShroudPrice.Amount, AppSettings2.Currency) * _modelOutput.Run.Plates);
                 }
-                flowRates.BasePrice = CurrencyItem.ConvertAmount(AppSettings2.Currency, _modelOutput.Design.Price.Amount, true);
+                flowRates.Price = CurrencyItem.ConvertAmount(AppSettings2.Currency, _modelOutput.Design.Price.Amount, true);
             }
             areaResult.Text = _modelOutput.Design.GetLongModelName(ReportWriter2.OverrideSurfaceColor, ReportWriter2.ShowDetails, _modelOutput, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation);
             // The total price is divided by the run's currency factor and formatted with a pattern
@@ -414,7 +414,7 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
             if (_pricingSchema != PricingSchema.Quote) {
                 prandtlResult.Text = StringTable.GetText2(24236);
                 prandtlResult.ReadOnly = true;
-                MetricResistanceBox.Text = (flowRates.UnitPrice / _modelOutput.Run.CurrencyFactor).ToString(StringTable.GetText2(24233));
+                MetricResistanceBox.Text = (flowRates.TotalSurface / _modelOutput.Run.CurrencyFactor).ToString(StringTable.GetText2(24233));
                 MetricResistanceBox.ReadOnly = true;
                 // The plate count text is copied as-is into this field.
                 temperatureResult.Text = pressureInput.Text;

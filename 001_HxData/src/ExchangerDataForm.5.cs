@@ -395,7 +395,7 @@ public partial class ExchangerDataForm : PersistStateForm
     {
         get
         {
-            return flowRates.uvg;
+            return flowRates.TotalPrice;
         }
     }
     internal double ScaledOverallHeatTransfer
@@ -412,7 +412,7 @@ public partial class ExchangerDataForm : PersistStateForm
     {
         get
         {
-            return flowRates.uvi;
+            return flowRates.TotalSurface;
         }
     }
     internal double ScaledInternalHeatTransfer

@@ -83,7 +83,7 @@ public partial class ExchangerDataForm
     
     private Pricing flowUnit;
 
-    private FlowRates flowRates;
+    private IAmountInput flowRates;
     
     // Binding Lists
     private BindingList<HxData.Model.MetalMatlCode> plateMatlBindingList;

@@ -377,7 +377,7 @@ public partial class ExchangerDataForm : PersistStateForm {
 			return;
 		}
 		if (model.Specification.IsModular) {
-			DataGridDialog dialog = new DataGridDialog(ConstructionCosts.CostRows, showDetails, true, false);
+			DataGridDialog dialog = new DataGridDialog(BreakDownReport.BreakDownList, showDetails, true, false);
 			dialog.ShowDialog(this);
 			return;
 		}

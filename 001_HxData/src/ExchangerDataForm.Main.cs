@@ -11,6 +11,9 @@ public partial class ExchangerDataForm
 
     internal HeatCoefficientUserControl hot { get { return heatCoefficientInput2; } }
 
+    // The catalogue the modular reducers are looked up in: the window's data context.
+    private DataContext ModularFittingSource { get { return ModelSelector; } }
+
     /// <summary>
     /// Shows what the input itself fixes: the fouling resistance in the default unit, the side
     /// names and the side colours. The refresh calls it only until it has run once.

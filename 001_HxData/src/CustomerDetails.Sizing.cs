@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using HxRemoting.Input.v2;
 
 /// <summary>
-/// The customer of a sizing as the sizing form's customer drop-down holds it: taken from a run's
-/// customer record and handed back to the next run as one.
+/// The customer of a sizing as the sizing and platecoil forms' customer drop-down holds it: taken
+/// from a run's customer record and handed back to the next run as one.
 /// </summary>
 public partial class CustomerDetails
 {
@@ -14,14 +15,21 @@ public partial class CustomerDetails
     {
         this.customer = customer;
         CompanyName = customer.CompanyName ?? string.Empty;
-        ContactName = string.Join(" ", new[] { customer.FirstName, customer.LastName }).Trim();
+        FirstName = customer.FirstName ?? string.Empty;
+        MiddleName = customer.MiddleName ?? string.Empty;
+        LastName = customer.LastName ?? string.Empty;
+        ContactName = string.Join(" ", new[] { FirstName, LastName }).Trim();
+        City = customer.City ?? string.Empty;
+        State = customer.State ?? string.Empty;
+        Zip = customer.Zip ?? string.Empty;
+        Country = customer.CountryName ?? string.Empty;
+        Fax = customer.Fax ?? string.Empty;
         Email = customer.Email ?? string.Empty;
         Phone = customer.Phone ?? string.Empty;
         Reference = customer.ReferenceNumber ?? string.Empty;
+        if (customer.AddressLines != null)
+            AddressLines.AddRange(customer.AddressLines);
     }
-
-    /// <summary>Whether the details came with a recalled run rather than from the user.</summary>
-    public bool IsLoadedFromRun { get; set; }
 
     /// <summary>The customer record a run takes, carrying the details as they now stand.</summary>
     public Customer Customer
@@ -31,20 +39,30 @@ public partial class CustomerDetails
             if (customer == null)
                 customer = new Customer();
             customer.CompanyName = CompanyName;
+            customer.FirstName = FirstName;
+            customer.MiddleName = MiddleName;
+            customer.LastName = LastName;
+            customer.City = City;
+            customer.State = State;
+            customer.Zip = Zip;
+            customer.CountryName = Country;
+            customer.Fax = Fax;
             customer.Email = Email;
             customer.Phone = Phone;
-            customer.ReferenceNumber = Reference;
+            customer.ReferenceNumber = PheReferenceNumber;
+            customer.AddressLines = new List<string>(AddressLines);
             return customer;
         }
     }
 
     /// <summary>
-    /// Takes the customer's reference number. Reload would ask the customer service for the record
-    /// the number names (CustomerInfoViewModel.ChangeCustomerId does that); its callers pass false.
+    /// Takes the reference number a run goes under (the platecoil input's PHE reference). Reload
+    /// would ask the customer service for the record the number names (CustomerInfoViewModel's
+    /// ChangeCustomerId does that); the forms that load a run pass false.
     /// </summary>
     public void LoadReference(string reference, bool reload)
     {
-        Reference = reference ?? string.Empty;
+        PheReferenceNumber = reference ?? string.Empty;
     }
 
     /// <summary>The customer as the form's link shows it: the company, else the contact.</summary>

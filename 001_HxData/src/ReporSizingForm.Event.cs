@@ -64,7 +64,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			if (args.Customer != null) {
 				formState.Model = new CustomerDetails(args.Customer);
 				formState.Model.LoadReference(args.Customer.ReferenceNumber, false);
-				formState.Model.IsLoadedFromRun = true;
+				formState.Model.HasData = true;
 				formState.LoadFieldsFromModel();
 			}
 			

@@ -51,6 +51,7 @@ namespace HxData.Tests.Sizing
         public void ARecalledRunsCustomerGoesBackWithTheNextRun()
         {
             Customer recalled = new Customer { CompanyName = "Acme", FirstName = "Ann", LastName = "Lee", ReferenceNumber = "R-7", City = "Leeds" };
+            recalled.AddressLines.Add("1 Mill Lane");
 
             CustomerDetails details = new CustomerDetails(recalled);
             details.LoadReference(recalled.ReferenceNumber, false);
@@ -62,6 +63,8 @@ namespace HxData.Tests.Sizing
             Assert.Equal("0113", next.Phone);
             Assert.Equal("R-7", next.ReferenceNumber);
             Assert.Equal("Leeds", next.City);
+            Assert.Equal("Ann", next.FirstName);
+            Assert.Equal(new[] { "1 Mill Lane" }, next.AddressLines);
         }
     }
 }

@@ -30,6 +30,9 @@ public class HostDropDown : ToolStripDropDown
 		_Control = control;
 
 		//This Control
+		// With AutoSize off, the drop-down keeps the size set here instead of sizing itself from
+		// its item; it is off before the padding is set, which would size it too.
+		this.AutoSize = false;
 		this.Padding = new Padding(0);
 
 		//toolstripControlHost1
@@ -45,9 +48,6 @@ public class HostDropDown : ToolStripDropDown
 		toolstripControlHost1.Padding = new Padding(0);
 
 		//This Control
-		this.AutoSize = false;
-		// With AutoSize off, the drop-down keeps the size set here instead of sizing itself from
-		// its item.
 		this.Items.Add(toolstripControlHost1);
 		this.Margin = new Padding(0);
 

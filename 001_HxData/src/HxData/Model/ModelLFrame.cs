@@ -8,6 +8,7 @@ namespace HxData.Model
    /// Only [DataMember] members are serialized. The cached Model and MetalMatlCode and the
    /// unit-wrapped properties are left out.
    /// </summary>
+   [Table(Name = "Part")]
    [DataContract]
    public class ModelLFrame : Cost<ModelLFrameCost>   , IProductionLocation
    {

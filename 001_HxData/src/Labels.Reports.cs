@@ -805,4 +805,47 @@ internal static partial class Labels
     {
         get { return Localizer.LocalizedText376; }
     }
+
+    // The rows of the performance table that the other version writes nowhere: the plain texts of
+    // these resources.
+
+    public static string BatchHeatLoad
+    {
+        get { return "Batch heat load"; }
+    }
+
+    public static string BatchSize
+    {
+        get { return "Batch size"; }
+    }
+
+    public static string Efficiency
+    {
+        get { return "Efficiency"; }
+    }
+
+    public static string HeatTransferCoefficient
+    {
+        get { return "Heat transfer coefficient"; }
+    }
+
+    public static string LiquidFlow
+    {
+        get { return "Liquid flow"; }
+    }
+
+    public static string OperatingPressure
+    {
+        get { return "Operating pressure"; }
+    }
+
+    public static string PerformanceData
+    {
+        get { return "Performance data"; }
+    }
+
+    public static string VaporFlow
+    {
+        get { return "Vapor flow"; }
+    }
 }

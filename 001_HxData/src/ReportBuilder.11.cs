@@ -206,20 +206,6 @@ public static partial class ReportBuilder
     }
 
     /// <summary>
-    /// A value of 10 or more is divided by ten once, using integer division. For example, 23
-    /// becomes 2 and 150 becomes 15; values below 10 are returned unchanged.
-    /// </summary>
-    public static Measurements.PressureType ReducePressureType(Measurements.PressureType pressureType)
-    {
-        int typeValue = (int)pressureType;
-        if (typeValue >= 10)
-        {
-            typeValue /= 10;
-        }
-        return (Measurements.PressureType)typeValue;
-    }
-
-    /// <summary>
     /// Clears the first 30 entries of both arrays to empty strings. Each array must hold at least
     /// 30 elements, or indexing throws.
     /// </summary>
@@ -232,30 +218,6 @@ public static partial class ReportBuilder
             first[index] = empty;
             index += 1;
         }
-    }
-
-    /// <summary>
-    /// Encodes the bitmap as JPEG in memory and tags the bytes with the bitmap's pixel size. The
-    /// stream is disposed even if Save throws; the bitmap is left to the caller.
-    /// </summary>
-    public static Jpeg ConvertToJpeg(System.Drawing.Bitmap bitmap)
-    {
-        Jpeg jpeg = default(Jpeg);
-        MemoryStream stream = new MemoryStream();
-
-        try
-        {
-            bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Jpeg);
-            jpeg = new Jpeg(stream.ToArray(), bitmap.Width, bitmap.Height);
-        }
-        finally
-        {
-            if (System.Object.ReferenceEquals(stream, null) != true)
-            {
-                ((IDisposable)stream).Dispose();
-            }
-        }
-        return jpeg;
     }
 
 

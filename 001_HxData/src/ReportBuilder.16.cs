@@ -141,62 +141,8 @@ public static partial class ReportBuilder
 		return a.AnswerType != Common.AnswerType.NoSet;
 	}
 
-	
-	/// <summary>
-	/// Exact comparison with no tolerance: any difference, or a NaN, gives the first text. Equal
-	/// values pick the second text only when both are exactly 1.0.
-	/// </summary>
-	private static string CompareDescription(double a, double a1)
-	{
-		string result;
-		if (a != a1)
-		{
-			result = StringTable.tne(48474);
-		}
-		else if (a == 1.0)
-		{
-			result = StringTable.tne(48489);
-		}
-		else
-		{
-			result = StringTable.tne(48495);
-		}
-		return result;
-	}
 
-	
-	private static double GetMolarVaporFraction(Measurements.Temperature a, Measurements.VaporFraction a1, Fluids.Fluid a2)
-	{
-		double result;
-		// An open vapor fraction is replaced by the fluid's own vapor quality at the given
-		// temperature. Either way the result is molar.
-		if (a1.IsValueOpen)
-		{
-			result = a2.GetVaporQuality(a).Convert(Measurements.VaporFractionType.Molar, a2);
-		}
-		else
-		{
-			result = a1.Convert(Measurements.VaporFractionType.Molar, a2);
-		}
-		return result;
-	}
 
-	
-	private static string FormatValueOrZero(double a)
-	{
-		string result;
-		// Only exact zero, including negative zero, gets the fixed text instead of the numeric
-		// format.
-		if (a == 0.0)
-		{
-			result = StringTable.tne(3506);
-		}
-		else
-		{
-			result = a.ToString(StringTable.tne(24497));
-		}
-		return result;
-	}
 
 	
 	private static string FormatNumericString(string a, string a1)
@@ -210,16 +156,6 @@ public static partial class ReportBuilder
 		return a;
 	}
 
-	
-	/// <summary>
-	/// Both coefficients are taken in the database unit, so their entered units do not matter.
-	/// Example: 550 against 500 gives 10. A zero second value gives Infinity or NaN, not an
-	/// exception.
-	/// </summary>
-	private static double GetRelativeDifferencePercent(Measurements.HeatCoefficient a, Measurements.HeatCoefficient a1)
-	{
-		return 100.0 * (a.Convert(Measurements.Measurement<Measurements.HeatCoefficientType, Measurements.HeatCoefficient>.GetDatabaseUOM()) - a1.Convert(Measurements.Measurement<Measurements.HeatCoefficientType, Measurements.HeatCoefficient>.GetDatabaseUOM())) / a1.Convert(Measurements.Measurement<Measurements.HeatCoefficientType, Measurements.HeatCoefficient>.GetDatabaseUOM());
-	}
 
 	[Flags]
 	

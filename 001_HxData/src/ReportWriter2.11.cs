@@ -282,9 +282,9 @@ public static partial class ReportWriter2
         // Math.Round with 4 keeps four decimal places using banker's rounding, so 12.345678
         // becomes 12.3457. ToString then applies the current culture's decimal separator.
         if (heatExchangerInputs.TubeSide != null)
-            tubeOverDesign = Math.Round(PercentDifference(heatExchangerInputs.TubeSide.RequiredCoefficient, heatExchangerInputs.TubeSide.ActualCoefficient), 4).ToString();
+            tubeOverDesign = Math.Round(ReportBuilder.GetRelativeDifferencePercent(heatExchangerInputs.TubeSide.RequiredCoefficient, heatExchangerInputs.TubeSide.ActualCoefficient), 4).ToString();
         if (heatExchangerInputs.ShellSide != null)
-            shellOverDesign = Math.Round(PercentDifference(heatExchangerInputs.ShellSide.RequiredCoefficient, heatExchangerInputs.ShellSide.ActualCoefficient), 4).ToString();
+            shellOverDesign = Math.Round(ReportBuilder.GetRelativeDifferencePercent(heatExchangerInputs.ShellSide.RequiredCoefficient, heatExchangerInputs.ShellSide.ActualCoefficient), 4).ToString();
 
         // The over-design rows appear for both sides even when only one side has a value, and the
         // missing side shows the placeholder.

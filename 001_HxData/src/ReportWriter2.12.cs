@@ -62,7 +62,7 @@ public static partial class ReportWriter2
         // rows are added.
         if (HeaderFooter == IxdeTec.OutputReport.HeaderFooterStyle.Cybera)
         {
-            AddLogo(IxdeTec.Properties.Resources.BitmapResource21);
+            ReportBuilder.ConvertToJpeg(IxdeTec.Properties.Resources.BitmapResource21);
             document.AddOption(CompanyRowKind.PublishDate, new string[] { DateTime.Today.ToShortDateString() });
             document.AddOption(CompanyRowKind.Version, new string[] { System.Reflection.Assembly.GetEntryAssembly().GetName().Version.ToString() });
             return;

@@ -126,8 +126,8 @@ public static partial class ReportWriter2
         Pressure shellInlet = (Pressure)controls.shellInletPressure.SelectedItem;
         // Both shell pressures use the same default pressure type as the operating pressures
         // below, so the differences subtract like quantities.
-        PressureType shellOutletType = GetPressureType(ActiveUnitSystem.DefaultPressures);
-        PressureType shellInletType = GetPressureType(ActiveUnitSystem.DefaultPressures);
+        PressureType shellOutletType = ReportBuilder.ReducePressureType(ActiveUnitSystem.DefaultPressures);
+        PressureType shellInletType = ReportBuilder.ReducePressureType(ActiveUnitSystem.DefaultPressures);
         double shellOutletValue = shellOutlet.Convert(shellOutletType);
         double shellInletValue = shellInlet.Convert(shellInletType);
 
@@ -234,7 +234,7 @@ public static partial class ReportWriter2
         // The formatter delegate is created on first use and reused on later calls.
         if (valueFormatter == null)
         {
-            valueFormatter = new Func<double, string>(FormatOptionalValue);
+            valueFormatter = new Func<double, string>(ReportBuilder.FormatValueOrZero);
         }
         Func<double, string> format = valueFormatter;
 

@@ -315,7 +315,7 @@ public static partial class ReportWriter2
 
     public static Image LoadLogo()
     {
-        Jpeg image = GetImage(IxdeTec.Properties.Resources.BitmapResource02);
+        Jpeg image = ReportBuilder.ConvertToJpeg(IxdeTec.Properties.Resources.BitmapResource02);
         // Scales proportionally so the larger side is at most 134 points.
         image.ScaleToFit(134f, 134f);
         return image;
@@ -375,7 +375,7 @@ public static partial class ReportWriter2
             PdfContentByte cb = writer.DirectContent;
 
             int spaceRight = 20;
-            Jpeg image = GetImage(IxdeTec.Properties.Resources.BitmapResource21);
+            Jpeg image = ReportBuilder.ConvertToJpeg(IxdeTec.Properties.Resources.BitmapResource21);
             image.ScalePercent(60);
             // Centres the scaled image and shifts it 10 points right. For a 612-point page and a
             // 100-point image: (612 - 100 + 20) / 2 = 266, against 256 for exact centring. The

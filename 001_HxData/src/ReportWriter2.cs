@@ -15,13 +15,13 @@ public static partial class ReportWriter2
         // calls reuse the same instances.
         if (formatPairDelegate == null)
         {
-            formatPairDelegate = new Func<double, double, string>(FormatUnityFlag);
+            formatPairDelegate = new Func<double, double, string>(ReportBuilder.CompareDescription);
         }
         Func<double, double, string> formatPair = formatPairDelegate;
 
         if (temperatureCalculator == null)
         {
-            temperatureCalculator = new Func<Temperature, VaporFraction, Fluid, double>(VaporQualityAtTemperature);
+            temperatureCalculator = new Func<Temperature, VaporFraction, Fluid, double>(ReportBuilder.GetMolarVaporFraction);
         }
         Func<Temperature, VaporFraction, Fluid, double> vaporTemperature = temperatureCalculator;
 
@@ -159,7 +159,7 @@ public static partial class ReportWriter2
         // title or company rows are added, and the factor-dependent date swap below never applies.
         if (HeaderFooter == IxdeTec.OutputReport.HeaderFooterStyle.Cybera)
         {
-            AddHeadingTable(IxdeTec.Properties.Resources.BitmapResource21);
+            ReportBuilder.ConvertToJpeg(IxdeTec.Properties.Resources.BitmapResource21);
             document.AddOption(CompanyRowKind.Date, new string[] { DateTime.Today.ToShortDateString() });
             document.AddOption(CompanyRowKind.Version, new string[] { Assembly.GetEntryAssembly().GetName().Version.ToString() });
             return;

@@ -105,11 +105,11 @@ public class HeatExchangerCostReport : ExchangerSummary
 
 		if (this.PrimaryMaterial != null)
 		{
-			// The text line shows weu rounded to two places and ignores both currency and
+			// The text line shows the value rounded to two places and ignores both currency and
 			// includeCost, while the table row uses the chosen currency. Math.Round rounds a
-			// midpoint to even, so a weu of 12.125 prints as 12.12.
+			// midpoint to even, so a value of 12.125 prints as 12.12.
 			breakDownInfo.AppendLine(string.Format(StringTable.tne(83399),
-																Math.Round(this.PrimaryMaterial.Cost.weu, 2).ToString(), Math.Round(this.PrimaryMaterial.Price.weu, 2).ToString()));
+																Math.Round(this.PrimaryMaterial.Cost.Value, 2).ToString(), Math.Round(this.PrimaryMaterial.Price.Value, 2).ToString()));
 			List<string> infoList = new List<string>();
 			infoList.AddRange(new string[] { StringTable.tne(83426), this.PrimaryMaterial.Cost.ToString(currency), this.PrimaryMaterial.Price.ToString(currency) });
 			breakDownList.Add(infoList);
@@ -127,7 +127,7 @@ public class HeatExchangerCostReport : ExchangerSummary
 
 		if (this.TertiaryMaterial != null)
 		{
-			breakDownInfo.AppendLine(string.Format(StringTable.tne(83500), Math.Round(this.TertiaryMaterial.Cost.weu, 2).ToString(), Math.Round(this.TertiaryMaterial.Price.weu, 2).ToString()));
+			breakDownInfo.AppendLine(string.Format(StringTable.tne(83500), Math.Round(this.TertiaryMaterial.Cost.Value, 2).ToString(), Math.Round(this.TertiaryMaterial.Price.Value, 2).ToString()));
 			List<string> infoList = new List<string>();
 			infoList.AddRange(new string[] { StringTable.tne(83528), this.TertiaryMaterial.Cost.ToString(currency), this.TertiaryMaterial.Price.ToString(currency) });
 			breakDownList.Add(infoList);

@@ -104,7 +104,7 @@ public static partial class ReportWriter2
 		{
 			// Any size other than Letter falls back to A4.
 			return PageSize == OutputReportPageSize.Letter ?
-				iTextSharp.text.PageSize.LETTER : iTextSharp.text.PageSize.A4;
+				iTextSharp.text.PageSize.Letter : iTextSharp.text.PageSize.A4;
 		}
 	}
 

@@ -38,4 +38,16 @@ public static partial class ReportWriter2
 
     /// <summary>Set by the main window when the report's header and footer style is left unset.</summary>
     public static bool HideBrand { get; set; }
+
+    /// <summary>The Dorrevia style names its models in the long form of that catalogue.</summary>
+    private static bool ActiveModelCatalog
+    {
+        get { return HeaderFooter == HeaderFooterStyle.Dorrevia; }
+    }
+
+    /// <summary>The Cybera style writes fixed frame texts and names its models in its own form.</summary>
+    private static bool IsSpecCo
+    {
+        get { return HeaderFooter == HeaderFooterStyle.Cybera; }
+    }
 }

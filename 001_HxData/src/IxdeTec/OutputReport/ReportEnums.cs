@@ -47,7 +47,15 @@ namespace IxdeTec.OutputReport
         Thema,
         PriteBex,
         Caterpillar,
-        Renvovan
+        Renvovan,
+        // The styles the report writers and main windows name beside these, numbered after them so
+        // stored numbers keep their style. Alfa is the style forced for one user prefix, which the
+        // other version of the reports forces as Torlafen.
+        Unset,
+        Internal,
+        Logo,
+        ETech,
+        Alfa = Torlafen
     }
 
     /// <summary>

@@ -299,7 +299,7 @@ public static partial class ReportWriter2
         // × 0.65 = 1153.75, truncated to 1153, otherwise.
         double scale = letterSize ? 0.72 : 0.65;
         System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(1775, (int)(1775 * scale));
-        // soo is static, so the unit it reads must be set before drawing.
+        // RenderSketch is static, so the unit it reads must be set before drawing.
         SketchBase.sog = ActiveUnitSystem.DefaultLength;
         using (System.Drawing.Graphics graphic = System.Drawing.Graphics.FromImage(bitmap))
         {
@@ -310,7 +310,7 @@ public static partial class ReportWriter2
             graphic.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
             try
             {
-                SketchBase.soo(sketch, graphic, new System.Drawing.Rectangle(new System.Drawing.Point(0, 0), new System.Drawing.Size(bitmap.Width, bitmap.Height)));
+                SketchRenderer.RenderSketch(sketch, graphic, new System.Drawing.Rectangle(new System.Drawing.Point(0, 0), new System.Drawing.Size(bitmap.Width, bitmap.Height)));
             }
             catch (Exception exception)
             {
@@ -339,7 +339,7 @@ public static partial class ReportWriter2
             graphic.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
             try
             {
-                SketchBase.soo(sketch, graphic, new System.Drawing.Rectangle(new System.Drawing.Point(0, 0), new System.Drawing.Size(bitmap.Width, bitmap.Height)));
+                SketchRenderer.RenderSketch(sketch, graphic, new System.Drawing.Rectangle(new System.Drawing.Point(0, 0), new System.Drawing.Size(bitmap.Width, bitmap.Height)));
             }
             catch (Exception exception)
             {

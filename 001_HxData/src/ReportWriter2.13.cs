@@ -141,13 +141,13 @@ public static partial class ReportWriter2
 		Fluids.Fluid hot = input.wii;
 		Fluids.Fluid cold = input.wij;
 		bool is_cold_steam = cold.IsFluidHackSteam;
-		string hot_display_name = FluidNameHandler.lcn(hot.BaseFluidName, Labels.LanguageCode);
-		// If lcn returns an empty string, the fluid's own Name is used.
+		string hot_display_name = TranslationCache.GetTranslationForLcid(hot.BaseFluidName, Labels.LanguageCode);
+		// If no translation is found (an empty string), the fluid's own Name is used.
 		if (hot_display_name.Length == 0)
 		{
 			hot_display_name = hot.Name;
 		}
-		string cold_display_name = FluidNameHandler.lcn(cold.BaseFluidName, Labels.LanguageCode);
+		string cold_display_name = TranslationCache.GetTranslationForLcid(cold.BaseFluidName, Labels.LanguageCode);
 		if (cold_display_name.Length == 0)
 		{
 			cold_display_name = cold.Name;

@@ -20,12 +20,12 @@ public static partial class ReportWriter2
 
         // The base fluid name is kept when no localized name is found, whether the lookup returns
         // null or an empty string.
-        string localizedName = FluidNameHandler.GetLocalizedName(hotFluid.BaseFluidName, Labels.LanguageCode);
+        string localizedName = TranslationCache.GetTranslationForLcid(hotFluid.BaseFluidName, Labels.LanguageCode);
         if (!string.IsNullOrEmpty(localizedName))
         {
             hotFluidName = localizedName;
         }
-        localizedName = FluidNameHandler.GetLocalizedName(otherFluid.BaseFluidName, Labels.LanguageCode);
+        localizedName = TranslationCache.GetTranslationForLcid(otherFluid.BaseFluidName, Labels.LanguageCode);
         if (!string.IsNullOrEmpty(localizedName))
         {
             otherFluidName = localizedName;

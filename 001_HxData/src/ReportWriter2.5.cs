@@ -523,11 +523,11 @@ public static partial class ReportWriter2
             if ((flags & ReportFlags.Imperial) == ReportFlags.Imperial)
             {
                 string categoryHeading = StringTable.GetText2(46618);
-                document.Specification.AddOption(FinishKey.PedCategory, new string[] { categoryHeading, string.Format(StringTable.GetText2(46643), CategoryResolver.GetDisplayText(category)) });
+                document.Specification.AddOption(FinishKey.PedCategory, new string[] { categoryHeading, string.Format(StringTable.GetText2(46643), CeCategoryClassifier.CategoryName(category)) });
             }
             else
             {
-                document.Specification.AddOption(FinishKey.PedCategory, new string[] { Labels.PedCategory, string.Format(StringTable.GetText2(46652), CategoryResolver.GetDisplayText(category), CategoryResolver.GetDisplayText(module)) });
+                document.Specification.AddOption(FinishKey.PedCategory, new string[] { Labels.PedCategory, string.Format(StringTable.GetText2(46652), CeCategoryClassifier.CategoryName(category), CeCategoryClassifier.ModuleName(module)) });
             }
         }
 

@@ -15,13 +15,13 @@ public static partial class ReportWriter2
         // calls reuse the same instances.
         if (formatPairDelegate == null)
         {
-            formatPairDelegate = new Func<double, double, string>(FormatUnityFlag);
+            formatPairDelegate = new Func<double, double, string>(ReportBuilder.CompareDescription);
         }
         Func<double, double, string> formatPair = formatPairDelegate;
 
         if (temperatureCalculator == null)
         {
-            temperatureCalculator = new Func<Temperature, VaporFraction, Fluid, double>(VaporQualityAtTemperature);
+            temperatureCalculator = new Func<Temperature, VaporFraction, Fluid, double>(ReportBuilder.GetMolarVaporFraction);
         }
         Func<Temperature, VaporFraction, Fluid, double> vaporTemperature = temperatureCalculator;
 
@@ -148,7 +148,7 @@ public static partial class ReportWriter2
         document.AddOption(HeaderField.Rfq, new string[] { string.Concat(Labels.Rfq, StringTable.GetText2(35093)), specification.Customer.RFQ });
         document.AddOption(HeaderField.Quantity, new string[] { string.Concat(Labels.Quantity, StringTable.GetText2(35093)), form.NumberValue.ToString() });
         document.AddOption(HeaderField.Service, new string[] { string.Concat(Labels.Service, StringTable.GetText2(35093)), specification.Remarks.Service });
-        document.AddOption(HeaderField.Model, new string[] { string.Concat(Labels.Model, StringTable.GetText2(35093)), output.Model.GetLongModelName(ActiveModelCatalog, ActiveLanguage, output, ShowLongName, AppSetting.UserProfileLocation) });
+        document.AddOption(HeaderField.Model, new string[] { string.Concat(Labels.Model, StringTable.GetText2(35093)), output.Model.GetLongModelName(ActiveModelCatalog, IsSpecCo, output, ShowLongName, AppSetting.UserProfileLocation) });
         document.AddOption(HeaderField.Iterations, new string[] { string.Concat(Labels.Iterations, StringTable.GetText2(35093)), output.Answer.Iterations.ToString() });
     }
 
@@ -159,7 +159,7 @@ public static partial class ReportWriter2
         // title or company rows are added, and the factor-dependent date swap below never applies.
         if (HeaderFooter == IxdeTec.OutputReport.HeaderFooterStyle.Cybera)
         {
-            AddHeadingTable(IxdeTec.Properties.Resources.BitmapResource21);
+            ReportBuilder.ConvertToJpeg(IxdeTec.Properties.Resources.BitmapResource21);
             document.AddOption(CompanyRowKind.Date, new string[] { DateTime.Today.ToShortDateString() });
             document.AddOption(CompanyRowKind.Version, new string[] { Assembly.GetEntryAssembly().GetName().Version.ToString() });
             return;

@@ -107,7 +107,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
             // Picks the longest frame that still meets the minimum tightening length. With lengths
             // 1000 and 1500 and a minimum of 1200, the 1500 frame is chosen.
-            var query = from m in model.ModelFrames where m.Frame.Length >= tighteningDimension.minTightenLength orderby m.Frame.Length descending select m.Frame;
+            var query = from m in model.ModelFrames where m.Frame.Length >= tighteningDimension.ADimensionMin orderby m.Frame.Length descending select m.Frame;
 
             Frame frame = query.AsEnumerable().Select(m => m).FirstOrDefault();
 
@@ -115,7 +115,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             {
                 // Max throws InvalidOperationException when no assembly matches the tightening
                 // dimension, production location and engineering standard.
-                maxNoPlates = frame.FrameAssies.Where(f => f.TighteningDimension == tighteningDimension && f.ProductionLocation == productionLocation && f.EngineeringStandard == engineeringStandard).Select(f => f.NoPlates).Max();
+                maxNoPlates = frame.FrameAssies.Where(f => f.TighteningDimension == tighteningDimension && f.HasProductionLocation(productionLocation) && f.EngineeringStandard == engineeringStandard).Select(f => f.GetMaxNoOfPlates(modelControl, tighteningDimension, productionLocation)).Max();
             }
         }
         // Fallback order: the frame assemblies first, then modelControl.maxNoPlates, then 600.
@@ -136,7 +136,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
     {
         // Returns null when no plate matches, and the first match when several do.
         return (from s in modelId.ShellCoverPlates
-                where s.ProductionLocation == productionLocation && s.ShellMatlCode == shellMatlCode && s.CoverPlateMatlCode == coverPlateMatlCode
+                where s.HasProductionLocation(productionLocation) && s.ShellMatlCode == shellMatlCode && s.CoverPlateMatlCode == coverPlateMatlCode
                 select s).FirstOrDefault();
     }
 

@@ -118,7 +118,9 @@ CREATE TABLE ConnectionCode (
     guiDescription TEXT,
     codeId INTEGER PRIMARY KEY,
     code INTEGER,
-    label TEXT
+    label TEXT,
+    pipeRequired INTEGER,
+    showOnGui INTEGER
 );
 CREATE TABLE CostType (
     costTypeId INTEGER PRIMARY KEY,
@@ -276,7 +278,8 @@ CREATE TABLE Frame (
     moveThicknessNoHole REAL,
     boltDiameterCodeId INTEGER,
     shortBoltQty INTEGER,
-    productionLocationBitMask INTEGER
+    productionLocationBitMask INTEGER,
+    length REAL
 );
 CREATE TABLE FrameAssy (
     frameAssyId INTEGER PRIMARY KEY,
@@ -290,7 +293,9 @@ CREATE TABLE FrameAssy (
     shortBoltLength REAL,
     weight REAL,
     frameAssyFlagId INTEGER,
-    productionLocationBitMask INTEGER
+    productionLocationBitMask INTEGER,
+    tighteningDimensionId INTEGER,
+    engineeringStandardId INTEGER
 );
 CREATE TABLE FrameAssyCost (
     frameAssyCostId INTEGER PRIMARY KEY,
@@ -537,7 +542,12 @@ CREATE TABLE ModularBypassPrevention (
     modularBypassPreventionId INTEGER PRIMARY KEY,
     modelCombId INTEGER,
     partNo TEXT,
-    description TEXT
+    description TEXT,
+    plateDiameterId INTEGER,
+    plateThicknessId INTEGER,
+    corrugationAngle REAL,
+    modularCombId INTEGER,
+    modularRopeId INTEGER
 );
 CREATE TABLE ModularComb (
     modularCombId INTEGER PRIMARY KEY,
@@ -711,6 +721,7 @@ CREATE TABLE ModularReinforcementPad (
     ShellMaterialId INTEGER,
     shellThicknessId INTEGER,
     engineeringStandardBitMask INTEGER,
+    engineeringStandardId INTEGER,
     PressureClassCodeId INTEGER,
     surfaceFinishId INTEGER,
     fittingSizeId INTEGER,
@@ -1193,7 +1204,8 @@ CREATE TABLE TighteningDimension (
     aDimensionAdder REAL,
     looseDimension REAL,
     tiltDimension REAL,
-    productionLocationBitMask INTEGER
+    productionLocationBitMask INTEGER,
+    IsUsedForSuperChanger INTEGER
 );
 CREATE TABLE Translation (
     translationId INTEGER PRIMARY KEY,

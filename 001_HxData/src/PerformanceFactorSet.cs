@@ -157,6 +157,24 @@ public class PerformanceFactorSet
         }
     }
     /// <summary>
+    /// The cost calculators' names: PartID is the chosen factor's id (PerformanceValue, the list's
+    /// selected value) and Value its ratio (FactorA, the ratio the sizing form shows).
+    /// </summary>
+    public int PartID
+    {
+        get
+        {
+            return PerformanceValue;
+        }
+    }
+    public double Value
+    {
+        get
+        {
+            return FactorA;
+        }
+    }
+    /// <summary>
     /// Copies only the three factors and PerformanceValue. Level, Weight and Label keep the
     /// parameterless constructor's values.
     /// </summary>

@@ -6,6 +6,12 @@ namespace HxData.Model
         [Column]
         public string guiDescription { get; set; }
 
+        [Column]
+        public int pipeRequired { get; set; }
+
+        [Column]
+        public int showOnGui { get; set; }
+
         public ConnectionCodes Code { get { return (ConnectionCodes)code; } }
 
         public static implicit operator ConnectionCodes(ConnectionCode code) { return code.Code; }

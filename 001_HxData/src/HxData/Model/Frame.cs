@@ -62,6 +62,8 @@ namespace HxData.Model
         public int longBoltQty { get { return 4; } }
         private int productionLocationBitMask_Val;
         [Column] public int productionLocationBitMask { get { return productionLocationBitMask_Val; } set { productionLocationBitMask_Val = value; } }
+        private double length_Val;
+        [Column] public double length { get { return length_Val; } set { length_Val = value; } }
 
         //Related Objects
         public PressureClassCode PressureClassCode
@@ -105,6 +107,11 @@ namespace HxData.Model
                 // in that unit and callers convert as needed.
                 return new Length(Length.GetDatabaseUOM(), width);
             }
+        }
+
+        public Length Length
+        {
+            get { return new Length(Length.GetDatabaseUOM(), length); }
         }
 
         public Length StatFrameHeight

@@ -67,6 +67,20 @@ namespace HxData.Model
         [Column] [XmlAttribute] [DataMember]
         public int productionLocationBitMask { get { return productionLocationBitMask_Val; } set { productionLocationBitMask_Val = value; } }
 
+        [Column] public int tighteningDimensionId { get; set; }
+
+        [Column] public int engineeringStandardId { get; set; }
+
+        public TighteningDimension TighteningDimension
+        {
+            get { return DataQuery.GetById<TighteningDimension>(tighteningDimensionId); }
+        }
+
+        public EngineeringStandard EngineeringStandard
+        {
+            get { return DataQuery.GetById<EngineeringStandard>(engineeringStandardId); }
+        }
+
         public Frame Frame
         {
             get

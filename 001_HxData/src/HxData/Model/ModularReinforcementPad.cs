@@ -102,6 +102,9 @@ namespace HxData.Model
             }
 
         [ForeignKey]
+        public int engineeringStandardId { get; set; }
+
+        [ForeignKey]
         public int PressureClassCodeId
             {
             get { return pressureClassCodeId; }

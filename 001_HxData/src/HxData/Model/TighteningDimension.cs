@@ -33,6 +33,8 @@ namespace HxData.Model
 		public Double tiltDimension { get; set; }
 		[ForeignKey]
 		public Int32 productionLocationBitMask { get; set; }
+		[ForeignKey]
+		public Int32 IsUsedForSuperChanger { get; set; }
 
 		public Model Model
 		{

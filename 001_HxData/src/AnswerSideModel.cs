@@ -126,6 +126,18 @@ public class AnswerSideModel
     public bool HasDoubleInlet { get; set; }
     public bool HasDoubleOutlet { get; set; }
     public Volume Volume { get; set; }
+    /// <summary>
+    /// Whether the inlet or outlet port needs a hump (a raised port), as the size check reads it
+    /// for the channels that allow one.
+    /// </summary>
+    public bool InletHumpNeeded { get; set; }
+    public bool OutletHumpNeeded { get; set; }
+    /// <summary>
+    /// The vapour load and the temperature approach at each point along the side, first point
+    /// first.
+    /// </summary>
+    public double[] VaporLoads { get; set; }
+    public double[] Approaches { get; set; }
 
     /// <summary>
     /// Needs NoOfPasses to hold at least two entries; entries after the second are ignored.

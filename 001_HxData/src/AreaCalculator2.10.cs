@@ -483,7 +483,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         var pipeCostPerMeter = pipeDiameter.Convert(LengthType.Meter)*pipeThickness.Convert(LengthType.Meter)*Math.PI*
                                construction.PlateMatl.Density.Convert(DensityType.KG_MT3)*pipePrice;
         nozzlePipeLengthCost = pipeLength.Convert(LengthType.Meter)*1.1*pipeCostPerMeter;
-        nozzleCost = nozzleCost + nozzle.NozzleCost + nozzlePipeLengthCost;
+        nozzleCost = nozzleCost + nozzle.Cost + nozzlePipeLengthCost;
       }
 
       // Saddles are priced at the spiral plate price, the rest at the support plate price.

@@ -66,7 +66,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
                 var side = output.Performance.Sides[i];
                 // Fully vapor requires both specified fractions to equal exactly 1.
-                bool fullyVapor = output.Specification.Sides[i].VaporFractionIn.Value == 1d && output.Specification.Sides[i].VaporFractionOut.Value == 1d;
+                bool fullyVapor = output.Specification.Sides[i].InletVaporQuality.Value == 1d && output.Specification.Sides[i].OutletVaporQuality.Value == 1d;
 
                 // Gas limits apply to gas fluids and to sides that stay fully vapor. All other
                 // sides use liquid limits.

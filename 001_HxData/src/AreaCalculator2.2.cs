@@ -26,7 +26,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 if (m.OutletTemperature.IsValueOpen || m.Fluid.IsTwoPhase)
                 {
                     tempHigh = m.InletTemperature;
-                    vapor = m.VaporFraction;
+                    vapor = m.InletVaporQuality;
                 }
                 else
                 {

@@ -109,7 +109,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 // Fills material, thickness and both gasket codes from the side pressure and
                 // temperature, the standard and the location. Side 1 and side 2 gaskets come from
                 // Sides[0] and Sides[1].
-                PlateAssemblyBuilder.GetPlateAssy(holder.Context.MaxSidePressure,
+                PlateAssemblyCalculator.GetPlateAssy(holder.Context.MaxSidePressure,
                     holder.Context.MaxSideTemperature,
                     holder.Context.OverridePressure,
                     holder.Context.OverrideTemperature,
@@ -123,7 +123,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                     out metalMatlCode,
                     out holder.plateThickness,
                     out gasketMatlCode1,
-                    out gasketMatlCode2, holder.Context);
+                    out gasketMatlCode2, holder.Context, holder.modelComb);
             }
         }
         catch (CalculationException2 plateException)

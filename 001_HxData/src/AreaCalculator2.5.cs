@@ -158,10 +158,10 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         // predicate, so each of the four flows needs a nozzle here.
         if (answer.NozzleList != null)
         {
-            answer.NozzleList.flowLookup.Add(NozzleFlow.HotInlet, answer.NozzleList.First(AreaCalculator2.IsHotInletFlow).workPointNozzle);
-            answer.NozzleList.flowLookup.Add(NozzleFlow.HotOutlet, answer.NozzleList.First(AreaCalculator2.IsHotOutletFlow).workPointNozzle);
-            answer.NozzleList.flowLookup.Add(NozzleFlow.ColdInlet, answer.NozzleList.First(AreaCalculator2.IsColdInletFlow).workPointNozzle);
-            answer.NozzleList.flowLookup.Add(NozzleFlow.ColdOutlet, answer.NozzleList.First(AreaCalculator2.IsColdOutletFlow).workPointNozzle);
+            answer.NozzleList.flowLookup.Add(NozzleFlow.HotInlet, answer.NozzleList.First(AreaCalculator2.IsHotInletFlow));
+            answer.NozzleList.flowLookup.Add(NozzleFlow.HotOutlet, answer.NozzleList.First(AreaCalculator2.IsHotOutletFlow));
+            answer.NozzleList.flowLookup.Add(NozzleFlow.ColdInlet, answer.NozzleList.First(AreaCalculator2.IsColdInletFlow));
+            answer.NozzleList.flowLookup.Add(NozzleFlow.ColdOutlet, answer.NozzleList.First(AreaCalculator2.IsColdOutletFlow));
         }
         // Set on every path, including the fallback.
         answer.ProductionLocation = productionLocation;

@@ -62,4 +62,7 @@ public class ChannelSpec : InputSnapshot
     public int CoverType { get; set; }
     public int CsaCode { get; set; }
     public int SheetMaterialCode { get; set; }
+    // Whether the side's inlet or outlet port may get a hump when the sizing calls for one.
+    public bool InletHumpAllowed { get; set; }
+    public bool OutletHumpAllowed { get; set; }
 }

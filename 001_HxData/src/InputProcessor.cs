@@ -411,12 +411,12 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
     private static Pricing GetNozzlePrice(Nozzle2 nozzle)
     {
-        return nozzle.Price;
+        return nozzle.Cost;
     }
 
     private static Mass GetNozzleMass(Nozzle2 nozzle)
     {
-        return nozzle.Mass;
+        return nozzle.Weight;
     }
 
     private static bool IsSideOneOrFourAlt(Nozzle2 nozzle)
@@ -451,12 +451,12 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
     private static Mass GetNozzleMassAlt(Nozzle2 nozzle)
     {
-        return nozzle.Mass;
+        return nozzle.Weight;
     }
 
     private static Pricing GetNozzlePriceAlt(Nozzle2 nozzle)
     {
-        return nozzle.Price;
+        return nozzle.Cost;
     }
 
     private static TwoValues<int, int> MakeMatlThicknessKey(PlateAssemblyRating pa)
@@ -546,12 +546,12 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
     private static Mass GetNozzleMassThird(Nozzle2 nozzle)
     {
-        return nozzle.Mass;
+        return nozzle.Weight;
     }
 
     private static Pricing GetNozzlePriceThird(Nozzle2 nozzle)
     {
-        return nozzle.Price;
+        return nozzle.Cost;
     }
 
     private static bool IsMatlCodeFive(ModelPlate matl)
@@ -561,7 +561,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
     private static Mass GetNozzleMassFourth(Nozzle2 nozzle)
     {
-        return nozzle.Mass;
+        return nozzle.Weight;
     }
 
     private static double GetLengthInMeters(Length length)

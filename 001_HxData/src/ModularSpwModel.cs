@@ -99,6 +99,12 @@ public class ModularSpwModel : CalcState
 
     public ModularSpwModel() { }
 
+    /// <summary>
+    /// The shell's length as a plate count (the plates the shell holds); the modular costing
+    /// scales the per-plate parts by it.
+    /// </summary>
+    public int MaxLength { get; set; }
+
     public ModularSpwModel(ModularSPWAnswer a)
         : base(a)
     {

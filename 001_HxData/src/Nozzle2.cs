@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Common;
 using HxData.Model;
 using Measurements;
@@ -72,4 +73,22 @@ public class Nozzle2
     public string mfPlateThreadFitting { get; set; }
 
     public string mfReinforcementPad { get; set; }
+
+    /// <summary>
+    /// Set on the plate connections that need a pipe welded on at the site.
+    /// </summary>
+    public bool HasPipe { get; set; }
+
+    /// <summary>
+    /// NozzleInfo.SetIsExtended's check for two neighbouring nozzles of a sized exchanger: when
+    /// their flanges clash, the second one moves out to the staggered projection.
+    /// </summary>
+    public static void SetIsExtended(IEnumerable<FlangeInfo> flangeInfos, Nozzle2 nozzle1, Nozzle2 nozzle2,
+        Length staggeredProjection, Length horizontalPortDistance)
+    {
+        var first = new NozzleInfo { NominalSize = nozzle1.NominalSize, RatingCode = nozzle1.RatingCode };
+        var second = new NozzleInfo { NominalSize = nozzle2.NominalSize, RatingCode = nozzle2.RatingCode, Projection = nozzle2.Projection };
+        NozzleInfo.SetIsExtended(flangeInfos, first, second, staggeredProjection, horizontalPortDistance);
+        nozzle2.Projection = second.Projection;
+    }
 }

@@ -42,7 +42,12 @@ namespace Common
         HotOutlet = 2,
         ColdInlet = 3,
         ColdOutlet = 4,
-        Other = 5
+        Other = 5,
+        // The side a priced nozzle serves, as the construction quotes sum them.
+        Both = 6,
+        Primary = 7,
+        Secondary = 8,
+        External = 9
     }
 
     /// <summary>

@@ -139,6 +139,10 @@ public class AnswerSideModel
     public double[] VaporLoads { get; set; }
     public double[] Approaches { get; set; }
 
+    // The pass groups and the pass total under the names the model list reads.
+    public int[] wca { get { return NoOfPasses; } }
+    public int wcg { get { return TotalPasses; } }
+
     /// <summary>
     /// Needs NoOfPasses to hold at least two entries; entries after the second are ignored.
     /// </summary>

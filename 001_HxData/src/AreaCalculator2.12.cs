@@ -130,7 +130,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             {
                 // Spiral type A looks up the flange without channel names or frame and is priced
                 // with the spiral flange cost type.
-                var ff = NozzleFlangeSelector.GetFlange(tempStream.DesignPressure, tempStream.DesignTemperature, input.OverridePressure, input.OverrideTemperature, model, productionLocation, sNS, tempIsAllVert, key_location.Value.PrimaryIndex, matlCodes, connCodes, input);
+                var ff = NozzleFlangeSelector.GetFlange(tempStream.DesignPressure, tempStream.DesignTemperature, input.OverridePressure, input.OverrideTemperature, model, productionLocation, sNS, tempIsAllVert, key_location.Value.PrimaryIndex, matlCodes, connCodes, AsRequest(input));
                 retVal.Add(new Nozzle2
                 {
                     ConnectionCode = ff.Flange.ConnectionCode,
@@ -149,7 +149,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             {
                 // Other families pass channel names and frame to the lookup and are priced at base
                 // cost.
-                var ff = NozzleFlangeSelector.GetFlange(tempStream.DesignPressure, tempStream.DesignTemperature, input.OverridePressure, input.OverrideTemperature, model, productionLocation, sNS, tempIsAllVert, key_location.Value.PrimaryIndex, matlCodes, connCodes, input, channelNames, selectedFrame);
+                var ff = NozzleFlangeSelector.GetFlange(tempStream.DesignPressure, tempStream.DesignTemperature, input.OverridePressure, input.OverrideTemperature, model, productionLocation, sNS, tempIsAllVert, key_location.Value.PrimaryIndex, matlCodes, connCodes, AsRequest(input), channelNames, selectedFrame, hxCalcResult.ModelComb.IsModularModel);
                 retVal.Add(new Nozzle2
                 {
                     ConnectionCode = ff.Flange.ConnectionCode,

@@ -123,7 +123,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                     out metalMatlCode,
                     out holder.plateThickness,
                     out gasketMatlCode1,
-                    out gasketMatlCode2, holder.Context, holder.modelComb);
+                    out gasketMatlCode2, AsRequest(holder.Context), holder.modelComb);
             }
         }
         catch (CalculationException2 plateException)

@@ -56,4 +56,13 @@ public partial class AreaCalculator2
             UnitCount = input.NoOfCoils, ChannelClosures = channelClosures
         };
     }
+
+    // The plate assembly and nozzle flange lookups are shared with the other calculator and read
+    // the request under its names: the higher side's temperature, the sides and the standard.
+    private static ExchangerModel AsRequest(ExchangerSpecification input)
+    {
+        return new ExchangerModel {
+            wlw = input.MaxSideTemperature, wkm = input.Sides, EngineeringStandard = input.EngineeringStandard
+        };
+    }
 }

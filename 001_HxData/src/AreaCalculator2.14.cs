@@ -126,7 +126,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 			public void ProcessItem(PlateExchangerCalculator item, ParallelLoopState loopState)
 			{
 				// Option changes on the item also raise the progress callback.
-				item.CalcOptions.Changed += new EventHandler(OnItemChanged);
+				item.CalcOptions.Completed += new EventHandler(OnItemChanged);
 
 				var output = state.owner.converter(item);
 				state.owner.callback();

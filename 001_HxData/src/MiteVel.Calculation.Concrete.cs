@@ -351,7 +351,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         /// Utilization is scaled by 100, so 0.4 gives 40.
         /// </summary>
         private static double ComputeUtilizationPercent(PlateExchangerCalculator calculator) {
-            return calculator.CalcOptions.GetUtilization() * 100d;
+            return calculator.CalcOptions.GetEffectiveRatio() * 100d;
         }
     }
     private sealed class ConfigHolder {

@@ -7,8 +7,9 @@ using Measurements;
 
 /// <summary>
 /// Price breakdown of a plate pack: the price per plate, the number of plates and the nozzle prices.
+/// The summary's lines in Pricing, so a construction's Breakdown holds either kind.
 /// </summary>
-public class PricedQuote
+public class PricedQuote : ExchangerSummary
 {
     /// <summary>
     /// Holds the per-plate price exposed as UnitPrice. _numberOfPlates is exposed as Quantity.
@@ -69,7 +70,7 @@ public class PricedQuote
     /// <summary>
     /// Prints information about the selected plate pack to a multiline textbox.
     /// </summary>
-    public virtual string ToString(bool includeCost, HxData.Model.Currency currency)
+    public override string ToString(bool includeCost, HxData.Model.Currency currency)
     {
         StringBuilder breakDownInfo = new StringBuilder();
 
@@ -89,7 +90,7 @@ public class PricedQuote
     /// Lines are written in a fixed order: hot inlet, hot outlet, cold inlet, cold outlet. A
     /// missing key only omits its own line.
     /// </summary>
-    public virtual void GetNozzleInfo(StringBuilder breakDownInfo, bool includeCost, HxData.Model.Currency currency)
+    public override void GetNozzleInfo(StringBuilder breakDownInfo, bool includeCost, HxData.Model.Currency currency)
     {
         /* Set the string options for the hot and cold nozzles. */
         if (this.NozzlePrices.ContainsKey(NozzleFlow.HotInlet))
@@ -103,7 +104,7 @@ public class PricedQuote
             breakDownInfo.AppendLine(String.Format("- Cold-Outlet Nozzle: {0}", this.NozzlePrices[NozzleFlow.ColdOutlet]));
     }
 
-    public virtual void GetPlatePackInfo(StringBuilder breakDownInfo, bool includeCost, HxData.Model.Currency currency)
+    public override void GetPlatePackInfo(StringBuilder breakDownInfo, bool includeCost, HxData.Model.Currency currency)
     {
         // With no UnitPrice, the plate-pack line is left out entirely.
         if (this.UnitPrice != null)

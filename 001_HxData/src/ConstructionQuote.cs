@@ -260,7 +260,7 @@ public class ConstructionQuote
             return new PlatePackAnswerAdapter(remoteAnswer as SPWAnswer);
 
         if (remoteAnswer is SuperchangerAnswer)
-            return new SuperchangerModel(remoteAnswer as SuperchangerAnswer);
+            return new SuperchangerDesign(remoteAnswer as SuperchangerAnswer);
 
         if (remoteAnswer is MaxchangerAnswer)
             return new ExtendedConstructionAnswer(remoteAnswer as MaxchangerAnswer);

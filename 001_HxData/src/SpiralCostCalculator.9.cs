@@ -462,7 +462,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 
         // The 12 times unit crane cost applies only strictly above 20000 kg.
         if (spiralWeightInKg > 20000)
-            tempCost = 12 * (Pricing2)model.GetEffectiveCost(productionLocation, CostTypes.LohmüllerCraneCost);
+            tempCost = 12 * (Pricing2)model.GetEffectiveCost(productionLocation, CostTypes.PrisanoCraneCost);
 
         return tempCost;
     }

@@ -181,7 +181,7 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
             logMeanInput.Value = Math.Round(((Measurements.Measurement<Measurements.TemperatureIntervalType, Measurements.TemperatureInterval>)_modelOutput.Run.TemperatureInterval).Convert((Measurements.TemperatureIntervalType)unitSystem.DefaultTemperature), 2);
             logMeanInput.SelectedTemperatureIntervalType = (Measurements.TemperatureIntervalType)unitSystem.DefaultTemperature;
             efficiencyResistanceInput.Value = _modelOutput.Run.FoulingResistance.Convert(unitSystem.DefaultFoulingResistance);
-            efficiencyResistanceInput.SelectedHXResistanceType = unitSystem.DefaultFoulingResistance;
+            efficiencyResistanceInput.SelectedHxResistanceType = unitSystem.DefaultFoulingResistance;
             efficiencyValue.Text = NumberFormat2.FormatNumber(_modelOutput.Run.Efficiency);
 
             // messages
@@ -453,7 +453,7 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
             temperatureIntervalInput.Value = Math.Round(((Measurements.Measurement<Measurements.TemperatureIntervalType, Measurements.TemperatureInterval>)_modelOutput.Run.TemperatureInterval).Convert((Measurements.TemperatureIntervalType)unitSystem.DefaultTemperature), 2);
             temperatureIntervalInput.SelectedTemperatureIntervalType = (Measurements.TemperatureIntervalType)unitSystem.DefaultTemperature;
             foulingResistanceInput.Value = _modelOutput.Run.FoulingResistance.Convert(unitSystem.DefaultFoulingResistance);
-            foulingResistanceInput.SelectedHXResistanceType = unitSystem.DefaultFoulingResistance;
+            foulingResistanceInput.SelectedHxResistanceType = unitSystem.DefaultFoulingResistance;
             foulingInput.Text = NumberFormat2.FormatNumber(_modelOutput.Run.Efficiency);
             outletFoulingTemperature.Value = Math.Round(_modelOutput.Run.FoulingOutletTemperature.Convert(unitSystem.DefaultTemperature), 2);
             outletFoulingTemperature.SelectedTemperatureType = unitSystem.DefaultTemperature;

@@ -21,7 +21,7 @@ public partial class ExchangerDataForm
     private void LoadFormFromData(ExchangerSpecification specification)
     {
         ResistanceSelector.Value = specification.FoulingResistance.Convert(unitSystem.DefaultFoulingResistance);
-        ResistanceSelector.SelectedHXResistanceType = unitSystem.DefaultFoulingResistance;
+        ResistanceSelector.SelectedHxResistanceType = unitSystem.DefaultFoulingResistance;
         ShowLayoutNames(specification);
         ApplyCellColors(controlGrid);
         isUpdating = true;

@@ -9,7 +9,7 @@ using Measurements;
 /// Pricing; its nozzles are the Nozzle2 list the calculator fills, with each side's inlet and
 /// outlet looked up by flow.
 /// </summary>
-public class CalcState : ConstructionQuote
+public partial class CalcState : ConstructionQuote
 {
     private readonly NozzleCollection nozzleList = new NozzleCollection();
 

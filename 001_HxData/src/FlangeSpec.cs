@@ -3,7 +3,7 @@ using Measurements;
 using Measurements.UnitSystems;
 using HxData.Model;
 
-public class FlangeSpec : FlowNozzle2<Nozzle2>
+public partial class FlangeSpec : FlowNozzle2<Nozzle2>
 {
     static FlangeSpec()
     {

@@ -54,7 +54,7 @@ public partial class ModelOutput : IComparable<ModelOutput>
     public ExchangerSpecification Input { get; set; }
     public ExchangerSpecification Specification { get { return Input; } }
     public ExchangerSpecification Exchanger { get { return Input; } }
-    public ExchangerSpecification Run { get { return Input; } }
+    public ExchangerCase Run { get { return Performance; } }
     public ExchangerSpecification vvd { get { return Input; } }
 
     public CalculationCase Selection { get; set; }
@@ -78,4 +78,7 @@ public partial class ModelOutput : IComparable<ModelOutput>
     /// The construction answer as AreaCalculator2 builds it.
     /// </summary>
     public CalcState Design { get { return Answer as CalcState; } }
+    public CalcState vvg { get { return Design; } }
+    public CalcState Unit { get { return Design; } }
+    public System.Collections.Generic.List<ValidationMessage> vvh { get { return Messages; } }
 }

@@ -175,7 +175,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             {
                 // Flow is converted to pounds per hour using the hot fluid's density at the
                 // alternate temperature.
-                lastInput.MassFlow = new Measurements.MassFlow(Measurements.MassFlowType.PoundsPerHour, flowInput.SelectedFlow.Convert(Measurements.MassFlowType.PoundsPerHour, firstPanel.Fluid.GetDensity(altTemperatureInput.SelectedItem as Measurements.Temperature, new Measurements.VaporFraction()).Value, null));
+                lastInput.MassFlow = new Measurements.MassFlow(Measurements.MassFlowType.PoundsPerHour, flowInput.SelectedFlow.Convert(Measurements.MassFlowType.PoundsPerHour, firstPanel.Fluid.GetDensity(altTemperatureInput.SelectedItem as Measurements.Temperature, new Measurements.VaporFraction()).Tertiary, null));
             }
             // Non-numeric concentration text throws FormatException, which the catch below does
             // not handle.

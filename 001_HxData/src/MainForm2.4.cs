@@ -170,7 +170,7 @@ public partial class MainForm2 : StdMainForm {
     // setting.
     if (activeReport != null) {
       activeReport.UseEnterKeyAsTab = AppSettings2.UseEnterKeyAsTab;
-      activeReport.Inputs.Refresh();
+      activeReport.Inputs.Calculate();
     }
     UpdateTitle();
   }

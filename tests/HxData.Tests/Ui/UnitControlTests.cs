@@ -55,5 +55,26 @@ namespace HxData.Tests.Ui
             Assert.Equal(LengthType.Foot, input.SelectedLength.MeasurementUOM);
             input.FindForm().Dispose();
         }
+
+        // As the heat-balance calculator takes a side's saved values: a measure handed through SelectedItem.
+        [Fact]
+        public void AMeasureGivenAsTheSelectedItemIsShownInItsUnit()
+        {
+            var calculator = new ConversionPanel();
+            var spec = new ChannelSpec
+            {
+                PhaseChangeTemperature = new Temperature(TemperatureType.Fahrenheit, 212), PhaseChangeTemperatureUserSpecified = true,
+                InletVaporQuality = new VaporFraction(VaporFractionType.Mass, 0.25), InletVaporQualityUserSpecified = true,
+                OutletVaporQuality = new VaporFraction(VaporFractionType.Mass, 0.75), OutletVaporQualityUserSpecified = true,
+            };
+            calculator.SetInputValues(spec);
+
+            Temperature shown = calculator.temperatureInput.SelectedTemperature;
+            Assert.Equal(TemperatureType.Fahrenheit, shown.MeasurementUOM);
+            Assert.Equal(212, shown.Value, 6);
+            Assert.Equal(TemperatureType.Fahrenheit, calculator.temperatureInput.SelectedTemperatureType);
+            Assert.Equal(0.25, ((VaporFraction)calculator.vaporFractionInput.SelectedItem).Value, 6);
+            calculator.Dispose();
+        }
     }
 }

@@ -10,8 +10,9 @@ namespace CustomCommon.Conversion
 {
     /// <summary>
     /// Base of the unit input controls: a value box and a unit list. The list holds the members of
-    /// the unit enum first given through SelectedItem or SelectedMeasure; choosing another unit
-    /// converts the shown value into it. An empty box holds the open value of the unit type.
+    /// the unit enum of the first unit or measure given through SelectedItem or SelectedMeasure;
+    /// choosing another unit converts the shown value into it. An empty box holds the open value of
+    /// the unit type.
     /// </summary>
     public partial class MeasurementUserControl : ValidatedTextBox
     {
@@ -159,15 +160,24 @@ namespace CustomCommon.Conversion
         /// <summary>The kind of quantity the control is for.</summary>
         public MeasurementType MeasurementType { get; set; }
 
-        /// <summary>The unit shown: a member of a unit enum such as Measurements.TemperatureType.</summary>
+        /// <summary>
+        /// The measure shown (as SelectedMeasure). Set it to a measure, or to a unit (a member of a
+        /// unit enum such as Measurements.TemperatureType) to show the value in that unit.
+        /// </summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public object SelectedItem
         {
-            get { return unitBox.SelectedItem; }
+            get { return SelectedMeasure; }
             set
             {
                 if (value == null)
                     return;
+                IMeasurement given = value as IMeasurement;
+                if (given != null)
+                {
+                    SelectedMeasure = given;
+                    return;
+                }
                 if (value.GetType() != unitType)
                     FillUnits(value.GetType());
                 unitBox.SelectedItem = value;
@@ -185,7 +195,7 @@ namespace CustomCommon.Conversion
                 IMeasurement current = measure != null ? measure.Clone() : CreateMeasure();
                 if (current == null)
                     return null;
-                current.MeasurementUOM = SelectedItem;
+                current.MeasurementUOM = unitBox.SelectedItem;
                 current.Value = Value;
                 return current;
             }
@@ -213,7 +223,7 @@ namespace CustomCommon.Conversion
 
         public T GetSelectedType<T>()
         {
-            object item = SelectedItem;
+            object item = unitBox.SelectedItem;
             return item is T ? (T)item : default(T);
         }
 

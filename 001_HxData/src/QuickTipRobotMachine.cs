@@ -63,7 +63,6 @@ internal sealed class HintIcon : Control
     {
         m_components = new Container();
 
-        this.BackColor = System.Drawing.Color.Transparent;
         this.Size = new Size(18, 18);
         this.m_toolTipCore = new System.Windows.Forms.ToolTip(m_components);
         this.TabStop = false;
@@ -73,6 +72,8 @@ internal sealed class HintIcon : Control
                       ControlStyles.SupportsTransparentBackColor |
                       ControlStyles.AllPaintingInWmPaint |
                       ControlStyles.DoubleBuffer, true);
+        // A transparent back colour is refused until the style above allows it.
+        this.BackColor = System.Drawing.Color.Transparent;
 
         
         // Kept inactive so the tip appears only through the explicit Show in OnMouseEnter.

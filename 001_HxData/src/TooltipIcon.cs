@@ -30,8 +30,9 @@ internal sealed partial class TooltipIcon : Control
         base.Size = new Size(18, 18);
         Bubble = new ToolTip(components);
         Bubble.Active = false;
-        base.BackColor = Color.Transparent;
         base.SetStyle(ControlStyles.UserPaint | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
+        // A transparent back colour is refused until the style above allows it.
+        base.BackColor = Color.Transparent;
         base.SetStyle(ControlStyles.Selectable, false);
         base.TabStop = false;
     }

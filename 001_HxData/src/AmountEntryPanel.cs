@@ -48,7 +48,7 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
 
     /// <summary>
     /// Fills both columns from the model output, converted from the database currency into the
-    /// configured one. Frame amounts are written only for a SuperchangerModel.
+    /// configured one. Frame amounts are written only for a SuperchangerDesign.
     /// </summary>
     public void LoadQuote(ModelOutput output)
     {
@@ -105,7 +105,7 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
 
         // For other models, shippingBox and adjustmentBox are not cleared and keep whatever text
         // they already held.
-        SuperchangerModel superchanger = output.wel as SuperchangerModel;
+        SuperchangerDesign superchanger = output.wel as SuperchangerDesign;
 
         if (superchanger != null)
         {

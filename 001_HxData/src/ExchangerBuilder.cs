@@ -69,9 +69,9 @@ internal static class ExchangerBuilder
 
     private static SketchRenderer BuildFrameExchanger(FittingFilterForm form, ModelOutput output, Length plateLength, int plateCount)
     {
-        // Only SuperchangerModel constructions can be drawn as a bolted frame. Anything else gives
+        // Only SuperchangerDesign constructions can be drawn as a bolted frame. Anything else gives
         // no drawing rather than an exception.
-        SuperchangerModel model = output.Construction as SuperchangerModel;
+        SuperchangerDesign model = output.Construction as SuperchangerDesign;
         if (model == null)
         {
             return null;

@@ -297,9 +297,9 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
             plateMatlGroup.PickedValue = EditHxModel.GeoTTQ.PlateMatl;
             plateThicknessGroup.PickedValue = EditHxModel.GeoTTQ.PlateThickness;
 
-            if (EditHxModel.GeoTTQ is SuperchangerModel)
+            if (EditHxModel.GeoTTQ is SuperchangerDesign)
             {
-                SuperchangerModel GeoModel = EditHxModel.GeoTTQ as SuperchangerModel;
+                SuperchangerDesign GeoModel = EditHxModel.GeoTTQ as SuperchangerDesign;
                 gasketLengthControl.Value = GeoModel.MinDimension.Convert(Units.DefaultLength);
                 gasketLengthControl.SelectedLengthType = Units.DefaultLength;
                 flangeLengthControl.Value = GeoModel.MaxDimension.Convert(Units.DefaultLength);
@@ -428,7 +428,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
             tubeMassControl.SelectedMassType = unitSystem.DefaultMass;
 
             // The notes panel is shown only for superchanger models.
-            if (EditHxModel.GeoTTQ is SuperchangerModel)
+            if (EditHxModel.GeoTTQ is SuperchangerDesign)
             {
                 notesPanel.Visible = true;
                 noteTitleLabel.Visible = true;
@@ -521,9 +521,9 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
                     pricingControl.LoadQuote(EditHxModel);
                     break;
                 default:
-                    if (EditHxModel.GeoTTQ is SuperchangerModel)
+                    if (EditHxModel.GeoTTQ is SuperchangerDesign)
                     {
-                        SuperchangerModel GeoModel = EditHxModel.GeoTTQ as SuperchangerModel;
+                        SuperchangerDesign GeoModel = EditHxModel.GeoTTQ as SuperchangerDesign;
                         // The per-channel shroud price is translated to the configured currency,
                         // multiplied by the channel count, and rounded up to a whole amount. For
                         // example, 12.3 per channel with 4 channels gives 49.2, which becomes 50.

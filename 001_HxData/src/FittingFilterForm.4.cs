@@ -167,7 +167,7 @@ public partial class FittingFilterForm : PersistStateForm
 		double dummyValue;
 		double.TryParse(dimensionValue11.Text, out dummyValue);
 		Currency currency = GetActiveDesign().Quote.PricePerUnit.Amount.Currency;
-		(GetActiveDesign().Quote as SuperchangerModel).ShroudPrice.Amount = new Money(currency, dummyValue);
+		(GetActiveDesign().Quote as SuperchangerDesign).ShroudPrice.Amount = new Money(currency, dummyValue);
 	}
 
 	private void ApplyListPrice(object sender, EventArgs e)

@@ -133,7 +133,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 
         // Construction is one of several model types, and each block below runs only for the type
         // it matches.
-        SuperchangerModel superchanger = model.Construction as SuperchangerModel;
+        SuperchangerDesign superchanger = model.Construction as SuperchangerDesign;
         if (superchanger != null)
         {
             superchanger.Gasket[0] = (GasketMatlCode)notesUnitGroup.SelectedValue;

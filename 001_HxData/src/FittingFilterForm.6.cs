@@ -183,7 +183,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		hxOutput.HOT_CHNL_NAME_2 = output.Design.ChnlCombination.ChnlConstantNames[hotSide][1];
 		hxOutput.CLD_CHNL_NAME_1 = output.Design.ChnlCombination.ChnlConstantNames[coldSide][0];
 		hxOutput.CLD_CHNL_NAME_2 = output.Design.ChnlCombination.ChnlConstantNames[coldSide][1];
-		SuperchangerModel superchanger = output.Quote as SuperchangerModel;
+		SuperchangerDesign superchanger = output.Quote as SuperchangerDesign;
 		// Gasket labels are set only for Superchanger quotes. For other quotes the gasket fields
 		// keep whatever OutputSequencing starts with.
 		if (superchanger != null)
@@ -262,7 +262,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		{
 			double result = 0.0;
 			// Only Superchanger quotes have a frame price. Other quote types return 0.
-			SuperchangerModel superchanger = this.GetCurrentOutput().Quote as SuperchangerModel;
+			SuperchangerDesign superchanger = this.GetCurrentOutput().Quote as SuperchangerDesign;
 			if (superchanger != null)
 			{
 				result = SourceExtensions.Translate(superchanger.FramePrice.Price, AppSettings.CurrencyCode);
@@ -297,7 +297,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		{
 			double result = 0.0;
 			// Only Superchanger quotes have a shroud price. Other quote types return 0.
-			SuperchangerModel superchanger = this.GetCurrentOutput().Quote as SuperchangerModel;
+			SuperchangerDesign superchanger = this.GetCurrentOutput().Quote as SuperchangerDesign;
 			if (superchanger != null)
 			{
 				result = SourceExtensions.Translate(superchanger.ShroudPrice.Price, AppSettings.CurrencyCode);
@@ -337,7 +337,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		get
 		{
 			double result = 0.0;
-			SuperchangerModel superchanger = this.GetCurrentOutput().Quote as SuperchangerModel;
+			SuperchangerDesign superchanger = this.GetCurrentOutput().Quote as SuperchangerDesign;
 			if (superchanger != null)
 			{
 				result = SourceExtensions.Translate(superchanger.FramePrice.Cost, AppSettings.CurrencyCode);
@@ -371,7 +371,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		get
 		{
 			double result = 0.0;
-			SuperchangerModel superchanger = this.GetCurrentOutput().Quote as SuperchangerModel;
+			SuperchangerDesign superchanger = this.GetCurrentOutput().Quote as SuperchangerDesign;
 			if (superchanger != null)
 			{
 				result = SourceExtensions.Translate(superchanger.ShroudPrice.Cost, AppSettings.CurrencyCode);

@@ -43,7 +43,7 @@ public static partial class ReportBuilder
             report.Section.Headers[1] = BuildSideTitle(output);
         }
 
-        SuperchangerModel superchanger = output.Construction as SuperchangerModel;
+        SuperchangerDesign superchanger = output.Construction as SuperchangerDesign;
         string plateMaterial = (form.plateMatlGroup.SelectedItem
             as MetalMatlCode).GetLabel(form.Document.EngineeringStandard);
         string plateThickness = (form.plateThicknessGroup.SelectedItem

@@ -94,9 +94,9 @@ public static partial class ReportBuilder
 			report.Section.AddValues(MessageSeverity.Warning, new string[] { n.wln.wtq });
 		}
 
-		if (dataSheet.wel is SuperchangerModel)
+		if (dataSheet.wel is SuperchangerDesign)
 		{
-			SuperchangerModel superchanger = (SuperchangerModel)dataSheet.wel;
+			SuperchangerDesign superchanger = (SuperchangerDesign)dataSheet.wel;
 			if (!string.IsNullOrEmpty(superchanger.Frame.wcv))
 			{
 				report.Section.AddValues(MessageSeverity.Error, new string[] { string.Format(StringTable.tne(47127), superchanger.Frame.wcv) });

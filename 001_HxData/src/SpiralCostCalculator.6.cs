@@ -32,8 +32,8 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 		state.PlateAssembly = hxCalcResult;
 		state.Source = input;
 		state.productionLocation = productionLocation;
-		state.Context = new SuperchangerModel();
-		SuperchangerModel answer = state.Context;
+		state.Context = new SuperchangerDesign();
+		SuperchangerDesign answer = state.Context;
 
 		CostLine costLine = new CostLine();
 		answer.Breakdown = costLine;

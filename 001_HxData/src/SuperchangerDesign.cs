@@ -176,6 +176,17 @@ public class SuperchangerDesign : CalcState
 		}
 	}
 
+	// The A dimensions and lengths under the names the edit form, the reports and the sketch read.
+	public Length MinDimension { get { return ADimMin; } set { ADimMin = value; } }
+
+	public Length MaxDimension { get { return ADimMax; } set { ADimMax = value; } }
+
+	public Length Dimension { get { return ADim; } set { ADim = value; } }
+
+	public Length GetOverallLength() { return CalculateTotalLength(); }
+
+	public Length GetLooseLength() { return CalculateBaseLength(); }
+
 	public SuperchangerDesign()
 	{
 	}

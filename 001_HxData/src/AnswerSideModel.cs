@@ -122,6 +122,9 @@ public partial class AnswerSideModel
     public int[] NoOfChannels { get; set; }
     public int[] NoOfPasses { get; set; }
     public string[] ChannelName { get; set; }
+
+    // The channel names under the name the superchanger's channel text reads them.
+    public string[] vtc { get { return ChannelName; } }
     public double[] Phi { get; set; }
     public bool HasDoubleInlet { get; set; }
     public bool HasDoubleOutlet { get; set; }

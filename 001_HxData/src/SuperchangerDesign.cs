@@ -532,7 +532,7 @@ public class SuperchangerDesign : CalcState
 	}
 
 	/// <summary>
-	/// At WichitaFalls, the starting length is the largest vur among nozzles at S1 to S4, less 2 in
+	/// At WichitaFalls, the starting length is the largest projection among nozzles at S1 to S4, less 2 in
 	/// when positive. For example, 10 in gives 8 in. Elsewhere the starting length is left as
 	/// constructed.
 	/// </summary>
@@ -549,7 +549,7 @@ public class SuperchangerDesign : CalcState
 		};
 		if (ProductionLocation.Location == HxData.Model.ProductionLocations.WichitaFalls)
 		{
-			length = this.vqb.Where(filter.MatchesLocation).Select((Nozzle2 nozzle) => nozzle.vur).Max();
+			length = this.vqb.Where(filter.MatchesLocation).Select((Nozzle2 nozzle) => nozzle.Projection).Max();
 			if (length.Value > 0.0)
 			{
 				length -= new Length(LengthType.Inch, 2.0);
@@ -610,7 +610,7 @@ public class SuperchangerDesign : CalcState
 
 		public bool MatchesLocation(Nozzle2 nozzle)
 		{
-			return this.locations.Contains(nozzle.vuu);
+			return this.locations.Contains(nozzle.Location);
 		}
 	}
 

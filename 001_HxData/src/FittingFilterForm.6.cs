@@ -72,7 +72,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 			this.ModelSource = this.ratingContext.Quote.TotalPrice;
 			// This static field is shared by every user of the calculator and is overwritten on
 			// each refresh.
-			SpiralCostCalculator.selectedModel = this.selectedModel;
+			AreaCalculator2.selectedModel = this.selectedModel;
 			// LocationSource must be set before the price labels below read its Price.
 			this.LocationSource = this.ModelSource;
 			this.optionCheckH.Checked = false;

@@ -78,8 +78,8 @@ public partial class Pricing2
    public static implicit operator Pricing2(CostDetail costDetail)
    {
       Pricing2 pricing = new Pricing2();
-      double divisor = global::SpiralCostCalculator.GetScaleFactor();
-      Model model = SpiralCostCalculator.selectedModel;
+      double divisor = AreaCalculator2.GetCachedFactor();
+      Model model = AreaCalculator2.selectedModel;
       // With no selected model, the result keeps whatever the parameterless constructor sets.
       if (model != null)
       {
@@ -111,8 +111,8 @@ public partial class Pricing2
    public static implicit operator Pricing2(double cost)
    {
       Pricing2 pricing = new Pricing2();
-      double divisor = global::SpiralCostCalculator.GetScaleFactor();
-      Model model = SpiralCostCalculator.selectedModel;
+      double divisor = AreaCalculator2.GetCachedFactor();
+      Model model = AreaCalculator2.selectedModel;
       if (model != null)
       {
          if (model.IsAllWelded == false)

@@ -59,16 +59,22 @@ public class AreaCalculator
         tank.Depth = calculator.CylinderLength ?? new Length();
         tank.Width = calculator.ExtraLength ?? new Length();
         tank.Level = calculator.Level ?? new Length();
-        switch (calculator.Mode)
-        {
-            case ConversionMode.Box: tank.Shape = AreaCategory.Rectangular; break;
-            case ConversionMode.Cone: tank.Shape = AreaCategory.VerticalCylinder; break;
-            case ConversionMode.ConeCylinder: tank.Shape = AreaCategory.ConeBottom; break;
-            case ConversionMode.Dished: tank.Shape = AreaCategory.DishedBottom; break;
-            case ConversionMode.Horizontal: tank.Shape = AreaCategory.HorizontalCylinder; break;
-            case ConversionMode.PartialFill: tank.Shape = AreaCategory.DishedEnds; break;
-            default: tank.Shape = AreaCategory.Irregular; break;
-        }
+        tank.Shape = ToShape(calculator.Mode);
         return tank;
+    }
+
+    /// <summary>The Tank shape of a tank shape of the form.</summary>
+    internal static AreaCategory ToShape(ConversionMode mode)
+    {
+        switch (mode)
+        {
+            case ConversionMode.Box: return AreaCategory.Rectangular;
+            case ConversionMode.Cone: return AreaCategory.VerticalCylinder;
+            case ConversionMode.ConeCylinder: return AreaCategory.ConeBottom;
+            case ConversionMode.Dished: return AreaCategory.DishedBottom;
+            case ConversionMode.Horizontal: return AreaCategory.HorizontalCylinder;
+            case ConversionMode.PartialFill: return AreaCategory.DishedEnds;
+            default: return AreaCategory.Irregular;
+        }
     }
 }

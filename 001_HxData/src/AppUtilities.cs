@@ -233,7 +233,7 @@ public class BreakDownReport : ExchangerSummary
     #endregion
 }
 
-public class NozzleInfo
+public partial class NozzleInfo
 {
     #region Private Fields
     private ConnectionCode _connectionCode;

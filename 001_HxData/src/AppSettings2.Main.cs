@@ -74,6 +74,15 @@ internal static partial class AppSettings2
         get { return Settings.Instance.UseEnterKeyAsTab; }
     }
 
+    /// <summary>
+    /// The style of the long model name the results window shows (GetLongModelName's fourth
+    /// argument: set, the name leaves out the pressure and support code).
+    /// </summary>
+    public static bool ModelNameFormat
+    {
+        get { return Settings.Instance.ModelNameFormat; }
+    }
+
     public static bool UseMetricPrefixes
     {
         get { return Settings.Instance.UseMetricPrefixes; }

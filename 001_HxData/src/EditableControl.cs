@@ -6,5 +6,7 @@ public interface EditableControl
 {
     FlangeSpec Nozzle { get; set; }
 
+    ReportFlags Parts { get; set; }
+
     int Selection { get; set; }
 }

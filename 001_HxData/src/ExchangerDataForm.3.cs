@@ -362,9 +362,9 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
             // Every nozzle slot is cleared to an empty fitting with NotSet flow first. A slot this
             // design does not use then shows blank, not a fitting from an earlier run.
             foreach (EditableControl _control in EditableControls) {
-                ((FlowNozzle2<Nozzle2>)_control.Holder).Payload = new Nozzle2();
-                _control.Holder.Flow = Common.NozzleFlow.NotSet;
-                _control.Flags = _reportFlags;
+                ((FlowNozzle2<Nozzle2>)_control.Nozzle).Payload = new Nozzle2();
+                _control.Nozzle.Flow = Common.NozzleFlow.NotSet;
+                _control.Parts = _reportFlags;
             }
             for (int t = 0; t < _modelOutput.Design.Fittings.Count; t++) {
                 // Location is 1-based into EditableControls: 0 or below means the fitting has no
@@ -372,8 +372,8 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
                 // larger than the number of controls would index past the list.
                 if ((int)_modelOutput.Design.Fittings[t].Location > 0) {
                     EditableControl _control = EditableControls[(int)_modelOutput.Design.Fittings[t].Location - 1];
-                    ((FlowNozzle2<Nozzle2>)_control.Holder).Payload = _modelOutput.Design.Fittings[t];
-                    _control.Holder.Flow = _modelOutput.Design.Fittings[t].Flow;
+                    ((FlowNozzle2<Nozzle2>)_control.Nozzle).Payload = _modelOutput.Design.Fittings[t];
+                    _control.Nozzle.Flow = _modelOutput.Design.Fittings[t].Flow;
                 }
             }
             // This runs after all fittings are assigned, so the layout sees the final slot

@@ -23,7 +23,7 @@ public partial class ExchangerDataForm : PersistStateForm {
 		int secondFittingCount = 0;
 
 		for (int i = 0; i < this.EditableControls.Count; i++) {
-			FlangeSpec flange = this.EditableControls[i].Flange;
+			FlangeSpec flange = this.EditableControls[i].Nozzle;
 			if (flange.Nozzle.ConnectionCode != null) {
 				Nozzle2 source = flange.Nozzle;
 				model.Design.Nozzles.Add(new Nozzle2());

@@ -153,7 +153,7 @@ public partial class ExchangerDataForm : PersistStateForm
 
         for (int i = 0, loopTo = EditableControls.Count - 1; i <= loopTo; i++)
         {
-            var usn = EditableControls[i].usn;
+            var usn = EditableControls[i].Nozzle;
             if ((int)usn.Payload.vut != 0)
             {
                 // Nozzle positions in vuu count from 1, so position 3 writes NZZL_FLOWS[2]. A zero
@@ -167,9 +167,9 @@ public partial class ExchangerDataForm : PersistStateForm
     public bool ShowListPrice(FamilyCodes familyCode, Money totalListPrice)
     {
         FamilyCodes f = familyCode;
-        // Families from M3 upward are capped by MinimumPrice and earlier ones by DefaultPrice.
-        // This relies on the declared order of FamilyCodes.
-        var maxPrice = f >= FamilyCodes.M3 ? AppSetting.MinimumPrice : AppSetting.DefaultPrice;
+        // Families from Maxchanger upward are capped by the second price and earlier ones by the
+        // first. This relies on the declared order of FamilyCodes.
+        var maxPrice = f >= FamilyCodes.Maxchanger ? AppSetting.SecondPrice : AppSetting.FirstPrice;
 
         // While ReportWriter2.uos is set, list prices are never shown, whatever the cap.
         if (ReportWriter2.uos)

@@ -105,7 +105,7 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm
         {
             // Each editable control gets its own FlangeSpec, so edits in one never show in
             // another.
-            control.usn = new FlangeSpec();
+            control.Nozzle = new FlangeSpec();
         }
 
         // AsReadOnly wraps rather than copies, so controls added to controlList2 later still

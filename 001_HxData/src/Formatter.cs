@@ -747,7 +747,7 @@ internal static class Formatter
         // every ref left as the caller passed it.
         for (int index = 0; index < data.EditableControls.Count; index++)
         {
-            FlangeSpec flange = data.EditableControls[index].usn;
+            FlangeSpec flange = data.EditableControls[index].Nozzle;
             FlowNozzle2<Nozzle2> holder = flange;
             if (holder.Flow == default(Common.NozzleFlow))
             {

@@ -56,6 +56,15 @@ namespace IxdeTec.Properties
             set { this["UseEnterKeyAsTab"] = value; }
         }
 
+        /// <summary>Whether the results window's long model names leave out the pressure and support code.</summary>
+        [UserScopedSetting]
+        [DefaultSettingValue("False")]
+        public bool ModelNameFormat
+        {
+            get { return (bool)this["ModelNameFormat"]; }
+            set { this["ModelNameFormat"] = value; }
+        }
+
         [UserScopedSetting]
         [DefaultSettingValue("False")]
         public bool UseMetricPrefixes

@@ -18,7 +18,7 @@ public partial class AreaCalculator2
     /// material table SizeCatalog holds; the temperature is in °F, or in °C when inFahrenheit is
     /// false.
     /// </summary>
-    private static double GetDesignTemperatureFactor(double temperature, bool isCarbonSteel, bool inFahrenheit)
+    internal static double GetDesignTemperatureFactor(double temperature, bool isCarbonSteel, bool inFahrenheit)
     {
         MetalMatlCodes code = isCarbonSteel ? MetalMatlCodes.Carbon_Steel : MetalMatlCodes.m316L_SS;
         MetalMatlCode material = MetalMatlCode.CachedMetalMatlCode.First(m => m.Code == code);
@@ -31,7 +31,7 @@ public partial class AreaCalculator2
     /// t = P·D / 2(S·E + P·Y), with the coefficient Y 0.4 up to 900 °F, 0.5 at 950 °F and 0.7
     /// above. Example: 150 psig on a 4.5 in pipe at 20000 psi and E 1 needs 0.0168 in.
     /// </summary>
-    private static double ComputeDesignPressure(double pressurePsig, double temperatureF, double outsideDiameter, double allowableStress,
+    internal static double ComputeDesignPressure(double pressurePsig, double temperatureF, double outsideDiameter, double allowableStress,
         double qualityFactor)
     {
         double y = temperatureF <= 900d ? 0.4 : temperatureF <= 950d ? 0.5 : 0.7;
@@ -43,7 +43,7 @@ public partial class AreaCalculator2
     /// the margin for the mill tolerance, is at least the required thickness; a wall of 0 is a
     /// schedule the size does not come in. When no wall holds, index is left as it was.
     /// </summary>
-    private static void GetModelPressureIndex(double requiredThickness, double margin, double[] walls, ref int index)
+    internal static void GetModelPressureIndex(double requiredThickness, double margin, double[] walls, ref int index)
     {
         for (int i = 0; i < walls.Length && i < ScheduleNumbers.Length; i++)
         {

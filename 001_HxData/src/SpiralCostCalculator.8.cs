@@ -135,10 +135,10 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 
 			bool shellCarbonSteel = shellMaterial == MetalMatlCodes.Carbon_Steel;
 
-			double shellYieldStrength = nwn(hxCalcResult.RunInput.wlw.Convert(TemperatureType.Fahrenheit), shellCarbonSteel, true);
-			nwn(hxCalcResult.RunInput.wlw.Convert(TemperatureType.Fahrenheit), shellCarbonSteel, true);
+			double shellYieldStrength = AreaCalculator2.GetDesignTemperatureFactor(hxCalcResult.RunInput.wlw.Convert(TemperatureType.Fahrenheit), shellCarbonSteel, true);
+			AreaCalculator2.GetDesignTemperatureFactor(hxCalcResult.RunInput.wlw.Convert(TemperatureType.Fahrenheit), shellCarbonSteel, true);
 			// Neck stress below uses carbon steel yield strength whatever the shell material.
-			double carbonSteelYieldStrength = nwn(hxCalcResult.RunInput.wlw.Convert(TemperatureType.Fahrenheit), false, true);
+			double carbonSteelYieldStrength = AreaCalculator2.GetDesignTemperatureFactor(hxCalcResult.RunInput.wlw.Convert(TemperatureType.Fahrenheit), false, true);
 
 			double nominalConnectionRating = nominalConnections.Value2;
 			double flangeRating = flangeOption.Value2;
@@ -149,16 +149,16 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 			int flangeIndex = 0;
 			int neckIndex = 0;
 
-			double nominalConnectionStress = nwn(hxCalcResult.RunInput.wlv.Convert(PressureType.PoundPerSquareInchGauge), 
+			double nominalConnectionStress = AreaCalculator2.ComputeDesignPressure(hxCalcResult.RunInput.wlv.Convert(PressureType.PoundPerSquareInchGauge), 
 				hxCalcResult.RunInput.wlw.Convert(TemperatureType.Fahrenheit), nominalConnectionRating, shellYieldStrength, ratingFactor);
-			nwn(hxCalcResult.RunInput.wlv.Convert(PressureType.PoundPerSquareInchGauge), 
+			AreaCalculator2.ComputeDesignPressure(hxCalcResult.RunInput.wlv.Convert(PressureType.PoundPerSquareInchGauge), 
 				hxCalcResult.RunInput.wlw.Convert(TemperatureType.Fahrenheit), flangeRating, shellYieldStrength, ratingFactor);
-			double neckStress = nwn(hxCalcResult.RunInput.wlv.Convert(PressureType.PoundPerSquareInchGauge), 
+			double neckStress = AreaCalculator2.ComputeDesignPressure(hxCalcResult.RunInput.wlv.Convert(PressureType.PoundPerSquareInchGauge), 
 				hxCalcResult.RunInput.wlw.Convert(TemperatureType.Fahrenheit), neckRating, carbonSteelYieldStrength, ratingFactor);
 
-			nwn(nominalConnectionStress, designFactor, nominalConnectionValues, ref nominalConnectionIndex);
-			nwn(nominalConnectionStress, designFactor, flangeValues, ref flangeIndex);
-			nwn(neckStress, designFactor, neckValues, ref neckIndex);
+			AreaCalculator2.GetModelPressureIndex(nominalConnectionStress, designFactor, nominalConnectionValues, ref nominalConnectionIndex);
+			AreaCalculator2.GetModelPressureIndex(nominalConnectionStress, designFactor, flangeValues, ref flangeIndex);
+			AreaCalculator2.GetModelPressureIndex(neckStress, designFactor, neckValues, ref neckIndex);
 
 			int ratingColdChannel = 0;
 			if (nominalConnectionIndex > 40)

@@ -306,7 +306,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 			partNumDescList.Add(modularList);
 
 			List<ModularDeadManPlate> modularDeadManPlate = spwDetails.ModularDeadManPlate.Where(i =>
-				i.PlateDiameter.PlateDiameterId == modularPlate.plateDiameterId
+				i.PlateDiameter.plateDiameterId == modularPlate.plateDiameterId
 				&& i.MetalMatlCode.Materialid == modularShell.ShellMaterial.codeId
 				&& i.NoOfPasses == noOfChannels[0][0]
 				&& i.ChannelScheme.ChannelSchemeId == hxCalcResult.RunInput.ChannelScheme.channelSchemeId).ToList();
@@ -333,7 +333,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 			// largest and cover two the smallest.
 			ModularEndCover[] modularEndCoverArray = spwDetails.ModularEndCover
 				.Where(i => i.SerialNo == output.NoOfPlates 
-				&& i.PlateDiameter.PlateDiameterId == modularShellLengthPlateMap.NominalPlateSize.nominalSizeId 
+				&& i.PlateDiameter.plateDiameterId == modularShellLengthPlateMap.NominalPlateSize.nominalSizeId 
 				&& i.Width == modularShellLengthPlateMap.NominalPlateSize.pressWidthAccrossPlate 
 				&& i.MaterialsCode.Materialid == modularShell.ShellMaterial.codeId
 				&& i.RatingCode == 1
@@ -361,7 +361,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 
 			List<ModularFlowControl> ModularFlowControlList = spwDetails.ModularFlowControl
 				.Where(i => i.NoOfPasses == noOfChannels[0][0]
-				&& i.PlateDiameter.PlateDiameterId == modularPlate.plateDiameterId
+				&& i.PlateDiameter.plateDiameterId == modularPlate.plateDiameterId
 				&& i.MaterialsCode.Materialid == modularShell.ShellMaterial.codeId
 				)
 				.ToList();
@@ -381,7 +381,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 			string modularFlowControl = ModularFlowControlList.First().partNo;
 
 			List<ModularFlowDiverterlower> ModularFlowDiverterlowerList = spwDetails.ModularFlowDiverterlower
-				.Where(i => i.PlateDiameter.PlateDiameterId == modularPlate.plateDiameterId
+				.Where(i => i.PlateDiameter.plateDiameterId == modularPlate.plateDiameterId
 				&& i.NumOfPasses == noOfChannels[0][0]
 				&& i.MetalMatlCode.Materialid == modularShell.ShellMaterial.codeId
 				&& i.productionLocationBitMask == productionLocation.productionLocationId
@@ -401,7 +401,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 			output.ModularFlowDiverterlower = ModularFlowDiverterlowerList.FirstOrDefault();
 
 			List<ModularFlowDiverterUpper> ModularFlowDiverterUpperList = spwDetails.ModularFlowDiverterUpper
-				.Where(i => i.PlateDiameter.PlateDiameterId == modularPlate.plateDiameterId
+				.Where(i => i.PlateDiameter.plateDiameterId == modularPlate.plateDiameterId
 				&& i.NumOfPasses == noOfChannels[0][0]
 				&& i.MetalMatlCode.Materialid == modularShell.ShellMaterial.codeId
 				&& i.productionLocationBitMask == productionLocation.productionLocationId
@@ -499,7 +499,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 			{
 				var modularLugTmp = spwDetails.ModularLug.Where(i => 
 					i.SerialNo == output.NoOfPlates 
-					&& i.PlateDiameter.PlateDiameterId == modularPlate.plateDiameterId 
+					&& i.PlateDiameter.plateDiameterId == modularPlate.plateDiameterId 
 					&& i.NozzleSizePlate.nominalSizeId == coldOutletSizeID)
 				.OrderBy(i => i.partNo).ToList();
 
@@ -510,7 +510,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 			{
 				var modularLug = spwDetails.ModularLug.Where(i => 
 					i.SerialNo == output.NoOfPlates 
-					&& i.PlateDiameter.PlateDiameterId == modularPlate.plateDiameterId 
+					&& i.PlateDiameter.plateDiameterId == modularPlate.plateDiameterId 
 					&& i.NozzleSizePlate.nominalSizeId == coldInletSizeID)
 				.OrderBy(i => i.partNo).ToList();
 
@@ -530,7 +530,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 
 			// The row count is matched against the first channel count of side 1.
 			List<ModularTieRodAssy> ModularTieRodAssyList = spwDetails.ModularTieRodAssy.Where(i =>
-			i.PlateDiameter.PlateDiameterId == modularPlate.plateDiameterId
+			i.PlateDiameter.plateDiameterId == modularPlate.plateDiameterId
 			&& i.NoOfRows == noOfChannels[1][0]
 			&& i.PlateThickness.plateThicknessId == hxCalcResult.PlateThickness
 			&& i.MetalMatlCode.Materialid == modularPlate.MetalMatlCode.Materialid
@@ -1185,7 +1185,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 							else
 							{
 								mapicsRate.divisor = divisor;
-								labourCost1 = (labourTime.runTime + labourTime.setUpTime) * mapicsRate;
+								labourCost1 = (labourTime.runTime + labourTime.setUpTime) * (Pricing2)(CostDetail)mapicsRate;
 								labourCost += labourCost1;
 								modularSPWLaborCosts.Add(labourCost1, labourTime);
 							}
@@ -1220,7 +1220,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 					// Sequences 420 and 900 are not added to labour. Their cost is held in opsCost
 					// and later added to the material cost of mapped parts whose number starts
 					// with "SP". If both exist, the one met last replaces the other.
-					opsCost = (labourTime.runTime + labourTime.setUpTime) * mapicsRate;
+					opsCost = (labourTime.runTime + labourTime.setUpTime) * (Pricing2)(CostDetail)mapicsRate;
 				}
 				else if (i == 210 || i == 290 || i == 710 || i == 780)
 				{
@@ -1263,7 +1263,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 					else
 					{
 						mapicsRate.divisor = divisor;
-						labourCost1 = (labourTime.runTime + labourTime.setUpTime) * mapicsRate;
+						labourCost1 = (labourTime.runTime + labourTime.setUpTime) * (Pricing2)(CostDetail)mapicsRate;
 						labourCost += labourCost1;
 						modularSPWLaborCosts.Add(labourCost1, labourTime);
 					}
@@ -1323,7 +1323,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 								else
 								{
 									mapicsRate.divisor = divisor;
-									labourCost1 = (labourTime.runTime + labourTime.setUpTime) * mapicsRate;
+									labourCost1 = (labourTime.runTime + labourTime.setUpTime) * (Pricing2)(CostDetail)mapicsRate;
 									labourCost += labourCost1;
 									modularSPWLaborCosts.Add(labourCost1, labourTime);
 								}
@@ -1389,7 +1389,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 							else
 							{
 								mapicsRate.divisor = divisor;
-								labourCost1 = (labourTime.runTime + labourTime.setUpTime) * mapicsRate;
+								labourCost1 = (labourTime.runTime + labourTime.setUpTime) * (Pricing2)(CostDetail)mapicsRate;
 								labourCost += labourCost1;
 								modularSPWLaborCosts.Add(labourCost1, labourTime);
 							}
@@ -1440,7 +1440,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 					else
 					{
 						mapicsRate.divisor = divisor;
-						labourCost1 = (labourTime.runTime + labourTime.setUpTime) * mapicsRate;
+						labourCost1 = (labourTime.runTime + labourTime.setUpTime) * (Pricing2)(CostDetail)mapicsRate;
 						labourCost += labourCost1;
 						modularSPWLaborCosts.Add(labourCost1, labourTime);
 					}
@@ -1490,7 +1490,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 						// Setup is charged once, and run time once per plate stack plus one.
 						// Example: 120 plates with 40 per catalogue plate gives 3, so run time
 						// counts 4 times.
-						labourCost1 = (labourTime.setUpTime + labourTime.runTime * (output.NoOfPlates / modularPlate.NoOfPlates + 1)) * mapicsRate;
+						labourCost1 = (labourTime.setUpTime + labourTime.runTime * (output.NoOfPlates / modularPlate.NoOfPlates + 1)) * (Pricing2)(CostDetail)mapicsRate;
 						labourCost += labourCost1;
 						modularSPWLaborCosts.Add(labourCost1, labourTime);
 					}
@@ -1543,7 +1543,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 							else
 							{
 								mapicsRate.divisor = divisor;
-								labourCost1 = (labourTime.runTime + labourTime.setUpTime) * mapicsRate;
+								labourCost1 = (labourTime.runTime + labourTime.setUpTime) * (Pricing2)(CostDetail)mapicsRate;
 								labourCost += labourCost1;
 								modularSPWLaborCosts.Add(labourCost1, labourTime);
 								
@@ -1595,18 +1595,18 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 						{
 							// Run and setup time both scale with the stack count. With 120 and 40
 							// plates the time is tripled.
-							labourCost1 = (labourTime.runTime + labourTime.setUpTime) * (output.NoOfPlates / modularPlate.NoOfPlates) * mapicsRate;
+							labourCost1 = (labourTime.runTime + labourTime.setUpTime) * (output.NoOfPlates / modularPlate.NoOfPlates) * (Pricing2)(CostDetail)mapicsRate;
 							labourCost += labourCost1;
 						}
 						else if (i == 800 || i == 310)
 						{
 							// Sequences 800 and 310 are charged twice per unit.
-							labourCost1 = (labourTime.runTime + labourTime.setUpTime) * 2d * mapicsRate;
+							labourCost1 = (labourTime.runTime + labourTime.setUpTime) * 2d * (Pricing2)(CostDetail)mapicsRate;
 							labourCost += labourCost1;
 						}
 						else
 						{
-							labourCost1 = (labourTime.runTime + labourTime.setUpTime) * mapicsRate;
+							labourCost1 = (labourTime.runTime + labourTime.setUpTime) * (Pricing2)(CostDetail)mapicsRate;
 							labourCost += labourCost1;
 						}
 

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using Measurements;
 
-public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, MessageCollection>
+public partial class SpiralCostCalculator
 {
     #region Spiral volume calculation methods 
 

@@ -1,6 +1,6 @@
 using System;
 
-public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, MessageCollection>
+public partial class SpiralCostCalculator
 {
     /// <summary>
     /// Newton iteration on tr1 from 100, using a forward-difference slope with step 0.001, until

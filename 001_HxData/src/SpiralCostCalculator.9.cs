@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text;
 using HxData.Model;
 
-public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, MessageCollection>
+public partial class SpiralCostCalculator
 {
     #region Spiral Material cost
     /// <summary>

@@ -1,8 +1,10 @@
 /// <summary>
-/// The two side indexes and the location text under the names the superchanger's model name and
-/// channel text (SuperchangerDesign) and the sketch notes (Formatter) read them: the first side is
-/// the hot side, the second its complement, and the location text is the production location's
-/// description.
+/// The request's values under the names the model names of the constructions read them: the two
+/// side indexes and the location text (SuperchangerDesign, and the sketch notes in Formatter; the
+/// first side is the hot side, the second its complement, the location text the production
+/// location's description), and the shell options and sequence number (ModularSpwModel,
+/// PlatePackAnswerAdapter: SRV when the core is removable and spring loaded, RV when only
+/// removable).
 /// </summary>
 public partial class ExchangerSpecification
 {
@@ -11,4 +13,10 @@ public partial class ExchangerSpecification
     public int wcm { get { return ComplementSideIndex; } }
 
     public string wcx { get { return ProductionLocation == null ? string.Empty : ProductionLocation.descr; } }
+
+    public bool wlt { get { return IsRemovableCore; } }
+
+    public bool wlu { get { return IsSpringLoaded; } }
+
+    public int wmd { get { return SequenceNumber; } }
 }

@@ -56,6 +56,7 @@ public partial class ModelOutput : IComparable<ModelOutput>
     public ExchangerSpecification Exchanger { get { return Input; } }
     public ExchangerCase Run { get { return Performance; } }
     public ExchangerSpecification vvd { get { return Input; } }
+    public ExchangerSpecification wei { get { return Input; } }
 
     public CalculationCase Selection { get; set; }
     public CalculationCase Calculator { get { return Selection; } }

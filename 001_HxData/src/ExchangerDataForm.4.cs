@@ -34,53 +34,53 @@ public partial class ExchangerDataForm : PersistStateForm {
 				target.ConnectionCode = source.ConnectionCode;
 				target.NominalSize = source.NominalSize;
 				target.MatlCode = source.MatlCode;
-				target.Service = source.Service;
-				target.Label = source.Label;
+				target.Projection = source.Projection;
+				target.Flow = source.Flow;
 				target.RatingCode = source.RatingCode;
 
 				NozzleLocation location = source.Location;
 				bool isSideLocation = location == NozzleLocation.S1 || location == NozzleLocation.S2 || location == NozzleLocation.S3 || location == NozzleLocation.S4;
 				bool isMainLocation = location == NozzleLocation.M1 || location == NozzleLocation.M2 || location == NozzleLocation.M3 || location == NozzleLocation.M4;
 
-				// The flange type is copied only for side (S1–S4) and main (M1–M4) locations.
+				// The elbow part is copied only for side (S1–S4) and main (M1–M4) locations.
 				// Other locations keep the new nozzle's value.
-				if (source.FlangeType != null && isSideLocation) {
-					target.FlangeType = source.FlangeType;
+				if (source.ElbowPartNo != null && isSideLocation) {
+					target.ElbowPartNo = source.ElbowPartNo;
 				}
-				if (source.FlangeType != null && isMainLocation) {
-					target.FlangeType = source.FlangeType;
+				if (source.ElbowPartNo != null && isMainLocation) {
+					target.ElbowPartNo = source.ElbowPartNo;
 				}
-				if (source.Orientation != null) {
-					target.Orientation = source.Orientation;
+				if (source.EndConnectionPartNo != null) {
+					target.EndConnectionPartNo = source.EndConnectionPartNo;
 				}
-				if (source.Extension != null && (isSideLocation || isMainLocation)) {
-					target.Extension = source.Extension;
+				if (source.FlangePartNo != null && (isSideLocation || isMainLocation)) {
+					target.FlangePartNo = source.FlangePartNo;
 				}
 				// Only the first shellCountUpDown.Value side nozzles, in control order, get the
 				// part number from FirstFilterCombo. The same checkbox and count are saved below
 				// as the parts-interchangeable flag and code.
 				if (this.bypassCheck.Checked && isSideLocation && firstFittingCount < this.shellCountUpDown.Value) {
 					ModularFittings fitting = this.FirstFilterCombo.SelectedItem as ModularFittings;
-					target.PartNumber = fitting.partNo;
+					target.ReducerPartNo = fitting.partNo;
 					firstFittingCount++;
 				}
 				// Main-location nozzles follow the same rule, using SecondFilterCombo,
 				// plateCountUpDown and the stamping checkbox.
 				if (this.summaryPrintCheck.Checked && isMainLocation && secondFittingCount < this.plateCountUpDown.Value) {
 					ModularFittings fitting = this.SecondFilterCombo.SelectedItem as ModularFittings;
-					target.PartNumber = fitting.partNo;
+					target.ReducerPartNo = fitting.partNo;
 					secondFittingCount++;
 				}
-				if (source.Accessory != null) {
-					target.Accessory = source.Accessory;
+				if (source.ReinforcementPadPartNo != null) {
+					target.ReinforcementPadPartNo = source.ReinforcementPadPartNo;
 				}
-				// A main-location nozzle whose connection code requires pipe is always saved as
-				// needing pipe. Every other nozzle keeps its own setting.
+				// A main-location nozzle whose connection code requires pipe is always saved with
+				// an elbow. Every other nozzle keeps its own setting.
 				if (isMainLocation && source.ConnectionCode.PipeRequired) {
-					target.PipeRequired = true;
+					target.IsElbow = true;
 				}
 				else {
-					target.PipeRequired = source.PipeRequired;
+					target.IsElbow = source.IsElbow;
 				}
 				if (source.Price == null) {
 					target.Price = Pricing.Zero;

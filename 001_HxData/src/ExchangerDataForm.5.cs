@@ -154,11 +154,11 @@ public partial class ExchangerDataForm : PersistStateForm
         for (int i = 0, loopTo = EditableControls.Count - 1; i <= loopTo; i++)
         {
             var usn = EditableControls[i].Nozzle;
-            if ((int)usn.Payload.vut != 0)
+            if ((int)usn.Payload.Flow != 0)
             {
-                // Nozzle positions in vuu count from 1, so position 3 writes NZZL_FLOWS[2]. A zero
+                // Nozzle locations count from 1, so position 3 writes NZZL_FLOWS[2]. A zero
                 // flow is skipped and leaves that slot as it was.
-                hccClass.NZZL_FLOWS[(int)usn.Payload.vuu - 1] = (int)usn.Payload.vut;
+                hccClass.NZZL_FLOWS[(int)usn.Payload.Location - 1] = (int)usn.Payload.Flow;
             }
         }
         return hccClass;

@@ -605,17 +605,17 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
                     foreach (Nozzle2 _fitting in _modelOutput.Design.Fittings) {
                         // S-location fittings drive FirstFilterCombo and M-location fittings drive
                         // SecondFilterCombo. When several fittings match, the last one in the list
-                        // decides the selection. A FittingId with no match leaves the combo
+                        // decides the selection. A reducer with no match leaves the combo
                         // unchanged.
                         if (_fitting.Location == Common.NozzleLocation.S1 || _fitting.Location == Common.NozzleLocation.S2 || _fitting.Location == Common.NozzleLocation.S3 || _fitting.Location == Common.NozzleLocation.S4) {
-                            if (_fitting.ConnectedFitting != null) {
-                                HxData.Model.ModularFittings _fittingIdStart = ModularFittingSource.ModularFittings.Where(c => c.FittingId == _fitting.ConnectedFitting.FittingId).FirstOrDefault();
+                            if (_fitting.ModularReducer != null) {
+                                HxData.Model.ModularFittings _fittingIdStart = ModularFittingSource.ModularFittings.Where(c => c.fittingsId == _fitting.ModularReducer.fittingsId).FirstOrDefault();
                                 if (_fittingIdStart != null) FirstFilterCombo.SelectedItem = _fittingIdStart;
                             }
                         }
                         if (_fitting.Location == Common.NozzleLocation.M1 || _fitting.Location == Common.NozzleLocation.M2 || _fitting.Location == Common.NozzleLocation.M3 || _fitting.Location == Common.NozzleLocation.M4) {
-                            if (_fitting.ConnectedFitting != null) {
-                                HxData.Model.ModularFittings _fittingIdEnd = ModularFittingSource.ModularFittings.Where(c => c.FittingId == _fitting.ConnectedFitting.FittingId).FirstOrDefault();
+                            if (_fitting.ModularReducer != null) {
+                                HxData.Model.ModularFittings _fittingIdEnd = ModularFittingSource.ModularFittings.Where(c => c.fittingsId == _fitting.ModularReducer.fittingsId).FirstOrDefault();
                                 if (_fittingIdEnd != null) SecondFilterCombo.SelectedItem = _fittingIdEnd;
                             }
                         }

@@ -67,7 +67,8 @@ public partial class ExchangerModel
     public Length[] LengthStudPitches { get; set; }
     public Length[] WidthStudPitches { get; set; }
     public List<Length> StudDiameters { get; set; }
-    public int NozzleArrangement { get; set; }
+    // The flow direction the model selection screen sets (wkx), as the nozzle layout reads it.
+    public FlowDirectionFluid NozzleArrangement { get { return wkx; } set { wkx = value; } }
     public Length NozzleLocationCorrosionAllowance { get; set; }
     public Length NozzleLocationMaximumOffset { get; set; }
     public int NumberOfPlates { get; set; }

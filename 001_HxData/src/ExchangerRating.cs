@@ -640,7 +640,7 @@ public class ExchangerRating
 			Length outletPortLength = transfer.Origin.ActiveFlags[i] ? new Length() : transfer.Origin.CalcConfig.PortLengths.Outlet;
 			Velocity inletNozzleVelocity = calc.wys[i].Inlet;
 			Velocity outletNozzleVelocity = calc.wys[i].Outlet;
-			int channelCount = SpiralCostCalculator.nwn(planner.Sizes[i], planner.Layouts[i]);
+			int channelCount = AreaCalculator2.DotProductOfPairs(planner.Sizes[i], planner.Layouts[i]);
 
 			Volume volume = new Volume();
 			string[] channelNames;

@@ -42,8 +42,8 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         {
             totalNoOfChannels = new int[]
             {
-                GetTotalChannels(noOfPasses[0], noOfChannels[0]),
-                GetTotalChannels(noOfPasses[1], noOfChannels[1])
+                AreaCalculator2.DotProductOfPairs(noOfPasses[0], noOfChannels[0]),
+                AreaCalculator2.DotProductOfPairs(noOfPasses[1], noOfChannels[1])
             };
 
             channelNames = new string[][]
@@ -107,8 +107,8 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
             answer.ModelComb = hxCalcResult.ModelComb;
             // Generic plate count is both sides' channel totals plus one. For example, totals of
             // 12 and 11 give 24 plates.
-            answer.NoOfPlates = GetTotalChannels(engineAnswer.Side[0].NoOfPasses, engineAnswer.Side[0].NoOfChannels)
-                + GetTotalChannels(engineAnswer.Side[1].NoOfPasses, engineAnswer.Side[1].NoOfChannels) + 1;
+            answer.NoOfPlates = AreaCalculator2.DotProductOfPairs(engineAnswer.Side[0].NoOfPasses, engineAnswer.Side[0].NoOfChannels)
+                + AreaCalculator2.DotProductOfPairs(engineAnswer.Side[1].NoOfPasses, engineAnswer.Side[1].NoOfChannels) + 1;
             answer.PlateMatl = hxCalcResult.PlateMatlCode;
             answer.PlateThickness = hxCalcResult.PlateThickness;
             answer.Nozzles.AddRange(GetNozzles(hxCalcResult, engineAnswer, input, model, productionLocation, modelControl, nozzleLocations, channelNames));
@@ -128,10 +128,10 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         {
             // First throws if no nozzle matches a flow. Add throws if the breakdown already holds
             // that flow key.
-            answer.Breakdown.NozzlePrices.Add(Common.NozzleFlow.HotInlet, answer.Nozzles.First(IsHotInletNozzle).Price);
-            answer.Breakdown.NozzlePrices.Add(Common.NozzleFlow.HotOutlet, answer.Nozzles.First(IsHotOutletNozzle).Price);
-            answer.Breakdown.NozzlePrices.Add(Common.NozzleFlow.ColdInlet, answer.Nozzles.First(IsColdInletNozzle).Price);
-            answer.Breakdown.NozzlePrices.Add(Common.NozzleFlow.ColdOutlet, answer.Nozzles.First(IsColdOutletNozzle).Price);
+            answer.Breakdown.NozzleCosts.Add(Common.NozzleFlow.HotInlet, answer.Nozzles.First(IsHotInletNozzle).Price);
+            answer.Breakdown.NozzleCosts.Add(Common.NozzleFlow.HotOutlet, answer.Nozzles.First(IsHotOutletNozzle).Price);
+            answer.Breakdown.NozzleCosts.Add(Common.NozzleFlow.ColdInlet, answer.Nozzles.First(IsColdInletNozzle).Price);
+            answer.Breakdown.NozzleCosts.Add(Common.NozzleFlow.ColdOutlet, answer.Nozzles.First(IsColdOutletNozzle).Price);
         }
 
         answer.ProductionLocation = productionLocation;

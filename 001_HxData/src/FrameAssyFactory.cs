@@ -12,6 +12,16 @@ using Measurements;
 /// </summary>
 internal static class FrameAssyFactory
 {
+    // The same choice for the sizing request of SpiralCostCalculator's superchanger construction.
+    internal static FrameAssy GetFrameAssy(Model model, TighteningDimension tighteningDimension, ProductionLocation productionLocation,
+        EngineeringStandard engineeringStandard, IEnumerable<MetalMatlCode> frameMatlCodes, int noOfPlates, double plateExpansion,
+        Pressure designPressure, Temperature designTemperature, bool overridePressure, bool overrideTemperature, bool overrideMaxPlates,
+        IEnumerable<PressureClassCode> pressureClassCodes, IEnumerable<SupportTypeCode> supportTypeCodes, ExchangerModel input)
+    {
+        return GetFrameAssy(model, tighteningDimension, productionLocation, engineeringStandard, frameMatlCodes, noOfPlates, plateExpansion,
+            designPressure, designTemperature, overridePressure, overrideTemperature, overrideMaxPlates, pressureClassCodes, supportTypeCodes, (ExchangerSpecification)null);
+    }
+
     internal static FrameAssy GetFrameAssy(Model model, TighteningDimension tighteningDimension, ProductionLocation productionLocation,
         EngineeringStandard engineeringStandard, IEnumerable<MetalMatlCode> frameMatlCodes, int noOfPlates, double plateExpansion,
         Pressure designPressure, Temperature designTemperature, bool overridePressure, bool overrideTemperature, bool overrideMaxPlates,

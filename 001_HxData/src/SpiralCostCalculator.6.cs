@@ -55,7 +55,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 			answer.NoOfLFrames += noOfPasses[0][0];
 		}
 
-		FrameAssy frame = FrameAssyProvider.GetFrameAssy(model, tighteningDimension, productionLocation, input.EngineeringStandard, input.FrameMatlCode, answer.NoOfPlates, input.wlb, input.wlv, input.wlw, input.wli, input.wlj, input.wlh, input.PressureClassCode, input.SupportTypeCode, input);
+		FrameAssy frame = FrameAssyFactory.GetFrameAssy(model, tighteningDimension, productionLocation, input.EngineeringStandard, input.FrameMatlCode, answer.NoOfPlates, input.wlb, input.wlv, input.wlw, input.wli, input.wlj, input.wlh, input.PressureClassCode, input.SupportTypeCode, input);
 		// This method is static, so selectedFrame is a shared field that each call overwrites.
 		selectedFrame = frame;
 
@@ -90,7 +90,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 			outputDefault2 = mod.OutputDefault;
 		}
 
-		FrameAssemblyData frameData = new FrameAssemblyData();
+		FrameAssembly frameData = new FrameAssembly();
 		frameData.BDim = frame.BDim;
 		frameData.CDim = frame.CDim;
 		frameData.BoltDiameterCode = frame.Frame.BoltDiameterCode;

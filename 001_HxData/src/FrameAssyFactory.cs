@@ -16,8 +16,10 @@ internal static class FrameAssyFactory
     internal static FrameAssy GetFrameAssy(Model model, TighteningDimension tighteningDimension, ProductionLocation productionLocation,
         EngineeringStandard engineeringStandard, IEnumerable<MetalMatlCode> frameMatlCodes, int noOfPlates, double plateExpansion,
         Pressure designPressure, Temperature designTemperature, bool overridePressure, bool overrideTemperature, bool overrideMaxPlates,
-        IEnumerable<PressureClassCode> pressureClassCodes, IEnumerable<SupportTypeCode> supportTypeCodes, ExchangerModel input)
+        PressureClassCode pressureClassCode, IEnumerable<SupportTypeCode> supportTypeCodes, ExchangerModel input)
     {
+        // That request names one pressure class, or none for any.
+        PressureClassCode[] pressureClassCodes = pressureClassCode == null ? new PressureClassCode[0] : new[] { pressureClassCode };
         return GetFrameAssy(model, tighteningDimension, productionLocation, engineeringStandard, frameMatlCodes, noOfPlates, plateExpansion,
             designPressure, designTemperature, overridePressure, overrideTemperature, overrideMaxPlates, pressureClassCodes, supportTypeCodes, (ExchangerSpecification)null);
     }

@@ -91,13 +91,13 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 		}
 
 		FrameAssembly frameData = new FrameAssembly();
-		frameData.BDim = frame.BDim;
-		frameData.CDim = frame.CDim;
+		frameData.BDimension = frame.BDim;
+		frameData.CDimension = frame.CDim;
 		frameData.BoltDiameterCode = frame.Frame.BoltDiameterCode;
 		// When input.wlh is set, the bolt and guidebar lengths are left as a default Length
 		// instead of the frame's values.
 		frameData.LongBoltLength = !input.wlh ? frame.LongBoltLength : new Measurements.Length();
-		frameData.LowerGuidebarLength = !input.wlh ? frame.LowerGuidebarLength : new Measurements.Length();
+		frameData.LowerGuideBarLength = !input.wlh ? frame.LowerGuidebarLength : new Measurements.Length();
 		frameData.MetalMatlCode = frame.Frame.MetalMatlCode;
 		frameData.FrameSurfaceTypeCode = outputDefault2.FrameSurfaceTypeCode;
 		frameData.FrameSurfaceColorCode = outputDefault2.FrameSurfaceColorCode;
@@ -124,7 +124,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 		frameData.StatFrameHeight = frame.Frame.StatFrameHeight;
 		frameData.StatFrameThickness = frame.Frame.StatFrameThickness;
 		frameData.SupportTypeCode = frame.SupportTypeCode;
-		frameData.UpperGuidebarLength = !input.wlh ? frame.UpperGuidebarLength : new Measurements.Length();
+		frameData.UpperGuideBarLength = !input.wlh ? frame.UpperGuidebarLength : new Measurements.Length();
 		frameData.Width = frame.Frame.Width;
 		answer.Frame = frameData;
 

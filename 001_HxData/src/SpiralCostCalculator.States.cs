@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using HxData.Model;
 
@@ -6,7 +7,10 @@ using HxData.Model;
 /// AreaCalculator2.7 does inline: the tightening dimension of the rated plate thickness, the
 /// output default of the location, the model plate of the plate material, the nozzles at the given
 /// locations, flange and gasket base costs at the location, and the spool-piece flange of one
-/// nozzle (same size and material, at the location).
+/// nozzle (same size and material, at the location); for the gasket choice, the plate assembly
+/// ratings of the location and standard below the request's rating line, cheapest plate first, and
+/// the model gasket of a material at the location (as AreaCalculator2.8's CostContext and
+/// GasketLookup).
 /// </summary>
 public partial class SpiralCostCalculator
 {
@@ -41,5 +45,33 @@ public partial class SpiralCostCalculator
 			NozzleInfo nozzle = Context.Context.Nozzles[Index];
 			return flange.HasProductionLocation(Context.productionLocation) && flange.Flange.NominalSize == nozzle.NominalSize && flange.Flange.MatlCode == nozzle.MatlCode;
 		}
+	}
+
+	private static Func<PlateAssemblyRating, TwoValues<int, int>> ratingKeySelector;
+
+	private static Func<ModelPlate, TwoValues<int, int>> plateKeySelector;
+
+	private static Func<PlateAssemblyRating, ModelPlate, ValuePair<PlateAssemblyRating, ModelPlate>> joinResultSelector;
+
+	private sealed class AssemblyRatingFilter
+	{
+		public ExchangerModel Configuration;
+		public ProductionLocation productionLocation;
+
+		public bool MatchesAssemblyRating(ValuePair<PlateAssemblyRating, ModelPlate> pair)
+		{
+			return pair.First.HasEngineeringStandard(Configuration.EngineeringStandard) && pair.First.HasProductionLocation(productionLocation) && pair.Second.HasProductionLocation(productionLocation)
+				&& pair.First.DataPoint.IsBelowLine(Configuration.wlv, Configuration.wlw, Configuration.wli, Configuration.wlj);
+		}
+
+		public CostDetail GetPlateCost(ValuePair<PlateAssemblyRating, ModelPlate> pair) { return pair.Second.GetEffectiveBaseCost(productionLocation, null); }
+	}
+
+	private sealed class GasketLookupContext
+	{
+		public GasketMatlCode gasketMatlCodes;
+		public ProductionLocation productionLocation;
+
+		public bool MatchesGasketMaterial(ModelGasket gasket) { return gasket.HasProductionLocation(productionLocation) && (GasketMatlCodes)gasket.MatlCode == gasketMatlCodes.Code; }
 	}
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using Common;
 using HxData.Model;
 
 /// <summary>
@@ -10,7 +12,9 @@ using HxData.Model;
 /// nozzle (same size and material, at the location); for the gasket choice, the plate assembly
 /// ratings of the location and standard below the request's rating line, cheapest plate first, and
 /// the model gasket of a material at the location (as AreaCalculator2.8's CostContext and
-/// GasketLookup).
+/// GasketLookup); for the sizing combinations, the tightening dimension and supermax model of the
+/// candidate, its shell-length maps, and the side-2 inlet sizes every side-1 size pairs with (as
+/// AreaCalculator2's ConfigHolder, SupermaxClosure and channel closures).
 /// </summary>
 public partial class SpiralCostCalculator
 {
@@ -73,5 +77,43 @@ public partial class SpiralCostCalculator
 		public ProductionLocation productionLocation;
 
 		public bool MatchesGasketMaterial(ModelGasket gasket) { return gasket.HasProductionLocation(productionLocation) && (GasketMatlCodes)gasket.MatlCode == gasketMatlCodes.Code; }
+	}
+
+	private sealed class SizingState
+	{
+		public ExchangerModel Configuration;
+		public ModelComb modelComb;
+		public PlateThickness plateThickness;
+
+		public bool MatchesDimension(TighteningDimension t) { return t.HasProductionLocation(Configuration.ProductionLocation) && t.plateThicknessId == plateThickness.plateThicknessId; }
+
+		public bool MatchesSuperMaxModel(ModularSuperMaxModels model) { return model.modelName.Trim() == modelComb.nominalModel.Trim(); }
+	}
+
+	private sealed class ModularModelClosure
+	{
+		public SizingState Dimensions;
+		public IEnumerable<ModularSuperMaxModels> modularSupermaxModel;
+
+		public bool MatchesShellLengthMap(ModularShellLengthPlateMap map)
+		{
+			return modularSupermaxModel.First().plateDiameterId == map.plateDiameterId && map.plateThicknessId == Dimensions.plateThickness.plateThicknessId;
+		}
+	}
+
+	private sealed class ChannelNozzleState
+	{
+		public SizingState off;
+		public InOut<List<ScheduleNominalSize>>[] nozzlesToSize;
+
+		public IEnumerable<ScheduleNominalSize> GetInletSizes(ScheduleNominalSize s1In) { return nozzlesToSize[1].Inlet; }
+	}
+
+	private sealed class AllWeldedNozzleState
+	{
+		public SizingState Filter;
+		public InOut<List<ScheduleNominalSize>>[] nozzlesToSize;
+
+		public IEnumerable<ScheduleNominalSize> GetInletSizes(ScheduleNominalSize s1In) { return nozzlesToSize[1].Inlet; }
 	}
 }

@@ -14,7 +14,8 @@ using HxData.Model;
 /// the model gasket of a material at the location (as AreaCalculator2.8's CostContext and
 /// GasketLookup); for the sizing combinations, the tightening dimension and supermax model of the
 /// candidate, its shell-length maps, and the side-2 inlet sizes every side-1 size pairs with (as
-/// AreaCalculator2's ConfigHolder, SupermaxClosure and channel closures).
+/// AreaCalculator2's ConfigHolder, SupermaxClosure and channel closures); for the Maxchanger, the
+/// model plate of the rated plate material (as AreaCalculator2.5).
 /// </summary>
 public partial class SpiralCostCalculator
 {
@@ -115,5 +116,13 @@ public partial class SpiralCostCalculator
 		public InOut<List<ScheduleNominalSize>>[] nozzlesToSize;
 
 		public IEnumerable<ScheduleNominalSize> GetInletSizes(ScheduleNominalSize s1In) { return nozzlesToSize[1].Inlet; }
+	}
+
+	private sealed class MaxChangerContext
+	{
+		public ExchangerRating PlateAssembly;
+		public ProductionLocation productionLocation;
+
+		public bool MatchesPlateMaterial(ModelPlate plate) { return plate.MetalMatlCode == PlateAssembly.PlateMatlCode; }
 	}
 }

@@ -12,6 +12,18 @@ using Measurements;
 /// </summary>
 internal static class FrameAssyFactory
 {
+    // The same choice for the sizing request of SpiralCostCalculator's superchanger construction.
+    internal static FrameAssy GetFrameAssy(Model model, TighteningDimension tighteningDimension, ProductionLocation productionLocation,
+        EngineeringStandard engineeringStandard, IEnumerable<MetalMatlCode> frameMatlCodes, int noOfPlates, double plateExpansion,
+        Pressure designPressure, Temperature designTemperature, bool overridePressure, bool overrideTemperature, bool overrideMaxPlates,
+        PressureClassCode pressureClassCode, IEnumerable<SupportTypeCode> supportTypeCodes, ExchangerModel input)
+    {
+        // That request names one pressure class, or none for any.
+        PressureClassCode[] pressureClassCodes = pressureClassCode == null ? new PressureClassCode[0] : new[] { pressureClassCode };
+        return GetFrameAssy(model, tighteningDimension, productionLocation, engineeringStandard, frameMatlCodes, noOfPlates, plateExpansion,
+            designPressure, designTemperature, overridePressure, overrideTemperature, overrideMaxPlates, pressureClassCodes, supportTypeCodes, (ExchangerSpecification)null);
+    }
+
     internal static FrameAssy GetFrameAssy(Model model, TighteningDimension tighteningDimension, ProductionLocation productionLocation,
         EngineeringStandard engineeringStandard, IEnumerable<MetalMatlCode> frameMatlCodes, int noOfPlates, double plateExpansion,
         Pressure designPressure, Temperature designTemperature, bool overridePressure, bool overrideTemperature, bool overrideMaxPlates,

@@ -55,7 +55,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 			answer.NoOfLFrames += noOfPasses[0][0];
 		}
 
-		FrameAssy frame = FrameAssyProvider.GetFrameAssy(model, tighteningDimension, productionLocation, input.EngineeringStandard, input.FrameMatlCode, answer.NoOfPlates, input.wlb, input.wlv, input.wlw, input.wli, input.wlj, input.wlh, input.PressureClassCode, input.SupportTypeCode, input);
+		FrameAssy frame = FrameAssyFactory.GetFrameAssy(model, tighteningDimension, productionLocation, input.EngineeringStandard, input.FrameMatlCode, answer.NoOfPlates, input.wlb, input.wlv, input.wlw, input.wli, input.wlj, input.wlh, input.PressureClassCode, input.SupportTypeCode, input);
 		// This method is static, so selectedFrame is a shared field that each call overwrites.
 		selectedFrame = frame;
 
@@ -90,14 +90,14 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 			outputDefault2 = mod.OutputDefault;
 		}
 
-		FrameAssemblyData frameData = new FrameAssemblyData();
-		frameData.BDim = frame.BDim;
-		frameData.CDim = frame.CDim;
+		FrameAssembly frameData = new FrameAssembly();
+		frameData.BDimension = frame.BDim;
+		frameData.CDimension = frame.CDim;
 		frameData.BoltDiameterCode = frame.Frame.BoltDiameterCode;
 		// When input.wlh is set, the bolt and guidebar lengths are left as a default Length
 		// instead of the frame's values.
 		frameData.LongBoltLength = !input.wlh ? frame.LongBoltLength : new Measurements.Length();
-		frameData.LowerGuidebarLength = !input.wlh ? frame.LowerGuidebarLength : new Measurements.Length();
+		frameData.LowerGuideBarLength = !input.wlh ? frame.LowerGuidebarLength : new Measurements.Length();
 		frameData.MetalMatlCode = frame.Frame.MetalMatlCode;
 		frameData.FrameSurfaceTypeCode = outputDefault2.FrameSurfaceTypeCode;
 		frameData.FrameSurfaceColorCode = outputDefault2.FrameSurfaceColorCode;
@@ -124,7 +124,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 		frameData.StatFrameHeight = frame.Frame.StatFrameHeight;
 		frameData.StatFrameThickness = frame.Frame.StatFrameThickness;
 		frameData.SupportTypeCode = frame.SupportTypeCode;
-		frameData.UpperGuidebarLength = !input.wlh ? frame.UpperGuidebarLength : new Measurements.Length();
+		frameData.UpperGuideBarLength = !input.wlh ? frame.UpperGuidebarLength : new Measurements.Length();
 		frameData.Width = frame.Frame.Width;
 		answer.Frame = frameData;
 

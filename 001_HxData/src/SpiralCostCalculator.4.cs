@@ -50,7 +50,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
             {
                 // This is set inside the loop because lx is switched to the wkm[0] pressure
                 // further down for the second side.
-                var lx = input.wkm[1].wpo.Convert(PressureType.BarGauge);
+                var lx = input.wkm[1].DesignPressure.Convert(PressureType.BarGauge);
                 var hb = plate.Thickness.Convert(LengthType.MilliMeter);
 
                 for (f = 50; f >= 35; f -= 5)
@@ -78,7 +78,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
                     }
                 }
 
-                lx = input.wkm[0].wpo.Convert(PressureType.BarGauge);
+                lx = input.wkm[0].DesignPressure.Convert(PressureType.BarGauge);
                 for (g = 50; g >= 35; g -= 5)
                 {
 
@@ -112,7 +112,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         }
         else if (!input.woh && input.woi)
         {
-            var lx = input.wkm[1].wpo.Convert(PressureType.BarGauge);
+            var lx = input.wkm[1].DesignPressure.Convert(PressureType.BarGauge);
 
             // Dividing by 5 and later truncating rounds the given pitch down to a multiple of 5.
             // For example, wof[0] = 63 mm gives d = 12.6, which is stored as 60.
@@ -126,7 +126,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
             // This query is lazy, so it is re-evaluated on every use inside the loop below.
             var validThickness = plateThickness.Where(t => t.Thickness.Convert(LengthType.MilliMeter) >= a).OrderBy(t => t.thickness);
 
-            lx = input.wkm[0].wpo.Convert(PressureType.BarGauge);
+            lx = input.wkm[0].DesignPressure.Convert(PressureType.BarGauge);
 
             foreach (var plate in plateThickness)
             {
@@ -168,7 +168,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         }
         else if(input.woh && !input.woi)
         {
-            var lx = input.wkm[0].wpo.Convert(PressureType.BarGauge);
+            var lx = input.wkm[0].DesignPressure.Convert(PressureType.BarGauge);
 
             e = input.wof[1].Convert(LengthType.MilliMeter) / 5;
             g = input.wog[1].Convert(LengthType.MilliMeter);
@@ -177,7 +177,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 
             var validThickness = plateThickness.Where(t => t.Thickness.Convert(LengthType.MilliMeter) >= b).OrderBy(t => t.thickness);
 
-            lx = input.wkm[1].wpo.Convert(PressureType.BarGauge);
+            lx = input.wkm[1].DesignPressure.Convert(PressureType.BarGauge);
 
             foreach (var plate in plateThickness)
             {
@@ -218,14 +218,14 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         }
         else if (!input.woh && !input.woi)
         {
-            var lx = input.wkm[1].wpo.Convert(PressureType.BarGauge);
+            var lx = input.wkm[1].DesignPressure.Convert(PressureType.BarGauge);
 
             d = input.wof[0].Convert(LengthType.MilliMeter) / 5;
             f = input.wog[0].Convert(LengthType.MilliMeter);
 
             a = Math.Pow((1.5 * lx * Math.Pow(0.4, 2) * (Math.Pow(f, 2) + Math.Pow(d * 5.0, 2)) / (10 * (js.Convert(PressureType.MegapascalsGauge) * cj * cj))), (0.5)) + gv + db;
 
-            lx = input.wkm[0].wpo.Convert(PressureType.BarGauge);
+            lx = input.wkm[0].DesignPressure.Convert(PressureType.BarGauge);
 
             e = input.wof[1].Convert(LengthType.MilliMeter) / 5;
             g = input.wog[1].Convert(LengthType.MilliMeter);
@@ -271,15 +271,15 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         {
             if (input.wkw != "<Select>")
             {
-                // Back-calculation and rating runs match the internal Name; other run types match
-                // ExternalName.
+                // Back-calculation and rating runs match the combination name; other run types match
+                // the combination type.
                 if (input.wkv == RunType.BackCalculation || input.wkv == RunType.Rating)
                 {
-                    chnlCombs = chnlCombs.Where(c => c.Name == input.wkw);
+                    chnlCombs = chnlCombs.Where(c => c.ChnlCombination.chnlCombination == input.wkw);
                 }
                 else
                 {
-                    chnlCombs = chnlCombs.Where(c => c.ExternalName == input.wkw);
+                    chnlCombs = chnlCombs.Where(c => c.ChnlCombination.chnlType == input.wkw);
                 }
             }
         }

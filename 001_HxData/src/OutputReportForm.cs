@@ -261,7 +261,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
             listPricesCheckBox.Text = StringTable.GetText2(44590);
         }
         ModelOutput output = exchangerDataForm.GetSelectedItem();
-        bool summaryEnabled = AppSetting.Settings[StringTable.GetText2(56707)].ValueEquals(StringTable.GetText2(4018));
+        bool summaryEnabled = AppSetting.Settings[StringTable.GetText2(56707)].MatchesValue(StringTable.GetText2(4018));
         if (summaryEnabled)
         {
             if (Formatter.HasComponent(exchangerDataForm))
@@ -307,17 +307,17 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         okActiveButton.fbk((ApplyEventArgs)reportSink);
         listPricesCheckBox.Visible = AppSettings2.vos;
         listPricesCheckBox.Checked = AppSettings2.vor;
-        bool notesEnabled = AppSetting.Settings[StringTable.GetText2(24243)].ValueEquals(StringTable.GetText2(4018));
+        bool notesEnabled = AppSetting.Settings[StringTable.GetText2(24243)].MatchesValue(StringTable.GetText2(4018));
         notesCheckBox.Visible = notesEnabled;
         bool singleCondition;
-        // singleCondition is true when the first vqz entry has distinct vsi and vsp values and
+        // singleCondition is true when the first vqz entry has distinct inlet and outlet vapour qualities and
         // neither is open. Otherwise the second entry decides by the same test, so entries 0 and 1
         // must both exist.
-        if (output.vvf.vqz[0].vsi.Value == output.vvf.vqz[0].vsp.Value || output.vvf.vqz[0].vsi.IsValueOpen || output.vvf.vqz[0].vsp.IsValueOpen)
+        if (output.vvf.vqz[0].InletVaporQuality.Value == output.vvf.vqz[0].OutletVaporQuality.Value || output.vvf.vqz[0].InletVaporQuality.IsValueOpen || output.vvf.vqz[0].OutletVaporQuality.IsValueOpen)
         {
-            singleCondition = !(output.vvf.vqz[1].vsi.Value == output.vvf.vqz[1].vsp.Value)
-                && !output.vvf.vqz[1].vsi.IsValueOpen
-                && !output.vvf.vqz[1].vsp.IsValueOpen;
+            singleCondition = !(output.vvf.vqz[1].InletVaporQuality.Value == output.vvf.vqz[1].OutletVaporQuality.Value)
+                && !output.vvf.vqz[1].InletVaporQuality.IsValueOpen
+                && !output.vvf.vqz[1].OutletVaporQuality.IsValueOpen;
         }
         else
         {
@@ -325,7 +325,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         }
         // Comments are offered only with notes enabled, and then only if that condition holds or
         // some level of the answer tree has more than one entry.
-        commentsCheckBox.Visible = notesEnabled && (singleCondition || HasNestedAnswers((IList<AnswerHolder>)output.vvf.vra));
+        commentsCheckBox.Visible = notesEnabled && (singleCondition || HasNestedAnswers((IList<AnswerHolder>)output.vvf.Details));
         // These are the vnt bits written by SaveSettings: 1 details, 2 summary, 4 notes, 8
         // alternate prices, 16 comments.
         detailsCheckBox.Checked = (AppSettings2.vnt & 1) == 1;
@@ -342,7 +342,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
             notesCheckBox.Checked = false;
             commentsCheckBox.Checked = false;
         }
-        bool pricesEnabled = AppSetting.Settings[StringTable.GetText2(60883)].ValueEquals(StringTable.GetText2(4018));
+        bool pricesEnabled = AppSetting.Settings[StringTable.GetText2(60883)].MatchesValue(StringTable.GetText2(4018));
         pricesEnabled &= exchangerDataForm.ShowListPrice(output.vve.ModelComb.Model.FamilyCode.Code, output.vvg.vqf.vqa);
         if (pricesEnabled)
         {
@@ -423,7 +423,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         letterRadioButton.Checked = AppSettings2.vot == IxdeTec.OutputReport.OutputReportPageSize.Letter;
         a4RadioButton.Checked = AppSettings2.vot == IxdeTec.OutputReport.OutputReportPageSize.A4;
         ReportWriter2.PageSize = AppSettings2.vot;
-        bool footerEnabled = AppSetting.Settings[StringTable.GetText2(60897)].ValueEquals(StringTable.GetText2(4018));
+        bool footerEnabled = AppSetting.Settings[StringTable.GetText2(60897)].MatchesValue(StringTable.GetText2(4018));
         footerCheckBox.Visible = footerEnabled;
         // Layout kind 1 is never shown, so a stored kind 1 falls back to the default button.
         // SelectedLayout then yields 3 unless kind 2 is checked.

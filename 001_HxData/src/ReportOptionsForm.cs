@@ -149,9 +149,9 @@ public partial class ReportOptionsForm : CustomInputForm
         base.OnLoad(e);
 
         okActiveButton.fec(reportSink);
-        bool previewAvailable = AppSetting.Settings[StringTable.GetText2(24243)].ValueEquals(StringTable.GetText2(4018));
+        bool previewAvailable = AppSetting.Settings[StringTable.GetText2(24243)].MatchesValue(StringTable.GetText2(4018));
         checkBoxPreview.Visible = previewAvailable;
-        bool headerAvailable = AppSetting.Settings[StringTable.GetText2(56707)].ValueEquals(StringTable.GetText2(4018));
+        bool headerAvailable = AppSetting.Settings[StringTable.GetText2(56707)].MatchesValue(StringTable.GetText2(4018));
         if (!headerAvailable)
         {
             checkBoxHeader.Visible = false;

@@ -329,13 +329,13 @@ public static partial class ReportWriter2
         c.BeginText();
         c.SetFontAndSize(ReportBaseFont, 7f);
 
-        DefaultFactors factors = form.PrimaryLayout.wby;
+        PerformanceFactorSet factors = form.PrimaryLayout.PerformanceFactor;
         string strDate = DateTime.Today.ToShortDateString();
 
         // When any of the three factors is non-zero, the date's separator is swapped. The first
         // non-digit character found is the separator; text 2011 is used if none is found. A
         // separator equal to text 1183 becomes text 3506, and any other becomes text 1183.
-        if (factors.wha != 0d || factors.whb != 0d || factors.whc != 0d)
+        if (factors.FactorA != 0d || factors.FactorB != 0d || factors.FactorC != 0d)
         {
             string strChar = StringTable.GetText2(2011);
             for (int count = 0; count < strDate.Length; count++)

@@ -30,7 +30,7 @@ public static partial class ReportWriter2
 			return ReportFlags.MaxChanger;
 
 		// BoxUltraMaxSmallClass is reported in the same category as UltraMaxChanger.
-		bool isUltraMaxChanger = (familyCode == FamilyCodes.UltraMaxChanger) || (familyCode == FamilyCodes.BoxUltraMaxSmallClass);
+		bool isUltraMaxChanger = (familyCode == FamilyCodes.BoxUltraMaxLargeClass) || (familyCode == FamilyCodes.BoxUltraMaxSmallClass);
 		bool isSupplierWetted = (familyCode == FamilyCodes.SPW) || (familyCode == FamilyCodes.DPW) || (familyCode == FamilyCodes.CPW) || (familyCode == FamilyCodes.HPW);
 		bool isUltraMax = (familyCode == FamilyCodes.UltraMax);
 
@@ -122,15 +122,15 @@ public static partial class ReportWriter2
 	{
 		for (int i = 0; i < p.EditableControls.Count; i++)
 		{
-			// Every Port must be a FlowNozzle2<Nozzle2>, or this cast throws
+			// Every Nozzle must be a FlowNozzle2<Nozzle2>, or this cast throws
 			// InvalidCastException.
-			NozzleFlow noz = ((FlowNozzle2<Nozzle2>)p.EditableControls[i].Port).Flow;
+			NozzleFlow noz = ((FlowNozzle2<Nozzle2>)p.EditableControls[i].Nozzle).Flow;
 			switch (noz)
 			{
-				case NozzleFlow.HotInlet: hi = p.EditableControls[i].Port; break;
-				case NozzleFlow.HotOutlet: ho = p.EditableControls[i].Port; break;
-				case NozzleFlow.ColdInlet: ci = p.EditableControls[i].Port; break;
-				case NozzleFlow.ColdOutlet: co = p.EditableControls[i].Port; break;
+				case NozzleFlow.HotInlet: hi = p.EditableControls[i].Nozzle; break;
+				case NozzleFlow.HotOutlet: ho = p.EditableControls[i].Nozzle; break;
+				case NozzleFlow.ColdInlet: ci = p.EditableControls[i].Nozzle; break;
+				case NozzleFlow.ColdOutlet: co = p.EditableControls[i].Nozzle; break;
 			}
 		}
 	}
@@ -166,13 +166,13 @@ public static partial class ReportWriter2
 
 		while (i < p.EditableControls.Count)
 		{
-			NozzleFlow noz = ((FlowNozzle2<Nozzle2>)p.EditableControls[i].Port).Flow; 
+			NozzleFlow noz = ((FlowNozzle2<Nozzle2>)p.EditableControls[i].Nozzle).Flow; 
 			switch (noz)
 			{
-				case NozzleFlow.HotInlet: if (hi == null) hi = p.EditableControls[i].Port; else hhi = p.EditableControls[i].Port; break;
-				case NozzleFlow.HotOutlet: if (ho == null) ho = p.EditableControls[i].Port; else hho = p.EditableControls[i].Port; break;
-				case NozzleFlow.ColdInlet: if (ci == null) ci = p.EditableControls[i].Port; else hci = p.EditableControls[i].Port; break;
-				case NozzleFlow.ColdOutlet: if (co == null) co = p.EditableControls[i].Port; else hco = p.EditableControls[i].Port; break;
+				case NozzleFlow.HotInlet: if (hi == null) hi = p.EditableControls[i].Nozzle; else hhi = p.EditableControls[i].Nozzle; break;
+				case NozzleFlow.HotOutlet: if (ho == null) ho = p.EditableControls[i].Nozzle; else hho = p.EditableControls[i].Nozzle; break;
+				case NozzleFlow.ColdInlet: if (ci == null) ci = p.EditableControls[i].Nozzle; else hci = p.EditableControls[i].Nozzle; break;
+				case NozzleFlow.ColdOutlet: if (co == null) co = p.EditableControls[i].Nozzle; else hco = p.EditableControls[i].Nozzle; break;
 			}
 
 			i++;

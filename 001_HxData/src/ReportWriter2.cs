@@ -203,12 +203,12 @@ public static partial class ReportWriter2
             document.AddOption(CompanyRowKind.Email, new string[] { Labels.Email, company.email });
         }
 
-        DefaultFactors factors = dataForm.PrimaryLayout.PerformanceFactor;
+        PerformanceFactorSet factors = dataForm.PrimaryLayout.PerformanceFactor;
         string date = DateTime.Today.ToShortDateString();
         // When any performance factor is non-zero, the date separator is swapped for another
         // string table text, so the written date differs from the plain short date. All three
         // factors at zero keep the culture's date unchanged.
-        if (factors.First != 0d || factors.Second != 0d || factors.Third != 0d)
+        if (factors.FactorA != 0d || factors.FactorB != 0d || factors.FactorC != 0d)
         {
             string separator = StringTable.GetText2(2011);
             // The separator is the first non-digit character of the culture's short date. If the

@@ -171,8 +171,8 @@ public partial class ExchangerDataForm : PersistStateForm
         // first. This relies on the declared order of FamilyCodes.
         var maxPrice = f >= FamilyCodes.Maxchanger ? AppSetting.SecondPrice : AppSetting.FirstPrice;
 
-        // While ReportWriter2.uos is set, list prices are never shown, whatever the cap.
-        if (ReportWriter2.uos)
+        // While ReportWriter2.ShowDetails is set, list prices are never shown, whatever the cap.
+        if (ReportWriter2.ShowDetails)
         {
             return false;
         }

@@ -43,7 +43,7 @@ public static partial class ReportWriter2
         // Length and width are rounded to two places in the active length unit, so 1.23456 prints
         // as 1.23, but the thickness argument is passed unconverted.
         string description = string.Format(StringTable.GetText2(47376),
-                                           input.PlatecoilGrade.Description.Replace(StringTable.GetText2(47087), string.Empty).Trim(),
+                                           input.Style.Label.Replace(StringTable.GetText2(47087), string.Empty).Trim(),
                                            input.IsBoxAnneal ? StringTable.GetText2(24548) : StringTable.GetText2(10202),
                                            thicknessNote,
                                            input.PlatecoilMatlCode.defaultLabel,
@@ -179,7 +179,7 @@ public static partial class ReportWriter2
         string thirdText = string.Empty;
         string lengthUnit = Measurement<LengthType, Length>.ToString(ActiveUnitSystem.DefaultLength);
         bool hasConnectionTitle = false;
-        ConversionMode mode = input.ConnectionMode;
+        ConversionMode mode = input.Mode;
         string flowType = FlowTypeResolver.GetName(mode);
 
         FormatMeasurementUnits(input.PlateSize, StringTable.GetText2(24233), out sizeValue, out sizeUnit);

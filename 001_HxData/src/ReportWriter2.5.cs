@@ -64,11 +64,11 @@ public static partial class ReportWriter2
             }
         }
 
-        // IsSpecCo replaces the frame material and colour with fixed text, while the surface type
+        // ShowDetails replaces the frame material and colour with fixed text, while the surface type
         // still comes from the form.
-        string frameMaterial = IsSpecCo ? StringTable.GetText2(46170) : (form.LabelSeven.SelectedItem as MetalMatlCode).GetLabel(form.PrimaryLayout.EngineeringStandard);
+        string frameMaterial = ShowDetails ? StringTable.GetText2(46170) : (form.LabelSeven.SelectedItem as MetalMatlCode).GetLabel(form.PrimaryLayout.EngineeringStandard);
         string frameSurface = (form.frameSurfaceTypeField.SelectedItem as SurfaceTypeCode).label;
-        string frameColor = IsSpecCo ? StringTable.GetText2(46177) : (form.frameSurfaceColorField.SelectedItem as SurfaceColorCode).label;
+        string frameColor = ShowDetails ? StringTable.GetText2(46177) : (form.frameSurfaceColorField.SelectedItem as SurfaceColorCode).label;
         string boltMaterial = (form.LabelNine.SelectedItem as MetalMatlCode).GetLabel(form.PrimaryLayout.EngineeringStandard);
         string boltSurface = (form.boltAssySurfaceTypeField.SelectedItem as SurfaceTypeCode).label;
         // The coating defaults to the bolt surface type, and only Pune replaces it.
@@ -77,7 +77,7 @@ public static partial class ReportWriter2
         // Production location is tested before the engineering standard, so the PED bolt standard
         // applies only outside WichitaFalls, Beijing and Pune. Beijing and Pune replace the bolt
         // material chosen on the form. Pune also replaces the frame surface and colour, including
-        // a colour set by IsSpecCo.
+        // a colour set by ShowDetails.
         if (form.PrimaryLayout.ProductionLocation.Location.Equals(ProductionLocations.WichitaFalls))
         {
             boltStandard = StringTable.GetText2(46186);

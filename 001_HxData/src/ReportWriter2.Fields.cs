@@ -39,14 +39,20 @@ public static partial class ReportWriter2
     /// <summary>Set by the main window when the report's header and footer style is left unset.</summary>
     public static bool HideBrand { get; set; }
 
-    /// <summary>The Dorrevia style names its models in the long form of that catalogue.</summary>
-    private static bool ActiveModelCatalog
+    /// <summary>
+    /// The Dorrevia style names its models in the long form of that catalogue, and the results
+    /// window sets one shared surface colour for it.
+    /// </summary>
+    public static bool OverrideSurfaceColor
     {
         get { return HeaderFooter == HeaderFooterStyle.Dorrevia; }
     }
 
-    /// <summary>The Cybera style writes fixed frame texts and names its models in its own form.</summary>
-    private static bool IsSpecCo
+    /// <summary>
+    /// The Cybera style writes fixed frame texts, names its models in its own form and never
+    /// shows list prices.
+    /// </summary>
+    public static bool ShowDetails
     {
         get { return HeaderFooter == HeaderFooterStyle.Cybera; }
     }

@@ -148,7 +148,7 @@ public static partial class ReportWriter2
         document.AddOption(HeaderField.Rfq, new string[] { string.Concat(Labels.Rfq, StringTable.GetText2(35093)), specification.Customer.RFQ });
         document.AddOption(HeaderField.Quantity, new string[] { string.Concat(Labels.Quantity, StringTable.GetText2(35093)), form.NumberValue.ToString() });
         document.AddOption(HeaderField.Service, new string[] { string.Concat(Labels.Service, StringTable.GetText2(35093)), specification.Remarks.Service });
-        document.AddOption(HeaderField.Model, new string[] { string.Concat(Labels.Model, StringTable.GetText2(35093)), output.Model.GetLongModelName(ActiveModelCatalog, IsSpecCo, output, ShowLongName, AppSetting.UserProfileLocation) });
+        document.AddOption(HeaderField.Model, new string[] { string.Concat(Labels.Model, StringTable.GetText2(35093)), output.Design.GetLongModelName(OverrideSurfaceColor, ShowDetails, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation) });
         document.AddOption(HeaderField.Iterations, new string[] { string.Concat(Labels.Iterations, StringTable.GetText2(35093)), output.Answer.Iterations.ToString() });
     }
 

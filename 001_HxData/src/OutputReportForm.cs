@@ -287,9 +287,9 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
             summaryCheckBox.Visible = false;
             costsCheckBox.Visible = false;
         }
-        // Specs are offered only when PrimaryLayout.wbw is positive; dimensions only for family
+        // Specs are offered only when PrimaryLayout.PlateExpansion is positive; dimensions only for family
         // codes below 30.
-        specsCheckBox.Visible = exchangerDataForm.PrimaryLayout.wbw > 0d;
+        specsCheckBox.Visible = exchangerDataForm.PrimaryLayout.PlateExpansion > 0d;
         specsCheckBox.Checked = AppSettings2.vox;
         dimensionsCheckBox.Visible = output.vve.ModelComb.Model.FamilyCode.code < 30;
         dimensionsCheckBox.Checked = AppSettings2.vog;

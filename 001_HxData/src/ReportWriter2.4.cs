@@ -21,61 +21,61 @@ public static partial class ReportWriter2
         const int CavCold = 46046;
         const int CavHotSteam = 46069;
         const int CavColdSteam = 46092;
-        int hot = hx.m_hxState.HotStreamIndex;
-        int cold = hx.m_hxState.ColdStreamIndex;
+        int hot = hx.Input.HotSideIndex;
+        int cold = hx.Input.ComplementSideIndex;
 
         // With neither stream steam, both sides get a value: the hot one in the plain format and
         // the cold one in the comparison format.
-        if (!hx.m_hxState.Terminal[hot].Fluid.IsFluidHackSteam &&
-            !hx.m_hxState.Terminal[cold].Fluid.IsFluidHackSteam)
+        if (!hx.Input.Sides[hot].Fluid.IsFluidHackSteam &&
+            !hx.Input.Sides[cold].Fluid.IsFluidHackSteam)
         {
             // Rating and back-calculation runs report the solved pressure drop from the results.
-            // Other run types report the terminal's guess instead.
-            if (hx.m_hxState.RunType == Common.RunType.BackCalculation ||
-                                    hx.m_hxState.RunType == Common.RunType.Rating)
+            // Other run types report the side's allowed pressure drop instead.
+            if (hx.Input.RunType == Common.RunType.BackCalculation ||
+                                    hx.Input.RunType == Common.RunType.Rating)
             {
-                ConvertPressureValue(hx.m_results.HxMdl[hot].DeltaP, ActiveUnitSystem.DefaultPressureDrops, out hotGuess, out hotUnits);
+                ConvertPressureValue(hx.Performance.Sides[hot].PressureDrop, ActiveUnitSystem.DefaultPressureDrops, out hotGuess, out hotUnits);
                 line = line.Replace(StringTable.GetText2(CavHot), string.Format(Labels.ValueWithUnits, NumberFormat2.FormatNumber(hotGuess, 2, hotUnits)));
 
-                ConvertPressureValue(hx.m_results.HxMdl[cold].DeltaP, ActiveUnitSystem.DefaultPressureDrops, out coldGuess, out coldUnits);
+                ConvertPressureValue(hx.Performance.Sides[cold].PressureDrop, ActiveUnitSystem.DefaultPressureDrops, out coldGuess, out coldUnits);
                 line = line.Replace(StringTable.GetText2(CavCold), string.Format(Labels.ValueWithUnitsAsComparison, NumberFormat2.FormatNumber(coldGuess, 2, coldUnits)));
             }
             else
             {
-                ConvertPressureValue(hx.m_hxState.Terminal[hot].Guess, ActiveUnitSystem.DefaultPressureDrops, out hotGuess, out hotUnits);
+                ConvertPressureValue(hx.Input.Sides[hot].AllowedPressureDrop, ActiveUnitSystem.DefaultPressureDrops, out hotGuess, out hotUnits);
                 line = line.Replace(StringTable.GetText2(CavHot), string.Format(Labels.ValueWithUnits, NumberFormat2.FormatNumber(hotGuess, 2, hotUnits)));
 
-                ConvertPressureValue(hx.m_hxState.Terminal[cold].Guess, ActiveUnitSystem.DefaultPressureDrops, out coldGuess, out coldUnits);
+                ConvertPressureValue(hx.Input.Sides[cold].AllowedPressureDrop, ActiveUnitSystem.DefaultPressureDrops, out coldGuess, out coldUnits);
                 line = line.Replace(StringTable.GetText2(CavCold), string.Format(Labels.ValueWithUnitsAsComparison, NumberFormat2.FormatNumber(coldGuess, 2, coldUnits)));
             }
         }
-        else if (hx.m_hxState.Terminal[hot].Fluid.IsFluidHackSteam)
+        else if (hx.Input.Sides[hot].Fluid.IsFluidHackSteam)
         {
             line = line.Replace(StringTable.GetText2(CavHotSteam), string.Empty);
 
-            if (hx.m_hxState.RunType == Common.RunType.BackCalculation ||
-                                hx.m_hxState.RunType == Common.RunType.Rating)
+            if (hx.Input.RunType == Common.RunType.BackCalculation ||
+                                hx.Input.RunType == Common.RunType.Rating)
             {
-                ConvertPressureValue(hx.m_results.HxMdl[cold].DeltaP, ActiveUnitSystem.DefaultPressureDrops, out coldGuess, out coldUnits);
+                ConvertPressureValue(hx.Performance.Sides[cold].PressureDrop, ActiveUnitSystem.DefaultPressureDrops, out coldGuess, out coldUnits);
                 line = line.Replace(StringTable.GetText2(CavCold), string.Format(Labels.SingleValueWithUnits, NumberFormat2.FormatNumber(coldGuess, 2, coldUnits)));
             }
             else
             {
-                ConvertPressureValue(hx.m_hxState.Terminal[cold].Guess, ActiveUnitSystem.DefaultPressureDrops, out coldGuess, out coldUnits);
+                ConvertPressureValue(hx.Input.Sides[cold].AllowedPressureDrop, ActiveUnitSystem.DefaultPressureDrops, out coldGuess, out coldUnits);
                 line = line.Replace(StringTable.GetText2(CavCold), string.Format(Labels.SingleValueWithUnits, NumberFormat2.FormatNumber(coldGuess, 2, coldUnits)));
             }
         }
         else
         {
-            if (hx.m_hxState.RunType == Common.RunType.BackCalculation ||
-                                hx.m_hxState.RunType == Common.RunType.Rating)
+            if (hx.Input.RunType == Common.RunType.BackCalculation ||
+                                hx.Input.RunType == Common.RunType.Rating)
             {
-                ConvertPressureValue(hx.m_results.HxMdl[hot].DeltaP, ActiveUnitSystem.DefaultPressureDrops, out hotGuess, out hotUnits);
+                ConvertPressureValue(hx.Performance.Sides[hot].PressureDrop, ActiveUnitSystem.DefaultPressureDrops, out hotGuess, out hotUnits);
                 line = line.Replace(StringTable.GetText2(CavHot), string.Format(Labels.ValueWithUnits, NumberFormat2.FormatNumber(hotGuess, 2, hotUnits)));
             }
             else
             {
-                ConvertPressureValue(hx.m_hxState.Terminal[hot].Guess, ActiveUnitSystem.DefaultPressureDrops, out hotGuess, out hotUnits);
+                ConvertPressureValue(hx.Input.Sides[hot].AllowedPressureDrop, ActiveUnitSystem.DefaultPressureDrops, out hotGuess, out hotUnits);
                 line = line.Replace(StringTable.GetText2(CavHot), string.Format(Labels.ValueWithUnits, NumberFormat2.FormatNumber(hotGuess, 2, hotUnits)));
             }
 
@@ -98,47 +98,47 @@ public static partial class ReportWriter2
 
         // Heating uses the cold stream as the reported side and the hot stream as the other side.
         // Every other intended use swaps them.
-        int index = hx.m_hxState.IntendedUse == Common.IntendedUse.Heating ? hx.m_hxState.ColdStreamIndex : hx.m_hxState.HotStreamIndex;
-        int other = hx.m_hxState.IntendedUse == Common.IntendedUse.Heating ? hx.m_hxState.HotStreamIndex : hx.m_hxState.ColdStreamIndex;
+        int index = hx.Input.IntendedUse == Common.IntendedUse.Heating ? hx.Input.ComplementSideIndex : hx.Input.HotSideIndex;
+        int other = hx.Input.IntendedUse == Common.IntendedUse.Heating ? hx.Input.HotSideIndex : hx.Input.ComplementSideIndex;
 
         // For rating and back-calculation, all three temperatures come from the solved results,
         // whatever the terminal holds.
-        if (hx.m_hxState.RunType == Common.RunType.BackCalculation ||
-                               hx.m_hxState.RunType == Common.RunType.Rating)
+        if (hx.Input.RunType == Common.RunType.BackCalculation ||
+                               hx.Input.RunType == Common.RunType.Rating)
         {
-            inletTemperature = hx.m_results.HxMdl[index].InletTemp;
-            outletTemperature = hx.m_results.HxMdl[index].OutletTemp;
-            otherInletTemperature = hx.m_results.HxMdl[other].InletTemp;
+            inletTemperature = hx.Performance.Sides[index].Inlet;
+            outletTemperature = hx.Performance.Sides[index].Outlet;
+            otherInletTemperature = hx.Performance.Sides[other].Inlet;
         }
         else
         {
             // An open terminal value has no fixed input, so the solved result fills in. A fixed
             // input is reported as entered.
-            if (hx.m_hxState.Terminal[index].InletTemperature.IsValueOpen)
+            if (hx.Input.Sides[index].InletTemperature.IsValueOpen)
             {
-                inletTemperature = hx.m_results.HxMdl[index].InletTemp;
+                inletTemperature = hx.Performance.Sides[index].Inlet;
             }
             else
             {
-                inletTemperature = hx.m_hxState.Terminal[index].InletTemperature;
+                inletTemperature = hx.Input.Sides[index].InletTemperature;
             }
 
-            if (hx.m_hxState.Terminal[index].OutletTemperature.IsValueOpen)
+            if (hx.Input.Sides[index].OutletTemperature.IsValueOpen)
             {
-                outletTemperature = hx.m_results.HxMdl[index].OutletTemp;
+                outletTemperature = hx.Performance.Sides[index].Outlet;
             }
             else
             {
-                outletTemperature = hx.m_hxState.Terminal[index].OutletTemperature;
+                outletTemperature = hx.Input.Sides[index].OutletTemperature;
             }
 
-            if (hx.m_hxState.Terminal[other].InletTemperature.IsValueOpen)
+            if (hx.Input.Sides[other].InletTemperature.IsValueOpen)
             {
-                otherInletTemperature = hx.m_results.HxMdl[other].InletTemp;
+                otherInletTemperature = hx.Performance.Sides[other].Inlet;
             }
             else
             {
-                otherInletTemperature = hx.m_hxState.Terminal[other].InletTemperature;
+                otherInletTemperature = hx.Input.Sides[other].InletTemperature;
             }
         }
 
@@ -160,17 +160,17 @@ public static partial class ReportWriter2
     /// </summary>
     private static string ReplaceConcentration(ModelOutput hx, int index, string line, string old)
     {
-        double efficiency = hx.m_hxState.Terminal[index].Fluid.Concentration;
+        double efficiency = hx.Input.Sides[index].Fluid.Concentration;
 
         // A concentration below 100 is printed together with the fluid name. At 100 or above, only
         // the name is printed. For example, 40 uses the concentration format with 40 and the name.
         if (efficiency < 100)
         {
-            line = line.Replace(old, string.Format(StringTable.GetText2(45974), hx.m_hxState.Terminal[index].Fluid.Concentration, hx.m_hxState.Terminal[index].Fluid.Name));
+            line = line.Replace(old, string.Format(StringTable.GetText2(45974), hx.Input.Sides[index].Fluid.Concentration, hx.Input.Sides[index].Fluid.Name));
         }
         else
         {
-            line = line.Replace(old, string.Format(StringTable.GetText2(35637), hx.m_hxState.Terminal[index].Fluid.Name));
+            line = line.Replace(old, string.Format(StringTable.GetText2(35637), hx.Input.Sides[index].Fluid.Name));
         }
 
         return line;
@@ -185,9 +185,9 @@ public static partial class ReportWriter2
 
         // Sizing runs label the side as hot or cold. Other run types label it by the fluid's role,
         // heated or cooled.
-        if (hx.m_hxState.RunType == Common.RunType.Sizing)
+        if (hx.Input.RunType == Common.RunType.Sizing)
         {
-            if (hx.m_hxState.IntendedUse == Common.IntendedUse.Heating)
+            if (hx.Input.IntendedUse == Common.IntendedUse.Heating)
             {
                 line = line.Replace(StringTable.GetText2(CavSide), Labels.Output_ColdSide);
             }
@@ -196,7 +196,7 @@ public static partial class ReportWriter2
                 line = line.Replace(StringTable.GetText2(CavSide), Labels.Output_HotSide);
             }
         }
-        else if (hx.m_hxState.IntendedUse == Common.IntendedUse.Heating)
+        else if (hx.Input.IntendedUse == Common.IntendedUse.Heating)
         {
             line = line.Replace(StringTable.GetText2(CavSide), Labels.Output_HeatedFluid);
         }

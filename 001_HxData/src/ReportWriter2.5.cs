@@ -37,8 +37,8 @@ public static partial class ReportWriter2
         }
 
         SuperchangerDesign superchanger = model.Design as SuperchangerDesign;
-        string plateMaterial = (form.TitleLabel.SelectedItem as MetalMatlCode).GetLabel(form.PrimaryLayout.EngineeringStandard);
-        string plateThickness = (form.designPressureValue.SelectedItem as PlateThickness).description;
+        string plateMaterial = (form.TitleLabel.SelectedEntry as MetalMatlCode).GetLabel(form.PrimaryLayout.EngineeringStandard);
+        string plateThickness = (form.designPressureValue.SelectedEntry as PlateThickness).description;
         string hotGasket = string.Empty;
         string coldGasket = string.Empty;
         // Gaskets are read only for a SuperchangerDesign, and other designs leave both strings
@@ -66,11 +66,11 @@ public static partial class ReportWriter2
 
         // ShowDetails replaces the frame material and colour with fixed text, while the surface type
         // still comes from the form.
-        string frameMaterial = ShowDetails ? StringTable.GetText2(46170) : (form.LabelSeven.SelectedItem as MetalMatlCode).GetLabel(form.PrimaryLayout.EngineeringStandard);
-        string frameSurface = (form.frameSurfaceTypeField.SelectedItem as SurfaceTypeCode).label;
-        string frameColor = ShowDetails ? StringTable.GetText2(46177) : (form.frameSurfaceColorField.SelectedItem as SurfaceColorCode).label;
-        string boltMaterial = (form.LabelNine.SelectedItem as MetalMatlCode).GetLabel(form.PrimaryLayout.EngineeringStandard);
-        string boltSurface = (form.boltAssySurfaceTypeField.SelectedItem as SurfaceTypeCode).label;
+        string frameMaterial = ShowDetails ? StringTable.GetText2(46170) : (form.LabelSeven.SelectedEntry as MetalMatlCode).GetLabel(form.PrimaryLayout.EngineeringStandard);
+        string frameSurface = (form.frameSurfaceTypeField.SelectedEntry as SurfaceTypeCode).label;
+        string frameColor = ShowDetails ? StringTable.GetText2(46177) : (form.frameSurfaceColorField.SelectedEntry as SurfaceColorCode).label;
+        string boltMaterial = (form.LabelNine.SelectedEntry as MetalMatlCode).GetLabel(form.PrimaryLayout.EngineeringStandard);
+        string boltSurface = (form.boltAssySurfaceTypeField.SelectedEntry as SurfaceTypeCode).label;
         // The coating defaults to the bolt surface type, and only Pune replaces it.
         string boltCoating = boltSurface;
         string boltStandard = "";
@@ -225,16 +225,16 @@ public static partial class ReportWriter2
         {
             if (customerSheet)
             {
-                string coatingOne = (form.cornerRadius.SelectedItem as SurfaceTypeCode).label;
-                string materialOne = (form.LabelThree.SelectedItem as MetalMatlCode).GetLabel(spec.EngineeringStandard);
-                string materialTwo = (form.LabelTwo.SelectedItem as MetalMatlCode).GetLabel(spec.EngineeringStandard);
+                string coatingOne = (form.cornerRadius.SelectedEntry as SurfaceTypeCode).label;
+                string materialOne = (form.LabelThree.SelectedEntry as MetalMatlCode).GetLabel(spec.EngineeringStandard);
+                string materialTwo = (form.LabelTwo.SelectedEntry as MetalMatlCode).GetLabel(spec.EngineeringStandard);
                 // For a carbon steel or P265GH frame, the coating depends on the highest side
                 // temperature. The limit is 250 °F (about 121.1 °C) here and 120 °C at Vanersborg.
                 // Other materials get the 46386 text, and other locations keep the coating picked
                 // on the form.
                 if (form.PrimaryLayout.ProductionLocation.Location.Equals(ProductionLocations.WichitaFalls))
                 {
-                    if ((form.LabelThree.SelectedItem as MetalMatlCode).Code.Equals(MetalMatlCodes.Carbon_Steel) || (form.LabelThree.SelectedItem as MetalMatlCode).Code.Equals(MetalMatlCodes.P265GH))
+                    if ((form.LabelThree.SelectedEntry as MetalMatlCode).Code.Equals(MetalMatlCodes.Carbon_Steel) || (form.LabelThree.SelectedEntry as MetalMatlCode).Code.Equals(MetalMatlCodes.P265GH))
                     {
                         if (model.Specification.MaxSideTemperature <= new Measurements.Temperature(Measurements.TemperatureType.Fahrenheit, 250d))
                         {
@@ -254,7 +254,7 @@ public static partial class ReportWriter2
                     // the lower of -20 °F (about -28.9 °C) and the cold-side minimum, and 316L
                     // uses the cold-side minimum as it is. Any other material keeps the earlier
                     // values.
-                    MetalMatlCode matl = form.LabelTwo.SelectedItem as MetalMatlCode;
+                    MetalMatlCode matl = form.LabelTwo.SelectedEntry as MetalMatlCode;
                     if (matl.Code == MetalMatlCodes.Carbon_Steel)
                     {
                         Measurements.Temperature minTemp = new Measurements.Temperature(Measurements.TemperatureType.Fahrenheit, -20d);
@@ -272,7 +272,7 @@ public static partial class ReportWriter2
                 }
                 else if (form.PrimaryLayout.ProductionLocation.Location.Equals(ProductionLocations.Vanersborg))
                 {
-                    if ((form.LabelThree.SelectedItem as MetalMatlCode).Code.Equals(MetalMatlCodes.Carbon_Steel) || (form.LabelThree.SelectedItem as MetalMatlCode).Code.Equals(MetalMatlCodes.P265GH))
+                    if ((form.LabelThree.SelectedEntry as MetalMatlCode).Code.Equals(MetalMatlCodes.Carbon_Steel) || (form.LabelThree.SelectedEntry as MetalMatlCode).Code.Equals(MetalMatlCodes.P265GH))
                     {
                         if (model.Specification.MaxSideTemperature <= new Measurements.Temperature(Measurements.TemperatureType.Celsius, 120d))
                         {
@@ -321,7 +321,7 @@ public static partial class ReportWriter2
                 string spiralCoating = string.Empty;
                 if (form.PrimaryLayout.ProductionLocation.Location.Equals(ProductionLocations.WichitaFalls))
                 {
-                    if ((form.LabelThree.SelectedItem as MetalMatlCode).Code.Equals(MetalMatlCodes.Carbon_Steel) || (form.LabelThree.SelectedItem as MetalMatlCode).Code.Equals(MetalMatlCodes.P265GH))
+                    if ((form.LabelThree.SelectedEntry as MetalMatlCode).Code.Equals(MetalMatlCodes.Carbon_Steel) || (form.LabelThree.SelectedEntry as MetalMatlCode).Code.Equals(MetalMatlCodes.P265GH))
                     {
                         if (model.Specification.MaxSideTemperature <= new Measurements.Temperature(Measurements.TemperatureType.Fahrenheit, 250d))
                         {
@@ -339,7 +339,7 @@ public static partial class ReportWriter2
                 }
                 else if (form.PrimaryLayout.ProductionLocation.Location.Equals(ProductionLocations.Vanersborg))
                 {
-                    if ((form.LabelThree.SelectedItem as MetalMatlCode).Code.Equals(MetalMatlCodes.Carbon_Steel) || (form.LabelThree.SelectedItem as MetalMatlCode).Code.Equals(MetalMatlCodes.P265GH))
+                    if ((form.LabelThree.SelectedEntry as MetalMatlCode).Code.Equals(MetalMatlCodes.Carbon_Steel) || (form.LabelThree.SelectedEntry as MetalMatlCode).Code.Equals(MetalMatlCodes.P265GH))
                     {
                         if (model.Specification.MaxSideTemperature <= new Measurements.Temperature(Measurements.TemperatureType.Celsius, 120d))
                         {
@@ -369,9 +369,9 @@ public static partial class ReportWriter2
             }
             else if (spiralSheet)
             {
-                string coating = (form.cornerRadius.SelectedItem as SurfaceTypeCode).label;
-                string materialOne = (form.LabelThree.SelectedItem as MetalMatlCode).GetLabel(spec.EngineeringStandard);
-                string materialTwo = (form.LabelTwo.SelectedItem as MetalMatlCode).GetLabel(spec.EngineeringStandard);
+                string coating = (form.cornerRadius.SelectedEntry as SurfaceTypeCode).label;
+                string materialOne = (form.LabelThree.SelectedEntry as MetalMatlCode).GetLabel(spec.EngineeringStandard);
+                string materialTwo = (form.LabelTwo.SelectedEntry as MetalMatlCode).GetLabel(spec.EngineeringStandard);
                 document.Specification.AddOption(FinishKey.FrameMaterial, new string[] { Labels.MaterialAndCoating, string.Concat(materialOne, StringTable.GetText2(45582), coating) });
                 document.Specification.AddOption(FinishKey.ChannelMaterial, new string[] { Labels.ChannelMaterial, materialTwo });
             }

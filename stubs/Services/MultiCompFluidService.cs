@@ -172,7 +172,7 @@ namespace HxServices
             BulkRawProperty bulk = new BulkRawProperty
             {
                 Temperature = t,
-                VaporQuality = q,
+                VaporQuality = beta,
                 MassVaporQuality = q,
                 Enthalpy = (1d - q) * liquid.Enthalpy + q * vapor.Enthalpy,
                 Density = 1d / ((1d - q) / liquid.Density + q / vapor.Density),

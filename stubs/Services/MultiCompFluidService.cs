@@ -95,9 +95,9 @@ namespace HxServices
 
             result.NumComponent = pure.Length;
             result.MolecularWeight = mw;
-            result.CriticalTemperature = Sum(pure, z, c => c.Tc) - Kelvin;
+            result.CriticalTemperature = Sum(pure, z, c => c.Tc);
             result.CriticalPressure = Sum(pure, z, c => c.Pc);
-            result.EnthaplyVaporization = Sum(pure, MassFractions(pure, z), c => c.Hvap);
+            result.EnthaplyVaporization = Sum(pure, MassFractions(pure, z), c => c.Hvap) / 1000d;
             result.MinVaporQuality = 0d;
             result.MaxVaporQuality = 1d;
             result.MinLiqTemp = multiComponent.MinTemp;
@@ -114,7 +114,7 @@ namespace HxServices
             double dew = Solve(t => 1d - Sum(pure, z, (c, i) => 1d / K(c, t, p))) - Kelvin;
             result.BubTemp = bubble;
             result.DewTemp = dew;
-            if (dew >= result.CriticalTemperature)
+            if (dew + Kelvin >= result.CriticalTemperature)
                 result.ErrorNumber = MultiComponentResultRaw.CritTemperatureFailure;
             else if (multiComponent.IsSinglePhase && !(multiComponent.MaxTemp < bubble || multiComponent.MinTemp > dew))
                 result.ErrorNumber = MultiComponentResultRaw.InvalidSinglePhaseRange;
@@ -189,7 +189,8 @@ namespace HxServices
             return bulk;
         }
 
-        // Ideal liquid solution; enthalpy from 0 J/kg at 0 degrees Celsius.
+        // Ideal liquid solution; enthalpy from 0 kJ/kg at 0 degrees Celsius (the tables give kJ/kg and kJ/(kg K),
+        // the critical temperature kelvin, as the program's raw-table fluid, MultiCompFluidRaw, reads them).
         private static RawProperty Liquid(Pure[] pure, double[] x, double t)
         {
             double[] w = MassFractions(pure, x);
@@ -198,11 +199,11 @@ namespace HxServices
                 Temperature = t,
                 VaporQuality = 0d,
                 Density = 1d / Sum(pure, w, c => 1d / c.RhoL),
-                SpecificHeat = Sum(pure, w, c => c.CpL),
+                SpecificHeat = Sum(pure, w, c => c.CpL) / 1000d,
                 Viscosity = Math.Exp(Sum(pure, x, c => Math.Log(c.MuL))),
                 ThermalConductivity = Sum(pure, w, c => c.KL),
                 SurfaceTension = Sum(pure, x, c => c.Sigma),
-                Enthalpy = Sum(pure, w, c => c.CpL * t)
+                Enthalpy = Sum(pure, w, c => c.CpL * t) / 1000d
             };
         }
 
@@ -215,11 +216,11 @@ namespace HxServices
                 Temperature = t,
                 VaporQuality = 1d,
                 Density = p * Mw(pure, y) / (GasConstant * (t + Kelvin)),
-                SpecificHeat = Sum(pure, w, c => c.CpV),
+                SpecificHeat = Sum(pure, w, c => c.CpV) / 1000d,
                 Viscosity = Sum(pure, y, c => c.MuV),
                 ThermalConductivity = Sum(pure, w, c => c.KV),
                 SurfaceTension = 0d,
-                Enthalpy = Sum(pure, w, (c, i) => c.CpL * saturation[i] + c.Hvap + c.CpV * (t - saturation[i]))
+                Enthalpy = Sum(pure, w, (c, i) => c.CpL * saturation[i] + c.Hvap + c.CpV * (t - saturation[i])) / 1000d
             };
         }
 

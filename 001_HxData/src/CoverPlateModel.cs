@@ -4,7 +4,7 @@ using Measurements;
 /// <summary>
 /// This class is the equivalent of the remote CoverPlate but for use in Construction Module.
 /// </summary>
-public class CoverPlateModel
+public partial class CoverPlateModel
 {
     #region Contructors
 

@@ -8,7 +8,7 @@ using HxRemoting.Output.v2;
 /// constructor and by ToFrame, so a new field must be added to both places or it is lost on a round
 /// trip through the output object.
 /// </summary>
-public class FrameAssembly
+public partial class FrameAssembly
 {
     #region  Fields
     /// <summary>

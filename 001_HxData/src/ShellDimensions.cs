@@ -5,7 +5,7 @@ using Measurements;
 /// <summary>
 /// Shell size and metal material, copied to and from the service's Shell result.
 /// </summary>
-public class ShellDimensions
+public partial class ShellDimensions
 {
     //
     // InsideDiameter - Backing store

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using HxData.Model;
 using HxRemoting.Output.v2;
 
-public class ModularSpwModel : CalcState
+public partial class ModularSpwModel : CalcState
 {
     private HxData.Model.ModularBaffleShroud mkx;
     private HxData.Model.ModularBypassPrevention mky;

@@ -6,7 +6,7 @@ using Measurements;
 /// Spiral-unit options and dimensions, mapped to and from SpiralAnswer. Fields shared with other
 /// construction types are handled by the base class.
 /// </summary>
-public class SpiralDesign : CalcState
+public partial class SpiralDesign : CalcState
 {
     //
     // Shell - Backing store

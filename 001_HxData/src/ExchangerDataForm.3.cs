@@ -386,7 +386,7 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
             // prices set below go into that object.
             flowRates = ShowSchemaTab(_pricingSchema);
             if (_pricingSchema == PricingSchema.Panel) {
-                (notesSplit.Panel1.Controls[0] as ExchangerPanel).ShowOutput(_modelOutput);
+                (notesSplit.Panel1.Controls[0] as AmountEntryPanel).LoadQuote(_modelOutput);
             } else {
                 if (_modelOutput.Design is SuperchangerDesign) {
                     SuperchangerDesign _shroudDesign = _modelOutput.Design as SuperchangerDesign;

@@ -6,6 +6,9 @@ public partial class ExchangerDataForm
 {
     private System.Windows.Forms.FlowLayoutPanel layoutPanel;
 
+    // Holds the eight nozzle fields, which LayoutControls places in their grid.
+    private Panel nozzlePanel = new Panel();
+
     private void InitializeComponent()
     {
         mainTabs = new TabControl();
@@ -809,16 +812,19 @@ public partial class ExchangerDataForm
         layoutPanel.Controls.Add(maxTemperature);
         layoutPanel.Controls.Add(closePressure);
         mainTabs.TabPages.Add(notesTab);
-        layoutPanel.Controls.Add(notesSplit);
+        notesSplit.Dock = DockStyle.Fill;
+        notesTab.Controls.Add(notesSplit);
         layoutPanel.Controls.Add(notesText);
-        layoutPanel.Controls.Add(fittingPickerOne);
-        layoutPanel.Controls.Add(fittingPickerTwo);
-        layoutPanel.Controls.Add(fittingPickerThree);
-        layoutPanel.Controls.Add(fittingPickerFour);
-        layoutPanel.Controls.Add(boltGrid);
-        layoutPanel.Controls.Add(fittingPickerSix);
-        layoutPanel.Controls.Add(coverGrid);
-        layoutPanel.Controls.Add(fittingPickerEight);
+        nozzlePanel.Size = new System.Drawing.Size(460, 80);
+        layoutPanel.Controls.Add(nozzlePanel);
+        nozzlePanel.Controls.Add(fittingPickerOne);
+        nozzlePanel.Controls.Add(fittingPickerTwo);
+        nozzlePanel.Controls.Add(fittingPickerThree);
+        nozzlePanel.Controls.Add(fittingPickerFour);
+        nozzlePanel.Controls.Add(boltGrid);
+        nozzlePanel.Controls.Add(fittingPickerSix);
+        nozzlePanel.Controls.Add(coverGrid);
+        nozzlePanel.Controls.Add(fittingPickerEight);
         layoutPanel.Controls.Add(ImperialResistanceBox);
         layoutPanel.Controls.Add(areaResult);
         layoutPanel.Controls.Add(tubeResult);

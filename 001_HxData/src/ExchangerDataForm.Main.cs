@@ -26,4 +26,19 @@ public partial class ExchangerDataForm
         ApplyCellColors(controlGrid);
         isUpdating = true;
     }
+
+    /// <summary>
+    /// Hands the selected model back to the sizing form for a run of the given type (a rating or
+    /// a back calculation): a copy of this result's input with that run type and the selected
+    /// model as its only model. The sizing form runs it as it runs a loaded input.
+    /// </summary>
+    public void SaveSizingOutput(Common.RunType runType)
+    {
+        ModelOutput selected = GetSelectedItem();
+        ExchangerSpecification input = PrimaryLayout.CreateCopy();
+        input.RunType = runType;
+        input.Models = new System.Collections.Generic.List<CalculationCase> { selected.Selection };
+        input.FilteredOutModels = new System.Collections.Generic.List<CalculationCase>();
+        (MdiParent as MainForm2).activeReport.LoadRunInput(input, null);
+    }
 }

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// <summary>
 /// A component that sends notifications to its listeners when its state changes.
 /// </summary>
-public class ObservableComponent : Component, ISelectable {
+public partial class ObservableComponent : Component, ISelectable {
   private bool _isModified;
   private IContainer _components;
   private bool _enabled = true;

@@ -469,20 +469,35 @@ namespace CustomForms
 
       if (hwnd != IntPtr.Zero)
       {
-        WindowPlacement wp = new WindowPlacement();
-        wp.length = System.Runtime.InteropServices.Marshal.SizeOf(wp);
-        GetWindowPlacement(hwnd, ref wp);
-
-        // Only a minimized window is restored, so a maximized window stays maximized when brought
-        // forward.
-        if (wp.showCmd == SHOWCMD_MINIMIZE)
+        try
         {
-          wp.showCmd = SHOWCMD_RESTORE;
-          SetWindowPlacement(hwnd, ref wp);
+          BringToFrontNative(hwnd);
         }
-        
-        SetForegroundWindow(hwnd);
+        catch (EntryPointNotFoundException)
+        {
+          // No Win32 window placement (Mono): the same through the form itself.
+          if (WindowState == FormWindowState.Minimized)
+            WindowState = FormWindowState.Normal;
+          Activate();
+        }
       }
+    }
+
+    private static void BringToFrontNative(IntPtr hwnd)
+    {
+      WindowPlacement wp = new WindowPlacement();
+      wp.length = System.Runtime.InteropServices.Marshal.SizeOf(wp);
+      GetWindowPlacement(hwnd, ref wp);
+
+      // Only a minimized window is restored, so a maximized window stays maximized when brought
+      // forward.
+      if (wp.showCmd == SHOWCMD_MINIMIZE)
+      {
+        wp.showCmd = SHOWCMD_RESTORE;
+        SetWindowPlacement(hwnd, ref wp);
+      }
+      
+      SetForegroundWindow(hwnd);
     }
     #endregion Methods
   }

@@ -105,6 +105,18 @@ public class ControlBase : UserControl, ApplyEventArgs
         return errors.Count > 0;
     }
 
+    public bool HasError(string message)
+    {
+        return errors.Contains(message);
+    }
+
+    /// <summary>The errors shown beside the control, one a line; empty when it holds none.</summary>
+    [Browsable(false)]
+    public string ErrorText
+    {
+        get { return errorProvider.GetError(ErrorTarget); }
+    }
+
     public void AddError(string message)
     {
         if (!errors.Contains(message))

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 /// validated. The screens know it under two names (CustomTextBox, CaptionLabel) and under several
 /// names for each property; all of them reach the one inner text box.
 /// </summary>
-public partial class CustomTextBox : ControlBase
+public partial class CustomTextBox : ValidatedTextBox
 {
     private readonly TextBox textBox = new TextBox();
 

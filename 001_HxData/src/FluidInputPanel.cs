@@ -362,7 +362,7 @@ public class FluidInputPanel
             this.selector.ClearFluids();
             this.selector.AddFluids(new FluidList(this.singlePhaseFluids));
             // Single-phase mode always starts on fluid number 1 of the standard package.
-            this.selector.SelectFluid(1, FluidPackageKind.Standard);
+            this.selector.SelectFluid(1, Tier.Standard);
         }
     }
 

@@ -10,6 +10,14 @@ namespace CustomCommon.Conversion
         /// </summary>
         public static bool TabStopComboBox { get; set; }
 
+        /// <summary>Whether the form needs a value here (the pressure of a two-phase side, the outlet of the active side).</summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool IsRequired { get; set; }
+
+        /// <summary>IsRequired as it stood when the fluid panel took the control over.</summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool RequiredByDefault { get; set; }
+
         protected override void OnCreateControl()
         {
             unitBox.TabStop = TabStopComboBox;

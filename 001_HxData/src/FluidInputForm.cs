@@ -99,7 +99,7 @@ public partial class FluidInputForm : CustomInputForm
 
         this.FluidNameList = new List<string>();
         // Sets the static location that OnLoad uses to build the service endpoint.
-        Fluids.MultiCompFluid.Location = string.Format(StringTable.Get(38806), MainWindow.GetEndpointAddress());
+        Fluids.MultiCompFluid.Location = string.Format(StringTable.Get(38806), MainForm2.GetDefaultEndpointAddress());
 
         nameColumn = CreateColumn(StringTable.Get(35463), StringTable.Get(38822), true, null, false);
         componentColumn = CreateColumn(StringTable.Get(35477), StringTable.Get(35477), true, StringTable.Get(38838), false);

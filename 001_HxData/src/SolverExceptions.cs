@@ -26,11 +26,12 @@ public class InvalidStateException : Exception
 
 /// <summary>
 /// Raised when a calculation of the thermal solvers fails; the callers then fall back to another
-/// solve or give up.
+/// solve or give up. It is a CalcException (fatal), as the runs that catch those expect.
 /// </summary>
-public class CalculationException : Exception
+public class CalculationException : CalcException
 {
     public CalculationException()
+        : base(null)
     {
     }
 

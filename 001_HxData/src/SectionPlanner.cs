@@ -33,7 +33,7 @@ public class SectionPlanner
     /// Delegates to the main constructor with the calculation and model carried by the flash
     /// result.
     /// </summary>
-    internal SectionPlanner(SizingSolver.SolutionCandidate result, HeatExchangerModel config) :
+    internal SectionPlanner(DataLoader.FlashResult result, HeatExchangerModel config) :
         this(result.Calculation, result.Model, config)
     {
 

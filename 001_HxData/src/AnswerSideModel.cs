@@ -142,8 +142,11 @@ public partial class AnswerSideModel
     public double[] VaporLoads { get; set; }
     public double[] Approaches { get; set; }
 
-    // The pass groups and the pass total under the names the model list reads.
+    // The pass groups and the pass total under the names the model list reads; the pass groups
+    // and channel names as the Maxchanger name reads them (PlateCounts, Descriptions).
     public int[] wca { get { return NoOfPasses; } }
+    public int[] PlateCounts { get { return NoOfPasses; } }
+    public string[] Descriptions { get { return ChannelName; } }
     public int wcg { get { return TotalPasses; } }
 
     /// <summary>

@@ -4,7 +4,10 @@
 /// first side is the hot side, the second its complement, the location text the production
 /// location's description), and the shell options and sequence number (ModularSpwModel,
 /// PlatePackAnswerAdapter: SRV when the core is removable and spring loaded, RV when only
-/// removable).
+/// removable), and the same under the names the Maxchanger's long model name
+/// (ExtendedConstructionAnswer) reads off its GeneralFeatureAnswer: the inlet and outlet sides,
+/// the run type, the tag (the sequence number, as the SPW name appends it) and the row-to-row
+/// spaces (the units in series).
 /// </summary>
 public partial class ExchangerSpecification
 {
@@ -19,4 +22,14 @@ public partial class ExchangerSpecification
     public bool wlu { get { return IsSpringLoaded; } }
 
     public int wmd { get { return SequenceNumber; } }
+
+    public int InletPlateIndex { get { return HotSideIndex; } }
+
+    public int OutletPlateIndex { get { return ComplementSideIndex; } }
+
+    public Common.RunType FeatureType { get { return RunType; } }
+
+    public int Tag { get { return SequenceNumber; } }
+
+    public int SpacesRowToRow { get { return NoOfSerialUnits; } }
 }

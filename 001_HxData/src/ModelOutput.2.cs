@@ -66,6 +66,9 @@ public partial class ModelOutput : IComparable<ModelOutput>
     public CalculationCase wej { get { return Selection; } }
 
     public ExchangerCase Performance { get; set; }
+    public ExchangerSpecification GeneralFeatureAnswer { get { return Input; } }
+    public ExchangerCase WarmAirInletFA { get { return Performance; } }
+    public ExchangerCase PerformanceFA { get { return Performance; } }
     public ExchangerCase Thermal { get { return Performance; } }
     public ExchangerCase wek { get { return Performance; } }
     public ExchangerCase vvf { get { return Performance; } }

@@ -8,7 +8,7 @@ using System.Linq;
 /// As an object it is the platecoil form's (ConversionForm) calculation: its request goes to
 /// PlatecoilSizer under the other platecoil form's names, and the coils found come back as results.
 /// </summary>
-internal class CalculationRunner : CalculationBase<CalculationInput, CalculationResult2>
+internal partial class CalculationRunner : CalculationBase<CalculationInput, CalculationResult2>
 {
     protected override CalculationResult2 DoWork(CalculationInput input)
     {
@@ -96,7 +96,7 @@ internal class CalculationRunner : CalculationBase<CalculationInput, Calculation
 
     internal static ProcessStream Calculate(ExchangerSpecification input)
     {
-        return CalculationFactory.BuildResult(input, input.Count);
+        return ToProcessStream(ExchangerCalculator.CalculateHeatCoefficient(ToRunSettings(input), input.Count));
     }
 
     /// <summary>

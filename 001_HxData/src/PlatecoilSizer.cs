@@ -5,6 +5,7 @@ using Fluids;
 using HxData.Model;
 using Measurements;
 using Common;
+using Fluid = Fluids.Fluid;
 
 public class PlatecoilSizer : CalculationBase<ExchangerInputs, PlatecoilBatch>
 {

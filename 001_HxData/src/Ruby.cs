@@ -594,6 +594,10 @@ public class LimitCondition
                     this.LimitValue,
                     (!this.IsTwoPhase) ? "Single-phase" : "Two-phase"
                 });
+            case LimitCondition.LimitKind.HeightExceeded:
+                return string.Format("Platecoil too high for the space: {0} in", this.ActualValue);
+            case LimitCondition.LimitKind.WidthExceeded:
+                return string.Format("Platecoil too wide for the space: {0} in (height {1} in)", this.ActualValue, this.LimitValue);
             // An int cast to LimitKind outside the named values ends here, and Description then
             // gives an empty string rather than throwing.
             default:
@@ -610,7 +614,7 @@ public class LimitCondition
     private bool isTwoPhase;
 
     /// <summary>
-    /// The values are numbered implicitly from Range = 0 to Fixed = 6. Reordering or inserting
+    /// The values are numbered implicitly from Range = 0 to WidthExceeded = 8. Reordering or inserting
     /// names changes the number each name maps to.
     /// </summary>
     public enum LimitKind
@@ -621,7 +625,11 @@ public class LimitCondition
         MaximumOnly,
         MinimumExclusive,
         MaximumExclusive,
-        Fixed
+        Fixed,
+        // The platecoil sizer's: a plate height, or a plate width at a height, that the tank's
+        // space can't take.
+        HeightExceeded,
+        WidthExceeded
     }
 }
 

@@ -1,0 +1,105 @@
+/// <summary>
+/// The platecoil sizer's request and answer are the thermal sizing's settings and result under
+/// other names: ExchangerStreams is HeatExchangerSection member for member, HeatExchangerGeometry
+/// the measurement settings, Material the same Tank, ProcessStream the SizingResult. The
+/// platecoil run goes through the program's own heat-coefficient calculation
+/// (ExchangerCalculator.CalculateHeatCoefficient) and comes back under the sizer's names.
+/// </summary>
+internal partial class CalculationRunner
+{
+    private static RunSettings ToRunSettings(ExchangerSpecification input)
+    {
+        ExchangerStreams header = input.Header;
+        HeatExchangerSection stage = new HeatExchangerSection
+        {
+            Duty = header.Duty,
+            HasPhaseChange = header.HasPhaseChange,
+            HotDuty = header.HotDuty,
+            ColdDuty = header.ColdDuty,
+            StreamMassFlows = header.StreamMassFlows,
+            FlowReversed = header.FlowReversed,
+            SideSwapped = header.SideSwapped,
+            Arrangement = header.Arrangement,
+            Fluids = header.Fluids,
+            TemperatureStates = header.TemperatureStates,
+            FlagStates = header.FlagStates,
+            VaporQualities = header.VaporQualities,
+            FlagOverrides = header.FlagOverrides,
+            FlowDirection = header.FlowDirection,
+            Resistances = header.Resistances,
+            TemperatureSegments = header.TemperatureSegments,
+            VaporSegments = header.VaporSegments,
+            TubeVelocity = header.FlowVelocity,
+            ExchangeDuty = header.HeatDuty,
+            ShellDuty = header.ReferenceHeatDuty,
+            IsFixedTubes = header.IsVaporized,
+            IsCleanable = header.IsCondensing,
+            IsInsulated = header.IsHorizontal,
+            IsBaffled = header.IsSubcooled,
+            ApproachTemperature = header.ReferenceTemperature,
+            TubeLength = header.FlowLength,
+            TubeCount = header.PassCount,
+            OperatingPressure = header.OperatingPressure,
+            ShellVelocity = header.ShellVelocity,
+            FoulingResistance = header.FoulingResistance,
+            OperatingTime = header.OperatingTime
+        };
+        HeatExchangerGeometry geometry = input.Geometry;
+        MeasurementSettings measurement = new MeasurementSettings
+        {
+            InletArea = geometry.FlowArea,
+            OutletArea = geometry.TubeSideArea,
+            NozzleType = geometry.NozzleType,
+            Tubes = geometry.Tubes,
+            Passes = geometry.Passes,
+            PipeLength = geometry.TubeLength,
+            NominalLength = geometry.ShellLength,
+            Width = geometry.Width,
+            Height = geometry.Height,
+            Thickness = geometry.Thickness,
+            Clearance = geometry.Clearance,
+            Pitch = geometry.Pitch,
+            Resistance = geometry.FoulingResistance
+        };
+        return new RunSettings
+        {
+            Stage = stage,
+            Measurement = measurement,
+            Output = input.Material,
+            ProductionLocation = input.ProductionLocation,
+            Sequence = input.Count,
+            RunMode = input.Mode
+        };
+    }
+
+    private static ProcessStream ToProcessStream(SizingResult result)
+    {
+        return new ProcessStream
+        {
+            MaxVelocity = result.TargetVelocity,
+            InletVelocity = result.FluidVelocity,
+            MassFlowRate = result.RequiredMassFlow,
+            MeanVelocity = result.MinVelocity,
+            HeatLoad = result.HeatLoad,
+            InletHeat = result.HeatDuty,
+            OutletHeat = result.HeatAllowance,
+            OutletVelocity = result.MaxVelocity,
+            ContactArea = result.MaximumArea,
+            FlowArea = result.RequiredArea,
+            CoefficientSeries = result.HeatCoefficients,
+            Fractions = result.Ratios,
+            WallTemperatures = result.Temperatures,
+            BulkTemperatures = result.ReferenceTemperatures,
+            Viscosities = result.Viscosities,
+            FilmCoefficient = result.InnerCoefficient,
+            OverallCoefficient = result.OuterCoefficient,
+            OperatingPressure = result.InletPressure,
+            TemperatureDelta = result.TemperatureRise,
+            Sequence = result.UnitCount,
+            TubeLength = result.PipeLength,
+            ShellLength = result.NominalLength,
+            HoldupVolume = result.TotalVolume,
+            SurfaceArea = result.CoreArea
+        };
+    }
+}

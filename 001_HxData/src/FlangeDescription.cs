@@ -95,7 +95,7 @@ public class FlangeDescription : FlowNozzle2<NozzleInfo>
                 // Only this production location gets a weld end code; elsewhere the last field
                 // stays empty, so the summary ends in a trailing ", ".
                 if (Location.Location == HxData.Model.ProductionLocations.WichitaFalls)
-                    if (this.Payload.wee)
+                    if (this.Payload.SpoolPieceAdded)
                         ends = "WEE";
                     else
                         ends = "BWE";

@@ -2,13 +2,18 @@ using System.Collections.Generic;
 using Measurements;
 
 /// <summary>
-/// Which platecoil sides carry the heat: one side, both, or both with the alternate temperature.
+/// Which platecoil sides carry the heat, as bits the platecoil report tests: the shell (tank) side
+/// only, both, or the tube side only when the alternate temperature is used.
 /// </summary>
+[System.Flags]
 public enum CoilSides
 {
-    Single,
-    Double,
-    DoubleAlternate
+    Shell = 1,
+    Tube = 2,
+    Both = Shell | Tube,
+    Single = Shell,
+    Double = Both,
+    DoubleAlternate = Tube
 }
 
 /// <summary>
@@ -53,7 +58,7 @@ public partial class CalculationInput
     public Pressure Pressure { get; set; }
     public string Certification { get; set; }
     public LabelledItem Geometry { get; set; }
-    public LabelledItem Style { get; set; }
+    public LabelledItem Style { get { return Geometry; } set { Geometry = value; } }
     public bool IsSpecialGeometry { get; set; }
     public List<Length> Thicknesses { get; set; }
     public List<PlatecoilCatalog.PlateDimension> PlateLengths { get; set; }

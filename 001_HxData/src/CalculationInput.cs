@@ -7,9 +7,9 @@ using Measurements;
 /// </summary>
 public partial class CalculationInput
 {
-    public bool IsCustom { get; set; }
-    public bool IsPlatecoilRequest { get; set; }
-    public bool IsEconocoil { get; set; }
+    public bool IsCustom { get { return Immersion; } set { Immersion = value; } }
+    public bool IsPlatecoilRequest { get { return IsPreview; } set { IsPreview = value; } }
+    public bool IsEconocoil { get { return IsRefreshPending; } set { IsRefreshPending = value; } }
     public ProductionLocation ProductionLocation { get; set; }
     public MetalMatlCode PlatecoilMatlCode { get; set; }
     public int Quantity { get; set; }
@@ -33,10 +33,10 @@ public partial class CalculationInput
     public Temperature MediaOutletTemperature { get; set; }
     public Temperature wim { get { return MediaInletTemperature; } set { MediaInletTemperature = value; } }
     public Temperature win { get { return MediaOutletTemperature; } set { MediaOutletTemperature = value; } }
-    public Temperature ShellInletTemperature { get; set; }
-    public Temperature ShellOutletTemperature { get; set; }
-    public Temperature TubeInletTemperature { get; set; }
-    public Temperature TubeOutletTemperature { get; set; }
+    public Temperature ShellInletTemperature { get { return HotTemperature; } set { HotTemperature = value; } }
+    public Temperature ShellOutletTemperature { get { return InletTemperature; } set { InletTemperature = value; } }
+    public Temperature TubeInletTemperature { get { return TargetTemperature; } set { TargetTemperature = value; } }
+    public Temperature TubeOutletTemperature { get { return ColdTemperature; } set { ColdTemperature = value; } }
     public Temperature SteamTemperature { get; set; }
     public MassFlow SteamFlow { get; set; }
     public Time wie { get; set; }

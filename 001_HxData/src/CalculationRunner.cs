@@ -27,6 +27,9 @@ internal class CalculationRunner : CalculationBase<CalculationInput, Calculation
                 Price = coil.Platecoil,
                 SurfaceArea = coil.SurfaceArea,
                 TankVolume = coil.Volume,
+                PlateVolume = coil.PlateVolume,
+                PlateMass = coil.PlateMass,
+                TotalMass = coil.TotalMass,
                 Style = input.Geometry
             });
         }

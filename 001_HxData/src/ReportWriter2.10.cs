@@ -30,7 +30,7 @@ public static partial class ReportWriter2
         // These are shared static settings, so they are reset or set before any sketch is rendered
         // or section written. Otherwise a previous report's values would carry into this one.
         SketchBase.soh = false;
-        LayoutOptions.rcf = false;
+        FlagHolder.Enabled = false;
         global::ReportContext.xgb = options.PageLayout == PageLayoutKind.IMPERIAL;
         OutputUnitSystem = options.UnitSystem;
         document = new PlatecoilDocument();
@@ -60,7 +60,7 @@ public static partial class ReportWriter2
         {
             // When wjo is clear, a failed drawing removes the drawing section. The XOR is only
             // correct because the flag is known to be set inside this block.
-            if (!input.wjo)
+            if (!input.IsPreview)
             {
                 document.Logo.LogoImage = RenderDrawing(input, result, document.IsEnabled);
                 if (document.Logo.LogoImage == null)
@@ -101,11 +101,11 @@ public static partial class ReportWriter2
         bool isSimplifiedChinese = Labels.LanguageCode == 2052;
         // Writer choice: wid selects rbu, otherwise rbt. whw then selects the writer type passed
         // in.
-        if (input.wjo)
+        if (input.IsPreview)
         {
-            if (input.wid)
+            if (input.Immersion)
             {
-                if (input.whw)
+                if (input.IsEconocoil)
                 {
                     global::ReportContext.rbu<ReportModel, ChapterReportWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
                     return;
@@ -113,7 +113,7 @@ public static partial class ReportWriter2
                 global::ReportContext.rbu<ReportModel, PricingChapterBuilder, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
                 return;
             }
-            if (input.whw)
+            if (input.IsEconocoil)
             {
                 global::ReportContext.rbt<ReportModel, PricingTableWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
                 return;
@@ -121,9 +121,9 @@ public static partial class ReportWriter2
             global::ReportContext.rbt<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
             return;
         }
-        if (input.wid)
+        if (input.Immersion)
         {
-            if (input.whw)
+            if (input.IsEconocoil)
             {
                 global::ReportContext.rbu<ReportModel, ChapterReportWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
                 return;
@@ -131,7 +131,7 @@ public static partial class ReportWriter2
             global::ReportContext.rbu<ReportModel, PricingChapterBuilder, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
             return;
         }
-        if (input.whw)
+        if (input.IsEconocoil)
         {
             global::ReportContext.rbt<ReportModel, PricingTableWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
             return;
@@ -142,41 +142,41 @@ public static partial class ReportWriter2
     private static void WriteSheetContent(PlatecoilDocument document, CalculationInput input, CalculationResult result, string title)
     {
         document.Pricing.Label = Labels.viw;
-        string model = result.wjx.ToString();
-        int plateCount = result.wka;
+        string model = result.Style.ToString();
+        int plateCount = result.PlateCount;
         string plateCountText = plateCount.ToString();
         // The length is rounded to a whole number, e.g. 250 over 4 plates prints 62.
-        double lengthPerPlate = Math.Round(result.wjz.vvp / result.wka);
+        double lengthPerPlate = Math.Round(result.Price.Value / result.PlateCount);
         string lengthPerPlateText = lengthPerPlate.ToString();
         // The area is normalised to square feet first and then converted to the display unit.
-        Area area = new Measurements.Area(AreaType.FootSqrd, result.wkb.Convert(AreaType.FootSqrd));
+        Area area = new Measurements.Area(AreaType.FootSqrd, result.TotalArea.Convert(AreaType.FootSqrd));
         string material = result.PlateMatlCode.label;
         string areaUnit = Measurement<Measurements.AreaType, Area>.ToString(ActiveUnitSystem.DefaultArea);
         string areaText = NumberFormat2.FormatNumber(area.Convert(ActiveUnitSystem.DefaultArea), 2);
         string gauge = "";
         // Thickness is matched by exact equality in millimetres. Only these six values get a gauge
         // label; any other thickness leaves the gauge text empty.
-        if (result.wjp.Convert(LengthType.MilliMeter) == 3.4163)
+        if (result.GaugeThickness.Convert(LengthType.MilliMeter) == 3.4163)
         {
             gauge = StringTable.GetText2(46983);
         }
-        else if (result.wjp.Convert(LengthType.MilliMeter) == 2.6568)
+        else if (result.GaugeThickness.Convert(LengthType.MilliMeter) == 2.6568)
         {
             gauge = StringTable.GetText2(46992);
         }
-        else if (result.wjp.Convert(LengthType.MilliMeter) == 1.8974)
+        else if (result.GaugeThickness.Convert(LengthType.MilliMeter) == 1.8974)
         {
             gauge = StringTable.GetText2(47001);
         }
-        else if (result.wjp.Convert(LengthType.MilliMeter) == 1.5189)
+        else if (result.GaugeThickness.Convert(LengthType.MilliMeter) == 1.5189)
         {
             gauge = StringTable.GetText2(47010);
         }
-        else if (result.wjp.Convert(LengthType.MilliMeter) == 1.5)
+        else if (result.GaugeThickness.Convert(LengthType.MilliMeter) == 1.5)
         {
             gauge = StringTable.GetText2(47019);
         }
-        else if (result.wjp.Convert(LengthType.MilliMeter) == 2)
+        else if (result.GaugeThickness.Convert(LengthType.MilliMeter) == 2)
         {
             gauge = StringTable.GetText2(47026);
         }
@@ -186,9 +186,9 @@ public static partial class ReportWriter2
         document.Pricing.AddRow(new string[] { StringTable.GetText2(47054), string.Concat(gauge, StringTable.GetText2(47066), material) });
         // For whw the model name is built from wvs with one text removed and then trimmed, not
         // from ToString(). The heading text also differs.
-        if (input.whw)
+        if (input.IsEconocoil)
         {
-            model = string.Concat(StringTable.GetText2(47070), result.wjx.wvs.Replace(StringTable.GetText2(47087), string.Empty).Trim());
+            model = string.Concat(StringTable.GetText2(47070), result.Style.Label.Replace(StringTable.GetText2(47087), string.Empty).Trim());
             document.Pricing.AddRow(OutputReportWriter.Data.PricingRow.HeatExchangerPricing, new string[] { string.Concat(StringTable.GetText2(47104), title, StringTable.GetText2(24101)) });
         }
         else
@@ -275,25 +275,25 @@ public static partial class ReportWriter2
     private static iTextSharp.text.Image RenderDrawing(CalculationInput input, CalculationResult result, bool letterSize)
     {
         SketchBase sketch;
-        if (input.wjo)
+        if (input.IsPreview)
         {
             // With wjo set, the sketch gets fixed dimensions of 10 and only the plate count comes
             // from the result.
-            sketch = new DimensionedSketch(10d, 10d, 10d, 10d, 10d, result.wka, false, input.wid, input.wia.wvt, true);
+            sketch = new DimensionedSketch(10d, 10d, 10d, 10d, 10d, result.PlateCount, false, input.Immersion, input.StyleNumber, true);
         }
         else
         {
             // In Offset mode the third dimension is wjj minus wjf. For example, 40 and 5 give 35.
             sketch = new DimensionedSketch(
-                input.wje.Convert(ActiveUnitSystem.DefaultLength),
-                input.wjf.Convert(ActiveUnitSystem.DefaultLength),
-                input.wjj.Convert(ActiveUnitSystem.DefaultLength) - (input.wjb == ConversionMode.Offset ? input.wjf.Convert(ActiveUnitSystem.DefaultLength) : 0d),
-                result.wke.Convert(ActiveUnitSystem.DefaultLength),
-                result.wkd.Convert(ActiveUnitSystem.DefaultLength),
-                result.wka,
-                AreaCalculator.pzb(input.wjb),
-                input.wid,
-                input.wia.wvt);
+                input.Diameter.Convert(ActiveUnitSystem.DefaultLength),
+                input.CylinderLength.Convert(ActiveUnitSystem.DefaultLength),
+                input.CapHeight.Convert(ActiveUnitSystem.DefaultLength) - (input.Mode == ConversionMode.Offset ? input.CylinderLength.Convert(ActiveUnitSystem.DefaultLength) : 0d),
+                result.CoilWidth.Convert(ActiveUnitSystem.DefaultLength),
+                result.CoilLength.Convert(ActiveUnitSystem.DefaultLength),
+                result.PlateCount,
+                Tank.IsClosedShape(AreaCalculator.ToShape(input.Mode)),
+                input.Immersion,
+                input.StyleNumber);
         }
         // The bitmap is always 1775 pixels wide. Height is 1775 × 0.72 = 1278 for Letter, or 1775
         // × 0.65 = 1153.75, truncated to 1153, otherwise.
@@ -327,7 +327,7 @@ public static partial class ReportWriter2
     /// </summary>
     private static iTextSharp.text.Image RenderProductImage(CalculationInput input, CalculationResult result, bool letterSize)
     {
-        SketchBase sketch = new LocationSketch(input.wia.wvt, input.whw, input.ProductionLocation);
+        SketchBase sketch = new LocationSketch(input.StyleNumber, input.IsEconocoil, input.ProductionLocation);
         double scale = letterSize ? 0.72 : 0.65;
         System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(1775, (int)(1775 * scale));
         SketchBase.sog = ActiveUnitSystem.DefaultLength;
@@ -358,21 +358,21 @@ public static partial class ReportWriter2
     private static void WriteSpecificationRows(PlatecoilDocument document, CalculationInput input, CalculationResult result)
     {
         string model;
-        if (input.whw)
+        if (input.IsEconocoil)
         {
-            model = string.Concat(StringTable.GetText2(47070), input.wia.wvs.Replace(StringTable.GetText2(47087), string.Empty).Trim());
+            model = string.Concat(StringTable.GetText2(47070), input.Geometry.Label.Replace(StringTable.GetText2(47087), string.Empty).Trim());
         }
         else
         {
-            model = input.wia.ToString();
+            model = input.Geometry.ToString();
         }
         document.Logo.AddOption(FieldKey.Description, new string[]
         {
-            string.Concat(StringTable.GetText2(47160), model, StringTable.GetText2(2555), result.wkd.Convert(LengthType.Inch).ToString(), StringTable.GetText2(45586), result.wke.Convert(LengthType.Inch).ToString()),
+            string.Concat(StringTable.GetText2(47160), model, StringTable.GetText2(2555), result.CoilLength.Convert(LengthType.Inch).ToString(), StringTable.GetText2(45586), result.CoilWidth.Convert(LengthType.Inch).ToString()),
             ""
         });
         document.Logo.AddOption(FieldKey.Notes, new string[] { Labels.vkc });
-        document.Logo.AddOption(FieldKey.Reference, new string[] { string.Format(StringTable.GetText2(45857), input.wji) });
+        document.Logo.AddOption(FieldKey.Reference, new string[] { string.Format(StringTable.GetText2(45857), input.RunNumber) });
         document.Summary.rat(FieldKey.Description, new string[]
         {
             string.Concat(new object[]
@@ -380,15 +380,15 @@ public static partial class ReportWriter2
                 StringTable.GetText2(47182),
                 model,
                 StringTable.GetText2(2555),
-                Math.Round(result.wkd.Convert(ActiveUnitSystem.DefaultLength), 0),
+                Math.Round(result.CoilLength.Convert(ActiveUnitSystem.DefaultLength), 0),
                 Measurement<Measurements.LengthType, Length>.ToString(ActiveUnitSystem.DefaultLength),
                 StringTable.GetText2(45586),
-                Math.Round(result.wke.Convert(ActiveUnitSystem.DefaultLength), 0),
+                Math.Round(result.CoilWidth.Convert(ActiveUnitSystem.DefaultLength), 0),
                 Measurement<Measurements.LengthType, Length>.ToString(ActiveUnitSystem.DefaultLength)
             })
         });
         document.Summary.rat(FieldKey.Notes, new string[] { Labels.vkc });
-        document.Summary.rat(FieldKey.Reference, new string[] { string.Format(StringTable.GetText2(45857), input.wji) });
+        document.Summary.rat(FieldKey.Reference, new string[] { string.Format(StringTable.GetText2(45857), input.RunNumber) });
         Company company = Company.Companies[CompanyId.PREMIER];
         document.Logo.AddOption(FieldKey.Supplier, new string[] { Labels.vkd, string.Format(Labels.vke, company.companyName) });
         document.Summary.rat(FieldKey.Supplier, new string[] { Labels.vkd, string.Format(Labels.vke, company.companyName) });

@@ -29,7 +29,7 @@ public static partial class ReportWriter2
 
         // With the prefix option on, text 47087 is removed from the model name, the rest is
         // trimmed, and text 47070 is put in front. Otherwise the model name is shown as it stands.
-        string u2 = heatCoilType.UseModelPrefix ? StringTable.GetText2(47070) + heatExchangerInputs.Model.Name.Replace(StringTable.GetText2(47087), string.Empty).Trim() : heatExchangerInputs.Model.Name;
+        string u2 = heatCoilType.UseModelPrefix ? StringTable.GetText2(47070) + heatExchangerInputs.Style.Label.Replace(StringTable.GetText2(47087), string.Empty).Trim() : heatExchangerInputs.Style.Label;
         output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.Model, StringTable.GetText2(47230), StringTable.GetText2(35093), u2);
 
         // Text 3506 is the default cell content. It stays in any cell whose side is not selected.
@@ -38,9 +38,9 @@ public static partial class ReportWriter2
         string volumeUnit = Measurements.Measurement<Measurements.VolumeFlowType, Measurements.VolumeFlow>.ToString(ActiveUnitSystem.DefaultVolumeFlow);
 
         if (tubeside)
-            FormatMeasurement(heatExchangerInputs.TubeSide.VolumeFlow, StringTable.GetText2(45752), out tubeVolume);
+            FormatMeasurement(heatExchangerInputs.TubeSide.VolumeFlowRate, StringTable.GetText2(45752), out tubeVolume);
         if (shellside)
-            FormatMeasurement(heatExchangerInputs.ShellSide.VolumeFlow, StringTable.GetText2(45752), out shellVolume);
+            FormatMeasurement(heatExchangerInputs.ShellSide.VolumeFlowRate, StringTable.GetText2(45752), out shellVolume);
 
         output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.VolumeFlowHeader, Labels.VolumeFlow);
 
@@ -54,9 +54,9 @@ public static partial class ReportWriter2
         string massUnit = Measurements.Measurement<Measurements.MassFlowType, Measurements.MassFlow>.ToString(ActiveUnitSystem.DefaultMassFlow);
 
         if (tubeside)
-            FormatMeasurement(heatExchangerInputs.TubeSide.MassFlow, StringTable.GetText2(45752), out tubeMass);
+            FormatMeasurement(heatExchangerInputs.TubeSide.RequiredMassFlow, StringTable.GetText2(45752), out tubeMass);
         if (shellside)
-            FormatMeasurement(heatExchangerInputs.ShellSide.MassFlow, StringTable.GetText2(45752), out shellMass);
+            FormatMeasurement(heatExchangerInputs.ShellSide.RequiredMassFlow, StringTable.GetText2(45752), out shellMass);
 
         output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.MassFlowHeader, Labels.MassFlow);
 
@@ -113,9 +113,9 @@ public static partial class ReportWriter2
             // When both sides are selected, the shell call runs last and its unit text is the one
             // shown on both pressure-drop rows.
             if (tubeside)
-                FormatPressureWithUnit(heatExchangerInputs.TubeSide.PressureDrop, StringTable.GetText2(45752), ActiveUnitSystem.DefaultPressureDrops, out pressDropTube, out pressUnit);
+                FormatPressureWithUnit(heatExchangerInputs.TubeSide.InletPressure, StringTable.GetText2(45752), ActiveUnitSystem.DefaultPressureDrops, out pressDropTube, out pressUnit);
             if (shellside)
-                FormatPressureWithUnit(heatExchangerInputs.ShellSide.PressureDrop, StringTable.GetText2(45752), ActiveUnitSystem.DefaultPressureDrops, out pressDropShell, out pressUnit);
+                FormatPressureWithUnit(heatExchangerInputs.ShellSide.InletPressure, StringTable.GetText2(45752), ActiveUnitSystem.DefaultPressureDrops, out pressDropShell, out pressUnit);
 
             output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.PressureDropHeader, Labels.PressureDrop);
             output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubePressureDrop, tubeName, StringTable.GetText2(35093), StringTable.GetText2(3506), pressDropTube, pressUnit);
@@ -132,15 +132,15 @@ public static partial class ReportWriter2
 
         if (tubeside)
         {
-            FormatMeasurement(heatExchangerInputs.TubeSide.ChannelVelocity, StringTable.GetText2(45752), out tubeChannelVelocity);
-            FormatMeasurement(heatExchangerInputs.TubeSide.InletVelocity, StringTable.GetText2(45752), out tubeInletVelocity);
-            FormatMeasurement(heatExchangerInputs.TubeSide.OutletVelocity, StringTable.GetText2(45752), out tubeOutletVelocity);
+            FormatMeasurement(heatExchangerInputs.TubeSide.MinVelocity, StringTable.GetText2(45752), out tubeChannelVelocity);
+            FormatMeasurement(heatExchangerInputs.TubeSide.FluidVelocity, StringTable.GetText2(45752), out tubeInletVelocity);
+            FormatMeasurement(heatExchangerInputs.TubeSide.MaxVelocity, StringTable.GetText2(45752), out tubeOutletVelocity);
         }
         if (shellside)
         {
-            FormatMeasurement(heatExchangerInputs.ShellSide.ChannelVelocity, StringTable.GetText2(45752), out shellChannelVelocity);
-            FormatMeasurement(heatExchangerInputs.ShellSide.InletVelocity, StringTable.GetText2(45752), out shellInletVelocity);
-            FormatMeasurement(heatExchangerInputs.ShellSide.OutletVelocity, StringTable.GetText2(45752), out shellOutletVelocity);
+            FormatMeasurement(heatExchangerInputs.ShellSide.MinVelocity, StringTable.GetText2(45752), out shellChannelVelocity);
+            FormatMeasurement(heatExchangerInputs.ShellSide.FluidVelocity, StringTable.GetText2(45752), out shellInletVelocity);
+            FormatMeasurement(heatExchangerInputs.ShellSide.MaxVelocity, StringTable.GetText2(45752), out shellOutletVelocity);
         }
 
         // Section headers are built as side name, text 2013, then the section label.
@@ -165,21 +165,21 @@ public static partial class ReportWriter2
 
             // Index 1 is read unconditionally, so every per-point array on an active side must
             // hold at least two entries or this throws.
-            FormatMeasurement(heatExchangerInputs.TubeSide.WallTemperatures[0], StringTable.GetText2(45752), out wallTempFirst);
-            FormatMeasurement(heatExchangerInputs.TubeSide.WallTemperatures[1], StringTable.GetText2(45752), out wallTempSecond);
-            FormatMeasurement(heatExchangerInputs.TubeSide.BulkTemperatures[0], StringTable.GetText2(45752), out bulkTempFirst);
-            FormatMeasurement(heatExchangerInputs.TubeSide.BulkTemperatures[1], StringTable.GetText2(45752), out bulkTempSecond);
+            FormatMeasurement(heatExchangerInputs.TubeSide.Temperatures[0], StringTable.GetText2(45752), out wallTempFirst);
+            FormatMeasurement(heatExchangerInputs.TubeSide.Temperatures[1], StringTable.GetText2(45752), out wallTempSecond);
+            FormatMeasurement(heatExchangerInputs.TubeSide.ReferenceTemperatures[0], StringTable.GetText2(45752), out bulkTempFirst);
+            FormatMeasurement(heatExchangerInputs.TubeSide.ReferenceTemperatures[1], StringTable.GetText2(45752), out bulkTempSecond);
             FormatMeasurement(heatExchangerInputs.TubeSide.Viscosities[0], StringTable.GetText2(45752), out viscosityFirst);
             FormatMeasurement(heatExchangerInputs.TubeSide.Viscosities[1], StringTable.GetText2(45752), out viscositySecond);
-            FormatMeasurement(heatExchangerInputs.TubeSide.FilmCoefficients[0], StringTable.GetText2(45752), out filmFirst);
-            FormatMeasurement(heatExchangerInputs.TubeSide.FilmCoefficients[1], StringTable.GetText2(45752), out filmSecond);
+            FormatMeasurement(heatExchangerInputs.TubeSide.HeatCoefficients[0], StringTable.GetText2(45752), out filmFirst);
+            FormatMeasurement(heatExchangerInputs.TubeSide.HeatCoefficients[1], StringTable.GetText2(45752), out filmSecond);
 
             // The first dimensionless number is always formatted. The second is shown only when
             // ShowSecondaryValues is set and otherwise keeps the placeholder text.
-            string numberFirst = NumberFormat2.FormatNumber(Convert.ToDouble(heatExchangerInputs.TubeSide.DimensionlessNumbers[0]), 4);
+            string numberFirst = NumberFormat2.FormatNumber(Convert.ToDouble(heatExchangerInputs.TubeSide.Ratios[0]), 4);
             string numberSecond;
             if (heatCoilType.ShowSecondaryValues)
-                numberSecond = NumberFormat2.FormatNumber(Convert.ToDouble(heatExchangerInputs.TubeSide.DimensionlessNumbers[1]), 4);
+                numberSecond = NumberFormat2.FormatNumber(Convert.ToDouble(heatExchangerInputs.TubeSide.Ratios[1]), 4);
             else
                 numberSecond = StringTable.GetText2(3506);
 
@@ -198,19 +198,19 @@ public static partial class ReportWriter2
         {
             string wallTempFirst, wallTempSecond, bulkTempFirst, bulkTempSecond, viscosityFirst, viscositySecond, filmFirst, filmSecond;
 
-            FormatMeasurement(heatExchangerInputs.ShellSide.WallTemperatures[0], StringTable.GetText2(45752), out wallTempFirst);
-            FormatMeasurement(heatExchangerInputs.ShellSide.WallTemperatures[1], StringTable.GetText2(45752), out wallTempSecond);
-            FormatMeasurement(heatExchangerInputs.ShellSide.BulkTemperatures[0], StringTable.GetText2(45752), out bulkTempFirst);
-            FormatMeasurement(heatExchangerInputs.ShellSide.BulkTemperatures[1], StringTable.GetText2(45752), out bulkTempSecond);
+            FormatMeasurement(heatExchangerInputs.ShellSide.Temperatures[0], StringTable.GetText2(45752), out wallTempFirst);
+            FormatMeasurement(heatExchangerInputs.ShellSide.Temperatures[1], StringTable.GetText2(45752), out wallTempSecond);
+            FormatMeasurement(heatExchangerInputs.ShellSide.ReferenceTemperatures[0], StringTable.GetText2(45752), out bulkTempFirst);
+            FormatMeasurement(heatExchangerInputs.ShellSide.ReferenceTemperatures[1], StringTable.GetText2(45752), out bulkTempSecond);
             FormatMeasurement(heatExchangerInputs.ShellSide.Viscosities[0], StringTable.GetText2(45752), out viscosityFirst);
             FormatMeasurement(heatExchangerInputs.ShellSide.Viscosities[1], StringTable.GetText2(45752), out viscositySecond);
-            FormatMeasurement(heatExchangerInputs.ShellSide.FilmCoefficients[0], StringTable.GetText2(45752), out filmFirst);
-            FormatMeasurement(heatExchangerInputs.ShellSide.FilmCoefficients[1], StringTable.GetText2(45752), out filmSecond);
+            FormatMeasurement(heatExchangerInputs.ShellSide.HeatCoefficients[0], StringTable.GetText2(45752), out filmFirst);
+            FormatMeasurement(heatExchangerInputs.ShellSide.HeatCoefficients[1], StringTable.GetText2(45752), out filmSecond);
 
-            string numberFirst = NumberFormat2.FormatNumber(Convert.ToDouble(heatExchangerInputs.ShellSide.DimensionlessNumbers[0]), 4);
+            string numberFirst = NumberFormat2.FormatNumber(Convert.ToDouble(heatExchangerInputs.ShellSide.Ratios[0]), 4);
             string numberSecond;
             if (heatCoilType.ShowSecondaryValues)
-                numberSecond = NumberFormat2.FormatNumber(Convert.ToDouble(heatExchangerInputs.ShellSide.DimensionlessNumbers[1]), 4);
+                numberSecond = NumberFormat2.FormatNumber(Convert.ToDouble(heatExchangerInputs.ShellSide.Ratios[1]), 4);
             else
                 numberSecond = StringTable.GetText2(3506);
 
@@ -229,7 +229,7 @@ public static partial class ReportWriter2
         // The plate count is taken from the tube-side result whenever it exists, otherwise from
         // the shell side. At least one of the two side results must be non-null here, or this line
         // throws.
-        int plateCount = heatExchangerInputs.TubeSide != null ? heatExchangerInputs.TubeSide.PlateCount : heatExchangerInputs.ShellSide.PlateCount;
+        int plateCount = heatExchangerInputs.TubeSide != null ? heatExchangerInputs.TubeSide.UnitCount : heatExchangerInputs.ShellSide.UnitCount;
         // Plate count, heat-transfer area and tool version go to the frame, not to the sheet.
         output.Frame.AddTechnicalInfo(OutputReportWriter.Data.TechnicalInfo.PlateCount, StringTable.GetText2(47308), StringTable.GetText2(35093), plateCount.ToString());
 
@@ -255,15 +255,15 @@ public static partial class ReportWriter2
         // its result object exists.
         if (heatExchangerInputs.TubeSide != null)
         {
-            FormatMeasurement(heatExchangerInputs.TubeSide.RequiredCoefficient, StringTable.GetText2(45752), out tubeRequired);
-            FormatMeasurement(heatExchangerInputs.TubeSide.ActualCoefficient, StringTable.GetText2(45752), out tubeActual);
-            FormatMeasurement(heatExchangerInputs.TubeSide.MeanTemperatureDifference, StringTable.GetText2(45752), out tubeTempDifference);
+            FormatMeasurement(heatExchangerInputs.TubeSide.OuterCoefficient, StringTable.GetText2(45752), out tubeRequired);
+            FormatMeasurement(heatExchangerInputs.TubeSide.InnerCoefficient, StringTable.GetText2(45752), out tubeActual);
+            FormatMeasurement(heatExchangerInputs.TubeSide.TemperatureRise, StringTable.GetText2(45752), out tubeTempDifference);
         }
         if (heatExchangerInputs.ShellSide != null)
         {
-            FormatMeasurement(heatExchangerInputs.ShellSide.RequiredCoefficient, StringTable.GetText2(45752), out shellRequired);
-            FormatMeasurement(heatExchangerInputs.ShellSide.ActualCoefficient, StringTable.GetText2(45752), out shellActual);
-            FormatMeasurement(heatExchangerInputs.ShellSide.MeanTemperatureDifference, StringTable.GetText2(45752), out shellTempDifference);
+            FormatMeasurement(heatExchangerInputs.ShellSide.OuterCoefficient, StringTable.GetText2(45752), out shellRequired);
+            FormatMeasurement(heatExchangerInputs.ShellSide.InnerCoefficient, StringTable.GetText2(45752), out shellActual);
+            FormatMeasurement(heatExchangerInputs.ShellSide.TemperatureRise, StringTable.GetText2(45752), out shellTempDifference);
         }
 
         output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeCoefficientHeader, string.Concat(tubeName, StringTable.GetText2(2013), StringTable.GetText2(47322)));
@@ -282,9 +282,9 @@ public static partial class ReportWriter2
         // Math.Round with 4 keeps four decimal places using banker's rounding, so 12.345678
         // becomes 12.3457. ToString then applies the current culture's decimal separator.
         if (heatExchangerInputs.TubeSide != null)
-            tubeOverDesign = Math.Round(ReportBuilder.GetRelativeDifferencePercent(heatExchangerInputs.TubeSide.RequiredCoefficient, heatExchangerInputs.TubeSide.ActualCoefficient), 4).ToString();
+            tubeOverDesign = Math.Round(ReportBuilder.GetRelativeDifferencePercent(heatExchangerInputs.TubeSide.OuterCoefficient, heatExchangerInputs.TubeSide.InnerCoefficient), 4).ToString();
         if (heatExchangerInputs.ShellSide != null)
-            shellOverDesign = Math.Round(ReportBuilder.GetRelativeDifferencePercent(heatExchangerInputs.ShellSide.RequiredCoefficient, heatExchangerInputs.ShellSide.ActualCoefficient), 4).ToString();
+            shellOverDesign = Math.Round(ReportBuilder.GetRelativeDifferencePercent(heatExchangerInputs.ShellSide.OuterCoefficient, heatExchangerInputs.ShellSide.InnerCoefficient), 4).ToString();
 
         // The over-design rows appear for both sides even when only one side has a value, and the
         // missing side shows the placeholder.

@@ -176,7 +176,7 @@ public static partial class ReportWriter2
 			cold_k_out = Labels.vfj;
 			document.Process.IncludeSchematic = true;
 		}
-		if (input.whw)
+		if (input.IsEconocoil)
 		{
 			document.Process.AddOption(MaterialKey.PropertySource, new string[] {StringTable.GetText2(47732), StringTable.GetText2(47737)});
 		}
@@ -221,30 +221,30 @@ public static partial class ReportWriter2
 		Measurements.VaporFraction quality_first = fluid.GetVaporQuality(first);
 		Measurements.VaporFraction quality_second = fluid.GetVaporQuality(second);
 
-		double specificheat_first_value = fluid.GetSpecificHeat(first, quality_first).ugs.Convert(ActiveUnitSystem.DefaultSpecificHeat);
+		double specificheat_first_value = fluid.GetSpecificHeat(first, quality_first).Tertiary.Convert(ActiveUnitSystem.DefaultSpecificHeat);
 		specificheat_first = specificheat_first_value.ToString(StringTable.GetText2(24233));
-		double specificheat_second_value = fluid.GetSpecificHeat(second, quality_second).ugs.Convert(ActiveUnitSystem.DefaultSpecificHeat);
+		double specificheat_second_value = fluid.GetSpecificHeat(second, quality_second).Tertiary.Convert(ActiveUnitSystem.DefaultSpecificHeat);
 		specificheat_second = specificheat_second_value.ToString(StringTable.GetText2(24233));
 
-		double conductivity_first_value = fluid.GetThermalConductivity(first, quality_first).ugs.Convert(ActiveUnitSystem.DefaultThermalConductivity);
+		double conductivity_first_value = fluid.GetThermalConductivity(first, quality_first).Tertiary.Convert(ActiveUnitSystem.DefaultThermalConductivity);
 		conductivity_first = conductivity_first_value.ToString(StringTable.GetText2(24233));
-		double conductivity_second_value = fluid.GetThermalConductivity(second, quality_second).ugs.Convert(ActiveUnitSystem.DefaultThermalConductivity);
+		double conductivity_second_value = fluid.GetThermalConductivity(second, quality_second).Tertiary.Convert(ActiveUnitSystem.DefaultThermalConductivity);
 		conductivity_second = conductivity_second_value.ToString(StringTable.GetText2(24233));
 
-		double viscosity_first_value = fluid.GetViscosity(first, quality_first).ugs.Convert(ActiveUnitSystem.DefaultViscosity);
+		double viscosity_first_value = fluid.GetViscosity(first, quality_first).Tertiary.Convert(ActiveUnitSystem.DefaultViscosity);
 		viscosity_first = viscosity_first_value.ToString(StringTable.GetText2(24233));
-		double viscosity_second_value = fluid.GetViscosity(second, quality_second).ugs.Convert(ActiveUnitSystem.DefaultViscosity);
+		double viscosity_second_value = fluid.GetViscosity(second, quality_second).Tertiary.Convert(ActiveUnitSystem.DefaultViscosity);
 		viscosity_second = viscosity_second_value.ToString(StringTable.GetText2(24233));
 
-		double density_first_value = fluid.GetDensity(first, quality_first).ugs.Convert(ActiveUnitSystem.DefaultDensity);
+		double density_first_value = fluid.GetDensity(first, quality_first).Tertiary.Convert(ActiveUnitSystem.DefaultDensity);
 		density_first = density_first_value.ToString(StringTable.GetText2(24233));
-		double density_second_value = fluid.GetDensity(second, quality_second).ugs.Convert(ActiveUnitSystem.DefaultDensity);
+		double density_second_value = fluid.GetDensity(second, quality_second).Tertiary.Convert(ActiveUnitSystem.DefaultDensity);
 		density_second = density_second_value.ToString(StringTable.GetText2(24233));
 
 		// Specific gravity is not converted because it is a ratio with no unit.
-		double gravity_first_value = fluid.GetSpecificGravity(first, quality_first).ugs;
+		double gravity_first_value = fluid.GetSpecificGravity(first, quality_first).Tertiary;
 		gravity_first = gravity_first_value.ToString(StringTable.GetText2(24233));
-		double gravity_second_value = fluid.GetSpecificGravity(second, quality_second).ugs;
+		double gravity_second_value = fluid.GetSpecificGravity(second, quality_second).Tertiary;
 		gravity_second = gravity_second_value.ToString(StringTable.GetText2(24233));
 	}
 

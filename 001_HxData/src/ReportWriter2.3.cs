@@ -340,35 +340,35 @@ public static partial class ReportWriter2
             // 1 mean the same in any fraction basis.
             if (inletQuality.Value > 0.0)
             {
-                inletVaporDensity = NumberFormat2.FormatNumber(fluid.GetDensity(inletTemperature, inletQuality).Vapor.Convert(ActiveUnitSystem.DefaultDensity), 2);
-                inletVaporGravity = NumberFormat2.FormatNumber(fluid.GetSpecificGravity(inletTemperature, inletQuality).Vapor, 2);
-                inletVaporViscosity = NumberFormat2.FormatNumber(fluid.GetViscosity(inletTemperature, inletQuality).Vapor.Convert(ActiveUnitSystem.DefaultViscosity), 2);
-                inletVaporSpecificHeat = NumberFormat2.FormatNumber(fluid.GetSpecificHeat(inletTemperature, inletQuality).Vapor.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
-                inletVaporConductivity = NumberFormat2.FormatNumber(fluid.GetThermalConductivity(inletTemperature, inletQuality).Vapor.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
+                inletVaporDensity = NumberFormat2.FormatNumber(fluid.GetDensity(inletTemperature, inletQuality).Secondary.Convert(ActiveUnitSystem.DefaultDensity), 2);
+                inletVaporGravity = NumberFormat2.FormatNumber(fluid.GetSpecificGravity(inletTemperature, inletQuality).Secondary, 2);
+                inletVaporViscosity = NumberFormat2.FormatNumber(fluid.GetViscosity(inletTemperature, inletQuality).Secondary.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+                inletVaporSpecificHeat = NumberFormat2.FormatNumber(fluid.GetSpecificHeat(inletTemperature, inletQuality).Secondary.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+                inletVaporConductivity = NumberFormat2.FormatNumber(fluid.GetThermalConductivity(inletTemperature, inletQuality).Secondary.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
             }
             if (outletQuality.Value > 0.0)
             {
-                outletVaporDensity = NumberFormat2.FormatNumber(fluid.GetDensity(outletTemperature, outletQuality).Vapor.Convert(ActiveUnitSystem.DefaultDensity), 2);
-                outletVaporGravity = NumberFormat2.FormatNumber(fluid.GetSpecificGravity(outletTemperature, outletQuality).Vapor, 2);
-                outletVaporViscosity = NumberFormat2.FormatNumber(fluid.GetViscosity(outletTemperature, outletQuality).Vapor.Convert(ActiveUnitSystem.DefaultViscosity), 2);
-                outletVaporSpecificHeat = NumberFormat2.FormatNumber(fluid.GetSpecificHeat(outletTemperature, outletQuality).Vapor.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
-                outletVaporConductivity = NumberFormat2.FormatNumber(fluid.GetThermalConductivity(outletTemperature, outletQuality).Vapor.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
+                outletVaporDensity = NumberFormat2.FormatNumber(fluid.GetDensity(outletTemperature, outletQuality).Secondary.Convert(ActiveUnitSystem.DefaultDensity), 2);
+                outletVaporGravity = NumberFormat2.FormatNumber(fluid.GetSpecificGravity(outletTemperature, outletQuality).Secondary, 2);
+                outletVaporViscosity = NumberFormat2.FormatNumber(fluid.GetViscosity(outletTemperature, outletQuality).Secondary.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+                outletVaporSpecificHeat = NumberFormat2.FormatNumber(fluid.GetSpecificHeat(outletTemperature, outletQuality).Secondary.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+                outletVaporConductivity = NumberFormat2.FormatNumber(fluid.GetThermalConductivity(outletTemperature, outletQuality).Secondary.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
             }
             if (inletQuality.Value < 1.0)
             {
-                inletDensity = NumberFormat2.FormatNumber(fluid.GetDensity(inletTemperature, inletQuality).Liquid.Convert(ActiveUnitSystem.DefaultDensity), 2);
-                inletGravity = NumberFormat2.FormatNumber(fluid.GetSpecificGravity(inletTemperature, inletQuality).Liquid, 2);
-                inletViscosity = NumberFormat2.FormatNumber(fluid.GetViscosity(inletTemperature, inletQuality).Liquid.Convert(ActiveUnitSystem.DefaultViscosity), 2);
-                inletSpecificHeat = NumberFormat2.FormatNumber(fluid.GetSpecificHeat(inletTemperature, inletQuality).Liquid.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
-                inletConductivity = NumberFormat2.FormatNumber(fluid.GetThermalConductivity(inletTemperature, inletQuality).Liquid.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
+                inletDensity = NumberFormat2.FormatNumber(fluid.GetDensity(inletTemperature, inletQuality).Primary.Convert(ActiveUnitSystem.DefaultDensity), 2);
+                inletGravity = NumberFormat2.FormatNumber(fluid.GetSpecificGravity(inletTemperature, inletQuality).Primary, 2);
+                inletViscosity = NumberFormat2.FormatNumber(fluid.GetViscosity(inletTemperature, inletQuality).Primary.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+                inletSpecificHeat = NumberFormat2.FormatNumber(fluid.GetSpecificHeat(inletTemperature, inletQuality).Primary.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+                inletConductivity = NumberFormat2.FormatNumber(fluid.GetThermalConductivity(inletTemperature, inletQuality).Primary.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
             }
             if (outletQuality.Value < 1.0)
             {
-                outletDensity = NumberFormat2.FormatNumber(fluid.GetDensity(outletTemperature, outletQuality).Liquid.Convert(ActiveUnitSystem.DefaultDensity), 2);
-                outletGravity = NumberFormat2.FormatNumber(fluid.GetSpecificGravity(outletTemperature, outletQuality).Liquid, 2);
-                outletViscosity = NumberFormat2.FormatNumber(fluid.GetViscosity(outletTemperature, outletQuality).Liquid.Convert(ActiveUnitSystem.DefaultViscosity), 2);
-                outletSpecificHeat = NumberFormat2.FormatNumber(fluid.GetSpecificHeat(outletTemperature, outletQuality).Liquid.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
-                outletConductivity = NumberFormat2.FormatNumber(fluid.GetThermalConductivity(outletTemperature, outletQuality).Liquid.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
+                outletDensity = NumberFormat2.FormatNumber(fluid.GetDensity(outletTemperature, outletQuality).Primary.Convert(ActiveUnitSystem.DefaultDensity), 2);
+                outletGravity = NumberFormat2.FormatNumber(fluid.GetSpecificGravity(outletTemperature, outletQuality).Primary, 2);
+                outletViscosity = NumberFormat2.FormatNumber(fluid.GetViscosity(outletTemperature, outletQuality).Primary.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+                outletSpecificHeat = NumberFormat2.FormatNumber(fluid.GetSpecificHeat(outletTemperature, outletQuality).Primary.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+                outletConductivity = NumberFormat2.FormatNumber(fluid.GetThermalConductivity(outletTemperature, outletQuality).Primary.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
             }
             // The split path returns here, so the mixture assignments below run only when
             // useMixtureValues is true.
@@ -377,16 +377,16 @@ public static partial class ReportWriter2
 
         // Mixture values are formatted with the string-table format 24233, not with FormatDecimals
         // to two places. Changing either path changes how the two cases look in the report.
-        inletSpecificHeat = fluid.GetSpecificHeat(inletTemperature, inletQuality).Mixture.Convert(ActiveUnitSystem.DefaultSpecificHeat).ToString(StringTable.GetText2(24233));
-        outletSpecificHeat = fluid.GetSpecificHeat(outletTemperature, outletQuality).Mixture.Convert(ActiveUnitSystem.DefaultSpecificHeat).ToString(StringTable.GetText2(24233));
-        inletConductivity = fluid.GetThermalConductivity(inletTemperature, inletQuality).Mixture.Convert(ActiveUnitSystem.DefaultThermalConductivity).ToString(StringTable.GetText2(24233));
-        outletConductivity = fluid.GetThermalConductivity(outletTemperature, outletQuality).Mixture.Convert(ActiveUnitSystem.DefaultThermalConductivity).ToString(StringTable.GetText2(24233));
-        inletViscosity = fluid.GetViscosity(inletTemperature, inletQuality).Mixture.Convert(ActiveUnitSystem.DefaultViscosity).ToString(StringTable.GetText2(24233));
-        outletViscosity = fluid.GetViscosity(outletTemperature, outletQuality).Mixture.Convert(ActiveUnitSystem.DefaultViscosity).ToString(StringTable.GetText2(24233));
-        inletDensity = fluid.GetDensity(inletTemperature, inletQuality).Mixture.Convert(ActiveUnitSystem.DefaultDensity).ToString(StringTable.GetText2(24233));
-        outletDensity = fluid.GetDensity(outletTemperature, outletQuality).Mixture.Convert(ActiveUnitSystem.DefaultDensity).ToString(StringTable.GetText2(24233));
-        inletGravity = fluid.GetSpecificGravity(inletTemperature, inletQuality).Mixture.ToString(StringTable.GetText2(24233));
-        outletGravity = fluid.GetSpecificGravity(outletTemperature, outletQuality).Mixture.ToString(StringTable.GetText2(24233));
+        inletSpecificHeat = fluid.GetSpecificHeat(inletTemperature, inletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultSpecificHeat).ToString(StringTable.GetText2(24233));
+        outletSpecificHeat = fluid.GetSpecificHeat(outletTemperature, outletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultSpecificHeat).ToString(StringTable.GetText2(24233));
+        inletConductivity = fluid.GetThermalConductivity(inletTemperature, inletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultThermalConductivity).ToString(StringTable.GetText2(24233));
+        outletConductivity = fluid.GetThermalConductivity(outletTemperature, outletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultThermalConductivity).ToString(StringTable.GetText2(24233));
+        inletViscosity = fluid.GetViscosity(inletTemperature, inletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultViscosity).ToString(StringTable.GetText2(24233));
+        outletViscosity = fluid.GetViscosity(outletTemperature, outletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultViscosity).ToString(StringTable.GetText2(24233));
+        inletDensity = fluid.GetDensity(inletTemperature, inletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultDensity).ToString(StringTable.GetText2(24233));
+        outletDensity = fluid.GetDensity(outletTemperature, outletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultDensity).ToString(StringTable.GetText2(24233));
+        inletGravity = fluid.GetSpecificGravity(inletTemperature, inletQuality).Tertiary.ToString(StringTable.GetText2(24233));
+        outletGravity = fluid.GetSpecificGravity(outletTemperature, outletQuality).Tertiary.ToString(StringTable.GetText2(24233));
         // In the mixture case the vapour cells become empty rather than keeping the default text,
         // so the vapour columns print blank.
         inletVaporSpecificHeat = string.Empty;

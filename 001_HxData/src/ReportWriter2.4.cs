@@ -185,7 +185,7 @@ public static partial class ReportWriter2
 
         // Sizing runs label the side as hot or cold. Other run types label it by the fluid's role,
         // heated or cooled.
-        if (hx.Input.RunType == Common.RunType.Sizing)
+        if (hx.Input.RunType == Common.RunType.Optimization)
         {
             if (hx.Input.IntendedUse == Common.IntendedUse.Heating)
             {

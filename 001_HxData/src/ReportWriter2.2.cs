@@ -36,17 +36,17 @@ public static partial class ReportWriter2
         for (int side = 0; side < 2; side++)
         {
             Fluid fluid = context.SideDataSet.Sides[side].Fluid;
-            VaporFraction inletQuality = output.Results.Streams[side].InletQuality;
-            VaporFraction outletQuality = output.Results.Streams[side].OutletQuality;
+            VaporFraction inletQuality = output.Performance.Sides[side].InletVaporQuality;
+            VaporFraction outletQuality = output.Performance.Sides[side].OutletVaporQuality;
             // An open quality is first resolved from the stream temperature so that it can be
             // converted to a mass fraction.
             if (inletQuality.IsValueOpen)
             {
-                inletQuality = fluid.GetVaporQuality(output.Results.Streams[side].InletTemperature);
+                inletQuality = fluid.GetVaporQuality(output.Performance.Sides[side].InletTemperature);
             }
             if (outletQuality.IsValueOpen)
             {
-                outletQuality = fluid.GetVaporQuality(output.Results.Streams[side].OutletTemperature);
+                outletQuality = fluid.GetVaporQuality(output.Performance.Sides[side].OutletTemperature);
             }
             double inletFraction = inletQuality.Convert(VaporFractionType.Mass, fluid);
             double outletFraction = outletQuality.Convert(VaporFractionType.Mass, fluid);
@@ -155,9 +155,9 @@ public static partial class ReportWriter2
         string otherPressureText = otherPressure.ToString(StringTable.GetText2(24233));
 
         string hotDropText, hotDropUnit;
-        FormatPressureWithUnit(context.SideDataSet.Sides[hotIndex].PressureDrop, StringTable.GetText2(24233), ActiveUnitSystem.DefaultPressureDrops, out hotDropText, out hotDropUnit);
+        FormatPressureWithUnit(context.SideDataSet.Sides[hotIndex].MaxPressureDrop, StringTable.GetText2(24233), ActiveUnitSystem.DefaultPressureDrops, out hotDropText, out hotDropUnit);
         string otherDropText, otherDropUnit;
-        FormatPressureWithUnit(context.SideDataSet.Sides[otherIndex].PressureDrop, StringTable.GetText2(24233), ActiveUnitSystem.DefaultPressureDrops, out otherDropText, out otherDropUnit);
+        FormatPressureWithUnit(context.SideDataSet.Sides[otherIndex].MaxPressureDrop, StringTable.GetText2(24233), ActiveUnitSystem.DefaultPressureDrops, out otherDropText, out otherDropUnit);
         string hotLabelText, hotLabelUnit;
         GetPressureLabels(context.SideDataSet.HotSide, controls.shellOutletPressure, controls.shellInletPressure, StringTable.GetText2(24233), ActiveUnitSystem.DefaultPressureDrops, out hotLabelText, out hotLabelUnit);
         string otherLabelText, otherLabelUnit;
@@ -195,7 +195,7 @@ public static partial class ReportWriter2
         if (context.SideDataSet.RunType == RunType.Batch)
         {
             loadLabel = Labels.BatchHeatLoad;
-            FormatMeasurementUnits(output.Results.HeatLoad, StringTable.GetText2(45964), out loadText, out loadUnit);
+            FormatMeasurementUnits(output.Performance.HeatLoad, StringTable.GetText2(45964), out loadText, out loadUnit);
             FormatMeasurementUnits(context.SideDataSet.BatchSize, StringTable.GetText2(24233), out batchSizeText, out volumeUnit);
             FormatMeasurementUnits(context.SideDataSet.BatchTime, StringTable.GetText2(24233), out batchTimeText, out timeUnit);
         }

@@ -11,7 +11,7 @@ public static partial class ReportWriter2
         string densityUnit = Measurements.Measurement<Measurements.DensityType, Measurements.Density>.ToString(ActiveUnitSystem.DefaultDensity);
 
         // HotSideIndex and ComplementSideIndex index both spec.Sides and
-        // output.Results.SideResults, so both lists must use the same side order.
+        // output.Performance.Sides, so both lists must use the same side order.
         Fluids.Fluid hotFluid = spec.Sides[spec.HotSideIndex].Fluid;
         Fluids.Fluid otherFluid = spec.Sides[spec.ComplementSideIndex].Fluid;
         bool isSteam = hotFluid.IsFluidHackSteam;
@@ -43,14 +43,14 @@ public static partial class ReportWriter2
 
         // The inlet and outlet temperatures and vapour fractions come from the model results, not
         // from the specification, so the properties are evaluated at the solved conditions.
-        Measurements.Temperature hotInletTemperature = output.Results.SideResults[spec.HotSideIndex].InletTemperature;
-        Measurements.Temperature hotOutletTemperature = output.Results.SideResults[spec.HotSideIndex].OutletTemperature;
-        Measurements.VaporFraction hotInletQuality = output.Results.SideResults[spec.HotSideIndex].InletVaporFraction;
-        Measurements.VaporFraction hotOutletQuality = output.Results.SideResults[spec.HotSideIndex].OutletVaporFraction;
-        Measurements.Temperature otherInletTemperature = output.Results.SideResults[spec.ComplementSideIndex].InletTemperature;
-        Measurements.Temperature otherOutletTemperature = output.Results.SideResults[spec.ComplementSideIndex].OutletTemperature;
-        Measurements.VaporFraction otherInletQuality = output.Results.SideResults[spec.ComplementSideIndex].InletVaporFraction;
-        Measurements.VaporFraction otherOutletQuality = output.Results.SideResults[spec.ComplementSideIndex].OutletVaporFraction;
+        Measurements.Temperature hotInletTemperature = output.Performance.Sides[spec.HotSideIndex].InletTemperature;
+        Measurements.Temperature hotOutletTemperature = output.Performance.Sides[spec.HotSideIndex].OutletTemperature;
+        Measurements.VaporFraction hotInletQuality = output.Performance.Sides[spec.HotSideIndex].InletVaporQuality;
+        Measurements.VaporFraction hotOutletQuality = output.Performance.Sides[spec.HotSideIndex].OutletVaporQuality;
+        Measurements.Temperature otherInletTemperature = output.Performance.Sides[spec.ComplementSideIndex].InletTemperature;
+        Measurements.Temperature otherOutletTemperature = output.Performance.Sides[spec.ComplementSideIndex].OutletTemperature;
+        Measurements.VaporFraction otherInletQuality = output.Performance.Sides[spec.ComplementSideIndex].InletVaporQuality;
+        Measurements.VaporFraction otherOutletQuality = output.Performance.Sides[spec.ComplementSideIndex].OutletVaporQuality;
 
         string hotInletSpecificHeat, hotOutletSpecificHeat, hotInletVaporSpecificHeat, hotOutletVaporSpecificHeat;
         string hotInletConductivity, hotOutletConductivity, hotInletVaporConductivity, hotOutletVaporConductivity;

@@ -108,29 +108,29 @@ public static partial class ReportWriter2
         // two collections must share the same side numbering.
         int hot = spec.HotSideIndex;
         int cold = spec.ComplementSideIndex;
-        var hotCondition = model.Sizing.ThermalConditions[hot];
-        var coldCondition = model.Sizing.ThermalConditions[cold];
+        var hotCondition = model.Performance.Sides[hot];
+        var coldCondition = model.Performance.Sides[cold];
 
-        int hotFirst = hotCondition.Flowrate[0];
-        int hotSecond = hotCondition.Flowrate[1];
-        int coldFirst = coldCondition.Flowrate[0];
-        int coldSecond = coldCondition.Flowrate[1];
+        int hotFirst = hotCondition.NoOfPasses[0];
+        int hotSecond = hotCondition.NoOfPasses[1];
+        int coldFirst = coldCondition.NoOfPasses[0];
+        int coldSecond = coldCondition.NoOfPasses[1];
         // Passes are the sum of the two entries. The split form is used only when the second flow
         // state is positive and the total exceeds one; for example, 2 and 1 give "3", formatted
         // with 3, 2 and 1.
         string hotPasses = Convert.ToString(hotFirst + hotSecond);
         string coldPasses = Convert.ToString(coldFirst + coldSecond);
-        if (hotCondition.FlowState[1] > 0 && hotFirst + hotSecond > 1)
+        if (hotCondition.NoOfChannels[1] > 0 && hotFirst + hotSecond > 1)
         {
             hotPasses = string.Format(StringTable.GetText2(46271), hotPasses, hotFirst, hotSecond);
         }
-        if (coldCondition.FlowState[1] > 0 && coldFirst + coldSecond > 1)
+        if (coldCondition.NoOfChannels[1] > 0 && coldFirst + coldSecond > 1)
         {
             coldPasses = string.Format(StringTable.GetText2(46271), coldPasses, coldFirst, coldSecond);
         }
 
-        string hotArrangement = string.Format(StringTable.GetText2(24185), hotCondition.FlowState[0], hotCondition.FlowTypes[0], hotCondition.FlowState[1], hotCondition.FlowTypes[1]);
-        string coldArrangement = string.Format(StringTable.GetText2(24185), coldCondition.FlowState[0], coldCondition.FlowTypes[0], coldCondition.FlowState[1], coldCondition.FlowTypes[1]);
+        string hotArrangement = string.Format(StringTable.GetText2(24185), hotCondition.NoOfChannels[0], hotCondition.ChannelName[0], hotCondition.NoOfChannels[1], hotCondition.ChannelName[1]);
+        string coldArrangement = string.Format(StringTable.GetText2(24185), coldCondition.NoOfChannels[0], coldCondition.ChannelName[0], coldCondition.NoOfChannels[1], coldCondition.ChannelName[1]);
 
         #region Design Pressure/ Temperatures
         string pressureUnit = Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(ActiveUnitSystem.DefaultPressuresGauge);
@@ -175,9 +175,9 @@ public static partial class ReportWriter2
         if (!isSpiral)
         {
             document.Specification.AddOption(FinishKey.Passes, new string[] { Labels.Passes, hotPasses, coldPasses });
-            if (model.Sizing.UnitCount > 1)
+            if (model.Performance.TotalUnits > 1)
             {
-                document.Specification.AddOption(FinishKey.NumberOfUnits, new string[] { StringTable.GetText2(46286), model.Sizing.UnitCount.ToString() });
+                document.Specification.AddOption(FinishKey.NumberOfUnits, new string[] { StringTable.GetText2(46286), model.Performance.TotalUnits.ToString() });
             }
             // List-price output hides the flow arrangement and plate count rows.
             if (!output.ShowListPrices)
@@ -411,8 +411,8 @@ public static partial class ReportWriter2
         if (output.ShowHeaders)
         {
             string hotVolume, coldVolume;
-            FormatMeasurement(hotCondition.HoldUpVolume, StringTable.GetText2(24233), out hotVolume);
-            FormatMeasurement(coldCondition.HoldUpVolume, StringTable.GetText2(24233), out coldVolume);
+            FormatMeasurement(hotCondition.Volume, StringTable.GetText2(24233), out hotVolume);
+            FormatMeasurement(coldCondition.Volume, StringTable.GetText2(24233), out coldVolume);
             string volumeUnit = Measurements.Measurement<Measurements.VolumeType, Measurements.Volume>.ToString(ActiveUnitSystem.DefaultVolume);
             document.Specification.AddOption(FinishKey.HoldUpVolume, new string[] { Labels.HoldUpVolume, volumeUnit, hotVolume, coldVolume });
         }
@@ -480,13 +480,13 @@ public static partial class ReportWriter2
                 // This net fluid volume goes to the category check. It is the shell cylinder less
                 // two clamping plates, two core covers, the tie rods and every plate.
                 Measurements.Volume fluidVolume = shellVolume - clampingVolume - coverVolume - tieRodVolume - plateVolume;
-                category = CategoryResolver.DetermineCategory(spec.Sides[0].FluidGroup, spec.Sides[0].FluidPhase, spec.Sides[1].FluidGroup, spec.Sides[1].FluidPhase, fluidVolume, maxPressure, false);
+                category = CeCategoryClassifier.ClassifyFluidPair(spec.Sides[0].Fluid, spec.Sides[0].OperatingPressure, spec.Sides[1].Fluid, spec.Sides[1].OperatingPressure, fluidVolume, maxPressure, false);
             }
             else
             {
                 // Non-modular units sum the hold-up volumes of conditions 0 and 1. These are
                 // indexed by side, not by hot and cold.
-                category = CategoryResolver.DetermineCategory(spec.Sides[0].FluidGroup, spec.Sides[0].FluidPhase, spec.Sides[1].FluidGroup, spec.Sides[1].FluidPhase, model.Sizing.ThermalConditions[0].HoldUpVolume + model.Sizing.ThermalConditions[1].HoldUpVolume, maxPressure, false);
+                category = CeCategoryClassifier.ClassifyFluidPair(spec.Sides[0].Fluid, spec.Sides[0].OperatingPressure, spec.Sides[1].Fluid, spec.Sides[1].OperatingPressure, model.Performance.Sides[0].Volume + model.Performance.Sides[1].Volume, maxPressure, false);
             }
 
             IxdeTec.Module module;

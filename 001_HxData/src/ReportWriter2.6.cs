@@ -53,7 +53,7 @@ public static partial class ReportWriter2
             return false;
         }
 
-        if (output.Conditions.Streams[specification.HotSideIndex].InletTemperature.Convert(Measurements.TemperatureType.Celsius) > 350.0)
+        if (output.Performance.Sides[specification.HotSideIndex].InletTemperature.Convert(Measurements.TemperatureType.Celsius) > 350.0)
         {
             return false;
         }
@@ -89,7 +89,7 @@ public static partial class ReportWriter2
         }
 
         Measurements.Temperature temperature = dictionary[val.Shell.MatlCode.code];
-        if (output.Conditions.Streams[specification.ComplementSideIndex].InletTemperature < temperature)
+        if (output.Performance.Sides[specification.ComplementSideIndex].InletTemperature < temperature)
         {
             return false;
         }

@@ -26,7 +26,7 @@ public static partial class ReportWriter2
         bool anySheet = spiralSheet || calcSheet || results || customerSheet;
         // Batch applies only to model number 42 with the customer-sheet flag. It hides the weight
         // and notes rows.
-        bool isBatch = model.Exchanger.ModelComb.Model.model == 42 ? customerSheet : false;
+        bool isBatch = model.Selection.ModelComb.Model.model == 42 ? customerSheet : false;
         bool isSpiral = spec.IsSpiral;
 
         // Remark slots 0 and 1 are overwritten only when the footer is hidden.
@@ -57,7 +57,7 @@ public static partial class ReportWriter2
                 hotGasket = form.side2GasketField.Text;
             }
 
-            if (model.Exchanger.ModelOption == ModelOptionType.MechanicallyAffixed)
+            if (model.Selection.ModelOption == ModelOptionType.MechanicallyAffixed)
             {
                 hotGasket += StringTable.GetText2(46160);
                 coldGasket += StringTable.GetText2(46160);
@@ -199,7 +199,7 @@ public static partial class ReportWriter2
                     // those assignments must stay before this lookup. If no dimension matches, a
                     // modal message box halts the report until it is acknowledged, and the plate
                     // count is then written without the 35637 format.
-                    TighteningDimension dimension = model.Exchanger.ModelComb.Model.TighteningDimensions.Where(state.IsMatchingDimension).FirstOrDefault();
+                    TighteningDimension dimension = model.Selection.ModelComb.Model.TighteningDimensions.Where(state.IsMatchingDimension).FirstOrDefault();
                     if (dimension != null)
                     {
                         document.Specification.AddOption(FinishKey.NumberOfPlates, new string[] { Labels.NumberOfPlates, string.Format(StringTable.GetText2(35637), plateCount) });
@@ -381,7 +381,7 @@ public static partial class ReportWriter2
                 document.Specification.AddOption(FinishKey.Bolting, new string[] { Labels.BoltingMaterial, string.Concat(new string[] { boltMaterial, StringTable.GetText2(45582), boltStandard, StringTable.GetText2(45582), boltCoating }) });
                 if (output.ShowDimensions)
                 {
-                    if (superchanger == null || string.IsNullOrEmpty(superchanger.Frame.Description))
+                    if (superchanger == null || string.IsNullOrEmpty(superchanger.Frame.FrameAssyFlag))
                     {
                         document.Specification.AddOption(FinishKey.Dimensions, new string[] { Labels.Dimensions, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(lengthUnit), string.Concat(gasketWidthText, StringTable.GetText2(45582), frameWidthText) });
                     }
@@ -389,7 +389,7 @@ public static partial class ReportWriter2
                     {
                         // A non-empty frame description must contain a colon, because the segment
                         // after the first colon is printed. Without a colon the [1] index throws.
-                        document.Specification.AddOption(FinishKey.Dimensions, new string[] { Labels.Dimensions, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(lengthUnit), string.Concat(gasketWidthText, StringTable.GetText2(45582), frameWidthText), string.Concat(StringTable.GetText2(46589), superchanger.Frame.Description.Split(new char[] { ':' })[1], StringTable.GetText2(46599)) });
+                        document.Specification.AddOption(FinishKey.Dimensions, new string[] { Labels.Dimensions, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(lengthUnit), string.Concat(gasketWidthText, StringTable.GetText2(45582), frameWidthText), string.Concat(StringTable.GetText2(46589), superchanger.Frame.FrameAssyFlag.Split(new char[] { ':' })[1], StringTable.GetText2(46599)) });
                     }
                 }
             }

@@ -106,10 +106,10 @@ public static partial class ReportWriter2
         };
         messages.AddOption(ComponentKey.Heading, array);
 
-        bool flag = string.IsNullOrEmpty(flangeAnalyzer.Remarks.Text);
+        bool flag = string.IsNullOrEmpty(flangeAnalyzer.Remarks.Remark);
         if (!flag)
         {
-            parentUI.Specification.AddOption(ComponentKey.Remarks, new string[1] { flangeAnalyzer.Remarks.Text });
+            parentUI.Specification.AddOption(ComponentKey.Remarks, new string[1] { flangeAnalyzer.Remarks.Remark });
         }
 
         // The frame row is added only for a SuperchangerDesign with a named frame. The heading and
@@ -120,9 +120,9 @@ public static partial class ReportWriter2
             return;
         }
 
-        if (!string.IsNullOrEmpty(val.Frame.Name))
+        if (!string.IsNullOrEmpty(val.Frame.FrameAssyFlag))
         {
-            parentUI.Specification.AddOption(ComponentKey.Frame, new string[1] { string.Format(StringTable.GetText2(46682), val.Frame.Name) });
+            parentUI.Specification.AddOption(ComponentKey.Frame, new string[1] { string.Format(StringTable.GetText2(46682), val.Frame.FrameAssyFlag) });
         }
     }
 }

@@ -238,7 +238,7 @@ public static partial class ReportWriter2
             values[2] = form.areaInput.Value.ToString(StringTable.GetText2(46947));
             values[3] = form.heatCoefficientInput.Value.ToString(StringTable.GetText2(46947));
             values[4] = form.hot.Value.ToString(StringTable.GetText2(46947));
-            double fouling = form.foulingInput.uau;
+            double fouling = Convert.ToDouble(form.foulingInput.Text);
             values[5] = fouling.ToString(StringTable.GetText2(46947));
             units[0] = Measurements.Measurement<Measurements.TemperatureType, Measurements.Temperature>.ToString(unitSystem.DefaultTemperature);
             units[1] = form.temperatureIntervalInput.SelectedItem.ToString();

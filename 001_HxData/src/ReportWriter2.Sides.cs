@@ -1,10 +1,12 @@
 using Common;
 using CustomCommon.Conversion;
+using HxData.Model;
 using Measurements;
 
 /// <summary>
-/// The side readers the plate-exchanger report's performance rows use, as ReportBuilder has them
-/// for its report: each side reads its own control of a pair on the results window.
+/// The side readers and the tightening-dimension match the plate-exchanger report's rows use, as
+/// ReportBuilder has them for its report: each side reads its own control of a pair on the results
+/// window.
 /// </summary>
 public static partial class ReportWriter2
 {
@@ -87,5 +89,21 @@ public static partial class ReportWriter2
             return spec.RunType != RunType.Batch ? Localizer.LocalizedText019 : Localizer.LocalizedText124;
         }
         return spec.RunType == RunType.Batch ? Localizer.LocalizedText018 : Localizer.LocalizedText051;
+    }
+
+    /// <summary>Holds the design and the request the tightening-dimension lookup matches against.</summary>
+    private sealed class ItemState
+    {
+        public ModelOutput PlateThicknessSource;
+        public ExchangerSpecification LocationSource;
+
+        /// <summary>
+        /// A dimension matches only when it serves the request's production location and has the
+        /// design's plate thickness id. Both fields must be set first.
+        /// </summary>
+        public bool IsMatchingDimension(HxData.Model.TighteningDimension dimension)
+        {
+            return dimension.HasProductionLocation(LocationSource.ProductionLocation) && dimension.plateThicknessId == PlateThicknessSource.Answer.PlateThickness.plateThicknessId;
+        }
     }
 }

@@ -144,12 +144,12 @@ public static partial class ReportWriter2
         document.AddOption(HeaderField.Email, new string[] { string.Concat(Labels.Email, StringTable.GetText2(35093)), customer.Email });
         // Location is trimmed, so it must not be null here. The other customer and remark fields
         // are passed through unchanged.
-        document.AddOption(HeaderField.Location, new string[] { string.Concat(Labels.Location, StringTable.GetText2(35093)), specification.Remarks.Location.Trim() });
+        document.AddOption(HeaderField.Location, new string[] { string.Concat(Labels.Location, StringTable.GetText2(35093)), specification.Remarks.ItemNumber.Trim() });
         document.AddOption(HeaderField.Rfq, new string[] { string.Concat(Labels.Rfq, StringTable.GetText2(35093)), specification.Customer.RFQ });
         document.AddOption(HeaderField.Quantity, new string[] { string.Concat(Labels.Quantity, StringTable.GetText2(35093)), form.NumberValue.ToString() });
-        document.AddOption(HeaderField.Service, new string[] { string.Concat(Labels.Service, StringTable.GetText2(35093)), specification.Remarks.Service });
+        document.AddOption(HeaderField.Service, new string[] { string.Concat(Labels.Service, StringTable.GetText2(35093)), specification.Remarks.Remark });
         document.AddOption(HeaderField.Model, new string[] { string.Concat(Labels.Model, StringTable.GetText2(35093)), output.Design.GetLongModelName(OverrideSurfaceColor, ShowDetails, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation) });
-        document.AddOption(HeaderField.Iterations, new string[] { string.Concat(Labels.Iterations, StringTable.GetText2(35093)), output.Answer.Iterations.ToString() });
+        document.AddOption(HeaderField.Iterations, new string[] { string.Concat(Labels.Iterations, StringTable.GetText2(35093)), output.Performance.TotalUnits.ToString() });
     }
 
     // Writes the company block, the report date and the program version.

@@ -13,17 +13,17 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
 		if (layout.DrawBackPost)
 		{
-			Rectangle bar = new Rectangle(barOrigin, new Size((int)bodyLength.Pixels(), (int)Parameters.BarHeight.Pixels()));
+			Rectangle bar = new Rectangle(barOrigin, new Size((int)bodyLength.Pixels(), (int)Parameters.DefaultOffset.Pixels()));
 			graphics.FillRectangle(Brushes.White, bar);
 			graphics.DrawRectangle(Pens.Black, bar);
 			// The post is 85% of the body length after three thicknesses and the gap. With body
 			// 380 px, thickness 20 px and gap 40 px its width is (380 - 60 - 40) * 0.85 = 238 px.
-			Rectangle post = new Rectangle(Point.Add(origin, new Size((int)layout.Thickness.Pixels(), (int)Parameters.BarHeight.Pixels())), new Size((int)((bodyLength.Pixels() - 3f * layout.Thickness.Pixels() - gap.Pixels()) * 0.85), (int)(layout.ClearanceGap.Pixels() - SelectSecondaryLabel(false).Height.Pixels() / 2f)));
+			Rectangle post = new Rectangle(Point.Add(origin, new Size((int)layout.Thickness.Pixels(), (int)Parameters.DefaultOffset.Pixels())), new Size((int)((bodyLength.Pixels() - 3f * layout.Thickness.Pixels() - gap.Pixels()) * 0.85), (int)(layout.ClearanceGap.Pixels() - SelectSecondaryLabel(false).NominalSize.Pixels() / 2f)));
 			graphics.FillRectangle(Brushes.White, post);
 			graphics.DrawRectangle(Pens.Black, post);
 			// The line sits 0.45 mm above the middle of the clearance gap. With the same numbers
 			// it ends at (20 + 280) * 0.86 = 258 px from the origin.
-			graphics.DrawLine(Pens.Black, Point.Add(origin, new Size((int)layout.Thickness.Pixels(), (int)(Parameters.BarHeight.Pixels() + layout.ClearanceGap.Pixels() / 2f - Dimension.ToPixels(0.45f)))), Point.Add(origin, new Size((int)((layout.Thickness.Pixels() + bodyLength.Pixels() - 3f * layout.Thickness.Pixels() - gap.Pixels()) * 0.86), (int)(Parameters.BarHeight.Pixels() + layout.ClearanceGap.Pixels() / 2f - Dimension.ToPixels(0.45f)))));
+			graphics.DrawLine(Pens.Black, Point.Add(origin, new Size((int)layout.Thickness.Pixels(), (int)(Parameters.DefaultOffset.Pixels() + layout.ClearanceGap.Pixels() / 2f - Dimension.ToPixels(0.45f)))), Point.Add(origin, new Size((int)((layout.Thickness.Pixels() + bodyLength.Pixels() - 3f * layout.Thickness.Pixels() - gap.Pixels()) * 0.86), (int)(Parameters.DefaultOffset.Pixels() + layout.ClearanceGap.Pixels() / 2f - Dimension.ToPixels(0.45f)))));
 		}
 
 		if (layout.HasRearGuide)
@@ -44,11 +44,11 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 		// This strip starts one thickness into the bar and is a third of the bolt base wide; the
 		// frames below sit on its right edge and the sliders on the bar's left edge, each at a
 		// quarter and three quarters of the bar height.
-		graphics.DrawRectangle(Pens.Black, new Rectangle(Point.Add(barOrigin, new Size((int)layout.Thickness.Pixels(), 0)), new Size((int)(layout.BoltGeometry.Base.Pixels() / 3f), (int)Parameters.BarHeight.Pixels())));
-		marker.DrawFrame(true, Point.Add(barOrigin, new Size((int)(layout.Thickness.Pixels() + layout.BoltGeometry.Base.Pixels() / 3f), (int)(Parameters.BarHeight.Pixels() * 0.25f))), graphics);
-		marker.DrawFrame(true, Point.Add(barOrigin, new Size((int)(layout.Thickness.Pixels() + layout.BoltGeometry.Base.Pixels() / 3f), (int)(Parameters.BarHeight.Pixels() * 0.75f))), graphics);
-		marker.DrawSlider(false, Point.Add(barOrigin, new Size(0, (int)(Parameters.BarHeight.Pixels() * 0.25f))), graphics);
-		marker.DrawSlider(false, Point.Add(barOrigin, new Size(0, (int)(Parameters.BarHeight.Pixels() * 0.75f))), graphics);
+		graphics.DrawRectangle(Pens.Black, new Rectangle(Point.Add(barOrigin, new Size((int)layout.Thickness.Pixels(), 0)), new Size((int)(layout.BoltGeometry.Base.Pixels() / 3f), (int)Parameters.DefaultOffset.Pixels())));
+		marker.DrawFrame(true, Point.Add(barOrigin, new Size((int)(layout.Thickness.Pixels() + layout.BoltGeometry.Base.Pixels() / 3f), (int)(Parameters.DefaultOffset.Pixels() * 0.25f))), graphics);
+		marker.DrawFrame(true, Point.Add(barOrigin, new Size((int)(layout.Thickness.Pixels() + layout.BoltGeometry.Base.Pixels() / 3f), (int)(Parameters.DefaultOffset.Pixels() * 0.75f))), graphics);
+		marker.DrawSlider(false, Point.Add(barOrigin, new Size(0, (int)(Parameters.DefaultOffset.Pixels() * 0.25f))), graphics);
+		marker.DrawSlider(false, Point.Add(barOrigin, new Size(0, (int)(Parameters.DefaultOffset.Pixels() * 0.75f))), graphics);
 	}
 
 	private void DrawPointerShape(Dimension size, Graphics graphics, Point origin)
@@ -56,23 +56,23 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 		Point[] triangle = new Point[3];
 		// Every vertical offset is measured from Height - BarHeight; the triangle shares its first
 		// and last points with outline[0] and outline[4].
-		triangle[0] = Point.Add(origin, new Size(-(int)Dimension.ToPixels(1.12f), (int)(layout.Height.Pixels() - Parameters.BarHeight.Pixels() + layout.BoltGeometry.Base.Pixels())));
-		triangle[1] = Point.Add(origin, new Size((int)(layout.Thickness.Pixels() / 2f), (int)(layout.Height.Pixels() - Parameters.BarHeight.Pixels() + layout.BoltGeometry.Base.Pixels())));
-		triangle[2] = Point.Add(origin, new Size((int)(layout.Thickness.Pixels() / 2f), (int)(layout.Height.Pixels() - Parameters.BarHeight.Pixels() - layout.ClearanceGap.Pixels() - layout.ClearanceGap.Pixels() / 2f - Dimension.ToPixels(2f))));
+		triangle[0] = Point.Add(origin, new Size(-(int)Dimension.ToPixels(1.12f), (int)(layout.Height.Pixels() - Parameters.DefaultOffset.Pixels() + layout.BoltGeometry.Base.Pixels())));
+		triangle[1] = Point.Add(origin, new Size((int)(layout.Thickness.Pixels() / 2f), (int)(layout.Height.Pixels() - Parameters.DefaultOffset.Pixels() + layout.BoltGeometry.Base.Pixels())));
+		triangle[2] = Point.Add(origin, new Size((int)(layout.Thickness.Pixels() / 2f), (int)(layout.Height.Pixels() - Parameters.DefaultOffset.Pixels() - layout.ClearanceGap.Pixels() - layout.ClearanceGap.Pixels() / 2f - Dimension.ToPixels(2f))));
 
 		Point[] outline = new Point[5];
-		outline[0] = Point.Add(origin, new Size(-(int)Dimension.ToPixels(1.12f), (int)(layout.Height.Pixels() - Parameters.BarHeight.Pixels() + layout.BoltGeometry.Base.Pixels())));
-		outline[1] = Point.Add(origin, new Size(-(int)Dimension.ToPixels(3.92f), (int)(layout.Height.Pixels() - Parameters.BarHeight.Pixels() - layout.ClearanceGap.Pixels())));
-		outline[2] = Point.Add(origin, new Size(-(int)Dimension.ToPixels(1.12f), (int)(layout.Height.Pixels() - Parameters.BarHeight.Pixels() - layout.ClearanceGap.Pixels() - Dimension.ToPixels(1f))));
-		outline[3] = Point.Add(origin, new Size(-(int)(Dimension.ToPixels(1.12f) / 2f), (int)(layout.Height.Pixels() - Parameters.BarHeight.Pixels() - layout.ClearanceGap.Pixels() - layout.ClearanceGap.Pixels() / 2f)));
-		outline[4] = Point.Add(origin, new Size((int)(layout.Thickness.Pixels() / 2f), (int)(layout.Height.Pixels() - Parameters.BarHeight.Pixels() - layout.ClearanceGap.Pixels() - layout.ClearanceGap.Pixels() / 2f - Dimension.ToPixels(2f))));
+		outline[0] = Point.Add(origin, new Size(-(int)Dimension.ToPixels(1.12f), (int)(layout.Height.Pixels() - Parameters.DefaultOffset.Pixels() + layout.BoltGeometry.Base.Pixels())));
+		outline[1] = Point.Add(origin, new Size(-(int)Dimension.ToPixels(3.92f), (int)(layout.Height.Pixels() - Parameters.DefaultOffset.Pixels() - layout.ClearanceGap.Pixels())));
+		outline[2] = Point.Add(origin, new Size(-(int)Dimension.ToPixels(1.12f), (int)(layout.Height.Pixels() - Parameters.DefaultOffset.Pixels() - layout.ClearanceGap.Pixels() - Dimension.ToPixels(1f))));
+		outline[3] = Point.Add(origin, new Size(-(int)(Dimension.ToPixels(1.12f) / 2f), (int)(layout.Height.Pixels() - Parameters.DefaultOffset.Pixels() - layout.ClearanceGap.Pixels() - layout.ClearanceGap.Pixels() / 2f)));
+		outline[4] = Point.Add(origin, new Size((int)(layout.Thickness.Pixels() / 2f), (int)(layout.Height.Pixels() - Parameters.DefaultOffset.Pixels() - layout.ClearanceGap.Pixels() - layout.ClearanceGap.Pixels() / 2f - Dimension.ToPixels(2f))));
 
 		Point[] curve = new Point[5];
-		curve[0] = Point.Add(origin, new Size(-(int)Dimension.ToPixels(3.92f), (int)(layout.Height.Pixels() - Parameters.BarHeight.Pixels() - layout.ClearanceGap.Pixels())));
-		curve[1] = Point.Add(origin, new Size(-(int)Dimension.ToPixels(1.12f), (int)(layout.Height.Pixels() - Parameters.BarHeight.Pixels() - layout.ClearanceGap.Pixels() - Dimension.ToPixels(1f))));
-		curve[2] = Point.Add(origin, new Size(-(int)(Dimension.ToPixels(1.12f) / 2f), (int)(layout.Height.Pixels() - Parameters.BarHeight.Pixels() - layout.ClearanceGap.Pixels() - layout.ClearanceGap.Pixels() / 2f)));
-		curve[3] = Point.Add(origin, new Size((int)(layout.Thickness.Pixels() / 2f), (int)(layout.Height.Pixels() - Parameters.BarHeight.Pixels() - layout.ClearanceGap.Pixels() - layout.ClearanceGap.Pixels() / 2f - Dimension.ToPixels(2f))));
-		curve[4] = Point.Add(origin, new Size(-(int)(Dimension.ToPixels(1.12f) / 4f), (int)(layout.Height.Pixels() - Parameters.BarHeight.Pixels() + layout.BoltGeometry.Base.Pixels())));
+		curve[0] = Point.Add(origin, new Size(-(int)Dimension.ToPixels(3.92f), (int)(layout.Height.Pixels() - Parameters.DefaultOffset.Pixels() - layout.ClearanceGap.Pixels())));
+		curve[1] = Point.Add(origin, new Size(-(int)Dimension.ToPixels(1.12f), (int)(layout.Height.Pixels() - Parameters.DefaultOffset.Pixels() - layout.ClearanceGap.Pixels() - Dimension.ToPixels(1f))));
+		curve[2] = Point.Add(origin, new Size(-(int)(Dimension.ToPixels(1.12f) / 2f), (int)(layout.Height.Pixels() - Parameters.DefaultOffset.Pixels() - layout.ClearanceGap.Pixels() - layout.ClearanceGap.Pixels() / 2f)));
+		curve[3] = Point.Add(origin, new Size((int)(layout.Thickness.Pixels() / 2f), (int)(layout.Height.Pixels() - Parameters.DefaultOffset.Pixels() - layout.ClearanceGap.Pixels() - layout.ClearanceGap.Pixels() / 2f - Dimension.ToPixels(2f))));
+		curve[4] = Point.Add(origin, new Size(-(int)(Dimension.ToPixels(1.12f) / 4f), (int)(layout.Height.Pixels() - Parameters.DefaultOffset.Pixels() + layout.BoltGeometry.Base.Pixels())));
 
 		// All fills come before any stroke so no white fill covers a black line.
 		graphics.FillPolygon(Brushes.White, triangle);
@@ -86,21 +86,21 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 		graphics.DrawLines(Pens.Black, triangle);
 
 		Marker circle = new Marker(new Dimension(0.9f, DimensionUnit.Millimetres));
-		circle.DrawCircle(Point.Add(origin, new Size((int)(layout.Thickness.Pixels() / 4f), (int)(layout.Height.Pixels() - Parameters.BarHeight.Pixels() + layout.BoltGeometry.Base.Pixels() / 2f))), graphics);
+		circle.DrawCircle(Point.Add(origin, new Size((int)(layout.Thickness.Pixels() / 4f), (int)(layout.Height.Pixels() - Parameters.DefaultOffset.Pixels() + layout.BoltGeometry.Base.Pixels() / 2f))), graphics);
 	}
 
 	private void DrawEndConnectors(Dimension span, Point origin, Point barOrigin, Graphics graphics)
 	{
 		Marker marker = new Marker(new Dimension(layout.BoltGeometry.Base.Value() * 0.5f, DimensionUnit.Millimetres));
 		Point end = Point.Add(origin, new Size((int)span.Pixels(), 0));
-		marker.DrawFrame(true, Point.Add(end, new Size((int)layout.Thickness.Pixels(), (int)(layout.Height.Pixels() - Parameters.BarHeight.Pixels() - layout.Thickness.Pixels() / 2f))), graphics);
+		marker.DrawFrame(true, Point.Add(end, new Size((int)layout.Thickness.Pixels(), (int)(layout.Height.Pixels() - Parameters.DefaultOffset.Pixels() - layout.Thickness.Pixels() / 2f))), graphics);
 		// With three bolts the upper frame is left out; the frame at three quarters of the bar
 		// height is always drawn.
-		if (Parameters.Bolts != BoltCount.Three)
+		if (Parameters.FrameType != BoltCount.Three)
 		{
-			marker.DrawFrame(false, Point.Add(end, new Size((int)layout.Thickness.Pixels(), (int)(Parameters.BarHeight.Pixels() * 0.25f))), graphics);
+			marker.DrawFrame(false, Point.Add(end, new Size((int)layout.Thickness.Pixels(), (int)(Parameters.DefaultOffset.Pixels() * 0.25f))), graphics);
 		}
-		marker.DrawFrame(false, Point.Add(end, new Size((int)layout.Thickness.Pixels(), (int)(Parameters.BarHeight.Pixels() * 0.75f))), graphics);
+		marker.DrawFrame(false, Point.Add(end, new Size((int)layout.Thickness.Pixels(), (int)(Parameters.DefaultOffset.Pixels() * 0.75f))), graphics);
 	}
 
 	internal virtual void DrawConnector(Dimension span, bool useFirst, Point origin, Point end, Graphics graphics)
@@ -120,7 +120,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
 		// Boxed and Rails each return early, so the plain caps at the end are drawn only for other
 		// alignments.
-		if (Parameters.Alignment == AlignKind.Boxed)
+		if (Parameters.FrameStyle == AlignKind.Boxed)
 		{
 			Point left = Point.Subtract(origin, new Size(0, (int)(layout.BoltGeometry.Base.Pixels() / 2f)));
 			Point right = Point.Add(origin, new Size((int)(span.Pixels() + layout.Thickness.Pixels()), -(int)(layout.BoltGeometry.Base.Pixels() / 2f)));
@@ -146,7 +146,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 			return;
 		}
 
-		if (Parameters.Alignment == AlignKind.Rails)
+		if (Parameters.FrameStyle == AlignKind.Rails)
 		{
 			Point point = Point.Subtract(origin, new Size(0, (int)(layout.BoltGeometry.Base.Pixels() / 2f)));
 			Point point2 = Point.Add(origin, new Size((int)(span.Pixels() + layout.Thickness.Pixels()), -(int)(layout.BoltGeometry.Base.Pixels() / 2f)));

@@ -63,7 +63,7 @@ sealed class ClassicFrame : FrameBase
         // the 1.25 in. constructor value.
         if (SketchRenderer.SketchStyle != global::Alignment.SI)
         {
-            this.LabelOffset = Frame.EndOffset;
+            this.LabelOffset = Frame.Clearance;
         }
         else if (Frame.PressureClass != HxData.Model.PressureClassCodes.K)
         {

@@ -134,7 +134,7 @@ internal class ConfigurableLayout : FrameConfigBase
     {
         if (SketchBase.CurrentMode == ComponentMode.Imperial)
         {
-            SpanLength = OwnerFrame.OverallLength;
+            SpanLength = OwnerFrame.Height;
         }
 
         // Called after SpanLength is updated, so the base handling runs with the new span.

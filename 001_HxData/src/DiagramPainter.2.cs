@@ -5,10 +5,10 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 {
     private void DrawPostBase(Point a, Graphics b)
     {
-        ArrowKind c = Parameters.xky;
-        float e = c == ArrowKind.Round ? Parameters.xkr.sqb() : Parameters.xlb.sqb();
-        float h = Parameters.xlc.sqb();
-        float i = Parameters.xkz.sqb();
+        ArrowKind c = Parameters.Alignment;
+        float e = c == ArrowKind.Round ? Parameters.RightOffset.sqb() : Parameters.PlateHeight.sqb();
+        float h = Parameters.TopPad.sqb();
+        float i = Parameters.PlateOffset.sqb();
         // The rectangle is centred horizontally on a and has its bottom edge at a, rising e + i.
         Rectangle d = new Rectangle(Point.Add(a,
             new Size(-(int)(h / 2), -(int)(e + i))),
@@ -18,7 +18,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         b.DrawRectangle(Pens.Black, d);
         // The divider sits i above the bottom edge.
         b.DrawLine(Pens.Black, Point.Add(a, new Size(-(int)(h / 2), -(int)i)), Point.Add(a, new Size((int)(h / 2), -(int)i)));
-        Parameters.xkx.DrawCircle(Point.Subtract(a, new Size(0, (int)Parameters.xkv.sqb())), b);
+        Parameters.ExtentSize.DrawCircle(Point.Subtract(a, new Size(0, (int)Parameters.ArcCenter.sqb())), b);
     }
 
     protected void DrawDashedGuides(Point a,
@@ -55,8 +55,8 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
         Marker e = new Marker(new Dimension(layout.BoltGeometry.Base.spz() * .75f, DimensionUnit.Centimeters));
         // The arrows sit at one quarter and three quarters of xki, on the width centre.
-        e.DrawArrow(Point.Add(a, new Size((int)(layout.Width.sqb() / 2), (int)(Parameters.xki.sqb() * .25f))), b);
-        e.DrawArrow(Point.Add(a, new Size((int)(layout.Width.sqb() / 2), (int)(Parameters.xki.sqb() * .75f))), b);
+        e.DrawArrow(Point.Add(a, new Size((int)(layout.Width.sqb() / 2), (int)(Parameters.DefaultOffset.sqb() * .25f))), b);
+        e.DrawArrow(Point.Add(a, new Size((int)(layout.Width.sqb() / 2), (int)(Parameters.DefaultOffset.sqb() * .75f))), b);
     }
 
     protected virtual void DrawFrontLines(Point p, Graphics g)
@@ -82,23 +82,23 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         float t = 0;
         // The height line only extends above p by r when there is a rear guide. A negative xks
         // lengthens it by its magnitude. The printed height adds s, not r.
-        if (Layout.HasRearGuide) switch (Parameters.xlp)
+        if (Layout.HasRearGuide) switch (Parameters.PlateMode)
         {
             case Anchor3.Inline:
                 r = Dimension.spz(2.5f);
-                if (Parameters.xks.sqb()
+                if (Parameters.LeftOffset.sqb()
                     < 0)
-                    r += Math.Abs(Parameters.xks.sqb());
-                s = Parameters.xjy.spz();
+                    r += Math.Abs(Parameters.LeftOffset.sqb());
+                s = Parameters.ClearanceOffset.spz();
                 break;
             case Anchor3.Offset:
             case Anchor3.Angled:
             case Anchor3.Split:
                 r = Dimension.sqf(35);
-                if (Parameters.xks.sqb()
+                if (Parameters.LeftOffset.sqb()
                     < 0)
-                    r += Math.Abs(Parameters.xks.sqb());
-                s = Parameters.xjy.spz();
+                    r += Math.Abs(Parameters.LeftOffset.sqb());
+                s = Parameters.ClearanceOffset.spz();
                 break;
         }
 
@@ -109,10 +109,10 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         this.DrawBoltGroove2(BoltSide.Bottom, b, g);
         SketchBase.soo(this.FormatLength(layout.Height.spz() + s), Point.Add(a, new Size(0, (int)(layout.Height.sqb() / 2))), g);
 
-        this.DrawBoltPair(BoltSide.Left, Point.Add(c, new Size((int)(layout.Width.sqb() / 2 - Parameters.xlk.sqb() / 2), (int)Dimension.spz(l))),
-            BoltSide.Right, Point.Add(c, new Size((int)(layout.Width.sqb() / 2 + Parameters.xlk.sqb() / 2), (int)Dimension.spz(l))), true, g);
+        this.DrawBoltPair(BoltSide.Left, Point.Add(c, new Size((int)(layout.Width.sqb() / 2 - Parameters.BoltLength.sqb() / 2), (int)Dimension.spz(l))),
+            BoltSide.Right, Point.Add(c, new Size((int)(layout.Width.sqb() / 2 + Parameters.BoltLength.sqb() / 2), (int)Dimension.spz(l))), true, g);
         // The text sits 0.35 × i above its dimension line so it does not overlap the line.
-        SketchBase.soo(this.FormatLength(Parameters.xlk.spz()), Point.Add(c, new Size((int)(layout.Width.sqb() / 2), (int)Dimension.spz(l - i * .35f))), g);
+        SketchBase.soo(this.FormatLength(Parameters.BoltLength.spz()), Point.Add(c, new Size((int)(layout.Width.sqb() / 2), (int)Dimension.spz(l - i * .35f))), g);
 
         l += i;
         a = Point.Add(c, new Size(0, (int)Dimension.spz(l)));
@@ -133,19 +133,19 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             layout.MountPlate4 == null && layout.MountPlate1 == null))
         {
             a = Point.Add(p, new Size((int)(layout.Width.sqb() + w.sqb() + Dimension.spz(t)),
-                    (int)(layout.Height.sqb() - (Parameters.xlm.sqb() + Parameters.xll.sqb()))));
+                    (int)(layout.Height.sqb() - (Parameters.EdgeMargin.sqb() + Parameters.EdgeSpacing.sqb()))));
             b = Point.Subtract(c, new Size(-(int)(layout.Width.sqb() + w.sqb() + Dimension.spz(t)),
-                    (int)Parameters.xlm.sqb()));
+                    (int)Parameters.EdgeMargin.sqb()));
             g.DrawLine(Pens.Black, a, b);
             this.DrawBoltGroove2(BoltSide.Top, a, g);
             this.DrawBoltGroove2(BoltSide.Bottom, b, g);
-            SketchBase.soo(this.FormatLength(this.Parameters.xll.spz()), Point.Add(p, new Size((int)(layout.Width.sqb() + w.sqb() + Dimension.spz(5)), (int)(layout.Height.sqb() / 2))), g);
+            SketchBase.soo(this.FormatLength(this.Parameters.EdgeSpacing.spz()), Point.Add(p, new Size((int)(layout.Width.sqb() + w.sqb() + Dimension.spz(5)), (int)(layout.Height.sqb() / 2))), g);
         }
 
-        this.DrawBoltPair(BoltSide.Top, Point.Add(p, new Size((int)(layout.Width.sqb() + w.sqb() + Dimension.spz(t)), (int)(layout.Height.sqb() - Parameters.xlm.sqb()))),
+        this.DrawBoltPair(BoltSide.Top, Point.Add(p, new Size((int)(layout.Width.sqb() + w.sqb() + Dimension.spz(t)), (int)(layout.Height.sqb() - Parameters.EdgeMargin.sqb()))),
                 BoltSide.Bottom, Point.Add(p, new Size((int)(layout.Width.sqb() + w.sqb() + Dimension.spz(t)), (int)layout.Height.sqb())), true, g);
 
-        SketchBase.soo(this.FormatLength(this.Parameters.xlm.spz()), Point.Add(p, new Size((int)(layout.Width.sqb() + w.sqb() + Dimension.spz(t)), (int)(layout.Height.sqb() - Parameters.xlm.sqb() / 2))), g);
+        SketchBase.soo(this.FormatLength(this.Parameters.EdgeMargin.spz()), Point.Add(p, new Size((int)(layout.Width.sqb() + w.sqb() + Dimension.spz(t)), (int)(layout.Height.sqb() - Parameters.EdgeMargin.sqb() / 2))), g);
     }
 
     /// <summary>
@@ -214,10 +214,10 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
         // c1 and c2 are symmetric about the width centre, xlk apart; e.g. Width 200, xlk 120 gives
         // x = 40 and x = 160.
-        Point c1 = Point.Add(a, new Size((int)((layout.Width.sqb() - Parameters.xlk.sqb()) / 2),
-            (int)(layout.Height.sqb() - (Parameters.xlm.sqb() + Parameters.xll.sqb()))));
-        Point c2 = Point.Add(a, new Size((int)(layout.Width.sqb() - (layout.Width.sqb() - Parameters.xlk.sqb()) / 2),
-            (int)(layout.Height.sqb() - (Parameters.xlm.sqb() + Parameters.xll.sqb()))));
+        Point c1 = Point.Add(a, new Size((int)((layout.Width.sqb() - Parameters.BoltLength.sqb()) / 2),
+            (int)(layout.Height.sqb() - (Parameters.EdgeMargin.sqb() + Parameters.EdgeSpacing.sqb()))));
+        Point c2 = Point.Add(a, new Size((int)(layout.Width.sqb() - (layout.Width.sqb() - Parameters.BoltLength.sqb()) / 2),
+            (int)(layout.Height.sqb() - (Parameters.EdgeMargin.sqb() + Parameters.EdgeSpacing.sqb()))));
 
         if (layout.SupportPlate4 != null && layout.SupportPlate1 != null)
         {
@@ -263,10 +263,10 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             return;
 
         // The bottom row lies xll below the top row, at Height − xlm.
-        c1 = Point.Add(a, new Size((int)((layout.Width.sqb() - Parameters.xlk.sqb()) / 2),
-            (int)(layout.Height.sqb() - Parameters.xlm.sqb())));
-        c2 = Point.Add(a, new Size((int)(layout.Width.sqb() - (layout.Width.sqb() - Parameters.xlk.sqb()) / 2),
-            (int)(layout.Height.sqb() - Parameters.xlm.sqb())));
+        c1 = Point.Add(a, new Size((int)((layout.Width.sqb() - Parameters.BoltLength.sqb()) / 2),
+            (int)(layout.Height.sqb() - Parameters.EdgeMargin.sqb())));
+        c2 = Point.Add(a, new Size((int)(layout.Width.sqb() - (layout.Width.sqb() - Parameters.BoltLength.sqb()) / 2),
+            (int)(layout.Height.sqb() - Parameters.EdgeMargin.sqb())));
 
         if (layout.SupportPlate3 != null && layout.SupportPlate2 != null)
         {

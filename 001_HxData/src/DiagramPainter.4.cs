@@ -21,15 +21,15 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             Point upperPlate = Point.Add(
                 origin, new Size(
                     (int)(this.cellSize.Pixels() + 2f * this.layout.Thickness.Pixels()),
-                    (int)(this.layout.Height.Pixels() - (this.Parameters.BottomOffset.Pixels() + this.Parameters.PlateGap.Pixels()))));
+                    (int)(this.layout.Height.Pixels() - (this.Parameters.EdgeMargin.Pixels() + this.Parameters.EdgeSpacing.Pixels()))));
 
-            if (this.layout.MountPlate4.Inline)
+            if (this.layout.MountPlate4.IsElbow)
             {
-                this.layout.MountPlate4.DrawInline(upperPlate, graphics);
+                this.layout.MountPlate4.DrawGateSymbol(upperPlate, graphics);
             }
             else
             {
-                this.layout.MountPlate4.DrawAt(BoltSide.LeftBottom, upperPlate, graphics);
+                this.layout.MountPlate4.DrawFlangeBolts(BoltSide.LeftBottom, upperPlate, graphics);
             }
         }
 
@@ -38,15 +38,15 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             Point lowerPlate = Point.Add(
                 origin, new Size(
                     (int)(this.cellSize.Pixels() + 2f * this.layout.Thickness.Pixels()),
-                    (int)(this.layout.Height.Pixels() - this.Parameters.BottomOffset.Pixels())));
+                    (int)(this.layout.Height.Pixels() - this.Parameters.EdgeMargin.Pixels())));
 
-            if (this.layout.MountPlate3.Inline)
+            if (this.layout.MountPlate3.IsElbow)
             {
-                this.layout.MountPlate3.DrawInline(lowerPlate, graphics);
+                this.layout.MountPlate3.DrawGateSymbol(lowerPlate, graphics);
             }
             else
             {
-                this.layout.MountPlate3.DrawAt(BoltSide.LeftBottom, lowerPlate, graphics);
+                this.layout.MountPlate3.DrawFlangeBolts(BoltSide.LeftBottom, lowerPlate, graphics);
             }
         }
 
@@ -55,7 +55,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                 (int)this.Layout.Thickness.Pixels(), (int)this.Layout.MoveableFrameHeight.Pixels()));
 
         // Only a positive offset moves the cell; zero or negative leaves it at the bar origin.
-        if (this.Parameters.CellOffset.Amount() > 0f)
+        if (this.Parameters.CellOffset.GetValue() > 0f)
         {
             cell.Offset(0, (int)this.Parameters.CellOffset.Pixels());
         }
@@ -68,7 +68,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         if (this.layout.DrawBackPost)
         {
             float left = this.Layout.UpperGuideBarLength.Pixels() + this.Layout.Thickness.Pixels();
-            Dimension labelHeight = this.Parameters.LabelHeight.ToDimension();
+            Dimension labelHeight = this.Parameters.LabelHeight.Copy();
             Rectangle label = new Rectangle(
                 Point.Add(origin,
                     new Size((int)left, (int)(this.Layout.Height.Pixels() - labelHeight.Pixels()))),
@@ -76,15 +76,15 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
             // Before moves the label left by its own width so its right edge lands on the post
             // line; After keeps its left edge there. Other emphasis values draw no arrow label.
-            if (this.Parameters.LabelEmphasis == Emphasis.Before
-                || this.Parameters.LabelEmphasis == Emphasis.After)
+            if (this.Parameters.Direction == Emphasis.Before
+                || this.Parameters.Direction == Emphasis.After)
             {
-                if (this.Parameters.LabelEmphasis == Emphasis.Before)
+                if (this.Parameters.Direction == Emphasis.Before)
                 {
                     label.Offset(-(int)this.Parameters.LabelWidth.Pixels(), 0);
                 }
 
-                if (this.Parameters.Arrow != ArrowKind.None)
+                if (this.Parameters.Alignment != ArrowKind.None)
                 {
                     Point labelOrigin = Point.Add(origin, new Size((int)left, 0));
                     this.DrawLabel(labelOrigin, graphics, BoltSide.Left, false);
@@ -100,26 +100,26 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
         if (this.layout.SupportPlate4 != null)
         {
-            this.layout.SupportPlate4.DrawEdge(BoltSide.RightVertical, Point.Add(
-                    origin, new Size(0, (int)(this.layout.Height.Pixels() - (this.Parameters.BottomOffset.Pixels() + this.Parameters.PlateGap.Pixels()))))
+            this.layout.SupportPlate4.DrawFlangeSeat(BoltSide.RightVertical, Point.Add(
+                    origin, new Size(0, (int)(this.layout.Height.Pixels() - (this.Parameters.EdgeMargin.Pixels() + this.Parameters.EdgeSpacing.Pixels()))))
                 , graphics);
         }
         if (this.layout.SupportPlate3 != null)
         {
-            this.layout.SupportPlate3.DrawEdge(BoltSide.RightVertical, Point.Add(
-                    origin, new Size(0, (int)(this.layout.Height.Pixels() - this.Parameters.BottomOffset.Pixels())))
+            this.layout.SupportPlate3.DrawFlangeSeat(BoltSide.RightVertical, Point.Add(
+                    origin, new Size(0, (int)(this.layout.Height.Pixels() - this.Parameters.EdgeMargin.Pixels())))
                 , graphics);
         }
         if (this.layout.SupportPlate1 != null)
         {
-            this.layout.SupportPlate1.DrawEdge(BoltSide.LeftVertical, Point.Add(
-                    origin, new Size(0, (int)(this.layout.Height.Pixels() - (this.Parameters.BottomOffset.Pixels() + this.Parameters.PlateGap.Pixels()))))
+            this.layout.SupportPlate1.DrawFlangeSeat(BoltSide.LeftVertical, Point.Add(
+                    origin, new Size(0, (int)(this.layout.Height.Pixels() - (this.Parameters.EdgeMargin.Pixels() + this.Parameters.EdgeSpacing.Pixels()))))
                 , graphics);
         }
         if (this.layout.SupportPlate2 != null)
         {
-            this.layout.SupportPlate2.DrawEdge(BoltSide.LeftVertical, Point.Add(
-                    origin, new Size(0, (int)(this.layout.Height.Pixels() - this.Parameters.BottomOffset.Pixels())))
+            this.layout.SupportPlate2.DrawFlangeSeat(BoltSide.LeftVertical, Point.Add(
+                    origin, new Size(0, (int)(this.layout.Height.Pixels() - this.Parameters.EdgeMargin.Pixels())))
                 , graphics);
         }
 
@@ -130,14 +130,14 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             Point upperMount = Point.Add(
                 origin, new Size(
                     (int)(this.cellSize.Pixels() + 2f * this.layout.Thickness.Pixels()),
-                    (int)(this.layout.Height.Pixels() - (this.Parameters.BottomOffset.Pixels() + this.Parameters.PlateGap.Pixels()))));
-            if (this.layout.MountPlate1.Inline)
+                    (int)(this.layout.Height.Pixels() - (this.Parameters.EdgeMargin.Pixels() + this.Parameters.EdgeSpacing.Pixels()))));
+            if (this.layout.MountPlate1.IsElbow)
             {
-                this.layout.MountPlate1.DrawInlineMirrored(upperMount, graphics);
+                this.layout.MountPlate1.DrawCheckSymbol(upperMount, graphics);
             }
             else
             {
-                this.layout.MountPlate1.DrawAt(BoltSide.LeftBottom, upperMount, graphics);
+                this.layout.MountPlate1.DrawFlangeBolts(BoltSide.LeftBottom, upperMount, graphics);
             }
         }
         if (this.layout.MountPlate2 != null)
@@ -145,15 +145,15 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             Point lowerMount = Point.Add(
                 origin, new Size(
                     (int)(this.cellSize.Pixels() + 2f * this.layout.Thickness.Pixels()),
-                    (int)(this.layout.Height.Pixels() - this.Parameters.BottomOffset.Pixels())));
+                    (int)(this.layout.Height.Pixels() - this.Parameters.EdgeMargin.Pixels())));
 
-            if (this.layout.MountPlate2.Inline)
+            if (this.layout.MountPlate2.IsElbow)
             {
-                this.layout.MountPlate2.DrawInlineMirrored(lowerMount, graphics);
+                this.layout.MountPlate2.DrawCheckSymbol(lowerMount, graphics);
             }
             else
             {
-                this.layout.MountPlate2.DrawAt(BoltSide.LeftBottom, lowerMount, graphics);
+                this.layout.MountPlate2.DrawFlangeBolts(BoltSide.LeftBottom, lowerMount, graphics);
             }
         }
 
@@ -162,7 +162,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
     internal virtual void DrawTicks(Point origin, Point barOrigin, Graphics graphics)
     {
-        float margins = this.Parameters.BottomMargin.Pixels() + this.Parameters.TopMargin.Pixels();
+        float margins = this.Parameters.DefaultOffset.Pixels() + this.Parameters.BoltOffset.Pixels();
         float span = this.layout.Height.Pixels() - margins;
         // The two end bolts are placed separately at the end of this method, so only the inner
         // BoltCount - 2 are spread here. With a 300 px height, 60 px of margins and five bolts,
@@ -170,7 +170,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         int count = this.layout.BoltCount - 2;
         float step = span / (count + 1);
         Dimension inset = new Dimension(
-                this.Parameters.BottomOffset.Length() - this.Parameters.BottomMargin.Length(),
+                this.Parameters.EdgeMargin.Length() - this.Parameters.DefaultOffset.Length(),
                 DimensionUnit.Inch);
         // Orientation 0 selects mirrored connectors; the bolts at the ends and next to the plates
         // use the opposite facing.
@@ -182,17 +182,17 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         if (step < 2f * inset.Pixels())
         {
             position = Point.Add(origin,
-                new Size(0, (int)(this.layout.Height.Pixels() - this.Parameters.BottomOffset.Pixels() - inset.Pixels())));
+                new Size(0, (int)(this.layout.Height.Pixels() - this.Parameters.EdgeMargin.Pixels() - inset.Pixels())));
 
             this.DrawConnector(this.cellSize, !mirrored, position, barOrigin, graphics);
 
             position = Point.Add(origin,
-                new Size(0, (int)(this.layout.Height.Pixels() - (this.Parameters.BottomOffset.Pixels() + this.Parameters.PlateGap.Pixels()) - inset.Pixels())));
+                new Size(0, (int)(this.layout.Height.Pixels() - (this.Parameters.EdgeMargin.Pixels() + this.Parameters.EdgeSpacing.Pixels()) - inset.Pixels())));
 
             this.DrawConnector(this.cellSize, mirrored, position, barOrigin, graphics);
 
             count--;
-            span = this.Parameters.PlateGap.Pixels() - 2f * inset.Pixels();
+            span = this.Parameters.EdgeSpacing.Pixels() - 2f * inset.Pixels();
             // With three bolts the decrement leaves count at zero; float division then gives an
             // infinite step and the loop below draws nothing.
             step = span / count;
@@ -201,7 +201,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             {
                 position = Point.Add(origin,
                     new Size(0,
-                            (int)(this.layout.Height.Pixels() - (this.Parameters.BottomOffset.Pixels() + inset.Pixels()) - index * step)));
+                            (int)(this.layout.Height.Pixels() - (this.Parameters.EdgeMargin.Pixels() + inset.Pixels()) - index * step)));
 
                 if (index == count)
                 {
@@ -217,12 +217,12 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         {
             // This span replaces the one used in the test above, so the spread covers only the
             // plate gap widened by the inset on each side.
-            span = this.Parameters.PlateGap.Pixels() + 2f * inset.Pixels();
+            span = this.Parameters.EdgeSpacing.Pixels() + 2f * inset.Pixels();
             step = span / (count + 1);
 
             for (int index = 1; index <= count; index++)
             {
-                position = Point.Add(origin, new Size(0, (int)(this.layout.Height.Pixels() - this.Parameters.BottomMargin.Pixels() - index * step)));
+                position = Point.Add(origin, new Size(0, (int)(this.layout.Height.Pixels() - this.Parameters.DefaultOffset.Pixels() - index * step)));
 
                 if (this.layout.BoltCount == 3)
                 {
@@ -247,14 +247,14 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             {
                 this.DrawConnector(this.cellSize, !mirrored,
                     Point.Add(
-                        origin, new Size(0, (int)this.Parameters.BottomMargin.Pixels())),
+                        origin, new Size(0, (int)this.Parameters.DefaultOffset.Pixels())),
                     barOrigin, graphics);
 
                 this.DrawConnector(this.cellSize, !mirrored,
                     Point.Add(
                         origin,
                         new Size(0, (int)(this.layout.Height.Pixels()
-                        - (this.Parameters.TopMargin.Pixels() + this.layout.BoltGeometry.Diameter.Pixels() / 2f)))),
+                        - (this.Parameters.BoltOffset.Pixels() + this.layout.BoltGeometry.Diameter.Pixels() / 2f)))),
                     barOrigin, graphics);
                 return;
             }
@@ -264,7 +264,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                     origin,
                     new Size(
                         0,
-                        (int)(this.Parameters.BottomMargin.Pixels() + this.layout.BoltGeometry.Diameter.Pixels() / 2f))),
+                        (int)(this.Parameters.DefaultOffset.Pixels() + this.layout.BoltGeometry.Diameter.Pixels() / 2f))),
                 barOrigin, graphics);
 
             this.DrawConnector(this.cellSize, mirrored,
@@ -272,7 +272,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                     origin,
                     new Size(
                         0,
-                        (int)(this.layout.Height.Pixels() - (this.Parameters.TopMargin.Pixels() + this.layout.BoltGeometry.Diameter.Pixels() / 2f)))),
+                        (int)(this.layout.Height.Pixels() - (this.Parameters.BoltOffset.Pixels() + this.layout.BoltGeometry.Diameter.Pixels() / 2f)))),
                 barOrigin, graphics);
             return;
         }
@@ -284,7 +284,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                 origin,
                 new Size(
                     0,
-                    (int)(this.Parameters.BottomMargin.Pixels() + this.layout.BoltGeometry.Diameter.Pixels() / 2f))),
+                    (int)(this.Parameters.DefaultOffset.Pixels() + this.layout.BoltGeometry.Diameter.Pixels() / 2f))),
             barOrigin, graphics);
 
         switch (SketchBase.CurrentMode)
@@ -293,17 +293,17 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                 this.DrawConnector(this.cellSize, mirrored,
                         Point.Add(
                             origin,
-                            new Size(0, (int)(this.layout.Height.Pixels() - (this.Parameters.TopMargin.Pixels() + this.layout.BoltGeometry.Diameter.Pixels() / 2f)))),
+                            new Size(0, (int)(this.layout.Height.Pixels() - (this.Parameters.BoltOffset.Pixels() + this.layout.BoltGeometry.Diameter.Pixels() / 2f)))),
                         barOrigin, graphics);
                 return;
 
             case ComponentMode.Extended:
-                if (this.Parameters.Mode != BoltMode.Staggered)
+                if (this.Parameters.BottomEndType != BoltMode.Staggered)
                 {
                     this.DrawConnector(this.cellSize, !mirrored,
                             Point.Add(
                                 origin,
-                                new Size(0, (int)(this.layout.Height.Pixels() - (this.Parameters.TopMargin.Pixels() + this.layout.BoltGeometry.Diameter.Pixels() / 2f)))),
+                                new Size(0, (int)(this.layout.Height.Pixels() - (this.Parameters.BoltOffset.Pixels() + this.layout.BoltGeometry.Diameter.Pixels() / 2f)))),
                             barOrigin, graphics);
                     return;
                 }
@@ -319,7 +319,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                         origin,
                         new Size(
                             0,
-                            (int)(this.layout.Height.Pixels() - lift.Pixels() - (this.Parameters.TopInset.Pixels() + this.layout.BoltGeometry.Diameter.Pixels() / 2f)))),
+                            (int)(this.layout.Height.Pixels() - lift.Pixels() - (this.Parameters.BoltOffset.Pixels() + this.layout.BoltGeometry.Diameter.Pixels() / 2f)))),
                     barOrigin, graphics);
                 return;
 
@@ -333,12 +333,12 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
     internal virtual void DrawDimensions(Point origin, Point barOrigin, Graphics graphics)
     {
         // Without an arrow no labels are drawn at all.
-        if (this.Parameters.Arrow == ArrowKind.None)
+        if (this.Parameters.Alignment == ArrowKind.None)
         {
             return;
         }
 
-        if (this.Parameters.Arrow == ArrowKind.Half)
+        if (this.Parameters.Alignment == ArrowKind.Half)
         {
             this.DrawLabel(Point.Add(origin, new Size((int)this.layout.Thickness.Pixels(), 0)), graphics, BoltSide.Right, true);
             this.DrawLabel(Point.Add(origin,
@@ -349,7 +349,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
         // Both labels share the frame-side origin: the LeftBottom call draws the shaft and tab,
         // and the Right call draws the body and pointers.
-        if (this.Parameters.Arrow == ArrowKind.Double || this.Parameters.Arrow == ArrowKind.DoubleClosed)
+        if (this.Parameters.Alignment == ArrowKind.Double || this.Parameters.Alignment == ArrowKind.DoubleClosed)
         {
             this.DrawLabel(Point.Add(origin, new Size((int)this.layout.Thickness.Pixels(), 0))
                 , graphics, BoltSide.LeftBottom, true);
@@ -358,7 +358,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             return;
         }
 
-        if (this.Parameters.Arrow == ArrowKind.Closed)
+        if (this.Parameters.Alignment == ArrowKind.Closed)
         {
             this.DrawLabel(Point.Add(origin, new Size((int)this.layout.Thickness.Pixels(), 0))
                 , graphics, BoltSide.Right, true);
@@ -373,7 +373,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             return;
         }
 
-        if (this.Parameters.Arrow == ArrowKind.Open)
+        if (this.Parameters.Alignment == ArrowKind.Open)
         {
             this.DrawLabel(Point.Add(origin, new Size((int)this.layout.Thickness.Pixels(), 0))
                 , graphics, BoltSide.Right, true);
@@ -386,7 +386,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         // arrow length.
         this.DrawLabel(Point.Add(origin, new Size((int)this.layout.Thickness.Pixels(), 0))
             , graphics, BoltSide.Left, true);
-        if (this.Parameters.ArrowReach.Amount() < this.Parameters.ArrowLength.Amount())
+        if (this.Parameters.ArrowReach.GetValue() < this.Parameters.ArrowLength.GetValue())
         {
             this.DrawLabel(Point.Add(barOrigin, new Size((int)this.layout.Thickness.Pixels(), 0))
                  , graphics, BoltSide.Left, false);
@@ -409,7 +409,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         Size shaft = new Size((int)this.Parameters.ArrowWidth.Pixels(),
             (int)(this.Parameters.ArrowLength.Pixels() + this.Parameters.ArrowWidth.Pixels()));
 
-        if (this.Parameters.Arrow == ArrowKind.Half)
+        if (this.Parameters.Alignment == ArrowKind.Half)
         {
             // Half arrows take their shaft height from ArrowHeight instead of length plus width.
             shaft.Height = (int)this.Parameters.ArrowHeight.Pixels();
@@ -417,7 +417,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
         Size head = new Size((int)(this.Parameters.ArrowSpan.Pixels() + this.Parameters.ArrowWidth.Pixels()),
                 (int)this.Parameters.ArrowWidth.Pixels());
-        Size box = new Size((int)Dimension.MetricToPixels(25f), (int)this.Parameters.Pointer.Diameter.Pixels());
+        Size box = new Size((int)Dimension.MetricToPixels(25f), (int)this.Parameters.GuideSize.Diameter.Pixels());
 
         if (side == BoltSide.Right)
         {
@@ -451,8 +451,8 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             graphics.FillRectangle(Brushes.White, shaftRect);
             graphics.FillRectangle(Brushes.White, headRect);
         }
-        else if (this.Parameters.Arrow == ArrowKind.Double
-            || this.Parameters.Arrow == ArrowKind.DoubleClosed)
+        else if (this.Parameters.Alignment == ArrowKind.Double
+            || this.Parameters.Alignment == ArrowKind.DoubleClosed)
         {
             // Reached only for sides other than Right and Left; double arrows draw just the shaft
             // and tab and return with no pointers. Right and Left fall through to the pointer
@@ -481,54 +481,54 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                     new Size(0, offset + box.Height / 2)),
                 box);
 
-            if (this.Parameters.Arrow == ArrowKind.Closed
-                || this.Parameters.Arrow == ArrowKind.Open
-                || this.Parameters.Arrow == ArrowKind.Double)
+            if (this.Parameters.Alignment == ArrowKind.Closed
+                || this.Parameters.Alignment == ArrowKind.Open
+                || this.Parameters.Alignment == ArrowKind.Double)
             {
-                if (this.Parameters.Arrow == ArrowKind.Double)
+                if (this.Parameters.Alignment == ArrowKind.Double)
                 {
                     boxRect.Offset((int)this.Parameters.ArrowWidth.Pixels(), 0);
                 }
 
                 graphics.DrawRectangle(Pens.Black, boxRect);
 
-                this.Parameters.Pointer.DrawStart(true, Point.Subtract(
+                this.Parameters.GuideSize.DrawSlider(true, Point.Subtract(
                     anchor, new Size(shaft.Width, offset)), graphics);
 
-                if (this.Parameters.Arrow == ArrowKind.Double)
+                if (this.Parameters.Alignment == ArrowKind.Double)
                 {
-                    this.Parameters.Pointer.DrawEnd(
+                    this.Parameters.GuideSize.DrawFrame(
                         true, Point.Subtract(
                             bottom, new Size(-(int)this.Parameters.ArrowWidth.Pixels(), offset)),
                         graphics);
                     return;
                 }
 
-                this.Parameters.Pointer.DrawEnd(true,
+                this.Parameters.GuideSize.DrawFrame(true,
                     Point.Subtract(bottom, new Size(0, offset)), graphics);
                 return;
             }
 
             // DoubleClosed draws the box shifted right by ArrowWidth, two end pointers (one
             // shifted by the same width) and one start pointer.
-            if (this.Parameters.Arrow == ArrowKind.DoubleClosed)
+            if (this.Parameters.Alignment == ArrowKind.DoubleClosed)
             {
                 Rectangle shifted = new Rectangle(boxRect.Location, boxRect.Size);
                 shifted.Offset((int)this.Parameters.ArrowWidth.Pixels(), 0);
                 graphics.DrawRectangle(Pens.Black, shifted);
 
-                this.Parameters.Pointer.DrawEnd(true, Point.Subtract(
+                this.Parameters.GuideSize.DrawFrame(true, Point.Subtract(
                     bottom, new Size(-(int)this.Parameters.ArrowWidth.Pixels(), offset)),
                     graphics);
-                this.Parameters.Pointer.DrawStart(true, Point.Subtract(
+                this.Parameters.GuideSize.DrawSlider(true, Point.Subtract(
                     anchor, new Size(shaft.Width, offset)), graphics);
-                this.Parameters.Pointer.DrawEnd(true, Point.Subtract(bottom, new Size(0, offset)), graphics);
+                this.Parameters.GuideSize.DrawFrame(true, Point.Subtract(bottom, new Size(0, offset)), graphics);
                 return;
             }
 
-            if (this.Parameters.Arrow == ArrowKind.Half)
+            if (this.Parameters.Alignment == ArrowKind.Half)
             {
-                this.Parameters.Pointer.DrawStart(true, Point.Subtract(anchor, new Size(0, offset)), graphics);
+                this.Parameters.GuideSize.DrawSlider(true, Point.Subtract(anchor, new Size(0, offset)), graphics);
                 return;
             }
 
@@ -536,17 +536,17 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             boxRect.Offset(box.Width, 0);
             graphics.DrawRectangle(Pens.Black, boxRect);
 
-            this.Parameters.Pointer.DrawStart(true,
+            this.Parameters.GuideSize.DrawSlider(true,
                 Point.Subtract(anchor, new Size(0, offset)),
                 graphics);
-            this.Parameters.Pointer.DrawEnd(true,
+            this.Parameters.GuideSize.DrawFrame(true,
                 Point.Add(bottom, new Size(shaft.Width, -offset)), graphics);
             return;
         }
 
-        if (this.Parameters.Arrow == ArrowKind.Half)
+        if (this.Parameters.Alignment == ArrowKind.Half)
         {
-            this.Parameters.Pointer.DrawEnd(
+            this.Parameters.GuideSize.DrawFrame(
                 true, Point.Add(bottom, new Size(shaft.Width, -offset)), graphics);
             return;
         }
@@ -560,10 +560,10 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
         graphics.DrawRectangle(Pens.Black, backRect);
 
-        this.Parameters.Pointer.DrawEnd(true,
+        this.Parameters.GuideSize.DrawFrame(true,
             Point.Add(bottom, new Size(shaft.Width, -offset)), graphics);
 
-        this.Parameters.Pointer.DrawStart(true,
+        this.Parameters.GuideSize.DrawSlider(true,
             Point.Subtract(anchor, new Size(0, offset)), graphics);
     }
 
@@ -579,19 +579,19 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         // offset the bar's lower edge sits 1.0 in above the bottom, so it overhangs both plate
         // lines by 0.5 in.
         overhang = new Dimension(
-            (this.header.Holder.Height.Length() - this.Parameters.PlateGap.Length()) / 2f,
+            (this.header.Holder.Size.Length() - this.Parameters.EdgeSpacing.Length()) / 2f,
             DimensionUnit.Inch);
 
         lift = new Dimension(
-            this.Parameters.BottomOffset.Length() - overhang.Length(),
+            this.Parameters.EdgeMargin.Length() - overhang.Length(),
             DimensionUnit.Inch);
 
         corner = Point.Add(origin,
                 new Size(
                     (int)this.layout.Thickness.Pixels(),
-                    (int)(this.layout.Height.Pixels() - (lift.Pixels() + this.header.Holder.Height.Pixels()))));
+                    (int)(this.layout.Height.Pixels() - (lift.Pixels() + this.header.Holder.Size.Pixels()))));
 
-        bar = new Rectangle(corner, new Size((int)this.cellSize.Pixels(), (int)this.header.Holder.Height.Pixels()));
+        bar = new Rectangle(corner, new Size((int)this.cellSize.Pixels(), (int)this.header.Holder.Size.Pixels()));
 
         graphics.DrawRectangle(Pens.Black, bar);
         // Filling one pixel inside the outline keeps the border and hides whatever was painted
@@ -619,12 +619,12 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                     origin,
                     new Size(
                         (int)(this.layout.Thickness.Pixels() + tick * Dimension.ToPixels(0.4f)),
-                        (int)(this.layout.Height.Pixels() - (lift.Pixels() + this.header.Holder.Height.Pixels())))),
+                        (int)(this.layout.Height.Pixels() - (lift.Pixels() + this.header.Holder.Size.Pixels())))),
                 Point.Add(
                     origin,
                     new Size(
                         (int)(this.layout.Thickness.Pixels() + tick * Dimension.ToPixels(0.4f)),
-                        (int)(this.layout.Height.Pixels() - (lift.Pixels() + this.header.Holder.Height.Pixels())
+                        (int)(this.layout.Height.Pixels() - (lift.Pixels() + this.header.Holder.Size.Pixels())
                         + (Dimension.ToPixels(13) - tick * Dimension.ToPixels(1f))))));
 
             graphics.DrawLine(Pens.Black,
@@ -632,12 +632,12 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                     barOrigin,
                     new Size(
                         -(int)(tick * Dimension.ToPixels(0.4f)),
-                        (int)(this.layout.Height.Pixels() - (lift.Pixels() + this.header.Holder.Height.Pixels())))),
+                        (int)(this.layout.Height.Pixels() - (lift.Pixels() + this.header.Holder.Size.Pixels())))),
                 Point.Add(
                     barOrigin,
                     new Size(
                         -(int)(tick * Dimension.ToPixels(0.4f)),
-                        (int)(this.layout.Height.Pixels() - (lift.Pixels() + this.header.Holder.Height.Pixels())
+                        (int)(this.layout.Height.Pixels() - (lift.Pixels() + this.header.Holder.Size.Pixels())
                         + (Dimension.ToPixels(13) - tick * Dimension.ToPixels(1f))))));
 
             graphics.DrawLine(Pens.Black,

@@ -26,9 +26,9 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         {
             lift += 2.5f;
         }
-        if (this.Parameters.VerticalOffset.GetValue() < 0f)
+        if (this.Parameters.LeftOffset.GetValue() < 0f)
         {
-            lift += Math.Abs(this.Parameters.VerticalOffset.GetValue());
+            lift += Math.Abs(this.Parameters.LeftOffset.GetValue());
         }
         // The row above the body exists only for a back post in standard mode. It runs from the
         // widest section's left edge to the thickness plus the upper guide bar.
@@ -121,7 +121,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             else
             {
                 // The overhang is added only for None or Strong emphasis.
-                if (this.Parameters.GuideEmphasis == Emphasis.None || this.Parameters.GuideEmphasis == Emphasis.Strong)
+                if (this.Parameters.Direction == Emphasis.None || this.Parameters.Direction == Emphasis.Strong)
                 {
                     reachLength = this.Layout.UpperGuideBarLength.GetPixels() + this.Parameters.GuideOverhang.GetPixels();
                 }
@@ -174,8 +174,8 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         lines[0] = string.Format(lineFormat, base.Settings.PageTitle, this.FormatDimension(base.Settings.BoltSpacing));
         lines[1] = string.Format(lineFormat, base.Settings.PageSubtitle, this.FormatDimension(base.Settings.PlateWidth));
         lines[2] = string.Format(lineFormat, base.Settings.PageFooter, this.FormatDimension(base.Settings.PlateHeight));
-        float lineHeight = this.MeasureLineHeight(lines, g, font);
-        float width = this.MeasureTextWidth(lines, g, font);
+        float lineHeight = this.MeasureMaxHeight(lines, g, font);
+        float width = this.MeasureMaxWidth(lines, g, font);
         // Adds 10 px of padding to the widest line. The frame is three line heights tall, one for
         // each line.
         width += 10f;
@@ -210,7 +210,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
     internal virtual void DrawFlangeEdges(Point a, Point b, Graphics c)
     {
-        if (this.Parameters.BoltStyle == BoltMode.Tapered)
+        if (this.Parameters.BottomEndType == BoltMode.Tapered)
         {
             // 0.34906584 rad is 20°. A width of 200 px gives 45 × tan 20° ≈ 16.4, drawn at 16 px
             // below a and b.
@@ -221,7 +221,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         }
         // A double bolt gets two edges below b, at 0.9 and 1.0 times the nut height. Bolt styles
         // other than Tapered and Double draw no edges.
-        if (this.Parameters.BoltStyle == BoltMode.Double)
+        if (this.Parameters.BottomEndType == BoltMode.Double)
         {
             Point start = Point.Add(b, new Size(0, (int)(this.Parameters.NutHeight.GetPixels() * 0.9f)));
             Point end = Point.Add(b, new Size((int)this.Layout.Thickness.GetPixels(), (int)(this.Parameters.NutHeight.GetPixels() * 0.9f)));
@@ -234,7 +234,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
     private void DrawByKind(Point a, Point b, Graphics c)
     {
-        switch (this.Parameters.BoltArrangement)
+        switch (this.Parameters.FrameType)
         {
             case BoltCount.One:
                 this.DrawStyleOne(a, b, c);
@@ -247,7 +247,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                 this.DrawBody(b, c);
                 return;
             case BoltCount.Four:
-                this.DrawStyleFour(a, b, c);
+                this.DrawSymbol(a, b, c);
                 return;
             default:
                 // Any other arrangement throws, with a localized message.

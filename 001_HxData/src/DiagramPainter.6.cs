@@ -17,26 +17,26 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         PaintBarFrame(p, g, false);
 
         if (!Layout.DrawBackPost) {
-            if (Parameters.BaseKind == ArrowKind.TwoPostUShaped ||
-                Parameters.BaseKind == ArrowKind.TwoPostPipe) {
+            if (Parameters.Alignment == ArrowKind.TwoPostUShaped ||
+                Parameters.Alignment == ArrowKind.TwoPostPipe) {
                 DrawBasePlate(p, g);
-            } else if (Parameters.BaseKind != ArrowKind.RectTube &&
-                        Parameters.BaseKind != ArrowKind.UChannelOriented &&
-                        Parameters.BaseKind != ArrowKind.UChannel) {
+            } else if (Parameters.Alignment != ArrowKind.RectTube &&
+                        Parameters.Alignment != ArrowKind.UChannelOriented &&
+                        Parameters.Alignment != ArrowKind.UChannel) {
                 this.DrawBaseSupports(p, g);
             }
         }
 
-        PaintStage(Parameters.Stage, p, g);
+        PaintStage(Parameters.LeftEndType, p, g);
 
         var imageBounds = new Rectangle(p, new Size((int)layout.Width.ToPixels(), (int)layout.MoveableFrameHeight.ToPixels()));
         // A zero or negative TopOffset leaves the moveable frame at the top.
-        if (Parameters.TopOffset.GetValue() > 0f)
-            imageBounds.Offset(0, (int)Parameters.TopOffset.ToPixels());
+        if (Parameters.FlangeWidth.GetValue() > 0f)
+            imageBounds.Offset(0, (int)Parameters.FlangeWidth.ToPixels());
         bool hasRearGuide = Layout.HasRearGuide;
         if (hasRearGuide) {
-            if (Parameters.TopAnchor == Anchor3.Counter ||
-                Parameters.TopAnchor == Anchor3.Clockwise) {
+            if (Parameters.PlateMode == Anchor3.Counter ||
+                Parameters.PlateMode == Anchor3.Clockwise) {
                 hasRearGuide = false;
                 DrawDimension(p, g, false);
             }
@@ -45,13 +45,13 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         PaintCell(imageBounds, g, false);
         DrawFrame(r, g);
 
-        if (Parameters.BaseKind == ArrowKind.RectTube || Parameters.BaseKind == ArrowKind.UChannelOriented ||
-            Parameters.BaseKind == ArrowKind.None) {
+        if (Parameters.Alignment == ArrowKind.RectTube || Parameters.Alignment == ArrowKind.UChannelOriented ||
+            Parameters.Alignment == ArrowKind.None) {
             DrawBaseSupports(p, g);
-        } else if (Parameters.BaseKind == ArrowKind.UChannel || Parameters.BaseKind == ArrowKind.Upright) {
+        } else if (Parameters.Alignment == ArrowKind.UChannel || Parameters.Alignment == ArrowKind.Upright) {
             // The post base sits BaseHoleSpacing in from the right edge on the bottom line.
             // Example: 20 in width and 6 in spacing put it at 14 in.
-            var x = Layout.Width.ToPixels() - Parameters.BaseHoleSpacing.ToPixels();
+            var x = Layout.Width.ToPixels() - Parameters.BoltPadding.ToPixels();
             DrawPostBase(Point.Add(p, new Size((int)x, (int)Layout.Height.ToPixels())), g);
         }
 
@@ -66,28 +66,28 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         DrawLabels2(p, g);
 
         if (layout.DrawBackPost) {
-            Dimension capHeight = Parameters.CapHeight.Copy();
+            Dimension capHeight = Parameters.SpanLength.Copy();
             // The cap is centred horizontally and bottom-aligned. Example: width 20 in and
             // CapWidth 4 in put its left edge at 8 in.
             Rectangle cap = new Rectangle(
-                Point.Add(p, new Size((int)((layout.Width.ToPixels() - Parameters.CapWidth.ToPixels()) / 2f), (int)(Layout.Height.ToPixels() - capHeight.ToPixels()))),
-                new Size((int)Parameters.CapWidth.ToPixels(), (int)capHeight.ToPixels()));
+                Point.Add(p, new Size((int)((layout.Width.ToPixels() - Parameters.TopClearance.ToPixels()) / 2f), (int)(Layout.Height.ToPixels() - capHeight.ToPixels()))),
+                new Size((int)Parameters.TopClearance.ToPixels(), (int)capHeight.ToPixels()));
             g.FillRectangle(Brushes.White, cap);
             g.DrawRectangle(Pens.Black, cap);
 
             // The post base appears for Normal or Strong emphasis, or whenever PrintMode is 0, but
             // never for a Custom base.
-            if ((Parameters.CapEmphasis == Emphasis.Normal ||
-                 Parameters.CapEmphasis == Emphasis.Strong ||
+            if ((Parameters.Direction == Emphasis.Normal ||
+                 Parameters.Direction == Emphasis.Strong ||
                  SketchBase.PrintMode == 0) &&
-                Parameters.BaseKind != ArrowKind.Custom) {
+                Parameters.Alignment != ArrowKind.Custom) {
                 DrawPostBase(Point.Add(p, new Size((int)(layout.Width.ToPixels() / 2f), (int)layout.Height.ToPixels())), g);
             }
         } else {
-            if (!Parameters.RoundHub) {
+            if (!Parameters.ShowLabel) {
                 float frameGap = Layout.Height.ToPixels() - Layout.MoveableFrameHeight.ToPixels();
                 float stemWidth = Dimension.FromInches(1.5f);
-                float stemTop = Parameters.HubElevation.ToPixels() + Dimension.FromInches(0.5f);
+                float stemTop = Parameters.RightOffset.ToPixels() + Dimension.FromInches(0.5f);
                 // The stem is 1.5 in wide and centred. Its top sits half an inch above the hub's
                 // top edge, and its bottom lands at MoveableFrameHeight. Example: Height 30 in,
                 // frame 24 in, HubElevation 10 in gives a stem from 19.5 in to 24 in.
@@ -102,9 +102,9 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                 g.FillRectangle(Brushes.White, stem);
             }
 
-            Size hubSize = new Size((int)Parameters.HubWidth.ToPixels(), (int)Parameters.HubHeight.ToPixels());
-            Point hubLocation = Point.Add(p, new Size((int)(Layout.Width.ToPixels() / 2f - hubSize.Width / 2f), (int)(Layout.Height.ToPixels() - Parameters.HubElevation.ToPixels())));
-            if (Parameters.RoundHub) {
+            Size hubSize = new Size((int)Parameters.LabelPosition.ToPixels(), (int)Parameters.LabelOffset.ToPixels());
+            Point hubLocation = Point.Add(p, new Size((int)(Layout.Width.ToPixels() / 2f - hubSize.Width / 2f), (int)(Layout.Height.ToPixels() - Parameters.RightOffset.ToPixels())));
+            if (Parameters.ShowLabel) {
                 // Pens.Black cannot be modified, so a clone carries the 1.75 width.
                 Pen hubPen = (Pen)Pens.Black.Clone();
                 hubPen.Width = 1.75f;
@@ -123,22 +123,22 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
     /// <param name="p">The upper-left position to use as a reference for drawing.</param>
     /// <param name="g">The graphics context to which to draw the base plate.</param>
     internal virtual void DrawBasePlate(Point p, Graphics g) {
-        SizeF size = new SizeF(Dimension.FromInches(3f), Parameters.PostHeight.ToPixels());
+        SizeF size = new SizeF(Dimension.FromInches(3f), Parameters.MainSpan.ToPixels());
         Point location = Point.Add(p, new Size((int)((Layout.Width.ToPixels() - size.Width) / 2f), (int)(Layout.Height.ToPixels() - size.Height)));
         Rectangle r = new Rectangle(location, size.ToSize());
         g.DrawRectangle(Pens.Black, r);
 
         // The inner outline is 2.5 in wide and a quarter inch shorter than the 3 in post. Example:
         // PostHeight 12 in gives 11.75 in, with 0.25 in walls.
-        size = new SizeF(Dimension.FromInches(2.5f), Dimension.FromInches(Parameters.PostHeight.ToInches() - 0.25f));
+        size = new SizeF(Dimension.FromInches(2.5f), Dimension.FromInches(Parameters.MainSpan.ToInches() - 0.25f));
         location = Point.Add(p, new Size((int)((Layout.Width.ToPixels() - size.Width) / 2f), (int)(Layout.Height.ToPixels() - size.Height)));
         r = new Rectangle(location, size.ToSize());
         g.DrawRectangle(Pens.Black, r);
 
-        if (Parameters.BaseKind == ArrowKind.TwoPostPipe) {
+        if (Parameters.Alignment == ArrowKind.TwoPostPipe) {
             // A pipe base gets a plate only PlateWidth wide and centred. Other bases span the
             // whole width. In both cases the height includes PlateOffset.
-            size = new SizeF(Parameters.PlateWidth.ToPixels(), Parameters.PlateHeight.ToPixels() + Parameters.PlateOffset.ToPixels());
+            size = new SizeF(Parameters.ArcWidth.ToPixels(), Parameters.PlateHeight.ToPixels() + Parameters.PlateOffset.ToPixels());
             location = Point.Add(p, new Size((int)((Layout.Width.ToPixels() - size.Width) / 2f), (int)(Layout.Height.ToPixels() - size.Height)));
         } else {
             size = new SizeF(Layout.Width.ToPixels(), Parameters.PlateHeight.ToPixels() + Parameters.PlateOffset.ToPixels());
@@ -149,21 +149,21 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
         // Example: width 20 in and AnchorSpacing 14 in give an inset of 3 in, so the anchors sit
         // at 3 in and 17 in, AnchorRise above the bottom.
-        float inset = (Layout.Width.ToPixels() - Parameters.AnchorSpacing.ToPixels()) / 2f;
+        float inset = (Layout.Width.ToPixels() - Parameters.ArcRadius.ToPixels()) / 2f;
         Point left = Point.Add(p, new Size((int)inset, (int)Layout.Height.ToPixels()));
-        Parameters.AnchorMarker.DrawCircle(Point.Subtract(left, new Size(0, (int)Parameters.AnchorRise.ToPixels())), g);
+        Parameters.ExtentSize.DrawCircle(Point.Subtract(left, new Size(0, (int)Parameters.ArcCenter.ToPixels())), g);
         Point right = Point.Add(p, new Size((int)(Layout.Width.ToPixels() - inset), (int)Layout.Height.ToPixels()));
-        Parameters.AnchorMarker.DrawCircle(Point.Subtract(right, new Size(0, (int)Parameters.AnchorRise.ToPixels())), g);
+        Parameters.ExtentSize.DrawCircle(Point.Subtract(right, new Size(0, (int)Parameters.ArcCenter.ToPixels())), g);
 
         // Only a pipe base gets the second anchor pair at PostAnchorSpacing.
-        if (Parameters.BaseKind != ArrowKind.TwoPostPipe)
+        if (Parameters.Alignment != ArrowKind.TwoPostPipe)
             return;
 
-        inset = (Layout.Width.ToPixels() - Parameters.PostAnchorSpacing.ToPixels()) / 2f;
+        inset = (Layout.Width.ToPixels() - Parameters.SideWidth.ToPixels()) / 2f;
         left = Point.Add(p, new Size((int)inset, (int)Layout.Height.ToPixels()));
-        Parameters.AnchorMarker.DrawCircle(Point.Subtract(left, new Size(0, (int)Parameters.PostAnchorRise.ToPixels())), g);
+        Parameters.ExtentSize.DrawCircle(Point.Subtract(left, new Size(0, (int)Parameters.BottomPad.ToPixels())), g);
         right = Point.Add(p, new Size((int)(Layout.Width.ToPixels() - inset), (int)Layout.Height.ToPixels()));
-        Parameters.AnchorMarker.DrawCircle(Point.Subtract(right, new Size(0, (int)Parameters.PostAnchorRise.ToPixels())), g);
+        Parameters.ExtentSize.DrawCircle(Point.Subtract(right, new Size(0, (int)Parameters.BottomPad.ToPixels())), g);
     }
 
     /// <summary>
@@ -175,21 +175,21 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         if (layout.DrawBackPost) {
             Marker terminal = new Marker(new Dimension(layout.BoltGeometry.Base.ToInches() * 0.5f, DimensionUnit.Fraction));
             // With three bolts the upper terminal at a quarter of the bolt row height is left out.
-            if (Parameters.Bolts != BoltCount.Three) {
-                terminal.DrawArrow(Point.Add(p, new Size((int)(layout.Width.ToPixels() / 2f), (int)(Parameters.BoltRowHeight.ToPixels() * 0.25f))), g);
+            if (Parameters.FrameType != BoltCount.Three) {
+                terminal.DrawArrow(Point.Add(p, new Size((int)(layout.Width.ToPixels() / 2f), (int)(Parameters.DefaultOffset.ToPixels() * 0.25f))), g);
             }
-            terminal.DrawArrow(Point.Add(p, new Size((int)(layout.Width.ToPixels() / 2f), (int)(Parameters.BoltRowHeight.ToPixels() * 0.75f))), g);
-            terminal.DrawArrow(Point.Add(p, new Size((int)(layout.Width.ToPixels() / 2f), (int)(layout.Height.ToPixels() - Parameters.BoltRowHeight.ToPixels() - layout.Thickness.ToPixels() / 2f))), g);
+            terminal.DrawArrow(Point.Add(p, new Size((int)(layout.Width.ToPixels() / 2f), (int)(Parameters.DefaultOffset.ToPixels() * 0.75f))), g);
+            terminal.DrawArrow(Point.Add(p, new Size((int)(layout.Width.ToPixels() / 2f), (int)(layout.Height.ToPixels() - Parameters.DefaultOffset.ToPixels() - layout.Thickness.ToPixels() / 2f))), g);
         }
 
         Marker bolt = new Marker(new Dimension(layout.BoltGeometry.Base.ToInches() * 0.75f, DimensionUnit.Fraction));
         // The bolt centre is BoltInset plus half the bolt base from each side. Its height is the
         // middle of the bottom bolt row, moved down half the base.
-        bolt.DrawArrow(Point.Add(p, new Size((int)(Parameters.BoltInset.ToPixels() + layout.BoltGeometry.Base.ToPixels() / 2f), (int)(layout.Height.ToPixels() - Parameters.BoltRowHeight.ToPixels() / 2f + layout.BoltGeometry.Base.ToPixels() / 2f))), g);
-        bolt.DrawArrow(Point.Add(p, new Size((int)(layout.Width.ToPixels() - (Parameters.BoltInset.ToPixels() + layout.BoltGeometry.Base.ToPixels() / 2f)), (int)(layout.Height.ToPixels() - Parameters.BoltRowHeight.ToPixels() / 2f + layout.BoltGeometry.Base.ToPixels() / 2f))), g);
+        bolt.DrawArrow(Point.Add(p, new Size((int)(Parameters.Spacing.ToPixels() + layout.BoltGeometry.Base.ToPixels() / 2f), (int)(layout.Height.ToPixels() - Parameters.DefaultOffset.ToPixels() / 2f + layout.BoltGeometry.Base.ToPixels() / 2f))), g);
+        bolt.DrawArrow(Point.Add(p, new Size((int)(layout.Width.ToPixels() - (Parameters.Spacing.ToPixels() + layout.BoltGeometry.Base.ToPixels() / 2f)), (int)(layout.Height.ToPixels() - Parameters.DefaultOffset.ToPixels() / 2f + layout.BoltGeometry.Base.ToPixels() / 2f))), g);
         // The dots sit 3.75 in either side of the centre line.
-        bolt.DrawDot(Point.Add(p, new Size((int)(layout.Width.ToPixels() / 2f + Dimension.FromInches(3.75f)), (int)(layout.Height.ToPixels() - Parameters.BoltRowHeight.ToPixels() / 2f + layout.BoltGeometry.Base.ToPixels() / 2f))), g);
-        bolt.DrawDot(Point.Add(p, new Size((int)(layout.Width.ToPixels() / 2f - Dimension.FromInches(3.75f)), (int)(layout.Height.ToPixels() - Parameters.BoltRowHeight.ToPixels() / 2f + layout.BoltGeometry.Base.ToPixels() / 2f))), g);
+        bolt.DrawDot(Point.Add(p, new Size((int)(layout.Width.ToPixels() / 2f + Dimension.FromInches(3.75f)), (int)(layout.Height.ToPixels() - Parameters.DefaultOffset.ToPixels() / 2f + layout.BoltGeometry.Base.ToPixels() / 2f))), g);
+        bolt.DrawDot(Point.Add(p, new Size((int)(layout.Width.ToPixels() / 2f - Dimension.FromInches(3.75f)), (int)(layout.Height.ToPixels() - Parameters.DefaultOffset.ToPixels() / 2f + layout.BoltGeometry.Base.ToPixels() / 2f))), g);
     }
 
     /// <summary>
@@ -212,7 +212,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         Point q2;
         // This is the distance from the layout's left edge to the plate column, plus 2 in.
         // Example: width 20 in and span 12 in give 4 + 2 = 6 in.
-        float halfSpan = layout.Width.ToPixels() / 2f - Parameters.PlateSpan.ToPixels() / 2f + Dimension.FromInches(2);
+        float halfSpan = layout.Width.ToPixels() / 2f - Parameters.BoltLength.ToPixels() / 2f + Dimension.FromInches(2);
         Dimension minLength = new Dimension(halfSpan, DimensionUnit.None);
         Dimension highestElevation = new Dimension(0.0f, DimensionUnit.Fraction);
 
@@ -234,7 +234,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             if (minLength.ToPixels() > layout.MountPlate1.NominalSize.ToPixels() * 1.5f + layout.MountPlate1.Length.ToPixels())
                 layout.MountPlate1.Length = new Dimension(minLength.ToPixels() - layout.MountPlate1.NominalSize.ToPixels() * 1.5f, DimensionUnit.None);
 
-            q2 = Point.Add(p, new Size((int)((layout.Width.ToPixels() - Parameters.PlateSpan.ToPixels()) / 2.0f), (int)(layout.Height.ToPixels() - (Parameters.LowerPlateRise.ToPixels() + Parameters.UpperPlateGap.ToPixels()))));
+            q2 = Point.Add(p, new Size((int)((layout.Width.ToPixels() - Parameters.BoltLength.ToPixels()) / 2.0f), (int)(layout.Height.ToPixels() - (Parameters.EdgeMargin.ToPixels() + Parameters.EdgeSpacing.ToPixels()))));
             if (layout.MountPlate1.IsElbow)
                 layout.MountPlate1.DrawFlangeSeat(BoltSide.Top, q2, g);
             else
@@ -247,7 +247,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             if (minLength.ToPixels() > layout.MountPlate4.NominalSize.ToPixels() * 1.5f + layout.MountPlate4.Length.ToPixels())
                 layout.MountPlate4.Length = new Dimension(minLength.ToPixels() - layout.MountPlate4.NominalSize.ToPixels() * 1.5f, DimensionUnit.None);
 
-            q2 = Point.Add(p, new Size((int)(layout.Width.ToPixels() - (layout.Width.ToPixels() - Parameters.PlateSpan.ToPixels()) / 2.0f), (int)(layout.Height.ToPixels() - Parameters.LowerPlateRise.ToPixels() - Parameters.UpperPlateGap.ToPixels())));
+            q2 = Point.Add(p, new Size((int)(layout.Width.ToPixels() - (layout.Width.ToPixels() - Parameters.BoltLength.ToPixels()) / 2.0f), (int)(layout.Height.ToPixels() - Parameters.EdgeMargin.ToPixels() - Parameters.EdgeSpacing.ToPixels())));
             if (layout.MountPlate4.IsElbow)
                 layout.MountPlate4.DrawFlangeOutline(BoltSide.Top, q2, g);
             else
@@ -270,7 +270,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             if (minLength.ToPixels() > layout.MountPlate2.NominalSize.ToPixels() * 1.5f + layout.MountPlate2.Length.ToPixels())
                 layout.MountPlate2.Length = new Dimension(minLength.ToPixels() - layout.MountPlate2.NominalSize.ToPixels() * 1.5f, DimensionUnit.None);
 
-            q2 = Point.Add(p, new Size((int)((layout.Width.ToPixels() - Parameters.PlateSpan.ToPixels()) / 2.0f), (int)(layout.Height.ToPixels() - Parameters.LowerPlateRise.ToPixels())));
+            q2 = Point.Add(p, new Size((int)((layout.Width.ToPixels() - Parameters.BoltLength.ToPixels()) / 2.0f), (int)(layout.Height.ToPixels() - Parameters.EdgeMargin.ToPixels())));
             if (layout.MountPlate2.IsElbow)
                 layout.MountPlate2.DrawFlangeSeat(BoltSide.Bottom, q2, g);
             else
@@ -283,7 +283,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             if (minLength.ToPixels() > layout.MountPlate3.NominalSize.ToPixels() * 1.5f + layout.MountPlate3.Length.ToPixels())
                 layout.MountPlate3.Length = new Dimension(minLength.ToPixels() - layout.MountPlate3.NominalSize.ToPixels() * 1.5f, DimensionUnit.None);
 
-            q2 = Point.Add(p, new Size((int)(layout.Width.ToPixels() - (layout.Width.ToPixels() - Parameters.PlateSpan.ToPixels()) / 2.0f), (int)(layout.Height.ToPixels() - Parameters.LowerPlateRise.ToPixels())));
+            q2 = Point.Add(p, new Size((int)(layout.Width.ToPixels() - (layout.Width.ToPixels() - Parameters.BoltLength.ToPixels()) / 2.0f), (int)(layout.Height.ToPixels() - Parameters.EdgeMargin.ToPixels())));
             if (layout.MountPlate3.IsElbow)
                 layout.MountPlate3.DrawFlangeOutline(BoltSide.Bottom, q2, g);
             else

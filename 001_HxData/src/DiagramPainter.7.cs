@@ -5,11 +5,11 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 {
 	internal virtual void DrawDimension(Point a, Graphics b, bool c)
 	{
-		if (this.Parameters.xlp != Anchor3.xli)
+		if (this.Parameters.PlateMode != Anchor3.xli)
 		{
-			float shift = this.Parameters.xks.sqb();
-			SizeF size = new SizeF(this.Parameters.xku.sqb() + Dimension.spz(0.5f), this.Parameters.xkt.sqb() + this.Parameters.xks.sqb());
-			if (this.Parameters.xkb && this.Parameters.xkc == Anchor2.xkp)
+			float shift = this.Parameters.LeftOffset.sqb();
+			SizeF size = new SizeF(this.Parameters.ExtraOffset.sqb() + Dimension.spz(0.5f), this.Parameters.LabelSize.sqb() + this.Parameters.LeftOffset.sqb());
+			if (this.Parameters.IsSimple && this.Parameters.Orientation == Anchor2.xkp)
 			{
 				size.Height += Dimension.spz(1.75f);
 			}
@@ -32,7 +32,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 			body.Inflate(-1, 0);
 			body.Offset(0, -4);
 			b.FillRectangle(Brushes.White, body);
-			if (this.Parameters.xkb && this.Parameters.xkc == Anchor2.xkp)
+			if (this.Parameters.IsSimple && this.Parameters.Orientation == Anchor2.xkp)
 			{
 				Size footSize = new Size((int)Dimension.spz(0.75f), (int)Dimension.spz(0.5f));
 				// This uses the body after the 4 px lift, so the feet sit relative to its moved
@@ -54,35 +54,35 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 				b.FillRectangle(Brushes.White, foot);
 			}
 		}
-		if (this.Parameters.xlp == Anchor3.xlj)
+		if (this.Parameters.PlateMode == Anchor3.xlj)
 		{
 			float margin = 0.5f;
-			float halfSpan = this.Parameters.xku.sqb() / 2f + Dimension.spz(margin);
+			float halfSpan = this.Parameters.ExtraOffset.sqb() / 2f + Dimension.spz(margin);
 			int gap = (int)Dimension.spz(0.0625f);
-			float shift = this.Parameters.xks.sqb();
+			float shift = this.Parameters.LeftOffset.sqb();
 			// A shift of exactly zero takes the else branch, so the markers sit 1 unit up rather
 			// than 0.75.
 			if (shift > 0f)
 			{
-				this.Parameters.xlo.snb(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + halfSpan + (float)gap), -(int)Dimension.spz(0.75f))), b);
-				this.Parameters.xlo.sna(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - halfSpan - (float)gap), -(int)Dimension.spz(0.75f))), b);
+				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + halfSpan + (float)gap), -(int)Dimension.spz(0.75f))), b);
+				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - halfSpan - (float)gap), -(int)Dimension.spz(0.75f))), b);
 			}
 			else
 			{
-				this.Parameters.xlo.snb(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + halfSpan + (float)gap), -(int)(Dimension.spz(1f) + Math.Abs(shift)))), b);
-				this.Parameters.xlo.sna(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - halfSpan - (float)gap), -(int)(Dimension.spz(1f) + Math.Abs(shift)))), b);
+				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + halfSpan + (float)gap), -(int)(Dimension.spz(1f) + Math.Abs(shift)))), b);
+				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - halfSpan - (float)gap), -(int)(Dimension.spz(1f) + Math.Abs(shift)))), b);
 			}
 			if (shift > 0f)
 			{
-				b.DrawRectangle(Pens.Black, new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - this.Parameters.xku.sqb() / 2f), -(int)Dimension.spz(1.375f))), new Size((int)this.Parameters.xku.sqb(), (int)Dimension.spz(0.75f))));
+				b.DrawRectangle(Pens.Black, new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - this.Parameters.ExtraOffset.sqb() / 2f), -(int)Dimension.spz(1.375f))), new Size((int)this.Parameters.ExtraOffset.sqb(), (int)Dimension.spz(0.75f))));
 			}
 			else
 			{
-				b.DrawRectangle(Pens.Black, new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - this.Parameters.xku.sqb() / 2f), -(int)(Dimension.spz(1.375f) + Math.Abs(shift)))), new Size((int)this.Parameters.xku.sqb(), (int)Dimension.spz(0.75f))));
+				b.DrawRectangle(Pens.Black, new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - this.Parameters.ExtraOffset.sqb() / 2f), -(int)(Dimension.spz(1.375f) + Math.Abs(shift)))), new Size((int)this.Parameters.ExtraOffset.sqb(), (int)Dimension.spz(0.75f))));
 			}
 			// The fill comes before the outline so the core covers earlier strokes beneath it. It
 			// moves by the same negative shift as the rectangle above, keeping the two aligned.
-			Rectangle core = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - this.Parameters.xku.sqb() / 2f), -(int)Dimension.spz(1.75f))), new Size((int)this.Parameters.xku.sqb(), (int)Dimension.spz(2f)));
+			Rectangle core = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - this.Parameters.ExtraOffset.sqb() / 2f), -(int)Dimension.spz(1.75f))), new Size((int)this.Parameters.ExtraOffset.sqb(), (int)Dimension.spz(2f)));
 			if (shift < 0f)
 			{
 				core.Offset(0, (int)shift);
@@ -105,9 +105,9 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 			b.DrawRectangle(Pens.Black, side);
 			return;
 		}
-		if (this.Parameters.xlp == Anchor3.xln)
+		if (this.Parameters.PlateMode == Anchor3.xln)
 		{
-			Rectangle frame = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - (this.Parameters.xku.sqb() + Dimension.spz(0.5f)) / 2f), (int)(this.Parameters.xks.sqb() - this.Parameters.xkt.sqb() / 2f - Dimension.spz(0.25f)))), new Size((int)(this.Parameters.xku.sqb() + Dimension.spz(0.5f)), (int)Dimension.spz(2f)));
+			Rectangle frame = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - (this.Parameters.ExtraOffset.sqb() + Dimension.spz(0.5f)) / 2f), (int)(this.Parameters.LeftOffset.sqb() - this.Parameters.LabelSize.sqb() / 2f - Dimension.spz(0.25f)))), new Size((int)(this.Parameters.ExtraOffset.sqb() + Dimension.spz(0.5f)), (int)Dimension.spz(2f)));
 			// The outer frame ends up 1.5 units tall. The inner rectangle below shrinks 0.25 units
 			// per side and drops 0.25, so its bottom lines up with the outer bottom.
 			frame.Inflate(0, -(int)Dimension.spz(0.25f));
@@ -139,11 +139,11 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 			b.DrawLine(Pens.Black, new Point(slot2.Left, slot2.Bottom), new Point(hole.Right, hole.Bottom));
 			return;
 		}
-		if (this.Parameters.xlp == Anchor3.xlo)
+		if (this.Parameters.PlateMode == Anchor3.xlo)
 		{
 			Rectangle boss = new Rectangle(a, new Size((int)Dimension.spz(0.75f), (int)Dimension.spz(1.18f)));
 			// The boss is centred, and its bottom edge lands xks below a.
-			boss.Offset((int)(layout.Width.sqb() / 2f - (float)boss.Width / 2f), (int)(this.Parameters.xks.sqb() - (float)boss.Height));
+			boss.Offset((int)(layout.Width.sqb() / 2f - (float)boss.Width / 2f), (int)(this.Parameters.LeftOffset.sqb() - (float)boss.Height));
 			b.DrawRectangle(Pens.Black, boss);
 			float spacing = 0.2f;
 			Size lugSize = new Size((int)Dimension.spz(0.375f), (int)Dimension.spz(1f));
@@ -155,24 +155,24 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 			b.DrawRectangle(Pens.Black, rightLug);
 			return;
 		}
-		if (this.Parameters.xlp != Anchor3.xlk && this.Parameters.xlp != Anchor3.xll && this.Parameters.xlp != Anchor3.xlm)
+		if (this.Parameters.PlateMode != Anchor3.xlk && this.Parameters.PlateMode != Anchor3.xll && this.Parameters.PlateMode != Anchor3.xlm)
 		{
 			return;
 		}
 		Dimension depth = new Dimension(35f, DimensionUnit.xhu);
-		Dimension plateHeight = this.Parameters.xlq.ygr();
-		Dimension plateWidth = this.Parameters.xlr.ygr();
-		float spread = this.Parameters.xku.sqb() / 2f + plateWidth.sqb();
+		Dimension plateHeight = this.Parameters.ResolvedOffset.ygr();
+		Dimension plateWidth = this.Parameters.InnerMargin.ygr();
+		float spread = this.Parameters.ExtraOffset.sqb() / 2f + plateWidth.sqb();
 		int clearance = (int)Dimension.sqf(5f);
-		float drop = this.Parameters.xks.sqb();
-		Rectangle column = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - this.Parameters.xku.sqb() / 2f), -(int)depth.sqb())), new Size((int)this.Parameters.xku.sqb(), (int)Dimension.sqf(40f)));
+		float drop = this.Parameters.LeftOffset.sqb();
+		Rectangle column = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - this.Parameters.ExtraOffset.sqb() / 2f), -(int)depth.sqb())), new Size((int)this.Parameters.ExtraOffset.sqb(), (int)Dimension.sqf(40f)));
 		if (drop < 0f)
 		{
 			column.Offset(0, (int)drop);
 		}
 		// Each outer plate is xln wide and touches the outer side of its inner plate. The inner
 		// plate stays clearance away from the column.
-		Rectangle plate = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - spread - (float)clearance - this.Parameters.xln.sqb()), -(int)depth.sqb())), new Size((int)this.Parameters.xln.sqb(), (int)plateHeight.sqb()));
+		Rectangle plate = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - spread - (float)clearance - this.Parameters.GuideGap.sqb()), -(int)depth.sqb())), new Size((int)this.Parameters.GuideGap.sqb(), (int)plateHeight.sqb()));
 		if (drop < 0f)
 		{
 			plate.Height += (int)Math.Abs(drop);
@@ -187,17 +187,17 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 		b.DrawRectangle(Pens.Black, plate);
 		// Markers are drawn only for xlm, for xlk when c is false, and for xll when c is true.
 		// Later white fills from the column and inner plates paint over any overlap.
-		if ((!c && this.Parameters.xlp == Anchor3.xlk) || (c && this.Parameters.xlp == Anchor3.xll) || this.Parameters.xlp == Anchor3.xlm)
+		if ((!c && this.Parameters.PlateMode == Anchor3.xlk) || (c && this.Parameters.PlateMode == Anchor3.xll) || this.Parameters.PlateMode == Anchor3.xlm)
 		{
 			if (drop > 0f)
 			{
-				this.Parameters.xlo.snb(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + spread + (float)clearance), -(int)Dimension.spz(0.75f))), b);
-				this.Parameters.xlo.sna(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - spread - (float)clearance), -(int)Dimension.spz(0.75f))), b);
+				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + spread + (float)clearance), -(int)Dimension.spz(0.75f))), b);
+				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - spread - (float)clearance), -(int)Dimension.spz(0.75f))), b);
 			}
 			else
 			{
-				this.Parameters.xlo.snb(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + spread + (float)clearance), -(int)(Dimension.spz(1f) + Math.Abs(drop)))), b);
-				this.Parameters.xlo.sna(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - spread - (float)clearance), -(int)(Dimension.spz(1f) + Math.Abs(drop)))), b);
+				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + spread + (float)clearance), -(int)(Dimension.spz(1f) + Math.Abs(drop)))), b);
+				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - spread - (float)clearance), -(int)(Dimension.spz(1f) + Math.Abs(drop)))), b);
 			}
 		}
 		b.FillRectangle(Brushes.White, column);
@@ -217,14 +217,14 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
 	internal virtual void DrawTicks(Point a, Graphics b)
 	{
-		Dimension inset = new Dimension(this.Parameters.xlm.spz() - this.Parameters.xki.spz(), DimensionUnit.xhv);
-		float top = layout.Height.sqb() - this.Parameters.xlm.sqb() - this.Parameters.xll.sqb();
-		float bottom = layout.Height.sqb() - this.Parameters.xlm.sqb();
+		Dimension inset = new Dimension(this.Parameters.EdgeMargin.spz() - this.Parameters.DefaultOffset.spz(), DimensionUnit.xhv);
+		float top = layout.Height.sqb() - this.Parameters.EdgeMargin.sqb() - this.Parameters.EdgeSpacing.sqb();
+		float bottom = layout.Height.sqb() - this.Parameters.EdgeMargin.sqb();
 		float tickWidth = layout.BoltGeometry.xml.sqb() * 1.5f;
 		float right = layout.Width.sqb();
 		// This assumes xll exceeds 2.5 × inset, otherwise the height is zero or negative. For
 		// example, xll 100 and inset 8 give a fill from top+10 to bottom−10.
-		Size tickSize = new Size((int)tickWidth, (int)(this.Parameters.xll.sqb() - 2.5f * inset.sqb()));
+		Size tickSize = new Size((int)tickWidth, (int)(this.Parameters.EdgeSpacing.sqb() - 2.5f * inset.sqb()));
 		// Starting at x = −1, and on the right ending 2 px past the edge, lets the fills cover the
 		// border lines where each bracket meets the edge.
 		b.FillRectangle(Brushes.White, new Rectangle(Point.Add(a, new Size(-1, (int)(top + 1.25f * inset.sqb()))), tickSize));

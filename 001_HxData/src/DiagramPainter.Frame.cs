@@ -7,16 +7,16 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
     internal virtual void DrawFrame(
         Point anchorPoint, Point framePoint, Graphics g, int markerCount)
     {
-        int topOffset = (int)this.Parameters.TopOffset.ToPixels();
+        int topOffset = (int)this.Parameters.LeftOffset.ToPixels();
 
         Rectangle clampRect = new Rectangle(
             Point.Add(framePoint, new Size((int)this.Layout.Thickness.ToPixels(), topOffset)),
-            new Size((int)Dimension.InchesToPixels(0.5f), (int)this.Parameters.UpperBarHeight.ToPixels()));
+            new Size((int)Dimension.InchesToPixels(0.5f), (int)this.Parameters.LabelSize.ToPixels()));
 
         // Open and Ribbed have no clamp plate. The zero width lets the upper bar start at the
         // clamp location and take the full guide length, while the clamp height still sizes the
         // bar.
-        if (this.Parameters.Clamp == ClampKind.Open || this.Parameters.Clamp == ClampKind.Ribbed) {
+        if (this.Parameters.MountType == ClampKind.Open || this.Parameters.MountType == ClampKind.Ribbed) {
             clampRect.Width = 0;
         } else {
             g.DrawRectangle(Pens.Black, clampRect);
@@ -29,7 +29,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         g.DrawRectangle(Pens.Black, upperBar);
 
         // The rib lines are at fixed depths and do not scale with UpperBarHeight.
-        if (this.Parameters.Clamp == ClampKind.Ribbed) {
+        if (this.Parameters.MountType == ClampKind.Ribbed) {
             g.DrawLine(Pens.Black,
                 Point.Add(upperBar.Location, new Size(0, (int)Dimension.InchesToPixels(0.25f))),
                 Point.Add(upperBar.Location, new Size(upperBar.Width, (int)Dimension.InchesToPixels(0.25f))));
@@ -41,13 +41,13 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                 Point.Add(upperBar.Location, new Size(upperBar.Width, (int)Dimension.InchesToPixels(1.91f))));
         }
 
-        if (this.Parameters.ShowGuideSlots) {
-            if (this.Parameters.SlotStyle == Anchor2.Slot) {
+        if (this.Parameters.IsSimple) {
+            if (this.Parameters.Orientation == Anchor2.Slot) {
                 // The slot is 3 in shorter than the upper bar, and shorter again by the back post
                 // width. For example, a 40 in bar with a 4 in post gives a 33 in slot.
                 float slotWidth = upperBar.Width - Dimension.InchesToPixels(3f);
                 if (this.Layout.DrawBackPost) {
-                    slotWidth -= this.Parameters.BackPostWidth.ToPixels();
+                    slotWidth -= this.Parameters.TopGap.ToPixels();
                 }
 
                 // The slot hangs below the clamp, starts 1/16 in in from the clamp's left edge,
@@ -59,10 +59,10 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                 g.DrawLine(Pens.Black,
                     Point.Add(slot.Location, new Size(0, (int)Dimension.InchesToPixels(1.25f))),
                     Point.Add(slot.Location, new Size(slot.Width, (int)Dimension.InchesToPixels(1.25f))));
-            } else if (this.Parameters.SlotStyle == Anchor2.Holes) {
+            } else if (this.Parameters.Orientation == Anchor2.Holes) {
                 float railWidth = upperBar.Width - Dimension.MillimetersToPixels(35f);
                 if (this.Layout.DrawBackPost) {
-                    railWidth -= this.Parameters.BackPostWidth.ToPixels();
+                    railWidth -= this.Parameters.TopGap.ToPixels();
                 }
 
                 var railHeight = new Dimension(5f, DimensionUnit.Millimeter);
@@ -105,7 +105,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         }
 
         if (this.Layout.HasRearGuide) {
-            if (this.Parameters.HeadStyle == Anchor3.Center) {
+            if (this.Parameters.PlateMode == Anchor3.Center) {
                 // The stop is drawn only without a back post. It is a 0.5 in square that sits
                 // above the bar, starting 0.75 in before the bar's right end.
                 if (!this.Layout.DrawBackPost) {
@@ -121,16 +121,16 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                 // The centre head spans the frame thickness plus one HeadWidth on each side, and
                 // its top is 2.5 in above the anchor.
                 Rectangle head = new Rectangle(
-                    Point.Subtract(anchorPoint, new Size((int)this.Parameters.HeadWidth.ToPixels(), (int)Dimension.InchesToPixels(2.5f))),
+                    Point.Subtract(anchorPoint, new Size((int)this.Parameters.GuideGap.ToPixels(), (int)Dimension.InchesToPixels(2.5f))),
                     new Size(
-                        (int)(this.Layout.Thickness.ToPixels() + this.Parameters.HeadWidth.ToPixels() * 2f),
+                        (int)(this.Layout.Thickness.ToPixels() + this.Parameters.GuideGap.ToPixels() * 2f),
                         (int)Dimension.InchesToPixels(4.75f)));
                 // A negative TopOffset grows the head by its size and moves it up by the same
                 // amount, so the bottom edge stays fixed. For example, -1 in turns a 4.75 in head
                 // into 5.75 in and raises its top by 1 in.
-                if (this.Parameters.TopOffset.GetValue() < 0f) {
-                    head.Height += (int)Math.Abs(this.Parameters.TopOffset.ToPixels());
-                    head.Offset(0, (int)this.Parameters.TopOffset.ToPixels());
+                if (this.Parameters.LeftOffset.GetValue() < 0f) {
+                    head.Height += (int)Math.Abs(this.Parameters.LeftOffset.ToPixels());
+                    head.Offset(0, (int)this.Parameters.LeftOffset.ToPixels());
                 }
                 // Filling white before outlining hides the bars and slots drawn earlier under the
                 // head. The lower bar is drawn last, so it is never covered.
@@ -142,29 +142,29 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                     Point centerMarker = Point.Add(head.Location, new Size(
                         (int)(head.Width / 2f),
                         (int)Dimension.InchesToPixels(1.75f)));
-                    this.Parameters.HeadMarker.DrawCircle(centerMarker, g);
+                    this.Parameters.GuideSize.DrawCircle(centerMarker, g);
                 } else if (markerCount == 2) {
                     // With two markers, each one is centred in one HeadWidth overhang.
                     Point leftMarker = Point.Add(head.Location, new Size(
-                        (int)(this.Parameters.HeadWidth.ToPixels() / 2f),
+                        (int)(this.Parameters.GuideGap.ToPixels() / 2f),
                         (int)Dimension.InchesToPixels(1.75f)));
-                    this.Parameters.HeadMarker.DrawCircle(leftMarker, g);
+                    this.Parameters.GuideSize.DrawCircle(leftMarker, g);
                     Point rightMarker = Point.Add(head.Location, new Size(
-                        (int)(head.Width - this.Parameters.HeadWidth.ToPixels() / 2f),
+                        (int)(head.Width - this.Parameters.GuideGap.ToPixels() / 2f),
                         (int)Dimension.InchesToPixels(1.75f)));
-                    this.Parameters.HeadMarker.DrawCircle(rightMarker, g);
+                    this.Parameters.GuideSize.DrawCircle(rightMarker, g);
                 }
-            } else if (this.Parameters.HeadStyle == Anchor3.Left) {
+            } else if (this.Parameters.PlateMode == Anchor3.Left) {
                 var headDrop = new Dimension(35f, DimensionUnit.Millimeter);
-                var headHeight = this.Parameters.HeadHeight.ToDimension();
-                var neckWidth = this.Parameters.HeadNeckWidth.ToDimension();
+                var headHeight = this.Parameters.ResolvedOffset.Copy();
+                var neckWidth = this.Parameters.InnerMargin.Copy();
 
                 Rectangle head = new Rectangle(
                     Point.Subtract(anchorPoint, new Size(0, (int)headDrop.ToPixels())),
-                    new Size((int)this.Parameters.HeadWidth.ToPixels(), (int)headHeight.ToPixels()));
-                if (this.Parameters.TopOffset.GetValue() < 0f) {
-                    head.Height += (int)Math.Abs(this.Parameters.TopOffset.ToPixels());
-                    head.Offset(0, (int)this.Parameters.TopOffset.ToPixels());
+                    new Size((int)this.Parameters.GuideGap.ToPixels(), (int)headHeight.ToPixels()));
+                if (this.Parameters.LeftOffset.GetValue() < 0f) {
+                    head.Height += (int)Math.Abs(this.Parameters.LeftOffset.ToPixels());
+                    head.Offset(0, (int)this.Parameters.LeftOffset.ToPixels());
                 }
                 // The head is moved left by the neck width. The neck is then drawn at the head's
                 // new left edge, using the same rectangle with only its width changed.
@@ -183,18 +183,18 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                 Point markerPoint = Point.Add(head.Location, new Size(
                     (int)(markerInset.ToPixels() + neckWidth.ToPixels()),
                     (int)markerInset.ToPixels()));
-                this.Parameters.HeadMarker.DrawCircle(markerPoint, g);
-            } else if (this.Parameters.HeadStyle == Anchor3.Right) {
+                this.Parameters.GuideSize.DrawCircle(markerPoint, g);
+            } else if (this.Parameters.PlateMode == Anchor3.Right) {
                 var headDrop = new Dimension(35f, DimensionUnit.Millimeter);
-                var headHeight = this.Parameters.HeadHeight.ToDimension();
-                var neckWidth = this.Parameters.HeadNeckWidth.ToDimension();
+                var headHeight = this.Parameters.ResolvedOffset.Copy();
+                var neckWidth = this.Parameters.InnerMargin.Copy();
 
                 Rectangle head = new Rectangle(
                     Point.Subtract(anchorPoint, new Size(0, (int)headDrop.ToPixels())),
-                    new Size((int)this.Parameters.HeadWidth.ToPixels(), (int)headHeight.ToPixels()));
-                if (this.Parameters.TopOffset.GetValue() < 0f) {
-                    head.Height += (int)Math.Abs(this.Parameters.TopOffset.ToPixels());
-                    head.Offset(0, (int)this.Parameters.TopOffset.ToPixels());
+                    new Size((int)this.Parameters.GuideGap.ToPixels(), (int)headHeight.ToPixels()));
+                if (this.Parameters.LeftOffset.GetValue() < 0f) {
+                    head.Height += (int)Math.Abs(this.Parameters.LeftOffset.ToPixels());
+                    head.Offset(0, (int)this.Parameters.LeftOffset.ToPixels());
                 }
                 g.FillRectangle(Brushes.White, head);
                 g.DrawRectangle(Pens.Black, head);
@@ -209,19 +209,19 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                 Point markerPoint = Point.Add(head.Location, new Size(
                     (int)markerInset.ToPixels(),
                     (int)markerInset.ToPixels()));
-                this.Parameters.HeadMarker.DrawCircle(markerPoint, g);
-            } else if (this.Parameters.HeadStyle == Anchor3.Both) {
+                this.Parameters.GuideSize.DrawCircle(markerPoint, g);
+            } else if (this.Parameters.PlateMode == Anchor3.Both) {
                 var headDrop = new Dimension(35f, DimensionUnit.Millimeter);
-                var headHeight = this.Parameters.HeadHeight.ToDimension();
-                var neckWidth = this.Parameters.HeadNeckWidth.ToDimension();
+                var headHeight = this.Parameters.ResolvedOffset.Copy();
+                var neckWidth = this.Parameters.InnerMargin.Copy();
                 var markerInset = new Dimension(17f, DimensionUnit.Millimeter);
 
                 Rectangle head = new Rectangle(
-                    Point.Subtract(anchorPoint, new Size((int)this.Parameters.HeadWidth.ToPixels(), (int)headDrop.ToPixels())),
-                    new Size((int)this.Parameters.HeadWidth.ToPixels(), (int)headHeight.ToPixels()));
-                if (this.Parameters.TopOffset.GetValue() < 0f) {
-                    head.Height += (int)Math.Abs(this.Parameters.TopOffset.ToPixels());
-                    head.Offset(0, (int)this.Parameters.TopOffset.ToPixels());
+                    Point.Subtract(anchorPoint, new Size((int)this.Parameters.GuideGap.ToPixels(), (int)headDrop.ToPixels())),
+                    new Size((int)this.Parameters.GuideGap.ToPixels(), (int)headHeight.ToPixels()));
+                if (this.Parameters.LeftOffset.GetValue() < 0f) {
+                    head.Height += (int)Math.Abs(this.Parameters.LeftOffset.ToPixels());
+                    head.Offset(0, (int)this.Parameters.LeftOffset.ToPixels());
                 }
                 g.FillRectangle(Brushes.White, head);
                 g.DrawRectangle(Pens.Black, head);
@@ -237,16 +237,16 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                 Point markerPoint = Point.Add(head.Location, new Size(
                     (int)markerInset.ToPixels(),
                     (int)markerInset.ToPixels()));
-                this.Parameters.HeadMarker.DrawCircle(markerPoint, g);
+                this.Parameters.GuideSize.DrawCircle(markerPoint, g);
 
                 // The right head starts past the frame thickness, which mirrors the left head
                 // about the frame.
                 head = new Rectangle(
                     Point.Add(anchorPoint, new Size((int)this.Layout.Thickness.ToPixels(), -(int)headDrop.ToPixels())),
-                    new Size((int)this.Parameters.HeadWidth.ToPixels(), (int)headHeight.ToPixels()));
-                if (this.Parameters.TopOffset.GetValue() < 0f) {
-                    head.Height += (int)Math.Abs(this.Parameters.TopOffset.ToPixels());
-                    head.Offset(0, (int)this.Parameters.TopOffset.ToPixels());
+                    new Size((int)this.Parameters.GuideGap.ToPixels(), (int)headHeight.ToPixels()));
+                if (this.Parameters.LeftOffset.GetValue() < 0f) {
+                    head.Height += (int)Math.Abs(this.Parameters.LeftOffset.ToPixels());
+                    head.Offset(0, (int)this.Parameters.LeftOffset.ToPixels());
                 }
                 g.FillRectangle(Brushes.White, head);
                 g.DrawRectangle(Pens.Black, head);
@@ -260,15 +260,15 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                 markerPoint = Point.Add(head.Location, new Size(
                     (int)(markerInset.ToPixels() + neckWidth.ToPixels()),
                     (int)markerInset.ToPixels()));
-                this.Parameters.HeadMarker.DrawCircle(markerPoint, g);
+                this.Parameters.GuideSize.DrawCircle(markerPoint, g);
             }
         }
 
         Rectangle lowerBar = new Rectangle(
             Point.Add(framePoint, new Size(
                 (int)layout.Thickness.ToPixels(),
-                (int)(this.Layout.Height.ToPixels() - this.Parameters.LowerBarOffset.ToPixels()))),
-            new Size((int)this.Layout.LowerGuideBarLength.ToPixels(), (int)this.Parameters.LowerBarHeight.ToPixels()));
+                (int)(this.Layout.Height.ToPixels() - this.Parameters.RightOffset.ToPixels()))),
+            new Size((int)this.Layout.LowerGuideBarLength.ToPixels(), (int)this.Parameters.LabelOffset.ToPixels()));
         g.DrawRectangle(Pens.Black, lowerBar);
     }
 
@@ -281,13 +281,13 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
         // The base length value is read as inches whatever its unit, and the post is 2 in shorter.
         var postLength = new Dimension(baseLength.GetValue() - 2f, DimensionUnit.Inch);
-        int topOffset = (int)this.Parameters.TopOffset.ToPixels();
+        int topOffset = (int)this.Parameters.LeftOffset.ToPixels();
 
         if (layout.DrawBackPost) {
             Rectangle post = new Rectangle(framePoint, new Size((int)postLength.ToPixels(), topOffset));
             g.FillRectangle(Brushes.White, post);
             g.DrawRectangle(Pens.Black, post);
-            this.PaintScale(anchorPoint, g, postLength, this.Parameters.TopOffset);
+            this.PaintScale(anchorPoint, g, postLength, this.Parameters.LeftOffset);
         }
 
         if (layout.HasRearGuide) {
@@ -338,19 +338,19 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
     internal virtual void DrawBody(Point origin, Graphics g)
     {
-        int topOffset = (int)this.Parameters.TopOffset.ToPixels();
+        int topOffset = (int)this.Parameters.LeftOffset.ToPixels();
 
         // This body draws the upper bar at full length and has no clamp plate.
         Rectangle upperBar = new Rectangle(
             Point.Add(origin, new Size((int)layout.Thickness.ToPixels(), topOffset)),
-            new Size((int)this.Layout.UpperGuideBarLength.ToPixels(), (int)this.Parameters.UpperBarHeight.ToPixels()));
+            new Size((int)this.Layout.UpperGuideBarLength.ToPixels(), (int)this.Parameters.LabelSize.ToPixels()));
         g.DrawRectangle(Pens.Black, upperBar);
 
         Rectangle lowerBar = new Rectangle(
             Point.Add(origin, new Size(
                 (int)layout.Thickness.ToPixels(),
-                (int)(this.Layout.Height.ToPixels() - this.Parameters.LowerBarOffset.ToPixels()))),
-            new Size((int)this.Layout.LowerGuideBarLength.ToPixels(), (int)this.Parameters.LowerBarHeight.ToPixels()));
+                (int)(this.Layout.Height.ToPixels() - this.Parameters.RightOffset.ToPixels()))),
+            new Size((int)this.Layout.LowerGuideBarLength.ToPixels(), (int)this.Parameters.LabelOffset.ToPixels()));
         g.DrawRectangle(Pens.Black, lowerBar);
     }
 
@@ -358,10 +358,10 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         Point anchorPoint, Point framePoint, Graphics g)
     {
         var postLength = new Dimension(baseLength.GetValue() - 2f, DimensionUnit.Inch);
-        int topOffset = (int)this.Parameters.TopOffset.ToPixels();
+        int topOffset = (int)this.Parameters.LeftOffset.ToPixels();
 
         if (this.Layout.DrawBackPost) {
-            this.PaintScale(anchorPoint, g, postLength, this.Parameters.TopOffset);
+            this.PaintScale(anchorPoint, g, postLength, this.Parameters.LeftOffset);
 
             // The post fills the lower half of the top band. For a 40 px offset it runs from y 25
             // to 41 below framePoint.

@@ -25,6 +25,37 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
     private static bool isLocked;
 
+    /// <summary>
+    /// The bolted frame of a model: frame plates, bolt panel, plate pack, guide bars, the A, base
+    /// and total lengths, and the eight nozzle positions. The frame model is built before the
+    /// layout, whose last step hands the layout to it and recomputes it.
+    /// </summary>
+    public DiagramPainter(Dimension frameHeight, Dimension frameWidth, Dimension frameThickness,
+        Dimension moveableFrameHeight, bool drawBackPost, DualPanel boltAssy, Descriptor plateAssy,
+        Dimension upperGuideBarLength, Dimension lowerGuideBarLength, Dimension aDim, Dimension bBaseDim,
+        Dimension cDim, HxData.Model.PressureClassCodes pressureClass, Nozzle s1, Nozzle s2, Nozzle s3,
+        Nozzle s4, Nozzle m1, Nozzle m2, Nozzle m3, Nozzle m4, NozzleCode superChangerType)
+    {
+        this.arrangement = boltAssy;
+        this.header = plateAssy;
+        this.cellSize = aDim;
+        this.baseLength = bBaseDim;
+        this.baseSize = cDim;
+        this.layout2 = CreateFrameModel(superChangerType);
+        this.layout = new FrameLayout2(frameHeight, frameWidth, frameThickness, moveableFrameHeight, drawBackPost,
+            boltAssy, bBaseDim, pressureClass, upperGuideBarLength, lowerGuideBarLength, s1, s2, s3, s4,
+            m1, m2, m3, m4, this.layout2);
+    }
+
+    /// <summary>
+    /// No table ties a model's nozzle code to one of the frame presets, so every model takes the
+    /// configurable layout, the preset the others derive from.
+    /// </summary>
+    private static FrameModel CreateFrameModel(NozzleCode code)
+    {
+        return new ConfigurableLayout();
+    }
+
     internal FrameLayout2 Layout
     {
         get
@@ -102,7 +133,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         // All three sections move down by the same header offset so their bases line up.
         this.DrawBody2(Point.Add(p, new Size(0, headerOffset)), g);
         this.DrawSlot(Point.Add(middle, new Size(0, headerOffset)), g);
-        this.DrawRightSection(Point.Add(right, new Size(0, headerOffset)), g);
+        this.DrawDiagram(Point.Add(right, new Size(0, headerOffset)), g);
         this.DrawGuideLink(Point.Add(p, new Size(0, headerOffset)), Point.Add(middle, new Size(0, headerOffset)), Point.Add(right, new Size(0, headerOffset)), g);
         if (SketchBase.soh)
         {

@@ -76,7 +76,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             case BoltMode.Straight:
                 {
                     Dimension t;
-                    t = this.Parameters.RailSize.GetDimension();
+                    t = this.Parameters.SupportDepth.Copy();
                     Rectangle w = new Rectangle(Point.Subtract(b, new Size(1, 1)), new Size((int)(Layout.Width.ToPixels() * 0.2f), (int)t.ToPixels()));
                     c.FillRectangle(Brushes.White, w);
                     Rectangle x = new Rectangle(Point.Add(b, new Size((int)(Layout.Width.ToPixels() * 0.8f), -1)), new Size((int)(Layout.Width.ToPixels() * 0.2f) + 5, (int)t.ToPixels()));
@@ -109,11 +109,11 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
     internal virtual void PaintBarFrame(System.Drawing.Point a, System.Drawing.Graphics b, bool c)
     {
         // Any other mode, including StraightWithTicks, draws no lower bar frame.
-        if (this.Parameters.Mode != BoltMode.Straight)
+        if (this.Parameters.RightEndType != BoltMode.Straight)
         {
             return;
         }
-        float d = this.Parameters.BarHeight.ToPixels();
+        float d = this.Parameters.SecondarySupport.ToPixels();
         float e;
         float f;
         float g;
@@ -149,21 +149,21 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         {
             return;
         }
-        if ((this.Layout.Height.ToPixels() - (this.Layout.MoveableFrameHeight.ToPixels() + this.Parameters.BarGap.ToPixels())) < d)
+        if ((this.Layout.Height.ToPixels() - (this.Layout.MoveableFrameHeight.ToPixels() + this.Parameters.FlangeWidth.ToPixels())) < d)
         {
-            w = this.Layout.Height.ToPixels() - (this.Layout.MoveableFrameHeight.ToPixels() + this.Parameters.BarGap.ToPixels());
+            w = this.Layout.Height.ToPixels() - (this.Layout.MoveableFrameHeight.ToPixels() + this.Parameters.FlangeWidth.ToPixels());
             double x = System.Math.Atan(l / d);
             double y = (d - w) * System.Math.Tan(x);
             // When the space under the moveable frame plus gap (w) is less than the bar height d,
             // the slanted sides are cut at that depth. x is the side angle and y = (d - w) * l / d
             // is how far each side has moved out by then. For d = 40, l = 10 and w = 20, y = 5, so
             // the cut line is i + 10 wide.
-            Point ac = Point.Add(a, new SizeF(g + (float)(l - y), this.Layout.MoveableFrameHeight.ToPixels() + this.Parameters.BarGap.ToPixels()).ToSize());
+            Point ac = Point.Add(a, new SizeF(g + (float)(l - y), this.Layout.MoveableFrameHeight.ToPixels() + this.Parameters.FlangeWidth.ToPixels()).ToSize());
             Point ap = Point.Add(ac, new SizeF(i + (float)(y * 2), 0).ToSize());
             b.DrawLine(Pens.Black, ac, ap);
             // Moves the top and height down to the cut, so the post or slot below covers only the
             // part still in view.
-            e = this.Layout.MoveableFrameHeight.ToPixels() + this.Parameters.BarGap.ToPixels();
+            e = this.Layout.MoveableFrameHeight.ToPixels() + this.Parameters.FlangeWidth.ToPixels();
             d = w;
         }
         if (layout.DrawBackPost == true)
@@ -171,19 +171,19 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             float j = 0;
             float h;
             Rectangle k;
-            j = this.Parameters.PostWidth.ToPixels();
+            j = this.Parameters.TopClearance.ToPixels();
             h = f / 2;
             k = new Rectangle(Point.Add(a, new SizeF(h - j / 2, e).ToSize()), new SizeF(j, d).ToSize());
             b.DrawRectangle(Pens.Black, k);
             // The back post takes the place of the slot, so the slot is never drawn with it.
             return;
         }
-        if ((this.Parameters.Arrow == ArrowKind.Start) || (this.Parameters.Arrow == ArrowKind.Both))
+        if ((this.Parameters.Alignment == ArrowKind.Start) || (this.Parameters.Alignment == ArrowKind.Both))
         {
             float u = 0;
             Rectangle v;
-            u = this.Parameters.SlotWidth.ToPixels();
-            v = new Rectangle(Point.Add(a, new SizeF(this.Parameters.SlotCenter.ToPixels() - u / 2, e).ToSize()), new SizeF(u, d).ToSize());
+            u = this.Parameters.TopPad.ToPixels();
+            v = new Rectangle(Point.Add(a, new SizeF(this.Parameters.BoltPadding.ToPixels() - u / 2, e).ToSize()), new SizeF(u, d).ToSize());
             b.DrawRectangle(Pens.Black, v);
         }
     }

@@ -19,7 +19,7 @@ internal abstract class FittingBase : LayoutBase
     /// </summary>
     protected override void OnFrameChanged()
     {
-        if (Frame.IsVertical)
+        if (Frame.DrawBackPost)
         {
             if (SketchRenderer.SketchStyle == global::Alignment.Imperial)
             {

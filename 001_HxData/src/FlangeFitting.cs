@@ -137,7 +137,7 @@ internal sealed class FlangeFitting : FrameBase
         // assigned to Origin. Metric keeps the constructor's 2487 or 2475 mm.
         if (SketchRenderer.SketchStyle == global::Alignment.Imperial)
         {
-            Origin = Frame.Position;
+            Origin = Frame.Height;
         }
     }
 

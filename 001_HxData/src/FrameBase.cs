@@ -30,7 +30,7 @@ abstract class FrameBase : LayoutBase
     /// </summary>
     protected override void OnFrameChanged()
     {
-        if (Frame.IsSealed)
+        if (Frame.DrawBackPost)
         {
             if (SketchRenderer.SketchStyle == global::Alignment.English)
             {

@@ -25,7 +25,7 @@ public abstract class FrameConfigBase : FrameModel
 
 	protected override void OnFrameChanged()
 	{
-		if (base.OwnerFrame.IsStandard)
+		if (base.OwnerFrame.DrawBackPost)
 		{
 			// In metric mode, a locked painter leaves Alignment unchanged.
 			if (SketchBase.Mode == ComponentMode.Imperial)

@@ -4,7 +4,7 @@ using System.Drawing;
 /// <summary>
 /// This class represents a conceptual model of a frame.
 /// </summary>
-public abstract class FrameModel
+public abstract partial class FrameModel
 {
   private Dimension spacing;
 

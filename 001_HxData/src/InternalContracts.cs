@@ -39,7 +39,23 @@ internal enum SortOrder
     First = 0,
     Second = 1,
     Third = 2,
-    Fourth = 3
+    Fourth = 3,
+    // The frame sketch layouts' names (LayoutBase and its presets).
+    Ascending = 4,
+    Bracket = 5,
+    Custom = 6,
+    Descending = 7,
+    Double = 8,
+    DoubleSlide = 9,
+    None = 10,
+    Reversed = 11,
+    Single = 12,
+    Sloped = 13,
+    Straight = 14,
+    TripleSlide = 15,
+    Unsorted = 16,
+    upper = 17,
+    vertical = 18
 }
 
 /// <summary>
@@ -48,7 +64,17 @@ internal enum SortOrder
 internal enum ExportFormat
 {
     Off = 0,
-    On = 1
+    On = 1,
+    // The frame sketch layouts' names (LayoutBase and its presets).
+    Default = 2,
+    Detailed = 3,
+    DoNotAllocateLength = 4,
+    Imperial = 5,
+    Metric = 6,
+    NOT_SHUNTED = 7,
+    Outline = 8,
+    Standard = 9,
+    inch = 10
 }
 
 /// <summary>
@@ -153,14 +179,31 @@ internal enum Priority
 {
     Low = 0,
     Medium = 1,
-    High = 2
+    High = 2,
+    // The frame sketch layouts' names (LayoutBase and its presets).
+    Allowed = 3,
+    Normal = 4,
+    NotAllowed = 5,
+    Required = 6,
+    high = 7,
+    low = 8,
+    normal = 9
 }
 
 internal enum Stage
 {
     Primary = 0,
     Secondary = 1,
-    Tertiary = 2
+    Tertiary = 2,
+    // The frame sketch layouts' names (LayoutBase and its presets).
+    Detailed = 3,
+    Double = 4,
+    Final = 5,
+    Initial = 6,
+    Intermediate = 7,
+    Round = 8,
+    Single = 9,
+    Stepped = 10
 }
 
 /// <summary>

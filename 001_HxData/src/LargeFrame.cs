@@ -137,7 +137,7 @@ sealed class LargeFrame : FrameBase
         // 1910 or 1895 mm.
         if (SketchRenderer.SketchStyle == global::Alignment.English)
         {
-            this.Origin = Frame.OverallLength;
+            this.Origin = Frame.Height;
         }
     }
 

@@ -16,7 +16,7 @@ internal static class NozzleLayout {
 		bool isCrossFlowCounterFlow = fluidFlowDirection == FlowDirectionFluid.CrossFlow;
 
 		switch (fluidFlowDirection) {
-			case FlowDirectionFluid.CounterFlow:
+			case FlowDirectionFluid.CounterCurrent:
 				isCrossFlowCounterFlow = true;
 				break;
 		}

@@ -76,7 +76,7 @@ abstract class PressureProfileBase : LayoutBase
     
     // Assigned after base.OnFrameChanged, so it replaces any Origin set there or by a derived
     // handler.
-    Origin = Frame.xsg.Clone();
+    Origin = Frame.Height.Clone();
   }
        
        

@@ -90,7 +90,7 @@ internal class ProfileSpecB : ProfileSpecBase
         // of 1615 or 1610 mm.
         if (SketchRenderer.SketchStyle == global::Alignment.Imperial)
         {
-            Origin = Frame.Origin;
+            Origin = Frame.Height;
         }
         base.OnFrameChanged();
     }

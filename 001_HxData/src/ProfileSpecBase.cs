@@ -28,7 +28,7 @@ public abstract class ProfileSpecBase : LayoutBase
     {
         // If the frame is unconfigured, or metric with details shown, Direction stays as the
         // subclass set it.
-        if (Frame.IsConfigured)
+        if (Frame.DrawBackPost)
         {
             if (SketchRenderer.SketchStyle == global::Alignment.Imperial)
             {

@@ -56,7 +56,7 @@ internal sealed class ProfileSpecE : ProfileSpecBase
         if (SketchRenderer.SketchStyle == global::Alignment.Imperial)
         {
             // Replaces the constructor's 1.25 in with the frame's value on every change.
-            LabelOffset = Frame.LabelOffset;
+            LabelOffset = Frame.Clearance;
         }
         else if (SketchRenderer.SketchStyle == global::Alignment.Metric
             && (Frame.PressureClass == PressureClassCodes.S || Frame.PressureClass == PressureClassCodes.P))

@@ -64,8 +64,11 @@ public abstract class SketchBase : SketchRenderer
         DrawCenteredLabel(text, pt, g, fillBackground, useAlternateFont);
     }
 
+    public static void DrawText(string text, Point pt, Graphics g) { DrawLabel(text, pt, g); }
+
     public static Font soo() { return GetDefaultFont(); }
     public static Font GetFont() { return GetDefaultFont(); }
+    public static Font GetFont(bool useAlternateFont) { return ResolveFont(useAlternateFont); }
     public static Font GetDefaultFont(bool useAlternateFont) { return ResolveFont(useAlternateFont); }
     public static Font GetLabelFont() { return GetDefaultFont(); }
     public static Font GetSketchFont(bool useAlternateFont) { return ResolveFont(useAlternateFont); }

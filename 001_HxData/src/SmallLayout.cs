@@ -31,7 +31,7 @@ internal sealed class SmallLayout : FrameConfigBase
     {
         if (SketchBase.CurrentMode == ComponentMode.Standard)
         {
-            if (OwnerFrame.IsMirrored)
+            if (OwnerFrame.DrawBackPost)
             {
                 Alignment = ArrowKind.Left;
             }

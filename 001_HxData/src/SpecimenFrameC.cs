@@ -59,7 +59,7 @@ internal sealed class SpecimenFrameC : FrameConfigBase
 		if (SketchBase.Mode == ComponentMode.Imperial)
 		{
 			// Replaces the constructor's 1.25 in with the owner frame's value on every change.
-			base.GuideGap = base.OwnerFrame.GuideGap;
+			base.GuideGap = base.OwnerFrame.ClearanceGap;
 		}
 		else if (SketchBase.Mode == ComponentMode.Metric)
 		{

@@ -11,7 +11,7 @@ internal sealed class SpecimenFrameJ : FrameConfigLeaf
 		{
 			// In imperial mode the span length follows the owner geometry on each change. Metric
 			// mode keeps the base value.
-			base.SpanLength = base.OwnerFrame.Geometry.GetSpanLength();
+			base.SpanLength = base.OwnerFrame.Height.Copy();
 		}
 		base.OnFrameChanged();
 	}

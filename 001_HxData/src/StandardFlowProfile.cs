@@ -93,7 +93,7 @@ class StandardFlowProfile : FittingBase
     if (SketchRenderer.SketchStyle == global::Alignment.metric)
     {
       // Set before the base handler runs. Imperial Origin is never assigned in this class.
-      Origin = Frame.xsg;
+      Origin = Frame.Height;
     }
     
     base.OnFrameChanged();

@@ -62,7 +62,7 @@ class StandardFrame : FrameBase
             // Runs after the base handler, so it works on the size that handler leaves. The result
             // is stored as inches, so both display values are taken as inches. For example, 6 in.
             // minus a 0.5 in. connection thickness gives 5.5 in.
-            this.DefaultSize = new Measurement2(this.DefaultSize.ToDisplayValue() - Frame.Connection.Thickness.ToDisplayValue(), DimensionUnit.Inches);
+            this.DefaultSize = new Measurement2(this.DefaultSize.ToDisplayValue() - Frame.BoltSetItem.Diameter.ToDisplayValue(), DimensionUnit.Inches);
         }
     }
 

@@ -33,15 +33,15 @@ public class SuperChangerFrameDrawing : DiagramPainter
         // The back column sits one spacing plus half a hole diameter inside the back frame width,
         // and the front column the same amount outside the front frame width. The int casts below
         // truncate, so 12.7 becomes 12.
-        float backSpaceX = Layout.BackFrameWidth.DecimalValue - Parameters.Spacing.DecimalValue - (Parameters.FlangeBoltHoleHoleDia.DecimalValue/2);
-        float frontSpaceX = Layout.FrontFrameWidth.DecimalValue + Parameters.Spacing.DecimalValue + Parameters.FlangeBoltHoleHoleDia.DecimalValue/2;
+        float backSpaceX = Layout.Width.DecimalValue - Parameters.Spacing.DecimalValue - (Layout.BoltGeometry.Diameter.DecimalValue/2);
+        float frontSpaceX = Parameters.Spacing.DecimalValue + Layout.BoltGeometry.Diameter.DecimalValue/2;
         Point bp;
         for (int i=0; i< verticalDistances.Count;i++)
         {
             bp = Point.Add(p, new Size((int)frontSpaceX, (int)verticalDistances[i]));
-            Layout.FrontFrameBoltAssembly.Bolt.DrawBolt(bp, g);
+            Layout.BoltGeometry.DrawBolt(bp, g);
             bp = Point.Add(p, new Size((int)backSpaceX, (int)verticalDistances[i]));
-            Layout.FrontFrameBoltAssembly.Bolt.DrawBolt(bp, g);
+            Layout.BoltGeometry.DrawBolt(bp, g);
             // Only the back bolt gets the middle and right grooves; the front bolt is drawn
             // without any.
             DrawBoltGroove(BoltSide.Middle, bp, g);

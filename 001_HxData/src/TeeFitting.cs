@@ -24,8 +24,8 @@ internal sealed class TeeFitting : LayoutBase
     {
         // The thumb sits one wall thickness inside the 4.9 in left margin. A wall display value of
         // 0.375 gives 4.525 in.
-        ThumbPosition = new Measurement2(4.9f - Frame.Nozzle.WallThickness.ToDisplayValue(), DimensionUnit.Inch);
-        Origin = Frame.Position.Clone();
+        ThumbPosition = new Measurement2(4.9f - Frame.BoltSetItem.Diameter.ToDisplayValue(), DimensionUnit.Inch);
+        Origin = Frame.Height.Clone();
         base.OnFrameChanged();
     }
 

@@ -128,7 +128,7 @@ this.LinkSettings = new AnchoredShape(Anchor.Left , 430f , DimensionUnit.Millime
 base.OnFrameChanged();
 // Set after the base call, so the owner frame's length replaces whatever SpanLength the base left.
 if(SketchBase.CurrentMode == ComponentMode.Imperial)
-this.SpanLength = base.OwnerFrame.Length;
+this.SpanLength = base.OwnerFrame.Height;
 }
 internal override Dimension BasePanelWidth
 {

@@ -27,8 +27,8 @@ protected override void OnFrameChanged()
 // The marker's base value is taken as inches and subtracted from 4.9, the same figure as
 // RightOffset. For example, a marker of 1.5 gives 3.4 in. Both values are set before the base
 // call.
-this.BoltOffset = new Dimension(4.9f-base.OwnerFrame.GuideMarker.Base.GetValue() , DimensionUnit.Inch);
-this.SpanLength = base.OwnerFrame.Length.Copy();
+this.BoltOffset = new Dimension(4.9f-base.OwnerFrame.BoltGeometry.Base.GetValue() , DimensionUnit.Inch);
+this.SpanLength = base.OwnerFrame.Height.Copy();
 base.OnFrameChanged();
 }
 internal override Dimension BasePanelWidth

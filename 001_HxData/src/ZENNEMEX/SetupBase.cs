@@ -78,7 +78,7 @@ this.LeftEndType = BoltMode.Extended;
 base.OnFrameChanged();
 // It is taken after the base handling, so the owner frame's length wins over any SpanLength the
 // base call leaves.
-this.SpanLength = base.OwnerFrame.Length.Copy();
+this.SpanLength = base.OwnerFrame.Height.Copy();
 }
 }
 }

@@ -67,17 +67,17 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
 
         costPanel.Visible = showCost;
 
-        CurrencyInfo currency = CurrencyInfo.FindCurrency(AppSettings.vwo);
+        CurrencyInfo currency = CurrencyInfo.FindCurrency(AppSettings2.Currency);
 
         Pricing2 primary = output.wel.SumNozzlePrices(true);
         Pricing2 secondary = output.wel.SumNozzlePrices(false);
 
-        balanceCurrencyLabel.Text = AppSettings.vwo;
-        creditCurrencyLabel.Text = AppSettings.vwo;
-        depositCurrencyLabel.Text = AppSettings.vwo;
-        adjustmentCurrencyLabel.Text = AppSettings.vwo;
-        rebateCurrencyLabel.Text = AppSettings.vwo;
-        surchargeCurrencyLabel.Text = AppSettings.vwo;
+        balanceCurrencyLabel.Text = AppSettings2.Currency;
+        creditCurrencyLabel.Text = AppSettings2.Currency;
+        depositCurrencyLabel.Text = AppSettings2.Currency;
+        adjustmentCurrencyLabel.Text = AppSettings2.Currency;
+        rebateCurrencyLabel.Text = AppSettings2.Currency;
+        surchargeCurrencyLabel.Text = AppSettings2.Currency;
 
         double primaryPrice = CurrencyInfo.Convert(currency.DbCurrency, primary.Price, true);
         string primaryPriceToString = primaryPrice.ToString(StringTable.tne(46052));

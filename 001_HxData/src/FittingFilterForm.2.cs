@@ -47,7 +47,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm {
 			modelList.Items.RemoveAt(modelList.Items.Count - 1);
 		}
 		listColumn12.Text = StringTable.tne(24367);
-		var currency = AppSettings.vwo;
+		var currency = AppSettings2.Currency;
 		for (var index = 0; index < Session.Count; index++) {
 			var output = Session[index];
 			if (modelList.Items.Count >= index + 1) {

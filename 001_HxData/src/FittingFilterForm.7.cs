@@ -18,7 +18,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 
     private static bool IsDefaultCurrency(Currency currency)
     {
-        return currency.description == AppSettings.vwo;
+        return currency.description == AppSettings2.Currency;
     }
 
     private static bool IsHotInlet(EditableField field)

@@ -176,11 +176,11 @@ public partial class FittingFilterForm : PersistStateForm
       }
     }
 
-    internal FontStyle2 Layout
+    internal LayoutConfig Layout
     {
       get
       {
-        return (FontStyle2) this.document.wmh;
+        return (LayoutConfig) this.document.wmh;
       }
     }
 

@@ -20,7 +20,7 @@ public class HeatExchangerPanel2
     FluidList twoPhaseFluids;
     bool handlersSubscribed;
 
-    internal ConversionForm flashPanel;
+    internal ConversionPanel flashPanel;
 
     CalcMode calculationMode;
     RadioButton rbOperatingTemp;
@@ -66,8 +66,8 @@ public class HeatExchangerPanel2
         this.parentPanel = parentPanel;
         this.side = side;
 
-        flashPanel = new ConversionForm();
-        flashPanel.TemperatureChanged += new EventHandler<TemperatureEventArgs>(flashPanel_TemperatureChanged);
+        flashPanel = new ConversionPanel();
+        flashPanel.SelectionChanged += new EventHandler<ReadingEventArgs>(flashPanel_TemperatureChanged);
         this.rbOperatingTemp.CheckedChanged += new EventHandler(HandleToggleState);
         this.rbOperatingQuality.CheckedChanged += new EventHandler(HandleToggleState);
         this.linkShowFlash.LinkClicked += new LinkLabelLinkClickedEventHandler(linkShowFlash_LinkClicked);
@@ -180,7 +180,7 @@ public class HeatExchangerPanel2
                 return new PhaseInput<VaporFraction>(quality, false);
             }
 
-            VaporFractionUserControl control = flashPanel.primaryVaporFraction;
+            VaporFractionUserControl control = flashPanel.vaporFractionInput;
             VaporFraction fraction = control.SelectedVaporFraction;
             bool specified = control.IsUserDefined && (control.Text.Length > 0 || control.Value != control.OpenValue);
             return new PhaseInput<VaporFraction>(fraction, specified);
@@ -202,7 +202,7 @@ public class HeatExchangerPanel2
                 return new PhaseInput<VaporFraction>(quality, false);
             }
 
-            VaporFractionUserControl control = flashPanel.secondaryVaporFraction;
+            VaporFractionUserControl control = flashPanel.vaporFractionOutput;
             VaporFraction fraction = control.SelectedVaporFraction;
             bool specified = control.IsUserDefined && (control.Text.Length > 0 || control.Value != control.OpenValue);
             return new PhaseInput<VaporFraction>(fraction, specified);
@@ -228,7 +228,7 @@ public class HeatExchangerPanel2
             if (calculationMode == CalcMode.SinglePhase)
                 return new PhaseInput<Temperature>(new Temperature(), false);
 
-            TemperatureUserControl control = flashPanel.primaryTemperature;
+            TemperatureUserControl control = flashPanel.temperatureInput;
             Temperature temperature = control.SelectedTemperature;
             bool specified = control.IsUserDefined && (control.Text.Length > 0 || control.Value != control.OpenValue);
             return new PhaseInput<Temperature>(temperature, specified);
@@ -241,7 +241,7 @@ public class HeatExchangerPanel2
 
     public void CloseHost()
     {
-        flashPanel.DropDown.Close();
+        ((CloseIconControl)flashPanel).DropDown.Close();
     }
 
     /// <summary>
@@ -297,7 +297,7 @@ public class HeatExchangerPanel2
     public void ApplyFluidSelection()
     {
         linkShowFlash.Visible = IsSecondMode;
-        flashPanel.IsCalculationEnabled = IsSecondMode;
+        flashPanel.AutoCalculate = IsSecondMode;
 
         if (IsSecondMode)
         {
@@ -384,7 +384,7 @@ public class HeatExchangerPanel2
         ucFlow.ValidatingValue -= new CancelEventHandler(RaiseValueChanged);
         ucPressure.ValidatingValue -= new CancelEventHandler(RaiseValueChanged);
         flashPanel.Calculated -= new EventHandler(RaiseValueChanged);
-        flashPanel.DetachHandlers();
+        flashPanel.TryDetachHandlers();
 
         handlersSubscribed = false;
         return true;
@@ -408,13 +408,13 @@ public class HeatExchangerPanel2
     /// </summary>
     public void ResetInputs()
     {
-        flashPanel.primaryVaporFraction.IsEditable = true;
-        flashPanel.primaryVaporFraction.IsUserDefined = true;
-        flashPanel.primaryVaporFraction.Text = string.Empty;
+        flashPanel.vaporFractionInput.IsEditable = true;
+        flashPanel.vaporFractionInput.IsUserDefined = true;
+        flashPanel.vaporFractionInput.Text = string.Empty;
 
-        flashPanel.secondaryVaporFraction.IsEditable = true;
-        flashPanel.secondaryVaporFraction.IsUserDefined = true;
-        flashPanel.secondaryVaporFraction.Text = string.Empty;
+        flashPanel.vaporFractionOutput.IsEditable = true;
+        flashPanel.vaporFractionOutput.IsUserDefined = true;
+        flashPanel.vaporFractionOutput.Text = string.Empty;
 
         ucOutlet.IsEditable = true;
         ucOutlet.IsUserDefined = true;
@@ -504,8 +504,8 @@ public class HeatExchangerPanel2
         // IsSecondMode is read after the radio change above.
         if (IsSecondMode)
         {
-            flashPanel.SelectedFluid = snapshot.Fluid;
-            flashPanel.ApplyFluidSelection(snapshot);
+            flashPanel.Fluid = snapshot.Fluid;
+            flashPanel.SetInputValues((ChannelSpec)snapshot);
         }
     }
 
@@ -597,7 +597,7 @@ public class HeatExchangerPanel2
             else
             {
                 ucPressure.SetError(StringTable.GetString(48989));
-                flashPanel.primaryTemperature.SetError(StringTable.GetString(49021));
+                flashPanel.temperatureInput.SetError(StringTable.GetString(49021));
                 return true;
             }
         }
@@ -611,13 +611,13 @@ public class HeatExchangerPanel2
         // left as typed.
         if (!flashTemperature.IsEnabled)
         {
-            flashPanel.primaryTemperature.Value = flashTemperature.Value.Convert(flashPanel.primaryTemperature.SelectedTemperatureType);
-            flashPanel.primaryTemperature.IsUserDefined = false;
+            flashPanel.temperatureInput.Value = flashTemperature.Value.Convert(flashPanel.temperatureInput.SelectedTemperatureType);
+            flashPanel.temperatureInput.IsUserDefined = false;
         }
 
         // Clears errors left by an earlier run that took the missing-input branch.
         ucPressure.ClearErrors();
-        flashPanel.primaryTemperature.ClearErrors();
+        flashPanel.temperatureInput.ClearErrors();
 
         if (inlet.IsEnabled)
             inletTemperature = inlet.Value;
@@ -674,15 +674,15 @@ public class HeatExchangerPanel2
         bool skipInletVapor,
         bool skipOutletVapor)
     {
-        if (!skipFlashTemperature && !flashPanel.primaryTemperature.ContainsFocus)
+        if (!skipFlashTemperature && !flashPanel.temperatureInput.ContainsFocus)
         {
             if (flashTemperature != null)
             {
-                flashPanel.primaryTemperature.Value = flashTemperature.Convert(flashPanel.primaryTemperature.SelectedTemperatureType);
-                flashPanel.primaryTemperature.IsUserDefined = false;
+                flashPanel.temperatureInput.Value = flashTemperature.Convert(flashPanel.temperatureInput.SelectedTemperatureType);
+                flashPanel.temperatureInput.IsUserDefined = false;
             }
             else
-                flashPanel.primaryTemperature.Text = string.Empty;
+                flashPanel.temperatureInput.Text = string.Empty;
         }
 
         if (!skipFlow && !ucFlow.ContainsFocus)
@@ -720,29 +720,29 @@ public class HeatExchangerPanel2
                 ucOutlet.Text = string.Empty;
         }
 
-        if (!skipInletVapor && !flashPanel.primaryVaporFraction.ContainsFocus)
+        if (!skipInletVapor && !flashPanel.vaporFractionInput.ContainsFocus)
         {
             if (inletVaporFraction != null)
             {
-                flashPanel.primaryVaporFraction.IsUserDefined = false;
+                flashPanel.vaporFractionInput.IsUserDefined = false;
                 // Conversion between vapour fraction types depends on the fluid, so it is passed
                 // in.
-                flashPanel.primaryVaporFraction.Value = inletVaporFraction.Convert(flashPanel.primaryVaporFraction.SelectedVaporFractionType, SelectedFluid);
+                flashPanel.vaporFractionInput.Value = inletVaporFraction.Convert(flashPanel.vaporFractionInput.SelectedVaporFractionType, SelectedFluid);
             }
             else
-                flashPanel.primaryVaporFraction.Text = string.Empty;
+                flashPanel.vaporFractionInput.Text = string.Empty;
         }
 
-        if (skipOutletVapor || flashPanel.secondaryVaporFraction.ContainsFocus)
+        if (skipOutletVapor || flashPanel.vaporFractionOutput.ContainsFocus)
             return;
 
         if (outletVaporFraction != null)
         {
-            flashPanel.secondaryVaporFraction.IsUserDefined = false;
-            flashPanel.secondaryVaporFraction.Value = outletVaporFraction.Convert(flashPanel.secondaryVaporFraction.SelectedVaporFractionType, SelectedFluid);
+            flashPanel.vaporFractionOutput.IsUserDefined = false;
+            flashPanel.vaporFractionOutput.Value = outletVaporFraction.Convert(flashPanel.vaporFractionOutput.SelectedVaporFractionType, SelectedFluid);
         }
         else
-            flashPanel.secondaryVaporFraction.Text = string.Empty;
+            flashPanel.vaporFractionOutput.Text = string.Empty;
     }
 
     /// <summary>
@@ -758,7 +758,7 @@ public class HeatExchangerPanel2
             && (!SelectedFluid.IsIsoThermal || !FeedTemperatureValue.Value.EqualsWithTolerance(SelectedFluid.GetInitialPhaseChangeTemperature(IsPrimarySide))))
         {
             // Left unchanged when the control already shows another error, such as a range error.
-            if (flashPanel.primaryVaporFraction.ErrorText.Length == 0)
+            if (flashPanel.vaporFractionInput.ErrorText.Length == 0)
             {
                 VaporFraction expected = SelectedFluid.GetVaporQuality(FeedTemperatureValue.Value);
                 double specified = VaporFractionValue.Value.Convert(VaporFractionType.Mass, SelectedFluid);
@@ -767,19 +767,19 @@ public class HeatExchangerPanel2
                 // against calculated 0.5015 differs by 0.0015 and is flagged.
                 if (Math.Abs(specified - calculated) > 0.001)
                 {
-                    flashPanel.primaryVaporFraction.SetError(inletMessage);
+                    flashPanel.vaporFractionInput.SetError(inletMessage);
                     ucInlet.SetError(inletMessage);
                 }
                 else
                 {
-                    flashPanel.primaryVaporFraction.ClearError(inletMessage);
+                    flashPanel.vaporFractionInput.ClearError(inletMessage);
                     ucInlet.ClearError(inletMessage);
                 }
             }
         }
         else
         {
-            flashPanel.primaryVaporFraction.ClearError(inletMessage);
+            flashPanel.vaporFractionInput.ClearError(inletMessage);
             ucInlet.ClearError(inletMessage);
         }
 
@@ -788,12 +788,12 @@ public class HeatExchangerPanel2
         if (!SecondVaporFractionValue.IsEnabled || !ProductTemperatureValue.IsEnabled
             || SelectedFluid.IsIsoThermal && ProductTemperatureValue.Value.EqualsWithTolerance(SelectedFluid.GetEndingPhaseChangeTemperature(IsPrimarySide)))
         {
-            flashPanel.secondaryVaporFraction.ClearError(outletMessage);
+            flashPanel.vaporFractionOutput.ClearError(outletMessage);
             ucOutlet.ClearError(outletMessage);
             return;
         }
 
-        if (flashPanel.secondaryVaporFraction.ErrorText.Length != 0)
+        if (flashPanel.vaporFractionOutput.ErrorText.Length != 0)
             return;
 
         VaporFraction expectedOutlet = SelectedFluid.GetVaporQuality(ProductTemperatureValue.Value);
@@ -801,12 +801,12 @@ public class HeatExchangerPanel2
         double calculatedOutlet = expectedOutlet.Convert(VaporFractionType.Mass, SelectedFluid);
         if (Math.Abs(specifiedOutlet - calculatedOutlet) > 0.001)
         {
-            flashPanel.secondaryVaporFraction.SetError(outletMessage);
+            flashPanel.vaporFractionOutput.SetError(outletMessage);
             ucOutlet.SetError(outletMessage);
         }
         else
         {
-            flashPanel.secondaryVaporFraction.ClearError(outletMessage);
+            flashPanel.vaporFractionOutput.ClearError(outletMessage);
             ucOutlet.ClearError(outletMessage);
         }
     }
@@ -840,9 +840,9 @@ public class HeatExchangerPanel2
         PhaseInput<VaporFraction> inletVapor = VaporFractionValue;
         PhaseInput<VaporFraction> outletVapor = SecondVaporFractionValue;
         if (inletVapor.IsEnabled)
-            hasErrors |= CheckVaporFractionRange(inletVapor.Value, flashPanel.primaryVaporFraction);
+            hasErrors |= CheckVaporFractionRange(inletVapor.Value, flashPanel.vaporFractionInput);
         if (outletVapor.IsEnabled)
-            hasErrors |= CheckVaporFractionRange(outletVapor.Value, flashPanel.secondaryVaporFraction);
+            hasErrors |= CheckVaporFractionRange(outletVapor.Value, flashPanel.vaporFractionOutput);
 
         PhaseInput<Pressure> pressure = PressureValue;
         // Pressure is only checked while its box is active, which SetCalculationMode ties to
@@ -883,16 +883,16 @@ public class HeatExchangerPanel2
     /// Flagged temperatures go to the inlet and others to the outlet. Both are marked user-defined
     /// so they count as specified inputs.
     /// </summary>
-    void flashPanel_TemperatureChanged(object sender, TemperatureEventArgs e)
+    void flashPanel_TemperatureChanged(object sender, ReadingEventArgs e)
     {
         if (e.Flagged)
         {
-            ucInlet.Value = e.Temperature.Convert(ucInlet.SelectedTemperatureType);
+            ucInlet.Value = e.Reading.Convert(ucInlet.SelectedTemperatureType);
             ucInlet.IsUserDefined = true;
         }
         else
         {
-            ucOutlet.Value = e.Temperature.Convert(ucOutlet.SelectedTemperatureType);
+            ucOutlet.Value = e.Reading.Convert(ucOutlet.SelectedTemperatureType);
             ucOutlet.IsUserDefined = true;
         }
     }
@@ -916,10 +916,10 @@ public class HeatExchangerPanel2
     void linkShowFlash_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
     {
         // Stops the flash panel controls from changing state while it is shown.
-        flashPanel.secondaryTemperature.AllowStateToChange = false;
-        flashPanel.primaryTemperature.AllowStateToChange = false;
-        flashPanel.primaryVaporFraction.AllowStateToChange = false;
-        flashPanel.secondaryVaporFraction.AllowStateToChange = false;
+        flashPanel.temperatureOutput.AllowStateToChange = false;
+        flashPanel.temperatureInput.AllowStateToChange = false;
+        flashPanel.vaporFractionInput.AllowStateToChange = false;
+        flashPanel.vaporFractionOutput.AllowStateToChange = false;
         flashPanel.ShowDropDown(linkShowFlash);
     }
 
@@ -957,7 +957,7 @@ public class HeatExchangerPanel2
         if (fluid == null)
             return;
 
-        flashPanel.SelectedFluid = fluid;
+        flashPanel.Fluid = fluid;
 
         // The toggle handlers are detached while the mode is switched, so radio button changes
         // made inside SetCalculationMode cannot re-enter it through HandleToggleState. They are

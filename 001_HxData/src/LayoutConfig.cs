@@ -7,5 +7,9 @@ using System;
 [Flags]
 internal enum LayoutConfig
 {
-    None = 0
+    None = 0,
+    Tema_93 = 1,
+    Tema_94 = 2,
+    Tema_97 = 4,
+    Tema_99 = 8
 }

@@ -199,7 +199,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         ItemNames.Add(ItemSelectorEight.Name);
         ItemNames.Add(ItemSelectorSix.Name);
 
-        UseEnterKeyAsTab = AppSettings.UseEnterKeyAsTab;
+        UseEnterKeyAsTab = AppSettings2.UseEnterKeyAsTab;
         // The setter does nothing when SequenceNumber already equals 0, so the title and
         // OnInputChanged are left alone in that case.
         SequenceValue = 0;

@@ -42,7 +42,7 @@ partial class NozzleEditForm {
             // okActiveButton
             // 
             this.okActiveButton.Location = new System.Drawing.Point(118, 3);
-            this.okActiveButton.ValidateControls = true;
+            this.okActiveButton.ValidateOnClick = true;
             this.okActiveButton.Click += new System.EventHandler(this.btnOK_Click);
             // 
             // cancelActiveButton

@@ -28,7 +28,7 @@ public partial class NozzleEditForm : CustomInputForm
     public NozzleEditForm(EngineeringStandards std) {
         InitializeComponent();
         EngineeringStandard = std;
-        UseEnterKeyAsTab = AppSettings.UseEnterKeyAsTab;
+        UseEnterKeyAsTab = AppSettings2.UseEnterKeyAsTab;
         // Only these five controls are checked when OK is pressed; the material is checked in the
         // click handler instead.
         okActiveButton.AddValidatedControl(nozzleServiceComboBox);
@@ -208,7 +208,7 @@ public partial class NozzleEditForm : CustomInputForm
                 combo.SetError(strings.PleaseSpecifyNozzleService);
                 break;
             default:
-                combo.ClearError(strings.PleaseSpecifyNozzleService);
+                combo.HideError(strings.PleaseSpecifyNozzleService);
                 break;
         }
     }
@@ -217,7 +217,7 @@ public partial class NozzleEditForm : CustomInputForm
         if (0 == lengthUserControl1.Text.Length) {
             lengthUserControl1.SetError(strings.PleaseSpecifyNozzleLength);
         } else {
-            lengthUserControl1.ClearError(strings.PleaseSpecifyNozzleLength);
+            lengthUserControl1.HideError(strings.PleaseSpecifyNozzleLength);
         }
     }
 

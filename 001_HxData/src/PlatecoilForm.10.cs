@@ -51,7 +51,7 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
         // concentration.
         picker.SelectedFluid.Concentration = concentration;
     }
-    private static bool IsDefaultCurrency(HxData.Model.Currency c) => c.description == AppSettings.vwo;
+    private static bool IsDefaultCurrency(HxData.Model.Currency c) => c.description == AppSettings2.Currency;
     private static int PlateThicknessIdOf(HxData.Model.PlateThickness row) => row.plateThicknessId;
     private static HxData.Model.DataPoint GetDataPoint(HxData.Model.PlatecoilRating rating) => rating.DataPoint;
     /// <summary>

@@ -57,7 +57,7 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		headerUnit.Text += StringTable.tne(24362) + Measurement<LengthType, Length>.ToString(HxDefaults.DefaultLength) + StringTable.tne(24365);
 		areaHeader.Text += StringTable.tne(24362) + Measurement<AreaType, Area>.ToString(HxDefaults.DefaultArea) + StringTable.tne(24365);
 		headerMax.Text += StringTable.tne(24362) + Measurement<AreaType, Area>.ToString(HxDefaults.DefaultArea) + StringTable.tne(24365);
-		headerNote.Text += StringTable.tne(24362) + AppSettings.vwo + StringTable.tne(24365);
+		headerNote.Text += StringTable.tne(24362) + AppSettings2.Currency + StringTable.tne(24365);
 
 		resultsGrid.RowEnter += ShowSelectedRowDetails;
 		// Only the columns defined in the designer are shown.

@@ -84,7 +84,7 @@ public class StatusSyncMenuItem : System.Windows.Forms.ToolStripMenuItem
             return;
         }
         ComponentGroup group = this.viewGroups[view];
-        view.DetachGroup(group);
+        view.DetachSelectables(group);
         // The group is discarded, so the next activation creates and subscribes a fresh one.
         this.viewGroups.Remove(view);
         this.OnGroupUpdated(null, new ComponentEventArgs());
@@ -110,7 +110,7 @@ public class StatusSyncMenuItem : System.Windows.Forms.ToolStripMenuItem
             group.Updated += new System.EventHandler<ComponentEventArgs>(this.OnGroupUpdated);
             this.viewGroups.Add(view, group);
         }
-        view.AttachGroup(group);
+        view.AttachSelectables(group);
         this.OnGroupUpdated(null, new ComponentEventArgs());
         return;
     }

@@ -103,7 +103,7 @@ public class SyncToggleButton : ToolStripButton
             ComponentGroup h = viewGroups[f];
             // Disconnect and drop the group so a deactivated form's selection no longer affects
             // the state.
-            f.DisconnectSelection(h);
+            f.DetachSelectables(h);
             viewGroups.Remove(f);
             OnGroupUpdated(null, new ComponentEventArgs());
         }
@@ -127,7 +127,7 @@ public class SyncToggleButton : ToolStripButton
             h.Updated += new EventHandler<ComponentEventArgs>(OnGroupUpdated);
             viewGroups.Add(f, h);
         }
-        f.ConnectSelection(h);
+        f.AttachSelectables(h);
         OnGroupUpdated(null, new ComponentEventArgs());
     }
 

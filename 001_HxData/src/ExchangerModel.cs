@@ -16,10 +16,11 @@ public partial class ExchangerModel
         PlateMatlCode = new List<MetalMatlCode>();
         PlateThickness = new List<PlateThickness>();
         SupportTypeCode = new List<SupportTypeCode>();
+        PressureClassCode = new List<PressureClassCode>();
         StudDiameters = new List<Length>();
         SpiralSide1ShellNozzle1Diameter = new List<NominalSize>();
         SpiralSide2ShellNozzle1Diameter = new List<NominalSize>();
-        wkn = new List<ModelComb>();
+        wkn = new List<InputModelMapper>();
         wko = new List<ModelComb>();
         wom = new List<LengthMeasure>();
     }
@@ -51,7 +52,7 @@ public partial class ExchangerModel
     public List<MetalMatlCode> PlateMatlCode { get; set; }
     public List<PlateThickness> PlateThickness { get; set; }
     public List<SupportTypeCode> SupportTypeCode { get; set; }
-    public PressureClassCode PressureClassCode { get; set; }
+    public List<PressureClassCode> PressureClassCode { get; set; }
     public bool HasHeatDuty { get; set; }
     public HeatUnit HeatDuty { get; set; }
     public IntendedUse IntendedUse { get; set; }
@@ -90,7 +91,7 @@ public partial class ExchangerModel
     public List<NominalSize> SpiralSide1ShellNozzle1Diameter { get; set; }
     public List<NominalSize> SpiralSide2ShellNozzle1Diameter { get; set; }
     public bool wkl { get; set; }
-    public List<ModelComb> wkn { get; set; }
+    public List<InputModelMapper> wkn { get; set; }
     public List<ModelComb> wko { get; set; }
     public HeatUnit wkt { get; set; }
     public bool wku { get; set; }

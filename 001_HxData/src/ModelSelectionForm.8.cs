@@ -431,7 +431,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 				SideOneNominalSelector.RefreshItems();
 				SideOneExtraSelector.RefreshItems();
 				
-				foulingResistanceConverter.SelectedHXResistance= model.FoulingResistance;
+				foulingResistanceConverter.SelectedHxResistance= model.FoulingResistance;
 				
 				// The BindingList constructor wraps the list it is given rather than copying it,
 				// so the secondary and primary binding lists share the same underlying items.

@@ -23,26 +23,26 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
         var runType = GetRunType();
         var runMode = SelectedRunMode;
         var model = new ExchangerModel();
-        model.wkw = Convert.ToString(SideOneSelector.uhj);
-        model.EngineeringStandard = ItemSelectorOne.uhj as EngineeringStandard;
+        model.wkw = Convert.ToString(SideOneSelector.SelectedItem);
+        model.EngineeringStandard = ItemSelectorOne.SelectedItem as EngineeringStandard;
         model.wkx = FlowDirection;
-        model.wlc = Convert.ToString(UnitSelector.uhj);
-        model.wlf = hxResistanceControl.SelectedHXResistance;
-        model.wlp = PresenterInstance.uxz;
+        model.wlc = Convert.ToString(UnitSelector.SelectedItem);
+        model.wlf = hxResistanceControl.SelectedHxResistance;
+        model.wlp = PresenterInstance.CurrentSide;
         model.wlt = firstOptionCheck.Checked;
         model.wlu = includeGasketCheck.Checked;
         model.wkn = DuplicateItems.ToList();
-        model.wky = (Int32)MainGridSelectorTwo.ujb;
+        model.wky = (Int32)MainGridSelectorTwo.Value;
         // wkz comes from the grid selector only for run mode 2. Every other mode uses 1.
-        model.wkz = runMode == (FlowArrangement)2 ? (Int32)MainGridSelector.ujb : 1;
+        model.wkz = runMode == (FlowArrangement)2 ? (Int32)MainGridSelector.Value : 1;
         model.wlh = ThirdCheckBox.Checked;
         model.wli = FirstCheckBox.Checked;
         model.wlj = SecondCheckBox.Checked;
         model.wlk = AllFramesCheckBox.Checked;
         model.wkv = runType;
         model.ProductionLocation = ProductionLocation;
-        model.wln = ChangeTracker.vbu;
-        model.wlo = ResultsProvider.vbi.usz;
+        model.wln = ChangeTracker.Remarks;
+        model.wlo = ResultsProvider.Data.Customer;
         model.wmd = SequenceValue;
         // wme is 0 when sideOneRadio is checked, otherwise 1.
         model.wme = (IntendedUse)(sideOneRadio.Checked ? 0 : 1);
@@ -80,14 +80,14 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
         {
             model.wmf = ModelFlowType.Parallel;
         }
-        if (PerformanceSelector.ugr != null)
+        if (PerformanceSelector.SelectedValue != null)
         {
             // The stored factor with id 43 is used only when the run is calculated, a non-zero
             // factor is selected, and the caller did not ask for entered values. Otherwise the
             // coefficient boxes and the selected factor are used. The ! operators only silence
             // nullable warnings and do no run-time check.
             if (IsCalculated2 &&
-               (Int32)PerformanceSelector.ugr != 0 && !useEnteredFactor)
+               (Int32)PerformanceSelector.SelectedValue != 0 && !useEnteredFactor)
             {
                 var factor = ProcessStateInstance.PerformanceFactors.Where(m => m.performanceFactorId == 43).FirstOrDefault();
                 model.wld = new PerformanceFactorSet(factor.CoefficientA!, factor.CoefficientB!, factor.CoefficientC!, factor.bit!, factor.performanceFactorId!,
@@ -95,9 +95,9 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
             }
             else
             {
-                model.wld = new PerformanceFactorSet((Double)coefficientAInput.ujb, (Double)coefficientBInput.ujb,
-                    (Double)coefficientCInput.ujb, (Int32)PerformanceSelector.ugr, (PerformanceSelector.uhj as PerformanceFactor).performanceFactorId,
-                    (PerformanceSelector.uhj as PerformanceFactor).margin, (PerformanceSelector.uhj as PerformanceFactor).description);
+                model.wld = new PerformanceFactorSet((Double)coefficientAInput.Value, (Double)coefficientBInput.Value,
+                    (Double)coefficientCInput.Value, (Int32)PerformanceSelector.SelectedValue, (PerformanceSelector.SelectedItem as PerformanceFactor).performanceFactorId,
+                    (PerformanceSelector.SelectedItem as PerformanceFactor).margin, (PerformanceSelector.SelectedItem as PerformanceFactor).description);
             }
             // Weight is replaced only when the user's profile location differs from the location
             // chosen in the combo and that chosen location is WichitaFalls. First requires at
@@ -115,21 +115,21 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
             model.wlg = enteredFlowRate;
         else
             model.wlg = 0;
-        var frameMaterial = ItemSelectorFour.uhj as MetalMaterial;
+        var frameMaterial = ItemSelectorFour.SelectedItem as MetalMaterial;
         // A selection is added only when IsValidItem returns false for it. The same test gates the
         // plate, thickness, frame, port and nozzle selections below.
         if (frameMaterial != null
             && !ValidityHelper.IsValidItem(frameMaterial))
             model.FrameMatlCode.Add((MetalMatlCode)frameMaterial);
-        var plateMaterial = ItemSelectorThree.uhj as MetalMaterial;
+        var plateMaterial = ItemSelectorThree.SelectedItem as MetalMaterial;
         if (plateMaterial != null
             && !ValidityHelper.IsValidItem(plateMaterial))
             model.PlateMatlCode.Add((MetalMatlCode)plateMaterial);
-        var plateThickness = ItemSelectorTwo.uhj as PlateThickness;
+        var plateThickness = ItemSelectorTwo.SelectedItem as PlateThickness;
         if (plateThickness != null
             && !ValidityHelper.IsValidItem(plateThickness))
             model.PlateThickness.Add(plateThickness);
-        var frameType = ApplicationSelector.uhj as FrameType;
+        var frameType = ApplicationSelector.SelectedItem as FrameType;
         if (frameType != null
             && !ValidityHelper.IsValidItem(frameType))
         {
@@ -205,10 +205,10 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
         // Index 0 is side one and index 1 is side two. The last argument passes that same index.
         model.wkm[0] = BuildCalculationInput(sideOneFluidSelector, sideOneFlowSelector, fahrenheitOptionCheckBox, includeFlangeCheck,
             designPressures[0], designTemperatures[0], ItemSelectorTwelve, pressureInputSeven, furnaceChoice, heatPumpChoice, flowRateBox,
-            senaryChoice, testPressures[0], ItemSelectorTen, ItemSelectorNine, ItemSelectorEleven, includeSealCheck, PresenterInstance.iwt, 0);
+            senaryChoice, testPressures[0], ItemSelectorTen, ItemSelectorNine, ItemSelectorEleven, includeSealCheck, PresenterInstance.SideOnePanel, 0);
         model.wkm[1] = BuildCalculationInput(sideTwoFluidSelector, sideTwoFlowSelector, celsiusOptionCheckBox, includeBoltCheck,
             designPressures[1], designTemperatures[1], ItemSelectorEight, pressureInputEight, outletPressureBox, inletPressureBox, inletTemperatureBox,
-            outletTemperatureBox, testPressures[1], ItemSelectorSeven, ItemSelectorFive, ItemSelectorSix, includeSealCheck, PresenterInstance.iwu, 1);
+            outletTemperatureBox, testPressures[1], ItemSelectorSeven, ItemSelectorFive, ItemSelectorSix, includeSealCheck, PresenterInstance.SideTwoPanel, 1);
         // Default units follow the run type from GetRunType, which is a separate test from
         // IsBatchMode below.
         if (runType == RunType.Batch)
@@ -236,19 +236,19 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
                 }
             }
             model.wol = checkedSize;
-            model.wok[0] = new Length(LengthType.MilliMeter, (Double)frameHeightBox.ujb);
-            model.wod[0] = new Length(LengthType.MilliMeter, (Double)foulingBox.ujb);
-            model.wog[0] = new Length(LengthType.MilliMeter, (Double)exportScaleBox.ujb);
-            model.wof[0] = new Length(LengthType.MilliMeter, (Double)exportMarginBox.ujb);
-            model.wok[1] = new Length(LengthType.MilliMeter, (Double)frameWidthBox.ujb);
-            model.wod[1] = new Length(LengthType.MilliMeter, (Double)frameDepthBox.ujb);
-            model.wog[1] = new Length(LengthType.MilliMeter, (Double)exportHeightBox.ujb);
-            model.wof[1] = new Length(LengthType.MilliMeter, (Double)exportWidthBox.ujb);
-            model.woj = new Length(LengthType.MilliMeter, Convert.ToInt32(insulationSelector.uhj));
+            model.wok[0] = new Length(LengthType.MilliMeter, (Double)frameHeightBox.Value);
+            model.wod[0] = new Length(LengthType.MilliMeter, (Double)foulingBox.Value);
+            model.wog[0] = new Length(LengthType.MilliMeter, (Double)exportScaleBox.Value);
+            model.wof[0] = new Length(LengthType.MilliMeter, (Double)exportMarginBox.Value);
+            model.wok[1] = new Length(LengthType.MilliMeter, (Double)frameWidthBox.Value);
+            model.wod[1] = new Length(LengthType.MilliMeter, (Double)frameDepthBox.Value);
+            model.wog[1] = new Length(LengthType.MilliMeter, (Double)exportHeightBox.Value);
+            model.wof[1] = new Length(LengthType.MilliMeter, (Double)exportWidthBox.Value);
+            model.woj = new Length(LengthType.MilliMeter, Convert.ToInt32(insulationSelector.SelectedItem));
             model.woe = Convert.ToInt32(connectionSizeCombo.SelectedItem);
             if (CurrentRunType == RunType.BackCalculation || CurrentRunType == RunType.Rating)
                 model.won = lengthConverter.SelectedLength;
-            var endCover = ItemSelectorFour.uhj as MetalMaterial;
+            var endCover = ItemSelectorFour.SelectedItem as MetalMaterial;
             // The cast runs before the validity check, so endCoverMaterial is set from the current
             // selection even when the branch below replaces it.
             model.endCoverMaterial = (MetalMatlCode)endCover;
@@ -256,30 +256,30 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
             {
                 // The selector is moved to index 10 only to read that item, then set to 0. It is
                 // not returned to the index it had before.
-                ItemSelectorFour.uhi = 10;
-                endCover = ItemSelectorFour.uhj as MetalMaterial;
+                ItemSelectorFour.SelectedIndex = 10;
+                endCover = ItemSelectorFour.SelectedItem as MetalMaterial;
                 model.endCoverMaterial = (MetalMatlCode)endCover;
-                ItemSelectorFour.uhi = 0;
+                ItemSelectorFour.SelectedIndex = 0;
             }
             model.woh = includeSupportCheck.Checked;
             model.woi = includeTieRodCheck.Checked;
-            model.wop[0] = SideOneSelector.uhi;
-            model.wop[1] = frameSelector.uhi;
+            model.wop[0] = SideOneSelector.SelectedIndex;
+            model.wop[1] = frameSelector.SelectedIndex;
 
-            var nozzleSize = SideTwoNominalSelector.uhj as NominalSize;
+            var nozzleSize = SideTwoNominalSelector.SelectedItem as NominalSize;
             if (nozzleSize != null && !ValidityHelper.IsValidItem(nozzleSize))
                 model.SpiralSide1ShellNozzle1Diameter.Add(nozzleSize);
-            nozzleSize = SideTwoExtraSelector.uhj as NominalSize;
+            nozzleSize = SideTwoExtraSelector.SelectedItem as NominalSize;
             if (nozzleSize != null && !ValidityHelper.IsValidItem(nozzleSize))
                 model.SpiralSide2ShellNozzle1Diameter.Add(nozzleSize);
             // Second-nozzle diameters are collected only when includeSealCheck is checked, and woq
             // records that choice.
             if (includeSealCheck.Checked)
             {
-                nozzleSize = SideOneNominalSelector.uhj as NominalSize;
+                nozzleSize = SideOneNominalSelector.SelectedItem as NominalSize;
                 if (nozzleSize != null && !ValidityHelper.IsValidItem(nozzleSize))
                     model.SpiralSide1ShellNozzle2Diameter.Add(nozzleSize);
-                nozzleSize = SideOneExtraSelector.uhj as NominalSize;
+                nozzleSize = SideOneExtraSelector.SelectedItem as NominalSize;
                 if (nozzleSize != null && !ValidityHelper.IsValidItem(nozzleSize))
                     model.SpiralSide2ShellNozzle2Diameter.Add(nozzleSize);
                 model.woq = true;
@@ -301,7 +301,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
                 model.wkm[1].NozzleMatlCodeOutlet.Add((MetalMatlCode)plateMaterial);
             }
 
-            model.woo = foulingResistanceConverter.SelectedHXResistance;
+            model.woo = foulingResistanceConverter.SelectedHxResistance;
             if (supportLegRadio.Checked)
                 model.wor = 1;
             else if (supportSaddleRadio.Checked)
@@ -313,16 +313,16 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 
             // jqc must run before vbb to vbe are read, so these four values reflect the current
             // form.
-            ValidationService.jqc();
-            model.wou = ValidationService.vbb;
-            model.wov = ValidationService.vbc;
-            model.wow = ValidationService.vbd;
-            model.wox = ValidationService.vbe;
+            ValidationService.PullValuesFromInputs();
+            model.wou = ValidationService.FirstLength;
+            model.wov = ValidationService.SecondLength;
+            model.wow = ValidationService.ThirdLength;
+            model.wox = ValidationService.FourthLength;
             // Building the model also relabels the settings group boxes. The captions depend on
             // the flow direction and on which side iwr names.
             if ((FlowDirectionFluid)viewModel.Tag == FlowDirectionFluid.CounterCurrent)
             {
-                if (PresenterInstance.iwr == 0)
+                if (PresenterInstance.CurrentSide == 0)
                 {
                     shellSettingsGroupBox.Text = StringTable.tne(63717);
                     flangeSettingsGroupBox.Text = StringTable.tne(106089 - 42358);
@@ -331,7 +331,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
                     baffleSettingsGroupBox.Text = StringTable.tne(105185 - 41424);
                     passSettingsGroupBox.Text = StringTable.tne(6227 + 57534);
                 }
-                else if (PresenterInstance.iwr == HeatExchangerSide.Side2)
+                else if (PresenterInstance.CurrentSide == HeatExchangerSide.Side2)
                 {
                     tubeSettingsGroupBox.Text = StringTable.tne(63717);
                     baffleSettingsGroupBox.Text = StringTable.tne(106880 - 43149);
@@ -381,8 +381,8 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
         if (model.wkm[1].wpl.IsSinglePhase && model.wkm[1].wpf.Value == 1 && model.wkm[1].wpg.Value == 1)
             sideTwoUnity = true;
         var portSizeSelected = false;
-        var portOne = ItemSelectorTen.uhj as NominalSize;
-        var portTwo = ItemSelectorSeven.uhj as NominalSize;
+        var portOne = ItemSelectorTen.SelectedItem as NominalSize;
+        var portTwo = ItemSelectorSeven.SelectedItem as NominalSize;
         // Either port selection that fails IsValidItem is enough to skip the velocity filter.
         if (portOne != null &&
             !ValidityHelper.IsValidItem(portOne))
@@ -523,8 +523,8 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
                 var limits = new VelocityLimits();
                 // The band is chosen from the larger of the two sides' volume flows, in cubic
                 // metres per second, so one high-flow side sets the limits for both.
-                limits.flowRate = Math.Max(model.wkm[0].wpj.Convert(VolumeFlowType.CubicMetersPerSec),
-                    model.wkm[1].wpj.Convert(VolumeFlowType.CubicMetersPerSec));
+                limits.flowRate = Math.Max(model.wkm[0].VolumeFlow.Convert(VolumeFlowType.CubicMetersPerSec),
+                    model.wkm[1].VolumeFlow.Convert(VolumeFlowType.CubicMetersPerSec));
                 var volumeFlow = new VolumeFlow(VolumeFlowType.CubicMetersPerSec, limits.flowRate);
                 // Bands use the floored gallons-per-minute value of the larger side flow, so 100.9
                 // gpm counts as 100 and lands in the first band. For example, 150.7 gpm floors to

@@ -88,7 +88,7 @@ picker.SelectFluidByNumber(fluid.FluidNumber, fluid.Package);
       /// Owner and IsVbgEnabled must be set before AssignVbgFlag runs.
       /// </summary>
       public VbgFlagHandler() {
-      } public void AssignVbgFlag(object state) => Owner.customerInfoEditor.vbg = IsVbgEnabled;
+      } public void AssignVbgFlag(object state) => Owner.customerInfoEditor.Enabled = IsVbgEnabled;
     }
     private sealed class StatusTextUpdater {
       public PlatecoilForm Owner;

@@ -34,7 +34,7 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		if (velocityInput.Text.Length != 0)
 			model.AirVelocity = velocityInput.SelectedVelocity;
 		model.TankEndingTemperature = bulkTemperatureInput.SelectedTemperature;
-		model.FoulingFactor = foulingResistanceInput.SelectedHXResistance;
+		model.FoulingFactor = foulingResistanceInput.SelectedHxResistance;
 		if (dualFlowCheck.Checked)
 		{
 			model.IsMaintain = true;

@@ -21,7 +21,7 @@ public partial class ExchangerModel
         SpiralSide1ShellNozzle1Diameter = new List<NominalSize>();
         SpiralSide2ShellNozzle1Diameter = new List<NominalSize>();
         wkn = new List<InputModelMapper>();
-        wko = new List<ModelComb>();
+        wko = new List<InputModelMapper>();
         wom = new List<LengthMeasure>();
     }
 
@@ -92,7 +92,7 @@ public partial class ExchangerModel
     public List<NominalSize> SpiralSide2ShellNozzle1Diameter { get; set; }
     public bool wkl { get; set; }
     public List<InputModelMapper> wkn { get; set; }
-    public List<ModelComb> wko { get; set; }
+    public List<InputModelMapper> wko { get; set; }
     public HeatUnit wkt { get; set; }
     public bool wku { get; set; }
     public RunType wkv { get; set; }
@@ -100,7 +100,7 @@ public partial class ExchangerModel
     public FlowDirectionFluid wkx { get; set; }
     public int wky { get; set; }
     public int wkz { get; set; }
-    public int wlb { get; set; }
+    public double wlb { get; set; }
     public string wlc { get; set; }
     public TemperatureInterval wle { get; set; }
     public HxResistance wlf { get; set; }

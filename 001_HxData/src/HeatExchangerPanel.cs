@@ -162,8 +162,8 @@ public class HeatExchangerPanel
             this.formHxSizing.heatDutyConverter.IsUserDefined = false;
         }
 
-        this.SideOnePanel.LoadState(model.SideStates[0], this.formHxSizing.UnitSystemSetting);
-        this.SideTwoPanel.LoadState(model.SideStates[1], this.formHxSizing.UnitSystemSetting);
+        this.SideOnePanel.LoadState(model.SideInputs[0], this.formHxSizing.UnitSystemSetting);
+        this.SideTwoPanel.LoadState(model.SideInputs[1], this.formHxSizing.UnitSystemSetting);
 
         FlowSample conditions = new FlowSample();
         conditions.ExchangerSide = model.BatchSide;

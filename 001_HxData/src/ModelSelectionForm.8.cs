@@ -23,16 +23,16 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 
             // This changes the caller's model. Each load appends AdditionalModels to
             // SelectedModels again, except for Rating and BackCalculation runs.
-            if (model.AdditionalModels.Count != 0 && model.RunType != Common.RunType.Rating && model.RunType != Common.RunType.BackCalculation)
+            if (model.wko.Count != 0 && model.RunType != Common.RunType.Rating && model.RunType != Common.RunType.BackCalculation)
             {
-                model.SelectedModels.AddRange(model.AdditionalModels);
+                model.wkn.AddRange(model.wko);
             }
 
 			ProductionLocationCombo.SelectedItem= model.ProductionLocation;
-			PerformanceSelector.SelectedValue= model.PerformanceData.PerformanceId;
+			PerformanceSelector.SelectedValue= model.wld.PerformanceId;
 			filterByModelCheckBox.Checked= false;
 
-            if (this.IsBatchMode) {
+            if (ModelSelectionForm.IsBatchMode) {
 				this.ApplyPanelLayout();
 			}
 
@@ -51,19 +51,19 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 			
 			// A pending fluid is applied to its side once, then cleared so later loads do not
 			// reuse it.
-			if (this.ActiveFluid!= null && this.PendingSideIndex!= -1) {
-				model.Sides[this.PendingSideIndex].Fluid= this.ActiveFluid;
-				this.ActiveFluid= null;
-				this.PendingSideIndex= -1;
+			if (ModelSelectionForm.ActiveFluid!= null && ModelSelectionForm.PendingSideIndex!= -1) {
+				model.SideInputs[ModelSelectionForm.PendingSideIndex].Fluid= ModelSelectionForm.ActiveFluid;
+				ModelSelectionForm.ActiveFluid= null;
+				ModelSelectionForm.PendingSideIndex= -1;
 			}
 
-			if (model.Sides[0].IsPrimaryChoice) {
+			if (model.SideInputs[0].IsPrimaryChoice) {
 				siUnitsRadio.Checked= true;
 			}else {
 				SideOneRadioButton.Checked= true;
 			}
 
-			if (model.Sides[1].IsPrimaryChoice) {
+			if (model.SideInputs[1].IsPrimaryChoice) {
 				singleModeRadio.Checked= true;
 			}else {
 				multiModeRadio.Checked= true;
@@ -81,9 +81,9 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 
 			ResultsProvider.Reset( true);
 
-			if (model.CustomerInfo!= null) {
-				ResultsProvider.Customer= new CustomerInfoViewModel( model.CustomerInfo);
-				ResultsProvider.Customer.ChangeCustomerId( model.CustomerInfo.ReferenceNumber, false);
+			if (model.wlo!= null) {
+				ResultsProvider.Customer= new CustomerInfoViewModel( model.wlo);
+				ResultsProvider.Customer.ChangeCustomerId( model.wlo.ReferenceNumber, false);
 				ResultsProvider.Customer.IsLoaded= true;
 				ResultsProvider.ShowCustomer();
 			}
@@ -95,7 +95,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 
 			if (ItemSelectorOne.SelectedItem!= null) {
 				// Rounded to two places, so 1.4286 becomes 1.43.
-				this.DefaultRatio= Math.Round(( ItemSelectorOne.SelectedItem as EngineeringStandard).testPressureFactor,  2);
+				ModelSelectionForm.DefaultRatio= Math.Round(( ItemSelectorOne.SelectedItem as EngineeringStandard).testPressureFactor,  2);
 			}
 
 			switch(model.FlowType) {
@@ -113,9 +113,9 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 			UpdateFlowSelection();
 
 			bool hasDraretraModel= false;
-            for (int i = 0; i < model.SelectedModels.Count; i++)
+            for (int i = 0; i < model.wkn.Count; i++)
             {
-                var modelComb = model.SelectedModels[i];
+                var modelComb = model.wkn[i];
 
 				// Duplicate combinations are added to the tree first, so FindNode below can locate
 				// them.
@@ -155,22 +155,22 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 
 			PresenterInstance.RefreshModels();
 
-			pressureInputSeven.SelectedItem = model.Sides[0].PressureLimit;
-			pressureInputEight.SelectedItem = model.Sides[1].PressureLimit;
+			pressureInputSeven.SelectedItem = model.SideInputs[0].PressureLimit;
+			pressureInputEight.SelectedItem = model.SideInputs[1].PressureLimit;
 
-			operatingPressureConverter.SelectedItem = model.Sides[0].OperatingPressure;
-			operatingPressureConverter.IsUserDefined = model.Sides[0].IsOperatingPressureUserDefined;
+			operatingPressureConverter.SelectedItem = model.SideInputs[0].OperatingPressure;
+			operatingPressureConverter.IsUserDefined = model.SideInputs[0].IsOperatingPressureUserDefined;
 
-			dischargePressure.SelectedItem = model.Sides[1].OperatingPressure;
-			dischargePressure.IsUserDefined = model.Sides[1].IsOperatingPressureUserDefined;
+			dischargePressure.SelectedItem = model.SideInputs[1].OperatingPressure;
+			dischargePressure.IsUserDefined = model.SideInputs[1].IsOperatingPressureUserDefined;
 			
 			// Before the form is ready, the per-side controls take only the unit types and are
 			// blanked. The values go to the shared controls instead. In batch mode, side two also
 			// fills the burst and hydro converters.
 			if (!this.isFormReady) {
-				ProcessPressureControl.SelectedItem = model.Sides[0].DesignPressure;
-				shellTempConverter.SelectedItem = model.Sides[0].DesignTemperature;
-				pressureInputSix.SelectedItem = model.Sides[0].TestPressure;
+				ProcessPressureControl.SelectedItem = model.SideInputs[0].DesignPressure;
+				shellTempConverter.SelectedItem = model.SideInputs[0].DesignTemperature;
+				pressureInputSix.SelectedItem = model.SideInputs[0].TestPressure;
 				
 				SideOnePressureControl.SelectedPressureType = ProcessPressureControl.SelectedPressureType;
 				SideOnePressureControl.Text = string.Empty;
@@ -190,19 +190,19 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 				SideTwoPressureControlTwo.SelectedPressureType = pressureInputSix.SelectedPressureType;
 				SideTwoPressureControlTwo.Text = string.Empty;
 				
-				if(this.IsBatchMode) {
-					burstPressureConverter.SelectedPressure = model.Sides[1].DesignPressure;						
-					hydroPressureConverter.SelectedPressure = model.Sides[1].TestPressure;
-					burstTemperatureConverter.SelectedTemperature = model.Sides[1].DesignTemperature;
+				if(ModelSelectionForm.IsBatchMode) {
+					burstPressureConverter.SelectedPressure = model.SideInputs[1].DesignPressure;						
+					hydroPressureConverter.SelectedPressure = model.SideInputs[1].TestPressure;
+					burstTemperatureConverter.SelectedTemperature = model.SideInputs[1].DesignTemperature;
 				}					
 			}else {
-				SideOnePressureControl.SelectedItem = model.Sides[0].DesignPressure;
-				SideOneTemperatureControl.SelectedItem = model.Sides[0].DesignTemperature;
-				SideOnePressureControlTwo.SelectedItem = model.Sides[0].TestPressure;
+				SideOnePressureControl.SelectedItem = model.SideInputs[0].DesignPressure;
+				SideOneTemperatureControl.SelectedItem = model.SideInputs[0].DesignTemperature;
+				SideOnePressureControlTwo.SelectedItem = model.SideInputs[0].TestPressure;
 				
-				SideTwoPressureControl.SelectedItem = model.Sides[1].DesignPressure;
-				SideTwoTemperatureControl.SelectedItem = model.Sides[1].DesignTemperature;
-				SideTwoPressureControlTwo.SelectedItem = model.Sides[1].TestPressure;
+				SideTwoPressureControl.SelectedItem = model.SideInputs[1].DesignPressure;
+				SideTwoTemperatureControl.SelectedItem = model.SideInputs[1].DesignTemperature;
+				SideTwoPressureControlTwo.SelectedItem = model.SideInputs[1].TestPressure;
 			}
 
             this.SetChoiceLayout(model.ChoiceLayout);
@@ -250,14 +250,14 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 
 			// A zero flow shows as an empty box, not "0". ToString uses the current culture's
 			// decimal separator.
-			if (model.FlowRate!= 0.0) {
-				this.flowRateTextBox.Text = model.FlowRate.ToString();
+			if (model.wlg!= 0.0) {
+				this.flowRateTextBox.Text = model.wlg.ToString();
 			}else {
 				this.flowRateTextBox.Text = string.Empty;
 			}
 
-			if (model.ShellFlow!= 0.0) {
-				this.shellFlowSelector.Text = model.ShellFlow.ToString();
+			if (model.wlb!= 0.0) {
+				this.shellFlowSelector.Text = model.wlb.ToString();
 			}else {
 				this.shellFlowSelector.Text = string.Empty;
 			}
@@ -276,44 +276,44 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 			outletVelocityConverter.SelectedItem= model.OutletVelocity;
 			inletVelocityConverter.SelectedItem= model.InletVelocity;
 
-			this.BindFirstValue( ItemSelectorTwelve, model.Sides[0].GasketMatlCode);
-			this.BindFirstValue( ItemSelectorEight, model.Sides[1].GasketMatlCode);
-			this.BindFirstValue( ItemSelectorEleven, model.Sides[0].NozzleMatlCodeInlet);
-			this.BindFirstValue( ItemSelectorSix, model.Sides[1].NozzleMatlCodeInlet);
+			this.BindFirstValue( ItemSelectorTwelve, model.SideInputs[0].GasketMatlCode);
+			this.BindFirstValue( ItemSelectorEight, model.SideInputs[1].GasketMatlCode);
+			this.BindFirstValue( ItemSelectorEleven, model.SideInputs[0].NozzleMatlCodeInlet);
+			this.BindFirstValue( ItemSelectorSix, model.SideInputs[1].NozzleMatlCodeInlet);
 
 			includeCorrosionCheck.Checked= model.IncludeCorrosion;
 
-			this.BindFirstValue( ItemSelectorNine, model.Sides[0].NozzleTypeInlet);
-			this.BindFirstValue( ItemSelectorFive, model.Sides[1].NozzleTypeInlet);
+			this.BindFirstValue( ItemSelectorNine, model.SideInputs[0].NozzleTypeInlet);
+			this.BindFirstValue( ItemSelectorFive, model.SideInputs[1].NozzleTypeInlet);
 			
 			// This runs after includeCorrosionCheck is set from the model. An LJSE flange on
 			// either side therefore forces corrosion on for this location, whatever was saved.
-			if (model.ProductionLocation.Location== ProductionLocations.WichitaFalls && model.Sides[0].NozzleTypeInlet.Count> 0 && model.Sides[1].NozzleTypeInlet.Count> 0) {
-				var ct1 = (ConnectionCodes)model.Sides[0].NozzleTypeInlet.FirstOrDefault();
-				var ct2 = (ConnectionCodes)model.Sides[1].NozzleTypeInlet.FirstOrDefault();
+			if (model.ProductionLocation.Location== ProductionLocations.WichitaFalls && model.SideInputs[0].NozzleTypeInlet.Count> 0 && model.SideInputs[1].NozzleTypeInlet.Count> 0) {
+				var ct1 = (ConnectionCodes)model.SideInputs[0].NozzleTypeInlet.FirstOrDefault();
+				var ct2 = (ConnectionCodes)model.SideInputs[1].NozzleTypeInlet.FirstOrDefault();
 				if (ct1== ConnectionCodes.LJSE_Flange || ct2== ConnectionCodes.LJSE_Flange) {
 					includeCorrosionCheck.Checked= true;
 				}
 			}
 
-			this.BindFirstValue( ItemSelectorTen, model.Sides[0].NozzleDiameterInlet);
-			this.BindFirstValue( ItemSelectorSeven, model.Sides[1].NozzleDiameterInlet);
+			this.BindFirstValue( ItemSelectorTen, model.SideInputs[0].NozzleDiameterInlet);
+			this.BindFirstValue( ItemSelectorSeven, model.SideInputs[1].NozzleDiameterInlet);
 
-			fahrenheitOptionCheckBox.Checked= model.Sides[0].UseAlternateUnit;
-			includeFlangeCheck.Checked= model.Sides[0].IncludeOption;
-			celsiusOptionCheckBox.Checked= model.Sides[1].UseAlternateUnit;
-			includeBoltCheck.Checked= model.Sides[1].IncludeOption;
+			fahrenheitOptionCheckBox.Checked= model.SideInputs[0].UseAlternateUnit;
+			includeFlangeCheck.Checked= model.SideInputs[0].IncludeOption;
+			celsiusOptionCheckBox.Checked= model.SideInputs[1].UseAlternateUnit;
+			includeBoltCheck.Checked= model.SideInputs[1].IncludeOption;
 
 			// A double that is NaN, infinite or beyond the decimal range throws OverflowException
 			// on this cast. The catch below reports it and rethrows.
-			furnaceChoice.Value=  (decimal)model.Sides[0].SecondLimit;
-			outletPressureBox.Value=  (decimal)model.Sides[1].SecondLimit;
-			heatPumpChoice.Value=  (decimal)model.Sides[0].FourthLimit;
-			inletPressureBox.Value=  (decimal)model.Sides[1].FourthLimit;
-			flowRateBox.Value=  (decimal)model.Sides[0].FirstLimit;
-			inletTemperatureBox.Value=  (decimal)model.Sides[1].FirstLimit;
-			senaryChoice.Value=  (decimal)model.Sides[0].ThirdLimit;
-			outletTemperatureBox.Value=  (decimal)model.Sides[1].ThirdLimit;
+			furnaceChoice.Value=  (decimal)model.SideInputs[0].SecondLimit;
+			outletPressureBox.Value=  (decimal)model.SideInputs[1].SecondLimit;
+			heatPumpChoice.Value=  (decimal)model.SideInputs[0].FourthLimit;
+			inletPressureBox.Value=  (decimal)model.SideInputs[1].FourthLimit;
+			flowRateBox.Value=  (decimal)model.SideInputs[0].FirstLimit;
+			inletTemperatureBox.Value=  (decimal)model.SideInputs[1].FirstLimit;
+			senaryChoice.Value=  (decimal)model.SideInputs[0].ThirdLimit;
+			outletTemperatureBox.Value=  (decimal)model.SideInputs[1].ThirdLimit;
 
             if (PerformanceSelector.SelectedValue== null) {
 				int userId= AppSetting.Settings["UserId"].AsInt();
@@ -321,9 +321,9 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 				System.Windows.Forms.MessageBox.Show(string.Format ("Pipe {0} does not have the correct tube diameter.", this.PerformanceSelector.Text), "Correct?");
 			}
 
-			coefficientAInput.Text=  model.PerformanceData.CoefficientA.ToString();
-			coefficientBInput.Text=  model.PerformanceData.CoefficientB.ToString();
-			coefficientCInput.Text=  model.PerformanceData.CoefficientC.ToString();
+			coefficientAInput.Text=  model.wld.CoefficientA.ToString();
+			coefficientBInput.Text=  model.wld.CoefficientB.ToString();
+			coefficientCInput.Text=  model.wld.CoefficientC.ToString();
 
 			if (this.isReadOnly&& this.performanceFactorCombo.Items.Count> 0) {
 				// SaveSelectedValue is unhooked so that loading does not save the choice. The
@@ -342,10 +342,10 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 			}
 
 			// An empty or null unit falls back to the fixed default.
-			if (string.IsNullOrEmpty( model.Unit)) {
+			if (string.IsNullOrEmpty( model.wlc)) {
 				UnitSelector.SelectedItem= "CSX100";
 			}else {
-				UnitSelector.SelectedItem= model.Unit;
+				UnitSelector.SelectedItem= model.wlc;
 			}
 
 			firstOptionCheck.Checked= model.UseFirstOption;
@@ -371,33 +371,33 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 			if (model.UseFrameSettings) {
 				this.isSelectionLocked= true;
 				
-				foulingBox.Value= (decimal)model.FoulingDimensions[0].Value;
-				frameDepthBox.Value= (decimal)model.FoulingDimensions[1].Value;
+				foulingBox.Value= (decimal)model.wod[0].Value;
+				frameDepthBox.Value= (decimal)model.wod[1].Value;
 				connectionSizeCombo.SelectedItem= model.ConnectionSize;
-				exportMarginBox.Value= (decimal)model.ExportMargins[0].Value;
-				exportWidthBox.Value= (decimal)model.ExportMargins[1].Value;
-				exportScaleBox.Value= (decimal)model.ExportScales[0].Value;
-				exportHeightBox.Value= (decimal)model.ExportScales[1].Value;
+				exportMarginBox.Value= (decimal)model.wof[0].Value;
+				exportWidthBox.Value= (decimal)model.wof[1].Value;
+				exportScaleBox.Value= (decimal)model.wog[0].Value;
+				exportHeightBox.Value= (decimal)model.wog[1].Value;
 				insulationSelector.SelectedItem= (int)model.InsulationThickness.Convert( Measurements.LengthType.MilliMeter);
 
 				// The first frame dimension is rebuilt in millimetres from the box's current
 				// value, not from the file. The next line writes that same value back into the
 				// box.
-				model.FrameDimensions[0]= new Measurements.Length( Measurements.LengthType.MilliMeter, (double)frameHeightBox.Value);
+				model.wok[0]= new Measurements.Length( Measurements.LengthType.MilliMeter, (double)frameHeightBox.Value);
 
-				frameHeightBox.Value= (decimal)model.FrameDimensions[0].Value;
-				frameWidthBox.Value= (decimal)model.FrameDimensions[1].Value;
+				frameHeightBox.Value= (decimal)model.wok[0].Value;
+				frameWidthBox.Value= (decimal)model.wok[1].Value;
 				frameTypeList.SetItemChecked(0, true);
 
 				// Item 0 is always checked, and the loop starts at 1. A mask of -1 leaves the
 				// remaining items as they are.
-				if (model.FrameTypeMask!= -1) {
+				if (model.wol!= -1) {
 					for (int index= 1; index< frameTypeList.Items.Count; index++) {
 						var quantity= (frameTypeList.Items[index] as LengthMeasure).Quantity;
 						// Only items whose bits are all present in the mask are checked. For
 						// example, mask 6 checks quantity 2 (6 & 2 = 2) but not quantity 5 (6 & 5
 						// = 4). A quantity of 0 is always checked.
-						if ((model.FrameTypeMask& quantity)== quantity) {
+						if ((model.wol& quantity)== quantity) {
 							frameTypeList.SetItemChecked(index, true);
 						}
 					}
@@ -412,8 +412,8 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 
 				SideOneSelector.DataSource= this.TextItemsTwo;
 				
-				SideOneSelector.SelectedIndex= model.SelectedIndexes[0];
-				frameSelector.SelectedIndex= model.SelectedIndexes[1];
+				SideOneSelector.SelectedIndex= model.wop[0];
+				frameSelector.SelectedIndex= model.wop[1];
 				
 				this.BindFirstValue( this.SideTwoNominalSelector, model.SpiralSide1ShellNozzle1Diameter);
 				this.BindFirstValue( this.SideTwoExtraSelector, model.SpiralSide2ShellNozzle1Diameter);
@@ -445,9 +445,9 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 				includeCoatingCheck.Checked= model.IncludeCoating;
 				includeInsulationCheck.Checked= model.IncludeInsulation;
 				// Values other than 1, 2 or 3 leave all three support radios unchecked.
-				supportLegRadio.Checked= model.SupportType== 1;
-				supportSaddleRadio.Checked= model.SupportType== 2;
-				supportNoneRadio.Checked= model.SupportType== 3;
+				supportLegRadio.Checked= model.wor== 1;
+				supportSaddleRadio.Checked= model.wor== 2;
+				supportNoneRadio.Checked= model.wor== 3;
 				
 				// The bounds must be in place before Validate runs.
 				ValidationService.FirstBound= model.FirstBound;
@@ -479,7 +479,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 			this.isLoadingMode= false;
 			
 			// The corrosion option is only ever shown here, never hidden.
-			if (this.IsValidated) {
+			if (ModelSelectionForm.IsValidated) {
 				if (ProductionLocation.Location == ProductionLocations.WichitaFalls) {
 					this.includeCorrosionCheck.Visible= true;
 				}
@@ -509,51 +509,51 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 		bool ef=  result.Any();
 		
 		if (ef) {
-			this.CheckWarning(this.ItemSelectorFour, ref result);
+			ModelSelectionForm.CheckWarning(this.ItemSelectorFour, ref result);
 		}
 		
 		if (result.Any()) {
-			this.CheckWarning(this.ItemSelectorThree, ref result);
+			ModelSelectionForm.CheckWarning(this.ItemSelectorThree, ref result);
 		}
 		
 		if (result.Any()) {
-			this.CheckWarning(this.ItemSelectorTwo, ref result);
+			ModelSelectionForm.CheckWarning(this.ItemSelectorTwo, ref result);
 		}
 		
 		if (result.Any()) {
-			this.CheckWarning(this.ItemSelectorTwelve, ref result);
+			ModelSelectionForm.CheckWarning(this.ItemSelectorTwelve, ref result);
 		}
 		
 		if (result.Any()) {
-			this.CheckWarning(this.ItemSelectorEight, ref result);
+			ModelSelectionForm.CheckWarning(this.ItemSelectorEight, ref result);
 		}
 		
 		if (result.Any()) {
-			this.CheckWarning(this.ItemSelectorEleven, ref result);
+			ModelSelectionForm.CheckWarning(this.ItemSelectorEleven, ref result);
 		}
 		
 		if (result.Any()) {
-			this.CheckWarning(this.ItemSelectorSix, ref result);
+			ModelSelectionForm.CheckWarning(this.ItemSelectorSix, ref result);
 		}
 		
 		if (result.Any()) {
-			this.CheckWarning(this.ItemSelectorTen, ref result);
+			ModelSelectionForm.CheckWarning(this.ItemSelectorTen, ref result);
 		}
 		
 		if (result.Any()) {
-			this.CheckWarning(this.ItemSelectorSeven, ref result);
+			ModelSelectionForm.CheckWarning(this.ItemSelectorSeven, ref result);
 		}
 		
 		if (result.Any()) {
-			this.CheckWarning(this.ItemSelectorNine, ref result);
+			ModelSelectionForm.CheckWarning(this.ItemSelectorNine, ref result);
 		}
 		
 		if (result.Any()) {
-			this.CheckWarning(this.ItemSelectorFive , ref result);
+			ModelSelectionForm.CheckWarning(this.ItemSelectorFive , ref result);
 		}
 		
 		if (result.Any()) {
-			this.CheckWarning( this.SideOneSelector, ref result);
+			ModelSelectionForm.CheckWarning( this.SideOneSelector, ref result);
 		}
 
 		return result;
@@ -585,7 +585,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 		var input= BuildModel(true);
 		// Duplicate combinations are saved only when the second flag is set.
 		if (!AppSetting.IsSecondFlagSet) {
-			input.SelectedModels.RemoveAll(IsDuplicateItem);
+			input.wkn.RemoveAll(IsDuplicateItem);
 		}
 		var input2= input.ToInput();			
 		// File.Create overwrites an existing file. The stream is disposed in the finally block

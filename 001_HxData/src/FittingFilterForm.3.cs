@@ -294,8 +294,8 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
                 notesTextBox.AppendText(Environment.NewLine);
             }
 
-            plateMatlGroup.PickedValue = EditHxModel.GeoTTQ.PlateMatl;
-            plateThicknessGroup.PickedValue = EditHxModel.GeoTTQ.PlateThickness;
+            plateMatlGroup.SelectedItem = EditHxModel.GeoTTQ.PlateMatl;
+            plateThicknessGroup.SelectedItem = EditHxModel.GeoTTQ.PlateThickness;
 
             if (EditHxModel.GeoTTQ is SuperchangerDesign)
             {
@@ -317,55 +317,55 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
                 pipeLengthControl.Value = GeoModel.Frame.FrameLength.Convert(unitSystem.DefaultLength);
                 pipeLengthControl.SelectedLengthType = unitSystem.DefaultLength;
                 // The Gasket collection must hold at least two entries here.
-                notesUnitGroup.PickedValue = GeoModel.Gasket[0];
-                noteDetailUnitGroup.PickedValue = GeoModel.Gasket[1];
-                etaBox.PickedValue = GeoModel.Frame.MetalMatlCode;
+                notesUnitGroup.SelectedItem = GeoModel.Gasket[0];
+                noteDetailUnitGroup.SelectedItem = GeoModel.Gasket[1];
+                etaBox.SelectedItem = GeoModel.Frame.MetalMatlCode;
 
                 // A null code leaves the group's previous pick in place rather than clearing it.
                 // This applies to each null-checked code below.
                 if (GeoModel.Frame.FrameSupportMatlCode != null)
                 {
-                    frameSupportMatlGroup.PickedValue = GeoModel.Frame.FrameSupportMatlCode;
+                    frameSupportMatlGroup.SelectedItem = GeoModel.Frame.FrameSupportMatlCode;
                 }
                 if (GeoModel.Frame.LowerGuideBarSurfaceTypeCode != null)
                 {
-                    flowUnitGroupB.PickedValue = GeoModel.Frame.LowerGuideBarSurfaceTypeCode;
+                    flowUnitGroupB.SelectedItem = GeoModel.Frame.LowerGuideBarSurfaceTypeCode;
                 }
                 if (GeoModel.Frame.UpperGuideBarMatlCode != null)
                 {
-                    heatTransferUnitGroup7.PickedValue = GeoModel.Frame.UpperGuideBarMatlCode;
+                    heatTransferUnitGroup7.SelectedItem = GeoModel.Frame.UpperGuideBarMatlCode;
                 }
                 if (GeoModel.Frame.RollerAssyMatlCode != null)
                 {
-                    epsilonBox.PickedValue = GeoModel.Frame.RollerAssyMatlCode;
+                    epsilonBox.SelectedItem = GeoModel.Frame.RollerAssyMatlCode;
                 }
                 if (GeoModel.Frame.FootPadMatlCode != null)
                 {
-                    deltaBox.PickedValue = GeoModel.Frame.FootPadMatlCode;
+                    deltaBox.SelectedItem = GeoModel.Frame.FootPadMatlCode;
                 }
                 if (GeoModel.Frame.FrameSurfaceTypeCode != null)
                 {
-                    frameSurfaceTypeGroup.PickedValue = GeoModel.Frame.FrameSurfaceTypeCode;
+                    frameSurfaceTypeGroup.SelectedItem = GeoModel.Frame.FrameSurfaceTypeCode;
                 }
                 if (GeoModel.Frame.FrameSupportSurfaceTypeCode != null)
                 {
-                    frameSupportSurfaceTypeGroup.PickedValue = GeoModel.Frame.FrameSupportSurfaceTypeCode;
+                    frameSupportSurfaceTypeGroup.SelectedItem = GeoModel.Frame.FrameSupportSurfaceTypeCode;
                 }
                 if (GeoModel.Frame.BoltAssySurfaceTypeCode != null)
                 {
-                    boltAssySurfaceTypeGroup.PickedValue = GeoModel.Frame.BoltAssySurfaceTypeCode;
+                    boltAssySurfaceTypeGroup.SelectedItem = GeoModel.Frame.BoltAssySurfaceTypeCode;
                 }
                 if (GeoModel.Frame.LowerGuideBarSurfaceTypeCode != null)
                 {
-                    flowUnitGroupA.PickedValue = GeoModel.Frame.LowerGuideBarSurfaceTypeCode;
+                    flowUnitGroupA.SelectedItem = GeoModel.Frame.LowerGuideBarSurfaceTypeCode;
                 }
                 if (GeoModel.Frame.UpperGuideBarSurfaceTypeCode != null)
                 {
-                    flowSubUnitGroupB.PickedValue = GeoModel.Frame.UpperGuideBarSurfaceTypeCode;
+                    flowSubUnitGroupB.SelectedItem = GeoModel.Frame.UpperGuideBarSurfaceTypeCode;
                 }
                 if (GeoModel.Frame.FootPadSurfaceTypeCode != null)
                 {
-                    footPadSurfaceTypeGroup.PickedValue = GeoModel.Frame.FootPadSurfaceTypeCode;
+                    footPadSurfaceTypeGroup.SelectedItem = GeoModel.Frame.FootPadSurfaceTypeCode;
                 }
                 // This writes the shared color code into the model itself, not just the display,
                 // so later users of GeoTTQ see it too. It must run before the color-code checks
@@ -382,29 +382,29 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 
                 if (GeoModel.Frame.FrameSurfaceColorCode != null)
                 {
-                    frameSurfaceColorGroup.PickedValue = GeoModel.Frame.FrameSurfaceColorCode;
+                    frameSurfaceColorGroup.SelectedItem = GeoModel.Frame.FrameSurfaceColorCode;
                 }
                 if (GeoModel.Frame.FrameSupportSurfaceColorCode != null)
                 {
-                    frameSupportSurfaceColorGroup.PickedValue = GeoModel.Frame.FrameSupportSurfaceColorCode;
+                    frameSupportSurfaceColorGroup.SelectedItem = GeoModel.Frame.FrameSupportSurfaceColorCode;
                 }
                 if (GeoModel.Frame.LowerGuideBarSurfaceColorCode != null)
                 {
-                    flowUnitGroupC.PickedValue = GeoModel.Frame.LowerGuideBarSurfaceColorCode;
+                    flowUnitGroupC.SelectedItem = GeoModel.Frame.LowerGuideBarSurfaceColorCode;
                 }
                 if (GeoModel.Frame.UpperGuideBarSurfaceColorCode != null)
                 {
-                    flowSubUnitGroupA.PickedValue = GeoModel.Frame.UpperGuideBarSurfaceColorCode;
+                    flowSubUnitGroupA.SelectedItem = GeoModel.Frame.UpperGuideBarSurfaceColorCode;
                 }
                 if (GeoModel.Frame.FootPadSurfaceColorCode != null)
                 {
-                    footPadSurfaceColorGroup.PickedValue = GeoModel.Frame.FootPadSurfaceColorCode;
+                    footPadSurfaceColorGroup.SelectedItem = GeoModel.Frame.FootPadSurfaceColorCode;
                 }
-                framePressureClassGroup.PickedValue = GeoModel.Frame.PressureClassCode;
-                boltDiameterGroup.PickedValue = GeoModel.Frame.BoltDiameterCode;
+                framePressureClassGroup.SelectedItem = GeoModel.Frame.PressureClassCode;
+                boltDiameterGroup.SelectedItem = GeoModel.Frame.BoltDiameterCode;
                 if (GeoModel.Frame.BoltMatlCode != null)
                 {
-                    boltAssyMatlGroup.PickedValue = GeoModel.Frame.BoltMatlCode;
+                    boltAssyMatlGroup.SelectedItem = GeoModel.Frame.BoltMatlCode;
                 }
                 // The length is converted to Units.DefaultLength, while the unit shown comes from
                 // unitSystem.DefaultLength.
@@ -418,7 +418,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
                 flowLengthControl.Value = GeoModel.Frame.Depth.Convert(Units.DefaultLength);
                 flowLengthControl.SelectedLengthType = unitSystem.DefaultLength;
                 flowCheckBox.Checked = GeoModel.Frame.IsFromGround;
-                frameSupportTypeGroup.PickedValue = GeoModel.Frame.SupportTypeCode;
+                frameSupportTypeGroup.SelectedItem = GeoModel.Frame.SupportTypeCode;
             }
 
             // weight and volume
@@ -458,9 +458,9 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
             if (EditHxModel.GeoTTQ is PlatePackAnswerAdapter)
             {
                 PlatePackAnswerAdapter packModel = EditHxModel.GeoTTQ as PlatePackAnswerAdapter;
-                bellUnitGroupB.PickedValue = packModel.Shell.MatlCode;
-                betaBox.PickedValue = packModel.LeftCoverPlate.MatlCode;
-                alphaBox.PickedValue = packModel.RightCoverPlate.MatlCode;
+                bellUnitGroupB.SelectedItem = packModel.Shell.MatlCode;
+                betaBox.SelectedItem = packModel.LeftCoverPlate.MatlCode;
+                alphaBox.SelectedItem = packModel.RightCoverPlate.MatlCode;
                 bellHeightControl.Value = packModel.Shell.Height.Convert(unitSystem.DefaultLength);
                 bellHeightControl.SelectedLengthType = unitSystem.DefaultLength;
                 bellDepthControl.Value = packModel.Shell.Depth.Convert(unitSystem.DefaultLength);
@@ -742,9 +742,9 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
                 optionCheckM.Checked = geoModel.IsShellReducerAdded;
                 // These overwrite the shell and end-cover picks made in the plate-pack block
                 // above, so for a modular model the modular materials win.
-                bellUnitGroupB.PickedValue = geoModel.ModularShell.ShellMaterial;
-                betaBox.PickedValue = geoModel.ModularEndCoverOne.MetalMatlCode;
-                alphaBox.PickedValue = geoModel.ModularEndCoverTwo.MetalMatlCode;
+                bellUnitGroupB.SelectedItem = geoModel.ModularShell.ShellMaterial;
+                betaBox.SelectedItem = geoModel.ModularEndCoverOne.MetalMatlCode;
+                alphaBox.SelectedItem = geoModel.ModularEndCoverTwo.MetalMatlCode;
                 if (geoModel.IsPlateElbowAdded)
                 {
                     optionsNumericInput4.Value = (decimal)geoModel.PlateElbowQty;

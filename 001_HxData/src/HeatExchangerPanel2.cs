@@ -265,7 +265,7 @@ public class HeatExchangerPanel2
                 rbOperatingQuality.Checked = true;
         }
 
-        ucPressure.IsActive = mode == CalcMode.TwoPhase;
+        ucPressure.IsEditable = mode == CalcMode.TwoPhase;
         fluidPicker.CanEditMultiComponent = calculationMode == CalcMode.SinglePhase;
         // Reloads the picker and selects that mode's default fluid, replacing the current
         // selection.
@@ -333,7 +333,7 @@ public class HeatExchangerPanel2
         concentrationTextBox.ValidatingValue += new CancelEventHandler(concentrationTextBox_Validating);
         // Run once at once so the error state matches the current text before any edit.
         concentrationTextBox_Validating(concentrationTextBox, new CancelEventArgs());
-        fluidPicker.ValidatingValue += new CancelEventHandler(fluidPicker_Validating);
+        fluidPicker.ValueValidating += new CancelEventHandler(fluidPicker_Validating);
         fluidPicker.SelectedIndexChanged += new EventHandler(fluidPicker_SelectedIndexChanged);
         fluidPicker_Validating(fluidPicker, new CancelEventArgs());
 
@@ -342,13 +342,13 @@ public class HeatExchangerPanel2
         ucFlow.EditStateChanged += new EventHandler(control_EditStateChanged);
 
         // Records each control's active state at subscription time.
-        ucOutlet.InitialActive = ucOutlet.IsActive;
-        ucInlet.InitialActive = ucInlet.IsActive;
-        ucFlow.InitialActive = ucFlow.IsActive;
+        ucOutlet.InitialActive = ucOutlet.IsEditable;
+        ucInlet.InitialActive = ucInlet.IsEditable;
+        ucFlow.InitialActive = ucFlow.IsEditable;
 
         // These are added after the validators on the same events, so on each ValidatingValue the
         // control's own check runs before ValueChanged is raised.
-        fluidPicker.ValidatingValue += new CancelEventHandler(RaiseValueChanged);
+        fluidPicker.ValueValidating += new CancelEventHandler(RaiseValueChanged);
         concentrationTextBox.ValidatingValue += new CancelEventHandler(RaiseValueChanged);
         ucOutlet.ValidatingValue += new CancelEventHandler(RaiseValueChanged);
         ucInlet.ValidatingValue += new CancelEventHandler(RaiseValueChanged);
@@ -370,14 +370,14 @@ public class HeatExchangerPanel2
         // compare equal. Handlers attached in the constructor are outside this pair and stay
         // attached.
         concentrationTextBox.ValidatingValue -= new CancelEventHandler(concentrationTextBox_Validating);
-        fluidPicker.ValidatingValue -= new CancelEventHandler(fluidPicker_Validating);
+        fluidPicker.ValueValidating -= new CancelEventHandler(fluidPicker_Validating);
         fluidPicker.SelectedIndexChanged -= new EventHandler(fluidPicker_SelectedIndexChanged);
 
         ucOutlet.EditStateChanged -= new EventHandler(control_EditStateChanged);
         ucInlet.EditStateChanged -= new EventHandler(control_EditStateChanged);
         ucFlow.EditStateChanged -= new EventHandler(control_EditStateChanged);
 
-        fluidPicker.ValidatingValue -= new CancelEventHandler(RaiseValueChanged);
+        fluidPicker.ValueValidating -= new CancelEventHandler(RaiseValueChanged);
         concentrationTextBox.ValidatingValue -= new CancelEventHandler(RaiseValueChanged);
         ucOutlet.ValidatingValue -= new CancelEventHandler(RaiseValueChanged);
         ucInlet.ValidatingValue -= new CancelEventHandler(RaiseValueChanged);
@@ -847,7 +847,7 @@ public class HeatExchangerPanel2
         PhaseInput<Pressure> pressure = PressureValue;
         // Pressure is only checked while its box is active, which SetCalculationMode ties to
         // two-phase mode.
-        if (pressure.IsEnabled && ucPressure.IsActive)
+        if (pressure.IsEnabled && ucPressure.IsEditable)
             hasErrors |= CheckPressureRange(pressure.Value, ucPressure);
 
         return hasErrors;
@@ -862,14 +862,14 @@ public class HeatExchangerPanel2
         if (Side == HeatExchangerSide.Side1)
         {
             ucOutlet.ReadOnly = activeSide == HeatExchangerSide.Side1;
-            ucOutlet.IsActive = activeSide == HeatExchangerSide.Side2;
+            ucOutlet.IsEditable = activeSide == HeatExchangerSide.Side2;
             if (activeSide == HeatExchangerSide.Side1)
                 ucOutlet.Text = string.Empty;
         }
         else
         {
             ucOutlet.ReadOnly = activeSide == HeatExchangerSide.Side2;
-            ucOutlet.IsActive = activeSide == HeatExchangerSide.Side1;
+            ucOutlet.IsEditable = activeSide == HeatExchangerSide.Side1;
             if (activeSide == HeatExchangerSide.Side2)
                 ucOutlet.Text = string.Empty;
         }

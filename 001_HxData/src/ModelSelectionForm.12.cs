@@ -230,22 +230,22 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
         LoadInitialValues();
         if (defaultOptionCheck.Checked)
         {
-            furnaceChoice.InputValidating += HandlePlaceholderEvent;
-            outletPressureBox.InputValidating += HandlePlaceholderEvent;
+            furnaceChoice.ValueValidating += HandlePlaceholderEvent;
+            outletPressureBox.ValueValidating += HandlePlaceholderEvent;
         }
         ValidatePressureLimits();
         UpdateInputState(false);
 
-        flowRateBox.InputValidating += SaveSettingsBeforeClose;
-        senaryChoice.InputValidating += SaveSettingsBeforeClose;
-        heatPumpChoice.InputValidating += SaveSettingsBeforeClose;
-        furnaceChoice.InputValidating += SaveSettingsBeforeClose;
-        inletTemperatureBox.InputValidating += SaveSettingsBeforeClose;
-        outletTemperatureBox.InputValidating += SaveSettingsBeforeClose;
-        inletPressureBox.InputValidating += SaveSettingsBeforeClose;
-        outletPressureBox.InputValidating += SaveSettingsBeforeClose;
+        flowRateBox.ValueValidating += SaveSettingsBeforeClose;
+        senaryChoice.ValueValidating += SaveSettingsBeforeClose;
+        heatPumpChoice.ValueValidating += SaveSettingsBeforeClose;
+        furnaceChoice.ValueValidating += SaveSettingsBeforeClose;
+        inletTemperatureBox.ValueValidating += SaveSettingsBeforeClose;
+        outletTemperatureBox.ValueValidating += SaveSettingsBeforeClose;
+        inletPressureBox.ValueValidating += SaveSettingsBeforeClose;
+        outletPressureBox.ValueValidating += SaveSettingsBeforeClose;
 
-        SideOneSelector.InputValidating += HandleFormLoad;
+        SideOneSelector.ValueValidating += HandleFormLoad;
         if (SideOneSelector.Text.Length != 0)
         {
             SideOneSelector.UpdateWatermark(Localizer.LocalizedText037);
@@ -256,52 +256,52 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
         }
         SideOneSelector.SelectedIndexChanged += OnSelectorFourChanged;
 
-        ItemSelectorNine.InputValidating += OnSelectorFiveNineValidating;
-        ItemSelectorFive.InputValidating += OnSelectorFiveNineValidating;
+        ItemSelectorNine.ValueValidating += OnSelectorFiveNineValidating;
+        ItemSelectorFive.ValueValidating += OnSelectorFiveNineValidating;
         // The handlers are called once by hand with fresh args so each control's dependent state
         // matches its loaded value before any user input.
         OnSelectorFiveNineValidating(ItemSelectorNine, new CancelEventArgs());
         OnSelectorFiveNineValidating(ItemSelectorFive, new CancelEventArgs());
 
-        ItemSelectorTen.InputValidating += OnSelectorSevenTenValidating;
-        ItemSelectorSeven.InputValidating += OnSelectorSevenTenValidating;
+        ItemSelectorTen.ValueValidating += OnSelectorSevenTenValidating;
+        ItemSelectorSeven.ValueValidating += OnSelectorSevenTenValidating;
         OnSelectorSevenTenValidating(ItemSelectorTen, new CancelEventArgs());
         OnSelectorSevenTenValidating(ItemSelectorSeven, new CancelEventArgs());
 
-        ItemSelectorEleven.InputValidating += HandleEngineeringStandardChanged;
-        ItemSelectorSix.InputValidating += HandleEngineeringStandardChanged;
+        ItemSelectorEleven.ValueValidating += HandleEngineeringStandardChanged;
+        ItemSelectorSix.ValueValidating += HandleEngineeringStandardChanged;
         HandleEngineeringStandardChanged(ItemSelectorEleven, new CancelEventArgs());
         HandleEngineeringStandardChanged(ItemSelectorSix, new CancelEventArgs());
 
-        ItemSelectorTwelve.InputValidating += HandlePerformanceFactorChanged;
-        ItemSelectorEight.InputValidating += HandlePerformanceFactorChanged;
+        ItemSelectorTwelve.ValueValidating += HandlePerformanceFactorChanged;
+        ItemSelectorEight.ValueValidating += HandlePerformanceFactorChanged;
         HandlePerformanceFactorChanged(ItemSelectorTwelve, new CancelEventArgs());
         HandlePerformanceFactorChanged(ItemSelectorEight, new CancelEventArgs());
 
-        ItemSelectorTwo.InputValidating += OnSelectorTwoValidating;
+        ItemSelectorTwo.ValueValidating += OnSelectorTwoValidating;
         OnSelectorTwoValidating(ItemSelectorTwo, new CancelEventArgs());
-        ItemSelectorThree.InputValidating += OnSelectorThreeValidating;
+        ItemSelectorThree.ValueValidating += OnSelectorThreeValidating;
         OnSelectorThreeValidating(ItemSelectorThree, new CancelEventArgs());
-        ItemSelectorFour.InputValidating += OnSelectorFourChanged;
+        ItemSelectorFour.ValueValidating += OnSelectorFourChanged;
         OnSelectorFourChanged(ItemSelectorFour, new CancelEventArgs());
 
-        flowRateTextBox.InputValidating += ValidateFlowTextInput;
+        flowRateTextBox.ValueValidating += ValidateFlowTextInput;
         ValidateFlowTextInput(flowRateTextBox, new CancelEventArgs());
 
-        SideOnePressureControl.InputValidating += OnTextBoxValidating;
-        SideOnePressureControlTwo.InputValidating += OnTextBoxValidating;
-        SideTwoPressureControl.InputValidating += OnTextBoxValidating;
-        SideTwoPressureControlTwo.InputValidating += OnTextBoxValidating;
-        ProcessPressureControl.InputValidating += OnTextBoxValidating;
-        pressureInputSix.InputValidating += OnTextBoxValidating;
-        pressureInputSeven.InputValidating += OnTextBoxValidating;
-        pressureInputEight.InputValidating += OnTextBoxValidating;
-        operatingPressureConverter.InputValidating += OnAltTextBoxValidating;
-        dischargePressure.InputValidating += OnAltTextBoxValidating;
+        SideOnePressureControl.ValueValidating += OnTextBoxValidating;
+        SideOnePressureControlTwo.ValueValidating += OnTextBoxValidating;
+        SideTwoPressureControl.ValueValidating += OnTextBoxValidating;
+        SideTwoPressureControlTwo.ValueValidating += OnTextBoxValidating;
+        ProcessPressureControl.ValueValidating += OnTextBoxValidating;
+        pressureInputSix.ValueValidating += OnTextBoxValidating;
+        pressureInputSeven.ValueValidating += OnTextBoxValidating;
+        pressureInputEight.ValueValidating += OnTextBoxValidating;
+        operatingPressureConverter.ValueValidating += OnAltTextBoxValidating;
+        dischargePressure.ValueValidating += OnAltTextBoxValidating;
 
-        shellTempConverter.InputValidating += PresenterInstance.OnValidating;
-        SideOneTemperatureControl.InputValidating += PresenterInstance.OnValidating;
-        SideTwoTemperatureControl.InputValidating += PresenterInstance.OnValidating;
+        shellTempConverter.ValueValidating += PresenterInstance.OnValidating;
+        SideOneTemperatureControl.ValueValidating += PresenterInstance.OnValidating;
+        SideTwoTemperatureControl.ValueValidating += PresenterInstance.OnValidating;
 
         // Handlers on one event run in subscription order. For these pressure boxes
         // OnTextBoxValidating runs before HandleInputChanged.
@@ -309,12 +309,12 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
         SideOnePressureControl.TextChanged += OnTertiaryPressureChanged;
         SideTwoPressureControl.TextChanged += OnQuaternaryPressureChanged;
 
-        shellTempConverter.InputValidating += HandleInputChanged;
-        SideOneTemperatureControl.InputValidating += HandleInputChanged;
-        SideTwoTemperatureControl.InputValidating += HandleInputChanged;
-        ProcessPressureControl.InputValidating += HandleInputChanged;
-        SideOnePressureControl.InputValidating += HandleInputChanged;
-        SideTwoPressureControl.InputValidating += HandleInputChanged;
+        shellTempConverter.ValueValidating += HandleInputChanged;
+        SideOneTemperatureControl.ValueValidating += HandleInputChanged;
+        SideTwoTemperatureControl.ValueValidating += HandleInputChanged;
+        ProcessPressureControl.ValueValidating += HandleInputChanged;
+        SideOnePressureControl.ValueValidating += HandleInputChanged;
+        SideTwoPressureControl.ValueValidating += HandleInputChanged;
         FirstCheckBox.CheckedChanged += HandleInputChanged;
         SecondCheckBox.CheckedChanged += HandleInputChanged;
 

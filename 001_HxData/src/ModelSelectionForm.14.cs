@@ -73,19 +73,19 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
                 pressurePanel.Top = flowPanel.Top;
                 pressurePanel.Left = velocityPanel.Left;
                 pressurePanel.Visible = true;
-                SideOnePressureControl.IsReadOnly = isFormReady;
-                SideOnePressureControlTwo.IsReadOnly = isFormReady;
-                SideOneTemperatureControl.IsReadOnly = isFormReady;
+                SideOnePressureControl.IsEditable = isFormReady;
+                SideOnePressureControlTwo.IsEditable = isFormReady;
+                SideOneTemperatureControl.IsEditable = isFormReady;
                 alternatePanel.Top = flowPanel.Top;
                 alternatePanel.Left = lengthPanel.Left;
                 alternatePanel.Visible = true;
-                SideTwoPressureControl.IsReadOnly = isFormReady;
-                SideTwoPressureControlTwo.IsReadOnly = isFormReady;
-                SideTwoTemperatureControl.IsReadOnly = isFormReady;
+                SideTwoPressureControl.IsEditable = isFormReady;
+                SideTwoPressureControlTwo.IsEditable = isFormReady;
+                SideTwoTemperatureControl.IsEditable = isFormReady;
                 flowPanel.Visible = false;
-                ProcessPressureControl.IsReadOnly = !isFormReady;
-                pressureInputSix.IsReadOnly = !isFormReady;
-                shellTempConverter.IsReadOnly = !isFormReady;
+                ProcessPressureControl.IsEditable = !isFormReady;
+                pressureInputSix.IsEditable = !isFormReady;
+                shellTempConverter.IsEditable = !isFormReady;
                 // On entry, both sides start from the process pressures and temperature. Text is
                 // written after SelectedItem, so the copied text is the last value set.
                 SideOnePressureControl.SelectedItem = ProcessPressureControl.SelectedItem;
@@ -114,15 +114,15 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
             pressureInputSix.Text = SideOnePressureControlTwo.Text;
             shellTempConverter.SelectedItem = SideOneTemperatureControl.SelectedItem;
             shellTempConverter.Text = SideOneTemperatureControl.Text;
-            SideOnePressureControl.IsReadOnly = isFormReady;
-            SideOnePressureControlTwo.IsReadOnly = isFormReady;
-            SideOneTemperatureControl.IsReadOnly = isFormReady;
-            SideTwoPressureControl.IsReadOnly = isFormReady;
-            SideTwoPressureControlTwo.IsReadOnly = isFormReady;
-            SideTwoTemperatureControl.IsReadOnly = isFormReady;
-            ProcessPressureControl.IsReadOnly = !isFormReady;
-            pressureInputSix.IsReadOnly = !isFormReady;
-            shellTempConverter.IsReadOnly = !isFormReady;
+            SideOnePressureControl.IsEditable = isFormReady;
+            SideOnePressureControlTwo.IsEditable = isFormReady;
+            SideOneTemperatureControl.IsEditable = isFormReady;
+            SideTwoPressureControl.IsEditable = isFormReady;
+            SideTwoPressureControlTwo.IsEditable = isFormReady;
+            SideTwoTemperatureControl.IsEditable = isFormReady;
+            ProcessPressureControl.IsEditable = !isFormReady;
+            pressureInputSix.IsEditable = !isFormReady;
+            shellTempConverter.IsEditable = !isFormReady;
         }
         // Pending window messages are processed here so the new layout paints before returning,
         // and queued event handlers may run inside this call.

@@ -44,7 +44,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
 	{
 		bool flg = SelectedRunMode != FlowArrangement.Parallel && MainGridSelector.Value > 1;
 		if (flg == true) {
-			MainGridSelector.fmm("[GIRTH]");
+			MainGridSelector.SetError("[GIRTH]");
 		} else {
 			MainGridSelector.yhy("[GIRTH]");
 		}

@@ -75,7 +75,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 			this.ChangeTracker.Data = new PlatecoilRemark();
 			if (this.ProcessStateInstance.PerformanceFactors.Count() == 0)
 			{
-				this.PerformanceSelector.IsActive = false;
+				this.PerformanceSelector.IsEditable = false;
 			}
 			else
 			{
@@ -89,7 +89,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 						if (performanceFactor.bit != 0 && !performanceFactor.IsCustomizable) this.applicationTypesBindingList.Add(performanceFactor);
 					}
 				}
-				this.PerformanceSelector.IsActive = true;
+				this.PerformanceSelector.IsEditable = true;
 				int performanceFactorId = AppSetting.Settings["dc"].AsInt();
 				this.PerformanceSelector.SelectedValue = performanceFactorId;
 				// A stored id that is not in the list falls back to value 0.
@@ -189,9 +189,9 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 		if (performanceFactor == null) return;
 		PerformanceFactor performanceFactor1 = this.PerformanceSelector.SelectedItem as PerformanceFactor;
 		bool eliticBreaker = performanceFactor1.IsCustomizable;
-		this.coefficientAInput.IsActive = eliticBreaker;
-		this.coefficientBInput.IsActive = eliticBreaker;
-		this.coefficientCInput.IsActive = eliticBreaker;
+		this.coefficientAInput.IsEditable = eliticBreaker;
+		this.coefficientBInput.IsEditable = eliticBreaker;
+		this.coefficientCInput.IsEditable = eliticBreaker;
 		this.coefficientAInput.Value = Convert.ToDecimal(performanceFactor1.CoefficientA);
 		this.coefficientBInput.Value = Convert.ToDecimal(performanceFactor1.CoefficientB);
 		this.coefficientCInput.Value = Convert.ToDecimal(performanceFactor1.CoefficientC);

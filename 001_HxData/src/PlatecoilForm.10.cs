@@ -26,25 +26,25 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
     /// never parsed.
     /// </summary>
     private static void ValidateConcentrationInput(FluidPicker picker, CustomTextBox textBox) {
-        picker.fml();
+        picker.ClearError();
         if (picker.SelectedFluid == null) {
-            picker.fmm(StringTable.tne(50783));
+            picker.SetError(StringTable.tne(50783));
             return;
         }
         double concentration;
         // An empty box is rejected with the same message as unparsable text.
         if (textBox.Text.Length == 0 || !double.TryParse(textBox.Text, out concentration)) {
-            picker.fmm(StringTable.tne(56177));
+            picker.SetError(StringTable.tne(56177));
             return;
         }
         // Bounds are inclusive: a value equal to the maximum or minimum passes. The maximum is
         // checked first, so only one message is shown.
         if (concentration > picker.SelectedFluid.GetMaxConc()) {
-            picker.fmm(StringTable.tne(56203) + picker.SelectedFluid.GetMaxConc() + StringTable.tne(22334));
+            picker.SetError(StringTable.tne(56203) + picker.SelectedFluid.GetMaxConc() + StringTable.tne(22334));
             return;
         }
         if (concentration < picker.SelectedFluid.GetMinConc()) {
-            picker.fmm(StringTable.tne(56225) + picker.SelectedFluid.GetMinConc() + StringTable.tne(22334));
+            picker.SetError(StringTable.tne(56225) + picker.SelectedFluid.GetMinConc() + StringTable.tne(22334));
             return;
         }
         // Reached only when every check passes. On any rejection the fluid keeps its previous

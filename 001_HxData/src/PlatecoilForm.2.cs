@@ -92,12 +92,12 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		customerInfoEditor.ProfileChanged += RefreshPlateLists;
 
 		temperatureInput.ulf += jhn;
-		flowSelector.ulf += jhn;
+		flowSelector.ValueValidating += jhn;
 
-		fluidPrimary.ulf += jhl;
-		fluidSecondary.ulf += jhl;
-		bulkSelector.ulf += jhl;
-		ambientTypeSelector.ulf += jhl;
+		fluidPrimary.ValueValidating += jhl;
+		fluidSecondary.ValueValidating += jhl;
+		bulkSelector.ValueValidating += jhl;
+		ambientTypeSelector.ValueValidating += jhl;
 
 		fluidPrimary.SelectedIndexChanged += jhp;
 		fluidSecondary.SelectedIndexChanged += jhp;
@@ -111,11 +111,11 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		ambientTemperatureInput2.ulf += RefreshPlateThicknesses;
 
 		impellerDiameterInput.ulf += jhk;
-		impellerSpeedBox.ulf += jhk;
+		impellerSpeedBox.ValueValidating += jhk;
 		ambientGroup.VisibleChanged += jhs;
 
 		volumeInput.ulf += jhm;
-		conversionHolder.ulf += jhm;
+		conversionHolder.ValueValidating += jhm;
 		dimension3Input.ulf += jhm;
 		diameterControl.ulf += jhm;
 		dimension1Input.ulf += jhm;
@@ -129,7 +129,7 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		// Handlers run in subscription order, so the plate lists refresh before the thicknesses
 		// do.
 		designTemperatureInput.ulf += RefreshPlateThicknesses;
-		platecoilHolder.ulf += jhn;
+		platecoilHolder.ValueValidating += jhn;
 		platecoilHolder.SelectedIndexChanged += RefreshPlateThicknesses;
 
 		// The handlers are called once directly, with a null sender, so the dependent controls

@@ -133,18 +133,18 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 
 	private void ValidateDesignTemperature(object sender, CancelEventArgs e)
 	{
-		designTemperatureInput.fml();
+		designTemperatureInput.ClearError();
 		// A value of -9999 is treated as an unusable entry and flagged with the same message as a
 		// missing value.
 		if (designTemperatureInput.SelectedTemperature.Value == -9999d)
-			designTemperatureInput.fmm(StringTable.tne(50783));
+			designTemperatureInput.SetError(StringTable.tne(50783));
 	}
 
 	private void ValidatePressure(object sender, CancelEventArgs e)
 	{
-		pressureInput.fml();
+		pressureInput.ClearError();
 		if (pressureInput.Value == -9999d)
-			pressureInput.fmm(StringTable.tne(50783));
+			pressureInput.SetError(StringTable.tne(50783));
 	}
 
 	private void OnMainTabSelectionChanged(object sender, EventArgs e)
@@ -172,38 +172,38 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 
 	private void ValidateTemperatures(object sender, CancelEventArgs e)
 	{
-		designTemperatureInput.fml();
+		designTemperatureInput.ClearError();
 		if (designTemperatureInput.SelectedTemperature.Value == -9999d)
 		{
-			designTemperatureInput.fmm(StringTable.tne(50783));
+			designTemperatureInput.SetError(StringTable.tne(50783));
 			return;
 		}
 		// On first load only the design temperature is checked.
 		if (isFirstLoad)
 			return;
-		ambientTemperatureInput.fml();
-		midTemp.fml();
-		bulkTemperatureInput.fml();
-		finalTemp.fml();
-		flowInput.fml();
-		timeInput.fml();
-		ambientTemperatureInput2.fml();
-		fluidSecondary.fml();
-		fluidPrimary.fml();
+		ambientTemperatureInput.ClearError();
+		midTemp.ClearError();
+		bulkTemperatureInput.ClearError();
+		finalTemp.ClearError();
+		flowInput.ClearError();
+		timeInput.ClearError();
+		ambientTemperatureInput2.ClearError();
+		fluidSecondary.ClearError();
+		fluidPrimary.ClearError();
 		if (fluidSecondary.SelectedFluid == null && fluidPrimary.SelectedFluid == null)
 		{
-			fluidSecondary.fmm(StringTable.tne(50783));
-			fluidPrimary.fmm(StringTable.tne(50783));
+			fluidSecondary.SetError(StringTable.tne(50783));
+			fluidPrimary.SetError(StringTable.tne(50783));
 			return;
 		}
 		if (fluidSecondary.SelectedFluid == null)
 		{
-			fluidSecondary.fmm(StringTable.tne(50783));
+			fluidSecondary.SetError(StringTable.tne(50783));
 			return;
 		}
 		if (fluidPrimary.SelectedFluid == null)
 		{
-			fluidPrimary.fmm(StringTable.tne(50783));
+			fluidPrimary.SetError(StringTable.tne(50783));
 			return;
 		}
 		// All comparisons are made in Fahrenheit, so inputs entered in different units compare
@@ -214,20 +214,20 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		if (!defaultCheckBox.Checked)
 		{
 			if (designF < bulkTemperatureInput.Convert(TemperatureType.Fahrenheit) || designF < midTemp.Convert(TemperatureType.Fahrenheit) || designF < ambientTemperatureInput.Convert(TemperatureType.Fahrenheit))
-				designTemperatureInput.fmm(StringTable.tne(50801));
+				designTemperatureInput.SetError(StringTable.tne(50801));
 		}
 		else if (designF < bulkTemperatureInput.Convert(TemperatureType.Fahrenheit) || designF < ambientTemperatureInput2.Convert(TemperatureType.Fahrenheit) || designF < midTemp.Convert(TemperatureType.Fahrenheit) || designF < ambientTemperatureInput.Convert(TemperatureType.Fahrenheit))
 		{
-			designTemperatureInput.fmm(StringTable.tne(50801));
+			designTemperatureInput.SetError(StringTable.tne(50801));
 		}
 		if (midTemp.SelectedTemperature.Value == -9999d || ambientTemperatureInput.SelectedTemperature.Value == -9999d || bulkTemperatureInput.SelectedTemperature.Value == -9999d)
 		{
 			if (midTemp.SelectedTemperature.Value == -9999d)
-				midTemp.fmm(StringTable.tne(50783));
+				midTemp.SetError(StringTable.tne(50783));
 			if (ambientTemperatureInput.SelectedTemperature.Value == -9999d)
-				ambientTemperatureInput.fmm(StringTable.tne(50783));
+				ambientTemperatureInput.SetError(StringTable.tne(50783));
 			if (bulkTemperatureInput.SelectedTemperature.Value == -9999d)
-				bulkTemperatureInput.fmm(StringTable.tne(50783));
+				bulkTemperatureInput.SetError(StringTable.tne(50783));
 			return;
 		}
 		// For this fluid the inlet and outlet temperatures must be equal and above the bulk
@@ -236,17 +236,17 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		{
 			if (midTemp.Convert(TemperatureType.Fahrenheit) != ambientTemperatureInput.Convert(TemperatureType.Fahrenheit))
 			{
-				midTemp.fmm(StringTable.tne(50829));
-				ambientTemperatureInput.fmm(StringTable.tne(50886));
+				midTemp.SetError(StringTable.tne(50829));
+				ambientTemperatureInput.SetError(StringTable.tne(50886));
 				return;
 			}
 			if (midTemp.Convert(TemperatureType.Fahrenheit) <= bulkTemperatureInput.Convert(TemperatureType.Fahrenheit))
-				midTemp.fmm(StringTable.tne(50943));
+				midTemp.SetError(StringTable.tne(50943));
 		}
 		else if (midTemp.Convert(TemperatureType.Fahrenheit) == ambientTemperatureInput.Convert(TemperatureType.Fahrenheit))
 		{
-			midTemp.fmm(StringTable.tne(51015));
-			ambientTemperatureInput.fmm(StringTable.tne(51057));
+			midTemp.SetError(StringTable.tne(51015));
+			ambientTemperatureInput.SetError(StringTable.tne(51057));
 			return;
 		}
 		double inletF = midTemp.Convert(TemperatureType.Fahrenheit);
@@ -263,30 +263,30 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		if (heating)
 		{
 			if (bulkF >= outletF)
-				bulkTemperatureInput.fmm(StringTable.tne(51099));
+				bulkTemperatureInput.SetError(StringTable.tne(51099));
 		}
 		else if (bulkF <= outletF)
 		{
-			bulkTemperatureInput.fmm(StringTable.tne(51181));
+			bulkTemperatureInput.SetError(StringTable.tne(51181));
 		}
 		if (defaultCheckBox.Checked)
 		{
 			// The time must be positive and must not convert to zero hours.
 			if (timeInput.Value <= 0d || timeInput.Convert(TimeType.Hour) == 0d)
-				timeInput.fmm(StringTable.tne(51266));
+				timeInput.SetError(StringTable.tne(51266));
 			// A start temperature of exactly 0 °F is flagged as well as -9999.
 			if (ambientTemperatureInput2.SelectedTemperature.Value == -9999d || ambientTemperatureInput2.Convert(TemperatureType.Fahrenheit) == 0d)
-				ambientTemperatureInput2.fmm(StringTable.tne(51266));
+				ambientTemperatureInput2.SetError(StringTable.tne(51266));
 			// The start temperature must lie on the far side of bulk: below it when heating, above
 			// it when cooling.
 			if (heating)
 			{
 				if (ambientTemperatureInput2.Convert(TemperatureType.Fahrenheit) >= bulkF)
-					ambientTemperatureInput2.fmm(StringTable.tne(51320));
+					ambientTemperatureInput2.SetError(StringTable.tne(51320));
 			}
 			else if (ambientTemperatureInput2.Convert(TemperatureType.Fahrenheit) <= bulkF)
 			{
-				ambientTemperatureInput2.fmm(StringTable.tne(51399));
+				ambientTemperatureInput2.SetError(StringTable.tne(51399));
 			}
 		}
 		// These checks run only if the flow or the final temperature was entered. Once either is
@@ -294,17 +294,17 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		if (dualFlowCheck.Checked && (flowInput.Text.Length != 0 || finalTemp.Text.Length != 0))
 		{
 			if (finalTemp.SelectedTemperature.Value == -9999d || finalTemp.Convert(TemperatureType.Fahrenheit) == 0d)
-				finalTemp.fmm(StringTable.tne(50783));
+				finalTemp.SetError(StringTable.tne(50783));
 			if (flowInput.Text.Length == 0 || flowInput.Value == 0d)
-				flowInput.fmm(StringTable.tne(50783));
+				flowInput.SetError(StringTable.tne(50783));
 			if (heating)
 			{
 				if (finalTemp.Convert(TemperatureType.Fahrenheit) >= bulkF)
-					finalTemp.fmm(StringTable.tne(51481));
+					finalTemp.SetError(StringTable.tne(51481));
 			}
 			else if (finalTemp.Convert(TemperatureType.Fahrenheit) <= bulkF)
 			{
-				finalTemp.fmm(StringTable.tne(51564));
+				finalTemp.SetError(StringTable.tne(51564));
 			}
 		}
 		// Custom fluids skip the range checks. The heating fluid's limits apply to the inlet and
@@ -318,12 +318,12 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 			{
 				TemperatureType unit = midTemp.SelectedTemperatureType;
 				// The limits are shown in the unit selected on the input being flagged.
-				midTemp.fmm(string.Format(StringTable.tne(51650), NumberFormat2.FormatNumber(minimum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit)), NumberFormat2.FormatNumber(maximum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit))));
+				midTemp.SetError(string.Format(StringTable.tne(51650), NumberFormat2.FormatNumber(minimum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit)), NumberFormat2.FormatNumber(maximum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit))));
 			}
 			if (outletF < minimum.Convert(TemperatureType.Fahrenheit) || outletF > maximum.Convert(TemperatureType.Fahrenheit))
 			{
 				TemperatureType unit = ambientTemperatureInput.SelectedTemperatureType;
-				ambientTemperatureInput.fmm(string.Format(StringTable.tne(51706), NumberFormat2.FormatNumber(minimum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit)), NumberFormat2.FormatNumber(maximum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit))));
+				ambientTemperatureInput.SetError(string.Format(StringTable.tne(51706), NumberFormat2.FormatNumber(minimum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit)), NumberFormat2.FormatNumber(maximum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit))));
 			}
 		}
 		if (fluidPrimary.SelectedFluid.IsCustomFluid)
@@ -335,7 +335,7 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		if (bulkF < processMinimum.Convert(TemperatureType.Fahrenheit) || bulkF > processMaximum.Convert(TemperatureType.Fahrenheit))
 		{
 			TemperatureType unit = bulkTemperatureInput.SelectedTemperatureType;
-			bulkTemperatureInput.fmm(string.Format(StringTable.tne(51763), NumberFormat2.FormatNumber(processMinimum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit)), NumberFormat2.FormatNumber(processMaximum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit))));
+			bulkTemperatureInput.SetError(string.Format(StringTable.tne(51763), NumberFormat2.FormatNumber(processMinimum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit)), NumberFormat2.FormatNumber(processMaximum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit))));
 		}
 		// The final temperature is range-checked whenever it is set, even when dualFlowCheck is
 		// off.
@@ -345,7 +345,7 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 			if (finalF < processMinimum.Convert(TemperatureType.Fahrenheit) || finalF > processMaximum.Convert(TemperatureType.Fahrenheit))
 			{
 				TemperatureType unit = finalTemp.SelectedTemperatureType;
-				finalTemp.fmm(string.Format(StringTable.tne(51820), NumberFormat2.FormatNumber(processMinimum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit)), NumberFormat2.FormatNumber(processMaximum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit))));
+				finalTemp.SetError(string.Format(StringTable.tne(51820), NumberFormat2.FormatNumber(processMinimum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit)), NumberFormat2.FormatNumber(processMaximum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit))));
 			}
 		}
 		if (!defaultCheckBox.Checked)
@@ -354,26 +354,26 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		if (startF < processMinimum.Convert(TemperatureType.Fahrenheit) || startF > processMaximum.Convert(TemperatureType.Fahrenheit))
 		{
 			TemperatureType unit = ambientTemperatureInput2.SelectedTemperatureType;
-			ambientTemperatureInput2.fmm(string.Format(StringTable.tne(51881), NumberFormat2.FormatNumber(processMinimum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit)), NumberFormat2.FormatNumber(processMaximum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit))));
+			ambientTemperatureInput2.SetError(string.Format(StringTable.tne(51881), NumberFormat2.FormatNumber(processMinimum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit)), NumberFormat2.FormatNumber(processMaximum.Convert(unit), Measurement<TemperatureType, Temperature>.ToString(unit))));
 		}
 	}
 
 	private void ValidateImpeller(object sender, CancelEventArgs e)
 	{
-		impellerSpeedBox.fml();
-		impellerDiameterInput.fml();
+		impellerSpeedBox.ClearError();
+		impellerDiameterInput.ClearError();
 		if (!optionsCheck.Checked)
 			return;
 		if (impellerDiameterInput.Text.Length == 0)
-			impellerDiameterInput.fmm(StringTable.tne(50783));
+			impellerDiameterInput.SetError(StringTable.tne(50783));
 		if (impellerSpeedBox.Text.Length == 0)
-			impellerSpeedBox.fmm(StringTable.tne(50783));
+			impellerSpeedBox.SetError(StringTable.tne(50783));
 		if (StateExtensions.IsUsable((conversionHolder.SelectedItem as ElementOption).Kind))
 		{
 			// The impeller needs 8 in of clearance. For example, with a 48 in diameter the
 			// impeller must be under 40 in.
 			if (impellerDiameterInput.Convert(LengthType.Inch) >= diameterControl.Convert(LengthType.Inch) - 8d)
-				impellerDiameterInput.fmm(StringTable.tne(51940));
+				impellerDiameterInput.SetError(StringTable.tne(51940));
 			return;
 		}
 		// Otherwise the clearance is measured against the smaller of dimension3Input and
@@ -382,7 +382,7 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 			? dimension3Input.SelectedItem as Measurements.Length
 			: diameterControl.SelectedItem as Measurements.Length;
 		if (impellerDiameterInput.Convert(LengthType.Inch) >= smallerSide.Convert(LengthType.Inch) - 8d)
-			impellerDiameterInput.fmm(StringTable.tne(51940));
+			impellerDiameterInput.SetError(StringTable.tne(51940));
 	}
 
 	private void OnFluidSelectionChanged(object sender, EventArgs e)

@@ -232,8 +232,8 @@ public partial class PlatecoilForm : PersistStateForm, IModelSelectionView {
                 }
                 else if (double.IsNaN(volume.Value)) {
                     volume.Value = 0d;
-                    volumeInput.fmm(StringTable.tne(52396));
-                    flangeLengthInput.fmm(StringTable.tne(52396));
+                    volumeInput.SetError(StringTable.tne(52396));
+                    flangeLengthInput.SetError(StringTable.tne(52396));
                 }
                 else {
                     volumeInput.yhy(StringTable.tne(52396));

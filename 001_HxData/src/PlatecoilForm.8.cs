@@ -16,7 +16,7 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		model.IsTankCovered = !heatEnabledCheck.Checked;
 		// If nothing is selected, or the selection is not an ElementOption, reading Kind throws
 		// NullReferenceException.
-		AreaCategory tankType = (conversionHolder.SelectedObject as ElementOption).Kind;
+		AreaCategory tankType = (conversionHolder.SelectedItem as ElementOption).Kind;
 		model.TankType = (int)tankType;
 		// Dim3 comes from dimension1Input and Dim1 from dimension3Input. BuildPlatecoilInput uses
 		// the same crossing, so change both together.
@@ -85,14 +85,14 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		}
 		// Concentration is written to the object returned by Clone, not to the one
 		// fluidPrimary.Fluid returns.
-		Fluid tankFluid = fluidPrimary.Fluid.Clone();
+		Fluid tankFluid = fluidPrimary.SelectedFluid.Clone();
 		double tankConcentration;
 		// If the text does not parse as a double under the current culture, the fluid keeps its
 		// existing concentration.
 		if (bulkSelector.InputLength > 0 && double.TryParse(bulkSelector.Text, out tankConcentration))
 			tankFluid.Concentration = tankConcentration;
 		model.TankFluid = tankFluid;
-		Fluid platecoilFluid = fluidSecondary.Fluid;
+		Fluid platecoilFluid = fluidSecondary.SelectedFluid;
 		double platecoilConcentration;
 		if (ambientTypeSelector.Text.Length != 0 && double.TryParse(ambientTypeSelector.Text, out platecoilConcentration))
 			platecoilFluid.Concentration = platecoilConcentration;
@@ -128,10 +128,10 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 			model.IsHeatCoolApplication = false;
 		}
 		model.IsDoublePipe = IsLoading;
-		MetalMaterial material = platecoilHolder.SelectedObject as MetalMaterial;
+		MetalMaterial material = platecoilHolder.SelectedItem as MetalMaterial;
 		if (material != null && !ValidityHelper.IsValidItem(material))
 			model.PlateMatlCode.Add((HxData.Model.MetalMatlCode)material);
-		HxData.Model.PlateThickness thickness = plateThicknessSelector.SelectedObject as HxData.Model.PlateThickness;
+		HxData.Model.PlateThickness thickness = plateThicknessSelector.SelectedItem as HxData.Model.PlateThickness;
 		if (thickness != null && !ValidityHelper.IsValidItem(thickness))
 			model.PlateThickness.Add(thickness);
 
@@ -162,7 +162,7 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		model.CertificationName = materialCombo.SelectedItem.ToString();
 		model.DesignTemperature = designTemperatureInput.SelectedTemperature;
 		model.DesignPressure = pressureInput.SelectedPressure;
-		model.StyleEnumValue = (int)(flowSelector.SelectedObject as ErrorDetail).Code;
+		model.StyleEnumValue = (int)(flowSelector.SelectedItem as ErrorDetail).Code;
 		string style = flowSelector.SelectedValue.ToString().Trim();
 		// The selected style text is trimmed before it is compared with the string-table entry.
 		model.IsSpecialStyle = style == StringTable.Get(53224);
@@ -177,7 +177,7 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		plateCoilInput.tankSide = new HxRemoting.Input.PlatecoilInputSide();
 		plateCoilInput.isImmersion = immersionRadio.Checked;
 		plateCoilInput.isTankCovered = !heatEnabledCheck.Checked;
-		plateCoilInput.tankTypeEnum = (int)(conversionHolder.SelectedObject as ElementOption).Kind;
+		plateCoilInput.tankTypeEnum = (int)(conversionHolder.SelectedItem as ElementOption).Kind;
 		// Each value is converted to the database unit, and the selected unit enum is sent beside
 		// it so the user's unit is kept.
 		plateCoilInput.dim1 = dimension3Input.Convert(Measurements.Measurement<Measurements.LengthType, Measurements.Length>.GetDatabaseUOM());
@@ -258,19 +258,19 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		{
 			plateCoilInput.isAgitated = false;
 		}
-		Fluid fluid = fluidPrimary.Fluid;
+		Fluid fluid = fluidPrimary.SelectedFluid;
 		double num;
 		// The concentration goes on the side only when the text parses. FillSideFluid does not
 		// touch concentration, so this order is not required.
 		if (bulkSelector.Text.Length != 0 && double.TryParse(bulkSelector.Text, out num)) plateCoilInput.tankSide.concentration = num;
 		FillSideFluid(plateCoilInput.tankSide, fluid);
-		fluid = fluidSecondary.Fluid;
+		fluid = fluidSecondary.SelectedFluid;
 		if (ambientTypeSelector.Text.Length != 0 && double.TryParse(ambientTypeSelector.Text, out num)) plateCoilInput.platecoilSide.concentration = num;
 		FillSideFluid(plateCoilInput.platecoilSide, fluid);
 		// Material and thickness selections must be present, or reading code and plateThicknessId
 		// throws.
-		plateCoilInput.platecoilMatlCode = (platecoilHolder.SelectedObject as MetalMaterial).code;
-		plateCoilInput.platecoilThicknessId = (plateThicknessSelector.SelectedObject as HxData.Model.PlateThickness).plateThicknessId;
+		plateCoilInput.platecoilMatlCode = (platecoilHolder.SelectedItem as MetalMaterial).code;
+		plateCoilInput.platecoilThicknessId = (plateThicknessSelector.SelectedItem as HxData.Model.PlateThickness).plateThicknessId;
 		// The mask is built the same way as in BuildMeasurementInput, e.g. Multiplier 2 and 8 give
 		// 10. Both builders must keep the same rule and the same list-to-field mapping.
 		int platecoilLength = (widthList.CheckedItems[0] as PlatecoilCatalog.PlateDimension).Multiplier;
@@ -299,7 +299,7 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		// Pressure is converted to the gauge database unit rather than through GetDatabaseUOM.
 		plateCoilInput.designPressure = pressureInput.Convert(Measurements.Pressure.DatabaseUOMGauge);
 		plateCoilInput.designPressureUnitEnum = (int)pressureInput.SelectedPressureType;
-		plateCoilInput.styleEnumValue = (int)(flowSelector.SelectedObject as ErrorDetail).Code;
+		plateCoilInput.styleEnumValue = (int)(flowSelector.SelectedItem as ErrorDetail).Code;
 		plateCoilInput.companyName = AppContext.CustomerInfo.CompanyName;
 		plateCoilInput.firstName = AppContext.CustomerInfo.FirstName;
 		plateCoilInput.middleName = AppContext.CustomerInfo.MiddleName;
@@ -400,9 +400,9 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		if (showAllCheck.Checked)
 		{
 			pendingInput = new ExchangerInputs();
-			pendingInput.PlatecoilMatlCode = (platecoilHolder.SelectedObject as MetalMaterial).MetalMatlCode;
+			pendingInput.PlatecoilMatlCode = (platecoilHolder.SelectedItem as MetalMaterial).MetalMatlCode;
 			pendingInput.IsLocked = descendingRadio.Checked;
-			pendingInput.ThermalResults = flowSelector.SelectedObject as ErrorDetail;
+			pendingInput.ThermalResults = flowSelector.SelectedItem as ErrorDetail;
 			pendingInput.IsValid = true;
 			pendingInput.IsDoublePipe = IsLoading;
 			pendingInput.ProductionLocation = ProductionLocation;
@@ -432,8 +432,8 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 			else
 				thickness = new Measurements.Length();
 			costing.Thickness = thickness;
-			costing.Results = flowSelector.SelectedObject as ErrorDetail;
-			costing.PlateMatlCode = (platecoilHolder.SelectedObject as MetalMaterial).MetalMatlCode;
+			costing.Results = flowSelector.SelectedItem as ErrorDetail;
+			costing.PlateMatlCode = (platecoilHolder.SelectedItem as MetalMaterial).MetalMatlCode;
 		}
 		else
 		{

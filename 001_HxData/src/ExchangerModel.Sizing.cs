@@ -3,8 +3,8 @@ using HxData.Model;
 
 /// <summary>
 /// The parts of the sizing request that only the model selection screen (ModelSelectionForm)
-/// fills: its remarks and customer, the batch frame sizes and indexes, and the second shell
-/// nozzles of a spiral.
+/// fills: its remarks and customer, the batch frame sizes and indexes, the second shell nozzles
+/// of a spiral, and the result layout and toggle its loader restores.
 /// </summary>
 public partial class ExchangerModel
 {
@@ -14,4 +14,6 @@ public partial class ExchangerModel
     public int[] wop { get; set; } = new int[2];
     public List<NominalSize> SpiralSide1ShellNozzle2Diameter { get; set; } = new List<NominalSize>();
     public List<NominalSize> SpiralSide2ShellNozzle2Diameter { get; set; } = new List<NominalSize>();
+    public ResultMode ChoiceLayout { get; set; }
+    public double ToggleValue { get; set; }
 }

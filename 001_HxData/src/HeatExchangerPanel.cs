@@ -12,7 +12,7 @@ public class HeatExchangerPanel
 {
     #region Private Fields
     private bool handlersAttached;
-    internal HeatExchangerForm Batch;
+    internal FluidInputDialog Batch;
     internal Common.HeatExchangerSide ActiveSide;
     private Common.RunType runType;
     internal HeatExchangerPanel2 SideOnePanel;
@@ -51,9 +51,9 @@ public class HeatExchangerPanel
 
         // Batch recalculations and dirty-state changes feed back into this controller and the
         // form.
-        this.Batch = new HeatExchangerForm();
+        this.Batch = new FluidInputDialog();
         this.Batch.Calculated += new EventHandler(this.OnBatchCalculated);
-        this.Batch.IsDirtyChanged += new EventHandler(form.HandleSelectionChanged);
+        this.Batch.DirtyChanged += new EventHandler(form.HandleSelectionChanged);
 
         // The mode starts as Optimization, so the batch link and drop-down start hidden.
         this.runType = Common.RunType.Optimization;
@@ -129,7 +129,7 @@ public class HeatExchangerPanel
     #region Public Methods
     public void CloseBatchAndReset()
     {
-        ((TitleBarDropDown)this.Batch).DropDown.Close();
+        ((CloseIconControl)this.Batch).DropDown.Close();
         this.SideOnePanel.CloseHost();
         this.SideTwoPanel.CloseHost();
     }
@@ -165,11 +165,11 @@ public class HeatExchangerPanel
         this.SideOnePanel.LoadState(model.SideInputs[0], this.formHxSizing.UnitSystemSetting);
         this.SideTwoPanel.LoadState(model.SideInputs[1], this.formHxSizing.UnitSystemSetting);
 
-        FlowSample conditions = new FlowSample();
-        conditions.ExchangerSide = model.BatchSide;
-        conditions.Capacity = model.BatchCapacity;
-        conditions.Duration = model.BatchDuration;
-        this.Batch.LoadConditions(conditions);
+        ExchangerParameters conditions = new ExchangerParameters();
+        conditions.Side = model.BatchSide;
+        conditions.Volume = model.BatchCapacity;
+        conditions.Time = model.BatchDuration;
+        this.Batch.LoadInput(conditions);
     }
 
     public void ApplyUnitSystem(UnitSystem unitSystem)
@@ -705,14 +705,14 @@ public class HeatExchangerPanel
                     {
                         // Invalid batch conditions are reported as Underdefined, which marks every
                         // field.
-                        if (!this.Batch.IsValid)
+                        if (!this.Batch.IsConfirmEnabled)
                         {
                             throw new HeatBalanceException(StringTable.GetString(8615), HeatBalanceExceptionReason.Underdefined);
                         }
-                        FlowSample conditions = this.Batch.CurrentConditions;
-                        this.SideOnePanel.SetSide(conditions.ExchangerSide);
-                        this.SideTwoPanel.SetSide(conditions.ExchangerSide);
-                        this.ActiveSide = conditions.ExchangerSide;
+                        ExchangerParameters conditions = this.Batch.CurrentInput;
+                        this.SideOnePanel.SetSide(conditions.Side);
+                        this.SideTwoPanel.SetSide(conditions.Side);
+                        this.ActiveSide = conditions.Side;
                     }
 
                     // The solver may fill in any of the ref values and reports through the out
@@ -948,14 +948,14 @@ public class HeatExchangerPanel
 
                 if (this.RunMode == Common.RunType.Batch)
                 {
-                    FlowSample conditions = this.Batch.CurrentConditions;
+                    ExchangerParameters conditions = this.Batch.CurrentInput;
                     // In batch mode, the inlet-named field on the batch's chosen side must not be
                     // empty.
-                    if (conditions.ExchangerSide == Common.HeatExchangerSide.Side1 && this.formHxSizing.sideOneInletTemp.Text.Length == 0)
+                    if (conditions.Side == Common.HeatExchangerSide.Side1 && this.formHxSizing.sideOneInletTemp.Text.Length == 0)
                     {
                         this.formHxSizing.sideOneInletTemp.ShowError(StringTable.GetString(48728));
                     }
-                    else if (conditions.ExchangerSide == Common.HeatExchangerSide.Side2 && this.formHxSizing.sideTwoInletTemp.Text.Length == 0)
+                    else if (conditions.Side == Common.HeatExchangerSide.Side2 && this.formHxSizing.sideTwoInletTemp.Text.Length == 0)
                     {
                         this.formHxSizing.sideTwoInletTemp.ShowError(StringTable.GetString(48728));
                     }

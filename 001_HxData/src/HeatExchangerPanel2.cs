@@ -772,15 +772,15 @@ public class HeatExchangerPanel2
                 }
                 else
                 {
-                    flashPanel.vaporFractionInput.ClearError(inletMessage);
-                    ucInlet.ClearError(inletMessage);
+                    flashPanel.vaporFractionInput.HideError(inletMessage);
+                    ucInlet.HideError(inletMessage);
                 }
             }
         }
         else
         {
-            flashPanel.vaporFractionInput.ClearError(inletMessage);
-            ucInlet.ClearError(inletMessage);
+            flashPanel.vaporFractionInput.HideError(inletMessage);
+            ucInlet.HideError(inletMessage);
         }
 
         string outletMessage = StringTable.GetString(49182);
@@ -788,8 +788,8 @@ public class HeatExchangerPanel2
         if (!SecondVaporFractionValue.IsEnabled || !ProductTemperatureValue.IsEnabled
             || SelectedFluid.IsIsoThermal && ProductTemperatureValue.Value.EqualsWithTolerance(SelectedFluid.GetEndingPhaseChangeTemperature(IsPrimarySide)))
         {
-            flashPanel.vaporFractionOutput.ClearError(outletMessage);
-            ucOutlet.ClearError(outletMessage);
+            flashPanel.vaporFractionOutput.HideError(outletMessage);
+            ucOutlet.HideError(outletMessage);
             return;
         }
 
@@ -806,8 +806,8 @@ public class HeatExchangerPanel2
         }
         else
         {
-            flashPanel.vaporFractionOutput.ClearError(outletMessage);
-            ucOutlet.ClearError(outletMessage);
+            flashPanel.vaporFractionOutput.HideError(outletMessage);
+            ucOutlet.HideError(outletMessage);
         }
     }
 
@@ -936,7 +936,7 @@ public class HeatExchangerPanel2
         }
 
         if (IsConcentrationValid(concentrationTextBox, SelectedFluid))
-            concentrationTextBox.ClearError(Localizer.LocalizedText344);
+            concentrationTextBox.HideError(Localizer.LocalizedText344);
     }
 
     static void fluidPicker_Validating(object sender, CancelEventArgs e)
@@ -946,7 +946,7 @@ public class HeatExchangerPanel2
             return;
 
         if (picker.SelectedFluid != null)
-            picker.ClearError(StringTable.GetString(48966));
+            picker.HideError(StringTable.GetString(48966));
         else
             picker.SetError(StringTable.GetString(48966));
     }
@@ -1027,7 +1027,7 @@ public class HeatExchangerPanel2
         {
             // Clears only this message and leaves other errors.
             if (textBox.HasError(StringTable.GetString(48859)))
-                textBox.ClearError(StringTable.GetString(48859));
+                textBox.HideError(StringTable.GetString(48859));
 
             return true;
         }

@@ -135,7 +135,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
             this.sideOneFluidSelector.SelectFluidByNumber(1, Tier.Primary);
             this.sideTwoFluidSelector.SelectFluidByNumber(1, Tier.Primary);
             this.PresenterInstance.ApplyUnitSystem(this.UnitSystemSetting);
-            this.PresenterInstance.Batch.Clear();
+            this.PresenterInstance.Batch.ClearInputs();
             this.PresenterInstance.SideOnePanel.Inputs.Clear();
             this.PresenterInstance.SideTwoPanel.Inputs.Clear();
             this.ChangeTracker.Data = new PlatecoilRemark();

@@ -125,11 +125,11 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 
 	private void ApplyDefaultUnits(ExchangerModel model)
 	{
-		FlowSample sample = AppSettings2.Instance.FlowSample;
+		ExchangerParameters sample = PresenterInstance.Batch.CurrentInput;
 
-		model.ExchangerSide = sample.ExchangerSide;
-		model.Duration = sample.Duration;
-		model.Capacity = sample.Capacity;
+		model.BatchSide = sample.Side;
+		model.BatchDuration = sample.Time;
+		model.BatchCapacity = sample.Volume;
 	}
 
 	private static InputSnapshot BuildCalculationInput(FluidPicker fluidPicker, CustomTextBox concentrationTextBox, CheckBox doubleInletCheckBox, CheckBox doubleOutletCheckBox, PressureUserControl designPressureControl, TemperatureUserControl designTemperatureControl, BindableComboBox gasketCombo, PressureUserControl maxPressureDropControl, NumericUpDownHost passesSplit1, NumericUpDownHost passesSplit2, NumericUpDownHost channelsSplit1, NumericUpDownHost channelsSplit2, PressureUserControl testPressureControl, BindableComboBox nominalSizeCombo, BindableComboBox classCodeCombo, BindableComboBox materialCombo, CheckBox doubleConnectionCheckBox, HeatExchangerPanel2 panel, int sideIndex)

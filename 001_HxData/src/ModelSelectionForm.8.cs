@@ -73,7 +73,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 			// events. The finally block reattaches them, even if loading fails.
 			DetachEventHandlers();
 
-			modeRadioButton.Checked= model.Arrangement== FlowArrangement.Counter;
+			modeRadioButton.Checked= model.wmg== FlowArrangement.Counter;
 			landscapeRadio.Checked= !modeRadioButton.Checked;
 			 
             sideOneFluidSelector.RefreshFluids();
@@ -88,7 +88,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 				ResultsProvider.ShowCustomer();
 			}
 
-			ChangeTracker.TrackedItems=  model.TrackedItems;
+			ChangeTracker.Remarks=  model.wln;
 
 			ItemSelectorOne.SelectedItem= model.EngineeringStandard;
 			MetalMaterial.EngineeringStandard= ItemSelectorOne.SelectedItem as EngineeringStandard;
@@ -98,7 +98,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 				ModelSelectionForm.DefaultRatio= Math.Round(( ItemSelectorOne.SelectedItem as EngineeringStandard).testPressureFactor,  2);
 			}
 
-			switch(model.FlowType) {
+			switch(model.wmf) {
 				case Common.ModelFlowType.Optimum:
 					noRangeRadio.Checked= true;
 					break;
@@ -209,13 +209,13 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 			
 			PresenterInstance.ApplyModel(model);
 
-			SideOneSelector.SelectedItem = model.SideOneItem;
+			SideOneSelector.SelectedItem = model.wkw;
 
 			if (SideOneSelector.SelectedIndex == -1 && this.CurrentRunType == Common.RunType.Optimization && siUnitsRadio.Checked) {
 				SideOneSelector.SelectedIndex =  this.SideOneSelector.FindItemIndex("Millwright Benchmark");
 			}
 
-            hxResistanceControl.SelectedItem = model.ResistanceItem;
+            hxResistanceControl.SelectedItem = model.wlf;
 
 			if (model.PressureClassCode.Count > 0) {
 
@@ -245,8 +245,8 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 			this.BindFirstValue( this.ItemSelectorThree, model.PlateMatlCode);
 			this.BindFirstValue( this.ItemSelectorTwo, model.PlateThickness);
 
-			MainGridSelectorTwo.Value=  (decimal)model.GridValueTwo;
-			MainGridSelector.Value=  (decimal)model.GridValue;
+			MainGridSelectorTwo.Value=  (decimal)model.wky;
+			MainGridSelector.Value=  (decimal)model.wkz;
 
 			// A zero flow shows as an empty box, not "0". ToString uses the current culture's
 			// decimal separator.
@@ -264,24 +264,24 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 
 			// Only a positive value checks the box. Zero or a negative value leaves it unchecked.
 			ToggleCheckBox.Checked= model.ToggleValue> 0.0;
-			ThirdCheckBox.Checked= model.ThirdOption;
-			SecondCheckBox.Checked= model.SecondOption;
-			FirstCheckBox.Checked= model.FirstOption;
-			AllFramesCheckBox.Checked= model.AllFrames;
+			ThirdCheckBox.Checked= model.wlh;
+			SecondCheckBox.Checked= model.wlj;
+			FirstCheckBox.Checked= model.wli;
+			AllFramesCheckBox.Checked= model.wlk;
 
-			nozzleVelocityConverter.SelectedItem= model.NozzleVelocity;
-			baffleVelocityConverter.SelectedItem= model.BaffleVelocity;
-			shellVelocityConverter.SelectedItem= model.ShellVelocity;
-			tubeVelocityConverter.SelectedItem= model.TubeVelocity;
-			outletVelocityConverter.SelectedItem= model.OutletVelocity;
-			inletVelocityConverter.SelectedItem= model.InletVelocity;
+			nozzleVelocityConverter.SelectedItem= model.wly;
+			baffleVelocityConverter.SelectedItem= model.wlz;
+			shellVelocityConverter.SelectedItem= model.wlx;
+			tubeVelocityConverter.SelectedItem= model.wmb;
+			outletVelocityConverter.SelectedItem= model.wmc;
+			inletVelocityConverter.SelectedItem= model.wma;
 
 			this.BindFirstValue( ItemSelectorTwelve, model.SideInputs[0].GasketMatlCode);
 			this.BindFirstValue( ItemSelectorEight, model.SideInputs[1].GasketMatlCode);
 			this.BindFirstValue( ItemSelectorEleven, model.SideInputs[0].NozzleMatlCodeInlet);
 			this.BindFirstValue( ItemSelectorSix, model.SideInputs[1].NozzleMatlCodeInlet);
 
-			includeCorrosionCheck.Checked= model.IncludeCorrosion;
+			includeCorrosionCheck.Checked= model.wpa;
 
 			this.BindFirstValue( ItemSelectorNine, model.SideInputs[0].NozzleTypeInlet);
 			this.BindFirstValue( ItemSelectorFive, model.SideInputs[1].NozzleTypeInlet);
@@ -330,7 +330,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 				// fallback order is the saved factor, then the trimmed UserId setting, then the
 				// first item, which exists because Items.Count > 0.
 				this.performanceFactorCombo.SelectedIndexChanged-= SaveSelectedValue;
-				this.performanceFactorCombo.SelectedValue= model.PerformanceFactor;
+				this.performanceFactorCombo.SelectedValue= model.wmh;
 				if (this.performanceFactorCombo.SelectedIndex< 0) {
 					this.performanceFactorCombo.SelectedValue= AppSetting.Settings["UserId"].Value.Trim();
 				}
@@ -348,8 +348,8 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 				UnitSelector.SelectedItem= model.wlc;
 			}
 
-			firstOptionCheck.Checked= model.UseFirstOption;
-			includeGasketCheck.Checked= model.IncludeGasket;
+			firstOptionCheck.Checked= model.wlt;
+			includeGasketCheck.Checked= model.wlu;
 
 			
 			// Cleared before re-registering, so controls from an earlier load do not remain.
@@ -368,17 +368,17 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 
 			this.PresenterInstance.CompleteLoad();
 
-			if (model.UseFrameSettings) {
+			if (model.woc) {
 				this.isSelectionLocked= true;
 				
 				foulingBox.Value= (decimal)model.wod[0].Value;
 				frameDepthBox.Value= (decimal)model.wod[1].Value;
-				connectionSizeCombo.SelectedItem= model.ConnectionSize;
+				connectionSizeCombo.SelectedItem= model.woe;
 				exportMarginBox.Value= (decimal)model.wof[0].Value;
 				exportWidthBox.Value= (decimal)model.wof[1].Value;
 				exportScaleBox.Value= (decimal)model.wog[0].Value;
 				exportHeightBox.Value= (decimal)model.wog[1].Value;
-				insulationSelector.SelectedItem= (int)model.InsulationThickness.Convert( Measurements.LengthType.MilliMeter);
+				insulationSelector.SelectedItem= (int)model.woj.Convert( Measurements.LengthType.MilliMeter);
 
 				// The first frame dimension is rebuilt in millimetres from the box's current
 				// value, not from the file. The next line writes that same value back into the
@@ -407,7 +407,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 					this.lengthConverter.ForeColor= SystemColors.ControlText;
 					this.lengthConverter.Font= SystemFonts.DefaultFont;
 					this.lengthConverter.SelectedLength= new Measurements.Length();
-					this.lengthConverter.SelectedLength= model.SelectedLength;
+					this.lengthConverter.SelectedLength= model.won;
 				}
 
 				SideOneSelector.DataSource= this.TextItemsTwo;
@@ -418,7 +418,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 				this.BindFirstValue( this.SideTwoNominalSelector, model.SpiralSide1ShellNozzle1Diameter);
 				this.BindFirstValue( this.SideTwoExtraSelector, model.SpiralSide2ShellNozzle1Diameter);
 				
-				if (model.HasSecondShellNozzle) {
+				if (model.woq) {
 					this.BindFirstValue( this.SideOneNominalSelector, model.SpiralSide1ShellNozzle2Diameter);
 					this.BindFirstValue( this.SideOneExtraSelector, model.SpiralSide2ShellNozzle2Diameter);					
 					this.includeSealCheck.Checked= true;
@@ -439,26 +439,26 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 				ItemSelectorFour.DataSource= this.SecondaryItemsBindingList;
 				ItemSelectorFour.SelectedItem= model.endCoverMaterial;
 				
-				includeSupportCheck.Checked= model.IncludeSupport;
-				includeTieRodCheck.Checked= model.IncludeTieRod;
+				includeSupportCheck.Checked= model.woh;
+				includeTieRodCheck.Checked= model.woi;
 				
-				includeCoatingCheck.Checked= model.IncludeCoating;
-				includeInsulationCheck.Checked= model.IncludeInsulation;
+				includeCoatingCheck.Checked= model.wos;
+				includeInsulationCheck.Checked= model.wot;
 				// Values other than 1, 2 or 3 leave all three support radios unchecked.
 				supportLegRadio.Checked= model.wor== 1;
 				supportSaddleRadio.Checked= model.wor== 2;
 				supportNoneRadio.Checked= model.wor== 3;
 				
 				// The bounds must be in place before Validate runs.
-				ValidationService.FirstBound= model.FirstBound;
-				ValidationService.SecondBound= model.SecondBound;
-				ValidationService.ThirdBound= model.ThirdBound;
-				ValidationService.FourthBound= model.FourthBound;
+				ValidationService.FirstLength= model.wou;
+				ValidationService.SecondLength= model.wov;
+				ValidationService.ThirdLength= model.wow;
+				ValidationService.FourthLength= model.wox;
 				
 				ValidationService.Validate();
 			}
 			
-			defaultOptionCheck.Checked= model.DefaultOption;
+			defaultOptionCheck.Checked= model.woz;
 
 			if (hasDraretraModel) {
 				System.Windows.Forms.MessageBox.Show(StringTable.Get(64900), StringTable.Get(4284), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

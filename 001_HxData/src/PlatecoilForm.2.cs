@@ -48,15 +48,15 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 
 		// The unit text is appended to the designer header text, so each header is extended only
 		// once per load.
-		areaColumn.HeaderText += StringTable.tne(2013) + Measurement<AreaType, Area>.ToString(HxDefaults.DefaultArea);
-		thicknessColumn.HeaderText += StringTable.tne(2013) + Measurement<LengthType, Length>.ToString(HxDefaults.DefaultLength);
-		diameterColumn.HeaderText += StringTable.tne(2013) + Measurement<LengthType, Length>.ToString(HxDefaults.DefaultLength);
-		costColumn.HeaderText += StringTable.tne(2013) + Measurement<AreaType, Area>.ToString(HxDefaults.DefaultArea);
+		areaColumn.HeaderText += StringTable.tne(2013) + Measurement<AreaType, Area>.ToString(CurrentUnitSystem.DefaultArea);
+		thicknessColumn.HeaderText += StringTable.tne(2013) + Measurement<LengthType, Length>.ToString(CurrentUnitSystem.DefaultLength);
+		diameterColumn.HeaderText += StringTable.tne(2013) + Measurement<LengthType, Length>.ToString(CurrentUnitSystem.DefaultLength);
+		costColumn.HeaderText += StringTable.tne(2013) + Measurement<AreaType, Area>.ToString(CurrentUnitSystem.DefaultArea);
 
-		headerName.Text += StringTable.tne(24362) + Measurement<LengthType, Length>.ToString(HxDefaults.DefaultLength) + StringTable.tne(24365);
-		headerUnit.Text += StringTable.tne(24362) + Measurement<LengthType, Length>.ToString(HxDefaults.DefaultLength) + StringTable.tne(24365);
-		areaHeader.Text += StringTable.tne(24362) + Measurement<AreaType, Area>.ToString(HxDefaults.DefaultArea) + StringTable.tne(24365);
-		headerMax.Text += StringTable.tne(24362) + Measurement<AreaType, Area>.ToString(HxDefaults.DefaultArea) + StringTable.tne(24365);
+		headerName.Text += StringTable.tne(24362) + Measurement<LengthType, Length>.ToString(CurrentUnitSystem.DefaultLength) + StringTable.tne(24365);
+		headerUnit.Text += StringTable.tne(24362) + Measurement<LengthType, Length>.ToString(CurrentUnitSystem.DefaultLength) + StringTable.tne(24365);
+		areaHeader.Text += StringTable.tne(24362) + Measurement<AreaType, Area>.ToString(CurrentUnitSystem.DefaultArea) + StringTable.tne(24365);
+		headerMax.Text += StringTable.tne(24362) + Measurement<AreaType, Area>.ToString(CurrentUnitSystem.DefaultArea) + StringTable.tne(24365);
 		headerNote.Text += StringTable.tne(24362) + AppSettings2.Currency + StringTable.tne(24365);
 
 		resultsGrid.RowEnter += ShowSelectedRowDetails;
@@ -65,26 +65,26 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 
 		// The default units are set before the handlers are wired and run, so the first refresh
 		// sees these units.
-		dimension3Input.SelectedLengthType = HxDefaults.DefaultLength;
-		diameterControl.SelectedLengthType = HxDefaults.DefaultLength;
-		dimension1Input.SelectedLengthType = HxDefaults.DefaultLength;
-		volumeInput.SelectedVolumeType = HxDefaults.DefaultVolume;
-		flangeLengthInput.SelectedLengthType = HxDefaults.DefaultLength;
-		temperatureInput.SelectedTemperatureType = HxDefaults.DefaultTemperature;
-		velocityInput.SelectedVelocityType = HxDefaults.DefaultVelocity;
-		bulkTemperatureInput.SelectedTemperatureType = HxDefaults.DefaultTemperature;
-		midTemp.SelectedTemperatureType = HxDefaults.DefaultTemperature;
-		ambientTemperatureInput.SelectedTemperatureType = HxDefaults.DefaultTemperature;
-		finalTemp.SelectedTemperatureType = HxDefaults.DefaultTemperature;
-		flowInput.SelectedItem = HxDefaults.DefaultFlow;
-		heatInputSecond.SelectedHeatUnitType = HxDefaults.DefaultHeatUnit;
-		additionalLoadInput.SelectedHeatUnitType = HxDefaults.DefaultHeatUnit;
-		timeInput.SelectedTimeType = HxDefaults.DefaultTime;
-		ambientTemperatureInput2.SelectedTemperatureType = HxDefaults.DefaultTemperature;
-		impellerDiameterInput.SelectedLengthType = HxDefaults.DefaultLength;
-		pressureInput.SelectedPressureType = HxDefaults.DefaultPressures;
-		designTemperatureInput.SelectedTemperatureType = HxDefaults.DefaultTemperature;
-		foulingResistanceInput.SelectedHXResistanceType = HxDefaults.DefaultFoulingResistance;
+		dimension3Input.SelectedLengthType = CurrentUnitSystem.DefaultLength;
+		diameterControl.SelectedLengthType = CurrentUnitSystem.DefaultLength;
+		dimension1Input.SelectedLengthType = CurrentUnitSystem.DefaultLength;
+		volumeInput.SelectedVolumeType = CurrentUnitSystem.DefaultVolume;
+		flangeLengthInput.SelectedLengthType = CurrentUnitSystem.DefaultLength;
+		temperatureInput.SelectedTemperatureType = CurrentUnitSystem.DefaultTemperature;
+		velocityInput.SelectedVelocityType = CurrentUnitSystem.DefaultVelocity;
+		bulkTemperatureInput.SelectedTemperatureType = CurrentUnitSystem.DefaultTemperature;
+		midTemp.SelectedTemperatureType = CurrentUnitSystem.DefaultTemperature;
+		ambientTemperatureInput.SelectedTemperatureType = CurrentUnitSystem.DefaultTemperature;
+		finalTemp.SelectedTemperatureType = CurrentUnitSystem.DefaultTemperature;
+		flowInput.SelectedItem = CurrentUnitSystem.DefaultFlow;
+		heatInputSecond.SelectedHeatUnitType = CurrentUnitSystem.DefaultHeatUnit;
+		additionalLoadInput.SelectedHeatUnitType = CurrentUnitSystem.DefaultHeatUnit;
+		timeInput.SelectedTimeType = CurrentUnitSystem.DefaultTime;
+		ambientTemperatureInput2.SelectedTemperatureType = CurrentUnitSystem.DefaultTemperature;
+		impellerDiameterInput.SelectedLengthType = CurrentUnitSystem.DefaultLength;
+		pressureInput.SelectedPressureType = CurrentUnitSystem.DefaultPressures;
+		designTemperatureInput.SelectedTemperatureType = CurrentUnitSystem.DefaultTemperature;
+		foulingResistanceInput.SelectedHXResistanceType = CurrentUnitSystem.DefaultFoulingResistance;
 
 		mainTabs.SelectedIndexChanged += jhm;
 		flowSelector.SelectedIndexChanged += jhl;

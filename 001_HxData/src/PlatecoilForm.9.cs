@@ -71,7 +71,7 @@ public partial class PlatecoilForm : PersistStateForm, IModelSelectionView
 
         this.bulkTemperatureInput.SelectedItem = model.MinimumTankEndingTemperature;
 
-        Measurements.HxResistance measOperatingCoefficientOrFoulingResistance = new Measurements.HxResistance(HxDefaults.DefaultFoulingResistance);
+        Measurements.HxResistance measOperatingCoefficientOrFoulingResistance = new Measurements.HxResistance(CurrentUnitSystem.DefaultFoulingResistance);
 
 
         // The default fouling resistance only goes into the local variable. The input is changed
@@ -335,7 +335,7 @@ public partial class PlatecoilForm : PersistStateForm, IModelSelectionView
         this.bulkTemperatureInput.Value = Temperature.Convert(TemperatureType.Kelvin, (TemperatureType)input.tankEndingTemperatureUnitEnum, (double)input.tankEndingTemperature);
         this.bulkTemperatureInput.SelectedTemperatureType = (TemperatureType)input.tankEndingTemperatureUnitEnum;
 
-        HxResistance measOperatingCoefficientOrFoulingResistance = new Measurements.HxResistance(HxDefaults.DefaultFoulingResistance);
+        HxResistance measOperatingCoefficientOrFoulingResistance = new Measurements.HxResistance(CurrentUnitSystem.DefaultFoulingResistance);
 
         // The fouling resistance is shown only when both the value and its unit are stored.
         // Otherwise the input is left unchanged.

@@ -281,7 +281,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
     /// <typeparam name="T">Type of items being bound.</typeparam>
     /// <param name="source">The set to intersection with the binding lists.</param>
     /// <param name="lists">The binding lists to modify.</param>
-    private static void SyncItems<T>(IEnumerable<T> source, params IList<T>[] lists) where T : IComparable
+    internal static void SyncItems<T>(IEnumerable<T> source, params IList<T>[] lists) where T : IComparable
     {
         SyncItemsFiltered<T>(source, IsNullGeneric<T>, CompareNullable<T>, lists);
     }
@@ -294,7 +294,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
     /// <param name="containsPredicate">The condition to evaluate for each item on the binding lists.</param>
     /// <param name="comparer">The method to use to sort the resulting binding list.</param>
     /// <param name="lists">The binding lists to modify.</param>
-    private static void SyncItemsFiltered<T>(IEnumerable<T> source, Func<T, bool> containsPredicate, Func<T, T, int> comparer, params IList<T>[] lists)
+    internal static void SyncItemsFiltered<T>(IEnumerable<T> source, Func<T, bool> containsPredicate, Func<T, T, int> comparer, params IList<T>[] lists)
     {
         // An empty source empties the lists outright. This includes placeholders that
         // containsPredicate would otherwise keep.

@@ -184,9 +184,9 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 					}
 				}
 
-				SynchronizeLists(addedMetalCodes, GasketItemsBindingList, FlangeItemsBindingList);
-				SynchronizeLists(addedConnectionCodes, side1ConnectionCodeBindingList, side2ConnectionCodeBindingList);
-				SynchronizeLists(addedNominalSizes, side1NominalSizeBindingList, side2NominalSizeBindingList);
+				HeatExchangerForm.SyncItems(addedMetalCodes, GasketItemsBindingList, FlangeItemsBindingList);
+				HeatExchangerForm.SyncItems(addedConnectionCodes, side1ConnectionCodeBindingList, side2ConnectionCodeBindingList);
+				HeatExchangerForm.SyncItems(addedNominalSizes, side1NominalSizeBindingList, side2NominalSizeBindingList);
 			} while (false);
 		}
 		else

@@ -256,17 +256,17 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
         }
         SideOneSelector.SelectedIndexChanged += OnSelectorFourChanged;
 
-        ItemSelectorNine.ValueValidating += OnSelectorFiveNineValidating;
-        ItemSelectorFive.ValueValidating += OnSelectorFiveNineValidating;
+        ItemSelectorNine.ValueValidating += ValidateLimitSelection;
+        ItemSelectorFive.ValueValidating += ValidateLimitSelection;
         // The handlers are called once by hand with fresh args so each control's dependent state
         // matches its loaded value before any user input.
-        OnSelectorFiveNineValidating(ItemSelectorNine, new CancelEventArgs());
-        OnSelectorFiveNineValidating(ItemSelectorFive, new CancelEventArgs());
+        ValidateLimitSelection(ItemSelectorNine, new CancelEventArgs());
+        ValidateLimitSelection(ItemSelectorFive, new CancelEventArgs());
 
-        ItemSelectorTen.ValueValidating += OnSelectorSevenTenValidating;
-        ItemSelectorSeven.ValueValidating += OnSelectorSevenTenValidating;
-        OnSelectorSevenTenValidating(ItemSelectorTen, new CancelEventArgs());
-        OnSelectorSevenTenValidating(ItemSelectorSeven, new CancelEventArgs());
+        ItemSelectorTen.ValueValidating += ValidateRangeSelection;
+        ItemSelectorSeven.ValueValidating += ValidateRangeSelection;
+        ValidateRangeSelection(ItemSelectorTen, new CancelEventArgs());
+        ValidateRangeSelection(ItemSelectorSeven, new CancelEventArgs());
 
         ItemSelectorEleven.ValueValidating += HandleEngineeringStandardChanged;
         ItemSelectorSix.ValueValidating += HandleEngineeringStandardChanged;
@@ -278,10 +278,10 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
         HandlePerformanceFactorChanged(ItemSelectorTwelve, new CancelEventArgs());
         HandlePerformanceFactorChanged(ItemSelectorEight, new CancelEventArgs());
 
-        ItemSelectorTwo.ValueValidating += OnSelectorTwoValidating;
-        OnSelectorTwoValidating(ItemSelectorTwo, new CancelEventArgs());
-        ItemSelectorThree.ValueValidating += OnSelectorThreeValidating;
-        OnSelectorThreeValidating(ItemSelectorThree, new CancelEventArgs());
+        ItemSelectorTwo.ValueValidating += ValidateSecondSelection;
+        ValidateSecondSelection(ItemSelectorTwo, new CancelEventArgs());
+        ItemSelectorThree.ValueValidating += ValidateThirdSelection;
+        ValidateThirdSelection(ItemSelectorThree, new CancelEventArgs());
         ItemSelectorFour.ValueValidating += OnSelectorFourChanged;
         OnSelectorFourChanged(ItemSelectorFour, new CancelEventArgs());
 

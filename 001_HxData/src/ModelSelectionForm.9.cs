@@ -100,8 +100,8 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 
       Func<string, string, int> compareFunc = CompareWithBlank;
 
-      SynchWithCollection(availableChnlCombos, IsBlankStringSecond, compareFunc, TextItemsOne);
-      SynchWithCollection(availableFlowTypes,  IsBlankStringAlt, compareFunc, TextItemsFour);
+      HeatExchangerForm.SyncItemsFiltered(availableChnlCombos, IsBlankStringSecond, compareFunc, TextItemsOne);
+      HeatExchangerForm.SyncItemsFiltered(availableFlowTypes,  IsBlankStringAlt, compareFunc, TextItemsFour);
     }
     else
     {
@@ -136,7 +136,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 
         Func<string, string, int> compareFunc = CompareWithBlankReversed;
 
-        SynchWithCollection(
+        HeatExchangerForm.SyncItemsFiltered(
           availableFlowDiverters,
           IsBlankString,
           compareFunc,
@@ -281,8 +281,8 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
         }
       }
 
-      SynchWithCollection(availableFrameMatls, CoverItemsBindingList);
-      SynchWithCollection(availableFrameTypes, frameTypesBindingList);
+      HeatExchangerForm.SyncItems(availableFrameMatls, CoverItemsBindingList);
+      HeatExchangerForm.SyncItems(availableFrameTypes, frameTypesBindingList);
     }
     else
     {
@@ -334,7 +334,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 
       // Both sides are synced from the same set, so they offer the same gasket codes before the
       // optimization pruning.
-      SynchWithCollection(availableGasketMatls, side1GasketMatlsBindingList, side2GasketMatlsBindingList);
+      HeatExchangerForm.SyncItems(availableGasketMatls, side1GasketMatlsBindingList, side2GasketMatlsBindingList);
       if (CurrentRunType == Common.RunType.Optimization)
       {
         // Check to see if EPDM_LP or NBR_LP material selection exists in this available gasket collection,

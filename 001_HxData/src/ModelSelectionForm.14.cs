@@ -165,7 +165,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         System.Collections.Generic.List<CheckNode> matches = new System.Collections.Generic.List<CheckNode>();
         for (int i = 0; i < modelTree.RootNodes.Count; i++) {
             System.Windows.Forms.TreeNode root = modelTree.RootNodes[i];
-            CheckNode found = (CheckNode)modelTree.FindNode(mapper.ModelComb.modelCombId, root.Nodes);
+            CheckNode found = (CheckNode)modelTree.FindNodeIn(mapper.ModelComb.modelCombId, root.Nodes);
             if (found != null && !found.Equals(node)) {
                 matches.Add(found);
             }

@@ -14,10 +14,10 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
 				filterByModelCheckBox.Visible = true;
 				// The list is taken before uko is cleared and the tree rebuilt, then passed back
 				// afterwards, so this order must stay.
-				System.Collections.Generic.IList<InputModelMapper> lst = kwo(modelTree.ukr, Common.ModelFlowType.Optimum);
-				modelTree.uko = null;
+				System.Collections.Generic.IList<InputModelMapper> lst = GetCheckedModels(modelTree.RootNodes, Common.ModelFlowType.Optimum);
+				modelTree.DataSource = null;
 				this.RebuildModelTree();
-				this.kwo(lst.ToList());
+				this.ApplyControlValues(lst.ToList());
 			}
 		} else {
 			// For Subsea, a missing location or batch mode, the filter is hidden and unchecked
@@ -25,13 +25,13 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
 			filterByModelCheckBox.Visible = false;
 			filterByModelCheckBox.CheckState = CheckState.Unchecked;
 			IsCalculated = false;
-			System.Collections.Generic.IList<InputModelMapper> lst1 = kwo(modelTree.ukr, Common.ModelFlowType.Optimum);
-			modelTree.uko = null;
+			System.Collections.Generic.IList<InputModelMapper> lst1 = GetCheckedModels(modelTree.RootNodes, Common.ModelFlowType.Optimum);
+			modelTree.DataSource = null;
 			this.RebuildModelTree();
-			this.kwo(lst1.ToList());
+			this.ApplyControlValues(lst1.ToList());
 		}
 		
-		this.kwo(false);
+		this.RefreshModelList(false);
 
 		ApplyMeasurementDefaults();
 	}
@@ -73,8 +73,8 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
 				// && binds tighter than ||, so each converter is tested as its own pair of
 				// non-empty text and non-zero value.
 				if (areaConverter.Text.Length > 0 && areaConverter.Value != 0 || lengthConverter.Text.Length > 0 && lengthConverter.Value != 0) {
-					this.kwo(areaConverter);
-					this.kwo(lengthConverter);
+					this.HideMeasurementDefaults(areaConverter);
+					this.HideMeasurementDefaults(lengthConverter);
 					// Convert to area
 					if (lengthConverter.Text.Length > 0 && lengthConverter.Value != 0) {
 						LengthMeasure rec = frameTypeList.Items[b.Index] as LengthMeasure;
@@ -301,11 +301,11 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
 		if (filterByModelCheckBox.Checked == false) {
 			furnaceChoice.Value = 0;
 			outletPressureBox.Value = 0;
-			modelTree.uko = null;
+			modelTree.DataSource = null;
 			this.RebuildModelTree();
-			this.kwo(false);
+			this.RefreshModelList(false);
 		} else {
-			this.kwo(false);
+			this.RefreshModelList(false);
 			this.kwq();
 			furnaceChoice.Value = 1;
 			outletPressureBox.Value = 1;
@@ -321,7 +321,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
 	{
 		UpdateInputStates();
 		bool lpp = false;
-		this.kwo(lpp);
+		this.RefreshModelList(lpp);
 		if (defaultOptionCheck.Checked == true) {
 			firstOptionCheck.Checked = false;
 			includeGasketCheck.Checked = false;

@@ -57,7 +57,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 					flowType = Common.ModelFlowType.Optimum;
 				}
 
-				owner.DuplicateItems = GetPermittedModels(owner.modelTree.ukr, flowType);
+				owner.DuplicateItems = GetCheckedModels(owner.modelTree.RootNodes, flowType);
 				// Distinct is needed because several mappers can share one model or combo.
 				var modelOptions = owner.DuplicateItems.Select(m => m.ModelComb.Model).Distinct().ToList();
 				var modelCombs = owner.DuplicateItems.Select(m => m.ModelComb).Distinct().ToList();
@@ -103,7 +103,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 					owner.kwr();
 					// The lists are fetched again after kwr() so the option steps below use the
 					// permitted set as it stands now.
-					owner.DuplicateItems = GetPermittedModels(owner.modelTree.ukr, flowType);
+					owner.DuplicateItems = GetCheckedModels(owner.modelTree.RootNodes, flowType);
 					modelOptions = owner.DuplicateItems.Select(m => m.ModelComb.Model).Distinct().ToList();
 					modelCombs = owner.DuplicateItems.Select(m => m.ModelComb).Distinct().ToList();
 					if (IsBatchMode && !owner.isSelectionLocked)
@@ -113,7 +113,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 				}
 				else if (IsSpiralSelected(modelCombs) == false && ActiveFileName.StartsWith("SP"))
 				{
-					owner.modelTree.uko = null;
+					owner.modelTree.DataSource = null;
 					owner.RebuildModelTree();
 					owner.ApplyPanelLayout();
 				}

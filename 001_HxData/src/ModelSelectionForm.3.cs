@@ -131,7 +131,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 				this.SetDefaultOption((sym as CheckBox).Checked);
 			};
 			this.includeGasketCheck.CheckedChanged += this.SyncTestingFilter;
-			this.modelTree.SelectedObject = null;
+			this.modelTree.DataSource = null;
 			this.RebuildModelTree();
 			this.ValidateChildren();
 			this.autoSaveTimer.Interval = 1000;
@@ -219,7 +219,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 					// The selection is captured before the tree is cleared, because the rebuild
 					// resets every check.
 					IList<InputModelMapper> nodes = this.GetSelectedModels(modelTree.Nodes, ModelFlowType.Optimum);
-					modelTree.SelectedObject = null;
+					modelTree.DataSource = null;
 					RebuildModelTree();
 					this.SelectModels(nodes.ToList());
 				}
@@ -310,7 +310,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 		TreeNode nodal;
 		bool samemetals;
 		this.modelTree.IsPopulated = false;
-		this.modelTree.SelectedObject = null;
+		this.modelTree.DataSource = null;
 		IEnumerable<ModelComb> modelCombs = ProcessStateInstance.ModelCombs.Where(m => m.Model.GetModelControl(ProductionLocation) != null).OrderBy(GetNominalModelName);
 		IEnumerable<ModelComb> modelCombsWithWebPages = modelCombs.Where(IsDraretraBetaVisible);
 		IEnumerable<ModelComb> modelCombsWithoutWebPages = modelCombs.Where(IsNonDraretraBetaVisible);

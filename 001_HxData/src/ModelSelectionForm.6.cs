@@ -19,7 +19,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         if (!GetNodes(StringTable.tne(63501), new[] { model }, out var node1))
             return;
 
-        modelTree.ukr.Add(node1);
+        modelTree.RootNodes.Add(node1);
         node1.ExpandAll();
     }
 
@@ -29,7 +29,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         duplicateModels.Remove(model);
 
         GetNodes(StringTable.tne(63501), new[] { model }, out var node1);
-        modelTree.ukr.Remove(node1);
+        modelTree.RootNodes.Remove(node1);
     }
 
     /// <summary>

@@ -18,7 +18,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 			this.IsReady= true;
 			this.isLoadingMode= true;
 			this.UseWaitCursor= true;
-			modelTree.SelectedModel= null;
+			modelTree.DataSource= null;
 			RebuildModelTree();
 
             // This changes the caller's model. Each load appends AdditionalModels to
@@ -126,7 +126,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
                 for (int j = 0; j < modelTree.RootNodes.Count; j++)
                 {
                     var treeNode = modelTree.RootNodes[j];
-                    var tn = (CheckNode)(modelTree.FindNode(modelComb.ModelComb.modelCombId, treeNode.Nodes));
+                    var tn = (CheckNode)(modelTree.FindNodeIn(modelComb.ModelComb.modelCombId, treeNode.Nodes));
                     if (tn != null)
                     {
                         var mapper = tn.Item as InputModelMapper;

@@ -1,10 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
 using Common;
+using HxData.Model;
 
 /// <summary>
-/// The required-field checks of the model selection screen's choice lists and its flow-direction
-/// button, as the sizing form (HeatExchangerForm) has them.
+/// Steps the model selection screen calls and none of its pieces holds, as the sizing form
+/// (HeatExchangerForm) has them: the required-field checks of its choice lists, the flow-direction
+/// button, the model tree's groups and the refresh of the option lists after the selection
+/// changes.
 /// </summary>
 public partial class ModelSelectionForm
 {
@@ -66,5 +73,80 @@ public partial class ModelSelectionForm
             case FlowDirectionFluid.NotSet:
                 throw new NotImplementedException("reaFlowDirection can't be 'NotSet'.");
         }
+    }
+
+    /// <summary>
+    /// Builds one group of the model tree: a node titled with the group's name holding a checked
+    /// node per combination, each carrying its mapper (the combination with the group's option,
+    /// or the combination's own when the group has none). False when the group is empty.
+    /// </summary>
+    private bool GetNodes(string title, IEnumerable<ModelComb> combs, out TreeNode node, ModelOptionType? option = null)
+    {
+        CheckNode group = new CheckNode(null, title, null, title, 0);
+        int index = 0;
+        foreach (ModelComb comb in combs)
+        {
+            InputModelMapper mapper = new InputModelMapper(comb, option ?? comb.ModelOption);
+            CheckNode child = new CheckNode(null, GetNominalModelName(comb), mapper, comb.modelCombId, index++);
+            child.CheckState = CustomCommon.CheckBoxState.Checked;
+            group.Nodes.Add(child);
+        }
+        group.RefreshCheckState();
+        node = group;
+        return group.Nodes.Count > 0;
+    }
+
+    /// <summary>
+    /// Checks again, in the rebuilt tree, the models that were checked before it was rebuilt.
+    /// </summary>
+    private void ApplyControlValues(List<InputModelMapper> models)
+    {
+        UncheckAll(modelTree.RootNodes);
+        foreach (InputModelMapper model in models)
+        {
+            foreach (TreeNode parentNode in modelTree.RootNodes)
+            {
+                ThreeStateTreeNode modelNode = modelTree.FindNodeIn(model.ModelComb.modelCombId, parentNode.Nodes);
+                InputModelMapper found = modelNode == null ? null : modelNode.DataItem as InputModelMapper;
+                if (found != null && found.ModelOption == model.ModelOption)
+                {
+                    modelNode.CheckState = CustomCommon.CheckBoxState.Checked;
+                    modelNode.RefreshCheckState();
+                    break;
+                }
+            }
+        }
+    }
+
+    private static void UncheckAll(TreeNodeCollection nodes)
+    {
+        foreach (TreeNode item in nodes)
+        {
+            ThreeStateTreeNode node = item as ThreeStateTreeNode;
+            if (node.Nodes.Count > 0)
+            {
+                UncheckAll(node.Nodes);
+                continue;
+            }
+            node.CheckState = CustomCommon.CheckBoxState.Unchecked;
+            node.RefreshCheckState();
+        }
+    }
+
+    /// <summary>
+    /// Collects the checked models again and refreshes the option lists for them on the UI thread
+    /// (SelectionRefresher); with suppressSelectionEvent the selection is not announced afterwards.
+    /// </summary>
+    private void RefreshModelList(bool suppressSelectionEvent)
+    {
+        SelectionRefresher refresher = new SelectionRefresher();
+        refresher.owner = this;
+        refresher.suppressSelectionEvent = suppressSelectionEvent;
+        UIContext.Post(new SendOrPostCallback(refresher.RefreshSelection), null);
+    }
+
+    private void HideMeasurementDefaults(CustomCommon.Conversion.MeasurementUserControl control)
+    {
+        control.ForeColor = Color.DimGray;
     }
 }

@@ -47,7 +47,7 @@ public class HeatExchangerPanel
         form.sideOneRadio.CheckedChanged += new EventHandler(this.OnSideRadioCheckedChanged);
         form.sideTwoRadio.CheckedChanged += new EventHandler(this.OnSideRadioCheckedChanged);
 
-        this.ApplyColors(EnvironmentInfo.AccentColor, EnvironmentInfo.HighlightColor);
+        this.ApplyColors(CredentialHelpers.AccentColor, CredentialHelpers.HighlightColor);
 
         // Batch recalculations and dirty-state changes feed back into this controller and the
         // form.
@@ -300,11 +300,11 @@ public class HeatExchangerPanel
     {
         if (this.CurrentSide == Common.HeatExchangerSide.Side1 || this.CurrentSide == Common.HeatExchangerSide.Indeterminate)
         {
-            this.ApplyColors(EnvironmentInfo.AccentColor, EnvironmentInfo.HighlightColor);
+            this.ApplyColors(CredentialHelpers.AccentColor, CredentialHelpers.HighlightColor);
         }
         else
         {
-            this.ApplyColors(EnvironmentInfo.HighlightColor, EnvironmentInfo.AccentColor);
+            this.ApplyColors(CredentialHelpers.HighlightColor, CredentialHelpers.AccentColor);
         }
     }
 
@@ -317,7 +317,7 @@ public class HeatExchangerPanel
         this.formHxSizing.sideOnePanel.BackColor = sideOneColor;
         this.formHxSizing.sideTwoPanel.BackColor = sideTwoColor;
 
-        if (sideOneColor == EnvironmentInfo.HighlightColor)
+        if (sideOneColor == CredentialHelpers.HighlightColor)
         {
             foreach (Control childControl in this.formHxSizing.sideOnePanel.Controls)
             {
@@ -327,7 +327,7 @@ public class HeatExchangerPanel
                 }
             }
         }
-        else if (sideTwoColor == EnvironmentInfo.HighlightColor)
+        else if (sideTwoColor == CredentialHelpers.HighlightColor)
         {
             foreach (Control childControl in this.formHxSizing.sideTwoPanel.Controls)
             {
@@ -448,8 +448,8 @@ public class HeatExchangerPanel
         {
             this.Batch.IsDirty = flag;
         }
-        this.SideOnePanel.flashPanel.IsModified = flag;
-        this.SideTwoPanel.flashPanel.IsModified = flag;
+        this.SideOnePanel.flashPanel.IsDirty = flag;
+        this.SideTwoPanel.flashPanel.IsDirty = flag;
     }
 
     public void OnValidating(object sender, CancelEventArgs e)
@@ -782,19 +782,19 @@ public class HeatExchangerPanel
                         }
                         if (!sideOneVaporOutKnown)
                         {
-                            this.SideOnePanel.flashPanel.VaporFractionTextBox.Text = string.Empty;
+                            this.SideOnePanel.flashPanel.vaporFractionOutput.Text = string.Empty;
                         }
                         if (!sideTwoVaporOutKnown)
                         {
-                            this.SideTwoPanel.flashPanel.VaporFractionTextBox.Text = string.Empty;
+                            this.SideTwoPanel.flashPanel.vaporFractionOutput.Text = string.Empty;
                         }
                         if (!sideOnePhaseTemperature.IsEnabled)
                         {
-                            this.SideOnePanel.flashPanel.PhaseTemperatureTextBox.Text = string.Empty;
+                            this.SideOnePanel.flashPanel.temperatureInput.Text = string.Empty;
                         }
                         if (!sideTwoPhaseTemperature.IsEnabled)
                         {
-                            this.SideTwoPanel.flashPanel.PhaseTemperatureTextBox.Text = string.Empty;
+                            this.SideTwoPanel.flashPanel.temperatureInput.Text = string.Empty;
                         }
                     }
                     else if (!heatDutyKnown && !this.formHxSizing.heatDutyConverter.ContainsFocus && ((ControlBase)this.formHxSizing.heatDutyConverter).IsEditable)
@@ -922,11 +922,11 @@ public class HeatExchangerPanel
                     // to the start temperature.
                     if (phaseChange.Between(sideOneStart, sideOnePhaseTemperature.Value, false))
                     {
-                        this.SideOnePanel.flashPanel.PhaseChangeTemperatureBox.Value = phaseChange.Convert(this.SideOnePanel.flashPanel.PhaseChangeTemperatureBox.SelectedTemperatureType);
+                        this.SideOnePanel.flashPanel.temperatureOutput.Value = phaseChange.Convert(this.SideOnePanel.flashPanel.temperatureOutput.SelectedTemperatureType);
                     }
                     else
                     {
-                        this.SideOnePanel.flashPanel.PhaseChangeTemperatureBox.Value = sideOneStart.Convert(this.SideOnePanel.flashPanel.PhaseChangeTemperatureBox.SelectedTemperatureType);
+                        this.SideOnePanel.flashPanel.temperatureOutput.Value = sideOneStart.Convert(this.SideOnePanel.flashPanel.temperatureOutput.SelectedTemperatureType);
                     }
                 }
 
@@ -935,11 +935,11 @@ public class HeatExchangerPanel
                     Temperature phaseChange = sideTwoFluid.GetInitialPhaseChangeTemperature(this.SideTwoPanel.flashPanel.IsHotSide);
                     if (phaseChange.Between(sideTwoStart, sideTwoPhaseTemperature.Value, false))
                     {
-                        this.SideTwoPanel.flashPanel.PhaseChangeTemperatureBox.Value = phaseChange.Convert(this.SideTwoPanel.flashPanel.PhaseChangeTemperatureBox.SelectedTemperatureType);
+                        this.SideTwoPanel.flashPanel.temperatureOutput.Value = phaseChange.Convert(this.SideTwoPanel.flashPanel.temperatureOutput.SelectedTemperatureType);
                     }
                     else
                     {
-                        this.SideTwoPanel.flashPanel.PhaseChangeTemperatureBox.Value = sideTwoStart.Convert(this.SideTwoPanel.flashPanel.PhaseChangeTemperatureBox.SelectedTemperatureType);
+                        this.SideTwoPanel.flashPanel.temperatureOutput.Value = sideTwoStart.Convert(this.SideTwoPanel.flashPanel.temperatureOutput.SelectedTemperatureType);
                     }
                 }
 

@@ -125,7 +125,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
 
         // Primary is tested first. If both colours equal the highlight colour, only the velocity
         // and pressure labels turn white. Only the panels' direct child labels are changed.
-        if (primaryColor == EnvironmentInfo.HighlightColor)
+        if (primaryColor == CredentialHelpers.HighlightColor)
         {
             foreach (Control control in velocityPanel.Controls)
             {
@@ -142,7 +142,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
                 }
             }
         }
-        else if (secondaryColor == EnvironmentInfo.HighlightColor)
+        else if (secondaryColor == CredentialHelpers.HighlightColor)
         {
             foreach (Control control in lengthPanel.Controls)
             {

@@ -285,7 +285,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         {
             // A sequence owned by another user reads as 0. An empty suffix also reads as 0 here,
             // though the setter treats it as the user's own.
-            if (SequenceSuffix.Equals(CredentialStore.Instance.Username))
+            if (SequenceSuffix.Equals(CredentialStore.SharedInstance.UserName))
             {
                 return SequenceNumber;
             }
@@ -301,7 +301,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
             SequenceNumber = value;
             // The owner is left out of the title when it is the current user or is empty.
             // Otherwise it is passed as a second format argument.
-            if (SequenceSuffix.Equals(CredentialStore.Instance.Username) || SequenceSuffix.Length == 0)
+            if (SequenceSuffix.Equals(CredentialStore.SharedInstance.UserName) || SequenceSuffix.Length == 0)
             {
                 // The number is zero-padded to six digits, for example 42 becomes "000042".
                 // PadLeft never shortens, so 1234567 stays seven digits.

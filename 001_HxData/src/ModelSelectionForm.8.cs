@@ -29,7 +29,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
             }
 
 			ProductionLocationCombo.SelectedItem= model.ProductionLocation;
-			PerformanceSelector.SelectedValue= model.wld.PerformanceId;
+			PerformanceSelector.SelectedValue= model.wld.PerformanceValue;
 			filterByModelCheckBox.Checked= false;
 
             if (ModelSelectionForm.IsBatchMode) {
@@ -321,9 +321,9 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 				System.Windows.Forms.MessageBox.Show(string.Format ("Pipe {0} does not have the correct tube diameter.", this.PerformanceSelector.Text), "Correct?");
 			}
 
-			coefficientAInput.Text=  model.wld.CoefficientA.ToString();
-			coefficientBInput.Text=  model.wld.CoefficientB.ToString();
-			coefficientCInput.Text=  model.wld.CoefficientC.ToString();
+			coefficientAInput.Text=  model.wld.FactorA.ToString();
+			coefficientBInput.Text=  model.wld.FactorB.ToString();
+			coefficientCInput.Text=  model.wld.FactorC.ToString();
 
 			if (this.isReadOnly&& this.performanceFactorCombo.Items.Count> 0) {
 				// SaveSelectedValue is unhooked so that loading does not save the choice. The

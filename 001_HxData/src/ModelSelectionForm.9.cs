@@ -31,7 +31,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
     }
 
     inputInfo.InputId = inputId;
-    inputInfo.UserName = CredentialStore.Instance.Username;
+    inputInfo.UserName = CredentialStore.SharedInstance.UserName;
     inputInfo.AppVersion = new System.Version(AboutForm.AssemblyVersion);
 
     HxRemoting.Input.InputInfo inputResponse;
@@ -56,7 +56,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
     // An input id of 0 marks a first save, and only then is the suffix set to the current user.
     if (inputId == 0)
     {
-      SequenceSuffix = CredentialStore.Instance.Username;
+      SequenceSuffix = CredentialStore.SharedInstance.UserName;
     }
 
     // The service supplies the run number and input id. Keeping the id lets later saves pass it

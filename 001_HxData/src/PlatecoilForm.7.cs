@@ -351,10 +351,10 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
             errors.Add(StringTable.Get(52486));
 
             // Full exception details are shown only to the user names listed in the string table.
-            if (CredentialStore.Instance.Username == StringTable.Get(52515)
-                || CredentialStore.Instance.Username == StringTable.Get(52525)
-                || CredentialStore.Instance.Username == StringTable.Get(52536)
-                || CredentialStore.Instance.Username == StringTable.Get(52548))
+            if (CredentialStore.SharedInstance.UserName == StringTable.Get(52515)
+                || CredentialStore.SharedInstance.UserName == StringTable.Get(52525)
+                || CredentialStore.SharedInstance.UserName == StringTable.Get(52536)
+                || CredentialStore.SharedInstance.UserName == StringTable.Get(52548))
             {
                 StringBuilder sb = new StringBuilder();
                 ErrorReporter.AppendExceptionDetails(e.Error, sb);

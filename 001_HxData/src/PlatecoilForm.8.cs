@@ -326,7 +326,7 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		else
 			plateCoilInput.addressLine2 = String.Empty;
 		plateCoilInput.inputId = 0;
-		plateCoilInput.userName = CredentialStore.Instance.Username;
+		plateCoilInput.userName = CredentialStore.SharedInstance.UserName;
 		plateCoilInput.version = AboutForm.AssemblyVersion;
 		return plateCoilInput;
 	}

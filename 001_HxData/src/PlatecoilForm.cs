@@ -308,7 +308,7 @@ public partial class PlatecoilForm : PersistStateForm, IModelSelectionView {
     // Returns the stored code only when unitCode matches the signed-in username; for any other
     // account it reports 0.
     get {
-      if(unitCode.Equals(CredentialStore.Instance.Username)) {
+      if(unitCode.Equals(CredentialStore.SharedInstance.UserName)) {
         return selectionMode;
       } else {
         return 0;
@@ -326,7 +326,7 @@ public partial class PlatecoilForm : PersistStateForm, IModelSelectionView {
       var paddedCode = Localizer.FormatMessage(selectionMode.ToString().PadLeft(6 , '0'));
       // The title shows only the padded code when the account is the signed-in user's or unset;
       // otherwise it also shows unitCode.
-      if(unitCode.Equals(CredentialStore.Instance.Username) || unitCode.Length == 0) {
+      if(unitCode.Equals(CredentialStore.SharedInstance.UserName) || unitCode.Length == 0) {
         this.Text = string.Format(StringTable.tne(49411) , paddedCode);
       } else {
         this.Text = string.Format(StringTable.tne(49440) , paddedCode , unitCode);

@@ -12,7 +12,7 @@ public class HeatExchangerPanel
 {
     #region Private Fields
     private bool handlersAttached;
-    internal HeatExchangerForm Batch;
+    internal FluidInputDialog Batch;
     internal Common.HeatExchangerSide ActiveSide;
     private Common.RunType runType;
     internal HeatExchangerPanel2 SideOnePanel;
@@ -47,13 +47,13 @@ public class HeatExchangerPanel
         form.sideOneRadio.CheckedChanged += new EventHandler(this.OnSideRadioCheckedChanged);
         form.sideTwoRadio.CheckedChanged += new EventHandler(this.OnSideRadioCheckedChanged);
 
-        this.ApplyColors(EnvironmentInfo.AccentColor, EnvironmentInfo.HighlightColor);
+        this.ApplyColors(CredentialHelpers.AccentColor, CredentialHelpers.HighlightColor);
 
         // Batch recalculations and dirty-state changes feed back into this controller and the
         // form.
-        this.Batch = new HeatExchangerForm();
+        this.Batch = new FluidInputDialog();
         this.Batch.Calculated += new EventHandler(this.OnBatchCalculated);
-        this.Batch.IsDirtyChanged += new EventHandler(form.HandleSelectionChanged);
+        this.Batch.DirtyChanged += new EventHandler(form.HandleSelectionChanged);
 
         // The mode starts as Optimization, so the batch link and drop-down start hidden.
         this.runType = Common.RunType.Optimization;
@@ -129,7 +129,7 @@ public class HeatExchangerPanel
     #region Public Methods
     public void CloseBatchAndReset()
     {
-        ((TitleBarDropDown)this.Batch).DropDown.Close();
+        ((CloseIconControl)this.Batch).DropDown.Close();
         this.SideOnePanel.CloseHost();
         this.SideTwoPanel.CloseHost();
     }
@@ -162,14 +162,14 @@ public class HeatExchangerPanel
             this.formHxSizing.heatDutyConverter.IsUserDefined = false;
         }
 
-        this.SideOnePanel.LoadState(model.SideStates[0], this.formHxSizing.UnitSystemSetting);
-        this.SideTwoPanel.LoadState(model.SideStates[1], this.formHxSizing.UnitSystemSetting);
+        this.SideOnePanel.LoadState(model.SideInputs[0], this.formHxSizing.UnitSystemSetting);
+        this.SideTwoPanel.LoadState(model.SideInputs[1], this.formHxSizing.UnitSystemSetting);
 
-        FlowSample conditions = new FlowSample();
-        conditions.ExchangerSide = model.BatchSide;
-        conditions.Capacity = model.BatchCapacity;
-        conditions.Duration = model.BatchDuration;
-        this.Batch.LoadConditions(conditions);
+        ExchangerParameters conditions = new ExchangerParameters();
+        conditions.Side = model.BatchSide;
+        conditions.Volume = model.BatchCapacity;
+        conditions.Time = model.BatchDuration;
+        this.Batch.LoadInput(conditions);
     }
 
     public void ApplyUnitSystem(UnitSystem unitSystem)
@@ -300,11 +300,11 @@ public class HeatExchangerPanel
     {
         if (this.CurrentSide == Common.HeatExchangerSide.Side1 || this.CurrentSide == Common.HeatExchangerSide.Indeterminate)
         {
-            this.ApplyColors(EnvironmentInfo.AccentColor, EnvironmentInfo.HighlightColor);
+            this.ApplyColors(CredentialHelpers.AccentColor, CredentialHelpers.HighlightColor);
         }
         else
         {
-            this.ApplyColors(EnvironmentInfo.HighlightColor, EnvironmentInfo.AccentColor);
+            this.ApplyColors(CredentialHelpers.HighlightColor, CredentialHelpers.AccentColor);
         }
     }
 
@@ -317,7 +317,7 @@ public class HeatExchangerPanel
         this.formHxSizing.sideOnePanel.BackColor = sideOneColor;
         this.formHxSizing.sideTwoPanel.BackColor = sideTwoColor;
 
-        if (sideOneColor == EnvironmentInfo.HighlightColor)
+        if (sideOneColor == CredentialHelpers.HighlightColor)
         {
             foreach (Control childControl in this.formHxSizing.sideOnePanel.Controls)
             {
@@ -327,7 +327,7 @@ public class HeatExchangerPanel
                 }
             }
         }
-        else if (sideTwoColor == EnvironmentInfo.HighlightColor)
+        else if (sideTwoColor == CredentialHelpers.HighlightColor)
         {
             foreach (Control childControl in this.formHxSizing.sideTwoPanel.Controls)
             {
@@ -448,8 +448,8 @@ public class HeatExchangerPanel
         {
             this.Batch.IsDirty = flag;
         }
-        this.SideOnePanel.flashPanel.IsModified = flag;
-        this.SideTwoPanel.flashPanel.IsModified = flag;
+        this.SideOnePanel.flashPanel.IsDirty = flag;
+        this.SideTwoPanel.flashPanel.IsDirty = flag;
     }
 
     public void OnValidating(object sender, CancelEventArgs e)
@@ -705,14 +705,14 @@ public class HeatExchangerPanel
                     {
                         // Invalid batch conditions are reported as Underdefined, which marks every
                         // field.
-                        if (!this.Batch.IsValid)
+                        if (!this.Batch.IsConfirmEnabled)
                         {
                             throw new HeatBalanceException(StringTable.GetString(8615), HeatBalanceExceptionReason.Underdefined);
                         }
-                        FlowSample conditions = this.Batch.CurrentConditions;
-                        this.SideOnePanel.SetSide(conditions.ExchangerSide);
-                        this.SideTwoPanel.SetSide(conditions.ExchangerSide);
-                        this.ActiveSide = conditions.ExchangerSide;
+                        ExchangerParameters conditions = this.Batch.CurrentInput;
+                        this.SideOnePanel.SetSide(conditions.Side);
+                        this.SideTwoPanel.SetSide(conditions.Side);
+                        this.ActiveSide = conditions.Side;
                     }
 
                     // The solver may fill in any of the ref values and reports through the out
@@ -782,19 +782,19 @@ public class HeatExchangerPanel
                         }
                         if (!sideOneVaporOutKnown)
                         {
-                            this.SideOnePanel.flashPanel.VaporFractionTextBox.Text = string.Empty;
+                            this.SideOnePanel.flashPanel.vaporFractionOutput.Text = string.Empty;
                         }
                         if (!sideTwoVaporOutKnown)
                         {
-                            this.SideTwoPanel.flashPanel.VaporFractionTextBox.Text = string.Empty;
+                            this.SideTwoPanel.flashPanel.vaporFractionOutput.Text = string.Empty;
                         }
                         if (!sideOnePhaseTemperature.IsEnabled)
                         {
-                            this.SideOnePanel.flashPanel.PhaseTemperatureTextBox.Text = string.Empty;
+                            this.SideOnePanel.flashPanel.temperatureInput.Text = string.Empty;
                         }
                         if (!sideTwoPhaseTemperature.IsEnabled)
                         {
-                            this.SideTwoPanel.flashPanel.PhaseTemperatureTextBox.Text = string.Empty;
+                            this.SideTwoPanel.flashPanel.temperatureInput.Text = string.Empty;
                         }
                     }
                     else if (!heatDutyKnown && !this.formHxSizing.heatDutyConverter.ContainsFocus && ((ControlBase)this.formHxSizing.heatDutyConverter).IsEditable)
@@ -922,11 +922,11 @@ public class HeatExchangerPanel
                     // to the start temperature.
                     if (phaseChange.Between(sideOneStart, sideOnePhaseTemperature.Value, false))
                     {
-                        this.SideOnePanel.flashPanel.PhaseChangeTemperatureBox.Value = phaseChange.Convert(this.SideOnePanel.flashPanel.PhaseChangeTemperatureBox.SelectedTemperatureType);
+                        this.SideOnePanel.flashPanel.temperatureOutput.Value = phaseChange.Convert(this.SideOnePanel.flashPanel.temperatureOutput.SelectedTemperatureType);
                     }
                     else
                     {
-                        this.SideOnePanel.flashPanel.PhaseChangeTemperatureBox.Value = sideOneStart.Convert(this.SideOnePanel.flashPanel.PhaseChangeTemperatureBox.SelectedTemperatureType);
+                        this.SideOnePanel.flashPanel.temperatureOutput.Value = sideOneStart.Convert(this.SideOnePanel.flashPanel.temperatureOutput.SelectedTemperatureType);
                     }
                 }
 
@@ -935,11 +935,11 @@ public class HeatExchangerPanel
                     Temperature phaseChange = sideTwoFluid.GetInitialPhaseChangeTemperature(this.SideTwoPanel.flashPanel.IsHotSide);
                     if (phaseChange.Between(sideTwoStart, sideTwoPhaseTemperature.Value, false))
                     {
-                        this.SideTwoPanel.flashPanel.PhaseChangeTemperatureBox.Value = phaseChange.Convert(this.SideTwoPanel.flashPanel.PhaseChangeTemperatureBox.SelectedTemperatureType);
+                        this.SideTwoPanel.flashPanel.temperatureOutput.Value = phaseChange.Convert(this.SideTwoPanel.flashPanel.temperatureOutput.SelectedTemperatureType);
                     }
                     else
                     {
-                        this.SideTwoPanel.flashPanel.PhaseChangeTemperatureBox.Value = sideTwoStart.Convert(this.SideTwoPanel.flashPanel.PhaseChangeTemperatureBox.SelectedTemperatureType);
+                        this.SideTwoPanel.flashPanel.temperatureOutput.Value = sideTwoStart.Convert(this.SideTwoPanel.flashPanel.temperatureOutput.SelectedTemperatureType);
                     }
                 }
 
@@ -948,14 +948,14 @@ public class HeatExchangerPanel
 
                 if (this.RunMode == Common.RunType.Batch)
                 {
-                    FlowSample conditions = this.Batch.CurrentConditions;
+                    ExchangerParameters conditions = this.Batch.CurrentInput;
                     // In batch mode, the inlet-named field on the batch's chosen side must not be
                     // empty.
-                    if (conditions.ExchangerSide == Common.HeatExchangerSide.Side1 && this.formHxSizing.sideOneInletTemp.Text.Length == 0)
+                    if (conditions.Side == Common.HeatExchangerSide.Side1 && this.formHxSizing.sideOneInletTemp.Text.Length == 0)
                     {
                         this.formHxSizing.sideOneInletTemp.ShowError(StringTable.GetString(48728));
                     }
-                    else if (conditions.ExchangerSide == Common.HeatExchangerSide.Side2 && this.formHxSizing.sideTwoInletTemp.Text.Length == 0)
+                    else if (conditions.Side == Common.HeatExchangerSide.Side2 && this.formHxSizing.sideTwoInletTemp.Text.Length == 0)
                     {
                         this.formHxSizing.sideTwoInletTemp.ShowError(StringTable.GetString(48728));
                     }

@@ -374,14 +374,14 @@ public class FluidPicker : BindableComboBox
             SpecifyingFluid = true;
             if (this.SelectedItem.Equals(const_SpecificProperties))
             {
-                ConversionSettingsForm SpecProp = new ConversionSettingsForm();
-                SpecProp.CurrentFluid = SpecificFluid;
-                SpecProp.IsCustomSelected = CanEditMultiComponent;
-                SpecProp.HasRemovableEntry = CanEditProperties;
-                SpecProp.SelectedUnits = FluidComponentList();
+                FluidPropertyForm SpecProp = new FluidPropertyForm();
+                SpecProp.SelectedFluid = SpecificFluid;
+                SpecProp.IsBulkMode = CanEditMultiComponent;
+                SpecProp.HasExtraItem = CanEditProperties;
+                SpecProp.PendingColumnNames = FluidComponentList();
                 if ((SpecProp.ShowDialog() == DialogResult.OK))
                 {
-                    SetSingleFluid(SpecProp.CurrentFluid);
+                    SetSingleFluid(SpecProp.SelectedFluid);
                 }
                 else
                 {

@@ -32,7 +32,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 
     inputInfo.InputId = inputId;
     inputInfo.UserName = CredentialStore.Instance.Username;
-    inputInfo.AppVersion = new System.Version(AboutForm.AssemblyVersion);
+    inputInfo.AppVersion = new System.Version(AboutDialog.Version);
 
     HxRemoting.Input.InputInfo inputResponse;
     IxdeTec.HxSizingProgramIOService.HxSizingProgramIOClient client;

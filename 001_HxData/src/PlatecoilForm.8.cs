@@ -327,7 +327,7 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 			plateCoilInput.addressLine2 = String.Empty;
 		plateCoilInput.inputId = 0;
 		plateCoilInput.userName = CredentialStore.Instance.Username;
-		plateCoilInput.version = AboutForm.AssemblyVersion;
+		plateCoilInput.version = AboutDialog.Version;
 		return plateCoilInput;
 	}
 

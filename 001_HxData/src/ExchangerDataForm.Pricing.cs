@@ -6,7 +6,7 @@ using HxData.Model;
 /// <summary>
 /// The results window's nozzle-field layout and its pricing tab, as the other version of the
 /// window (FittingFilterForm: ApplyLayout, GetPricingSchema, GetPricingTab, LoadTab) does them: the
-/// eight nozzle fields in their grid, the pricing scheme chosen by family, performance factor and
+/// eight nozzle fields in their grid, the pricing scheme chosen by family, application type and
 /// settings, and the scheme's tab loaded into the notes split with its totals shown per unit.
 /// </summary>
 public partial class ExchangerDataForm
@@ -46,16 +46,16 @@ public partial class ExchangerDataForm
     {
         if (ShowListPrice(familyCode, totalListPrice)) {
             if (AppSetting.IsFifthFlagSet) {
-                // Families from Maxchanger upward are priced by cost whatever the performance
-                // factor, so this check comes before the factor's.
+                // Families from Maxchanger upward are priced by cost whatever the application
+                // type, so this check comes before the type's.
                 if (familyCode >= FamilyCodes.Maxchanger) {
                     return PricingSchema.TEMA_ByCost;
                 }
-                FontStyle2 layout = (FontStyle2)PrimaryLayout.PerformanceFactor.PerformanceValue;
-                if (layout == FontStyle2.Tema_93 || layout == FontStyle2.Tema_99) {
+                LayoutConfig layout = this.LayoutConfig;
+                if (layout == LayoutConfig.Tema_93 || layout == LayoutConfig.Tema_99) {
                     return PricingSchema.Shah_ByCost;
                 }
-                if (layout == FontStyle2.Tema_94 || layout == FontStyle2.Tema_97) {
+                if (layout == LayoutConfig.Tema_94 || layout == LayoutConfig.Tema_97) {
                     return PricingSchema.ALTERNATIVE_ByCost;
                 }
                 return PricingSchema.HEDH_ByCost;

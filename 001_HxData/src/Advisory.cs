@@ -1,3 +1,5 @@
+using System;
+
 /// <summary>
 /// User-facing text about a sizing outcome. Its fields are set only through the constructor, so an
 /// advisory does not change after creation.
@@ -110,5 +112,23 @@ public class Advisory
 		default:
 			return string.Empty;
 		}
+	}
+
+	/// <summary>
+	/// The platecoil sizing keeps its advisories as LimitConditions: a search's area, coefficient,
+	/// pressure-drop and other failures (status 0, 1, 2 and 3, as SolveArea maps them) and a plate
+	/// too high (primary size only) or too wide (both sizes) for the tank.
+	/// </summary>
+	private static readonly AdvisoryKind[] limitKinds = { AdvisoryKind.Nominal, AdvisoryKind.Warning, AdvisoryKind.Critical, AdvisoryKind.Failure, AdvisoryKind.AboveMaximum, AdvisoryKind.BelowMinimum };
+
+	internal static Advisory FromLimit(LimitCondition.LimitKind kind, double primarySize, double secondarySize, bool isForced)
+	{
+		return new Advisory(limitKinds[kind - LimitCondition.LimitKind.Area], primarySize, secondarySize, isForced);
+	}
+
+	internal LimitCondition ToLimit()
+	{
+		int index = Array.IndexOf(limitKinds, Kind);
+		return new LimitCondition(index < 0 ? LimitCondition.LimitKind.Other : LimitCondition.LimitKind.Area + index, PrimarySize, SecondarySize, IsForced);
 	}
 }

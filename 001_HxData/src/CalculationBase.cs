@@ -35,6 +35,12 @@ public abstract class CalculationBase<TIn, TOut>
         Task.Factory.StartNew(() => OnCompleted(Run(input, id)), CancellationToken.None, TaskCreationOptions.LongRunning, TaskScheduler.Default);
     }
 
+    // The platecoil form starts its sizer under this name.
+    public void BeginInvoke(TIn input, Guid id)
+    {
+        RunAsync(input, id);
+    }
+
     public void CancelAsync()
     {
         cancelSource.Cancel();

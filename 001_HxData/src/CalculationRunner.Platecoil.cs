@@ -1,9 +1,11 @@
 /// <summary>
 /// The platecoil sizer's request and answer are the thermal sizing's settings and result under
-/// other names: ExchangerStreams is HeatExchangerSection member for member, HeatExchangerGeometry
-/// the measurement settings, Material the same Tank, ProcessStream the SizingResult. The
-/// platecoil run goes through the program's own heat-coefficient calculation
-/// (ExchangerCalculator.CalculateHeatCoefficient) and comes back under the sizer's names.
+/// other names: ExchangerStreams is HeatExchangerSection member for member (but the coil velocity
+/// the sizer works out, its ShellVelocity, is the stage's tube velocity, and its design velocity
+/// the shell velocity), HeatExchangerGeometry
+/// the measurement settings, Material the same Tank, ProcessStream the SizingResult (its limit
+/// the advisory). The platecoil run is the program's own area search (AreaSizing.SolveArea, from
+/// the plate count the request carries, at least one) and comes back under the sizer's names.
 /// </summary>
 internal partial class CalculationRunner
 {
@@ -29,7 +31,7 @@ internal partial class CalculationRunner
             Resistances = header.Resistances,
             TemperatureSegments = header.TemperatureSegments,
             VaporSegments = header.VaporSegments,
-            TubeVelocity = header.FlowVelocity,
+            TubeVelocity = header.ShellVelocity,
             ExchangeDuty = header.HeatDuty,
             ShellDuty = header.ReferenceHeatDuty,
             IsFixedTubes = header.IsVaporized,
@@ -40,7 +42,7 @@ internal partial class CalculationRunner
             TubeLength = header.FlowLength,
             TubeCount = header.PassCount,
             OperatingPressure = header.OperatingPressure,
-            ShellVelocity = header.ShellVelocity,
+            ShellVelocity = header.FlowVelocity,
             FoulingResistance = header.FoulingResistance,
             OperatingTime = header.OperatingTime
         };
@@ -99,7 +101,9 @@ internal partial class CalculationRunner
             TubeLength = result.PipeLength,
             ShellLength = result.NominalLength,
             HoldupVolume = result.TotalVolume,
-            SurfaceArea = result.CoreArea
+            SurfaceArea = result.CoreArea,
+            IsSaturated = result.IsFeasible,
+            ActiveLimit = result.Notice == null ? null : result.Notice.ToLimit()
         };
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 
 /// <summary>
-/// One thermal run on a prepared request. The platecoil sizing rates its stream with the plate
+/// One thermal run on a prepared request. The platecoil sizing searches the plate count from the
 /// count the request carries, as SystemSizer does; the exchanger rating solves the unit and lays
 /// out its sections, or gives null when no solution is found.
 /// As an object it is the platecoil form's (ConversionForm) calculation: its request goes to
@@ -96,7 +96,7 @@ internal partial class CalculationRunner : CalculationBase<CalculationInput, Cal
 
     internal static ProcessStream Calculate(ExchangerSpecification input)
     {
-        return ToProcessStream(ExchangerCalculator.CalculateHeatCoefficient(ToRunSettings(input), input.Count));
+        return ToProcessStream(AreaSizing.SolveArea(ToRunSettings(input), Math.Max(input.Count, 1), 1));
     }
 
     /// <summary>

@@ -788,17 +788,13 @@ public static class PlatecoilCatalog
         return result;
     }
     /// <summary>
-    /// With includeBestFit false this returns an empty list. With true it returns the location's
-    /// lengths preceded by the placeholder entry.
+    /// The location's lengths; with includeBestFit they are preceded by the placeholder entry.
     /// </summary>
     public static List<PlateDimension> GetPlateLengths(ProductionLocation productionLocation, bool isEconocoil, LengthType defaultLengthUnit, bool includeBestFit)
     {
         var result = new List<PlateDimension>();
 
-        if (includeBestFit)
-        {
-            result.AddRange(GetPlateLengths(productionLocation, isEconocoil, defaultLengthUnit));
-        }
+        result.AddRange(GetPlateLengths(productionLocation, isEconocoil, defaultLengthUnit));
 
         //Add the "Not Yet Selected" option
         if (includeBestFit)
@@ -847,17 +843,14 @@ public static class PlatecoilCatalog
         return result;
     }
     /// <summary>
-    /// Same rules as the length overload: an empty list when includeBestFit is false, otherwise the
-    /// placeholder first and then the widths.
+    /// Same rules as the length overload: the widths, with includeBestFit preceded by the
+    /// placeholder.
     /// </summary>
     public static List<PlateDimension> GetPlateWidths(ProductionLocation productionLocation, bool isEconocoil, LengthType defaultLengthUnit, bool includeBestFit)
     {
         var result = new List<PlateDimension>();
 
-        if (includeBestFit)
-        {
-            result.AddRange(GetPlateWidths(productionLocation, isEconocoil, defaultLengthUnit));
-        }
+        result.AddRange(GetPlateWidths(productionLocation, isEconocoil, defaultLengthUnit));
 
         //Add the "Not Yet Selected" option
         if (includeBestFit)

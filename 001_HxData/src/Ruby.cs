@@ -594,10 +594,14 @@ public class LimitCondition
                     this.LimitValue,
                     (!this.IsTwoPhase) ? "Single-phase" : "Two-phase"
                 });
+            // The platecoil sizing's kinds read as the sizing advisory of the same meaning.
+            case LimitCondition.LimitKind.Area:
+            case LimitCondition.LimitKind.Coefficient:
+            case LimitCondition.LimitKind.PressureDrop:
+            case LimitCondition.LimitKind.Other:
             case LimitCondition.LimitKind.HeightExceeded:
-                return string.Format("Platecoil too high for the space: {0} in", this.ActualValue);
             case LimitCondition.LimitKind.WidthExceeded:
-                return string.Format("Platecoil too wide for the space: {0} in (height {1} in)", this.ActualValue, this.LimitValue);
+                return Advisory.FromLimit(this.Kind, this.ActualValue, this.LimitValue, this.IsTwoPhase).Description;
             // An int cast to LimitKind outside the named values ends here, and Description then
             // gives an empty string rather than throwing.
             default:
@@ -614,7 +618,7 @@ public class LimitCondition
     private bool isTwoPhase;
 
     /// <summary>
-    /// The values are numbered implicitly from Range = 0 to WidthExceeded = 8. Reordering or inserting
+    /// The values are numbered implicitly from Range = 0 to WidthExceeded = 12. Reordering or inserting
     /// names changes the number each name maps to.
     /// </summary>
     public enum LimitKind
@@ -626,8 +630,13 @@ public class LimitCondition
         MinimumExclusive,
         MaximumExclusive,
         Fixed,
-        // The platecoil sizer's: a plate height, or a plate width at a height, that the tank's
-        // space can't take.
+        // The platecoil sizing's: the area, coefficient, pressure-drop and other checks of a
+        // search, and a plate height, or a plate width at a height, that the tank's space can't
+        // take.
+        Area,
+        Coefficient,
+        PressureDrop,
+        Other,
         HeightExceeded,
         WidthExceeded
     }

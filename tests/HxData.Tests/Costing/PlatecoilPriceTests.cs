@@ -1,3 +1,4 @@
+using System.Linq;
 using HxData.Model;
 using HxData.Tests.Data;
 using Xunit;
@@ -19,6 +20,21 @@ namespace HxData.Tests.Costing
                 Assert.Equal(125, PlatecoilCatalog.GetPlatecoilPrice(48, 24, 2, 3, location, false, true).Value);
                 // Another size has no row: no price.
                 Assert.Equal(0, PlatecoilCatalog.GetPlatecoilPrice(48, 30, 2, 3, location, false, true).Value);
+            }
+        }
+
+        [Fact]
+        public void TheSizeListsHoldTheSitesSizesAndTheBestFitPlaceholderOnlyWhenAsked()
+        {
+            using (var db = new TestDatabase())
+            {
+                db.Execute("INSERT INTO PlatecoilWidth (platecoilWidthId, width, isEconocoil, productionLocationBitMask) VALUES (1, 24, 0, 1), (2, 12, 0, 1), (3, 18, 0, 2), (4, 30, 1, 1)");
+                var location = new ProductionLocation { productionLocationBit = 1 };
+
+                // The sizer's lookups: the site's standard widths, smallest first.
+                Assert.Equal(new double[] { 12, 24 }, PlatecoilCatalog.GetPlateWidths(location, false, Measurements.LengthType.Inch, false).Select(w => w.Length));
+                // The form's lists put the placeholder first.
+                Assert.Equal(new double[] { -1, 12, 24 }, PlatecoilCatalog.GetPlateWidths(location, false, Measurements.LengthType.Inch, true).Select(w => w.Length));
             }
         }
     }

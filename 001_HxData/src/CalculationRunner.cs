@@ -27,6 +27,9 @@ internal partial class CalculationRunner : CalculationBase<CalculationInput, Cal
                 Price = coil.Platecoil,
                 SurfaceArea = coil.SurfaceArea,
                 TankVolume = coil.Volume,
+                PlateVolume = coil.PlateVolume,
+                PlateMass = coil.PlateMass,
+                TotalMass = coil.TotalMass,
                 Style = input.Geometry
             });
         }

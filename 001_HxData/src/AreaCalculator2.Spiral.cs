@@ -10,13 +10,13 @@ public partial class AreaCalculator2
     private static double CalculateCoreInsertThickness(SpiralDesign design, PlateExchangerCalculator result, ExchangerCase answer,
         ExchangerSpecification input)
     {
-        return SpiralCostCalculator.CalculateGoverningStress(design, null, AsSpiralAnswer(answer), AsSpiralRequest(input));
+        return SpiralCostCalculator.CalculateGoverningStress(design, result, AsSpiralAnswer(answer), AsSpiralRequest(input));
     }
 
     private static Length CalculateCoreWallThickness(SpiralDesign design, PlateExchangerCalculator result, ExchangerCase answer,
         ExchangerSpecification input)
     {
-        return SpiralCostCalculator.CalculateReinforcementThickness(design, null, AsSpiralAnswer(answer), AsSpiralRequest(input));
+        return SpiralCostCalculator.CalculateReinforcementThickness(design, result, AsSpiralAnswer(answer), AsSpiralRequest(input));
     }
 
     private static Pricing CalculateSundryMaterialCost(ExchangerCase answer, Pricing platePrice)

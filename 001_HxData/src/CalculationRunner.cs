@@ -2,9 +2,8 @@ using System;
 using System.Linq;
 
 /// <summary>
-/// One thermal run on a prepared request. The platecoil sizing searches the plate count from the
-/// count the request carries, as SystemSizer does; the exchanger rating solves the unit and lays
-/// out its sections, or gives null when no solution is found.
+/// One thermal run on a prepared request: the platecoil sizing searches the plate count from the
+/// count the request carries, as SystemSizer does.
 /// As an object it is the platecoil form's (ConversionForm) calculation: its request goes to
 /// PlatecoilSizer under the other platecoil form's names, and the coils found come back as results.
 /// </summary>
@@ -100,15 +99,5 @@ internal partial class CalculationRunner : CalculationBase<CalculationInput, Cal
     internal static ProcessStream Calculate(ExchangerSpecification input)
     {
         return ToProcessStream(AreaSizing.SolveArea(ToRunSettings(input), Math.Max(input.Count, 1), 1));
-    }
-
-    /// <summary>
-    /// exceedCriteria stops the search as the solver's cancel test; the tracker is the caller's
-    /// own progress display, which the solver does not drive.
-    /// </summary>
-    internal static SectionPlanner Calculate(BaseExchanger origin, HeatExchangerModel destination, Func<bool> exceedCriteria, ProgressTracker tracker)
-    {
-        SizingSolver.SolutionCandidate candidate = SizingSolver.SolveCandidates(origin, destination, exceedCriteria).FirstOrDefault();
-        return candidate == null ? null : new SectionPlanner(candidate, destination);
     }
 }

@@ -254,7 +254,7 @@ public partial class SpiralCostCalculator
 
     #region Channel thickness calculation methods
 
-    public static double CalculateGoverningStress(SpiralDesign design, ExchangerRating rating, HeatExchangerSpec spec, ExchangerModel model)
+    public static double CalculateGoverningStress(SpiralDesign design, PlateExchangerCalculator rating, HeatExchangerSpec spec, ExchangerModel model)
     {
         double safetyFactor = 1.5;
         double corrosionAllowance, undermilledTolerance, designPressure, secantResult, searchResult;
@@ -271,7 +271,7 @@ public partial class SpiralCostCalculator
         return Math.Max(secantResult, searchResult);
     }
 
-    public static Measurements.Length CalculateReinforcementThickness(SpiralDesign design, ExchangerRating rating, HeatExchangerSpec spec, ExchangerModel model)
+    public static Measurements.Length CalculateReinforcementThickness(SpiralDesign design, PlateExchangerCalculator rating, HeatExchangerSpec spec, ExchangerModel model)
     {
         double safetyFactor = 1.5;
         double searchFactor, jointEfficiency, corrosionAllowance, undermilledTolerance, reducedStress;

@@ -260,6 +260,13 @@ CREATE TABLE FlowDiverter (
     sortOrder INTEGER,
     dataPointId INTEGER
 );
+CREATE TABLE Fluid (
+    fluidId INTEGER PRIMARY KEY,
+    fluidName TEXT,
+    fluidPackage INTEGER,
+    isSinglePhaseFluid INTEGER,
+    isActive INTEGER
+);
 CREATE TABLE FluidTranslation (
     fluidTranslationId INTEGER PRIMARY KEY,
     fluidName TEXT,

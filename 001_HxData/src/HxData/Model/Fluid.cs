@@ -4,6 +4,7 @@ using System.Data.SQLite;
 
 namespace HxData.Model
 {
+    [DbTable(QueryView = "SizingProgram")]
     public class Fluid : DbObject
     {
         #region Constructor

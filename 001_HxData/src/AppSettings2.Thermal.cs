@@ -14,4 +14,9 @@ internal static partial class AppSettings2
     {
         get { return UnitSystem; }
     }
+
+    public static UnitSystems vod
+    {
+        get { return UnitSystem; }
+    }
 }

@@ -104,6 +104,7 @@ public partial class CustomTextBox : ValidatedTextBox
     }
 
     public int uaq { get { return SelectedCharCount; } set { SelectedCharCount = value; } }
+    public int SelectionLength { get { return SelectedCharCount; } set { SelectedCharCount = value; } }
 
     public int SelectedCharStart
     {
@@ -112,6 +113,7 @@ public partial class CustomTextBox : ValidatedTextBox
     }
 
     public int uar { get { return SelectedCharStart; } set { SelectedCharStart = value; } }
+    public int SelectionStart { get { return SelectedCharStart; } set { SelectedCharStart = value; } }
 
     /// <summary>The length of the text; setting it cuts the text to that length.</summary>
     [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -14,7 +14,7 @@ public partial class FluidPropertyForm : CustomInputForm
 
 	private void OkButtonClicked(object sender, EventArgs e)
 	{
-		if (FluidNameSet.Contains(fluidNameBox.Text.Trim()))
+		if (PendingColumnNames.Contains(fluidNameBox.Text.Trim()))
 		{
 			MessageBox.Show(StringTable.GetText2(19161), StringTable.GetText2(4272), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			fluidNameBox.Focus();

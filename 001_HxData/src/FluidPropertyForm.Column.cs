@@ -12,12 +12,16 @@ public partial class FluidPropertyForm
         public MeasurementDataGridViewTextBoxColumn(string headerText, MeasurementType measurementType)
         {
             HeaderText = headerText;
+            BaseHeaderText = headerText;
             MeasurementType = measurementType;
             ValueType = typeof(double);
             CellTemplate = new MeasurementDataGridViewTextBoxCell();
         }
 
         public MeasurementType MeasurementType { get; private set; }
+
+        /// <summary>The column's name as given, which the messages about its cells show.</summary>
+        public string BaseHeaderText { get; private set; }
 
         public IMeasurement SelectedMeasurement { get; set; }
     }

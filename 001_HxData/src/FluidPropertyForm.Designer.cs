@@ -48,9 +48,9 @@ public partial class FluidPropertyForm : CustomForms.CustomInputForm
 		detailsPanel.SuspendLayout();
 		this.SuspendLayout();
 		cancelActiveButton.Location = new System.Drawing.Point(473, 3);
-		cancelActiveButton.Click += new System.EventHandler(CancelActiveButtonClicked);
+		cancelActiveButton.Click += new System.EventHandler(CancelButtonClicked);
 		okActiveButton.Location = new System.Drawing.Point(395, 3);
-		okActiveButton.Click += new System.EventHandler(OkActiveButtonClicked);
+		okActiveButton.Click += new System.EventHandler(OkButtonClicked);
 		applyActiveButton.Location = new System.Drawing.Point(5317, 3);
 		buttonPanel.Controls.Add(cancelButton);
 		buttonPanel.Controls.Add(okButton);

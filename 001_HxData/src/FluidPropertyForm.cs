@@ -140,7 +140,6 @@ public partial class FluidPropertyForm : CustomForms.CustomInputForm
         // Only the columns added here appear, and each binds through its DataPropertyName.
         grid.AutoGenerateColumns = false;
         grid.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-        grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
         grid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
 
         grid.AllowUserToOrderColumns = true;
@@ -177,6 +176,9 @@ public partial class FluidPropertyForm : CustomForms.CustomInputForm
                 MeasurementType.ThermalConductivity, new ThermalConductivity(
                     unitSystem.DefaultThermalConductivity), null, StringTable.GetText2(18527), null, true, false));
         }
+
+        // Mono's grid sizes the new-row cells before adding them, so it sizes columns only once they are all added.
+        grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
     }
 
     internal static MeasurementDataGridViewTextBoxColumn CreateMeasurementColumn(MeasurementType measurementType,

@@ -9,6 +9,22 @@ namespace Measurements
     /// </summary>
     public static class Measurement
     {
+        /// <summary>The value an empty entry of that kind of measurement holds.</summary>
+        public static double GetOpenValue(MeasurementType type)
+        {
+            switch (type)
+            {
+                case MeasurementType.Density: return Density.GetOpenValue();
+                case MeasurementType.HeatUnit: return HeatUnit.GetOpenValue();
+                case MeasurementType.LatentHeat: return LatentHeat.GetOpenValue();
+                case MeasurementType.Pressure: return Pressure.GetOpenValue();
+                case MeasurementType.SpecificHeat: return SpecificHeat.GetOpenValue();
+                case MeasurementType.Temperature: return Temperature.GetOpenValue();
+                case MeasurementType.ThermalConductivity: return ThermalConductivity.GetOpenValue();
+                default: return Viscosity.GetOpenValue();
+            }
+        }
+
         public static M Sum<T, M>(IEnumerable<T> items, Func<T, M> selector) where M : IMeasurement, new()
         {
             return Sum(items.Select(selector));

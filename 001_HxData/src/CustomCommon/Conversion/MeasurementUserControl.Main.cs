@@ -24,6 +24,12 @@ namespace CustomCommon.Conversion
             base.OnCreateControl();
         }
 
+        /// <summary>Shows the control in its error state, with the message beside it.</summary>
+        public void SetErrorColors(string message) { AddError(message); }
+
+        /// <summary>Takes the error state of SetErrorColors off again.</summary>
+        public void SetNormalColors(string message) { RemoveError(message); }
+
         /// <summary>The entered measurement in the given unit.</summary>
         public double Convert(object unit)
         {

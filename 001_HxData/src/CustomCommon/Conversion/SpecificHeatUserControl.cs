@@ -25,5 +25,26 @@ namespace CustomCommon.Conversion
             get { return SelectedMeasure as Measurements.SpecificHeat; }
             set { SelectedMeasure = value; }
         }
+
+        /// <summary>
+        /// Whether the control is for a latent heat: a specific-heat unit given to it is shown as
+        /// the latent-heat unit of the same system (LatentHeat.ToLatentHeatType).
+        /// </summary>
+        [DefaultValue(false)]
+        public bool UseLatentHeat { get; set; }
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
+        public new object SelectedItem
+        {
+            get { return base.SelectedItem; }
+            set { base.SelectedItem = UseLatentHeat && value is Measurements.SpecificHeatType ? Measurements.LatentHeat.ToLatentHeatType((Measurements.SpecificHeatType)value) : value; }
+        }
+
+        /// <summary>The heat shown: a LatentHeat when UseLatentHeat is set, else a SpecificHeat.</summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
+        public Measurements.IMeasurement SelectedHeat
+        {
+            get { return SelectedMeasure; }
+        }
     }
 }

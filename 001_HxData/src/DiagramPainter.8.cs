@@ -273,10 +273,10 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         int decimals = SketchBase.Units == Measurements.LengthType.Inch ? 3 : 0;
 
         if (withUnit)
-            return NumberFormat2.FormatNumber(value, decimals,
+            return FormatHelper.Format(value, decimals,
                 Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(SketchBase.Units));
 
-        return NumberFormat2.FormatNumber(value, decimals);
+        return FormatHelper.Format(value, decimals);
     }
 
     protected void DrawBoltPair(BoltSide firstSide, Point first, BoltSide secondSide, Point second, bool connect, Graphics graphics)

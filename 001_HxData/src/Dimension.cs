@@ -31,11 +31,11 @@ public partial class Dimension
     }
 
     /// <summary>
-    /// The value as given, in its own unit.
+    /// The length in inches, the unit the drawings compute in.
     /// </summary>
     public float GetValue()
     {
-        return value;
+        return xmx;
     }
 
     public float Value() { return value; }

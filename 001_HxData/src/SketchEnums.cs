@@ -156,18 +156,20 @@ public enum BoltMode
 /// </summary>
 public enum BoltCount
 {
-    Default,
-    Two,
-    Single,
-    One,
-    Three,
-    Four,
-    None,
-    Triple,
-    CODE_3_STANDALONE_WITHOUT_REAR_GUIDE,
-    CODE_0_BASIC_STUFFING_BOX,
-    CODE_1_MECHANICAL_SEAL_STUFFING_BOX,
-    CODE_2_WITHOUT_REAR_GUIDE,
+    // Four frame types under the names the files give them: the drawing draws one tie bar, two,
+    // the bracket, or nothing behind the frame.
+    CODE_0_BASIC_STUFFING_BOX = 0,
+    One = CODE_0_BASIC_STUFFING_BOX,
+    Single = CODE_0_BASIC_STUFFING_BOX,
+    CODE_1_MECHANICAL_SEAL_STUFFING_BOX = 1,
+    Two = CODE_1_MECHANICAL_SEAL_STUFFING_BOX,
+    CODE_2_WITHOUT_REAR_GUIDE = 2,
+    Three = CODE_2_WITHOUT_REAR_GUIDE,
+    Triple = CODE_2_WITHOUT_REAR_GUIDE,
+    CODE_3_STANDALONE_WITHOUT_REAR_GUIDE = 3,
+    Four = CODE_3_STANDALONE_WITHOUT_REAR_GUIDE,
+    None = CODE_3_STANDALONE_WITHOUT_REAR_GUIDE,
+    Default = CODE_3_STANDALONE_WITHOUT_REAR_GUIDE,
 }
 
 /// <summary>

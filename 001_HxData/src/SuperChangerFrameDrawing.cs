@@ -42,9 +42,9 @@ public class SuperChangerFrameDrawing : DiagramPainter
             Layout.BoltGeometry.DrawBolt(bp, g);
             bp = Point.Add(p, new Size((int)backSpaceX, (int)verticalDistances[i]));
             Layout.BoltGeometry.DrawBolt(bp, g);
-            // Only the back bolt gets the middle and right grooves; the front bolt is drawn
-            // without any.
-            DrawBoltGroove(BoltSide.Middle, bp, g);
+            // Only the back bolt gets grooves, on its left and its right; the front bolt is drawn
+            // without any. (The groove has no middle side: that side threw on every row.)
+            DrawBoltGroove(BoltSide.Left, bp, g);
             bp = Point.Add(p, new Size((int)backSpaceX, (int)verticalDistances[i]));
             DrawBoltGroove(BoltSide.Right, bp, g);
         }

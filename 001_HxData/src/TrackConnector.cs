@@ -20,6 +20,13 @@ public class Descriptor
 	int index;
 	ScaleHolder holder;
 
+	/// <summary>The plate pack: its plate count and the plates' length.</summary>
+	public Descriptor(int index, Dimension size)
+	{
+		this.index = index;
+		this.holder = new ScaleHolder(size);
+	}
+
 	public int Index
 	{
 		get

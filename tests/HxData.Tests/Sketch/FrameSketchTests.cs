@@ -1,0 +1,112 @@
+using System.Collections.Generic;
+using System.Drawing;
+using HxData.Model;
+using Xunit;
+
+namespace HxData.Tests.Sketch
+{
+    /// <summary>
+    /// The bolted frame sketch the output report draws for a plate-and-frame model: Formatter
+    /// builds a SuperChangerFrameDrawer in metric and a SuperChangerFrameDrawing in imperial, with
+    /// the same arguments, and SketchRenderer.RenderSketch draws it. The unit mode and the scale are
+    /// shared statics; each test puts them back.
+    /// </summary>
+    public class FrameSketchTests
+    {
+        private static readonly DimensionUnit Mm = DimensionUnit.Millimeter;
+
+        private static Nozzle Flanged(float size)
+        {
+            return new Nozzle(new Dimension(size, DimensionUnit.Inch), new Dimension(5f, DimensionUnit.Inch), false, FlangeTypes.RFSO);
+        }
+
+        /// <summary>A 1200 mm frame with 16 M24 bolts (8 a side), as Formatter builds it.</summary>
+        private static DiagramPainter Frame(bool metric, int bolts = 16)
+        {
+            SketchBase.xmr = metric ? ComponentMode.Metric : ComponentMode.Imperial;
+            DiagramPainter.IsLocked = false;
+            var panel = new DualPanel(new Dimension(24f, Mm), new Dimension(40f, Mm), new Dimension(40f, Mm), bolts / 2, bolts / 2);
+            var plates = new Descriptor(50, new Dimension(600f, Mm));
+            if (metric)
+                return new SuperChangerFrameDrawer(new Dimension(1200f, Mm), new Dimension(450f, Mm), new Dimension(60f, Mm),
+                    new Dimension(1100f, Mm), false, panel, plates, new Dimension(1500f, Mm), new Dimension(1500f, Mm),
+                    new Dimension(420f, Mm), new Dimension(1700f, Mm), new Dimension(1900f, Mm), PressureClassCodes.P,
+                    Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), NozzleCode.GX42);
+            return new SuperChangerFrameDrawing(new Dimension(1200f, Mm), new Dimension(450f, Mm), new Dimension(60f, Mm),
+                new Dimension(1100f, Mm), false, panel, plates, new Dimension(1500f, Mm), new Dimension(1500f, Mm),
+                new Dimension(420f, Mm), new Dimension(1700f, Mm), new Dimension(1900f, Mm), PressureClassCodes.P,
+                Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), NozzleCode.GX42);
+        }
+
+
+        private static Bitmap Crop(Bitmap bitmap, int left, int right)
+        {
+            return bitmap.Clone(new Rectangle(left, 0, right - left, bitmap.Height), bitmap.PixelFormat);
+        }
+
+        [Fact]
+        public void TheFrameIsDrawnInBothUnitSystemsWithItsThreeViewsInsideThePage()
+        {
+            float scale = Dimension.xmz;
+            ComponentMode mode = SketchBase.xmr;
+            try
+            {
+                foreach (bool metric in new[] { true, false })
+                {
+                    using (Bitmap bitmap = Pixels.Render(Frame(metric), 1000, 700))
+                    {
+                        Rectangle drawn = Pixels.Drawn(bitmap);
+                        Assert.True(drawn.Left >= 0 && drawn.Right <= 1000 && drawn.Bottom <= 700);
+                        Assert.True(drawn.Width > 600, "width " + drawn.Width);
+                        // The end view with the frame plate, the side view with the plate pack and
+                        // the back view each take a third of the width.
+                        using (Bitmap left = Crop(bitmap, 0, 333), middle = Crop(bitmap, 333, 666), right = Crop(bitmap, 666, 1000))
+                        {
+                            Assert.False(Pixels.Drawn(left).IsEmpty);
+                            Assert.False(Pixels.Drawn(middle).IsEmpty);
+                            Assert.False(Pixels.Drawn(right).IsEmpty);
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                Dimension.xmz = scale;
+                SketchBase.xmr = mode;
+            }
+        }
+
+        [Fact]
+        public void TheBoltRowsSpreadEvenlyBetweenTheEndBoltsOrKeepTheEndPitch()
+        {
+            float scale = Dimension.xmz;
+            ComponentMode mode = SketchBase.xmr;
+            try
+            {
+                Dimension.xmz = 1f;
+                DiagramPainter frame = Frame(true, 12);
+                List<float> rows = frame.ComputeNutPositions();
+                // Half the bolts of each side panel make a row: 6 + 6 bolts give 6 rows.
+                Assert.Equal(6, rows.Count);
+                float half = frame.Layout.BoltGeometry.Diameter.ToPixels() / 2f;
+                Assert.Equal(frame.Parameters.DefaultOffset.ToPixels() + half, rows[0], 2);
+                Assert.Equal(frame.Layout.Height.ToPixels() - (frame.Parameters.BoltOffset.ToPixels() - half), rows[5], 2);
+                for (int i = 1; i < rows.Count; i++)
+                    Assert.Equal(rows[1] - rows[0], rows[i] - rows[i - 1], 2);
+
+                // A pitch measured from the end bolts puts the second and the second-last row
+                // that far in and spreads the rest between them.
+                frame.Parameters.LinkSettings = new AnchoredShape(Anchor.In, 2f, DimensionUnit.Inch);
+                rows = frame.ComputeNutPositions();
+                Assert.Equal(rows[0] + 2f, rows[1], 2);
+                Assert.Equal(rows[5] - 2f, rows[4], 2);
+                Assert.Equal(rows[2] - rows[1], rows[3] - rows[2], 2);
+            }
+            finally
+            {
+                Dimension.xmz = scale;
+                SketchBase.xmr = mode;
+            }
+        }
+    }
+}

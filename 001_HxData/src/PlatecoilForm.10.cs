@@ -26,32 +26,32 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
     /// never parsed.
     /// </summary>
     private static void ValidateConcentrationInput(FluidPicker picker, CustomTextBox textBox) {
-        picker.fml();
+        picker.ClearError();
         if (picker.SelectedFluid == null) {
-            picker.fmm(StringTable.tne(50783));
+            picker.SetError(StringTable.tne(50783));
             return;
         }
         double concentration;
         // An empty box is rejected with the same message as unparsable text.
         if (textBox.Text.Length == 0 || !double.TryParse(textBox.Text, out concentration)) {
-            picker.fmm(StringTable.tne(56177));
+            picker.SetError(StringTable.tne(56177));
             return;
         }
         // Bounds are inclusive: a value equal to the maximum or minimum passes. The maximum is
         // checked first, so only one message is shown.
         if (concentration > picker.SelectedFluid.GetMaxConc()) {
-            picker.fmm(StringTable.tne(56203) + picker.SelectedFluid.GetMaxConc() + StringTable.tne(22334));
+            picker.SetError(StringTable.tne(56203) + picker.SelectedFluid.GetMaxConc() + StringTable.tne(22334));
             return;
         }
         if (concentration < picker.SelectedFluid.GetMinConc()) {
-            picker.fmm(StringTable.tne(56225) + picker.SelectedFluid.GetMinConc() + StringTable.tne(22334));
+            picker.SetError(StringTable.tne(56225) + picker.SelectedFluid.GetMinConc() + StringTable.tne(22334));
             return;
         }
         // Reached only when every check passes. On any rejection the fluid keeps its previous
         // concentration.
         picker.SelectedFluid.Concentration = concentration;
     }
-    private static bool IsDefaultCurrency(HxData.Model.Currency c) => c.description == AppSettings.vwo;
+    private static bool IsDefaultCurrency(HxData.Model.Currency c) => c.description == AppSettings2.Currency;
     private static int PlateThicknessIdOf(HxData.Model.PlateThickness row) => row.plateThicknessId;
     private static HxData.Model.DataPoint GetDataPoint(HxData.Model.PlatecoilRating rating) => rating.DataPoint;
     /// <summary>
@@ -88,7 +88,7 @@ picker.SelectFluidByNumber(fluid.FluidNumber, fluid.Package);
       /// Owner and IsVbgEnabled must be set before AssignVbgFlag runs.
       /// </summary>
       public VbgFlagHandler() {
-      } public void AssignVbgFlag(object state) => Owner.customerInfoEditor.vbg = IsVbgEnabled;
+      } public void AssignVbgFlag(object state) => Owner.customerInfoEditor.Enabled = IsVbgEnabled;
     }
     private sealed class StatusTextUpdater {
       public PlatecoilForm Owner;

@@ -23,7 +23,7 @@ internal static class Formatter
             // This "as" cast and the plate-length lookup above run for every family. If tym is not
             // a PlateThickness, the dereference throws and every family returns null, including
             // spiral and frame sketches that never use the thickness.
-            float plateThickness = Convert.ToSingle((project.designPressureValue.tym as HxData.Model.PlateThickness).Thickness.Convert(Measurements.LengthType.MilliMeter));
+            float plateThickness = Convert.ToSingle((project.designPressureValue.SelectedEntry as HxData.Model.PlateThickness).Thickness.Convert(Measurements.LengthType.MilliMeter));
 
             // SketchBase.xmr is static and is reassigned on every call, before dispatch.
             // BuildFrameSketch reads it to choose between the imperial and metric drawing class
@@ -48,7 +48,7 @@ internal static class Formatter
                     #region Supermax
                     // When wft is set, these families get the modular table sketch instead of a
                     // vessel sketch.
-                    bool iswft = entity.vvd.wft ? true : false;
+                    bool iswft = entity.vvd.IsModular ? true : false;
                     if (iswft == false)
                     {
                         return BuildSupermaxSketch(project, entity, numberOfPlates, plateThickness);
@@ -98,10 +98,10 @@ internal static class Formatter
         bool isStandardSupport = string.Equals(supportType, StringTable.GetText2(10196))
             || string.Equals(supportType, StringTable.GetText2(3536))
             || string.Equals(supportType, StringTable.GetText2(10200));
-        Dimension dimensionA = (Dimension)design.Frame.vtt;
-        Dimension dimensionB = (Dimension)design.Frame.vts;
-        Dimension dimensionC = (Dimension)design.Frame.vtu;
-        Dimension dimensionD = (Dimension)design.Frame.vtv;
+        Dimension dimensionA = (Dimension)design.Frame.StatFrameHeight;
+        Dimension dimensionB = (Dimension)design.Frame.Width;
+        Dimension dimensionC = (Dimension)design.Frame.StatFrameThickness;
+        Dimension dimensionD = (Dimension)design.Frame.MoveFrameHeight;
         Dimension boltDiameter = (Dimension)design.Frame.BoltDiameterCode.GetBoltDiameter();
         Dimension baseLength = (Dimension)design.CalculateBaseLength();
         Dimension aDim = (Dimension)design.ADim;
@@ -110,11 +110,11 @@ internal static class Formatter
         Dimension totalLength = (Dimension)design.CalculateTotalLength();
         Nozzle nozzle1 = null, nozzle2 = null, nozzle3 = null, nozzle4 = null, nozzle5 = null, nozzle6 = null, nozzle7 = null, nozzle8 = null;
         FlangeSpec hotInlet = null, hotOutlet = null, coldInlet = null, coldOutlet = null;
-        Dimension dimensionE = (Dimension)design.Frame.vtl;
-        Dimension dimensionF = (Dimension)design.Frame.vtm;
-        Dimension dimensionG = (Dimension)design.Frame.vto;
-        Dimension dimensionH = (Dimension)design.Frame.vtn;
-        DualPanel panel = new DualPanel(boltDiameter, dimensionG, dimensionH, design.Frame.vtq, design.Frame.vtr);
+        Dimension dimensionE = (Dimension)design.Frame.UpperGuideBarLength;
+        Dimension dimensionF = (Dimension)design.Frame.LowerGuideBarLength;
+        Dimension dimensionG = (Dimension)design.Frame.ShortBoltLength;
+        Dimension dimensionH = (Dimension)design.Frame.LongBoltLength;
+        DualPanel panel = new DualPanel(boltDiameter, dimensionG, dimensionH, design.Frame.ShortBoltQty, design.Frame.LongBoltQty);
         Descriptor descriptor = new Descriptor(numberOfPlates, (Dimension)length);
         // Nozzles are collected before the nozzle code is looked up, so a flowing connection with
         // an undefined flange type rejects the sketch even for a supported model.
@@ -321,7 +321,7 @@ internal static class Formatter
         ExchangerOptions options = entity.vvg as ExchangerOptions;
         Measurements.Length length2 = new Measurements.Length(Measurements.LengthType.MilliMeter, 160.0);
         string empty = string.Empty;
-        bool digitalTwin = entity.vvd.wfk;
+        bool digitalTwin = entity.vvd.IsVertical;
         Measurements.Length lengthPlate = options.vwa;
         Measurements.Length lengthPlateMax = options.vwm;
         string thicknessSideBars = options.vwl;
@@ -345,7 +345,7 @@ internal static class Formatter
             string suffixF = StringTable.GetText2(38427);
             // Compares the first two wbh entries in Celsius. Equal temperatures count as not
             // hotter. Fewer than two entries throws, and the sketch becomes null.
-            bool hotterFirst = entity.vvd.wbh[0].wga.Convert(Measurements.TemperatureType.Celsius) > entity.vvd.wbh[1].wga.Convert(Measurements.TemperatureType.Celsius);
+            bool hotterFirst = entity.vvd.Streams[0].InletTemperature.Convert(Measurements.TemperatureType.Celsius) > entity.vvd.Streams[1].InletTemperature.Convert(Measurements.TemperatureType.Celsius);
             // Without wfk, the hot and cold suffix pairs swap with temperature order. Hotter first
             // gives hot C/B and cold A/D. Otherwise hot gets A/D and cold gets C/B.
             if (digitalTwin == false)
@@ -418,7 +418,7 @@ internal static class Formatter
         FlangeSpec hotInlet = null, hotOutlet = null, coldInlet = null, coldOutlet = null;
         if (CollectNozzles(data, ref nozzle1, ref nozzle2, ref nozzle3, ref nozzle4, ref nozzle5, ref nozzle6, ref nozzle7, ref nozzle8, ref hotInlet, ref hotOutlet, ref coldInlet, ref coldOutlet))
         {
-            AnswerBase answer = entity.vvg as AnswerBase;
+            ExtendedConstructionAnswer answer = entity.vvg as ExtendedConstructionAnswer;
             // wcl and wcm index vqz directly. Each side's plate count is the sum of its vtb
             // entries.
             int firstSide = entity.vvd.wcl;
@@ -428,7 +428,7 @@ internal static class Formatter
             string channelName = entity.vvf.ChnlCombination.ChnlConstantNames[0][0];
             // Math.Round with no mode rounds half to even. For example, 122.5 ft² shows as 122 and
             // 123.5 ft² as 124.
-            float area = (float)Math.Round(entity.vvf.vqp.Convert(Measurements.AreaType.FootSqrd), 0);
+            float area = (float)Math.Round(entity.vvf.HeatTransferArea.Convert(Measurements.AreaType.FootSqrd), 0);
             Measurements.Length lengthMatlCover = HxData.Model.MxCoverPlate.GetThickness(answer.vua);
             PanelSketch panelSketch = new PanelSketch(entity.vve.ModelComb.nominalModel.ToString(), lengthMatlCover, plateThickness, channelName, sideA, sideB, numberOfPlates, area, ((CalcState)answer).vqd, ReportWriter2.ActiveUnitSystem.DefaultMass);
             FillSummary(data, panelSketch.xms.xmt, hotInlet, Labels.vdi);
@@ -486,7 +486,7 @@ internal static class Formatter
         // reset it.
         foreach (Nozzle2 nozzle in ((CalcState)construction).vqb)
         {
-            if (nozzle.vuw != null)
+            if (nozzle.FlangePartNo != null)
             {
                 flag = true;
             }
@@ -559,7 +559,7 @@ internal static class Formatter
             // The A pair goes to the hot flow when the first wbh entry is hotter and side2 is
             // Side1, or when it is not hotter and side2 is Side2. Otherwise the B pair goes to the
             // hot flow.
-            if (entity.vvd.wbh[0].wga.Convert(Measurements.TemperatureType.Celsius) > entity.vvd.wbh[1].wga.Convert(Measurements.TemperatureType.Celsius))
+            if (entity.vvd.Streams[0].InletTemperature.Convert(Measurements.TemperatureType.Celsius) > entity.vvd.Streams[1].InletTemperature.Convert(Measurements.TemperatureType.Celsius))
             {
                 if (side2 == Common.HeatExchangerSide.Side1)
                 {
@@ -625,10 +625,10 @@ internal static class Formatter
         }
         ShellConfiguration shellConfig = entity.vvg as ShellConfiguration;
         ModularConstruction construction = entity.vvg as ModularConstruction;
-        Measurements.Length ofs_e1_pl_dz = entity.vvd.wft ? construction.ModularEndCoverOne.ShellCoverThickness.thickness : shellConfig.LeftCoverPlate.Thickness;
-        Measurements.Length ofs_e2_pl_dz = entity.vvd.wft ? construction.ModularEndCoverTwo.ShellCoverThickness.thickness : shellConfig.RightCoverPlate.Thickness;
-        Measurements.Length outsideDiameter = entity.vvd.wft ? construction.ModularShell.OutsideDiameter : shellConfig.Shell.OutsideDiameter;
-        bool isRemoveable = !entity.vvd.wft && shellConfig.IsRemoveable;
+        Measurements.Length ofs_e1_pl_dz = entity.vvd.IsModular ? construction.ModularEndCoverOne.ShellCoverThickness.thickness : shellConfig.LeftCoverPlate.Thickness;
+        Measurements.Length ofs_e2_pl_dz = entity.vvd.IsModular ? construction.ModularEndCoverTwo.ShellCoverThickness.thickness : shellConfig.RightCoverPlate.Thickness;
+        Measurements.Length outsideDiameter = entity.vvd.IsModular ? construction.ModularShell.OutsideDiameter : shellConfig.Shell.OutsideDiameter;
+        bool isRemoveable = !entity.vvd.IsModular && shellConfig.IsRemoveable;
         VesselNozzleSketch sketch = null;
         // The cutout flag is true only for the Vanersborg production location.
         bool d_pl_no_cutout = AppSetting.UserProfileLocation == HxData.Model.ProductionLocations.Vanersborg;
@@ -724,7 +724,7 @@ internal static class Formatter
         }
         // Zoom is half the plate constant dh, converted from metres to inches. For example, dh =
         // 0.5 m gives 0.25 m, about 9.84 in. The plate constant is requested with a null date.
-        sketch.Zoom = Convert.ToSingle(Measurements.Measurement<Measurements.LengthType, Measurements.Length>.Convert(Measurements.LengthType.Meter, Measurements.LengthType.Inch, entity.vve.ModelComb.GetPlateConstant(default(DateTime?)).dh / 2d));
+        sketch.Zoom = Convert.ToSingle(Measurements.Measurement<Measurements.LengthType, Measurements.Length>.Convert(Measurements.LengthType.Meter, Measurements.LengthType.Inch, entity.vve.ModelComb.GetPlateConstant(default(DateTime?)).Diameter / 2d));
         ComponentBase2 parts = ((ComponentBase<ComponentBase2>)sketch).xms;
         FillSummary(data, parts.xmt, hotInlet, Labels.vdi + StringTable.GetText2(48057));
         FillSummary(data, parts.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(48063));
@@ -778,28 +778,28 @@ internal static class Formatter
             switch (data.EditableControls[index].usp)
             {
                 case 1:
-                    position1 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.vur, holder.Payload.vuq, flangeType, holder.Flow);
+                    position1 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.Projection, holder.Payload.IsElbow, flangeType, holder.Flow);
                     break;
                 case 2:
-                    position2 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.vur, holder.Payload.vuq, flangeType, holder.Flow);
+                    position2 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.Projection, holder.Payload.IsElbow, flangeType, holder.Flow);
                     break;
                 case 3:
-                    position3 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.vur, holder.Payload.vuq, flangeType, holder.Flow);
+                    position3 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.Projection, holder.Payload.IsElbow, flangeType, holder.Flow);
                     break;
                 case 4:
-                    position4 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.vur, holder.Payload.vuq, flangeType, holder.Flow);
+                    position4 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.Projection, holder.Payload.IsElbow, flangeType, holder.Flow);
                     break;
                 case 5:
-                    position5 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.vur, holder.Payload.vuq, flangeType, holder.Flow);
+                    position5 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.Projection, holder.Payload.IsElbow, flangeType, holder.Flow);
                     break;
                 case 6:
-                    position6 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.vur, holder.Payload.vuq, flangeType, holder.Flow);
+                    position6 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.Projection, holder.Payload.IsElbow, flangeType, holder.Flow);
                     break;
                 case 7:
-                    position7 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.vur, holder.Payload.vuq, flangeType, holder.Flow);
+                    position7 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.Projection, holder.Payload.IsElbow, flangeType, holder.Flow);
                     break;
                 case 8:
-                    position8 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.vur, holder.Payload.vuq, flangeType, holder.Flow);
+                    position8 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.Projection, holder.Payload.IsElbow, flangeType, holder.Flow);
                     break;
             }
         }

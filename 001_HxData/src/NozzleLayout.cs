@@ -280,8 +280,9 @@ internal static class NozzleLayout {
 		int inletB = 0;
 		int outletA = 0;
 		int outletB = 0;
-		// Cold becomes primary whenever dualInlet[0] is set, whatever hotSide is.
-		HeatExchangerSide primarySide = dualInlet[0] ? HeatExchangerSide.Cold : HeatExchangerSide.Hot;
+		// The second side becomes primary whenever dualInlet[0] is set, whatever hotSide is. (The
+		// side enum has Side1 and Side2 where this read Hot and Cold, in that order.)
+		HeatExchangerSide primarySide = dualInlet[0] ? HeatExchangerSide.Side2 : HeatExchangerSide.Side1;
 		// Both flags can be true at once. Every branch below tests the same-side case first, so it
 		// takes precedence.
 		bool hasDualOnSameSide = dualOutlet[0] && dualInlet[0] || dualOutlet[1] && dualInlet[1];

@@ -321,19 +321,19 @@ internal static class Formatter
         ExchangerOptions options = entity.vvg as ExchangerOptions;
         Measurements.Length length2 = new Measurements.Length(Measurements.LengthType.MilliMeter, 160.0);
         string empty = string.Empty;
-        bool digitalTwin = entity.vvd.IsVertical;
-        Measurements.Length lengthPlate = options.vwa;
-        Measurements.Length lengthPlateMax = options.vwm;
-        string thicknessSideBars = options.vwl;
-        int numberOfPlates2 = options.vwn;
-        Measurements.Length lengthPlate2 = options.vvx;
+        bool digitalTwin = entity.vvd.SpiralDoubleShellNozzle;
+        Measurements.Length lengthPlate = options.ShellOutsideDiameter;
+        Measurements.Length lengthPlateMax = options.BodyFlangeThickness;
+        Measurements.Length thicknessSideBars = options.BodyFlangeWidth;
+        Measurements.Length numberOfPlates2 = options.EndCoverThickness;
+        Measurements.Length lengthPlate2 = options.SpiralPlateWidth;
         Measurements.Length lengthPlatePacknoz = new Measurements.Length(Measurements.LengthType.MilliMeter, 160.0);
-        // Lengths are combined in metres so inputs in different units add correctly. With vwa =
-        // 1.2 m and vwm = 0.05 m, this gives 1.2 + 2 × 0.05 = 1.3 m.
-        Measurements.Length lengthPlatePacknozMax = new Measurements.Length(Measurements.LengthType.Meter, options.vwa.Convert(Measurements.LengthType.Meter) + 2.0 * options.vwm.Convert(Measurements.LengthType.Meter));
-        // With vwa = 1.2 m and vwb = 0.1 m, this gives 1.2 − 2 × 0.1 = 1.0 m. vwb larger than half
-        // of vwa makes the length negative.
-        Measurements.Length lengthPlateCleaningInTheGrooveMax = new Measurements.Length(Measurements.LengthType.Meter, options.vwa.Convert(Measurements.LengthType.Meter) - 2.0 * options.vwb.Convert(Measurements.LengthType.Meter));
+        // Lengths are combined in metres so inputs in different units add correctly. With an outside diameter =
+        // 1.2 m and a body flange 0.05 m thick, this gives 1.2 + 2 × 0.05 = 1.3 m.
+        Measurements.Length lengthPlatePacknozMax = new Measurements.Length(Measurements.LengthType.Meter, options.ShellOutsideDiameter.Convert(Measurements.LengthType.Meter) + 2.0 * options.BodyFlangeThickness.Convert(Measurements.LengthType.Meter));
+        // With an outside diameter of 1.2 m and a 0.1 m shell, this gives 1.2 − 2 × 0.1 = 1.0 m. A shell thicker than half
+        // the diameter makes the length negative.
+        Measurements.Length lengthPlateCleaningInTheGrooveMax = new Measurements.Length(Measurements.LengthType.Meter, options.ShellOutsideDiameter.Convert(Measurements.LengthType.Meter) - 2.0 * options.ShellThickness.Convert(Measurements.LengthType.Meter));
         ExampleDimensionSketch sketch = new ExampleDimensionSketch(empty, lengthPlateCleaningInTheGrooveMax, lengthPlate, lengthPlateMax, thicknessSideBars, numberOfPlates2, lengthPlatePacknozMax, lengthPlate2, length2, lengthPlatePacknoz, digitalTwin);
         if (sketch != null)
         {
@@ -429,7 +429,7 @@ internal static class Formatter
             // Math.Round with no mode rounds half to even. For example, 122.5 ft² shows as 122 and
             // 123.5 ft² as 124.
             float area = (float)Math.Round(entity.vvf.HeatTransferArea.Convert(Measurements.AreaType.FootSqrd), 0);
-            Measurements.Length lengthMatlCover = HxData.Model.MxCoverPlate.GetThickness(answer.vua);
+            Measurements.Length lengthMatlCover = HxData.Model.MxCoverPlate.GetThickness(answer.CoverPlateDescription);
             PanelSketch panelSketch = new PanelSketch(entity.vve.ModelComb.nominalModel.ToString(), lengthMatlCover, plateThickness, channelName, sideA, sideB, numberOfPlates, area, ((CalcState)answer).vqd, ReportWriter2.ActiveUnitSystem.DefaultMass);
             FillSummary(data, panelSketch.xms.xmt, hotInlet, Labels.vdi);
             FillSummary(data, panelSketch.xms.xmu, hotOutlet, Labels.vdj);
@@ -481,7 +481,7 @@ internal static class Formatter
         HxData.Model.ModularEndCover modularEndCover2 = construction.ModularEndCoverTwo;
         HxData.Model.ModularUnitSupport modularUnitSupport = construction.ModularUnitSupport;
         bool flag = false;
-        bool flag2 = construction.vuc ? true : false;
+        bool flag2 = construction.IsUnitSupportAdded ? true : false;
         // flag becomes true as soon as any vqb entry has a non-null vuw. A later null does not
         // reset it.
         foreach (Nozzle2 nozzle in ((CalcState)construction).vqb)
@@ -724,7 +724,7 @@ internal static class Formatter
         }
         // Zoom is half the plate constant dh, converted from metres to inches. For example, dh =
         // 0.5 m gives 0.25 m, about 9.84 in. The plate constant is requested with a null date.
-        sketch.Zoom = Convert.ToSingle(Measurements.Measurement<Measurements.LengthType, Measurements.Length>.Convert(Measurements.LengthType.Meter, Measurements.LengthType.Inch, entity.vve.ModelComb.GetPlateConstant(default(DateTime?)).Diameter / 2d));
+        sketch.Zoom = Convert.ToSingle(Measurements.Measurement<Measurements.LengthType, Measurements.Length>.Convert(Measurements.LengthType.Meter, Measurements.LengthType.Inch, entity.vve.ModelComb.GetPlateConstant(default(DateTime?)).Width / 2d));
         ComponentBase2 parts = ((ComponentBase<ComponentBase2>)sketch).xms;
         FillSummary(data, parts.xmt, hotInlet, Labels.vdi + StringTable.GetText2(48057));
         FillSummary(data, parts.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(48063));
@@ -775,7 +775,7 @@ internal static class Formatter
             }
             // Positions outside 1 to 8 build no Nozzle, but the flange was already recorded by
             // flow above. So a control can fill a summary table without appearing on the drawing.
-            switch (data.EditableControls[index].usp)
+            switch (data.EditableControls[index].Selection)
             {
                 case 1:
                     position1 = new Nozzle((Dimension)holder.Payload.NominalSize.Size, (Dimension)holder.Payload.Projection, holder.Payload.IsElbow, flangeType, holder.Flow);

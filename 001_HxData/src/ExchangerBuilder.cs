@@ -22,7 +22,7 @@ internal static class ExchangerBuilder
             ModelOutput output = form.GetModelOutput();
             // The plate length is used only by the frame drawing in the default branch.
             Length plateLength = output.Sizer.ModelComb.Model.GetModelControl(output.Input.ProductionLocation).PlateLength;
-            int plateCount = output.Construction.NoOfPlates;
+            int plateCount = output.Design.NoOfPlates;
             // The selected item must be a PlateThickness. Anything else makes this throw, and the
             // method returns null.
             float plateThickness = Convert.ToSingle((form.plateThicknessGroup.SelectedItem as PlateThickness).Thickness.Convert(LengthType.MilliMeter));
@@ -71,7 +71,7 @@ internal static class ExchangerBuilder
     {
         // Only SuperchangerDesign constructions can be drawn as a bolted frame. Anything else gives
         // no drawing rather than an exception.
-        SuperchangerDesign model = output.Construction as SuperchangerDesign;
+        SuperchangerDesign model = output.Design as SuperchangerDesign;
         if (model == null)
         {
             return null;
@@ -86,8 +86,8 @@ internal static class ExchangerBuilder
 
         Measurement2 height = (Measurement2)model.Frame.Height;
         Measurement2 width = (Measurement2)model.Frame.Width;
-        Measurement2 depth = (Measurement2)model.Frame.Depth;
-        Measurement2 baseHeight = (Measurement2)model.Frame.BaseHeight;
+        Measurement2 depth = (Measurement2)model.Frame.StatFrameThickness;
+        Measurement2 baseHeight = (Measurement2)model.Frame.MoveFrameHeight;
         Measurement2 boltDiameter = (Measurement2)model.Frame.BoltDiameterCode.GetBoltDiameter();
         Measurement2 looseLength = (Measurement2)model.GetLooseLength();
         Measurement2 dimension = (Measurement2)model.Dimension;
@@ -108,11 +108,11 @@ internal static class ExchangerBuilder
         FlangeDescription coldInlet = null;
         FlangeDescription coldOutlet = null;
 
-        Measurement2 portHeight = (Measurement2)model.Frame.PortHeight;
-        Measurement2 portWidth = (Measurement2)model.Frame.PortWidth;
-        Measurement2 boltPitch = (Measurement2)model.Frame.BoltPitch;
-        Measurement2 boltEdgeDistance = (Measurement2)model.Frame.BoltEdgeDistance;
-        TileSpan tileSpan = new TileSpan(boltDiameter, boltPitch, boltEdgeDistance, model.Frame.BoltRows, model.Frame.BoltColumns);
+        Measurement2 portHeight = (Measurement2)model.Frame.UpperGuideBarLength;
+        Measurement2 portWidth = (Measurement2)model.Frame.LowerGuideBarLength;
+        Measurement2 boltPitch = (Measurement2)model.Frame.ShortBoltLength;
+        Measurement2 boltEdgeDistance = (Measurement2)model.Frame.LongBoltLength;
+        TileSpan tileSpan = new TileSpan(boltDiameter, boltPitch, boltEdgeDistance, model.Frame.ShortBoltQty, model.Frame.LongBoltQty);
         Annotations annotations = new Annotations(plateCount, (Measurement2)plateLength);
 
         if (!TryCollectNozzles(form, ref slot1, ref slot2, ref slot3, ref slot4, ref slot5, ref slot6, ref slot7, ref slot8,
@@ -330,7 +330,7 @@ internal static class ExchangerBuilder
         ModelOutput output = form.GetModelOutput();
         // This checks the construction's production location, not the input's. A spool piece
         // replaces the flange type text only at that location.
-        if (output.Construction.ProductionLocation.Location == ProductionLocations.WichitaFalls && flange.Payload.SpoolPieceAdded)
+        if (output.Design.ProductionLocation.Location == ProductionLocations.WichitaFalls && flange.Payload.SpoolPieceAdded)
         {
             spec.TypeText = FlangeTypes.SPOOL_PIECE.ToString();
         }
@@ -376,10 +376,10 @@ internal static class ExchangerBuilder
 
         // Used without a null check. A construction of another type throws, and BuildExchanger
         // turns that into null.
-        ExtendedConstructionAnswer construction = output.Construction as ExtendedConstructionAnswer;
+        ExtendedConstructionAnswer construction = output.Design as ExtendedConstructionAnswer;
         // Channels are summed over all passes of a side. Passes of 10, 10 and 10 give 30.
-        int firstSideChannels = output.Thermal.Passes[output.Input.SideOneIndex].Channels.Sum();
-        int secondSideChannels = output.Thermal.Passes[output.Input.SideTwoIndex].Channels.Sum();
+        int firstSideChannels = output.Thermal.Sides[output.Input.HotSideIndex].NoOfPasses.Sum();
+        int secondSideChannels = output.Thermal.Sides[output.Input.ComplementSideIndex].NoOfPasses.Sum();
         string channelName = output.Thermal.ChnlCombination.ChnlConstantNames[0][0];
         // Math.Round uses banker's rounding by default, so 123.6 ft² becomes 124 and 122.5 ft²
         // becomes 122.
@@ -387,7 +387,7 @@ internal static class ExchangerBuilder
         Length coverThickness = MxCoverPlate.GetThickness(construction.CoverPlateDescription);
 
         LabelSketch sketch = new LabelSketch(output.Sizer.ModelComb.nominalModel.ToString(), coverThickness, plateThickness, channelName,
-            firstSideChannels, secondSideChannels, plateCount, area, construction.WeightPerUnit, ReportBuilder.ActiveUnitSystem.DefaultMass);
+            firstSideChannels, secondSideChannels, plateCount, area, construction.WeightPerUnit, ReportWriter2.ActiveUnitSystem.DefaultMass);
 
         FillFlangeSpec(form, sketch.Page.FirstSlot, hotInlet, Localizer.LocalizedText121);
         FillFlangeSpec(form, sketch.Page.SecondSlot, hotOutlet, Localizer.LocalizedText122);
@@ -421,7 +421,7 @@ internal static class ExchangerBuilder
             return null;
         }
 
-        SpiralDesign design = output.Construction as SpiralDesign;
+        SpiralDesign design = output.Design as SpiralDesign;
         // The inside diameter is the shell outside diameter minus two shell walls. 1.2 m outside
         // with 0.01 m walls gives 1.18 m.
         Length insideDiameter = new Length(LengthType.Meter,
@@ -430,7 +430,7 @@ internal static class ExchangerBuilder
         // 1.2 m and 0.05 m give 1.3 m.
         Length flangeDiameter = new Length(LengthType.Meter,
             design.ShellOutsideDiameter.Convert(LengthType.Meter) + 2d * design.BodyFlangeThickness.Convert(LengthType.Meter));
-        bool isVertical = output.Input.IsVertical;
+        bool isVertical = output.Input.SpiralDoubleShellNozzle;
 
         MeasurementTableSketch sketch = new MeasurementTableSketch(string.Empty, insideDiameter, design.ShellOutsideDiameter,
             design.BodyFlangeThickness, design.BodyFlangeWidth, design.EndCoverThickness, flangeDiameter, design.SpiralPlateWidth,
@@ -528,7 +528,7 @@ internal static class ExchangerBuilder
 
         // Used without a null check. This path is reached only when input and model are both
         // modular.
-        ModularSpwModel model = output.Construction as ModularSpwModel;
+        ModularSpwModel model = output.Design as ModularSpwModel;
         Length firstNozzleLength = new Length(LengthType.MilliMeter, DefaultNozzleLength);
         Length secondNozzleLength = new Length(LengthType.MilliMeter, DefaultNozzleLength);
         ModularShell shell = model.ModularShell;
@@ -671,7 +671,7 @@ internal static class ExchangerBuilder
 
         // The side enum is cast straight to a Passes index, so its values must match the pass
         // order.
-        int otherSideChannels = output.Thermal.Passes[(int)otherSide].Channels.Sum();
+        int otherSideChannels = output.Thermal.Sides[(int)otherSide].NoOfPasses.Sum();
 
         NozzleFlange slot4 = new NozzleFlange();
         NozzleFlange slot3 = new NozzleFlange();
@@ -692,8 +692,8 @@ internal static class ExchangerBuilder
             return null;
         }
 
-        PlatePackAnswerAdapter platePack = output.Construction as PlatePackAnswerAdapter;
-        ModularSpwModel modularModel = output.Construction as ModularSpwModel;
+        ShellConfiguration platePack = output.Design as ShellConfiguration;
+        ModularSpwModel modularModel = output.Design as ModularSpwModel;
         bool isModular = output.Input.IsModular && output.Sizer.ModelComb.IsModularModel;
 
         // The modular end covers and shell are read only when modular, and the plate-pack parts
@@ -858,7 +858,7 @@ internal static class ExchangerBuilder
         // The scale is half the plate diameter in inches. A 0.5 m plate gives 0.25 m, about 9.84
         // in. A null date is passed to GetPlateConstant.
         sketch.SketchScale = Convert.ToSingle(Measurement<LengthType, Length>.Convert(LengthType.Meter, LengthType.Inch,
-            output.Sizer.ModelComb.GetPlateConstant(default(DateTime?)).Diameter / 2d));
+            output.Sizer.ModelComb.GetPlateConstant(default(DateTime?)).Width / 2d));
 
         FillFlangeSpec(form, sketch.Page.FirstSlot, hotInlet, Localizer.LocalizedText121 + StringTable.Get(48502));
         FillFlangeSpec(form, sketch.Page.SecondSlot, hotOutlet, Localizer.LocalizedText122 + StringTable.Get(48508));
@@ -882,7 +882,7 @@ internal static class ExchangerBuilder
         // a position.
         for (int index = 0; index < form.Fields.Count; index++)
         {
-            FlangeDescription flange = form.Fields[index].Flange;
+            FlangeDescription flange = form.Fields[index].Nozzle;
             // Fields with the default flow carry no nozzle and are skipped. Any other field whose
             // connection has no flange type aborts the whole drawing, not just that nozzle.
             if (flange.Flow == default(NozzleFlow))
@@ -966,8 +966,8 @@ internal static class ExchangerBuilder
     internal static string FormatChannelLabel(FittingFilterForm form)
     {
         ModelOutput output = form.GetModelOutput();
-        int firstSideChannels = output.Thermal.Passes[0].Channels.Sum();
-        int secondSideChannels = output.Thermal.Passes[1].Channels.Sum();
+        int firstSideChannels = output.Thermal.Sides[0].NoOfPasses.Sum();
+        int secondSideChannels = output.Thermal.Sides[1].NoOfPasses.Sum();
         return string.Format(StringTable.Get(48558), firstSideChannels, output.Thermal.ChnlCombination.ChnlConstantNames[0][0],
             secondSideChannels, output.Thermal.ChnlCombination.ChnlConstantNames[1][0]);
     }

@@ -30,17 +30,17 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             // Mounts sit one barLayout thickness right of frameOrigin. D and A use the upper row,
             // LowerMountOffset + MountSpacing above the bottom, and C and B use the lower row at
             // LowerMountOffset.
-            mountDPoint = Point.Add(origin, new Size((int)(baseMeasure2.ToAlternateValue() + 2 * barLayout.Thickness.ToAlternateValue()), (int)(barLayout.Height.ToAlternateValue() - (Settings.LowerMountOffset.ToAlternateValue() + Settings.MountSpacing.ToAlternateValue()))));
+            mountDPoint = Point.Add(origin, new Size((int)(baseMeasure2.ToAlternateValue() + 2 * barLayout.Thickness.ToAlternateValue()), (int)(barLayout.Height.ToAlternateValue() - (Settings.TickOffset.ToAlternateValue() + Settings.TickSize.ToAlternateValue()))));
 
             // Flipped rear mounts (D, C) use DrawRear, while flipped front mounts (A, B) use
             // DrawFront.
-            if (barLayout.MountD.IsFlipped == true)
+            if (barLayout.MountD.IsElbow == true)
             {
-                barLayout.MountD.DrawRear(mountDPoint, graphics);
+                barLayout.MountD.DrawGasketSymbol(mountDPoint, graphics);
             }
             else
             {
-                barLayout.MountD.DrawSide(BoltSide.Middle, mountDPoint, graphics);
+                barLayout.MountD.DrawFlangeDimensionsAlt(BoltSide.Middle, mountDPoint, graphics);
             }
         }
 
@@ -48,19 +48,19 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         {
             Point mountCPoint = default(Point);
 
-            mountCPoint = Point.Add(origin, new Size((int)(baseMeasure2.ToAlternateValue() + 2 * barLayout.Thickness.ToAlternateValue()), (int)(barLayout.Height.ToAlternateValue() - Settings.LowerMountOffset.ToAlternateValue())));
+            mountCPoint = Point.Add(origin, new Size((int)(baseMeasure2.ToAlternateValue() + 2 * barLayout.Thickness.ToAlternateValue()), (int)(barLayout.Height.ToAlternateValue() - Settings.TickOffset.ToAlternateValue())));
 
-            if (barLayout.MountC.IsFlipped == true)
+            if (barLayout.MountC.IsElbow == true)
             {
-                barLayout.MountC.DrawRear(mountCPoint, graphics);
+                barLayout.MountC.DrawGasketSymbol(mountCPoint, graphics);
             }
             else
             {
-                barLayout.MountC.DrawSide(BoltSide.Middle, mountCPoint, graphics);
+                barLayout.MountC.DrawFlangeDimensionsAlt(BoltSide.Middle, mountCPoint, graphics);
             }
         }
 
-        DrawGuideFrame(frameOrigin, origin, graphics);
+        DrawFrame(frameOrigin, origin, graphics);
 
         Rectangle movableFrame = new Rectangle(frameOrigin, new Size((int)Geometry.Thickness.ToAlternateValue(), (int)Geometry.MoveableFrameHeight.ToAlternateValue()));
         // Only a positive offset moves the movable frame down; zero or a negative value leaves it
@@ -71,7 +71,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         }
         PaintFrame(movableFrame, graphics, false);
 
-        DrawFrameLabels(frameOrigin, origin, graphics);
+        DrawBaseLines(frameOrigin, origin, graphics);
 
         DrawChangers(origin, frameOrigin, graphics);
 
@@ -89,16 +89,16 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
             // High priority moves the post left by its own width, so its right edge sits on
             // backPostX instead.
-            if (Settings.BackPostPriority == Priority.High)
+            if (Settings.Style == Priority.High)
             {
                 backPost.Offset(-(int)Settings.BackPostWidth.ToAlternateValue(), 0);
             }
 
             // This changer is drawn before the post is filled, so any part of it inside the post
             // rectangle is covered by the white fill.
-            if (Settings.BackPostPriority == Priority.High || Settings.BackPostPriority == Priority.Low)
+            if (Settings.Style == Priority.High || Settings.Style == Priority.Low)
             {
-                if (Settings.ChangerType != ChangerKind.None)
+                if (Settings.Direction != ChangerKind.None)
                 {
                     Point changerPoint = Point.Add(origin, new Size((int)backPostX, 0));
                     DrawChanger(changerPoint, graphics, BoltSide.Right, false);
@@ -115,26 +115,26 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         {
             // Posts D and A share the upper mount row and C and B the lower one. D and C are drawn
             // on their top side, A and B on their bottom side.
-            Point postDPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.LowerMountOffset.ToAlternateValue() + Settings.MountSpacing.ToAlternateValue()))));
-            barLayout.PostD.DrawPost(BoltSide.Top, postDPoint, graphics);
+            Point postDPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.TickOffset.ToAlternateValue() + Settings.TickSize.ToAlternateValue()))));
+            barLayout.PostD.DrawSlipOnSymbol(BoltSide.Top, postDPoint, graphics);
         }
 
         if (barLayout.PostC != null)
         {
-            Point postCPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - Settings.LowerMountOffset.ToAlternateValue())));
-            barLayout.PostC.DrawPost(BoltSide.Top, postCPoint, graphics);
+            Point postCPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - Settings.TickOffset.ToAlternateValue())));
+            barLayout.PostC.DrawSlipOnSymbol(BoltSide.Top, postCPoint, graphics);
         }
 
         if (barLayout.PostA != null)
         {
-            Point postAPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.LowerMountOffset.ToAlternateValue() + Settings.MountSpacing.ToAlternateValue()))));
-            barLayout.PostA.DrawPost(BoltSide.Bottom, postAPoint, graphics);
+            Point postAPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.TickOffset.ToAlternateValue() + Settings.TickSize.ToAlternateValue()))));
+            barLayout.PostA.DrawSlipOnSymbol(BoltSide.Bottom, postAPoint, graphics);
         }
 
         if (barLayout.PostB != null)
         {
-            Point postBPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - Settings.LowerMountOffset.ToAlternateValue())));
-            barLayout.PostB.DrawPost(BoltSide.Bottom, postBPoint, graphics);
+            Point postBPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - Settings.TickOffset.ToAlternateValue())));
+            barLayout.PostB.DrawSlipOnSymbol(BoltSide.Bottom, postBPoint, graphics);
         }
 
         DrawBolts(origin, frameOrigin, graphics);
@@ -143,15 +143,15 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         {
             Point mountAPoint = default(Point);
 
-            mountAPoint = Point.Add(origin, new Size((int)(baseMeasure2.ToAlternateValue() + 2 * barLayout.Thickness.ToAlternateValue()), (int)(barLayout.Height.ToAlternateValue() - (Settings.LowerMountOffset.ToAlternateValue() + Settings.MountSpacing.ToAlternateValue()))));
+            mountAPoint = Point.Add(origin, new Size((int)(baseMeasure2.ToAlternateValue() + 2 * barLayout.Thickness.ToAlternateValue()), (int)(barLayout.Height.ToAlternateValue() - (Settings.TickOffset.ToAlternateValue() + Settings.TickSize.ToAlternateValue()))));
 
-            if (barLayout.MountA.IsFlipped == true)
+            if (barLayout.MountA.IsElbow == true)
             {
-                barLayout.MountA.DrawFront(mountAPoint, graphics);
+                barLayout.MountA.DrawSealSymbol(mountAPoint, graphics);
             }
             else
             {
-                barLayout.MountA.DrawSide(BoltSide.Middle, mountAPoint, graphics);
+                barLayout.MountA.DrawFlangeDimensionsAlt(BoltSide.Middle, mountAPoint, graphics);
             }
         }
 
@@ -159,15 +159,15 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         {
             Point mountBPoint = default(Point);
 
-            mountBPoint = Point.Add(origin, new Size((int)(baseMeasure2.ToAlternateValue() + 2 * barLayout.Thickness.ToAlternateValue()), (int)(barLayout.Height.ToAlternateValue() - Settings.LowerMountOffset.ToAlternateValue())));
+            mountBPoint = Point.Add(origin, new Size((int)(baseMeasure2.ToAlternateValue() + 2 * barLayout.Thickness.ToAlternateValue()), (int)(barLayout.Height.ToAlternateValue() - Settings.TickOffset.ToAlternateValue())));
 
-            if (barLayout.MountB.IsFlipped == true)
+            if (barLayout.MountB.IsElbow == true)
             {
-                barLayout.MountB.DrawFront(mountBPoint, graphics);
+                barLayout.MountB.DrawSealSymbol(mountBPoint, graphics);
             }
             else
             {
-                barLayout.MountB.DrawSide(BoltSide.Middle, mountBPoint, graphics);
+                barLayout.MountB.DrawFlangeDimensionsAlt(BoltSide.Middle, mountBPoint, graphics);
             }
         }
 
@@ -177,7 +177,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
     internal virtual void DrawBolts(Point origin, Point frameOrigin, Graphics graphics)
     {
         float margins = default(float);
-        margins = Settings.TopMargin.ToAlternateValue() + Settings.BottomMargin.ToAlternateValue();
+        margins = Settings.DefaultSize.ToAlternateValue() + Settings.ThumbPosition.ToAlternateValue();
 
         float span = default(float);
         span = barLayout.Height.ToAlternateValue() - margins;
@@ -192,11 +192,11 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
         // Clearance is the gap between the top margin and the lower mount offset, built in inches
         // from display values. It sets how far bolts keep from a mount row.
-        Measurement2 clearance = new Measurement2(Settings.LowerMountOffset.ToDisplayValue() - Settings.TopMargin.ToDisplayValue(), DimensionUnit.Inches);
+        Measurement2 clearance = new Measurement2(Settings.TickOffset.ToDisplayValue() - Settings.DefaultSize.ToDisplayValue(), DimensionUnit.Inches);
 
         Point boltPoint = default(Point);
 
-        bool regular = Settings.BoltLayout == BoltPattern.Even;
+        bool regular = Settings.Layout == 0;
 
         // When the even pitch would bring bolts closer than twice the clearance, bolts are placed
         // relative to the mount rows instead. One bolt sits a clearance above the lower row and
@@ -204,14 +204,14 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         // last lands a clearance below the upper row.
         if (pitch < 2 * clearance.ToAlternateValue())
         {
-            boltPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - Settings.LowerMountOffset.ToAlternateValue() - clearance.ToAlternateValue())));
-            DrawBolt(baseMeasure2, !regular, boltPoint, frameOrigin, graphics);
+            boltPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - Settings.TickOffset.ToAlternateValue() - clearance.ToAlternateValue())));
+            DrawTopBar(baseMeasure2, !regular, boltPoint, frameOrigin, graphics);
 
-            boltPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.LowerMountOffset.ToAlternateValue() + Settings.MountSpacing.ToAlternateValue()) - clearance.ToAlternateValue())));
-            DrawBolt(baseMeasure2, regular, boltPoint, frameOrigin, graphics);
+            boltPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.TickOffset.ToAlternateValue() + Settings.TickSize.ToAlternateValue()) - clearance.ToAlternateValue())));
+            DrawTopBar(baseMeasure2, regular, boltPoint, frameOrigin, graphics);
 
             innerCount = innerCount - 1;
-            span = Settings.MountSpacing.ToAlternateValue() - 2 * clearance.ToAlternateValue();
+            span = Settings.TickSize.ToAlternateValue() - 2 * clearance.ToAlternateValue();
             // Example: MountSpacing 10 and clearance 1 with innerCount 2 give a pitch of 4. The
             // loop bolts land 4 and 8 above the first bolt, and the second sits a clearance below
             // the upper row. With BoltCount 3, innerCount is now 0, so the float division gives
@@ -222,15 +222,15 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
             for (index = 1; index <= innerCount; index++)
             {
-                boltPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.LowerMountOffset.ToAlternateValue() + clearance.ToAlternateValue()) - index * pitch)));
+                boltPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.TickOffset.ToAlternateValue() + clearance.ToAlternateValue()) - index * pitch)));
 
                 if (index == innerCount)
                 {
-                    DrawBolt(baseMeasure2, !regular, boltPoint, frameOrigin, graphics);
+                    DrawTopBar(baseMeasure2, !regular, boltPoint, frameOrigin, graphics);
                 }
                 else
                 {
-                    DrawBolt(baseMeasure2, regular, boltPoint, frameOrigin, graphics);
+                    DrawTopBar(baseMeasure2, regular, boltPoint, frameOrigin, graphics);
                 }
             }
         }
@@ -239,28 +239,28 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             // Here the inner run spans the mount spacing plus one clearance on each side. Spacing
             // 10 and clearance 1 with innerCount 3 give a pitch of 12 / 4 = 3, stepping up from
             // Height minus TopMargin.
-            span = Settings.MountSpacing.ToAlternateValue() + 2 * clearance.ToAlternateValue();
+            span = Settings.TickSize.ToAlternateValue() + 2 * clearance.ToAlternateValue();
             pitch = span / (innerCount + 1);
 
             int index = default(int);
 
             for (index = 1; index <= innerCount; index++)
             {
-                boltPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - Settings.TopMargin.ToAlternateValue() - index * pitch)));
+                boltPoint = Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - Settings.DefaultSize.ToAlternateValue() - index * pitch)));
 
                 // With three bolts there is one inner bolt, and it keeps the regular flag.
                 // Otherwise the first and last bolts of the run take the inverted flag.
                 if (barLayout.BoltCount == 3)
                 {
-                    DrawBolt(baseMeasure2, regular, boltPoint, frameOrigin, graphics);
+                    DrawTopBar(baseMeasure2, regular, boltPoint, frameOrigin, graphics);
                 }
                 else if (index == 1 || index == innerCount)
                 {
-                    DrawBolt(baseMeasure2, !regular, boltPoint, frameOrigin, graphics);
+                    DrawTopBar(baseMeasure2, !regular, boltPoint, frameOrigin, graphics);
                 }
                 else
                 {
-                    DrawBolt(baseMeasure2, regular, boltPoint, frameOrigin, graphics);
+                    DrawTopBar(baseMeasure2, regular, boltPoint, frameOrigin, graphics);
                 }
             }
         }
@@ -272,27 +272,27 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         {
             if (barLayout.BoltCount == 3)
             {
-                DrawBolt(baseMeasure2, !regular, Point.Add(origin, new Size(0, (int)Settings.TopMargin.ToAlternateValue())), frameOrigin, graphics);
-                DrawBolt(baseMeasure2, !regular, Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.BottomMargin.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f)))), frameOrigin, graphics);
+                DrawTopBar(baseMeasure2, !regular, Point.Add(origin, new Size(0, (int)Settings.DefaultSize.ToAlternateValue())), frameOrigin, graphics);
+                DrawTopBar(baseMeasure2, !regular, Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.ThumbPosition.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f)))), frameOrigin, graphics);
 
                 return;
             }
             else
             {
-                DrawBolt(baseMeasure2, regular, Point.Add(origin, new Size(0, (int)(Settings.TopMargin.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f))), frameOrigin, graphics);
-                DrawBolt(baseMeasure2, regular, Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.BottomMargin.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f)))), frameOrigin, graphics);
+                DrawTopBar(baseMeasure2, regular, Point.Add(origin, new Size(0, (int)(Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f))), frameOrigin, graphics);
+                DrawTopBar(baseMeasure2, regular, Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.ThumbPosition.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f)))), frameOrigin, graphics);
 
                 return;
             }
         }
 
-        DrawBolt(baseMeasure2, regular, Point.Add(origin, new Size(0, (int)(Settings.TopMargin.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f))), frameOrigin, graphics);
+        DrawTopBar(baseMeasure2, regular, Point.Add(origin, new Size(0, (int)(Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f))), frameOrigin, graphics);
 
         switch (SketchRenderer.SketchStyle)
         {
             case Alignment.Near:
                 {
-                    DrawBolt(baseMeasure2, regular, Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.BottomMargin.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f)))), frameOrigin, graphics);
+                    DrawTopBar(baseMeasure2, regular, Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.ThumbPosition.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f)))), frameOrigin, graphics);
 
                     break;
                 }
@@ -301,15 +301,15 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                     // Alternating arrangements lift the bottom bolt by 6.2% of the height, so 50
                     // display units give 3.1 inches. They also measure from BottomInset instead of
                     // BottomMargin.
-                    if (Settings.Arrangement == ArrangementMode.Alternating)
+                    if (Settings.Kind == ArrangementMode.Alternating)
                     {
                         Measurement2 lift = new Measurement2(barLayout.Height.ToDisplayValue() * 0.062f, DimensionUnit.Inches);
 
-                        DrawBolt(baseMeasure2, !regular, Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - lift.ToAlternateValue() - (Settings.BottomInset.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f)))), frameOrigin, graphics);
+                        DrawTopBar(baseMeasure2, !regular, Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - lift.ToAlternateValue() - (Settings.ThumbPosition.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f)))), frameOrigin, graphics);
                     }
                     else
                     {
-                        DrawBolt(baseMeasure2, !regular, Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.BottomMargin.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f)))), frameOrigin, graphics);
+                        DrawTopBar(baseMeasure2, !regular, Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.ThumbPosition.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f)))), frameOrigin, graphics);
                     }
 
                     break;
@@ -328,12 +328,12 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
     /// </summary>
     internal virtual void DrawChangers(Point origin, Point frameOrigin, Graphics graphics)
     {
-        if (Settings.ChangerType == ChangerKind.None)
+        if (Settings.Direction == ChangerKind.None)
         {
             return;
         }
 
-        switch (Settings.ChangerType)
+        switch (Settings.Direction)
         {
             case ChangerKind.Raised:
                 {
@@ -416,13 +416,13 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         // high, shares its bottom. Raised sets the full height directly.
         Size upright = new Size((int)Settings.ChangerWidth.ToAlternateValue(), (int)(Settings.ChangerHeight.ToAlternateValue() + Settings.ChangerWidth.ToAlternateValue()));
 
-        if (Settings.ChangerType == ChangerKind.Raised)
+        if (Settings.Direction == ChangerKind.Raised)
         {
             upright.Height = (int)Settings.RaisedChangerHeight.ToAlternateValue();
         }
 
         Size arm = new Size((int)(Settings.ChangerLength.ToAlternateValue() + Settings.ChangerWidth.ToAlternateValue()), (int)Settings.ChangerWidth.ToAlternateValue());
-        Size boltHead = new Size((int)Measurement2.ConvertInchesToScaled(25), (int)Settings.Bolt.Diameter.ToAlternateValue());
+        Size boltHead = new Size((int)Measurement2.ConvertInchesToScaled(25), (int)Settings.LabelScale.Diameter.ToAlternateValue());
 
         Point corner = default(Point);
 
@@ -461,7 +461,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             graphics.FillRectangle(Brushes.White, uprightRect);
             graphics.FillRectangle(Brushes.White, armRect);
         }
-        else if (Settings.ChangerType == ChangerKind.DoubleOffset || Settings.ChangerType == ChangerKind.Double)
+        else if (Settings.Direction == ChangerKind.DoubleOffset || Settings.Direction == ChangerKind.Double)
         {
             corner = Point.Subtract(bottomRight, new Size(0, upright.Height));
 
@@ -486,9 +486,9 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             // The shank is centred boltOffset above the bottom and runs right from bottomRight.
             Rectangle boltRect = new Rectangle(Point.Subtract(bottomRight, new Size(0, boltOffset + boltHead.Height / 2)), boltHead);
 
-            if (Settings.ChangerType == ChangerKind.Sliding || Settings.ChangerType == ChangerKind.Hinged || Settings.ChangerType == ChangerKind.DoubleOffset)
+            if (Settings.Direction == ChangerKind.Sliding || Settings.Direction == ChangerKind.Hinged || Settings.Direction == ChangerKind.DoubleOffset)
             {
-                if (Settings.ChangerType == ChangerKind.DoubleOffset)
+                if (Settings.Direction == ChangerKind.DoubleOffset)
                 {
                     boltRect.Offset((int)Settings.ChangerWidth.ToAlternateValue(), 0);
                 }
@@ -497,20 +497,20 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
                 // The head goes on the outer face of the left upright and the nut at bottomRight.
                 // DoubleOffset shifts the shank and nut by one ChangerWidth.
-                Settings.Bolt.DrawHead(true, Point.Subtract(bottomLeft, new Size(upright.Width, boltOffset)), graphics);
+                Settings.LabelScale.DrawTurned(true, Point.Subtract(bottomLeft, new Size(upright.Width, boltOffset)), graphics);
 
-                if (Settings.ChangerType == ChangerKind.DoubleOffset)
+                if (Settings.Direction == ChangerKind.DoubleOffset)
                 {
-                    Settings.Bolt.DrawNut(true, Point.Subtract(bottomRight, new Size(-(int)Settings.ChangerWidth.ToAlternateValue(), boltOffset)), graphics);
+                    Settings.LabelScale.Draw(true, Point.Subtract(bottomRight, new Size(-(int)Settings.ChangerWidth.ToAlternateValue(), boltOffset)), graphics);
 
                     return;
                 }
 
-                Settings.Bolt.DrawNut(true, Point.Subtract(bottomRight, new Size(0, boltOffset)), graphics);
+                Settings.LabelScale.Draw(true, Point.Subtract(bottomRight, new Size(0, boltOffset)), graphics);
 
                 return;
             }
-            else if (Settings.ChangerType == ChangerKind.Double)
+            else if (Settings.Direction == ChangerKind.Double)
             {
                 // Double draws the shank once, shifted by ChangerWidth, but puts a nut at both the
                 // shifted and the unshifted position.
@@ -520,16 +520,16 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
                 graphics.DrawRectangle(Pens.Black, shiftedBolt);
 
-                Settings.Bolt.DrawNut(true, Point.Subtract(bottomRight, new Size(-(int)Settings.ChangerWidth.ToAlternateValue(), boltOffset)), graphics);
-                Settings.Bolt.DrawHead(true, Point.Subtract(bottomLeft, new Size(upright.Width, boltOffset)), graphics);
-                Settings.Bolt.DrawNut(true, Point.Subtract(bottomRight, new Size(0, boltOffset)), graphics);
+                Settings.LabelScale.Draw(true, Point.Subtract(bottomRight, new Size(-(int)Settings.ChangerWidth.ToAlternateValue(), boltOffset)), graphics);
+                Settings.LabelScale.DrawTurned(true, Point.Subtract(bottomLeft, new Size(upright.Width, boltOffset)), graphics);
+                Settings.LabelScale.Draw(true, Point.Subtract(bottomRight, new Size(0, boltOffset)), graphics);
 
                 return;
             }
-            else if (Settings.ChangerType == ChangerKind.Raised)
+            else if (Settings.Direction == ChangerKind.Raised)
             {
                 // Raised leading brackets show only the bolt head, with no shank or nut.
-                Settings.Bolt.DrawHead(true, Point.Subtract(bottomLeft, new Size(0, boltOffset)), graphics);
+                Settings.LabelScale.DrawTurned(true, Point.Subtract(bottomLeft, new Size(0, boltOffset)), graphics);
 
                 return;
             }
@@ -540,15 +540,15 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
             graphics.DrawRectangle(Pens.Black, boltRect);
 
-            Settings.Bolt.DrawHead(true, Point.Subtract(bottomLeft, new Size(0, boltOffset)), graphics);
-            Settings.Bolt.DrawNut(true, Point.Add(bottomRight, new Size(upright.Width, -boltOffset)), graphics);
+            Settings.LabelScale.DrawTurned(true, Point.Subtract(bottomLeft, new Size(0, boltOffset)), graphics);
+            Settings.LabelScale.Draw(true, Point.Add(bottomRight, new Size(upright.Width, -boltOffset)), graphics);
         }
         else
         {
             // Raised trailing brackets show only the nut.
-            if (Settings.ChangerType == ChangerKind.Raised)
+            if (Settings.Direction == ChangerKind.Raised)
             {
-                Settings.Bolt.DrawNut(true, Point.Add(bottomRight, new Size(upright.Width, -boltOffset)), graphics);
+                Settings.LabelScale.Draw(true, Point.Add(bottomRight, new Size(upright.Width, -boltOffset)), graphics);
 
                 return;
             }
@@ -557,8 +557,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
             graphics.DrawRectangle(Pens.Black, trailingBolt);
 
-            Settings.Bolt.DrawNut(true, Point.Add(bottomRight, new Size(upright.Width, -boltOffset)), graphics);
-            Settings.Bolt.DrawHead(true, Point.Subtract(bottomLeft, new Size(0, boltOffset)), graphics);
+            Settings.LabelScale.Draw(true, Point.Add(bottomRight, new Size(upright.Width, -boltOffset)), graphics);
+            Settings.LabelScale.DrawTurned(true, Point.Subtract(bottomLeft, new Size(0, boltOffset)), graphics);
         }
     }
 
@@ -567,9 +567,9 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         // The bar is 2 × inset taller than the mount spacing and is centred on the two mount rows.
         // Bar height 6 with spacing 4 gives inset 1, and LowerMountOffset 3 then gives a
         // bottomOffset of 2.
-        Measurement2 inset = new Measurement2((float)(annotations.GuideBar.Height.ToDisplayValue() - Settings.MountSpacing.ToDisplayValue()) / 2, DimensionUnit.Inches);
+        Measurement2 inset = new Measurement2((float)(annotations.GuideBar.Height.ToDisplayValue() - Settings.TickSize.ToDisplayValue()) / 2, DimensionUnit.Inches);
 
-        Measurement2 bottomOffset = new Measurement2((float)(Settings.LowerMountOffset.ToDisplayValue() - inset.ToDisplayValue()), DimensionUnit.Inches);
+        Measurement2 bottomOffset = new Measurement2((float)(Settings.TickOffset.ToDisplayValue() - inset.ToDisplayValue()), DimensionUnit.Inches);
 
         Rectangle bar = new Rectangle(Point.Add(origin, new Size((int)barLayout.Thickness.ToAlternateValue(), (int)(barLayout.Height.ToAlternateValue() - (bottomOffset.ToAlternateValue() + annotations.GuideBar.Height.ToAlternateValue())))), new Size((int)baseMeasure2.ToAlternateValue(), (int)annotations.GuideBar.Height.ToAlternateValue()));
 

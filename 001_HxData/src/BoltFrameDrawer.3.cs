@@ -20,21 +20,21 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 
 		// back post
 		if (barLayout.DrawBackPost) {
-			Rectangle back = new Rectangle(dynspacelow, new Size((int)innerWidth.ToAlternateValue(), (int)Settings.RowHeight.ToAlternateValue()));
+			Rectangle back = new Rectangle(dynspacelow, new Size((int)innerWidth.ToAlternateValue(), (int)Settings.DefaultSize.ToAlternateValue()));
 			gg.FillRectangle(Brushes.White, back);
 			gg.DrawRectangle(Pens.Black, back);
 			// The bar starts one thickness right of and one row below the upper anchor. Its width
 			// is 85% of what remains after three thicknesses and spec. For example, an inner width
 			// of 100 with thickness 5 and spec 20 gives (100 - 15 - 20) * 0.85 = 55.25, which
 			// truncates to 55.
-			Rectangle bar = new Rectangle(Point.Add(dynspaceup, new Size((int)barLayout.Thickness.ToAlternateValue(), (int)Settings.RowHeight.ToAlternateValue())), new Size((int)((innerWidth.ToAlternateValue() - 3f * barLayout.Thickness.ToAlternateValue() - spec.ToAlternateValue()) * 0.85), (int)(barLayout.Clearance.ToAlternateValue() - GetTrailingEnd(false).Depth.ToAlternateValue() / 2f)));
+			Rectangle bar = new Rectangle(Point.Add(dynspaceup, new Size((int)barLayout.Thickness.ToAlternateValue(), (int)Settings.DefaultSize.ToAlternateValue())), new Size((int)((innerWidth.ToAlternateValue() - 3f * barLayout.Thickness.ToAlternateValue() - spec.ToAlternateValue()) * 0.85), (int)(barLayout.Clearance.ToAlternateValue() - GetTrailingEnd(false).NominalSize.ToAlternateValue() / 2f)));
 			gg.FillRectangle(Brushes.White, bar);
 			gg.DrawRectangle(Pens.Black, bar);
 			// Drawn after the bar's white fill so the line stays visible. It sits half a clearance
 			// below the row. It uses 0.86 and adds the thickness before scaling, so it ends near
 			// the bar's right edge: with the numbers above, (5 + 65) * 0.86 = 60.2, giving 60, and
 			// 5 + 55 = 60.
-			gg.DrawLine(Pens.Black, Point.Add(dynspaceup, new Size((int)barLayout.Thickness.ToAlternateValue(), (int)(Settings.RowHeight.ToAlternateValue() + barLayout.Clearance.ToAlternateValue() / 2f - Measurement2.ScaleUp(0.45f)))), Point.Add(dynspaceup, new Size((int)((barLayout.Thickness.ToAlternateValue() + innerWidth.ToAlternateValue() - 3f * barLayout.Thickness.ToAlternateValue() - spec.ToAlternateValue()) * 0.86), (int)(Settings.RowHeight.ToAlternateValue() + barLayout.Clearance.ToAlternateValue() / 2f - Measurement2.ScaleUp(0.45f)))));
+			gg.DrawLine(Pens.Black, Point.Add(dynspaceup, new Size((int)barLayout.Thickness.ToAlternateValue(), (int)(Settings.DefaultSize.ToAlternateValue() + barLayout.Clearance.ToAlternateValue() / 2f - Measurement2.ScaleUp(0.45f)))), Point.Add(dynspaceup, new Size((int)((barLayout.Thickness.ToAlternateValue() + innerWidth.ToAlternateValue() - 3f * barLayout.Thickness.ToAlternateValue() - spec.ToAlternateValue()) * 0.86), (int)(Settings.DefaultSize.ToAlternateValue() + barLayout.Clearance.ToAlternateValue() / 2f - Measurement2.ScaleUp(0.45f)))));
 		}
 		// special frame type marker
 		if (barLayout.HasSpecialFrameType) {
@@ -54,36 +54,36 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 		// bolts
 		Glyph bolt = new Glyph(new Measurement2(barLayout.BoltSetItem.Size.ToDisplayValue() * 0.5f, DimensionUnit.Millimeters));
 		// The bolt strip is one third of a bolt size wide and starts right after the thickness.
-		gg.DrawRectangle(Pens.Black, new Rectangle(Point.Add(dynspacelow, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), new Size((int)(barLayout.BoltSetItem.Size.ToAlternateValue() / 3f), (int)Settings.RowHeight.ToAlternateValue())));
+		gg.DrawRectangle(Pens.Black, new Rectangle(Point.Add(dynspacelow, new Size((int)barLayout.Thickness.ToAlternateValue(), 0)), new Size((int)(barLayout.BoltSetItem.Size.ToAlternateValue() / 3f), (int)Settings.DefaultSize.ToAlternateValue())));
 		// Bolts sit at a quarter and three quarters of the row height: the right-facing pair at
 		// the strip's right edge, the turned pair at the anchor.
-		bolt.Draw(true, Point.Add(dynspacelow, new Size((int)(barLayout.Thickness.ToAlternateValue() + barLayout.BoltSetItem.Size.ToAlternateValue() / 3f), (int)(Settings.RowHeight.ToAlternateValue() * 0.25f))), gg);
-		bolt.Draw(true, Point.Add(dynspacelow, new Size((int)(barLayout.Thickness.ToAlternateValue() + barLayout.BoltSetItem.Size.ToAlternateValue() / 3f), (int)(Settings.RowHeight.ToAlternateValue() * 0.75f))), gg);
-		bolt.DrawTurned(false, Point.Add(dynspacelow, new Size(0, (int)(Settings.RowHeight.ToAlternateValue() * 0.25f))), gg);
-		bolt.DrawTurned(false, Point.Add(dynspacelow, new Size(0, (int)(Settings.RowHeight.ToAlternateValue() * 0.75f))), gg);
+		bolt.Draw(true, Point.Add(dynspacelow, new Size((int)(barLayout.Thickness.ToAlternateValue() + barLayout.BoltSetItem.Size.ToAlternateValue() / 3f), (int)(Settings.DefaultSize.ToAlternateValue() * 0.25f))), gg);
+		bolt.Draw(true, Point.Add(dynspacelow, new Size((int)(barLayout.Thickness.ToAlternateValue() + barLayout.BoltSetItem.Size.ToAlternateValue() / 3f), (int)(Settings.DefaultSize.ToAlternateValue() * 0.75f))), gg);
+		bolt.DrawTurned(false, Point.Add(dynspacelow, new Size(0, (int)(Settings.DefaultSize.ToAlternateValue() * 0.25f))), gg);
+		bolt.DrawTurned(false, Point.Add(dynspacelow, new Size(0, (int)(Settings.DefaultSize.ToAlternateValue() * 0.75f))), gg);
 	}
 
 	private void DrawFoot(Measurement2 spec, Graphics gg, Point dynspacelow) {
 		Point[] tpp = new Point[3];
 		// All foot points are measured from the lower anchor, down by (layout height minus one
 		// row).
-		tpp[0] = Point.Add(dynspacelow, new Size(-(int)Measurement2.ScaleUp(1.12f), (int)(barLayout.Height.ToAlternateValue() - Settings.RowHeight.ToAlternateValue() + barLayout.BoltSetItem.Size.ToAlternateValue())));
-		tpp[1] = Point.Add(dynspacelow, new Size((int)(barLayout.Thickness.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - Settings.RowHeight.ToAlternateValue() + barLayout.BoltSetItem.Size.ToAlternateValue())));
-		tpp[2] = Point.Add(dynspacelow, new Size((int)(barLayout.Thickness.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - Settings.RowHeight.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() / 2f - Measurement2.ScaleUp(2f))));
+		tpp[0] = Point.Add(dynspacelow, new Size(-(int)Measurement2.ScaleUp(1.12f), (int)(barLayout.Height.ToAlternateValue() - Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Size.ToAlternateValue())));
+		tpp[1] = Point.Add(dynspacelow, new Size((int)(barLayout.Thickness.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Size.ToAlternateValue())));
+		tpp[2] = Point.Add(dynspacelow, new Size((int)(barLayout.Thickness.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - Settings.DefaultSize.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() / 2f - Measurement2.ScaleUp(2f))));
 
 		Point[] tppd = new Point[5];
-		tppd[0] = Point.Add(dynspacelow, new Size(-(int)Measurement2.ScaleUp(1.12f), (int)(barLayout.Height.ToAlternateValue() - Settings.RowHeight.ToAlternateValue() + barLayout.BoltSetItem.Size.ToAlternateValue())));
-		tppd[1] = Point.Add(dynspacelow, new Size(-(int)Measurement2.ScaleUp(3.92f), (int)(barLayout.Height.ToAlternateValue() - Settings.RowHeight.ToAlternateValue() - barLayout.Clearance.ToAlternateValue())));
-		tppd[2] = Point.Add(dynspacelow, new Size(-(int)Measurement2.ScaleUp(1.12f), (int)(barLayout.Height.ToAlternateValue() - Settings.RowHeight.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() - Measurement2.ScaleUp(1f))));
-		tppd[3] = Point.Add(dynspacelow, new Size(-(int)(Measurement2.ScaleUp(1.12f) / 2f), (int)(barLayout.Height.ToAlternateValue() - Settings.RowHeight.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() / 2f)));
-		tppd[4] = Point.Add(dynspacelow, new Size((int)(barLayout.Thickness.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - Settings.RowHeight.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() / 2f - Measurement2.ScaleUp(2f))));
+		tppd[0] = Point.Add(dynspacelow, new Size(-(int)Measurement2.ScaleUp(1.12f), (int)(barLayout.Height.ToAlternateValue() - Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Size.ToAlternateValue())));
+		tppd[1] = Point.Add(dynspacelow, new Size(-(int)Measurement2.ScaleUp(3.92f), (int)(barLayout.Height.ToAlternateValue() - Settings.DefaultSize.ToAlternateValue() - barLayout.Clearance.ToAlternateValue())));
+		tppd[2] = Point.Add(dynspacelow, new Size(-(int)Measurement2.ScaleUp(1.12f), (int)(barLayout.Height.ToAlternateValue() - Settings.DefaultSize.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() - Measurement2.ScaleUp(1f))));
+		tppd[3] = Point.Add(dynspacelow, new Size(-(int)(Measurement2.ScaleUp(1.12f) / 2f), (int)(barLayout.Height.ToAlternateValue() - Settings.DefaultSize.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() / 2f)));
+		tppd[4] = Point.Add(dynspacelow, new Size((int)(barLayout.Thickness.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - Settings.DefaultSize.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() / 2f - Measurement2.ScaleUp(2f))));
 
 		Point[] tppe = new Point[5];
-		tppe[0] = Point.Add(dynspacelow, new Size(-(int)Measurement2.ScaleUp(3.92f), (int)(barLayout.Height.ToAlternateValue() - Settings.RowHeight.ToAlternateValue() - barLayout.Clearance.ToAlternateValue())));
-		tppe[1] = Point.Add(dynspacelow, new Size(-(int)Measurement2.ScaleUp(1.12f), (int)(barLayout.Height.ToAlternateValue() - Settings.RowHeight.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() - Measurement2.ScaleUp(1f))));
-		tppe[2] = Point.Add(dynspacelow, new Size(-(int)(Measurement2.ScaleUp(1.12f) / 2f), (int)(barLayout.Height.ToAlternateValue() - Settings.RowHeight.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() / 2f)));
-		tppe[3] = Point.Add(dynspacelow, new Size((int)(barLayout.Thickness.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - Settings.RowHeight.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() / 2f - Measurement2.ScaleUp(2f))));
-		tppe[4] = Point.Add(dynspacelow, new Size(-(int)(Measurement2.ScaleUp(1.12f) / 4f), (int)(barLayout.Height.ToAlternateValue() - Settings.RowHeight.ToAlternateValue() + barLayout.BoltSetItem.Size.ToAlternateValue())));
+		tppe[0] = Point.Add(dynspacelow, new Size(-(int)Measurement2.ScaleUp(3.92f), (int)(barLayout.Height.ToAlternateValue() - Settings.DefaultSize.ToAlternateValue() - barLayout.Clearance.ToAlternateValue())));
+		tppe[1] = Point.Add(dynspacelow, new Size(-(int)Measurement2.ScaleUp(1.12f), (int)(barLayout.Height.ToAlternateValue() - Settings.DefaultSize.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() - Measurement2.ScaleUp(1f))));
+		tppe[2] = Point.Add(dynspacelow, new Size(-(int)(Measurement2.ScaleUp(1.12f) / 2f), (int)(barLayout.Height.ToAlternateValue() - Settings.DefaultSize.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() / 2f)));
+		tppe[3] = Point.Add(dynspacelow, new Size((int)(barLayout.Thickness.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - Settings.DefaultSize.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() - barLayout.Clearance.ToAlternateValue() / 2f - Measurement2.ScaleUp(2f))));
+		tppe[4] = Point.Add(dynspacelow, new Size(-(int)(Measurement2.ScaleUp(1.12f) / 4f), (int)(barLayout.Height.ToAlternateValue() - Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Size.ToAlternateValue())));
 
 		// All fills come before the outlines, so no later white fill can cover a drawn line.
 		gg.FillPolygon(Brushes.White, tpp);
@@ -96,19 +96,19 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 		gg.DrawLines(Pens.Black, tpp);
 		// The foot glyph has a fixed 0.9 mm size and does not follow the bolt size.
 		Glyph foot = new Glyph(new Measurement2(0.9f, DimensionUnit.Millimeters));
-		foot.DrawTurned(Point.Add(dynspacelow, new Size((int)(barLayout.Thickness.ToAlternateValue() / 4f), (int)(barLayout.Height.ToAlternateValue() - Settings.RowHeight.ToAlternateValue() + barLayout.BoltSetItem.Size.ToAlternateValue() / 2f))), gg);
+		foot.DrawTurned(Point.Add(dynspacelow, new Size((int)(barLayout.Thickness.ToAlternateValue() / 4f), (int)(barLayout.Height.ToAlternateValue() - Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Size.ToAlternateValue() / 2f))), gg);
 	}
 
 	private void DrawSideGlyphs(Measurement2 spec, Point dynspaceup, Point dynspacelow, Graphics gg) {
 		Glyph glyph = new Glyph(new Measurement2(barLayout.BoltSetItem.Size.ToDisplayValue() * 0.5f, DimensionUnit.Millimeters));
 		// Side glyphs are placed relative to a point shifted right by spec.
 		Point ppt = Point.Add(dynspaceup, new Size((int)spec.ToAlternateValue(), 0));
-		glyph.Draw(true, Point.Add(ppt, new Size((int)barLayout.Thickness.ToAlternateValue(), (int)(barLayout.Height.ToAlternateValue() - Settings.RowHeight.ToAlternateValue() - barLayout.Thickness.ToAlternateValue() / 2f))), gg);
+		glyph.Draw(true, Point.Add(ppt, new Size((int)barLayout.Thickness.ToAlternateValue(), (int)(barLayout.Height.ToAlternateValue() - Settings.DefaultSize.ToAlternateValue() - barLayout.Thickness.ToAlternateValue() / 2f))), gg);
 		// The upper-quarter glyph is left out when the order is descending.
-		if (Settings.Order != SortOrder.Descending) {
-			glyph.Draw(false, Point.Add(ppt, new Size((int)barLayout.Thickness.ToAlternateValue(), (int)(Settings.RowHeight.ToAlternateValue() * 0.25f))), gg);
+		if (Settings.Anchor != SortOrder.Descending) {
+			glyph.Draw(false, Point.Add(ppt, new Size((int)barLayout.Thickness.ToAlternateValue(), (int)(Settings.DefaultSize.ToAlternateValue() * 0.25f))), gg);
 		}
-		glyph.Draw(false, Point.Add(ppt, new Size((int)barLayout.Thickness.ToAlternateValue(), (int)(Settings.RowHeight.ToAlternateValue() * 0.75f))), gg);
+		glyph.Draw(false, Point.Add(ppt, new Size((int)barLayout.Thickness.ToAlternateValue(), (int)(Settings.DefaultSize.ToAlternateValue() * 0.75f))), gg);
 	}
 
 	internal virtual void DrawTopBar(Measurement2 spec, bool itc, Point dynspaceup, Point dynspacelow, Graphics gg) {
@@ -118,9 +118,9 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 		float num;
 		if (itc) {
 			// itc picks the first layout length; otherwise the second is used.
-			num = layout.First.Length.ToAlternateValue();
+			num = layout.First.Second.ToAlternateValue();
 		} else {
-			num = layout.Second.Length.ToAlternateValue();
+			num = layout.Second.Second.ToAlternateValue();
 		}
 		num -= Measurement2.ScaleUp(0.5f);
 		// The bar is one bolt size tall and centred vertically on the upper anchor.

@@ -21,8 +21,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         float topOffset = 2f;
         if (this.barLayout.HasSpecialFrameType)
             topOffset += 2.5f;
-        if ((double)this.Settings.EndOffset.ToDisplayValue() < 0.0)
-            topOffset += (float)System.Math.Abs(this.Settings.EndOffset.ToDisplayValue());
+        if ((double)this.Settings.RightMargin.ToDisplayValue() < 0.0)
+            topOffset += (float)System.Math.Abs(this.Settings.RightMargin.ToDisplayValue());
         if (this.barLayout.DrawBackPost && alignedLeft)
         {
             float guideSpan = this.Geometry.UpperGuideBarLength.ToAlternateValue() + this.Geometry.Thickness.ToAlternateValue();
@@ -115,14 +115,14 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             {
                 // The priority gap is added only for Low and High end priority. Any other priority
                 // spans the upper guide bar alone.
-                if (this.Settings.EndPriority == Priority.Low || this.Settings.EndPriority == Priority.High)
+                if (this.Settings.Style == Priority.Low || this.Settings.Style == Priority.High)
                     extent = this.Geometry.UpperGuideBarLength.ToAlternateValue() + this.Settings.PriorityGap.ToAlternateValue();
                 else
                     extent = this.Geometry.UpperGuideBarLength.ToAlternateValue();
                 // This span starts at the outer edge, not after the wall, and its label combines
                 // the base measure with a 10 mm value converted to inches.
                 this.DrawBoltConnection(BoltSide.Left, System.Drawing.Point.Add(location, new System.Drawing.Size(0, (int)Measurement2.ScaleUp(offset))), BoltSide.Right, System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() + (double)extent), (int)Measurement2.ScaleUp(offset))), true, graphics);
-                SketchRenderer.DrawLabel(string.Format(StringTable.GetString(111029), (object)this.FormatLength(this.baseMeasure.ToDisplayValue()), (object)this.FormatLength(Measurement2.MillimetersToInches(10f), false)), System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() + (double)extent / 2.0), (int)Measurement2.ScaleUp(offset - lineHeight * 0.35f))), graphics);
+                SketchRenderer.DrawLabel(string.Format(StringTable.GetString(111029), (object)this.FormatLength(this.baseMeasure.ToDisplayValue()), (object)this.FormatLengthWithUnit(Measurement2.MillimetersToInches(10f), false)), System.Drawing.Point.Add(location, new System.Drawing.Size((int)((double)this.barLayout.Thickness.ToAlternateValue() + (double)extent / 2.0), (int)Measurement2.ScaleUp(offset - lineHeight * 0.35f))), graphics);
             }
         }
         else if (alignedLeft)
@@ -227,7 +227,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
     internal virtual void DrawBaseLines(System.Drawing.Point upper, System.Drawing.Point lower, System.Drawing.Graphics graphics)
     {
-        ArrangementMode arrangement = this.Settings.Arrangement;
+        ArrangementMode arrangement = this.Settings.Kind;
         if (arrangement == ArrangementMode.Standard)
         {
             // Standard arrangement: the rise is 22.5% of the layout width times tan(20°), since
@@ -239,7 +239,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             return;
         }
         // Arrangements other than Standard and Stacked draw no base lines.
-        if (this.Settings.Arrangement != ArrangementMode.Stacked)
+        if (this.Settings.Kind != ArrangementMode.Stacked)
             return;
         // Stacked draws two wall-thickness lines, at 0.9 × DividerOffset and at DividerOffset
         // below the lower point. 0.899999976158142 is the float 0.9 widened to double.
@@ -257,7 +257,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
     /// </summary>
     private void DrawFrame(System.Drawing.Point upper, System.Drawing.Point lower, System.Drawing.Graphics graphics)
     {
-        switch (this.Settings.Order)
+        switch (this.Settings.Anchor)
         {
             case SortOrder.Single:
                 this.DrawSingleHanger(upper, lower, graphics);
@@ -269,7 +269,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 this.DrawBracketOutline(lower, graphics);
                 break;
             case SortOrder.Custom:
-                this.DrawCustomFrame(upper, lower, graphics);
+                this.DrawSpringSupport(upper, lower, graphics);
                 break;
             default:
                 throw new System.Exception(StringTable.GetString(111062));

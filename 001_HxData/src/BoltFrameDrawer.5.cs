@@ -16,11 +16,11 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
     /// </summary>
     internal virtual void DrawHangerBody(Point topPoint, Point barPoint, Graphics graphics, int boltCount)
     {
-        int offset = (int)this.Settings.xua.ToAlternateValue();
-        Rectangle upperStub = new Rectangle(Point.Add(barPoint, new Size((int)this.Geometry.Thickness.ToAlternateValue(), offset)), new Size((int)Measurement2.ScaleUp(0.5f), (int)this.Settings.xub.ToAlternateValue()));
+        int offset = (int)this.Settings.RightMargin.ToAlternateValue();
+        Rectangle upperStub = new Rectangle(Point.Add(barPoint, new Size((int)this.Geometry.Thickness.ToAlternateValue(), offset)), new Size((int)Measurement2.ScaleUp(0.5f), (int)this.Settings.SeparatorWidth.ToAlternateValue()));
         // For Single and Double stages there is no stub: its width becomes 0 so the upper bar
         // takes the full length.
-        if (this.Settings.xtv == Stage.Single || this.Settings.xtv == Stage.Double)
+        if (this.Settings.State == Stage.Single || this.Settings.State == Stage.Double)
         {
             upperStub.Width = 0;
         }
@@ -32,7 +32,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         // always span UpperGuideBarLength.
         Rectangle upperBar = new Rectangle(Point.Add(upperStub.Location, new Size(upperStub.Width, 0)), new Size((int)(this.Geometry.UpperGuideBarLength.ToAlternateValue() - upperStub.Width), upperStub.Height));
         graphics.DrawRectangle(Pens.Black, upperBar);
-        if (this.Settings.xtv == Stage.Double)
+        if (this.Settings.State == Stage.Double)
         {
             // The Double stage adds three horizontal lines at 0.25, 1.75 and 1.91 scaled units
             // below the bar top.
@@ -40,27 +40,27 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             graphics.DrawLine(Pens.Black, Point.Add(upperBar.Location, new Size(0, (int)Measurement2.ScaleUp(1.75f))), Point.Add(upperBar.Location, new Size(upperBar.Width, (int)Measurement2.ScaleUp(1.75f))));
             graphics.DrawLine(Pens.Black, Point.Add(upperBar.Location, new Size(0, (int)Measurement2.ScaleUp(1.91f))), Point.Add(upperBar.Location, new Size(upperBar.Width, (int)Measurement2.ScaleUp(1.91f))));
         }
-        if (this.Settings.xtj)
+        if (this.Settings.IsCompact)
         {
-            if (this.Settings.xtk == ExportFormat.Outline)
+            if (this.Settings.Layout == ExportFormat.Outline)
             {
                 // The outline strip is 3 scaled units shorter than the bar, and shorter again by
                 // xvc when a back post is drawn.
                 float stripWidth = upperBar.Width - Measurement2.ScaleUp(3f);
                 if (this.Geometry.DrawBackPost)
                 {
-                    stripWidth -= this.Settings.xvc.ToAlternateValue();
+                    stripWidth -= this.Settings.Inset.ToAlternateValue();
                 }
                 Rectangle strip = new Rectangle(Point.Add(upperStub.Location, new Size((int)Measurement2.ScaleUp(0.0625f), upperStub.Height)), new Size((int)stripWidth, (int)Measurement2.ScaleUp(1.5f)));
                 graphics.DrawRectangle(Pens.Black, strip);
                 graphics.DrawLine(Pens.Black, Point.Add(strip.Location, new Size(0, (int)Measurement2.ScaleUp(1.25f))), Point.Add(strip.Location, new Size(strip.Width, (int)Measurement2.ScaleUp(1.25f))));
             }
-            else if (this.Settings.xtk == ExportFormat.Detailed)
+            else if (this.Settings.Layout == ExportFormat.Detailed)
             {
                 float railLength = upperBar.Width - Measurement2.ConvertInchesToScaled(35f);
                 if (this.Geometry.DrawBackPost)
                 {
-                    railLength -= this.Settings.xvc.ToAlternateValue();
+                    railLength -= this.Settings.Inset.ToAlternateValue();
                 }
                 Measurement2 railHeight = new Measurement2(5f, DimensionUnit.Millimeters);
                 Measurement2 slotHeight = new Measurement2(35f, DimensionUnit.Millimeters);
@@ -92,7 +92,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         }
         if (this.Geometry.HasSpecialFrameType)
         {
-            if (this.Settings.xux == FlangeKind.Plate)
+            if (this.Settings.Mode == FlangeKind.Plate)
             {
                 if (!this.Geometry.DrawBackPost)
                 {
@@ -104,13 +104,13 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 }
                 // The plate overhangs the thickness by xuv on each side. It starts 2.5 scaled
                 // units above topPoint and is 4.75 tall.
-                Rectangle plate = new Rectangle(Point.Subtract(topPoint, new Size((int)this.Settings.xuv.ToAlternateValue(), (int)Measurement2.ScaleUp(2.5f))), new Size((int)(this.Geometry.Thickness.ToAlternateValue() + this.Settings.xuv.ToAlternateValue() * 2f), (int)Measurement2.ScaleUp(4.75f)));
+                Rectangle plate = new Rectangle(Point.Subtract(topPoint, new Size((int)this.Settings.LabelOffset.ToAlternateValue(), (int)Measurement2.ScaleUp(2.5f))), new Size((int)(this.Geometry.Thickness.ToAlternateValue() + this.Settings.LabelOffset.ToAlternateValue() * 2f), (int)Measurement2.ScaleUp(4.75f)));
                 // A negative xua places the bar above topPoint. The plate then grows by |xua| and
                 // shifts up by xua, so its top rises while its bottom edge stays where it was.
-                if (this.Settings.xua.ToDisplayValue() < 0f)
+                if (this.Settings.RightMargin.ToDisplayValue() < 0f)
                 {
-                    plate.Height += (int)Math.Abs(this.Settings.xua.ToAlternateValue());
-                    plate.Offset(0, (int)this.Settings.xua.ToAlternateValue());
+                    plate.Height += (int)Math.Abs(this.Settings.RightMargin.ToAlternateValue());
+                    plate.Offset(0, (int)this.Settings.RightMargin.ToAlternateValue());
                 }
                 // The fill is white before the outline so the plate hides the stub and bar lines
                 // already drawn beneath it. It must stay after the bar is drawn.
@@ -120,27 +120,27 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 if (boltCount == 1)
                 {
                     Point centerBolt = Point.Add(plate.Location, new Size((int)(plate.Width / 2f), (int)Measurement2.ScaleUp(1.75f)));
-                    this.Settings.xuw.svo(centerBolt, graphics);
+                    this.Settings.LabelScale.svo(centerBolt, graphics);
                 }
                 else if (boltCount == 2)
                 {
                     // Each bolt is centred in one of the two xuv overhangs beside the thickness.
-                    Point leftBolt = Point.Add(plate.Location, new Size((int)(this.Settings.xuv.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(1.75f)));
-                    this.Settings.xuw.svo(leftBolt, graphics);
-                    Point rightBolt = Point.Add(plate.Location, new Size((int)(plate.Width - this.Settings.xuv.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(1.75f)));
-                    this.Settings.xuw.svo(rightBolt, graphics);
+                    Point leftBolt = Point.Add(plate.Location, new Size((int)(this.Settings.LabelOffset.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(1.75f)));
+                    this.Settings.LabelScale.svo(leftBolt, graphics);
+                    Point rightBolt = Point.Add(plate.Location, new Size((int)(plate.Width - this.Settings.LabelOffset.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(1.75f)));
+                    this.Settings.LabelScale.svo(rightBolt, graphics);
                 }
             }
-            else if (this.Settings.xux == FlangeKind.Left)
+            else if (this.Settings.Mode == FlangeKind.Left)
             {
                 Measurement2 rise = new Measurement2(35f, DimensionUnit.Millimeters);
-                Measurement2 flangeHeight = this.Settings.xuy.Clone();
-                Measurement2 flangeDepth = this.Settings.xuz.Clone();
-                Rectangle flange = new Rectangle(Point.Subtract(topPoint, new Size(0, (int)rise.ToAlternateValue())), new Size((int)this.Settings.xuv.ToAlternateValue(), (int)flangeHeight.ToAlternateValue()));
-                if (this.Settings.xua.ToDisplayValue() < 0f)
+                Measurement2 flangeHeight = this.Settings.Margin.Clone();
+                Measurement2 flangeDepth = this.Settings.Radius.Clone();
+                Rectangle flange = new Rectangle(Point.Subtract(topPoint, new Size(0, (int)rise.ToAlternateValue())), new Size((int)this.Settings.LabelOffset.ToAlternateValue(), (int)flangeHeight.ToAlternateValue()));
+                if (this.Settings.RightMargin.ToDisplayValue() < 0f)
                 {
-                    flange.Height += (int)Math.Abs(this.Settings.xua.ToAlternateValue());
-                    flange.Offset(0, (int)this.Settings.xua.ToAlternateValue());
+                    flange.Height += (int)Math.Abs(this.Settings.RightMargin.ToAlternateValue());
+                    flange.Offset(0, (int)this.Settings.RightMargin.ToAlternateValue());
                 }
                 flange.Offset(-(int)flangeDepth.ToAlternateValue(), 0);
                 graphics.FillRectangle(Brushes.White, flange);
@@ -153,18 +153,18 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 graphics.DrawRectangle(Pens.Black, flange);
                 Measurement2 boltInset = new Measurement2(17f, DimensionUnit.Millimeters);
                 Point boltPoint = Point.Add(flange.Location, new Size((int)(boltInset.ToAlternateValue() + flangeDepth.ToAlternateValue()), (int)boltInset.ToAlternateValue()));
-                this.Settings.xuw.svo(boltPoint, graphics);
+                this.Settings.LabelScale.svo(boltPoint, graphics);
             }
-            else if (this.Settings.xux == FlangeKind.Right)
+            else if (this.Settings.Mode == FlangeKind.Right)
             {
                 Measurement2 rise = new Measurement2(35f, DimensionUnit.Millimeters);
-                Measurement2 flangeHeight = this.Settings.xuy.Clone();
-                Measurement2 flangeDepth = this.Settings.xuz.Clone();
-                Rectangle flange = new Rectangle(Point.Subtract(topPoint, new Size(0, (int)rise.ToAlternateValue())), new Size((int)this.Settings.xuv.ToAlternateValue(), (int)flangeHeight.ToAlternateValue()));
-                if (this.Settings.xua.ToDisplayValue() < 0f)
+                Measurement2 flangeHeight = this.Settings.Margin.Clone();
+                Measurement2 flangeDepth = this.Settings.Radius.Clone();
+                Rectangle flange = new Rectangle(Point.Subtract(topPoint, new Size(0, (int)rise.ToAlternateValue())), new Size((int)this.Settings.LabelOffset.ToAlternateValue(), (int)flangeHeight.ToAlternateValue()));
+                if (this.Settings.RightMargin.ToDisplayValue() < 0f)
                 {
-                    flange.Height += (int)Math.Abs(this.Settings.xua.ToAlternateValue());
-                    flange.Offset(0, (int)this.Settings.xua.ToAlternateValue());
+                    flange.Height += (int)Math.Abs(this.Settings.RightMargin.ToAlternateValue());
+                    flange.Offset(0, (int)this.Settings.RightMargin.ToAlternateValue());
                 }
                 graphics.FillRectangle(Brushes.White, flange);
                 graphics.DrawRectangle(Pens.Black, flange);
@@ -177,19 +177,19 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 graphics.DrawRectangle(Pens.Black, flangeLip);
                 Measurement2 boltInset = new Measurement2(17f, DimensionUnit.Millimeters);
                 Point boltPoint = Point.Add(flange.Location, new Size((int)boltInset.ToAlternateValue(), (int)boltInset.ToAlternateValue()));
-                this.Settings.xuw.svo(boltPoint, graphics);
+                this.Settings.LabelScale.svo(boltPoint, graphics);
             }
-            else if (this.Settings.xux == FlangeKind.Both)
+            else if (this.Settings.Mode == FlangeKind.Both)
             {
                 Measurement2 rise = new Measurement2(35f, DimensionUnit.Millimeters);
-                Measurement2 flangeHeight = this.Settings.xuy.Clone();
-                Measurement2 flangeDepth = this.Settings.xuz.Clone();
+                Measurement2 flangeHeight = this.Settings.Margin.Clone();
+                Measurement2 flangeDepth = this.Settings.Radius.Clone();
                 Measurement2 boltInset = new Measurement2(17f, DimensionUnit.Millimeters);
-                Rectangle flange = new Rectangle(Point.Subtract(topPoint, new Size((int)this.Settings.xuv.ToAlternateValue(), (int)rise.ToAlternateValue())), new Size((int)this.Settings.xuv.ToAlternateValue(), (int)flangeHeight.ToAlternateValue()));
-                if (this.Settings.xua.ToDisplayValue() < 0f)
+                Rectangle flange = new Rectangle(Point.Subtract(topPoint, new Size((int)this.Settings.LabelOffset.ToAlternateValue(), (int)rise.ToAlternateValue())), new Size((int)this.Settings.LabelOffset.ToAlternateValue(), (int)flangeHeight.ToAlternateValue()));
+                if (this.Settings.RightMargin.ToDisplayValue() < 0f)
                 {
-                    flange.Height += (int)Math.Abs(this.Settings.xua.ToAlternateValue());
-                    flange.Offset(0, (int)this.Settings.xua.ToAlternateValue());
+                    flange.Height += (int)Math.Abs(this.Settings.RightMargin.ToAlternateValue());
+                    flange.Offset(0, (int)this.Settings.RightMargin.ToAlternateValue());
                 }
                 graphics.FillRectangle(Brushes.White, flange);
                 graphics.DrawRectangle(Pens.Black, flange);
@@ -199,12 +199,12 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 graphics.FillRectangle(Brushes.White, flangeLip);
                 graphics.DrawRectangle(Pens.Black, flangeLip);
                 Point boltPoint = Point.Add(flange.Location, new Size((int)boltInset.ToAlternateValue(), (int)boltInset.ToAlternateValue()));
-                this.Settings.xuw.svo(boltPoint, graphics);
-                flange = new Rectangle(Point.Add(topPoint, new Size((int)this.Geometry.Thickness.ToAlternateValue(), -(int)rise.ToAlternateValue())), new Size((int)this.Settings.xuv.ToAlternateValue(), (int)flangeHeight.ToAlternateValue()));
-                if (this.Settings.xua.ToDisplayValue() < 0f)
+                this.Settings.LabelScale.svo(boltPoint, graphics);
+                flange = new Rectangle(Point.Add(topPoint, new Size((int)this.Geometry.Thickness.ToAlternateValue(), -(int)rise.ToAlternateValue())), new Size((int)this.Settings.LabelOffset.ToAlternateValue(), (int)flangeHeight.ToAlternateValue()));
+                if (this.Settings.RightMargin.ToDisplayValue() < 0f)
                 {
-                    flange.Height += (int)Math.Abs(this.Settings.xua.ToAlternateValue());
-                    flange.Offset(0, (int)this.Settings.xua.ToAlternateValue());
+                    flange.Height += (int)Math.Abs(this.Settings.RightMargin.ToAlternateValue());
+                    flange.Offset(0, (int)this.Settings.RightMargin.ToAlternateValue());
                 }
                 graphics.FillRectangle(Brushes.White, flange);
                 graphics.DrawRectangle(Pens.Black, flange);
@@ -214,11 +214,11 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 graphics.FillRectangle(Brushes.White, flangeLip);
                 graphics.DrawRectangle(Pens.Black, flangeLip);
                 boltPoint = Point.Add(flange.Location, new Size((int)(boltInset.ToAlternateValue() + flangeDepth.ToAlternateValue()), (int)boltInset.ToAlternateValue()));
-                this.Settings.xuw.svo(boltPoint, graphics);
+                this.Settings.LabelScale.svo(boltPoint, graphics);
             }
         }
         // The lower bar's top is xtz above the bottom of the height, and the bar is xtx tall.
-        Rectangle lowerBar = new Rectangle(Point.Add(barPoint, new Size((int)this.barLayout.Thickness.ToAlternateValue(), (int)(this.Geometry.Height.ToAlternateValue() - this.Settings.xtz.ToAlternateValue()))), new Size((int)this.Geometry.LowerGuideBarLength.ToAlternateValue(), (int)this.Settings.xtx.ToAlternateValue()));
+        Rectangle lowerBar = new Rectangle(Point.Add(barPoint, new Size((int)this.barLayout.Thickness.ToAlternateValue(), (int)(this.Geometry.Height.ToAlternateValue() - this.Settings.LeftMargin.ToAlternateValue()))), new Size((int)this.Geometry.LowerGuideBarLength.ToAlternateValue(), (int)this.Settings.ItemSpacing.ToAlternateValue()));
         graphics.DrawRectangle(Pens.Black, lowerBar);
     }
 
@@ -235,13 +235,13 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         dashedPen.DashPattern = dashPattern;
         // The bar width is the body width's display value less 2, taken as inches.
         Measurement2 barWidth = new Measurement2(this.bodyWidth.ToDisplayValue() - 2f, DimensionUnit.Inches);
-        int offset = (int)this.Settings.xua.ToAlternateValue();
+        int offset = (int)this.Settings.RightMargin.ToAlternateValue();
         if (this.barLayout.DrawBackPost)
         {
             Rectangle backPost = new Rectangle(barPoint, new Size((int)barWidth.ToAlternateValue(), offset));
             graphics.FillRectangle(Brushes.White, backPost);
             graphics.DrawRectangle(Pens.Black, backPost);
-            this.PaintBar(topPoint, graphics, barWidth, this.Settings.xua);
+            this.PaintBar(topPoint, graphics, barWidth, this.Settings.RightMargin);
         }
         if (this.barLayout.HasSpecialFrameType)
         {
@@ -271,20 +271,20 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
     /// </summary>
     internal virtual void DrawBracketOutline(Point origin, Graphics graphics)
     {
-        int offset = (int)this.Settings.xua.ToAlternateValue();
-        Rectangle upperBar = new Rectangle(Point.Add(origin, new Size((int)this.barLayout.Thickness.ToAlternateValue(), offset)), new Size((int)this.Geometry.UpperGuideBarLength.ToAlternateValue(), (int)this.Settings.xub.ToAlternateValue()));
+        int offset = (int)this.Settings.RightMargin.ToAlternateValue();
+        Rectangle upperBar = new Rectangle(Point.Add(origin, new Size((int)this.barLayout.Thickness.ToAlternateValue(), offset)), new Size((int)this.Geometry.UpperGuideBarLength.ToAlternateValue(), (int)this.Settings.SeparatorWidth.ToAlternateValue()));
         graphics.DrawRectangle(Pens.Black, upperBar);
-        Rectangle lowerBar = new Rectangle(Point.Add(origin, new Size((int)this.barLayout.Thickness.ToAlternateValue(), (int)(this.Geometry.Height.ToAlternateValue() - this.Settings.xtz.ToAlternateValue()))), new Size((int)this.Geometry.LowerGuideBarLength.ToAlternateValue(), (int)this.Settings.xtx.ToAlternateValue()));
+        Rectangle lowerBar = new Rectangle(Point.Add(origin, new Size((int)this.barLayout.Thickness.ToAlternateValue(), (int)(this.Geometry.Height.ToAlternateValue() - this.Settings.LeftMargin.ToAlternateValue()))), new Size((int)this.Geometry.LowerGuideBarLength.ToAlternateValue(), (int)this.Settings.ItemSpacing.ToAlternateValue()));
         graphics.DrawRectangle(Pens.Black, lowerBar);
     }
 
     internal virtual void DrawBackPostBar(Point topPoint, Point barPoint, Graphics graphics)
     {
         Measurement2 barWidth = new Measurement2(this.bodyWidth.ToDisplayValue() - 2f, DimensionUnit.Inches);
-        int offset = (int)this.Settings.xua.ToAlternateValue();
+        int offset = (int)this.Settings.RightMargin.ToAlternateValue();
         if (this.Geometry.DrawBackPost)
         {
-            this.PaintBar(topPoint, graphics, barWidth, this.Settings.xua);
+            this.PaintBar(topPoint, graphics, barWidth, this.Settings.RightMargin);
             // The post fills roughly the lower half of the offset band; for example, an offset of
             // 40 gives a top at 25 and a height of 16.
             Rectangle post = new Rectangle(Point.Add(barPoint, new Size((int)this.Geometry.Thickness.ToAlternateValue(), (int)(offset / 2f) + 5)), new Size((int)barWidth.ToAlternateValue(), (int)(offset / 2f) - 4));
@@ -309,22 +309,22 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         // own routine; Compact, Standard and RightSide are skipped here.
         if (!this.Geometry.DrawBackPost)
         {
-            if (this.Settings.xug == ChangerKind.Hanging || this.Settings.xug == ChangerKind.HangingDouble)
+            if (this.Settings.Direction == ChangerKind.Hanging || this.Settings.Direction == ChangerKind.HangingDouble)
             {
-                __n3750e03a0135a49769112a84(origin, graphics);
+                DrawFrameOutline(origin, graphics);
             }
-            else if (this.Settings.xug != ChangerKind.Compact && this.Settings.xug != ChangerKind.Standard && this.Settings.xug != ChangerKind.RightSide)
+            else if (this.Settings.Direction != ChangerKind.Compact && this.Settings.Direction != ChangerKind.Standard && this.Settings.Direction != ChangerKind.RightSide)
             {
                 DrawBaseSupports(origin, graphics);
             }
         }
-        this.PaintPhases(this.Settings.xta, origin, graphics);
+        this.PaintPhases(this.Settings.HeaderKind, origin, graphics);
         Rectangle movingFrame = new Rectangle(origin, new Size((int)this.barLayout.Width.ToAlternateValue(), (int)this.barLayout.MoveableFrameHeight.ToAlternateValue()));
         // The moving frame is lowered only for a positive xth; zero or negative leaves it at the
         // origin.
-        if (this.Settings.xth.ToNativeValue() > 0f)
+        if (this.Settings.TitleWidth.ToNativeValue() > 0f)
         {
-            movingFrame.Offset(0, (int)this.Settings.xth.ToAlternateValue());
+            movingFrame.Offset(0, (int)this.Settings.TitleWidth.ToAlternateValue());
         }
         // Left and Right flange symbols are drawn before the moving frame so the frame covers
         // them. Other special frame types draw theirs after the supports and marker, so it stays
@@ -332,7 +332,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         bool drawSymbolLast = this.Geometry.HasSpecialFrameType;
         if (drawSymbolLast)
         {
-            if (this.Settings.xux == FlangeKind.Left || this.Settings.xux == FlangeKind.Right)
+            if (this.Settings.Mode == FlangeKind.Left || this.Settings.Mode == FlangeKind.Right)
             {
                 drawSymbolLast = false;
                 this.DrawSymbol(origin, graphics, false);
@@ -341,13 +341,13 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         this.PaintFrame(movingFrame, graphics, false);
         this.DrawFrame(outline, graphics);
         // These kinds draw base supports after the frames so they appear on top of them.
-        if (this.Settings.xug == ChangerKind.Compact || this.Settings.xug == ChangerKind.Standard || this.Settings.xug == ChangerKind.None)
+        if (this.Settings.Direction == ChangerKind.Compact || this.Settings.Direction == ChangerKind.Standard || this.Settings.Direction == ChangerKind.None)
         {
             DrawBaseSupports(origin, graphics);
         }
-        else if (this.Settings.xug == ChangerKind.RightSide || this.Settings.xug == ChangerKind.LeftSide)
+        else if (this.Settings.Direction == ChangerKind.RightSide || this.Settings.Direction == ChangerKind.LeftSide)
         {
-            float markerX = this.Geometry.Width.ToAlternateValue() - this.Settings.xul.ToAlternateValue();
+            float markerX = this.Geometry.Width.ToAlternateValue() - this.Settings.TrackWidth.ToAlternateValue();
             this.DrawMarker(Point.Add(origin, new Size((int)markerX, (int)this.Geometry.Height.ToAlternateValue())), graphics);
         }
         if (drawSymbolLast)
@@ -356,35 +356,35 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         }
         this.DrawPlates(origin, graphics);
         DrawNuts(origin, graphics);
-        tce(origin, graphics);
+        DrawMounts(origin, graphics);
         // With a back post, the post is centred horizontally, xvd wide and xvb tall, with its
         // bottom on the assembly height. The method then returns before the spindle and nut.
         if (this.barLayout.DrawBackPost)
         {
-            Measurement2 postHeight = this.Settings.xvb.Clone();
-            Rectangle post = new Rectangle(Point.Add(origin, new Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.xvd.ToAlternateValue()) / 2f), (int)(this.Geometry.Height.ToAlternateValue() - postHeight.ToAlternateValue()))), new Size((int)this.Settings.xvd.ToAlternateValue(), (int)postHeight.ToAlternateValue()));
+            Measurement2 postHeight = this.Settings.Origin.Clone();
+            Rectangle post = new Rectangle(Point.Add(origin, new Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.Offset.ToAlternateValue()) / 2f), (int)(this.Geometry.Height.ToAlternateValue() - postHeight.ToAlternateValue()))), new Size((int)this.Settings.Offset.ToAlternateValue(), (int)postHeight.ToAlternateValue()));
             graphics.FillRectangle(Brushes.White, post);
             graphics.DrawRectangle(Pens.Black, post);
             // The centre marker needs Normal or High priority or sketch style 0, and is never
             // drawn for Suspended.
-            if (this.Settings.xva == Priority.Normal || this.Settings.xva == Priority.High || (int)SketchRenderer.SketchStyle == 0)
+            if (this.Settings.Style == Priority.Normal || this.Settings.Style == Priority.High || (int)SketchRenderer.SketchStyle == 0)
             {
-                if (this.Settings.xug != ChangerKind.Suspended)
+                if (this.Settings.Direction != ChangerKind.Suspended)
                 {
                     this.DrawMarker(Point.Add(origin, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f), (int)this.barLayout.Height.ToAlternateValue())), graphics);
                 }
             }
-            tcd(origin, graphics);
+            MeasureLabelSpacing(origin, graphics);
             return;
         }
         Point nutPoint;
         // The spindle is drawn only when xtw is false. Its top is xtz plus 0.5 scaled above the
         // bottom, and its height is reduced by the gap between the full and moving frame heights.
-        if (!this.Settings.xtw)
+        if (!this.Settings.IsExpanded)
         {
             float frameGap = this.Geometry.Height.ToAlternateValue() - this.Geometry.MoveableFrameHeight.ToAlternateValue();
             float spindleWidth = Measurement2.ScaleUp(1.5f);
-            float spindleHeight = this.Settings.xtz.ToAlternateValue() + Measurement2.ScaleUp(0.5f);
+            float spindleHeight = this.Settings.LeftMargin.ToAlternateValue() + Measurement2.ScaleUp(0.5f);
             nutPoint = Point.Add(origin, new Size((int)(this.Geometry.Width.ToAlternateValue() / 2f - spindleWidth / 2f), (int)(this.Geometry.Height.ToAlternateValue() - spindleHeight)));
             Rectangle spindle = new Rectangle(nutPoint, new Size((int)spindleWidth, (int)(spindleHeight - frameGap)));
             graphics.DrawRectangle(Pens.Black, spindle);
@@ -394,11 +394,11 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             spindle.Offset(0, 2);
             graphics.FillRectangle(Brushes.White, spindle);
         }
-        Size nutSize = new Size((int)this.Settings.xty.ToAlternateValue(), (int)this.Settings.xtx.ToAlternateValue());
+        Size nutSize = new Size((int)this.Settings.ButtonSize.ToAlternateValue(), (int)this.Settings.ItemSpacing.ToAlternateValue());
         // The nut is centred horizontally, its top is xtz above the bottom, and it is xty by xtx.
         // This replaces the spindle position.
-        nutPoint = Point.Add(origin, new Size((int)(this.Geometry.Width.ToAlternateValue() / 2f - nutSize.Width / 2f), (int)(this.Geometry.Height.ToAlternateValue() - this.Settings.xtz.ToAlternateValue())));
-        if (this.Settings.xtw)
+        nutPoint = Point.Add(origin, new Size((int)(this.Geometry.Width.ToAlternateValue() / 2f - nutSize.Width / 2f), (int)(this.Geometry.Height.ToAlternateValue() - this.Settings.LeftMargin.ToAlternateValue())));
+        if (this.Settings.IsExpanded)
         {
             // The shared Pens.Black cannot be modified, so it is cloned before its width is set to
             // 1.75.
@@ -410,6 +410,6 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         {
             graphics.DrawRectangle(Pens.Black, new Rectangle(nutPoint, nutSize));
         }
-        tcd(origin, graphics);
+        MeasureLabelSpacing(origin, graphics);
     }
 }

@@ -5,43 +5,43 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 
 	internal virtual void DrawFrameOutline(System.Drawing.Point a, System.Drawing.Graphics b)
 	{
-		SizeF c = new SizeF(Measurement2.ScaleUp(3f), this.Settings.xuo.ToAlternateValue());
+		SizeF c = new SizeF(Measurement2.ScaleUp(3f), this.Settings.ThumbHeight.ToAlternateValue());
 		// Centres the rectangle horizontally and sits its bottom edge on the geometry's bottom.
 		// The int casts truncate fractions.
 		Point d = Point.Add(a, new Size((int)((this.Geometry.Width.ToAlternateValue() - c.Width) / 2f), (int)(this.Geometry.Height.ToAlternateValue() - c.Height)));
 		Rectangle f = new Rectangle(d, c.ToSize());
 		Pen g = Pens.Black;
 		b.DrawRectangle(g, f);
-		c = new SizeF(Measurement2.ScaleUp(2.5f), Measurement2.ScaleUp(this.Settings.xuo.ToDisplayValue() - 0.25f));
+		c = new SizeF(Measurement2.ScaleUp(2.5f), Measurement2.ScaleUp(this.Settings.ThumbHeight.ToDisplayValue() - 0.25f));
 		d = Point.Add(a, new Size((int)((this.Geometry.Width.ToAlternateValue() - c.Width) / 2f), (int)(this.Geometry.Height.ToAlternateValue() - c.Height)));
 		f = new Rectangle(d, c.ToSize());
 		b.DrawRectangle(g, f);
 		// A Dual frame uses a centred box xuq wide. Otherwise the box spans the full width from
 		// the left edge.
-		if (this.Settings.xug == ChangerKind.Dual) {
-			c = new SizeF(this.Settings.xuq.ToAlternateValue(), this.Settings.xuj.ToAlternateValue() + this.Settings.xuh.ToAlternateValue());
+		if (this.Settings.Direction == ChangerKind.Dual) {
+			c = new SizeF(this.Settings.OverlayPosition.ToAlternateValue(), this.Settings.PlateHeight.ToAlternateValue() + this.Settings.PlateOffset.ToAlternateValue());
 			d = Point.Add(a, new Size((int)((this.Geometry.Width.ToAlternateValue() - c.Width) / 2f), (int)(this.Geometry.Height.ToAlternateValue() - c.Height)));
 		}
 		else {
-			c = new SizeF(this.Geometry.Width.ToAlternateValue(), this.Settings.xuj.ToAlternateValue() + this.Settings.xuh.ToAlternateValue());
+			c = new SizeF(this.Geometry.Width.ToAlternateValue(), this.Settings.PlateHeight.ToAlternateValue() + this.Settings.PlateOffset.ToAlternateValue());
 			d = Point.Add(a, new Size(0, (int)(this.Geometry.Height.ToAlternateValue() - c.Height)));
 		}
 		f = new Rectangle(d, c.ToSize());
 		b.DrawRectangle(g, f);
 		// The posts stand at h and width − h. For example, width 300 and xue 200 give h = 50, so
 		// the posts are at 50 and 250.
-		float h = (this.Geometry.Width.ToAlternateValue() - this.Settings.xue.ToAlternateValue()) / 2f;
+		float h = (this.Geometry.Width.ToAlternateValue() - this.Settings.FooterOffset.ToAlternateValue()) / 2f;
 		Point point = Point.Add(a, new Size((int)h, (int)this.Geometry.Height.ToAlternateValue()));
-		this.Settings.xuf.svo(Point.Subtract(point, new Size(0, (int)this.Settings.xud.ToAlternateValue())), b);
+		this.Settings.ScaleFactor.svo(Point.Subtract(point, new Size(0, (int)this.Settings.HeaderOffset.ToAlternateValue())), b);
 		Point k = Point.Add(a, new Size((int)(this.Geometry.Width.ToAlternateValue() - h), (int)this.Geometry.Height.ToAlternateValue()));
-		this.Settings.xuf.svo(Point.Subtract(k, new Size(0, (int)this.Settings.xud.ToAlternateValue())), b);
+		this.Settings.ScaleFactor.svo(Point.Subtract(k, new Size(0, (int)this.Settings.HeaderOffset.ToAlternateValue())), b);
 		// A Dual frame adds a second, inner pair of posts, spaced by xun and raised by xum.
-		if (this.Settings.xug == ChangerKind.Dual) {
-			h = (this.Geometry.Width.ToAlternateValue() - this.Settings.xun.ToAlternateValue()) / 2f;
+		if (this.Settings.Direction == ChangerKind.Dual) {
+			h = (this.Geometry.Width.ToAlternateValue() - this.Settings.ThumbWidth.ToAlternateValue()) / 2f;
 			point = Point.Add(a, new Size((int)h, (int)this.Geometry.Height.ToAlternateValue()));
-			this.Settings.xuf.svo(Point.Subtract(point, new Size(0, (int)this.Settings.xum.ToAlternateValue())), b);
+			this.Settings.ScaleFactor.svo(Point.Subtract(point, new Size(0, (int)this.Settings.TrackHeight.ToAlternateValue())), b);
 			k = Point.Add(a, new Size((int)(this.Geometry.Width.ToAlternateValue() - h), (int)this.Geometry.Height.ToAlternateValue()));
-			this.Settings.xuf.svo(Point.Subtract(k, new Size(0, (int)this.Settings.xum.ToAlternateValue())), b);
+			this.Settings.ScaleFactor.svo(Point.Subtract(k, new Size(0, (int)this.Settings.TrackHeight.ToAlternateValue())), b);
 		}
 	}
 
@@ -50,20 +50,20 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 			Glyph s = new Glyph(new Measurement2(barLayout.BoltSetItem.xvt.ToDisplayValue() * 0.5f, DimensionUnit.Millimeter));
 			// A Reversed order drops only the upper mark at 25% of xtq. The marks at 75% and near
 			// the bottom are still drawn.
-			if (this.Settings.xtu != SortOrder.Reversed) {
-				Point r = Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f), (int)(this.Settings.xtq.ToAlternateValue() * 0.25f)));
+			if (this.Settings.Anchor != SortOrder.Reversed) {
+				Point r = Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f), (int)(this.Settings.DefaultSize.ToAlternateValue() * 0.25f)));
 				s.svs(r, b);
 			}
-			s.svs(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f), (int)(this.Settings.xtq.ToAlternateValue() * 0.75f))), b);
-			s.svs(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xtq.ToAlternateValue() - barLayout.Thickness.ToAlternateValue() / 2f))), b);
+			s.svs(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f), (int)(this.Settings.DefaultSize.ToAlternateValue() * 0.75f))), b);
+			s.svs(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() - barLayout.Thickness.ToAlternateValue() / 2f))), b);
 		}
 		Glyph c = new Glyph(new Measurement2(barLayout.BoltSetItem.xvt.ToDisplayValue() * 0.75f, DimensionUnit.Millimeter));
 		// The two side bolts mirror each other, each xts plus half a bolt in from its edge.
-		c.svs(Point.Add(a, new Size((int)(this.Settings.xts.ToAlternateValue() + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xtq.ToAlternateValue() / 2f + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f))), b);
-		c.svs(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() - (this.Settings.xts.ToAlternateValue() + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f)), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xtq.ToAlternateValue() / 2f + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f))), b);
+		c.svs(Point.Add(a, new Size((int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() / 2f + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f))), b);
+		c.svs(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() - (this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f)), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() / 2f + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f))), b);
 		// The centre pair sits 3.75 scaled units either side of the midline.
-		c.svq(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f + Measurement2.ScaleUp(3.75f)), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xtq.ToAlternateValue() / 2f + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f))), b);
-		c.svq(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f - Measurement2.ScaleUp(3.75f)), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xtq.ToAlternateValue() / 2f + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f))), b);
+		c.svq(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f + Measurement2.ScaleUp(3.75f)), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() / 2f + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f))), b);
+		c.svq(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f - Measurement2.ScaleUp(3.75f)), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() / 2f + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f))), b);
 	}
 
 	protected void MeasureLabelSpacing(System.Drawing.Point a, System.Drawing.Graphics b) {
@@ -75,7 +75,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 	{
 		// Reach from the frame's side to the nozzle column, plus a margin of two scaled units. For
 		// example, width 200 and xus 120 give 100 − 60 = 40 before the margin.
-		float c = barLayout.Width.ToAlternateValue() / 2f - this.Settings.xus.ToAlternateValue() / 2f + Measurement2.ScaleUpInt(2);
+		float c = barLayout.Width.ToAlternateValue() / 2f - this.Settings.MarkerOffset.ToAlternateValue() / 2f + Measurement2.ScaleUpInt(2);
 		Measurement2 e = new Measurement2(c, DimensionUnit.Pixel);
 		Measurement2 f2 = new Measurement2(0f, DimensionUnit.Millimeter);
 		// Both top labels share the larger nominal size of A and D as their offset so they line
@@ -103,7 +103,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 
 			// Top nozzles are raised by xuu + xut and bottom ones by xuu only. A and B sit at the
 			// left column, and D and C mirror them at width minus that offset.
-			Point g = Point.Add(a, new Size((int)((barLayout.Width.ToAlternateValue() - this.Settings.xus.ToAlternateValue()) / 2f), (int)(barLayout.Height.ToAlternateValue() - (this.Settings.xuu.ToAlternateValue() + this.Settings.xut.ToAlternateValue()))));
+			Point g = Point.Add(a, new Size((int)((barLayout.Width.ToAlternateValue() - this.Settings.MarkerOffset.ToAlternateValue()) / 2f), (int)(barLayout.Height.ToAlternateValue() - (this.Settings.TickOffset.ToAlternateValue() + this.Settings.TickSize.ToAlternateValue()))));
 			if (barLayout.MountA.IsElbow) {
 				barLayout.MountA.DrawSlipOnSymbol(BoltSide.Top, g, b);
 			}
@@ -123,7 +123,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 				barLayout.MountD.Length = new Measurement2(e.ToAlternateValue() - barLayout.MountD.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Pixel);
 			}
 
-			Point g = Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() - (barLayout.Width.ToAlternateValue() - this.Settings.xus.ToAlternateValue()) / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue() - this.Settings.xut.ToAlternateValue())));
+			Point g = Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() - (barLayout.Width.ToAlternateValue() - this.Settings.MarkerOffset.ToAlternateValue()) / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue())));
 			if (barLayout.MountD.IsElbow) {
 				barLayout.MountD.DrawWeldNeckSymbol(BoltSide.Top, g, b);
 			}
@@ -157,7 +157,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 				barLayout.MountB.Length = new Measurement2(e.ToAlternateValue() - barLayout.MountB.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Pixel);
 			}
 
-			Point g = Point.Add(a, new Size((int)((barLayout.Width.ToAlternateValue() - this.Settings.xus.ToAlternateValue()) / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue())));
+			Point g = Point.Add(a, new Size((int)((barLayout.Width.ToAlternateValue() - this.Settings.MarkerOffset.ToAlternateValue()) / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue())));
 			if (barLayout.MountB.IsElbow) {
 				barLayout.MountB.DrawSlipOnSymbol(BoltSide.Bottom, g, b);
 			}
@@ -174,7 +174,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 				barLayout.MountC.Length = new Measurement2(e.ToAlternateValue() - barLayout.MountC.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Pixel);
 			}
 
-			Point g = Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() - (barLayout.Width.ToAlternateValue() - this.Settings.xus.ToAlternateValue()) / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue())));
+			Point g = Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() - (barLayout.Width.ToAlternateValue() - this.Settings.MarkerOffset.ToAlternateValue()) / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue())));
 			if (barLayout.MountC.IsElbow) {
 				barLayout.MountC.DrawWeldNeckSymbol(BoltSide.Bottom, g, b);
 			}

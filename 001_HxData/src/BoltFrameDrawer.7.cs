@@ -4,7 +4,7 @@ using System.Drawing;
 public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 {
 	/// <summary>
-	/// Draws the outline for the kind in Settings.xux. PRESURSITE_SIMPLEX, PRESURSITE_VANNE and
+	/// Draws the outline for the kind in Settings.Mode. PRESURSITE_SIMPLEX, PRESURSITE_VANNE and
 	/// TUBULAIRE_RADIANT return after their own shape. MINIT_BRULEUR, VANNE_MIMIQUE and DDGM run on
 	/// to the leg-and-body shape at the end. Any other non-default kind gets only the open box from
 	/// the first block.
@@ -13,13 +13,13 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 	{
 		// This block runs for every non-default kind, including those drawn again below, so its
 		// box lies underneath their shapes.
-		if (this.Settings.xux != default(FlangeKind))
+		if (this.Settings.Mode != default(FlangeKind))
 		{
-			float initialArcHeight = this.Settings.xua.ToAlternateValue();
-			float num = this.Settings.xuc.ToAlternateValue() + Measurement2.ScaleUp(0.5f);
-			float num2 = this.Settings.xub.ToAlternateValue() + this.Settings.xua.ToAlternateValue();
+			float initialArcHeight = this.Settings.RightMargin.ToAlternateValue();
+			float num = this.Settings.SeparatorHeight.ToAlternateValue() + Measurement2.ScaleUp(0.5f);
+			float num2 = this.Settings.SeparatorWidth.ToAlternateValue() + this.Settings.RightMargin.ToAlternateValue();
 			SizeF size2 = new SizeF(num, num2);
-			if (this.Settings.xtj && this.Settings.xtk == ExportFormat.NOT_SHUNTED)
+			if (this.Settings.IsCompact && this.Settings.Layout == ExportFormat.NOT_SHUNTED)
 			{
 				size2.Height += Measurement2.ScaleUp(1.75f);
 			}
@@ -44,7 +44,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 			b.FillRectangle(Brushes.White, rectangle3);
 			// The tab positions below read rectangle3 after it was narrowed and raised, so
 			// changing those two steps moves the tabs too.
-			if (this.Settings.xtj && this.Settings.xtk == ExportFormat.NOT_SHUNTED)
+			if (this.Settings.IsCompact && this.Settings.Layout == ExportFormat.NOT_SHUNTED)
 			{
 				Size size = new Size((int)Measurement2.ScaleUp(0.75f), (int)Measurement2.ScaleUp(0.5f));
 				Point point = Point.Subtract(new Point(rectangle3.Left, rectangle3.Bottom), new Size(0, (int)Measurement2.ScaleUp(1.35f)));
@@ -63,33 +63,33 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 				b.FillRectangle(Brushes.White, rectangle);
 			}
 		}
-		if (this.Settings.xux == FlangeKind.PRESURSITE_SIMPLEX)
+		if (this.Settings.Mode == FlangeKind.PRESURSITE_SIMPLEX)
 		{
 			float num7 = 0.5f;
-			float num8 = this.Settings.xuc.ToAlternateValue() / 2f + Measurement2.ScaleUp(num7);
+			float num8 = this.Settings.SeparatorHeight.ToAlternateValue() / 2f + Measurement2.ScaleUp(num7);
 			int num9 = (int)Measurement2.ScaleUp(0.0625f);
-			float num2 = this.Settings.xua.ToAlternateValue();
+			float num2 = this.Settings.RightMargin.ToAlternateValue();
 			// A zero xua takes the else branch, so the markers sit at -ScaleUp(1) rather than
 			// -ScaleUp(0.75).
 			if (num2 > 0f)
 			{
-				this.Settings.xuw.svp(true, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + num8 + num9), -(int)Measurement2.ScaleUp(0.75f))), b);
-				this.Settings.xuw.svo(false, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - num8 - num9), -(int)Measurement2.ScaleUp(0.75f))), b);
+				this.Settings.LabelScale.svp(true, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + num8 + num9), -(int)Measurement2.ScaleUp(0.75f))), b);
+				this.Settings.LabelScale.svo(false, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - num8 - num9), -(int)Measurement2.ScaleUp(0.75f))), b);
 			}
 			else
 			{
-				this.Settings.xuw.svp(true, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + num8 + num9), -(int)(Measurement2.ScaleUp(1f) + Math.Abs(num2)))), b);
-				this.Settings.xuw.svo(false, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - num8 - num9), -(int)(Measurement2.ScaleUp(1f) + Math.Abs(num2)))), b);
+				this.Settings.LabelScale.svp(true, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + num8 + num9), -(int)(Measurement2.ScaleUp(1f) + Math.Abs(num2)))), b);
+				this.Settings.LabelScale.svo(false, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - num8 - num9), -(int)(Measurement2.ScaleUp(1f) + Math.Abs(num2)))), b);
 			}
 			if (num2 > 0f)
 			{
-				b.DrawRectangle(Pens.Black, new Rectangle(Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - this.Settings.xuc.ToAlternateValue() / 2f), -(int)Measurement2.ScaleUp(1.375f))), new Size((int)this.Settings.xuc.ToAlternateValue(), (int)Measurement2.ScaleUp(0.75f))));
+				b.DrawRectangle(Pens.Black, new Rectangle(Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - this.Settings.SeparatorHeight.ToAlternateValue() / 2f), -(int)Measurement2.ScaleUp(1.375f))), new Size((int)this.Settings.SeparatorHeight.ToAlternateValue(), (int)Measurement2.ScaleUp(0.75f))));
 			}
 			else
 			{
-				b.DrawRectangle(Pens.Black, new Rectangle(Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - this.Settings.xuc.ToAlternateValue() / 2f), -(int)(Measurement2.ScaleUp(1.375f) + Math.Abs(num2)))), new Size((int)this.Settings.xuc.ToAlternateValue(), (int)Measurement2.ScaleUp(0.75f))));
+				b.DrawRectangle(Pens.Black, new Rectangle(Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - this.Settings.SeparatorHeight.ToAlternateValue() / 2f), -(int)(Measurement2.ScaleUp(1.375f) + Math.Abs(num2)))), new Size((int)this.Settings.SeparatorHeight.ToAlternateValue(), (int)Measurement2.ScaleUp(0.75f))));
 			}
-			Rectangle rectangle3 = new Rectangle(Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - this.Settings.xuc.ToAlternateValue() / 2f), -(int)Measurement2.ScaleUp(1.75f))), new Size((int)this.Settings.xuc.ToAlternateValue(), (int)Measurement2.ScaleUp(2f)));
+			Rectangle rectangle3 = new Rectangle(Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - this.Settings.SeparatorHeight.ToAlternateValue() / 2f), -(int)Measurement2.ScaleUp(1.75f))), new Size((int)this.Settings.SeparatorHeight.ToAlternateValue(), (int)Measurement2.ScaleUp(2f)));
 			if (num2 < 0f)
 			{
 				rectangle3.Offset(0, (int)num2);
@@ -114,9 +114,9 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 			b.DrawRectangle(Pens.Black, rectangle2);
 			return;
 		}
-		if (this.Settings.xux == FlangeKind.PRESURSITE_VANNE)
+		if (this.Settings.Mode == FlangeKind.PRESURSITE_VANNE)
 		{
-			Rectangle rectangle4 = new Rectangle(Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - (this.Settings.xuc.ToAlternateValue() + Measurement2.ScaleUp(0.5f)) / 2f), (int)(this.Settings.xua.ToAlternateValue() - this.Settings.xub.ToAlternateValue() / 2f - Measurement2.ScaleUp(0.25f)))), new Size((int)(this.Settings.xuc.ToAlternateValue() + Measurement2.ScaleUp(0.5f)), (int)Measurement2.ScaleUp(2f)));
+			Rectangle rectangle4 = new Rectangle(Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - (this.Settings.SeparatorHeight.ToAlternateValue() + Measurement2.ScaleUp(0.5f)) / 2f), (int)(this.Settings.RightMargin.ToAlternateValue() - this.Settings.SeparatorWidth.ToAlternateValue() / 2f - Measurement2.ScaleUp(0.25f)))), new Size((int)(this.Settings.SeparatorHeight.ToAlternateValue() + Measurement2.ScaleUp(0.5f)), (int)Measurement2.ScaleUp(2f)));
 			// Both inflates are by the same scaled 0.25. The inner box therefore ends exactly on
 			// the outer box's bottom line: it drops 3k from the top and loses 4k of height.
 			rectangle4.Inflate(0, -(int)Measurement2.ScaleUp(0.25f));
@@ -151,11 +151,11 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 			b.DrawLine(Pens.Black, new Point(rectangle5.Left, rectangle5.Bottom), new Point(rectangle6.Right, rectangle6.Bottom));
 			return;
 		}
-		if (this.Settings.xux == FlangeKind.TUBULAIRE_RADIANT)
+		if (this.Settings.Mode == FlangeKind.TUBULAIRE_RADIANT)
 		{
 			Rectangle rectangle3 = new Rectangle(a, new Size((int)Measurement2.ScaleUp(0.75f), (int)Measurement2.ScaleUp(1.18f)));
 			// The bottom of this box lands at a.Y + xua.
-			rectangle3.Offset((int)(this.barLayout.Width.ToAlternateValue() / 2f - rectangle3.Width / 2f), (int)(this.Settings.xua.ToAlternateValue() - rectangle3.Height));
+			rectangle3.Offset((int)(this.barLayout.Width.ToAlternateValue() / 2f - rectangle3.Width / 2f), (int)(this.Settings.RightMargin.ToAlternateValue() - rectangle3.Height));
 			b.DrawRectangle(Pens.Black, rectangle3);
 			float ig = 0.2f;
 			Size size3 = new Size((int)Measurement2.ScaleUp(0.375f), (int)Measurement2.ScaleUp(1f));
@@ -168,27 +168,27 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 			return;
 		}
 		// Only these three kinds reach the shape below. Every other kind draws nothing more.
-		if (this.Settings.xux != FlangeKind.MINIT_BRULEUR && this.Settings.xux != FlangeKind.VANNE_MIMIQUE && this.Settings.xux != FlangeKind.DDGM)
+		if (this.Settings.Mode != FlangeKind.MINIT_BRULEUR && this.Settings.Mode != FlangeKind.VANNE_MIMIQUE && this.Settings.Mode != FlangeKind.DDGM)
 		{
 			return;
 		}
 		Measurement2 depth = new Measurement2(35f, DimensionUnit.BLANC);
-		Measurement2 legHeight = this.Settings.xuy.Clone();
-		Measurement2 legWidth = this.Settings.xuz.Clone();
+		Measurement2 legHeight = this.Settings.Margin.Clone();
+		Measurement2 legWidth = this.Settings.Radius.Clone();
 		new Measurement2(17f, DimensionUnit.BLANC);
 		// This is the centre-to-outer-edge distance of the inner legs. The outer legs of width xuv
 		// sit further out, beyond the num11 gap.
-		float num10 = this.Settings.xuc.ToAlternateValue() / 2f + legWidth.ToAlternateValue();
+		float num10 = this.Settings.SeparatorHeight.ToAlternateValue() / 2f + legWidth.ToAlternateValue();
 		int num11 = (int)Measurement2.ConvertInchesToScaled(5f);
-		float num12 = this.Settings.xua.ToAlternateValue();
-		Rectangle body = new Rectangle(Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - this.Settings.xuc.ToAlternateValue() / 2f), -(int)depth.ToAlternateValue())), new Size((int)this.Settings.xuc.ToAlternateValue(), (int)Measurement2.ConvertInchesToScaled(40f)));
+		float num12 = this.Settings.RightMargin.ToAlternateValue();
+		Rectangle body = new Rectangle(Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - this.Settings.SeparatorHeight.ToAlternateValue() / 2f), -(int)depth.ToAlternateValue())), new Size((int)this.Settings.SeparatorHeight.ToAlternateValue(), (int)Measurement2.ConvertInchesToScaled(40f)));
 		// A negative xua only moves the body up. The legs below are also stretched by |xua| so
 		// that their bottoms stay in place.
 		if (num12 < 0f)
 		{
 			body.Offset(0, (int)num12);
 		}
-		Rectangle leg = new Rectangle(Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - num10 - num11 - this.Settings.xuv.ToAlternateValue()), -(int)depth.ToAlternateValue())), new Size((int)this.Settings.xuv.ToAlternateValue(), (int)legHeight.ToAlternateValue()));
+		Rectangle leg = new Rectangle(Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - num10 - num11 - this.Settings.LabelOffset.ToAlternateValue()), -(int)depth.ToAlternateValue())), new Size((int)this.Settings.LabelOffset.ToAlternateValue(), (int)legHeight.ToAlternateValue()));
 		if (num12 < 0f)
 		{
 			leg.Height += (int)Math.Abs(num12);
@@ -203,17 +203,17 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 		b.DrawRectangle(Pens.Black, leg);
 		// MINIT_BRULEUR gets markers only when c is false, VANNE_MIMIQUE only when c is true, and
 		// DDGM always gets them.
-		if ((!c && this.Settings.xux == FlangeKind.MINIT_BRULEUR) || (c && this.Settings.xux == FlangeKind.VANNE_MIMIQUE) || this.Settings.xux == FlangeKind.DDGM)
+		if ((!c && this.Settings.Mode == FlangeKind.MINIT_BRULEUR) || (c && this.Settings.Mode == FlangeKind.VANNE_MIMIQUE) || this.Settings.Mode == FlangeKind.DDGM)
 		{
 			if (num12 > 0f)
 			{
-				this.Settings.xuw.svp(true, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + num10 + num11), -(int)Measurement2.ScaleUp(0.75f))), b);
-				this.Settings.xuw.svo(false, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - num10 - num11), -(int)Measurement2.ScaleUp(0.75f))), b);
+				this.Settings.LabelScale.svp(true, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + num10 + num11), -(int)Measurement2.ScaleUp(0.75f))), b);
+				this.Settings.LabelScale.svo(false, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - num10 - num11), -(int)Measurement2.ScaleUp(0.75f))), b);
 			}
 			else
 			{
-				this.Settings.xuw.svp(true, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + num10 + num11), -(int)(Measurement2.ScaleUp(1f) + Math.Abs(num12)))), b);
-				this.Settings.xuw.svo(false, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - num10 - num11), -(int)(Measurement2.ScaleUp(1f) + Math.Abs(num12)))), b);
+				this.Settings.LabelScale.svp(true, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + num10 + num11), -(int)(Measurement2.ScaleUp(1f) + Math.Abs(num12)))), b);
+				this.Settings.LabelScale.svo(false, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - num10 - num11), -(int)(Measurement2.ScaleUp(1f) + Math.Abs(num12)))), b);
 			}
 		}
 		// The body is drawn after the outer legs and markers but before the inner legs, and that
@@ -239,23 +239,23 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 	/// </summary>
 	internal virtual void DrawMarkers(Point a, Graphics b)
 	{
-		Measurement2 gap = new Measurement2(this.Settings.xuu.ToDisplayValue() - this.Settings.xtq.ToDisplayValue(), DimensionUnit.AFFICHAGE);
+		Measurement2 gap = new Measurement2(this.Settings.TickOffset.ToDisplayValue() - this.Settings.DefaultSize.ToDisplayValue(), DimensionUnit.AFFICHAGE);
 		// The strip's height is positive only while xut exceeds 2.5 × gap. For example, with
 		// height 300, xuu 20, xut 100 and gap 10, the strip runs from 192 to 267 and the vertical
 		// line from 194 to 266.
-		b.FillRectangle(Brushes.White, new Rectangle(Point.Add(a, new Size(-1, (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue() - this.Settings.xut.ToAlternateValue() + 1.25f * gap.ToAlternateValue()))), new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.Settings.xut.ToAlternateValue() - 2.5f * gap.ToAlternateValue()))));
-		Point point = Point.Add(a, new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue() - this.Settings.xut.ToAlternateValue() + 1.4f * gap.ToAlternateValue())));
-		Point point2 = Point.Add(a, new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue() - 1.4f * gap.ToAlternateValue())));
+		b.FillRectangle(Brushes.White, new Rectangle(Point.Add(a, new Size(-1, (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.25f * gap.ToAlternateValue()))), new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.Settings.TickSize.ToAlternateValue() - 2.5f * gap.ToAlternateValue()))));
+		Point point = Point.Add(a, new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.4f * gap.ToAlternateValue())));
+		Point point2 = Point.Add(a, new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - 1.4f * gap.ToAlternateValue())));
 		b.DrawLine(Pens.Black, point, point2);
 		// The slanted lines join the frame edge, inset by 1.25 × gap, to the ends of the vertical
 		// line, inset by 1.4 × gap.
-		b.DrawLine(Pens.Black, Point.Add(a, new Size(0, (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue() - this.Settings.xut.ToAlternateValue() + 1.25f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue() - this.Settings.xut.ToAlternateValue() + 1.4f * gap.ToAlternateValue()))));
-		b.DrawLine(Pens.Black, Point.Add(a, new Size(0, (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue() - 1.25f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue() - 1.4f * gap.ToAlternateValue()))));
+		b.DrawLine(Pens.Black, Point.Add(a, new Size(0, (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.25f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.4f * gap.ToAlternateValue()))));
+		b.DrawLine(Pens.Black, Point.Add(a, new Size(0, (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - 1.25f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - 1.4f * gap.ToAlternateValue()))));
 		// The +2 shifts the right strip inward, so it does not cover the mirrored vertical line at
 		// width - 1.5 × xvt.
-		b.FillRectangle(Brushes.White, new Rectangle(Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f + 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue() - this.Settings.xut.ToAlternateValue() + 1.25f * gap.ToAlternateValue()))), new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.Settings.xut.ToAlternateValue() - 2.5f * gap.ToAlternateValue()))));
-		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue() - this.Settings.xut.ToAlternateValue() + 1.4f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue() - 1.4f * gap.ToAlternateValue()))));
-		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)this.barLayout.Width.ToAlternateValue(), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue() - this.Settings.xut.ToAlternateValue() + 1.25f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue() - this.Settings.xut.ToAlternateValue() + 1.4f * gap.ToAlternateValue()))));
-		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)this.barLayout.Width.ToAlternateValue(), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue() - 1.25f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.xuu.ToAlternateValue() - 1.4f * gap.ToAlternateValue()))));
+		b.FillRectangle(Brushes.White, new Rectangle(Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f + 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.25f * gap.ToAlternateValue()))), new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.Settings.TickSize.ToAlternateValue() - 2.5f * gap.ToAlternateValue()))));
+		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.4f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - 1.4f * gap.ToAlternateValue()))));
+		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)this.barLayout.Width.ToAlternateValue(), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.25f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.4f * gap.ToAlternateValue()))));
+		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)this.barLayout.Width.ToAlternateValue(), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - 1.25f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - 1.4f * gap.ToAlternateValue()))));
 	}
 }

@@ -84,7 +84,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 			Measurement2 hookSize;
 			Rectangle leftBlank;
 			Rectangle rightBlank;
-			hookSize = this.Settings.xtl.Clone();
+			hookSize = this.Settings.ContentWidth.Clone();
 			leftBlank = new Rectangle(System.Drawing.Point.Subtract(location, new Size(1, 1)), new Size((int) (this.Geometry.Width.ToAlternateValue() * 0.2f), (int) hookSize.ToAlternateValue()));
 			graphics.FillRectangle(System.Drawing.Brushes.White, leftBlank);
 			// The extra 5 pixels make the right blank run past the frame's right edge.
@@ -126,7 +126,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 	internal virtual void PaintMarker(System.Drawing.Point location, System.Drawing.Graphics graphics, bool showDetail)
 	{
 		// Nothing is drawn for any other xtb mode.
-		if (this.Settings.xtb == ArrangementMode.Hooked)
+		if (this.Settings.FooterKind == ArrangementMode.Hooked)
 		{
 			float depth;
 			float top;
@@ -143,7 +143,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 			Point rightBottom;
 			
 			
-			depth = this.Settings.xtm.ToAlternateValue();
+			depth = this.Settings.ContentHeight.ToAlternateValue();
 			top = this.Geometry.Height.ToAlternateValue() - depth;
 			width = this.Geometry.Width.ToAlternateValue();
 			margin = width * 0.2f;
@@ -170,7 +170,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 			}
 
 			
-			if (this.Geometry.Height.ToAlternateValue() - (this.Geometry.MoveableFrameHeight.ToAlternateValue() + this.Settings.xth.ToAlternateValue()) < depth)
+			if (this.Geometry.Height.ToAlternateValue() - (this.Geometry.MoveableFrameHeight.ToAlternateValue() + this.Settings.TitleWidth.ToAlternateValue()) < depth)
 			{
 				float available;
 				Point cutLeft;
@@ -181,11 +181,11 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 				// shift on each side so its ends land on the slanted sides. Example: depth 40,
 				// inset 10, available 30 gives shift 10*10/40 = 2.5, so the cut starts at inset
 				// 7.5.
-				available = this.Geometry.Height.ToAlternateValue() - (this.Geometry.MoveableFrameHeight.ToAlternateValue() + this.Settings.xth.ToAlternateValue());
-				top = this.Geometry.MoveableFrameHeight.ToAlternateValue() + this.Settings.xth.ToAlternateValue();
+				available = this.Geometry.Height.ToAlternateValue() - (this.Geometry.MoveableFrameHeight.ToAlternateValue() + this.Settings.TitleWidth.ToAlternateValue());
+				top = this.Geometry.MoveableFrameHeight.ToAlternateValue() + this.Settings.TitleWidth.ToAlternateValue();
 				angle = Math.Atan((double) (inset / depth));
 				shift = (depth - available) * Math.Tan(angle);
-				cutLeft = System.Drawing.Point.Add(location, new SizeF(margin + (float) (inset - shift), this.Geometry.MoveableFrameHeight.ToAlternateValue() + this.Settings.xth.ToAlternateValue()).ToSize());
+				cutLeft = System.Drawing.Point.Add(location, new SizeF(margin + (float) (inset - shift), this.Geometry.MoveableFrameHeight.ToAlternateValue() + this.Settings.TitleWidth.ToAlternateValue()).ToSize());
 				cutRight = System.Drawing.Point.Add(cutLeft, new SizeF(span + (float) (shift * 2), 0).ToSize());
 				graphics.DrawLine(System.Drawing.Pens.Black, cutLeft, cutRight);
 				// After this, top + depth equals the frame height, as it does when nothing is cut,
@@ -201,7 +201,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 				Rectangle post;
 				
 				
-				postWidth = this.Settings.xvd.ToAlternateValue();
+				postWidth = this.Settings.Offset.ToAlternateValue();
 				center = width / 2;
 				post = new Rectangle(System.Drawing.Point.Add(location, new SizeF(center - postWidth / 2, top).ToSize()), new SizeF(postWidth, depth).ToSize());
 				graphics.DrawRectangle(System.Drawing.Pens.Black, post);
@@ -209,14 +209,14 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 			else
 			{
 				// A hinge is drawn only for these two changer kinds, centred at xul.
-				if (this.Settings.xug == ChangerKind.GeometryLine_Horizontal_Continuous_Vertical_Hinged || this.Settings.xug == ChangerKind.GeometryLine_Vertical_Continuous_Horizontal_Hinged)
+				if (this.Settings.Direction == ChangerKind.GeometryLine_Horizontal_Continuous_Vertical_Hinged || this.Settings.Direction == ChangerKind.GeometryLine_Vertical_Continuous_Horizontal_Hinged)
 				{
 					float hingeWidth;
 					Rectangle hinge;
 					
 					
-					hingeWidth = this.Settings.xuk.ToAlternateValue();
-					hinge = new Rectangle(System.Drawing.Point.Add(location, new SizeF(this.Settings.xul.ToAlternateValue() - hingeWidth / 2, top).ToSize()), new SizeF(hingeWidth, depth).ToSize());
+					hingeWidth = this.Settings.LeftPadding.ToAlternateValue();
+					hinge = new Rectangle(System.Drawing.Point.Add(location, new SizeF(this.Settings.TrackWidth.ToAlternateValue() - hingeWidth / 2, top).ToSize()), new SizeF(hingeWidth, depth).ToSize());
 					graphics.DrawRectangle(System.Drawing.Pens.Black, hinge);
 				}
 			}

@@ -10,24 +10,24 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 	/// </summary>
 	private void DrawMarker(System.Drawing.Point origin, System.Drawing.Graphics graphics)
 	{
-		float height = this.Settings.MarkerHeight.ToAlternateValue();
+		float height = this.Settings.LeftMargin.ToAlternateValue();
 		// Prediction changers use their own marker height. Every other kind keeps MarkerHeight.
-		if (this.Settings.ChangerType == ChangerKind.Prediction)
+		if (this.Settings.Direction == ChangerKind.Prediction)
 		{
-			height = this.Settings.PredictionMarkerHeight.ToAlternateValue();
+			height = this.Settings.PlateHeight.ToAlternateValue();
 		}
 		// The top-left corner is half the width left of the origin and the full height above it.
 		// Example: width 10, height 30, base 5 gives a 10×35 box whose corner is at (-5, -35) from
 		// the origin.
-		System.Drawing.Rectangle body = new System.Drawing.Rectangle(System.Drawing.Point.Add(origin, new System.Drawing.Size(-(int)(this.Settings.MarkerWidth.ToAlternateValue() / 2f), -(int)(height + this.Settings.MarkerBaseHeight.ToAlternateValue()))), new System.Drawing.Size((int)this.Settings.MarkerWidth.ToAlternateValue(), (int)(height + this.Settings.MarkerBaseHeight.ToAlternateValue())));
+		System.Drawing.Rectangle body = new System.Drawing.Rectangle(System.Drawing.Point.Add(origin, new System.Drawing.Size(-(int)(this.Settings.LeftPadding.ToAlternateValue() / 2f), -(int)(height + this.Settings.PlateOffset.ToAlternateValue()))), new System.Drawing.Size((int)this.Settings.LeftPadding.ToAlternateValue(), (int)(height + this.Settings.PlateOffset.ToAlternateValue())));
 		// The white fill hides lines drawn earlier under the marker. It must come before the
 		// outline, or it would paint over it.
 		graphics.FillRectangle(System.Drawing.Brushes.White, body);
 		graphics.DrawRectangle(System.Drawing.Pens.Black, body);
 		// This line splits the base band from the body, MarkerBaseHeight above the origin.
-		graphics.DrawLine(System.Drawing.Pens.Black, System.Drawing.Point.Add(origin, new System.Drawing.Size(-(int)(this.Settings.MarkerWidth.ToAlternateValue() / 2f), -(int)this.Settings.MarkerBaseHeight.ToAlternateValue())), System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.Settings.MarkerWidth.ToAlternateValue() / 2f), -(int)this.Settings.MarkerBaseHeight.ToAlternateValue())));
+		graphics.DrawLine(System.Drawing.Pens.Black, System.Drawing.Point.Add(origin, new System.Drawing.Size(-(int)(this.Settings.LeftPadding.ToAlternateValue() / 2f), -(int)this.Settings.PlateOffset.ToAlternateValue())), System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.Settings.LeftPadding.ToAlternateValue() / 2f), -(int)this.Settings.PlateOffset.ToAlternateValue())));
 		// The glyph is painted last so it sits on top of the filled body.
-		this.Settings.MarkerGlyph.Paint(System.Drawing.Point.Subtract(origin, new System.Drawing.Size(0, (int)this.Settings.MarkerGlyphOffset.ToAlternateValue())), graphics);
+		this.Settings.ScaleFactor.DrawTurned(System.Drawing.Point.Subtract(origin, new System.Drawing.Size(0, (int)this.Settings.HeaderOffset.ToAlternateValue())), graphics);
 	}
 
 	/// <summary>
@@ -69,8 +69,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 		Glyph glyph = new Glyph(new Measurement2(this.barLayout.BoltSetItem.Diameter.ToDisplayValue() * 0.75f, DimensionUnit.Inches));
 		// The glyphs sit on the centre line at 25% and 75% of FrameHeight, not of the layout
 		// height.
-		glyph.Draw(System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() / 2f), (int)(this.Settings.FrameHeight.ToAlternateValue() * 0.25f))), graphics);
-		glyph.Draw(System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() / 2f), (int)(this.Settings.FrameHeight.ToAlternateValue() * 0.75f))), graphics);
+		glyph.Draw(System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() / 2f), (int)(this.Settings.DefaultSize.ToAlternateValue() * 0.25f))), graphics);
+		glyph.Draw(System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() / 2f), (int)(this.Settings.DefaultSize.ToAlternateValue() * 0.75f))), graphics);
 	}
 
 	/// <summary>
@@ -98,29 +98,29 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 		// to the height label. Other types keep both at zero.
 		if (this.Geometry.HasSpecialFrameType)
 		{
-			if (this.Settings.FlangeType == FlangeKind.Vertical)
+			if (this.Settings.Mode == FlangeKind.Vertical)
 			{
 				raise = Measurement2.ScaleUp(2.5f);
-				if (this.Settings.FlangeOffset.ToAlternateValue() < 0f)
+				if (this.Settings.RightMargin.ToAlternateValue() < 0f)
 				{
 					// A negative flange offset raises the line further by its size. A positive
 					// offset changes nothing here.
-					raise += Math.Abs(this.Settings.FlangeOffset.ToAlternateValue());
+					raise += Math.Abs(this.Settings.RightMargin.ToAlternateValue());
 				}
 				// The allowance is in display units because it is added to the displayed height,
 				// not to the drawn line.
-				extraHeight = this.Settings.FlangeAllowance.ToDisplayValue();
+				extraHeight = this.Settings.BorderWidth.ToDisplayValue();
 			}
-			else if (this.Settings.FlangeType == FlangeKind.Atypical || this.Settings.FlangeType == FlangeKind.Single || this.Settings.FlangeType == FlangeKind.Double)
+			else if (this.Settings.Mode == FlangeKind.Atypical || this.Settings.Mode == FlangeKind.Single || this.Settings.Mode == FlangeKind.Double)
 			{
 				// Atypical, single and double flanges are raised by a fixed 35 inches. Vertical
 				// flanges use 2.5 scaled up.
 				raise = Measurement2.ConvertInchesToScaled(35f);
-				if (this.Settings.FlangeOffset.ToAlternateValue() < 0f)
+				if (this.Settings.RightMargin.ToAlternateValue() < 0f)
 				{
-					raise += Math.Abs(this.Settings.FlangeOffset.ToAlternateValue());
+					raise += Math.Abs(this.Settings.RightMargin.ToAlternateValue());
 				}
-				extraHeight = this.Settings.FlangeAllowance.ToDisplayValue();
+				extraHeight = this.Settings.BorderWidth.ToDisplayValue();
 			}
 		}
 		// Only the start point is raised. The end stays at the frame bottom, so the line grows by
@@ -133,9 +133,9 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 		// The label sits half the frame height below the raised start, not at the middle of the
 		// drawn line.
 		SketchRenderer.DrawLabel(this.FormatLength(this.barLayout.Height.ToDisplayValue() + extraHeight), System.Drawing.Point.Add(start, new System.Drawing.Size(0, (int)(this.barLayout.Height.ToAlternateValue() / 2f))), graphics);
-		this.DrawBoltConnection(BoltSide.Left, System.Drawing.Point.Add(bottom, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - this.Settings.BoltSpacing.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(rowOffset))), BoltSide.Right, System.Drawing.Point.Add(bottom, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + this.Settings.BoltSpacing.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(rowOffset))), true, graphics);
+		this.DrawBoltConnection(BoltSide.Left, System.Drawing.Point.Add(bottom, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - this.Settings.MarkerOffset.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(rowOffset))), BoltSide.Right, System.Drawing.Point.Add(bottom, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + this.Settings.MarkerOffset.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(rowOffset))), true, graphics);
 		// Labels sit 0.35 of a row above their dimension line.
-		SketchRenderer.DrawLabel(this.FormatLength(this.Settings.BoltSpacing.ToDisplayValue()), System.Drawing.Point.Add(bottom, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(rowOffset - rowHeight * 0.35f))), graphics);
+		SketchRenderer.DrawLabel(this.FormatLength(this.Settings.MarkerOffset.ToDisplayValue()), System.Drawing.Point.Add(bottom, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(rowOffset - rowHeight * 0.35f))), graphics);
 		rowOffset += rowHeight;
 		start = System.Drawing.Point.Add(bottom, new System.Drawing.Size(0, (int)Measurement2.ScaleUp(rowOffset)));
 		end = System.Drawing.Point.Add(bottom, new System.Drawing.Size((int)this.barLayout.Width.ToAlternateValue(), (int)Measurement2.ScaleUp(rowOffset)));
@@ -161,17 +161,17 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 		{
 			// The upper gap runs from height − (lower + upper) to height − lower. It uses the same
 			// x as the lower gap, so the two lines join end to end.
-			start = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(markerGap)), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.LowerBoltGap.ToAlternateValue() + this.Settings.UpperBoltGap.ToAlternateValue()))));
-			end = System.Drawing.Point.Subtract(bottom, new System.Drawing.Size(-(int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(markerGap)), (int)this.Settings.LowerBoltGap.ToAlternateValue()));
+			start = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(markerGap)), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.TickOffset.ToAlternateValue() + this.Settings.TickSize.ToAlternateValue()))));
+			end = System.Drawing.Point.Subtract(bottom, new System.Drawing.Size(-(int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(markerGap)), (int)this.Settings.TickOffset.ToAlternateValue()));
 			graphics.DrawLine(System.Drawing.Pens.Black, start, end);
 			this.DrawBoltMarker(BoltSide.Top, start, graphics);
 			this.DrawBoltMarker(BoltSide.Bottom, end, graphics);
 			// This label is placed 5 scaled units right, at half the frame height, clear of the
 			// line at markerGap (2.5).
-			SketchRenderer.DrawLabel(this.FormatLength(this.Settings.UpperBoltGap.ToDisplayValue()), System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(5f)), (int)(this.barLayout.Height.ToAlternateValue() / 2f))), graphics);
+			SketchRenderer.DrawLabel(this.FormatLength(this.Settings.TickSize.ToDisplayValue()), System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(5f)), (int)(this.barLayout.Height.ToAlternateValue() / 2f))), graphics);
 		}
-		this.DrawBoltConnection(BoltSide.Top, System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(markerGap)), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.LowerBoltGap.ToAlternateValue()))), BoltSide.Bottom, System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(markerGap)), (int)this.barLayout.Height.ToAlternateValue())), true, graphics);
-		SketchRenderer.DrawLabel(this.FormatLength(this.Settings.LowerBoltGap.ToDisplayValue()), System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(markerGap)), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.LowerBoltGap.ToAlternateValue() / 2f))), graphics);
+		this.DrawBoltConnection(BoltSide.Top, System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(markerGap)), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue()))), BoltSide.Bottom, System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(markerGap)), (int)this.barLayout.Height.ToAlternateValue())), true, graphics);
+		SketchRenderer.DrawLabel(this.FormatLength(this.Settings.TickOffset.ToDisplayValue()), System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() + trailingSpan.ToAlternateValue() + Measurement2.ScaleUp(markerGap)), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() / 2f))), graphics);
 	}
 
 	/// <summary>
@@ -265,32 +265,32 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 				// painted over it.
 				if (this.barLayout.PostD.Length.ToDisplayValue() < this.barLayout.PostA.Length.ToDisplayValue())
 				{
-					position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.LowerBoltGap.ToAlternateValue() + this.Settings.UpperBoltGap.ToAlternateValue()))));
+					position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.MarkerOffset.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.TickOffset.ToAlternateValue() + this.Settings.TickSize.ToAlternateValue()))));
 					this.barLayout.PostD.DrawFlangeLabels(BoltSide.Top, position, graphics);
 					SketchRenderer.DrawLabel(StringTable.GetString(103116), System.Drawing.Point.Add(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
-					position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() - (this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.LowerBoltGap.ToAlternateValue() + this.Settings.UpperBoltGap.ToAlternateValue()))));
+					position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() - (this.barLayout.Width.ToAlternateValue() - this.Settings.MarkerOffset.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.TickOffset.ToAlternateValue() + this.Settings.TickSize.ToAlternateValue()))));
 					this.barLayout.PostA.DrawFlangeLabels(BoltSide.Top, position, graphics);
 					SketchRenderer.DrawLabel(StringTable.GetString(48538), System.Drawing.Point.Add(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 				}
 				else
 				{
-					position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() - (this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.LowerBoltGap.ToAlternateValue() + this.Settings.UpperBoltGap.ToAlternateValue()))));
+					position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() - (this.barLayout.Width.ToAlternateValue() - this.Settings.MarkerOffset.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.TickOffset.ToAlternateValue() + this.Settings.TickSize.ToAlternateValue()))));
 					this.barLayout.PostA.DrawFlangeLabels(BoltSide.Top, position, graphics);
 					SketchRenderer.DrawLabel(StringTable.GetString(48538), System.Drawing.Point.Add(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
-					position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.LowerBoltGap.ToAlternateValue() + this.Settings.UpperBoltGap.ToAlternateValue()))));
+					position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.MarkerOffset.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.TickOffset.ToAlternateValue() + this.Settings.TickSize.ToAlternateValue()))));
 					this.barLayout.PostD.DrawFlangeLabels(BoltSide.Top, position, graphics);
 					SketchRenderer.DrawLabel(StringTable.GetString(103116), System.Drawing.Point.Add(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 				}
 			}
 			else if (this.barLayout.PostD != null)
 			{
-				position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.LowerBoltGap.ToAlternateValue() + this.Settings.UpperBoltGap.ToAlternateValue()))));
+				position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.MarkerOffset.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.TickOffset.ToAlternateValue() + this.Settings.TickSize.ToAlternateValue()))));
 				this.barLayout.PostD.DrawFlangeLabels(BoltSide.Top, position, graphics);
 				SketchRenderer.DrawLabel(StringTable.GetString(103116), System.Drawing.Point.Add(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 			}
 			else if (this.barLayout.PostA != null)
 			{
-				position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() - (this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.LowerBoltGap.ToAlternateValue() + this.Settings.UpperBoltGap.ToAlternateValue()))));
+				position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() - (this.barLayout.Width.ToAlternateValue() - this.Settings.MarkerOffset.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - (this.Settings.TickOffset.ToAlternateValue() + this.Settings.TickSize.ToAlternateValue()))));
 				this.barLayout.PostA.DrawFlangeLabels(BoltSide.Top, position, graphics);
 				SketchRenderer.DrawLabel(StringTable.GetString(48538), System.Drawing.Point.Add(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 			}
@@ -320,26 +320,26 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 		{
 			if (this.barLayout.PostC.Length.ToDisplayValue() < this.barLayout.PostB.Length.ToDisplayValue())
 			{
-				position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.LowerBoltGap.ToAlternateValue())));
+				position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.MarkerOffset.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue())));
 				this.barLayout.PostC.DrawFlangeLabels(BoltSide.Bottom, position, graphics);
 				// Lower captions go above the position (Subtract). Upper captions go below it.
 				SketchRenderer.DrawLabel(StringTable.GetString(103113), System.Drawing.Point.Subtract(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
-				position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() - (this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.LowerBoltGap.ToAlternateValue())));
+				position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() - (this.barLayout.Width.ToAlternateValue() - this.Settings.MarkerOffset.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue())));
 				this.barLayout.PostB.DrawFlangeLabels(BoltSide.Bottom, position, graphics);
 				SketchRenderer.DrawLabel(StringTable.GetString(48541), System.Drawing.Point.Subtract(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 				return;
 			}
-			position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() - (this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.LowerBoltGap.ToAlternateValue())));
+			position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() - (this.barLayout.Width.ToAlternateValue() - this.Settings.MarkerOffset.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue())));
 			this.barLayout.PostB.DrawFlangeLabels(BoltSide.Bottom, position, graphics);
 			SketchRenderer.DrawLabel(StringTable.GetString(48541), System.Drawing.Point.Subtract(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
-			position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.LowerBoltGap.ToAlternateValue())));
+			position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.MarkerOffset.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue())));
 			this.barLayout.PostC.DrawFlangeLabels(BoltSide.Bottom, position, graphics);
 			SketchRenderer.DrawLabel(StringTable.GetString(103113), System.Drawing.Point.Subtract(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 			return;
 		}
 		if (this.barLayout.PostC != null)
 		{
-			position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.LowerBoltGap.ToAlternateValue())));
+			position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)((this.barLayout.Width.ToAlternateValue() - this.Settings.MarkerOffset.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue())));
 			this.barLayout.PostC.DrawFlangeLabels(BoltSide.Bottom, position, graphics);
 			SketchRenderer.DrawLabel(StringTable.GetString(103113), System.Drawing.Point.Subtract(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 			return;
@@ -348,7 +348,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 		{
 			return;
 		}
-		position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() - (this.barLayout.Width.ToAlternateValue() - this.Settings.BoltSpacing.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.LowerBoltGap.ToAlternateValue())));
+		position = System.Drawing.Point.Add(origin, new System.Drawing.Size((int)(this.barLayout.Width.ToAlternateValue() - (this.barLayout.Width.ToAlternateValue() - this.Settings.MarkerOffset.ToAlternateValue()) / 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue())));
 		this.barLayout.PostB.DrawFlangeLabels(BoltSide.Bottom, position, graphics);
 		SketchRenderer.DrawLabel(StringTable.GetString(48541), System.Drawing.Point.Subtract(position, new System.Drawing.Size(0, (int)(nominalSize.ToAlternateValue() + Measurement2.ScaleUp(1.5f)))), graphics);
 	}

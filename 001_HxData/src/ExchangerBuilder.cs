@@ -296,7 +296,9 @@ internal static class ExchangerBuilder
         }
         else
         {
-            renderer = new SuperChangerFrameDrawer(height, width, depth, baseHeight, hasFixedSupport, tileSpan, annotations, portHeight, portWidth,
+            // The Measurement2 drawing of the metric frame is SuperChangerDrawing (the twin of the
+            // Dimension family's SuperChangerFrameDrawer).
+            renderer = new SuperChangerDrawing(height, width, depth, baseHeight, hasFixedSupport, tileSpan, annotations, portHeight, portWidth,
                 dimension, looseLength, overallLength, model.Frame.PressureClassCode.Code,
                 slot1, slot2, slot3, slot4, slot5, slot6, slot7, slot8, frameType);
         }

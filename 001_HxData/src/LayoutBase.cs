@@ -7,7 +7,7 @@ using System.Text;
 /// sketch style, and OnFrameChanged derives offsets, bolt position and frame heights from the
 /// assigned frame.
 /// </summary>
-public abstract class LayoutBase
+public abstract partial class LayoutBase
 {
     private GuideFrame m_owner;
     Measurement2 m_diameter;

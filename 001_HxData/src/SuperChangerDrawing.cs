@@ -14,28 +14,28 @@ public class SuperChangerDrawing : BoltFrameDrawer
     /// </summary>
     protected override void DrawNuts(Point p, Graphics g)
     {
-        List<float> offsets = GetBoltOffsets();
+        List<float> offsets = CreateNutsPoints();
         // Nut centres sit PreferredSize in from each frame edge, plus half a nut width. For
         // example, width 40, PreferredSize 2 and nut width 3 give leftX 3.5 and rightX 36.5.
-        float rightX = Geometry.Width.ToAlternateValue() - Settings.PreferredSize.ToAlternateValue() - Geometry.Nut.Width.ToAlternateValue() / 2f;
-        float leftX = Settings.PreferredSize.ToAlternateValue() + Geometry.Nut.Width.ToAlternateValue() / 2f;
+        float rightX = Geometry.Width.ToAlternateValue() - Settings.PreferredSize.ToAlternateValue() - Geometry.BoltSetItem.Diameter.ToAlternateValue() / 2f;
+        float leftX = Settings.PreferredSize.ToAlternateValue() + Geometry.BoltSetItem.Diameter.ToAlternateValue() / 2f;
 
         for (int i = 0; i < offsets.Count; i++)
         {
             // Coordinates are cut to whole pixels, so fractions are dropped rather than rounded.
             Point location = Point.Add(p, new Size((int)leftX, (int)offsets[i]));
             DrawBoltGroove(BoltSide.Left, location, g);
-            Geometry.Nut.Draw(location, g);
+            Geometry.BoltSetItem.DrawTurned(location, g);
 
             location = Point.Add(p, new Size((int)rightX, (int)offsets[i]));
             DrawBoltGroove(BoltSide.Right, location, g);
-            Geometry.Nut.Draw(location, g);
+            Geometry.BoltSetItem.DrawTurned(location, g);
         }
     }
 
     internal override void DrawBolts(Point start, Point end, Graphics g)
     {
-        List<float> offsets = GetBoltOffsets();
+        List<float> offsets = CreateNutsPoints();
         Measurement2 measure = BaseMeasure;
         bool outerBar = true;
         bool innerBar = false;
@@ -60,7 +60,7 @@ public class SuperChangerDrawing : BoltFrameDrawer
         for (int i = 0; i < offsets.Count; i++)
         {
             Point location = Point.Add(start, new Size(0, (int)offsets[i]));
-            DrawGuideBar(measure, barFlags[i], location, end, g);
+            DrawTopBar(measure, barFlags[i], location, end, g);
         }
     }
 }

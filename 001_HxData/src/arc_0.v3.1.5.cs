@@ -76,8 +76,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         Size shift = new Size(0, offsetY);
 
         this.DrawSupport(Point.Add(origin, shift), g);
-        this.DrawSideView(Point.Add(second, shift), g);
-        this.DrawEndView(Point.Add(third, shift), g);
+        this.DrawFrame(Point.Add(second, shift), g);
+        this.DrawAssembly(Point.Add(third, shift), g);
         this.DrawJoint(Point.Add(origin, shift), Point.Add(second, shift), Point.Add(third, shift), g);
 
         // The summary table is drawn only while drawing is suspended, the same condition under
@@ -254,7 +254,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
     protected void DrawSupport(Point p, Graphics g)
     {
-        this.DrawBackground(p, g);
+        this.DrawNozzles(p, g);
         this.DrawPlates(p, g);
 
         if (barLayout.HasSpecialFrameType)

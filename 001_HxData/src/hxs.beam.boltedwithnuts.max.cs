@@ -14,7 +14,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
     {
         // doesExTop is the x of the left nozzle column, (Width − Xus) / 2, plus two scaled units.
         // Every elbow mount below is stretched to reach it.
-        var startX = barLayout.Width.ToAlternateValue() / 2 - Settings.Xus.ToAlternateValue() / 2 + Measurement2.ScaleUpInt(2);
+        var startX = barLayout.Width.ToAlternateValue() / 2 - Settings.MarkerOffset.ToAlternateValue() / 2 + Measurement2.ScaleUpInt(2);
         var doesExTop = new Measurement2(startX, DimensionUnit.Millimeter);
 
         var hasTop = barLayout.MountD != null;
@@ -30,8 +30,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             }
 
             var tPt = p + new Size(
-                (int)((barLayout.Width.ToAlternateValue() - Settings.Xus.ToAlternateValue()) / 2),
-                (int)(barLayout.Height.ToAlternateValue() - (Settings.Xuu.ToAlternateValue() + Settings.Xut.ToAlternateValue()))
+                (int)((barLayout.Width.ToAlternateValue() - Settings.MarkerOffset.ToAlternateValue()) / 2),
+                (int)(barLayout.Height.ToAlternateValue() - (Settings.TickOffset.ToAlternateValue() + Settings.TickSize.ToAlternateValue()))
             );
             barLayout.MountD.DrawSlipOnSymbol(BoltSide.Top, tPt, g);
         }
@@ -46,8 +46,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
             var ltPt = p + new
                 Size(
-                (int)(barLayout.Width.ToAlternateValue() - (barLayout.Width.ToAlternateValue() - Settings.Xus.ToAlternateValue()) / 2),
-                (int)(barLayout.Height.ToAlternateValue() - (Settings.Xuu.ToAlternateValue() + Settings.Xut.ToAlternateValue()))
+                (int)(barLayout.Width.ToAlternateValue() - (barLayout.Width.ToAlternateValue() - Settings.MarkerOffset.ToAlternateValue()) / 2),
+                (int)(barLayout.Height.ToAlternateValue() - (Settings.TickOffset.ToAlternateValue() + Settings.TickSize.ToAlternateValue()))
                 );
             barLayout.MountA.DrawWeldNeckSymbol(BoltSide.Top, ltPt, g);
         }
@@ -63,8 +63,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
             var uPt = p + new
                 Size(
-                    (int)((barLayout.Width.ToAlternateValue() - Settings.Xus.ToAlternateValue()) / 2),
-                    (int)(barLayout.Height.ToAlternateValue() - Settings.Xuu.ToAlternateValue())
+                    (int)((barLayout.Width.ToAlternateValue() - Settings.MarkerOffset.ToAlternateValue()) / 2),
+                    (int)(barLayout.Height.ToAlternateValue() - Settings.TickOffset.ToAlternateValue())
                 );
             barLayout.MountC.DrawSlipOnSymbol(BoltSide.Bottom, uPt, g);
         }
@@ -79,8 +79,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
             var rPt = p + new
                 Size(
-                    (int)(barLayout.Width.ToAlternateValue() - (barLayout.Width.ToAlternateValue() - Settings.Xus.ToAlternateValue()) / 2),
-                    (int)(barLayout.Height.ToAlternateValue() - Settings.Xuu.ToAlternateValue())
+                    (int)(barLayout.Width.ToAlternateValue() - (barLayout.Width.ToAlternateValue() - Settings.MarkerOffset.ToAlternateValue()) / 2),
+                    (int)(barLayout.Height.ToAlternateValue() - Settings.TickOffset.ToAlternateValue())
                 );
             barLayout.MountB.DrawWeldNeckSymbol(BoltSide.Bottom, rPt, g);
         }
@@ -92,9 +92,9 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
         // changeTableY and nutTableY are Xtq and Xtr each plus half of Xvt. TableBoundTable is Xuu
         // minus nutTableY and serves as the end margin in the spacing below.
-        Measurement2 changeTableY = new Measurement2(this.Settings.Xtq.ToDisplayValue() + barLayout.BoltSetItem.Xvt.ToDisplayValue() / 2, DimensionUnit.Inch),
-            nutTableY = new Measurement2(this.Settings.Xtr.ToDisplayValue() + barLayout.BoltSetItem.Xvt.ToDisplayValue() / 2, DimensionUnit.Inch),
-            TableBoundTable = new Measurement2(this.Settings.Xuu.ToDisplayValue() - nutTableY.ToDisplayValue(), DimensionUnit.Inch);
+        Measurement2 changeTableY = new Measurement2(this.Settings.DefaultSize.ToDisplayValue() + barLayout.BoltSetItem.Xvt.ToDisplayValue() / 2, DimensionUnit.Inch),
+            nutTableY = new Measurement2(this.Settings.ThumbPosition.ToDisplayValue() + barLayout.BoltSetItem.Xvt.ToDisplayValue() / 2, DimensionUnit.Inch),
+            TableBoundTable = new Measurement2(this.Settings.TickOffset.ToDisplayValue() - nutTableY.ToDisplayValue(), DimensionUnit.Inch);
 
         int noStep;
         //  提取出第一橦材螺栓、螺帽的位置
@@ -106,28 +106,28 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             // Width exactly 2 draws one nut centred at top and one at bottom, and narrower
             // Vertical draws no end nuts. Any other style throws.
             var pNutLUp = Point.Add(p, new Size(
-                (int)(this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                (int)(this.Settings.Xtq.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
+                (int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                (int)(this.Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
             // Each groove is drawn before its nut, because the groove paints white rectangles and
             // the nut must lie on top where they overlap.
             this.DrawBoltGroove(BoltSide.Left, pNutLUp, g);
             barLayout.BoltSetItem.Svo(pNutLUp, g);
 
             var pNutRUp = Point.Add(p, new Size(
-                (int)(barLayout.Width.ToAlternateValue() - this.Settings.Xts.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                (int)(this.Settings.Xtq.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
+                (int)(barLayout.Width.ToAlternateValue() - this.Settings.PreferredSize.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                (int)(this.Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
             this.DrawBoltGroove(BoltSide.Right, pNutRUp, g);
             barLayout.BoltSetItem.Svo(pNutRUp, g);
 
             var pNutLDn = Point.Add(p, new Size(
-                (int)(this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                (int)(barLayout.Height.ToAlternateValue() - (this.Settings.Xtr.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
+                (int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                (int)(barLayout.Height.ToAlternateValue() - (this.Settings.ThumbPosition.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
             this.DrawBoltGroove(BoltSide.Left, pNutLDn, g);
             barLayout.BoltSetItem.Svo(pNutLDn, g);
 
             var pNutRDn = Point.Add(p, new Size(
-                (int)(barLayout.Width.ToAlternateValue() - this.Settings.Xts.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                (int)(barLayout.Height.ToAlternateValue() - (this.Settings.Xtr.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
+                (int)(barLayout.Width.ToAlternateValue() - this.Settings.PreferredSize.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                (int)(barLayout.Height.ToAlternateValue() - (this.Settings.ThumbPosition.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
             this.DrawBoltGroove(BoltSide.Right, pNutRDn, g);
             barLayout.BoltSetItem.Svo(pNutRDn, g);
         }
@@ -138,26 +138,26 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 case Alignment.Horizontal:
                     {
                         var pNutLUp = Point.Add(p, new Size(
-                            (int)(this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                            (int)(this.Settings.Xtq.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
+                            (int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                            (int)(this.Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
                         this.DrawBoltGroove(BoltSide.Left, pNutLUp, g);
                         barLayout.BoltSetItem.Svo(pNutLUp, g);
 
                         var pNutRUp = Point.Add(p, new Size(
-                            (int)(barLayout.Width.ToAlternateValue() - this.Settings.Xts.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                            (int)(this.Settings.Xtq.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
+                            (int)(barLayout.Width.ToAlternateValue() - this.Settings.PreferredSize.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                            (int)(this.Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
                         this.DrawBoltGroove(BoltSide.Right, pNutRUp, g);
                         barLayout.BoltSetItem.Svo(pNutRUp, g);
 
                         var pNutLDn = Point.Add(p, new Size(
-                            (int)(this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                            (int)(barLayout.Height.ToAlternateValue() - (this.Settings.Xtr.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
+                            (int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                            (int)(barLayout.Height.ToAlternateValue() - (this.Settings.ThumbPosition.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
                         this.DrawBoltGroove(BoltSide.Left, pNutLDn, g);
                         barLayout.BoltSetItem.Svo(pNutLDn, g);
 
                         var pNutRDn = Point.Add(p, new Size(
-                            (int)(barLayout.Width.ToAlternateValue() - this.Settings.Xts.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                            (int)(barLayout.Height.ToAlternateValue() - (this.Settings.Xtr.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
+                            (int)(barLayout.Width.ToAlternateValue() - this.Settings.PreferredSize.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                            (int)(barLayout.Height.ToAlternateValue() - (this.Settings.ThumbPosition.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
                         this.DrawBoltGroove(BoltSide.Right, pNutRDn, g);
                         barLayout.BoltSetItem.Svo(pNutRDn, g);
                         break;
@@ -168,7 +168,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                     {
                         var pNutUp = Point.Add(p, new Size(
                             (int)(barLayout.Width.ToAlternateValue() / 2),
-                            (int)(this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
+                            (int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
                         // BoltSide.Top and BoltSide.Bottom grooves are drawn only when Xtp is neither
                         // Straight nor Slotted; those two modes throw for them.
                         this.DrawBoltGroove(BoltSide.Top, pNutUp, g);
@@ -178,17 +178,17 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         // Example: Height 500 raises it by 31.
                         var raise = new Measurement2(barLayout.Height.ToDisplayValue() * 0.062f, DimensionUnit.Inch);
                         Point pNutDn;
-                        if (this.Settings.Xtb != ArrangementMode.Offset)
+                        if (this.Settings.FooterKind != ArrangementMode.Offset)
                         {
                             pNutDn = Point.Add(p, new Size(
                                 (int)(barLayout.Width.ToAlternateValue() / 2),
-                                (int)(barLayout.Height.ToAlternateValue() - (this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
+                                (int)(barLayout.Height.ToAlternateValue() - (this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
                         }
                         else
                         {
                             pNutDn = Point.Add(p, new Size(
                                 (int)(barLayout.Width.ToAlternateValue() / 2),
-                                (int)(barLayout.Height.ToAlternateValue() - raise.ToAlternateValue() - (this.Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
+                                (int)(barLayout.Height.ToAlternateValue() - raise.ToAlternateValue() - (this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
                         }
                         this.DrawBoltGroove(BoltSide.Bottom, pNutDn, g);
                         barLayout.BoltSetItem.Svo(pNutDn, g);
@@ -221,7 +221,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
         Measurement2 caseVerticalPadding;
 
-        switch (this.Settings.Xta)
+        switch (this.Settings.HeaderKind)
         {
             case ArrangementMode.Staggered: caseVerticalPadding = new Measurement2(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 1.5f, DimensionUnit.Millimeter); break;
             default: caseVerticalPadding = new Measurement2(0f, DimensionUnit.Millimeter); break;
@@ -236,14 +236,14 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         if (noStepHeight < 2 * TableBoundTable.ToAlternateValue())
         {
             var pNutUp_ext = Point.Add(p, new Size(
-                (int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                (int)(barLayout.Height.ToAlternateValue() - this.Settings.Xuu.ToAlternateValue() - TableBoundTable.ToAlternateValue())));
+                (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                (int)(barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - TableBoundTable.ToAlternateValue())));
             this.DrawBoltGroove(BoltSide.Left, pNutUp_ext, g);
             barLayout.BoltSetItem.Svo(pNutUp_ext, g);
 
             var pNutDn_ext = Point.Add(p, new Size(
-                (int)(barLayout.Width.ToAlternateValue() - this.Settings.Xts.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                (int)(barLayout.Height.ToAlternateValue() - this.Settings.Xuu.ToAlternateValue() - TableBoundTable.ToAlternateValue())));
+                (int)(barLayout.Width.ToAlternateValue() - this.Settings.PreferredSize.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                (int)(barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - TableBoundTable.ToAlternateValue())));
             this.DrawBoltGroove(BoltSide.Right, pNutDn_ext, g);
             barLayout.BoltSetItem.Svo(pNutDn_ext, g);
 
@@ -253,7 +253,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             // noStep 4 after this line give a step of 140, the pinned pair at y 880 and loop nuts
             // at 740, 600, 460 and 320.
             noStep -= 1;
-            mHeight = Settings.Xut.ToAlternateValue() - 2 * TableBoundTable.ToAlternateValue();
+            mHeight = Settings.TickSize.ToAlternateValue() - 2 * TableBoundTable.ToAlternateValue();
             noStepHeight = mHeight / noStep;
 
             for (var i = 1; i <= noStep; i++)
@@ -267,11 +267,11 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 }
 
                 var pNutUp = Point.Add(p, new Size(
-                    (int)(Settings.Xts.ToAlternateValue() + caseVerticalPadding.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                    (int)(barLayout.Height.ToAlternateValue() - (Settings.Xuu.ToAlternateValue() + TableBoundTable.ToAlternateValue()) - i * noStepHeight)));
+                    (int)(Settings.PreferredSize.ToAlternateValue() + caseVerticalPadding.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                    (int)(barLayout.Height.ToAlternateValue() - (Settings.TickOffset.ToAlternateValue() + TableBoundTable.ToAlternateValue()) - i * noStepHeight)));
                 var pNutDn = Point.Add(p, new Size(
-                    (int)(barLayout.Width.ToAlternateValue() - Settings.Xts.ToAlternateValue() - caseVerticalPadding.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                    (int)(barLayout.Height.ToAlternateValue() - (Settings.Xuu.ToAlternateValue() + TableBoundTable.ToAlternateValue()) - i * noStepHeight)));
+                    (int)(barLayout.Width.ToAlternateValue() - Settings.PreferredSize.ToAlternateValue() - caseVerticalPadding.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                    (int)(barLayout.Height.ToAlternateValue() - (Settings.TickOffset.ToAlternateValue() + TableBoundTable.ToAlternateValue()) - i * noStepHeight)));
 
                 this.DrawBoltGroove(BoltSide.Left, pNutUp, g);
                 barLayout.BoltSetItem.Svo(pNutUp, g);
@@ -285,23 +285,23 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
         // Example: Xut 600, TableBoundTable 20 and noStep 3 give a step of 640 / 4 = 160, so the
         // side nuts sit 160, 320 and 480 above Height − Xtq.
-        mHeight = Settings.Xut.ToAlternateValue() + 2 * TableBoundTable.ToAlternateValue();
+        mHeight = Settings.TickSize.ToAlternateValue() + 2 * TableBoundTable.ToAlternateValue();
         noStepHeight = mHeight / (noStep + 1);
 
         for (var i = 1; i <= noStep; i++)
         {
             var pNutUp = Point.Add(p,
                   new Size(
-                      (int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                      (int)(barLayout.Height.ToAlternateValue() - this.Settings.Xtq.ToAlternateValue() - i * noStepHeight)
+                      (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                      (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() - i * noStepHeight)
                   ));
             DrawBoltGroove(BoltSide.Left, pNutUp, g);
             barLayout.BoltSetItem.Svo(pNutUp, g);
 
             var pNutDn = Point.Add(p,
                   new Size(
-                      (int)(barLayout.Width.ToAlternateValue() - this.Settings.Xts.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                      (int)(barLayout.Height.ToAlternateValue() - this.Settings.Xtq.ToAlternateValue() - i * noStepHeight)
+                      (int)(barLayout.Width.ToAlternateValue() - this.Settings.PreferredSize.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                      (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() - i * noStepHeight)
                   ));
             DrawBoltGroove(BoltSide.Right, pNutDn, g);
             barLayout.BoltSetItem.Svo(pNutDn, g);
@@ -326,8 +326,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         void refreshRefPoint()
         {
             leftY = this.Geometry.BoltSetItem.Xvt.ToAlternateValue() / 2;
-            mboxStart = this.Settings.Xtq.ToAlternateValue() + leftY;
-            mboxEnd = this.Geometry.Height.ToAlternateValue() - (this.Settings.Xtr.ToAlternateValue() - leftY);
+            mboxStart = this.Settings.DefaultSize.ToAlternateValue() + leftY;
+            mboxEnd = this.Geometry.Height.ToAlternateValue() - (this.Settings.ThumbPosition.ToAlternateValue() - leftY);
         }
 
         refreshRefPoint();
@@ -348,20 +348,20 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
         // A positive Xtt moves the points next to each end inward and respaces those between. The
         // first and last points never move.
-        if (this.Settings.Xtt.ToAlternateValue() > 0)
+        if (this.Settings.Gap.ToAlternateValue() > 0)
         {
             // Example with Xtt 40 and BoltCount 8 on the values above: 60, 80, 110, 383.3, 656.7,
             // 930, 940, 960. The second point from each end is Xtt/2 in. The third is Xtt in with
             // leftY added, and the loop rewrites Count − 3 with the same MBoxEnd. With BoltCount
             // below 3, the write to index 2 throws ArgumentOutOfRangeException.
-            if (this.Settings.Xtt.Xsa == AnchorKind.BothEnds)
+            if (this.Settings.Gap.Anchor == AnchorKind.BothEnds)
             {
                 float rightUp, rightBottom;
 
                 float MBoxStepFlex, MBoxStart, MBoxEnd;
 
-                MBoxStart = mboxStart + this.Settings.Xtt.ToAlternateValue() + leftY;
-                MBoxEnd = mboxEnd - this.Settings.Xtt.ToAlternateValue() + leftY;
+                MBoxStart = mboxStart + this.Settings.Gap.ToAlternateValue() + leftY;
+                MBoxEnd = mboxEnd - this.Settings.Gap.ToAlternateValue() + leftY;
                 MBoxStepFlex = Math.Abs(MBoxStart - MBoxEnd) / (len - 3);
 
                 calculateBind[2] = MBoxStart;
@@ -372,8 +372,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                     calculateBind[i + 2] = MBoxStart + MBoxStepFlex * i;
                 }
 
-                rightUp = mboxStart + this.Settings.Xtt.ToAlternateValue() / 2;
-                rightBottom = mboxEnd - this.Settings.Xtt.ToAlternateValue() / 2;
+                rightUp = mboxStart + this.Settings.Gap.ToAlternateValue() / 2;
+                rightBottom = mboxEnd - this.Settings.Gap.ToAlternateValue() / 2;
 
                 calculateBind[1] = rightUp;
                 calculateBind[calculateBind.Count - 2] = rightBottom;
@@ -385,8 +385,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 // spread across that span.
                 float MBoxStepFlex, MBoxStart, MBoxEnd;
 
-                MBoxStart = mboxStart + this.Settings.Xtt.ToAlternateValue();
-                MBoxEnd = mboxEnd - this.Settings.Xtt.ToAlternateValue();
+                MBoxStart = mboxStart + this.Settings.Gap.ToAlternateValue();
+                MBoxEnd = mboxEnd - this.Settings.Gap.ToAlternateValue();
                 MBoxStepFlex = Math.Abs(MBoxStart - MBoxEnd) / (len - 1);
 
                 calculateBind[1] = MBoxStart;
@@ -410,7 +410,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
     /// </summary>
     protected virtual void DrawBoltGroove(BoltSide direction, Point nutP, Graphics g)
     {
-        var e_StageType = this.Settings.Xtp;
+        var e_StageType = this.Settings.Alignment;
 
         if (e_StageType == AlignmentMode.Straight)
         {
@@ -427,7 +427,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         // Xvt/2, level with nutP.
                         var startPt = Point.Subtract(
                             nutP,
-                            new Size((int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2), (int)Measurement2.ConvertInchesToScaled(nutWidth / 2))
+                            new Size((int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2), (int)Measurement2.ConvertInchesToScaled(nutWidth / 2))
                         );
 
                         var renderBound = new Rectangle(
@@ -440,12 +440,12 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         g.DrawLine(
                             Pens.Black,
                             startPt,
-                            Point.Add(startPt, new Size((int)Settings.Xts.ToAlternateValue(), (int)Measurement2.ConvertInchesToScaled(nutWidth * 0.5f)))
+                            Point.Add(startPt, new Size((int)Settings.PreferredSize.ToAlternateValue(), (int)Measurement2.ConvertInchesToScaled(nutWidth * 0.5f)))
                         );
                         g.DrawLine(
                             Pens.Black,
                             endPt,
-                            Point.Add(endPt, new Size((int)Settings.Xts.ToAlternateValue(), -(int)Measurement2.ConvertInchesToScaled(nutWidth * 0.5f)))
+                            Point.Add(endPt, new Size((int)Settings.PreferredSize.ToAlternateValue(), -(int)Measurement2.ConvertInchesToScaled(nutWidth * 0.5f)))
                         );
                         return;
                     }
@@ -455,7 +455,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         // nutP.
                         var startPt = Point.Add(
                             nutP,
-                            new Size((int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2), -(int)Measurement2.ConvertInchesToScaled(nutWidth / 2))
+                            new Size((int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2), -(int)Measurement2.ConvertInchesToScaled(nutWidth / 2))
                         );
 
                         var renderBound = new Rectangle(
@@ -468,12 +468,12 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         g.DrawLine(
                             Pens.Black,
                             startPt,
-                            Point.Add(startPt, new Size(-(int)Settings.Xts.ToAlternateValue(), (int)Measurement2.ConvertInchesToScaled(nutWidth * 0.5f)))
+                            Point.Add(startPt, new Size(-(int)Settings.PreferredSize.ToAlternateValue(), (int)Measurement2.ConvertInchesToScaled(nutWidth * 0.5f)))
                         );
                         g.DrawLine(
                             Pens.Black,
                             endPt,
-                            Point.Subtract(endPt, new Size((int)Settings.Xts.ToAlternateValue(), (int)Measurement2.ConvertInchesToScaled(nutWidth * 0.5f)))
+                            Point.Subtract(endPt, new Size((int)Settings.PreferredSize.ToAlternateValue(), (int)Measurement2.ConvertInchesToScaled(nutWidth * 0.5f)))
                         );
                         return;
                     }
@@ -495,7 +495,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         g.FillRectangle(Brushes.White,
                             new Rectangle(Point.Add(nutP,
                                 new Size(
-                                    -(int)(2 + Settings.Xts.ToAlternateValue() + nutWidth),
+                                    -(int)(2 + Settings.PreferredSize.ToAlternateValue() + nutWidth),
                                     -(int)nutWidth
                                 )),
                                 new Size(
@@ -507,7 +507,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         g.DrawLine(Pens.Black,
                             Point.Subtract(nutP,
                                 new Size(
-                                    (int)(Settings.Xts.ToAlternateValue() + nutWidth),
+                                    (int)(Settings.PreferredSize.ToAlternateValue() + nutWidth),
                                     (int)nutWidth
                                 )
                             ),
@@ -519,7 +519,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         g.DrawLine(Pens.Black,
                             Point.Subtract(nutP,
                                 new Size(
-                                    (int)(Settings.Xts.ToAlternateValue() + nutWidth),
+                                    (int)(Settings.PreferredSize.ToAlternateValue() + nutWidth),
                                     -(int)nutWidth
                                 )
                             ),
@@ -536,7 +536,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         g.FillRectangle(Brushes.White,
                             new Rectangle(Point.Add(nutP,
                                 new Size(
-                                    (int)(Settings.Xts.ToAlternateValue() + nutWidth - 1),
+                                    (int)(Settings.PreferredSize.ToAlternateValue() + nutWidth - 1),
                                     -(int)nutWidth
                                 )),
                                 new Size(
@@ -548,7 +548,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         g.DrawLine(Pens.Black,
                             Point.Add(nutP,
                                 new Size(
-                                    (int)(Settings.Xts.ToAlternateValue() + nutWidth),
+                                    (int)(Settings.PreferredSize.ToAlternateValue() + nutWidth),
                                     -(int)nutWidth
                                 )
                             ),
@@ -560,7 +560,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         g.DrawLine(Pens.Black,
                             Point.Add(nutP,
                                 new Size(
-                                    (int)(Settings.Xts.ToAlternateValue() + nutWidth),
+                                    (int)(Settings.PreferredSize.ToAlternateValue() + nutWidth),
                                     (int)nutWidth
                                 )
                             ),
@@ -590,7 +590,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         g.FillRectangle(Brushes.White,
                             new Rectangle(Point.Add(nutP,
                                 new Size(
-                                    -(int)(2 + Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                                    -(int)(2 + Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
                                     -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue())
                                 )),
                                 new Size(
@@ -603,7 +603,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         g.DrawLine(Pens.Black,
                             Point.Subtract(nutP,
                                 new Size(
-                                    (int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                                    (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
                                     (int)barLayout.BoltSetItem.Xvt.ToAlternateValue()
                                 )),
                             Point.Add(nutP, new Size(
@@ -613,7 +613,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         g.DrawLine(Pens.Black,
                             Point.Subtract(nutP,
                                 new Size(
-                                    (int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                                    (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
                                     0
                                 )),
                             Point.Add(nutP, new Size(
@@ -629,7 +629,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         g.FillRectangle(Brushes.White,
                             new Rectangle(Point.Add(nutP,
                                 new Size(
-                                    (int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2 - 1),
+                                    (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2 - 1),
                                     -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue())
                                 )),
                                 new Size(
@@ -641,7 +641,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         g.DrawLine(Pens.Black,
                             Point.Subtract(nutP,
                                 new Size(
-                                    -(int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                                    -(int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
                                     (int)barLayout.BoltSetItem.Xvt.ToAlternateValue()
                                 )),
                             Point.Add(nutP, new Size(
@@ -652,7 +652,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         g.DrawLine(Pens.Black,
                             Point.Subtract(nutP,
                                 new Size(
-                                    -(int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                                    -(int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
                                     0
                                 )),
                             Point.Add(nutP, new Size(
@@ -698,7 +698,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         g.FillRectangle(Brushes.White, new Rectangle(
                             Point.Add(nutP, new Size(
                                 -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 4),
-                               -(int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2 + 10)
+                               -(int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2 + 10)
                             )),
                             new Size(
                                 (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 8),
@@ -723,7 +723,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                                     )),
                                 new Size(
                                     (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue()),
-                                    (int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2 + 3)
+                                    (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2 + 3)
                                 )
                         ));
                         g.FillRectangle(Brushes.White,
@@ -735,14 +735,14 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                                     )),
                                 new Size(
                                     (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue()) - 2,
-                                    (int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2) + 2
+                                    (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2) + 2
                                 )
                         ));
                         g.FillRectangle(Brushes.White, new Rectangle(
                                 Point.Add(nutP,
                                     new Size(
                                         -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2) - 2,
-                                        (int)(Settings.Xts.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2) + 2
+                                        (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2) + 2
                                     )),
                                 new Size(
                                     (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() + 5),

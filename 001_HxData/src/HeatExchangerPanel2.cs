@@ -22,7 +22,7 @@ public class HeatExchangerPanel2
 
     internal ConversionPanel flashPanel;
 
-    CalcMode calculationMode;
+    CalculationMode calculationMode;
     RadioButton rbOperatingTemp;
     RadioButton rbOperatingQuality;
     FluidPicker fluidPicker;
@@ -79,7 +79,7 @@ public class HeatExchangerPanel2
             twoPhaseFluids.Add(fluid.Clone());
 
         singlePhaseFluids = new FluidList();
-        foreach (Fluid fluid in FluidRepository.ReadSinglePhaseFluids(true))
+        foreach (Fluid fluid in FluidRepository.FetchSinglePhaseFluids(true))
             singlePhaseFluids.Add(fluid.Clone());
 
         twoPhaseFluids.Sort(new Comparison<Fluid>(FluidRepository.CompareByDisplay));
@@ -109,12 +109,12 @@ public class HeatExchangerPanel2
 
     public bool IsFirstMode
     {
-        get { return calculationMode == CalcMode.SinglePhase; }
+        get { return calculationMode == CalculationMode.SinglePhase; }
     }
 
     public bool IsSecondMode
     {
-        get { return calculationMode == CalcMode.TwoPhase; }
+        get { return calculationMode == CalculationMode.TwoPhase; }
     }
 
     /// <summary>
@@ -169,7 +169,7 @@ public class HeatExchangerPanel2
             // In single-phase mode the quality is derived from the feed temperature and never
             // flagged as specified. An empty VaporFraction is returned when there is no fluid or
             // no feed temperature.
-            if (calculationMode == CalcMode.SinglePhase)
+            if (calculationMode == CalculationMode.SinglePhase)
             {
                 VaporFraction quality;
                 if (SelectedFluid != null && !FeedTemperatureValue.Value.IsValueOpen)
@@ -191,7 +191,7 @@ public class HeatExchangerPanel2
     {
         get
         {
-            if (calculationMode == CalcMode.SinglePhase)
+            if (calculationMode == CalculationMode.SinglePhase)
             {
                 VaporFraction quality;
                 if (SelectedFluid != null && !ProductTemperatureValue.Value.IsValueOpen)
@@ -225,7 +225,7 @@ public class HeatExchangerPanel2
         {
             // Single-phase mode has no flash temperature, so an empty, unspecified one is
             // returned.
-            if (calculationMode == CalcMode.SinglePhase)
+            if (calculationMode == CalculationMode.SinglePhase)
                 return new PhaseInput<Temperature>(new Temperature(), false);
 
             TemperatureUserControl control = flashPanel.temperatureInput;
@@ -248,7 +248,7 @@ public class HeatExchangerPanel2
     /// Pressure activation, the fluid list and validation are reset on every call. StateChanged and
     /// then ValueChanged are raised only when the mode actually changed.
     /// </summary>
-    public void SetCalculationMode(CalcMode mode)
+    public void SetCalculationMode(CalculationMode mode)
     {
         CloseHost();
         bool changed = false;
@@ -259,14 +259,14 @@ public class HeatExchangerPanel2
             // call back into this method.
             calculationMode = mode;
             changed = true;
-            if (mode == CalcMode.SinglePhase)
+            if (mode == CalculationMode.SinglePhase)
                 rbOperatingTemp.Checked = true;
             else
                 rbOperatingQuality.Checked = true;
         }
 
-        ucPressure.IsEditable = mode == CalcMode.TwoPhase;
-        fluidPicker.CanEditMultiComponent = calculationMode == CalcMode.SinglePhase;
+        ucPressure.IsRequired = mode == CalculationMode.TwoPhase;
+        fluidPicker.CanEditMultiComponent = calculationMode == CalculationMode.SinglePhase;
         // Reloads the picker and selects that mode's default fluid, replacing the current
         // selection.
         ApplyFluidSelection();
@@ -342,9 +342,9 @@ public class HeatExchangerPanel2
         ucFlow.EditStateChanged += new EventHandler(control_EditStateChanged);
 
         // Records each control's active state at subscription time.
-        ucOutlet.InitialActive = ucOutlet.IsEditable;
-        ucInlet.InitialActive = ucInlet.IsEditable;
-        ucFlow.InitialActive = ucFlow.IsEditable;
+        ucOutlet.RequiredByDefault = ucOutlet.IsRequired;
+        ucInlet.RequiredByDefault = ucInlet.IsRequired;
+        ucFlow.RequiredByDefault = ucFlow.IsRequired;
 
         // These are added after the validators on the same events, so on each ValidatingValue the
         // control's own check runs before ValueChanged is raised.
@@ -847,7 +847,7 @@ public class HeatExchangerPanel2
         PhaseInput<Pressure> pressure = PressureValue;
         // Pressure is only checked while its box is active, which SetCalculationMode ties to
         // two-phase mode.
-        if (pressure.IsEnabled && ucPressure.IsEditable)
+        if (pressure.IsEnabled && ucPressure.IsRequired)
             hasErrors |= CheckPressureRange(pressure.Value, ucPressure);
 
         return hasErrors;
@@ -862,14 +862,14 @@ public class HeatExchangerPanel2
         if (Side == HeatExchangerSide.Side1)
         {
             ucOutlet.ReadOnly = activeSide == HeatExchangerSide.Side1;
-            ucOutlet.IsEditable = activeSide == HeatExchangerSide.Side2;
+            ucOutlet.IsRequired = activeSide == HeatExchangerSide.Side2;
             if (activeSide == HeatExchangerSide.Side1)
                 ucOutlet.Text = string.Empty;
         }
         else
         {
             ucOutlet.ReadOnly = activeSide == HeatExchangerSide.Side2;
-            ucOutlet.IsEditable = activeSide == HeatExchangerSide.Side1;
+            ucOutlet.IsRequired = activeSide == HeatExchangerSide.Side1;
             if (activeSide == HeatExchangerSide.Side2)
                 ucOutlet.Text = string.Empty;
         }
@@ -905,12 +905,12 @@ public class HeatExchangerPanel2
     {
         if (rbOperatingTemp.Checked && IsSecondMode)
         {
-            SetCalculationMode(CalcMode.SinglePhase);
+            SetCalculationMode(CalculationMode.SinglePhase);
             return;
         }
 
         if (rbOperatingQuality.Checked && IsFirstMode)
-            SetCalculationMode(CalcMode.TwoPhase);
+            SetCalculationMode(CalculationMode.TwoPhase);
     }
 
     void linkShowFlash_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -965,17 +965,17 @@ public class HeatExchangerPanel2
         rbOperatingTemp.CheckedChanged -= new EventHandler(HandleToggleState);
         rbOperatingQuality.CheckedChanged -= new EventHandler(HandleToggleState);
 
-        if (calculationMode == CalcMode.SinglePhase && fluid.IsTwoPhase)
+        if (calculationMode == CalculationMode.SinglePhase && fluid.IsTwoPhase)
         {
-            SetCalculationMode(CalcMode.TwoPhase);
+            SetCalculationMode(CalculationMode.TwoPhase);
             // SetCalculationMode reloads the picker through ApplyFluidSelection and selects that
             // mode's default fluid, so the fluid the user chose has to be applied again after the
             // switch.
             fluidPicker.ApplyFluid(fluid);
         }
-        else if (calculationMode == CalcMode.TwoPhase && fluid.IsSinglePhase)
+        else if (calculationMode == CalculationMode.TwoPhase && fluid.IsSinglePhase)
         {
-            SetCalculationMode(CalcMode.SinglePhase);
+            SetCalculationMode(CalculationMode.SinglePhase);
             fluidPicker.ApplyFluid(fluid);
         }
 

@@ -218,7 +218,7 @@ public partial class PlatecoilForm : PersistStateForm, IModelSelectionView {
     fluidPrimary.CanEditMultiComponent = true;
     fluidPrimary.CanEditProperties = false;
     // Both pickers are filled from this one read, so their fluids come from the same source.
-    FluidList fluids = FluidRepository.ReadSinglePhaseFluids(true);
+    FluidList fluids = FluidRepository.FetchSinglePhaseFluids(true);
     // Sorting happens before the copy into state.Target, so both pickers list fluids in the same
     // display order.
     fluids.Sort(FluidRepository.CompareByDisplay);

@@ -138,7 +138,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
             this.PresenterInstance.Batch.ClearInputs();
             this.PresenterInstance.SideOnePanel.Inputs.Clear();
             this.PresenterInstance.SideTwoPanel.Inputs.Clear();
-            this.ChangeTracker.Data = new PlatecoilRemark();
+            this.ChangeTracker.Remarks = new PlatecoilRemark();
             // Unsubscribed so that copying the value below is not saved back. It is resubscribed
             // whether or not the copy runs.
             this.performanceFactorCombo.SelectedIndexChanged -= new EventHandler(this.SaveSelectedValue);
@@ -268,7 +268,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
             // Optimum mode and gaskets coded All accept every model. Otherwise Diagonal mode drops
             // Parallel-only gaskets, Parallel mode drops Diagonal-only gaskets, and any other flow
             // type keeps everything.
-            if ((modelFlowType == ModelFlowType.Optimum) || (gasketFlowCode.Code == GasketFlowDirection.All))
+            if ((modelFlowType == ModelFlowType.Optimum) || (gasketFlowCode.Code == GasketFlowDirection.NotSet))
             {
                 list.Add(item);
             }

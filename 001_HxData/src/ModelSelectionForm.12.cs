@@ -206,8 +206,8 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
         WireControls(this, group);
         // The side selector controls are added after the tree walk. The cast throws if a selector
         // is not ISelectable.
-        group.Add((ISelectable)Presenter.SideOnePanel.SelectorControl);
-        group.Add((ISelectable)Presenter.SideTwoPanel.SelectorControl);
+        group.Add((ISelectable)Presenter.SideOnePanel.flashPanel);
+        group.Add((ISelectable)Presenter.SideTwoPanel.flashPanel);
     }
 
     void IModelSelectionView.DetachSelectables(ComponentGroup group)

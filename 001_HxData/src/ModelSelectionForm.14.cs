@@ -229,16 +229,16 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         PresenterInstance.SetResultsCurrent(false);
     }
     private void OpenLinkTarget2(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e) {
-        ChangeTracker.ShowDetails(statusLinkLabel);
+        ChangeTracker.ShowDropDown(statusLinkLabel);
     }
     private void ShowTruncatedLabel(object sender, System.EventArgs e) {
         // Summaries over 10 characters are cut to their first 10 and given a suffix; a
         // 25-character summary shows 10 characters. One of exactly 10 is shown whole.
-        if (ChangeTracker.LastChange.Summary.Length > 10) {
-            statusLinkLabel.Text = StringTable.Get(66165) + ChangeTracker.LastChange.Summary.Substring(0, 10) + StringTable.Get(46383);
+        if (ChangeTracker.Remarks.Remark.Length > 10) {
+            statusLinkLabel.Text = StringTable.Get(66165) + ChangeTracker.Remarks.Remark.Substring(0, 10) + StringTable.Get(46383);
             return;
         }
-        statusLinkLabel.Text = StringTable.Get(66165) + ChangeTracker.LastChange.Summary;
+        statusLinkLabel.Text = StringTable.Get(66165) + ChangeTracker.Remarks.Remark;
     }
     /// <summary>
     /// Hiding is saved to settings; unchecking the box does not bring the group back.

@@ -7,7 +7,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
 	private void UpdateLocationDetails(System.Object a, EventArgs b)
 	{
 		HxData.Model.ProductionLocation loc = ProductionLocationCombo.SelectedItem as HxData.Model.ProductionLocation;
-		if (!(loc == null) && !(loc.Location == HxData.Model.ProductionLocations.Subsea) && IsBatchMode == false) {
+		if (!(loc == null) && !(loc.Location == HxData.Model.ProductionLocations.Southsea) && IsBatchMode == false) {
 			filterByModelCheckBox.Visible = true;
 			if (PerformanceSelector.SelectedItem is HxData.Model.PerformanceFactor) {
 				IsCalculated = false;
@@ -46,7 +46,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
 		if (flg == true) {
 			MainGridSelector.SetError("[GIRTH]");
 		} else {
-			MainGridSelector.yhy("[GIRTH]");
+			MainGridSelector.RemoveError("[GIRTH]");
 		}
 	}
 	private void OnPanelPaint(System.Object a, System.Windows.Forms.PaintEventArgs b)

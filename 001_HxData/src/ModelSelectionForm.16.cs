@@ -272,7 +272,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
     }
     private static InputModelMapper GetPairKey(ValuePair<InputModelMapper, double> a)
     {
-        return a.Head;
+        return a.First;
     }
     private static bool IsFluidNumber1555(Fluids.SeldalixFluid a)
     {

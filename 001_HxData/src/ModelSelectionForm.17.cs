@@ -343,8 +343,8 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 			// Velocity is flowRate over the circular area π·Tail²/4, compared in m/s, so flowRate
 			// is taken as m³/s and Tail as metres. Bounds are widened by 10% and both exclusive.
 			// Example: 0.01 / (π·0.1²/4) ≈ 1.27 m/s.
-			return flowRate / (Math.PI * Math.Pow(pair.Tail, 2d) / 4d) > 0.9 * minVelocity.Convert(VelocityType.MeterPerSec)
-				&& flowRate / (Math.PI * Math.Pow(pair.Tail, 2d) / 4d) < 1.1 * maxVelocity.Convert(VelocityType.MeterPerSec);
+			return flowRate / (Math.PI * Math.Pow(pair.Second, 2d) / 4d) > 0.9 * minVelocity.Convert(VelocityType.MeterPerSec)
+				&& flowRate / (Math.PI * Math.Pow(pair.Second, 2d) / 4d) < 1.1 * maxVelocity.Convert(VelocityType.MeterPerSec);
 		}
 	}
 

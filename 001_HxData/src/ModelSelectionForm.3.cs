@@ -61,8 +61,8 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 			this.heatDutyConverter.Text = String.Empty;
 			this.ApplyFeatureVisibility(true);
 			this.ApplyUnitSystem(this.unitSystem);
-			this.PresenterInstance.SideOnePanel.SetCalculationMode(CalcMode.Default);
-			this.PresenterInstance.SideTwoPanel.SetCalculationMode(CalcMode.Default);
+			this.PresenterInstance.SideOnePanel.SetCalculationMode(CalculationMode.Design);
+			this.PresenterInstance.SideTwoPanel.SetCalculationMode(CalculationMode.Design);
 			this.PresenterInstance.ApplyUnitSystem(UnitSystemSetting);
 			this.PresenterInstance.SideOnePanel.ValueChanged += this.OnObsoleteFilterChanged;
 			this.PresenterInstance.SideTwoPanel.ValueChanged += this.OnTestingFilterChanged;
@@ -72,7 +72,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 			this.OnPrimaryPressureChanged(null, System.EventArgs.Empty);
 			this.OnTertiaryPressureChanged(null, System.EventArgs.Empty);
 			this.OnQuaternaryPressureChanged(null, System.EventArgs.Empty);
-			this.ChangeTracker.Data = new PlatecoilRemark();
+			this.ChangeTracker.Remarks = new PlatecoilRemark();
 			if (this.ProcessStateInstance.PerformanceFactors.Count() == 0)
 			{
 				this.PerformanceSelector.IsEditable = false;
@@ -232,12 +232,12 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 		}
 		if (eliticBreaker)
 		{
-			flowRateTextBox.AllowEditing = isOptimizable;
+			flowRateTextBox.AllowEdit = isOptimizable;
 			hxGroup.Height = 200;
 		}
 		else
 		{
-			flowRateTextBox.AllowEditing = false;
+			flowRateTextBox.AllowEdit = false;
 			hxGroup.Height = 75;
 		}
 	}

@@ -148,35 +148,35 @@ return;
 }
 // Defaults apply only to a material the program chose; a user pick, no selection or code -1 is
 // left as it is.
-if (ItemSelectorFour.SelectedItem == null || ItemSelectorFour.IsUserSelected || (int)ItemSelectorFour.Code == -1){
+if (ItemSelectorFour.SelectedItem == null || ItemSelectorFour.HasError() || (int)ItemSelectorFour.SelectedValue == -1){
 return;
 }
 
-if ((HxData.Model.MetalMatlCodes)ItemSelectorFour.Code == HxData.Model.MetalMatlCodes.Carbon_Steel || (HxData.Model.MetalMatlCodes)ItemSelectorFour.Code == HxData.Model.MetalMatlCodes.P265GH || (HxData.Model.MetalMatlCodes)ItemSelectorFour.Code == HxData.Model.MetalMatlCodes.SA_516_70){
+if ((HxData.Model.MetalMatlCodes)ItemSelectorFour.SelectedValue == HxData.Model.MetalMatlCodes.Carbon_Steel || (HxData.Model.MetalMatlCodes)ItemSelectorFour.SelectedValue == HxData.Model.MetalMatlCodes.P265GH || (HxData.Model.MetalMatlCodes)ItemSelectorFour.SelectedValue == HxData.Model.MetalMatlCodes.SA_516_70){
 // NonCode sets 1.6 mm at any location; ASME gives 1.6 mm only at WichitaFalls.
-if (((HxData.Model.ProductionLocations)ProductionLocationCombo.SelectedValue == HxData.Model.ProductionLocations.WichitaFalls && (HxData.Model.EngineeringStandards)ItemSelectorOne.Code == HxData.Model.EngineeringStandards.ASME) || (HxData.Model.EngineeringStandards)ItemSelectorOne.Code == HxData.Model.EngineeringStandards.NonCode){
-ValidationService.CA2 = new Measurements.Length(Measurements.LengthType.MilliMeter, 1.6d);
+if (((HxData.Model.ProductionLocations)ProductionLocationCombo.SelectedValue == HxData.Model.ProductionLocations.WichitaFalls && (HxData.Model.EngineeringStandards)ItemSelectorOne.SelectedValue == HxData.Model.EngineeringStandards.ASME) || (HxData.Model.EngineeringStandards)ItemSelectorOne.SelectedValue == HxData.Model.EngineeringStandards.NonCode){
+ValidationService.SecondLength = new Measurements.Length(Measurements.LengthType.MilliMeter, 1.6d);
 }
 
 // Any other site and standard pairing leaves CA2 at its previous value, and CA is never changed
 // for these three steels.
-if ((HxData.Model.ProductionLocations)ProductionLocationCombo.SelectedValue == HxData.Model.ProductionLocations.Vanersborg && (HxData.Model.EngineeringStandards)ItemSelectorOne.Code == HxData.Model.EngineeringStandards.PED){
-ValidationService.CA2 = new Measurements.Length(Measurements.LengthType.MilliMeter, 1.3d);
+if ((HxData.Model.ProductionLocations)ProductionLocationCombo.SelectedValue == HxData.Model.ProductionLocations.Vanersborg && (HxData.Model.EngineeringStandards)ItemSelectorOne.SelectedValue == HxData.Model.EngineeringStandards.PED){
+ValidationService.SecondLength = new Measurements.Length(Measurements.LengthType.MilliMeter, 1.3d);
 }
 }
 else{
 // Every other material resets both allowances to zero.
-ValidationService.CA2 = new Measurements.Length(Measurements.LengthType.MilliMeter, 0d);
-ValidationService.CA = new Measurements.Length(Measurements.LengthType.MilliMeter, 0d);
+ValidationService.SecondLength = new Measurements.Length(Measurements.LengthType.MilliMeter, 0d);
+ValidationService.ThirdLength = new Measurements.Length(Measurements.LengthType.MilliMeter, 0d);
 }
 
 // Runs even when no allowance changed, so validation always reflects the current selections.
-ValidationService.Revalidate();
+ValidationService.PushValuesToInputs();
 }
 private void UpdateFlowLabels(){
 Common.FlowDirectionFluid flowDirection= (Common.FlowDirectionFluid) viewModel.Tag;
 // Without reverse flow every group gets the same caption regardless of the active side.
-if (flowDirection != Common.FlowDirectionFluid.Reverse){
+if (flowDirection != Common.FlowDirectionFluid.CounterCurrent){
 shellSettingsGroupBox.Text = StringTable.GetString(63717);
 tubeSettingsGroupBox.Text = StringTable.GetString(63717);
 flangeSettingsGroupBox.Text = StringTable.GetString(63731);

@@ -27,13 +27,13 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 				// Rating and BackCalculation need a strictly positive value, so zero is rejected.
 				if (MainGridSelectorTwo.Value <= new decimal(0))
 				{
-					MainGridSelectorTwo.ErrorProviderMsg(StringTable.Get(63976));
+					MainGridSelectorTwo.SetError(StringTable.Get(63976));
 					return;
 				}
 			}
 		}
 		// For any other run type, or with no selection, the message is cleared.
-		MainGridSelectorTwo.ErrorProviderRemove(StringTable.Get(63976));
+		MainGridSelectorTwo.RemoveError(StringTable.Get(63976));
 	}
 
 	private void SaveSettingsBeforeClose(object sender, CancelEventArgs e)
@@ -91,13 +91,13 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 			double flowRate = 0d;
 			if (double.TryParse(flowRateTextBox.Text, out flowRate) && flowRate > 0)
 			{
-				flowRateTextBox.ErrorProviderMsg(Localizer.LocalizedText210);
+				flowRateTextBox.SetError(Localizer.LocalizedText210);
 				removeMessage = false;
 			}
 		}
 
 		if (removeMessage)
-			flowRateTextBox.ErrorProviderRemove(Localizer.LocalizedText210);
+			flowRateTextBox.RemoveError(Localizer.LocalizedText210);
 	}
 
 	private void UpdateContextMenuState(object sender, CancelEventArgs e)

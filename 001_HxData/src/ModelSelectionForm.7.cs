@@ -100,7 +100,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 
 		switch (flowDirection)
 		{
-			case Common.FlowDirectionFluid.CountercurrentFlow:
+			case Common.FlowDirectionFluid.CounterCurrent:
 				fluidDelta = Math.Abs(temperatureFluidInlet.Convert(TemperatureType.Celsius) - processTemperatureOutlet.Convert(TemperatureType.Celsius));
 				processDelta = Math.Abs(temperatureFluidOutlet.Convert(TemperatureType.Celsius) - processTemperatureInlet.Convert(TemperatureType.Celsius));
 				break;

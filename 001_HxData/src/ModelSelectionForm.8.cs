@@ -57,13 +57,13 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 				ModelSelectionForm.PendingSideIndex= -1;
 			}
 
-			if (model.SideInputs[0].IsPrimaryChoice) {
+			if (model.SideInputs[0].IsTwoPhase) {
 				siUnitsRadio.Checked= true;
 			}else {
 				SideOneRadioButton.Checked= true;
 			}
 
-			if (model.SideInputs[1].IsPrimaryChoice) {
+			if (model.SideInputs[1].IsTwoPhase) {
 				singleModeRadio.Checked= true;
 			}else {
 				multiModeRadio.Checked= true;
@@ -155,14 +155,14 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 
 			PresenterInstance.RefreshModels();
 
-			pressureInputSeven.SelectedItem = model.SideInputs[0].PressureLimit;
-			pressureInputEight.SelectedItem = model.SideInputs[1].PressureLimit;
+			pressureInputSeven.SelectedItem = model.SideInputs[0].MaxPressureDrop;
+			pressureInputEight.SelectedItem = model.SideInputs[1].MaxPressureDrop;
 
 			operatingPressureConverter.SelectedItem = model.SideInputs[0].OperatingPressure;
-			operatingPressureConverter.IsUserDefined = model.SideInputs[0].IsOperatingPressureUserDefined;
+			operatingPressureConverter.IsUserDefined = model.SideInputs[0].OperatingPressureUserDefined;
 
 			dischargePressure.SelectedItem = model.SideInputs[1].OperatingPressure;
-			dischargePressure.IsUserDefined = model.SideInputs[1].IsOperatingPressureUserDefined;
+			dischargePressure.IsUserDefined = model.SideInputs[1].OperatingPressureUserDefined;
 			
 			// Before the form is ready, the per-side controls take only the unit types and are
 			// blanked. The values go to the shared controls instead. In batch mode, side two also
@@ -299,21 +299,21 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 			this.BindFirstValue( ItemSelectorTen, model.SideInputs[0].NozzleDiameterInlet);
 			this.BindFirstValue( ItemSelectorSeven, model.SideInputs[1].NozzleDiameterInlet);
 
-			fahrenheitOptionCheckBox.Checked= model.SideInputs[0].UseAlternateUnit;
-			includeFlangeCheck.Checked= model.SideInputs[0].IncludeOption;
-			celsiusOptionCheckBox.Checked= model.SideInputs[1].UseAlternateUnit;
-			includeBoltCheck.Checked= model.SideInputs[1].IncludeOption;
+			fahrenheitOptionCheckBox.Checked= model.SideInputs[0].ConsiderDoubleInlet;
+			includeFlangeCheck.Checked= model.SideInputs[0].ConsiderDoubleOutlet;
+			celsiusOptionCheckBox.Checked= model.SideInputs[1].ConsiderDoubleInlet;
+			includeBoltCheck.Checked= model.SideInputs[1].ConsiderDoubleOutlet;
 
 			// A double that is NaN, infinite or beyond the decimal range throws OverflowException
 			// on this cast. The catch below reports it and rethrows.
-			furnaceChoice.Value=  (decimal)model.SideInputs[0].SecondLimit;
-			outletPressureBox.Value=  (decimal)model.SideInputs[1].SecondLimit;
-			heatPumpChoice.Value=  (decimal)model.SideInputs[0].FourthLimit;
-			inletPressureBox.Value=  (decimal)model.SideInputs[1].FourthLimit;
-			flowRateBox.Value=  (decimal)model.SideInputs[0].FirstLimit;
-			inletTemperatureBox.Value=  (decimal)model.SideInputs[1].FirstLimit;
-			senaryChoice.Value=  (decimal)model.SideInputs[0].ThirdLimit;
-			outletTemperatureBox.Value=  (decimal)model.SideInputs[1].ThirdLimit;
+			furnaceChoice.Value=  (decimal)model.SideInputs[0].NoOfPassesSplit1;
+			outletPressureBox.Value=  (decimal)model.SideInputs[1].NoOfPassesSplit1;
+			heatPumpChoice.Value=  (decimal)model.SideInputs[0].NoOfPassesSplit2;
+			inletPressureBox.Value=  (decimal)model.SideInputs[1].NoOfPassesSplit2;
+			flowRateBox.Value=  (decimal)model.SideInputs[0].NoOfChannelsSplit1;
+			inletTemperatureBox.Value=  (decimal)model.SideInputs[1].NoOfChannelsSplit1;
+			senaryChoice.Value=  (decimal)model.SideInputs[0].NoOfChannelsSplit2;
+			outletTemperatureBox.Value=  (decimal)model.SideInputs[1].NoOfChannelsSplit2;
 
             if (PerformanceSelector.SelectedValue== null) {
 				int userId= AppSetting.Settings["UserId"].AsInt();

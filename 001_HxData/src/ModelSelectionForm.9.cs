@@ -199,17 +199,17 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
                 modelFrames = modelFrames.Where(f => f.PressureClassCode.Code == PressureClassCodes.U);
 
               if (model.FamilyCode.Code == FamilyCodes.GL && model.model == 13 ||
-                  model.FamilyCode.Code == FamilyCodes.GEN && model.model == 26 ||
+                  model.FamilyCode.Code == FamilyCodes.GX && model.model == 26 ||
                   model.FamilyCode.Code == FamilyCodes.GC && model.model == 26 ||
                   model.FamilyCode.Code == FamilyCodes.GC && model.model == 16 ||
-                  model.FamilyCode.Code == FamilyCodes.GEN && model.model == 42)
+                  model.FamilyCode.Code == FamilyCodes.GX && model.model == 42)
               {
                 modelFrames = modelFrames.Where(f => f.PressureClassCode.Code == PressureClassCodes.H ||
                                                      f.PressureClassCode.Code == PressureClassCodes.N);
               }
 
               if ((model.FamilyCode.Code == FamilyCodes.GC && model.model == 52) ||
-                  (model.FamilyCode.Code == FamilyCodes.GEN && model.model == 51) ||
+                  (model.FamilyCode.Code == FamilyCodes.GX && model.model == 51) ||
                   (model.FamilyCode.Code == FamilyCodes.GC && model.model == 54))
               {
                 modelFrames = modelFrames.Where(f => f.PressureClassCode.Code == PressureClassCodes.N);

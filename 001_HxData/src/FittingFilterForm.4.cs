@@ -74,21 +74,21 @@ public partial class FittingFilterForm : PersistStateForm
 					return PricingSchema.TEMA_ByCost;
 				}
 
-				LayoutConfig layout = Layout;
+				FontStyle2 layout = Layout;
 				switch (layout)
 				{
-					case LayoutConfig.Tema_93:
-					case LayoutConfig.Tema_99:
+					case FontStyle2.Tema_93:
+					case FontStyle2.Tema_99:
 						return PricingSchema.Shah_ByCost;
 					default:
 						break;
 				}
 
-				if (layout == LayoutConfig.Tema_94) {
+				if (layout == FontStyle2.Tema_94) {
 					return PricingSchema.ALTERNATIVE_ByCost;
 				}
 
-				if (layout == LayoutConfig.Tema_97) {
+				if (layout == FontStyle2.Tema_97) {
 					return PricingSchema.ALTERNATIVE_ByCost;
 				}
 

@@ -176,11 +176,11 @@ public partial class FittingFilterForm : PersistStateForm
       }
     }
 
-    internal LayoutConfig Layout
+    internal FontStyle2 Layout
     {
       get
       {
-        return (LayoutConfig) this.document.wmh;
+        return (FontStyle2) this.document.wmh;
       }
     }
 

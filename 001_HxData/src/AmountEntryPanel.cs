@@ -52,9 +52,9 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
     /// </summary>
     public void LoadQuote(ModelOutput output)
     {
-        FittingFilterForm form = ParentForm as FittingFilterForm;
+        ExchangerDataForm form = ParentForm as ExchangerDataForm;
 
-        // Outside a FittingFilterForm, nothing is loaded and every box keeps its previous text.
+        // Outside the results window, nothing is loaded and every box keeps its previous text.
         if (form == null)
             return;
 

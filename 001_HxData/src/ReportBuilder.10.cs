@@ -198,26 +198,26 @@ public static partial class ReportBuilder
         // Only Third also fills tube wall thickness.
         if (category == AreaCategory.Second || category == AreaCategory.Fifth || category == AreaCategory.Fourth || category == AreaCategory.Third)
         {
-            FormatMeasurement(inputs.BaffleSpacing, StringTable.tne(24497), out first);
-            FormatMeasurement(inputs.ShellThickness, StringTable.tne(24497), out second);
+            FormatValue(inputs.BaffleSpacing, StringTable.tne(24497), out first);
+            FormatValue(inputs.ShellThickness, StringTable.tne(24497), out second);
             if (category == AreaCategory.Third)
-                FormatMeasurement(inputs.TubeWallThickness, StringTable.tne(24497), out third);
+                FormatValue(inputs.TubeWallThickness, StringTable.tne(24497), out third);
             detailed = true;
         }
         else if (category == AreaCategory.First)
         {
             // Here the first two slots are swapped and all three are filled, then shown with the
             // non-detailed caption and format.
-            FormatMeasurement(inputs.BaffleSpacing, StringTable.tne(24497), out second);
-            FormatMeasurement(inputs.ShellThickness, StringTable.tne(24497), out first);
-            FormatMeasurement(inputs.TubeWallThickness, StringTable.tne(24497), out third);
+            FormatValue(inputs.BaffleSpacing, StringTable.tne(24497), out second);
+            FormatValue(inputs.ShellThickness, StringTable.tne(24497), out first);
+            FormatValue(inputs.TubeWallThickness, StringTable.tne(24497), out third);
             detailed = false;
         }
         else if (category == AreaCategory.Sixth)
         {
             // The first slot stays empty, and the separator check below relies on that.
-            FormatMeasurement(inputs.ShellThickness, StringTable.tne(24497), out second);
-            FormatMeasurement(inputs.TubeWallThickness, StringTable.tne(24497), out third);
+            FormatValue(inputs.ShellThickness, StringTable.tne(24497), out second);
+            FormatValue(inputs.TubeWallThickness, StringTable.tne(24497), out third);
             detailed = true;
         }
 

@@ -15,16 +15,16 @@ public static partial class ReportBuilder
 	private static void BuildReportTable(PlatecoilReport UiContactData, FittingFilterForm TwoSideData, ReportOptions ExchangerSettings, ModelOutput GlobalData, ExchangerModel ContactData)
 	{
 		// Fluid strings
-		string densityIn = Measurements.Measurement<Measurements.DensityType, Measurements.Density>.ToString(DefaultUnits.DefaultDensity);
+		string densityIn = Measurements.Measurement<Measurements.DensityType, Measurements.Density>.ToString(ActiveUnitSystem.DefaultDensity);
 
 		// Fluid viscosities
-		string viscosityIn = Measurements.Measurement<Measurements.ViscosityType, Measurements.Viscosity>.ToString(DefaultUnits.DefaultViscosity);
+		string viscosityIn = Measurements.Measurement<Measurements.ViscosityType, Measurements.Viscosity>.ToString(ActiveUnitSystem.DefaultViscosity);
 
 		// Fluid Specific Heats
-		string cpIn = Measurements.Measurement<Measurements.SpecificHeatType, Measurements.SpecificHeat>.ToString(DefaultUnits.DefaultSpecificHeat);
+		string cpIn = Measurements.Measurement<Measurements.SpecificHeatType, Measurements.SpecificHeat>.ToString(ActiveUnitSystem.DefaultSpecificHeat);
 
 		// Fluid Thermal Conductivities
-		string kIn = Measurements.Measurement<Measurements.ThermalConductivityType, Measurements.ThermalConductivity>.ToString(DefaultUnits.DefaultThermalConductivity);
+		string kIn = Measurements.Measurement<Measurements.ThermalConductivityType, Measurements.ThermalConductivity>.ToString(ActiveUnitSystem.DefaultThermalConductivity);
 
 		// Main side property strings
 		string msCpIn, msCpOut, msVaporCpIn, msVaporCpOut;
@@ -122,7 +122,7 @@ public static partial class ReportBuilder
 
 			// From here on, cpIn holds the latent heat unit. It is used as the unit cell of the
 			// specific heat row, whose label is also switched for steam.
-			cpIn = Measurements.LatentHeat.ToString(DefaultUnits.DefaultSpecificHeat);
+			cpIn = Measurements.LatentHeat.ToString(ActiveUnitSystem.DefaultSpecificHeat);
 		}
 
 		// This holds one label per GetRunTypeLabel flag, in the order true then false.
@@ -245,41 +245,41 @@ public static partial class ReportBuilder
 			// Inlet vapor properties
 			if (VaporFractionIn.Value > 0.0)
 			{
-				VaporDensityIn = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureIn, VaporFractionIn).Vapor.Convert(DefaultUnits.DefaultDensity), 2);
+				VaporDensityIn = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureIn, VaporFractionIn).Vapor.Convert(ActiveUnitSystem.DefaultDensity), 2);
 				VaporSgIn = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureIn, VaporFractionIn).Vapor, 2);
-				VaporViscosityIn = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureIn, VaporFractionIn).Vapor.Convert(DefaultUnits.DefaultViscosity), 2);
-				VaporCpIn = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureIn, VaporFractionIn).Vapor.Convert(DefaultUnits.DefaultSpecificHeat), 2);
-				VaporKIn = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureIn, VaporFractionIn).Vapor.Convert(DefaultUnits.DefaultThermalConductivity), 2);
+				VaporViscosityIn = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureIn, VaporFractionIn).Vapor.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+				VaporCpIn = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureIn, VaporFractionIn).Vapor.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+				VaporKIn = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureIn, VaporFractionIn).Vapor.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
 			}
 
 			// Outlet vapor properties
 			if (VaporFractionOut.Value > 0.0)
 			{
-				VaporDensityOut = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureOut, VaporFractionOut).Vapor.Convert(DefaultUnits.DefaultDensity), 2);
+				VaporDensityOut = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureOut, VaporFractionOut).Vapor.Convert(ActiveUnitSystem.DefaultDensity), 2);
 				VaporSgOut = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureOut, VaporFractionOut).Vapor, 2);
-				VaporViscosityOut = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureOut, VaporFractionOut).Vapor.Convert(DefaultUnits.DefaultViscosity), 2);
-				VaporCpOut = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureOut, VaporFractionOut).Vapor.Convert(DefaultUnits.DefaultSpecificHeat), 2);
-				VaporKOut = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureOut, VaporFractionOut).Vapor.Convert(DefaultUnits.DefaultThermalConductivity), 2);
+				VaporViscosityOut = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureOut, VaporFractionOut).Vapor.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+				VaporCpOut = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureOut, VaporFractionOut).Vapor.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+				VaporKOut = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureOut, VaporFractionOut).Vapor.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
 			}
 
 			// Inlet liquid properties
 			if (VaporFractionIn.Value < 1.0)
 			{
-				DensityIn = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureIn, VaporFractionIn).Liquid.Convert(DefaultUnits.DefaultDensity), 2);
+				DensityIn = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureIn, VaporFractionIn).Liquid.Convert(ActiveUnitSystem.DefaultDensity), 2);
 				SgIn = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureIn, VaporFractionIn).Liquid, 2);
-				ViscosityIn = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureIn, VaporFractionIn).Liquid.Convert(DefaultUnits.DefaultViscosity), 2);
-				CpIn = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureIn, VaporFractionIn).Liquid.Convert(DefaultUnits.DefaultSpecificHeat), 2);
-				KIn = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureIn, VaporFractionIn).Liquid.Convert(DefaultUnits.DefaultThermalConductivity), 2);
+				ViscosityIn = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureIn, VaporFractionIn).Liquid.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+				CpIn = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureIn, VaporFractionIn).Liquid.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+				KIn = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureIn, VaporFractionIn).Liquid.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
 			}
 
 			// Outlet liquid properties
 			if (VaporFractionOut.Value < 1.0)
 			{
-				DensityOut = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureOut, VaporFractionOut).Liquid.Convert(DefaultUnits.DefaultDensity), 2);
+				DensityOut = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureOut, VaporFractionOut).Liquid.Convert(ActiveUnitSystem.DefaultDensity), 2);
 				SgOut = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureOut, VaporFractionOut).Liquid, 2);
-				ViscosityOut = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureOut, VaporFractionOut).Liquid.Convert(DefaultUnits.DefaultViscosity), 2);
-				CpOut = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureOut, VaporFractionOut).Liquid.Convert(DefaultUnits.DefaultSpecificHeat), 2);
-				KOut = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureOut, VaporFractionOut).Liquid.Convert(DefaultUnits.DefaultThermalConductivity), 2);
+				ViscosityOut = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureOut, VaporFractionOut).Liquid.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+				CpOut = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureOut, VaporFractionOut).Liquid.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+				KOut = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureOut, VaporFractionOut).Liquid.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
 			}
 
 			// Returning here keeps the single phase code below from replacing the split liquid and
@@ -288,31 +288,31 @@ public static partial class ReportBuilder
 		}
 
 		// Single phase properties
-		var dCpIn = Fluid.GetSpecificHeat(TemperatureIn, VaporFractionIn).Mixture.Convert(DefaultUnits.DefaultSpecificHeat);
+		var dCpIn = Fluid.GetSpecificHeat(TemperatureIn, VaporFractionIn).Mixture.Convert(ActiveUnitSystem.DefaultSpecificHeat);
 		// "0.##" drops trailing zeros and rounds to two decimals in the current culture. For
 		// example, 4.1 gives "4.1", 4.0 gives "4" and 1234.567 gives "1234.57". The phase change
 		// branch uses NumberFormat2 with 2 digits instead.
 		CpIn = dCpIn.ToString("0.##");
 
-		var dCpOut = Fluid.GetSpecificHeat(TemperatureOut, VaporFractionOut).Mixture.Convert(DefaultUnits.DefaultSpecificHeat);
+		var dCpOut = Fluid.GetSpecificHeat(TemperatureOut, VaporFractionOut).Mixture.Convert(ActiveUnitSystem.DefaultSpecificHeat);
 		CpOut = dCpOut.ToString("0.##");
 
-		var dKIn = Fluid.GetThermalConductivity(TemperatureIn, VaporFractionIn).Mixture.Convert(DefaultUnits.DefaultThermalConductivity);
+		var dKIn = Fluid.GetThermalConductivity(TemperatureIn, VaporFractionIn).Mixture.Convert(ActiveUnitSystem.DefaultThermalConductivity);
 		KIn = dKIn.ToString("0.##");
 
-		var dKOut = Fluid.GetThermalConductivity(TemperatureOut, VaporFractionOut).Mixture.Convert(DefaultUnits.DefaultThermalConductivity);
+		var dKOut = Fluid.GetThermalConductivity(TemperatureOut, VaporFractionOut).Mixture.Convert(ActiveUnitSystem.DefaultThermalConductivity);
 		KOut = dKOut.ToString("0.##");
 
-		var dViscosityIn = Fluid.GetViscosity(TemperatureIn, VaporFractionIn).Mixture.Convert(DefaultUnits.DefaultViscosity);
+		var dViscosityIn = Fluid.GetViscosity(TemperatureIn, VaporFractionIn).Mixture.Convert(ActiveUnitSystem.DefaultViscosity);
 		ViscosityIn = dViscosityIn.ToString("0.##");
 
-		var dViscosityOut = Fluid.GetViscosity(TemperatureOut, VaporFractionOut).Mixture.Convert(DefaultUnits.DefaultViscosity);
+		var dViscosityOut = Fluid.GetViscosity(TemperatureOut, VaporFractionOut).Mixture.Convert(ActiveUnitSystem.DefaultViscosity);
 		ViscosityOut = dViscosityOut.ToString("0.##");
 
-		var dDensityIn = Fluid.GetDensity(TemperatureIn, VaporFractionIn).Mixture.Convert(DefaultUnits.DefaultDensity);
+		var dDensityIn = Fluid.GetDensity(TemperatureIn, VaporFractionIn).Mixture.Convert(ActiveUnitSystem.DefaultDensity);
 		DensityIn = dDensityIn.ToString("0.##");
 
-		var dDensityOut = Fluid.GetDensity(TemperatureOut, VaporFractionOut).Mixture.Convert(DefaultUnits.DefaultDensity);
+		var dDensityOut = Fluid.GetDensity(TemperatureOut, VaporFractionOut).Mixture.Convert(ActiveUnitSystem.DefaultDensity);
 		DensityOut = dDensityOut.ToString("0.##");
 
 		var dSgIn = Fluid.GetSpecificGravity(TemperatureIn, VaporFractionIn).Mixture;

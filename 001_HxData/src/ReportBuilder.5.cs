@@ -177,9 +177,9 @@ public static partial class ReportBuilder
             ActiveUnitSystem.DefaultPressuresGauge, out string hotTestPressure);
         FormatPressure(model.SideConditions[model.ColdSide].TestPressure, StringTable.Get(24497),
             ActiveUnitSystem.DefaultPressuresGauge, out string coldTestPressure);
-        FormatMeasurement(model.SideConditions[model.HotSide].DesignTemperature, StringTable.Get(24497),
+        FormatValue(model.SideConditions[model.HotSide].DesignTemperature, StringTable.Get(24497),
             out string hotDesignTemperature);
-        FormatMeasurement(model.SideConditions[model.ColdSide].DesignTemperature, StringTable.Get(24497),
+        FormatValue(model.SideConditions[model.ColdSide].DesignTemperature, StringTable.Get(24497),
             out string coldDesignTemperature);
 
         // Each converted value is reused for every conversion below and turned into text right
@@ -570,8 +570,8 @@ public static partial class ReportBuilder
         // Volumes are formatted only when the row will be shown.
         if (options.ShowVolumes)
         {
-            FormatMeasurement(output.Performance.Sides[model.HotSide].Volume, StringTable.Get(24497), out string hotVolume);
-            FormatMeasurement(output.Performance.Sides[model.ColdSide].Volume, StringTable.Get(24497), out string coldVolume);
+            FormatValue(output.Performance.Sides[model.HotSide].Volume, StringTable.Get(24497), out string hotVolume);
+            FormatValue(output.Performance.Sides[model.ColdSide].Volume, StringTable.Get(24497), out string coldVolume);
             string volumeUnit = Volume.ToString(ActiveUnitSystem.DefaultVolume);
 
             report.Section.AddValues(FooterKey.Volumes, new string[] { Localizer.LocalizedText359, volumeUnit, hotVolume, coldVolume });

@@ -43,7 +43,7 @@ public static partial class ReportBuilder
         Bitmap img = new Bitmap(1775, (int) (1775.0 * scale));
         // MeasurementUnit is static renderer state, so it must be set before RenderSketch.
         // Otherwise the sketch uses whatever unit a previous render left behind.
-        SketchRenderer.MeasurementUnit = DefaultUnits.DefaultLength;
+        SketchRenderer.MeasurementUnit = ActiveUnitSystem.DefaultLength;
         using (Graphics graphics = Graphics.FromImage(img))
         {
             graphics.Clear(Color.White);
@@ -382,8 +382,8 @@ public static partial class ReportBuilder
         // formatted with two decimals.
         Measurements.Area area = new Measurements.Area(AreaType.FootSqrd, costing.Area.Convert(AreaType.FootSqrd));
         string plateMatlCode = costing.PlateMatlCode.label;
-        string areaUnit = Measurements.Measurement<AreaType, Measurements.Area>.ToString(DefaultUnits.DefaultArea);
-        string areaText = NumberFormat2.FormatNumber(area.Convert(DefaultUnits.DefaultArea), 2);
+        string areaUnit = Measurements.Measurement<AreaType, Measurements.Area>.ToString(ActiveUnitSystem.DefaultArea);
+        string areaText = NumberFormat2.FormatNumber(area.Convert(ActiveUnitSystem.DefaultArea), 2);
         string part = "";
         // Only these six exact millimetre values get a gauge label. Any other thickness leaves
         // part empty, so the material row shows just the separator and the material code.
@@ -518,11 +518,11 @@ public static partial class ReportBuilder
             // gives 47, while other configurations keep 50. All lengths are in the default length
             // unit.
             sketch = new LayoutSketch(
-                inputs.ShellThickness.Convert(DefaultUnits.DefaultLength),
-                inputs.TubeWallThickness.Convert(DefaultUnits.DefaultLength),
-                inputs.FinHeight.Convert(DefaultUnits.DefaultLength) - (inputs.NozzleConfiguration == AreaCategory.Inset ? inputs.TubeWallThickness.Convert(DefaultUnits.DefaultLength) : 0.0),
-                costing.Height.Convert(DefaultUnits.DefaultLength),
-                costing.Width.Convert(DefaultUnits.DefaultLength),
+                inputs.ShellThickness.Convert(ActiveUnitSystem.DefaultLength),
+                inputs.TubeWallThickness.Convert(ActiveUnitSystem.DefaultLength),
+                inputs.FinHeight.Convert(ActiveUnitSystem.DefaultLength) - (inputs.NozzleConfiguration == AreaCategory.Inset ? inputs.TubeWallThickness.Convert(ActiveUnitSystem.DefaultLength) : 0.0),
+                costing.Height.Convert(ActiveUnitSystem.DefaultLength),
+                costing.Width.Convert(ActiveUnitSystem.DefaultLength),
                 costing.PlatecoilCount,
                 Tank.IsClosedShape(inputs.NozzleConfiguration),
                 inputs.IsLocked,
@@ -530,7 +530,7 @@ public static partial class ReportBuilder
         }
         double scale = landscape ? 0.72 : 0.65;
         Bitmap img = new Bitmap(1775, (int) (1775.0 * scale));
-        SketchRenderer.MeasurementUnit = DefaultUnits.DefaultLength;
+        SketchRenderer.MeasurementUnit = ActiveUnitSystem.DefaultLength;
         using (Graphics graphics = Graphics.FromImage(img))
         {
             graphics.Clear(Color.White);
@@ -559,7 +559,7 @@ public static partial class ReportBuilder
         SketchRenderer sketch = new ModelImageSketch(inputs.ThermalResults.PlateDesign, inputs.IsDoublePipe, inputs.ProductionLocation);
         double scale = landscape ? 0.72 : 0.65;
         Bitmap img = new Bitmap(1775, (int) (1775.0 * scale));
-        SketchRenderer.MeasurementUnit = DefaultUnits.DefaultLength;
+        SketchRenderer.MeasurementUnit = ActiveUnitSystem.DefaultLength;
         using (Graphics graphics = Graphics.FromImage(img))
         {
             graphics.Clear(Color.White);

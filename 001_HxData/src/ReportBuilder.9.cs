@@ -55,18 +55,18 @@ public static partial class ReportBuilder
 
         string primaryVolumeFlow = StringTable.GetString(3506);
         string secondaryVolumeFlow = StringTable.GetString(3506);
-        string volumeFlowUnit = Measurement<VolumeFlowType, VolumeFlow>.ToString(DefaultUnits.DefaultVolumeFlow);
+        string volumeFlowUnit = Measurement<VolumeFlowType, VolumeFlow>.ToString(ActiveUnitSystem.DefaultVolumeFlow);
 
         // The rows below are added for both sides whatever the flags are; an inactive side keeps
         // the StringTable.GetString(3506) placeholder. FormatMeasurement replaces that placeholder
         // through its out parameter.
         if (primaryActive)
         {
-            FormatMeasurement(costing.PrimaryDimensions.VolumeFlow, StringTable.GetString(46166), out primaryVolumeFlow);
+            FormatValue(costing.PrimaryDimensions.VolumeFlow, StringTable.GetString(46166), out primaryVolumeFlow);
         }
         if (secondaryActive)
         {
-            FormatMeasurement(costing.SecondaryDimensions.VolumeFlow, StringTable.GetString(46166), out secondaryVolumeFlow);
+            FormatValue(costing.SecondaryDimensions.VolumeFlow, StringTable.GetString(46166), out secondaryVolumeFlow);
         }
 
         report.TechnicalBlock.AddTechnicalInfo(PlatecoilTechnicalInfo.VolumeFlowHeader,
@@ -80,15 +80,15 @@ public static partial class ReportBuilder
 
         string primaryMassFlow = StringTable.GetString(3506);
         string secondaryMassFlow = StringTable.GetString(3506);
-        string massFlowUnit = Measurement<MassFlowType, MassFlow>.ToString(DefaultUnits.DefaultMassFlow);
+        string massFlowUnit = Measurement<MassFlowType, MassFlow>.ToString(ActiveUnitSystem.DefaultMassFlow);
 
         if (primaryActive)
         {
-            FormatMeasurement(costing.PrimaryDimensions.MassFlow, StringTable.GetString(46166), out primaryMassFlow);
+            FormatValue(costing.PrimaryDimensions.MassFlow, StringTable.GetString(46166), out primaryMassFlow);
         }
         if (secondaryActive)
         {
-            FormatMeasurement(costing.SecondaryDimensions.MassFlow, StringTable.GetString(46166), out secondaryMassFlow);
+            FormatValue(costing.SecondaryDimensions.MassFlow, StringTable.GetString(46166), out secondaryMassFlow);
         }
 
         report.TechnicalBlock.AddTechnicalInfo(PlatecoilTechnicalInfo.MassFlowHeader,
@@ -104,25 +104,25 @@ public static partial class ReportBuilder
         string shellOutlet = StringTable.GetString(3506);
         string tubeInlet = StringTable.GetString(3506);
         string tubeOutlet = StringTable.GetString(3506);
-        string temperatureUnit = Measurement<TemperatureType, Temperature>.ToString(DefaultUnits.DefaultTemperature);
+        string temperatureUnit = Measurement<TemperatureType, Temperature>.ToString(ActiveUnitSystem.DefaultTemperature);
 
         if (primaryActive)
         {
-            FormatMeasurement(inputs.ShellInletTemperature, StringTable.GetString(46166), out shellInlet);
-            FormatMeasurement(inputs.ShellOutletTemperature, StringTable.GetString(46166), out shellOutlet);
+            FormatValue(inputs.ShellInletTemperature, StringTable.GetString(46166), out shellInlet);
+            FormatValue(inputs.ShellOutletTemperature, StringTable.GetString(46166), out shellOutlet);
         }
         if (secondaryActive)
         {
-            FormatMeasurement(inputs.TubeOutletTemperature, StringTable.GetString(46166), out tubeOutlet);
+            FormatValue(inputs.TubeOutletTemperature, StringTable.GetString(46166), out tubeOutlet);
             // Unless every bit of FluidData.Both is set, the tube inlet cell repeats the tube
             // outlet temperature instead of reading TubeInletTemperature.
             if ((inputs.FluidData & FluidData.Both) == FluidData.Both)
             {
-                FormatMeasurement(inputs.TubeInletTemperature, StringTable.GetString(46166), out tubeInlet);
+                FormatValue(inputs.TubeInletTemperature, StringTable.GetString(46166), out tubeInlet);
             }
             else
             {
-                FormatMeasurement(inputs.TubeOutletTemperature, StringTable.GetString(46166), out tubeInlet);
+                FormatValue(inputs.TubeOutletTemperature, StringTable.GetString(46166), out tubeInlet);
             }
         }
 
@@ -140,7 +140,7 @@ public static partial class ReportBuilder
 
         string primaryPressureDrop = StringTable.GetString(3506);
         string secondaryPressureDrop = StringTable.GetString(3506);
-        string pressureDropUnit = Measurement<PressureType, Pressure>.ToString(DefaultUnits.DefaultPressureDrops);
+        string pressureDropUnit = Measurement<PressureType, Pressure>.ToString(ActiveUnitSystem.DefaultPressureDrops);
 
         // When inputs.TubeFluid.IsFluidHackSteam is set, the pressure-drop header and both side
         // rows are not added at all; the report goes straight on to velocities.
@@ -157,12 +157,12 @@ public static partial class ReportBuilder
                 // Both calls write the shared pressureDropUnit, so when both sides are active the
                 // unit from the secondary call labels both pressure-drop rows.
                 FormatPressureDrop(costing.PrimaryDimensions.PressureDrop, StringTable.GetString(46166),
-                    DefaultUnits.DefaultPressureDrops, out primaryPressureDrop, out pressureDropUnit);
+                    ActiveUnitSystem.DefaultPressureDrops, out primaryPressureDrop, out pressureDropUnit);
             }
             if (secondaryActive)
             {
                 FormatPressureDrop(costing.SecondaryDimensions.PressureDrop, StringTable.GetString(46166),
-                    DefaultUnits.DefaultPressureDrops, out secondaryPressureDrop, out pressureDropUnit);
+                    ActiveUnitSystem.DefaultPressureDrops, out secondaryPressureDrop, out pressureDropUnit);
             }
 
             report.TechnicalBlock.AddTechnicalInfo(PlatecoilTechnicalInfo.PressureDropHeader,
@@ -183,21 +183,21 @@ public static partial class ReportBuilder
         string secondaryChannelVelocity = StringTable.GetString(3506);
         string secondaryOutletVelocity = StringTable.GetString(3506);
         string secondaryMaximumVelocity = StringTable.GetString(3506);
-        string velocityUnit = Measurement<VelocityType, Velocity>.ToString(DefaultUnits.DefaultVelocity);
+        string velocityUnit = Measurement<VelocityType, Velocity>.ToString(ActiveUnitSystem.DefaultVelocity);
 
         if (primaryActive)
         {
-            FormatMeasurement(costing.PrimaryDimensions.InletVelocity, StringTable.GetString(46166), out primaryInletVelocity);
-            FormatMeasurement(costing.PrimaryDimensions.OutletVelocity, StringTable.GetString(46166), out primaryOutletVelocity);
-            FormatMeasurement(costing.PrimaryDimensions.ChannelVelocity, StringTable.GetString(46166), out primaryChannelVelocity);
-            FormatMeasurement(costing.PrimaryDimensions.MaximumVelocity, StringTable.GetString(46166), out primaryMaximumVelocity);
+            FormatValue(costing.PrimaryDimensions.InletVelocity, StringTable.GetString(46166), out primaryInletVelocity);
+            FormatValue(costing.PrimaryDimensions.OutletVelocity, StringTable.GetString(46166), out primaryOutletVelocity);
+            FormatValue(costing.PrimaryDimensions.ChannelVelocity, StringTable.GetString(46166), out primaryChannelVelocity);
+            FormatValue(costing.PrimaryDimensions.MaximumVelocity, StringTable.GetString(46166), out primaryMaximumVelocity);
         }
         if (secondaryActive)
         {
-            FormatMeasurement(costing.SecondaryDimensions.InletVelocity, StringTable.GetString(46166), out secondaryInletVelocity);
-            FormatMeasurement(costing.SecondaryDimensions.OutletVelocity, StringTable.GetString(46166), out secondaryOutletVelocity);
-            FormatMeasurement(costing.SecondaryDimensions.ChannelVelocity, StringTable.GetString(46166), out secondaryChannelVelocity);
-            FormatMeasurement(costing.SecondaryDimensions.MaximumVelocity, StringTable.GetString(46166), out secondaryMaximumVelocity);
+            FormatValue(costing.SecondaryDimensions.InletVelocity, StringTable.GetString(46166), out secondaryInletVelocity);
+            FormatValue(costing.SecondaryDimensions.OutletVelocity, StringTable.GetString(46166), out secondaryOutletVelocity);
+            FormatValue(costing.SecondaryDimensions.ChannelVelocity, StringTable.GetString(46166), out secondaryChannelVelocity);
+            FormatValue(costing.SecondaryDimensions.MaximumVelocity, StringTable.GetString(46166), out secondaryMaximumVelocity);
         }
 
         report.TechnicalBlock.AddTechnicalInfo(PlatecoilTechnicalInfo.PrimaryVelocityHeader,
@@ -240,22 +240,22 @@ public static partial class ReportBuilder
         string secondaryFilmOutlet = string.Empty;
         string secondaryFactorInlet = string.Empty;
         string secondaryFactorOutlet = string.Empty;
-        string viscosityUnit = Measurement<ViscosityType, Viscosity>.ToString(DefaultUnits.DefaultViscosity);
-        string heatCoefficientUnit = Measurement<HeatCoefficientType, HeatCoefficient>.ToString(DefaultUnits.DefaultHeatCoefficient);
+        string viscosityUnit = Measurement<ViscosityType, Viscosity>.ToString(ActiveUnitSystem.DefaultViscosity);
+        string heatCoefficientUnit = Measurement<HeatCoefficientType, HeatCoefficient>.ToString(ActiveUnitSystem.DefaultHeatCoefficient);
 
         // The property header and rows for a side are added only when that side is active, so an
         // inactive side's property block is left out of the report rather than filled with
         // placeholders.
         if (primaryActive)
         {
-            FormatMeasurement(costing.PrimaryDimensions.BulkTemperatures[0], StringTable.GetString(46166), out primaryBulkInlet);
-            FormatMeasurement(costing.PrimaryDimensions.BulkTemperatures[1], StringTable.GetString(46166), out primaryBulkOutlet);
-            FormatMeasurement(costing.PrimaryDimensions.WallTemperatures[0], StringTable.GetString(46166), out primaryWallInlet);
-            FormatMeasurement(costing.PrimaryDimensions.WallTemperatures[1], StringTable.GetString(46166), out primaryWallOutlet);
-            FormatMeasurement(costing.PrimaryDimensions.Viscosities[0], StringTable.GetString(46166), out primaryViscosityInlet);
-            FormatMeasurement(costing.PrimaryDimensions.Viscosities[1], StringTable.GetString(46166), out primaryViscosityOutlet);
-            FormatMeasurement(costing.PrimaryDimensions.FilmCoefficients[0], StringTable.GetString(46166), out primaryFilmInlet);
-            FormatMeasurement(costing.PrimaryDimensions.FilmCoefficients[1], StringTable.GetString(46166), out primaryFilmOutlet);
+            FormatValue(costing.PrimaryDimensions.BulkTemperatures[0], StringTable.GetString(46166), out primaryBulkInlet);
+            FormatValue(costing.PrimaryDimensions.BulkTemperatures[1], StringTable.GetString(46166), out primaryBulkOutlet);
+            FormatValue(costing.PrimaryDimensions.WallTemperatures[0], StringTable.GetString(46166), out primaryWallInlet);
+            FormatValue(costing.PrimaryDimensions.WallTemperatures[1], StringTable.GetString(46166), out primaryWallOutlet);
+            FormatValue(costing.PrimaryDimensions.Viscosities[0], StringTable.GetString(46166), out primaryViscosityInlet);
+            FormatValue(costing.PrimaryDimensions.Viscosities[1], StringTable.GetString(46166), out primaryViscosityOutlet);
+            FormatValue(costing.PrimaryDimensions.FilmCoefficients[0], StringTable.GetString(46166), out primaryFilmInlet);
+            FormatValue(costing.PrimaryDimensions.FilmCoefficients[1], StringTable.GetString(46166), out primaryFilmOutlet);
             primaryFactorInlet = NumberFormat2.FormatNumber(Convert.ToDouble(costing.PrimaryDimensions.Factors[0]), 4);
 
             // The outlet factor is shown only for finned units; other units get the placeholder,
@@ -288,14 +288,14 @@ public static partial class ReportBuilder
 
         if (secondaryActive)
         {
-            FormatMeasurement(costing.SecondaryDimensions.BulkTemperatures[0], StringTable.GetString(46166), out secondaryBulkInlet);
-            FormatMeasurement(costing.SecondaryDimensions.BulkTemperatures[1], StringTable.GetString(46166), out secondaryBulkOutlet);
-            FormatMeasurement(costing.SecondaryDimensions.WallTemperatures[0], StringTable.GetString(46166), out secondaryWallInlet);
-            FormatMeasurement(costing.SecondaryDimensions.WallTemperatures[1], StringTable.GetString(46166), out secondaryWallOutlet);
-            FormatMeasurement(costing.SecondaryDimensions.Viscosities[0], StringTable.GetString(46166), out secondaryViscosityInlet);
-            FormatMeasurement(costing.SecondaryDimensions.Viscosities[1], StringTable.GetString(46166), out secondaryViscosityOutlet);
-            FormatMeasurement(costing.SecondaryDimensions.FilmCoefficients[0], StringTable.GetString(46166), out secondaryFilmInlet);
-            FormatMeasurement(costing.SecondaryDimensions.FilmCoefficients[1], StringTable.GetString(46166), out secondaryFilmOutlet);
+            FormatValue(costing.SecondaryDimensions.BulkTemperatures[0], StringTable.GetString(46166), out secondaryBulkInlet);
+            FormatValue(costing.SecondaryDimensions.BulkTemperatures[1], StringTable.GetString(46166), out secondaryBulkOutlet);
+            FormatValue(costing.SecondaryDimensions.WallTemperatures[0], StringTable.GetString(46166), out secondaryWallInlet);
+            FormatValue(costing.SecondaryDimensions.WallTemperatures[1], StringTable.GetString(46166), out secondaryWallOutlet);
+            FormatValue(costing.SecondaryDimensions.Viscosities[0], StringTable.GetString(46166), out secondaryViscosityInlet);
+            FormatValue(costing.SecondaryDimensions.Viscosities[1], StringTable.GetString(46166), out secondaryViscosityOutlet);
+            FormatValue(costing.SecondaryDimensions.FilmCoefficients[0], StringTable.GetString(46166), out secondaryFilmInlet);
+            FormatValue(costing.SecondaryDimensions.FilmCoefficients[1], StringTable.GetString(46166), out secondaryFilmOutlet);
             secondaryFactorInlet = NumberFormat2.FormatNumber(Convert.ToDouble(costing.SecondaryDimensions.Factors[0]), 4);
 
             if (inputs.IsFinned)
@@ -342,10 +342,10 @@ public static partial class ReportBuilder
         report.DataBlock.AddTechnicalInfo(TechnicalInfo.PlateCount,
             new[] { StringTable.GetString(47642), StringTable.GetString(35461), plateCount.ToString() });
 
-        string areaUnit = Measurement<AreaType, Area>.ToString(DefaultUnits.DefaultArea);
-        // The area is converted into DefaultUnits.DefaultArea so the number matches the unit label
+        string areaUnit = Measurement<AreaType, Area>.ToString(ActiveUnitSystem.DefaultArea);
+        // The area is converted into ActiveUnitSystem.DefaultArea so the number matches the unit label
         // built on the line above.
-        string area = NumberFormat2.FormatNumber(costing.Area.Convert(DefaultUnits.DefaultArea), 4);
+        string area = NumberFormat2.FormatNumber(costing.Area.Convert(ActiveUnitSystem.DefaultArea), 4);
 
         report.DataBlock.AddTechnicalInfo(TechnicalInfo.Area,
             new[] { Localizer.LocalizedText338, StringTable.GetString(35461), area, areaUnit });
@@ -358,11 +358,11 @@ public static partial class ReportBuilder
         string secondaryCleanCoefficient = StringTable.GetString(3506);
         string primaryTemperatureDifference = StringTable.GetString(3506);
         string secondaryTemperatureDifference = StringTable.GetString(3506);
-        string coefficientUnit = Measurement<HeatCoefficientType, HeatCoefficient>.ToString(DefaultUnits.DefaultHeatCoefficient);
+        string coefficientUnit = Measurement<HeatCoefficientType, HeatCoefficient>.ToString(ActiveUnitSystem.DefaultHeatCoefficient);
         // A mean temperature difference is an interval, so its unit label comes from
         // TemperatureInterval rather than from the absolute Temperature type used for the inlet
         // and outlet rows.
-        string temperatureDifferenceUnit = TemperatureInterval.ToString(DefaultUnits.DefaultTemperature);
+        string temperatureDifferenceUnit = TemperatureInterval.ToString(ActiveUnitSystem.DefaultTemperature);
 
         // From here on a side is chosen by whether its dimension object is null, not by the
         // FluidData flags. The earlier sections dereference PrimaryDimensions and
@@ -370,15 +370,15 @@ public static partial class ReportBuilder
         // have non-null dimensions.
         if (costing.PrimaryDimensions != null)
         {
-            FormatMeasurement(costing.PrimaryDimensions.ServiceCoefficient, StringTable.GetString(46166), out primaryServiceCoefficient);
-            FormatMeasurement(costing.PrimaryDimensions.CleanCoefficient, StringTable.GetString(46166), out primaryCleanCoefficient);
-            FormatMeasurement(costing.PrimaryDimensions.MeanTemperatureDifference, StringTable.GetString(46166), out primaryTemperatureDifference);
+            FormatValue(costing.PrimaryDimensions.ServiceCoefficient, StringTable.GetString(46166), out primaryServiceCoefficient);
+            FormatValue(costing.PrimaryDimensions.CleanCoefficient, StringTable.GetString(46166), out primaryCleanCoefficient);
+            FormatValue(costing.PrimaryDimensions.MeanTemperatureDifference, StringTable.GetString(46166), out primaryTemperatureDifference);
         }
         if (costing.SecondaryDimensions != null)
         {
-            FormatMeasurement(costing.SecondaryDimensions.ServiceCoefficient, StringTable.GetString(46166), out secondaryServiceCoefficient);
-            FormatMeasurement(costing.SecondaryDimensions.CleanCoefficient, StringTable.GetString(46166), out secondaryCleanCoefficient);
-            FormatMeasurement(costing.SecondaryDimensions.MeanTemperatureDifference, StringTable.GetString(46166), out secondaryTemperatureDifference);
+            FormatValue(costing.SecondaryDimensions.ServiceCoefficient, StringTable.GetString(46166), out secondaryServiceCoefficient);
+            FormatValue(costing.SecondaryDimensions.CleanCoefficient, StringTable.GetString(46166), out secondaryCleanCoefficient);
+            FormatValue(costing.SecondaryDimensions.MeanTemperatureDifference, StringTable.GetString(46166), out secondaryTemperatureDifference);
         }
 
         // Coefficient, temperature-difference and margin rows are always written for both sides; a

@@ -7,8 +7,6 @@ using Measurements;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Diagnostics.CodeAnalysis;
 
-namespace MiteVel
-{
     public static partial class ReportBuilder
     {
         /// <summary>
@@ -74,12 +72,12 @@ namespace MiteVel
                 // The flow units cell ends up with the secondary units if that stream exists,
                 // otherwise the primary units, otherwise the default.
                 flowUnits = primaryFlowUnits;
-                FormatMeasurement(primary.FlowArea, StringTable.Get(24497), out primaryArea);
+                FormatValue(primary.FlowArea, StringTable.Get(24497), out primaryArea);
             }
             if (secondary != null)
             {
-                FormatMeasurement(secondary.OverallCoefficient, StringTable.Get(46052), out secondaryCoefficient);
-                FormatMeasurement(secondary.TemperatureDelta, StringTable.Get(24497), out secondaryTemperatureDelta);
+                FormatValue(secondary.OverallCoefficient, StringTable.Get(46052), out secondaryCoefficient);
+                FormatValue(secondary.TemperatureDelta, StringTable.Get(24497), out secondaryTemperatureDelta);
                 if (options.UseMassFlow)
                 {
                     FormatMeasurement(secondary.MassFlowRate, StringTable.Get(24497), out secondaryFlow, out secondaryFlowUnits);
@@ -89,7 +87,7 @@ namespace MiteVel
                     FormatMeasurement(secondary.VolumeFlowRate, StringTable.Get(24497), out secondaryFlow, out secondaryFlowUnits);
                 }
                 flowUnits = secondaryFlowUnits;
-                FormatMeasurement(secondary.FlowArea, StringTable.Get(24497), out secondaryArea);
+                FormatValue(secondary.FlowArea, StringTable.Get(24497), out secondaryArea);
             }
 
             string pressureUnits = Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(ActiveUnitSystem.DefaultPressureDrops);
@@ -329,4 +327,3 @@ namespace MiteVel
             return true;
         }
     }
-}

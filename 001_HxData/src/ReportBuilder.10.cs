@@ -37,7 +37,7 @@ public static partial class ReportBuilder
 
         // Plate
         string plateString = string.Format(StringTable.tne(47710), new object[] {
-            inputs.ThermalResults.xez.Replace(StringTable.tne(47421), string.Empty).Trim(),
+            inputs.ThermalResults.Message.Replace(StringTable.tne(47421), string.Empty).Trim(),
             inputs.IsLocked ? StringTable.tne(24921) : StringTable.tne(10208),
             gauge,
             inputs.PlatecoilMatlCode.defaultLabel,
@@ -71,7 +71,7 @@ public static partial class ReportBuilder
         // Internal address and city
         report.AddFormat(CompanySection.Address, new string[] { string.Format(StringTable.tne(46196), Localizer.LocalizedText098, Localizer.LocalizedText099) });
 
-        var comp = IxdeTec.Data.Company.Companies[CompanyIndex.Cybera];
+        var comp = IxdeTec.Data.Company.Companies[CompanyId.UserCompany];
 
         // The company name is always written. The address and contact rows below are added only
         // when their field is non-empty, so missing fields produce no row at all rather than an

@@ -27,20 +27,20 @@ public static partial class ReportBuilder
             {
                 modelTitle,
                 string.Format(StringTable.Get(46226), ExchangerBuilder.FormatChannelLabel(form)),
-                output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, IncludeDetails, AppSetting.UserProfileLocation)
+                output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation)
             });
         }
         else if (output.Selection.ModelComb.Model.FamilyCode.Code.Equals(FamilyCodes.Maxchanger))
         {
-            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { StringTable.Get(46235), output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, IncludeDetails, AppSetting.UserProfileLocation) });
+            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { StringTable.Get(46235), output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation) });
         }
         else if (output.Selection.ModelComb.Model.FamilyCode.Code.Equals(FamilyCodes.SpiralTypeA))
         {
-            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { StringTable.Get(46255), output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, IncludeDetails, AppSetting.UserProfileLocation) });
+            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { StringTable.Get(46255), output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation) });
         }
         else
         {
-            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { Localizer.LocalizedText305, output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, IncludeDetails, AppSetting.UserProfileLocation) });
+            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { Localizer.LocalizedText305, output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation) });
         }
 
         report.SignatureBlock.AddSignatureRow(FieldKey.Description, new string[] { Localizer.LocalizedText297 });
@@ -57,7 +57,7 @@ public static partial class ReportBuilder
 
         // The default company entry is always used. Production location only picks the fallback
         // name shown when companyName is empty.
-        company = IxdeTec.Data.Company.Companies[CompanyIndex.Default];
+        company = IxdeTec.Data.Company.Companies[CompanyId.UserCompany];
         if (model.ProductionLocation.Location == ProductionLocations.Pune)
         {
             report.SignatureBlock.AddSignatureRow(FieldKey.Company, new string[] { preparedBy, string.Format(Localizer.LocalizedText299, company.companyName.Length > 0 ? company.companyName : StringTable.Get(46285)) });

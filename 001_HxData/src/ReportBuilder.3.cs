@@ -245,41 +245,41 @@ public static partial class ReportBuilder
 			// Inlet vapor properties
 			if (VaporFractionIn.Value > 0.0)
 			{
-				VaporDensityIn = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureIn, VaporFractionIn).Vapor.Convert(ActiveUnitSystem.DefaultDensity), 2);
-				VaporSgIn = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureIn, VaporFractionIn).Vapor, 2);
-				VaporViscosityIn = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureIn, VaporFractionIn).Vapor.Convert(ActiveUnitSystem.DefaultViscosity), 2);
-				VaporCpIn = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureIn, VaporFractionIn).Vapor.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
-				VaporKIn = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureIn, VaporFractionIn).Vapor.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
+				VaporDensityIn = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureIn, VaporFractionIn).Secondary.Convert(ActiveUnitSystem.DefaultDensity), 2);
+				VaporSgIn = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureIn, VaporFractionIn).Secondary, 2);
+				VaporViscosityIn = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureIn, VaporFractionIn).Secondary.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+				VaporCpIn = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureIn, VaporFractionIn).Secondary.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+				VaporKIn = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureIn, VaporFractionIn).Secondary.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
 			}
 
 			// Outlet vapor properties
 			if (VaporFractionOut.Value > 0.0)
 			{
-				VaporDensityOut = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureOut, VaporFractionOut).Vapor.Convert(ActiveUnitSystem.DefaultDensity), 2);
-				VaporSgOut = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureOut, VaporFractionOut).Vapor, 2);
-				VaporViscosityOut = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureOut, VaporFractionOut).Vapor.Convert(ActiveUnitSystem.DefaultViscosity), 2);
-				VaporCpOut = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureOut, VaporFractionOut).Vapor.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
-				VaporKOut = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureOut, VaporFractionOut).Vapor.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
+				VaporDensityOut = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureOut, VaporFractionOut).Secondary.Convert(ActiveUnitSystem.DefaultDensity), 2);
+				VaporSgOut = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureOut, VaporFractionOut).Secondary, 2);
+				VaporViscosityOut = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureOut, VaporFractionOut).Secondary.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+				VaporCpOut = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureOut, VaporFractionOut).Secondary.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+				VaporKOut = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureOut, VaporFractionOut).Secondary.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
 			}
 
 			// Inlet liquid properties
 			if (VaporFractionIn.Value < 1.0)
 			{
-				DensityIn = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureIn, VaporFractionIn).Liquid.Convert(ActiveUnitSystem.DefaultDensity), 2);
-				SgIn = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureIn, VaporFractionIn).Liquid, 2);
-				ViscosityIn = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureIn, VaporFractionIn).Liquid.Convert(ActiveUnitSystem.DefaultViscosity), 2);
-				CpIn = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureIn, VaporFractionIn).Liquid.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
-				KIn = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureIn, VaporFractionIn).Liquid.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
+				DensityIn = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureIn, VaporFractionIn).Primary.Convert(ActiveUnitSystem.DefaultDensity), 2);
+				SgIn = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureIn, VaporFractionIn).Primary, 2);
+				ViscosityIn = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureIn, VaporFractionIn).Primary.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+				CpIn = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureIn, VaporFractionIn).Primary.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+				KIn = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureIn, VaporFractionIn).Primary.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
 			}
 
 			// Outlet liquid properties
 			if (VaporFractionOut.Value < 1.0)
 			{
-				DensityOut = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureOut, VaporFractionOut).Liquid.Convert(ActiveUnitSystem.DefaultDensity), 2);
-				SgOut = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureOut, VaporFractionOut).Liquid, 2);
-				ViscosityOut = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureOut, VaporFractionOut).Liquid.Convert(ActiveUnitSystem.DefaultViscosity), 2);
-				CpOut = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureOut, VaporFractionOut).Liquid.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
-				KOut = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureOut, VaporFractionOut).Liquid.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
+				DensityOut = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureOut, VaporFractionOut).Primary.Convert(ActiveUnitSystem.DefaultDensity), 2);
+				SgOut = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureOut, VaporFractionOut).Primary, 2);
+				ViscosityOut = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureOut, VaporFractionOut).Primary.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+				CpOut = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureOut, VaporFractionOut).Primary.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+				KOut = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureOut, VaporFractionOut).Primary.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
 			}
 
 			// Returning here keeps the single phase code below from replacing the split liquid and
@@ -288,37 +288,37 @@ public static partial class ReportBuilder
 		}
 
 		// Single phase properties
-		var dCpIn = Fluid.GetSpecificHeat(TemperatureIn, VaporFractionIn).Mixture.Convert(ActiveUnitSystem.DefaultSpecificHeat);
+		var dCpIn = Fluid.GetSpecificHeat(TemperatureIn, VaporFractionIn).Tertiary.Convert(ActiveUnitSystem.DefaultSpecificHeat);
 		// "0.##" drops trailing zeros and rounds to two decimals in the current culture. For
 		// example, 4.1 gives "4.1", 4.0 gives "4" and 1234.567 gives "1234.57". The phase change
 		// branch uses NumberFormat2 with 2 digits instead.
 		CpIn = dCpIn.ToString("0.##");
 
-		var dCpOut = Fluid.GetSpecificHeat(TemperatureOut, VaporFractionOut).Mixture.Convert(ActiveUnitSystem.DefaultSpecificHeat);
+		var dCpOut = Fluid.GetSpecificHeat(TemperatureOut, VaporFractionOut).Tertiary.Convert(ActiveUnitSystem.DefaultSpecificHeat);
 		CpOut = dCpOut.ToString("0.##");
 
-		var dKIn = Fluid.GetThermalConductivity(TemperatureIn, VaporFractionIn).Mixture.Convert(ActiveUnitSystem.DefaultThermalConductivity);
+		var dKIn = Fluid.GetThermalConductivity(TemperatureIn, VaporFractionIn).Tertiary.Convert(ActiveUnitSystem.DefaultThermalConductivity);
 		KIn = dKIn.ToString("0.##");
 
-		var dKOut = Fluid.GetThermalConductivity(TemperatureOut, VaporFractionOut).Mixture.Convert(ActiveUnitSystem.DefaultThermalConductivity);
+		var dKOut = Fluid.GetThermalConductivity(TemperatureOut, VaporFractionOut).Tertiary.Convert(ActiveUnitSystem.DefaultThermalConductivity);
 		KOut = dKOut.ToString("0.##");
 
-		var dViscosityIn = Fluid.GetViscosity(TemperatureIn, VaporFractionIn).Mixture.Convert(ActiveUnitSystem.DefaultViscosity);
+		var dViscosityIn = Fluid.GetViscosity(TemperatureIn, VaporFractionIn).Tertiary.Convert(ActiveUnitSystem.DefaultViscosity);
 		ViscosityIn = dViscosityIn.ToString("0.##");
 
-		var dViscosityOut = Fluid.GetViscosity(TemperatureOut, VaporFractionOut).Mixture.Convert(ActiveUnitSystem.DefaultViscosity);
+		var dViscosityOut = Fluid.GetViscosity(TemperatureOut, VaporFractionOut).Tertiary.Convert(ActiveUnitSystem.DefaultViscosity);
 		ViscosityOut = dViscosityOut.ToString("0.##");
 
-		var dDensityIn = Fluid.GetDensity(TemperatureIn, VaporFractionIn).Mixture.Convert(ActiveUnitSystem.DefaultDensity);
+		var dDensityIn = Fluid.GetDensity(TemperatureIn, VaporFractionIn).Tertiary.Convert(ActiveUnitSystem.DefaultDensity);
 		DensityIn = dDensityIn.ToString("0.##");
 
-		var dDensityOut = Fluid.GetDensity(TemperatureOut, VaporFractionOut).Mixture.Convert(ActiveUnitSystem.DefaultDensity);
+		var dDensityOut = Fluid.GetDensity(TemperatureOut, VaporFractionOut).Tertiary.Convert(ActiveUnitSystem.DefaultDensity);
 		DensityOut = dDensityOut.ToString("0.##");
 
-		var dSgIn = Fluid.GetSpecificGravity(TemperatureIn, VaporFractionIn).Mixture;
+		var dSgIn = Fluid.GetSpecificGravity(TemperatureIn, VaporFractionIn).Tertiary;
 		SgIn = dSgIn.ToString("0.##");
 
-		var dSgOut = Fluid.GetSpecificGravity(TemperatureOut, VaporFractionOut).Mixture;
+		var dSgOut = Fluid.GetSpecificGravity(TemperatureOut, VaporFractionOut).Tertiary;
 		SgOut = dSgOut.ToString("0.##");
 
 		// Without a phase change, the vapor cells are blank rather than not-applicable, so the

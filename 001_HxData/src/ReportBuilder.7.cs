@@ -431,7 +431,7 @@ public static partial class ReportBuilder
         string address1 = null;
         string address2 = null;
         string address3 = null;
-        IxdeTec.Data.Company company = IxdeTec.Data.Company.Companies[CompanyIndex.Manufacturer];
+        IxdeTec.Data.Company company = IxdeTec.Data.Company.Companies[CompanyId.UserCompany];
         if (!string.IsNullOrEmpty(company.address1))
         {
             address1 = company.address1;

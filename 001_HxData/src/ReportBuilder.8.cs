@@ -15,7 +15,7 @@ public static partial class ReportBuilder
       }
       else
       {
-         text = string.Concat(StringTable.tne(47404), unit.ThermalResults.xez.Replace(StringTable.tne(47421), string.Empty).Trim());
+         text = string.Concat(StringTable.tne(47404), unit.ThermalResults.Message.Replace(StringTable.tne(47421), string.Empty).Trim());
       }
 
       // Sizes here are converted to inches and printed unrounded, with no unit text.
@@ -32,7 +32,7 @@ public static partial class ReportBuilder
       scheduleForm.StampBlock.AddStampRow(FieldKey.Passes, new string[] { string.Format(StringTable.tne(46271), unit.PassCount) });
 
       // Both blocks get the same company row, taken from the primary entry.
-      Company company = Company.Companies[CompanyIndex.Primary];
+      Company company = Company.Companies[CompanyId.UserCompany];
 
       scheduleForm.SignatureBlock.AddSignatureRow(FieldKey.Company, new string[] { Localizer.LocalizedText298, string.Format(Localizer.LocalizedText299, company.companyName) });
       scheduleForm.StampBlock.AddStampRow(FieldKey.Company, new string[] { Localizer.LocalizedText298, string.Format(Localizer.LocalizedText299, company.companyName) });

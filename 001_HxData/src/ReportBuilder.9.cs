@@ -62,11 +62,11 @@ public static partial class ReportBuilder
         // through its out parameter.
         if (primaryActive)
         {
-            FormatValue(costing.PrimaryDimensions.VolumeFlow, StringTable.GetString(46166), out primaryVolumeFlow);
+            FormatValue(costing.PrimaryDimensions.VolumeFlowRate, StringTable.GetString(46166), out primaryVolumeFlow);
         }
         if (secondaryActive)
         {
-            FormatValue(costing.SecondaryDimensions.VolumeFlow, StringTable.GetString(46166), out secondaryVolumeFlow);
+            FormatValue(costing.SecondaryDimensions.VolumeFlowRate, StringTable.GetString(46166), out secondaryVolumeFlow);
         }
 
         report.TechnicalBlock.AddTechnicalInfo(PlatecoilTechnicalInfo.VolumeFlowHeader,
@@ -84,11 +84,11 @@ public static partial class ReportBuilder
 
         if (primaryActive)
         {
-            FormatValue(costing.PrimaryDimensions.MassFlow, StringTable.GetString(46166), out primaryMassFlow);
+            FormatValue(costing.PrimaryDimensions.MassFlowRate, StringTable.GetString(46166), out primaryMassFlow);
         }
         if (secondaryActive)
         {
-            FormatValue(costing.SecondaryDimensions.MassFlow, StringTable.GetString(46166), out secondaryMassFlow);
+            FormatValue(costing.SecondaryDimensions.MassFlowRate, StringTable.GetString(46166), out secondaryMassFlow);
         }
 
         report.TechnicalBlock.AddTechnicalInfo(PlatecoilTechnicalInfo.MassFlowHeader,
@@ -156,12 +156,12 @@ public static partial class ReportBuilder
             {
                 // Both calls write the shared pressureDropUnit, so when both sides are active the
                 // unit from the secondary call labels both pressure-drop rows.
-                FormatPressureDrop(costing.PrimaryDimensions.PressureDrop, StringTable.GetString(46166),
+                FormatPressureDrop(costing.PrimaryDimensions.OperatingPressure, StringTable.GetString(46166),
                     ActiveUnitSystem.DefaultPressureDrops, out primaryPressureDrop, out pressureDropUnit);
             }
             if (secondaryActive)
             {
-                FormatPressureDrop(costing.SecondaryDimensions.PressureDrop, StringTable.GetString(46166),
+                FormatPressureDrop(costing.SecondaryDimensions.OperatingPressure, StringTable.GetString(46166),
                     ActiveUnitSystem.DefaultPressureDrops, out secondaryPressureDrop, out pressureDropUnit);
             }
 
@@ -189,15 +189,15 @@ public static partial class ReportBuilder
         {
             FormatValue(costing.PrimaryDimensions.InletVelocity, StringTable.GetString(46166), out primaryInletVelocity);
             FormatValue(costing.PrimaryDimensions.OutletVelocity, StringTable.GetString(46166), out primaryOutletVelocity);
-            FormatValue(costing.PrimaryDimensions.ChannelVelocity, StringTable.GetString(46166), out primaryChannelVelocity);
-            FormatValue(costing.PrimaryDimensions.MaximumVelocity, StringTable.GetString(46166), out primaryMaximumVelocity);
+            FormatValue(costing.PrimaryDimensions.MeanVelocity, StringTable.GetString(46166), out primaryChannelVelocity);
+            FormatValue(costing.PrimaryDimensions.MaxVelocity, StringTable.GetString(46166), out primaryMaximumVelocity);
         }
         if (secondaryActive)
         {
             FormatValue(costing.SecondaryDimensions.InletVelocity, StringTable.GetString(46166), out secondaryInletVelocity);
             FormatValue(costing.SecondaryDimensions.OutletVelocity, StringTable.GetString(46166), out secondaryOutletVelocity);
-            FormatValue(costing.SecondaryDimensions.ChannelVelocity, StringTable.GetString(46166), out secondaryChannelVelocity);
-            FormatValue(costing.SecondaryDimensions.MaximumVelocity, StringTable.GetString(46166), out secondaryMaximumVelocity);
+            FormatValue(costing.SecondaryDimensions.MeanVelocity, StringTable.GetString(46166), out secondaryChannelVelocity);
+            FormatValue(costing.SecondaryDimensions.MaxVelocity, StringTable.GetString(46166), out secondaryMaximumVelocity);
         }
 
         report.TechnicalBlock.AddTechnicalInfo(PlatecoilTechnicalInfo.PrimaryVelocityHeader,
@@ -254,15 +254,15 @@ public static partial class ReportBuilder
             FormatValue(costing.PrimaryDimensions.WallTemperatures[1], StringTable.GetString(46166), out primaryWallOutlet);
             FormatValue(costing.PrimaryDimensions.Viscosities[0], StringTable.GetString(46166), out primaryViscosityInlet);
             FormatValue(costing.PrimaryDimensions.Viscosities[1], StringTable.GetString(46166), out primaryViscosityOutlet);
-            FormatValue(costing.PrimaryDimensions.FilmCoefficients[0], StringTable.GetString(46166), out primaryFilmInlet);
-            FormatValue(costing.PrimaryDimensions.FilmCoefficients[1], StringTable.GetString(46166), out primaryFilmOutlet);
-            primaryFactorInlet = NumberFormat2.FormatNumber(Convert.ToDouble(costing.PrimaryDimensions.Factors[0]), 4);
+            FormatValue(costing.PrimaryDimensions.CoefficientSeries[0], StringTable.GetString(46166), out primaryFilmInlet);
+            FormatValue(costing.PrimaryDimensions.CoefficientSeries[1], StringTable.GetString(46166), out primaryFilmOutlet);
+            primaryFactorInlet = NumberFormat2.FormatNumber(Convert.ToDouble(costing.PrimaryDimensions.Fractions[0]), 4);
 
             // The outlet factor is shown only for finned units; other units get the placeholder,
             // while the inlet factor is always formatted for an active side.
             if (inputs.IsFinned)
             {
-                primaryFactorOutlet = NumberFormat2.FormatNumber(Convert.ToDouble(costing.PrimaryDimensions.Factors[1]), 4);
+                primaryFactorOutlet = NumberFormat2.FormatNumber(Convert.ToDouble(costing.PrimaryDimensions.Fractions[1]), 4);
             }
             else
             {
@@ -294,13 +294,13 @@ public static partial class ReportBuilder
             FormatValue(costing.SecondaryDimensions.WallTemperatures[1], StringTable.GetString(46166), out secondaryWallOutlet);
             FormatValue(costing.SecondaryDimensions.Viscosities[0], StringTable.GetString(46166), out secondaryViscosityInlet);
             FormatValue(costing.SecondaryDimensions.Viscosities[1], StringTable.GetString(46166), out secondaryViscosityOutlet);
-            FormatValue(costing.SecondaryDimensions.FilmCoefficients[0], StringTable.GetString(46166), out secondaryFilmInlet);
-            FormatValue(costing.SecondaryDimensions.FilmCoefficients[1], StringTable.GetString(46166), out secondaryFilmOutlet);
-            secondaryFactorInlet = NumberFormat2.FormatNumber(Convert.ToDouble(costing.SecondaryDimensions.Factors[0]), 4);
+            FormatValue(costing.SecondaryDimensions.CoefficientSeries[0], StringTable.GetString(46166), out secondaryFilmInlet);
+            FormatValue(costing.SecondaryDimensions.CoefficientSeries[1], StringTable.GetString(46166), out secondaryFilmOutlet);
+            secondaryFactorInlet = NumberFormat2.FormatNumber(Convert.ToDouble(costing.SecondaryDimensions.Fractions[0]), 4);
 
             if (inputs.IsFinned)
             {
-                secondaryFactorOutlet = NumberFormat2.FormatNumber(Convert.ToDouble(costing.SecondaryDimensions.Factors[1]), 4);
+                secondaryFactorOutlet = NumberFormat2.FormatNumber(Convert.ToDouble(costing.SecondaryDimensions.Fractions[1]), 4);
             }
             else
             {
@@ -333,8 +333,8 @@ public static partial class ReportBuilder
         // Plate count and area
 
         int plateCount = costing.PrimaryDimensions != null
-            ? costing.PrimaryDimensions.PlateCount
-            : costing.SecondaryDimensions.PlateCount;
+            ? costing.PrimaryDimensions.Sequence
+            : costing.SecondaryDimensions.Sequence;
 
         // Plate count comes from the primary dimensions when present, otherwise from the secondary
         // ones. At least one of the two must be non-null or the read above throws
@@ -370,15 +370,15 @@ public static partial class ReportBuilder
         // have non-null dimensions.
         if (costing.PrimaryDimensions != null)
         {
-            FormatValue(costing.PrimaryDimensions.ServiceCoefficient, StringTable.GetString(46166), out primaryServiceCoefficient);
-            FormatValue(costing.PrimaryDimensions.CleanCoefficient, StringTable.GetString(46166), out primaryCleanCoefficient);
-            FormatValue(costing.PrimaryDimensions.MeanTemperatureDifference, StringTable.GetString(46166), out primaryTemperatureDifference);
+            FormatValue(costing.PrimaryDimensions.OverallCoefficient, StringTable.GetString(46166), out primaryServiceCoefficient);
+            FormatValue(costing.PrimaryDimensions.FilmCoefficient, StringTable.GetString(46166), out primaryCleanCoefficient);
+            FormatValue(costing.PrimaryDimensions.TemperatureDelta, StringTable.GetString(46166), out primaryTemperatureDifference);
         }
         if (costing.SecondaryDimensions != null)
         {
-            FormatValue(costing.SecondaryDimensions.ServiceCoefficient, StringTable.GetString(46166), out secondaryServiceCoefficient);
-            FormatValue(costing.SecondaryDimensions.CleanCoefficient, StringTable.GetString(46166), out secondaryCleanCoefficient);
-            FormatValue(costing.SecondaryDimensions.MeanTemperatureDifference, StringTable.GetString(46166), out secondaryTemperatureDifference);
+            FormatValue(costing.SecondaryDimensions.OverallCoefficient, StringTable.GetString(46166), out secondaryServiceCoefficient);
+            FormatValue(costing.SecondaryDimensions.FilmCoefficient, StringTable.GetString(46166), out secondaryCleanCoefficient);
+            FormatValue(costing.SecondaryDimensions.TemperatureDelta, StringTable.GetString(46166), out secondaryTemperatureDifference);
         }
 
         // Coefficient, temperature-difference and margin rows are always written for both sides; a
@@ -411,12 +411,12 @@ public static partial class ReportBuilder
             // Math.Round uses MidpointRounding.ToEven by default and keeps four decimals, e.g.
             // 12.345678 becomes 12.3457. The plain ToString() then formats with the current thread
             // culture, not through NumberFormat2, so the decimal separator follows that culture.
-            double margin = Math.Round(GetRelativeDifferencePercent(costing.PrimaryDimensions.ServiceCoefficient, costing.PrimaryDimensions.CleanCoefficient), 4);
+            double margin = Math.Round(GetRelativeDifferencePercent(costing.PrimaryDimensions.OverallCoefficient, costing.PrimaryDimensions.FilmCoefficient), 4);
             primaryMargin = margin.ToString();
         }
         if (costing.SecondaryDimensions != null)
         {
-            double margin = Math.Round(GetRelativeDifferencePercent(costing.SecondaryDimensions.ServiceCoefficient, costing.SecondaryDimensions.CleanCoefficient), 4);
+            double margin = Math.Round(GetRelativeDifferencePercent(costing.SecondaryDimensions.OverallCoefficient, costing.SecondaryDimensions.FilmCoefficient), 4);
             secondaryMargin = margin.ToString();
         }
 

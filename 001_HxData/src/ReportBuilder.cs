@@ -118,7 +118,7 @@ public static partial class ReportBuilder
 		report.AddFormat(SectionKind.Sequence, new string[] { Localizer.LocalizedText274 + StringTable.Get(35461), form.SequenceIndex.ToString() });
 		report.AddFormat(SectionKind.Project, new string[] { Localizer.LocalizedText315 + StringTable.Get(35461), model.Customer.ProjectName });
 		report.AddFormat(SectionKind.Model, new string[] { Localizer.LocalizedText160 + StringTable.Get(35461),
-			output.Model.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, IncludeDetails, AppSetting.UserProfileLocation) });
+			output.Model.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation) });
 		report.AddFormat(SectionKind.Quantity, new string[] { Localizer.LocalizedText339 + StringTable.Get(35461), output.Selection.Quantity.ToString() });
 	}
 
@@ -133,7 +133,7 @@ public static partial class ReportBuilder
 		}
 
 		report.AddFormat(CompanySection.Title, new string[] { string.Format(StringTable.Get(46196), Localizer.LocalizedText098, Localizer.LocalizedText099) });
-		IxdeTec.Data.Company c = IxdeTec.Data.Company.Companies[CompanyIndex.Report];
+		IxdeTec.Data.Company c = IxdeTec.Data.Company.Companies[CompanyId.UserCompany];
 		report.AddFormat(CompanySection.Name, new string[] { c.companyName });
 		// Optional contact fields are skipped when null or empty, which avoids blank lines. The
 		// company name is always written.

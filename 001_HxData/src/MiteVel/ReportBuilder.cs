@@ -254,36 +254,36 @@ using System.Diagnostics.CodeAnalysis;
             Measurements.VaporFraction inletQuality = fluid.GetVaporQuality(inlet);
             Measurements.VaporFraction outletQuality = fluid.GetVaporQuality(outlet);
 
-            double specificHeat = fluid.GetSpecificHeat(inlet, inletQuality).Value.Convert(ActiveUnitSystem.DefaultSpecificHeat);
+            double specificHeat = fluid.GetSpecificHeat(inlet, inletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultSpecificHeat);
             specificHeatIn = specificHeat.ToString(StringTable.Get(24497));
 
-            specificHeat = fluid.GetSpecificHeat(outlet, outletQuality).Value.Convert(ActiveUnitSystem.DefaultSpecificHeat);
+            specificHeat = fluid.GetSpecificHeat(outlet, outletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultSpecificHeat);
             specificHeatOut = specificHeat.ToString(StringTable.Get(24497));
 
-            double conductivity = fluid.GetThermalConductivity(inlet, inletQuality).Value.Convert(ActiveUnitSystem.DefaultThermalConductivity);
+            double conductivity = fluid.GetThermalConductivity(inlet, inletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultThermalConductivity);
             conductivityIn = conductivity.ToString(StringTable.Get(24497));
 
-            conductivity = fluid.GetThermalConductivity(outlet, outletQuality).Value.Convert(ActiveUnitSystem.DefaultThermalConductivity);
+            conductivity = fluid.GetThermalConductivity(outlet, outletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultThermalConductivity);
             conductivityOut = conductivity.ToString(StringTable.Get(24497));
 
-            double viscosity = fluid.GetViscosity(inlet, inletQuality).Value.Convert(ActiveUnitSystem.DefaultViscosity);
+            double viscosity = fluid.GetViscosity(inlet, inletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultViscosity);
             viscosityIn = viscosity.ToString(StringTable.Get(24497));
 
-            viscosity = fluid.GetViscosity(outlet, outletQuality).Value.Convert(ActiveUnitSystem.DefaultViscosity);
+            viscosity = fluid.GetViscosity(outlet, outletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultViscosity);
             viscosityOut = viscosity.ToString(StringTable.Get(24497));
 
-            double density = fluid.GetDensity(inlet, inletQuality).Value.Convert(ActiveUnitSystem.DefaultDensity);
+            double density = fluid.GetDensity(inlet, inletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultDensity);
             densityIn = density.ToString(StringTable.Get(24497));
 
-            density = fluid.GetDensity(outlet, outletQuality).Value.Convert(ActiveUnitSystem.DefaultDensity);
+            density = fluid.GetDensity(outlet, outletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultDensity);
             densityOut = density.ToString(StringTable.Get(24497));
 
             // Specific gravity is not passed through a unit conversion, unlike the other
             // properties.
-            double gravity = fluid.GetSpecificGravity(inlet, inletQuality).Value;
+            double gravity = fluid.GetSpecificGravity(inlet, inletQuality).Tertiary;
             gravityIn = gravity.ToString(StringTable.Get(24497));
 
-            gravity = fluid.GetSpecificGravity(outlet, outletQuality).Value;
+            gravity = fluid.GetSpecificGravity(outlet, outletQuality).Tertiary;
             gravityOut = gravity.ToString(StringTable.Get(24497));
         }
 

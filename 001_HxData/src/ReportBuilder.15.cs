@@ -109,7 +109,7 @@ public static partial class ReportBuilder
             // The application-settings system is the fallback for any OutputUnits value other than
             // US, SI or Custom, for example AsIs.
             Measurements.UnitSystems.UnitSystem unitSystem =
-                Measurements.UnitSystems.UnitSystem.CreateInstance( AppSettings.vxd );
+                Measurements.UnitSystems.UnitSystem.CreateInstance( AppSettings2.ActiveUnitSystem );
 
             if( OutputUnits == IxdeTec.OutputReport.OutputUnitSystem.US )
             {
@@ -149,7 +149,7 @@ public static partial class ReportBuilder
             switch( PageSizeSelection )
             {
                 case IxdeTec.OutputReport.OutputReportPageSize.Letter:
-                    return iTextSharp.text.PageSize.LETTER;
+                    return iTextSharp.text.PageSize.Letter;
                 default:
                     return iTextSharp.text.PageSize.A4;
             }

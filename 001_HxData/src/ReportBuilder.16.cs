@@ -15,7 +15,7 @@ public static partial class ReportBuilder
 		a1 = 0.0;
 		a2 = string.Empty;
 		// In the as-entered mode the stored value is kept unconverted, labelled with its own unit.
-		if (OutputUnits == IxdeTec.OutputReport.OutputUnitSystem.AsEntered)
+		if (OutputUnits == IxdeTec.OutputReport.OutputUnitSystem.AsIs)
 		{
 			a1 = a.Value;
 			a2 = a.ToString(StringTable.tne(2848));

@@ -254,7 +254,7 @@ public static partial class ReportBuilder
     private static void WritePressureLabels(Common.HeatExchangerSide side, MeasurementUserControl hotControl, MeasurementUserControl coldControl, string name, Measurements.PressureType pressureType, out string label, out string unit)
     {
         // Hot reads the hot control; any other side value falls through to the cold control.
-        if (side == Common.HeatExchangerSide.Hot)
+        if (side == Common.HeatExchangerSide.Side1)
         {
             GetPressureLabels(hotControl, StringTable.Get(24497), pressureType, out label, out unit);
             return;
@@ -264,7 +264,7 @@ public static partial class ReportBuilder
 
     private static void ReadPressureValue(Common.HeatExchangerSide side, MeasurementUserControl hotControl, MeasurementUserControl coldControl, Measurements.PressureType pressureType, out double value, out string unit)
     {
-        if (side == Common.HeatExchangerSide.Hot)
+        if (side == Common.HeatExchangerSide.Side1)
         {
             // The as-cast yields null when the selected measure is not a Pressure, and that null
             // is what ConvertPressure receives.
@@ -277,7 +277,7 @@ public static partial class ReportBuilder
     private static string GetPressureText(Common.HeatExchangerSide side, MeasurementUserControl hotControl, MeasurementUserControl coldControl, string name, Measurements.PressureType pressureType)
     {
         string text;
-        if (side == Common.HeatExchangerSide.Hot)
+        if (side == Common.HeatExchangerSide.Side1)
         {
             GetPressureText(hotControl, StringTable.Get(24497), pressureType, out text);
         }
@@ -290,7 +290,7 @@ public static partial class ReportBuilder
 
     private static void ReadMeasurementLabels(Common.HeatExchangerSide side, MeasurementUserControl hotControl, MeasurementUserControl coldControl, string name, out string label, out string unit)
     {
-        if (side == Common.HeatExchangerSide.Hot)
+        if (side == Common.HeatExchangerSide.Side1)
         {
             GetMeasurementLabels(hotControl, StringTable.Get(24497), out label, out unit);
             return;
@@ -300,7 +300,7 @@ public static partial class ReportBuilder
 
     private static void ReadMeasurementValue(Common.HeatExchangerSide side, MeasurementUserControl hotControl, MeasurementUserControl coldControl, out double value, out string unit)
     {
-        if (side == Common.HeatExchangerSide.Hot)
+        if (side == Common.HeatExchangerSide.Side1)
         {
             ReadMeasurementValue(hotControl, out value, out unit);
             return;
@@ -311,7 +311,7 @@ public static partial class ReportBuilder
     private static string GetMeasurementText(Common.HeatExchangerSide side, MeasurementUserControl hotControl, MeasurementUserControl coldControl, string name)
     {
         string text;
-        if (side == Common.HeatExchangerSide.Hot)
+        if (side == Common.HeatExchangerSide.Side1)
         {
             GetMeasurementText(hotControl, StringTable.Get(24497), out text);
         }

@@ -79,11 +79,11 @@ public static partial class ReportBuilder
 		}
 
 		// Retrieve the UI Thermo data
-		Measurements.Temperature msTemperatureDesignIn = GlobalData.Conditions.Sides[ContactData.MainSideIndex].TemperatureIn;
-		Measurements.Temperature msTemperatureDesignOut = GlobalData.Conditions.Sides[ContactData.MainSideIndex].TemperatureOut;
+		Measurements.Temperature msTemperatureDesignIn = GlobalData.Performance.Sides[ContactData.MainSideIndex].Inlet;
+		Measurements.Temperature msTemperatureDesignOut = GlobalData.Performance.Sides[ContactData.MainSideIndex].Outlet;
 
-		Measurements.VaporFraction msVaporDesignIn = GlobalData.Conditions.Sides[ContactData.MainSideIndex].VaporFractionIn;
-		Measurements.VaporFraction msVaporDesignOut = GlobalData.Conditions.Sides[ContactData.MainSideIndex].VaporFractionOut;
+		Measurements.VaporFraction msVaporDesignIn = GlobalData.Performance.Sides[ContactData.MainSideIndex].InletVaporQuality;
+		Measurements.VaporFraction msVaporDesignOut = GlobalData.Performance.Sides[ContactData.MainSideIndex].OutletVaporQuality;
 
 		// Build the thermodynamic data
 		FormatSideProperties(ContactData, ContactData.MainSide, msFluid, msTemperatureDesignIn, msTemperatureDesignOut, msVaporDesignIn, msVaporDesignOut,
@@ -91,11 +91,11 @@ public static partial class ReportBuilder
 			out msViscosityIn, out msViscosityOut, out msVaporViscosityIn, out msVaporViscosityOut, out msDensityIn, out msDensityOut, out msVaporDensityIn, out msVaporDensityOut,
 			out msSgIn, out msSgOut, out msVaporSgIn, out msVaporSgOut);
 
-		Measurements.Temperature nsTemperatureDesignIn = GlobalData.Conditions.Sides[ContactData.OtherSideIndex].TemperatureIn;
-		Measurements.Temperature nsTemperatureDesignOut = GlobalData.Conditions.Sides[ContactData.OtherSideIndex].TemperatureOut;
+		Measurements.Temperature nsTemperatureDesignIn = GlobalData.Performance.Sides[ContactData.OtherSideIndex].Inlet;
+		Measurements.Temperature nsTemperatureDesignOut = GlobalData.Performance.Sides[ContactData.OtherSideIndex].Outlet;
 
-		Measurements.VaporFraction nsVaporDesignIn = GlobalData.Conditions.Sides[ContactData.OtherSideIndex].VaporFractionIn;
-		Measurements.VaporFraction nsVaporDesignOut = GlobalData.Conditions.Sides[ContactData.OtherSideIndex].VaporFractionOut;
+		Measurements.VaporFraction nsVaporDesignIn = GlobalData.Performance.Sides[ContactData.OtherSideIndex].InletVaporQuality;
+		Measurements.VaporFraction nsVaporDesignOut = GlobalData.Performance.Sides[ContactData.OtherSideIndex].OutletVaporQuality;
 
 		FormatSideProperties(ContactData, ContactData.OtherSide, nsFluid, nsTemperatureDesignIn, nsTemperatureDesignOut, nsVaporDesignIn, nsVaporDesignOut,
 			out nsCpIn, out nsCpOut, out nsVaporCpIn, out nsVaporCpOut, out nsKIn, out nsKOut, out nsVaporKIn, out nsVaporKOut,

@@ -30,13 +30,13 @@ public static partial class ReportBuilder
 		{
 			if (calculated)
 			{
-				ConvertToDisplayUnits(output.Result.Sides[primary].PressureDrop,
+				ConvertToDisplayUnits(output.Performance.Sides[primary].PressureDrop,
 					ActiveUnitSystem.DefaultPressureDrops,
 					out primaryDrop,
 					out primaryUnit);
 				text = text.Replace(StringTable.GetString(46444), string.Format(Localizer.LocalizedText024, NumberFormat2.FormatNumber(primaryDrop, 2, primaryUnit)));
 
-				ConvertToDisplayUnits(output.Result.Sides[secondary].PressureDrop,
+				ConvertToDisplayUnits(output.Performance.Sides[secondary].PressureDrop,
 					ActiveUnitSystem.DefaultPressureDrops,
 					out secondaryDrop,
 					out secondaryUnit);
@@ -67,7 +67,7 @@ public static partial class ReportBuilder
 			text = text.Replace(StringTable.GetString(46489), string.Empty);
 			if (calculated)
 			{
-				ConvertToDisplayUnits(output.Result.Sides[secondary].PressureDrop,
+				ConvertToDisplayUnits(output.Performance.Sides[secondary].PressureDrop,
 					ActiveUnitSystem.DefaultPressureDrops,
 					out secondaryDrop,
 					out secondaryUnit);
@@ -86,7 +86,7 @@ public static partial class ReportBuilder
 
 		if (calculated)
 		{
-			ConvertToDisplayUnits(output.Result.Sides[primary].PressureDrop,
+			ConvertToDisplayUnits(output.Performance.Sides[primary].PressureDrop,
 				ActiveUnitSystem.DefaultPressureDrops,
 				out primaryDrop,
 				out primaryUnit);
@@ -114,7 +114,7 @@ public static partial class ReportBuilder
 		// For Hx use, the temperature change is reported on the secondary side and the inlet on
 		// the primary side. Any other use swaps them.
 		int side;
-		if (output.Input.IntendedUse == Common.IntendedUse.Hx)
+		if (output.Input.IntendedUse == Common.IntendedUse.Heating)
 		{
 			side = output.Input.SecondaryIndex;
 		}
@@ -124,7 +124,7 @@ public static partial class ReportBuilder
 		}
 
 		int otherSide;
-		if (output.Input.IntendedUse == Common.IntendedUse.Hx)
+		if (output.Input.IntendedUse == Common.IntendedUse.Heating)
 		{
 			otherSide = output.Input.PrimaryIndex;
 		}
@@ -137,9 +137,9 @@ public static partial class ReportBuilder
 		if (output.Input.RunType == Common.RunType.BackCalculation ||
 			output.Input.RunType == Common.RunType.Rating)
 		{
-			inlet = output.Result.Sides[side].InletTemperature;
-			outlet = output.Result.Sides[side].OutletTemperature;
-			otherInlet = output.Result.Sides[otherSide].InletTemperature;
+			inlet = output.Performance.Sides[side].InletTemperature;
+			outlet = output.Performance.Sides[side].OutletTemperature;
+			otherInlet = output.Performance.Sides[otherSide].InletTemperature;
 		}
 		else
 		{
@@ -147,7 +147,7 @@ public static partial class ReportBuilder
 			// shown. A fixed input is shown as entered.
 			if (output.Input.Sides[side].InletTemperature.IsValueOpen)
 			{
-				inlet = output.Result.Sides[side].InletTemperature;
+				inlet = output.Performance.Sides[side].InletTemperature;
 			}
 			else
 			{
@@ -156,7 +156,7 @@ public static partial class ReportBuilder
 
 			if (output.Input.Sides[side].OutletTemperature.IsValueOpen)
 			{
-				outlet = output.Result.Sides[side].OutletTemperature;
+				outlet = output.Performance.Sides[side].OutletTemperature;
 			}
 			else
 			{
@@ -165,7 +165,7 @@ public static partial class ReportBuilder
 
 			if (output.Input.Sides[otherSide].InletTemperature.IsValueOpen)
 			{
-				otherInlet = output.Result.Sides[otherSide].InletTemperature;
+				otherInlet = output.Performance.Sides[otherSide].InletTemperature;
 			}
 			else
 			{
@@ -210,8 +210,8 @@ public static partial class ReportBuilder
 		// Within each case, the label is chosen by whether the intended use is Hx.
 		switch (output.Input.RunType)
 		{
-			case Common.RunType.TestRating:
-				if (output.Input.IntendedUse == Common.IntendedUse.Hx)
+			case Common.RunType.Optimization:
+				if (output.Input.IntendedUse == Common.IntendedUse.Heating)
 				{
 					text = text.Replace(StringTable.GetString(46570), Localizer.LocalizedText015);
 				}
@@ -222,7 +222,7 @@ public static partial class ReportBuilder
 				break;
 
 			default:
-				if (output.Input.IntendedUse == Common.IntendedUse.Hx)
+				if (output.Input.IntendedUse == Common.IntendedUse.Heating)
 				{
 					text = text.Replace(StringTable.GetString(46570), Localizer.LocalizedText114);
 				}

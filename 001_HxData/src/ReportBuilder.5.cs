@@ -131,23 +131,23 @@ public static partial class ReportBuilder
 
         // Each side must have at least two Passes, Groups and ChannelTypes entries. Index 1 is
         // always read.
-        int hotPassesFirst = output.Performance.Sides[model.HotSide].Passes[0];
-        int hotPassesSecond = output.Performance.Sides[model.HotSide].Passes[1];
-        int coldPassesFirst = output.Performance.Sides[model.ColdSide].Passes[0];
-        int coldPassesSecond = output.Performance.Sides[model.ColdSide].Passes[1];
+        int hotPassesFirst = output.Performance.Sides[model.HotSide].NoOfPasses[0];
+        int hotPassesSecond = output.Performance.Sides[model.HotSide].NoOfPasses[1];
+        int coldPassesFirst = output.Performance.Sides[model.ColdSide].NoOfPasses[0];
+        int coldPassesSecond = output.Performance.Sides[model.ColdSide].NoOfPasses[1];
 
         string hotPasses = Convert.ToString(hotPassesFirst + hotPassesSecond);
         string coldPasses = Convert.ToString(coldPassesFirst + coldPassesSecond);
 
         // The split form is used only when a second group exists and the total is over one. For
         // example, 2 + 1 passes give "3", with 2 and 1 passed as the parts.
-        if (output.Performance.Sides[model.HotSide].Groups[1] > 0 && hotPassesFirst + hotPassesSecond > 1)
+        if (output.Performance.Sides[model.HotSide].NoOfChannels[1] > 0 && hotPassesFirst + hotPassesSecond > 1)
         {
             hotPasses = string.Format(StringTable.Get(46691), hotPasses,
                 hotPassesFirst, hotPassesSecond);
         }
 
-        if (output.Performance.Sides[model.ColdSide].Groups[1] > 0 && coldPassesFirst + coldPassesSecond > 1)
+        if (output.Performance.Sides[model.ColdSide].NoOfChannels[1] > 0 && coldPassesFirst + coldPassesSecond > 1)
         {
             coldPasses = string.Format(StringTable.Get(46691), coldPasses,
                 coldPassesFirst, coldPassesSecond);
@@ -155,16 +155,16 @@ public static partial class ReportBuilder
 
         string groupFormat = StringTable.Get(24449);
         string hotGroups = string.Format(groupFormat,
-            output.Performance.Sides[model.HotSide].Groups[0],
-            output.Performance.Sides[model.HotSide].ChannelTypes[0],
-            output.Performance.Sides[model.HotSide].Groups[1],
-            output.Performance.Sides[model.HotSide].ChannelTypes[1]);
+            output.Performance.Sides[model.HotSide].NoOfChannels[0],
+            output.Performance.Sides[model.HotSide].ChannelName[0],
+            output.Performance.Sides[model.HotSide].NoOfChannels[1],
+            output.Performance.Sides[model.HotSide].ChannelName[1]);
 
         string coldGroups = string.Format(StringTable.Get(24449),
-            output.Performance.Sides[model.ColdSide].Groups[0],
-            output.Performance.Sides[model.ColdSide].ChannelTypes[0],
-            output.Performance.Sides[model.ColdSide].Groups[1],
-            output.Performance.Sides[model.ColdSide].ChannelTypes[1]);
+            output.Performance.Sides[model.ColdSide].NoOfChannels[0],
+            output.Performance.Sides[model.ColdSide].ChannelName[0],
+            output.Performance.Sides[model.ColdSide].NoOfChannels[1],
+            output.Performance.Sides[model.ColdSide].ChannelName[1]);
 
         string pressureUnit = Pressure.ToString(ActiveUnitSystem.DefaultPressuresGauge);
         string temperatureUnit = Temperature.ToString(ActiveUnitSystem.DefaultTemperature);
@@ -190,7 +190,7 @@ public static partial class ReportBuilder
 
         if (model.UseActualMinimumTemperature)
         {
-            Temperature coldMinTemperature = output.Performance.Sides[model.ColdSide].MinTemperature;
+            Temperature coldMinTemperature = output.Performance.Sides[model.ColdSide].MinimumTemperature;
             convertedValue = coldMinTemperature.Convert(ActiveUnitSystem.DefaultTemperature);
             // Both hot and cold minimums are taken from the cold side's MinTemperature, so the two
             // columns always show the same value.
@@ -201,7 +201,7 @@ public static partial class ReportBuilder
         else
         {
             Temperature limit = new Temperature(TemperatureType.Celsius, -10d);
-            Temperature coldMinTemperature = output.Performance.Sides[model.ColdSide].MinTemperature;
+            Temperature coldMinTemperature = output.Performance.Sides[model.ColdSide].MinimumTemperature;
             // Shows whichever is colder: the cold-side minimum or -10 °C. A minimum of -25 °C
             // shows -25 °C, and a minimum of 5 °C shows -10 °C.
             limit = (coldMinTemperature < limit) ? coldMinTemperature : limit;
@@ -247,7 +247,7 @@ public static partial class ReportBuilder
 
             if (!options.IsBrief)
             {
-                string numberOfPlates = output.Construction.NoOfPlates.ToString();
+                string numberOfPlates = output.Answer.NoOfPlates.ToString();
 
                 // A matching tightening dimension gives the formatted plate count. If there is
                 // none, the user is warned through a blocking dialog and the plain count is used.
@@ -320,7 +320,7 @@ public static partial class ReportBuilder
                         // at this site, the floor is -20 °F rather than -10 °C. A colder cold-side
                         // minimum still wins.
                         Temperature limit = new Temperature(TemperatureType.Fahrenheit, -20d);
-                        Temperature coldMinTemperature = output.Performance.Sides[model.ColdSide].MinTemperature;
+                        Temperature coldMinTemperature = output.Performance.Sides[model.ColdSide].MinimumTemperature;
                         limit = (coldMinTemperature < limit) ? coldMinTemperature : limit;
                         convertedValue = limit.Convert(ActiveUnitSystem.DefaultTemperature);
                         hotMinimum = convertedValue.ToString(StringTable.Get(24497));
@@ -330,7 +330,7 @@ public static partial class ReportBuilder
                     else if (nozzleCode.Code == MetalMatlCodes.m316L_SS)
                     {
                         Temperature limit = new Temperature(TemperatureType.Fahrenheit, -20d);
-                        Temperature coldMinTemperature = output.Performance.Sides[model.ColdSide].MinTemperature;
+                        Temperature coldMinTemperature = output.Performance.Sides[model.ColdSide].MinimumTemperature;
                         limit = (coldMinTemperature < limit) ? coldMinTemperature : limit;
                         convertedValue = limit.Convert(ActiveUnitSystem.DefaultTemperature);
                         hotMinimum = convertedValue.ToString(StringTable.Get(24497));
@@ -393,14 +393,14 @@ public static partial class ReportBuilder
                 // printed.
                 string firstClosure = ((ChannelClosure)model.ChannelClosures[0]).ToString();
                 string secondClosure = ((ChannelClosure)model.ChannelClosures[1]).ToString();
-                string shellMaterial = output.Construction.PlateMatl.GetLabel(model.EngineeringStandard);
+                string shellMaterial = output.Answer.PlateMatl.GetLabel(model.EngineeringStandard);
 
                 convertedValue = spiral.ShellOutsideDiameter.Convert(ActiveUnitSystem.DefaultLength);
                 string shellDiameter = convertedValue.ToString(StringTable.Get(24497));
                 convertedValue = spiral.ShellThickness.Convert(ActiveUnitSystem.DefaultLength);
                 string shellThickness = convertedValue.ToString(StringTable.Get(24497));
 
-                string plateMaterialLabel = output.Construction.PlateMatl.GetLabel(model.EngineeringStandard);
+                string plateMaterialLabel = output.Answer.PlateMatl.GetLabel(model.EngineeringStandard);
 
                 convertedValue = spiral.SpiralPlateWidth.Convert(ActiveUnitSystem.DefaultLength);
                 string spiralPlateWidth = convertedValue.ToString(StringTable.Get(24497));
@@ -667,8 +667,8 @@ public static partial class ReportBuilder
 
         // Remarks apply only to PW or SM models. They are never added for shell model 42 or for
         // the HPW family.
-        if (output.Construction.ModelComb.Model.IsPWOrSM && !isShellModel42
-            && !output.Construction.ModelComb.Model.FamilyCode.Code.Equals(FamilyCodes.HPW))
+        if (output.Selection.ModelComb.Model.IsPWOrSM && !isShellModel42
+            && !output.Selection.ModelComb.Model.FamilyCode.Code.Equals(FamilyCodes.HPW))
         {
             if (model.IsDoubleUnit && output.Selection.ModelComb.IsModularModel)
             {

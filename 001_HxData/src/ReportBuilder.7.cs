@@ -206,7 +206,7 @@ public static partial class ReportBuilder
     private static void ApplyStandardHeader(PlatecoilReport report)
     {
         report.LogoImage = (iTextSharp.text.Image) ConvertToJpeg(IxdeTec.Properties.Resources.ImageResource21);
-        report.HeaderImage = new iTextSharp.text.ImgWMF(IxdeTec.Properties.Resources.BinaryResource55);
+        report.HeaderImage = new iTextSharp.text.ImgWmf(IxdeTec.Properties.Resources.BinaryResource55);
         report.FontSize = 14;
         if (ReportHeaderStyle == HeaderFooterStyle.Dorterel)
         {
@@ -376,7 +376,7 @@ public static partial class ReportBuilder
         // platecoils gives 625 and 2501 over 2 gives 1250, not 1251. A zero PlatecoilCount does
         // not throw here; the floating-point division yields Infinity or NaN, and that text goes
         // into the row.
-        double unitPrice = Math.Round(costing.Platecoil.TotalPrice / costing.PlatecoilCount);
+        double unitPrice = Math.Round(costing.Platecoil.Value / costing.PlatecoilCount);
         string unitPriceText = unitPrice.ToString();
         // Area is first fixed in square feet, then converted to the default area unit and
         // formatted with two decimals.

@@ -118,7 +118,7 @@ public static partial class ReportBuilder
 		report.AddFormat(SectionKind.Sequence, new string[] { Localizer.LocalizedText274 + StringTable.Get(35461), form.SequenceIndex.ToString() });
 		report.AddFormat(SectionKind.Project, new string[] { Localizer.LocalizedText315 + StringTable.Get(35461), model.Customer.ProjectName });
 		report.AddFormat(SectionKind.Model, new string[] { Localizer.LocalizedText160 + StringTable.Get(35461),
-			output.Model.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation) });
+			output.Design.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation) });
 		report.AddFormat(SectionKind.Quantity, new string[] { Localizer.LocalizedText339 + StringTable.Get(35461), output.Selection.Quantity.ToString() });
 	}
 

@@ -75,7 +75,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 			this.ChangeTracker.Data = new PlatecoilRemark();
 			if (this.ProcessStateInstance.PerformanceFactors.Count() == 0)
 			{
-				this.PerformanceSelector.IsActive = false;
+				this.PerformanceSelector.IsEditable = false;
 			}
 			else
 			{
@@ -89,7 +89,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 						if (performanceFactor.bit != 0 && !performanceFactor.IsCustomizable) this.applicationTypesBindingList.Add(performanceFactor);
 					}
 				}
-				this.PerformanceSelector.IsActive = true;
+				this.PerformanceSelector.IsEditable = true;
 				int performanceFactorId = AppSetting.Settings["dc"].AsInt();
 				this.PerformanceSelector.SelectedValue = performanceFactorId;
 				// A stored id that is not in the list falls back to value 0.
@@ -131,7 +131,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 				this.SetDefaultOption((sym as CheckBox).Checked);
 			};
 			this.includeGasketCheck.CheckedChanged += this.SyncTestingFilter;
-			this.modelTree.SelectedObject = null;
+			this.modelTree.DataSource = null;
 			this.RebuildModelTree();
 			this.ValidateChildren();
 			this.autoSaveTimer.Interval = 1000;
@@ -189,9 +189,9 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 		if (performanceFactor == null) return;
 		PerformanceFactor performanceFactor1 = this.PerformanceSelector.SelectedItem as PerformanceFactor;
 		bool eliticBreaker = performanceFactor1.IsCustomizable;
-		this.coefficientAInput.IsActive = eliticBreaker;
-		this.coefficientBInput.IsActive = eliticBreaker;
-		this.coefficientCInput.IsActive = eliticBreaker;
+		this.coefficientAInput.IsEditable = eliticBreaker;
+		this.coefficientBInput.IsEditable = eliticBreaker;
+		this.coefficientCInput.IsEditable = eliticBreaker;
 		this.coefficientAInput.Value = Convert.ToDecimal(performanceFactor1.CoefficientA);
 		this.coefficientBInput.Value = Convert.ToDecimal(performanceFactor1.CoefficientB);
 		this.coefficientCInput.Value = Convert.ToDecimal(performanceFactor1.CoefficientC);
@@ -219,7 +219,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 					// The selection is captured before the tree is cleared, because the rebuild
 					// resets every check.
 					IList<InputModelMapper> nodes = this.GetSelectedModels(modelTree.Nodes, ModelFlowType.Optimum);
-					modelTree.SelectedObject = null;
+					modelTree.DataSource = null;
 					RebuildModelTree();
 					this.SelectModels(nodes.ToList());
 				}
@@ -310,7 +310,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 		TreeNode nodal;
 		bool samemetals;
 		this.modelTree.IsPopulated = false;
-		this.modelTree.SelectedObject = null;
+		this.modelTree.DataSource = null;
 		IEnumerable<ModelComb> modelCombs = ProcessStateInstance.ModelCombs.Where(m => m.Model.GetModelControl(ProductionLocation) != null).OrderBy(GetNominalModelName);
 		IEnumerable<ModelComb> modelCombsWithWebPages = modelCombs.Where(IsDraretraBetaVisible);
 		IEnumerable<ModelComb> modelCombsWithoutWebPages = modelCombs.Where(IsNonDraretraBetaVisible);

@@ -176,31 +176,31 @@ public static partial class ReportBuilder
         for( int i = 0 ; i < form.Fields.Count ; i++ )
         {
             Common.NozzleFlow flow =
-                ( (FlowNozzle2<NozzleInfo>)form.Fields[ i ].vbm ).Flow;
+                ( (FlowNozzle2<NozzleInfo>)form.Fields[ i ].Nozzle ).Flow;
 
             switch( flow )
             {
                 case Common.NozzleFlow.HotInlet:
 
-                    hotInlet = form.Fields[ i ].vbm;
+                    hotInlet = form.Fields[ i ].Nozzle;
 
                     break;
 
                 case Common.NozzleFlow.HotOutlet:
 
-                    hotOutlet = form.Fields[ i ].vbm;
+                    hotOutlet = form.Fields[ i ].Nozzle;
 
                     break;
 
                 case Common.NozzleFlow.ColdInlet:
 
-                    coldInlet = form.Fields[ i ].vbm;
+                    coldInlet = form.Fields[ i ].Nozzle;
 
                     break;
 
                 case Common.NozzleFlow.ColdOutlet:
 
-                    coldOutlet = form.Fields[ i ].vbm;
+                    coldOutlet = form.Fields[ i ].Nozzle;
 
                     break;
 
@@ -247,48 +247,48 @@ public static partial class ReportBuilder
         for( i = 0 ; i < form.Fields.Count ; i++ )
         {
             Common.NozzleFlow 
-                flow = ( (FlowNozzle2<NozzleInfo>)form.Fields[ i ].vbm ).Flow;
+                flow = ( (FlowNozzle2<NozzleInfo>)form.Fields[ i ].Nozzle ).Flow;
 
             switch( flow )
             {
                 case Common.NozzleFlow.HotInlet:
                     if( hotInlet == null )
                     {
-                        hotInlet = form.Fields[ i ].vbm;
+                        hotInlet = form.Fields[ i ].Nozzle;
                     }
                     else
                     {
-                        secondHotInlet = form.Fields[ i ].vbm;
+                        secondHotInlet = form.Fields[ i ].Nozzle;
                     }
                     break;
                 case Common.NozzleFlow.HotOutlet:
                     if( hotOutlet == null )
                     {
-                        hotOutlet = form.Fields[ i ].vbm;
+                        hotOutlet = form.Fields[ i ].Nozzle;
                     }
                     else
                     {
-                        secondHotOutlet = form.Fields[ i ].vbm;
+                        secondHotOutlet = form.Fields[ i ].Nozzle;
                     }
                     break;
                 case Common.NozzleFlow.ColdInlet:
                     if( coldInlet == null )
                     {
-                        coldInlet = form.Fields[ i ].vbm;
+                        coldInlet = form.Fields[ i ].Nozzle;
                     }
                     else
                     {
-                        secondColdInlet = form.Fields[ i ].vbm;
+                        secondColdInlet = form.Fields[ i ].Nozzle;
                     }
                     break;
                 case Common.NozzleFlow.ColdOutlet:
                     if( coldOutlet == null )
                     {
-                        coldOutlet = form.Fields[ i ].vbm;
+                        coldOutlet = form.Fields[ i ].Nozzle;
                     }
                     else
                     {
-                        secondColdOutlet = form.Fields[ i ].vbm;
+                        secondColdOutlet = form.Fields[ i ].Nozzle;
                     }
                     break;
                 case Common.NozzleFlow.NotSet:

@@ -27,20 +27,20 @@ public static partial class ReportBuilder
             {
                 modelTitle,
                 string.Format(StringTable.Get(46226), ExchangerBuilder.FormatChannelLabel(form)),
-                output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation)
+                output.Design.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation)
             });
         }
         else if (output.Selection.ModelComb.Model.FamilyCode.Code.Equals(FamilyCodes.Maxchanger))
         {
-            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { StringTable.Get(46235), output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation) });
+            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { StringTable.Get(46235), output.Design.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation) });
         }
         else if (output.Selection.ModelComb.Model.FamilyCode.Code.Equals(FamilyCodes.SpiralTypeA))
         {
-            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { StringTable.Get(46255), output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation) });
+            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { StringTable.Get(46255), output.Design.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation) });
         }
         else
         {
-            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { Localizer.LocalizedText305, output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation) });
+            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { Localizer.LocalizedText305, output.Design.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation) });
         }
 
         report.SignatureBlock.AddSignatureRow(FieldKey.Description, new string[] { Localizer.LocalizedText297 });

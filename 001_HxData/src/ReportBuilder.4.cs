@@ -17,8 +17,8 @@ public static partial class ReportBuilder
 		#region var.
 		double primaryDrop, secondaryDrop;
 		string primaryUnit, secondaryUnit;
-		int primary = output.Input.PrimaryIndex;
-		int secondary = output.Input.SecondaryIndex;
+		int primary = output.Input.HotSideIndex;
+		int secondary = output.Input.ComplementSideIndex;
 		// BackCalculation and Rating runs report the computed pressure drop. Every other run type
 		// reports the allowed drop entered as input.
 		bool calculated = output.Input.RunType == Common.RunType.BackCalculation ||
@@ -30,13 +30,13 @@ public static partial class ReportBuilder
 		{
 			if (calculated)
 			{
-				ConvertToDisplayUnits(output.Performance.Sides[primary].PressureDrop,
+				ConvertPressure(output.Performance.Sides[primary].PressureDrop,
 					ActiveUnitSystem.DefaultPressureDrops,
 					out primaryDrop,
 					out primaryUnit);
 				text = text.Replace(StringTable.GetString(46444), string.Format(Localizer.LocalizedText024, NumberFormat2.FormatNumber(primaryDrop, 2, primaryUnit)));
 
-				ConvertToDisplayUnits(output.Performance.Sides[secondary].PressureDrop,
+				ConvertPressure(output.Performance.Sides[secondary].PressureDrop,
 					ActiveUnitSystem.DefaultPressureDrops,
 					out secondaryDrop,
 					out secondaryUnit);
@@ -44,13 +44,13 @@ public static partial class ReportBuilder
 			}
 			else
 			{
-				ConvertToDisplayUnits(output.Input.Sides[primary].AllowedPressureDrop,
+				ConvertPressure(output.Input.Sides[primary].AllowedPressureDrop,
 					ActiveUnitSystem.DefaultPressureDrops,
 					out primaryDrop,
 					out primaryUnit);
 				text = text.Replace(StringTable.GetString(46444), string.Format(Localizer.LocalizedText024, NumberFormat2.FormatNumber(primaryDrop, 2, primaryUnit)));
 
-				ConvertToDisplayUnits(output.Input.Sides[secondary].AllowedPressureDrop,
+				ConvertPressure(output.Input.Sides[secondary].AllowedPressureDrop,
 					ActiveUnitSystem.DefaultPressureDrops,
 					out secondaryDrop,
 					out secondaryUnit);
@@ -67,14 +67,14 @@ public static partial class ReportBuilder
 			text = text.Replace(StringTable.GetString(46489), string.Empty);
 			if (calculated)
 			{
-				ConvertToDisplayUnits(output.Performance.Sides[secondary].PressureDrop,
+				ConvertPressure(output.Performance.Sides[secondary].PressureDrop,
 					ActiveUnitSystem.DefaultPressureDrops,
 					out secondaryDrop,
 					out secondaryUnit);
 			}
 			else
 			{
-				ConvertToDisplayUnits(output.Input.Sides[secondary].AllowedPressureDrop,
+				ConvertPressure(output.Input.Sides[secondary].AllowedPressureDrop,
 					ActiveUnitSystem.DefaultPressureDrops,
 					out secondaryDrop,
 					out secondaryUnit);
@@ -86,14 +86,14 @@ public static partial class ReportBuilder
 
 		if (calculated)
 		{
-			ConvertToDisplayUnits(output.Performance.Sides[primary].PressureDrop,
+			ConvertPressure(output.Performance.Sides[primary].PressureDrop,
 				ActiveUnitSystem.DefaultPressureDrops,
 				out primaryDrop,
 				out primaryUnit);
 		}
 		else
 		{
-			ConvertToDisplayUnits(output.Input.Sides[primary].AllowedPressureDrop,
+			ConvertPressure(output.Input.Sides[primary].AllowedPressureDrop,
 				ActiveUnitSystem.DefaultPressureDrops,
 				out primaryDrop,
 				out primaryUnit);
@@ -116,21 +116,21 @@ public static partial class ReportBuilder
 		int side;
 		if (output.Input.IntendedUse == Common.IntendedUse.Heating)
 		{
-			side = output.Input.SecondaryIndex;
+			side = output.Input.ComplementSideIndex;
 		}
 		else
 		{
-			side = output.Input.PrimaryIndex;
+			side = output.Input.HotSideIndex;
 		}
 
 		int otherSide;
 		if (output.Input.IntendedUse == Common.IntendedUse.Heating)
 		{
-			otherSide = output.Input.PrimaryIndex;
+			otherSide = output.Input.HotSideIndex;
 		}
 		else
 		{
-			otherSide = output.Input.SecondaryIndex;
+			otherSide = output.Input.ComplementSideIndex;
 		}
 		#endregion
 

@@ -169,17 +169,17 @@ public static partial class ReportBuilder
         string pressureUnit = Pressure.ToString(ActiveUnitSystem.DefaultPressuresGauge);
         string temperatureUnit = Temperature.ToString(ActiveUnitSystem.DefaultTemperature);
 
-        FormatPressure(model.SideConditions[model.HotSide].DesignPressure, StringTable.Get(24497),
+        FormatPressure(model.SideInputs[model.HotSide].DesignPressure, StringTable.Get(24497),
             ActiveUnitSystem.DefaultPressuresGauge, out string hotDesignPressure);
-        FormatPressure(model.SideConditions[model.ColdSide].DesignPressure, StringTable.Get(24497),
+        FormatPressure(model.SideInputs[model.ColdSide].DesignPressure, StringTable.Get(24497),
             ActiveUnitSystem.DefaultPressuresGauge, out string coldDesignPressure);
-        FormatPressure(model.SideConditions[model.HotSide].TestPressure, StringTable.Get(24497),
+        FormatPressure(model.SideInputs[model.HotSide].TestPressure, StringTable.Get(24497),
             ActiveUnitSystem.DefaultPressuresGauge, out string hotTestPressure);
-        FormatPressure(model.SideConditions[model.ColdSide].TestPressure, StringTable.Get(24497),
+        FormatPressure(model.SideInputs[model.ColdSide].TestPressure, StringTable.Get(24497),
             ActiveUnitSystem.DefaultPressuresGauge, out string coldTestPressure);
-        FormatValue(model.SideConditions[model.HotSide].DesignTemperature, StringTable.Get(24497),
+        FormatValue(model.SideInputs[model.HotSide].DesignTemperature, StringTable.Get(24497),
             out string hotDesignTemperature);
-        FormatValue(model.SideConditions[model.ColdSide].DesignTemperature, StringTable.Get(24497),
+        FormatValue(model.SideInputs[model.ColdSide].DesignTemperature, StringTable.Get(24497),
             out string coldDesignTemperature);
 
         // Each converted value is reused for every conversion below and turned into text right
@@ -607,14 +607,14 @@ public static partial class ReportBuilder
             // skew the comparison. The side's own value is kept. On a tie, side 1 is chosen.
             // Indices 0 and 1 are used directly, so the result does not depend on which side is
             // hot.
-            Pressure highestPressure = model.SideConditions[0].DesignPressure.Convert(Pressure.DatabaseUOMAbsolute)
-                > model.SideConditions[1].DesignPressure.Convert(Pressure.DatabaseUOMAbsolute)
-                ? model.SideConditions[0].DesignPressure : model.SideConditions[1].DesignPressure;
+            Pressure highestPressure = model.SideInputs[0].DesignPressure.Convert(Pressure.DatabaseUOMAbsolute)
+                > model.SideInputs[1].DesignPressure.Convert(Pressure.DatabaseUOMAbsolute)
+                ? model.SideInputs[0].DesignPressure : model.SideInputs[1].DesignPressure;
 
             // The combined volume of both sides and the higher design pressure are passed in.
             CeCategory category = CeCategoryClassifier.ClassifyFluidPair(
-                model.SideConditions[0].Fluid, model.SideConditions[0].OperatingPressure,
-                model.SideConditions[1].Fluid, model.SideConditions[1].OperatingPressure,
+                model.SideInputs[0].Fluid, model.SideInputs[0].OperatingPressure,
+                model.SideInputs[1].Fluid, model.SideInputs[1].OperatingPressure,
                 output.Performance.Sides[0].Volume + output.Performance.Sides[1].Volume,
                 highestPressure, false);
 

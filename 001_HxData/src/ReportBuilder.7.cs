@@ -411,9 +411,9 @@ public static partial class ReportBuilder
         {
             part = StringTable.GetString(47360);
         }
-        report.PricingBlock.LocationBit = inputs.ProductionLocation.productionLocationBit;
-        report.PricingBlock.AddPricingRow(new string[] { StringTable.GetString(47367), areaText + StringTable.GetString(2013) + areaUnit });
-        report.PricingBlock.AddPricingRow(new string[] { StringTable.GetString(47388), part + StringTable.GetString(47400) + plateMatlCode });
+        report.PricingBlock.Quantity = inputs.ProductionLocation.productionLocationBit;
+        report.PricingBlock.AddLine(new string[] { StringTable.GetString(47367), areaText + StringTable.GetString(2013) + areaUnit });
+        report.PricingBlock.AddLine(new string[] { StringTable.GetString(47388), part + StringTable.GetString(47400) + plateMatlCode });
         if (inputs.IsDoublePipe)
         {
             // For double-pipe units the item description becomes a prefix plus the result
@@ -446,18 +446,18 @@ public static partial class ReportBuilder
         }
         // The company name is always added, even when it is empty. The other lines are added only
         // when they are non-empty.
-        report.PricingBlock.AddressLines.Add(company.companyName);
+        report.PricingBlock.Notes.Add(company.companyName);
         if (!string.IsNullOrEmpty(address1))
         {
-            report.PricingBlock.AddressLines.Add(address1);
+            report.PricingBlock.Notes.Add(address1);
         }
         if (!string.IsNullOrEmpty(address2))
         {
-            report.PricingBlock.AddressLines.Add(address2);
+            report.PricingBlock.Notes.Add(address2);
         }
         if (!string.IsNullOrEmpty(address3))
         {
-            report.PricingBlock.AddressLines.Add(address3);
+            report.PricingBlock.Notes.Add(address3);
         }
         // Separators are inserted only between parts that are present. City, state and postal code
         // give "city, sep, state, sep, postal code", while a postal code alone gives just the
@@ -477,24 +477,24 @@ public static partial class ReportBuilder
         }
         if (cityLine.Length > 0)
         {
-            report.PricingBlock.AddressLines.Add(cityLine);
+            report.PricingBlock.Notes.Add(cityLine);
         }
         if (!string.IsNullOrEmpty(company.country))
         {
-            report.PricingBlock.AddressLines.Add(company.country);
+            report.PricingBlock.Notes.Add(company.country);
         }
         if (!string.IsNullOrEmpty(company.phone))
         {
-            report.PricingBlock.AddressLines.Add(company.phone);
+            report.PricingBlock.Notes.Add(company.phone);
         }
         if (!string.IsNullOrEmpty(company.fax))
         {
             // Only the fax line gets a suffix appended.
-            report.PricingBlock.AddressLines.Add(company.fax + StringTable.GetString(46091));
+            report.PricingBlock.Notes.Add(company.fax + StringTable.GetString(46091));
         }
         if (!string.IsNullOrEmpty(company.email))
         {
-            report.PricingBlock.AddressLines.Add(company.email);
+            report.PricingBlock.Notes.Add(company.email);
         }
     }
 

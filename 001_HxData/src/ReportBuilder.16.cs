@@ -249,13 +249,13 @@ public static partial class ReportBuilder
 
 		
 		/// <summary>
-		/// The vfs option forces the default converter for every side. Otherwise the steam
+		/// The mass flow option forces the default converter for every side. Otherwise the steam
 		/// converter is used only when the side has neither wqc set nor a fluid flagged
 		/// IsFluidHackSteam.
 		/// </summary>
 		public void ConvertWithSteamCheck(Common.HeatExchangerSide a, out double a1, out string a2)
 		{
-			if (this.ViewOptions.vfs)
+			if (this.ViewOptions.UseMassFlow)
 			{
 				this.DefaultConverter(a, out a1, out a2);
 				return;

@@ -323,15 +323,15 @@ public static partial class ReportBuilder
     }
 
     /// <summary>
-    /// Each branch returns its first label only when the run type matches and the active case is
-    /// that very case. Otherwise it returns the alternate label. forContinuous selects which pair
-    /// is checked.
+    /// Each branch returns its first label only when the run type matches (a continuous run is any
+    /// run that is not a batch) and the active case is that very case. Otherwise it returns the
+    /// alternate label. forContinuous selects which pair is checked.
     /// </summary>
     private static string GetRunTypeLabel(ExchangerModel model, bool forContinuous)
     {
         if (forContinuous)
         {
-            if (model.RunType == Common.RunType.Continuous && model.ActiveCase == model.ContinuousCase)
+            if (model.RunType != Common.RunType.Batch && model.ActiveCase == model.ContinuousCase)
             {
                 return Localizer.LocalizedText019;
             }

@@ -226,10 +226,10 @@ public static partial class ReportBuilder
             report.Section.AddValues(FooterKey.Passes, new string[] { Localizer.LocalizedText215, hotPasses, coldPasses });
 
             // A single section is implied, so the row appears only for two or more.
-            if (output.Performance.SectionCount > 1)
+            if (output.Performance.TotalUnits > 1)
             {
                 report.Section.AddValues(FooterKey.Sections, new string[] { StringTable.Get(46706),
-                    output.Performance.SectionCount.ToString() });
+                    output.Performance.TotalUnits.ToString() });
             }
 
             if (!options.IsBrief)
@@ -525,7 +525,7 @@ public static partial class ReportBuilder
                     // The Description must contain a ':' when it is not empty, or [1] throws
                     // IndexOutOfRangeException. Only the text between the first and second colon
                     // is shown: "A:B:C" gives "B".
-                    if (superchanger == null || string.IsNullOrEmpty(superchanger.Frame.Description))
+                    if (superchanger == null || string.IsNullOrEmpty(superchanger.Frame.FrameAssyFlag))
                     {
                         report.Section.AddValues(FooterKey.Dimensions, new string[] { Localizer.LocalizedText005,
                             Length.ToString(lengthType),
@@ -536,7 +536,7 @@ public static partial class ReportBuilder
                         report.Section.AddValues(FooterKey.Dimensions, new string[] { Localizer.LocalizedText005,
                             Length.ToString(lengthType),
                             string.Concat(nozzleLength, StringTable.Get(45993), shellLength),
-                            string.Concat(StringTable.Get(47034), superchanger.Frame.Description.Split(':')[1], StringTable.Get(47044)) });
+                            string.Concat(StringTable.Get(47034), superchanger.Frame.FrameAssyFlag.Split(':')[1], StringTable.Get(47044)) });
                     }
                 }
             }

@@ -278,14 +278,14 @@ public static partial class ReportBuilder
         {
             if (!inputs.IsValid)
             {
-                report.SignatureBlock.Image = CreateLayoutSketchImage(inputs, costing, report.IsLandscape);
-                if (report.SignatureBlock.Image == null)
+                report.SignatureBlock.SignatureImage = CreateLayoutSketchImage(inputs, costing, report.IsLandscape);
+                if (report.SignatureBlock.SignatureImage == null)
                 {
                     report.Context = report.Context ^ DocumentContext.Drawings;
                 }
             }
-            report.StampBlock.Image = CreateModelImage(inputs, costing, report.IsLandscape);
-            report.SignatureBlock.Image = CreateLayoutSketchImage(inputs, costing, report.IsLandscape);
+            report.StampBlock.StampImage = CreateModelImage(inputs, costing, report.IsLandscape);
+            report.SignatureBlock.SignatureImage = CreateLayoutSketchImage(inputs, costing, report.IsLandscape);
         }
         // Job details and the company header are written regardless of which sections are enabled.
         WriteJobDetails(report, inputs, costing, customer);
@@ -419,7 +419,7 @@ public static partial class ReportBuilder
             // For double-pipe units the item description becomes a prefix plus the result
             // description, with one phrase removed and the text trimmed. Other units keep
             // costing.Results.ToString().
-            description = StringTable.GetString(47404) + costing.Results.Description.Replace(StringTable.GetString(47421), string.Empty).Trim();
+            description = StringTable.GetString(47404) + costing.Results.Message.Replace(StringTable.GetString(47421), string.Empty).Trim();
             report.PricingBlock.AddPricingRow(OutputReportWriter.Data.PricingRow.HeatExchangerPricing, new string[] { StringTable.GetString(47438) + currency + StringTable.GetString(24365) });
         }
         else

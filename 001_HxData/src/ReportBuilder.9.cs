@@ -37,15 +37,15 @@ public static partial class ReportBuilder
 
         string jobName;
         // For double-pipe units the name gets the 47404 prefix, and every occurrence of string
-        // 47421 is removed before trimming. Other units use costing.Results.Name unchanged.
+        // 47421 is removed before trimming. Other units use costing.Results.Message unchanged.
         if (inputs.IsDoublePipe)
         {
             jobName = string.Concat(StringTable.GetString(47404),
-                costing.Results.Name.Replace(StringTable.GetString(47421), string.Empty).Trim());
+                costing.Results.Message.Replace(StringTable.GetString(47421), string.Empty).Trim());
         }
         else
         {
-            jobName = costing.Results.Name;
+            jobName = costing.Results.Message;
         }
 
         report.TechnicalBlock.AddTechnicalInfo(PlatecoilTechnicalInfo.JobName,

@@ -205,6 +205,7 @@ public class ReportOptions : ReportChoicesForm
     private readonly CheckBox compact;
     private readonly CheckBox brief;
     private readonly CheckBox omitHeaders;
+    private readonly CheckBox massFlow;
     private readonly CheckBox density;
     private readonly CheckBox volumes;
     private readonly CheckBox dimensions;
@@ -227,6 +228,7 @@ public class ReportOptions : ReportChoicesForm
         compact = AddChoice("Compact layout", false);
         brief = AddChoice("Brief", false);
         omitHeaders = AddChoice("Leave out headers", false);
+        massFlow = AddChoice("Mass flows", false);
         density = AddChoice("Show density", false);
         volumes = AddChoice("Show volumes", false);
         dimensions = AddChoice("Show dimensions", true);
@@ -269,6 +271,9 @@ public class ReportOptions : ReportChoicesForm
     public bool IsBrief { get { return brief.Checked; } }
 
     public bool OmitHeaders { get { return omitHeaders.Checked; } }
+
+    /// <summary>The flows are reported as mass flows, whatever the fluid.</summary>
+    public bool UseMassFlow { get { return massFlow.Checked; } }
 
     public bool ShowDensity { get { return density.Checked; } }
 

@@ -2,8 +2,11 @@ using HxData.Model;
 using Measurements;
 
 /// <summary>
-/// The request of a platecoil (tank heating or cooling) calculation, as the conversion screen
-/// fills it and the platecoil report reads it. The short names stand for the same values.
+/// The request of a platecoil (tank heating or cooling) calculation under the names the platecoil
+/// report reads. The platecoil form fills the request under its own names (CalculationInput.Conversion.cs);
+/// each name here stands for the box the report's twin in ReportBuilder reads under the other
+/// platecoil form's names (CalculationRunner maps those box for box). The short names stand for the
+/// same values.
 /// </summary>
 public partial class CalculationInput
 {
@@ -12,45 +15,45 @@ public partial class CalculationInput
     public bool IsEconocoil { get { return IsRefreshPending; } set { IsRefreshPending = value; } }
     public ProductionLocation ProductionLocation { get; set; }
     public MetalMatlCode PlatecoilMatlCode { get; set; }
-    public int Quantity { get; set; }
-    public Length PlateSize { get; set; }
-    public Length FirstConnection { get; set; }
-    public Length SecondConnection { get; set; }
-    public Length ThirdConnection { get; set; }
+    public int Quantity { get { return RunNumber; } set { RunNumber = value; } }
+    public Volume PlateSize { get { return Volume; } set { Volume = value; } }
+    public Length FirstConnection { get { return ConeHeight; } set { ConeHeight = value; } }
+    public Length SecondConnection { get { return Diameter; } set { Diameter = value; } }
+    public Length ThirdConnection { get { return CylinderLength; } set { CylinderLength = value; } }
     public MassFlow MassFlow { get; set; }
-    public MassFlow FlowRate { get { return MassFlow; } set { MassFlow = value; } }
-    public HeatUnit HeatLoad { get; set; }
+    public Velocity FlowRate { get { return Velocity; } set { Velocity = value; } }
+    public Temperature HeatLoad { get { return Temperature; } set { Temperature = value; } }
     public Fluids.Fluid HotFluid { get; set; }
     public Fluids.Fluid ColdFluid { get; set; }
-    public Fluids.Fluid Fluid { get { return HotFluid; } set { HotFluid = value; } }
+    public Fluids.Fluid Fluid { get { return ColdFluid; } set { ColdFluid = value; } }
     public Fluids.Fluid wii { get { return HotFluid; } set { HotFluid = value; } }
     public Fluids.Fluid wij { get { return ColdFluid; } set { ColdFluid = value; } }
-    public Temperature InitialTemperature { get; set; }
-    public Temperature FinalTemperature { get; set; }
-    public Temperature wik { get { return InitialTemperature; } set { InitialTemperature = value; } }
-    public Temperature wil { get { return FinalTemperature; } set { FinalTemperature = value; } }
-    public Temperature MediaInletTemperature { get; set; }
-    public Temperature MediaOutletTemperature { get; set; }
-    public Temperature wim { get { return MediaInletTemperature; } set { MediaInletTemperature = value; } }
-    public Temperature win { get { return MediaOutletTemperature; } set { MediaOutletTemperature = value; } }
+    public Temperature InitialTemperature { get { return TargetTemperature; } set { TargetTemperature = value; } }
+    public Temperature FinalTemperature { get { return ColdTemperature; } set { ColdTemperature = value; } }
+    public Temperature MediaInletTemperature { get { return HotTemperature; } set { HotTemperature = value; } }
+    public Temperature MediaOutletTemperature { get { return InletTemperature; } set { InletTemperature = value; } }
+    public Temperature wik { get { return HotTemperature; } set { HotTemperature = value; } }
+    public Temperature wil { get { return InletTemperature; } set { InletTemperature = value; } }
+    public Temperature wim { get { return TargetTemperature; } set { TargetTemperature = value; } }
+    public Temperature win { get { return ColdTemperature; } set { ColdTemperature = value; } }
     public Temperature ShellInletTemperature { get { return HotTemperature; } set { HotTemperature = value; } }
     public Temperature ShellOutletTemperature { get { return InletTemperature; } set { InletTemperature = value; } }
     public Temperature TubeInletTemperature { get { return TargetTemperature; } set { TargetTemperature = value; } }
     public Temperature TubeOutletTemperature { get { return ColdTemperature; } set { ColdTemperature = value; } }
-    public Temperature SteamTemperature { get; set; }
-    public MassFlow SteamFlow { get; set; }
-    public Time wie { get; set; }
-    public int TankCount { get; set; }
-    public Length TankHeight { get; set; }
-    public bool HasSteamSupply { get; set; }
-    public bool IsDoublePipe { get; set; }
-    public bool HasTankDimensions { get; set; }
-    public bool IsBoxAnneal { get; set; }
-    public bool IsPolished { get; set; }
-    public bool AlternateSideNames { get; set; }
-    public bool ShowSecondaryValues { get; set; }
-    public bool UseModelPrefix { get; set; }
-    public bool whw { get { return IsDoublePipe; } set { IsDoublePipe = value; } }
-    public bool wir { get { return IsBoxAnneal; } set { IsBoxAnneal = value; } }
-    public bool wiv { get { return IsPolished; } set { IsPolished = value; } }
+    public Temperature SteamTemperature { get { return AltTemperature; } set { AltTemperature = value; } }
+    public MassFlow SteamFlow { get { return MassFlow; } set { MassFlow = value; } }
+    public Time wie { get { return Time; } set { Time = value; } }
+    public int TankCount { get { return Count; } set { Count = value; } }
+    public Length TankHeight { get { return FourthLength; } set { FourthLength = value; } }
+    public bool HasSteamSupply { get { return UseMassFlow; } set { UseMassFlow = value; } }
+    public bool IsDoublePipe { get { return IsRefreshPending; } set { IsRefreshPending = value; } }
+    public bool HasTankDimensions { get { return Agitated; } set { Agitated = value; } }
+    public bool IsBoxAnneal { get { return Immersion; } set { Immersion = value; } }
+    public bool IsPolished { get { return ExportResults; } set { ExportResults = value; } }
+    public bool AlternateSideNames { get { return ColdBelowHot; } set { ColdBelowHot = value; } }
+    public bool ShowSecondaryValues { get { return Agitated; } set { Agitated = value; } }
+    public bool UseModelPrefix { get { return IsRefreshPending; } set { IsRefreshPending = value; } }
+    public bool whw { get { return IsRefreshPending; } set { IsRefreshPending = value; } }
+    public bool wir { get { return ColdBelowHot; } set { ColdBelowHot = value; } }
+    public bool wiv { get { return AltHeat; } set { AltHeat = value; } }
 }

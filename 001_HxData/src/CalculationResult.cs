@@ -30,7 +30,7 @@ public partial class CalculationResult
     public string Description { get; set; }
     public MetalMatlCode PlateMatlCode { get; set; }
     public Length GaugeThickness { get; set; }
-    public Length CoilThickness { get; set; }
+    public Length CoilThickness { get { return GaugeThickness; } set { GaugeThickness = value; } }
     public Length wjp { get { return GaugeThickness; } set { GaugeThickness = value; } }
     public Length PlatecoilThickness { get { return CoilThickness; } set { CoilThickness = value; } }
     public Length PlatecoilLength { get; set; }

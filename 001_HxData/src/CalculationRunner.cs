@@ -30,6 +30,8 @@ internal partial class CalculationRunner : CalculationBase<CalculationInput, Cal
                 PlateVolume = coil.PlateVolume,
                 PlateMass = coil.PlateMass,
                 TotalMass = coil.TotalMass,
+                ShellSide = ToSizingResult(coil.PrimaryDimensions),
+                TubeSide = ToSizingResult(coil.SecondaryDimensions),
                 Style = input.Geometry
             });
         }

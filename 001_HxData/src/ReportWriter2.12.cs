@@ -41,7 +41,7 @@ public static partial class ReportWriter2
         }
 
         // Length and width are rounded to two places in the active length unit, so 1.23456 prints
-        // as 1.23, but the thickness argument is passed unconverted.
+        // as 1.23; the platecoil count comes last.
         string description = string.Format(StringTable.GetText2(47376),
                                            input.Style.Label.Replace(StringTable.GetText2(47087), string.Empty).Trim(),
                                            input.IsBoxAnneal ? StringTable.GetText2(24548) : StringTable.GetText2(10202),
@@ -51,7 +51,7 @@ public static partial class ReportWriter2
                                            Measurement<LengthType, Length>.ToString(ActiveUnitSystem.DefaultLength),
                                            Math.Round(result.PlatecoilWidth.Convert(ActiveUnitSystem.DefaultLength), 2),
                                            Measurement<LengthType, Length>.ToString(ActiveUnitSystem.DefaultLength),
-                                           result.PlatecoilThickness);
+                                           result.PlateCount);
 
         document.AddOption(HeaderField.Description, new string[] { Labels.Description + StringTable.GetText2(35093), description });
     }

@@ -5,7 +5,8 @@ public static partial class ReportWriter2
     /// <summary>
     /// Writes the plate-exchanger report MainForm2 exports: the calculation of the sizing form, the
     /// model chosen on the data form and the choices of the output form, through the section writers
-    /// beside it, to one specification section of the report.
+    /// beside it, to one specification section of the report, under the report style's header as
+    /// the platecoil report has it.
     /// </summary>
     public static void BuildReport(string fileName, HeatExchangerForm form, ExchangerDataForm dataForm, OutputReportForm options)
     {
@@ -17,6 +18,7 @@ public static partial class ReportWriter2
         PlatecoilDocument document = new PlatecoilDocument();
         document.IsEnabled = PageSize == OutputReportPageSize.Letter;
         document.Header = HeaderBlock.SchematicReport;
+        PrepareDocument(document, false, true);
         WriteRequestDetails(document, form, dataForm, specification, output, customer);
         WriteCompanyInfo(document, dataForm, specification, output, customer);
         BuildExchangerReport(document, dataForm, options, output, specification);

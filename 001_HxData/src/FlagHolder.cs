@@ -1,7 +1,8 @@
 /// <summary>
-/// A shared switch of the sketches, which each report turns off before it draws its images.
+/// Whether the plate-exchanger report adds its nozzle table; every report clears it before it
+/// draws its images.
 /// </summary>
 internal static class FlagHolder
 {
-    public static bool Enabled { get; set; }
+    public static bool IncludeNozzleDetails { get; set; }
 }

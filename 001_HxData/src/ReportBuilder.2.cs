@@ -126,7 +126,7 @@ public static partial class ReportBuilder
 
         // The four primary flanges are passed to GetFlangeDescriptions, which reads them without a
         // null check. The extra flanges may stay null.
-        FindFlanges(form, ref flange1, ref flange2, ref flange3, ref flange4, ref flange1Extra, ref flange2Extra, ref flange3Extra, ref flange4Extra);
+        GetNozzles(form, ref flange1, ref flange2, ref flange3, ref flange4, ref flange1Extra, ref flange2Extra, ref flange3Extra, ref flange4Extra);
         GetFlangeDescriptions(form, flange1, flange1Extra, out location1, out type1, out size1, out material1, out rating1);
         GetFlangeDescriptions(form, flange2, flange2Extra, out location2, out type2, out size2, out material2, out rating2);
         GetFlangeDescriptions(form, flange3, flange3Extra, out location3, out type3, out size3, out material3, out rating3);
@@ -256,10 +256,10 @@ public static partial class ReportBuilder
         // Hot reads the hot control; any other side value falls through to the cold control.
         if (side == Common.HeatExchangerSide.Side1)
         {
-            GetPressureLabels(hotControl, StringTable.Get(24497), pressureType, out label, out unit);
+            FormatPressure(hotControl, StringTable.Get(24497), pressureType, out label, out unit);
             return;
         }
-        GetPressureLabels(coldControl, StringTable.Get(24497), pressureType, out label, out unit);
+        FormatPressure(coldControl, StringTable.Get(24497), pressureType, out label, out unit);
     }
 
     private static void ReadPressureValue(Common.HeatExchangerSide side, MeasurementUserControl hotControl, MeasurementUserControl coldControl, Measurements.PressureType pressureType, out double value, out string unit)
@@ -279,11 +279,11 @@ public static partial class ReportBuilder
         string text;
         if (side == Common.HeatExchangerSide.Side1)
         {
-            GetPressureText(hotControl, StringTable.Get(24497), pressureType, out text);
+            FormatPressure(hotControl, StringTable.Get(24497), pressureType, out text);
         }
         else
         {
-            GetPressureText(coldControl, StringTable.Get(24497), pressureType, out text);
+            FormatPressure(coldControl, StringTable.Get(24497), pressureType, out text);
         }
         return text;
     }
@@ -292,20 +292,20 @@ public static partial class ReportBuilder
     {
         if (side == Common.HeatExchangerSide.Side1)
         {
-            GetMeasurementLabels(hotControl, StringTable.Get(24497), out label, out unit);
+            FormatMeasurement(hotControl, StringTable.Get(24497), out label, out unit);
             return;
         }
-        GetMeasurementLabels(coldControl, StringTable.Get(24497), out label, out unit);
+        FormatMeasurement(coldControl, StringTable.Get(24497), out label, out unit);
     }
 
     private static void ReadMeasurementValue(Common.HeatExchangerSide side, MeasurementUserControl hotControl, MeasurementUserControl coldControl, out double value, out string unit)
     {
         if (side == Common.HeatExchangerSide.Side1)
         {
-            ReadMeasurementValue(hotControl, out value, out unit);
+            ConvertToDisplayUnits(hotControl, out value, out unit);
             return;
         }
-        ReadMeasurementValue(coldControl, out value, out unit);
+        ConvertToDisplayUnits(coldControl, out value, out unit);
     }
 
     private static string GetMeasurementText(Common.HeatExchangerSide side, MeasurementUserControl hotControl, MeasurementUserControl coldControl, string name)
@@ -313,11 +313,11 @@ public static partial class ReportBuilder
         string text;
         if (side == Common.HeatExchangerSide.Side1)
         {
-            GetMeasurementText(hotControl, StringTable.Get(24497), out text);
+            FormatValue(hotControl, StringTable.Get(24497), out text);
         }
         else
         {
-            GetMeasurementText(coldControl, StringTable.Get(24497), out text);
+            FormatValue(coldControl, StringTable.Get(24497), out text);
         }
         return text;
     }

@@ -580,8 +580,8 @@ public static partial class ReportBuilder
         string massUnit = Mass.ToString(ActiveUnitSystem.DefaultMass);
 
         // These masses are read from the form controls, not from the model output.
-        FormatControlValue(form.shellMassControl, StringTable.Get(46052), out string shellMass);
-        FormatControlValue(form.tubeMassControl, StringTable.Get(46052), out string tubeMass);
+        FormatValue(form.shellMassControl, StringTable.Get(46052), out string shellMass);
+        FormatValue(form.tubeMassControl, StringTable.Get(46052), out string tubeMass);
 
         // Modular double units show only the first '/'-separated weight label and only the shell
         // mass: "A/B" gives "A".

@@ -37,7 +37,7 @@ public static partial class ReportBuilder
 		{
 			return false;
 		}
-		if (output.wek.vzy[model.wlr].wbg.Convert(
+		if (output.wek.vzy[model.wlr].InletTemperature.Convert(
 			Measurements.TemperatureType.Celsius) > 350)
 		{
 			return false;
@@ -89,17 +89,17 @@ public static partial class ReportBuilder
 
 		section.AddValues(MessageSeverity.Info, new string[] { string.Concat(Localizer.LocalizedText270, StringTable.tne(35461)) });
 
-		if (!string.IsNullOrEmpty(n.wln.wtq))
+		if (!string.IsNullOrEmpty(n.wln.Remark))
 		{
-			report.Section.AddValues(MessageSeverity.Warning, new string[] { n.wln.wtq });
+			report.Section.AddValues(MessageSeverity.Warning, new string[] { n.wln.Remark });
 		}
 
 		if (dataSheet.wel is SuperchangerDesign)
 		{
 			SuperchangerDesign superchanger = (SuperchangerDesign)dataSheet.wel;
-			if (!string.IsNullOrEmpty(superchanger.Frame.wcv))
+			if (!string.IsNullOrEmpty(superchanger.Frame.FrameAssyFlag))
 			{
-				report.Section.AddValues(MessageSeverity.Error, new string[] { string.Format(StringTable.tne(47127), superchanger.Frame.wcv) });
+				report.Section.AddValues(MessageSeverity.Error, new string[] { string.Format(StringTable.tne(47127), superchanger.Frame.FrameAssyFlag) });
 			}
 		}
 	}

@@ -246,7 +246,7 @@ public static partial class ReportBuilder
         // These are static switches shared by every report, so they are reset here before any
         // image is rendered or any section is written.
         SketchRenderer.IsDrawingSuspended = false;
-        FlagHolder.Enabled = false;
+        FlagHolder.IncludeNozzleDetails = false;
         ReportStyles.IsCompactLayout = options.LayoutMode == ReportLayoutMode.Compact;
         OutputUnits = options.Units;
         PlatecoilReport report = new PlatecoilReport();

@@ -156,12 +156,12 @@ public static partial class ReportBuilder
             {
                 // Both calls write the shared pressureDropUnit, so when both sides are active the
                 // unit from the secondary call labels both pressure-drop rows.
-                FormatPressureDrop(costing.PrimaryDimensions.OperatingPressure, StringTable.GetString(46166),
+                FormatPressure(costing.PrimaryDimensions.OperatingPressure, StringTable.GetString(46166),
                     ActiveUnitSystem.DefaultPressureDrops, out primaryPressureDrop, out pressureDropUnit);
             }
             if (secondaryActive)
             {
-                FormatPressureDrop(costing.SecondaryDimensions.OperatingPressure, StringTable.GetString(46166),
+                FormatPressure(costing.SecondaryDimensions.OperatingPressure, StringTable.GetString(46166),
                     ActiveUnitSystem.DefaultPressureDrops, out secondaryPressureDrop, out pressureDropUnit);
             }
 

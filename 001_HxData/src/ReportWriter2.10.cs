@@ -30,7 +30,7 @@ public static partial class ReportWriter2
         // These are shared static settings, so they are reset or set before any sketch is rendered
         // or section written. Otherwise a previous report's values would carry into this one.
         SketchBase.soh = false;
-        FlagHolder.Enabled = false;
+        FlagHolder.IncludeNozzleDetails = false;
         global::ReportContext.xgb = options.PageLayout == PageLayoutKind.IMPERIAL;
         OutputUnitSystem = options.UnitSystem;
         document = new PlatecoilDocument();

@@ -637,7 +637,7 @@ public class LimitCondition
 /// An error code paired with its message text. All three values are set once in the constructor and
 /// cannot change afterwards.
 /// </summary>
-public class ErrorDetail
+public partial class ErrorDetail
 {
     public ErrorDetail(ErrorCode2 code, string message)
     {

@@ -227,7 +227,7 @@ public static partial class ReportBuilder
         values[2] = form.areaControl.Value.ToString(StringTable.tne(48438));
         values[3] = form.heatCoefficientControlA.Value.ToString(StringTable.tne(48438));
         values[4] = form.heatCoefficientControlB.Value.ToString(StringTable.tne(48438));
-        values[5] = form.foulingValueEditor.ujr.ToString(StringTable.tne(48438));
+        values[5] = Convert.ToDouble(form.foulingValueEditor.Text).ToString(StringTable.tne(48438));
 
         string[] labels = new string[6];
         labels[0] = Localizer.LocalizedText144.ToString();

@@ -154,7 +154,7 @@ public static partial class ReportBuilder
                 // outlet 3.
                 for (int nozzleIndex = 0; nozzleIndex < 4; nozzleIndex++)
                 {
-                    NozzleInfo nozzle = output.Exchanger.Nozzles[nozzleIndex];
+                    NozzleInfo nozzle = output.Answer.Nozzles[nozzleIndex];
                     switch (nozzle.Flow)
                     {
                         case Common.NozzleFlow.HotInlet:
@@ -185,7 +185,7 @@ public static partial class ReportBuilder
                 }
                 // The first nozzle's spool flag alone decides whether all four codes get the
                 // suffix.
-                if (output.Exchanger.Nozzles[0].SpoolPieceAdded)
+                if (output.Answer.Nozzles[0].SpoolPieceAdded)
                 {
                     report.Section.AddValues(HeaderKey.Connection, new string[]
                     {
@@ -220,13 +220,13 @@ public static partial class ReportBuilder
     /// </summary>
     private static void GetFlangeDescriptions(FittingFilterForm form, FlangeDescription flange, FlangeDescription extraFlange, out string location, out string flangeType, out string size, out string material, out string rating)
     {
-        location = DescribeLocation(flange.Payload.Location);
+        location = FormatNozzleLocation(flange.Payload.Location);
         flangeType = flange.Payload.ConnectionCode.GetFlangeType().ToString();
         size = flange.Payload.NominalSize.nominalSize;
 
         if (extraFlange != null)
         {
-            location = location + StringTable.Get(46379) + DescribeLocation(extraFlange.Payload.Location);
+            location = location + StringTable.Get(46379) + FormatNozzleLocation(extraFlange.Payload.Location);
             if (extraFlange.Payload.ConnectionCode.GetFlangeType() != flange.Payload.ConnectionCode.GetFlangeType())
             {
                 flangeType = flangeType + StringTable.Get(46383);

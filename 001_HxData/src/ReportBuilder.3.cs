@@ -348,26 +348,26 @@ public static partial class ReportBuilder
 		// carries every replacement in this order.
 		rv = FillCalculationModeToken(GlobalData, rv);
 
-		// When HotSide is 0, the first concentration token is filled from the other side.
+		// When IntendedUse is 0, the first concentration token is filled from the other side.
 		// Otherwise it comes from the main side. The second token always takes the opposite side.
-		if ((int)GlobalData.Model.HotSide == 0)
+		if ((int)GlobalData.Exchanger.IntendedUse == 0)
 		{
-			rv = FillConcentrationToken(GlobalData, GlobalData.Model.OtherSideIndex, rv, StringTable.GetString(46403));
+			rv = FillConcentrationToken(GlobalData, GlobalData.Exchanger.ComplementSideIndex, rv, StringTable.GetString(46403));
 		}
 		else
 		{
-			rv = FillConcentrationToken(GlobalData, GlobalData.Model.MainSideIndex, rv, StringTable.GetString(46403));
+			rv = FillConcentrationToken(GlobalData, GlobalData.Exchanger.HotSideIndex, rv, StringTable.GetString(46403));
 		}
 
 		rv = FillTemperatureDeltaTokens(GlobalData, rv);
 
-		if ((int)GlobalData.Model.HotSide == 0)
+		if ((int)GlobalData.Exchanger.IntendedUse == 0)
 		{
-			rv = FillConcentrationToken(GlobalData, GlobalData.Model.MainSideIndex, rv, StringTable.GetString(46422));
+			rv = FillConcentrationToken(GlobalData, GlobalData.Exchanger.HotSideIndex, rv, StringTable.GetString(46422));
 		}
 		else
 		{
-			rv = FillConcentrationToken(GlobalData, GlobalData.Model.OtherSideIndex, rv, StringTable.GetString(46422));
+			rv = FillConcentrationToken(GlobalData, GlobalData.Exchanger.ComplementSideIndex, rv, StringTable.GetString(46422));
 		}
 
 		rv = FillPressureDropTokens(GlobalData, rv);

@@ -43,7 +43,7 @@ public static partial class ReportBuilder
             report.Section.Headers[1] = BuildSideTitle(output);
         }
 
-        SuperchangerDesign superchanger = output.Construction as SuperchangerDesign;
+        SuperchangerDesign superchanger = output.Design as SuperchangerDesign;
         string plateMaterial = (form.plateMatlGroup.SelectedItem
             as MetalMatlCode).GetLabel(form.Document.EngineeringStandard);
         string plateThickness = (form.plateThicknessGroup.SelectedItem
@@ -386,9 +386,9 @@ public static partial class ReportBuilder
             }
             else if (isSpiral)
             {
-                // Construction must be a SpiralDesign for spiral models, or the first use of
+                // Design must be a SpiralDesign for spiral models, or the first use of
                 // spiral throws.
-                SpiralDesign spiral = output.Construction as SpiralDesign;
+                SpiralDesign spiral = output.Design as SpiralDesign;
                 // Closures are stored as numbers and cast to ChannelClosure so the enum name is
                 // printed.
                 string firstClosure = ((ChannelClosure)model.ChannelClosures[0]).ToString();

@@ -75,7 +75,7 @@ public static partial class ReportBuilder
 		var minTempD = tempLimit[adapter.Shell.MatlCode.code];
 		// Rejects only when the wls temperature is below the shell minimum; exactly at the minimum
 		// passes.
-		if (output.wek.vzy[model.wls].wbg < minTempD)
+		if (output.wek.vzy[model.wls].InletTemperature < minTempD)
 		{
 			return false;
 		}

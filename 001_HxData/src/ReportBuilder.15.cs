@@ -65,7 +65,7 @@ public static partial class ReportBuilder
 
     private static bool HasMatchingPrefix
     {
-        get { return MiteVel.CredentialStore.SharedInstance.UserName.StartsWith(StringTable.tne(0xbd52), StringComparison.InvariantCultureIgnoreCase); }
+        get { return CredentialStore.SharedInstance.UserName.StartsWith(StringTable.tne(0xbd52), StringComparison.InvariantCultureIgnoreCase); }
     }
 
 

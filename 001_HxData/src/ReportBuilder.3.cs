@@ -15,16 +15,16 @@ public static partial class ReportBuilder
 	private static void BuildReportTable(PlatecoilReport UiContactData, FittingFilterForm TwoSideData, ReportOptions ExchangerSettings, ModelOutput GlobalData, ExchangerModel ContactData)
 	{
 		// Fluid strings
-		string densityIn = Measurements.Measurement<Measurements.DensityType, Measurements.Density>.ToString(DefaultUnits.DefaultDensity);
+		string densityIn = Measurements.Measurement<Measurements.DensityType, Measurements.Density>.ToString(ActiveUnitSystem.DefaultDensity);
 
 		// Fluid viscosities
-		string viscosityIn = Measurements.Measurement<Measurements.ViscosityType, Measurements.Viscosity>.ToString(DefaultUnits.DefaultViscosity);
+		string viscosityIn = Measurements.Measurement<Measurements.ViscosityType, Measurements.Viscosity>.ToString(ActiveUnitSystem.DefaultViscosity);
 
 		// Fluid Specific Heats
-		string cpIn = Measurements.Measurement<Measurements.SpecificHeatType, Measurements.SpecificHeat>.ToString(DefaultUnits.DefaultSpecificHeat);
+		string cpIn = Measurements.Measurement<Measurements.SpecificHeatType, Measurements.SpecificHeat>.ToString(ActiveUnitSystem.DefaultSpecificHeat);
 
 		// Fluid Thermal Conductivities
-		string kIn = Measurements.Measurement<Measurements.ThermalConductivityType, Measurements.ThermalConductivity>.ToString(DefaultUnits.DefaultThermalConductivity);
+		string kIn = Measurements.Measurement<Measurements.ThermalConductivityType, Measurements.ThermalConductivity>.ToString(ActiveUnitSystem.DefaultThermalConductivity);
 
 		// Main side property strings
 		string msCpIn, msCpOut, msVaporCpIn, msVaporCpOut;
@@ -79,11 +79,11 @@ public static partial class ReportBuilder
 		}
 
 		// Retrieve the UI Thermo data
-		Measurements.Temperature msTemperatureDesignIn = GlobalData.Conditions.Sides[ContactData.MainSideIndex].TemperatureIn;
-		Measurements.Temperature msTemperatureDesignOut = GlobalData.Conditions.Sides[ContactData.MainSideIndex].TemperatureOut;
+		Measurements.Temperature msTemperatureDesignIn = GlobalData.Performance.Sides[ContactData.MainSideIndex].Inlet;
+		Measurements.Temperature msTemperatureDesignOut = GlobalData.Performance.Sides[ContactData.MainSideIndex].Outlet;
 
-		Measurements.VaporFraction msVaporDesignIn = GlobalData.Conditions.Sides[ContactData.MainSideIndex].VaporFractionIn;
-		Measurements.VaporFraction msVaporDesignOut = GlobalData.Conditions.Sides[ContactData.MainSideIndex].VaporFractionOut;
+		Measurements.VaporFraction msVaporDesignIn = GlobalData.Performance.Sides[ContactData.MainSideIndex].InletVaporQuality;
+		Measurements.VaporFraction msVaporDesignOut = GlobalData.Performance.Sides[ContactData.MainSideIndex].OutletVaporQuality;
 
 		// Build the thermodynamic data
 		FormatSideProperties(ContactData, ContactData.MainSide, msFluid, msTemperatureDesignIn, msTemperatureDesignOut, msVaporDesignIn, msVaporDesignOut,
@@ -91,11 +91,11 @@ public static partial class ReportBuilder
 			out msViscosityIn, out msViscosityOut, out msVaporViscosityIn, out msVaporViscosityOut, out msDensityIn, out msDensityOut, out msVaporDensityIn, out msVaporDensityOut,
 			out msSgIn, out msSgOut, out msVaporSgIn, out msVaporSgOut);
 
-		Measurements.Temperature nsTemperatureDesignIn = GlobalData.Conditions.Sides[ContactData.OtherSideIndex].TemperatureIn;
-		Measurements.Temperature nsTemperatureDesignOut = GlobalData.Conditions.Sides[ContactData.OtherSideIndex].TemperatureOut;
+		Measurements.Temperature nsTemperatureDesignIn = GlobalData.Performance.Sides[ContactData.OtherSideIndex].Inlet;
+		Measurements.Temperature nsTemperatureDesignOut = GlobalData.Performance.Sides[ContactData.OtherSideIndex].Outlet;
 
-		Measurements.VaporFraction nsVaporDesignIn = GlobalData.Conditions.Sides[ContactData.OtherSideIndex].VaporFractionIn;
-		Measurements.VaporFraction nsVaporDesignOut = GlobalData.Conditions.Sides[ContactData.OtherSideIndex].VaporFractionOut;
+		Measurements.VaporFraction nsVaporDesignIn = GlobalData.Performance.Sides[ContactData.OtherSideIndex].InletVaporQuality;
+		Measurements.VaporFraction nsVaporDesignOut = GlobalData.Performance.Sides[ContactData.OtherSideIndex].OutletVaporQuality;
 
 		FormatSideProperties(ContactData, ContactData.OtherSide, nsFluid, nsTemperatureDesignIn, nsTemperatureDesignOut, nsVaporDesignIn, nsVaporDesignOut,
 			out nsCpIn, out nsCpOut, out nsVaporCpIn, out nsVaporCpOut, out nsKIn, out nsKOut, out nsVaporKIn, out nsVaporKOut,
@@ -122,7 +122,7 @@ public static partial class ReportBuilder
 
 			// From here on, cpIn holds the latent heat unit. It is used as the unit cell of the
 			// specific heat row, whose label is also switched for steam.
-			cpIn = Measurements.LatentHeat.ToString(DefaultUnits.DefaultSpecificHeat);
+			cpIn = Measurements.LatentHeat.ToString(ActiveUnitSystem.DefaultSpecificHeat);
 		}
 
 		// This holds one label per GetRunTypeLabel flag, in the order true then false.
@@ -245,41 +245,41 @@ public static partial class ReportBuilder
 			// Inlet vapor properties
 			if (VaporFractionIn.Value > 0.0)
 			{
-				VaporDensityIn = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureIn, VaporFractionIn).Vapor.Convert(DefaultUnits.DefaultDensity), 2);
-				VaporSgIn = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureIn, VaporFractionIn).Vapor, 2);
-				VaporViscosityIn = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureIn, VaporFractionIn).Vapor.Convert(DefaultUnits.DefaultViscosity), 2);
-				VaporCpIn = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureIn, VaporFractionIn).Vapor.Convert(DefaultUnits.DefaultSpecificHeat), 2);
-				VaporKIn = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureIn, VaporFractionIn).Vapor.Convert(DefaultUnits.DefaultThermalConductivity), 2);
+				VaporDensityIn = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureIn, VaporFractionIn).Secondary.Convert(ActiveUnitSystem.DefaultDensity), 2);
+				VaporSgIn = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureIn, VaporFractionIn).Secondary, 2);
+				VaporViscosityIn = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureIn, VaporFractionIn).Secondary.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+				VaporCpIn = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureIn, VaporFractionIn).Secondary.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+				VaporKIn = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureIn, VaporFractionIn).Secondary.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
 			}
 
 			// Outlet vapor properties
 			if (VaporFractionOut.Value > 0.0)
 			{
-				VaporDensityOut = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureOut, VaporFractionOut).Vapor.Convert(DefaultUnits.DefaultDensity), 2);
-				VaporSgOut = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureOut, VaporFractionOut).Vapor, 2);
-				VaporViscosityOut = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureOut, VaporFractionOut).Vapor.Convert(DefaultUnits.DefaultViscosity), 2);
-				VaporCpOut = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureOut, VaporFractionOut).Vapor.Convert(DefaultUnits.DefaultSpecificHeat), 2);
-				VaporKOut = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureOut, VaporFractionOut).Vapor.Convert(DefaultUnits.DefaultThermalConductivity), 2);
+				VaporDensityOut = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureOut, VaporFractionOut).Secondary.Convert(ActiveUnitSystem.DefaultDensity), 2);
+				VaporSgOut = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureOut, VaporFractionOut).Secondary, 2);
+				VaporViscosityOut = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureOut, VaporFractionOut).Secondary.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+				VaporCpOut = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureOut, VaporFractionOut).Secondary.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+				VaporKOut = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureOut, VaporFractionOut).Secondary.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
 			}
 
 			// Inlet liquid properties
 			if (VaporFractionIn.Value < 1.0)
 			{
-				DensityIn = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureIn, VaporFractionIn).Liquid.Convert(DefaultUnits.DefaultDensity), 2);
-				SgIn = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureIn, VaporFractionIn).Liquid, 2);
-				ViscosityIn = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureIn, VaporFractionIn).Liquid.Convert(DefaultUnits.DefaultViscosity), 2);
-				CpIn = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureIn, VaporFractionIn).Liquid.Convert(DefaultUnits.DefaultSpecificHeat), 2);
-				KIn = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureIn, VaporFractionIn).Liquid.Convert(DefaultUnits.DefaultThermalConductivity), 2);
+				DensityIn = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureIn, VaporFractionIn).Primary.Convert(ActiveUnitSystem.DefaultDensity), 2);
+				SgIn = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureIn, VaporFractionIn).Primary, 2);
+				ViscosityIn = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureIn, VaporFractionIn).Primary.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+				CpIn = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureIn, VaporFractionIn).Primary.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+				KIn = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureIn, VaporFractionIn).Primary.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
 			}
 
 			// Outlet liquid properties
 			if (VaporFractionOut.Value < 1.0)
 			{
-				DensityOut = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureOut, VaporFractionOut).Liquid.Convert(DefaultUnits.DefaultDensity), 2);
-				SgOut = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureOut, VaporFractionOut).Liquid, 2);
-				ViscosityOut = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureOut, VaporFractionOut).Liquid.Convert(DefaultUnits.DefaultViscosity), 2);
-				CpOut = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureOut, VaporFractionOut).Liquid.Convert(DefaultUnits.DefaultSpecificHeat), 2);
-				KOut = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureOut, VaporFractionOut).Liquid.Convert(DefaultUnits.DefaultThermalConductivity), 2);
+				DensityOut = NumberFormat2.FormatNumber(Fluid.GetDensity(TemperatureOut, VaporFractionOut).Primary.Convert(ActiveUnitSystem.DefaultDensity), 2);
+				SgOut = NumberFormat2.FormatNumber(Fluid.GetSpecificGravity(TemperatureOut, VaporFractionOut).Primary, 2);
+				ViscosityOut = NumberFormat2.FormatNumber(Fluid.GetViscosity(TemperatureOut, VaporFractionOut).Primary.Convert(ActiveUnitSystem.DefaultViscosity), 2);
+				CpOut = NumberFormat2.FormatNumber(Fluid.GetSpecificHeat(TemperatureOut, VaporFractionOut).Primary.Convert(ActiveUnitSystem.DefaultSpecificHeat), 2);
+				KOut = NumberFormat2.FormatNumber(Fluid.GetThermalConductivity(TemperatureOut, VaporFractionOut).Primary.Convert(ActiveUnitSystem.DefaultThermalConductivity), 2);
 			}
 
 			// Returning here keeps the single phase code below from replacing the split liquid and
@@ -288,37 +288,37 @@ public static partial class ReportBuilder
 		}
 
 		// Single phase properties
-		var dCpIn = Fluid.GetSpecificHeat(TemperatureIn, VaporFractionIn).Mixture.Convert(DefaultUnits.DefaultSpecificHeat);
+		var dCpIn = Fluid.GetSpecificHeat(TemperatureIn, VaporFractionIn).Tertiary.Convert(ActiveUnitSystem.DefaultSpecificHeat);
 		// "0.##" drops trailing zeros and rounds to two decimals in the current culture. For
 		// example, 4.1 gives "4.1", 4.0 gives "4" and 1234.567 gives "1234.57". The phase change
 		// branch uses NumberFormat2 with 2 digits instead.
 		CpIn = dCpIn.ToString("0.##");
 
-		var dCpOut = Fluid.GetSpecificHeat(TemperatureOut, VaporFractionOut).Mixture.Convert(DefaultUnits.DefaultSpecificHeat);
+		var dCpOut = Fluid.GetSpecificHeat(TemperatureOut, VaporFractionOut).Tertiary.Convert(ActiveUnitSystem.DefaultSpecificHeat);
 		CpOut = dCpOut.ToString("0.##");
 
-		var dKIn = Fluid.GetThermalConductivity(TemperatureIn, VaporFractionIn).Mixture.Convert(DefaultUnits.DefaultThermalConductivity);
+		var dKIn = Fluid.GetThermalConductivity(TemperatureIn, VaporFractionIn).Tertiary.Convert(ActiveUnitSystem.DefaultThermalConductivity);
 		KIn = dKIn.ToString("0.##");
 
-		var dKOut = Fluid.GetThermalConductivity(TemperatureOut, VaporFractionOut).Mixture.Convert(DefaultUnits.DefaultThermalConductivity);
+		var dKOut = Fluid.GetThermalConductivity(TemperatureOut, VaporFractionOut).Tertiary.Convert(ActiveUnitSystem.DefaultThermalConductivity);
 		KOut = dKOut.ToString("0.##");
 
-		var dViscosityIn = Fluid.GetViscosity(TemperatureIn, VaporFractionIn).Mixture.Convert(DefaultUnits.DefaultViscosity);
+		var dViscosityIn = Fluid.GetViscosity(TemperatureIn, VaporFractionIn).Tertiary.Convert(ActiveUnitSystem.DefaultViscosity);
 		ViscosityIn = dViscosityIn.ToString("0.##");
 
-		var dViscosityOut = Fluid.GetViscosity(TemperatureOut, VaporFractionOut).Mixture.Convert(DefaultUnits.DefaultViscosity);
+		var dViscosityOut = Fluid.GetViscosity(TemperatureOut, VaporFractionOut).Tertiary.Convert(ActiveUnitSystem.DefaultViscosity);
 		ViscosityOut = dViscosityOut.ToString("0.##");
 
-		var dDensityIn = Fluid.GetDensity(TemperatureIn, VaporFractionIn).Mixture.Convert(DefaultUnits.DefaultDensity);
+		var dDensityIn = Fluid.GetDensity(TemperatureIn, VaporFractionIn).Tertiary.Convert(ActiveUnitSystem.DefaultDensity);
 		DensityIn = dDensityIn.ToString("0.##");
 
-		var dDensityOut = Fluid.GetDensity(TemperatureOut, VaporFractionOut).Mixture.Convert(DefaultUnits.DefaultDensity);
+		var dDensityOut = Fluid.GetDensity(TemperatureOut, VaporFractionOut).Tertiary.Convert(ActiveUnitSystem.DefaultDensity);
 		DensityOut = dDensityOut.ToString("0.##");
 
-		var dSgIn = Fluid.GetSpecificGravity(TemperatureIn, VaporFractionIn).Mixture;
+		var dSgIn = Fluid.GetSpecificGravity(TemperatureIn, VaporFractionIn).Tertiary;
 		SgIn = dSgIn.ToString("0.##");
 
-		var dSgOut = Fluid.GetSpecificGravity(TemperatureOut, VaporFractionOut).Mixture;
+		var dSgOut = Fluid.GetSpecificGravity(TemperatureOut, VaporFractionOut).Tertiary;
 		SgOut = dSgOut.ToString("0.##");
 
 		// Without a phase change, the vapor cells are blank rather than not-applicable, so the
@@ -348,26 +348,26 @@ public static partial class ReportBuilder
 		// carries every replacement in this order.
 		rv = FillCalculationModeToken(GlobalData, rv);
 
-		// When HotSide is 0, the first concentration token is filled from the other side.
+		// When IntendedUse is 0, the first concentration token is filled from the other side.
 		// Otherwise it comes from the main side. The second token always takes the opposite side.
-		if ((int)GlobalData.Model.HotSide == 0)
+		if ((int)GlobalData.Exchanger.IntendedUse == 0)
 		{
-			rv = FillConcentrationToken(GlobalData, GlobalData.Model.OtherSideIndex, rv, StringTable.GetString(46403));
+			rv = FillConcentrationToken(GlobalData, GlobalData.Exchanger.ComplementSideIndex, rv, StringTable.GetString(46403));
 		}
 		else
 		{
-			rv = FillConcentrationToken(GlobalData, GlobalData.Model.MainSideIndex, rv, StringTable.GetString(46403));
+			rv = FillConcentrationToken(GlobalData, GlobalData.Exchanger.HotSideIndex, rv, StringTable.GetString(46403));
 		}
 
 		rv = FillTemperatureDeltaTokens(GlobalData, rv);
 
-		if ((int)GlobalData.Model.HotSide == 0)
+		if ((int)GlobalData.Exchanger.IntendedUse == 0)
 		{
-			rv = FillConcentrationToken(GlobalData, GlobalData.Model.MainSideIndex, rv, StringTable.GetString(46422));
+			rv = FillConcentrationToken(GlobalData, GlobalData.Exchanger.HotSideIndex, rv, StringTable.GetString(46422));
 		}
 		else
 		{
-			rv = FillConcentrationToken(GlobalData, GlobalData.Model.OtherSideIndex, rv, StringTable.GetString(46422));
+			rv = FillConcentrationToken(GlobalData, GlobalData.Exchanger.ComplementSideIndex, rv, StringTable.GetString(46422));
 		}
 
 		rv = FillPressureDropTokens(GlobalData, rv);

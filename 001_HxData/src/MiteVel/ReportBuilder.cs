@@ -7,8 +7,6 @@ using Measurements;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Diagnostics.CodeAnalysis;
 
-namespace MiteVel
-{
     public static partial class ReportBuilder
     {
         /// <summary>
@@ -74,12 +72,12 @@ namespace MiteVel
                 // The flow units cell ends up with the secondary units if that stream exists,
                 // otherwise the primary units, otherwise the default.
                 flowUnits = primaryFlowUnits;
-                FormatMeasurement(primary.FlowArea, StringTable.Get(24497), out primaryArea);
+                FormatValue(primary.FlowArea, StringTable.Get(24497), out primaryArea);
             }
             if (secondary != null)
             {
-                FormatMeasurement(secondary.OverallCoefficient, StringTable.Get(46052), out secondaryCoefficient);
-                FormatMeasurement(secondary.TemperatureDelta, StringTable.Get(24497), out secondaryTemperatureDelta);
+                FormatValue(secondary.OverallCoefficient, StringTable.Get(46052), out secondaryCoefficient);
+                FormatValue(secondary.TemperatureDelta, StringTable.Get(24497), out secondaryTemperatureDelta);
                 if (options.UseMassFlow)
                 {
                     FormatMeasurement(secondary.MassFlowRate, StringTable.Get(24497), out secondaryFlow, out secondaryFlowUnits);
@@ -89,7 +87,7 @@ namespace MiteVel
                     FormatMeasurement(secondary.VolumeFlowRate, StringTable.Get(24497), out secondaryFlow, out secondaryFlowUnits);
                 }
                 flowUnits = secondaryFlowUnits;
-                FormatMeasurement(secondary.FlowArea, StringTable.Get(24497), out secondaryArea);
+                FormatValue(secondary.FlowArea, StringTable.Get(24497), out secondaryArea);
             }
 
             string pressureUnits = Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(ActiveUnitSystem.DefaultPressureDrops);
@@ -256,36 +254,36 @@ namespace MiteVel
             Measurements.VaporFraction inletQuality = fluid.GetVaporQuality(inlet);
             Measurements.VaporFraction outletQuality = fluid.GetVaporQuality(outlet);
 
-            double specificHeat = fluid.GetSpecificHeat(inlet, inletQuality).Value.Convert(ActiveUnitSystem.DefaultSpecificHeat);
+            double specificHeat = fluid.GetSpecificHeat(inlet, inletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultSpecificHeat);
             specificHeatIn = specificHeat.ToString(StringTable.Get(24497));
 
-            specificHeat = fluid.GetSpecificHeat(outlet, outletQuality).Value.Convert(ActiveUnitSystem.DefaultSpecificHeat);
+            specificHeat = fluid.GetSpecificHeat(outlet, outletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultSpecificHeat);
             specificHeatOut = specificHeat.ToString(StringTable.Get(24497));
 
-            double conductivity = fluid.GetThermalConductivity(inlet, inletQuality).Value.Convert(ActiveUnitSystem.DefaultThermalConductivity);
+            double conductivity = fluid.GetThermalConductivity(inlet, inletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultThermalConductivity);
             conductivityIn = conductivity.ToString(StringTable.Get(24497));
 
-            conductivity = fluid.GetThermalConductivity(outlet, outletQuality).Value.Convert(ActiveUnitSystem.DefaultThermalConductivity);
+            conductivity = fluid.GetThermalConductivity(outlet, outletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultThermalConductivity);
             conductivityOut = conductivity.ToString(StringTable.Get(24497));
 
-            double viscosity = fluid.GetViscosity(inlet, inletQuality).Value.Convert(ActiveUnitSystem.DefaultViscosity);
+            double viscosity = fluid.GetViscosity(inlet, inletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultViscosity);
             viscosityIn = viscosity.ToString(StringTable.Get(24497));
 
-            viscosity = fluid.GetViscosity(outlet, outletQuality).Value.Convert(ActiveUnitSystem.DefaultViscosity);
+            viscosity = fluid.GetViscosity(outlet, outletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultViscosity);
             viscosityOut = viscosity.ToString(StringTable.Get(24497));
 
-            double density = fluid.GetDensity(inlet, inletQuality).Value.Convert(ActiveUnitSystem.DefaultDensity);
+            double density = fluid.GetDensity(inlet, inletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultDensity);
             densityIn = density.ToString(StringTable.Get(24497));
 
-            density = fluid.GetDensity(outlet, outletQuality).Value.Convert(ActiveUnitSystem.DefaultDensity);
+            density = fluid.GetDensity(outlet, outletQuality).Tertiary.Convert(ActiveUnitSystem.DefaultDensity);
             densityOut = density.ToString(StringTable.Get(24497));
 
             // Specific gravity is not passed through a unit conversion, unlike the other
             // properties.
-            double gravity = fluid.GetSpecificGravity(inlet, inletQuality).Value;
+            double gravity = fluid.GetSpecificGravity(inlet, inletQuality).Tertiary;
             gravityIn = gravity.ToString(StringTable.Get(24497));
 
-            gravity = fluid.GetSpecificGravity(outlet, outletQuality).Value;
+            gravity = fluid.GetSpecificGravity(outlet, outletQuality).Tertiary;
             gravityOut = gravity.ToString(StringTable.Get(24497));
         }
 
@@ -329,4 +327,3 @@ namespace MiteVel
             return true;
         }
     }
-}

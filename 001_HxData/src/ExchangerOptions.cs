@@ -5,10 +5,19 @@ global using ExchangerOptions = SpiralDesign;
 /// writes (ExchangerOptions is SpiralDesign): in the order of its check boxes, the grounding
 /// strap, the isolating clips, the customised nameplate, the drying and the anchor bolts, each
 /// with its choice. The other version of the window (FittingFilterForm) uses SpiralDesign's own
-/// names in the same order.
+/// names in the same order. The report (ReportWriter2) reads its outer dimensions and plate width.
 /// </summary>
 public partial class SpiralDesign
 {
+    public Measurements.Length OutsideDiameter { get { return ShellOutsideDiameter; } }
+
+    /// <summary>
+    /// The unit's width over its two end covers: the plate width and both cover thicknesses.
+    /// </summary>
+    public Measurements.Length OutsideWidth { get { return SpiralPlateWidth + 2 * EndCoverThickness; } }
+
+    public Measurements.Length PlateWidth { get { return SpiralPlateWidth; } }
+
     public bool LimitVisible { get { return IsSpiralGroundingStrap; } }
 
     public bool LimitLocked { get { return IsIsolierClips; } }

@@ -65,7 +65,7 @@ public static partial class ReportBuilder
 
     private static bool HasMatchingPrefix
     {
-        get { return CredentialStore.Instance.Username.StartsWith(StringTable.tne(0xbd52), StringComparison.InvariantCultureIgnoreCase); }
+        get { return CredentialStore.SharedInstance.UserName.StartsWith(StringTable.tne(0xbd52), StringComparison.InvariantCultureIgnoreCase); }
     }
 
 
@@ -109,7 +109,7 @@ public static partial class ReportBuilder
             // The application-settings system is the fallback for any OutputUnits value other than
             // US, SI or Custom, for example AsIs.
             Measurements.UnitSystems.UnitSystem unitSystem =
-                Measurements.UnitSystems.UnitSystem.CreateInstance( AppSettings.vxd );
+                Measurements.UnitSystems.UnitSystem.CreateInstance( AppSettings2.ActiveUnitSystem );
 
             if( OutputUnits == IxdeTec.OutputReport.OutputUnitSystem.US )
             {
@@ -149,7 +149,7 @@ public static partial class ReportBuilder
             switch( PageSizeSelection )
             {
                 case IxdeTec.OutputReport.OutputReportPageSize.Letter:
-                    return iTextSharp.text.PageSize.LETTER;
+                    return iTextSharp.text.PageSize.Letter;
                 default:
                     return iTextSharp.text.PageSize.A4;
             }
@@ -176,31 +176,31 @@ public static partial class ReportBuilder
         for( int i = 0 ; i < form.Fields.Count ; i++ )
         {
             Common.NozzleFlow flow =
-                ( (FlowNozzle2<NozzleInfo>)form.Fields[ i ].vbm ).Flow;
+                ( (FlowNozzle2<NozzleInfo>)form.Fields[ i ].Nozzle ).Flow;
 
             switch( flow )
             {
                 case Common.NozzleFlow.HotInlet:
 
-                    hotInlet = form.Fields[ i ].vbm;
+                    hotInlet = form.Fields[ i ].Nozzle;
 
                     break;
 
                 case Common.NozzleFlow.HotOutlet:
 
-                    hotOutlet = form.Fields[ i ].vbm;
+                    hotOutlet = form.Fields[ i ].Nozzle;
 
                     break;
 
                 case Common.NozzleFlow.ColdInlet:
 
-                    coldInlet = form.Fields[ i ].vbm;
+                    coldInlet = form.Fields[ i ].Nozzle;
 
                     break;
 
                 case Common.NozzleFlow.ColdOutlet:
 
-                    coldOutlet = form.Fields[ i ].vbm;
+                    coldOutlet = form.Fields[ i ].Nozzle;
 
                     break;
 
@@ -247,48 +247,48 @@ public static partial class ReportBuilder
         for( i = 0 ; i < form.Fields.Count ; i++ )
         {
             Common.NozzleFlow 
-                flow = ( (FlowNozzle2<NozzleInfo>)form.Fields[ i ].vbm ).Flow;
+                flow = ( (FlowNozzle2<NozzleInfo>)form.Fields[ i ].Nozzle ).Flow;
 
             switch( flow )
             {
                 case Common.NozzleFlow.HotInlet:
                     if( hotInlet == null )
                     {
-                        hotInlet = form.Fields[ i ].vbm;
+                        hotInlet = form.Fields[ i ].Nozzle;
                     }
                     else
                     {
-                        secondHotInlet = form.Fields[ i ].vbm;
+                        secondHotInlet = form.Fields[ i ].Nozzle;
                     }
                     break;
                 case Common.NozzleFlow.HotOutlet:
                     if( hotOutlet == null )
                     {
-                        hotOutlet = form.Fields[ i ].vbm;
+                        hotOutlet = form.Fields[ i ].Nozzle;
                     }
                     else
                     {
-                        secondHotOutlet = form.Fields[ i ].vbm;
+                        secondHotOutlet = form.Fields[ i ].Nozzle;
                     }
                     break;
                 case Common.NozzleFlow.ColdInlet:
                     if( coldInlet == null )
                     {
-                        coldInlet = form.Fields[ i ].vbm;
+                        coldInlet = form.Fields[ i ].Nozzle;
                     }
                     else
                     {
-                        secondColdInlet = form.Fields[ i ].vbm;
+                        secondColdInlet = form.Fields[ i ].Nozzle;
                     }
                     break;
                 case Common.NozzleFlow.ColdOutlet:
                     if( coldOutlet == null )
                     {
-                        coldOutlet = form.Fields[ i ].vbm;
+                        coldOutlet = form.Fields[ i ].Nozzle;
                     }
                     else
                     {
-                        secondColdOutlet = form.Fields[ i ].vbm;
+                        secondColdOutlet = form.Fields[ i ].Nozzle;
                     }
                     break;
                 case Common.NozzleFlow.NotSet:

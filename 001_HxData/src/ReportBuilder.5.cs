@@ -43,7 +43,7 @@ public static partial class ReportBuilder
             report.Section.Headers[1] = BuildSideTitle(output);
         }
 
-        SuperchangerDesign superchanger = output.Construction as SuperchangerDesign;
+        SuperchangerDesign superchanger = output.Design as SuperchangerDesign;
         string plateMaterial = (form.plateMatlGroup.SelectedItem
             as MetalMatlCode).GetLabel(form.Document.EngineeringStandard);
         string plateThickness = (form.plateThicknessGroup.SelectedItem
@@ -131,23 +131,23 @@ public static partial class ReportBuilder
 
         // Each side must have at least two Passes, Groups and ChannelTypes entries. Index 1 is
         // always read.
-        int hotPassesFirst = output.Performance.Sides[model.HotSide].Passes[0];
-        int hotPassesSecond = output.Performance.Sides[model.HotSide].Passes[1];
-        int coldPassesFirst = output.Performance.Sides[model.ColdSide].Passes[0];
-        int coldPassesSecond = output.Performance.Sides[model.ColdSide].Passes[1];
+        int hotPassesFirst = output.Performance.Sides[model.HotSide].NoOfPasses[0];
+        int hotPassesSecond = output.Performance.Sides[model.HotSide].NoOfPasses[1];
+        int coldPassesFirst = output.Performance.Sides[model.ColdSide].NoOfPasses[0];
+        int coldPassesSecond = output.Performance.Sides[model.ColdSide].NoOfPasses[1];
 
         string hotPasses = Convert.ToString(hotPassesFirst + hotPassesSecond);
         string coldPasses = Convert.ToString(coldPassesFirst + coldPassesSecond);
 
         // The split form is used only when a second group exists and the total is over one. For
         // example, 2 + 1 passes give "3", with 2 and 1 passed as the parts.
-        if (output.Performance.Sides[model.HotSide].Groups[1] > 0 && hotPassesFirst + hotPassesSecond > 1)
+        if (output.Performance.Sides[model.HotSide].NoOfChannels[1] > 0 && hotPassesFirst + hotPassesSecond > 1)
         {
             hotPasses = string.Format(StringTable.Get(46691), hotPasses,
                 hotPassesFirst, hotPassesSecond);
         }
 
-        if (output.Performance.Sides[model.ColdSide].Groups[1] > 0 && coldPassesFirst + coldPassesSecond > 1)
+        if (output.Performance.Sides[model.ColdSide].NoOfChannels[1] > 0 && coldPassesFirst + coldPassesSecond > 1)
         {
             coldPasses = string.Format(StringTable.Get(46691), coldPasses,
                 coldPassesFirst, coldPassesSecond);
@@ -155,31 +155,31 @@ public static partial class ReportBuilder
 
         string groupFormat = StringTable.Get(24449);
         string hotGroups = string.Format(groupFormat,
-            output.Performance.Sides[model.HotSide].Groups[0],
-            output.Performance.Sides[model.HotSide].ChannelTypes[0],
-            output.Performance.Sides[model.HotSide].Groups[1],
-            output.Performance.Sides[model.HotSide].ChannelTypes[1]);
+            output.Performance.Sides[model.HotSide].NoOfChannels[0],
+            output.Performance.Sides[model.HotSide].ChannelName[0],
+            output.Performance.Sides[model.HotSide].NoOfChannels[1],
+            output.Performance.Sides[model.HotSide].ChannelName[1]);
 
         string coldGroups = string.Format(StringTable.Get(24449),
-            output.Performance.Sides[model.ColdSide].Groups[0],
-            output.Performance.Sides[model.ColdSide].ChannelTypes[0],
-            output.Performance.Sides[model.ColdSide].Groups[1],
-            output.Performance.Sides[model.ColdSide].ChannelTypes[1]);
+            output.Performance.Sides[model.ColdSide].NoOfChannels[0],
+            output.Performance.Sides[model.ColdSide].ChannelName[0],
+            output.Performance.Sides[model.ColdSide].NoOfChannels[1],
+            output.Performance.Sides[model.ColdSide].ChannelName[1]);
 
         string pressureUnit = Pressure.ToString(ActiveUnitSystem.DefaultPressuresGauge);
         string temperatureUnit = Temperature.ToString(ActiveUnitSystem.DefaultTemperature);
 
-        FormatPressure(model.SideConditions[model.HotSide].DesignPressure, StringTable.Get(24497),
+        FormatPressure(model.SideInputs[model.HotSide].DesignPressure, StringTable.Get(24497),
             ActiveUnitSystem.DefaultPressuresGauge, out string hotDesignPressure);
-        FormatPressure(model.SideConditions[model.ColdSide].DesignPressure, StringTable.Get(24497),
+        FormatPressure(model.SideInputs[model.ColdSide].DesignPressure, StringTable.Get(24497),
             ActiveUnitSystem.DefaultPressuresGauge, out string coldDesignPressure);
-        FormatPressure(model.SideConditions[model.HotSide].TestPressure, StringTable.Get(24497),
+        FormatPressure(model.SideInputs[model.HotSide].TestPressure, StringTable.Get(24497),
             ActiveUnitSystem.DefaultPressuresGauge, out string hotTestPressure);
-        FormatPressure(model.SideConditions[model.ColdSide].TestPressure, StringTable.Get(24497),
+        FormatPressure(model.SideInputs[model.ColdSide].TestPressure, StringTable.Get(24497),
             ActiveUnitSystem.DefaultPressuresGauge, out string coldTestPressure);
-        FormatMeasurement(model.SideConditions[model.HotSide].DesignTemperature, StringTable.Get(24497),
+        FormatValue(model.SideInputs[model.HotSide].DesignTemperature, StringTable.Get(24497),
             out string hotDesignTemperature);
-        FormatMeasurement(model.SideConditions[model.ColdSide].DesignTemperature, StringTable.Get(24497),
+        FormatValue(model.SideInputs[model.ColdSide].DesignTemperature, StringTable.Get(24497),
             out string coldDesignTemperature);
 
         // Each converted value is reused for every conversion below and turned into text right
@@ -190,7 +190,7 @@ public static partial class ReportBuilder
 
         if (model.UseActualMinimumTemperature)
         {
-            Temperature coldMinTemperature = output.Performance.Sides[model.ColdSide].MinTemperature;
+            Temperature coldMinTemperature = output.Performance.Sides[model.ColdSide].MinimumTemperature;
             convertedValue = coldMinTemperature.Convert(ActiveUnitSystem.DefaultTemperature);
             // Both hot and cold minimums are taken from the cold side's MinTemperature, so the two
             // columns always show the same value.
@@ -201,7 +201,7 @@ public static partial class ReportBuilder
         else
         {
             Temperature limit = new Temperature(TemperatureType.Celsius, -10d);
-            Temperature coldMinTemperature = output.Performance.Sides[model.ColdSide].MinTemperature;
+            Temperature coldMinTemperature = output.Performance.Sides[model.ColdSide].MinimumTemperature;
             // Shows whichever is colder: the cold-side minimum or -10 °C. A minimum of -25 °C
             // shows -25 °C, and a minimum of 5 °C shows -10 °C.
             limit = (coldMinTemperature < limit) ? coldMinTemperature : limit;
@@ -226,10 +226,10 @@ public static partial class ReportBuilder
             report.Section.AddValues(FooterKey.Passes, new string[] { Localizer.LocalizedText215, hotPasses, coldPasses });
 
             // A single section is implied, so the row appears only for two or more.
-            if (output.Performance.SectionCount > 1)
+            if (output.Performance.TotalUnits > 1)
             {
                 report.Section.AddValues(FooterKey.Sections, new string[] { StringTable.Get(46706),
-                    output.Performance.SectionCount.ToString() });
+                    output.Performance.TotalUnits.ToString() });
             }
 
             if (!options.IsBrief)
@@ -247,7 +247,7 @@ public static partial class ReportBuilder
 
             if (!options.IsBrief)
             {
-                string numberOfPlates = output.Construction.NoOfPlates.ToString();
+                string numberOfPlates = output.Answer.NoOfPlates.ToString();
 
                 // A matching tightening dimension gives the formatted plate count. If there is
                 // none, the user is warned through a blocking dialog and the plain count is used.
@@ -320,7 +320,7 @@ public static partial class ReportBuilder
                         // at this site, the floor is -20 °F rather than -10 °C. A colder cold-side
                         // minimum still wins.
                         Temperature limit = new Temperature(TemperatureType.Fahrenheit, -20d);
-                        Temperature coldMinTemperature = output.Performance.Sides[model.ColdSide].MinTemperature;
+                        Temperature coldMinTemperature = output.Performance.Sides[model.ColdSide].MinimumTemperature;
                         limit = (coldMinTemperature < limit) ? coldMinTemperature : limit;
                         convertedValue = limit.Convert(ActiveUnitSystem.DefaultTemperature);
                         hotMinimum = convertedValue.ToString(StringTable.Get(24497));
@@ -330,7 +330,7 @@ public static partial class ReportBuilder
                     else if (nozzleCode.Code == MetalMatlCodes.m316L_SS)
                     {
                         Temperature limit = new Temperature(TemperatureType.Fahrenheit, -20d);
-                        Temperature coldMinTemperature = output.Performance.Sides[model.ColdSide].MinTemperature;
+                        Temperature coldMinTemperature = output.Performance.Sides[model.ColdSide].MinimumTemperature;
                         limit = (coldMinTemperature < limit) ? coldMinTemperature : limit;
                         convertedValue = limit.Convert(ActiveUnitSystem.DefaultTemperature);
                         hotMinimum = convertedValue.ToString(StringTable.Get(24497));
@@ -386,21 +386,21 @@ public static partial class ReportBuilder
             }
             else if (isSpiral)
             {
-                // Construction must be a SpiralDesign for spiral models, or the first use of
+                // Design must be a SpiralDesign for spiral models, or the first use of
                 // spiral throws.
-                SpiralDesign spiral = output.Construction as SpiralDesign;
+                SpiralDesign spiral = output.Design as SpiralDesign;
                 // Closures are stored as numbers and cast to ChannelClosure so the enum name is
                 // printed.
                 string firstClosure = ((ChannelClosure)model.ChannelClosures[0]).ToString();
                 string secondClosure = ((ChannelClosure)model.ChannelClosures[1]).ToString();
-                string shellMaterial = output.Construction.PlateMatl.GetLabel(model.EngineeringStandard);
+                string shellMaterial = output.Answer.PlateMatl.GetLabel(model.EngineeringStandard);
 
                 convertedValue = spiral.ShellOutsideDiameter.Convert(ActiveUnitSystem.DefaultLength);
                 string shellDiameter = convertedValue.ToString(StringTable.Get(24497));
                 convertedValue = spiral.ShellThickness.Convert(ActiveUnitSystem.DefaultLength);
                 string shellThickness = convertedValue.ToString(StringTable.Get(24497));
 
-                string plateMaterialLabel = output.Construction.PlateMatl.GetLabel(model.EngineeringStandard);
+                string plateMaterialLabel = output.Answer.PlateMatl.GetLabel(model.EngineeringStandard);
 
                 convertedValue = spiral.SpiralPlateWidth.Convert(ActiveUnitSystem.DefaultLength);
                 string spiralPlateWidth = convertedValue.ToString(StringTable.Get(24497));
@@ -525,7 +525,7 @@ public static partial class ReportBuilder
                     // The Description must contain a ':' when it is not empty, or [1] throws
                     // IndexOutOfRangeException. Only the text between the first and second colon
                     // is shown: "A:B:C" gives "B".
-                    if (superchanger == null || string.IsNullOrEmpty(superchanger.Frame.Description))
+                    if (superchanger == null || string.IsNullOrEmpty(superchanger.Frame.FrameAssyFlag))
                     {
                         report.Section.AddValues(FooterKey.Dimensions, new string[] { Localizer.LocalizedText005,
                             Length.ToString(lengthType),
@@ -536,7 +536,7 @@ public static partial class ReportBuilder
                         report.Section.AddValues(FooterKey.Dimensions, new string[] { Localizer.LocalizedText005,
                             Length.ToString(lengthType),
                             string.Concat(nozzleLength, StringTable.Get(45993), shellLength),
-                            string.Concat(StringTable.Get(47034), superchanger.Frame.Description.Split(':')[1], StringTable.Get(47044)) });
+                            string.Concat(StringTable.Get(47034), superchanger.Frame.FrameAssyFlag.Split(':')[1], StringTable.Get(47044)) });
                     }
                 }
             }
@@ -570,8 +570,8 @@ public static partial class ReportBuilder
         // Volumes are formatted only when the row will be shown.
         if (options.ShowVolumes)
         {
-            FormatMeasurement(output.Performance.Sides[model.HotSide].Volume, StringTable.Get(24497), out string hotVolume);
-            FormatMeasurement(output.Performance.Sides[model.ColdSide].Volume, StringTable.Get(24497), out string coldVolume);
+            FormatValue(output.Performance.Sides[model.HotSide].Volume, StringTable.Get(24497), out string hotVolume);
+            FormatValue(output.Performance.Sides[model.ColdSide].Volume, StringTable.Get(24497), out string coldVolume);
             string volumeUnit = Volume.ToString(ActiveUnitSystem.DefaultVolume);
 
             report.Section.AddValues(FooterKey.Volumes, new string[] { Localizer.LocalizedText359, volumeUnit, hotVolume, coldVolume });
@@ -580,8 +580,8 @@ public static partial class ReportBuilder
         string massUnit = Mass.ToString(ActiveUnitSystem.DefaultMass);
 
         // These masses are read from the form controls, not from the model output.
-        FormatControlValue(form.shellMassControl, StringTable.Get(46052), out string shellMass);
-        FormatControlValue(form.tubeMassControl, StringTable.Get(46052), out string tubeMass);
+        FormatValue(form.shellMassControl, StringTable.Get(46052), out string shellMass);
+        FormatValue(form.tubeMassControl, StringTable.Get(46052), out string tubeMass);
 
         // Modular double units show only the first '/'-separated weight label and only the shell
         // mass: "A/B" gives "A".
@@ -607,14 +607,14 @@ public static partial class ReportBuilder
             // skew the comparison. The side's own value is kept. On a tie, side 1 is chosen.
             // Indices 0 and 1 are used directly, so the result does not depend on which side is
             // hot.
-            Pressure highestPressure = model.SideConditions[0].DesignPressure.Convert(Pressure.DatabaseUOMAbsolute)
-                > model.SideConditions[1].DesignPressure.Convert(Pressure.DatabaseUOMAbsolute)
-                ? model.SideConditions[0].DesignPressure : model.SideConditions[1].DesignPressure;
+            Pressure highestPressure = model.SideInputs[0].DesignPressure.Convert(Pressure.DatabaseUOMAbsolute)
+                > model.SideInputs[1].DesignPressure.Convert(Pressure.DatabaseUOMAbsolute)
+                ? model.SideInputs[0].DesignPressure : model.SideInputs[1].DesignPressure;
 
             // The combined volume of both sides and the higher design pressure are passed in.
             CeCategory category = CeCategoryClassifier.ClassifyFluidPair(
-                model.SideConditions[0].Fluid, model.SideConditions[0].OperatingPressure,
-                model.SideConditions[1].Fluid, model.SideConditions[1].OperatingPressure,
+                model.SideInputs[0].Fluid, model.SideInputs[0].OperatingPressure,
+                model.SideInputs[1].Fluid, model.SideInputs[1].OperatingPressure,
                 output.Performance.Sides[0].Volume + output.Performance.Sides[1].Volume,
                 highestPressure, false);
 
@@ -667,8 +667,8 @@ public static partial class ReportBuilder
 
         // Remarks apply only to PW or SM models. They are never added for shell model 42 or for
         // the HPW family.
-        if (output.Construction.ModelComb.Model.IsPWOrSM && !isShellModel42
-            && !output.Construction.ModelComb.Model.FamilyCode.Code.Equals(FamilyCodes.HPW))
+        if (output.Selection.ModelComb.Model.IsPWOrSM && !isShellModel42
+            && !output.Selection.ModelComb.Model.FamilyCode.Code.Equals(FamilyCodes.HPW))
         {
             if (model.IsDoubleUnit && output.Selection.ModelComb.IsModularModel)
             {

@@ -108,5 +108,34 @@ namespace HxData.Tests.Sketch
                 SketchBase.xmr = mode;
             }
         }
+        [Fact]
+        public void TheFrameScalesWithItsAreaAndIsRefusedWithoutABottomEndType()
+        {
+            float scale = Dimension.xmz;
+            ComponentMode mode = SketchBase.xmr;
+            try
+            {
+                Rectangle big, small;
+                using (Bitmap bitmap = Pixels.Render(Frame(true), 1000, 700))
+                    big = Pixels.Drawn(bitmap);
+                float bigScale = Dimension.xmz;
+                using (Bitmap bitmap = Pixels.Render(Frame(true), 500, 350))
+                    small = Pixels.Drawn(bitmap);
+                // Half the area fits the frame at half the scale (the texts and arrow heads keep
+                // their pixel size), and both drawings stay inside their area.
+                Assert.InRange(Dimension.xmz, bigScale * 0.48f, bigScale * 0.52f);
+                Assert.True(big.Right <= 1000 && big.Bottom <= 700 && small.Right <= 500 && small.Bottom <= 350);
+                Assert.True(small.Width < big.Width * 0.7);
+
+                DiagramPainter frame = Frame(true);
+                frame.Parameters.BottomEndType = BoltMode.None;
+                Assert.Throws<System.Exception>(() => Pixels.Render(frame, 1000, 700).Dispose());
+            }
+            finally
+            {
+                Dimension.xmz = scale;
+                SketchBase.xmr = mode;
+            }
+        }
     }
 }

@@ -137,5 +137,24 @@ namespace HxData.Tests.Sketch
                 SketchBase.xmr = mode;
             }
         }
+        [Fact]
+        public void AStuffingBoxFrameLaysItsEndBoltsOutFromItsOffsets()
+        {
+            ComponentMode mode = SketchBase.xmr;
+            try
+            {
+                // The imperial configurable layout is a basic stuffing box frame with automatic
+                // layout: the first bolt row sits LeftOffset + LabelSize down and the last one a
+                // bolt base inside RightOffset, whatever offsets the preset gave them.
+                FrameModel model = Frame(false).Parameters;
+                Assert.Equal(BoltCount.One, model.FrameType);
+                Assert.Equal(model.LeftOffset.ToImperial() + model.LabelSize.ToImperial(), model.DefaultOffset.ToImperial(), 3);
+                Assert.Equal(model.RightOffset.ToImperial() - Frame(false).Layout.BoltGeometry.Base.ToImperial(), model.BoltOffset.ToImperial(), 3);
+            }
+            finally
+            {
+                SketchBase.xmr = mode;
+            }
+        }
     }
 }

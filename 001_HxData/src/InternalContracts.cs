@@ -40,22 +40,24 @@ internal enum SortOrder
     Second = 1,
     Third = 2,
     Fourth = 3,
-    // The frame sketch layouts' names (LayoutBase and its presets).
-    Ascending = 4,
-    Bracket = 5,
-    Custom = 6,
-    Descending = 7,
-    Double = 8,
-    DoubleSlide = 9,
-    None = 10,
-    Reversed = 11,
-    Single = 12,
-    Sloped = 13,
-    Straight = 14,
-    TripleSlide = 15,
-    Unsorted = 16,
-    upper = 17,
-    vertical = 18
+    // The frame types of the frame sketch layouts (LayoutBase and its presets), under the names
+    // they give them, as BoltCount holds them for FrameModel: one tie bar, two, the bracket, or
+    // nothing behind the frame.
+    Single = 4,
+    Ascending = Single,
+    Double = 5,
+    Descending = Double,
+    Bracket = 6,
+    TripleSlide = Bracket,
+    Custom = 7,
+    Unsorted = Custom,
+    Straight = Custom,
+    None = Custom,
+    DoubleSlide = 8,
+    Reversed = 9,
+    Sloped = 10,
+    upper = 11,
+    vertical = 12
 }
 
 /// <summary>

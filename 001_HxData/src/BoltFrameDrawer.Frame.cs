@@ -32,12 +32,13 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
     }
 
     /// <summary>
-    /// No table ties a model's nozzle code to one of the frame presets, so every model takes the
-    /// standard frame, as the Dimension version takes its configurable layout.
+    /// No table ties a model's nozzle code to one of the frame presets, so every model takes
+    /// ProfileSpecB, the preset the fittings derive from and the twin (same values) of the
+    /// configurable layout the Dimension version takes.
     /// </summary>
     private static LayoutBase CreateLayout(NozzleCode code)
     {
-        return new StandardFrame();
+        return new ProfileSpecB();
     }
 
     /// <summary>

@@ -15,7 +15,7 @@ public static partial class ReportBuilder
 		a1 = 0.0;
 		a2 = string.Empty;
 		// In the as-entered mode the stored value is kept unconverted, labelled with its own unit.
-		if (OutputUnits == IxdeTec.OutputReport.OutputUnitSystem.AsEntered)
+		if (OutputUnits == IxdeTec.OutputReport.OutputUnitSystem.AsIs)
 		{
 			a1 = a.Value;
 			a2 = a.ToString(StringTable.tne(2848));
@@ -249,13 +249,13 @@ public static partial class ReportBuilder
 
 		
 		/// <summary>
-		/// The vfs option forces the default converter for every side. Otherwise the steam
+		/// The mass flow option forces the default converter for every side. Otherwise the steam
 		/// converter is used only when the side has neither wqc set nor a fluid flagged
 		/// IsFluidHackSteam.
 		/// </summary>
 		public void ConvertWithSteamCheck(Common.HeatExchangerSide a, out double a1, out string a2)
 		{
-			if (this.ViewOptions.vfs)
+			if (this.ViewOptions.UseMassFlow)
 			{
 				this.DefaultConverter(a, out a1, out a2);
 				return;

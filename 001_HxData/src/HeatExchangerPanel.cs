@@ -469,7 +469,7 @@ public class HeatExchangerPanel
 
         if (this.handlersAttached)
         {
-            this.formHxSizing.heatDutyConverter.SelectionStateChanged -= new EventHandler(this.OnHeatDutySelectionChanged);
+            this.formHxSizing.heatDutyConverter.ValueApplied -= new EventHandler(this.OnHeatDutySelectionChanged);
             this.formHxSizing.heatDutyConverter.ValueValidating -= new CancelEventHandler(this.OnValidating);
             this.handlersAttached = false;
             detached = true;
@@ -487,8 +487,8 @@ public class HeatExchangerPanel
         // the current value before validation is hooked up again.
         if (!this.handlersAttached)
         {
-            this.formHxSizing.heatDutyConverter.SelectionStateChanged += new EventHandler(this.OnHeatDutySelectionChanged);
-            this.formHxSizing.heatDutyConverter.OriginalValue = this.formHxSizing.heatDutyConverter.CurrentValue;
+            this.formHxSizing.heatDutyConverter.ValueApplied += new EventHandler(this.OnHeatDutySelectionChanged);
+            this.formHxSizing.heatDutyConverter.AppliedValue = this.formHxSizing.heatDutyConverter.EnteredValue;
             this.formHxSizing.heatDutyConverter.ValueValidating += new CancelEventHandler(this.OnValidating);
             this.handlersAttached = true;
             attached = true;

@@ -53,9 +53,9 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         dischargePressure.ValueValidating -= new CancelEventHandler(OnAltTextBoxValidating);
         // These temperature controls carry two Validating handlers each, the presenter's and
         // HandleInputChanged, and both must be removed.
-        shellTempConverter.ValueValidating -= new CancelEventHandler(PresenterInstance.Validate);
-        SideOneTemperatureControl.ValueValidating -= new CancelEventHandler(PresenterInstance.Validate);
-        SideTwoTemperatureControl.ValueValidating -= new CancelEventHandler(PresenterInstance.Validate);
+        shellTempConverter.ValueValidating -= new CancelEventHandler(PresenterInstance.OnValidating);
+        SideOneTemperatureControl.ValueValidating -= new CancelEventHandler(PresenterInstance.OnValidating);
+        SideTwoTemperatureControl.ValueValidating -= new CancelEventHandler(PresenterInstance.OnValidating);
         ProcessPressureControl.TextChanged -= new System.EventHandler(OnPrimaryPressureChanged);
         SideOnePressureControl.TextChanged -= new System.EventHandler(OnTertiaryPressureChanged);
         SideTwoPressureControl.TextChanged -= new System.EventHandler(OnQuaternaryPressureChanged);
@@ -83,7 +83,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
     /// </summary>
     public void CloseParentWindow()
     {
-        PresenterInstance.Validate();
+        PresenterInstance.CloseBatchAndReset();
         ((TitleBarDropDown)ResultsProvider).DropDown.Close();
     }
 
@@ -168,7 +168,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
     public override bool ValidateChildren()
     {
         CancelEventArgs e = new CancelEventArgs(false);
-        bool isValid = PresenterInstance.ValidateAll();
+        bool isValid = PresenterInstance.CanClose();
         // Pressure errors are refreshed before the selection handlers run.
         ValidatePressureLimits();
         HandleSelectionChanged(ItemSelectorFour, e);
@@ -413,7 +413,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         // must run before the checks below, which only add errors.
         if (isSemiWelded)
         {
-            if (PresenterInstance.SelectedSide == HeatExchangerSide.Side1)
+            if (PresenterInstance.CurrentSide == HeatExchangerSide.Side1)
             {
                 if (SideOnePressureControl.Convert(PressureType.PoundPerSquareInchGauge) < dischargeLimit || SideOnePressureControl.Convert(PressureType.PoundPerSquareInchGauge) < operatingPressure)
                 {

@@ -177,7 +177,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         }
     }
     private void UpdateTabDependentState(object sender, System.EventArgs e) {
-        PresenterInstance.SetConversionTabActive(conversionTabs.SelectedTab.Equals(conversionTabs.TabPages[StringTable.Get(26565)]));
+        PresenterInstance.SetBatchVisibility(conversionTabs.SelectedTab.Equals(conversionTabs.TabPages[StringTable.Get(26565)]));
     }
     private void OnFirstMeasurementChanged(object sender, System.EventArgs e) {
         CustomCommon.Conversion.MeasurementUserControl control = sender as CustomCommon.Conversion.MeasurementUserControl;
@@ -226,7 +226,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         if (ResultsProvider != null) {
             ResultsProvider.IsCurrent = false;
         }
-        PresenterInstance.SetResultsCurrent(false);
+        PresenterInstance.SetSideFlag(false);
     }
     private void OpenLinkTarget2(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e) {
         ChangeTracker.ShowDropDown(statusLinkLabel);
@@ -279,8 +279,8 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
             Measurements.Temperature outlet = sideOneOutletTemp.SelectedTemperature;
             Fluids.Fluid fluid = sideOneFluidSelector.SelectedFluid;
             Measurements.Temperature inlet = sideOneInletTemp.SelectedTemperature;
-            Measurements.VaporFraction vaporFraction = PresenterInstance.SideOne.Inlet.VaporFractionInput.SelectedVaporFraction;
-            density = DensityCalculator.Calculate(fluid, outlet, vaporFraction, inlet);
+            Measurements.VaporFraction vaporFraction = PresenterInstance.SideOnePanel.flashPanel.vaporFractionInput.SelectedVaporFraction;
+            density = DensityCalculator.GetDensity(fluid, outlet, vaporFraction, inlet);
         } catch {
             density = null;
         }
@@ -291,9 +291,9 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         try {
             Measurements.Temperature outlet = sideTwoOutletTemp.SelectedTemperature;
             Fluids.Fluid fluid = sideTwoFluidSelector.SelectedFluid;
-            Measurements.VaporFraction vaporFraction = PresenterInstance.SideTwo.Inlet.VaporFractionInput.SelectedVaporFraction;
+            Measurements.VaporFraction vaporFraction = PresenterInstance.SideTwoPanel.flashPanel.vaporFractionInput.SelectedVaporFraction;
             Measurements.Temperature inlet = sideTwoInletTemp.SelectedTemperature;
-            density = DensityCalculator.Calculate(fluid, outlet, vaporFraction, inlet);
+            density = DensityCalculator.GetDensity(fluid, outlet, vaporFraction, inlet);
         } catch {
             density = null;
         }

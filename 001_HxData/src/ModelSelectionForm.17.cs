@@ -255,7 +255,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 
 				if (owner.isResized == true)
 				{
-					owner.PresenterInstance.ixg();
+					owner.PresenterInstance.RaiseResultChanged();
 					// DoEvents processes pending messages, so other handlers can run before the
 					// steps below.
 					Application.DoEvents();

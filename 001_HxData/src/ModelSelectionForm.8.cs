@@ -153,7 +153,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 
 			this.IsReadOnly2= false;
 
-			PresenterInstance.RefreshModels();
+			PresenterInstance.DetachHandlers();
 
 			pressureInputSeven.SelectedItem = model.SideInputs[0].MaxPressureDrop;
 			pressureInputEight.SelectedItem = model.SideInputs[1].MaxPressureDrop;
@@ -207,7 +207,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 
             this.SetChoiceLayout(model.ChoiceLayout);
 			
-			PresenterInstance.ApplyModel(model);
+			PresenterInstance.LoadProcessData(model);
 
 			SideOneSelector.SelectedItem = model.wkw;
 
@@ -366,7 +366,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 				this.UpdateDirtyTitle(true);
 			}
 
-			this.PresenterInstance.CompleteLoad();
+			this.PresenterInstance.AttachHandlers();
 
 			if (model.woc) {
 				this.isSelectionLocked= true;

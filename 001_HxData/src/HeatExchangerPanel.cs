@@ -76,7 +76,7 @@ public class HeatExchangerPanel
             this.resultChanged = value;
             if (this.formHxSizing != null)
             {
-                this.formHxSizing.OnResultHandlerChanged();
+                this.RaiseResultChanged();
             }
         }
         remove

@@ -99,7 +99,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
                                          qs.model == 13) ||
                                         (qs.FamilyCode.Code == FamilyCodes.UX &&
                                          qs.model == 5) ||
-                                        (qs.FamilyCode.Code == FamilyCodes.TD &&
+                                        (qs.FamilyCode.Code == FamilyCodes.GX &&
                                          (qs.model == 26 ||
                                           qs.model == 42 ||
                                           qs.model == 51))).ToList();
@@ -120,11 +120,11 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
                                         flanges = flanges.Where(f => f.Item1.nominalSize == StringTable.GetString(10093) && (ConnectionCodes)f.Item2 == ConnectionCodes.ThreadedPipe);
                                     }
 
-                                    if ((selectedModel.FamilyCode.Code == FamilyCodes.TD &&
+                                    if ((selectedModel.FamilyCode.Code == FamilyCodes.GX &&
                                          selectedModel.model == 26) ||
                                         (selectedModel.FamilyCode.Code == FamilyCodes.GC &&
                                          selectedModel.model == 26) ||
-                                        (selectedModel.FamilyCode.Code == FamilyCodes.TD &&
+                                        (selectedModel.FamilyCode.Code == FamilyCodes.GX &&
                                          selectedModel.model == 42))
                                     {
                                         flanges =
@@ -135,7 +135,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
                                                                 ConnectionCodes.StuddedPort_SplitLiner));
                                     }
 
-                                    if ((selectedModel.FamilyCode.Code == FamilyCodes.TD &&
+                                    if ((selectedModel.FamilyCode.Code == FamilyCodes.GX &&
                                          selectedModel.model == 51) ||
                                         (selectedModel.FamilyCode.Code == FamilyCodes.GC &&
                                          selectedModel.model == 52) ||

@@ -56,7 +56,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
             this.ItemSelectorNine.SelectedItem = new UnknownConnectionCode();
             this.ItemSelectorFive.SelectedItem = new UnknownConnectionCode();
             this.SequenceValue = 0;
-            this.MainGridSelectorTwo.Value = (decimal)AppSettings.DefaultGridValue;
+            this.MainGridSelectorTwo.Value = (decimal)AppSettings2.DefaultMinimum;
             this.fahrenheitOptionCheckBox.Checked = false;
             this.includeFlangeCheck.Checked = false;
             this.celsiusOptionCheckBox.Checked = false;
@@ -77,7 +77,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
             this.SecondCheckBox.Checked = false;
             this.FirstCheckBox.Checked = false;
             this.AllFramesCheckBox.Checked = false;
-            type = AppSettings.DefaultFlowType;
+            type = AppSettings2.DefaultFlowType;
             switch (type)
             {
                 case ModelFlowType.Parallel:

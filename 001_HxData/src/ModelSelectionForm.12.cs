@@ -137,7 +137,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
             // Only one handler is kept. A second subscriber replaces the first, and each
             // subscription triggers an immediate notification.
             lastState = value;
-            NotifyModelChanged();
+            PresenterInstance.RaiseResultChanged();
         }
         remove
         {

@@ -104,7 +104,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
     {
         // The classic theme affects only the right and centre panels. All the other panels always
         // take the given colours.
-        if (MainWindow.UseClassicTheme)
+        if (MainForm2.IsGuestUser)
         {
             rightPanel.BackColor = Control.DefaultBackColor;
             centerPanel.BackColor = Control.DefaultBackColor;

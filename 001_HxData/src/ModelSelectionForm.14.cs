@@ -246,7 +246,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
     private void ApplyPanelVisibility(object sender, System.EventArgs e) {
         if (autoUpdateCheckBox.Checked) {
             hxGroup.Visible = false;
-            AppSettings.HxGroupHidden = true;
+            AppSettings2.voq = true;
             AppSettings.Save();
         }
     }
@@ -257,7 +257,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         }
         // The error appears only for a value of zero or less in a Rating run with side two
         // selected. e.Cancel is never set, so focus is not held.
-        if (host.Value <= 0m && SideTwoSelector.Selection != null && CurrentRunType == Common.RunType.Rating) {
+        if (host.Value <= 0m && SideTwoSelector.SelectedValue != null && CurrentRunType == Common.RunType.Rating) {
             host.ShowError(StringTable.Get(63976));
             return;
         }
@@ -265,7 +265,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
     }
     private void SaveSelectedValue(object sender, System.EventArgs e) {
         if (isReadOnly && !hasAppliedDefaults) {
-            PerformanceSelector.Selection = performanceFactorCombo.SelectedValue;
+            PerformanceSelector.SelectedValue = performanceFactorCombo.SelectedValue;
             Placeholder();
         }
     }
@@ -304,7 +304,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         // The checkbox appears only for the first production location with option 0 or 1, outside
         // batch mode, before calculation.
         if (ProductionLocationCombo.SelectedIndex == 0
-            && (ItemSelectorOne.SelectedOption == 0 || ItemSelectorOne.SelectedOption == 1)
+            && (ItemSelectorOne.SelectedIndex == 0 || ItemSelectorOne.SelectedIndex == 1)
             && !IsBatchMode) {
             visible = !IsCalculated;
         } else {

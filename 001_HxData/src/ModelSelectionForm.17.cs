@@ -139,7 +139,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 					CheckSelectedModels(modelOptions, out invalid_check, out one_check);
 					if ((invalid_check && !one_check) || owner.AllFramesCheckBox.Checked)
 					{
-						if (MainWindow.usf)
+						if (MainForm2.IsGuestUser)
 						{
 							owner.TwelfthLabel.Visible = false;
 							owner.ItemSelectorTwelve.Visible = false;
@@ -172,8 +172,8 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 							}
 							owner.IsUnitSystemEnabled = false;
 						}
-						owner.ItemSelectorTwelve.uld = false;
-						owner.ItemSelectorEight.uld = false;
+						owner.ItemSelectorTwelve.IsEditable = false;
+						owner.ItemSelectorEight.IsEditable = false;
 					}
 					else if (owner.IsUnitSystemEnabled == false)
 					{
@@ -194,8 +194,8 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 						owner.centerPanel.Top -= halfHeight;
 
 						owner.IsUnitSystemEnabled = true;
-						owner.ItemSelectorTwelve.uld = true;
-						owner.ItemSelectorEight.uld = true;
+						owner.ItemSelectorTwelve.IsEditable = true;
+						owner.ItemSelectorEight.IsEditable = true;
 					}
 				}
 

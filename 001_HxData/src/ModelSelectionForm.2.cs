@@ -203,7 +203,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         // The setter does nothing when SequenceNumber already equals 0, so the title and
         // OnInputChanged are left alone in that case.
         SequenceValue = 0;
-        MainGridSelectorTwo.Value = (decimal)AppSettings.DefaultFlowRate;
+        MainGridSelectorTwo.Value = (decimal)AppSettings2.DefaultMinimum;
         SetFlowDirection(Common.FlowDirectionFluid.CounterCurrent);
         SideOneFlowsControl.CalculateDensity += new CustomCommon.Conversion.CalculateDensityDelegate(ComputeDensity);
         SideTwoFlowsControl.CalculateDensity += new CustomCommon.Conversion.CalculateDensityDelegate(ComputeDensityAlternate);

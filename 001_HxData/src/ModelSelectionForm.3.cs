@@ -42,7 +42,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 			if (!RunType.Optimization.Equals(this.SideTwoSelector.SelectedValue)) this.SideTwoSelector.SelectedIndex = 0;
 			// Called directly so the controls that depend on run type match the initial selection.
 			this.OnRunTypeChanged(null, System.EventArgs.Empty);
-			switch (AppSettings.DefaultFlowType)
+			switch (AppSettings2.DefaultFlowType)
 			{
 				case ModelFlowType.Optimum:
 					this.noRangeRadio.Checked = true;

@@ -10,6 +10,7 @@ using HxData.Model;
 using HxRemoting.Input;
 using Measurements;
 using MetalMaterial = GuiMetalMatlCode;
+using Fluid = Fluids.Fluid;
 
 public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 {

@@ -47,7 +47,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 			this.IsReadOnly2= true;
 
 			SideTwoSelector.SelectedItem= model.RunType;
-            ((MainWindow) this.ParentForm).RefreshState();
+            ((MainForm2) this.ParentForm).RefreshMenuState();
 			
 			// A pending fluid is applied to its side once, then cleared so later loads do not
 			// reuse it.
@@ -424,12 +424,12 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 					this.includeSealCheck.Checked= true;
 				}
 				
-				ItemSelectorEleven.RefreshItems();
-				ItemSelectorSix.RefreshItems();				
-				SideTwoNominalSelector.RefreshItems();
-				SideTwoExtraSelector.RefreshItems();
-				SideOneNominalSelector.RefreshItems();
-				SideOneExtraSelector.RefreshItems();
+				ItemSelectorEleven.Refresh();
+				ItemSelectorSix.Refresh();				
+				SideTwoNominalSelector.Refresh();
+				SideTwoExtraSelector.Refresh();
+				SideOneNominalSelector.Refresh();
+				SideOneExtraSelector.Refresh();
 				
 				foulingResistanceConverter.SelectedHxResistance= model.FoulingResistance;
 				

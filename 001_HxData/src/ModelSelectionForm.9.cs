@@ -39,7 +39,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
     // Any failure in creating the client or in the call shows the message and returns. The run
     // number, input id and dirty title stay as they were.
     try
-    { client = new IxdeTec.HxSizingProgramIOService.HxSizingProgramIOClient(BindingFactory.CreateBinding(AppSettings.SecureBinding), MainWindow.SecondaryEndpoint);
+    { client = new IxdeTec.HxSizingProgramIOService.HxSizingProgramIOClient(WcfBindingFactory.CreateHttpBinding(AppSettings2.UseSecureBinding), MainForm2.SecondaryEndpoint);
       try
       { inputResponse = client.SaveInput(inputInfo);}
       finally
@@ -68,9 +68,9 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
     // These steps run only after a successful save, when inputResponse holds a value.
     UpdateDirtyTitle(false);
 
-    AppSettings.ResultsRCScenStarted(inputResponse.RunNumber);
+    AppSettings2.SetConductorIIIRunNumber(inputResponse.RunNumber);
 
-    AppSettings.ShowHideInputDataDependentActions(false);
+    AppSettings2.SetRunNumberUsed(false);
   }
 
   private void SetAvailableChnlCombos(IList<ModelComb> selectedModels)

@@ -406,8 +406,8 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
             var heatTwo = model.wkm[1].wpl.GetSpecificHeat(inletTwo!, model.wkm[1].wpf!);
             // Heat capacity rate is mass flow in kg/s times specific heat in kJ/kg·°C, giving
             // kW/°C. For example, 2 kg/s × 4.18 gives 8.36.
-            var capacityOne = model.wkm[0].wpk.Convert(MassFlowType.KiloGramsPerSec) * MeasurementExtensions.ConvertTo(heatOne, SpecificHeatType.KJ_KGC).First;
-            var capacityTwo = model.wkm[1].wpk.Convert(MassFlowType.KiloGramsPerSec) * MeasurementExtensions.ConvertTo(heatTwo, SpecificHeatType.KJ_KGC).First;
+            var capacityOne = model.wkm[0].wpk.Convert(MassFlowType.KiloGramsPerSec) * MeasurementExtensions.ConvertSpecificHeats(heatOne, SpecificHeatType.KJ_KGC).First;
+            var capacityTwo = model.wkm[1].wpk.Convert(MassFlowType.KiloGramsPerSec) * MeasurementExtensions.ConvertSpecificHeats(heatTwo, SpecificHeatType.KJ_KGC).First;
             var minCapacity = Math.Min(capacityOne, capacityTwo);
             var ranges = new Dictionary<InputModelMapper, Double[]>();
             Double[][] rangeTable = new Double[32][];
@@ -445,13 +445,13 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
                         ranges.Add(item, rangeTable[3]);
                     else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GC && item.ModelComb.Model.model == 26)
                         ranges.Add(item, rangeTable[4]);
-                    else if (item.ModelComb.Model.FamilyCode == 0 && item.ModelComb.Model.model == 26)
+                    else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GX && item.ModelComb.Model.model == 26)
                         ranges.Add(item, rangeTable[5]);
-                    else if (item.ModelComb.Model.FamilyCode == 0 && item.ModelComb.Model.model == 42)
+                    else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GX && item.ModelComb.Model.model == 42)
                         ranges.Add(item, rangeTable[6]);
                     else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GC && item.ModelComb.Model.model == 44)
                         ranges.Add(item, rangeTable[7]);
-                    else if (item.ModelComb.Model.FamilyCode == 0 && item.ModelComb.Model.model == 51)
+                    else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GX && item.ModelComb.Model.model == 51)
                         ranges.Add(item, rangeTable[8]);
                     else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GC && item.ModelComb.Model.model == 51)
                         ranges.Add(item, rangeTable[9]);
@@ -459,31 +459,31 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
                         ranges.Add(item, rangeTable[9]);
                     else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GC && item.ModelComb.Model.model == 54)
                         ranges.Add(item, rangeTable[10]);
-                    else if (item.ModelComb.Model.FamilyCode == 0 && item.ModelComb.Model.model == 64)
+                    else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GX && item.ModelComb.Model.model == 64)
                         ranges.Add(item, rangeTable[11]);
-                    else if (item.ModelComb.Model.FamilyCode == 0 && item.ModelComb.Model.model == 91)
+                    else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GX && item.ModelComb.Model.model == 91)
                         ranges.Add(item, rangeTable[12]);
-                    else if (item.ModelComb.Model.FamilyCode == 0 && item.ModelComb.Model.model == 118)
+                    else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GX && item.ModelComb.Model.model == 118)
                         ranges.Add(item, rangeTable[13]);
                     else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.UX && item.ModelComb.Model.model == 5)
                         ranges.Add(item, rangeTable[14]);
                     else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GC && item.ModelComb.Model.model == 60)
                         ranges.Add(item, rangeTable[15]);
-                    else if (item.ModelComb.Model.FamilyCode == 0 && item.ModelComb.Model.model == 60)
+                    else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GX && item.ModelComb.Model.model == 60)
                         ranges.Add(item, rangeTable[16]);
-                    else if (item.ModelComb.Model.FamilyCode == 0 && item.ModelComb.Model.model == 100)
+                    else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GX && item.ModelComb.Model.model == 100)
                         ranges.Add(item, rangeTable[17]);
-                    else if (item.ModelComb.Model.FamilyCode == 0 && item.ModelComb.Model.model == 140)
+                    else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GX && item.ModelComb.Model.model == 140)
                         ranges.Add(item, rangeTable[18]);
-                    else if (item.ModelComb.Model.FamilyCode == 0 && item.ModelComb.Model.model == 85)
+                    else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GX && item.ModelComb.Model.model == 85)
                         ranges.Add(item, rangeTable[19]);
-                    else if (item.ModelComb.Model.FamilyCode == 0 && item.ModelComb.Model.model == 145)
+                    else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GX && item.ModelComb.Model.model == 145)
                         ranges.Add(item, rangeTable[20]);
-                    else if (item.ModelComb.Model.FamilyCode == 0 && item.ModelComb.Model.model == 205)
+                    else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GX && item.ModelComb.Model.model == 205)
                         ranges.Add(item, rangeTable[21]);
-                    else if (item.ModelComb.Model.FamilyCode == 0 && item.ModelComb.Model.model == 265)
+                    else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GX && item.ModelComb.Model.model == 265)
                         ranges.Add(item, rangeTable[22]);
-                    else if (item.ModelComb.Model.FamilyCode == 0 && item.ModelComb.Model.model == 325)
+                    else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GX && item.ModelComb.Model.model == 325)
                         ranges.Add(item, rangeTable[23]);
                     else if ((FamilyCodes)item.ModelComb.Model.FamilyCode == FamilyCodes.GL && item.ModelComb.Model.model == 85)
                         ranges.Add(item, rangeTable[24]);

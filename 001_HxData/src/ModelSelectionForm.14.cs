@@ -224,7 +224,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         }
         this.Text = this.Text.Replace(StringTable.Get(40728), "");
         if (ResultsProvider != null) {
-            ResultsProvider.IsCurrent = false;
+            ResultsProvider.IsDirty = false;
         }
         PresenterInstance.SetSideFlag(false);
     }

@@ -78,21 +78,21 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 
 				if (IsCalculated2 && IsExported)
 				{
-					owner.sideOneFluidSelector.iam();
-					owner.sideTwoFluidSelector.iam();
-					owner.sideOneFluidSelector.iam(1, Tier.Standard, owner.CurrentProductionLocation);
-					owner.sideTwoFluidSelector.iam(1, Tier.Standard, owner.CurrentProductionLocation);
-					owner.sideOneFluidSelector.iam(3, Tier.Standard, owner.CurrentProductionLocation);
-					owner.sideTwoFluidSelector.iam(3, Tier.Standard, owner.CurrentProductionLocation);
-					owner.sideOneFluidSelector.iam(1, Tier.Standard);
-					owner.sideTwoFluidSelector.iam(1, Tier.Standard);
+					owner.sideOneFluidSelector.ClearFluids();
+					owner.sideTwoFluidSelector.ClearFluids();
+					owner.sideOneFluidSelector.FindAndSelectFluid(1, Tier.Standard, owner.CurrentProductionLocation);
+					owner.sideTwoFluidSelector.FindAndSelectFluid(1, Tier.Standard, owner.CurrentProductionLocation);
+					owner.sideOneFluidSelector.FindAndSelectFluid(3, Tier.Standard, owner.CurrentProductionLocation);
+					owner.sideTwoFluidSelector.FindAndSelectFluid(3, Tier.Standard, owner.CurrentProductionLocation);
+					owner.sideOneFluidSelector.SelectFluidByNumber(1, Tier.Standard);
+					owner.sideTwoFluidSelector.SelectFluidByNumber(1, Tier.Standard);
 				}
 				if (!IsCalculated2 && IsExported)
 				{
-					owner.sideOneFluidSelector.iam();
-					owner.sideTwoFluidSelector.iam();
-					owner.sideOneFluidSelector.iam(owner.CurrentProductionLocation);
-					owner.sideTwoFluidSelector.iam(owner.CurrentProductionLocation);
+					owner.sideOneFluidSelector.ClearFluids();
+					owner.sideTwoFluidSelector.ClearFluids();
+					owner.sideOneFluidSelector.LoadFluids(owner.CurrentProductionLocation);
+					owner.sideTwoFluidSelector.LoadFluids(owner.CurrentProductionLocation);
 					// Clearing the flag means this reset runs once until it is set again.
 					IsExported = false;
 				}

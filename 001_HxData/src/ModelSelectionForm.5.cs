@@ -108,7 +108,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 
 		if (modelTree.SelectedNode as CheckNode != null)
 		{
-			InputModelMapper mapper = (modelTree.SelectedNode as CheckNode).Item as InputModelMapper;
+			InputModelMapper mapper = (modelTree.SelectedNode as CheckNode).DataItem as InputModelMapper;
 			// New is offered only for original models and edit only for duplicates. A node whose
 			// Item is not an InputModelMapper disables both.
 			newModelMenuItem.Enabled = mapper != null && !mapper.ModelComb.IsDuplicate;
@@ -127,7 +127,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 			return;
 
 		DuplicateModelForm form = new DuplicateModelForm();
-		form.DuplicateFromModel = ((modelTree.SelectedNode as CheckNode).Item as InputModelMapper).ModelComb;
+		form.DuplicateFromModel = ((modelTree.SelectedNode as CheckNode).DataItem as InputModelMapper).ModelComb;
 		if (form.ShowDialog(this) == DialogResult.OK)
 		{
 			DuplicateModelComb duplicatedModel = form.DuplicatedModel;
@@ -143,7 +143,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 		DuplicateModelForm form = new DuplicateModelForm();
 		// UpdateContextMenuState enables this item only when the selected model is a duplicate, so
 		// this is the path by which a DuplicateModelComb reaches the form.
-		form.DuplicatedModel = ((modelTree.SelectedNode as CheckNode).Item as InputModelMapper).ModelComb as DuplicateModelComb;
+		form.DuplicatedModel = ((modelTree.SelectedNode as CheckNode).DataItem as InputModelMapper).ModelComb as DuplicateModelComb;
 		// Captured before the dialog runs, because DuplicatedModel is read again after OK to get
 		// the edited model, and the old entry must be removed from the tree by this reference.
 		DuplicateModelComb originalModel = form.DuplicatedModel;

@@ -45,7 +45,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
             var node = nodes[i] as CheckNode;
 
             var x = node;
-            x.uke = true;
+            x.CheckBoxState = true;
 
             // The recursion reaches every depth, so all descendants are marked. Call depth grows
             // with tree depth.

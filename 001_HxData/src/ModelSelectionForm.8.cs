@@ -76,16 +76,16 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 			modeRadioButton.Checked= model.wmg== FlowArrangement.Counter;
 			landscapeRadio.Checked= !modeRadioButton.Checked;
 			 
-            sideOneFluidSelector.RefreshFluids();
-			sideTwoFluidSelector.RefreshFluids();
+            sideOneFluidSelector.ResetSelectionState();
+			sideTwoFluidSelector.ResetSelectionState();
 
-			ResultsProvider.Reset( true);
+			ResultsProvider.ClearFields( true);
 
 			if (model.wlo!= null) {
-				ResultsProvider.Customer= new CustomerInfoViewModel( model.wlo);
-				ResultsProvider.Customer.ChangeCustomerId( model.wlo.ReferenceNumber, false);
-				ResultsProvider.Customer.IsLoaded= true;
-				ResultsProvider.ShowCustomer();
+				ResultsProvider.Data= new CustomerInfoViewModel( model.wlo);
+				ResultsProvider.Data.ChangeCustomerId( model.wlo.ReferenceNumber, false);
+				ResultsProvider.Data.IsLoaded= true;
+				ResultsProvider.RefreshFields();
 			}
 
 			ChangeTracker.Remarks=  model.wln;
@@ -129,7 +129,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
                     var tn = (CheckNode)(modelTree.FindNodeIn(modelComb.ModelComb.modelCombId, treeNode.Nodes));
                     if (tn != null)
                     {
-                        var mapper = tn.Item as InputModelMapper;
+                        var mapper = tn.DataItem as InputModelMapper;
                         // A node is checked when its option matches, when the combination is alpha
                         // or beta testing, or when the saved option is Normal or NoSet. Otherwise
                         // the search continues in the next root group. Only a checked node counts
@@ -143,7 +143,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
                             }
 
                             tn.CheckState = CheckBoxState.Checked;
-                            tn.PropagateCheckState();
+                            tn.RefreshCheckState();
                             break;
                         }
                     }

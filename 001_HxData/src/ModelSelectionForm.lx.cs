@@ -406,8 +406,8 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
             var heatTwo = model.wkm[1].wpl.GetSpecificHeat(inletTwo!, model.wkm[1].wpf!);
             // Heat capacity rate is mass flow in kg/s times specific heat in kJ/kg·°C, giving
             // kW/°C. For example, 2 kg/s × 4.18 gives 8.36.
-            var capacityOne = model.wkm[0].wpk.Convert(MassFlowType.KiloGramsPerSec) * MeasurementExtensions.ConvertSpecificHeats(heatOne, SpecificHeatType.KJ_KGC).First;
-            var capacityTwo = model.wkm[1].wpk.Convert(MassFlowType.KiloGramsPerSec) * MeasurementExtensions.ConvertSpecificHeats(heatTwo, SpecificHeatType.KJ_KGC).First;
+            var capacityOne = model.wkm[0].wpk.Convert(MassFlowType.KiloGramsPerSec) * MeasurementExtensions.ConvertSpecificHeats(heatOne, SpecificHeatType.KJ_KGC).Primary;
+            var capacityTwo = model.wkm[1].wpk.Convert(MassFlowType.KiloGramsPerSec) * MeasurementExtensions.ConvertSpecificHeats(heatTwo, SpecificHeatType.KJ_KGC).Primary;
             var minCapacity = Math.Min(capacityOne, capacityTwo);
             var ranges = new Dictionary<InputModelMapper, Double[]>();
             Double[][] rangeTable = new Double[32][];

@@ -27,20 +27,20 @@ public static partial class ReportBuilder
             {
                 modelTitle,
                 string.Format(StringTable.Get(46226), ExchangerBuilder.FormatChannelLabel(form)),
-                output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, IncludeDetails, AppSetting.UserProfileLocation)
+                output.Design.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation)
             });
         }
         else if (output.Selection.ModelComb.Model.FamilyCode.Code.Equals(FamilyCodes.Maxchanger))
         {
-            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { StringTable.Get(46235), output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, IncludeDetails, AppSetting.UserProfileLocation) });
+            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { StringTable.Get(46235), output.Design.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation) });
         }
         else if (output.Selection.ModelComb.Model.FamilyCode.Code.Equals(FamilyCodes.SpiralTypeA))
         {
-            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { StringTable.Get(46255), output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, IncludeDetails, AppSetting.UserProfileLocation) });
+            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { StringTable.Get(46255), output.Design.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation) });
         }
         else
         {
-            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { Localizer.LocalizedText305, output.Exchanger.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, IncludeDetails, AppSetting.UserProfileLocation) });
+            report.SignatureBlock.AddSignatureRow(FieldKey.Model, new string[] { Localizer.LocalizedText305, output.Design.GetLongModelName(IsDorreviaStyle, IsCyberaStyle, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation) });
         }
 
         report.SignatureBlock.AddSignatureRow(FieldKey.Description, new string[] { Localizer.LocalizedText297 });
@@ -57,7 +57,7 @@ public static partial class ReportBuilder
 
         // The default company entry is always used. Production location only picks the fallback
         // name shown when companyName is empty.
-        company = IxdeTec.Data.Company.Companies[CompanyIndex.Default];
+        company = IxdeTec.Data.Company.Companies[CompanyId.UserCompany];
         if (model.ProductionLocation.Location == ProductionLocations.Pune)
         {
             report.SignatureBlock.AddSignatureRow(FieldKey.Company, new string[] { preparedBy, string.Format(Localizer.LocalizedText299, company.companyName.Length > 0 ? company.companyName : StringTable.Get(46285)) });
@@ -126,7 +126,7 @@ public static partial class ReportBuilder
 
         // The four primary flanges are passed to GetFlangeDescriptions, which reads them without a
         // null check. The extra flanges may stay null.
-        FindFlanges(form, ref flange1, ref flange2, ref flange3, ref flange4, ref flange1Extra, ref flange2Extra, ref flange3Extra, ref flange4Extra);
+        GetNozzles(form, ref flange1, ref flange2, ref flange3, ref flange4, ref flange1Extra, ref flange2Extra, ref flange3Extra, ref flange4Extra);
         GetFlangeDescriptions(form, flange1, flange1Extra, out location1, out type1, out size1, out material1, out rating1);
         GetFlangeDescriptions(form, flange2, flange2Extra, out location2, out type2, out size2, out material2, out rating2);
         GetFlangeDescriptions(form, flange3, flange3Extra, out location3, out type3, out size3, out material3, out rating3);
@@ -154,7 +154,7 @@ public static partial class ReportBuilder
                 // outlet 3.
                 for (int nozzleIndex = 0; nozzleIndex < 4; nozzleIndex++)
                 {
-                    NozzleInfo nozzle = output.Exchanger.Nozzles[nozzleIndex];
+                    NozzleInfo nozzle = output.Answer.Nozzles[nozzleIndex];
                     switch (nozzle.Flow)
                     {
                         case Common.NozzleFlow.HotInlet:
@@ -185,7 +185,7 @@ public static partial class ReportBuilder
                 }
                 // The first nozzle's spool flag alone decides whether all four codes get the
                 // suffix.
-                if (output.Exchanger.Nozzles[0].SpoolPieceAdded)
+                if (output.Answer.Nozzles[0].SpoolPieceAdded)
                 {
                     report.Section.AddValues(HeaderKey.Connection, new string[]
                     {
@@ -220,13 +220,13 @@ public static partial class ReportBuilder
     /// </summary>
     private static void GetFlangeDescriptions(FittingFilterForm form, FlangeDescription flange, FlangeDescription extraFlange, out string location, out string flangeType, out string size, out string material, out string rating)
     {
-        location = DescribeLocation(flange.Payload.Location);
+        location = FormatNozzleLocation(flange.Payload.Location);
         flangeType = flange.Payload.ConnectionCode.GetFlangeType().ToString();
         size = flange.Payload.NominalSize.nominalSize;
 
         if (extraFlange != null)
         {
-            location = location + StringTable.Get(46379) + DescribeLocation(extraFlange.Payload.Location);
+            location = location + StringTable.Get(46379) + FormatNozzleLocation(extraFlange.Payload.Location);
             if (extraFlange.Payload.ConnectionCode.GetFlangeType() != flange.Payload.ConnectionCode.GetFlangeType())
             {
                 flangeType = flangeType + StringTable.Get(46383);
@@ -254,17 +254,17 @@ public static partial class ReportBuilder
     private static void WritePressureLabels(Common.HeatExchangerSide side, MeasurementUserControl hotControl, MeasurementUserControl coldControl, string name, Measurements.PressureType pressureType, out string label, out string unit)
     {
         // Hot reads the hot control; any other side value falls through to the cold control.
-        if (side == Common.HeatExchangerSide.Hot)
+        if (side == Common.HeatExchangerSide.Side1)
         {
-            GetPressureLabels(hotControl, StringTable.Get(24497), pressureType, out label, out unit);
+            FormatPressure(hotControl, StringTable.Get(24497), pressureType, out label, out unit);
             return;
         }
-        GetPressureLabels(coldControl, StringTable.Get(24497), pressureType, out label, out unit);
+        FormatPressure(coldControl, StringTable.Get(24497), pressureType, out label, out unit);
     }
 
     private static void ReadPressureValue(Common.HeatExchangerSide side, MeasurementUserControl hotControl, MeasurementUserControl coldControl, Measurements.PressureType pressureType, out double value, out string unit)
     {
-        if (side == Common.HeatExchangerSide.Hot)
+        if (side == Common.HeatExchangerSide.Side1)
         {
             // The as-cast yields null when the selected measure is not a Pressure, and that null
             // is what ConvertPressure receives.
@@ -277,61 +277,61 @@ public static partial class ReportBuilder
     private static string GetPressureText(Common.HeatExchangerSide side, MeasurementUserControl hotControl, MeasurementUserControl coldControl, string name, Measurements.PressureType pressureType)
     {
         string text;
-        if (side == Common.HeatExchangerSide.Hot)
+        if (side == Common.HeatExchangerSide.Side1)
         {
-            GetPressureText(hotControl, StringTable.Get(24497), pressureType, out text);
+            FormatPressure(hotControl, StringTable.Get(24497), pressureType, out text);
         }
         else
         {
-            GetPressureText(coldControl, StringTable.Get(24497), pressureType, out text);
+            FormatPressure(coldControl, StringTable.Get(24497), pressureType, out text);
         }
         return text;
     }
 
     private static void ReadMeasurementLabels(Common.HeatExchangerSide side, MeasurementUserControl hotControl, MeasurementUserControl coldControl, string name, out string label, out string unit)
     {
-        if (side == Common.HeatExchangerSide.Hot)
+        if (side == Common.HeatExchangerSide.Side1)
         {
-            GetMeasurementLabels(hotControl, StringTable.Get(24497), out label, out unit);
+            FormatMeasurement(hotControl, StringTable.Get(24497), out label, out unit);
             return;
         }
-        GetMeasurementLabels(coldControl, StringTable.Get(24497), out label, out unit);
+        FormatMeasurement(coldControl, StringTable.Get(24497), out label, out unit);
     }
 
     private static void ReadMeasurementValue(Common.HeatExchangerSide side, MeasurementUserControl hotControl, MeasurementUserControl coldControl, out double value, out string unit)
     {
-        if (side == Common.HeatExchangerSide.Hot)
+        if (side == Common.HeatExchangerSide.Side1)
         {
-            ReadMeasurementValue(hotControl, out value, out unit);
+            ConvertToDisplayUnits(hotControl, out value, out unit);
             return;
         }
-        ReadMeasurementValue(coldControl, out value, out unit);
+        ConvertToDisplayUnits(coldControl, out value, out unit);
     }
 
     private static string GetMeasurementText(Common.HeatExchangerSide side, MeasurementUserControl hotControl, MeasurementUserControl coldControl, string name)
     {
         string text;
-        if (side == Common.HeatExchangerSide.Hot)
+        if (side == Common.HeatExchangerSide.Side1)
         {
-            GetMeasurementText(hotControl, StringTable.Get(24497), out text);
+            FormatValue(hotControl, StringTable.Get(24497), out text);
         }
         else
         {
-            GetMeasurementText(coldControl, StringTable.Get(24497), out text);
+            FormatValue(coldControl, StringTable.Get(24497), out text);
         }
         return text;
     }
 
     /// <summary>
-    /// Each branch returns its first label only when the run type matches and the active case is
-    /// that very case. Otherwise it returns the alternate label. forContinuous selects which pair
-    /// is checked.
+    /// Each branch returns its first label only when the run type matches (a continuous run is any
+    /// run that is not a batch) and the active case is that very case. Otherwise it returns the
+    /// alternate label. forContinuous selects which pair is checked.
     /// </summary>
     private static string GetRunTypeLabel(ExchangerModel model, bool forContinuous)
     {
         if (forContinuous)
         {
-            if (model.RunType == Common.RunType.Continuous && model.ActiveCase == model.ContinuousCase)
+            if (model.RunType != Common.RunType.Batch && model.ActiveCase == model.ContinuousCase)
             {
                 return Localizer.LocalizedText019;
             }

@@ -17,15 +17,15 @@ public static partial class ReportBuilder
 	public static bool IsPlateAcceptable(ModelOutput output, ExchangerModel model, Measurements.Pressure pressure)
 	{
 		double minPressure =
-			model.wkm[0].wpp.Convert(Measurements.Pressure.DatabaseUOMAbsolute);
+			model.wkm[0].DesignPressure.Convert(Measurements.Pressure.DatabaseUOMAbsolute);
 
 		double maxPressure =
-			model.wkm[1].wpp.Convert(Measurements.Pressure.DatabaseUOMAbsolute);
+			model.wkm[1].DesignPressure.Convert(Measurements.Pressure.DatabaseUOMAbsolute);
 		// Whichever of the two wpp values is higher in absolute units is kept, so the 150 bar
 		// limit below applies to the larger one.
 		Measurements.Pressure calccp =
 			minPressure > maxPressure ?
-			model.wkm[0].wpp : model.wkm[1].wpp;
+			model.wkm[0].DesignPressure : model.wkm[1].DesignPressure;
 		// Exactly 100 bar absolute still passes; only higher values reject.
 		double calcuate = pressure.Convert(Measurements.PressureType.BarAbsolute);
 		double limitPressure = 100;
@@ -37,7 +37,7 @@ public static partial class ReportBuilder
 		{
 			return false;
 		}
-		if (output.wek.vzy[model.wlr].wbg.Convert(
+		if (output.wek.vzy[model.wlr].InletTemperature.Convert(
 			Measurements.TemperatureType.Celsius) > 350)
 		{
 			return false;
@@ -75,7 +75,7 @@ public static partial class ReportBuilder
 		var minTempD = tempLimit[adapter.Shell.MatlCode.code];
 		// Rejects only when the wls temperature is below the shell minimum; exactly at the minimum
 		// passes.
-		if (output.wek.vzy[model.wls].wbg < minTempD)
+		if (output.wek.vzy[model.wls].InletTemperature < minTempD)
 		{
 			return false;
 		}
@@ -89,17 +89,17 @@ public static partial class ReportBuilder
 
 		section.AddValues(MessageSeverity.Info, new string[] { string.Concat(Localizer.LocalizedText270, StringTable.tne(35461)) });
 
-		if (!string.IsNullOrEmpty(n.wln.wtq))
+		if (!string.IsNullOrEmpty(n.wln.Remark))
 		{
-			report.Section.AddValues(MessageSeverity.Warning, new string[] { n.wln.wtq });
+			report.Section.AddValues(MessageSeverity.Warning, new string[] { n.wln.Remark });
 		}
 
 		if (dataSheet.wel is SuperchangerDesign)
 		{
 			SuperchangerDesign superchanger = (SuperchangerDesign)dataSheet.wel;
-			if (!string.IsNullOrEmpty(superchanger.Frame.wcv))
+			if (!string.IsNullOrEmpty(superchanger.Frame.FrameAssyFlag))
 			{
-				report.Section.AddValues(MessageSeverity.Error, new string[] { string.Format(StringTable.tne(47127), superchanger.Frame.wcv) });
+				report.Section.AddValues(MessageSeverity.Error, new string[] { string.Format(StringTable.tne(47127), superchanger.Frame.FrameAssyFlag) });
 			}
 		}
 	}

@@ -43,7 +43,7 @@ public static partial class ReportBuilder
         Bitmap img = new Bitmap(1775, (int) (1775.0 * scale));
         // MeasurementUnit is static renderer state, so it must be set before RenderSketch.
         // Otherwise the sketch uses whatever unit a previous render left behind.
-        SketchRenderer.MeasurementUnit = DefaultUnits.DefaultLength;
+        SketchRenderer.MeasurementUnit = ActiveUnitSystem.DefaultLength;
         using (Graphics graphics = Graphics.FromImage(img))
         {
             graphics.Clear(Color.White);
@@ -206,7 +206,7 @@ public static partial class ReportBuilder
     private static void ApplyStandardHeader(PlatecoilReport report)
     {
         report.LogoImage = (iTextSharp.text.Image) ConvertToJpeg(IxdeTec.Properties.Resources.ImageResource21);
-        report.HeaderImage = new iTextSharp.text.ImgWMF(IxdeTec.Properties.Resources.BinaryResource55);
+        report.HeaderImage = new iTextSharp.text.ImgWmf(IxdeTec.Properties.Resources.BinaryResource55);
         report.FontSize = 14;
         if (ReportHeaderStyle == HeaderFooterStyle.Dorterel)
         {
@@ -246,7 +246,7 @@ public static partial class ReportBuilder
         // These are static switches shared by every report, so they are reset here before any
         // image is rendered or any section is written.
         SketchRenderer.IsDrawingSuspended = false;
-        FlagHolder.Enabled = false;
+        FlagHolder.IncludeNozzleDetails = false;
         ReportStyles.IsCompactLayout = options.LayoutMode == ReportLayoutMode.Compact;
         OutputUnits = options.Units;
         PlatecoilReport report = new PlatecoilReport();
@@ -278,14 +278,14 @@ public static partial class ReportBuilder
         {
             if (!inputs.IsValid)
             {
-                report.SignatureBlock.Image = CreateLayoutSketchImage(inputs, costing, report.IsLandscape);
-                if (report.SignatureBlock.Image == null)
+                report.SignatureBlock.SignatureImage = CreateLayoutSketchImage(inputs, costing, report.IsLandscape);
+                if (report.SignatureBlock.SignatureImage == null)
                 {
                     report.Context = report.Context ^ DocumentContext.Drawings;
                 }
             }
-            report.StampBlock.Image = CreateModelImage(inputs, costing, report.IsLandscape);
-            report.SignatureBlock.Image = CreateLayoutSketchImage(inputs, costing, report.IsLandscape);
+            report.StampBlock.StampImage = CreateModelImage(inputs, costing, report.IsLandscape);
+            report.SignatureBlock.SignatureImage = CreateLayoutSketchImage(inputs, costing, report.IsLandscape);
         }
         // Job details and the company header are written regardless of which sections are enabled.
         WriteJobDetails(report, inputs, costing, customer);
@@ -376,14 +376,14 @@ public static partial class ReportBuilder
         // platecoils gives 625 and 2501 over 2 gives 1250, not 1251. A zero PlatecoilCount does
         // not throw here; the floating-point division yields Infinity or NaN, and that text goes
         // into the row.
-        double unitPrice = Math.Round(costing.Platecoil.TotalPrice / costing.PlatecoilCount);
+        double unitPrice = Math.Round(costing.Platecoil.Value / costing.PlatecoilCount);
         string unitPriceText = unitPrice.ToString();
         // Area is first fixed in square feet, then converted to the default area unit and
         // formatted with two decimals.
         Measurements.Area area = new Measurements.Area(AreaType.FootSqrd, costing.Area.Convert(AreaType.FootSqrd));
         string plateMatlCode = costing.PlateMatlCode.label;
-        string areaUnit = Measurements.Measurement<AreaType, Measurements.Area>.ToString(DefaultUnits.DefaultArea);
-        string areaText = NumberFormat2.FormatNumber(area.Convert(DefaultUnits.DefaultArea), 2);
+        string areaUnit = Measurements.Measurement<AreaType, Measurements.Area>.ToString(ActiveUnitSystem.DefaultArea);
+        string areaText = NumberFormat2.FormatNumber(area.Convert(ActiveUnitSystem.DefaultArea), 2);
         string part = "";
         // Only these six exact millimetre values get a gauge label. Any other thickness leaves
         // part empty, so the material row shows just the separator and the material code.
@@ -411,15 +411,15 @@ public static partial class ReportBuilder
         {
             part = StringTable.GetString(47360);
         }
-        report.PricingBlock.LocationBit = inputs.ProductionLocation.productionLocationBit;
-        report.PricingBlock.AddPricingRow(new string[] { StringTable.GetString(47367), areaText + StringTable.GetString(2013) + areaUnit });
-        report.PricingBlock.AddPricingRow(new string[] { StringTable.GetString(47388), part + StringTable.GetString(47400) + plateMatlCode });
+        report.PricingBlock.Quantity = inputs.ProductionLocation.productionLocationBit;
+        report.PricingBlock.AddLine(new string[] { StringTable.GetString(47367), areaText + StringTable.GetString(2013) + areaUnit });
+        report.PricingBlock.AddLine(new string[] { StringTable.GetString(47388), part + StringTable.GetString(47400) + plateMatlCode });
         if (inputs.IsDoublePipe)
         {
             // For double-pipe units the item description becomes a prefix plus the result
             // description, with one phrase removed and the text trimmed. Other units keep
             // costing.Results.ToString().
-            description = StringTable.GetString(47404) + costing.Results.Description.Replace(StringTable.GetString(47421), string.Empty).Trim();
+            description = StringTable.GetString(47404) + costing.Results.Message.Replace(StringTable.GetString(47421), string.Empty).Trim();
             report.PricingBlock.AddPricingRow(OutputReportWriter.Data.PricingRow.HeatExchangerPricing, new string[] { StringTable.GetString(47438) + currency + StringTable.GetString(24365) });
         }
         else
@@ -431,7 +431,7 @@ public static partial class ReportBuilder
         string address1 = null;
         string address2 = null;
         string address3 = null;
-        IxdeTec.Data.Company company = IxdeTec.Data.Company.Companies[CompanyIndex.Manufacturer];
+        IxdeTec.Data.Company company = IxdeTec.Data.Company.Companies[CompanyId.UserCompany];
         if (!string.IsNullOrEmpty(company.address1))
         {
             address1 = company.address1;
@@ -446,18 +446,18 @@ public static partial class ReportBuilder
         }
         // The company name is always added, even when it is empty. The other lines are added only
         // when they are non-empty.
-        report.PricingBlock.AddressLines.Add(company.companyName);
+        report.PricingBlock.Notes.Add(company.companyName);
         if (!string.IsNullOrEmpty(address1))
         {
-            report.PricingBlock.AddressLines.Add(address1);
+            report.PricingBlock.Notes.Add(address1);
         }
         if (!string.IsNullOrEmpty(address2))
         {
-            report.PricingBlock.AddressLines.Add(address2);
+            report.PricingBlock.Notes.Add(address2);
         }
         if (!string.IsNullOrEmpty(address3))
         {
-            report.PricingBlock.AddressLines.Add(address3);
+            report.PricingBlock.Notes.Add(address3);
         }
         // Separators are inserted only between parts that are present. City, state and postal code
         // give "city, sep, state, sep, postal code", while a postal code alone gives just the
@@ -477,24 +477,24 @@ public static partial class ReportBuilder
         }
         if (cityLine.Length > 0)
         {
-            report.PricingBlock.AddressLines.Add(cityLine);
+            report.PricingBlock.Notes.Add(cityLine);
         }
         if (!string.IsNullOrEmpty(company.country))
         {
-            report.PricingBlock.AddressLines.Add(company.country);
+            report.PricingBlock.Notes.Add(company.country);
         }
         if (!string.IsNullOrEmpty(company.phone))
         {
-            report.PricingBlock.AddressLines.Add(company.phone);
+            report.PricingBlock.Notes.Add(company.phone);
         }
         if (!string.IsNullOrEmpty(company.fax))
         {
             // Only the fax line gets a suffix appended.
-            report.PricingBlock.AddressLines.Add(company.fax + StringTable.GetString(46091));
+            report.PricingBlock.Notes.Add(company.fax + StringTable.GetString(46091));
         }
         if (!string.IsNullOrEmpty(company.email))
         {
-            report.PricingBlock.AddressLines.Add(company.email);
+            report.PricingBlock.Notes.Add(company.email);
         }
     }
 
@@ -518,11 +518,11 @@ public static partial class ReportBuilder
             // gives 47, while other configurations keep 50. All lengths are in the default length
             // unit.
             sketch = new LayoutSketch(
-                inputs.ShellThickness.Convert(DefaultUnits.DefaultLength),
-                inputs.TubeWallThickness.Convert(DefaultUnits.DefaultLength),
-                inputs.FinHeight.Convert(DefaultUnits.DefaultLength) - (inputs.NozzleConfiguration == AreaCategory.Inset ? inputs.TubeWallThickness.Convert(DefaultUnits.DefaultLength) : 0.0),
-                costing.Height.Convert(DefaultUnits.DefaultLength),
-                costing.Width.Convert(DefaultUnits.DefaultLength),
+                inputs.ShellThickness.Convert(ActiveUnitSystem.DefaultLength),
+                inputs.TubeWallThickness.Convert(ActiveUnitSystem.DefaultLength),
+                inputs.FinHeight.Convert(ActiveUnitSystem.DefaultLength) - (inputs.NozzleConfiguration == AreaCategory.Inset ? inputs.TubeWallThickness.Convert(ActiveUnitSystem.DefaultLength) : 0.0),
+                costing.Height.Convert(ActiveUnitSystem.DefaultLength),
+                costing.Width.Convert(ActiveUnitSystem.DefaultLength),
                 costing.PlatecoilCount,
                 Tank.IsClosedShape(inputs.NozzleConfiguration),
                 inputs.IsLocked,
@@ -530,7 +530,7 @@ public static partial class ReportBuilder
         }
         double scale = landscape ? 0.72 : 0.65;
         Bitmap img = new Bitmap(1775, (int) (1775.0 * scale));
-        SketchRenderer.MeasurementUnit = DefaultUnits.DefaultLength;
+        SketchRenderer.MeasurementUnit = ActiveUnitSystem.DefaultLength;
         using (Graphics graphics = Graphics.FromImage(img))
         {
             graphics.Clear(Color.White);
@@ -559,7 +559,7 @@ public static partial class ReportBuilder
         SketchRenderer sketch = new ModelImageSketch(inputs.ThermalResults.PlateDesign, inputs.IsDoublePipe, inputs.ProductionLocation);
         double scale = landscape ? 0.72 : 0.65;
         Bitmap img = new Bitmap(1775, (int) (1775.0 * scale));
-        SketchRenderer.MeasurementUnit = DefaultUnits.DefaultLength;
+        SketchRenderer.MeasurementUnit = ActiveUnitSystem.DefaultLength;
         using (Graphics graphics = Graphics.FromImage(img))
         {
             graphics.Clear(Color.White);

@@ -108,10 +108,10 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm {
 					if (document.wkm[document.wlr].wpl.IsFluidHackSteam) {
 						hotDropCell.Text = string.Format(StringTable.tne(24417), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops));
 					} else {
-						hotDropCell.Text = NumberFormat2.FormatNumber(output.wek.vzy[document.wlr].wbu.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops));
+						hotDropCell.Text = NumberFormat2.FormatNumber(output.wek.vzy[document.wlr].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops));
 					}
 					coldDropCell = item.SubItems[column++];
-					coldDropCell.Text = NumberFormat2.FormatNumber(output.wek.vzy[document.wls].wbu.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops));
+					coldDropCell.Text = NumberFormat2.FormatNumber(output.wek.vzy[document.wls].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops));
 					if (!output.wei.woc) {
 						hotValuesCell = item.SubItems[column++];
 						textId = -34705;
@@ -127,14 +127,14 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm {
 					if (!output.wei.woc) {
 						if (output.wej.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.Maxchanger) {
 							hotChannelCell = item.SubItems[column++];
-							hotChannelCell.Text = string.Format(StringTable.tne(24433), new object[] { output.wek.vzy[document.wlr].wbz[0], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][0], output.wek.vzy[document.wlr].wbz[1], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][1] });
+							hotChannelCell.Text = string.Format(StringTable.tne(24433), new object[] { output.wek.vzy[document.wlr].ChannelConstants[0], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][0], output.wek.vzy[document.wlr].ChannelConstants[1], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][1] });
 							coldChannelCell = item.SubItems[column++];
-							coldChannelCell.Text = string.Format(StringTable.tne(24433), new object[] { output.wek.vzy[document.wls].wbz[0], output.wek.ChnlCombination.ChnlConstantNames[document.wls][0], output.wek.vzy[document.wls].wbz[1], output.wek.ChnlCombination.ChnlConstantNames[document.wls][1] });
+							coldChannelCell.Text = string.Format(StringTable.tne(24433), new object[] { output.wek.vzy[document.wls].ChannelConstants[0], output.wek.ChnlCombination.ChnlConstantNames[document.wls][0], output.wek.vzy[document.wls].ChannelConstants[1], output.wek.ChnlCombination.ChnlConstantNames[document.wls][1] });
 						} else {
 							hotChannelCell = item.SubItems[column++];
-							hotChannelCell.Text = string.Format(StringTable.tne(24449), new object[] { output.wek.vzy[document.wlr].wbz[0], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][0], output.wek.vzy[document.wlr].wbz[1], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][1] });
+							hotChannelCell.Text = string.Format(StringTable.tne(24449), new object[] { output.wek.vzy[document.wlr].ChannelConstants[0], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][0], output.wek.vzy[document.wlr].ChannelConstants[1], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][1] });
 							coldChannelCell = item.SubItems[column++];
-							coldChannelCell.Text = string.Format(StringTable.tne(24449), new object[] { output.wek.vzy[document.wls].wbz[0], output.wek.ChnlCombination.ChnlConstantNames[document.wls][0], output.wek.vzy[document.wls].wbz[1], output.wek.ChnlCombination.ChnlConstantNames[document.wls][1] });
+							coldChannelCell.Text = string.Format(StringTable.tne(24449), new object[] { output.wek.vzy[document.wls].ChannelConstants[0], output.wek.ChnlCombination.ChnlConstantNames[document.wls][0], output.wek.vzy[document.wls].ChannelConstants[1], output.wek.ChnlCombination.ChnlConstantNames[document.wls][1] });
 						}
 					}
 					percentCell = item.SubItems[column++];
@@ -173,25 +173,25 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm {
 				if (output.wei.wkm[document.wlr].wpl.IsFluidHackSteam) {
 					hotDropCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24417), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops)));
 				} else {
-					hotDropCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.wek.vzy[document.wlr].wbu.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops)));
+					hotDropCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.wek.vzy[document.wlr].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops)));
 				}
 				hotValuesCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24425), output.wek.vzy[document.wlr].wca[0], output.wek.vzy[document.wlr].wca[1]));
 				if (!output.wei.woc) {
 					if (output.wej.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.Maxchanger) {
-						hotChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24433), new object[] { output.wek.vzy[document.wlr].wbz[0], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][0], output.wek.vzy[document.wlr].wbz[1], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][1] }));
+						hotChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24433), new object[] { output.wek.vzy[document.wlr].ChannelConstants[0], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][0], output.wek.vzy[document.wlr].ChannelConstants[1], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][1] }));
 					} else {
-						hotChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24449), new object[] { output.wek.vzy[document.wlr].wbz[0], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][0], output.wek.vzy[document.wlr].wbz[1], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][1] }));
+						hotChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24449), new object[] { output.wek.vzy[document.wlr].ChannelConstants[0], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][0], output.wek.vzy[document.wlr].ChannelConstants[1], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][1] }));
 					}
 				}
-				coldDropCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.wek.vzy[document.wls].wbu.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops)));
+				coldDropCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.wek.vzy[document.wls].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops)));
 				textId = -25313;
 				textId += 49738;
 				coldValuesCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(textId), output.wek.vzy[document.wls].wca[0], output.wek.vzy[document.wls].wca[1]));
 				if (!output.wei.woc) {
 					if (output.wej.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.Maxchanger) {
-						coldChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24433), new object[] { output.wek.vzy[document.wls].wbz[0], output.wek.ChnlCombination.ChnlConstantNames[document.wls][0], output.wek.vzy[document.wls].wbz[1], output.wek.ChnlCombination.ChnlConstantNames[document.wls][1] }));
+						coldChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24433), new object[] { output.wek.vzy[document.wls].ChannelConstants[0], output.wek.ChnlCombination.ChnlConstantNames[document.wls][0], output.wek.vzy[document.wls].ChannelConstants[1], output.wek.ChnlCombination.ChnlConstantNames[document.wls][1] }));
 					} else {
-						coldChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24449), new object[] { output.wek.vzy[document.wls].wbz[0], output.wek.ChnlCombination.ChnlConstantNames[document.wls][0], output.wek.vzy[document.wls].wbz[1], output.wek.ChnlCombination.ChnlConstantNames[document.wls][1] }));
+						coldChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24449), new object[] { output.wek.vzy[document.wls].ChannelConstants[0], output.wek.ChnlCombination.ChnlConstantNames[document.wls][0], output.wek.vzy[document.wls].ChannelConstants[1], output.wek.ChnlCombination.ChnlConstantNames[document.wls][1] }));
 					}
 				}
 				percentCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.wek.vzu, System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.PercentDecimalDigits, System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.PercentSymbol));

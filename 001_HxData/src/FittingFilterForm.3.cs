@@ -39,13 +39,13 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
             // The inlet display unit is the inlet's own entered unit, falling back to the outlet's
             // unit. This way, if only one temperature was entered, both are shown in that same
             // unit.
-            if (!document.Channels[0].TemperatureInlet.IsValueOpen)
+            if (!document.SideInputs[0].Inlet.IsValueOpen)
             {
-                TempTypeChan0 = document.Channels[0].TemperatureInlet.MeasurementUOM;
+                TempTypeChan0 = document.SideInputs[0].Inlet.MeasurementUOM;
             }
-            else if (!document.Channels[0].TemperatureOutlet.IsValueOpen)
+            else if (!document.SideInputs[0].Outlet.IsValueOpen)
             {
-                TempTypeChan0 = document.Channels[0].TemperatureOutlet.MeasurementUOM;
+                TempTypeChan0 = document.SideInputs[0].Outlet.MeasurementUOM;
             }
             else
             {
@@ -54,13 +54,13 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
             TemperatureType TempTypeChan1;
             // This mirrors the inlet rule: the outlet's own unit first, then the inlet's, then the
             // default.
-            if (!document.Channels[0].TemperatureOutlet.IsValueOpen)
+            if (!document.SideInputs[0].Outlet.IsValueOpen)
             {
-                TempTypeChan1 = document.Channels[0].TemperatureOutlet.MeasurementUOM;
+                TempTypeChan1 = document.SideInputs[0].Outlet.MeasurementUOM;
             }
-            else if (!document.Channels[0].TemperatureInlet.IsValueOpen)
+            else if (!document.SideInputs[0].Inlet.IsValueOpen)
             {
-                TempTypeChan1 = document.Channels[0].TemperatureInlet.MeasurementUOM;
+                TempTypeChan1 = document.SideInputs[0].Inlet.MeasurementUOM;
             }
             else
             {
@@ -69,26 +69,26 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
             // The volume flow unit falls back to the other channel's unit, so both streams read in
             // the same unit when only one flow was entered. Mass flow follows the same rule below.
             VolumeFlowType VFlowTypeChan0;
-            if (document.Channels[0].FlowSpecified && !document.Channels[0].Flow.IsValueOpen)
+            if (document.SideInputs[0].VolumeFlowUserSpecified && !document.SideInputs[0].VolumeFlow.IsValueOpen)
             {
-                VFlowTypeChan0 = document.Channels[0].Flow.MeasurementUOM;
+                VFlowTypeChan0 = document.SideInputs[0].VolumeFlow.MeasurementUOM;
             }
-            else if (document.Channels[1].FlowSpecified && !document.Channels[1].Flow.IsValueOpen)
+            else if (document.SideInputs[1].VolumeFlowUserSpecified && !document.SideInputs[1].VolumeFlow.IsValueOpen)
             {
-                VFlowTypeChan0 = document.Channels[1].Flow.MeasurementUOM;
+                VFlowTypeChan0 = document.SideInputs[1].VolumeFlow.MeasurementUOM;
             }
             else
             {
                 VFlowTypeChan0 = unitSystem.DefaultVolumeFlow;
             }
             MassFlowType MFlowTypeChan0;
-            if (document.Channels[0].FlowMassKnown && !document.Channels[0].FlowMass.IsValueOpen)
+            if (document.SideInputs[0].MassFlowUserSpecified && !document.SideInputs[0].MassFlow.IsValueOpen)
             {
-                MFlowTypeChan0 = document.Channels[0].FlowMass.MeasurementUOM;
+                MFlowTypeChan0 = document.SideInputs[0].MassFlow.MeasurementUOM;
             }
-            else if (document.Channels[1].FlowMassKnown && !document.Channels[1].FlowMass.IsValueOpen)
+            else if (document.SideInputs[1].MassFlowUserSpecified && !document.SideInputs[1].MassFlow.IsValueOpen)
             {
-                MFlowTypeChan0 = document.Channels[1].FlowMass.MeasurementUOM;
+                MFlowTypeChan0 = document.SideInputs[1].MassFlow.MeasurementUOM;
             }
             else
             {
@@ -96,39 +96,39 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
             }
 
             // Update Measurements
-            if (document.Channels[0].TemperatureInletSpecified)
+            if (document.SideInputs[0].InletUserSpecified)
             {
                 // Channel 0 inlet temperature goes to outletTempControl. The user's entry is used
                 // if given, otherwise the calculated value if the model has one.
-                outletTempControl.Value = System.Math.Round(document.Channels[0].TemperatureInlet.Convert(TempTypeChan0), 2);
+                outletTempControl.Value = System.Math.Round(document.SideInputs[0].Inlet.Convert(TempTypeChan0), 2);
             }
-            else if (!EditHxModel.TTQ.ChannelData[0].TemperatureInlet.IsValueOpen)
+            else if (!EditHxModel.Run.Streams[0].InletTemperature.IsValueOpen)
             {
-                outletTempControl.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[0].TemperatureInlet.Convert(TempTypeChan0), 2);
+                outletTempControl.Value = System.Math.Round(EditHxModel.Run.Streams[0].InletTemperature.Convert(TempTypeChan0), 2);
             }
             outletTempControl.SelectedTemperatureType = TempTypeChan0;
             // In a back-calculation, the outlet temperature is a result, so the calculated value
             // is shown even when the document holds one.
-            if (document.Channels[0].TemperatureOutletSpecified && document.RunType != Common.RunType.BackCalculation)
+            if (document.SideInputs[0].OutletUserSpecified && document.RunType != Common.RunType.BackCalculation)
             {
-                inletTempControl.Value = System.Math.Round(document.Channels[0].TemperatureOutlet.Convert(TempTypeChan1), 2);
+                inletTempControl.Value = System.Math.Round(document.SideInputs[0].Outlet.Convert(TempTypeChan1), 2);
             }
-            else if (!EditHxModel.TTQ.ChannelData[0].TemperatureOutlet.IsValueOpen)
+            else if (!EditHxModel.Run.Streams[0].OutletTemperature.IsValueOpen)
             {
-                inletTempControl.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[0].TemperatureOutlet.Convert(TempTypeChan1), 2);
+                inletTempControl.Value = System.Math.Round(EditHxModel.Run.Streams[0].OutletTemperature.Convert(TempTypeChan1), 2);
             }
             inletTempControl.SelectedTemperatureType = TempTypeChan1;
-            if (document.Channels[0].FlowSpecified)
+            if (document.SideInputs[0].VolumeFlowUserSpecified)
             {
-                tubeVolumeFlowControl.Value = System.Math.Round(document.Channels[0].Flow.Convert(VFlowTypeChan0), 2);
+                tubeVolumeFlowControl.Value = System.Math.Round(document.SideInputs[0].VolumeFlow.Convert(VFlowTypeChan0), 2);
                 // The feed control shows the per-channel share. The total flow is divided by the
                 // channel count before rounding, so 12 m³/h over 4 channels shows 3.
-                feedVolumeFlowControl.Value = System.Math.Round(document.Channels[0].Flow.Convert(VFlowTypeChan0) / EditHxModel.TTQ.ChannelCount, 2);
+                feedVolumeFlowControl.Value = System.Math.Round(document.SideInputs[0].VolumeFlow.Convert(VFlowTypeChan0) / EditHxModel.Run.Plates, 2);
             }
-            else if (!EditHxModel.TTQ.ChannelData[0].Flow.IsValueOpen)
+            else if (!EditHxModel.Run.Streams[0].VolumeFlow.IsValueOpen)
             {
-                tubeVolumeFlowControl.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[0].Flow.Convert(VFlowTypeChan0), 2);
-                feedVolumeFlowControl.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[0].Flow.Convert(VFlowTypeChan0) / EditHxModel.TTQ.ChannelCount, 2);
+                tubeVolumeFlowControl.Value = System.Math.Round(EditHxModel.Run.Streams[0].VolumeFlow.Convert(VFlowTypeChan0), 2);
+                feedVolumeFlowControl.Value = System.Math.Round(EditHxModel.Run.Streams[0].VolumeFlow.Convert(VFlowTypeChan0) / EditHxModel.Run.Plates, 2);
             }
             else
             {
@@ -139,70 +139,70 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
             }
             tubeVolumeFlowControl.SelectedVolumeFlowType = VFlowTypeChan0;
             feedVolumeFlowControl.SelectedVolumeFlowType = VFlowTypeChan0;
-            if (document.Channels[0].FlowMassKnown)
+            if (document.SideInputs[0].MassFlowUserSpecified)
             {
-                tubeMassFlowControl.Value = System.Math.Round(document.Channels[0].FlowMass.Convert(MFlowTypeChan0), 2);
-                feedMassFlowControl.Value = System.Math.Round(document.Channels[0].FlowMass.Convert(MFlowTypeChan0) / EditHxModel.TTQ.ChannelCount, 2);
+                tubeMassFlowControl.Value = System.Math.Round(document.SideInputs[0].MassFlow.Convert(MFlowTypeChan0), 2);
+                feedMassFlowControl.Value = System.Math.Round(document.SideInputs[0].MassFlow.Convert(MFlowTypeChan0) / EditHxModel.Run.Plates, 2);
             }
-            else if (!EditHxModel.TTQ.ChannelData[0].QMass.IsValueOpen)
+            else if (!EditHxModel.Run.Streams[0].MassFlow.IsValueOpen)
             {
-                tubeMassFlowControl.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[0].QMass.Convert(MFlowTypeChan0), 2);
-                feedMassFlowControl.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[0].QMass.Convert(MFlowTypeChan0) / EditHxModel.TTQ.ChannelCount, 2);
+                tubeMassFlowControl.Value = System.Math.Round(EditHxModel.Run.Streams[0].MassFlow.Convert(MFlowTypeChan0), 2);
+                feedMassFlowControl.Value = System.Math.Round(EditHxModel.Run.Streams[0].MassFlow.Convert(MFlowTypeChan0) / EditHxModel.Run.Plates, 2);
             }
             tubeMassFlowControl.SelectedMassFlowType = MFlowTypeChan0;
             feedMassFlowControl.SelectedMassFlowType = MFlowTypeChan0;
-            shellPressureControl.Value = EditHxModel.TTQ.ChannelData[0].PressureIn.Convert(document.Channels[0].PressureInlet.MeasurementUOM);//the pressure drops specified by the user should be displayed exactly as entered,even though it goes against the rounding rule.
-            shellPressureControl.SelectedPressureType = document.Channels[0].PressureInlet.MeasurementUOM;
+            shellPressureControl.Value = EditHxModel.Run.Streams[0].PressureDrop.Convert(document.SideInputs[0].MaxPressureDrop.MeasurementUOM);//the pressure drops specified by the user should be displayed exactly as entered,even though it goes against the rounding rule.
+            shellPressureControl.SelectedPressureType = document.SideInputs[0].MaxPressureDrop.MeasurementUOM;
             // outletPressureControl shows the channel 0 maximum shear in the default shear-stress
             // unit, not a pressure.
-            outletPressureControl.Value = EditHxModel.TTQ.ChannelData[0].MaxShear.Convert(Units.DefaultShearStress);
+            outletPressureControl.Value = EditHxModel.Run.Streams[0].ShearStress.Convert(Units.DefaultShearStress);
             outletPressureControl.SelectedPressureType = Units.DefaultShearStress;
 
             // The same unit-selection rules repeat for channel 1, reusing the channel 0 variables.
             // For flows, channel 1's own unit now comes first and channel 0's is the fallback.
-            if (!document.Channels[1].TemperatureInlet.IsValueOpen)
+            if (!document.SideInputs[1].Inlet.IsValueOpen)
             {
-                TempTypeChan0 = document.Channels[1].TemperatureInlet.MeasurementUOM;
+                TempTypeChan0 = document.SideInputs[1].Inlet.MeasurementUOM;
             }
-            else if (!document.Channels[1].TemperatureOutlet.IsValueOpen)
+            else if (!document.SideInputs[1].Outlet.IsValueOpen)
             {
-                TempTypeChan0 = document.Channels[1].TemperatureOutlet.MeasurementUOM;
+                TempTypeChan0 = document.SideInputs[1].Outlet.MeasurementUOM;
             }
             else
             {
                 TempTypeChan0 = Units.DefaultTemperature;
             }
-            if (!document.Channels[1].TemperatureOutlet.IsValueOpen)
+            if (!document.SideInputs[1].Outlet.IsValueOpen)
             {
-                TempTypeChan1 = document.Channels[1].TemperatureOutlet.MeasurementUOM;
+                TempTypeChan1 = document.SideInputs[1].Outlet.MeasurementUOM;
             }
-            else if (!document.Channels[1].TemperatureInlet.IsValueOpen)
+            else if (!document.SideInputs[1].Inlet.IsValueOpen)
             {
-                TempTypeChan1 = document.Channels[1].TemperatureInlet.MeasurementUOM;
+                TempTypeChan1 = document.SideInputs[1].Inlet.MeasurementUOM;
             }
             else
             {
                 TempTypeChan1 = Units.DefaultTemperature;
             }
-            if (document.Channels[1].FlowSpecified && !document.Channels[1].Flow.IsValueOpen)
+            if (document.SideInputs[1].VolumeFlowUserSpecified && !document.SideInputs[1].VolumeFlow.IsValueOpen)
             {
-                VFlowTypeChan0 = document.Channels[1].Flow.MeasurementUOM;
+                VFlowTypeChan0 = document.SideInputs[1].VolumeFlow.MeasurementUOM;
             }
-            else if (document.Channels[0].FlowSpecified && !document.Channels[0].Flow.IsValueOpen)
+            else if (document.SideInputs[0].VolumeFlowUserSpecified && !document.SideInputs[0].VolumeFlow.IsValueOpen)
             {
-                VFlowTypeChan0 = document.Channels[0].Flow.MeasurementUOM;
+                VFlowTypeChan0 = document.SideInputs[0].VolumeFlow.MeasurementUOM;
             }
             else
             {
                 VFlowTypeChan0 = unitSystem.DefaultVolumeFlow;
             }
-            if (document.Channels[1].FlowMassKnown && !document.Channels[1].FlowMass.IsValueOpen)
+            if (document.SideInputs[1].MassFlowUserSpecified && !document.SideInputs[1].MassFlow.IsValueOpen)
             {
-                MFlowTypeChan0 = document.Channels[1].FlowMass.MeasurementUOM;
+                MFlowTypeChan0 = document.SideInputs[1].MassFlow.MeasurementUOM;
             }
-            else if (document.Channels[0].FlowMassKnown && !document.Channels[0].FlowMass.IsValueOpen)
+            else if (document.SideInputs[0].MassFlowUserSpecified && !document.SideInputs[0].MassFlow.IsValueOpen)
             {
-                MFlowTypeChan0 = document.Channels[0].FlowMass.MeasurementUOM;
+                MFlowTypeChan0 = document.SideInputs[0].MassFlow.MeasurementUOM;
             }
             else
             {
@@ -210,35 +210,35 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
             }
 
             // Update Measurements
-            if (document.Channels[1].TemperatureInletSpecified)
+            if (document.SideInputs[1].InletUserSpecified)
             {
-                shellTempControl.Value = System.Math.Round(document.Channels[1].TemperatureInlet.Convert(TempTypeChan0), 2);
+                shellTempControl.Value = System.Math.Round(document.SideInputs[1].Inlet.Convert(TempTypeChan0), 2);
             }
-            else if (!EditHxModel.TTQ.ChannelData[1].TemperatureInlet.IsValueOpen)
+            else if (!EditHxModel.Run.Streams[1].InletTemperature.IsValueOpen)
             {
-                shellTempControl.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[1].TemperatureInlet.Convert(TempTypeChan0), 2);
+                shellTempControl.Value = System.Math.Round(EditHxModel.Run.Streams[1].InletTemperature.Convert(TempTypeChan0), 2);
             }
             shellTempControl.SelectedTemperatureType = TempTypeChan0;
             // As for channel 0, a back-calculation shows the calculated outlet temperature instead
             // of the entered one.
-            if (document.Channels[1].TemperatureOutletSpecified && document.RunType != Common.RunType.BackCalculation)
+            if (document.SideInputs[1].OutletUserSpecified && document.RunType != Common.RunType.BackCalculation)
             {
-                tubeTempControl.Value = System.Math.Round(document.Channels[1].TemperatureOutlet.Convert(TempTypeChan1), 2);
+                tubeTempControl.Value = System.Math.Round(document.SideInputs[1].Outlet.Convert(TempTypeChan1), 2);
             }
-            else if (!EditHxModel.TTQ.ChannelData[1].TemperatureOutlet.IsValueOpen)
+            else if (!EditHxModel.Run.Streams[1].OutletTemperature.IsValueOpen)
             {
-                tubeTempControl.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[1].TemperatureOutlet.Convert(TempTypeChan1), 2);
+                tubeTempControl.Value = System.Math.Round(EditHxModel.Run.Streams[1].OutletTemperature.Convert(TempTypeChan1), 2);
             }
             tubeTempControl.SelectedTemperatureType = TempTypeChan1;
-            if (document.Channels[1].FlowSpecified)
+            if (document.SideInputs[1].VolumeFlowUserSpecified)
             {
-                shellVolumeFlowControl.Value = System.Math.Round(document.Channels[1].Flow.Convert(VFlowTypeChan0), 2);
-                productVolumeFlowControl.Value = System.Math.Round(document.Channels[1].Flow.Convert(VFlowTypeChan0) / EditHxModel.TTQ.ChannelCount, 2);
+                shellVolumeFlowControl.Value = System.Math.Round(document.SideInputs[1].VolumeFlow.Convert(VFlowTypeChan0), 2);
+                productVolumeFlowControl.Value = System.Math.Round(document.SideInputs[1].VolumeFlow.Convert(VFlowTypeChan0) / EditHxModel.Run.Plates, 2);
             }
-            else if (!EditHxModel.TTQ.ChannelData[1].Flow.IsValueOpen)
+            else if (!EditHxModel.Run.Streams[1].VolumeFlow.IsValueOpen)
             {
-                shellVolumeFlowControl.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[1].Flow.Convert(VFlowTypeChan0), 2);
-                productVolumeFlowControl.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[1].Flow.Convert(VFlowTypeChan0) / EditHxModel.TTQ.ChannelCount, 2);
+                shellVolumeFlowControl.Value = System.Math.Round(EditHxModel.Run.Streams[1].VolumeFlow.Convert(VFlowTypeChan0), 2);
+                productVolumeFlowControl.Value = System.Math.Round(EditHxModel.Run.Streams[1].VolumeFlow.Convert(VFlowTypeChan0) / EditHxModel.Run.Plates, 2);
             }
             else
             {
@@ -246,44 +246,44 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
             }
             shellVolumeFlowControl.SelectedVolumeFlowType = VFlowTypeChan0;
             productVolumeFlowControl.SelectedVolumeFlowType = VFlowTypeChan0;
-            if (document.Channels[1].FlowMassKnown)
+            if (document.SideInputs[1].MassFlowUserSpecified)
             {
-                shellMassFlowControl.Value = System.Math.Round(document.Channels[1].FlowMass.Convert(MFlowTypeChan0), 2);
-                productMassFlowControl.Value = System.Math.Round(document.Channels[1].FlowMass.Convert(MFlowTypeChan0) / EditHxModel.TTQ.ChannelCount, 2);
+                shellMassFlowControl.Value = System.Math.Round(document.SideInputs[1].MassFlow.Convert(MFlowTypeChan0), 2);
+                productMassFlowControl.Value = System.Math.Round(document.SideInputs[1].MassFlow.Convert(MFlowTypeChan0) / EditHxModel.Run.Plates, 2);
             }
-            else if (!EditHxModel.TTQ.ChannelData[1].QMass.IsValueOpen)
+            else if (!EditHxModel.Run.Streams[1].MassFlow.IsValueOpen)
             {
-                shellMassFlowControl.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[1].QMass.Convert(MFlowTypeChan0), 2);
-                productMassFlowControl.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[1].QMass.Convert(MFlowTypeChan0) / EditHxModel.TTQ.ChannelCount, 2);
+                shellMassFlowControl.Value = System.Math.Round(EditHxModel.Run.Streams[1].MassFlow.Convert(MFlowTypeChan0), 2);
+                productMassFlowControl.Value = System.Math.Round(EditHxModel.Run.Streams[1].MassFlow.Convert(MFlowTypeChan0) / EditHxModel.Run.Plates, 2);
             }
             shellMassFlowControl.SelectedMassFlowType = MFlowTypeChan0;
             productMassFlowControl.SelectedMassFlowType = MFlowTypeChan0;
             //The pressure drops specified by the user should be displayed exactly as entered,even though it goes against the rounding rule.
-            tubePressureControl.Value = EditHxModel.TTQ.ChannelData[1].PressureIn.Convert(document.Channels[1].PressureInlet.MeasurementUOM);
-            tubePressureControl.SelectedPressureType = document.Channels[1].PressureInlet.MeasurementUOM;
-            inletPressureControl.Value = EditHxModel.TTQ.ChannelData[1].MaxShear.Convert(Units.DefaultShearStress);
+            tubePressureControl.Value = EditHxModel.Run.Streams[1].PressureDrop.Convert(document.SideInputs[1].MaxPressureDrop.MeasurementUOM);
+            tubePressureControl.SelectedPressureType = document.SideInputs[1].MaxPressureDrop.MeasurementUOM;
+            inletPressureControl.Value = EditHxModel.Run.Streams[1].ShearStress.Convert(Units.DefaultShearStress);
             inletPressureControl.SelectedPressureType = Units.DefaultShearStress;
 
             // The thermal results are shown here and again further down on the heat transfer tab.
             // Both sets of controls are filled whichever tabs remain.
-            nozzleHeatUnitControl.Value = System.Math.Round(EditHxModel.TTQ.Energy.Convert(unitSystem.DefaultHeatUnit), 2);
+            nozzleHeatUnitControl.Value = System.Math.Round(EditHxModel.Run.HeatLoad.Convert(unitSystem.DefaultHeatUnit), 2);
             nozzleHeatUnitControl.SelectedHeatUnitType = unitSystem.DefaultHeatUnit;
-            nozzleAreaControl.Value = System.Math.Round(EditHxModel.TTQ.EffArea.Convert(unitSystem.DefaultArea), 2);
+            nozzleAreaControl.Value = System.Math.Round(EditHxModel.Run.Area.Convert(unitSystem.DefaultArea), 2);
             nozzleAreaControl.SelectedAreaType = unitSystem.DefaultArea;
-            nozzleHeatControlB.Value = System.Math.Round(EditHxModel.TTQ.GlobalHeatCoef.Convert(unitSystem.DefaultHeatCoefficient), 2);
+            nozzleHeatControlB.Value = System.Math.Round(EditHxModel.Run.FilmCoefficient.Convert(unitSystem.DefaultHeatCoefficient), 2);
             nozzleHeatControlB.SelectedHeatCoefficientType = unitSystem.DefaultHeatCoefficient;
-            nozzleHeatControlA.Value = System.Math.Round(EditHxModel.TTQ.CleanHeatCoef.Convert(unitSystem.DefaultHeatCoefficient), 2);
+            nozzleHeatControlA.Value = System.Math.Round(EditHxModel.Run.CleanCoefficient.Convert(unitSystem.DefaultHeatCoefficient), 2);
             nozzleHeatControlA.SelectedHeatCoefficientType = unitSystem.DefaultHeatCoefficient;
             // The cast converts the temperature unit to an interval unit by its underlying enum
             // value. TemperatureType and TemperatureIntervalType must therefore keep matching
             // members with matching numeric values, or the LMTD is shown in a different unit.
-            nozzleTemperatureIntervalControl.Value = System.Math.Round(EditHxModel.TTQ.LogMeanTempDiff.Convert((Measurements.TemperatureIntervalType)unitSystem.DefaultTemperature), 2);
+            nozzleTemperatureIntervalControl.Value = System.Math.Round(EditHxModel.Run.TemperatureInterval.Convert((Measurements.TemperatureIntervalType)unitSystem.DefaultTemperature), 2);
             nozzleTemperatureIntervalControl.SelectedTemperatureIntervalType = (Measurements.TemperatureIntervalType)unitSystem.DefaultTemperature;
             // The fouling resistance is not rounded, unlike the neighbouring values, which round
             // to two decimals.
-            nozzleResistanceControl.Value = EditHxModel.TTQ.Rf.Convert(unitSystem.DefaultFoulingResistance);
+            nozzleResistanceControl.Value = EditHxModel.Run.FoulingResistance.Convert(unitSystem.DefaultFoulingResistance);
             nozzleResistanceControl.SelectedHXResistanceType = unitSystem.DefaultFoulingResistance;
-            nozzleValueEditor.Text = NumberFormat2.FormatNumber(EditHxModel.TTQ.Margin);
+            nozzleValueEditor.Text = NumberFormat2.FormatNumber(EditHxModel.Run.Efficiency);
 
             // The notes box is cleared first so that repeated fills do not append the same
             // messages again. Each message goes on its own line.
@@ -294,12 +294,12 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
                 notesTextBox.AppendText(Environment.NewLine);
             }
 
-            plateMatlGroup.SelectedItem = EditHxModel.GeoTTQ.PlateMatl;
-            plateThicknessGroup.SelectedItem = EditHxModel.GeoTTQ.PlateThickness;
+            plateMatlGroup.SelectedItem = EditHxModel.Design.PlateMatl;
+            plateThicknessGroup.SelectedItem = EditHxModel.Design.PlateThickness;
 
-            if (EditHxModel.GeoTTQ is SuperchangerDesign)
+            if (EditHxModel.Design is SuperchangerDesign)
             {
-                SuperchangerDesign GeoModel = EditHxModel.GeoTTQ as SuperchangerDesign;
+                SuperchangerDesign GeoModel = EditHxModel.Design as SuperchangerDesign;
                 gasketLengthControl.Value = GeoModel.MinDimension.Convert(Units.DefaultLength);
                 gasketLengthControl.SelectedLengthType = Units.DefaultLength;
                 flangeLengthControl.Value = GeoModel.MaxDimension.Convert(Units.DefaultLength);
@@ -422,13 +422,13 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
             }
 
             // weight and volume
-            shellMassControl.Value = EditHxModel.GeoTTQ.WeightPerUnit.Convert(unitSystem.DefaultMass);
+            shellMassControl.Value = EditHxModel.Design.WeightPerUnit.Convert(unitSystem.DefaultMass);
             shellMassControl.SelectedMassType = unitSystem.DefaultMass;
-            tubeMassControl.Value = EditHxModel.GeoTTQ.FloodedWeightPerUnit.Convert(unitSystem.DefaultMass);
+            tubeMassControl.Value = EditHxModel.Design.FloodedWeightPerUnit.Convert(unitSystem.DefaultMass);
             tubeMassControl.SelectedMassType = unitSystem.DefaultMass;
 
             // The notes panel is shown only for superchanger models.
-            if (EditHxModel.GeoTTQ is SuperchangerDesign)
+            if (EditHxModel.Design is SuperchangerDesign)
             {
                 notesPanel.Visible = true;
                 noteTitleLabel.Visible = true;
@@ -439,7 +439,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
                 noteTitleLabel.Visible = false;
             }
             // The shell and cover-plate groups are shown only for plate-pack models.
-            if (EditHxModel.GeoTTQ is PlatePackAnswerAdapter)
+            if (EditHxModel.Design is PlatePackAnswerAdapter)
             {
                 bellGroup.Visible = true;
                 gasketGroup.Visible = true;
@@ -453,11 +453,11 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
             }
             // The channel and pass counts are written as text here and parsed back below for the
             // per-unit total.
-            secondaryValueEditor.Text = EditHxModel.TTQ.ChannelCount.ToString();
-            primaryValueEditor.Text = EditHxModel.TTQ.PassCount.ToString();
-            if (EditHxModel.GeoTTQ is PlatePackAnswerAdapter)
+            secondaryValueEditor.Text = EditHxModel.Run.Plates.ToString();
+            primaryValueEditor.Text = EditHxModel.Run.Channels.ToString();
+            if (EditHxModel.Design is PlatePackAnswerAdapter)
             {
-                PlatePackAnswerAdapter packModel = EditHxModel.GeoTTQ as PlatePackAnswerAdapter;
+                PlatePackAnswerAdapter packModel = EditHxModel.Design as PlatePackAnswerAdapter;
                 bellUnitGroupB.SelectedItem = packModel.Shell.MatlCode;
                 betaBox.SelectedItem = packModel.LeftCoverPlate.MatlCode;
                 alphaBox.SelectedItem = packModel.RightCoverPlate.MatlCode;
@@ -490,16 +490,16 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
             }
 
             // Loop through the nozzles and fill the appropriate values
-            for (int j = 0; j < EditHxModel.GeoTTQ.Nozzles.Count; j++)
+            for (int j = 0; j < EditHxModel.Design.Nozzles.Count; j++)
             {
                 // Nozzle Location is 1-based into Fields. Location 1 fills Fields[0], and 0 or
                 // less means the nozzle has no field. A Location above Fields.Count throws
                 // ArgumentOutOfRangeException.
-                if ((int)EditHxModel.GeoTTQ.Nozzles[j].Location > 0)
+                if ((int)EditHxModel.Design.Nozzles[j].Location > 0)
                 {
-                    EditableField NCtl = Fields[(int)EditHxModel.GeoTTQ.Nozzles[j].Location - 1];
-                    ((FlowNozzle2<NozzleInfo>)NCtl.Nozzle).Payload = EditHxModel.GeoTTQ.Nozzles[j];
-                    NCtl.Nozzle.Flow = EditHxModel.GeoTTQ.Nozzles[j].Flow;
+                    EditableField NCtl = Fields[(int)EditHxModel.Design.Nozzles[j].Location - 1];
+                    ((FlowNozzle2<NozzleInfo>)NCtl.Nozzle).Payload = EditHxModel.Design.Nozzles[j];
+                    NCtl.Nozzle.Flow = EditHxModel.Design.Nozzles[j].Flow;
                 }
             }
             // This runs after the payloads, flows and ModelType are set on every field, so the
@@ -507,7 +507,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
             ApplyLayout(layout);
 
             // Determine which pricing schema to use
-            PricingSchema schema = GetPricingSchema(EditHxModel.Input.ModelComb.Model.FamilyCode.Code, EditHxModel.GeoTTQ.TotalPrice.Amount);
+            PricingSchema schema = GetPricingSchema(EditHxModel.Input.ModelComb.Model.FamilyCode.Code, EditHxModel.Design.TotalPrice.Amount);
 
             // Update pricing
             sizeRules = GetPricingTab(schema);
@@ -521,25 +521,25 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
                     pricingControl.LoadQuote(EditHxModel);
                     break;
                 default:
-                    if (EditHxModel.GeoTTQ is SuperchangerDesign)
+                    if (EditHxModel.Design is SuperchangerDesign)
                     {
-                        SuperchangerDesign GeoModel = EditHxModel.GeoTTQ as SuperchangerDesign;
+                        SuperchangerDesign GeoModel = EditHxModel.Design as SuperchangerDesign;
                         // The per-channel shroud price is translated to the configured currency,
                         // multiplied by the channel count, and rounded up to a whole amount. For
                         // example, 12.3 per channel with 4 channels gives 49.2, which becomes 50.
-                        sizeRules.Surface = Math.Ceiling(SourceExtensions.Translate(GeoModel.ShroudPrice.Amount, AppSettings.CurrencyCode) * EditHxModel.TTQ.ChannelCount);
+                        sizeRules.Surface = Math.Ceiling(SourceExtensions.Translate(GeoModel.ShroudPrice.Amount, AppSettings2.Currency) * EditHxModel.Run.Plates);
                     }
                     // The total price is converted and rounded into the configured currency.
-                    sizeRules.Price = CurrencyInfo.ConvertRoundedPriceTo(AppSettings.CurrencyCode, EditHxModel.GeoTTQ.TotalPrice.Amount, true);
+                    sizeRules.Price = CurrencyInfo.ConvertRoundedPriceTo(AppSettings2.Currency, EditHxModel.Design.TotalPrice.Amount, true);
 
                     break;
             }
 
-            dimensionValue2.Text = EditHxModel.GeoTTQ.GetLongModelName(ReportBuilder.IsDorreviaStyle, ReportBuilder.IsCyberaStyle, EditHxModel, AppSettings.Language, AppSetting.UserProfileLocation);
+            dimensionValue2.Text = EditHxModel.Design.GetLongModelName(ReportBuilder.IsDorreviaStyle, ReportBuilder.IsCyberaStyle, EditHxModel, AppSettings.Language, AppSetting.UserProfileLocation);
 
             // The price per unit is TotalPrice divided by UnitCount. For example, 30000 over 3
             // units gives 10000, formatted with the format string from the string table.
-            dimensionValue1.Text = (sizeRules.TotalPrice / EditHxModel.TTQ.UnitCount).ToString(StringTable.Get(24497));
+            dimensionValue1.Text = (sizeRules.TotalPrice / EditHxModel.Run.CurrencyFactor).ToString(StringTable.Get(24497));
             int width = 0, height = 0;
             // A failed parse leaves 0, so the product below becomes 0 rather than throwing. With 4
             // channels and 3 passes, the product is 12.
@@ -553,7 +553,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
             {
                 dimensionValue15.Text = StringTable.Get(24500);
                 dimensionValue15.ReadOnly = true;
-                dimensionValue11.Text = (sizeRules.TotalSurface / EditHxModel.TTQ.UnitCount).ToString(StringTable.Get(24497));
+                dimensionValue11.Text = (sizeRules.TotalSurface / EditHxModel.Run.CurrencyFactor).ToString(StringTable.Get(24497));
                 dimensionValue11.ReadOnly = true;
 
                 dimensionValue6.Text = secondaryValueEditor.Text;
@@ -583,47 +583,47 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
                 nozzleGroup.Visible = false;
             }
 
-            heatUnitControl.Value = System.Math.Round(EditHxModel.TTQ.Energy.Convert(unitSystem.DefaultHeatUnit), 2);
+            heatUnitControl.Value = System.Math.Round(EditHxModel.Run.HeatLoad.Convert(unitSystem.DefaultHeatUnit), 2);
             heatUnitControl.SelectedHeatUnitType = unitSystem.DefaultHeatUnit;
-            areaControl.Value = System.Math.Round(EditHxModel.TTQ.EffArea.Convert(unitSystem.DefaultArea), 2);
+            areaControl.Value = System.Math.Round(EditHxModel.Run.Area.Convert(unitSystem.DefaultArea), 2);
             areaControl.SelectedAreaType = unitSystem.DefaultArea;
-            heatCoefficientControlB.Value = System.Math.Round(EditHxModel.TTQ.GlobalHeatCoef.Convert(unitSystem.DefaultHeatCoefficient), 2);
+            heatCoefficientControlB.Value = System.Math.Round(EditHxModel.Run.FilmCoefficient.Convert(unitSystem.DefaultHeatCoefficient), 2);
             heatCoefficientControlB.SelectedHeatCoefficientType = unitSystem.DefaultHeatCoefficient;
-            heatCoefficientControlA.Value = System.Math.Round(EditHxModel.TTQ.CleanHeatCoef.Convert(unitSystem.DefaultHeatCoefficient), 2);
+            heatCoefficientControlA.Value = System.Math.Round(EditHxModel.Run.CleanCoefficient.Convert(unitSystem.DefaultHeatCoefficient), 2);
             heatCoefficientControlA.SelectedHeatCoefficientType = unitSystem.DefaultHeatCoefficient;
-            temperatureIntervalControl.Value = System.Math.Round(EditHxModel.TTQ.LogMeanTempDiff.Convert((Measurements.TemperatureIntervalType)unitSystem.DefaultTemperature), 2);
+            temperatureIntervalControl.Value = System.Math.Round(EditHxModel.Run.TemperatureInterval.Convert((Measurements.TemperatureIntervalType)unitSystem.DefaultTemperature), 2);
             temperatureIntervalControl.SelectedTemperatureIntervalType = (Measurements.TemperatureIntervalType)unitSystem.DefaultTemperature;
-            foulingResistanceControl.Value = EditHxModel.TTQ.Rf.Convert(unitSystem.DefaultFoulingResistance);
+            foulingResistanceControl.Value = EditHxModel.Run.FoulingResistance.Convert(unitSystem.DefaultFoulingResistance);
             foulingResistanceControl.SelectedHXResistanceType = unitSystem.DefaultFoulingResistance;
-            foulingValueEditor.Text = NumberFormat2.FormatNumber(EditHxModel.TTQ.Margin);
-            pinchTemperatureControl.Value = System.Math.Round(EditHxModel.TTQ.PinchTemp.Convert(unitSystem.DefaultTemperature), 2);
+            foulingValueEditor.Text = NumberFormat2.FormatNumber(EditHxModel.Run.Efficiency);
+            pinchTemperatureControl.Value = System.Math.Round(EditHxModel.Run.FoulingOutletTemperature.Convert(unitSystem.DefaultTemperature), 2);
             pinchTemperatureControl.SelectedTemperatureType = unitSystem.DefaultTemperature;
-            approachTemperatureControl.Value = System.Math.Round(EditHxModel.TTQ.ApproachTemp.Convert(unitSystem.DefaultTemperature), 2);
+            approachTemperatureControl.Value = System.Math.Round(EditHxModel.Run.FoulingInletTemperature.Convert(unitSystem.DefaultTemperature), 2);
             approachTemperatureControl.SelectedTemperatureType = unitSystem.DefaultTemperature;
 
-            velocityValueEditorB.Text = NumberFormat2.FormatNumber(EditHxModel.TTQ.ChannelData[0].PrandtlNumber);
-            velocityViscosityControl.Value = EditHxModel.TTQ.ChannelData[0].Viscosity.Convert(unitSystem.DefaultViscosity);
+            velocityValueEditorB.Text = NumberFormat2.FormatNumber(EditHxModel.Run.Streams[0].Ntu);
+            velocityViscosityControl.Value = EditHxModel.Run.Streams[0].Viscosity.Convert(unitSystem.DefaultViscosity);
             velocityViscosityControl.SelectedViscosityType = unitSystem.DefaultViscosity;
-            velocityHeatControl.Value = EditHxModel.TTQ.ChannelData[0].FilmCoef.Convert(unitSystem.DefaultHeatCoefficient);
+            velocityHeatControl.Value = EditHxModel.Run.Streams[0].FilmCoefficient.Convert(unitSystem.DefaultHeatCoefficient);
             velocityHeatControl.SelectedHeatCoefficientType = unitSystem.DefaultHeatCoefficient;
-            velocityValueEditor.Text = NumberFormat2.FormatNumber(EditHxModel.TTQ.ChannelData[0].ReynoldsNumber);
-            viscosityValueEditorB.Text = NumberFormat2.FormatNumber(EditHxModel.TTQ.ChannelData[1].PrandtlNumber);
-            viscosityControl.Value = EditHxModel.TTQ.ChannelData[1].Viscosity.Convert(unitSystem.DefaultViscosity);
+            velocityValueEditor.Text = NumberFormat2.FormatNumber(EditHxModel.Run.Streams[0].ReynoldsNumber);
+            viscosityValueEditorB.Text = NumberFormat2.FormatNumber(EditHxModel.Run.Streams[1].Ntu);
+            viscosityControl.Value = EditHxModel.Run.Streams[1].Viscosity.Convert(unitSystem.DefaultViscosity);
             viscosityControl.SelectedViscosityType = unitSystem.DefaultViscosity;
-            viscosityHeatControl.Value = EditHxModel.TTQ.ChannelData[1].FilmCoef.Convert(unitSystem.DefaultHeatCoefficient);
+            viscosityHeatControl.Value = EditHxModel.Run.Streams[1].FilmCoefficient.Convert(unitSystem.DefaultHeatCoefficient);
             viscosityHeatControl.SelectedHeatCoefficientType = unitSystem.DefaultHeatCoefficient;
-            viscosityValueEditor.Text = NumberFormat2.FormatNumber(EditHxModel.TTQ.ChannelData[1].ReynoldsNumber);
+            viscosityValueEditor.Text = NumberFormat2.FormatNumber(EditHxModel.Run.Streams[1].ReynoldsNumber);
 
             // Pressure drops round to four decimals. Velocities and lengths round to two.
-            flowPressureControlA.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[0].PressureDrop.Convert(unitSystem.DefaultPressureDrops), 4);
+            flowPressureControlA.Value = System.Math.Round(EditHxModel.Run.Streams[0].PressureDrop.Convert(unitSystem.DefaultPressureDrops), 4);
             flowPressureControlA.SelectedPressureType = unitSystem.DefaultPressureDrops;
-            nozzleVelocityControl.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[0].Velocity.Convert(unitSystem.DefaultVelocity), 2);
+            nozzleVelocityControl.Value = System.Math.Round(EditHxModel.Run.Streams[0].Velocity.Convert(unitSystem.DefaultVelocity), 2);
             nozzleVelocityControl.SelectedVelocityType = unitSystem.DefaultVelocity;
-            flowPressureControlB.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[0].PortPressureDrop.Convert(unitSystem.DefaultPressureDrops), 4);
+            flowPressureControlB.Value = System.Math.Round(EditHxModel.Run.Streams[0].PortPressureDrop.Convert(unitSystem.DefaultPressureDrops), 4);
             flowPressureControlB.SelectedPressureType = unitSystem.DefaultPressureDrops;
-            flowVelocityControlD.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[0].PortVelocity.Convert(unitSystem.DefaultVelocity), 2);
+            flowVelocityControlD.Value = System.Math.Round(EditHxModel.Run.Streams[0].PortVelocity.Convert(unitSystem.DefaultVelocity), 2);
             flowVelocityControlD.SelectedVelocityType = unitSystem.DefaultVelocity;
-            flowVelocityControlA.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[0].ChannelVelocity.Convert(unitSystem.DefaultVelocity), 2);
+            flowVelocityControlA.Value = System.Math.Round(EditHxModel.Run.Streams[0].ChannelVelocity.Convert(unitSystem.DefaultVelocity), 2);
             flowVelocityControlA.SelectedVelocityType = unitSystem.DefaultVelocity;
 
             // All pipe controls are made visible first because an earlier fill may have hidden
@@ -639,64 +639,64 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 
             // A pipe length of exactly zero hides both the length and the velocity of that pipe.
             // Otherwise both are filled.
-            if (EditHxModel.TTQ.ChannelData[0].InletPipeLength.Value == 0d)
+            if (EditHxModel.Run.Streams[0].InletPortDiameter.Value == 0d)
             {
                 flowDistanceControlB.Visible = false;
                 flowVelocityControlC.Visible = false;
             }
             else
             {
-                flowDistanceControlB.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[0].InletPipeLength.Convert(unitSystem.DefaultLength), 2);
+                flowDistanceControlB.Value = System.Math.Round(EditHxModel.Run.Streams[0].InletPortDiameter.Convert(unitSystem.DefaultLength), 2);
                 flowDistanceControlB.SelectedLengthType = unitSystem.DefaultLength;
-                flowVelocityControlC.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[0].InletPipeVelocity.Convert(unitSystem.DefaultVelocity), 2);
+                flowVelocityControlC.Value = System.Math.Round(EditHxModel.Run.Streams[0].InletNozzleVelocity.Convert(unitSystem.DefaultVelocity), 2);
                 flowVelocityControlC.SelectedVelocityType = unitSystem.DefaultVelocity;
             }
-            if (EditHxModel.TTQ.ChannelData[0].OutletPipeLength.Value == 0d)
+            if (EditHxModel.Run.Streams[0].OutletPortDiameter.Value == 0d)
             {
                 flowDistanceControl.Visible = false;
                 flowVelocityControlB.Visible = false;
             }
             else
             {
-                flowDistanceControl.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[0].OutletPipeLength.Convert(unitSystem.DefaultLength), 2);
+                flowDistanceControl.Value = System.Math.Round(EditHxModel.Run.Streams[0].OutletPortDiameter.Convert(unitSystem.DefaultLength), 2);
                 flowDistanceControl.SelectedLengthType = unitSystem.DefaultLength;
-                flowVelocityControlB.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[0].OutletPipeVelocity.Convert(unitSystem.DefaultVelocity), 2);
+                flowVelocityControlB.Value = System.Math.Round(EditHxModel.Run.Streams[0].OutletNozzleVelocity.Convert(unitSystem.DefaultVelocity), 2);
                 flowVelocityControlB.SelectedVelocityType = unitSystem.DefaultVelocity;
             }
 
-            flowPressureControlC.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[1].PressureDrop.Convert(unitSystem.DefaultPressureDrops), 4);
+            flowPressureControlC.Value = System.Math.Round(EditHxModel.Run.Streams[1].PressureDrop.Convert(unitSystem.DefaultPressureDrops), 4);
             flowPressureControlC.SelectedPressureType = unitSystem.DefaultPressureDrops;
-            flowVelocityControlG.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[1].Velocity.Convert(unitSystem.DefaultVelocity), 2);
+            flowVelocityControlG.Value = System.Math.Round(EditHxModel.Run.Streams[1].Velocity.Convert(unitSystem.DefaultVelocity), 2);
             flowVelocityControlG.SelectedVelocityType = unitSystem.DefaultVelocity;
-            flowPressureControlD.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[1].PortPressureDrop.Convert(unitSystem.DefaultPressureDrops), 4);
+            flowPressureControlD.Value = System.Math.Round(EditHxModel.Run.Streams[1].PortPressureDrop.Convert(unitSystem.DefaultPressureDrops), 4);
             flowPressureControlD.SelectedPressureType = unitSystem.DefaultPressureDrops;
-            flowVelocityControlI.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[1].PortVelocity.Convert(unitSystem.DefaultVelocity), 2);
+            flowVelocityControlI.Value = System.Math.Round(EditHxModel.Run.Streams[1].PortVelocity.Convert(unitSystem.DefaultVelocity), 2);
             flowVelocityControlI.SelectedVelocityType = unitSystem.DefaultVelocity;
-            flowVelocityControlE.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[1].ChannelVelocity.Convert(unitSystem.DefaultVelocity), 2);
+            flowVelocityControlE.Value = System.Math.Round(EditHxModel.Run.Streams[1].ChannelVelocity.Convert(unitSystem.DefaultVelocity), 2);
             flowVelocityControlE.SelectedVelocityType = unitSystem.DefaultVelocity;
             // This applies the same zero-length rule to the channel 1 inlet and outlet pipes.
-            if (EditHxModel.TTQ.ChannelData[1].InletPipeLength.Value == 0d)
+            if (EditHxModel.Run.Streams[1].InletPortDiameter.Value == 0d)
             {
                 flowDistanceControlD.Visible = false;
                 flowVelocityControlH.Visible = false;
             }
             else
             {
-                flowDistanceControlD.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[1].InletPipeLength.Convert(unitSystem.DefaultLength), 2);
+                flowDistanceControlD.Value = System.Math.Round(EditHxModel.Run.Streams[1].InletPortDiameter.Convert(unitSystem.DefaultLength), 2);
                 flowDistanceControlD.SelectedLengthType = unitSystem.DefaultLength;
-                flowVelocityControlH.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[1].InletPipeVelocity.Convert(unitSystem.DefaultVelocity), 2);
+                flowVelocityControlH.Value = System.Math.Round(EditHxModel.Run.Streams[1].InletNozzleVelocity.Convert(unitSystem.DefaultVelocity), 2);
                 flowVelocityControlH.SelectedVelocityType = unitSystem.DefaultVelocity;
             }
-            if (EditHxModel.TTQ.ChannelData[1].OutletPipeLength.Value == 0d)
+            if (EditHxModel.Run.Streams[1].OutletPortDiameter.Value == 0d)
             {
                 flowDistanceControlC.Visible = false;
                 flowVelocityControlF.Visible = false;
             }
             else
             {
-                flowDistanceControlC.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[1].OutletPipeLength.Convert(unitSystem.DefaultLength), 2);
+                flowDistanceControlC.Value = System.Math.Round(EditHxModel.Run.Streams[1].OutletPortDiameter.Convert(unitSystem.DefaultLength), 2);
                 flowDistanceControlC.SelectedLengthType = unitSystem.DefaultLength;
-                flowVelocityControlF.Value = System.Math.Round(EditHxModel.TTQ.ChannelData[1].OutletPipeVelocity.Convert(unitSystem.DefaultVelocity), 2);
+                flowVelocityControlF.Value = System.Math.Round(EditHxModel.Run.Streams[1].OutletNozzleVelocity.Convert(unitSystem.DefaultVelocity), 2);
                 flowVelocityControlF.SelectedVelocityType = unitSystem.DefaultVelocity;
             }
 
@@ -704,7 +704,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
             // and the first property read throws.
             if (EditHxModel.RunOptions.ShowSpiralOptions)
             {
-                SpiralDesign spiral = EditHxModel.GeoTTQ as SpiralDesign;
+                SpiralDesign spiral = EditHxModel.Design as SpiralDesign;
                 optionCheckH.Checked = spiral.IsSpiralGroundingStrap;
                 optionCheckG.Checked = spiral.IsIsolierClips;
                 optionCheckF.Checked = spiral.IsSpiralCostomizedNameplate;
@@ -734,7 +734,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
             // ModularSpwModel.
             if (EditHxModel.RunOptions.ShowModularOptions && EditHxModel.Input.ModelComb.IsModularModel && !EditHxModel.RunOptions.IsLegacyModel)
             {
-                ModularSpwModel geoModel = EditHxModel.GeoTTQ as ModularSpwModel;
+                ModularSpwModel geoModel = EditHxModel.Design as ModularSpwModel;
                 optionCheckI.Checked = geoModel.IsUnitSupportAdded;
                 optionCheckP.Checked = geoModel.IsPlateElbowAdded;
                 optionCheckO.Checked = geoModel.IsShellElbowAdded;
@@ -764,7 +764,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
                 // Reducer fittings are matched only when the plate reducer option is set.
                 if (optionCheckN.Checked)
                 {
-                    foreach (NozzleInfo nozzle in EditHxModel.GeoTTQ.Nozzles)
+                    foreach (NozzleInfo nozzle in EditHxModel.Design.Nozzles)
                     {
                         // Each nozzle gets its own scope so the part-number predicate compares
                         // against that nozzle.

@@ -296,8 +296,8 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
     /// </summary>
     private CeCategory BuildCategory(ModelOutput model)
     {
-        return CeCategoryClassifier.ClassifyFluidPair(document.Streams[0].Fluid, document.Streams[0].Pressure,
-            document.Streams[1].Fluid, document.Streams[1].Pressure,
+        return CeCategoryClassifier.ClassifyFluidPair(document.SideInputs[0].Fluid, document.SideInputs[0].MaxPressureDrop,
+            document.SideInputs[1].Fluid, document.SideInputs[1].MaxPressureDrop,
             model.Answer.Sides[0].Volume + model.Answer.Sides[1].Volume,
             document.DesignPressure, false);
     }
@@ -307,7 +307,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
     /// </summary>
     private CeCategory ResolveCategory(AnswerSideModel side, int index)
     {
-        return CeCategoryClassifier.ClassifyByFluidGroup(document.Streams[index].Fluid, document.Streams[index].Pressure,
+        return CeCategoryClassifier.ClassifyByFluidGroup(document.SideInputs[index].Fluid, document.SideInputs[index].MaxPressureDrop,
             side.Volume, document.DesignPressure, false);
     }
 

@@ -15,7 +15,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 			return;
 		}
 		bool showDetails = AppSetting.Settings[StringTable.Get(24842)].MatchesValue(StringTable.Get(4018));
-		string breakDown = output.Quote.GetBreakDownInfo(showDetails, CurrencyInfo.FindCurrency(AppSettings.CurrencyCode).DbCurrency);
+		string breakDown = output.Quote.GetBreakDownInfo(showDetails, CurrencyInfo.FindCurrency(AppSettings2.Currency).DbCurrency);
 		// The checks run in order: the exchanger cost report, then the modular report, then the
 		// text breakdown. Only when all of these are absent is the fallback message shown.
 		if (output.Exchanger.ShowsCostBreakdown && HeatExchangerCostReport.BreakDownLists != null)
@@ -32,7 +32,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		}
 		if (!string.IsNullOrEmpty(breakDown.ToString()))
 		{
-			MessageBox.Show(breakDown.ToString(), string.Format(StringTable.Get(24855), AppSettings.CurrencyCode));
+			MessageBox.Show(breakDown.ToString(), string.Format(StringTable.Get(24855), AppSettings2.Currency));
 			return;
 		}
 		MessageBox.Show(StringTable.Get(24873));
@@ -102,7 +102,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 				this.optionCheckM.Checked = false;
 				this.optionsNumericInput1.Visible = false;
 				this.asmeOptionCheck.Visible = this.document.ProductionLocation.Location == ProductionLocations.Vanersborg && this.document.EngineeringStandard.Standard == EngineeringStandards.ASME;
-				this.optionsLabel3.Text = string.Format(StringTable.Get(24388), CurrencyInfo.ConvertRoundedPriceTo(AppSettings.CurrencyCode, this.LocationSource.Price, true), AppSettings.CurrencyCode);
+				this.optionsLabel3.Text = string.Format(StringTable.Get(24388), CurrencyInfo.ConvertRoundedPriceTo(AppSettings2.Currency, this.LocationSource.Price, true), AppSettings2.Currency);
 				ModularSpwModel modularModel = this.ratingContext.Quote as ModularSpwModel;
 				if (modularModel != null)
 				{
@@ -120,7 +120,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 					}
 				}
 			}
-			this.priceLabel.Text = string.Format(StringTable.Get(24388), CurrencyInfo.ConvertRoundedPriceTo(AppSettings.CurrencyCode, this.LocationSource.Price, true), AppSettings.CurrencyCode);
+			this.priceLabel.Text = string.Format(StringTable.Get(24388), CurrencyInfo.ConvertRoundedPriceTo(AppSettings2.Currency, this.LocationSource.Price, true), AppSettings2.Currency);
 			this.productionLocation = this.ratingContext.Exchanger.ProductionLocation;
 			// Runs after selectedModel, prices and productionLocation are set.
 			this.PopulateFromModel(this.ratingContext);
@@ -236,7 +236,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		{
 			// The nozzle price sum with argument true, converted to the current currency. Its Cost
 			// counterpart is HotInletEnthalpy.
-			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.SumNozzlePrices(true).Price, AppSettings.CurrencyCode);
+			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.SumNozzlePrices(true).Price, AppSettings2.Currency);
 		}
 	}
 
@@ -244,7 +244,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 	{
 		get
 		{
-			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.SumNozzlePrices(false).Price, AppSettings.CurrencyCode);
+			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.SumNozzlePrices(false).Price, AppSettings2.Currency);
 		}
 	}
 
@@ -252,7 +252,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 	{
 		get
 		{
-			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.PlatePricePerUnit.Price, AppSettings.CurrencyCode);
+			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.PlatePricePerUnit.Price, AppSettings2.Currency);
 		}
 	}
 
@@ -265,7 +265,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 			SuperchangerDesign superchanger = this.GetCurrentOutput().Quote as SuperchangerDesign;
 			if (superchanger != null)
 			{
-				result = SourceExtensions.Translate(superchanger.FramePrice.Price, AppSettings.CurrencyCode);
+				result = SourceExtensions.Translate(superchanger.FramePrice.Price, AppSettings2.Currency);
 			}
 			return result;
 		}
@@ -276,7 +276,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		get
 		{
 			ModelOutput output = this.GetCurrentOutput();
-			double result = SourceExtensions.Translate(output.Quote.PricePerUnit.Price, AppSettings.CurrencyCode);
+			double result = SourceExtensions.Translate(output.Quote.PricePerUnit.Price, AppSettings2.Currency);
 			// Price for all units: 1200 per unit and 3 units gives 3600.
 			result *= output.Design.UnitCount;
 			return result;
@@ -287,7 +287,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 	{
 		get
 		{
-			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.PricePerUnit.Price, AppSettings.CurrencyCode);
+			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.PricePerUnit.Price, AppSettings2.Currency);
 		}
 	}
 
@@ -300,7 +300,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 			SuperchangerDesign superchanger = this.GetCurrentOutput().Quote as SuperchangerDesign;
 			if (superchanger != null)
 			{
-				result = SourceExtensions.Translate(superchanger.ShroudPrice.Price, AppSettings.CurrencyCode);
+				result = SourceExtensions.Translate(superchanger.ShroudPrice.Price, AppSettings2.Currency);
 			}
 			return result;
 		}
@@ -310,7 +310,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 	{
 		get
 		{
-			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.SumNozzlePrices(true).Cost, AppSettings.CurrencyCode);
+			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.SumNozzlePrices(true).Cost, AppSettings2.Currency);
 		}
 	}
 
@@ -318,7 +318,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 	{
 		get
 		{
-			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.SumNozzlePrices(false).Cost, AppSettings.CurrencyCode);
+			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.SumNozzlePrices(false).Cost, AppSettings2.Currency);
 		}
 	}
 
@@ -328,7 +328,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		{
 			// The Cost part of the per-unit plate price, in contrast to ColdInletTemperature,
 			// which returns the Price part.
-			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.PlatePricePerUnit.Cost, AppSettings.CurrencyCode);
+			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.PlatePricePerUnit.Cost, AppSettings2.Currency);
 		}
 	}
 
@@ -340,7 +340,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 			SuperchangerDesign superchanger = this.GetCurrentOutput().Quote as SuperchangerDesign;
 			if (superchanger != null)
 			{
-				result = SourceExtensions.Translate(superchanger.FramePrice.Cost, AppSettings.CurrencyCode);
+				result = SourceExtensions.Translate(superchanger.FramePrice.Cost, AppSettings2.Currency);
 			}
 			return result;
 		}
@@ -351,7 +351,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		get
 		{
 			ModelOutput output = this.GetCurrentOutput();
-			double result = SourceExtensions.Translate(output.Quote.PricePerUnit.Cost, AppSettings.CurrencyCode);
+			double result = SourceExtensions.Translate(output.Quote.PricePerUnit.Cost, AppSettings2.Currency);
 			// Cost for all units: 800 per unit and 3 units gives 2400.
 			result *= output.Design.UnitCount;
 			return result;
@@ -362,7 +362,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 	{
 		get
 		{
-			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.PricePerUnit.Cost, AppSettings.CurrencyCode);
+			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.PricePerUnit.Cost, AppSettings2.Currency);
 		}
 	}
 
@@ -374,7 +374,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 			SuperchangerDesign superchanger = this.GetCurrentOutput().Quote as SuperchangerDesign;
 			if (superchanger != null)
 			{
-				result = SourceExtensions.Translate(superchanger.ShroudPrice.Cost, AppSettings.CurrencyCode);
+				result = SourceExtensions.Translate(superchanger.ShroudPrice.Cost, AppSettings2.Currency);
 			}
 			return result;
 		}

@@ -17,7 +17,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
     /// </summary>
     public void SaveSizingOutput(int outputNumber, bool bulk = false)
     {
-        ModelOutput model = CreateModelOutput();
+        ModelOutput model = GetSelectedModel();
         model.Exchanger.OutputNumber = outputNumber;
         model.Construction.Nozzles = new List<NozzleInfo>();
 

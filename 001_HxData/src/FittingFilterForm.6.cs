@@ -9,7 +9,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 {
 	private void OnBreakdownClick(object sender, EventArgs e)
 	{
-		ModelOutput output = this.GetCurrentOutput();
+		ModelOutput output = this.GetSelectedModel();
 		if (output == null)
 		{
 			return;
@@ -40,7 +40,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 
 	private void RefreshView(object sender, EventArgs e)
 	{
-		this.ratingContext = this.GetCurrentOutput();
+		this.ratingContext = this.GetSelectedModel();
 		bool hasSelected = false;
 		if (this.modelList.Enabled && this.modelList.SelectedIndices.Count > 0)
 		{
@@ -147,7 +147,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 	internal OutputSequencing BuildOutputSequence()
 	{
 		OutputSequencing hxOutput = new OutputSequencing();
-		ModelOutput output = this.GetCurrentOutput();
+		ModelOutput output = this.GetSelectedModel();
 		int hotSide = this.document.HotSideIndex;
 		int coldSide = this.document.ColdSideIndex;
 		hxOutput.COLD_SIDE_STARTS = new int?(0);
@@ -236,7 +236,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		{
 			// The nozzle price sum with argument true, converted to the current currency. Its Cost
 			// counterpart is HotInletEnthalpy.
-			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.SumNozzlePrices(true).Price, AppSettings2.Currency);
+			return SourceExtensions.Translate(this.GetSelectedModel().Quote.SumNozzlePrices(true).Price, AppSettings2.Currency);
 		}
 	}
 
@@ -244,7 +244,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 	{
 		get
 		{
-			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.SumNozzlePrices(false).Price, AppSettings2.Currency);
+			return SourceExtensions.Translate(this.GetSelectedModel().Quote.SumNozzlePrices(false).Price, AppSettings2.Currency);
 		}
 	}
 
@@ -252,7 +252,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 	{
 		get
 		{
-			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.PlatePricePerUnit.Price, AppSettings2.Currency);
+			return SourceExtensions.Translate(this.GetSelectedModel().Quote.PlatePricePerUnit.Price, AppSettings2.Currency);
 		}
 	}
 
@@ -262,7 +262,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		{
 			double result = 0.0;
 			// Only Superchanger quotes have a frame price. Other quote types return 0.
-			SuperchangerDesign superchanger = this.GetCurrentOutput().Quote as SuperchangerDesign;
+			SuperchangerDesign superchanger = this.GetSelectedModel().Quote as SuperchangerDesign;
 			if (superchanger != null)
 			{
 				result = SourceExtensions.Translate(superchanger.FramePrice.Price, AppSettings2.Currency);
@@ -275,7 +275,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 	{
 		get
 		{
-			ModelOutput output = this.GetCurrentOutput();
+			ModelOutput output = this.GetSelectedModel();
 			double result = SourceExtensions.Translate(output.Quote.PricePerUnit.Price, AppSettings2.Currency);
 			// Price for all units: 1200 per unit and 3 units gives 3600.
 			result *= output.Design.UnitCount;
@@ -287,7 +287,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 	{
 		get
 		{
-			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.PricePerUnit.Price, AppSettings2.Currency);
+			return SourceExtensions.Translate(this.GetSelectedModel().Quote.PricePerUnit.Price, AppSettings2.Currency);
 		}
 	}
 
@@ -297,7 +297,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		{
 			double result = 0.0;
 			// Only Superchanger quotes have a shroud price. Other quote types return 0.
-			SuperchangerDesign superchanger = this.GetCurrentOutput().Quote as SuperchangerDesign;
+			SuperchangerDesign superchanger = this.GetSelectedModel().Quote as SuperchangerDesign;
 			if (superchanger != null)
 			{
 				result = SourceExtensions.Translate(superchanger.ShroudPrice.Price, AppSettings2.Currency);
@@ -310,7 +310,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 	{
 		get
 		{
-			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.SumNozzlePrices(true).Cost, AppSettings2.Currency);
+			return SourceExtensions.Translate(this.GetSelectedModel().Quote.SumNozzlePrices(true).Cost, AppSettings2.Currency);
 		}
 	}
 
@@ -318,7 +318,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 	{
 		get
 		{
-			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.SumNozzlePrices(false).Cost, AppSettings2.Currency);
+			return SourceExtensions.Translate(this.GetSelectedModel().Quote.SumNozzlePrices(false).Cost, AppSettings2.Currency);
 		}
 	}
 
@@ -328,7 +328,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		{
 			// The Cost part of the per-unit plate price, in contrast to ColdInletTemperature,
 			// which returns the Price part.
-			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.PlatePricePerUnit.Cost, AppSettings2.Currency);
+			return SourceExtensions.Translate(this.GetSelectedModel().Quote.PlatePricePerUnit.Cost, AppSettings2.Currency);
 		}
 	}
 
@@ -337,7 +337,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		get
 		{
 			double result = 0.0;
-			SuperchangerDesign superchanger = this.GetCurrentOutput().Quote as SuperchangerDesign;
+			SuperchangerDesign superchanger = this.GetSelectedModel().Quote as SuperchangerDesign;
 			if (superchanger != null)
 			{
 				result = SourceExtensions.Translate(superchanger.FramePrice.Cost, AppSettings2.Currency);
@@ -350,7 +350,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 	{
 		get
 		{
-			ModelOutput output = this.GetCurrentOutput();
+			ModelOutput output = this.GetSelectedModel();
 			double result = SourceExtensions.Translate(output.Quote.PricePerUnit.Cost, AppSettings2.Currency);
 			// Cost for all units: 800 per unit and 3 units gives 2400.
 			result *= output.Design.UnitCount;
@@ -362,7 +362,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 	{
 		get
 		{
-			return SourceExtensions.Translate(this.GetCurrentOutput().Quote.PricePerUnit.Cost, AppSettings2.Currency);
+			return SourceExtensions.Translate(this.GetSelectedModel().Quote.PricePerUnit.Cost, AppSettings2.Currency);
 		}
 	}
 
@@ -371,7 +371,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		get
 		{
 			double result = 0.0;
-			SuperchangerDesign superchanger = this.GetCurrentOutput().Quote as SuperchangerDesign;
+			SuperchangerDesign superchanger = this.GetSelectedModel().Quote as SuperchangerDesign;
 			if (superchanger != null)
 			{
 				result = SourceExtensions.Translate(superchanger.ShroudPrice.Cost, AppSettings2.Currency);
@@ -394,7 +394,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		{
 			// Area per unit: 40 over 4 units gives 10. The division is in double, so zero units
 			// gives Infinity, or NaN when the area is also zero.
-			return this.ShellDesignArea / this.GetCurrentOutput().Design.UnitCount;
+			return this.ShellDesignArea / this.GetSelectedModel().Design.UnitCount;
 		}
 	}
 
@@ -411,7 +411,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
 		get
 		{
 			// Same per-unit split as ShellDesignLength, with the same zero-unit result.
-			return this.PlateDesignArea / this.GetCurrentOutput().Design.UnitCount;
+			return this.PlateDesignArea / this.GetSelectedModel().Design.UnitCount;
 		}
 	}
 

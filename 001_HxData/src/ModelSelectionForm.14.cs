@@ -177,7 +177,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         }
     }
     private void UpdateTabDependentState(object sender, System.EventArgs e) {
-        PresenterInstance.SetConversionTabActive(conversionTabs.SelectedTab.Equals(conversionTabs.TabPages[StringTable.Get(26565)]));
+        PresenterInstance.SetBatchVisibility(conversionTabs.SelectedTab.Equals(conversionTabs.TabPages[StringTable.Get(26565)]));
     }
     private void OnFirstMeasurementChanged(object sender, System.EventArgs e) {
         CustomCommon.Conversion.MeasurementUserControl control = sender as CustomCommon.Conversion.MeasurementUserControl;
@@ -224,9 +224,9 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         }
         this.Text = this.Text.Replace(StringTable.Get(40728), "");
         if (ResultsProvider != null) {
-            ResultsProvider.IsCurrent = false;
+            ResultsProvider.IsDirty = false;
         }
-        PresenterInstance.SetResultsCurrent(false);
+        PresenterInstance.SetSideFlag(false);
     }
     private void OpenLinkTarget2(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e) {
         ChangeTracker.ShowDropDown(statusLinkLabel);
@@ -246,7 +246,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
     private void ApplyPanelVisibility(object sender, System.EventArgs e) {
         if (autoUpdateCheckBox.Checked) {
             hxGroup.Visible = false;
-            AppSettings.HxGroupHidden = true;
+            AppSettings2.voq = true;
             AppSettings.Save();
         }
     }
@@ -257,7 +257,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         }
         // The error appears only for a value of zero or less in a Rating run with side two
         // selected. e.Cancel is never set, so focus is not held.
-        if (host.Value <= 0m && SideTwoSelector.Selection != null && CurrentRunType == Common.RunType.Rating) {
+        if (host.Value <= 0m && SideTwoSelector.SelectedValue != null && CurrentRunType == Common.RunType.Rating) {
             host.ShowError(StringTable.Get(63976));
             return;
         }
@@ -265,7 +265,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
     }
     private void SaveSelectedValue(object sender, System.EventArgs e) {
         if (isReadOnly && !hasAppliedDefaults) {
-            PerformanceSelector.Selection = performanceFactorCombo.SelectedValue;
+            PerformanceSelector.SelectedValue = performanceFactorCombo.SelectedValue;
             Placeholder();
         }
     }
@@ -279,8 +279,8 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
             Measurements.Temperature outlet = sideOneOutletTemp.SelectedTemperature;
             Fluids.Fluid fluid = sideOneFluidSelector.SelectedFluid;
             Measurements.Temperature inlet = sideOneInletTemp.SelectedTemperature;
-            Measurements.VaporFraction vaporFraction = PresenterInstance.SideOne.Inlet.VaporFractionInput.SelectedVaporFraction;
-            density = DensityCalculator.Calculate(fluid, outlet, vaporFraction, inlet);
+            Measurements.VaporFraction vaporFraction = PresenterInstance.SideOnePanel.flashPanel.vaporFractionInput.SelectedVaporFraction;
+            density = DensityCalculator.GetDensity(fluid, outlet, vaporFraction, inlet);
         } catch {
             density = null;
         }
@@ -291,9 +291,9 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         try {
             Measurements.Temperature outlet = sideTwoOutletTemp.SelectedTemperature;
             Fluids.Fluid fluid = sideTwoFluidSelector.SelectedFluid;
-            Measurements.VaporFraction vaporFraction = PresenterInstance.SideTwo.Inlet.VaporFractionInput.SelectedVaporFraction;
+            Measurements.VaporFraction vaporFraction = PresenterInstance.SideTwoPanel.flashPanel.vaporFractionInput.SelectedVaporFraction;
             Measurements.Temperature inlet = sideTwoInletTemp.SelectedTemperature;
-            density = DensityCalculator.Calculate(fluid, outlet, vaporFraction, inlet);
+            density = DensityCalculator.GetDensity(fluid, outlet, vaporFraction, inlet);
         } catch {
             density = null;
         }
@@ -304,7 +304,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         // The checkbox appears only for the first production location with option 0 or 1, outside
         // batch mode, before calculation.
         if (ProductionLocationCombo.SelectedIndex == 0
-            && (ItemSelectorOne.SelectedOption == 0 || ItemSelectorOne.SelectedOption == 1)
+            && (ItemSelectorOne.SelectedIndex == 0 || ItemSelectorOne.SelectedIndex == 1)
             && !IsBatchMode) {
             visible = !IsCalculated;
         } else {

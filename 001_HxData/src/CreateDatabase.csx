@@ -2,7 +2,7 @@
 // start from the shipped schema, under the file name and password the program's string table gives
 // MainForm2.GetDatabasePath (ids 13218 and 13237), so it lies where the program looks for it.
 var dir = System.IO.Directory.GetCurrentDirectory();
-var table = System.Reflection.Assembly.LoadFrom(System.IO.Path.Combine(dir, "HxData.dll")).GetType("StringTable");
+var table = System.Reflection.Assembly.LoadFrom(System.IO.Path.Combine(dir, "HxData.exe")).GetType("StringTable");
 System.Func<int, string> text = id => (string)table.GetMethod("GetText2").Invoke(null, new object[] { id });
 var builder = new System.Data.SQLite.SQLiteConnectionStringBuilder();
 builder.DataSource = System.IO.Path.Combine(dir, text(13218));

@@ -4,7 +4,11 @@
 /// the sizer works out, its ShellVelocity, is the stage's tube velocity, and its design velocity
 /// the shell velocity), HeatExchangerGeometry
 /// the measurement settings, Material the same Tank, ProcessStream the SizingResult (its limit
-/// the advisory). The platecoil run is the program's own area search (AreaSizing.SolveArea, from
+/// the advisory). The plate's width (BaffleSpacing) is the settings' nominal size, the catalogue
+/// width the price looks up; its length the tube length of the pressure path; the pass path
+/// (Height) the jacket length; the econocoil flag (IsFinned) the compact and detailed layouts
+/// whose counts the sizer takes for econocoils; immersion the double-sided (embossed) channel
+/// table. The platecoil run is the program's own area search (AreaSizing.SolveArea, from
 /// the plate count the request carries, at least one) and comes back under the sizer's names.
 /// </summary>
 internal partial class CalculationRunner
@@ -44,7 +48,8 @@ internal partial class CalculationRunner
             OperatingPressure = header.OperatingPressure,
             ShellVelocity = header.FlowVelocity,
             FoulingResistance = header.FoulingResistance,
-            OperatingTime = header.OperatingTime
+            OperatingTime = header.OperatingTime,
+            IsDoubleSided = header.IsHorizontal
         };
         HeatExchangerGeometry geometry = input.Geometry;
         MeasurementSettings measurement = new MeasurementSettings
@@ -55,13 +60,18 @@ internal partial class CalculationRunner
             Tubes = geometry.Tubes,
             Passes = geometry.Passes,
             PipeLength = geometry.TubeLength,
-            NominalLength = geometry.ShellLength,
+            NominalLength = geometry.BaffleSpacing,
             Width = geometry.Width,
             Height = geometry.Height,
             Thickness = geometry.Thickness,
             Clearance = geometry.Clearance,
             Pitch = geometry.Pitch,
-            Resistance = geometry.FoulingResistance
+            Resistance = geometry.FoulingResistance,
+            TubeLength = geometry.TubeLength,
+            JacketLength = geometry.Height,
+            NominalDiameter = geometry.BaffleSpacing,
+            IsCompact = geometry.IsFinned,
+            IncludeNozzles = geometry.IsFinned
         };
         return new RunSettings
         {

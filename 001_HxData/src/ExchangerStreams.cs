@@ -6,8 +6,8 @@ using Measurements;
 
 public class ExchangerStreams : HeatExchangerModel {
     private Velocity flowVelocity;
-    private HeatUnit heatDuty;
-    private HeatUnit referenceHeatDuty;
+    private HeatUnit heatDuty = new HeatUnit();
+    private HeatUnit referenceHeatDuty = new HeatUnit();
     private bool isVaporized;
     private bool isCondensing;
     private bool isHorizontal;

@@ -3,6 +3,6 @@
 /// </summary>
 public enum FlowArrangement2
 {
-    Jacket,
-    Vessel
+    Vessel,
+    Jacket
 }

@@ -31,9 +31,9 @@ public class Tank
     private Length              _level;
     private Volume              _fillVolume;
     private HxResistance        _resistance;
-    private ThermalConductivity _conductivity;
+    private ThermalConductivity _conductivity = new ThermalConductivity();
     private Area                _wallArea;
-    private Area                _openingArea;
+    private Area                _openingArea = new Area();
     private Area                _lidArea;
     private bool                _hasLid;
     private bool                _isOpenTop;

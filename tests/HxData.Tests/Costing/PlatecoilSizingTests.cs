@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Fluids;
+using HxData.Model;
+using HxData.Tests.Data;
+using Measurements;
+using Xunit;
+using Fluid = Fluids.Fluid;
+
+namespace HxData.Tests.Costing
+{
+    public class PlatecoilSizingTests
+    {
+        private static Temperature F(double value)
+        {
+            return new Temperature(TemperatureType.Fahrenheit, value);
+        }
+
+        private static Length Inch(double value)
+        {
+            return new Length(LengthType.Inch, value);
+        }
+
+        /// <summary>The platecoil catalogue of one site: widths, lengths, a thickness, its price.</summary>
+        private static ProductionLocation Catalog(TestDatabase db)
+        {
+            db.Execute("INSERT INTO Currency (currencyId, description, rate, isBase) VALUES (1, 'US Dollar', 1, 1)");
+            db.Execute("INSERT INTO PlatecoilWidth (platecoilWidthId, width, isEconocoil, productionLocationBitMask) VALUES (1, 12, 0, 1), (2, 18, 0, 1), (3, 22, 0, 1)");
+            db.Execute("INSERT INTO PlatecoilLength (platecoilLengthId, length, isEconocoil, productionLocationBitMask) VALUES (1, 24, 0, 1), (2, 48, 0, 1)");
+            db.Execute("INSERT INTO PlateThickness (plateThicknessId, thickness, description, isMM) VALUES (2, 1.8974, '14 ga', 1)");
+            db.Execute("INSERT INTO MetalMatlCode (codeId, code, defaultLabel) VALUES (3, 304, '304')");
+            db.Execute("INSERT INTO MatlThermalConductivity (matlCodeId, thermalConductivity) VALUES (3, 16)");
+            db.Execute("INSERT INTO CostType (costTypeId, description) VALUES (5, ?)", StringTable.tne(91372));
+            db.Execute("INSERT INTO Platecoil (platecoilId, widthInch, lengthInch, plateThicknessId, metalMatlCodeId, isEconocoil, productionLocationBitMask) VALUES (1, 12, 24, 2, 3, 0, 1), (2, 12, 48, 2, 3, 0, 1), (3, 18, 24, 2, 3, 0, 1), (4, 18, 48, 2, 3, 0, 1)");
+            db.Execute("INSERT INTO PlatecoilCost (platecoilCostId, platecoilId, costTypeId, cost, divisor, effectiveDate, productionLocationBitMask) VALUES (1, 1, 5, 400, 1, '2001-01-01 00:00:00', 1), (2, 2, 5, 700, 1, '2001-01-01 00:00:00', 1), (3, 3, 5, 600, 1, '2001-01-01 00:00:00', 1), (4, 4, 5, 1000, 1, '2001-01-01 00:00:00', 1)");
+            return new ProductionLocation { productionLocationBit = 1 };
+        }
+
+        /// <summary>A tank heat-up as the platecoil form fills its request.</summary>
+        private static CalculationInput HeatUp(ProductionLocation location, MetalMatlCode material, Fluid media)
+        {
+            Fluid water = RalriroFluid.GetFluids().First(f => f.FluidNumber == 1);
+            return new CalculationInput
+            {
+                ExportResults = false,
+                Time = new Time(TimeType.Hour, 12),
+                FourthLength = Inch(0),
+                Count = 1,
+                ColdFluid = media.Clone(),
+                HotFluid = water.Clone(),
+                Mode = ConversionMode.Cone,
+                HeatUnit = new HeatUnit(),
+                Velocity = new Velocity(VelocityType.FeetPerSec, 0),
+                Temperature = F(70),
+                CylinderLength = Inch(60),
+                ConeHeight = Inch(60),
+                Diameter = Inch(60),
+                WallThickness = Inch(.375),
+                HotTemperature = F(180),
+                InletTemperature = F(160),
+                TargetTemperature = F(60),
+                ColdTemperature = F(140),
+                SecondHeatUnit = new HeatUnit(),
+                Sides = CoilSides.Single,
+                AltTemperature = F(60),
+                Volume = new Volume(VolumeType.Gallons, 700),
+                IsSpecialGeometry = true,
+                Clearance = Inch(12),
+                Pressure = new Pressure(PressureType.PoundPerSquareInchGauge, 50),
+                DefaultTemperature = F(200),
+                Geometry = MeasurementSettings.CreateEntries()[0],
+                PlatecoilMatlCode = material,
+                Thicknesses = new List<Length> { new Length(LengthType.MilliMeter, 1.8974) },
+                ProductionLocation = location,
+                Certification = "",
+                CapHeight = Inch(60),
+                PlateLengths = new List<PlatecoilCatalog.PlateDimension> { new PlatecoilCatalog.PlateDimension(24, 1, LengthType.Inch), new PlatecoilCatalog.PlateDimension(48, 1, LengthType.Inch) },
+                PlateWidths = new List<PlatecoilCatalog.PlateDimension> { new PlatecoilCatalog.PlateDimension(12, 1, LengthType.Inch), new PlatecoilCatalog.PlateDimension(18, 1, LengthType.Inch) },
+                Resistance = new HxResistance(HxResistanceType.H_FTF_BTU, 0),
+                ReferenceLength = Inch(60),
+                IsPreview = false
+            };
+        }
+
+        private static CalculationResult2 Run(CalculationInput input)
+        {
+            // As the platecoil form starts it: on the worker, the answer through Completed.
+            ResultEventArgs<CalculationInput, CalculationResult2> done = null;
+            using (var finished = new ManualResetEventSlim())
+            {
+                CalculationRunner runner = new CalculationRunner();
+                runner.Completed += (s, e) => { done = e; finished.Set(); };
+                runner.RunAsync(input, Guid.NewGuid());
+                Assert.True(finished.Wait(TimeSpan.FromMinutes(2)));
+            }
+            Assert.Null(done.Error);
+            return done.Result;
+        }
+
+        private static string Limit(LimitCondition.LimitKind kind, double actual, double limit)
+        {
+            return new LimitCondition(kind, actual, limit, false).Description;
+        }
+
+        [Fact]
+        public void ATankHeatUpIsSizedToPricedPlatecoils()
+        {
+            using (var db = new TestDatabase())
+            {
+                CalculationInput input = HeatUp(Catalog(db), new MetalMatlCode { codeId = 3 }, RalriroFluid.GetFluids().First(f => f.FluidNumber == 1));
+
+                CalculationResult2 result = Run(input);
+
+                // 700 gal of water from 60 to 140 °F in 12 h by water from 180 to 160 °F: every
+                // catalogue size fits on the tank wall, cheapest first, each priced per coil.
+                Assert.Empty(result.Failures);
+                Assert.Equal(new[] { 10000d, 10500, 15600, 15600 }, result.Results.Select(r => r.Price.Value));
+                CalculationResult best = result.Results[0];
+                Assert.Equal(48, best.CoilLength.Convert(LengthType.Inch));
+                Assert.Equal(18, best.CoilWidth.Convert(LengthType.Inch));
+                Assert.Equal(10, best.PlateCount);
+                Assert.Equal(10 * 48 * 18 / 144d, best.TotalArea.Convert(AreaType.FootSqrd), 6);
+                Assert.All(result.Results, r => Assert.True(r.ShellSide.CoefficientRatio >= 2));
+            }
+        }
+
+        [Fact]
+        public void PlatesTheTanksSpaceCannotTakeAreReportedAndSkipped()
+        {
+            using (var db = new TestDatabase())
+            {
+                CalculationInput input = HeatUp(Catalog(db), new MetalMatlCode { codeId = 3 }, RalriroFluid.GetFluids().First(f => f.FluidNumber == 1));
+                // A 96 in plate is taller than the 91 in the 60 in tank's wall gives; a 20 in
+                // level leaves 17 in of flow length, less than an 18 in plate's width.
+                input.PlateLengths.Add(new PlatecoilCatalog.PlateDimension(96, 1, LengthType.Inch));
+                input.CapHeight = Inch(20);
+
+                CalculationResult2 result = Run(input);
+
+                Assert.Contains(Limit(LimitCondition.LimitKind.HeightExceeded, 96, -1), result.Failures.Select(f => f.Message));
+                Assert.Contains(Limit(LimitCondition.LimitKind.WidthExceeded, 18, 24), result.Failures.Select(f => f.Message));
+                Assert.All(result.Results, r => Assert.Equal(12, r.CoilWidth.Convert(LengthType.Inch)));
+            }
+        }
+
+        [Fact]
+        public void ADutyTheTankWallCannotTakeGivesNoPlatecoil()
+        {
+            using (var db = new TestDatabase())
+            {
+                CalculationInput input = HeatUp(Catalog(db), new MetalMatlCode { codeId = 3 }, RalriroFluid.GetFluids().First(f => f.FluidNumber == 1));
+                // In 2 h the coils that would carry the duty need more than the wetted wall.
+                input.Time = new Time(TimeType.Hour, 2);
+
+                CalculationResult2 result = Run(input);
+
+                Assert.Empty(result.Results);
+                Assert.Equal(4, result.Failures.Count);
+            }
+        }
+    }
+}

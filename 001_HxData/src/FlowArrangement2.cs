@@ -1,5 +1,6 @@
 /// <summary>
-/// Which side of a jacketed vessel a coefficient is for: the jacket or the vessel contents.
+/// Which side of a jacketed vessel a coefficient is for: the vessel contents (0) or the jacket (1),
+/// as ExchangerCell.SolveSegment asks for them by number.
 /// </summary>
 public enum FlowArrangement2
 {

@@ -78,21 +78,21 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 
 				if (IsCalculated2 && IsExported)
 				{
-					owner.sideOneFluidSelector.iam();
-					owner.sideTwoFluidSelector.iam();
-					owner.sideOneFluidSelector.iam(1, Tier.Standard, owner.CurrentProductionLocation);
-					owner.sideTwoFluidSelector.iam(1, Tier.Standard, owner.CurrentProductionLocation);
-					owner.sideOneFluidSelector.iam(3, Tier.Standard, owner.CurrentProductionLocation);
-					owner.sideTwoFluidSelector.iam(3, Tier.Standard, owner.CurrentProductionLocation);
-					owner.sideOneFluidSelector.iam(1, Tier.Standard);
-					owner.sideTwoFluidSelector.iam(1, Tier.Standard);
+					owner.sideOneFluidSelector.ClearFluids();
+					owner.sideTwoFluidSelector.ClearFluids();
+					owner.sideOneFluidSelector.FindAndSelectFluid(1, Tier.Standard, owner.CurrentProductionLocation);
+					owner.sideTwoFluidSelector.FindAndSelectFluid(1, Tier.Standard, owner.CurrentProductionLocation);
+					owner.sideOneFluidSelector.FindAndSelectFluid(3, Tier.Standard, owner.CurrentProductionLocation);
+					owner.sideTwoFluidSelector.FindAndSelectFluid(3, Tier.Standard, owner.CurrentProductionLocation);
+					owner.sideOneFluidSelector.SelectFluidByNumber(1, Tier.Standard);
+					owner.sideTwoFluidSelector.SelectFluidByNumber(1, Tier.Standard);
 				}
 				if (!IsCalculated2 && IsExported)
 				{
-					owner.sideOneFluidSelector.iam();
-					owner.sideTwoFluidSelector.iam();
-					owner.sideOneFluidSelector.iam(owner.CurrentProductionLocation);
-					owner.sideTwoFluidSelector.iam(owner.CurrentProductionLocation);
+					owner.sideOneFluidSelector.ClearFluids();
+					owner.sideTwoFluidSelector.ClearFluids();
+					owner.sideOneFluidSelector.LoadFluids(owner.CurrentProductionLocation);
+					owner.sideTwoFluidSelector.LoadFluids(owner.CurrentProductionLocation);
 					// Clearing the flag means this reset runs once until it is set again.
 					IsExported = false;
 				}
@@ -139,7 +139,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 					CheckSelectedModels(modelOptions, out invalid_check, out one_check);
 					if ((invalid_check && !one_check) || owner.AllFramesCheckBox.Checked)
 					{
-						if (MainWindow.usf)
+						if (MainForm2.IsGuestUser)
 						{
 							owner.TwelfthLabel.Visible = false;
 							owner.ItemSelectorTwelve.Visible = false;
@@ -172,8 +172,8 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 							}
 							owner.IsUnitSystemEnabled = false;
 						}
-						owner.ItemSelectorTwelve.uld = false;
-						owner.ItemSelectorEight.uld = false;
+						owner.ItemSelectorTwelve.IsEditable = false;
+						owner.ItemSelectorEight.IsEditable = false;
 					}
 					else if (owner.IsUnitSystemEnabled == false)
 					{
@@ -194,8 +194,8 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 						owner.centerPanel.Top -= halfHeight;
 
 						owner.IsUnitSystemEnabled = true;
-						owner.ItemSelectorTwelve.uld = true;
-						owner.ItemSelectorEight.uld = true;
+						owner.ItemSelectorTwelve.IsEditable = true;
+						owner.ItemSelectorEight.IsEditable = true;
 					}
 				}
 
@@ -255,7 +255,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 
 				if (owner.isResized == true)
 				{
-					owner.PresenterInstance.ixg();
+					owner.PresenterInstance.RaiseResultChanged();
 					// DoEvents processes pending messages, so other handlers can run before the
 					// steps below.
 					Application.DoEvents();

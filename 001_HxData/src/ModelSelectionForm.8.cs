@@ -47,7 +47,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 			this.IsReadOnly2= true;
 
 			SideTwoSelector.SelectedItem= model.RunType;
-            ((MainWindow) this.ParentForm).RefreshState();
+            ((MainForm2) this.ParentForm).RefreshMenuState();
 			
 			// A pending fluid is applied to its side once, then cleared so later loads do not
 			// reuse it.
@@ -76,16 +76,16 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 			modeRadioButton.Checked= model.wmg== FlowArrangement.Counter;
 			landscapeRadio.Checked= !modeRadioButton.Checked;
 			 
-            sideOneFluidSelector.RefreshFluids();
-			sideTwoFluidSelector.RefreshFluids();
+            sideOneFluidSelector.ResetSelectionState();
+			sideTwoFluidSelector.ResetSelectionState();
 
-			ResultsProvider.Reset( true);
+			ResultsProvider.ClearFields( true);
 
 			if (model.wlo!= null) {
-				ResultsProvider.Customer= new CustomerInfoViewModel( model.wlo);
-				ResultsProvider.Customer.ChangeCustomerId( model.wlo.ReferenceNumber, false);
-				ResultsProvider.Customer.IsLoaded= true;
-				ResultsProvider.ShowCustomer();
+				ResultsProvider.Data= new CustomerInfoViewModel( model.wlo);
+				ResultsProvider.Data.ChangeCustomerId( model.wlo.ReferenceNumber, false);
+				ResultsProvider.Data.IsLoaded= true;
+				ResultsProvider.RefreshFields();
 			}
 
 			ChangeTracker.Remarks=  model.wln;
@@ -129,7 +129,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
                     var tn = (CheckNode)(modelTree.FindNodeIn(modelComb.ModelComb.modelCombId, treeNode.Nodes));
                     if (tn != null)
                     {
-                        var mapper = tn.Item as InputModelMapper;
+                        var mapper = tn.DataItem as InputModelMapper;
                         // A node is checked when its option matches, when the combination is alpha
                         // or beta testing, or when the saved option is Normal or NoSet. Otherwise
                         // the search continues in the next root group. Only a checked node counts
@@ -143,7 +143,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
                             }
 
                             tn.CheckState = CheckBoxState.Checked;
-                            tn.PropagateCheckState();
+                            tn.RefreshCheckState();
                             break;
                         }
                     }
@@ -153,7 +153,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 
 			this.IsReadOnly2= false;
 
-			PresenterInstance.RefreshModels();
+			PresenterInstance.DetachHandlers();
 
 			pressureInputSeven.SelectedItem = model.SideInputs[0].MaxPressureDrop;
 			pressureInputEight.SelectedItem = model.SideInputs[1].MaxPressureDrop;
@@ -207,7 +207,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 
             this.SetChoiceLayout(model.ChoiceLayout);
 			
-			PresenterInstance.ApplyModel(model);
+			PresenterInstance.LoadProcessData(model);
 
 			SideOneSelector.SelectedItem = model.wkw;
 
@@ -366,7 +366,7 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 				this.UpdateDirtyTitle(true);
 			}
 
-			this.PresenterInstance.CompleteLoad();
+			this.PresenterInstance.AttachHandlers();
 
 			if (model.woc) {
 				this.isSelectionLocked= true;
@@ -424,12 +424,12 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 					this.includeSealCheck.Checked= true;
 				}
 				
-				ItemSelectorEleven.RefreshItems();
-				ItemSelectorSix.RefreshItems();				
-				SideTwoNominalSelector.RefreshItems();
-				SideTwoExtraSelector.RefreshItems();
-				SideOneNominalSelector.RefreshItems();
-				SideOneExtraSelector.RefreshItems();
+				ItemSelectorEleven.Refresh();
+				ItemSelectorSix.Refresh();				
+				SideTwoNominalSelector.Refresh();
+				SideTwoExtraSelector.Refresh();
+				SideOneNominalSelector.Refresh();
+				SideOneExtraSelector.Refresh();
 				
 				foulingResistanceConverter.SelectedHxResistance= model.FoulingResistance;
 				

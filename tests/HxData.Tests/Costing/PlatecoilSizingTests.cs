@@ -118,8 +118,9 @@ namespace HxData.Tests.Costing
                 Assert.Empty(result.Failures);
                 Assert.Equal(new[] { 10000d, 10500, 15600, 15600 }, result.Results.Select(r => r.Price.Value));
                 CalculationResult best = result.Results[0];
-                Assert.Equal(48, best.CoilLength.Convert(LengthType.Inch));
-                Assert.Equal(18, best.CoilWidth.Convert(LengthType.Inch));
+                // The coil's width and length as the other platecoil form lists them (CargoItem).
+                Assert.Equal(18, best.CoilLength.Convert(LengthType.Inch));
+                Assert.Equal(48, best.CoilWidth.Convert(LengthType.Inch));
                 Assert.Equal(10, best.PlateCount);
                 Assert.Equal(10 * 48 * 18 / 144d, best.TotalArea.Convert(AreaType.FootSqrd), 6);
                 Assert.All(result.Results, r => Assert.True(r.ShellSide.CoefficientRatio >= 2));
@@ -141,7 +142,7 @@ namespace HxData.Tests.Costing
 
                 Assert.Contains(Limit(LimitCondition.LimitKind.HeightExceeded, 96, -1), result.Failures.Select(f => f.Message));
                 Assert.Contains(Limit(LimitCondition.LimitKind.WidthExceeded, 18, 24), result.Failures.Select(f => f.Message));
-                Assert.All(result.Results, r => Assert.Equal(12, r.CoilWidth.Convert(LengthType.Inch)));
+                Assert.All(result.Results, r => Assert.Equal(12, r.CoilLength.Convert(LengthType.Inch)));
             }
         }
 

@@ -1,4 +1,3 @@
-// Ready test of the fluid panel: rename to FluidInputPanelTests.cs when FluidInputPanel.cs builds (with HeatExchangerPresenter and the sizing form).
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;

@@ -678,6 +678,14 @@ public partial class ExchangerDataForm
         limitUnitCombo.Name = "limitUnitCombo";
         limitDescriptionBox.Name = "limitDescriptionBox";
         limitScopeCombo.Name = "limitScopeCombo";
+        // The spiral options' choice lists: the window stores the chosen position, and their item
+        // texts are not in the code, so each lists its positions.
+        foreach (ComboBox choices in new ComboBox[] { limitTypeCombo, limitScopeCombo, limitUnitCombo })
+        {
+            choices.DropDownStyle = ComboBoxStyle.DropDownList;
+            for (int position = 1; position <= 10; position++)
+                choices.Items.Add(position.ToString());
+        }
         pressureLimitResult.Name = "pressureLimitResult";
         temperatureLimitResult.Name = "temperatureLimitResult";
         flowLimitResult.Name = "flowLimitResult";

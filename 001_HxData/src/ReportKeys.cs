@@ -210,31 +210,23 @@ public enum CompanyRowKind
     Version,
 }
 
+/// <summary>
+/// The page header's detail slots, in the order HeaderFooterBuilder lays them out (left, right, left,
+/// ...); the report writers fill them under these names.
+/// </summary>
 public enum HeaderField
 {
-    Company,
     CompanyName,
-    Contact,
-    Customer,
     Date,
-    Description,
-    Email,
-    Iterations,
-    LanguageName,
-    Location,
-    Model,
-    Order,
-    Phone,
-    ProjectName,
-    Quantity,
-    Quotation,
-    Reference,
-    ReferenceNumber,
-    Revision,
-    Rfq,
-    Service,
-    SlabSize,
     UserName,
+    Reference,
+    ProjectName,
+    Quotation,
+    Location,
+    Revision,
+    SlabSize,
+    Model,
+    LanguageName
 }
 
 public enum SectionKind

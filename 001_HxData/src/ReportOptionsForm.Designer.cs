@@ -27,6 +27,7 @@ partial class ReportOptionsForm
     private void InitializeComponent()
     {
         this.components = new System.ComponentModel.Container();
+        this.reportSink = new ObservableComponent(this.components);
         this.groupBoxMain = new System.Windows.Forms.GroupBox();
         this.buttonCustomUnits = new System.Windows.Forms.Button();
         this.groupBoxPageLayout = new System.Windows.Forms.GroupBox();

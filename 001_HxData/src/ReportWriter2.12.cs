@@ -5,17 +5,17 @@ public static partial class ReportWriter2
 {
     private static void WriteJobSummary(PlatecoilDocument document, CalculationInput input, CalculationResult result, CustomerDetails customer)
     {
-        document.AddOption(HeaderField.Customer, new string[] { Labels.Customer + StringTable.GetText2(35093), customer.CompanyName });
+        document.AddOption(HeaderField.CompanyName, new string[] { Labels.Customer + StringTable.GetText2(35093), customer.CompanyName });
         document.AddOption(HeaderField.Date, new string[] { Labels.Date + StringTable.GetText2(35093), DateTime.Today.ToShortDateString() });
         // The reference label is used without the suffix that the other header labels get.
-        document.AddOption(HeaderField.Reference, new string[] { StringTable.GetText2(2013), customer.Reference });
-        document.AddOption(HeaderField.Contact, new string[] { Labels.Contact + StringTable.GetText2(35093), customer.ContactName });
-        document.AddOption(HeaderField.Email, new string[] { Labels.Email + StringTable.GetText2(35093), customer.Email });
+        document.AddOption(HeaderField.UserName, new string[] { StringTable.GetText2(2013), customer.Reference });
+        document.AddOption(HeaderField.Reference, new string[] { Labels.Contact + StringTable.GetText2(35093), customer.ContactName });
+        document.AddOption(HeaderField.ProjectName, new string[] { Labels.Email + StringTable.GetText2(35093), customer.Email });
         // The order row is always written with an empty value.
-        document.AddOption(HeaderField.Order, new string[] { Labels.Order + StringTable.GetText2(35093), "" });
-        document.AddOption(HeaderField.Phone, new string[] { Labels.Telephone + StringTable.GetText2(35093), customer.Phone });
-        document.AddOption(HeaderField.Quantity, new string[] { Labels.Quantity + StringTable.GetText2(35093), input.Quantity.ToString() });
-        document.AddOption(HeaderField.Model, new string[] { Labels.Model + StringTable.GetText2(35093), PageModel.ModelName });
+        document.AddOption(HeaderField.Quotation, new string[] { Labels.Order + StringTable.GetText2(35093), "" });
+        document.AddOption(HeaderField.Location, new string[] { Labels.Telephone + StringTable.GetText2(35093), customer.Phone });
+        document.AddOption(HeaderField.Revision, new string[] { Labels.Quantity + StringTable.GetText2(35093), input.Quantity.ToString() });
+        document.AddOption(HeaderField.SlabSize, new string[] { Labels.Model + StringTable.GetText2(35093), PageModel.ModelName });
 
         string thicknessNote = "";
         // Only these four exact millimetre thicknesses get a note; any other converted value
@@ -53,7 +53,7 @@ public static partial class ReportWriter2
                                            Measurement<LengthType, Length>.ToString(ActiveUnitSystem.DefaultLength),
                                            result.PlateCount);
 
-        document.AddOption(HeaderField.Description, new string[] { Labels.Description + StringTable.GetText2(35093), description });
+        document.AddOption(HeaderField.Model, new string[] { Labels.Description + StringTable.GetText2(35093), description });
     }
 
     private static void WriteCompanyHeader(PlatecoilDocument document, CalculationInput input, CalculationResult result, CustomerDetails customer)

@@ -137,19 +137,19 @@ public static partial class ReportWriter2
     {
         // Most labels get the same suffix text appended. The company label instead comes whole
         // from the string table.
-        document.AddOption(HeaderField.Contact, new string[] { string.Concat(Labels.Contact, StringTable.GetText2(35093)), customer.ContactName });
+        document.AddOption(HeaderField.CompanyName, new string[] { string.Concat(Labels.Contact, StringTable.GetText2(35093)), customer.ContactName });
         document.AddOption(HeaderField.Date, new string[] { string.Concat(Labels.Date, StringTable.GetText2(35093)), DateTime.Today.ToShortDateString() });
-        document.AddOption(HeaderField.Company, new string[] { StringTable.GetText2(2013), customer.CompanyName });
-        document.AddOption(HeaderField.ReferenceNumber, new string[] { string.Concat(Labels.ReferenceNumber, StringTable.GetText2(35093)), specification.Customer.ReferenceNumber });
-        document.AddOption(HeaderField.Email, new string[] { string.Concat(Labels.Email, StringTable.GetText2(35093)), customer.Email });
+        document.AddOption(HeaderField.UserName, new string[] { StringTable.GetText2(2013), customer.CompanyName });
+        document.AddOption(HeaderField.Reference, new string[] { string.Concat(Labels.ReferenceNumber, StringTable.GetText2(35093)), specification.Customer.ReferenceNumber });
+        document.AddOption(HeaderField.ProjectName, new string[] { string.Concat(Labels.Email, StringTable.GetText2(35093)), customer.Email });
         // Location is trimmed, so it must not be null here. The other customer and remark fields
         // are passed through unchanged.
-        document.AddOption(HeaderField.Location, new string[] { string.Concat(Labels.Location, StringTable.GetText2(35093)), specification.Remarks.ItemNumber.Trim() });
-        document.AddOption(HeaderField.Rfq, new string[] { string.Concat(Labels.Rfq, StringTable.GetText2(35093)), specification.Customer.RFQ });
-        document.AddOption(HeaderField.Quantity, new string[] { string.Concat(Labels.Quantity, StringTable.GetText2(35093)), form.NumberValue.ToString() });
-        document.AddOption(HeaderField.Service, new string[] { string.Concat(Labels.Service, StringTable.GetText2(35093)), specification.Remarks.Remark });
+        document.AddOption(HeaderField.Quotation, new string[] { string.Concat(Labels.Location, StringTable.GetText2(35093)), specification.Remarks.ItemNumber.Trim() });
+        document.AddOption(HeaderField.Location, new string[] { string.Concat(Labels.Rfq, StringTable.GetText2(35093)), specification.Customer.RFQ });
+        document.AddOption(HeaderField.Revision, new string[] { string.Concat(Labels.Quantity, StringTable.GetText2(35093)), form.NumberValue.ToString() });
+        document.AddOption(HeaderField.SlabSize, new string[] { string.Concat(Labels.Service, StringTable.GetText2(35093)), specification.Remarks.Remark });
         document.AddOption(HeaderField.Model, new string[] { string.Concat(Labels.Model, StringTable.GetText2(35093)), output.Design.GetLongModelName(OverrideSurfaceColor, ShowDetails, output, AppSettings2.ModelNameFormat, AppSetting.UserProfileLocation) });
-        document.AddOption(HeaderField.Iterations, new string[] { string.Concat(Labels.Iterations, StringTable.GetText2(35093)), output.Performance.TotalUnits.ToString() });
+        document.AddOption(HeaderField.LanguageName, new string[] { string.Concat(Labels.Iterations, StringTable.GetText2(35093)), output.Performance.TotalUnits.ToString() });
     }
 
     // Writes the company block, the report date and the program version.

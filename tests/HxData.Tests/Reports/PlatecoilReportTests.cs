@@ -1,0 +1,143 @@
+using System;
+using System.IO;
+using System.Text;
+using HxData.Model;
+using Measurements;
+using Xunit;
+
+namespace HxData.Tests.Reports
+{
+    /// <summary>
+    /// The platecoil report as the main window writes it (MainForm2.OpenDocument): the platecoil
+    /// form's request and chosen coil, through the report options dialog, to ReportWriter2.BuildReport.
+    /// </summary>
+    public class PlatecoilReportTests
+    {
+        private static Temperature C(double value)
+        {
+            return new Temperature(TemperatureType.Celsius, value);
+        }
+
+        private static Length In(double value)
+        {
+            return new Length(LengthType.Inch, value);
+        }
+
+        /// <summary>
+        /// The report prints the program's version, the entry assembly's; the test host has none, so
+        /// the test domain first runs an empty program of its own, which becomes its entry assembly.
+        /// </summary>
+        private static void EnsureEntryAssembly()
+        {
+            if (System.Reflection.Assembly.GetEntryAssembly() != null)
+                return;
+            string dir = Path.Combine(Path.GetTempPath(), "hxdata-entry");
+            Directory.CreateDirectory(dir);
+            var name = new System.Reflection.AssemblyName("ReportHost") { Version = new Version(1, 0) };
+            var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(name, System.Reflection.Emit.AssemblyBuilderAccess.Save, dir);
+            var type = builder.DefineDynamicModule("ReportHost", "ReportHost.exe").DefineType("Program");
+            var main = type.DefineMethod("Main", System.Reflection.MethodAttributes.Static | System.Reflection.MethodAttributes.Public, typeof(void), Type.EmptyTypes);
+            main.GetILGenerator().Emit(System.Reflection.Emit.OpCodes.Ret);
+            type.CreateType();
+            builder.SetEntryPoint(main);
+            builder.Save("ReportHost.exe");
+            AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(dir, "ReportHost.exe"));
+        }
+
+        /// <summary>
+        /// Opens the options dialog on a sized coil (with the stored report choices flags and the
+        /// header box offered or not), and writes the report where the dialog's choices lead.
+        /// </summary>
+        private static string WriteReport(int flags, bool headerOffered)
+        {
+            var euro = new Currency { description = "EUR", rate = 1 };
+            var input = new CalculationInput
+            {
+                Geometry = new LabelledItem(EntryKind.Second, "Serpentine"),
+                PlatecoilMatlCode = new MetalMatlCode { defaultLabel = "316L", label = "316L" },
+                ProductionLocation = new ProductionLocation { productionLocationBit = 1 },
+                RunNumber = 17,
+                Customer = new CustomerDetails { CompanyName = "Northwind Dairy", ContactName = "A. Ruiz", Reference = "Q-117" },
+                HotFluid = Thermal.HeatBalanceTests.Water(),
+                ColdFluid = Thermal.HeatBalanceTests.Water(),
+                HotTemperature = C(20), InletTemperature = C(60), TargetTemperature = C(90), ColdTemperature = C(70),
+                Temperature = C(80), Velocity = new Velocity(VelocityType.FeetPerSec, 3), MassFlow = new MassFlow(MassFlowType.KiloGramsPerSec, 1),
+                AltTemperature = C(65), Time = new Time(TimeType.Hour, 2), FourthLength = In(80), Count = 1,
+                Mode = ConversionMode.Offset, Volume = new Volume(VolumeType.Liters, 5000), ConeHeight = In(12), Diameter = In(72),
+                CylinderLength = In(96), CapHeight = In(40), Pressure = new Pressure(PressureType.BarGauge, 6), DefaultTemperature = C(150),
+                Certification = "ASME VIII-1", Sides = CoilSides.Single,
+            };
+            var result = new CalculationResult
+            {
+                GaugeThickness = new Length(LengthType.MilliMeter, 1.5189), CoilLength = In(48), CoilWidth = In(24), PlateCount = 4,
+                TotalArea = new Area(AreaType.FootSqrd, 32), Price = new Money(euro, 2500), Style = input.Geometry, PlateMatlCode = input.PlatecoilMatlCode,
+                ShellSide = new SizingResult { UnitCount = 4, OuterCoefficient = new HeatCoefficient(HeatCoefficientType.BTU_H_FTF, 80), InnerCoefficient = new HeatCoefficient(HeatCoefficientType.BTU_H_FTF, 100) },
+                PlateVolume = new Volume(VolumeType.Liters, 12), PlateMass = new Mass(MassType.KiloGrams, 40), TotalMass = new Mass(MassType.KiloGrams, 52),
+            };
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".rtf");
+            using (var db = new Data.TestDatabase())
+            {
+                // The dialog offers its preview box when that setting is on, and its header box when
+                // this one is; the label languages are the database's cultures.
+                db.Execute("INSERT INTO Setting (setting, value) VALUES (?, ?)", StringTable.GetText2(24243), StringTable.GetText2(4018));
+                db.Execute("INSERT INTO Setting (setting, value) VALUES (?, ?)", StringTable.GetText2(56707), headerOffered ? StringTable.GetText2(4018) : "-");
+                db.Execute("INSERT INTO Culture (lcid, englishName, encoding, isBase64, isAvailable) VALUES (?, 'English', 'Cp1252', 0, 1)", Localizer.CurrentLcid);
+                AppSetting.Settings.Clear();
+                AppSetting.LoadSettings();
+                CultureItem.ClearCache();
+                Localizer.ClearCache();
+                // The main window registers the user's company at its start; the supplier rows read it.
+                IxdeTec.Data.Company.Companies[CompanyId.UserCompany] = new IxdeTec.Data.Company { companyName = "Contoso Heat", city = "Tulsa" };
+                int storedFlags = AppSettings2.ReportFlags;
+                AppSettings2.ReportFlags = flags;
+                try
+                {
+                    using (var conversion = new ConversionForm())
+                    using (var options = new ReportOptionsForm(input, result, conversion))
+                    {
+                        options.Show();
+                        EnsureEntryAssembly();
+                        ReportWriter2.BuildReport(file, options, options.Context, options.Environment);
+                    }
+                }
+                finally
+                {
+                    AppSettings2.ReportFlags = storedFlags;
+                    IxdeTec.Data.Company.Companies.Remove(CompanyId.UserCompany);
+                    AppSetting.Settings.Clear();
+                    Localizer.ClearCache();
+                }
+            }
+            return file;
+        }
+
+        [Fact]
+        public void TheChosenSectionsOfTheCoilAreWritten()
+        {
+            // Page numbers, preview and dimensions stored as chosen; the header box is offered and ticked.
+            string file = WriteReport(1 | 4 | 8, true);
+            try
+            {
+                string text = File.ReadAllText(file, Encoding.GetEncoding(1252));
+                Assert.StartsWith("{\\rtf1", text);
+                Assert.Contains("Northwind Dairy", text);
+                Assert.Contains("Serpentine", text);
+                Assert.Contains("Contoso Heat", text);
+                Assert.Contains("316L", text);
+                // The drawing section holds the coil's sketch and the product image.
+                Assert.Contains("\\pict", text);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void NoFileIsWrittenWhenNoSectionIsChosen()
+        {
+            string file = WriteReport(0, false);
+            Assert.False(File.Exists(file));
+        }
+    }
+}

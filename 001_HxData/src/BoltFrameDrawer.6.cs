@@ -47,7 +47,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 
 	protected void DrawBoltMarks(System.Drawing.Point a, System.Drawing.Graphics b) {
 		if (barLayout.DrawBackPost == true) {
-			Glyph s = new Glyph(new Measurement2(barLayout.BoltSetItem.xvt.ToDisplayValue() * 0.5f, DimensionUnit.Millimeter));
+			Glyph s = new Glyph(new Measurement2(barLayout.BoltSetItem.xvt.ToDisplayValue() * 0.5f, DimensionUnit.Inch));
 			// A Reversed order drops only the upper mark at 25% of xtq. The marks at 75% and near
 			// the bottom are still drawn.
 			if (this.Settings.Anchor != SortOrder.Reversed) {
@@ -57,7 +57,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 			s.svs(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f), (int)(this.Settings.DefaultSize.ToAlternateValue() * 0.75f))), b);
 			s.svs(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() - barLayout.Thickness.ToAlternateValue() / 2f))), b);
 		}
-		Glyph c = new Glyph(new Measurement2(barLayout.BoltSetItem.xvt.ToDisplayValue() * 0.75f, DimensionUnit.Millimeter));
+		Glyph c = new Glyph(new Measurement2(barLayout.BoltSetItem.xvt.ToDisplayValue() * 0.75f, DimensionUnit.Inch));
 		// The two side bolts mirror each other, each xts plus half a bolt in from its edge.
 		c.svs(Point.Add(a, new Size((int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() / 2f + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f))), b);
 		c.svs(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() - (this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f)), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() / 2f + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f))), b);
@@ -77,7 +77,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 		// example, width 200 and xus 120 give 100 − 60 = 40 before the margin.
 		float c = barLayout.Width.ToAlternateValue() / 2f - this.Settings.MarkerOffset.ToAlternateValue() / 2f + Measurement2.ScaleUpInt(2);
 		Measurement2 e = new Measurement2(c, DimensionUnit.Pixel);
-		Measurement2 f2 = new Measurement2(0f, DimensionUnit.Millimeter);
+		Measurement2 f2 = new Measurement2(0f, DimensionUnit.Inch);
 		// Both top labels share the larger nominal size of A and D as their offset so they line
 		// up. With only one nozzle present, its size is used; with none, the offset is 0 mm.
 		if (barLayout.MountA != null && barLayout.MountD != null) {

@@ -230,7 +230,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 	/// </summary>
 	internal virtual Measurement2 MeasureOffset(bool full)
 	{
-		return new Measurement2(baseMeasure.ToAlternateValue() - (full ? 0 : barLayout.Thickness.ToAlternateValue()), DimensionUnit.GeometryMeasure_Inches);
+		return new Measurement2(baseMeasure.ToAlternateValue() - (full ? 0 : barLayout.Thickness.ToAlternateValue()), DimensionUnit.Pixel);
 	}
 	
 	

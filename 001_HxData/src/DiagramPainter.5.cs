@@ -73,10 +73,10 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         // The nozzle reach row is skipped when either nozzle is studded.
         if (secondary.FlangeType != FlangeTypes.STUDDED && primary.FlangeType != FlangeTypes.STUDDED)
         {
-            // An elbow's reach is twice its nominal size plus 2 mm, so nominal 50 gives 102 mm.
+            // An elbow's reach is twice its nominal size plus 2 in, so nominal 4 gives 10 in.
             // Otherwise it is the nozzle length.
-            Dimension secondaryReach = new Dimension(secondary.IsElbow ? 2f * secondary.NominalSize.GetValue() + 2f : secondary.Length.GetValue(), DimensionUnit.Millimeter);
-            Dimension primaryReach = new Dimension(primary.IsElbow ? 2f * primary.NominalSize.GetValue() + 2f : primary.Length.GetValue(), DimensionUnit.Millimeter);
+            Dimension secondaryReach = new Dimension(secondary.IsElbow ? 2f * secondary.NominalSize.GetValue() + 2f : secondary.Length.GetValue(), DimensionUnit.Inch);
+            Dimension primaryReach = new Dimension(primary.IsElbow ? 2f * primary.NominalSize.GetValue() + 2f : primary.Length.GetValue(), DimensionUnit.Inch);
             // The larger reach wins and a tie goes to the primary. The primary is drawn only when
             // its nominal size is not zero. The span starts past both thicknesses and the body
             // length.

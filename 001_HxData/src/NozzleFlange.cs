@@ -530,7 +530,7 @@ public sealed class NozzleFlange
 
                     nozzleOrigin.Y = (float)(-rotatedX);
 
-                    NozzleFlange nozzle = new NozzleFlange(this.NominalSize, new Measurement2(remaining, DimensionUnit.INCHES), this.IsElbow);
+                    NozzleFlange nozzle = new NozzleFlange(this.NominalSize, new Measurement2(remaining, DimensionUnit.Metric), this.IsElbow);
 
                     nozzle.flangeRenderer = this.flangeRenderer;
 
@@ -665,7 +665,7 @@ public sealed class NozzleFlange
 
                     remaining -= extraLength;
 
-                    NozzleFlange nozzle = new NozzleFlange(this.NominalSize, new Measurement2(remaining, DimensionUnit.INCHES), this.IsElbow);
+                    NozzleFlange nozzle = new NozzleFlange(this.NominalSize, new Measurement2(remaining, DimensionUnit.Metric), this.IsElbow);
 
                     nozzle.flangeRenderer = this.flangeRenderer;
 
@@ -697,7 +697,7 @@ public sealed class NozzleFlange
             // null check. Every type receives twice the nominal size, for example 80 for w = 40.
             if (this.flangeType == FlangeTypes.STUDDED)
             {
-                this.flangeRenderer.PaintFirst(new Measurement2(this.nominalSize.ToAlternateValue() * 2.0F, DimensionUnit.INCHES), location, graphics);
+                this.flangeRenderer.PaintFirst(new Measurement2(this.nominalSize.ToAlternateValue() * 2.0F, DimensionUnit.Metric), location, graphics);
 
                 return;
             }
@@ -705,7 +705,7 @@ public sealed class NozzleFlange
             // FlangeTypes.None has no renderer and draws no face.
             if (this.flangeRenderer != null)
             {
-                this.flangeRenderer.PaintFirst(new Measurement2(this.nominalSize.ToAlternateValue() * 2.0F, DimensionUnit.INCHES), location, graphics);
+                this.flangeRenderer.PaintFirst(new Measurement2(this.nominalSize.ToAlternateValue() * 2.0F, DimensionUnit.Metric), location, graphics);
             }
         }
 
@@ -722,7 +722,7 @@ public sealed class NozzleFlange
 
                 if (this.flangeRenderer != null)
                 {
-                    this.flangeRenderer.PaintFirst(new Measurement2(this.nominalSize.ToAlternateValue() * 2.0F, DimensionUnit.INCHES), location, graphics);
+                    this.flangeRenderer.PaintFirst(new Measurement2(this.nominalSize.ToAlternateValue() * 2.0F, DimensionUnit.Metric), location, graphics);
                 }
 
 
@@ -750,7 +750,7 @@ public sealed class NozzleFlange
 
 
             // STUDDED and PEP always get a renderer in the constructor.
-            this.flangeRenderer.PaintFirst(new Measurement2(this.nominalSize.ToAlternateValue() * 2.0F, DimensionUnit.INCHES), location, graphics);
+            this.flangeRenderer.PaintFirst(new Measurement2(this.nominalSize.ToAlternateValue() * 2.0F, DimensionUnit.Metric), location, graphics);
 
             switch (labelSide)
             {
@@ -1213,7 +1213,7 @@ public sealed class NozzleFlange
 
             // STUDDED draws only the face, with the label half a nominal size plus the text height
             // away.
-            this.flangeRenderer.PaintFirst(new Measurement2(this.NominalSize.ToAlternateValue() * 2.0F, DimensionUnit.INCHES), location, graphics);
+            this.flangeRenderer.PaintFirst(new Measurement2(this.NominalSize.ToAlternateValue() * 2.0F, DimensionUnit.Metric), location, graphics);
 
             switch (labelSide)
             {
@@ -1311,7 +1311,7 @@ public sealed class NozzleFlange
                 return;
             }
 
-            this.flangeRenderer.PaintFirst(new Measurement2(this.NominalSize.ToAlternateValue() * 2.0F, DimensionUnit.INCHES), location, graphics);
+            this.flangeRenderer.PaintFirst(new Measurement2(this.NominalSize.ToAlternateValue() * 2.0F, DimensionUnit.Metric), location, graphics);
 
             switch (labelSide)
             {

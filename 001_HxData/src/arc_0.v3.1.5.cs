@@ -52,8 +52,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         this.ComputeLayout(r, g, out width, out widthMeasure, out height, out heightMeasure);
 
         int offsetY = this.MeasureOffset(r, g);
-        Measurement2 offsetX = new Measurement2(0f, DimensionUnit.Millimeter);
-        Measurement2 marginY = new Measurement2(0f, DimensionUnit.Millimeter);
+        Measurement2 offsetX = new Measurement2(0f, DimensionUnit.Inch);
+        Measurement2 marginY = new Measurement2(0f, DimensionUnit.Inch);
 
         // When height limits the scale, a quarter of the spare width is used as a gap: once before
         // the front view, and again before each of the other two views, which leaves the last
@@ -100,15 +100,15 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         Measurement2 baseSize = this.CreateBaseMeasure();
 
         // The total width holds the left clearance twice plus the three views. For example, bottom
-        // 13, top 116, base 90 and width 200 give 432 mm.
-        d = new Measurement2(bottom.ToDisplayValue() * 2f + top.ToDisplayValue() + baseSize.ToDisplayValue() + barLayout.Width.ToDisplayValue(), DimensionUnit.Millimeter);
+        // 13, top 116, base 90 and width 200 give 432 in.
+        d = new Measurement2(bottom.ToDisplayValue() * 2f + top.ToDisplayValue() + baseSize.ToDisplayValue() + barLayout.Width.ToDisplayValue(), DimensionUnit.Inch);
 
         float textHeight = this.MeasureTextHeight(b);
         if (SketchRenderer.IsDrawingSuspended)
             textHeight += this.MeasureTable(b).Height;
 
         // The smaller of the two scales wins, so both directions fit. For example, 800 px over 400
-        // mm gives 2, and (600 - 2*50) px over 200 mm gives 2.5, so the scale is 2 and labels stay
+        // in gives 2, and (600 - 2*50) px over 200 in gives 2.5, so the scale is 2 and labels stay
         // on.
         float scaleX = a.Width / d.Magnitude;
         float scaleY = (a.Height - textHeight * 2f) / f.Magnitude;
@@ -144,47 +144,47 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
     private Measurement2 CreateBaseMeasure()
     {
-        return this.ComputeTotalMeasure(new Measurement2(0f, DimensionUnit.Millimeter));
+        return this.ComputeTotalMeasure(new Measurement2(0f, DimensionUnit.Inch));
     }
 
     private Measurement2 ComputeTotalMeasure(Measurement2 extra)
     {
-        Measurement2 minimum = new Measurement2(10f, DimensionUnit.Millimeter);
+        Measurement2 minimum = new Measurement2(10f, DimensionUnit.Inch);
         Measurement2 span = this.ComputeSpan(this.GetTrailingEnd(true), minimum);
 
-        // The 6 mm clearance is added only when a real elbow span was computed. The 10 mm fallback
+        // The 6 in clearance is added only when a real elbow span was computed. The 10 in fallback
         // is used as it is.
         if (span.ToDisplayValue() != minimum.ToDisplayValue())
-            span = new Measurement2(span.ToDisplayValue() + 6f, DimensionUnit.Millimeter);
+            span = new Measurement2(span.ToDisplayValue() + 6f, DimensionUnit.Inch);
 
-        Measurement2 guide = new Measurement2(this.Geometry.Thickness.ToDisplayValue() + this.Geometry.UpperGuideBarLength.ToDisplayValue(), DimensionUnit.Millimeter);
-        return new Measurement2(guide.ToDisplayValue() + span.ToDisplayValue() + extra.ToDisplayValue(), DimensionUnit.Millimeter);
+        Measurement2 guide = new Measurement2(this.Geometry.Thickness.ToDisplayValue() + this.Geometry.UpperGuideBarLength.ToDisplayValue(), DimensionUnit.Inch);
+        return new Measurement2(guide.ToDisplayValue() + span.ToDisplayValue() + extra.ToDisplayValue(), DimensionUnit.Inch);
     }
 
     private Measurement2 GetTopMeasure()
     {
-        return this.ComputeTopMeasure(new Measurement2(0f, DimensionUnit.Millimeter));
+        return this.ComputeTopMeasure(new Measurement2(0f, DimensionUnit.Inch));
     }
 
     private Measurement2 ComputeTopMeasure(Measurement2 extra)
     {
-        Measurement2 minimum = new Measurement2(2f, DimensionUnit.Millimeter);
+        Measurement2 minimum = new Measurement2(2f, DimensionUnit.Inch);
         Measurement2 span = this.ComputeSpan(this.GetTrailingEnd(true), minimum);
 
-        // The 2 mm fallback grows to 16 mm, while a computed span gets 6 mm.
+        // The 2 in fallback grows to 16 in, while a computed span gets 6 in.
         if (span.ToDisplayValue() == minimum.ToDisplayValue())
-            span = new Measurement2(span.ToDisplayValue() + 14f, DimensionUnit.Millimeter);
+            span = new Measurement2(span.ToDisplayValue() + 14f, DimensionUnit.Inch);
         else
-            span = new Measurement2(span.ToDisplayValue() + 6f, DimensionUnit.Millimeter);
+            span = new Measurement2(span.ToDisplayValue() + 6f, DimensionUnit.Inch);
 
-        return new Measurement2(this.Geometry.Width.ToDisplayValue() + span.ToDisplayValue() + this.FindMinimumNode(barLayout).Length.ToDisplayValue() + extra.ToDisplayValue(), DimensionUnit.Millimeter);
+        return new Measurement2(this.Geometry.Width.ToDisplayValue() + span.ToDisplayValue() + this.FindMinimumNode(barLayout).Length.ToDisplayValue() + extra.ToDisplayValue(), DimensionUnit.Inch);
     }
 
     private Measurement2 GetBottomMeasure()
     {
-        Measurement2 span = this.ComputeSpan(this.GetLeadingEnd(true), new Measurement2(3f, DimensionUnit.Millimeter));
-        // With no elbow this gives 3 + 10 = 13 mm of left clearance.
-        return new Measurement2(span.ToDisplayValue() + 10f, DimensionUnit.Millimeter);
+        Measurement2 span = this.ComputeSpan(this.GetLeadingEnd(true), new Measurement2(3f, DimensionUnit.Inch));
+        // With no elbow this gives 3 + 10 = 13 in of left clearance.
+        return new Measurement2(span.ToDisplayValue() + 10f, DimensionUnit.Inch);
     }
 
     private Measurement2 ComputeSpan(NozzleFlange flange, Measurement2 fallback)
@@ -195,9 +195,9 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             return fallback.Clone();
 
         // For example, nominal 50 and length 100 give 175, and with a centred offset of 25 the
-        // span is 150 mm.
+        // span is 150 in.
         float reach = flange.NominalSize.ToDisplayValue() * 1.5f + flange.Length.ToDisplayValue();
-        return new Measurement2(reach - barLayout.CenteredOffset.ToDisplayValue(), DimensionUnit.Millimeter);
+        return new Measurement2(reach - barLayout.CenteredOffset.ToDisplayValue(), DimensionUnit.Inch);
     }
 
     private Measurement2 CreateHeaderMeasure(Graphics g)
@@ -213,7 +213,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         if (this.Settings.RightMargin.ToDisplayValue() < 0f)
             result += Math.Abs(this.Settings.RightMargin.ToDisplayValue());
 
-        return new Measurement2(result, DimensionUnit.Millimeter);
+        return new Measurement2(result, DimensionUnit.Inch);
     }
 
     private int MeasureOffset(Rectangle r, Graphics g)
@@ -376,7 +376,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
         g.DrawRectangle(pen, new Rectangle(Point.Add(p, new Size((int)(centerX - Measurement2.ScaleUp(5f)), (int)(height - size + diameter))), new Size((int)Measurement2.ScaleUp(10f), (int)(size - diameter))));
 
-        Glyph glyph = new Glyph(new Measurement2(barLayout.BoltSetItem.Diameter.ToDisplayValue() * 0.75f, DimensionUnit.Millimeter));
+        Glyph glyph = new Glyph(new Measurement2(barLayout.BoltSetItem.Diameter.ToDisplayValue() * 0.75f, DimensionUnit.Inch));
         glyph.Draw(Point.Add(p, new Size((int)(centerX + Measurement2.ScaleUp(3.75f)), (int)(height - size / 2f + diameter / 2f))), g);
         glyph.Draw(Point.Add(p, new Size((int)(centerX - Measurement2.ScaleUp(3.75f)), (int)(height - size / 2f + diameter / 2f))), g);
     }

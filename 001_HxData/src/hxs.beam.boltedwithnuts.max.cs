@@ -15,7 +15,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         // doesExTop is the x of the left nozzle column, (Width − Xus) / 2, plus two scaled units.
         // Every elbow mount below is stretched to reach it.
         var startX = barLayout.Width.ToAlternateValue() / 2 - Settings.MarkerOffset.ToAlternateValue() / 2 + Measurement2.ScaleUpInt(2);
-        var doesExTop = new Measurement2(startX, DimensionUnit.Millimeter);
+        var doesExTop = new Measurement2(startX, DimensionUnit.Pixel);
 
         var hasTop = barLayout.MountD != null;
         if (hasTop && barLayout.MountD.IsElbow)
@@ -26,7 +26,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             // 120, so Length becomes 60.
             if (doesExTop.ToAlternateValue() > barLayout.MountD.NominalSize.ToAlternateValue() * 1.5f + barLayout.MountD.Length.ToAlternateValue())
             {
-                barLayout.MountD.Length = new Measurement2(doesExTop.ToAlternateValue() - barLayout.MountD.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Millimeter);
+                barLayout.MountD.Length = new Measurement2(doesExTop.ToAlternateValue() - barLayout.MountD.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Pixel);
             }
 
             var tPt = p + new Size(
@@ -41,7 +41,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         {
             if (doesExTop.ToAlternateValue() > barLayout.MountA.NominalSize.ToAlternateValue() * 1.5f + barLayout.MountA.Length.ToAlternateValue())
             {
-                barLayout.MountA.Length = new Measurement2(doesExTop.ToAlternateValue() - barLayout.MountA.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Millimeter);
+                barLayout.MountA.Length = new Measurement2(doesExTop.ToAlternateValue() - barLayout.MountA.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Pixel);
             }
 
             var ltPt = p + new
@@ -58,7 +58,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
             if (doesExTop.ToAlternateValue() > barLayout.MountC.NominalSize.ToAlternateValue() * 1.5f + barLayout.MountC.Length.ToAlternateValue())
             {
-                barLayout.MountC.Length = new Measurement2(doesExTop.ToAlternateValue() - barLayout.MountC.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Millimeter);
+                barLayout.MountC.Length = new Measurement2(doesExTop.ToAlternateValue() - barLayout.MountC.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Pixel);
             }
 
             var uPt = p + new
@@ -74,7 +74,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         {
             if (doesExTop.ToAlternateValue() > barLayout.MountB.NominalSize.ToAlternateValue() * 1.5f + barLayout.MountB.Length.ToAlternateValue())
             {
-                barLayout.MountB.Length = new Measurement2(doesExTop.ToAlternateValue() - barLayout.MountB.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Millimeter);
+                barLayout.MountB.Length = new Measurement2(doesExTop.ToAlternateValue() - barLayout.MountB.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Pixel);
             }
 
             var rPt = p + new
@@ -223,8 +223,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
         switch (this.Settings.HeaderKind)
         {
-            case ArrangementMode.Staggered: caseVerticalPadding = new Measurement2(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 1.5f, DimensionUnit.Millimeter); break;
-            default: caseVerticalPadding = new Measurement2(0f, DimensionUnit.Millimeter); break;
+            case ArrangementMode.Staggered: caseVerticalPadding = new Measurement2(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 1.5f, DimensionUnit.Pixel); break;
+            default: caseVerticalPadding = new Measurement2(0f, DimensionUnit.Pixel); break;
         }
 
 
@@ -263,7 +263,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 // pair in line with the corner nuts.
                 if (i == noStep)
                 {
-                    caseVerticalPadding = new Measurement2(0f, DimensionUnit.Millimeter);
+                    caseVerticalPadding = new Measurement2(0f, DimensionUnit.Pixel);
                 }
 
                 var pNutUp = Point.Add(p, new Size(

@@ -156,5 +156,41 @@ namespace HxData.Tests.Sketch
                 SketchBase.xmr = mode;
             }
         }
+        /// <summary>The same frame in the Measurement2 drawing, as ExchangerBuilder builds it.</summary>
+        [Fact]
+        public void TheMeasurement2FrameIsDrawnWithItsThreeViews()
+        {
+            float scale = Measurement2.UnitScale;
+            Alignment style = SketchRenderer.SketchStyle;
+            try
+            {
+                SketchRenderer.SketchStyle = Alignment.Metric;
+                BoltFrameDrawer.ShowDetails = false;
+                var mm = DimensionUnit.Millimeter;
+                var flange = new NozzleFlange(new Measurement2(4f, DimensionUnit.Inch), new Measurement2(5f, DimensionUnit.Inch), false, FlangeTypes.RFSO);
+                var frame = new SuperChangerDrawing(new Measurement2(1200f, mm), new Measurement2(450f, mm), new Measurement2(60f, mm),
+                    new Measurement2(1100f, mm), false, new TileSpan(new Measurement2(24f, mm), new Measurement2(40f, mm), new Measurement2(40f, mm), 8, 8),
+                    new Annotations(50, new Measurement2(600f, mm)), new Measurement2(1500f, mm), new Measurement2(1500f, mm),
+                    new Measurement2(420f, mm), new Measurement2(1700f, mm), new Measurement2(1900f, mm), PressureClassCodes.P,
+                    flange, flange, flange, flange, flange, flange, flange, flange, NozzleCode.GX42);
+                // Its layout's constructor leaves no bottom end type, which the drawing refuses, as
+                // the Dimension drawing refuses None; a double end draws the frame flanges too.
+                Assert.Throws<System.Exception>(() => Pixels.Render(frame, 1000, 700).Dispose());
+                frame.Settings.Kind = ArrangementMode.Double;
+                using (Bitmap bitmap = Pixels.Render(frame, 1000, 700))
+                using (Bitmap left = Crop(bitmap, 0, 333), middle = Crop(bitmap, 333, 666), right = Crop(bitmap, 666, 1000))
+                {
+                    Assert.True(Pixels.Drawn(bitmap).Width > 600);
+                    Assert.False(Pixels.Drawn(left).IsEmpty);
+                    Assert.False(Pixels.Drawn(middle).IsEmpty);
+                    Assert.False(Pixels.Drawn(right).IsEmpty);
+                }
+            }
+            finally
+            {
+                Measurement2.UnitScale = scale;
+                SketchRenderer.SketchStyle = style;
+            }
+        }
     }
 }

@@ -10,21 +10,19 @@ namespace HxData.Tests.Licence
 {
     public class InstallKeyLicenceTests
     {
-        // As MainForm2.ClientConfiguration builds it: the program's own product key and tokens.
+        // The install-key licence of the start (MainForm2.ClientConfiguration): the program's own
+        // product key and tokens are rejected, and the licence server refuses every request (install
+        // key, surety validation, server time).
         [Fact]
-        public void TheProgramsInstallKeyLicenceIsRefused()
+        public void TheLicenceIsRefused()
         {
             Assert.Throws<ArgumentException>(() => new InstallKeyLicense(StringTable.tej(12798), StringTable.tej(12808), StringTable.tej(12814), StringTable.tej(12992)));
-        }
-
-        [Fact]
-        public void TheValidatorRefusesEveryRequest()
-        {
             using (var server = new ValidatorServer(22096))
             using (var validator = new Validator { ServiceUrl = server.Url })
             {
                 Assert.ThrowsAny<SoapException>(() => validator.GetInstallKey("keyset", "guid"));
                 Assert.ThrowsAny<SoapException>(() => validator.ValidateSurety("<Surety />"));
+                Assert.ThrowsAny<SoapException>(() => validator.GetUtcDateTime("keyset"));
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -61,6 +62,55 @@ namespace HxData.Tests.Licence
             finally
             {
                 CredentialStore.SharedInstance.UserName = previousUser;
+            }
+        }
+
+        // The start-up gate (MainForm2.CheckTrialPeriod) on a machine with no database sync on
+        // record: the clock check passes, the sync runs and fails, and the 7-day check refuses the
+        // start and closes the window. It runs in a domain of its own whose entry assembly is the
+        // program (as at a real start), since the sync reports its failure under the program's version.
+        [Fact]
+        public void TheStartIsRefusedWhenNoSyncIsOnRecord()
+        {
+            AppDomain domain = AppDomain.CreateDomain("start", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                string program = typeof(MainForm2).Assembly.Location;
+                // "/dir:" naming no folder ends Launcher.Main before the main window opens.
+                Assert.ThrowsAny<System.IO.IOException>(() => domain.ExecuteAssembly(program, new[] { "/dir:" + Guid.NewGuid().ToString("N") }));
+                var gate = (TrialGate)domain.CreateInstanceFromAndUnwrap(typeof(TrialGate).Assembly.Location, typeof(TrialGate).FullName);
+
+                Assert.Equal("False [15038]", gate.Run());
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        public sealed class TrialGate : MarshalByRefObject
+        {
+            // Returns whether the check let the start on, and the caption of the message it showed.
+            public string Run()
+            {
+                using (var form = new MainForm2())
+                {
+                    string caption = null;
+                    var timer = new Timer { Interval = 150 };
+                    timer.Tick += (s, e) =>
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                        if (box == null)
+                            return;
+                        timer.Stop();
+                        caption = box.Text;
+                        box.DialogResult = DialogResult.OK;
+                    };
+                    timer.Start();
+                    bool passed = (bool)typeof(MainForm2).GetMethod("CheckTrialPeriod", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                    timer.Dispose();
+                    return passed + " " + caption;
+                }
             }
         }
     }

@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 
@@ -47,6 +46,6 @@ internal static class AccessControl2
 
     private static string CurrentProgram
     {
-        get { return Process.GetCurrentProcess().MainModule.FileName; }
+        get { return Application.ExecutablePath; }
     }
 }

@@ -88,27 +88,6 @@ namespace IxdeTecWpf.TempPressLimit
             return points;
         }
 
-        /// <summary>
-        /// Returns the ModelOptions already cached for this modelId, or creates one and caches it.
-        /// Plate ratings and frame ratings for the same model therefore share one instance.
-        /// </summary>
-        private static ModelOptions GetModel(Dictionary<int, ModelOptions> models,
-                                                      HxData.Model.Model dbModel)
-        {
-            ModelOptions model = null;
-            if (models.ContainsKey(dbModel.modelId))
-            {
-                model = models[dbModel.modelId];
-            }
-            else
-            {
-                model = new ModelOptions(dbModel);
-                models.Add(dbModel.modelId, model);
-            }
-
-            return model;
-        }
-
         private void dataPointWindow_Loaded(object sender, RoutedEventArgs e)
         {
             #region pressure and temperature
@@ -148,70 +127,11 @@ namespace IxdeTecWpf.TempPressLimit
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread through BeginInvoke. It fills baseRatings, which Filter and
-        /// FrameFilter later query. Its result is consumed in GetModelsCallback.
+        /// Runs on a thread-pool thread through BeginInvoke. Its result is consumed in GetModelsCallback.
         /// </summary>
         private Dictionary<int, ModelOptions> GetModels()
         {
-            Dictionary<int, ModelOptions> models = new Dictionary<int, ModelOptions>();
-
-            // Ordering by family code and then model fixes the order in which ModelOptions entries
-            // are first created and rating items are appended.
-            foreach (PlateAssemblyRating pr in this.HxSizing.PlateAssemblyRatings.OrderBy(r => r.Model.FamilyCode.code).ThenBy(r => r.Model.model))
-            {
-                ModelOptions model = GetModel(models, pr.Model);
-
-                if (!model.PlateMaterials.Contains(pr.PlateMatlCode))
-                {
-                    model.PlateMaterials.Add(pr.PlateMatlCode);
-                }
-
-                if (!model.GasketMaterials.Contains(pr.GasketMatlCode))
-                {
-                    model.GasketMaterials.Add(pr.GasketMatlCode);
-                }
-
-                if (!model.PlateThicknesses.Contains(pr.PlateThickness))
-                {
-                    model.PlateThicknesses.Add(pr.PlateThickness);
-                }
-
-                // Each rating adds one item per engineering standard it maps to. A rating with no
-                // standards adds no item, and a rating with three standards adds three.
-                foreach (HxData.Model.EngineeringStandard es in EngineeringStandardExt.GetEngineeringStandards(pr, this.HxSizing.EngineeringStandards))
-                {
-                    if (!model.EngineeringStandards.Contains(es))
-                    {
-                        model.EngineeringStandards.Add(es);
-                    }
-
-                    PlateAssemblyItem g = new PlateAssemblyItem(pr, es);
-                    this.baseRatings.Add(g);
-                }
-            }
-
-            // Frame links go through the same dictionary, so a model that has both plate and frame
-            // ratings stays a single entry.
-            foreach (ModelFrameLink mfl in this.HxSizing.ModelFrameLinks.OrderBy(l => l.Model.FamilyCode.code).ThenBy(l => l.Model.model))
-            {
-                ModelOptions model = GetModel(models, mfl.Model);
-
-                foreach (FrameRating fr in mfl.Frame.FrameRatings)
-                {
-                    foreach (HxData.Model.EngineeringStandard es in EngineeringStandardExt.GetEngineeringStandards(fr, this.HxSizing.EngineeringStandards))
-                    {
-                        if (!model.EngineeringStandards.Contains(es))
-                        {
-                            model.EngineeringStandards.Add(es);
-                        }
-
-                        FrameRatingItem g = new FrameRatingItem(fr, model, es);
-                        this.baseRatings.Add(g);
-                    }
-                }
-            }
-
-            return models;
+            return PressureLimitModels.GetModels(this.HxSizing, this.baseRatings);
         }
 
         /// <summary>

@@ -46,7 +46,7 @@ public partial class CalculatorForm
     private ToolStripMenuItem fileMenuItem;
     private ToolStripMenuItem SummaryMenuItem;
     private ToolStripMenuItem DetailedMenuItem;
-    private ToolStripMenuItem CompactMenuItem;
+    internal ToolStripMenuItem CompactMenuItem;
     private ToolStripMenuItem FullOutputMenu;
     private ToolStripMenuItem helpMenuItem;
     private MenuStrip mainMenu;
@@ -54,7 +54,7 @@ public partial class CalculatorForm
     private ToolStripMenuItem optionsMenuItem;
     private ToolStripMenuItem exportMenuItem;
     private ToolStripMenuItem importMenuItem;
-    private ToolStripMenuItem ExportMenuItem;
+    internal ToolStripMenuItem ExportMenuItem;
     private ToolStripMenuItem viewMenuItem;
     private GroupBox optionsGroup;
     internal ComboBox KindComboBox;

@@ -17,7 +17,7 @@ public partial class ChannelEditorForm : Form
     /// </summary>
     private void RunSequence(object sender, EventArgs e)
     {
-        ChannelMode mode;
+        CalcMode mode;
         int errorCode = 0;
         string errorText = "";
         ChannelEditorForm.InputData inputSet = new ChannelEditorForm.InputData();
@@ -31,11 +31,11 @@ public partial class ChannelEditorForm : Form
             File.Delete(Path.Combine(Path.GetTempPath(), StringTable.Get(100835)));
             if (FullFlowRadio.Checked == true)
             {
-                mode = ChannelMode.FullFlow;
+                mode = CalcMode.FullFlow;
             }
             else
             {
-                mode = ChannelMode.Standard;
+                mode = CalcMode.Standard;
             }
 
             // The parsed values are not kept. These calls only throw on width text that is empty

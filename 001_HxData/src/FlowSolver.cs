@@ -220,7 +220,7 @@ public static class FlowSolver
     {
         Sequencing.tFlwType tFlwType = Sequencing.tFlwType.ftNone;
         Sequencing.tFlwType tFlwType2 = Sequencing.tFlwType.ftNone;
-        ChannelMode mode = !useSecondary ? ChannelMode.Primary : ChannelMode.Secondary;
+        CalcMode mode = !useSecondary ? CalcMode.Primary : CalcMode.Secondary;
         int nextPosition = position == 8 ? 1 : position + 1;
         FlagList pattern = new FlagList();
         int num1 = 0;

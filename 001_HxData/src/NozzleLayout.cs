@@ -119,15 +119,15 @@ internal static class NozzleLayout {
 		var sequencingModel = (Sequencing.Model)Enum.Parse(typeof(Sequencing.Model), frameGasketFlowSplit[0]);
 		var pairs = new PairList();
 		var counterSet = new CounterSet();
-		var hpasDirection = ChannelMode.HotPass;
+		var hpasDirection = CalcMode.HotPass;
 
 		// HotPass stays the default for any direction other than Diagonal or Parallel.
 		switch (flowdirCode) {
 			case GasketFlowDirection.Diagonal:
-				hpasDirection = ChannelMode.HotPass;
+				hpasDirection = CalcMode.HotPass;
 				break;
 			case GasketFlowDirection.Parallel:
-				hpasDirection = ChannelMode.ColdPass;
+				hpasDirection = CalcMode.ColdPass;
 				break;
 		}
 
@@ -157,7 +157,7 @@ internal static class NozzleLayout {
 		if (hasDoubleOutlet[coldSideNdx]) {
 			nozzleMap[coldOutlet.SecondIndex - 1] = 4;
 		}
-		bool isHotPassDirection = hpasDirection == ChannelMode.HotPass;
+		bool isHotPassDirection = hpasDirection == CalcMode.HotPass;
 
 		ObfuscatedLookupHelpers.UpdateState(hotSidePassPlateCounts.Sum(), coldSidePassPlateCounts.Sum(), isHotPassDirection, nozzleMap, ref sequenceState);
 		// Reads sequenceState[0] through [7], so UpdateState must fill at least eight entries.

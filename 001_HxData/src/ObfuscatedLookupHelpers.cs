@@ -25,18 +25,6 @@ internal static class ObfuscatedLookupHelpers
             adjusted, reversed, lanes, mode, balanced, out counters, out channels);
     }
 
-    /// <summary>The same, for the screens that choose the layout as a ChannelMode.</summary>
-    public static int ComputeSequence(Sequencing.Model model, int code, int leftCount, int leftExtraCount, int rightCount, int rightExtraCount,
-        int leftLength, int leftExtraLength, int rightLength, int rightExtraLength, string leftTag, string leftExtraTag, string rightTag, string rightExtraTag,
-        int leftStart, int leftPair, int leftFirst, int leftSecond, int rightStart, int rightPair, int rightFirst, int rightSecond,
-        bool adjusted, bool reversed, PairList pairs, ChannelMode mode, bool balanced, ref CounterSet counters, ref NodeList nodes)
-    {
-        return ComputeSequence(model, code, leftCount, leftExtraCount, rightCount, rightExtraCount,
-            leftLength, leftExtraLength, rightLength, rightExtraLength, leftTag, leftExtraTag, rightTag, rightExtraTag,
-            leftStart, leftPair, leftFirst, leftSecond, rightStart, rightPair, rightFirst, rightSecond,
-            adjusted, reversed, pairs, (CalcMode)mode, balanced, ref counters, ref nodes);
-    }
-
     /// <summary>
     /// Assigns the nozzles (ports 1 to 8) of a pass arrangement. Ports 1 to 4 are on the fixed
     /// frame plate (1 and 4 at the top, 2 and 3 below them), 5 to 8 the same places on the

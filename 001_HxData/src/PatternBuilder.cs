@@ -33,7 +33,7 @@ public sealed class PatternBuilder
         bool[] flags;
         char mirroredLetter;
         FeatureFlags state;
-        ChannelMode mode;
+        CalcMode mode;
         bool valid;
         int position = 1;
         // Every output is set before the range check, so the -1 path returns 'F', zero channels,
@@ -50,7 +50,7 @@ public sealed class PatternBuilder
             status = -1;
             return;
         }
-        mode = isQuadMode ? ChannelMode.Quad : ChannelMode.Dual;
+        mode = isQuadMode ? CalcMode.Quad : CalcMode.Straight;
         letter = SegmentCodec.ReadDecodedChar(mode, standardCount, out valid);
         // The slot mask is built from the mirrored letter, not the decoded one.
         mirroredLetter = SegmentCodec.MirrorSide(letter);
@@ -127,7 +127,7 @@ public sealed class PatternBuilder
     /// <param name="index">The index to map.</param>
     /// <param name="state">The feature state.</param>
     /// <param name="mode">The channel mode.</param>
-    public static bool[] BuildFlagMask(int index, FeatureFlags state, ChannelMode mode)
+    public static bool[] BuildFlagMask(int index, FeatureFlags state, CalcMode mode)
     {
         bool valid;
         bool[] flags = new bool[8];

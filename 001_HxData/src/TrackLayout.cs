@@ -156,13 +156,13 @@ public sealed class TrackLayout
     }
 
     /// <summary>移動方向計算</summary>
-    public static char MapGlyph(ChannelMode amMode, bool ablnIsFlipX, char achrActionNow, int aiCurrentStep)
+    public static char MapGlyph(CalcMode amMode, bool ablnIsFlipX, char achrActionNow, int aiCurrentStep)
     {
         bool ablnIsEast;
 
         // Alternate mode switches side on every step: odd steps when not flipped, even steps when
         // flipped. Negative odd steps also count as odd, since their remainder is -1.
-        if (amMode == ChannelMode.Alternate)
+        if (amMode == CalcMode.Alternate)
         {
             bool ablnIsEven = aiCurrentStep % 2 == 0;
             ablnIsEast = ablnIsFlipX ? ablnIsEven : !ablnIsEven;
@@ -436,7 +436,7 @@ public sealed class TrackLayout
     }
 
     /// <summary>レイアウト作成</summary>
-    public static void BuildLayout(ChannelMode amMode, int aiStep, int aiRowCount, bool ablnIsFlipX,
+    public static void BuildLayout(CalcMode amMode, int aiStep, int aiRowCount, bool ablnIsFlipX,
         string astrFirst, int aiFirst, string astrSecond, int aiSecond,
         string astrThird, int aiThird, string astrFourth, int aiFourth,
         out CounterSet aoCounters, out List<TrackCell[]> alsCells)

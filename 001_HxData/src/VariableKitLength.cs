@@ -12,6 +12,13 @@ public enum CalcMode : int
     Upflow = Alternate,
     Single = Standard,
     Dual = Alternate,
+    Straight = Standard,
+    Crossed = Alternate,
+    Quad = Alternate,
+    Delta = Alternate,
+    FullFlow = Alternate,
+    HotPass = Alternate,
+    ColdPass = Standard,
 }
 
 public sealed class SymbolDecoder

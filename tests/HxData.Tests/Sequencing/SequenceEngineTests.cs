@@ -36,7 +36,7 @@ namespace HxData.Tests.Sequencing
             CounterSet counters = new CounterSet();
             NodeList rows = new NodeList();
             int result = ObfuscatedLookupHelpers.ComputeSequence(global::Sequencing.Model.GXP, 1, 1, 0, 1, 0, 10, 0, 10, 0, "H", "H", "L", "L",
-                1, 0, 1, 0, 1, 0, 1, 0, true, false, new PairList(), ChannelMode.Standard, false, ref counters, ref rows);
+                1, 0, 1, 0, 1, 0, 1, 0, true, false, new PairList(), CalcMode.Standard, false, ref counters, ref rows);
             Assert.NotEqual(0, result);
             Assert.Empty(rows);
         }

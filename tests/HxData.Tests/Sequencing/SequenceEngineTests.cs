@@ -59,5 +59,20 @@ namespace HxData.Tests.Sequencing
             Assert.Equal('H', IndexQueries.MapLetterCode('G'));
             Assert.Equal('L', IndexQueries.MapLetterCode('K'));
         }
+
+        // The pattern of a port: the dual (not quad) layout pairs it with its neighbour, the quad
+        // one with the port two along; each also marks the partner of the port across the pack.
+        [Fact]
+        public void TheDualPatternPairsNeighboursAndTheQuadOneSkipsAPort()
+        {
+            char letter;
+            int lower, upper, status;
+            FlagList slots;
+            bool slotSet;
+            PatternBuilder.BuildPattern(false, 1, 1, 1, out letter, out lower, out upper, out slots, out slotSet, out status);
+            Assert.Equal(new[] { 2, 6 }, new[] { lower, upper });
+            PatternBuilder.BuildPattern(true, 1, 1, 1, out letter, out lower, out upper, out slots, out slotSet, out status);
+            Assert.Equal(new[] { 3, 7 }, new[] { lower, upper });
+        }
     }
 }

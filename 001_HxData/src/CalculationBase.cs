@@ -28,11 +28,20 @@ public abstract class CalculationBase<TIn, TOut>
     }
 
     /// <summary>
-    /// Runs DoWork on the thread pool; Completed is raised on that thread.
+    /// Runs DoWork on the thread pool; Completed is raised on the caller's context (a form's UI
+    /// thread, whose handlers touch their controls directly), or on the worker when it has none.
     /// </summary>
     public void RunAsync(TIn input, Guid id)
     {
-        Task.Factory.StartNew(() => OnCompleted(Run(input, id)), CancellationToken.None, TaskCreationOptions.LongRunning, TaskScheduler.Default);
+        SynchronizationContext caller = SynchronizationContext.Current;
+        Task.Factory.StartNew(() =>
+        {
+            ResultEventArgs<TIn, TOut> e = Run(input, id);
+            if (caller != null)
+                caller.Post(state => OnCompleted(e), null);
+            else
+                OnCompleted(e);
+        }, CancellationToken.None, TaskCreationOptions.LongRunning, TaskScheduler.Default);
     }
 
     // The platecoil form starts its sizer under this name.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using HxData.Model;
 
 /// <summary>
@@ -75,40 +74,40 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
         if (Settings.Kind == ArrangementMode.Double)
         {
-            DrawMachinedFlange(g, leftExtraFlange, BoltSide.Left | BoltSide.Top);
+            DiagramPainter.DrawMachinedFlange(g, leftExtraFlange, BoltSide.Left | BoltSide.Top);
             Point topLeft = Point.Add(leftExtraFlange.Location, new Size(leftExtraFlange.Width, 0));
             Point topMiddle = Point.Add(topLeft, new SizeF(0, extraHeight).ToSize());
             g.DrawLine(Pens.Black, topLeft, topMiddle);
             g.DrawLine(Pens.Black, topMiddle, Point.Add(leftExtraFlange.Location, new Size(0, leftExtraFlange.Height)));
         }
 
-        DrawMachinedFlange(g, bottomFlange, BoltSide.Left);
+        DiagramPainter.DrawMachinedFlange(g, bottomFlange, BoltSide.Left);
         DrawFlangeStep(g, bottomFlange.Location, bottomFlange.Width, flangeThickness, innerHeight);
 
         if (Settings.Kind == ArrangementMode.Double)
         {
-            DrawMachinedFlange(g, rightExtraFlange, BoltSide.Left | BoltSide.Bottom);
+            DiagramPainter.DrawMachinedFlange(g, rightExtraFlange, BoltSide.Left | BoltSide.Bottom);
             Point downMiddle = Point.Add(rightExtraFlange.Location, new SizeF(rightExtraFlange.Width, margin).ToSize());
             g.DrawLine(Pens.Black, rightExtraFlange.Location, downMiddle);
             g.DrawLine(Pens.Black, downMiddle, Point.Add(rightExtraFlange.Location, new Size(rightExtraFlange.Width, rightExtraFlange.Height)));
 
             // The top flange is mirrored to the right edge by moving the rectangle itself.
             leftExtraFlange.Offset(frameRect.Width - leftExtraFlange.Width, 0);
-            DrawMachinedFlange(g, leftExtraFlange, BoltSide.Right | BoltSide.Top);
+            DiagramPainter.DrawMachinedFlange(g, leftExtraFlange, BoltSide.Right | BoltSide.Top);
             Point topMiddle = Point.Add(leftExtraFlange.Location, new SizeF(0, extraHeight).ToSize());
             g.DrawLine(Pens.Black, leftExtraFlange.Location, topMiddle);
             g.DrawLine(Pens.Black, topMiddle, Point.Add(leftExtraFlange.Location, new Size(leftExtraFlange.Width, leftExtraFlange.Height)));
         }
 
         bottomFlange.Offset(frameRect.Width - bottomFlange.Width, 0);
-        DrawMachinedFlange(g, bottomFlange, BoltSide.Right);
+        DiagramPainter.DrawMachinedFlange(g, bottomFlange, BoltSide.Right);
         DrawFlangeStep(g, Point.Add(bottomFlange.Location, new Size(bottomFlange.Width, 0)), -bottomFlange.Width, flangeThickness, innerHeight);
 
         if (Settings.Kind != ArrangementMode.Double)
             return;
 
         rightExtraFlange.Offset(frameRect.Width - rightExtraFlange.Width, 0);
-        DrawMachinedFlange(g, rightExtraFlange, BoltSide.Right | BoltSide.Bottom);
+        DiagramPainter.DrawMachinedFlange(g, rightExtraFlange, BoltSide.Right | BoltSide.Bottom);
         Point bottomTop = Point.Add(rightExtraFlange.Location, new Size(rightExtraFlange.Width, 0));
         Point bottomStep = Point.Add(rightExtraFlange.Location, new SizeF(0, margin).ToSize());
         g.DrawLine(Pens.Black, bottomTop, bottomStep);
@@ -125,35 +124,6 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         g.DrawLine(Pens.Black, top, step1);
         g.DrawLine(Pens.Black, step1, step2);
         g.DrawLine(Pens.Black, step2, Point.Add(top, new SizeF(0, flangeThickness).ToSize()));
-    }
-
-    /// <summary>
-    /// Paints white over the flange area before its edge lines are drawn; each named side grows by
-    /// 1 px and shifts 2 px outward. The rectangle is a copy.
-    /// </summary>
-    private static void DrawMachinedFlange(Graphics g, Rectangle rFrame, BoltSide position)
-    {
-        if ((position & BoltSide.Left) == BoltSide.Left)
-        {
-            rFrame.Inflate(1, 0);
-            rFrame.Offset(-2, 0);
-        }
-        if ((position & BoltSide.Right) == BoltSide.Right)
-        {
-            rFrame.Inflate(1, 0);
-            rFrame.Offset(2, 0);
-        }
-        if ((position & BoltSide.Top) == BoltSide.Top)
-        {
-            rFrame.Inflate(0, 1);
-            rFrame.Offset(0, -2);
-        }
-        if ((position & BoltSide.Bottom) == BoltSide.Bottom)
-        {
-            rFrame.Inflate(0, 1);
-            rFrame.Offset(0, 2);
-        }
-        g.FillRectangle(Brushes.White, rFrame);
     }
 
     protected void DrawJoint(Point start, Point middle, Point end, Graphics g)
@@ -176,51 +146,10 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         return widest;
     }
 
-    /// <summary>
-    /// A dimension arrow head with its tip on location, a stem beyond its base and a crossbar
-    /// through the tip, in fixed pixels.
-    /// </summary>
+    /// <summary>A dimension arrow head with its tip on location, as DiagramPainter draws it.</summary>
     protected void DrawBoltMarker(BoltSide side, Point location, Graphics graphics)
     {
-        float borderSize = 10f;
-        float hTop = 15f;
-        Point top = new Point(), right = new Point(), left = new Point();
-        switch (side)
-        {
-            case BoltSide.Top:
-                top = location;
-                right = Point.Subtract(location, new Size((int)(borderSize / 2f), -(int)hTop));
-                left = Point.Add(location, new Size((int)(borderSize / 2f), (int)hTop));
-                graphics.DrawLine(Pens.Black, Point.Add(location, new Size(0, (int)hTop)), Point.Add(location, new Size(0, (int)(2f * hTop))));
-                graphics.DrawLine(Pens.Black, Point.Subtract(location, new Size((int)(borderSize * 0.75f), 0)), Point.Add(location, new Size((int)(borderSize * 0.75f), 0)));
-                break;
-            case BoltSide.Bottom:
-                top = Point.Subtract(location, new Size((int)(borderSize / 2f), (int)hTop));
-                right = location;
-                left = Point.Add(location, new Size((int)(borderSize / 2f), -(int)hTop));
-                graphics.DrawLine(Pens.Black, Point.Subtract(location, new Size(0, (int)hTop)), Point.Subtract(location, new Size(0, (int)(2f * hTop))));
-                graphics.DrawLine(Pens.Black, Point.Subtract(location, new Size((int)(borderSize * 0.75f), 0)), Point.Add(location, new Size((int)(borderSize * 0.75f), 0)));
-                break;
-            case BoltSide.Left:
-                top = location;
-                right = Point.Add(location, new Size((int)hTop, -(int)(borderSize / 2f)));
-                left = Point.Add(location, new Size((int)hTop, (int)(borderSize / 2f)));
-                graphics.DrawLine(Pens.Black, Point.Add(location, new Size((int)hTop, 0)), Point.Add(location, new Size((int)(2f * hTop), 0)));
-                graphics.DrawLine(Pens.Black, Point.Subtract(location, new Size(0, (int)(hTop * 0.75f))), Point.Add(location, new Size(0, (int)(hTop * 0.75f))));
-                break;
-            case BoltSide.Right:
-                top = Point.Subtract(location, new Size((int)hTop, (int)(borderSize / 2f)));
-                right = Point.Subtract(location, new Size((int)hTop, -(int)(borderSize / 2f)));
-                left = location;
-                graphics.DrawLine(Pens.Black, Point.Subtract(location, new Size((int)hTop, 0)), Point.Subtract(location, new Size((int)(2f * hTop), 0)));
-                graphics.DrawLine(Pens.Black, Point.Subtract(location, new Size(0, (int)(hTop * 0.75f))), Point.Add(location, new Size(0, (int)(hTop * 0.75f))));
-                break;
-        }
-
-        GraphicsPath path = new GraphicsPath();
-        path.AddLines(new Point[] { top, right, left, top });
-        graphics.FillPath(Brushes.White, path);
-        graphics.DrawPath(Pens.Black, path);
+        DiagramPainter.DrawBoltGroove2(side, location, graphics);
     }
 
     protected string FormatDimension(Measurement2 dimension)

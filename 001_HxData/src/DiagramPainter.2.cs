@@ -105,8 +105,8 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         a = Point.Subtract(p, new Size((int)(Dimension.spz(3) + m.sqb()), (int)r));
         b = Point.Add(p, new Size(-(int)(Dimension.spz(3) + m.sqb()), (int)layout.Height.sqb()));
         g.DrawLine(Pens.Black, a, b);
-        this.DrawBoltGroove2(BoltSide.Top, a, g);
-        this.DrawBoltGroove2(BoltSide.Bottom, b, g);
+        DrawBoltGroove2(BoltSide.Top, a, g);
+        DrawBoltGroove2(BoltSide.Bottom, b, g);
         SketchBase.soo(this.FormatLength(layout.Height.spz() + s), Point.Add(a, new Size(0, (int)(layout.Height.sqb() / 2))), g);
 
         this.DrawBoltPair(BoltSide.Left, Point.Add(c, new Size((int)(layout.Width.sqb() / 2 - Parameters.BoltLength.sqb() / 2), (int)Dimension.spz(l))),
@@ -118,8 +118,8 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         a = Point.Add(c, new Size(0, (int)Dimension.spz(l)));
         b = Point.Add(c, new Size((int)layout.Width.sqb(), (int)Dimension.spz(l)));
         g.DrawLine(Pens.Black, a, b);
-        this.DrawBoltGroove2(BoltSide.Left, a, g);
-        this.DrawBoltGroove2(BoltSide.Right, b, g);
+        DrawBoltGroove2(BoltSide.Left, a, g);
+        DrawBoltGroove2(BoltSide.Right, b, g);
         SketchBase.soo(this.FormatLength(layout.Width.spz()), Point.Add(c, new Size((int)(layout.Width.sqb() / 2), (int)Dimension.spz(l - i * .35f))), g);
 
         t = 2.5f;
@@ -137,8 +137,8 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             b = Point.Subtract(c, new Size(-(int)(layout.Width.sqb() + w.sqb() + Dimension.spz(t)),
                     (int)Parameters.EdgeMargin.sqb()));
             g.DrawLine(Pens.Black, a, b);
-            this.DrawBoltGroove2(BoltSide.Top, a, g);
-            this.DrawBoltGroove2(BoltSide.Bottom, b, g);
+            DrawBoltGroove2(BoltSide.Top, a, g);
+            DrawBoltGroove2(BoltSide.Bottom, b, g);
             SketchBase.soo(this.FormatLength(this.Parameters.EdgeSpacing.spz()), Point.Add(p, new Size((int)(layout.Width.sqb() + w.sqb() + Dimension.spz(5)), (int)(layout.Height.sqb() / 2))), g);
         }
 

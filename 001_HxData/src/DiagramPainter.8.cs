@@ -131,9 +131,9 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
     /// Paints white over the flange area before its edge lines are drawn, so the frame outline
     /// underneath is hidden. Each named side grows by 1 px per edge and then shifts 2 px outward.
     /// That edge moves 3 px out and the opposite edge 1 px in. Flags combine, and the rectangle is
-    /// a copy, so the caller's stays unchanged.
+    /// a copy, so the caller's stays unchanged. BoltFrameDrawer's flanges are painted here too.
     /// </summary>
-    private static void DrawMachinedFlange(Graphics g, Rectangle rFrame, BoltSide position)
+    internal static void DrawMachinedFlange(Graphics g, Rectangle rFrame, BoltSide position)
     {
         if ((position & BoltSide.Left) == BoltSide.Left)
         {
@@ -187,8 +187,9 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
     /// Draws an arrow head 10 px wide and 15 px long with its tip on location, a 15 px stem beyond
     /// its base, and a crossbar through the tip. The crossbar is 14 px wide for Top and Bottom and
     /// 22 px for Left and Right. These sizes are fixed pixels and are not scaled like the frame.
+    /// BoltFrameDrawer's dimension arrows are drawn here too.
     /// </summary>
-    protected void DrawBoltGroove2(BoltSide side, Point location, Graphics graphics)
+    internal static void DrawBoltGroove2(BoltSide side, Point location, Graphics graphics)
     {
         float borderSize = 10f;
         float hTop = 15f;

@@ -104,8 +104,10 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm
         foreach (EditableControl control in inputControls)
         {
             // Each editable control gets its own FlangeSpec, so edits in one never show in
-            // another.
+            // another. Its position is the fitting location that lands in it (Location - 1 indexes
+            // this list), the one the sketch draws it at.
             control.Nozzle = new FlangeSpec();
+            control.Selection = inputControls.IndexOf(control) + 1;
         }
 
         // AsReadOnly wraps rather than copies, so controls added to controlList2 later still

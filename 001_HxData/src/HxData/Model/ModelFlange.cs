@@ -5,6 +5,7 @@ namespace HxData.Model
    /// <summary>
    /// A flange offered for a model. It carries its own cost rows and production locations.
    /// </summary>
+   [Table(Name = "Part")]
    public class ModelFlange : Cost<ModelFlangeCost>   , IProductionLocation
    {
       private Model model;

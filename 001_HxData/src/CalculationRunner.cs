@@ -34,7 +34,8 @@ internal partial class CalculationRunner : CalculationBase<CalculationInput, Cal
                 Style = input.Geometry
             });
         }
-        foreach (LimitCondition failure in batch.Specifications)
+        // In the heat-up-and-maintain mode a side that passed beside one that failed leaves no limit.
+        foreach (LimitCondition failure in batch.Specifications.Where(limit => limit != null))
         {
             output.Failures.Add(new Exception(failure.Description));
         }

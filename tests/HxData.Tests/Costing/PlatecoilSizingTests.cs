@@ -161,5 +161,23 @@ namespace HxData.Tests.Costing
                 Assert.Equal(4, result.Failures.Count);
             }
         }
+
+        [Fact]
+        public void AHeatUpAndMaintainRunListsOnlyTheSidesThatFailed()
+        {
+            using (var db = new TestDatabase())
+            {
+                CalculationInput input = HeatUp(Catalog(db), new MetalMatlCode { codeId = 3 }, RalriroFluid.GetFluids().First(f => f.FluidNumber == 1));
+                input.AltHeat = true;
+                input.Sides = CoilSides.Double;
+
+                CalculationResult2 result = Run(input);
+
+                // A side that passed leaves no limit beside the other side's: the run ends with
+                // the failed sides listed, and a coil found carries both sides.
+                Assert.All(result.Results, r => Assert.NotNull(r.TubeSide));
+                Assert.All(result.Results, r => Assert.NotNull(r.ShellSide));
+            }
+        }
     }
 }

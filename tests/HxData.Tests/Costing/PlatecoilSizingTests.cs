@@ -163,6 +163,29 @@ namespace HxData.Tests.Costing
         }
 
         [Fact]
+        public void AnImmersedCoilIsNotBoundByTheTankWallAndIsPricedAsImmersed()
+        {
+            using (var db = new TestDatabase())
+            {
+                CalculationInput input = HeatUp(Catalog(db), new MetalMatlCode { codeId = 3 }, RalriroFluid.GetFluids().First(f => f.FluidNumber == 1));
+                db.Execute("INSERT INTO CostType (costTypeId, description) VALUES (6, ?)", StringTable.tne(91345));
+                db.Execute("INSERT INTO PlatecoilCost (platecoilCostId, platecoilId, costTypeId, cost, divisor, effectiveDate, productionLocationBitMask) VALUES (11, 1, 6, 800, 1, '2001-01-01 00:00:00', 1), (13, 3, 6, 1200, 1, '2001-01-01 00:00:00', 1)");
+                // The 2 h heat-up the wall can't carry; hung in the tank, both faces work.
+                input.Time = new Time(TimeType.Hour, 2);
+                input.Immersion = true;
+
+                CalculationResult2 result = Run(input);
+
+                CalculationResult best = result.Results[0];
+                Assert.Equal(24, best.CoilWidth.Convert(LengthType.Inch));
+                Assert.Equal(12, best.CoilLength.Convert(LengthType.Inch));
+                Assert.Equal(best.PlateCount * 800d, best.Price.Value);
+                // An embossed immersion coil counts 2.26 times its plate area.
+                Assert.Equal(best.PlateCount * 2d * 2.26, best.TotalArea.Convert(AreaType.FootSqrd), 6);
+            }
+        }
+
+        [Fact]
         public void AHeatUpAndMaintainRunListsOnlyTheSidesThatFailed()
         {
             using (var db = new TestDatabase())

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -28,11 +29,13 @@ public abstract class CalculationBase<TIn, TOut>
     }
 
     /// <summary>
-    /// Runs DoWork on the thread pool; Completed is raised on that thread.
+    /// Runs DoWork on the thread pool; Completed is raised in the starting thread's context (a
+    /// form's UI thread, whose handlers fill their controls), else on a pool thread.
     /// </summary>
     public void RunAsync(TIn input, Guid id)
     {
-        Task.Factory.StartNew(() => OnCompleted(Run(input, id)), CancellationToken.None, TaskCreationOptions.LongRunning, TaskScheduler.Default);
+        AsyncOperation operation = AsyncOperationManager.CreateOperation(id);
+        Task.Factory.StartNew(() => operation.PostOperationCompleted(e => OnCompleted((ResultEventArgs<TIn, TOut>)e), Run(input, id)), CancellationToken.None, TaskCreationOptions.LongRunning, TaskScheduler.Default);
     }
 
     // The platecoil form starts its sizer under this name.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using Fluids;
 using HxData.Model;
 using HxData.Tests.Data;
@@ -86,15 +87,31 @@ namespace HxData.Tests.Costing
 
         private static CalculationResult2 Run(CalculationInput input)
         {
-            // As the platecoil form starts it: on the worker, the answer through Completed.
+            // As the platecoil form starts it: from its UI thread, the answer back on that thread
+            // (its handler fills the form's grid and list) while the thread pumps its messages.
             ResultEventArgs<CalculationInput, CalculationResult2> done = null;
-            using (var finished = new ManualResetEventSlim())
+            int uiThread = Thread.CurrentThread.ManagedThreadId;
+            int handlerThread = -1;
+            SynchronizationContext previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            try
             {
                 CalculationRunner runner = new CalculationRunner();
-                runner.Completed += (s, e) => { done = e; finished.Set(); };
+                runner.Completed += (s, e) => { done = e; handlerThread = Thread.CurrentThread.ManagedThreadId; };
                 runner.RunAsync(input, Guid.NewGuid());
-                Assert.True(finished.Wait(TimeSpan.FromMinutes(2)));
+                DateTime limit = DateTime.Now.AddMinutes(2);
+                while (done == null && DateTime.Now < limit)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
             }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
+            }
+            Assert.NotNull(done);
+            Assert.Equal(uiThread, handlerThread);
             Assert.Null(done.Error);
             return done.Result;
         }

@@ -39,9 +39,13 @@ namespace HxData.Tests.Costing
             return new ProductionLocation { productionLocationBit = 1 };
         }
 
-        /// <summary>A tank heat-up as the platecoil form fills its request.</summary>
-        private static CalculationInput HeatUp(ProductionLocation location, MetalMatlCode material, Fluid media)
+        /// <summary>
+        /// A 700 gal tank of water heated from 60 to 140 °F by water from 180 to 160 °F in a
+        /// platecoil clamped on its 60 in wall, as the platecoil form fills its request.
+        /// </summary>
+        private static CalculationInput HeatUp(TestDatabase db)
         {
+            ProductionLocation location = Catalog(db);
             Fluid water = RalriroFluid.GetFluids().First(f => f.FluidNumber == 1);
             return new CalculationInput
             {
@@ -49,7 +53,7 @@ namespace HxData.Tests.Costing
                 Time = new Time(TimeType.Hour, 12),
                 FourthLength = Inch(0),
                 Count = 1,
-                ColdFluid = media.Clone(),
+                ColdFluid = water.Clone(),
                 HotFluid = water.Clone(),
                 Mode = ConversionMode.Cone,
                 HeatUnit = new HeatUnit(),
@@ -72,7 +76,7 @@ namespace HxData.Tests.Costing
                 Pressure = new Pressure(PressureType.PoundPerSquareInchGauge, 50),
                 DefaultTemperature = F(200),
                 Geometry = MeasurementSettings.CreateEntries()[0],
-                PlatecoilMatlCode = material,
+                PlatecoilMatlCode = new MetalMatlCode { codeId = 3 },
                 Thicknesses = new List<Length> { new Length(LengthType.MilliMeter, 1.8974) },
                 ProductionLocation = location,
                 Certification = "",
@@ -126,12 +130,12 @@ namespace HxData.Tests.Costing
         {
             using (var db = new TestDatabase())
             {
-                CalculationInput input = HeatUp(Catalog(db), new MetalMatlCode { codeId = 3 }, RalriroFluid.GetFluids().First(f => f.FluidNumber == 1));
+                CalculationInput input = HeatUp(db);
 
                 CalculationResult2 result = Run(input);
 
-                // 700 gal of water from 60 to 140 °F in 12 h by water from 180 to 160 °F: every
-                // catalogue size fits on the tank wall, cheapest first, each priced per coil.
+                // In 12 h every catalogue size fits on the tank wall: cheapest first, each priced
+                // per coil.
                 Assert.Empty(result.Failures);
                 Assert.Equal(new[] { 10000d, 10500, 15600, 15600 }, result.Results.Select(r => r.Price.Value));
                 CalculationResult best = result.Results[0];
@@ -149,7 +153,7 @@ namespace HxData.Tests.Costing
         {
             using (var db = new TestDatabase())
             {
-                CalculationInput input = HeatUp(Catalog(db), new MetalMatlCode { codeId = 3 }, RalriroFluid.GetFluids().First(f => f.FluidNumber == 1));
+                CalculationInput input = HeatUp(db);
                 // A 96 in plate is taller than the 91 in the 60 in tank's wall gives; a 20 in
                 // level leaves 17 in of flow length, less than an 18 in plate's width.
                 input.PlateLengths.Add(new PlatecoilCatalog.PlateDimension(96, 1, LengthType.Inch));
@@ -168,7 +172,7 @@ namespace HxData.Tests.Costing
         {
             using (var db = new TestDatabase())
             {
-                CalculationInput input = HeatUp(Catalog(db), new MetalMatlCode { codeId = 3 }, RalriroFluid.GetFluids().First(f => f.FluidNumber == 1));
+                CalculationInput input = HeatUp(db);
                 // In 2 h the coils that would carry the duty need more than the wetted wall.
                 input.Time = new Time(TimeType.Hour, 2);
 
@@ -184,7 +188,7 @@ namespace HxData.Tests.Costing
         {
             using (var db = new TestDatabase())
             {
-                CalculationInput input = HeatUp(Catalog(db), new MetalMatlCode { codeId = 3 }, RalriroFluid.GetFluids().First(f => f.FluidNumber == 1));
+                CalculationInput input = HeatUp(db);
                 db.Execute("INSERT INTO CostType (costTypeId, description) VALUES (6, ?)", StringTable.tne(91345));
                 db.Execute("INSERT INTO PlatecoilCost (platecoilCostId, platecoilId, costTypeId, cost, divisor, effectiveDate, productionLocationBitMask) VALUES (11, 1, 6, 800, 1, '2001-01-01 00:00:00', 1), (13, 3, 6, 1200, 1, '2001-01-01 00:00:00', 1)");
                 // The 2 h heat-up the wall can't carry; hung in the tank, both faces work.
@@ -207,7 +211,7 @@ namespace HxData.Tests.Costing
         {
             using (var db = new TestDatabase())
             {
-                CalculationInput input = HeatUp(Catalog(db), new MetalMatlCode { codeId = 3 }, RalriroFluid.GetFluids().First(f => f.FluidNumber == 1));
+                CalculationInput input = HeatUp(db);
                 input.AltHeat = true;
                 input.Sides = CoilSides.Double;
 

@@ -207,6 +207,28 @@ namespace HxData.Tests.Costing
         }
 
         [Fact]
+        public void TheStylesPassArrangementSetsTheCoilsPressureDrop()
+        {
+            using (var db = new TestDatabase())
+            {
+                CalculationInput input = HeatUp(db);
+                db.Execute("INSERT INTO PlatecoilWidth (platecoilWidthId, width, isEconocoil, productionLocationBitMask) VALUES (11, 12, 1, 1), (12, 18, 1, 1)");
+                input.IsEconocoil = true;
+                input.PlateLengths.RemoveAt(1);
+                input.PlateWidths.RemoveAt(0);
+
+                // Style 1 feeds its passes from a header, style 3 runs one pass through the coil.
+                input.Geometry = MeasurementSettings.CreateEntries()[0];
+                double headerFed = Run(input).Results.Single().ShellSide.InletPressure.Convert(PressureType.PoundPerSquareInchAbsolute);
+                input.Geometry = MeasurementSettings.CreateEntries()[2];
+                double onePass = Run(input).Results.Single().ShellSide.InletPressure.Convert(PressureType.PoundPerSquareInchAbsolute);
+
+                Assert.True(onePass > 0);
+                Assert.True(headerFed > 10 * onePass);
+            }
+        }
+
+        [Fact]
         public void AHeatUpAndMaintainRunListsOnlyTheSidesThatFailed()
         {
             using (var db = new TestDatabase())

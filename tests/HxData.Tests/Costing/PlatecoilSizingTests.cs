@@ -1,8 +1,8 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using System.Windows.Forms;
 using Fluids;
 using HxData.Model;
 using HxData.Tests.Data;
@@ -89,33 +89,41 @@ namespace HxData.Tests.Costing
             };
         }
 
+        /// <summary>The form thread's context: what is posted to it runs when the thread takes it.</summary>
+        private sealed class FormThreadContext : SynchronizationContext
+        {
+            public readonly BlockingCollection<KeyValuePair<SendOrPostCallback, object>> Posted = new BlockingCollection<KeyValuePair<SendOrPostCallback, object>>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                Posted.Add(new KeyValuePair<SendOrPostCallback, object>(d, state));
+            }
+        }
+
         private static CalculationResult2 Run(CalculationInput input)
         {
-            // As the platecoil form starts it: from its UI thread, the answer back on that thread
-            // (its handler fills the form's grid and list) while the thread pumps its messages.
+            // As the platecoil form starts it: from its thread, the answer posted back to that
+            // thread (its handler fills the form's grid and list).
             ResultEventArgs<CalculationInput, CalculationResult2> done = null;
-            int uiThread = Thread.CurrentThread.ManagedThreadId;
+            int formThread = Thread.CurrentThread.ManagedThreadId;
             int handlerThread = -1;
+            FormThreadContext context = new FormThreadContext();
             SynchronizationContext previous = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            SynchronizationContext.SetSynchronizationContext(context);
             try
             {
                 CalculationRunner runner = new CalculationRunner();
                 runner.Completed += (s, e) => { done = e; handlerThread = Thread.CurrentThread.ManagedThreadId; };
                 runner.RunAsync(input, Guid.NewGuid());
-                DateTime limit = DateTime.Now.AddMinutes(2);
-                while (done == null && DateTime.Now < limit)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
+                KeyValuePair<SendOrPostCallback, object> posted;
+                Assert.True(context.Posted.TryTake(out posted, TimeSpan.FromMinutes(1)));
+                posted.Key(posted.Value);
             }
             finally
             {
                 SynchronizationContext.SetSynchronizationContext(previous);
             }
-            Assert.NotNull(done);
-            Assert.Equal(uiThread, handlerThread);
+            Assert.Equal(formThread, handlerThread);
             Assert.Null(done.Error);
             return done.Result;
         }

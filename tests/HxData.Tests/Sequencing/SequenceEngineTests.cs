@@ -36,7 +36,7 @@ namespace HxData.Tests.Sequencing
             CounterSet counters = new CounterSet();
             NodeList rows = new NodeList();
             int result = ObfuscatedLookupHelpers.ComputeSequence(global::Sequencing.Model.GXP, 1, 1, 0, 1, 0, 10, 0, 10, 0, "H", "H", "L", "L",
-                1, 0, 1, 0, 1, 0, 1, 0, true, false, new PairList(), ChannelMode.Standard, false, ref counters, ref rows);
+                1, 0, 1, 0, 1, 0, 1, 0, true, false, new PairList(), CalcMode.Standard, false, ref counters, ref rows);
             Assert.NotEqual(0, result);
             Assert.Empty(rows);
         }
@@ -58,6 +58,21 @@ namespace HxData.Tests.Sequencing
             Assert.Equal(4, IndexQueries.CountNonZeroChannels(entries));
             Assert.Equal('H', IndexQueries.MapLetterCode('G'));
             Assert.Equal('L', IndexQueries.MapLetterCode('K'));
+        }
+
+        // The pattern of a port: the dual (not quad) layout pairs it with its neighbour, the quad
+        // one with the port two along; each also marks the partner of the port across the pack.
+        [Fact]
+        public void TheDualPatternPairsNeighboursAndTheQuadOneSkipsAPort()
+        {
+            char letter;
+            int lower, upper, status;
+            FlagList slots;
+            bool slotSet;
+            PatternBuilder.BuildPattern(false, 1, 1, 1, out letter, out lower, out upper, out slots, out slotSet, out status);
+            Assert.Equal(new[] { 2, 6 }, new[] { lower, upper });
+            PatternBuilder.BuildPattern(true, 1, 1, 1, out letter, out lower, out upper, out slots, out slotSet, out status);
+            Assert.Equal(new[] { 3, 7 }, new[] { lower, upper });
         }
     }
 }

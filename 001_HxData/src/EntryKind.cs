@@ -5,7 +5,7 @@
 /// </summary>
 public enum EntryKind
 {
-    Inline,
+    Inline = 100,
     Staggered,
     Left,
     Center,
@@ -15,7 +15,8 @@ public enum EntryKind
     Custom,
     Primary,
     Secondary,
-    First,
+    // The five styles of the platecoil style list, numbered 1 to 5 as their saved style number.
+    First = 1,
     Second,
     Third,
     Fourth,

@@ -9,11 +9,12 @@ using Xunit;
 namespace HxData.Tests.Costing
 {
     // The sizing run MainForm2 starts (ActiveDocument → AreaCalculator2.DoWork) on the parts
-    // database. Whole runs stop short of a result here: every candidate's limit checks
+    // database. No run yields a priced candidate here: every candidate's limit checks
     // (CheckCostThreshold, CheckSettingLimit) read their settings under hidden names, and every
-    // family's own construction picks its flanges through rating curves read under a hidden
-    // column name. So the candidate is taken as the run takes it (BuildResult) up to its
-    // construction, under an overridden construction, and the run's own checks before that.
+    // family's construction reads rating or stress curves under a hidden column name (the
+    // flange choice; the spiral's allowable stress). So a candidate is taken as the run takes
+    // it (BuildResult) up to its construction, under an overridden construction, and whole runs
+    // are checked on what they report before the limit checks.
     public class CandidateSizingTests
     {
         private static Temperature C(double value)
@@ -157,6 +158,33 @@ namespace HxData.Tests.Costing
 
                 Assert.Empty(result);
                 Assert.Equal(string.Format(StringTable.GetText2(86958), "Site"), result.GetMessages().Single().Text);
+            }
+        }
+
+        // Each candidate is sized on its own: one whose calculation fails is reported under its
+        // model, not built nor priced, and the run goes on with the others.
+        [Fact]
+        public void ACandidateThatFailsItsCalculationIsReportedUnderItsModel()
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                AddPlateModel(db);
+                // A second size of the same model, with its own plate and channel constants.
+                db.Execute("INSERT INTO ModelComb (modelCombId, modelId, nominalModel) VALUES (21, 10, 'GX-42L')");
+                db.Execute("INSERT INTO PlateConstant (plateConstantId, modelCombId, effectiveDate, Length, Width, AllowablePressure, EnlargedLength, DepthHeight, AreaCoefficient, portPressure, portPressureConstant, split1, depth1, split2, depth2)"
+                    + " SELECT 31, 21, effectiveDate, Length, Width, AllowablePressure, EnlargedLength, DepthHeight, AreaCoefficient, portPressure, portPressureConstant, split1, depth1, split2, depth2 FROM PlateConstant WHERE plateConstantId = 30");
+                db.Execute("INSERT INTO ChnlConstant (chnlConstantId, modelCombId, chnlName, effectiveDate, portDiameter, slitResistance, volume, noNu, cNu, crNu1, crNu2, crNu3, xNu0, xNu1, xNu2, xNu3, noFp, cFp, crFp1, crFp2, crFp3, xFp0, xFp1, xFp2, xFp3)"
+                    + " SELECT 41, 21, chnlName, effectiveDate, portDiameter, slitResistance, volume, noNu, cNu, crNu1, crNu2, crNu3, xNu0, xNu1, xNu2, xNu3, noFp, cFp, crFp1, crFp2, crFp3, xFp0, xFp1, xFp2, xFp3 FROM ChnlConstant WHERE chnlConstantId = 40");
+                CurrencyRepository context = new CurrencyRepository();
+                ExchangerSpecification input = Request(context);
+                // The cold side now takes twice the heat the hot side gives.
+                input.Sides[1].Outlet = C(60);
+
+                CalculationResult3 result = new AreaCalculator2(context).Calculate(input);
+
+                Assert.Empty(result);
+                Assert.Equal(new[] { "GX-42", "GX-42L" }, result.GetMessages().Select(m => m.Model).OrderBy(m => m));
+                Assert.All(result.GetMessages(), m => Assert.Equal(new HeatImbalanceException().Message, m.Text));
             }
         }
     }

@@ -138,6 +138,22 @@ namespace HxData.Tests.Main
             }
         }
 
+        // Tools > the temperature and pressure tool: it opens inside the main window in the settings'
+        // unit system, and a second click brings the same window forward instead of a new one.
+        [Fact]
+        public void TheTemperaturePressureToolOpensOnce()
+        {
+            using (var main = BehindTheGate())
+            {
+                Click(main, "OpenMeasurementForm");
+                var tool = Assert.IsType<ConversionInputForm>(Assert.Single(main.MdiChildren));
+                Assert.IsType(Measurements.UnitSystems.UnitSystem.CreateInstance(AppSettings2.UnitSystemName).GetType(), tool.SelectedUnitSystem);
+
+                Click(main, "OpenMeasurementForm");
+                Assert.Same(tool, Assert.Single(main.MdiChildren));
+            }
+        }
+
         // File > Exit: the open dialogs the main window owns close, then the main window itself.
         [Fact]
         public void ExitClosesTheOwnedWindowsAndTheMainWindow()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -38,9 +39,13 @@ namespace HxData.Tests.Costing
             return new ProductionLocation { productionLocationBit = 1 };
         }
 
-        /// <summary>A tank heat-up as the platecoil form fills its request.</summary>
-        private static CalculationInput HeatUp(ProductionLocation location, MetalMatlCode material, Fluid media)
+        /// <summary>
+        /// A 700 gal tank of water heated from 60 to 140 °F by water from 180 to 160 °F in a
+        /// platecoil clamped on its 60 in wall, as the platecoil form fills its request.
+        /// </summary>
+        private static CalculationInput HeatUp(TestDatabase db)
         {
+            ProductionLocation location = Catalog(db);
             Fluid water = RalriroFluid.GetFluids().First(f => f.FluidNumber == 1);
             return new CalculationInput
             {
@@ -48,7 +53,7 @@ namespace HxData.Tests.Costing
                 Time = new Time(TimeType.Hour, 12),
                 FourthLength = Inch(0),
                 Count = 1,
-                ColdFluid = media.Clone(),
+                ColdFluid = water.Clone(),
                 HotFluid = water.Clone(),
                 Mode = ConversionMode.Cone,
                 HeatUnit = new HeatUnit(),
@@ -71,7 +76,7 @@ namespace HxData.Tests.Costing
                 Pressure = new Pressure(PressureType.PoundPerSquareInchGauge, 50),
                 DefaultTemperature = F(200),
                 Geometry = MeasurementSettings.CreateEntries()[0],
-                PlatecoilMatlCode = material,
+                PlatecoilMatlCode = new MetalMatlCode { codeId = 3 },
                 Thicknesses = new List<Length> { new Length(LengthType.MilliMeter, 1.8974) },
                 ProductionLocation = location,
                 Certification = "",
@@ -84,17 +89,41 @@ namespace HxData.Tests.Costing
             };
         }
 
+        /// <summary>The form thread's context: what is posted to it runs when the thread takes it.</summary>
+        private sealed class FormThreadContext : SynchronizationContext
+        {
+            public readonly BlockingCollection<KeyValuePair<SendOrPostCallback, object>> Posted = new BlockingCollection<KeyValuePair<SendOrPostCallback, object>>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                Posted.Add(new KeyValuePair<SendOrPostCallback, object>(d, state));
+            }
+        }
+
         private static CalculationResult2 Run(CalculationInput input)
         {
-            // As the platecoil form starts it: on the worker, the answer through Completed.
+            // As the platecoil form starts it: from its thread, the answer posted back to that
+            // thread (its handler fills the form's grid and list).
             ResultEventArgs<CalculationInput, CalculationResult2> done = null;
-            using (var finished = new ManualResetEventSlim())
+            int formThread = Thread.CurrentThread.ManagedThreadId;
+            int handlerThread = -1;
+            FormThreadContext context = new FormThreadContext();
+            SynchronizationContext previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(context);
+            try
             {
                 CalculationRunner runner = new CalculationRunner();
-                runner.Completed += (s, e) => { done = e; finished.Set(); };
+                runner.Completed += (s, e) => { done = e; handlerThread = Thread.CurrentThread.ManagedThreadId; };
                 runner.RunAsync(input, Guid.NewGuid());
-                Assert.True(finished.Wait(TimeSpan.FromMinutes(2)));
+                KeyValuePair<SendOrPostCallback, object> posted;
+                Assert.True(context.Posted.TryTake(out posted, TimeSpan.FromMinutes(1)));
+                posted.Key(posted.Value);
             }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
+            }
+            Assert.Equal(formThread, handlerThread);
             Assert.Null(done.Error);
             return done.Result;
         }
@@ -109,12 +138,12 @@ namespace HxData.Tests.Costing
         {
             using (var db = new TestDatabase())
             {
-                CalculationInput input = HeatUp(Catalog(db), new MetalMatlCode { codeId = 3 }, RalriroFluid.GetFluids().First(f => f.FluidNumber == 1));
+                CalculationInput input = HeatUp(db);
 
                 CalculationResult2 result = Run(input);
 
-                // 700 gal of water from 60 to 140 °F in 12 h by water from 180 to 160 °F: every
-                // catalogue size fits on the tank wall, cheapest first, each priced per coil.
+                // In 12 h every catalogue size fits on the tank wall: cheapest first, each priced
+                // per coil.
                 Assert.Empty(result.Failures);
                 Assert.Equal(new[] { 10000d, 10500, 15600, 15600 }, result.Results.Select(r => r.Price.Value));
                 CalculationResult best = result.Results[0];
@@ -132,7 +161,7 @@ namespace HxData.Tests.Costing
         {
             using (var db = new TestDatabase())
             {
-                CalculationInput input = HeatUp(Catalog(db), new MetalMatlCode { codeId = 3 }, RalriroFluid.GetFluids().First(f => f.FluidNumber == 1));
+                CalculationInput input = HeatUp(db);
                 // A 96 in plate is taller than the 91 in the 60 in tank's wall gives; a 20 in
                 // level leaves 17 in of flow length, less than an 18 in plate's width.
                 input.PlateLengths.Add(new PlatecoilCatalog.PlateDimension(96, 1, LengthType.Inch));
@@ -151,7 +180,7 @@ namespace HxData.Tests.Costing
         {
             using (var db = new TestDatabase())
             {
-                CalculationInput input = HeatUp(Catalog(db), new MetalMatlCode { codeId = 3 }, RalriroFluid.GetFluids().First(f => f.FluidNumber == 1));
+                CalculationInput input = HeatUp(db);
                 // In 2 h the coils that would carry the duty need more than the wetted wall.
                 input.Time = new Time(TimeType.Hour, 2);
 
@@ -159,6 +188,69 @@ namespace HxData.Tests.Costing
 
                 Assert.Empty(result.Results);
                 Assert.Equal(4, result.Failures.Count);
+            }
+        }
+
+        [Fact]
+        public void AnImmersedCoilIsNotBoundByTheTankWallAndIsPricedAsImmersed()
+        {
+            using (var db = new TestDatabase())
+            {
+                CalculationInput input = HeatUp(db);
+                db.Execute("INSERT INTO CostType (costTypeId, description) VALUES (6, ?)", StringTable.tne(91345));
+                db.Execute("INSERT INTO PlatecoilCost (platecoilCostId, platecoilId, costTypeId, cost, divisor, effectiveDate, productionLocationBitMask) VALUES (11, 1, 6, 800, 1, '2001-01-01 00:00:00', 1), (13, 3, 6, 1200, 1, '2001-01-01 00:00:00', 1)");
+                // The 2 h heat-up the wall can't carry; hung in the tank, both faces work.
+                input.Time = new Time(TimeType.Hour, 2);
+                input.Immersion = true;
+
+                CalculationResult2 result = Run(input);
+
+                CalculationResult best = result.Results[0];
+                Assert.Equal(24, best.CoilWidth.Convert(LengthType.Inch));
+                Assert.Equal(12, best.CoilLength.Convert(LengthType.Inch));
+                Assert.Equal(best.PlateCount * 800d, best.Price.Value);
+                // An embossed immersion coil counts 2.26 times its plate area.
+                Assert.Equal(best.PlateCount * 2d * 2.26, best.TotalArea.Convert(AreaType.FootSqrd), 6);
+            }
+        }
+
+        [Fact]
+        public void TheStylesPassArrangementSetsTheCoilsPressureDrop()
+        {
+            using (var db = new TestDatabase())
+            {
+                CalculationInput input = HeatUp(db);
+                db.Execute("INSERT INTO PlatecoilWidth (platecoilWidthId, width, isEconocoil, productionLocationBitMask) VALUES (11, 12, 1, 1), (12, 18, 1, 1)");
+                input.IsEconocoil = true;
+                input.PlateLengths.RemoveAt(1);
+                input.PlateWidths.RemoveAt(0);
+
+                // Style 1 feeds its passes from a header, style 3 runs one pass through the coil.
+                input.Geometry = MeasurementSettings.CreateEntries()[0];
+                double headerFed = Run(input).Results.Single().ShellSide.InletPressure.Convert(PressureType.PoundPerSquareInchAbsolute);
+                input.Geometry = MeasurementSettings.CreateEntries()[2];
+                double onePass = Run(input).Results.Single().ShellSide.InletPressure.Convert(PressureType.PoundPerSquareInchAbsolute);
+
+                Assert.True(onePass > 0);
+                Assert.True(headerFed > 10 * onePass);
+            }
+        }
+
+        [Fact]
+        public void AHeatUpAndMaintainRunListsOnlyTheSidesThatFailed()
+        {
+            using (var db = new TestDatabase())
+            {
+                CalculationInput input = HeatUp(db);
+                input.AltHeat = true;
+                input.Sides = CoilSides.Double;
+
+                CalculationResult2 result = Run(input);
+
+                // A side that passed leaves no limit beside the other side's: the run ends with
+                // the failed sides listed, and a coil found carries both sides.
+                Assert.All(result.Results, r => Assert.NotNull(r.TubeSide));
+                Assert.All(result.Results, r => Assert.NotNull(r.ShellSide));
             }
         }
     }

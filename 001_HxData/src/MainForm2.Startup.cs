@@ -23,8 +23,10 @@ public partial class MainForm2
       new XmlSerializer(typeof(HxRemoting.Input.v2.plateCoilInput));
       new XmlSerializer(typeof(IxdeTec.Data.Company));
     }
-    catch (Exception ex)
+    catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
     {
+      // A program closing within seconds aborts this warm-up (Mono aborts pool threads at exit):
+      // that is no error to report, and reporting it would hold the exit on the mail call.
       ErrorReporter.Report(ex, "Start-up tasks");
     }
   }

@@ -13,11 +13,10 @@ namespace HxData.Tests.Services
         public void ACheckWhoseAddressCannotBeBuiltReportsOffline()
         {
             bool? answer = null;
-            using (ManualResetEvent done = new ManualResetEvent(false))
-            {
-                new ConnectionMonitor(new ActionCallback(connected => { answer = connected; done.Set(); }));
-                Assert.True(done.WaitOne(TimeSpan.FromSeconds(30)));
-            }
+            // Not disposed: the monitor's 60 s timer keeps calling back for the rest of the run.
+            ManualResetEvent done = new ManualResetEvent(false);
+            new ConnectionMonitor(new ActionCallback(connected => { answer = connected; done.Set(); }));
+            Assert.True(done.WaitOne(TimeSpan.FromSeconds(30)));
             Assert.False(answer);
             Assert.False(MainForm2.UseRegionalEndpoint);
         }

@@ -12,7 +12,6 @@ using Measurements;
 public partial class BaseExchanger
 {
     public RunType RunType { get; set; }
-    public RunType RunMode { get { return RunType; } set { RunType = value; } }
     public bool IsRemovableCore { get; set; }
     public bool IsSpringLoaded { get; set; }
     public bool IsFixedDesign { get; set; }
@@ -27,54 +26,38 @@ public partial class BaseExchanger
     public bool IsDryRun { get; set; }
     public bool IsExtended { get; set; }
     public bool IsLocked { get; set; }
-    public bool IsMetric { get; set; }
-    public bool HasSelection { get; set; }
     public bool[] ActiveFlags { get; set; }
-    public bool[] EnabledFlags { get; set; }
     public bool[] IsPortless { get; set; }
     public bool[] HasChannelsSpecified { get; set; }
 
     public Velocity[] MaxChannelVelocities { get; set; }
-    public Velocity[] Velocities { get { return MaxChannelVelocities; } set { MaxChannelVelocities = value; } }
     public InOut<Velocity>[] MaxNozzleVelocities { get; set; }
-    public InOut<Velocity>[] VelocityOutputs { get { return MaxNozzleVelocities; } set { MaxNozzleVelocities = value; } }
     public InOut<Velocity>[] MaxPortVelocities { get; set; }
-    public InOut<Velocity>[] VelocitySlots { get { return MaxPortVelocities; } set { MaxPortVelocities = value; } }
 
     public int MaxPasses { get; set; }
-    public int Phase { get { return MaxPasses; } set { MaxPasses = value; } }
     public Pressure[] DesignPressures { get; set; }
-    public Pressure[] Pressures { get { return DesignPressures; } set { DesignPressures = value; } }
-    public Pressure MaxPressure { get; set; }
     public int Model { get; set; }
     public int Variant { get { return Model; } set { Model = value; } }
     public FamilyCodes FamilyCode { get; set; }
     public CalcMethods CalcMethod { get; set; }
     public InOut<bool>[] ConnectionFlags { get; set; }
-    public InOut<bool>[] SwitchStates { get { return ConnectionFlags; } set { ConnectionFlags = value; } }
     public int[][] Passes { get; set; }
-    public int[][] RowIndexes { get { return Passes; } set { Passes = value; } }
     public int[][] ChannelsPerPass { get; set; }
-    public int[][] ColumnIndexes { get { return ChannelsPerPass; } set { ChannelsPerPass = value; } }
     public int[][] SideFactors { get { return ChannelsPerPass; } }
     public int NoOfParallelUnits { get; set; }
     public int NoOfSerialUnits { get; set; }
     public int NoOfCoils { get; set; }
     public int ItemCount { get { return NoOfCoils; } set { NoOfCoils = value; } }
-    public int Revision { get; set; }
     public int Level { get; set; }
     public double Oversurface { get; set; }
     public double Ratio { get { return Oversurface; } set { Oversurface = value; } }
     public InOut<Area>[] NozzleAreas { get; set; }
     public InOut<Area>[] AreaSlots { get { return NozzleAreas; } set { NozzleAreas = value; } }
     public InOut<Length>[] NozzleDiameters { get; set; }
-    public InOut<Length>[] LengthSlots { get { return NozzleDiameters; } set { NozzleDiameters = value; } }
     public int MaxPlateCount { get; set; }
     public int Stage { get { return MaxPlateCount; } set { MaxPlateCount = value; } }
     public int MinPlateCount { get; set; }
-    public int Sequence { get { return MinPlateCount; } set { MinPlateCount = value; } }
     public List<int> PlateCounts { get; set; }
-    public List<int> SelectedIndexes { get { return PlateCounts; } set { PlateCounts = value; } }
     public Length CornerAngleThickness { get; set; }
     public Length Height { get { return CornerAngleThickness; } set { CornerAngleThickness = value; } }
     public Length CoverPlateThickness { get; set; }

@@ -9,12 +9,9 @@ public partial class Calculation
 {
     public TemperatureInterval MeanTemperatureDifference { get; set; }
     public TemperatureInterval Lmtd { get { return MeanTemperatureDifference; } set { MeanTemperatureDifference = value; } }
-    public TemperatureInterval ChannelData { get { return MeanTemperatureDifference; } set { MeanTemperatureDifference = value; } }
     public HeatCoefficient OverallCoefficient { get; set; }
     public HeatCoefficient DesignCoefficient { get; set; }
-    public HeatCoefficient ReferenceCoefficient { get { return DesignCoefficient; } set { DesignCoefficient = value; } }
     public double CoefficientMargin { get; set; }
-    public double CoefficientCopy { get { return CoefficientMargin; } set { CoefficientMargin = value; } }
     public double Margin { get { return CoefficientMargin; } set { CoefficientMargin = value; } }
     public HeatCoefficient CleanCoefficient { get; set; }
     public HeatCoefficient ServiceCoefficient { get; set; }
@@ -44,26 +41,6 @@ public partial class Calculation
     public double woz { get { return CoefficientMargin; } set { CoefficientMargin = value; } }
     public Pressure[] wpk { get { return PressureDrops; } set { PressureDrops = value; } }
     public bool[] wpr { get { return SidesInSpec; } set { SidesInSpec = value; } }
-    public HeatCoefficient wye { get { return CleanCoefficient; } set { CleanCoefficient = value; } }
-    public HeatCoefficient wyf { get { return ServiceCoefficient; } set { ServiceCoefficient = value; } }
-    public double wyg { get; set; }
-    public TemperatureInterval wyh { get { return MeanTemperatureDifference; } set { MeanTemperatureDifference = value; } }
-    public HeatCoefficient[] wyi { get { return FilmCoefficients; } set { FilmCoefficients = value; } }
-    public Temperature[] wyj { get { return WallTemperatures; } set { WallTemperatures = value; } }
-    public Viscosity[] wyk { get { return Viscosities; } set { Viscosities = value; } }
-    public double[] wyl { get { return ReynoldsNumbers; } set { ReynoldsNumbers = value; } }
-    public HeatCoefficient wym { get { return CleanCoefficient; } set { CleanCoefficient = value; } }
-    public double wyn { get { return Effectiveness; } set { Effectiveness = value; } }
-    public Pressure[] wyo { get { return ChannelPressureDrops; } set { ChannelPressureDrops = value; } }
-    public InOut<Pressure>[] wyq { get { return PortPressureDrops; } set { PortPressureDrops = value; } }
-    public Pressure[] wyr { get { return PressureDrops; } set { PressureDrops = value; } }
-    public InOut<Velocity>[] wys { get { return NozzleVelocities; } set { NozzleVelocities = value; } }
-    public InOut<Velocity>[] wyt { get { return PortVelocities; } set { PortVelocities = value; } }
-    public Velocity[] wyu { get { return ChannelVelocities; } set { ChannelVelocities = value; } }
-    public Velocity[] wyv { get { return OutletVelocities; } set { OutletVelocities = value; } }
-    public Velocity[] wyw { get { return InletVelocities; } set { InletVelocities = value; } }
-    public Pressure[] wyx { get { return NozzlePressureDrops; } set { NozzlePressureDrops = value; } }
-    public bool[] wyy { get { return SpiralData; } set { SpiralData = value; } }
 
     internal virtual bool IsFeasible(double deltaPercent)
     {

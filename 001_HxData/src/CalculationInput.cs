@@ -46,14 +46,12 @@ public partial class CalculationInput
     public int TankCount { get { return Count; } set { Count = value; } }
     public Length TankHeight { get { return FourthLength; } set { FourthLength = value; } }
     public bool HasSteamSupply { get { return UseMassFlow; } set { UseMassFlow = value; } }
-    public bool IsDoublePipe { get { return IsRefreshPending; } set { IsRefreshPending = value; } }
     public bool HasTankDimensions { get { return Agitated; } set { Agitated = value; } }
     public bool IsBoxAnneal { get { return Immersion; } set { Immersion = value; } }
     public bool IsPolished { get { return ExportResults; } set { ExportResults = value; } }
     public bool AlternateSideNames { get { return ColdBelowHot; } set { ColdBelowHot = value; } }
     public bool ShowSecondaryValues { get { return Agitated; } set { Agitated = value; } }
     public bool UseModelPrefix { get { return IsRefreshPending; } set { IsRefreshPending = value; } }
-    public bool whw { get { return IsRefreshPending; } set { IsRefreshPending = value; } }
     public bool wir { get { return ColdBelowHot; } set { ColdBelowHot = value; } }
     public bool wiv { get { return AltHeat; } set { AltHeat = value; } }
 }

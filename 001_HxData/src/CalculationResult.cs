@@ -32,7 +32,6 @@ public partial class CalculationResult
     public Length GaugeThickness { get; set; }
     public Length CoilThickness { get { return GaugeThickness; } set { GaugeThickness = value; } }
     public Length wjp { get { return GaugeThickness; } set { GaugeThickness = value; } }
-    public Length PlatecoilThickness { get { return CoilThickness; } set { CoilThickness = value; } }
     public Length PlatecoilLength { get; set; }
     public Length PlatecoilWidth { get; set; }
     public Area HeatTransferArea { get; set; }

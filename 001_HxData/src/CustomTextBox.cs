@@ -147,13 +147,6 @@ public partial class CustomTextBox : ValidatedTextBox
         set { textBox.WordWrap = value != 0; }
     }
 
-    [DefaultValue(true)]
-    public bool ShowBorder
-    {
-        get { return textBox.BorderStyle != BorderStyle.None; }
-        set { textBox.BorderStyle = value ? BorderStyle.Fixed3D : BorderStyle.None; }
-    }
-
     public override bool IsEditable
     {
         get { return base.IsEditable; }

@@ -50,7 +50,6 @@ public class DualPanel
 
     public int FirstSize { get { return firstSize; } }
 
-    public int SecondSize { get { return secondSize; } }
 
     /// <summary>
     /// Half of each count, summed; like <see cref="TileSpan.HalfExtentSum"/>.

@@ -3,9 +3,6 @@
 /// </summary>
 public partial class ExchangerModel
 {
-    public PerformanceFactorSet wld { get; set; }
-    public PerformanceFactorSet PerformanceFactors { get { return wld; } set { wld = value; } }
     public InputSnapshot[] SideInputs { get; set; }
     public InputSnapshot[] wkm { get { return SideInputs; } set { SideInputs = value; } }
-    public InputSnapshot[] Paths { get { return SideInputs; } }
 }

@@ -60,7 +60,6 @@ public partial class ModelOutput : IComparable<ModelOutput>
 
     public CalculationCase Selection { get; set; }
     public CalculationCase Calculator { get { return Selection; } }
-    public CalculationCase Sizer { get { return Selection; } }
     public CalculationCase Configuration { get { return Selection; } }
     public CalculationCase vve { get { return Selection; } }
     public CalculationCase wej { get { return Selection; } }
@@ -69,12 +68,10 @@ public partial class ModelOutput : IComparable<ModelOutput>
     public ExchangerSpecification GeneralFeatureAnswer { get { return Input; } }
     public ExchangerCase WarmAirInletFA { get { return Performance; } }
     public ExchangerCase PerformanceFA { get { return Performance; } }
-    public ExchangerCase Thermal { get { return Performance; } }
     public ExchangerCase wek { get { return Performance; } }
     public ExchangerCase vvf { get { return Performance; } }
 
     public ConstructionQuote Answer { get; set; }
-    public ConstructionQuote Quote { get { return Answer; } }
     public ConstructionQuote State { get { return Answer; } }
     public ConstructionQuote wel { get { return Answer; } }
 

@@ -15,7 +15,6 @@ public partial class ModelOutput
 
     public Guid Id { get; set; }
 
-    public Guid weg { get { return Id; } set { Id = value; } }
 
     public string Name { get; set; }
 

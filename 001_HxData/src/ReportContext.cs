@@ -23,6 +23,4 @@ public partial class ReportStyles : ReportContext
     public static BaseFont xpl { get { return BaseFont; } }
 
     public static Image EmptyImage { get { return NoImage; } }
-
-    public static bool IsCompactLayout { get { return xgb; } set { xgb = value; } }
 }

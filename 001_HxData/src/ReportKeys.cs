@@ -348,11 +348,6 @@ public enum ReportTarget
     Pdf,
 }
 
-public enum OutputDocumentKind
-{
-    Quotation,
-}
-
 /// <summary>
 /// What a report is written for: the model family (ReportWriter2.GetModelType), the label set of a
 /// nozzle (NozzleLabel.Parts) and the sheets and units a report carries, each its own bit.

@@ -50,43 +50,6 @@ public class ReportWriter : DocumentWriterBase2
     }
 }
 
-/// <summary>PlatecoilReport's measurements section (Measurements): its title, headers and rows.</summary>
-public class ReportDocumentFactory : DocumentWriterBase
-{
-    public override void WriteContent(ReportStyles options, Document document, PlatecoilReport sizing)
-    {
-        Font font;
-        RtfTabGroup tabs;
-        ReportSection section = sizing.Section;
-        Chapter chapter = SectionRows.Begin(section.Title, out font, out tabs);
-        foreach (string header in section.Headers)
-        {
-            if (!string.IsNullOrEmpty(header))
-                chapter.Add(new Paragraph(header, font));
-        }
-        SectionRows.Add(chapter, section.HeaderRows, font, tabs);
-        SectionRows.Add(chapter, section.SectionRows, font, tabs);
-        SectionRows.Add(chapter, section.TableRows, font, tabs);
-        SectionRows.Add(chapter, section.ColumnRows, font, tabs);
-        SectionRows.Add(chapter, section.GroupRows, font, tabs);
-        SectionRows.Add(chapter, section.FooterRows, font, tabs);
-        document.Add(chapter);
-    }
-}
-
-/// <summary>PlatecoilReport's technical rows (TechnicalInfo), after the data block.</summary>
-public class ReportTableFactory : DocumentWriterBase
-{
-    public override void WriteContent(ReportStyles options, Document document, PlatecoilReport sizing)
-    {
-        Font font;
-        RtfTabGroup tabs;
-        Chapter chapter = SectionRows.Begin(sizing.TechnicalBlock.Code, out font, out tabs);
-        SectionRows.Add(chapter, sizing.TechnicalBlock.TechnicalInfoRows, font, tabs);
-        document.Add(chapter);
-    }
-}
-
 /// <summary>The layout the four section writers above share.</summary>
 internal static class SectionRows
 {

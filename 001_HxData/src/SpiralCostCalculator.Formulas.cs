@@ -174,12 +174,6 @@ public partial class SpiralCostCalculator
         return (Pricing2)(liters <= 25.0 ? 0.0 : liters <= 400.0 ? 400.0 : 900.0);
     }
 
-    /// <summary>Packing and loading, by the heat transfer area as the coating bands.</summary>
-    internal static Pricing2 MiscellaneousSpiralCost(HeatExchangerSpec answer)
-    {
-        return PackingCost(answer.HeatTransferArea);
-    }
-
     internal static Pricing2 PackingCost(Area area)
     {
         double m2 = area.Convert(AreaType.MeterSqrd);

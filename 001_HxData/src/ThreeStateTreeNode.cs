@@ -37,11 +37,6 @@ public class ThreeStateTreeNode : TreeNode
         get { return DataRow; }
     }
 
-    public object DataItem
-    {
-        get { return DataRow; }
-    }
-
     public object Payload
     {
         get { return DataRow; }
@@ -75,12 +70,6 @@ public class ThreeStateTreeNode : TreeNode
     public bool IsUnchecked
     {
         get { return (checkState & CustomCommon.CheckBoxState.Checked) == 0 && (checkState & CustomCommon.CheckBoxState.Indeterminate) != CustomCommon.CheckBoxState.Indeterminate; }
-    }
-
-    /// <summary>Whether the node shows a check box (CheckBoxState).</summary>
-    public bool IsAvailable
-    {
-        get { return CheckBoxState; }
     }
 
     /// <summary>Whether the node's check box is enabled (its state is not one of the disabled ones).</summary>

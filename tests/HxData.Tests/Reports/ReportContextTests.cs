@@ -56,9 +56,9 @@ namespace HxData.Tests.Reports
                 data.Logo.AddOption(FieldKey.Title, "Northwind Dairy");
                 // BuildReport sets the logo (PrepareDocument) and renders the drawing and the product image
                 // before the sections are written.
-                data.SideImage = ReportStylesTests.Picture();
-                data.Logo.LogoImage = ReportStylesTests.Picture();
-                data.Summary.MainImage = ReportStylesTests.Picture();
+                data.SideImage = Picture();
+                data.Logo.LogoImage = Picture();
+                data.Summary.MainImage = Picture();
 
                 ReportContext.rbt<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, data, file, false);
 
@@ -70,6 +70,18 @@ namespace HxData.Tests.Reports
             finally
             {
                 File.Delete(file);
+            }
+        }
+
+        private static iTextSharp.text.Image Picture()
+        {
+            using (var bitmap = new System.Drawing.Bitmap(40, 20))
+            using (var stream = new MemoryStream())
+            {
+                using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
+                    graphics.Clear(System.Drawing.Color.SteelBlue);
+                bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                return iTextSharp.text.Image.GetInstance(stream.ToArray());
             }
         }
     }

@@ -58,12 +58,6 @@ namespace CustomCommon.Conversion
             remove { ValueValidating -= value; }
         }
 
-        public event CancelEventHandler ulf
-        {
-            add { ValueValidating += value; }
-            remove { ValueValidating -= value; }
-        }
-
         public event CancelEventHandler uci
         {
             add { ValueValidating += value; }

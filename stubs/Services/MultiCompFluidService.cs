@@ -97,7 +97,8 @@ namespace HxServices
             result.MolecularWeight = mw;
             result.CriticalTemperature = Sum(pure, z, c => c.Tc);
             result.CriticalPressure = Sum(pure, z, c => c.Pc);
-            result.EnthaplyVaporization = Sum(pure, MassFractions(pure, z), c => c.Hvap) / 1000d;
+            // kJ/kmol (J/kg times kg/kmol, over 1000): the program divides it by the molecular weight.
+            result.EnthaplyVaporization = Sum(pure, z, c => c.Hvap * c.MW) / 1000d;
             result.MinVaporQuality = 0d;
             result.MaxVaporQuality = 1d;
             result.MinLiqTemp = multiComponent.MinTemp;

@@ -22,7 +22,7 @@ public partial class ReportContext
         where THeader : DocumentWriterBase2, new()
     {
         UseFont(isSimplifiedChinese);
-        Write(data, fileName, new TModel(), new TBody(), null, new TStyle(), new TWriter(), new THeader());
+        Write(target, data, fileName, new TModel(), new TBody(), null, new TStyle(), new TWriter(), new THeader());
     }
 
     /// <summary>As rbu, with TPage adding the drawing again on a landscape page of its own.</summary>
@@ -35,7 +35,7 @@ public partial class ReportContext
         where THeader : DocumentWriterBase2, new()
     {
         UseFont(isSimplifiedChinese);
-        Write(data, fileName, new TModel(), new TBody(), new TPage(), new TStyle(), new TWriter(), new THeader());
+        Write(target, data, fileName, new TModel(), new TBody(), new TPage(), new TStyle(), new TWriter(), new THeader());
     }
 
     /// <summary>Simplified Chinese needs a CJK font; every other language uses Helvetica.</summary>
@@ -46,15 +46,33 @@ public partial class ReportContext
             : BaseFont.CreateFont(BaseFont.HELVETICA, BaseFont.CP1252, BaseFont.NOT_EMBEDDED);
     }
 
-    private static void Write(PlatecoilDocument data, string fileName, DocumentWriterBase2 model, DocumentWriterBase2 body, DocumentWriterBase2 page, DocumentWriterBase2 style, DocumentWriterBase2 writer, DocumentWriterBase2 header)
+    private static void Write(ReportTarget target, PlatecoilDocument data, string fileName, DocumentWriterBase2 model, DocumentWriterBase2 body, DocumentWriterBase2 page, DocumentWriterBase2 style, DocumentWriterBase2 writer, DocumentWriterBase2 header)
+    {
+        // The section writers add RTF tab groups, shapes and header-footers, which only the RTF
+        // writer renders: the report is written as RTF in a folder of its own, and for the PDF
+        // target WordToPdfConverter makes the PDF from it there; the result is moved to fileName.
+        string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        string rtfFile = Path.Combine(folder, Path.GetFileNameWithoutExtension(fileName) + ".rtf");
+        Directory.CreateDirectory(folder);
+        try
+        {
+            WriteRtf(data, rtfFile, model, body, page, style, writer, header);
+            File.Delete(fileName);
+            File.Move(target == ReportTarget.Pdf ? WordToPdfConverter.ConvertFile(rtfFile, folder) : rtfFile, fileName);
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+
+    private static void WriteRtf(PlatecoilDocument data, string fileName, DocumentWriterBase2 model, DocumentWriterBase2 body, DocumentWriterBase2 page, DocumentWriterBase2 style, DocumentWriterBase2 writer, DocumentWriterBase2 header)
     {
         ReportContext context = new ReportContext();
         // IsEnabled is set for Letter pages; A4 otherwise.
         Document document = new Document(data.IsEnabled ? PageSize.Letter : PageSize.A4);
         using (FileStream stream = new FileStream(fileName, FileMode.Create))
         {
-            // The section writers add RTF tab groups, shapes and header-footers, which only the RTF
-            // writer renders; a PDF is made from this file by WordToPdfConverter.
             RtfWriter2.GetInstance(document, stream);
             document.Open();
             if ((data.Header & HeaderBlock.SchematicDrawing) == HeaderBlock.SchematicDrawing)

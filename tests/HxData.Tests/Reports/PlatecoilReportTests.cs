@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using HxData.Model;
 using Measurements;
@@ -74,7 +75,7 @@ namespace HxData.Tests.Reports
                 ShellSide = new SizingResult { UnitCount = 4, OuterCoefficient = new HeatCoefficient(HeatCoefficientType.BTU_H_FTF, 80), InnerCoefficient = new HeatCoefficient(HeatCoefficientType.BTU_H_FTF, 100) },
                 PlateVolume = new Volume(VolumeType.Liters, 12), PlateMass = new Mass(MassType.KiloGrams, 40), TotalMass = new Mass(MassType.KiloGrams, 52),
             };
-            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".rtf");
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pdf");
             using (var db = new Data.TestDatabase())
             {
                 // The dialog offers its preview box when that setting is on, and its header box when
@@ -118,18 +119,37 @@ namespace HxData.Tests.Reports
             string file = WriteReport(1 | 4 | 8, true);
             try
             {
-                string text = File.ReadAllText(file, Encoding.GetEncoding(1252));
-                Assert.StartsWith("{\\rtf1", text);
+                int images;
+                string text = PdfText(file, out images);
                 Assert.Contains("Northwind Dairy", text);
+                Assert.Contains("Q-117", text);
+                // The run number, between the placeholder separators of its row.
+                Assert.Contains("]17[", text);
                 Assert.Contains("Serpentine", text);
+                Assert.Contains("48in", text);
+                Assert.Contains("24in", text);
                 Assert.Contains("Contoso Heat", text);
                 Assert.Contains("316L", text);
                 // The drawing section holds the coil's sketch and the product image.
-                Assert.Contains("\\pict", text);
+                Assert.True(images > 0);
             }
             finally
             {
                 File.Delete(file);
+            }
+        }
+
+        /// <summary>The text of a PDF report, page after page, and the count of its pictures.</summary>
+        internal static string PdfText(string file, out int images)
+        {
+            byte[] head = new byte[5];
+            using (var stream = File.OpenRead(file))
+                stream.Read(head, 0, 5);
+            Assert.Equal("%PDF-", Encoding.ASCII.GetString(head));
+            using (var pdf = UglyToad.PdfPig.PdfDocument.Open(file))
+            {
+                images = pdf.GetPages().Sum(page => page.GetImages().Count());
+                return string.Join("\n", pdf.GetPages().Select(page => page.Text));
             }
         }
 

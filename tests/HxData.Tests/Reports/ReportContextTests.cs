@@ -10,7 +10,7 @@ namespace HxData.Tests.Reports
         [Fact]
         public void OnlyTheChosenSectionsAreWritten()
         {
-            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".rtf");
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pdf");
             try
             {
                 var data = new PlatecoilDocument();
@@ -21,8 +21,8 @@ namespace HxData.Tests.Reports
                 // The section writers that build today stand in the slots whose sections are not chosen.
                 ReportContext.rbu<ReportModel, ReportModel, ReportModel, ReportWriter, ReportWriter>(ReportTarget.Pdf, data, file, false);
 
-                string text = File.ReadAllText(file);
-                Assert.StartsWith("{\\rtf1", text);
+                int images;
+                string text = PlatecoilReportTests.PdfText(file, out images);
                 Assert.Contains("Plates", text);
                 Assert.Contains("42", text);
                 Assert.DoesNotContain("Specification of PC-12", text);
@@ -40,7 +40,7 @@ namespace HxData.Tests.Reports
         [Fact]
         public void ThePlatecoilReportHoldsEachChosenSection()
         {
-            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".rtf");
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pdf");
             try
             {
                 var data = new PlatecoilDocument();
@@ -62,8 +62,8 @@ namespace HxData.Tests.Reports
 
                 ReportContext.rbt<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, data, file, false);
 
-                string text = File.ReadAllText(file);
-                Assert.StartsWith("{\\rtf1", text);
+                int images;
+                string text = PlatecoilReportTests.PdfText(file, out images);
                 foreach (string expected in new[] { "Specification of PC-12", "Tank heating", "ASME VIII-1", "42", "Technical information sheet", "EZ-Coil 8", "Q-2026-117", "Northwind Dairy" })
                     Assert.Contains(expected, text);
             }

@@ -52,6 +52,7 @@ namespace HxData.Tests.Reports
         private static string WriteReport(int flags, bool headerOffered)
         {
             var euro = new Currency { description = "EUR", rate = 1 };
+            // The form's tank shape is a round tank, so the drawing lays the coils out around it.
             var input = new CalculationInput
             {
                 Geometry = new LabelledItem(EntryKind.Second, "Serpentine"),
@@ -64,7 +65,7 @@ namespace HxData.Tests.Reports
                 HotTemperature = C(20), InletTemperature = C(60), TargetTemperature = C(90), ColdTemperature = C(70),
                 Temperature = C(80), Velocity = new Velocity(VelocityType.FeetPerSec, 3), MassFlow = new MassFlow(MassFlowType.KiloGramsPerSec, 1),
                 AltTemperature = C(65), Time = new Time(TimeType.Hour, 2), FourthLength = In(80), Count = 1,
-                Mode = ConversionMode.Offset, Volume = new Volume(VolumeType.Liters, 5000), ConeHeight = In(12), Diameter = In(72),
+                Mode = ConversionMode.Horizontal, Volume = new Volume(VolumeType.Liters, 5000), ConeHeight = In(12), Diameter = In(72),
                 CylinderLength = In(96), CapHeight = In(40), Pressure = new Pressure(PressureType.BarGauge, 6), DefaultTemperature = C(150),
                 Certification = "ASME VIII-1", Sides = CoilSides.Single,
             };
@@ -130,7 +131,8 @@ namespace HxData.Tests.Reports
                 Assert.Contains("24in", text);
                 Assert.Contains("Contoso Heat", text);
                 Assert.Contains("316L", text);
-                // The drawing section holds the coil's sketch and the product image.
+                // The drawing section's sketch draws its outline; its pictures and the product image
+                // are the sketch resources, not in the first commit (blank placeholders).
                 Assert.True(images > 0);
             }
             finally
@@ -139,7 +141,10 @@ namespace HxData.Tests.Reports
             }
         }
 
-        /// <summary>The text of a PDF report, page after page, and the count of its pictures.</summary>
+        /// <summary>
+        /// The text of a PDF report, page after page, and the count of its pictures that show
+        /// anything (a pixel darker than mid-grey).
+        /// </summary>
         internal static string PdfText(string file, out int images)
         {
             byte[] head = new byte[5];
@@ -148,9 +153,23 @@ namespace HxData.Tests.Reports
             Assert.Equal("%PDF-", Encoding.ASCII.GetString(head));
             using (var pdf = UglyToad.PdfPig.PdfDocument.Open(file))
             {
-                images = pdf.GetPages().Sum(page => page.GetImages().Count());
+                images = pdf.GetPages().Sum(page => page.GetImages().Count(Drawn));
                 return string.Join("\n", pdf.GetPages().Select(page => page.Text));
             }
+        }
+
+        private static bool Drawn(UglyToad.PdfPig.Content.IPdfImage image)
+        {
+            byte[] png;
+            byte[] data = image.TryGetPng(out png) ? png : image.RawMemory.ToArray();
+            using (var bitmap = new System.Drawing.Bitmap(new MemoryStream(data)))
+            {
+                for (int y = 0; y < bitmap.Height; y++)
+                    for (int x = 0; x < bitmap.Width; x++)
+                        if (bitmap.GetPixel(x, y).GetBrightness() < 0.5f)
+                            return true;
+            }
+            return false;
         }
 
         [Fact]

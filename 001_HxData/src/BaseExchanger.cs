@@ -77,32 +77,32 @@ public partial class BaseExchanger
 
     // The solvers' names.
     public RunType xat { get { return RunType; } set { RunType = value; } }
-    public bool xau { get; set; }
-    public bool xav { get; set; }
+    public bool xau { get { return IsRemovableCore; } set { IsRemovableCore = value; } }
+    public bool xav { get { return IsSpringLoaded; } set { IsSpringLoaded = value; } }
     public bool[] xaw { get { return IsPortless; } set { IsPortless = value; } }
-    public bool xax { get; set; }
+    public bool xax { get { return IsSpiral; } set { IsSpiral = value; } }
     public Length[] xay { get { return ChannelSpacings; } set { ChannelSpacings = value; } }
-    public int xaz { get; set; }
-    public Length[] xba { get; set; }
-    public Length[] xbb { get; set; }
-    public Length xbc { get; set; }
-    public Length[] xbd { get; set; }
+    public int xaz { get { return NoOfCoils; } set { NoOfCoils = value; } }
+    public Length[] xba { get { return WidthStudPitches; } set { WidthStudPitches = value; } }
+    public Length[] xbb { get { return LengthStudPitches; } set { LengthStudPitches = value; } }
+    public Length xbc { get { return CoreDiameter; } set { CoreDiameter = value; } }
+    public Length[] xbd { get { return StudDiameter; } set { StudDiameter = value; } }
     public InOut<bool>[] xbf { get { return ConnectionFlags; } set { ConnectionFlags = value; } }
-    public int[][] xbg { get { return Passes; } set { Passes = value; } }
-    public int[][] xbh { get { return ChannelsPerPass; } set { ChannelsPerPass = value; } }
+    public int[][] xbg { get { return ChannelsPerPass; } set { ChannelsPerPass = value; } }
+    public int[][] xbh { get { return Passes; } set { Passes = value; } }
     public bool[] xbi { get { return HasChannelsSpecified; } set { HasChannelsSpecified = value; } }
     public ShellGeometry xbj { get { return Geometry; } set { Geometry = value; } }
     public InOut<Area>[] xbl { get { return NozzleAreas; } set { NozzleAreas = value; } }
     public InOut<Length>[] xbm { get { return NozzleDiameters; } set { NozzleDiameters = value; } }
-    public int xbo { get; set; }
-    public bool xbp { get { return IsFixedDesign; } set { IsFixedDesign = value; } }
+    public int xbo { get { return NoOfParallelUnits; } set { NoOfParallelUnits = value; } }
+    public bool xbp { get { return IsParallel; } set { IsParallel = value; } }
     public int xbq { get { return NoOfSerialUnits; } set { NoOfSerialUnits = value; } }
-    public bool xbr { get; set; }
+    public bool xbr { get { return HasLFrames; } set { HasLFrames = value; } }
     public int xbs { get { return Model; } set { Model = value; } }
-    public bool xbt { get; set; }
-    public bool xbu { get; set; }
-    public Length xbv { get; set; }
-    public Length xbw { get; set; }
+    public bool xbt { get { return IsFixedDesign; } set { IsFixedDesign = value; } }
+    public bool xbu { get { return IsHalfPipe; } set { IsHalfPipe = value; } }
+    public Length xbv { get { return CoverPlateThickness; } set { CoverPlateThickness = value; } }
+    public Length xbw { get { return CornerAngleThickness; } set { CornerAngleThickness = value; } }
     public Pressure[] xbx { get { return DesignPressures; } set { DesignPressures = value; } }
     public double xby { get { return Oversurface; } set { Oversurface = value; } }
     public int xbz { get { return MaxPasses; } set { MaxPasses = value; } }
@@ -112,7 +112,7 @@ public partial class BaseExchanger
     public InOut<Velocity>[] xcd { get { return MaxNozzleVelocities; } set { MaxNozzleVelocities = value; } }
     public InOut<Velocity>[] xce { get { return MaxPortVelocities; } set { MaxPortVelocities = value; } }
     public List<int> xcf { get { return PlateCounts; } set { PlateCounts = value; } }
-    public bool xcg { get; set; }
+    public bool xcg { get { return IsModular; } set { IsModular = value; } }
 
     /// <summary>
     /// The family the solvers size this unit as.

@@ -85,20 +85,23 @@ public static partial class ExchangerCalculator
       IEnumerable<Temperature> walls = units.Select(unit => unit.OutletTemperatures[side]);
       result.WallTemperatures[side] = model.SideSwapped[side] ? walls.Min() : walls.Max();
 
-      // Port and nozzle losses at each end, from the fluid's state there.
+      // Port and nozzle losses at each end, from the fluid's state there: SegmentFlow's
+      // InletVelocity is the nozzle's (AreaPairs), its OutletVelocity the port's.
       Fluids.Fluid fluid = model.Fluids[side];
       InOut<Temperature> ends = model.TemperatureStates[side];
       InOut<VaporFraction> qualities = model.VaporQualities[side];
-      InOut<SegmentFlow> flows = SelectPressureDrop(side, exchanger, model.StreamMassFlows[side], channel,
-        fluid.GetDensity(ends.Inlet, qualities.Inlet).Tertiary, fluid.GetDensity(ends.Outlet, qualities.Outlet).Tertiary,
+      Density inletDensity = fluid.GetDensity(ends.Inlet, qualities.Inlet).Tertiary;
+      Density outletDensity = fluid.GetDensity(ends.Outlet, qualities.Outlet).Tertiary;
+      InOut<SegmentFlow> flows = SelectPressureDrop(side, exchanger, model.StreamMassFlows[side], channel, inletDensity, outletDensity,
         fluid.GetViscosity(ends.Inlet, qualities.Inlet).Tertiary, fluid.GetViscosity(ends.Outlet, qualities.Outlet).Tertiary);
       result.PortPressureDrops[side] = new InOut<Pressure>(flows.Inlet.PressureDrop, flows.Outlet.PressureDrop);
       result.NozzlePressureDrops[side] = flows.Inlet.PressureDrop + flows.Outlet.PressureDrop;
       result.PressureDrops[side] = channel + result.NozzlePressureDrops[side];
-      result.PortVelocities[side] = new InOut<Velocity>(flows.Inlet.InletVelocity, flows.Outlet.InletVelocity);
-      result.NozzleVelocities[side] = new InOut<Velocity>(flows.Inlet.OutletVelocity, flows.Outlet.OutletVelocity);
-      result.InletVelocities[side] = flows.Inlet.OutletVelocity;
-      result.OutletVelocities[side] = flows.Outlet.OutletVelocity;
+      result.PortVelocities[side] = new InOut<Velocity>(flows.Inlet.OutletVelocity, flows.Outlet.OutletVelocity);
+      result.NozzleVelocities[side] = new InOut<Velocity>(flows.Inlet.InletVelocity, flows.Outlet.InletVelocity);
+      // The channel velocities at the side's inlet and outlet, whose highest the rating reports.
+      result.InletVelocities[side] = PressureDropCalculator.ComputeMixtureVelocity(exchanger, model, inletDensity, side);
+      result.OutletVelocities[side] = PressureDropCalculator.ComputeMixtureVelocity(exchanger, model, outletDensity, side);
     }
     SetCoefficients(result, exchanger, model);
     return result;

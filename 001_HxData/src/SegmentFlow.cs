@@ -6,8 +6,9 @@ using Common;
 
 /// <summary>
 /// Each solver returns the inlet side first and the outlet side second, with PressureDrop in
-/// kilopascals; InletVelocity comes from the pair area, and OutletVelocity from the nozzle or
-/// bundle area or is a default Velocity.
+/// kilopascals; InletVelocity comes from the pair area (the nozzle's, AreaPairs), and OutletVelocity
+/// from the port area (Geometry.PortAreas, the locals' "nozzle") or the bundle's, or is a default
+/// Velocity.
 /// </summary>
 internal sealed class SegmentFlow
 {
@@ -42,8 +43,8 @@ internal sealed class SegmentFlow
         Pressure inPress = new Pressure(PressureType.PascalsAbsolute, passes * lossFactor * FloatComparer.Power(inMassVelocity) / 2d / rhoIn.Convert(DensityType.KG_MT3) / 2d);
         Pressure outPress = new Pressure(PressureType.PascalsAbsolute, passes * lossFactor * FloatComparer.Power(outMassVelocity) / 2d / rhoOut.Convert(DensityType.KG_MT3) / 2d);
 
-        // InletVelocity holds the pair velocity and OutletVelocity the nozzle velocity, not flow
-        // direction.
+        // InletVelocity holds the pair (nozzle) velocity and OutletVelocity the port velocity, not
+        // flow direction.
         SegmentFlow inSide = new SegmentFlow
         {
             PressureDrop = new Pressure(PressureType.KilopascalsAbsolute, inPress.Convert(PressureType.KilopascalsAbsolute)),

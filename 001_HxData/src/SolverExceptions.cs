@@ -18,9 +18,9 @@ public class ConvergenceException : Exception
 
 /// <summary>
 /// Raised when a stream's outlet moves the wrong way for its side (a hot stream warming or a cold
-/// one cooling).
+/// one cooling). It is a CalculationException, as the plate rating's catch (CalcException) expects.
 /// </summary>
-public class InvalidStateException : Exception
+public class InvalidStateException : CalculationException
 {
 }
 

@@ -16,8 +16,8 @@ public sealed class SolverOutput
     {
         Coefficients = result;
         Model = model;
-        Passes = exchanger.TubePasses;
-        ChannelsPerPass = exchanger.TubeCounts;
+        Passes = exchanger.TubeCounts;
+        ChannelsPerPass = exchanger.TubePasses;
         UnitCount = exchanger.Multiplier;
         PlateArea = exchanger.Geometry.CrossSection;
         NoOfPlates = (int)Math.Round(exchanger.HeatTransferArea / PlateArea);

@@ -120,6 +120,10 @@ namespace HxData.Tests.Thermal
             // carries it with its area to spare.
             Assert.NotNull(output);
             Assert.InRange(output.NoOfPlates, 3, 40);
+            // The one pass MaxPasses allows a side, its channels making up the plates.
+            Assert.Equal(new[] { 1, 0 }, output.Passes[0]);
+            Assert.Equal(new[] { 1, 0 }, output.Passes[1]);
+            Assert.Equal(output.NoOfPlates, output.ChannelsPerPass[0][0] + output.ChannelsPerPass[1][0] - 1);
             Assert.True(output.Coefficients.Margin >= 0);
         }
 
@@ -156,7 +160,8 @@ namespace HxData.Tests.Thermal
         public void AMultipassUnitCorrectsItsMeanTemperatureDifference()
         {
             BaseExchanger unit = Unit(RunType.Rating);
-            unit.ChannelsPerPass = new[] { new[] { 20, 0 }, new[] { 10, 0 } };
+            unit.Passes = new[] { new[] { 20, 0 }, new[] { 10, 0 } };
+            unit.ChannelsPerPass = new[] { new[] { 1, 0 }, new[] { 1, 0 } };
             SolverOutput output = Run(unit, true);
 
             double factor = LmtdCalculator.oza(20, 10, output.Model.TemperatureStates[0], output.Model.TemperatureStates[1], true);
@@ -224,7 +229,8 @@ namespace HxData.Tests.Thermal
             model.Arrangement = FlowArrangement.Crossflow;
             Assert.Equal(-2, LmtdCalculator.oza(20, 10, model.TemperatureStates[0], model.TemperatureStates[1], true));
             BaseExchanger unit = Unit(RunType.Rating);
-            unit.ChannelsPerPass = new[] { new[] { 20, 0 }, new[] { 10, 0 } };
+            unit.Passes = new[] { new[] { 20, 0 }, new[] { 10, 0 } };
+            unit.ChannelsPerPass = new[] { new[] { 1, 0 }, new[] { 1, 0 } };
 
             Calculation result = RunSolver.CreateResult(unit, model, () => false).Coefficients;
 

@@ -129,6 +129,8 @@ namespace HxData.Tests.Thermal
                     Assert.Equal(flow / 1000, stream.VolumeFlow.Convert(VolumeFlowType.CubicMetersPerSec), 9);
                     Assert.Equal(1, stream.WallViscosity.Convert(ViscosityType.CPS), 6);
                     Assert.Equal(40d / (side + 1) / lmtd, stream.Ntu, 4);
+                    // The slot the calculator fills with the side's heat-transfer factor, (μ/μwall)^n:
+                    // 1 for water of constant viscosity.
                     Assert.Equal(1, stream.ReynoldsNumber);
                     // The flow through 25 channels of 4 mm by 0.5 m, through a 0.1 m nozzle and a
                     // 0.12 m port.

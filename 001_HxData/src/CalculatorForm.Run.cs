@@ -42,7 +42,7 @@ public partial class CalculatorForm
         inputs.Tags[0] = names[2];
         inputs.Tags[1] = names[3];
 
-        IntList positions = ChannelEditorForm.PortPositions(NozzleFlowGrid, inputs.Starts[0] + inputs.Starts[1], inputs.Ends[0] + inputs.Ends[1], !CheckA.Checked);
+        IntList positions = ChannelEditorForm.PortPositions(NozzleFlowGrid, inputs.Starts[0] + inputs.Starts[1], inputs.Ends[0] + inputs.Ends[1], DualModeRadio.Checked);
         inputs.Gains[0] = positions[0];
         inputs.Gains[1] = positions[1];
         inputs.Pans[0] = positions[2];

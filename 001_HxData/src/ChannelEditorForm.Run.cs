@@ -40,7 +40,7 @@ public partial class ChannelEditorForm
         inputs.Aliases[0] = names[2];
         inputs.Aliases[1] = names[3];
 
-        IntList positions = PortPositions(NozzleGridData, inputs.Starts[0] + inputs.Starts[1], inputs.Ends[0] + inputs.Ends[1], !ReverseCheck.Checked);
+        IntList positions = PortPositions(NozzleGridData, inputs.Starts[0] + inputs.Starts[1], inputs.Ends[0] + inputs.Ends[1], FullFlowRadio.Checked);
         inputs.Widths[0] = positions[0];
         inputs.Widths[1] = positions[1];
         inputs.Heights[0] = positions[2];
@@ -68,7 +68,8 @@ public partial class ChannelEditorForm
     /// <summary>
     /// The port of each role (UpdateState) from the flows set on the port grid, coded as the
     /// sequencing service numbers them: 1 hot inlet, 2 hot outlet, 3 cold inlet, 4 cold outlet,
-    /// 5 any other use. CalculatorForm reads its grid the same way.
+    /// 5 any other use; horizontal is the diagonal gasket (FlowPlanner pairs the ports across the
+    /// plate). CalculatorForm reads its grid the same way.
     /// </summary>
     internal static IntList PortPositions(PortGridControl grid, int hotPlates, int coldPlates, bool horizontal)
     {

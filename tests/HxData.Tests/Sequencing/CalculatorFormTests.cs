@@ -1,4 +1,6 @@
 using System;
+using System.Reflection;
+using System.Windows.Forms;
 using Common;
 using Xunit;
 
@@ -56,6 +58,41 @@ namespace HxData.Tests.Sequencing
                 form.PrimaryRadioButton.Checked = true;
                 Assert.Equal(NozzleFlow.ColdOutlet, form.NozzleFlowGrid.Ports[0].Flow);
                 Assert.Equal(NozzleFlow.HotInlet, form.NozzleFlowGrid.Ports[3].Flow);
+            }
+        }
+
+        // Run reads the ports for the engine by the gasket chosen, not by the cold-side-starts box
+        // (which goes to the engine on its own): parallel (primary) with the box unchecked hands
+        // on the pairs the screen laid out for one pass a side.
+        [Fact]
+        public void RunReadsThePortsOfTheGasketChosen()
+        {
+            const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            using (CalculatorForm form = new CalculatorForm())
+            {
+                form.PrimaryRadioButton.Checked = true;
+                ((CheckBox)typeof(CalculatorForm).GetField("CheckA", flags).GetValue(form)).Checked = false;
+                form.HotInletOneBox.Text = "1";
+                form.HotPass2Text.Text = "0";
+                form.ColdPass1Text.Text = "1";
+                form.ColdPass2Text.Text = "0";
+                foreach (string box in new[] { "HotChannel1Text", "FourthBox", "ColdChannel1Text", "ColdChannel2Text" })
+                {
+                    ((TextBox)typeof(CalculatorForm).GetField(box, flags).GetValue(form)).Text = box == "HotChannel1Text" ? "19" : box == "ColdChannel1Text" ? "20" : "0";
+                }
+                object inputs = Activator.CreateInstance(typeof(CalculatorForm).GetNestedType("CalculationInputs", BindingFlags.NonPublic), true);
+                Assert.True((bool)typeof(CalculatorForm).GetMethod("TryReadInputs", flags).Invoke(form, new[] { inputs }));
+                Func<string, object> read = name => inputs.GetType().GetField(name).GetValue(inputs);
+                Assert.Equal(global::Sequencing.Model.GCP, read("ModelKind"));
+                Assert.Equal(false, read("Visible"));
+                Assert.Equal(new[] { 1, 0 }, read("Starts"));
+                Assert.Equal(new[] { 1, 0 }, read("Ends"));
+                Assert.Equal(new[] { 19, 0 }, read("Steps"));
+                Assert.Equal(new[] { 20, 0 }, read("Offsets"));
+                Assert.Equal(new[] { 1, 0 }, read("Gains"));
+                Assert.Equal(new[] { 2, 0 }, read("Pans"));
+                Assert.Equal(new[] { 3, 0 }, read("Tempos"));
+                Assert.Equal(new[] { 4, 0 }, read("Delays"));
             }
         }
     }

@@ -30,9 +30,10 @@ internal static class ObfuscatedLookupHelpers
     /// frame plate (1 and 4 at the top, 2 and 3 below them), 5 to 8 the same places on the
     /// pressure plate. The hot side enters at port 1 and runs down; the cold side uses the other
     /// ports of each pass, entering at the bottom in counter flow and at the top otherwise. Each
-    /// pass turns the flow up or down; an even number of passes ends on the pressure plate, and a
-    /// diagonal gasket moves the flow to the other column on every pass. The second nozzles of
-    /// each stream are not used by such an arrangement and stay 0.
+    /// pass turns the flow up or down; one pass ends on the fixed plate, more than one on the
+    /// pressure plate (as PatternBuilder pairs the ports), and a diagonal gasket moves the flow to
+    /// the other column on every pass. The second nozzles of each stream are not used by such an
+    /// arrangement and stay 0.
     /// </summary>
     public static void BuildAssignment(bool diagonal, bool counterFlow, int hotPasses, int coldPasses,
         out int hotInlet, out int hotOutlet, out int coldInlet, out int coldOutlet,
@@ -66,7 +67,7 @@ internal static class ObfuscatedLookupHelpers
     private static int Outlet(bool diagonal, int passes, bool top, bool left)
     {
         bool odd = passes % 2 != 0;
-        return Port(!odd, odd ? !top : top, diagonal && odd ? !left : left);
+        return Port(passes > 1, odd ? !top : top, diagonal && odd ? !left : left);
     }
 
     private static int Port(bool pressurePlate, bool top, bool left)

@@ -1,3 +1,4 @@
+using Common;
 using Xunit;
 
 namespace HxData.Tests.Sequencing
@@ -15,9 +16,9 @@ namespace HxData.Tests.Sequencing
             Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { s1, s2, s3, s4 });
         }
 
-        // Two passes end on the pressure plate at the height they started; three passes with a
-        // diagonal gasket end on the fixed plate across the pack from the inlet. No two streams
-        // share a port.
+        // More than one pass ends on the pressure plate: two at the height they started, three
+        // (diagonal gasket) across the pack from the inlet. The planner finds both pairs in that
+        // layout, as Run hands it on.
         [Fact]
         public void PassesMoveTheOutletAcrossThePack()
         {
@@ -26,7 +27,26 @@ namespace HxData.Tests.Sequencing
             Assert.Equal(1, hotIn);
             Assert.Equal(5, hotOut);
             Assert.Equal(2, coldIn);
-            Assert.Equal(4, coldOut);
+            Assert.Equal(8, coldOut);
+            NozzleFlow[] flows = new NozzleFlow[8];
+            flows[hotIn - 1] = NozzleFlow.HotInlet;
+            flows[hotOut - 1] = NozzleFlow.HotOutlet;
+            flows[coldIn - 1] = NozzleFlow.ColdInlet;
+            flows[coldOut - 1] = NozzleFlow.ColdOutlet;
+            Assert.Equal(new[] { 1, 0, 5, 0, 2, 0, 8, 0 }, Positions(true, 2, 3, flows));
+        }
+
+        // The port of each role as Run reads it from a port grid set to these flows.
+        private static int[] Positions(bool diagonal, int hotPasses, int coldPasses, params NozzleFlow[] flows)
+        {
+            using (PortGridControl grid = new PortGridControl())
+            {
+                for (int port = 0; port < flows.Length; port++)
+                {
+                    grid.Ports[port].Flow = flows[port];
+                }
+                return ChannelEditorForm.PortPositions(grid, hotPasses, coldPasses, diagonal).ToArray();
+            }
         }
 
         // A run whose ports break the planner's rules gets the rule's number and no channel rows.

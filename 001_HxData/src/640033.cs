@@ -174,8 +174,8 @@ public static class FlowPlanner
             {
                 side = 'C';
             }
-            firstMatch = (Sequencing.tFlwType)Enum.Parse(typeof(Sequencing.tFlwType), string.Format("ftHO{0}1", side));
-            secondMatch = (Sequencing.tFlwType)Enum.Parse(typeof(Sequencing.tFlwType), string.Format("ftCI{0}2", side));
+            firstMatch = (Sequencing.tFlwType)Enum.Parse(typeof(Sequencing.tFlwType), string.Format("ft{0}O1", side));
+            secondMatch = (Sequencing.tFlwType)Enum.Parse(typeof(Sequencing.tFlwType), string.Format("ft{0}I1", side));
             // A multi-pass stream takes one neighbour from the table and has no far candidate.
             if (passes[stream] > 1)
             {
@@ -191,23 +191,24 @@ public static class FlowPlanner
                 far = (slot < OpenPort) ? second : first;
             }
 
-            // Near matches beat far matches. Within each, firstMatch is checked before
-            // secondMatch.
+            // A port across a channel from the stream's outlet is its second inlet, one across
+            // from its inlet its second outlet. Near matches beat far matches. Within each,
+            // firstMatch is checked before secondMatch.
             if ((near > 0) && (flows[near - 1] == firstMatch))
             {
-                result = (Sequencing.tFlwType)Enum.Parse(typeof(Sequencing.tFlwType), string.Format("ftCI{0}1", side));
+                result = (Sequencing.tFlwType)Enum.Parse(typeof(Sequencing.tFlwType), string.Format("ft{0}I2", side));
             }
             else if ((near > 0) && (flows[near - 1] == secondMatch))
             {
-                result = (Sequencing.tFlwType)Enum.Parse(typeof(Sequencing.tFlwType), string.Format("ftCO{0}1", side));
+                result = (Sequencing.tFlwType)Enum.Parse(typeof(Sequencing.tFlwType), string.Format("ft{0}O2", side));
             }
             else if ((far > 0) && (flows[far - 1] == firstMatch))
             {
-                result = (Sequencing.tFlwType)Enum.Parse(typeof(Sequencing.tFlwType), string.Format("ftCI{0}1", side));
+                result = (Sequencing.tFlwType)Enum.Parse(typeof(Sequencing.tFlwType), string.Format("ft{0}I2", side));
             }
             else if ((far > 0) && (flows[far - 1] == secondMatch))
             {
-                result = (Sequencing.tFlwType)Enum.Parse(typeof(Sequencing.tFlwType), string.Format("ftCO{0}1", side));
+                result = (Sequencing.tFlwType)Enum.Parse(typeof(Sequencing.tFlwType), string.Format("ft{0}O2", side));
             }
 
             // The hot stream is tried first. The cold stream is tried only when hot gives no role.

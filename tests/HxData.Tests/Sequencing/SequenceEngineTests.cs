@@ -36,6 +36,17 @@ namespace HxData.Tests.Sequencing
             Assert.Equal(new[] { 1, 0, 5, 0, 2, 0, 8, 0 }, Positions(true, 2, 3, flows));
         }
 
+        // Ports set beyond the four paired ones take the second role of the stream whose port lies
+        // across a channel from them (one pass a side, diagonal gasket): an "Other" port at 6
+        // (behind the cold inlet, across from the cold outlet) the second cold inlet, a hot outlet
+        // at 7 (behind the hot outlet, across from the hot inlet) the second hot outlet.
+        [Fact]
+        public void PortsBeyondThePairsTakeTheSecondRoles()
+        {
+            Assert.Equal(new[] { 1, 0, 3, 7, 2, 6, 4, 0 }, Positions(true, 1, 1, NozzleFlow.HotInlet, NozzleFlow.ColdInlet, NozzleFlow.HotOutlet,
+                NozzleFlow.ColdOutlet, NozzleFlow.NotSet, NozzleFlow.Other, NozzleFlow.HotOutlet, NozzleFlow.NotSet));
+        }
+
         // The port of each role as Run reads it from a port grid set to these flows.
         private static int[] Positions(bool diagonal, int hotPasses, int coldPasses, params NozzleFlow[] flows)
         {

@@ -8,13 +8,15 @@ namespace Fluids
 {
     public class RalriroFluid : Fluid
     {
-        private readonly bool isSteam;
+        /// <summary>As a saved input is read: its number tells the fluid.</summary>
+        private RalriroFluid()
+        {
+        }
 
         private RalriroFluid(string name, int number, bool isSteam)
         {
             Name = name;
             FluidNumber = number;
-            this.isSteam = isSteam;
             IsSinglePhase = !isSteam;
             IsTwoPhase = isSteam;
             CeFluidGroup = CeFluidGroup.NonDangerousMedia;
@@ -33,7 +35,7 @@ namespace Fluids
 
         public override bool IsFluidHackSteam
         {
-            get { return isSteam; }
+            get { return FluidNumber == 5; }
         }
 
         public override Fluid Clone()
@@ -55,17 +57,17 @@ namespace Fluids
 
         public override Temperature GetMinTemp()
         {
-            return new Temperature(TemperatureType.Celsius, isSteam ? SaturationCelsius : 0d);
+            return new Temperature(TemperatureType.Celsius, IsFluidHackSteam ? SaturationCelsius : 0d);
         }
 
         public override Temperature GetMaxTemp()
         {
-            return new Temperature(TemperatureType.Celsius, isSteam ? 370d : 200d);
+            return new Temperature(TemperatureType.Celsius, IsFluidHackSteam ? 370d : 200d);
         }
 
         public override Temperature MinPhaseChangeTemp
         {
-            get { return isSteam ? new Temperature(TemperatureType.Celsius, SaturationCelsius) : new Temperature(); }
+            get { return IsFluidHackSteam ? new Temperature(TemperatureType.Celsius, SaturationCelsius) : new Temperature(); }
         }
 
         public override Temperature MaxPhaseChangeTemp
@@ -90,7 +92,7 @@ namespace Fluids
 
         public override LatentHeat GetLatentHeat(Temperature temp)
         {
-            double t = isSteam ? SaturationCelsius : temp.Convert(TemperatureType.Celsius);
+            double t = IsFluidHackSteam ? SaturationCelsius : temp.Convert(TemperatureType.Celsius);
             return new LatentHeat(LatentHeatType.KJ_KG, WaterProperties.LatentHeat(t));
         }
 

@@ -8,6 +8,11 @@ namespace Fluids
 {
     public class SeldalixFluid : Fluid
     {
+        /// <summary>As a saved input is read: its number tells the fluid.</summary>
+        private SeldalixFluid()
+        {
+        }
+
         private SeldalixFluid(string name, int number, SeldalixFluidCategory category)
         {
             Name = name;
@@ -17,7 +22,7 @@ namespace Fluids
             CeFluidGroup = CeFluidGroup.NonDangerousMedia;
         }
 
-        public SeldalixFluidCategory Category { get; private set; }
+        public SeldalixFluidCategory Category { get; set; }
 
         public static List<SeldalixFluid> GetFluids()
         {

@@ -9,9 +9,11 @@ namespace Fluids
     /// Base of every fluid the heat balance and the solvers work with (the IFluid role). A subclass
     /// gives the liquid and vapour value of each property; this class turns them into the ValueSet
     /// the callers read: Primary liquid, Secondary vapour, Tertiary the value at the given vapour
-    /// quality, Quaternary the liquid part and Quinary the vapour part.
+    /// quality, Quaternary the liquid part and Quinary the vapour part. A saved input holds its
+    /// fluids whole, each written under the name of its kind.
     /// </summary>
     [DataContract]
+    [XmlInclude(typeof(RalriroFluid)), XmlInclude(typeof(SeldalixFluid)), XmlInclude(typeof(CustomFluid)), XmlInclude(typeof(MultiCompFluid)), XmlInclude(typeof(MultiCompFluidRaw))]
     public abstract class Fluid : IFluid, IVaporFractionConverter
     {
         private string baseFluidName;

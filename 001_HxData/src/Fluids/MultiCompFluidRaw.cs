@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
+using System.Xml.Serialization;
 using Measurements;
 using HxRemoting.Input;
 
@@ -29,11 +30,15 @@ namespace Fluids
             VaporProperties = new List<RawFluidPoint>();
         }
 
+        /// <summary>The rows are made from the raw result, so a saved input carries only the result.</summary>
+        [XmlIgnore]
         public List<RawFluidPoint> LiquidProperties { get; private set; }
 
         /// <summary>The two-phase rows, in ascending temperature.</summary>
+        [XmlIgnore]
         public List<RawFluidPoint> BulkProperties { get; private set; }
 
+        [XmlIgnore]
         public List<RawFluidPoint> VaporProperties { get; private set; }
 
         [DataMember]

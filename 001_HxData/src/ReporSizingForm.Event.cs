@@ -36,7 +36,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			}
 			
 			IsLoading = true;
-			ModeSelector.SelectedEntry = args.RunType;
+			ModeSelector.SelectedItemValue = args.RunType;
 			(this.ParentForm as MainForm2).RefreshMenuState();
 			
 			// A pending fluid is applied once to its side, then cleared. ActiveFluidIndex must be

@@ -173,9 +173,36 @@ namespace CustomCommon.Conversion
                     return;
                 }
                 if (value.GetType() != unitType)
+                {
+                    // A unit of another kind (a volume flow unit for a mass flow): the quantity
+                    // shown goes over into it.
+                    IMeasurement shown = converting ? null : SelectedMeasure;
                     FillUnits(value.GetType());
+                    if (shown != null)
+                    {
+                        measure = null;
+                        Value = shown.IsValueOpen ? OpenValue : ConvertAcross(shown, value);
+                    }
+                }
                 unitBox.SelectedItem = value;
             }
+        }
+
+        /// <summary>
+        /// The density a flow goes between mass and volume with; null where none can be had. The flow
+        /// box asks the form for it.
+        /// </summary>
+        protected virtual Density FlowDensity
+        {
+            get { return null; }
+        }
+
+        /// <summary>A flow converted by its density; a quantity that can't be had in the unit is not shown.</summary>
+        private double ConvertAcross(IMeasurement shown, object unit)
+        {
+            IFlow flow = shown as IFlow;
+            Density density = flow == null ? null : FlowDensity;
+            return density == null ? OpenValue : flow.Convert(unit, density);
         }
 
         /// <summary>The measure shown, in the unit shown; setting it shows its unit and value.</summary>

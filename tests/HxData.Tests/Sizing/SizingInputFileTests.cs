@@ -27,24 +27,13 @@ namespace HxData.Tests.Sizing
     {
         private static readonly UnitSystem US = UnitSystem.CreateInstance(UnitSystems.US);
 
-        /// <summary>The flow box as the form has it: asked for a density, it gives the form's (ComputeDensityFromInputs).</summary>
-        private sealed class FormFlowBox : FlowsUserControl
-        {
-            public SideInputs Side;
-
-            protected override Density FlowDensity
-            {
-                get { return PlateExchangerCalculator.GetFluidDensity(Side.Selector.SelectedFluid, Side.Outlet.SelectedTemperature, new VaporFraction(), Side.Inlet.SelectedTemperature); }
-            }
-        }
-
         /// <summary>One side's inputs of the sizing form on a shown form, started as the form starts them.</summary>
         private sealed class SideInputs
         {
             public readonly Form Form = new Form();
             public readonly RadioButton Vapor = new RadioButton();
             public readonly FluidSelector Selector = new FluidSelector();
-            public readonly FormFlowBox Flow = new FormFlowBox();
+            public readonly FlowsUserControl Flow = new FlowsUserControl();
             public readonly TemperatureUserControl Inlet = new TemperatureUserControl();
             public readonly TemperatureUserControl Outlet = new TemperatureUserControl();
             public readonly FluidInputPanel Panel;
@@ -55,7 +44,8 @@ namespace HxData.Tests.Sizing
                 CaptionLabel concentration = new CaptionLabel();
                 LinkLabel link = new LinkLabel();
                 PressureUserControl pressure = new PressureUserControl();
-                Flow.Side = this;
+                // The form's ComputeDensityFromInputs.
+                Flow.CalculateDensity += (sender, e) => PlateExchangerCalculator.GetFluidDensity(Selector.SelectedFluid, Outlet.SelectedTemperature, new VaporFraction(), Inlet.SelectedTemperature);
                 Form.Controls.AddRange(new Control[] { Vapor, other, Selector, concentration, link, Flow, Inlet, Outlet, pressure });
                 Form.Show();
                 Panel = new FluidInputPanel(null, side, Vapor, other, Selector, concentration, link, Flow, Inlet, Outlet, pressure);

@@ -25,5 +25,14 @@ namespace CustomCommon.Conversion
 
         /// <summary>Asks the form for the fluid's density at the side's conditions.</summary>
         public event CalculateDensityDelegate CalculateDensity;
+
+        protected override Measurements.Density FlowDensity
+        {
+            get
+            {
+                CalculateDensityDelegate calculate = CalculateDensity;
+                return calculate == null ? null : calculate(this, System.EventArgs.Empty);
+            }
+        }
     }
 }

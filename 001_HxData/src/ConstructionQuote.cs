@@ -14,11 +14,15 @@ public class ConstructionQuote
     #region Constructor
 
     /// <summary>
-    /// An empty quote, with no nozzles yet, that a calculator fills.
+    /// An empty quote, with no nozzles yet, zero weights and a zero total price, that a
+    /// calculator fills (its weights are added to, and an overridden construction sets no price).
     /// </summary>
     public ConstructionQuote()
     {
         Nozzles = new List<NozzleInfo>();
+        WeightPerUnit = new Mass();
+        FloodedWeightPerUnit = new Mass();
+        TotalPrice = new Pricing2();
     }
 
     /// <summary>

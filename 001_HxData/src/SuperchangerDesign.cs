@@ -187,8 +187,11 @@ public class SuperchangerDesign : CalcState
 
 	public Length GetLooseLength() { return CalculateBaseLength(); }
 
+	// Two gasket slots (one a side) and a zero L-frame price, which a design without L-frames keeps.
 	public SuperchangerDesign()
 	{
+		this.Gasket = new HxData.Model.GasketMatlCode[2];
+		this.LFramePrice = new Pricing();
 	}
 
 	public SuperchangerDesign(SuperchangerAnswer answer)

@@ -27,7 +27,7 @@ namespace HxData.Tests.Costing
         /// its model control at site 1 (controlled: none at site 2), and an ASME schedule of one
         /// 80 mm nozzle size.
         /// </summary>
-        private static void AddPlateModel(TestDatabase db, int controlledSite = 1)
+        internal static void AddPlateModel(TestDatabase db, int controlledSite = 1)
         {
             db.Execute("INSERT INTO FamilyCode (codeId, code, label) VALUES (3, 0, 'GX')");
             db.Execute("INSERT INTO Model (modelId, model, familyCodeId) VALUES (10, 42, 3)");
@@ -55,7 +55,7 @@ namespace HxData.Tests.Costing
         /// mm: a counter-current water/water rating, 1 kg/s 80→40 against 2 kg/s 20→40 in 20
         /// channels a side, nozzles at most 2 m/s, on every model of the database.
         /// </summary>
-        private static ExchangerSpecification Request(CurrencyRepository context)
+        internal static ExchangerSpecification Request(CurrencyRepository context)
         {
             ExchangerSpecification input = new ExchangerSpecification();
             input.RunType = RunType.Rating;

@@ -100,10 +100,11 @@ public partial class ModularSpwModel : CalcState
     public ModularSpwModel() { }
 
     /// <summary>
-    /// The shell's length as a plate count (the plates the shell holds); the modular costing
-    /// scales the per-plate parts by it.
+    /// The plate count (NoOfPlates, CalcState.PlateCount) under the name the modular construction
+    /// sets it by: the plate pack's, which the shell-length map is matched on, then the plates the
+    /// chosen shell holds, by which the modular costing scales the per-plate parts.
     /// </summary>
-    public int MaxLength { get; set; }
+    public int MaxLength { get { return NoOfPlates; } set { NoOfPlates = value; } }
 
     public ModularSpwModel(ModularSPWAnswer a)
         : base(a)

@@ -50,9 +50,13 @@ internal static partial class FloatComparer
         return AreClose(value1, value2, 1e-6);
     }
 
+    /// <summary>
+    /// True when the two values differ by no more than tolerance (a fraction of the larger
+    /// magnitude when relative).
+    /// </summary>
     public static bool AreEqual(double value1, double value2, double tolerance, bool relative)
     {
-        return MathHelper.IsNearlyEqual(value1, value2, tolerance, relative);
+        return Math.Abs(value1 - value2) <= (relative ? tolerance * Math.Max(Math.Abs(value1), Math.Abs(value2)) : tolerance);
     }
 
     public static bool AreNearlyEqual(double value1, double value2, double tolerance)

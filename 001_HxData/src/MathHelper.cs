@@ -62,9 +62,13 @@ internal static partial class MathHelper
         return value >= low - Allowance(low, tolerance, relative) && IsNearlyBelowOrEqual(value, high, tolerance, relative);
     }
 
-    public static bool IsNearlyEqual(double value1, double value2, double tolerance, bool relative)
+    /// <summary>
+    /// True when value is at least bound, or below it by no more than the tolerance: the lower
+    /// edge of a band, beside IsNearlyBelowOrEqual for the upper.
+    /// </summary>
+    public static bool IsNearlyEqual(double value, double bound, double tolerance, bool relative)
     {
-        return Math.Abs(value1 - value2) <= Allowance(Math.Max(Math.Abs(value1), Math.Abs(value2)), tolerance, relative);
+        return value >= bound - Allowance(bound, tolerance, relative);
     }
 
     /// <summary>

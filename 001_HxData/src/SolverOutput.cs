@@ -18,6 +18,7 @@ public sealed class SolverOutput
         Model = model;
         Passes = exchanger.TubeCounts;
         ChannelsPerPass = exchanger.TubePasses;
+        ParallelUnitCount = exchanger.ShellPasses;
         UnitCount = exchanger.Multiplier;
         PlateArea = exchanger.Geometry.CrossSection;
         NoOfPlates = (int)Math.Round(exchanger.HeatTransferArea / PlateArea);
@@ -38,6 +39,7 @@ public sealed class SolverOutput
     internal HeatExchangerModel Model { get; private set; }
     internal Area PlateArea { get; private set; }
     internal int NoOfPlates { get; private set; }
+    internal int ParallelUnitCount { get; private set; }
     internal int UnitCount { get; private set; }
     internal int[][] Passes { get; private set; }
     internal int[][] ChannelsPerPass { get; private set; }

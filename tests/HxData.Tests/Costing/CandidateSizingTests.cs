@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Common;
 using HxData.Model;
@@ -185,6 +186,36 @@ namespace HxData.Tests.Costing
                 Assert.Empty(result);
                 Assert.Equal(new[] { "GX-42", "GX-42L" }, result.GetMessages().Select(m => m.Model).OrderBy(m => m));
                 Assert.All(result.GetMessages(), m => Assert.Equal(new HeatImbalanceException().Message, m.Text));
+            }
+        }
+
+        // The choice of candidates keeps the cheapest of each model and, when none of those is a
+        // single unit, puts the cheapest single unit second: a rated exchanger of one unit is one,
+        // two parallel units are not.
+        [Fact]
+        public void TheChoiceTakesInTheCheapestSingleUnit()
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                PlateRatingTests.AddPlateModel(db);
+                ExchangerCase single = PlateRatingTests.Rating().Calculate(() => false);
+                ExchangerCase twin = PlateRatingTests.Rating(parallelUnits: 2).Calculate(() => false);
+                Assert.Equal(1, single.TotalUnits);
+                Assert.Equal(2, twin.TotalUnits);
+
+                int kept = CandidateSelector.MaxCandidates;
+                Currency euro = new Currency { description = "EUR", rate = 1 };
+                ModelOutput[] twins = Enumerable.Range(1, kept).Select(id => new ModelOutput(null, new CalculationCase { ModelComb = new ModelComb { modelCombId = id } },
+                    twin, new ConstructionQuote { TotalPrice = new Pricing2(new Money(euro, id), new Money(euro, id)) })).ToArray();
+                ModelOutput one = new ModelOutput(null, new CalculationCase { ModelComb = new ModelComb { modelCombId = kept + 1 } },
+                    single, new ConstructionQuote { TotalPrice = new Pricing2(new Money(euro, kept + 1), new Money(euro, kept + 1)) });
+                CandidateSelector selector = new CandidateSelector(false);
+                int offset = 0;
+                foreach (ModelOutput candidate in twins.Concat(new[] { one }))
+                    selector.AddCandidate(candidate, ref offset);
+
+                Assert.Equal(new List<ModelOutput> { twins[0], one }.Concat(twins.Skip(1)), selector.CandidateList);
+                Assert.Equal(string.Format(StringTable.tne(91275), kept + 1), one.Name);
             }
         }
     }

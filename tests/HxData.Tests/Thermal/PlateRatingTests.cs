@@ -19,7 +19,7 @@ namespace HxData.Tests.Thermal
         /// channels and 0.12 m ports, with one channel type of single power-law correlations on both
         /// sides (Nu ∝ Re^0.7, friction 1e7 · Re^-0.25) and a port loss constant of 0.01.
         /// </summary>
-        private static void AddPlateModel(TestDatabase db)
+        internal static void AddPlateModel(TestDatabase db)
         {
             db.Execute("INSERT INTO FamilyCode (codeId, code, label) VALUES (3, 0, 'GX')");
             db.Execute("INSERT INTO Model (modelId, model, familyCodeId) VALUES (10, 42, 3)");
@@ -38,9 +38,10 @@ namespace HxData.Tests.Thermal
         /// <summary>
         /// The rating of a water/water unit on the plate model, as the area search hands it on: 1.5
         /// kg/s 90→50 against 3 kg/s 15→35 (or the cold side given the wrong way round), 25 channels a
-        /// side in one pass, one unit, 0.1 m nozzles, friction as the channel constants give it.
+        /// side in one pass, one unit (or the parallel units given), 0.1 m nozzles, friction as the
+        /// channel constants give it.
         /// </summary>
-        private static PlateExchangerCalculator Rating(double coldInlet = 15, double coldOutlet = 35)
+        internal static PlateExchangerCalculator Rating(double coldInlet = 15, double coldOutlet = 35, int parallelUnits = 1)
         {
             CurrencyRepository context = new CurrencyRepository();
             ModelComb comb = context.ModelCombs.Single();
@@ -60,7 +61,7 @@ namespace HxData.Tests.Thermal
             input.HotSide = HeatExchangerSide.Side1;
             input.Heatload = new HeatUnit(HeatUnitType.KiloWatts, 250.8);
             // One unit, as the sizing form starts a rating (it refuses none).
-            input.NoOfParallelUnits = 1;
+            input.NoOfParallelUnits = parallelUnits;
             input.NoOfSerialUnits = 1;
             input.FoulingResistance = new HxResistance(HxResistanceType.M2K_WATTS, 0.00002);
             input.PerformanceFactor = new PerformanceFactorSet(0, 1, 0, 0, 0, 0, "");
@@ -93,9 +94,9 @@ namespace HxData.Tests.Thermal
                 AddPlateModel(db);
                 ExchangerCase result = Rating().Calculate(() => false);
 
-                // 1.5 kg/s × 4.18 kJ/kgK × 40 K; 25 channels a side: 49 plates of 0.6 m².
+                // 1.5 kg/s × 4.18 kJ/kgK × 40 K; 25 channels a side: 49 plates of 0.6 m² in one unit.
                 Assert.Equal(250.8, result.HeatLoad.Convert(HeatUnitType.KiloWatts), 1);
-                Assert.Equal(49, result.NoOfParallelUnits);
+                Assert.Equal(1, result.NoOfParallelUnits);
                 Assert.Equal(1, result.NoOfSerialUnits);
                 Assert.Equal(29.4, result.HeatTransferArea.Convert(AreaType.MeterSqrd), 6);
                 double lmtd = 20 / System.Math.Log(55d / 35d);

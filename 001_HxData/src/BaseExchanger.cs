@@ -35,7 +35,7 @@ public partial class BaseExchanger
     public InOut<Velocity>[] MaxPortVelocities { get; set; }
 
     public int MaxPasses { get; set; }
-    public Pressure[] DesignPressures { get; set; }
+    public Pressure[] MaxPressureDrops { get; set; }
     public int Model { get; set; }
     public int Variant { get { return Model; } set { Model = value; } }
     public FamilyCodes FamilyCode { get; set; }
@@ -57,7 +57,7 @@ public partial class BaseExchanger
     public int MaxPlateCount { get; set; }
     public int Stage { get { return MaxPlateCount; } set { MaxPlateCount = value; } }
     public int MinPlateCount { get; set; }
-    public List<int> PlateCounts { get; set; }
+    public List<int> PlateCounts { get; set; } = new List<int>();
     public Length CornerAngleThickness { get; set; }
     public Length Height { get { return CornerAngleThickness; } set { CornerAngleThickness = value; } }
     public Length CoverPlateThickness { get; set; }
@@ -103,7 +103,7 @@ public partial class BaseExchanger
     public bool xbu { get { return IsHalfPipe; } set { IsHalfPipe = value; } }
     public Length xbv { get { return CoverPlateThickness; } set { CoverPlateThickness = value; } }
     public Length xbw { get { return CornerAngleThickness; } set { CornerAngleThickness = value; } }
-    public Pressure[] xbx { get { return DesignPressures; } set { DesignPressures = value; } }
+    public Pressure[] xbx { get { return MaxPressureDrops; } set { MaxPressureDrops = value; } }
     public double xby { get { return Oversurface; } set { Oversurface = value; } }
     public int xbz { get { return MaxPasses; } set { MaxPasses = value; } }
     public int xca { get { return MaxPlateCount; } set { MaxPlateCount = value; } }

@@ -168,7 +168,7 @@ public class PlateExchangerCalculator {
         exchanger.MaxPortVelocities = new Common.InOut<Measurements.Velocity>[] { new Common.InOut<Measurements.Velocity>(maxPortVelocities[0], maxPortVelocities[0]), new Common.InOut<Measurements.Velocity>(maxPortVelocities[1], maxPortVelocities[1]) };
         // Defaults to 5 passes when there is no model control or its maximum is not positive.
         exchanger.MaxPasses = ModelControl != null && ModelControl.maxPasses > 0 ? ModelControl.maxPasses : 5;
-        exchanger.DesignPressures = new Measurements.Pressure[] { InputData.Sides[0].DesignPressure, InputData.Sides[1].DesignPressure };
+        exchanger.MaxPressureDrops = new Measurements.Pressure[] { InputData.Sides[0].MaxPressureDrop, InputData.Sides[1].MaxPressureDrop };
         exchanger.Model = ModelComb.Model.model;
         exchanger.FamilyCode = ModelComb.Model.FamilyCode.Code;
         // Input connection flags per side. For spirals they are rewritten near the end of this
@@ -195,7 +195,7 @@ public class PlateExchangerCalculator {
 
         if (ModelControl != null && ModelControl.PlateCountGroup != null && ModelControl.PlateCountGroup.PlateCountGroupDetail.Count > 0) {
             // Allowed plate counts are sorted ascending. When the group has no details,
-            // PlateCounts stays unset.
+            // PlateCounts stays empty and the solver steps the counts arithmetically.
             exchanger.PlateCounts = new List<int>(ModelControl.PlateCountGroup.PlateCountGroupDetail.OrderBy(pc => pc.plateCount).Select(pc => pc.plateCount));
         }
 

@@ -156,6 +156,60 @@ namespace HxData.Tests.Thermal
             }
         }
 
+        // The sizing of the same duty, as the sizing form hands it on: no channels nor passes given,
+        // velocities up to 10 m/s, each side's pressure drop at most 100 kPa (the design pressure
+        // stays 1000 kPa). The model has no plate-count group, so the plate counts are stepped
+        // arithmetically.
+        [Fact]
+        public void ASizingTakesTheFewestPlatesWithinTheAllowedPressureDrops()
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                AddPlateModel(db);
+                PlateExchangerCalculator sizing = Rating();
+                ExchangerSpecification input = sizing.InputData;
+                input.RunType = RunType.Optimization;
+                Velocity limit = new Velocity(VelocityType.MeterPerSec, 10);
+                input.MaxChannelVelocityLiquid = input.MaxNozzleVelocityLiquid = input.MaxPortVelocityLiquid = limit;
+                foreach (ChannelSpec spec in input.Sides)
+                {
+                    spec.NoOfPassesSplit1 = spec.NoOfChannelsSplit1 = 0;
+                    spec.MaxPressureDrop = new Pressure(PressureType.KilopascalsAbsolute, 100);
+                }
+
+                ExchangerCase result = sizing.Calculate(() => false);
+
+                // The cold side's 3 kg/s drops 104.5 kPa in 13 channels and 93.3 kPa in 14: 14
+                // channels a side in one pass, 27 plates of 0.6 m², one unit.
+                Assert.Equal(16.2, result.HeatTransferArea.Convert(AreaType.MeterSqrd), 6);
+                Assert.Equal(1, result.NoOfParallelUnits);
+                Assert.Equal(1, result.NoOfSerialUnits);
+                double lmtd = 20 / System.Math.Log(55d / 35d);
+                Assert.Equal(lmtd, result.LMTD.Convert(TemperatureIntervalType.Celsius), 3);
+                // The films of 25 channels a side (the rating) raised by (25/14)^0.7.
+                double[] films = result.Sides.Select(side => side.FilmCoefficient.Convert(HeatCoefficientType.WATTS_M2K)).ToArray();
+                Assert.Equal(2251.41 * System.Math.Pow(25d / 14, 0.7), films[0], 1);
+                Assert.Equal(System.Math.Pow(2, 0.7), films[1] / films[0], 4);
+                double service = 1 / (1 / films[0] + 1 / films[1] + 0.0006 / 16 + 0.00002);
+                Assert.Equal(service, result.URequired.Convert(HeatCoefficientType.WATTS_M2K), 1);
+                Assert.Equal((service / (250800 / (16.2 * lmtd)) - 1) * 100, result.Oversurface, 2);
+                for (int side = 0; side < 2; side++)
+                {
+                    AnswerSideModel stream = result.Sides[side];
+                    double flow = 1.5 * (side + 1);
+                    Assert.Equal(new[] { 14, 0 }, stream.NoOfChannels);
+                    Assert.Equal(new[] { 1, 0 }, stream.NoOfPasses);
+                    // The channel friction and the two port losses, as in the rating, for 14
+                    // channels a side: the port factor is (14 + 14 + 1)/100.
+                    double perChannel = flow / 14;
+                    double channel = perChannel * perChannel * 1e7 * System.Math.Pow(2 * perChannel / 0.0005, -0.25) / 1000;
+                    double end = 0.01 * System.Math.Pow(flow * 3.6, 1.424) * 0.29 * 98066.5 / 2 / 1000;
+                    Assert.Equal(channel + 2 * end, stream.ChannelPressureDrop.Convert(PressureType.KilopascalsAbsolute), 3);
+                    Assert.True(stream.ChannelPressureDrop.Convert(PressureType.KilopascalsAbsolute) <= 100);
+                }
+            }
+        }
+
         // A side whose outlet moves the wrong way is a failed calculation of the model, as the
         // caller of the rating reports it.
         [Fact]

@@ -109,10 +109,9 @@ namespace HxData.Tests.Thermal
             unit.MaxNozzleVelocities = new[] { new InOut<Velocity>(limit, limit), new InOut<Velocity>(limit, limit) };
             unit.MaxPortVelocities = new[] { new InOut<Velocity>(limit, limit), new InOut<Velocity>(limit, limit) };
             Pressure allowed = new Pressure(PressureType.KilopascalsAbsolute, 5000);
-            unit.DesignPressures = new[] { allowed, allowed };
+            unit.MaxPressureDrops = new[] { allowed, allowed };
             unit.MinPlateCount = 3;
             unit.MaxPlateCount = 400;
-            unit.PlateCounts = new System.Collections.Generic.List<int>();
 
             SolverOutput output = RunSolver.CreateResult(unit, model, () => false);
 

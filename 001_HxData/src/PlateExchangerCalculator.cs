@@ -445,8 +445,8 @@ public class PlateExchangerCalculator {
             fouling = new Measurements.HxResistance(Measurements.HxResistanceType.M2C_WATTS, margin * ComputeCorrectionFactor(dependencies.FirstDependencyValue.GetFamilyKind(), ChannelComb.ChnlCombination.CalcMethod.Method == HxData.Model.CalcMethods.Normal, output.ChannelsPerPass)) + dependencies.SecondDependencyValue.Resistances[0] + dependencies.SecondDependencyValue.Resistances[1];
         }
 
-        // Total area is the area per plate times the number of plates.
-        Measurements.Area area = output.PlateArea * output.NoOfPlates;
+        // The area the solver rated: the plates' area, or the spiral plates' width times length.
+        Measurements.Area area = output.HeatTransferArea;
 
         Measurements.Temperature hotWallTemperature;
         Measurements.Temperature coldWallTemperature;

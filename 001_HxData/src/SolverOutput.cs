@@ -5,7 +5,7 @@ using Measurements;
 
 /// <summary>
 /// What a solver run hands back to the plate calculator: the calculation, the rating model it ran
-/// on, and the exchanger's plates, passes and channels.
+/// on, the area it rated, the exchanger's plates, passes and channels, and the section it solved.
 /// </summary>
 public sealed class SolverOutput
 {
@@ -20,11 +20,13 @@ public sealed class SolverOutput
         ChannelsPerPass = exchanger.TubePasses;
         ParallelUnitCount = exchanger.ShellPasses;
         UnitCount = exchanger.Multiplier;
+        HeatTransferArea = exchanger.HeatTransferArea;
         PlateArea = exchanger.Geometry.CrossSection;
-        NoOfPlates = (int)Math.Round(exchanger.HeatTransferArea / PlateArea);
+        NoOfPlates = (int)Math.Round(HeatTransferArea / PlateArea);
         SidePressures = new InOut<Pressure>[2];
         Warnings = new InOut<RightLeft>[2];
-        Nodes = new List<SourceNode>();
+        // The section solved: the whole exchanger.
+        Nodes = new List<SourceNode> { new SourceNode { Coefficients = result, Model = model, Area = HeatTransferArea } };
     }
 
     /// <summary>
@@ -37,6 +39,7 @@ public sealed class SolverOutput
 
     internal Calculation Coefficients { get; private set; }
     internal HeatExchangerModel Model { get; private set; }
+    internal Area HeatTransferArea { get; private set; }
     internal Area PlateArea { get; private set; }
     internal int NoOfPlates { get; private set; }
     internal int ParallelUnitCount { get; private set; }

@@ -10,12 +10,11 @@ using Xunit;
 namespace HxData.Tests.Costing
 {
     // The sizing run MainForm2 starts (ActiveDocument → AreaCalculator2.DoWork) on the parts
-    // database. No run yields a priced candidate here: every candidate's limit checks
-    // (CheckCostThreshold, CheckSettingLimit) read their settings under hidden names, and every
-    // family's construction reads rating or stress curves under a hidden column name (the
-    // flange choice; the spiral's allowable stress). So a candidate is taken as the run takes
-    // it (BuildResult) up to its construction, under an overridden construction, and whole runs
-    // are checked on what they report before the limit checks.
+    // database. No run yields a priced candidate here: every family's construction reads rating
+    // or stress curves under a hidden column name (the flange choice; the spiral's allowable
+    // stress). So candidates are taken under an overridden construction, the limit checks
+    // (CheckCostThreshold, CheckSettingLimit, CheckVelocityLimits) reading their settings from
+    // the test's database under the keys the program asks for.
     public class CandidateSizingTests
     {
         private static Temperature C(double value)
@@ -28,7 +27,7 @@ namespace HxData.Tests.Costing
         /// its model control at site 1 (controlled: none at site 2), and an ASME schedule of one
         /// 80 mm nozzle size.
         /// </summary>
-        private static void AddPlateModel(TestDatabase db, int controlledSite = 1)
+        internal static void AddPlateModel(TestDatabase db, int controlledSite = 1)
         {
             db.Execute("INSERT INTO FamilyCode (codeId, code, label) VALUES (3, 0, 'GX')");
             db.Execute("INSERT INTO Model (modelId, model, familyCodeId) VALUES (10, 42, 3)");
@@ -53,16 +52,18 @@ namespace HxData.Tests.Costing
 
         /// <summary>
         /// The request the sizing form hands on, construction overridden to 316 plates of 0.6
-        /// mm: a counter-current water/water rating, 1 kg/s 80→40 against 2 kg/s 20→40 in 20
-        /// channels a side, nozzles at most 2 m/s, on every model of the database.
+        /// mm: a counter-current water/water rating of one unit, 1 kg/s 80→40 against 2 kg/s
+        /// 20→40 in 20 channels a side, nozzles at most 2 m/s, pressure drops up to 1000 kPa, on
+        /// every model of the database.
         /// </summary>
-        private static ExchangerSpecification Request(CurrencyRepository context)
+        internal static ExchangerSpecification Request(CurrencyRepository context)
         {
             ExchangerSpecification input = new ExchangerSpecification();
             input.RunType = RunType.Rating;
             input.FlowDirectionFluid = FlowDirectionFluid.CounterCurrent;
             input.HotSide = HeatExchangerSide.Side1;
             input.Heatload = new HeatUnit(HeatUnitType.KiloWatts, 167.2);
+            input.NoOfParallelUnits = 1;
             input.NoOfSerialUnits = 1;
             input.FoulingResistance = new HxResistance(HxResistanceType.M2K_WATTS, 0);
             input.MaxNozzleVelocityLiquid = new Velocity(VelocityType.MeterPerSec, 2);
@@ -87,6 +88,7 @@ namespace HxData.Tests.Costing
                 spec.NoOfChannelsSplit1 = 20;
                 spec.DesignPressure = new Pressure(PressureType.KilopascalsAbsolute, 1000);
                 spec.DesignTemperature = C(100);
+                spec.MaxPressureDrop = new Pressure(PressureType.KilopascalsAbsolute, 1000);
             }
             input.Models.AddRange(context.ModelCombs.Select(comb => new CalculationCase { ModelComb = comb }));
             return input;
@@ -119,6 +121,70 @@ namespace HxData.Tests.Costing
                 // An overridden construction is not priced.
                 Assert.All(answer.NozzleList, n => Assert.Equal(0, n.Cost.Cost.Value));
                 Assert.Same(answer.NozzleList.Single(n => n.Flow == NozzleFlow.ColdInlet), answer.NozzleList.flowLookup[NozzleFlow.ColdInlet]);
+            }
+        }
+
+        // The run with its checks: no cost limit, temperatures up to 1000 (the database unit), and
+        // the nozzle velocity check on at 0.3 m/s, which the cold side's 2 kg/s through the 80 mm
+        // nozzle passes (0.40 m/s) and the hot side's 1 kg/s does not (0.20 m/s).
+        [Fact]
+        public void ARunGivesItsCandidateWithItsSectionAndTheNozzleVelocityWarning()
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                AddPlateModel(db);
+                foreach (System.Tuple<int, string> setting in new[] { System.Tuple.Create(23516, "-1"), System.Tuple.Create(88753, "1000"),
+                    System.Tuple.Create(88861, StringTable.GetText2(4018)), System.Tuple.Create(88889, "0.3"), System.Tuple.Create(87822, "-") })
+                    db.Execute("INSERT INTO Setting (setting, value) VALUES (?, ?)", StringTable.GetText2(setting.Item1), setting.Item2);
+                CurrencyRepository context = new CurrencyRepository();
+                CalculationResult3 result = new AreaCalculator2(context).Calculate(Request(context));
+
+                ModelOutput candidate = Assert.Single(result);
+                Assert.Empty(result.GetMessages());
+                ExchangerCase performance = candidate.Performance;
+                // 1 kg/s × 4.18 kJ/kgK × 40 K over 20 + 20 - 1 = 39 plates of 0.5 m² in one unit,
+                // 40 and 20 K at the ends.
+                double lmtd = 20 / System.Math.Log(2);
+                Assert.Equal(167.2, performance.HeatLoad.Convert(HeatUnitType.KiloWatts), 1);
+                Assert.Equal(19.5, performance.HeatTransferArea.Convert(AreaType.MeterSqrd), 6);
+                Assert.Equal(1, performance.TotalUnits);
+                Assert.Equal(lmtd, performance.LMTD.Convert(TemperatureIntervalType.Celsius), 3);
+                double[] films = performance.Sides.Select(side => side.FilmCoefficient.Convert(HeatCoefficientType.WATTS_M2K)).ToArray();
+                Assert.Equal(System.Math.Pow(2, 0.7), films[1] / films[0], 4);
+                // No fouling: the clean U is the service U of both films and the 0.6 mm wall.
+                double service = 1 / (1 / films[0] + 1 / films[1] + 0.0006 / 16);
+                Assert.Equal(service, performance.URequired.Convert(HeatCoefficientType.WATTS_M2K), 2);
+                Assert.Equal(service, performance.UClean.Convert(HeatCoefficientType.WATTS_M2K), 2);
+                double required = 167200 / (19.5 * lmtd);
+                Assert.Equal((service / required - 1) * 100, performance.Oversurface, 2);
+
+                // The one section is the whole exchanger, with the case's own figures.
+                AnswerHolder section = Assert.Single(performance.Details);
+                Assert.Equal(167.2, section.Duty.Convert(HeatUnitType.KiloWatts), 1);
+                Assert.Equal(19.5, section.Area.Convert(AreaType.MeterSqrd), 6);
+                Assert.Equal(lmtd, section.Lmtd.Convert(TemperatureIntervalType.Celsius), 3);
+                Assert.Equal(service, section.CleanCoefficient.Convert(HeatCoefficientType.WATTS_M2K), 2);
+                Assert.Equal(service, section.ServiceCoefficient.Convert(HeatCoefficientType.WATTS_M2K), 2);
+                Assert.Equal(required, section.RequiredCoefficient.Convert(HeatCoefficientType.WATTS_M2K), 2);
+                Assert.Equal(0, section.FoulingMargin.Convert(HxResistanceType.M2K_WATTS), 9);
+                double[][] temperatures = { new[] { 80d, 40d }, new[] { 20d, 40d } };
+                for (int side = 0; side < 2; side++)
+                {
+                    Assert.Equal(films[side], section.FilmCoefficients[side].Convert(HeatCoefficientType.WATTS_M2K), 6);
+                    // Both ports' loss (the port constant 1, 20 + 20 + 1 channels), the channel
+                    // friction of a 2.5 constant being below a thousandth of a kPa.
+                    double flow = side + 1;
+                    double ports = 2 * System.Math.Pow(flow * 3.6, 1.424) * 0.41 * 98066.5 / 2 / 1000;
+                    Assert.Equal(ports, performance.Sides[side].ChannelPressureDrop.Convert(PressureType.KilopascalsAbsolute), 3);
+                    Assert.Equal(ports, section.PressureDrops[side].Convert(PressureType.KilopascalsAbsolute), 3);
+                    Assert.Equal(temperatures[side][0], section.Temperatures[side].Inlet.Convert(TemperatureType.Celsius), 6);
+                    Assert.Equal(temperatures[side][1], section.Temperatures[side].Outlet.Convert(TemperatureType.Celsius), 6);
+                    // flow / (ρ π/4 d²) through the 80 mm nozzles.
+                    Assert.Equal(flow / (1000 * System.Math.PI / 4 * 0.08 * 0.08), performance.Sides[side].InletNozzleVelocity.Convert(VelocityType.MeterPerSec), 6);
+                }
+
+                ValidationMessage warning = Assert.Single(candidate.Messages, m => m.Text == StringTable.GetText2(88906));
+                Assert.Equal(MessageSeverity.Warning, warning.Severity);
             }
         }
 

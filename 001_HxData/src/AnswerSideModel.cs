@@ -136,8 +136,8 @@ public partial class AnswerSideModel
     public bool InletHumpNeeded { get; set; }
     public bool OutletHumpNeeded { get; set; }
     /// <summary>
-    /// The vapour load and the temperature approach at each point along the side, first point
-    /// first.
+    /// The vapour load (mass vapour fraction) and the temperature approach (K) at each point along
+    /// the side, first point first: the plate calculator gives the side's inlet and outlet.
     /// </summary>
     public double[] VaporLoads { get; set; }
     public double[] Approaches { get; set; }

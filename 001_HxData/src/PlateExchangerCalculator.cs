@@ -509,6 +509,15 @@ public class PlateExchangerCalculator {
                 channelNames = new string[] { "", "" };
             }
             channels[i] = new AnswerSideModel(inletTemperature, outletTemperature, inletVapor, outletVapor, massFlow, volumeFlow, viscosity, filmCoefficient, thermalLength, heatTransferFactor, nozzlePressureDrop, channelPressureDrop, pressureDrop, maxVelocity, extraPressureDrop, nozzleInletVelocity, nozzleOutletVelocity, inletPortDiameter, outletPortDiameter, portPressureDrop, portInletVelocity, portOutletVelocity, channelNames, output.ChannelsPerPass[i], output.Passes[i], new double[] { output.Coefficients.FlowFactor }, dependencies.FirstDependencyValue.ConnectionFlags[i].Inlet, dependencies.FirstDependencyValue.ConnectionFlags[i].Outlet, volume);
+            // The side's mass vapour fraction and its approach to the other stream (K) at its inlet
+            // and at its outlet, the ends paired as the mean temperature difference pairs them.
+            Common.InOut<Measurements.Temperature> other = output.Model.TemperatureStates[1 - i];
+            bool counterCurrent = output.Model.FlowDirection == Common.FlowDirectionFluid.CounterCurrent;
+            channels[i].VaporLoads = new double[] { inletVapor.Convert(Measurements.VaporFractionType.Mass, output.Model.Fluids[i]), outletVapor.Convert(Measurements.VaporFractionType.Mass, output.Model.Fluids[i]) };
+            channels[i].Approaches = new double[] {
+                Math.Abs(inletTemperature.Convert(Measurements.TemperatureType.Kelvin) - (counterCurrent ? other.Outlet : other.Inlet).Convert(Measurements.TemperatureType.Kelvin)),
+                Math.Abs(outletTemperature.Convert(Measurements.TemperatureType.Kelvin) - (counterCurrent ? other.Inlet : other.Outlet).Convert(Measurements.TemperatureType.Kelvin))
+            };
         }
 
         ExchangerCase exchangerCase;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Common;
+using Fluids;
 using HxData.Model;
 using HxData.Tests.Data;
 using HxData.Tests.Thermal;
@@ -185,6 +186,62 @@ namespace HxData.Tests.Costing
 
                 ValidationMessage warning = Assert.Single(candidate.Messages, m => m.Text == StringTable.GetText2(88906));
                 Assert.Equal(MessageSeverity.Warning, warning.Severity);
+            }
+        }
+
+        // An all-welded (SPW) candidate warns of a vapour break when a side enters with vapour
+        // less than 5 K from the other stream: steam condensing at 100 °C against water heated
+        // from 20 to 97 °C does, water cooled from 80 °C against water heated to 77 °C does not.
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void AnAllWeldedCandidateWarnsOfVapourEnteringCloseToTheOtherStream(bool steam)
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                AddPlateModel(db);
+                db.Execute("UPDATE FamilyCode SET code = ?, label = 'SPW' WHERE codeId = 3", (int)FamilyCodes.SPW);
+                db.Execute("INSERT INTO Setting (setting, value) VALUES (?, '-1'), (?, '-')", StringTable.GetText2(23533), StringTable.GetText2(87822));
+                CurrencyRepository context = new CurrencyRepository();
+                ExchangerSpecification input = Request(context);
+                ChannelSpec hot = input.Sides[0], cold = input.Sides[1];
+                double coldOutlet = 77;
+                if (steam)
+                {
+                    // Saturated steam in, condensate out, at the flow the duty condenses.
+                    RalriroFluid water = RalriroFluid.GetFluids().Find(f => f.FluidNumber == 5);
+                    Temperature saturation = water.GetDewTemperature();
+                    coldOutlet = saturation.Convert(TemperatureType.Celsius) - 3;
+                    hot.Fluid = water;
+                    hot.Inlet = saturation;
+                    hot.Outlet = saturation.Clone();
+                    hot.InletVaporQuality = new VaporFraction(VaporFractionType.Mass, 1);
+                    hot.OutletVaporQuality = new VaporFraction(VaporFractionType.Mass, 0);
+                    hot.InletVaporQualityUserSpecified = hot.OutletVaporQualityUserSpecified = true;
+                    hot.MassFlow = new MassFlow(MassFlowType.KiloGramsPerSec, 2 * 4.18 * (coldOutlet - 20) / water.GetLatentHeat(saturation).Convert(LatentHeatType.KJ_KG));
+                    hot.MassFlowUserSpecified = false;
+                    hot.DesignTemperature = cold.DesignTemperature = C(150);
+                    input.Heatload = new HeatUnit(HeatUnitType.KiloWatts, 2 * 4.18 * (coldOutlet - 20));
+                }
+                else
+                {
+                    cold.MassFlow = new MassFlow(MassFlowType.KiloGramsPerSec, 40d / 57);
+                }
+                cold.Outlet = C(coldOutlet);
+                double hotOutlet = hot.Outlet.Convert(TemperatureType.Celsius);
+
+                ModelOutput candidate = Assert.Single(new AreaCalculator2(context).Calculate(input));
+
+                // Each side's vapour fraction and approach at its inlet, then its outlet; counter-
+                // current, so the hot inlet meets the cold outlet.
+                AnswerSideModel[] sides = candidate.Performance.Sides.ToArray();
+                Assert.Equal(steam ? new[] { 1d, 0 } : new[] { 0d, 0 }, sides[0].VaporLoads);
+                Assert.Equal(new[] { 0d, 0 }, sides[1].VaporLoads);
+                Assert.Equal(3, sides[0].Approaches[0], 6);
+                Assert.Equal(hotOutlet - 20, sides[0].Approaches[1], 6);
+                Assert.Equal(hotOutlet - 20, sides[1].Approaches[0], 6);
+                Assert.Equal(3, sides[1].Approaches[1], 6);
+                Assert.Equal(steam ? 1 : 0, candidate.Messages.Count(m => m.Text == StringTable.GetText2(87745) && m.Severity == MessageSeverity.Warning));
             }
         }
 

@@ -91,11 +91,12 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         }
         else
         {
-            // Spiral models leave zero counts, false flags and null name rows here.
+            // Spiral models leave zero counts and false flags here, and take the case's empty
+            // channel names per side.
             totalNoOfChannels = new int[2];
             hasDoubleInlet = new bool[2];
             hasDoubleOutlet = new bool[2];
-            channelNames = new string[2][];
+            channelNames = new string[][] { engineAnswer.Sides[0].ChannelName, engineAnswer.Sides[1].ChannelName };
         }
         // Counts as a state change only when inlet and outlet pressures are different objects and
         // neither is open. This is a reference test, so two separate objects holding equal values

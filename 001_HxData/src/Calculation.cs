@@ -18,7 +18,6 @@ public partial class Calculation
     public HeatCoefficient RequiredCoefficient { get; set; }
     public double Effectiveness { get; set; }
     public double FlowFactor { get; set; }
-    public bool[] SpiralData { get; set; }
     public HeatCoefficient[] FilmCoefficients { get; set; }
     public double[] HeatTransferFactors { get; set; }
     public double[] ReynoldsNumbers { get; set; }
@@ -34,6 +33,8 @@ public partial class Calculation
     public InOut<Velocity>[] NozzleVelocities { get; set; }
     public InOut<Velocity>[] PortVelocities { get; set; }
     public bool[] SidesInSpec { get; set; }
+    // Whether each side of a sized spiral keeps to its allowed pressure drop.
+    public bool[] SpiralData { get { return SidesInSpec; } set { SidesInSpec = value; } }
 
     // The solvers' names.
     public HeatCoefficient wox { get { return OverallCoefficient; } set { OverallCoefficient = value; } }

@@ -524,7 +524,12 @@ public class PlateExchangerCalculator {
         if (!dependencies.FirstDependencyValue.IsSpiral) {
             exchangerCase = new ExchangerCase(new Measurements.Energy(), ChannelComb.ChnlCombination, output.Coefficients.Effectiveness, output.Model.Duty, area, output.Coefficients.Lmtd, coldWallTemperature, hotWallTemperature, output.ParallelUnitCount, output.UnitCount, output.Coefficients.CoefficientMargin, fouling, output.Coefficients.CleanCoefficient, output.Coefficients.ServiceCoefficient, channels, output.Warnings);
         } else {
-            exchangerCase = new ExchangerCase(new Measurements.Energy(), output.Coefficients.Effectiveness, output.Model.Duty, area, output.Coefficients.Lmtd, coldWallTemperature, hotWallTemperature, output.ParallelUnitCount, output.UnitCount, output.Coefficients.CoefficientMargin, fouling, output.Coefficients.CleanCoefficient, output.Coefficients.ServiceCoefficient, channels, output.Warnings, output.SpiralLength, output.SpiralOuterDiameter, output.ChannelSpacingSide1, output.ChannelSpacingSide2, output.StudPitchWidth, output.StudPitchLength, output.NoOfStuds, output.CoilCount, output.ShellDiameter, output.Weight, output.Coefficients.SpiralData);
+            // The spiral the solver ran: its plates' width and length (the rated one, or the one
+            // the sizing found), core, stud pitches and channel spacings, and the outer diameter
+            // its plates wind to round the core (no clearance to the shell).
+            BaseExchanger spiral = dependencies.FirstDependencyValue;
+            Measurements.Length outerDiameter = SpiralCostCalculator.CalculateSpiralOuterDiameter(area, spiral.CoreDiameter, spiral.ChannelSpacings[0], spiral.ChannelSpacings[1], spiral.Geometry.WallThickness, spiral.Geometry.Width, 0d);
+            exchangerCase = new ExchangerCase(new Measurements.Energy(), output.Coefficients.Effectiveness, output.Model.Duty, area, output.Coefficients.Lmtd, coldWallTemperature, hotWallTemperature, output.ParallelUnitCount, output.UnitCount, output.Coefficients.CoefficientMargin, fouling, output.Coefficients.CleanCoefficient, output.Coefficients.ServiceCoefficient, channels, output.Warnings, spiral.Geometry.Width, spiral.Geometry.Spacing, spiral.CoreDiameter, outerDiameter, spiral.WidthStudPitches[0], spiral.LengthStudPitches[0], spiral.WidthStudPitches[1], spiral.LengthStudPitches[1], spiral.ChannelSpacings[0], spiral.ChannelSpacings[1], output.Coefficients.SpiralData);
         }
         // The solver's section tree is attached under the case, keeping its nesting.
         exchangerCase.Details.AddRange(ConvertNodes(output.Nodes));

@@ -2056,6 +2056,20 @@ internal static class SizingSolver
                     }
                 }
 
+                // accepted is reset every iteration, so only the current iteration's candidate can
+                // become the solution. It is taken before the next width is worked out, so the
+                // exchanger keeps the width the solution was rated at.
+                if (accepted != null && accepted.Result.phn(exchanger.xby) && accepted.Result.phn(exchanger.xbx) && accepted.Result.phn(accepted.Pipeline, model, exchanger.xcc))
+                {
+                    solved = true;
+                    solution = accepted;
+                }
+
+                if (solved)
+                {
+                    break;
+                }
+
                 // Duty is split evenly over the shell passes before sizing the width.
                 HeatUnit unitDuty = model.Duty / (double)candidate.Pipeline.ShellPasses;
 
@@ -2072,19 +2086,6 @@ internal static class SizingSolver
                 {
                     string message = string.Format(StringTable.GetText2(91947), exchanger.xbj.Spacing.Convert(LengthType.Meter), hydraulicLength.Convert(LengthType.Meter));
                     throw new CalcException(message, acj.Error);
-                }
-
-                // accepted is reset every iteration, so only the current iteration's candidate can
-                // become the solution.
-                if (accepted != null && accepted.Result.phn(exchanger.xby) && accepted.Result.phn(exchanger.xbx) && accepted.Result.phn(accepted.Pipeline, model, exchanger.xcc))
-                {
-                    solved = true;
-                    solution = accepted;
-                }
-
-                if (solved)
-                {
-                    break;
                 }
 
                 // The check follows the increment, so at most 501 evaluations run.

@@ -49,14 +49,4 @@ public sealed class SolverOutput
     internal InOut<Pressure>[] SidePressures { get; set; }
     internal InOut<RightLeft>[] Warnings { get; set; }
     internal List<SourceNode> Nodes { get; set; }
-    internal Length SpiralLength { get; set; }
-    internal Length SpiralOuterDiameter { get; set; }
-    internal Length ChannelSpacingSide1 { get; set; }
-    internal Length ChannelSpacingSide2 { get; set; }
-    internal Length StudPitchWidth { get; set; }
-    internal Length StudPitchLength { get; set; }
-    internal Length NoOfStuds { get; set; }
-    internal Length CoilCount { get; set; }
-    internal Length ShellDiameter { get; set; }
-    internal Length Weight { get; set; }
 }

@@ -245,6 +245,25 @@ namespace HxData.Tests.Costing
             }
         }
 
+        // A spiral's construction takes the case's empty channel names per side, so its nozzles
+        // are chosen: under an overridden construction here, since the priced one reads the
+        // plate's allowable stress under a hidden column name before it comes to its nozzles.
+        [Fact]
+        public void ASpiralCandidateIsBuiltWithItsNozzles()
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                PlateRatingTests.AddSpiralModel(db);
+                PlateExchangerCalculator candidate = PlateRatingTests.Spiral(new CurrencyRepository(), RunType.Rating);
+
+                CalcState answer = AreaCalculator2.GetConstructionAnswer(candidate, candidate.GasketMatlCode, candidate.Calculate(() => false));
+
+                Assert.Equal(new[] { NozzleFlow.HotInlet, NozzleFlow.HotOutlet, NozzleFlow.ColdInlet, NozzleFlow.ColdOutlet },
+                    answer.NozzleList.Select(n => n.Flow).OrderBy(f => f).ToArray());
+                Assert.All(answer.NozzleList, n => Assert.Equal(60, n.NominalSize.nominalSizeId));
+            }
+        }
+
         [Fact]
         public void ARunStopsWithAMessageBeforeItsCandidates()
         {

@@ -54,7 +54,12 @@ namespace HxData.Tests.Thermal
             };
             ScheduleNominalSize nozzle = new ScheduleNominalSize { nominalSizeId = 60, insideDiameter = 0.1 };
             InOut<ScheduleNominalSize> nozzles = new InOut<ScheduleNominalSize>(nozzle, nozzle);
+            return new PlateExchangerCalculator(context, Duty(coldInlet, coldOutlet, parallelUnits), new CalculationCase { ModelComb = comb }, null, channels,
+                new[] { nozzles, nozzles }, context.MetalMatlCodes.Single(), new PlateThickness { thickness = 0.6 }, 400, new GasketMatlCode[2]);
+        }
 
+        private static ExchangerSpecification Duty(double coldInlet, double coldOutlet, int parallelUnits)
+        {
             ExchangerSpecification input = new ExchangerSpecification();
             input.RunType = RunType.Rating;
             input.FlowDirectionFluid = FlowDirectionFluid.CounterCurrent;
@@ -81,9 +86,106 @@ namespace HxData.Tests.Thermal
                 spec.NoOfChannelsSplit1 = 25;
                 spec.DesignPressure = new Pressure(PressureType.KilopascalsAbsolute, 1000);
             }
+            return input;
+        }
 
-            return new PlateExchangerCalculator(context, input, new CalculationCase { ModelComb = comb }, null, channels,
-                new[] { nozzles, nozzles }, context.MetalMatlCodes.Single(), new PlateThickness { thickness = 0.6 }, 400, new GasketMatlCode[2]);
+        private static Length Mm(double value)
+        {
+            return new Length(LengthType.MilliMeter, value);
+        }
+
+        /// <summary>
+        /// The duty above (one unit, no channels given, pressure drops up to 100 kPa, velocities up
+        /// to 10 m/s) on a spiral of the candidate tests' parts database, its model made a spiral: two 0.6 mm
+        /// plates 1 m wide (20 m long when rated) wound round a 300 mm core, channels of 8 and 10
+        /// mm, stud pitches of 100 by 80 and 100 by 90 mm.
+        /// </summary>
+        internal static PlateExchangerCalculator Spiral(CurrencyRepository context, RunType runType)
+        {
+            ModelComb comb = context.ModelCombs.Single();
+            ScheduleNominalSize size = context.Schedules.Single().ScheduleNominalSizes.Single();
+            InOut<ScheduleNominalSize> nozzles = new InOut<ScheduleNominalSize>(size, size);
+            ExchangerSpecification input = Duty(15, 35, 1);
+            input.RunType = runType;
+            input.ProductionLocation = context.ProductionLocations.Single();
+            input.EngineeringStandard = context.EngineeringStandards.Single();
+            input.OverrideConstruction = true;
+            input.IsSpiral = true;
+            input.NoOfCoils = 2;
+            input.CoreDiameter = Mm(300);
+            input.StudDiameter = new[] { Mm(8), Mm(8) };
+            input.SpiralPlateLength = new Length(LengthType.Meter, 20);
+            input.Side2FoulingResistance = new HxResistance(HxResistanceType.M2K_WATTS, 0);
+            input.MaxChannelVelocityLiquid = input.MaxNozzleVelocityLiquid = input.MaxPortVelocityLiquid = new Velocity(VelocityType.MeterPerSec, 10);
+            foreach (ChannelSpec spec in input.Sides)
+            {
+                spec.NoOfPassesSplit1 = spec.NoOfChannelsSplit1 = 0;
+                spec.MaxPressureDrop = new Pressure(PressureType.KilopascalsAbsolute, 100);
+            }
+            return new PlateExchangerCalculator(context, input, new CalculationCase { ModelComb = comb }, comb.Model.GetModelControl(input.ProductionLocation),
+                new[] { nozzles, nozzles }, context.MetalMatlCodes.Single(m => m.codeId == 50), context.PlateThicknesses.Single(), 400,
+                new[] { context.GasketMatlCodes.Single(), context.GasketMatlCodes.Single() },
+                new Length(LengthType.Meter, 1), new[] { Mm(100), Mm(100) }, new[] { Mm(80), Mm(90) }, new[] { Mm(8), Mm(10) });
+        }
+
+        internal static void AddSpiralModel(TestDatabase db)
+        {
+            HxData.Tests.Costing.CandidateSizingTests.AddPlateModel(db);
+            db.Execute("UPDATE FamilyCode SET code = ?, label = 'SP' WHERE codeId = 3", (int)FamilyCodes.SpiralTypeA);
+        }
+
+        /// <summary>
+        /// The case of a spiral: its plates' area (two plates of width × length), their width and
+        /// length, the core, the outer diameter they wind to (π/4 × (D² − d²) = length × (both
+        /// channels + both plates)), the stud pitches and channel spacings as given, and the margin
+        /// of its service U over the U its area needs.
+        /// </summary>
+        private static void AssertSpiral(ExchangerCase result, double length)
+        {
+            double area = 2 * 1 * length;
+            Assert.Equal(area, result.HeatTransferArea.Convert(AreaType.MeterSqrd), 6);
+            Assert.Equal(1, result.SpiralPlateWidth.Convert(LengthType.Meter), 9);
+            Assert.Equal(length, result.SpiralPlateLength.Convert(LengthType.Meter), 6);
+            Assert.Equal(300, result.CoreDiameter.Convert(LengthType.MilliMeter), 9);
+            double outer = System.Math.Sqrt(0.3 * 0.3 + 4 / System.Math.PI * length * (0.008 + 0.010 + 2 * 0.0006));
+            Assert.Equal(outer, result.ExternalSpiralDiameter.Convert(LengthType.Meter), 6);
+            Assert.Equal(new[] { 100d, 80, 100, 90 }, new[] { result.Side1WidthStudPitch, result.Side1LengthStudPitch, result.Side2WidthStudPitch, result.Side2LengthStudPitch }.Select(pitch => pitch.Convert(LengthType.MilliMeter)));
+            Assert.Equal(8, result.ChannelSpacing1.Convert(LengthType.MilliMeter), 9);
+            Assert.Equal(10, result.ChannelSpacing2.Convert(LengthType.MilliMeter), 9);
+            Assert.Equal(1, result.TotalUnits);
+            double required = 250800 / (area * 20 / System.Math.Log(55d / 35d));
+            Assert.Equal((result.URequired.Convert(HeatCoefficientType.WATTS_M2K) / required - 1) * 100, result.Oversurface, 6);
+            Assert.All(result.Sides, side => Assert.Equal(new[] { "", "" }, side.ChannelName));
+        }
+
+        [Fact]
+        public void ASpiralRatingGivesTheCaseOfItsPlates()
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                AddSpiralModel(db);
+                AssertSpiral(Spiral(new CurrencyRepository(), RunType.Rating).Calculate(() => false), 20);
+            }
+        }
+
+        // The sized spiral is the shortest the sizing tries, five turns round the core: the
+        // length whose ring from the core (less both channels) to the core plus 11 pitches holds
+        // two plates, 2π(D² − d²) / (4 × 2 × pitch). It carries its duty with margin, and both
+        // sides keep to their pressure drops.
+        [Fact]
+        public void ASizedSpiralCarriesTheLengthItFound()
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                AddSpiralModel(db);
+                ExchangerCase result = Spiral(new CurrencyRepository(), RunType.Optimization).Calculate(() => false);
+
+                double pitch = 0.008 + 0.010 + 2 * 0.0006;
+                double outer = 0.3 + 11 * pitch, inner = 0.3 - 0.008 - 0.010;
+                AssertSpiral(result, 2 * System.Math.PI * (outer * outer - inner * inner) / (4 * 2 * pitch));
+                Assert.True(result.Oversurface > 0);
+                Assert.Equal(new[] { true, true }, result.SideEnabled);
+            }
         }
 
         [Fact]

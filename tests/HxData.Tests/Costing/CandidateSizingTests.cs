@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
 using Common;
+using Fluids;
 using HxData.Model;
 using HxData.Tests.Data;
 using HxData.Tests.Thermal;
@@ -9,12 +11,11 @@ using Xunit;
 namespace HxData.Tests.Costing
 {
     // The sizing run MainForm2 starts (ActiveDocument → AreaCalculator2.DoWork) on the parts
-    // database. No run yields a priced candidate here: every candidate's limit checks
-    // (CheckCostThreshold, CheckSettingLimit) read their settings under hidden names, and every
-    // family's construction reads rating or stress curves under a hidden column name (the
-    // flange choice; the spiral's allowable stress). So a candidate is taken as the run takes
-    // it (BuildResult) up to its construction, under an overridden construction, and whole runs
-    // are checked on what they report before the limit checks.
+    // database. No run yields a priced candidate here: every family's construction reads rating
+    // or stress curves under a hidden column name (the flange choice; the spiral's allowable
+    // stress). So candidates are taken under an overridden construction, the limit checks
+    // (CheckCostThreshold, CheckSettingLimit, CheckVelocityLimits) reading their settings from
+    // the test's database under the keys the program asks for.
     public class CandidateSizingTests
     {
         private static Temperature C(double value)
@@ -52,8 +53,9 @@ namespace HxData.Tests.Costing
 
         /// <summary>
         /// The request the sizing form hands on, construction overridden to 316 plates of 0.6
-        /// mm: a counter-current water/water rating, 1 kg/s 80→40 against 2 kg/s 20→40 in 20
-        /// channels a side, nozzles at most 2 m/s, on every model of the database.
+        /// mm: a counter-current water/water rating of one unit, 1 kg/s 80→40 against 2 kg/s
+        /// 20→40 in 20 channels a side, nozzles at most 2 m/s, pressure drops up to 1000 kPa, on
+        /// every model of the database.
         /// </summary>
         internal static ExchangerSpecification Request(CurrencyRepository context)
         {
@@ -62,6 +64,7 @@ namespace HxData.Tests.Costing
             input.FlowDirectionFluid = FlowDirectionFluid.CounterCurrent;
             input.HotSide = HeatExchangerSide.Side1;
             input.Heatload = new HeatUnit(HeatUnitType.KiloWatts, 167.2);
+            input.NoOfParallelUnits = 1;
             input.NoOfSerialUnits = 1;
             input.FoulingResistance = new HxResistance(HxResistanceType.M2K_WATTS, 0);
             input.MaxNozzleVelocityLiquid = new Velocity(VelocityType.MeterPerSec, 2);
@@ -86,6 +89,7 @@ namespace HxData.Tests.Costing
                 spec.NoOfChannelsSplit1 = 20;
                 spec.DesignPressure = new Pressure(PressureType.KilopascalsAbsolute, 1000);
                 spec.DesignTemperature = C(100);
+                spec.MaxPressureDrop = new Pressure(PressureType.KilopascalsAbsolute, 1000);
             }
             input.Models.AddRange(context.ModelCombs.Select(comb => new CalculationCase { ModelComb = comb }));
             return input;
@@ -118,6 +122,145 @@ namespace HxData.Tests.Costing
                 // An overridden construction is not priced.
                 Assert.All(answer.NozzleList, n => Assert.Equal(0, n.Cost.Cost.Value));
                 Assert.Same(answer.NozzleList.Single(n => n.Flow == NozzleFlow.ColdInlet), answer.NozzleList.flowLookup[NozzleFlow.ColdInlet]);
+            }
+        }
+
+        // The run with its checks: no cost limit, temperatures up to 1000 (the database unit), and
+        // the nozzle velocity check on at 0.3 m/s, which the cold side's 2 kg/s through the 80 mm
+        // nozzle passes (0.40 m/s) and the hot side's 1 kg/s does not (0.20 m/s).
+        [Fact]
+        public void ARunGivesItsCandidateWithItsSectionAndTheNozzleVelocityWarning()
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                AddPlateModel(db);
+                foreach (System.Tuple<int, string> setting in new[] { System.Tuple.Create(23516, "-1"), System.Tuple.Create(88753, "1000"),
+                    System.Tuple.Create(88861, StringTable.GetText2(4018)), System.Tuple.Create(88889, "0.3"), System.Tuple.Create(87822, "-") })
+                    db.Execute("INSERT INTO Setting (setting, value) VALUES (?, ?)", StringTable.GetText2(setting.Item1), setting.Item2);
+                CurrencyRepository context = new CurrencyRepository();
+                CalculationResult3 result = new AreaCalculator2(context).Calculate(Request(context));
+
+                ModelOutput candidate = Assert.Single(result);
+                Assert.Empty(result.GetMessages());
+                ExchangerCase performance = candidate.Performance;
+                // 1 kg/s × 4.18 kJ/kgK × 40 K over 20 + 20 - 1 = 39 plates of 0.5 m² in one unit,
+                // 40 and 20 K at the ends.
+                double lmtd = 20 / System.Math.Log(2);
+                Assert.Equal(167.2, performance.HeatLoad.Convert(HeatUnitType.KiloWatts), 1);
+                Assert.Equal(19.5, performance.HeatTransferArea.Convert(AreaType.MeterSqrd), 6);
+                Assert.Equal(1, performance.TotalUnits);
+                Assert.Equal(lmtd, performance.LMTD.Convert(TemperatureIntervalType.Celsius), 3);
+                double[] films = performance.Sides.Select(side => side.FilmCoefficient.Convert(HeatCoefficientType.WATTS_M2K)).ToArray();
+                Assert.Equal(System.Math.Pow(2, 0.7), films[1] / films[0], 4);
+                // No fouling: the clean U is the service U of both films and the 0.6 mm wall.
+                double service = 1 / (1 / films[0] + 1 / films[1] + 0.0006 / 16);
+                Assert.Equal(service, performance.URequired.Convert(HeatCoefficientType.WATTS_M2K), 2);
+                Assert.Equal(service, performance.UClean.Convert(HeatCoefficientType.WATTS_M2K), 2);
+                double required = 167200 / (19.5 * lmtd);
+                Assert.Equal((service / required - 1) * 100, performance.Oversurface, 2);
+
+                // The one section is the whole exchanger, with the case's own figures.
+                AnswerHolder section = Assert.Single(performance.Details);
+                Assert.Equal(167.2, section.Duty.Convert(HeatUnitType.KiloWatts), 1);
+                Assert.Equal(19.5, section.Area.Convert(AreaType.MeterSqrd), 6);
+                Assert.Equal(lmtd, section.Lmtd.Convert(TemperatureIntervalType.Celsius), 3);
+                Assert.Equal(service, section.CleanCoefficient.Convert(HeatCoefficientType.WATTS_M2K), 2);
+                Assert.Equal(service, section.ServiceCoefficient.Convert(HeatCoefficientType.WATTS_M2K), 2);
+                Assert.Equal(required, section.RequiredCoefficient.Convert(HeatCoefficientType.WATTS_M2K), 2);
+                Assert.Equal(0, section.FoulingMargin.Convert(HxResistanceType.M2K_WATTS), 9);
+                double[][] temperatures = { new[] { 80d, 40d }, new[] { 20d, 40d } };
+                for (int side = 0; side < 2; side++)
+                {
+                    Assert.Equal(films[side], section.FilmCoefficients[side].Convert(HeatCoefficientType.WATTS_M2K), 6);
+                    // Both ports' loss (the port constant 1, 20 + 20 + 1 channels), the channel
+                    // friction of a 2.5 constant being below a thousandth of a kPa.
+                    double flow = side + 1;
+                    double ports = 2 * System.Math.Pow(flow * 3.6, 1.424) * 0.41 * 98066.5 / 2 / 1000;
+                    Assert.Equal(ports, performance.Sides[side].ChannelPressureDrop.Convert(PressureType.KilopascalsAbsolute), 3);
+                    Assert.Equal(ports, section.PressureDrops[side].Convert(PressureType.KilopascalsAbsolute), 3);
+                    Assert.Equal(temperatures[side][0], section.Temperatures[side].Inlet.Convert(TemperatureType.Celsius), 6);
+                    Assert.Equal(temperatures[side][1], section.Temperatures[side].Outlet.Convert(TemperatureType.Celsius), 6);
+                    // flow / (ρ π/4 d²) through the 80 mm nozzles.
+                    Assert.Equal(flow / (1000 * System.Math.PI / 4 * 0.08 * 0.08), performance.Sides[side].InletNozzleVelocity.Convert(VelocityType.MeterPerSec), 6);
+                }
+
+                ValidationMessage warning = Assert.Single(candidate.Messages, m => m.Text == StringTable.GetText2(88906));
+                Assert.Equal(MessageSeverity.Warning, warning.Severity);
+            }
+        }
+
+        // An all-welded (SPW) candidate warns of a vapour break when a side enters with vapour
+        // less than 5 K from the other stream: steam condensing at 100 °C against water heated
+        // from 20 to 97 °C does, water cooled from 80 °C against water heated to 77 °C does not.
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void AnAllWeldedCandidateWarnsOfVapourEnteringCloseToTheOtherStream(bool steam)
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                AddPlateModel(db);
+                db.Execute("UPDATE FamilyCode SET code = ?, label = 'SPW' WHERE codeId = 3", (int)FamilyCodes.SPW);
+                db.Execute("INSERT INTO Setting (setting, value) VALUES (?, '-1'), (?, '-')", StringTable.GetText2(23533), StringTable.GetText2(87822));
+                CurrencyRepository context = new CurrencyRepository();
+                ExchangerSpecification input = Request(context);
+                ChannelSpec hot = input.Sides[0], cold = input.Sides[1];
+                double coldOutlet = 77;
+                if (steam)
+                {
+                    // Saturated steam in, condensate out, at the flow the duty condenses.
+                    RalriroFluid water = RalriroFluid.GetFluids().Find(f => f.FluidNumber == 5);
+                    Temperature saturation = water.GetDewTemperature();
+                    coldOutlet = saturation.Convert(TemperatureType.Celsius) - 3;
+                    hot.Fluid = water;
+                    hot.Inlet = saturation;
+                    hot.Outlet = saturation.Clone();
+                    hot.InletVaporQuality = new VaporFraction(VaporFractionType.Mass, 1);
+                    hot.OutletVaporQuality = new VaporFraction(VaporFractionType.Mass, 0);
+                    hot.InletVaporQualityUserSpecified = hot.OutletVaporQualityUserSpecified = true;
+                    hot.MassFlow = new MassFlow(MassFlowType.KiloGramsPerSec, 2 * 4.18 * (coldOutlet - 20) / water.GetLatentHeat(saturation).Convert(LatentHeatType.KJ_KG));
+                    hot.MassFlowUserSpecified = false;
+                    hot.DesignTemperature = cold.DesignTemperature = C(150);
+                    input.Heatload = new HeatUnit(HeatUnitType.KiloWatts, 2 * 4.18 * (coldOutlet - 20));
+                }
+                else
+                {
+                    cold.MassFlow = new MassFlow(MassFlowType.KiloGramsPerSec, 40d / 57);
+                }
+                cold.Outlet = C(coldOutlet);
+                double hotOutlet = hot.Outlet.Convert(TemperatureType.Celsius);
+
+                ModelOutput candidate = Assert.Single(new AreaCalculator2(context).Calculate(input));
+
+                // Each side's vapour fraction and approach at its inlet, then its outlet; counter-
+                // current, so the hot inlet meets the cold outlet.
+                AnswerSideModel[] sides = candidate.Performance.Sides.ToArray();
+                Assert.Equal(steam ? new[] { 1d, 0 } : new[] { 0d, 0 }, sides[0].VaporLoads);
+                Assert.Equal(new[] { 0d, 0 }, sides[1].VaporLoads);
+                Assert.Equal(3, sides[0].Approaches[0], 6);
+                Assert.Equal(hotOutlet - 20, sides[0].Approaches[1], 6);
+                Assert.Equal(hotOutlet - 20, sides[1].Approaches[0], 6);
+                Assert.Equal(3, sides[1].Approaches[1], 6);
+                Assert.Equal(steam ? 1 : 0, candidate.Messages.Count(m => m.Text == StringTable.GetText2(87745) && m.Severity == MessageSeverity.Warning));
+            }
+        }
+
+        // A spiral's construction takes the case's empty channel names per side, so its nozzles
+        // are chosen: under an overridden construction here, since the priced one reads the
+        // plate's allowable stress under a hidden column name before it comes to its nozzles.
+        [Fact]
+        public void ASpiralCandidateIsBuiltWithItsNozzles()
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                PlateRatingTests.AddSpiralModel(db);
+                PlateExchangerCalculator candidate = PlateRatingTests.Spiral(new CurrencyRepository(), RunType.Rating);
+
+                CalcState answer = AreaCalculator2.GetConstructionAnswer(candidate, candidate.GasketMatlCode, candidate.Calculate(() => false));
+
+                Assert.Equal(new[] { NozzleFlow.HotInlet, NozzleFlow.HotOutlet, NozzleFlow.ColdInlet, NozzleFlow.ColdOutlet },
+                    answer.NozzleList.Select(n => n.Flow).OrderBy(f => f).ToArray());
+                Assert.All(answer.NozzleList, n => Assert.Equal(60, n.NominalSize.nominalSizeId));
             }
         }
 
@@ -185,6 +328,36 @@ namespace HxData.Tests.Costing
                 Assert.Empty(result);
                 Assert.Equal(new[] { "GX-42", "GX-42L" }, result.GetMessages().Select(m => m.Model).OrderBy(m => m));
                 Assert.All(result.GetMessages(), m => Assert.Equal(new HeatImbalanceException().Message, m.Text));
+            }
+        }
+
+        // The choice of candidates keeps the cheapest of each model and, when none of those is a
+        // single unit, puts the cheapest single unit second: a rated exchanger of one unit is one,
+        // two parallel units are not.
+        [Fact]
+        public void TheChoiceTakesInTheCheapestSingleUnit()
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                PlateRatingTests.AddPlateModel(db);
+                ExchangerCase single = PlateRatingTests.Rating().Calculate(() => false);
+                ExchangerCase twin = PlateRatingTests.Rating(parallelUnits: 2).Calculate(() => false);
+                Assert.Equal(1, single.TotalUnits);
+                Assert.Equal(2, twin.TotalUnits);
+
+                int kept = CandidateSelector.MaxCandidates;
+                Currency euro = new Currency { description = "EUR", rate = 1 };
+                ModelOutput[] twins = Enumerable.Range(1, kept).Select(id => new ModelOutput(null, new CalculationCase { ModelComb = new ModelComb { modelCombId = id } },
+                    twin, new ConstructionQuote { TotalPrice = new Pricing2(new Money(euro, id), new Money(euro, id)) })).ToArray();
+                ModelOutput one = new ModelOutput(null, new CalculationCase { ModelComb = new ModelComb { modelCombId = kept + 1 } },
+                    single, new ConstructionQuote { TotalPrice = new Pricing2(new Money(euro, kept + 1), new Money(euro, kept + 1)) });
+                CandidateSelector selector = new CandidateSelector(false);
+                int offset = 0;
+                foreach (ModelOutput candidate in twins.Concat(new[] { one }))
+                    selector.AddCandidate(candidate, ref offset);
+
+                Assert.Equal(new List<ModelOutput> { twins[0], one }.Concat(twins.Skip(1)), selector.CandidateList);
+                Assert.Equal(string.Format(StringTable.tne(91275), kept + 1), one.Name);
             }
         }
     }

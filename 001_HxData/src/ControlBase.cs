@@ -143,10 +143,14 @@ public class ControlBase : UserControl, ApplyEventArgs
         ShowErrors();
     }
 
-    /// <summary>Validates the control as leaving it does, so its Validating handlers run on a value set from code.</summary>
+    /// <summary>
+    /// The control's own check, which the form's validation handlers run before they add their own
+    /// errors: the errors shown are taken off, so a value put right shows none. It raises no event,
+    /// since the handlers on the control's Validating are the ones that call it.
+    /// </summary>
     public void ValidateInput()
     {
-        OnValidating(new CancelEventArgs());
+        ClearError();
     }
 
     public void ClearErrors() { ClearError(); }

@@ -114,7 +114,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
             countInput.Text = specification.ImpellerRotationSpeed.ToString();
 
             if (specification.ImpellerDiameter != null)
-                fourthLengthInput.ValidateInput();
+                fourthLengthInput.raiseEvent();
         }
 
         #endregion Agitator
@@ -182,13 +182,13 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         if (specification.DesignTemperature != null)
         {
             defaultTemp.SelectedItem = specification.DesignTemperature;
-            defaultTemp.ValidateInput();
+            defaultTemp.raiseEvent();
         }
 
         if (specification.DesignPressure != null)
         {
             pressureInput.SelectedItem = specification.DesignPressure;
-            pressureInput.ValidateInput();
+            pressureInput.raiseEvent();
         }
 
         // Style is 1-based, like TankType.
@@ -383,7 +383,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
             countInput.Text = input.impellerRotationSpeed.Value.ToString();
 
             if (input.impellerDiameter != null)
-                fourthLengthInput.ValidateInput();
+                fourthLengthInput.raiseEvent();
         }
 
         #endregion Agitator
@@ -439,14 +439,14 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         if (input.designTemperature != null)
         {
             defaultTemp.SelectedItem = new Measurements.Temperature((Measurements.TemperatureType)input.designTemperatureUnitEnum, Measurements.Measurement<Measurements.TemperatureType, Measurements.Temperature>.Convert(Measurements.TemperatureType.Kelvin, (Measurements.TemperatureType)input.designTemperatureUnitEnum, (double)input.designTemperature));
-            defaultTemp.ValidateInput();
+            defaultTemp.raiseEvent();
         }
 
         if (input.designPressure != null)
         {
             // Pressure arrives in gauge pascals.
             pressureInput.SelectedItem = new Measurements.Pressure((Measurements.PressureType)input.designPressureUnitEnum, Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.Convert(Measurements.PressureType.PascalsGauge, (Measurements.PressureType)input.designPressureUnitEnum, (double)input.designPressure));
-            pressureInput.ValidateInput();
+            pressureInput.raiseEvent();
         }
 
         // styleEnumValue is 1-based and must be non-null.

@@ -1,4 +1,6 @@
 using System.ComponentModel;
+using System.Reflection;
+using Measurements;
 
 namespace CustomCommon.Conversion
 {
@@ -30,14 +32,20 @@ namespace CustomCommon.Conversion
         /// <summary>Takes the error state of SetErrorColors off again.</summary>
         public void SetNormalColors(string message) { RemoveError(message); }
 
-        /// <summary>The entered measurement in the given unit.</summary>
+        /// <summary>
+        /// The entered measurement in the given unit. A box that holds no measure (no unit given yet)
+        /// gives the open value of that unit, as an open measurement converts to its open value.
+        /// </summary>
         public double Convert(object unit)
         {
-            return SelectedMeasure.Convert(unit);
+            IMeasurement entered = SelectedMeasure;
+            if (entered == null)
+                return (double)typeof(Measurement<>).MakeGenericType(unit.GetType()).GetMethod("GetOpenValue", BindingFlags.Public | BindingFlags.Static).Invoke(null, null);
+            return entered.Convert(unit);
         }
 
-        /// <summary>Runs the value's validation as leaving the box does, e.g. after a value is set from code.</summary>
-        public new void ValidateInput()
+        /// <summary>Raises the value's validation as leaving the box does, after a value is set from code.</summary>
+        public void raiseEvent()
         {
             OnValueValidating(this, new CancelEventArgs());
         }

@@ -1076,6 +1076,7 @@ public partial class ExchangerDataForm
         messageStatus.Click += new System.EventHandler(OnRunBackCalculationClick);
         pasteMenuItem.Click += new System.EventHandler(OnRunBackCalculationClick);
         Load += new System.EventHandler(PopulateLookupLists);
+        ItemList.SelectedIndexChanged += new System.EventHandler(RefreshFittings);
         layoutPanel.AutoScroll = true;
         layoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
         Controls.Add(layoutPanel);

@@ -139,9 +139,13 @@ internal static partial class AppSettings2
         set { Settings.Instance.OutputFlowBasis = value; }
     }
 
+    /// <summary>
+    /// The output currency: until the report dialog has saved one, the currency the program works
+    /// in (Currency), which the currency lookups find.
+    /// </summary>
     public static string vnp
     {
-        get { return Settings.Instance.OutputCurrency; }
+        get { return Settings.Instance.OutputCurrency.Length > 0 ? Settings.Instance.OutputCurrency : Currency; }
         set { Settings.Instance.OutputCurrency = value; }
     }
 

@@ -165,9 +165,12 @@ public static partial class ReportWriter2
         #endregion
 
         Measurements.LengthType lengthUnit = ActiveUnitSystem.DefaultLength;
-        // Widths are shown in the default length unit with two decimals.
-        string gasketWidthText = NumberFormat2.FormatNumber(form.gasketWidth.Convert(lengthUnit), 2);
-        string frameWidthText = NumberFormat2.FormatNumber(form.frameWidth.Convert(lengthUnit), 2);
+        // Widths are shown in the default length unit with two decimals. The window fills them only
+        // for a SuperchangerDesign; an empty box converts to the open value and prints no width.
+        double gasketWidth = form.gasketWidth.Convert(lengthUnit);
+        double frameWidth = form.frameWidth.Convert(lengthUnit);
+        string gasketWidthText = gasketWidth == Measurements.Length.GetOpenValue() ? string.Empty : NumberFormat2.FormatNumber(gasketWidth, 2);
+        string frameWidthText = frameWidth == Measurements.Length.GetOpenValue() ? string.Empty : NumberFormat2.FormatNumber(frameWidth, 2);
 
         document.Specification.AddOption(FinishKey.Title, new string[] { Labels.DataSheetTitle.ToUpper() });
         // Spiral specs skip the passes, unit count, flow arrangement, plate material, gaskets and

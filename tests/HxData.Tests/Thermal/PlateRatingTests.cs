@@ -19,7 +19,7 @@ namespace HxData.Tests.Thermal
         /// channels and 0.12 m ports, with one channel type of single power-law correlations on both
         /// sides (Nu ∝ Re^0.7, friction 1e7 · Re^-0.25) and a port loss constant of 0.01.
         /// </summary>
-        private static void AddPlateModel(TestDatabase db)
+        internal static void AddPlateModel(TestDatabase db)
         {
             db.Execute("INSERT INTO FamilyCode (codeId, code, label) VALUES (3, 0, 'GX')");
             db.Execute("INSERT INTO Model (modelId, model, familyCodeId) VALUES (10, 42, 3)");
@@ -40,7 +40,7 @@ namespace HxData.Tests.Thermal
         /// kg/s 90→50 against 3 kg/s 15→35 (or the cold side given the wrong way round), 25 channels a
         /// side in one pass, one unit, 0.1 m nozzles, friction as the channel constants give it.
         /// </summary>
-        private static PlateExchangerCalculator Rating(double coldInlet = 15, double coldOutlet = 35)
+        internal static PlateExchangerCalculator Rating(double coldInlet = 15, double coldOutlet = 35)
         {
             CurrencyRepository context = new CurrencyRepository();
             ModelComb comb = context.ModelCombs.Single();

@@ -168,7 +168,7 @@ public class PlateExchangerCalculator {
         exchanger.MaxPortVelocities = new Common.InOut<Measurements.Velocity>[] { new Common.InOut<Measurements.Velocity>(maxPortVelocities[0], maxPortVelocities[0]), new Common.InOut<Measurements.Velocity>(maxPortVelocities[1], maxPortVelocities[1]) };
         // Defaults to 5 passes when there is no model control or its maximum is not positive.
         exchanger.MaxPasses = ModelControl != null && ModelControl.maxPasses > 0 ? ModelControl.maxPasses : 5;
-        exchanger.DesignPressures = new Measurements.Pressure[] { InputData.Sides[0].DesignPressure, InputData.Sides[1].DesignPressure };
+        exchanger.MaxPressureDrops = new Measurements.Pressure[] { InputData.Sides[0].MaxPressureDrop, InputData.Sides[1].MaxPressureDrop };
         exchanger.Model = ModelComb.Model.model;
         exchanger.FamilyCode = ModelComb.Model.FamilyCode.Code;
         // Input connection flags per side. For spirals they are rewritten near the end of this
@@ -195,7 +195,7 @@ public class PlateExchangerCalculator {
 
         if (ModelControl != null && ModelControl.PlateCountGroup != null && ModelControl.PlateCountGroup.PlateCountGroupDetail.Count > 0) {
             // Allowed plate counts are sorted ascending. When the group has no details,
-            // PlateCounts stays unset.
+            // PlateCounts stays empty and the solver steps the counts arithmetically.
             exchanger.PlateCounts = new List<int>(ModelControl.PlateCountGroup.PlateCountGroupDetail.OrderBy(pc => pc.plateCount).Select(pc => pc.plateCount));
         }
 
@@ -445,8 +445,8 @@ public class PlateExchangerCalculator {
             fouling = new Measurements.HxResistance(Measurements.HxResistanceType.M2C_WATTS, margin * ComputeCorrectionFactor(dependencies.FirstDependencyValue.GetFamilyKind(), ChannelComb.ChnlCombination.CalcMethod.Method == HxData.Model.CalcMethods.Normal, output.ChannelsPerPass)) + dependencies.SecondDependencyValue.Resistances[0] + dependencies.SecondDependencyValue.Resistances[1];
         }
 
-        // Total area is the area per plate times the number of plates.
-        Measurements.Area area = output.PlateArea * output.NoOfPlates;
+        // The area the solver rated: the plates' area, or the spiral plates' width times length.
+        Measurements.Area area = output.HeatTransferArea;
 
         Measurements.Temperature hotWallTemperature;
         Measurements.Temperature coldWallTemperature;
@@ -509,13 +509,27 @@ public class PlateExchangerCalculator {
                 channelNames = new string[] { "", "" };
             }
             channels[i] = new AnswerSideModel(inletTemperature, outletTemperature, inletVapor, outletVapor, massFlow, volumeFlow, viscosity, filmCoefficient, thermalLength, heatTransferFactor, nozzlePressureDrop, channelPressureDrop, pressureDrop, maxVelocity, extraPressureDrop, nozzleInletVelocity, nozzleOutletVelocity, inletPortDiameter, outletPortDiameter, portPressureDrop, portInletVelocity, portOutletVelocity, channelNames, output.ChannelsPerPass[i], output.Passes[i], new double[] { output.Coefficients.FlowFactor }, dependencies.FirstDependencyValue.ConnectionFlags[i].Inlet, dependencies.FirstDependencyValue.ConnectionFlags[i].Outlet, volume);
+            // The side's mass vapour fraction and its approach to the other stream (K) at its inlet
+            // and at its outlet, the ends paired as the mean temperature difference pairs them.
+            Common.InOut<Measurements.Temperature> other = output.Model.TemperatureStates[1 - i];
+            bool counterCurrent = output.Model.FlowDirection == Common.FlowDirectionFluid.CounterCurrent;
+            channels[i].VaporLoads = new double[] { inletVapor.Convert(Measurements.VaporFractionType.Mass, output.Model.Fluids[i]), outletVapor.Convert(Measurements.VaporFractionType.Mass, output.Model.Fluids[i]) };
+            channels[i].Approaches = new double[] {
+                Math.Abs(inletTemperature.Convert(Measurements.TemperatureType.Kelvin) - (counterCurrent ? other.Outlet : other.Inlet).Convert(Measurements.TemperatureType.Kelvin)),
+                Math.Abs(outletTemperature.Convert(Measurements.TemperatureType.Kelvin) - (counterCurrent ? other.Inlet : other.Outlet).Convert(Measurements.TemperatureType.Kelvin))
+            };
         }
 
         ExchangerCase exchangerCase;
         if (!dependencies.FirstDependencyValue.IsSpiral) {
-            exchangerCase = new ExchangerCase(new Measurements.Energy(), ChannelComb.ChnlCombination, output.Coefficients.Effectiveness, output.Model.Duty, area, output.Coefficients.Lmtd, coldWallTemperature, hotWallTemperature, output.NoOfPlates, output.UnitCount, output.Coefficients.CoefficientMargin, fouling, output.Coefficients.CleanCoefficient, output.Coefficients.ServiceCoefficient, channels, output.Warnings);
+            exchangerCase = new ExchangerCase(new Measurements.Energy(), ChannelComb.ChnlCombination, output.Coefficients.Effectiveness, output.Model.Duty, area, output.Coefficients.Lmtd, coldWallTemperature, hotWallTemperature, output.ParallelUnitCount, output.UnitCount, output.Coefficients.CoefficientMargin, fouling, output.Coefficients.CleanCoefficient, output.Coefficients.ServiceCoefficient, channels, output.Warnings);
         } else {
-            exchangerCase = new ExchangerCase(new Measurements.Energy(), output.Coefficients.Effectiveness, output.Model.Duty, area, output.Coefficients.Lmtd, coldWallTemperature, hotWallTemperature, output.NoOfPlates, output.UnitCount, output.Coefficients.CoefficientMargin, fouling, output.Coefficients.CleanCoefficient, output.Coefficients.ServiceCoefficient, channels, output.Warnings, output.SpiralLength, output.SpiralOuterDiameter, output.ChannelSpacingSide1, output.ChannelSpacingSide2, output.StudPitchWidth, output.StudPitchLength, output.NoOfStuds, output.CoilCount, output.ShellDiameter, output.Weight, output.Coefficients.SpiralData);
+            // The spiral the solver ran: its plates' width and length (the rated one, or the one
+            // the sizing found), core, stud pitches and channel spacings, and the outer diameter
+            // its plates wind to round the core (no clearance to the shell).
+            BaseExchanger spiral = dependencies.FirstDependencyValue;
+            Measurements.Length outerDiameter = SpiralCostCalculator.CalculateSpiralOuterDiameter(area, spiral.CoreDiameter, spiral.ChannelSpacings[0], spiral.ChannelSpacings[1], spiral.Geometry.WallThickness, spiral.Geometry.Width, 0d);
+            exchangerCase = new ExchangerCase(new Measurements.Energy(), output.Coefficients.Effectiveness, output.Model.Duty, area, output.Coefficients.Lmtd, coldWallTemperature, hotWallTemperature, output.ParallelUnitCount, output.UnitCount, output.Coefficients.CoefficientMargin, fouling, output.Coefficients.CleanCoefficient, output.Coefficients.ServiceCoefficient, channels, output.Warnings, spiral.Geometry.Width, spiral.Geometry.Spacing, spiral.CoreDiameter, outerDiameter, spiral.WidthStudPitches[0], spiral.LengthStudPitches[0], spiral.WidthStudPitches[1], spiral.LengthStudPitches[1], spiral.ChannelSpacings[0], spiral.ChannelSpacings[1], output.Coefficients.SpiralData);
         }
         // The solver's section tree is attached under the case, keeping its nesting.
         exchangerCase.Details.AddRange(ConvertNodes(output.Nodes));

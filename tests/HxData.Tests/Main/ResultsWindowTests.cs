@@ -143,7 +143,7 @@ namespace HxData.Tests.Main
         public void OnItsFirstDisplayTheWindowShowsTheCandidatesFigures()
         {
             string storedCurrency = AppSettings2.Currency;
-            string storedOutputCurrency = AppSettings2.vnp;
+            string storedOutputCurrency = IxdeTec.Properties.Settings.Instance.OutputCurrency;
             using (TestDatabase db = new TestDatabase())
             {
                 try

@@ -52,7 +52,7 @@ namespace HxData.Tests.Reports
         public void TheDialogOpensOnTheCandidateAndItsReportIsWritten()
         {
             string storedCurrency = AppSettings2.Currency;
-            string storedOutputCurrency = AppSettings2.vnp;
+            string storedOutputCurrency = IxdeTec.Properties.Settings.Instance.OutputCurrency;
             bool storedDimensions = AppSettings2.vog;
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pdf");
             using (TestDatabase db = new TestDatabase())

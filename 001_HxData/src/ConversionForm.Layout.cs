@@ -119,6 +119,26 @@ public partial class ConversionForm
         accentPen = new System.Drawing.Pen(System.Drawing.Color.DimGray);
         dimGrayColor = System.Drawing.Color.DimGray;
         InitializeComponent();
+        // As the other version of the form (PlatecoilForm) starts: both fluid lists come from one
+        // read, the coil's keeping the steam entry and the tank's without it.
+        FluidList fluids = FluidRepository.FetchSinglePhaseFluids(true);
+        fluids.Sort(FluidRepository.CompareByDisplay);
+        FluidCollector collector = new FluidCollector();
+        collector.Collection = new FluidList(fluids.Count);
+        fluids.ForEach(collector.AddClone);
+        Fluids.Fluid steam = fluids.Find(ContainsHackSteamVap);
+        if (steam != null)
+        {
+            fluids.Remove(steam);
+        }
+        firstPanel.AddFluids(fluids);
+        coldFluidSelector.AddFluids(collector.Collection);
+        // A tank type is the shape's index plus one; the first shape is the default.
+        contextHolder.BoundDataSource = ConversionSource.GetSources();
+        contextHolder.SelectedItemIndex = 0;
+        // The sites OnLoad adds show here; a site's value is its bit, which the settings name.
+        locationCombo.DataSource = productionLocationsBindingList;
+        locationCombo.ValueMember = "productionLocationBit";
     }
 
     public ConversionForm(UnitSystem unitSystem) : this()
@@ -384,6 +404,7 @@ public partial class ConversionForm
         detailPanel.Paint += new System.Windows.Forms.PaintEventHandler(OnPreviewPaint);
         capHeightInput.Enter += new System.EventHandler(OnCapHeightEnter);
         volumeInput.Enter += new System.EventHandler(OnVolumeEnter);
+        contextHolder.ChildValidating += new System.EventHandler(UpdateLabels);
         addColumnButton.Click += new System.EventHandler(ValidateCheckedSelections);
         helpLink.Click += new System.EventHandler(ShowHelp);
         Load += new System.EventHandler(OnFormLoad);

@@ -49,6 +49,23 @@ public sealed class ConversionSource
     public override string ToString() { return Name; }
 
     /// <summary>
+    /// The shapes in list order (those of the other form's list, ElementOption); a tank type is its
+    /// index plus one, as ConversionForm selects them.
+    /// </summary>
+    public static List<ConversionSource> GetSources()
+    {
+        return new List<ConversionSource>
+        {
+            new ConversionSource(ConversionMode.Cone, StringTable.getText(57278)),
+            new ConversionSource(ConversionMode.Horizontal, StringTable.getText(57288)),
+            new ConversionSource(ConversionMode.Box, StringTable.getText(57297)),
+            new ConversionSource(ConversionMode.ConeCylinder, StringTable.getText(57320)),
+            new ConversionSource(ConversionMode.Dished, StringTable.getText(57361)),
+            new ConversionSource(ConversionMode.PartialFill, StringTable.getText(57400))
+        };
+    }
+
+    /// <summary>
     /// The full tank's volume from the form's three lengths (height, diameter, third length), as
     /// AreaCalculator works it out for this shape; null for a shape Tank does not compute.
     /// </summary>

@@ -1,0 +1,231 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CustomCommon.Conversion;
+using HxData.Model;
+using HxData.Tests.Data;
+using Measurements;
+using Measurements.UnitSystems;
+using Xunit;
+
+namespace HxData.Tests.Main
+{
+    // The platecoil screen (ConversionForm) as the main window opens it (MainForm2's
+    // ActivateProjectWindow), on a parts database of the test's own: one site's 24 x 36 in 316L
+    // coil at $850, rated at 60 psig / 220 °F.
+    public class PlatecoilFormTests
+    {
+        private const BindingFlags Flags = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        private static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, Flags).GetValue(form);
+        }
+
+        private static void Raise(Control control, string name, EventArgs e)
+        {
+            typeof(Control).GetMethod(name, Flags).Invoke(control, new object[] { e });
+        }
+
+        /// <summary>The form as the main window shows it, its load run as showing it runs it.</summary>
+        private sealed class Screen : IDisposable
+        {
+            private readonly TestDatabase db = new TestDatabase();
+            private readonly MemberLender lender = new MemberLender();
+            private readonly UnitSystems units = AppSettings2.UnitSystem;
+            private readonly MainForm2 main;
+            public readonly ConversionForm Form;
+
+            public Screen()
+            {
+                db.Execute("INSERT INTO ProductionLocation (productionLocationId, descr, productionLocationBit) VALUES (1, 'Tulsa', 2), (2, 'Dallas', 1)");
+                // The site the user works for, under the key the program asks for: a site's bit.
+                db.Execute("INSERT INTO Setting (setting, value) VALUES (?, '1')", StringTable.GetString(23710));
+                db.Execute("INSERT INTO Currency (currencyId, description, rate, isBase) VALUES (1, 'US Dollar', 1, 1)");
+                db.Execute("INSERT INTO MetalMatlCode (codeId, code, defaultLabel) VALUES (1, 18, '304'), (2, 70, '3003'), (3, 21, '316L')");
+                db.Execute("INSERT INTO MatlThermalConductivity (matlCodeId, thermalConductivity) VALUES (3, 16)");
+                db.Execute("INSERT INTO EngineeringStandard (engineeringStandardId, description, enumValue, showOnGUI) VALUES (1, 'ASME', 1, 1), (2, 'Internal', 2, 0)");
+                db.Execute("INSERT INTO PlateThickness (plateThicknessId, thickness, description, isMM) VALUES (2, 1.8974, '14 ga', 0)");
+                db.Execute("INSERT INTO PlatecoilWidth (platecoilWidthId, width, isEconocoil, productionLocationBitMask) VALUES (1, 24, 0, 1)");
+                db.Execute("INSERT INTO PlatecoilLength (platecoilLengthId, length, isEconocoil, productionLocationBitMask) VALUES (1, 36, 0, 1)");
+                db.Execute("INSERT INTO CostType (costTypeId, description) VALUES (5, ?)", StringTable.tne(91372));
+                db.Execute("INSERT INTO Platecoil (platecoilId, widthInch, lengthInch, plateThicknessId, metalMatlCodeId, isEconocoil, productionLocationBitMask) VALUES (1, 24, 36, 2, 3, 0, 1)");
+                db.Execute("INSERT INTO PlatecoilCost (platecoilCostId, platecoilId, costTypeId, cost, divisor, currencyId, effectiveDate, productionLocationBitMask) VALUES (1, 1, 5, 850, 1, 1, '2001-01-01 00:00:00', 1)");
+                // The 14 ga 316L rating, whose limit at 220 °F is 60 psig; the curve's points are
+                // read by their data point under the column name the program asks for.
+                double limit = new Pressure(PressureType.PoundPerSquareInchGauge, 60).Convert(PressureType.PascalsGauge);
+                double at = Math.Round(new Temperature(TemperatureType.Fahrenheit, 220).Convert(TemperatureType.Kelvin), 6);
+                db.Execute("ALTER TABLE DataPointDetail ADD COLUMN " + StringTable.Get(9909) + " INTEGER");
+                db.Execute("INSERT INTO DataPoint (dataPointId, description) VALUES (1, '14 ga 316L')");
+                db.Execute("INSERT INTO DataPointDetail (dataPointDetailId, dataPointId, x, y, " + StringTable.Get(9909) + ") VALUES (1, 1, ?, 300, 1), (2, 1, ?, ?, 1)", 2 * limit, limit, at);
+                db.Execute("INSERT INTO PlatecoilRating (platecoilRatingId, plateThicknessId, metalMatlCodeId, isDoubleEmbossed, isEconocoil, dataPointId, productionLocationBitMask) VALUES (1, 2, 3, 0, 0, 1, 1)");
+                db.Execute("INSERT INTO Fluid (fluidId, fluidName, fluidPackage, isSinglePhaseFluid, isActive) VALUES (1, 'Water', ?, 1, 1)", (int)Tier.Ralriro);
+                AppSetting.Settings.Clear();
+                AppSetting.LoadSettings();
+                FluidRepository.UseDatabase = true;
+                FluidRepository.UseDatabase = false;
+                AppSettings2.UnitSystem = UnitSystems.US;
+                TypeDescriptor.AddProvider(lender, typeof(GuiMetalMatlCode));
+                IxdeTec.Data.Company.Companies[CompanyId.UserCompany] = new IxdeTec.Data.Company();
+                main = new MainForm2();
+                Click("ActivateProjectWindow");
+                Form = main.MdiChildren.OfType<ConversionForm>().Single();
+                // The main window can't be shown here (its login gate), so its child's load, which
+                // showing it runs, is run as the form's own.
+                typeof(Form).GetMethod("OnLoad", Flags).Invoke(Form, new object[] { EventArgs.Empty });
+            }
+
+            public void Click(string handler)
+            {
+                typeof(MainForm2).GetMethod(handler, Flags, null, new[] { typeof(object), typeof(EventArgs) }, null).Invoke(main, new object[] { null, EventArgs.Empty });
+            }
+
+            /// <summary>Types a value into a box: entering it, each key, then leaving it.</summary>
+            public MeasurementUserControl Type(string box, string text)
+            {
+                var input = Field<MeasurementUserControl>(Form, box);
+                Raise(input, "OnEnter", EventArgs.Empty);
+                TextBox valueBox = input.Controls.OfType<TextBox>().Single();
+                valueBox.Text = string.Empty;
+                foreach (char key in text)
+                {
+                    Raise(valueBox, "OnKeyPress", new KeyPressEventArgs(key));
+                    valueBox.Text += key;
+                }
+                input.raiseEvent();
+                Raise(input, "OnLeave", EventArgs.Empty);
+                return input;
+            }
+
+            /// <summary>Chooses the first fluid of a selector and leaves it.</summary>
+            public void Choose(string selector)
+            {
+                var fluids = Field<FluidSelector>(Form, selector);
+                fluids.SelectedEntry = fluids.ItemCollection[0];
+                Raise(fluids, "OnValidating", new CancelEventArgs());
+            }
+
+            public void Dispose()
+            {
+                main.Dispose();
+                IxdeTec.Data.Company.Companies.Remove(CompanyId.UserCompany);
+                TypeDescriptor.RemoveProvider(lender, typeof(GuiMetalMatlCode));
+                AppSettings2.UnitSystem = units;
+                AppSetting.Settings.Clear();
+                db.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// The material list binds its value member under a hidden name (OnLoad: 51847), which no
+        /// member carries, so the real load stops there. The test lends the materials a member under
+        /// the name the form asks for, holding the code the form selects and reads back (21).
+        /// </summary>
+        private sealed class MemberLender : TypeDescriptionProvider
+        {
+            public MemberLender() : base(TypeDescriptor.GetProvider(typeof(GuiMetalMatlCode))) { }
+
+            public override ICustomTypeDescriptor GetTypeDescriptor(Type objectType, object instance)
+            {
+                return new Lent(base.GetTypeDescriptor(objectType, instance));
+            }
+
+            private sealed class Lent : CustomTypeDescriptor
+            {
+                public Lent(ICustomTypeDescriptor parent) : base(parent) { }
+                public override PropertyDescriptorCollection GetProperties() { return With(base.GetProperties()); }
+                public override PropertyDescriptorCollection GetProperties(Attribute[] attributes) { return With(base.GetProperties(attributes)); }
+
+                private static PropertyDescriptorCollection With(PropertyDescriptorCollection own)
+                {
+                    return new PropertyDescriptorCollection(own.Cast<PropertyDescriptor>().Concat(new[] { new Code() }).ToArray());
+                }
+            }
+
+            private sealed class Code : PropertyDescriptor
+            {
+                public Code() : base(StringTable.GetText2(51847), null) { }
+                public override Type ComponentType { get { return typeof(GuiMetalMatlCode); } }
+                public override bool IsReadOnly { get { return true; } }
+                public override Type PropertyType { get { return typeof(int); } }
+                public override object GetValue(object component) { return ((GuiMetalMatlCode)component).MetalMatlCode.code; }
+                public override bool CanResetValue(object component) { return false; }
+                public override void ResetValue(object component) { }
+                public override void SetValue(object component, object value) { }
+                public override bool ShouldSerializeValue(object component) { return false; }
+            }
+        }
+
+        // The load lists the sites (the user's selected by its bit), the tank shapes with the
+        // lengths each shows, both fluid lists, the materials, thicknesses, standards and sizes.
+        [Fact]
+        public void TheScreenOpensWithItsListsFilled()
+        {
+            using (var screen = new Screen())
+            {
+                ConversionForm form = screen.Form;
+                var sites = Field<ComboBox>(form, "locationCombo");
+                Assert.Equal(new[] { "Tulsa", "Dallas" }, sites.Items.Cast<ProductionLocation>().Select(p => p.descr));
+                Assert.Equal("Dallas", ((ProductionLocation)sites.SelectedItem).descr);
+
+                var shapes = Field<ComboBoxHost>(form, "contextHolder");
+                Assert.Equal(new[] { 57278, 57288, 57297, 57320, 57361, 57400 }.Select(StringTable.getText), shapes.ItemCollection.Cast<object>().Select(s => s.ToString()));
+                Assert.Equal(0, shapes.SelectedItemIndex);
+                var top = Field<Label>(form, "LabelTop");
+                var middle = Field<Label>(form, "LabelMiddle");
+                var bottom = Field<Label>(form, "LabelBottom");
+                Assert.Equal(new[] { StringTable.GetText2(54718), StringTable.GetText2(25855) }, new[] { top.Text, middle.Text });
+                shapes.SelectedItemIndex = 2;
+                Assert.Equal(new[] { 8032, 8039, 25683 }.Select(StringTable.GetText2), new[] { top.Text, middle.Text, bottom.Text });
+                shapes.SelectedItemIndex = 3;
+                Assert.Equal(new[] { 54718, 25855, 54734 }.Select(StringTable.GetText2), new[] { top.Text, middle.Text, bottom.Text });
+
+                Assert.Equal(new[] { "Water" }, Field<FluidSelector>(form, "firstPanel").ItemCollection.Cast<Fluids.Fluid>().Select(f => f.Name));
+                Assert.Equal(new[] { "Water" }, Field<FluidSelector>(form, "coldFluidSelector").ItemCollection.Cast<Fluids.Fluid>().Select(f => f.Name));
+
+                var materials = Field<ComboBoxHost>(form, "platecoilSource");
+                Assert.Equal(new[] { 18, 70, 21 }, materials.ItemCollection.Cast<GuiMetalMatlCode>().Select(m => m.code));
+                Assert.Equal(21, ((GuiMetalMatlCode)materials.SelectedEntry).code);
+                var thicknesses = Field<ComboBoxHost>(form, "materialBinder").ItemCollection.Cast<PlateThickness>().ToList();
+                Assert.IsType<PlateThicknessDefault>(thicknesses[0]);
+                Assert.Equal("14 ga", thicknesses.Skip(1).Single().description);
+                Assert.Equal(new[] { "ASME" }, Field<ComboBox>(form, "certificationComboBox").Items.Cast<EngineeringStandard>().Select(s => s.description));
+                var lengths = Field<CheckedListBox>(form, "alloyCheckList");
+                var widths = Field<CheckedListBox>(form, "firstCheckList");
+                Assert.Equal(new double[] { -1, 36 }, lengths.Items.Cast<PlatecoilCatalog.PlateDimension>().Select(d => d.Length));
+                Assert.Equal(new double[] { -1, 24 }, widths.Items.Cast<PlatecoilCatalog.PlateDimension>().Select(d => d.Length));
+                Assert.Equal(new[] { 0 }, lengths.CheckedIndices.Cast<int>());
+                Assert.Equal(new[] { 0 }, widths.CheckedIndices.Cast<int>());
+            }
+        }
+
+        // A validation handler runs each box's own check once (no handler on the box is run again)
+        // before its range checks: an error shows while the values break a rule and goes when
+        // they are put right.
+        [Fact]
+        public void ARangeErrorShowsOnceAndGoesWhenTheValueIsPutRight()
+        {
+            using (var screen = new Screen())
+            {
+                screen.Type("defaultTemp", "220");
+                screen.Choose("firstPanel");
+                screen.Choose("coldFluidSelector");
+                screen.Type("alternateTemperatureInput", "50");
+                screen.Type("coldTemperatureInput", "130");
+                screen.Type("timeInput", "10");
+                MeasurementUserControl hot = screen.Type("hotTemperatureInput", "190");
+
+                // Coil water entering and leaving at the same temperature.
+                MeasurementUserControl inlet = screen.Type("inletTemperatureInput", "190");
+                Assert.Equal(StringTable.GetText2(53381), hot.ErrorText);
+                Assert.Equal(StringTable.GetText2(53423), inlet.ErrorText);
+
+                screen.Type("inletTemperatureInput", "170");
+                Assert.Equal(string.Empty, hot.ErrorText);
+                Assert.Equal(string.Empty, inlet.ErrorText);
+            }
+        }
+    }
+}

@@ -314,6 +314,11 @@ public partial class ConversionForm
         LabelTop.Name = "LabelTop";
         LabelMiddle.Name = "LabelMiddle";
         LabelBottom.Name = "LabelBottom";
+        // The worked-out volume and level are written to six places, as the form rounds them.
+        volumeInput.DecimalPlaces = 6;
+        capHeightInput.DecimalPlaces = 6;
+        // A typed level is the user's (IsUserDefined), which RefreshMeasurements keeps.
+        capHeightInput.AllowStateToChange = true;
         layoutPanel.Controls.Add(altTemperatureInput);
         layoutPanel.Controls.Add(alternateTemperatureInput);
         layoutPanel.Controls.Add(coldTemperatureInput);
@@ -405,6 +410,11 @@ public partial class ConversionForm
         capHeightInput.Enter += new System.EventHandler(OnCapHeightEnter);
         volumeInput.Enter += new System.EventHandler(OnVolumeEnter);
         contextHolder.ChildValidating += new System.EventHandler(UpdateLabels);
+        // As in the other version of the form, a tank length works the volume and level out
+        // again before OnLoad's ValidateInputs checks them.
+        cylinderLengthInput.uci += new System.ComponentModel.CancelEventHandler(ReloadOnValidating);
+        diameterInput.uci += new System.ComponentModel.CancelEventHandler(ReloadOnValidating2);
+        coneHeightInput.uci += new System.ComponentModel.CancelEventHandler(ReloadOnValidating3);
         addColumnButton.Click += new System.EventHandler(ValidateCheckedSelections);
         helpLink.Click += new System.EventHandler(ShowHelp);
         Load += new System.EventHandler(OnFormLoad);

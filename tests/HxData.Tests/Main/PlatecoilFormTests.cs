@@ -227,5 +227,38 @@ namespace HxData.Tests.Main
                 Assert.Equal(string.Empty, inlet.ErrorText);
             }
         }
+
+        // A 66 in vertical tank 72 in high: the volume is worked out to the full tank, then to the
+        // level, in whatever order the three are typed.
+        [Fact]
+        public void TheTanksSizesAndLevelCanBeTypedInAnyOrder()
+        {
+            double full = Math.PI * 33 * 33 * 72 / 231;
+            double filled = Math.PI * 33 * 33 * 60 / 231;
+            using (var screen = new Screen())
+            {
+                ConversionForm form = screen.Form;
+                var volume = Field<MeasurementUserControl>(form, "volumeInput");
+                var level = Field<MeasurementUserControl>(form, "capHeightInput");
+                screen.Type("diameterInput", "66");
+                screen.Type("coneHeightInput", "72");
+                Assert.Equal(full, volume.Value, 5);
+                Assert.Equal(string.Empty, volume.ErrorText);
+                Assert.Equal(72, level.Value, 5);
+                screen.Type("capHeightInput", "60");
+                Assert.Equal(filled, volume.Value, 5);
+                Assert.Equal(60, level.Value, 5);
+
+                foreach (string[] order in new[] { new[] { "capHeightInput", "diameterInput", "coneHeightInput" }, new[] { "coneHeightInput", "capHeightInput", "diameterInput" } })
+                {
+                    form.ClearInputs();
+                    foreach (string box in order)
+                        screen.Type(box, box == "capHeightInput" ? "60" : box == "diameterInput" ? "66" : "72");
+
+                    Assert.Equal(filled, volume.Value, 5);
+                    Assert.Equal(60, level.Value, 5);
+                }
+            }
+        }
     }
 }

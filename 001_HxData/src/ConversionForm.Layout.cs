@@ -136,6 +136,8 @@ public partial class ConversionForm
         // A tank type is the shape's index plus one; the first shape is the default.
         contextHolder.BoundDataSource = ConversionSource.GetSources();
         contextHolder.SelectedItemIndex = 0;
+        // The surroundings start at 60 °F, as ClearInputs sets them back.
+        temperatureInput.SelectedItem = new Measurements.Temperature(Measurements.TemperatureType.Fahrenheit, 60.0);
         // The sites OnLoad adds show here; a site's value is its bit, which the settings name.
         locationCombo.DataSource = productionLocationsBindingList;
         locationCombo.ValueMember = "productionLocationBit";

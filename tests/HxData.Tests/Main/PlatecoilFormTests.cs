@@ -260,5 +260,63 @@ namespace HxData.Tests.Main
                 }
             }
         }
+
+        // The case run from the screen (F9): the tank's water heated from 50 to 130 °F in 10 h by
+        // water from 190 to 170 °F; the list shows each fit with its size, count, areas and price.
+        [Fact]
+        public void TheCaseRunFromTheScreenListsItsPricedPlatecoil()
+        {
+            using (var screen = new Screen())
+            {
+                screen.Type("diameterInput", "66");
+                screen.Type("coneHeightInput", "72");
+                screen.Type("capHeightInput", "60");
+                screen.Choose("firstPanel");
+                screen.Choose("coldFluidSelector");
+                screen.Type("hotTemperatureInput", "190");
+                screen.Type("inletTemperatureInput", "170");
+                screen.Type("alternateTemperatureInput", "50");
+                screen.Type("coldTemperatureInput", "130");
+                screen.Type("timeInput", "10");
+                screen.Type("pressureInput", "60");
+                screen.Type("defaultTemp", "220");
+
+                var list = Field<ListView>(screen.Form, "resultsList");
+                var dialogs = new System.Collections.Generic.List<string>();
+                using (var answer = new Timer { Interval = 200 })
+                {
+                    // A run that fails tells it in a dialog, which is closed and kept.
+                    answer.Tick += (sender, e) =>
+                    {
+                        foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                        {
+                            dialogs.Add(string.Join(" ", Field<ListBox>(dialog, "messageList").Items.Cast<object>()));
+                            dialog.Close();
+                        }
+                    };
+                    answer.Start();
+                    // F9 (MainForm2.ShowDetailsWindow) runs the active platecoil window's
+                    // calculation; with the main window not shown no child is active, so it is
+                    // run on the form.
+                    screen.Form.StartCalculation();
+                    DateTime until = DateTime.Now.AddMinutes(1);
+                    while (list.Items.Count == 0 && dialogs.Count == 0 && DateTime.Now < until)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(20);
+                    }
+                }
+
+                Assert.Empty(dialogs);
+                ListViewItem fit = Assert.Single(list.Items.Cast<ListViewItem>());
+                // Length, width, gauge, coil count, area of a coil and of all (ft²), and the price,
+                // whose format is a hidden text.
+                Assert.Equal(new[] { "24", "36", StringTable.GetText2(54939), "14", "6", "84", 11900d.ToString(StringTable.GetText2(54945)) },
+                    fit.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(s => s.Text));
+                Money price = ((InputRecord)fit.Tag).Performance;
+                Assert.Equal(11900, price.Value);
+                Assert.Equal("US Dollar", price.Currency.description);
+            }
+        }
     }
 }

@@ -119,6 +119,28 @@ public partial class ConversionForm
         accentPen = new System.Drawing.Pen(System.Drawing.Color.DimGray);
         dimGrayColor = System.Drawing.Color.DimGray;
         InitializeComponent();
+        // As the other version of the form (PlatecoilForm) starts: both fluid lists come from one
+        // read, the coil's keeping the steam entry and the tank's without it.
+        FluidList fluids = FluidRepository.FetchSinglePhaseFluids(true);
+        fluids.Sort(FluidRepository.CompareByDisplay);
+        FluidCollector collector = new FluidCollector();
+        collector.Collection = new FluidList(fluids.Count);
+        fluids.ForEach(collector.AddClone);
+        Fluids.Fluid steam = fluids.Find(ContainsHackSteamVap);
+        if (steam != null)
+        {
+            fluids.Remove(steam);
+        }
+        firstPanel.AddFluids(fluids);
+        coldFluidSelector.AddFluids(collector.Collection);
+        // A tank type is the shape's index plus one; the first shape is the default.
+        contextHolder.BoundDataSource = ConversionSource.GetSources();
+        contextHolder.SelectedItemIndex = 0;
+        // The surroundings start at 60 °F, as ClearInputs sets them back.
+        temperatureInput.SelectedItem = new Measurements.Temperature(Measurements.TemperatureType.Fahrenheit, 60.0);
+        // The sites OnLoad adds show here; a site's value is its bit, which the settings name.
+        locationCombo.DataSource = productionLocationsBindingList;
+        locationCombo.ValueMember = "productionLocationBit";
     }
 
     public ConversionForm(UnitSystem unitSystem) : this()
@@ -294,6 +316,11 @@ public partial class ConversionForm
         LabelTop.Name = "LabelTop";
         LabelMiddle.Name = "LabelMiddle";
         LabelBottom.Name = "LabelBottom";
+        // The worked-out volume and level are written to six places, as the form rounds them.
+        volumeInput.DecimalPlaces = 6;
+        capHeightInput.DecimalPlaces = 6;
+        // A typed level is the user's (IsUserDefined), which RefreshMeasurements keeps.
+        capHeightInput.AllowStateToChange = true;
         layoutPanel.Controls.Add(altTemperatureInput);
         layoutPanel.Controls.Add(alternateTemperatureInput);
         layoutPanel.Controls.Add(coldTemperatureInput);
@@ -384,6 +411,12 @@ public partial class ConversionForm
         detailPanel.Paint += new System.Windows.Forms.PaintEventHandler(OnPreviewPaint);
         capHeightInput.Enter += new System.EventHandler(OnCapHeightEnter);
         volumeInput.Enter += new System.EventHandler(OnVolumeEnter);
+        contextHolder.ChildValidating += new System.EventHandler(UpdateLabels);
+        // As in the other version of the form, a tank length works the volume and level out
+        // again before OnLoad's ValidateInputs checks them.
+        cylinderLengthInput.uci += new System.ComponentModel.CancelEventHandler(ReloadOnValidating);
+        diameterInput.uci += new System.ComponentModel.CancelEventHandler(ReloadOnValidating2);
+        coneHeightInput.uci += new System.ComponentModel.CancelEventHandler(ReloadOnValidating3);
         addColumnButton.Click += new System.EventHandler(ValidateCheckedSelections);
         helpLink.Click += new System.EventHandler(ShowHelp);
         Load += new System.EventHandler(OnFormLoad);

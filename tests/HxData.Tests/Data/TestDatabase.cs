@@ -21,6 +21,9 @@ namespace HxData.Tests.Data
             string schema = File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HxData.schema.sql"));
             Execute(schema);
             EntityMapper.SetFactory(() => new SessionData(SQLiteFactory.Instance, ConnectionString, false));
+            // The fluid lists read this database, as the login sets them up in the program.
+            FluidRepository.UseDatabase = true;
+            FluidRepository.UseDatabase = false;
         }
 
         public void Execute(string sql, params object[] values)

@@ -25,11 +25,11 @@ namespace HxData.Tests.Main
                 panel.vaporFractionOutput.SelectedMeasure = new VaporFraction(VaporFractionType.Mass, 0d);
 
                 panel.Fluid = TwoPhaseFluid(-1d);
-                panel.vaporFractionInput.ValidateInput();
+                panel.vaporFractionInput.raiseEvent();
                 Assert.True(panel.vaporFractionInput.HasError());
 
                 panel.Fluid = TwoPhaseFluid(0.4);
-                panel.vaporFractionInput.ValidateInput();
+                panel.vaporFractionInput.raiseEvent();
                 Assert.False(panel.vaporFractionInput.HasError());
             }
         }

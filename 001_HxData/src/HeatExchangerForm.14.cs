@@ -234,7 +234,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
                 HeadUnitCombo.ValueValidating += ValidateUnit;
                 TubeUnitCombo.ValueValidating += ValidateUnit;
                 NozzleUnitCombo.ValueValidating += ValidateUnit;
-                ChnlPanel.ValueValidating += PopulateForm;
+                ChnlPanel.ValueValidating += WhenValidatingChannel;
                 // An empty channel box shows the prompt. Otherwise the prompt is only stored and
                 // the existing text stays visible.
                 if (ChnlPanel.Text.Length == 0)
@@ -257,14 +257,14 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
                 TubeCountBox.ValueValidating += ValidateCount;
                 ValidateCount(BaffleSpacingBox, new CancelEventArgs());
                 ValidateCount(TubeCountBox, new CancelEventArgs());
-                BaffleCutBox.ValueValidating += OnEngineeringStandardChanged;
-                HeadThicknessBox.ValueValidating += OnEngineeringStandardChanged;
-                OnEngineeringStandardChanged(BaffleCutBox, new CancelEventArgs());
-                OnEngineeringStandardChanged(HeadThicknessBox, new CancelEventArgs());
-                PassCountBox.ValueValidating += OnPerformanceFactorChanged;
-                TubeLengthBox.ValueValidating += OnPerformanceFactorChanged;
-                OnPerformanceFactorChanged(PassCountBox, new CancelEventArgs());
-                OnPerformanceFactorChanged(TubeLengthBox, new CancelEventArgs());
+                BaffleCutBox.ValueValidating += ValidateThickness;
+                HeadThicknessBox.ValueValidating += ValidateThickness;
+                ValidateThickness(BaffleCutBox, new CancelEventArgs());
+                ValidateThickness(HeadThicknessBox, new CancelEventArgs());
+                PassCountBox.ValueValidating += ValidateTubeLength;
+                TubeLengthBox.ValueValidating += ValidateTubeLength;
+                ValidateTubeLength(PassCountBox, new CancelEventArgs());
+                ValidateTubeLength(TubeLengthBox, new CancelEventArgs());
                 ShellDiameterBox.ValueValidating += ValidateShellDiameter;
                 ValidateShellDiameter(ShellDiameterBox, new CancelEventArgs());
                 ShellLengthBox.ValueValidating += ValidateShellLength;

@@ -65,7 +65,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         HeadThicknessBox.ValueValidating -= ValidateThickness;
         PassCountBox.ValueValidating -= ValidateTubeLength;
         TubeLengthBox.ValueValidating -= ValidateTubeLength;
-        ChnlPanel.ValueValidating -= PopulateForm;
+        ChnlPanel.ValueValidating -= WhenValidatingChannel;
         ChnlPanel.ChildValidating -= ValidateShellThickness;
         ShellDiameterBox.ValueValidating -= ValidateShellDiameter;
         ShellLengthBox.ValueValidating -= ValidateShellLength;

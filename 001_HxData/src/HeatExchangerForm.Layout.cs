@@ -460,6 +460,7 @@ public partial class HeatExchangerForm
         XmlRadio.Name = "XmlRadio";
         formatGroup.Name = "formatGroup";
         productionLocationBox.Name = "productionLocationBox";
+        productionLocationBox.ValueMember = "productionLocationBit";
         IncludeHeaderCheck.Name = "IncludeHeaderCheck";
         sortGroup.Name = "sortGroup";
         ascendingRadio.Name = "ascendingRadio";
@@ -782,7 +783,6 @@ public partial class HeatExchangerForm
         clearLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(OnLinkLabelClicked);
         reportLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(OnReportLinkClicked);
         modelTree.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(OnTreeNodeAfterSelect);
-        ChnlPanel.Validating += new System.ComponentModel.CancelEventHandler(WhenValidatingChannel);
         pressureLimitDecimal.ValueChanged += new System.EventHandler(OnFirstLimitChanged);
         NoteComboThree.ValueChanged += new System.EventHandler(OnSecondLimitChanged);
         maxPressure.Leave += new System.EventHandler(OnPressureValueChanged);

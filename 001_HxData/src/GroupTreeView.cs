@@ -562,8 +562,8 @@ public class GroupTreeView : System.Windows.Forms.TreeView
             if (info.Location.ToString() == "OnItem")
             {
                 ThreeStateTreeNode item = info.Node as ThreeStateTreeNode;
-                // Only an unchecked ThreeStateTreeNode, or a node of another type, is toggled by
-                // mouse. Checked and mixed nodes are left as they are.
+                // A ThreeStateTreeNode is toggled by mouse only while its check box can be used; a
+                // node of another type always is.
                 if (item != null && !(item.IsUnchecked))
                 {
                     break;

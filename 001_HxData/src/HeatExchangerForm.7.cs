@@ -62,7 +62,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			ThreeStateTreeNode node = root[num] as ThreeStateTreeNode;
 			if (node.Nodes.Count > 0)
 			{
-				node.CheckBoxState = true;
+				node.IsUnchecked = true;
 				// Recursion goes only into nodes with children, so its depth equals the depth of
 				// the tree.
 				MarkNodesRecursively(node.Nodes);

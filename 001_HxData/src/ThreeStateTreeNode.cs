@@ -67,9 +67,11 @@ public class ThreeStateTreeNode : TreeNode
         set { CheckState = value; }
     }
 
+    /// <summary>CheckBoxState under the name GroupTreeView and the sizing form's model tree use.</summary>
     public bool IsUnchecked
     {
-        get { return (checkState & CustomCommon.CheckBoxState.Checked) == 0 && (checkState & CustomCommon.CheckBoxState.Indeterminate) != CustomCommon.CheckBoxState.Indeterminate; }
+        get { return CheckBoxState; }
+        set { CheckBoxState = value; }
     }
 
     /// <summary>Whether the node's check box is enabled (its state is not one of the disabled ones).</summary>
@@ -121,7 +123,7 @@ public class ThreeStateTreeNode : TreeNode
                     continue;
                 if (child.IsChecked)
                     checkedCount++;
-                else if (child.IsUnchecked)
+                else if (child.CheckState == CustomCommon.CheckBoxState.Unchecked || child.CheckState == CustomCommon.CheckBoxState.UncheckedDisabled)
                     uncheckedCount++;
             }
             if (checkedCount == Nodes.Count)

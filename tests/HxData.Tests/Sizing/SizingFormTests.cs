@@ -160,6 +160,35 @@ namespace HxData.Tests.Sizing
             }
         }
 
+        private static Temperature C(double value)
+        {
+            return new Temperature(TemperatureType.Celsius, value);
+        }
+
+        /// <summary>A value typed into a box (which makes it the user's), then the box left.</summary>
+        private static void Type(MeasurementUserControl box, Action enter)
+        {
+            enter();
+            box.IsUserDefined = true;
+            box.ValidateChildren();
+        }
+
+        /// <summary>Enters one side as the user does: its fluid from the list, its flow and temperatures.</summary>
+        private static void EnterSide(FluidSelector fluid, FlowsUserControl flow, TemperatureUserControl inlet, TemperatureUserControl outlet, double massFlow, double inletTemperature, double outletTemperature)
+        {
+            fluid.SelectedEntry = fluid.ItemCollection.Cast<Fluids.Fluid>().First(f => f.Name == "Water");
+            Type(flow, () => flow.SelectedFlow = new MassFlow(MassFlowType.KiloGramsPerSec, massFlow));
+            Type(inlet, () => inlet.SelectedTemperature = C(inletTemperature));
+            Type(outlet, () => outlet.SelectedTemperature = C(outletTemperature));
+        }
+
+        private static void EnterWaterCase(HeatExchangerForm form)
+        {
+            EnterSide(form.PrimaryResultView, form.InletFlowControl, form.OutletTempControl, form.InletTempControl, 1.5, 90, 50);
+            EnterSide(form.OutletResultView, form.OutletFlowControl, form.FoulingTempControl, form.WallTempControl, 3, 15, 35);
+            Application.DoEvents();
+        }
+
         // The load: the user's site chosen in the location box by its bit, the first run type,
         // the model tree's groups with the model checked; the load runs once, and validating the
         // channel box (as the run-mode change does) checks the channel, not the load again.
@@ -184,6 +213,50 @@ namespace HxData.Tests.Sizing
                 Assert.True(channel.HasError(Labels.ChannelRequired));
                 Assert.Single(Field<IList>(form, "engineeringStandardsBindingList").Cast<object>());
                 Assert.Single(Field<IList>(form, "productionLocationsBindingList").Cast<object>());
+            }
+        }
+
+        // The run takes the checked models of the tree (one case a group the model is in). A
+        // selected model keeps only its own option checked; a model's check box can be used, so
+        // Space clears and checks it again; each refresh (here a change of the flow type) takes
+        // the checked cases whose gaskets suit the flow type.
+        [Fact]
+        public void TheRunTakesTheModelsCheckedInTheTree()
+        {
+            using (SizingSetup setup = new SizingSetup())
+            using (HeatExchangerForm form = setup.Open())
+            {
+                EnterWaterCase(form);
+                Func<ModelOptionType[]> taken = () => form.CurrentCalculation.Models.Select(m => m.ModelOption).ToArray();
+                Action<string> chooseFlow = radio =>
+                {
+                    Field<RadioButton>(form, radio).Checked = true;
+                    Application.DoEvents();
+                };
+                ThreeStateTreeControl tree = Field<ThreeStateTreeControl>(form, "modelTree");
+                Action pressSpace = () => typeof(GroupTreeView).GetMethod("OnKeyDown", Flags).Invoke(tree, new object[] { new KeyEventArgs(Keys.Space) });
+                Assert.Equal(new[] { ModelOptionType.Glued, ModelOptionType.MechanicallyAffixed, ModelOptionType.WeldedPHE }, taken());
+                Assert.All(form.CurrentCalculation.Models, m => Assert.Equal("GX-60", m.ModelComb.nominalModel));
+
+                ThreeStateTreeNode affixed = (ThreeStateTreeNode)tree.Nodes[1].Nodes[0];
+                tree.SelectedNode = affixed;
+                Assert.Equal(new[] { false, true, false }, tree.Nodes.Cast<TreeNode>().Select(group => ((ThreeStateTreeNode)group.Nodes[0]).IsChecked).ToArray());
+                // Diagonal flow keeps the model, whose gaskets are diagonal.
+                chooseFlow("dualModeRadio");
+                Assert.Equal(new[] { ModelOptionType.MechanicallyAffixed }, taken());
+
+                pressSpace();
+                Assert.Equal(CustomCommon.CheckBoxState.Unchecked, ((ThreeStateTreeNode)tree.Nodes[1]).CheckState);
+                chooseFlow("thirdModeRadio");
+                Assert.Empty(taken());
+
+                pressSpace();
+                Assert.Equal(CustomCommon.CheckBoxState.Checked, ((ThreeStateTreeNode)tree.Nodes[1]).CheckState);
+                chooseFlow("dualModeRadio");
+                Assert.Equal(new[] { ModelOptionType.MechanicallyAffixed }, taken());
+                // Parallel flow leaves out diagonal gaskets.
+                chooseFlow("firstModeRadio");
+                Assert.Empty(taken());
             }
         }
     }

@@ -58,9 +58,9 @@ public class ChannelSpec : InputSnapshot
     public bool TrueVapor { get; set; }
     public bool TrueCondensate { get; set; }
     public bool IsSecondMode { get; set; }
-    public Pressure MechanicalPressure { get; set; }
-    public Temperature MechanicalTemperature { get; set; }
-    public Pressure BreachPressure { get; set; }
+    public Pressure MechanicalPressure { get { return DesignPressure; } set { DesignPressure = value; } }
+    public Temperature MechanicalTemperature { get { return DesignTemperature; } set { DesignTemperature = value; } }
+    public Pressure BreachPressure { get { return TestPressure; } set { TestPressure = value; } }
     public int TemperatureClassLower { get; set; }
     public int CoverType { get; set; }
     public int CsaCode { get; set; }

@@ -259,5 +259,32 @@ namespace HxData.Tests.Sizing
                 Assert.Empty(taken());
             }
         }
+
+        // The design pressure and temperature the user gives go with both sides as their design
+        // values (which the plate choice and the rating checks read), the test pressure the form
+        // derives from them (the standard's factor, 1.3) as their test pressure.
+        [Fact]
+        public void TheDesignPressureAndTemperatureGoWithBothSides()
+        {
+            using (SizingSetup setup = new SizingSetup())
+            using (HeatExchangerForm form = setup.Open())
+            {
+                EnterWaterCase(form);
+                PressureUserControl design = Field<PressureUserControl>(form, "maxPressure");
+                TemperatureUserControl temperature = Field<TemperatureUserControl>(form, "maxTemperature");
+                Type(design, () => design.SelectedPressure = new Pressure(PressureType.BarGauge, 16));
+                Type(temperature, () => temperature.SelectedTemperature = C(120));
+
+                ExchangerSpecification input = form.CurrentCalculation;
+                foreach (ChannelSpec side in input.Sides)
+                {
+                    Assert.Equal(16, side.DesignPressure.Convert(PressureType.BarGauge), 6);
+                    Assert.Equal(120, side.DesignTemperature.Convert(TemperatureType.Celsius), 6);
+                    Assert.Equal(20.8, side.TestPressure.Convert(PressureType.BarGauge), 6);
+                }
+                Assert.Equal(16, input.MaxSidePressure.Convert(PressureType.BarGauge), 6);
+                Assert.Equal(120, input.MaxSideTemperature.Convert(TemperatureType.Celsius), 6);
+            }
+        }
     }
 }

@@ -15,14 +15,15 @@ using Xunit;
 
 namespace HxData.Tests.Sizing
 {
-    // The sizing form (HeatExchangerForm) as MainForm2's new-sizing command creates and shows it,
-    // on a parts database of one GX-60 model, with the settings it reads at its start put under
-    // the keys it asks for. Three of its lists are bound through hidden member names (the batch
-    // dialog's side list [34145], the run-mode list [62555], the standard list [26208]); with the
-    // stand-in string table the side list stops the form's constructor (its check casts the
-    // selected value). The tests serve each of these members under the name the program asks
-    // for, with what the form's readers take from the item (the side, the run type, the
-    // standard), as settings are served under their hidden keys.
+    // The sizing form (HeatExchangerForm) as MainForm2's new-sizing command creates and shows it
+    // (on no main window: an MDI child loads only in a shown main window, which here would start
+    // the login), on a parts database of one GX-60 model, with the settings it reads put under the
+    // keys it asks for. Three of its lists are bound under hidden member names: with the stand-in
+    // string table the batch dialog's side list [34145] stops the form's constructor (its side
+    // check casts the selected value), the run-mode list [62555] and the standard list [26208]
+    // stop its load (PopulateForm selects their values). The tests serve these members under the
+    // names the form asks for, with what its readers take from the item (the side, the run type,
+    // the standard), as settings are served under their hidden keys.
     public class SizingFormTests
     {
         private const BindingFlags Flags = BindingFlags.NonPublic | BindingFlags.Instance;
@@ -85,13 +86,17 @@ namespace HxData.Tests.Sizing
         }
 
         /// <summary>
-        /// The database, settings and served members of a sizing: one site (bit 1) and the ASME
-        /// standard, water and steam, a GX-60 plate model made at the site.
+        /// The database, settings and served members of a sizing: one site (bit 1), the ASME
+        /// standard, water and steam, US dollars, a GX-60 plate model made at the site (0.6 m²
+        /// plates, diagonal gaskets, the plate rating tests' channel constants, an 80 mm nozzle),
+        /// a plate metal and thickness to name.
         /// </summary>
         private sealed class SizingSetup : IDisposable
         {
             private readonly TestDatabase db = new TestDatabase();
             private readonly Action[] members;
+            private readonly string storedCurrency = AppSettings2.Currency;
+            private readonly string storedOutputCurrency = IxdeTec.Properties.Settings.Instance.OutputCurrency;
 
             public SizingSetup()
             {
@@ -103,7 +108,20 @@ namespace HxData.Tests.Sizing
                 db.Execute("INSERT INTO Model (modelId, model, familyCodeId) VALUES (10, 60, 3)");
                 db.Execute("INSERT INTO GasketFlowCode (codeId, code, label) VALUES (5, ?, 'Diagonal')", (int)GasketFlowDirection.Diagonal);
                 db.Execute("INSERT INTO ModelComb (modelCombId, modelId, nominalModel, gasketFlowCodeId) VALUES (20, 10, 'GX-60', 5)");
-                db.Execute("INSERT INTO ModelControl (modelControlId, modelId, maxNoPlates, productionLocationBitMask) VALUES (90, 10, 400, 1)");
+                db.Execute("INSERT INTO PlateConstant (plateConstantId, modelCombId, effectiveDate, Length, Width, AllowablePressure, EnlargedLength, DepthHeight, AreaCoefficient, portPressure, portPressureConstant, split1, depth1, split2, depth2)"
+                    + " VALUES (30, 20, '2001-01-01 00:00:00', 1.2, 0.5, 0.6, 1, 0.008, 1, ?, 0.01, 0, 0, 0, 0)", (int)FlowRegime.Velocity);
+                db.Execute("INSERT INTO ChnlConstant (chnlConstantId, modelCombId, chnlName, effectiveDate, portDiameter, slitResistance, volume, noNu, cNu, crNu1, crNu2, crNu3, xNu0, xNu1, xNu2, xNu3, noFp, cFp, crFp1, crFp2, crFp3, xFp0, xFp1, xFp2, xFp3)"
+                    + " VALUES (40, 20, 'T', '2001-01-01 00:00:00', 0.12, 0, 0.0024, 3, 0.3, 0, 0, 0, 0, 0.7, 0.7, 0.7, 3, 1e7, 0, 0, 0, 0, 0.25, 0.25, 0.25)");
+                db.Execute("INSERT INTO CalcMethod (codeId, code, label) VALUES (7, ?, 'Normal')", (int)CalcMethods.Normal);
+                db.Execute("INSERT INTO ChnlCombination (chnlCombinationId, chnlCombination, chnlType, calcMethodId, hot1ChnlConstantName, hot2ChnlConstantName, cld1ChnlConstantName, cld2ChnlConstantName) VALUES (8, 'TT', 'TT', 7, 'T', 'T', 'T', 'T')");
+                db.Execute("INSERT INTO MetalMatlCode (codeId, code, defaultLabel, metalGroupBitMask) VALUES (50, 1, 'AISI 316', ?), (51, ?, 'none', 0)", (int)MetalGroups.Plate, (int)MetalMatlCodes.NA);
+                db.Execute("INSERT INTO MatlThermalConductivity (matlCodeId, thermalConductivity) VALUES (50, 16)");
+                db.Execute("INSERT INTO PlateThickness (plateThicknessId, thickness, description, isMM) VALUES (41, 0.6, '0.6 mm', 1)");
+                db.Execute("INSERT INTO GasketMatlCode (codeId, code, label) VALUES (30, ?, 'none')", (int)GasketMatlCodes.NA);
+                db.Execute("INSERT INTO Schedule (scheduleId, description) VALUES (70, 'GASKETED')");
+                db.Execute("INSERT INTO NominalSize (nominalSizeId, nominalSize) VALUES (60, '#80')");
+                db.Execute("INSERT INTO ScheduleNominalSize (scheduleNominalSizeId, scheduleId, nominalSizeId, insideDiameter, wallThickness, productionLocationBitMask) VALUES (71, 70, 60, 0.08, 0.003, 0)");
+                db.Execute("INSERT INTO ModelControl (modelControlId, modelId, asmeScheduleId, maxNoPlates, productionLocationBitMask) VALUES (90, 10, 70, 400, 1)");
                 // The run types offered (Optimization and Rating: bits 3 and 4), the site (1) and
                 // the user's site, the design pressure (Pa gauge) and temperature (K) and the
                 // standard the form starts with; the form's switches off.
@@ -116,15 +134,24 @@ namespace HxData.Tests.Sizing
                 Setting(70522, "1000000");
                 Setting(70544, "373.15");
                 Setting(70583, ((int)EngineeringStandards.ASME).ToString());
-                foreach (int key in new[] { 23369, 23382, 23428, 45461, 48934, 69653, 69672, 70261, 70285, 70307, 70333, 70354, 70383, 70412, 70433, 70454, 70562 })
+                // The run's checks: no cost limit, temperatures up to 1000 (the database unit); the
+                // results window's: its properties tab, list prices in US dollars with no cap,
+                // priced by the first scheme.
+                Setting(23516, "-1");
+                Setting(88753, "1000");
+                Setting(24243, StringTable.GetText2(4018));
+                Setting(23736, "-1;USD");
+                Setting(24526, "0");
+                db.Execute("INSERT INTO Currency (currencyId, description, rate, isBase) VALUES (1, 'USD', 1, 1)");
+                foreach (int key in new[] { 23692, 24478, 87822, 88861, 23369, 23382, 23428, 45461, 48934, 69653, 69672, 70261, 70285, 70307, 70333, 70354, 70383, 70412, 70433, 70454, 70562 })
                     Setting(key, "-");
                 AppSetting.Settings.Clear();
                 AppSetting.LoadSettings();
+                // The currency the start takes; the report dialog has never been saved.
+                AppSettings2.Currency = "USD";
+                AppSettings2.vnp = "";
                 CultureItem.ClearCache();
                 Localizer.ClearCache();
-                // A fresh fluid repository on this database, as the start makes one.
-                FluidRepository.UseDatabase = true;
-                FluidRepository.UseDatabase = false;
                 members = new[]
                 {
                     ServedMember.Serve<KeyValuePair<HeatExchangerSide, string>>(34145, pair => pair.Key),
@@ -154,6 +181,8 @@ namespace HxData.Tests.Sizing
             {
                 foreach (Action takeAway in members)
                     takeAway();
+                AppSettings2.Currency = storedCurrency;
+                AppSettings2.vnp = storedOutputCurrency;
                 AppSetting.Settings.Clear();
                 Localizer.ClearCache();
                 db.Dispose();
@@ -166,7 +195,7 @@ namespace HxData.Tests.Sizing
         }
 
         /// <summary>A value typed into a box (which makes it the user's), then the box left.</summary>
-        private static void Type(MeasurementUserControl box, Action enter)
+        private static void TypeIn(MeasurementUserControl box, Action enter)
         {
             enter();
             box.IsUserDefined = true;
@@ -177,9 +206,9 @@ namespace HxData.Tests.Sizing
         private static void EnterSide(FluidSelector fluid, FlowsUserControl flow, TemperatureUserControl inlet, TemperatureUserControl outlet, double massFlow, double inletTemperature, double outletTemperature)
         {
             fluid.SelectedEntry = fluid.ItemCollection.Cast<Fluids.Fluid>().First(f => f.Name == "Water");
-            Type(flow, () => flow.SelectedFlow = new MassFlow(MassFlowType.KiloGramsPerSec, massFlow));
-            Type(inlet, () => inlet.SelectedTemperature = C(inletTemperature));
-            Type(outlet, () => outlet.SelectedTemperature = C(outletTemperature));
+            TypeIn(flow, () => flow.SelectedFlow = new MassFlow(MassFlowType.KiloGramsPerSec, massFlow));
+            TypeIn(inlet, () => inlet.SelectedTemperature = C(inletTemperature));
+            TypeIn(outlet, () => outlet.SelectedTemperature = C(outletTemperature));
         }
 
         private static void EnterWaterCase(HeatExchangerForm form)
@@ -187,6 +216,89 @@ namespace HxData.Tests.Sizing
             EnterSide(form.PrimaryResultView, form.InletFlowControl, form.OutletTempControl, form.InletTempControl, 1.5, 90, 50);
             EnterSide(form.OutletResultView, form.OutletFlowControl, form.FoulingTempControl, form.WallTempControl, 3, 15, 35);
             Application.DoEvents();
+        }
+
+        // The job: a water/water case (1.5 kg/s 90→50 °C against 3 kg/s 15→35 °C) on the GX-60
+        // the user picks (its glued option), its construction named (0.6 mm AISI 316 plates),
+        // each side's pressure drop at most 100 kPa and the velocities 10 m/s, run as F9 runs it
+        // (the sizing window on the form's input, then the results window on its answer).
+        [Fact]
+        public void TheWaterCaseRunsFromTheForm()
+        {
+            using (SizingSetup setup = new SizingSetup())
+            using (HeatExchangerForm form = setup.Open())
+            {
+                ThreeStateTreeControl tree = Field<ThreeStateTreeControl>(form, "modelTree");
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                Field<CheckBox>(form, "IncludeHeaderCheck").Checked = true;
+                // A change of the flow type refreshes the model's lists, now with every plate
+                // metal and thickness.
+                Field<RadioButton>(form, "dualModeRadio").Checked = true;
+                Application.DoEvents();
+                ComboBoxHost material = Field<ComboBoxHost>(form, "ShellLengthBox");
+                material.SelectedEntry = material.ItemCollection.Cast<GuiMetalMatlCode>().First(m => m.MetalMatlCode != null && m.MetalMatlCode.codeId == 50);
+                ComboBoxHost thickness = Field<ComboBoxHost>(form, "ShellDiameterBox");
+                thickness.SelectedEntry = thickness.ItemCollection.Cast<object>().OfType<PlateThickness>().First(t => t.plateThicknessId == 41);
+                EnterWaterCase(form);
+                foreach (string drop in new[] { "burstPressure", "minPressure" })
+                {
+                    PressureUserControl box = Field<PressureUserControl>(form, drop);
+                    TypeIn(box, () => box.SelectedPressure = new Pressure(PressureType.KilopascalsAbsolute, 100));
+                }
+                foreach (string velocity in new[] { "InletVelocityControl", "NozzleVelocityControl", "OutletVelocityControl" })
+                {
+                    VelocityUserControl box = Field<VelocityUserControl>(form, velocity);
+                    TypeIn(box, () => box.SelectedVelocity = new Velocity(VelocityType.MeterPerSec, 10));
+                }
+
+                ExchangerSpecification input = form.CurrentCalculation;
+                Assert.Equal(HeatExchangerSide.Side1, input.HotSide);
+                Assert.Equal(251.4, input.Heatload.Convert(HeatUnitType.KiloWatts), 1);
+                CalculationCase chosen = Assert.Single(input.Models);
+                Assert.Equal(ModelOptionType.Glued, chosen.ModelOption);
+                CalculationResult3 result;
+                using (ActiveDocument run = new ActiveDocument(input))
+                {
+                    run.ShowDialog();
+                    Assert.True(run.Accepted);
+                    result = run.Result;
+                }
+
+                Assert.Empty(result.GetMessages());
+                ModelOutput candidate = Assert.Single(result);
+                // The first option, of the model and option chosen.
+                Assert.Equal(string.Format(StringTable.GetText2(91257), 1), candidate.Name);
+                Assert.Same(chosen, candidate.Selection);
+                ExchangerCase performance = candidate.Performance;
+                // The fewest channels the sizing tries, 3 a side in one pass (5 plates of 0.6 m²),
+                // leave both pressure drops far under the 100 kPa allowed.
+                Assert.Equal(251.4, performance.HeatLoad.Convert(HeatUnitType.KiloWatts), 1);
+                Assert.Equal(3, performance.HeatTransferArea.Convert(AreaType.MeterSqrd), 6);
+                Assert.Equal(1, performance.TotalUnits);
+                double lmtd = 20 / Math.Log(55d / 35d);
+                Assert.Equal(lmtd, performance.LMTD.Convert(TemperatureIntervalType.Celsius), 3);
+                foreach (AnswerSideModel side in performance.Sides)
+                {
+                    Assert.Equal(new[] { 3, 0 }, side.NoOfChannels);
+                    Assert.Equal(new[] { 1, 0 }, side.NoOfPasses);
+                    Assert.InRange(side.ChannelPressureDrop.Convert(PressureType.KilopascalsAbsolute), 0.1, 100);
+                }
+                // The margin is that of the service U (both films and the 0.6 mm wall, no
+                // fouling) over the U the duty needs on this area.
+                double[] films = performance.Sides.Select(side => side.FilmCoefficient.Convert(HeatCoefficientType.WATTS_M2K)).ToArray();
+                double service = 1 / (1 / films[0] + 1 / films[1] + 0.0006 / 16);
+                Assert.Equal((service / (251400 / (3 * lmtd)) - 1) * 100, performance.Oversurface, 1);
+
+                // The results window, as F9 opens it on the answer, lists the candidate and tells of
+                // its warnings (the overridden construction).
+                List<string> boxes = new List<string>();
+                using (ExchangerDataForm results = HxData.Tests.Main.ResultsWindowTests.Open(input, result, boxes))
+                {
+                    ListViewItem row = Assert.Single(results.ItemList.Items.Cast<ListViewItem>());
+                    Assert.Equal(candidate.Name, row.SubItems[1].Text);
+                    Assert.Equal(new[] { StringTable.GetText2(24524) }, boxes);
+                }
+            }
         }
 
         // The load: the user's site chosen in the location box by its bit, the first run type,
@@ -272,8 +384,8 @@ namespace HxData.Tests.Sizing
                 EnterWaterCase(form);
                 PressureUserControl design = Field<PressureUserControl>(form, "maxPressure");
                 TemperatureUserControl temperature = Field<TemperatureUserControl>(form, "maxTemperature");
-                Type(design, () => design.SelectedPressure = new Pressure(PressureType.BarGauge, 16));
-                Type(temperature, () => temperature.SelectedTemperature = C(120));
+                TypeIn(design, () => design.SelectedPressure = new Pressure(PressureType.BarGauge, 16));
+                TypeIn(temperature, () => temperature.SelectedTemperature = C(120));
 
                 ExchangerSpecification input = form.CurrentCalculation;
                 foreach (ChannelSpec side in input.Sides)

@@ -33,7 +33,7 @@ namespace HxData.Tests.Main
         private sealed class Screen : IDisposable
         {
             private readonly TestDatabase db = new TestDatabase();
-            private readonly MemberLender lender = new MemberLender();
+            private Action unserve;
             private readonly UnitSystems units = AppSettings2.UnitSystem;
             private readonly MainForm2 main;
             public readonly ConversionForm Form;
@@ -67,7 +67,10 @@ namespace HxData.Tests.Main
                 FluidRepository.UseDatabase = true;
                 FluidRepository.UseDatabase = false;
                 AppSettings2.UnitSystem = UnitSystems.US;
-                TypeDescriptor.AddProvider(lender, typeof(GuiMetalMatlCode));
+                // The material list binds its value member under a hidden name (OnLoad: 51847), which
+                // no member carries: the materials are served a member under the name the form asks
+                // for, holding the code the form selects and reads back (21).
+                unserve = Sizing.SizingFormTests.ServedMember.Serve<GuiMetalMatlCode>(51847, m => m.MetalMatlCode.code);
                 IxdeTec.Data.Company.Companies[CompanyId.UserCompany] = new IxdeTec.Data.Company();
                 main = new MainForm2();
                 Click("ActivateProjectWindow");
@@ -111,50 +114,10 @@ namespace HxData.Tests.Main
             {
                 main.Dispose();
                 IxdeTec.Data.Company.Companies.Remove(CompanyId.UserCompany);
-                TypeDescriptor.RemoveProvider(lender, typeof(GuiMetalMatlCode));
+                unserve();
                 AppSettings2.UnitSystem = units;
                 AppSetting.Settings.Clear();
                 db.Dispose();
-            }
-        }
-
-        /// <summary>
-        /// The material list binds its value member under a hidden name (OnLoad: 51847), which no
-        /// member carries, so the real load stops there. The test lends the materials a member under
-        /// the name the form asks for, holding the code the form selects and reads back (21).
-        /// </summary>
-        private sealed class MemberLender : TypeDescriptionProvider
-        {
-            public MemberLender() : base(TypeDescriptor.GetProvider(typeof(GuiMetalMatlCode))) { }
-
-            public override ICustomTypeDescriptor GetTypeDescriptor(Type objectType, object instance)
-            {
-                return new Lent(base.GetTypeDescriptor(objectType, instance));
-            }
-
-            private sealed class Lent : CustomTypeDescriptor
-            {
-                public Lent(ICustomTypeDescriptor parent) : base(parent) { }
-                public override PropertyDescriptorCollection GetProperties() { return With(base.GetProperties()); }
-                public override PropertyDescriptorCollection GetProperties(Attribute[] attributes) { return With(base.GetProperties(attributes)); }
-
-                private static PropertyDescriptorCollection With(PropertyDescriptorCollection own)
-                {
-                    return new PropertyDescriptorCollection(own.Cast<PropertyDescriptor>().Concat(new[] { new Code() }).ToArray());
-                }
-            }
-
-            private sealed class Code : PropertyDescriptor
-            {
-                public Code() : base(StringTable.GetText2(51847), null) { }
-                public override Type ComponentType { get { return typeof(GuiMetalMatlCode); } }
-                public override bool IsReadOnly { get { return true; } }
-                public override Type PropertyType { get { return typeof(int); } }
-                public override object GetValue(object component) { return ((GuiMetalMatlCode)component).MetalMatlCode.code; }
-                public override bool CanResetValue(object component) { return false; }
-                public override void ResetValue(object component) { }
-                public override void SetValue(object component, object value) { }
-                public override bool ShouldSerializeValue(object component) { return false; }
             }
         }
 

@@ -34,7 +34,7 @@ namespace HxData.Tests.Sizing
         }
 
         /// <summary>A property of T under a name the program asks for, read by a function of the item.</summary>
-        private sealed class ServedMember : PropertyDescriptor
+        internal sealed class ServedMember : PropertyDescriptor
         {
             private readonly Func<object, object> read;
 

@@ -57,19 +57,6 @@ namespace HxData.Tests.Sizing
             }
         }
 
-        /// <summary>The stored fluid list knows the catalogue's water and steam.</summary>
-        private static TestDatabase FluidDatabase()
-        {
-            TestDatabase db = new TestDatabase();
-            db.Execute("INSERT INTO Fluid (fluidId, fluidName, fluidPackage, isSinglePhaseFluid, isActive) VALUES (1, 'Water', ?, 1, 1), (2, 'Steam', ?, 0, 1)", (int)Tier.Ralriro, (int)Tier.Ralriro);
-            db.Execute("INSERT INTO Culture (cultureId, lcid, englishName, isBase64, isAvailable) VALUES (1, 9, 'English', 0, 1)");
-            Localizer.ClearCache();
-            TranslationCache.CacheVersion = 9;
-            FluidRepository.UseDatabase = true;
-            FluidRepository.UseDatabase = false;
-            return db;
-        }
-
         private static Temperature C(double t)
         {
             return new Temperature(TemperatureType.Celsius, t);
@@ -116,7 +103,7 @@ namespace HxData.Tests.Sizing
         [Fact]
         public void AWaterCaseComesBackFromItsFileAsTyped()
         {
-            using (FluidDatabase())
+            using (Thermal.FluidInputPanelTests.FluidDatabase())
             {
                 Fluid water = RalriroFluid.GetFluids().First(f => !f.IsTwoPhase);
                 water.Concentration = 100;
@@ -189,7 +176,7 @@ namespace HxData.Tests.Sizing
         [Fact]
         public void EnteredCustomFluidsAndMixturesComeBackWhole()
         {
-            using (FluidDatabase())
+            using (Thermal.FluidInputPanelTests.FluidDatabase())
             {
                 CustomFluid oil = new CustomFluid { Name = "Oil", FluidNumber = 7, Comment = "typed", Concentration = 100, FluidAccessLevel = FluidAccessLevel.Run };
                 oil.LiquidProperties.Add(new CustomFluidProperty(C(20), new Density(DensityType.KG_MT3, 900), new SpecificHeat(SpecificHeatType.KJ_KGK, 1.9),

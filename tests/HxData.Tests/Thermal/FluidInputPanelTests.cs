@@ -44,7 +44,7 @@ namespace HxData.Tests.Thermal
         private static readonly UnitSystem Metric = UnitSystem.CreateInstance(UnitSystems.Metric);
 
         /// <summary>The stored fluid list knows the catalogue's water and steam; the texts are in English.</summary>
-        private static TestDatabase FluidDatabase()
+        internal static TestDatabase FluidDatabase()
         {
             TestDatabase db = new TestDatabase();
             db.Execute("INSERT INTO Fluid (fluidId, fluidName, fluidPackage, isSinglePhaseFluid, isActive) VALUES (1, 'Water', ?, 1, 1), (2, 'Steam', ?, 0, 1)", (int)Tier.Ralriro, (int)Tier.Ralriro);

@@ -3,15 +3,16 @@ using Measurements;
 
 /// <summary>
 /// Tank shapes of the platecoil form (ConversionForm) and the pass arrangements its report names.
+/// A shape's number is the tank type a saved input holds: its place in the form's list, from 1.
 /// </summary>
 public enum ConversionMode
 {
-    Box,
-    Cone,
-    ConeCylinder,
-    Dished,
-    Horizontal,
-    PartialFill,
+    Box = 3,
+    Cone = 1,
+    ConeCylinder = 4,
+    Dished = 5,
+    Horizontal = 2,
+    PartialFill = 6,
     Vertical,
     VerticalExtended,
     VerticalRounded,

@@ -224,6 +224,28 @@ namespace HxData.Tests.Main
             }
         }
 
+        // A case saved (File > Save: the form's input as the file holds it) opens again (MainForm2's
+        // LoadPlatecoilInput) with the tank shape it was saved with, for every shape of the list.
+        [Fact]
+        public void ASavedCaseOpensWithItsTankShape()
+        {
+            using (var screen = new Screen())
+            {
+                ConversionForm form = screen.Form;
+                screen.Choose("firstPanel");
+                screen.Choose("coldFluidSelector");
+                var shapes = Field<ComboBoxHost>(form, "contextHolder");
+                for (int shape = 0; shape < shapes.ItemCollection.Count; shape++)
+                {
+                    shapes.SelectedItemIndex = shape;
+                    var saved = new ExchangerSpecification(form.BuildThermalInput().ToRemoteInput());
+                    shapes.SelectedItemIndex = shape == 0 ? 1 : 0;
+                    form.PopulateFromInput(saved, null);
+                    Assert.Equal(shape, shapes.SelectedItemIndex);
+                }
+            }
+        }
+
         // The case run from the screen (F9): the tank's water heated from 50 to 130 °F in 10 h by
         // water from 190 to 170 °F; the list shows each fit with its size, count, areas and price.
         [Fact]

@@ -6,6 +6,17 @@ public partial class HeatExchangerForm
 {
     private System.Windows.Forms.FlowLayoutPanel layoutPanel;
 
+    /// <summary>
+    /// A panel of its own for the radio buttons of one choice: radio buttons in one container clear
+    /// each other, and the form's code keeps each choice (a side's mode, the flow type, ...) apart.
+    /// </summary>
+    private static FlowLayoutPanel RadioGroup(params RadioButton[] radios)
+    {
+        FlowLayoutPanel group = new FlowLayoutPanel { AutoSize = true };
+        group.Controls.AddRange(radios);
+        return group;
+    }
+
     private void InitializeComponent()
     {
         components = new System.ComponentModel.Container();
@@ -592,17 +603,16 @@ public partial class HeatExchangerForm
         layoutPanel.Controls.Add(LeftGroup);
         layoutPanel.Controls.Add(resultLabel);
         layoutPanel.Controls.Add(ExtraGroup);
-        layoutPanel.Controls.Add(CalculationRadioButton);
-        layoutPanel.Controls.Add(ImperialRadio);
+        layoutPanel.Controls.Add(RadioGroup(CalculationRadioButton, ImperialRadio));
         layoutPanel.Controls.Add(LabelSection);
-        layoutPanel.Controls.Add(RadioOptionFirst);
+        layoutPanel.Controls.Add(RadioGroup(RadioOptionFirst));
         layoutPanel.Controls.Add(inletPressure);
         layoutPanel.Controls.Add(outletPressure);
         layoutPanel.Controls.Add(inletTemperature);
         layoutPanel.Controls.Add(LabelCounter);
         layoutPanel.Controls.Add(LabelRange);
         layoutPanel.Controls.Add(LabelLimit);
-        layoutPanel.Controls.Add(BottomRadio);
+        layoutPanel.Controls.Add(RadioGroup(BottomRadio));
         layoutPanel.Controls.Add(designPressure);
         layoutPanel.Controls.Add(designPressure2);
         layoutPanel.Controls.Add(designTemperature);
@@ -621,7 +631,7 @@ public partial class HeatExchangerForm
         layoutPanel.Controls.Add(flangeLabel);
         layoutPanel.Controls.Add(ExportLink);
         layoutPanel.Controls.Add(ExportPanel);
-        layoutPanel.Controls.Add(ExportRadio);
+        ExportPanel.Controls.Add(ExportRadio);
         layoutPanel.Controls.Add(PrimaryResultView);
         layoutPanel.Controls.Add(InletTempControl);
         layoutPanel.Controls.Add(OutletTempControl);
@@ -631,7 +641,7 @@ public partial class HeatExchangerForm
         layoutPanel.Controls.Add(LabelPath);
         layoutPanel.Controls.Add(FlowLabel);
         layoutPanel.Controls.Add(InletPanel);
-        layoutPanel.Controls.Add(InletRadio);
+        InletPanel.Controls.Add(InletRadio);
         layoutPanel.Controls.Add(OutletResultView);
         layoutPanel.Controls.Add(WallTempControl);
         layoutPanel.Controls.Add(FoulingTempControl);
@@ -686,9 +696,7 @@ public partial class HeatExchangerForm
         layoutPanel.Controls.Add(compositionCombo);
         layoutPanel.Controls.Add(PrimaryPressure);
         layoutPanel.Controls.Add(DischargePressureControl);
-        layoutPanel.Controls.Add(firstModeRadio);
-        layoutPanel.Controls.Add(dualModeRadio);
-        layoutPanel.Controls.Add(thirdModeRadio);
+        layoutPanel.Controls.Add(RadioGroup(firstModeRadio, dualModeRadio, thirdModeRadio));
         layoutPanel.Controls.Add(modeLayoutTable);
         layoutPanel.Controls.Add(modePanel);
         layoutPanel.Controls.Add(flowDiverterGroup);
@@ -703,18 +711,15 @@ public partial class HeatExchangerForm
         layoutPanel.Controls.Add(ExportHeaderCheck);
         layoutPanel.Controls.Add(PrintCheck);
         layoutPanel.Controls.Add(PressureGroup);
-        layoutPanel.Controls.Add(BatchRadioButton);
-        layoutPanel.Controls.Add(XmlRadio);
+        layoutPanel.Controls.Add(RadioGroup(BatchRadioButton, XmlRadio));
         layoutPanel.Controls.Add(formatGroup);
         layoutPanel.Controls.Add(productionLocationBox);
         layoutPanel.Controls.Add(IncludeHeaderCheck);
         layoutPanel.Controls.Add(sortGroup);
-        layoutPanel.Controls.Add(ascendingRadio);
-        layoutPanel.Controls.Add(descendingRadio);
+        layoutPanel.Controls.Add(RadioGroup(ascendingRadio, descendingRadio));
         layoutPanel.Controls.Add(sortLabel);
         layoutPanel.Controls.Add(filterGroup);
-        layoutPanel.Controls.Add(allFilterRadio);
-        layoutPanel.Controls.Add(activeFilterRadio);
+        layoutPanel.Controls.Add(RadioGroup(allFilterRadio, activeFilterRadio));
         layoutPanel.Controls.Add(FilterLabel);
         layoutPanel.Controls.Add(filterCombo);
         layoutPanel.Controls.Add(FilterComboTwo);
@@ -746,9 +751,7 @@ public partial class HeatExchangerForm
         layoutPanel.Controls.Add(TubeEnabledCheck);
         layoutPanel.Controls.Add(HeadEnabledCheck);
         layoutPanel.Controls.Add(supportGroup);
-        layoutPanel.Controls.Add(saddleRadio);
-        layoutPanel.Controls.Add(ringRadio);
-        layoutPanel.Controls.Add(legRadio);
+        layoutPanel.Controls.Add(RadioGroup(saddleRadio, ringRadio, legRadio));
         layoutPanel.Controls.Add(areaCheckBox);
         layoutPanel.Controls.Add(anchorCheck);
         layoutPanel.Controls.Add(factorInput);

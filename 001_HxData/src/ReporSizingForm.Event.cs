@@ -85,6 +85,8 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			}
 			
 			RefreshResultTree();
+			// The rebuilt tree comes with every model checked; only the input's models are checked below.
+			ClearModelSelection();
 			
 			for (int i = 0; i < args.Models.Count; i++) {
 				CalculationCase ctrV1 = args.Models[i];

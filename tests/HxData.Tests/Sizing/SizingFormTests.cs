@@ -28,7 +28,7 @@ namespace HxData.Tests.Sizing
     {
         private const BindingFlags Flags = BindingFlags.NonPublic | BindingFlags.Instance;
 
-        private static T Field<T>(HeatExchangerForm form, string name)
+        internal static T Field<T>(HeatExchangerForm form, string name)
         {
             return (T)typeof(HeatExchangerForm).GetField(name, Flags).GetValue(form);
         }
@@ -91,12 +91,14 @@ namespace HxData.Tests.Sizing
         /// plates, diagonal gaskets, the plate rating tests' channel constants, an 80 mm nozzle),
         /// a plate metal and thickness to name.
         /// </summary>
-        private sealed class SizingSetup : IDisposable
+        internal sealed class SizingSetup : IDisposable
         {
             private readonly TestDatabase db = new TestDatabase();
             private readonly Action[] members;
             private readonly string storedCurrency = AppSettings2.Currency;
             private readonly string storedOutputCurrency = IxdeTec.Properties.Settings.Instance.OutputCurrency;
+            // The materials' standard, which a loaded input sets for every material list.
+            private readonly EngineeringStandard storedStandard = GuiMetalMatlCode.EngineeringStandard;
 
             public SizingSetup()
             {
@@ -183,6 +185,7 @@ namespace HxData.Tests.Sizing
                     takeAway();
                 AppSettings2.Currency = storedCurrency;
                 AppSettings2.vnp = storedOutputCurrency;
+                GuiMetalMatlCode.EngineeringStandard = storedStandard;
                 AppSetting.Settings.Clear();
                 Localizer.ClearCache();
                 db.Dispose();
@@ -195,7 +198,7 @@ namespace HxData.Tests.Sizing
         }
 
         /// <summary>A value typed into a box (which makes it the user's), then the box left.</summary>
-        private static void TypeIn(MeasurementUserControl box, Action enter)
+        internal static void TypeIn(MeasurementUserControl box, Action enter)
         {
             enter();
             box.IsUserDefined = true;
@@ -211,7 +214,7 @@ namespace HxData.Tests.Sizing
             TypeIn(outlet, () => outlet.SelectedTemperature = C(outletTemperature));
         }
 
-        private static void EnterWaterCase(HeatExchangerForm form)
+        internal static void EnterWaterCase(HeatExchangerForm form)
         {
             EnterSide(form.PrimaryResultView, form.InletFlowControl, form.OutletTempControl, form.InletTempControl, 1.5, 90, 50);
             EnterSide(form.OutletResultView, form.OutletFlowControl, form.FoulingTempControl, form.WallTempControl, 3, 15, 35);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
@@ -17,12 +18,14 @@ using Xunit;
 
 namespace HxData.Tests.Sizing
 {
-    // A sizing input saved to a file and opened again. The sizing form itself can't be made here (it
-    // binds its lists under hidden member names, and the file dialogs' filter is a hidden text), so
-    // the steps behind File > Save as and File > Open run as the program joins them: the form's
-    // SaveInputFile (ToInput, XmlSerializer into the file), MainForm2's OpenDocument (the same
-    // serializer, CanDeserialize, Deserialize) and LoadInput (ExchangerSpecification of the input),
-    // then LoadRunInput's side panels (LoadState) and its ApplyUnitSystem of the form's unit system.
+    // A sizing input saved to a file and opened again. The dialogs of File > Save as and File > Open
+    // take their filter from a hidden text (15313), so the code behind them is called with the path:
+    // the form's SaveInputFile (ToInput, XmlSerializer into the file), MainForm2's OpenDocument (the
+    // same serializer, CanDeserialize, Deserialize) and LoadInput, which loads the input into the
+    // main window's sizing form (LoadRunInput). Fluids typed into no list (a custom fluid, a
+    // mixture) can't be entered on the form here (its fluid dialogs name their grid columns with
+    // hidden texts), so their input is saved and opened as the same steps do, then loaded into
+    // side panels made as the form makes them.
     public class SizingInputFileTests
     {
         private static readonly UnitSystem US = UnitSystem.CreateInstance(UnitSystems.US);
@@ -72,6 +75,19 @@ namespace HxData.Tests.Sizing
             };
         }
 
+        /// <summary>The file read as MainForm2's OpenDocument reads it once its dialog has given the path.</summary>
+        private static HxRemoting.Input.v2.Input Open(string path)
+        {
+            using (Stream stream = File.OpenRead(path))
+            {
+                XmlSerializer serializer = new XmlSerializer(typeof(HxRemoting.Input.v2.Input));
+                using (XmlReader reader = XmlReader.Create(stream))
+                    Assert.True(serializer.CanDeserialize(reader));
+                stream.Position = 0L;
+                return (HxRemoting.Input.v2.Input)serializer.Deserialize(stream);
+            }
+        }
+
         /// <summary>Save as, then Open: the form's SaveInputFile and MainForm2's OpenDocument and LoadInput.</summary>
         private static ExchangerSpecification SaveAndOpen(ExchangerSpecification specification)
         {
@@ -81,14 +97,7 @@ namespace HxData.Tests.Sizing
                 using (Stream fs = File.Create(path))
                     new XmlSerializer(typeof(HxRemoting.Input.v2.Input)).Serialize(fs, specification.ToInput());
 
-                using (Stream stream = File.OpenRead(path))
-                {
-                    XmlSerializer serializer = new XmlSerializer(typeof(HxRemoting.Input.v2.Input));
-                    using (XmlReader reader = XmlReader.Create(stream))
-                        Assert.True(serializer.CanDeserialize(reader));
-                    stream.Position = 0L;
-                    return new ExchangerSpecification((HxRemoting.Input.v2.Input)serializer.Deserialize(stream));
-                }
+                return new ExchangerSpecification(Open(path));
             }
             finally
             {
@@ -96,73 +105,129 @@ namespace HxData.Tests.Sizing
             }
         }
 
-        // 1.5 kg/s of water 90→50 °C against 3 kg/s 15→35 °C on a GX-60, an optimization: the file
-        // gives back the fluids, flows, temperatures, run type and options typed, and the form's
-        // side panels show them in its unit system (US): 24.32 and 47.69 gpm (the flows at each
-        // side's mean-temperature density, 977.75 and 997.08 kg/m³), 194→122 and 59→95 °F.
+        // File > Save as on the sizing form (SizingFormTests' water case: 1.5 kg/s 90→50 °C against
+        // 3 kg/s 15→35 °C, the GX-60's glued option, an optimization, typed in the US system), then
+        // File > Open into a fresh form. The fresh form shows the fluids, the run type, the model
+        // and the options typed, the flows as the same quantity in gpm (at each side's density:
+        // 24.32 and 47.69) and the temperatures in °F; the options ApplyUnitSystem sets on a load
+        // stand as it leaves them (the velocities 28 and 328 ft/s, the allowed drops 14.7 psia,
+        // the design 145.04 psig and 212 °F: the settings' 101325 Pa, 1 MPa and 373.15 K).
         [Fact]
-        public void AWaterCaseComesBackFromItsFileAsTyped()
+        public void AWaterCaseSavedFromTheFormOpensInAFreshForm()
         {
-            using (Thermal.FluidInputPanelTests.FluidDatabase())
+            UnitSystems units = AppSettings2.UnitSystem;
+            AppSettings2.UnitSystem = UnitSystems.US;
+            string path = Path.GetTempFileName();
+            IxdeTec.Data.Company.Companies[CompanyId.UserCompany] = new IxdeTec.Data.Company();
+            try
             {
-                Fluid water = RalriroFluid.GetFluids().First(f => !f.IsTwoPhase);
-                water.Concentration = 100;
-                ExchangerSpecification typed = new ExchangerSpecification
+                using (SizingFormTests.SizingSetup setup = new SizingFormTests.SizingSetup())
                 {
-                    RunType = RunType.Optimization, HotSide = HeatExchangerSide.Side1, FlowDirectionFluid = FlowDirectionFluid.CounterCurrent,
-                    IntendedUse = IntendedUse.Cooling, ModelFlowType = ModelFlowType.Diagonal, NoOfParallelUnits = 2, NoOfSerialUnits = 1,
-                    OverrideMaxPlates = true, IsRemovableCore = true,
-                };
-                typed.Models.Add(new CalculationCase { ModelComb = new ModelComb { modelCombId = 60, nominalModel = "GX-60" }, ModelOption = ModelOptionType.Glued });
-                typed.Sides[0] = Side(water, 1.5, 90, 50);
-                typed.Sides[1] = Side(water.Clone(), 3, 15, 35);
+                    using (HeatExchangerForm typed = setup.Open())
+                    {
+                        ThreeStateTreeControl tree = SizingFormTests.Field<ThreeStateTreeControl>(typed, "modelTree");
+                        tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                        SizingFormTests.Field<RadioButton>(typed, "dualModeRadio").Checked = true;
+                        Application.DoEvents();
+                        SizingFormTests.EnterWaterCase(typed);
+                        SizingFormTests.Field<ConcentrationControl>(typed, "MinimumValueInput").Value = 2;
+                        typed.ExportRadio.Checked = true;
+                        SizingFormTests.Field<CheckBox>(typed, "IncludeHeaderCheck").Checked = true;
+                        foreach (string velocity in new[] { "InletVelocityControl", "NozzleVelocityControl", "OutletVelocityControl", "BaffleVelocityControl" })
+                        {
+                            VelocityUserControl box = SizingFormTests.Field<VelocityUserControl>(typed, velocity);
+                            SizingFormTests.TypeIn(box, () => box.SelectedVelocity = new Velocity(VelocityType.MeterPerSec, 10));
+                        }
+                        foreach (string drop in new[] { "burstPressure", "minPressure" })
+                        {
+                            PressureUserControl box = SizingFormTests.Field<PressureUserControl>(typed, drop);
+                            SizingFormTests.TypeIn(box, () => box.SelectedPressure = new Pressure(PressureType.KilopascalsAbsolute, 100));
+                        }
+                        PressureUserControl design = SizingFormTests.Field<PressureUserControl>(typed, "maxPressure");
+                        SizingFormTests.TypeIn(design, () => design.SelectedPressure = new Pressure(PressureType.BarGauge, 16));
+                        // Save as is chosen from the window's menu, after the form's posted work.
+                        Application.DoEvents();
+                        typed.SaveInputFile(path);
+                    }
 
-                ExchangerSpecification opened = SaveAndOpen(typed);
+                    using (MainForm2 main = new MainForm2())
+                    using (HeatExchangerForm opened = setup.Open())
+                    {
+                        // The main window's sizing form, as its new-sizing command makes it.
+                        main.activeReport = opened;
+                        opened.MdiParent = main;
+                        HxRemoting.Input.v2.Input input = Open(path);
+                        List<string> boxes = new List<string>();
+                        using (Timer answer = new Timer { Interval = 200 })
+                        {
+                            answer.Tick += (sender, e) =>
+                            {
+                                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                                {
+                                    boxes.Add(box.Text);
+                                    box.Close();
+                                }
+                            };
+                            answer.Start();
+                            typeof(MainForm2).GetMethod("LoadInput", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(HxRemoting.Input.v2.Input), typeof(InputInfo), typeof(IxdeTec.RecallVersion?) }, null)
+                                .Invoke(main, new object[] { input, null, null });
+                        }
+                        // The test database has no performance factors: the load tells that the
+                        // default one is taken.
+                        Assert.Equal(new[] { StringTable.GetText2(70826) }, boxes);
 
-                Assert.Equal(RunType.Optimization, opened.RunType);
-                CalculationCase model = Assert.Single(opened.Models);
-                Assert.Equal(60, model.ModelComb.modelCombId);
-                Assert.Equal("GX-60", model.ModelComb.nominalModel);
-                Assert.Equal(ModelOptionType.Glued, model.ModelOption);
-                Assert.Equal(HeatExchangerSide.Side1, opened.HotSide);
-                Assert.Equal(FlowDirectionFluid.CounterCurrent, opened.FlowDirectionFluid);
-                Assert.Equal(IntendedUse.Cooling, opened.IntendedUse);
-                Assert.Equal(ModelFlowType.Diagonal, opened.ModelFlowType);
-                Assert.Equal(2, opened.NoOfParallelUnits);
-                Assert.Equal(1, opened.NoOfSerialUnits);
-                Assert.True(opened.OverrideMaxPlates);
-                Assert.False(opened.OverridePressure);
-                Assert.True(opened.IsRemovableCore);
+                        Assert.Equal(RunType.Optimization, SizingFormTests.Field<ComboBoxHost>(opened, "ModeSelector").SelectedItemValue);
+                        ExchangerSpecification shown = opened.CurrentCalculation;
+                        Assert.Equal(RunType.Optimization, shown.RunType);
+                        CalculationCase model = Assert.Single(shown.Models);
+                        Assert.Equal("GX-60", model.ModelComb.nominalModel);
+                        Assert.Equal(ModelOptionType.Glued, model.ModelOption);
+                        Assert.Equal(ModelFlowType.Diagonal, shown.ModelFlowType);
+                        Assert.Equal(HeatExchangerSide.Side1, shown.HotSide);
+                        Assert.Equal(IntendedUse.Heating, shown.IntendedUse);
+                        Assert.Equal(FlowDirectionFluid.CounterCurrent, shown.FlowDirectionFluid);
+                        Assert.Equal(2, shown.NoOfParallelUnits);
+                        Assert.True(shown.OverrideConstruction);
+                        Assert.Equal("Site", shown.ProductionLocation.descr);
+                        Assert.Equal(HxData.Model.EngineeringStandards.ASME, shown.EngineeringStandard.Standard);
 
-                double[][] typedSides = { new[] { 1.5, 90, 50 }, new[] { 3d, 15, 35 } };
-                double[][] shown = { new[] { 24.32, 194, 122 }, new[] { 47.69, 59, 95 } };
-                for (int i = 0; i < 2; i++)
-                {
-                    ChannelSpec side = opened.Sides[i];
-                    Assert.IsType<RalriroFluid>(side.Fluid);
-                    Assert.Equal(1, side.Fluid.FluidNumber);
-                    Assert.Equal(100, side.Fluid.Concentration);
-                    Assert.True(side.HasMassFlow);
-                    Assert.Equal(typedSides[i][0], side.MassFlow.Convert(MassFlowType.KiloGramsPerSec), 6);
-                    Assert.Equal(typedSides[i][1], side.Inlet.Convert(TemperatureType.Celsius), 6);
-                    Assert.Equal(typedSides[i][2], side.Outlet.Convert(TemperatureType.Celsius), 6);
-
-                    SideInputs inputs = new SideInputs(i == 0 ? HeatExchangerSide.Side1 : HeatExchangerSide.Side2);
-                    inputs.Panel.LoadState(side, US);
-                    inputs.Panel.ApplyUnitSystem(US);
-
-                    Assert.Equal("Water", inputs.Panel.SelectedFluid.Name);
-                    Assert.Equal(Tier.Ralriro, inputs.Panel.SelectedFluid.Package);
-                    Assert.True(inputs.Vapor.Checked);
-                    VolumeFlow flow = Assert.IsType<VolumeFlow>(inputs.Flow.SelectedFlow);
-                    Assert.Equal(VolumeFlowType.GallonsPerMin, flow.MeasurementUOM);
-                    Assert.Equal(shown[i][0], flow.Value, 2);
-                    Assert.True(inputs.Flow.IsUserDefined);
-                    Assert.Equal(TemperatureType.Fahrenheit, inputs.Inlet.SelectedTemperatureType);
-                    Assert.Equal(shown[i][1], inputs.Inlet.Value, 6);
-                    Assert.Equal(shown[i][2], inputs.Outlet.Value, 6);
-                    inputs.Form.Dispose();
+                        FluidSelector[] fluids = { opened.PrimaryResultView, opened.OutletResultView };
+                        FlowsUserControl[] flows = { opened.InletFlowControl, opened.OutletFlowControl };
+                        TemperatureUserControl[][] temperatures = { new[] { opened.OutletTempControl, opened.InletTempControl }, new[] { opened.FoulingTempControl, opened.WallTempControl } };
+                        double[][] typedSides = { new[] { 1.5, 90, 50 }, new[] { 3d, 15, 35 } };
+                        double[][] shownSides = { new[] { 24.32, 194, 122 }, new[] { 47.69, 59, 95 } };
+                        for (int i = 0; i < 2; i++)
+                        {
+                            Fluid fluid = (Fluid)fluids[i].SelectedEntry;
+                            Assert.Equal("Water", fluid.Name);
+                            Assert.Equal(Tier.Ralriro, fluid.Package);
+                            VolumeFlow flow = Assert.IsType<VolumeFlow>(flows[i].SelectedFlow);
+                            Assert.Equal(VolumeFlowType.GallonsPerMin, flow.MeasurementUOM);
+                            Assert.Equal(shownSides[i][0], flow.Value, 2);
+                            Assert.True(flows[i].IsUserDefined);
+                            // The box holds the gpm to its two places.
+                            Assert.Equal(typedSides[i][0], shown.Sides[i].MassFlow.Convert(MassFlowType.KiloGramsPerSec), 3);
+                            for (int end = 0; end < 2; end++)
+                            {
+                                Assert.Equal(TemperatureType.Fahrenheit, temperatures[i][end].SelectedTemperatureType);
+                                Assert.Equal(shownSides[i][end + 1], temperatures[i][end].Value, 6);
+                            }
+                            Assert.Equal(14.7, shown.Sides[i].AllowedPressureDrop.Convert(PressureType.PoundPerSquareInchAbsolute), 2);
+                            Assert.Equal(145.04, shown.Sides[i].DesignPressure.Convert(PressureType.PoundPerSquareInchGauge), 2);
+                            Assert.Equal(212, shown.Sides[i].DesignTemperature.Convert(TemperatureType.Fahrenheit), 6);
+                        }
+                        Assert.Equal(28, shown.MaxChannelVelocityLiquid.Convert(VelocityType.FeetPerSec), 6);
+                        Assert.Equal(28, shown.MaxNozzleVelocityLiquid.Convert(VelocityType.FeetPerSec), 6);
+                        Assert.Equal(28, shown.MaxPortVelocityLiquid.Convert(VelocityType.FeetPerSec), 6);
+                        Assert.Equal(328, shown.MaxNozzleVelocityGas.Convert(VelocityType.FeetPerSec), 6);
+                    }
                 }
+            }
+            finally
+            {
+                IxdeTec.Data.Company.Companies.Remove(CompanyId.UserCompany);
+                AppSettings2.UnitSystem = units;
+                File.Delete(path);
             }
         }
 

@@ -30,36 +30,6 @@ namespace HxData.Tests.Sizing
     {
         private static readonly UnitSystem US = UnitSystem.CreateInstance(UnitSystems.US);
 
-        /// <summary>One side's inputs of the sizing form on a shown form, started as the form starts them.</summary>
-        private sealed class SideInputs
-        {
-            public readonly Form Form = new Form();
-            public readonly RadioButton Vapor = new RadioButton();
-            public readonly FluidSelector Selector = new FluidSelector();
-            public readonly FlowsUserControl Flow = new FlowsUserControl();
-            public readonly TemperatureUserControl Inlet = new TemperatureUserControl();
-            public readonly TemperatureUserControl Outlet = new TemperatureUserControl();
-            public readonly FluidInputPanel Panel;
-
-            public SideInputs(HeatExchangerSide side)
-            {
-                RadioButton other = new RadioButton();
-                CaptionLabel concentration = new CaptionLabel();
-                LinkLabel link = new LinkLabel();
-                PressureUserControl pressure = new PressureUserControl();
-                // The form's ComputeDensityFromInputs.
-                Flow.CalculateDensity += (sender, e) => PlateExchangerCalculator.GetFluidDensity(Selector.SelectedFluid, Outlet.SelectedTemperature, new VaporFraction(), Inlet.SelectedTemperature);
-                Form.Controls.AddRange(new Control[] { Vapor, other, Selector, concentration, link, Flow, Inlet, Outlet, pressure });
-                Form.Show();
-                Panel = new FluidInputPanel(null, side, Vapor, other, Selector, concentration, link, Flow, Inlet, Outlet, pressure);
-                Panel.AttachHandlers();
-                Panel.SetMode(CalculationMode.Design);
-                Panel.ApplyUnitSystem(US);
-                pressure.SelectedPressureType = US.DefaultPressures;
-                Vapor.Checked = true;
-            }
-        }
-
         private static Temperature C(double t)
         {
             return new Temperature(TemperatureType.Celsius, t);
@@ -288,7 +258,7 @@ namespace HxData.Tests.Sizing
 
                 for (int i = 0; i < 2; i++)
                 {
-                    SideInputs inputs = new SideInputs(i == 0 ? HeatExchangerSide.Side1 : HeatExchangerSide.Side2);
+                    var inputs = new Thermal.FluidInputPanelTests.SideInputs(i == 0 ? HeatExchangerSide.Side1 : HeatExchangerSide.Side2, US);
                     inputs.Panel.LoadState(opened.Sides[i], US);
                     Assert.Same(opened.Sides[i].Fluid, inputs.Panel.SelectedFluid);
                     Assert.Equal(FluidAccessLevel.Run, inputs.Panel.SelectedFluid.FluidAccessLevel);

@@ -13,7 +13,7 @@ namespace HxData.Tests.Thermal
     public class FluidInputPanelTests
     {
         /// <summary>One side's inputs of the sizing form on a shown form, and the panel that runs them.</summary>
-        private sealed class SideInputs
+        internal sealed class SideInputs
         {
             public readonly Form Form = new Form();
             public readonly RadioButton Vapor = new RadioButton();
@@ -27,16 +27,17 @@ namespace HxData.Tests.Thermal
             public readonly PressureUserControl Pressure = new PressureUserControl();
             public readonly FluidInputPanel Panel;
 
-            public SideInputs()
+            public SideInputs(HeatExchangerSide side = HeatExchangerSide.Side1, UnitSystem units = null)
             {
+                units = units ?? Metric;
                 Form.Controls.AddRange(new Control[] { Vapor, Other, Selector, Concentration, Link, Flow, Inlet, Outlet, Pressure });
                 Form.Show();
-                Panel = new FluidInputPanel(null, HeatExchangerSide.Side1, Vapor, Other, Selector, Concentration, Link, Flow, Inlet, Outlet, Pressure);
+                Panel = new FluidInputPanel(null, side, Vapor, Other, Selector, Concentration, Link, Flow, Inlet, Outlet, Pressure);
                 Panel.AttachHandlers();
                 // As the sizing form starts its panels and its reset checks the single-phase radio.
                 Panel.SetMode(CalculationMode.Design);
-                Panel.ApplyUnitSystem(Metric);
-                Pressure.SelectedPressureType = Metric.DefaultPressures;
+                Panel.ApplyUnitSystem(units);
+                Pressure.SelectedPressureType = units.DefaultPressures;
                 Vapor.Checked = true;
             }
         }

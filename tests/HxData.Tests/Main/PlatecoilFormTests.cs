@@ -268,18 +268,9 @@ namespace HxData.Tests.Main
 
                 var list = Field<ListView>(screen.Form, "resultsList");
                 var dialogs = new System.Collections.Generic.List<string>();
-                using (var answer = new Timer { Interval = 200 })
+                // A run that fails tells it in a dialog, which is closed and kept.
+                ResultsWindowTests.AnsweringDialogs(() =>
                 {
-                    // A run that fails tells it in a dialog, which is closed and kept.
-                    answer.Tick += (sender, e) =>
-                    {
-                        foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                        {
-                            dialogs.Add(string.Join(" ", Field<ListBox>(dialog, "messageList").Items.Cast<object>()));
-                            dialog.Close();
-                        }
-                    };
-                    answer.Start();
                     // F9 (MainForm2.ShowDetailsWindow) runs the active platecoil window's
                     // calculation; with the main window not shown no child is active, so it is
                     // run on the form.
@@ -290,7 +281,7 @@ namespace HxData.Tests.Main
                         Application.DoEvents();
                         System.Threading.Thread.Sleep(20);
                     }
-                }
+                }, dialog => dialogs.Add(string.Join(" ", Field<ListBox>(dialog, "messageList").Items.Cast<object>())));
 
                 Assert.Empty(dialogs);
                 ListViewItem fit = Assert.Single(list.Items.Cast<ListViewItem>());

@@ -109,6 +109,13 @@ namespace HxData.Tests.Main
             form.PrimaryLayout = input;
             form.Editor = result;
             form.SecondaryLayout = input;
+            AnsweringDialogs(form.Show, box => boxes.Add(box.Text));
+            return form;
+        }
+
+        /// <summary>Runs act while each modal window it opens is handed to kept and closed.</summary>
+        internal static void AnsweringDialogs(Action act, Action<Form> kept)
+        {
             List<Form> before = Application.OpenForms.Cast<Form>().ToList();
             using (Timer timer = new Timer { Interval = 200 })
             {
@@ -116,14 +123,13 @@ namespace HxData.Tests.Main
                 {
                     foreach (Form box in Application.OpenForms.Cast<Form>().Except(before).Where(f => f.Modal).ToList())
                     {
-                        boxes.Add(box.Text);
+                        kept(box);
                         box.Close();
                     }
                 };
                 timer.Start();
-                form.Show();
+                act();
             }
-            return form;
         }
 
         private static string Shown(ExchangerDataForm form, string field)

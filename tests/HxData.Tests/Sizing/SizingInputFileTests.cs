@@ -128,20 +128,8 @@ namespace HxData.Tests.Sizing
                         opened.MdiParent = main;
                         HxRemoting.Input.v2.Input input = Open(path);
                         List<string> boxes = new List<string>();
-                        using (Timer answer = new Timer { Interval = 200 })
-                        {
-                            answer.Tick += (sender, e) =>
-                            {
-                                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                                {
-                                    boxes.Add(box.Text);
-                                    box.Close();
-                                }
-                            };
-                            answer.Start();
-                            typeof(MainForm2).GetMethod("LoadInput", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(HxRemoting.Input.v2.Input), typeof(InputInfo), typeof(IxdeTec.RecallVersion?) }, null)
-                                .Invoke(main, new object[] { input, null, null });
-                        }
+                        Main.ResultsWindowTests.AnsweringDialogs(() => typeof(MainForm2).GetMethod("LoadInput", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(HxRemoting.Input.v2.Input), typeof(InputInfo), typeof(IxdeTec.RecallVersion?) }, null)
+                            .Invoke(main, new object[] { input, null, null }), box => boxes.Add(box.Text));
                         // The test database has no performance factors: the load tells that the
                         // default one is taken.
                         Assert.Equal(new[] { StringTable.GetText2(70826) }, boxes);

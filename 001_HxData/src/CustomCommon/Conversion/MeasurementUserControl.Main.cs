@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.Reflection;
 using Measurements;
 
 namespace CustomCommon.Conversion
@@ -40,7 +39,7 @@ namespace CustomCommon.Conversion
         {
             IMeasurement entered = SelectedMeasure;
             if (entered == null)
-                return (double)typeof(Measurement<>).MakeGenericType(unit.GetType()).GetMethod("GetOpenValue", BindingFlags.Public | BindingFlags.Static).Invoke(null, null);
+                return (double)Units("GetOpenValue", unit.GetType()).Invoke(null, null);
             return entered.Convert(unit);
         }
 

@@ -282,9 +282,9 @@ namespace CustomCommon.Conversion
             }
         }
 
-        private MethodInfo Units(string name)
+        private MethodInfo Units(string name, Type type = null)
         {
-            return typeof(Measurement<>).MakeGenericType(unitType).GetMethod(name, BindingFlags.Public | BindingFlags.Static);
+            return typeof(Measurement<>).MakeGenericType(type ?? unitType).GetMethod(name, BindingFlags.Public | BindingFlags.Static);
         }
 
         /// <summary>The measure class of the unit type: Measurements.Temperature for TemperatureType.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
 
@@ -12,6 +13,8 @@ namespace HxData.Tests.Data
     {
         public string Path { get; }
         public string ConnectionString { get; }
+        // The currency list this database's LoadCurrencies replaced, put back on Dispose.
+        private List<CurrencyItem> storedCurrencies;
 
         public TestDatabase()
         {
@@ -41,8 +44,24 @@ namespace HxData.Tests.Data
             }
         }
 
+        /// <summary>
+        /// Loads the program's currency list from this database, as its start does (MainForm2):
+        /// the list is static and otherwise holds whichever database's currencies loaded first.
+        /// </summary>
+        public void LoadCurrencies()
+        {
+            storedCurrencies = new List<CurrencyItem>(CurrencyItem.AllCurrencies);
+            CurrencyItem.AllCurrencies.Clear();
+            CurrencyItem.LoadCurrencies();
+        }
+
         public void Dispose()
         {
+            if (storedCurrencies != null)
+            {
+                CurrencyItem.AllCurrencies.Clear();
+                CurrencyItem.AllCurrencies.AddRange(storedCurrencies);
+            }
             EntityMapper.SetFactory(null);
             SQLiteConnection.ClearAllPools();
             File.Delete(Path);

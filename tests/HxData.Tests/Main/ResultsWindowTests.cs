@@ -157,6 +157,7 @@ namespace HxData.Tests.Main
                     AddCatalogue(db);
                     // The currency the start takes; the report dialog has never been saved.
                     AppSettings2.Currency = "USD";
+                    db.LoadCurrencies();
                     AppSettings2.vnp = "";
                     ExchangerSpecification input;
                     CalculationResult3 result = Candidate(db, out input);

@@ -61,6 +61,7 @@ namespace HxData.Tests.Reports
                 {
                     ResultsWindowTests.AddCatalogue(db);
                     AppSettings2.Currency = "USD";
+                    db.LoadCurrencies();
                     AppSettings2.vnp = "";
                     // The dimensions chosen when the dialog was last saved.
                     AppSettings2.vog = true;

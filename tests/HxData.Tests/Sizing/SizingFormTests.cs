@@ -151,6 +151,7 @@ namespace HxData.Tests.Sizing
                 AppSetting.LoadSettings();
                 // The currency the start takes; the report dialog has never been saved.
                 AppSettings2.Currency = "USD";
+                db.LoadCurrencies();
                 AppSettings2.vnp = "";
                 CultureItem.ClearCache();
                 Localizer.ClearCache();

@@ -87,7 +87,7 @@ public partial class SpiralCostCalculator
             return new Measurements.Length(LengthType.MilliMeter
                 , insideDiameter.Convert(LengthType.MilliMeter) * designPressure.Convert(PressureType.BarGauge) / (20 * allowableStress.Convert(PressureType.MegapascalsGauge) / safetyFactor * jointEfficiency - designPressure.Convert(PressureType.BarGauge))
                 + corossionAllowance.Convert(LengthType.MilliMeter)
-                + undermilledTolerance.Convert(LengthType.Meter));
+                + undermilledTolerance.Convert(LengthType.MilliMeter));
         }
         // This overwrites the parameter, so both stress checks below use the raised pressure. A
         // 1500 mm coil width adds 0.15 bar.
@@ -95,11 +95,11 @@ public partial class SpiralCostCalculator
         stressFactor = 0.7;
         circumferential = new Measurements.Length(Measurements.Length.GetDatabaseUOM()
             , designPressure.Convert(Measurements.Pressure.DatabaseUOMGauge) * insideDiameter.Convert(Measurements.Length.GetDatabaseUOM()) / 2 / (allowableStress.Convert(Measurements.Pressure.DatabaseUOMGauge) * stressFactor - 0.6 * designPressure.Convert(Measurements.Pressure.DatabaseUOMGauge))
-            + corossionAllowance.Convert(LengthType.MilliMeter)
+            + corossionAllowance.Convert(LengthType.Meter)
             + undermilledTolerance.Convert(LengthType.Meter));
         longitudinal = new Measurements.Length(Measurements.Length.GetDatabaseUOM()
             , designPressure.Convert(Measurements.Pressure.DatabaseUOMGauge) * insideDiameter.Convert(Measurements.Length.GetDatabaseUOM()) / 2 / (2 * allowableStress.Convert(Measurements.Pressure.DatabaseUOMGauge) * stressFactor + 0.4 * designPressure.Convert(Measurements.Pressure.DatabaseUOMGauge))
-            + corossionAllowance.Convert(LengthType.MilliMeter)
+            + corossionAllowance.Convert(LengthType.Meter)
             + undermilledTolerance.Convert(LengthType.Meter));
         // The larger of the two checks governs. The 1.25 factor below also scales the allowances
         // already added into each value.
@@ -128,7 +128,7 @@ public partial class SpiralCostCalculator
             return new Measurements.Length(LengthType.MilliMeter
                 , insideDiameter.Convert(LengthType.MilliMeter) * designPressure.Convert(PressureType.BarGauge) / (20 * pressure.Convert(PressureType.MegapascalsGauge) * (jointEfficiency / safetyFactor) + designPressure.Convert(PressureType.BarGauge))
                 + corossionAllowance.Convert(LengthType.MilliMeter)
-                + undermilledTolerance.Convert(LengthType.Meter));
+                + undermilledTolerance.Convert(LengthType.MilliMeter));
         }
         stressFactor = 0.7;
         result = new Measurements.Length(Measurements.Length.GetDatabaseUOM()

@@ -6,7 +6,8 @@ using Xunit;
 namespace HxData.Tests.Costing
 {
     // The spiral sizing reads the plate's allowable stress from SizeCatalog's material tables,
-    // interpolated between the two table temperatures around the design temperature.
+    // interpolated between the two table temperatures around the design temperature, and sizes
+    // its shell and nozzle pipe walls from that stress.
     public class SpiralMaterialTests
     {
         private static double StressMPa(MetalMatlCodes material, double celsius)
@@ -27,6 +28,28 @@ namespace HxData.Tests.Costing
                 Assert.Equal(244, StressMPa(MetalMatlCodes.m316Ti, 20), 6);
                 Assert.Equal(228, StressMPa(MetalMatlCodes.m304_SS, 40), 6);
             }
+        }
+
+        // 10 bar, 150 MPa, 1 mm corrosion allowance and 0.5 mm under-milling, each allowance added
+        // in the unit of the wall it is added to.
+        [Fact]
+        public void TheShellAndPipeWallsAreAFewMillimetres()
+        {
+            Pressure p = new Pressure(PressureType.BarGauge, 10), stress = new Pressure(PressureType.MegapascalsGauge, 150);
+            Length width = new Length(LengthType.MilliMeter, 1000), shell = new Length(LengthType.Meter, 1), pipe = new Length(LengthType.MilliMeter, 100);
+            Length ca = new Length(LengthType.MilliMeter, 1), ut = new Length(LengthType.MilliMeter, 0.5);
+            System.Func<EngineeringStandards, double> shellMm = s => SpiralCostCalculator.CalculateRequiredThickness(null, p, width, shell, stress, s, ca, ut, 1).Convert(LengthType.MilliMeter);
+            System.Func<EngineeringStandards, double> pipeMm = s => SpiralCostCalculator.CalculateRequiredPipeThickness(null, p, false, pipe, stress, s, ut, ca).Convert(LengthType.MilliMeter);
+            // GOST shell: 1000·10/(20·150/1.5·0.85 − 10) = 10000/1690 = 5.9172, + 1 + 0.5.
+            Assert.Equal(7.41716, shellMm(EngineeringStandards.GostR52857), 4);
+            // GOST pipe: 100·10/(20·150·0.85/1.5 + 10) = 1000/1710 = 0.5848, + 1 + 0.5.
+            Assert.Equal(2.08480, pipeMm(EngineeringStandards.GostR52857), 4);
+            // Otherwise in Pa and m, at 10 + 1000/10000 = 10.1 bar: circumferential 1.01e6·1/2/(1.05e8 −
+            // 0.606e6) = 4.8374 mm, + 1.5 = 6.3374 mm, over the longitudinal /(2.1e8 + 0.404e6) = 2.4001
+            // + 1.5 mm (its smaller denominator always governs), ×1.25.
+            Assert.Equal(7.92180, shellMm(EngineeringStandards.ASME), 4);
+            // Pipe, no allowances, at 10 bar: 1e6·0.1/2/(1.05e8 − 0.6e6) = 0.47893 mm, ×1.25.
+            Assert.Equal(0.59866, pipeMm(EngineeringStandards.ASME), 4);
         }
     }
 }

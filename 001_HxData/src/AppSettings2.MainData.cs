@@ -1,17 +1,18 @@
 /// <summary>
-/// The main window's reading of the program's stored settings (the AppSetting table).
+/// The main window's reading of the program's stored settings (the Setting table).
 /// </summary>
 internal static partial class AppSettings2
 {
     /// <summary>
-    /// The program's stored setting of this name (the AppSetting table), or an empty text.
+    /// The program's stored setting of this name, read from the Setting table as
+    /// AppSetting.LoadSettings reads it (not from its cache), or an empty text.
     /// </summary>
     public static string ReadValue(string name)
     {
-        AppSetting setting;
-        if (AppSetting.Settings != null && AppSetting.Settings.TryGetValue(name, out setting) && setting != null)
+        HxData.Model.Setting setting = new CurrencyCatalog().Settings.GetSetting(name);
+        if (setting != null)
         {
-            return setting.Value;
+            return setting.value;
         }
         return string.Empty;
     }

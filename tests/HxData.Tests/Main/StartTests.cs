@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.Reflection;
+using HxData.Tests.Sizing;
+using IxdeTec.OutputReport;
 using Xunit;
 
 namespace HxData.Tests.Main
@@ -24,6 +27,47 @@ namespace HxData.Tests.Main
                 windowManager.UpdateState();
                 Assert.False(windowManager.Enabled);
             }
+        }
+
+        // The start's data load (LoadApplicationData, which the login runs behind the start-up
+        // gate) for a user whose settings name no currency, on the sizing database (US dollars;
+        // its sizing form is the window the load opens), with the currency setting [15454] and
+        // the switches the load reads put in through the setup's own Setting: the program's
+        // currency is the stored one, read before the load caches the settings.
+        [Fact]
+        public void TheLoadTakesTheStoredCurrency()
+        {
+            var companies = new Dictionary<CompanyId, IxdeTec.Data.Company>(IxdeTec.Data.Company.Companies);
+            bool metricPrefixes = AppSettings2.UseMetricPrefixes;
+            bool hideBrand = ReportWriter2.HideBrand;
+            HeaderFooterStyle headerFooter = ReportWriter2.HeaderFooter;
+            using (var setup = new SizingFormTests.SizingSetup())
+            {
+                MethodInfo setting = typeof(SizingFormTests.SizingSetup).GetMethod("Setting", BindingFlags.NonPublic | BindingFlags.Instance);
+                setting.Invoke(setup, new object[] { 15454, "USD" });
+                setting.Invoke(setup, new object[] { 15554, ((int)headerFooter).ToString() });
+                foreach (int key in new[] { 15536, 15572, 15603, 15797 })
+                    setting.Invoke(setup, new object[] { key, "-" });
+                AppSettings2.Currency = "";
+                try
+                {
+                    using (var main = new MainForm2())
+                        main.LoadApplicationData();
+
+                    Assert.Equal("USD", AppSettings2.Currency);
+                }
+                finally
+                {
+                    AppSettings2.UseMetricPrefixes = metricPrefixes;
+                    ReportWriter2.HideBrand = hideBrand;
+                    ReportWriter2.HeaderFooter = headerFooter;
+                    IxdeTec.Data.Company.Companies.Clear();
+                    foreach (var company in companies)
+                        IxdeTec.Data.Company.Companies.Add(company.Key, company.Value);
+                }
+            }
+            // The load saved the user settings: they are saved again as they were.
+            AppSettings2.Save();
         }
     }
 }

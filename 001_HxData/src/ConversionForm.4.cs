@@ -89,8 +89,9 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 					CoilSpecification spec = new CoilSpecification();
 
 					// These fields hold other values than their names say: per-coil area here,
-					// width in MaxThickness, length in MinThickness, total area in Pressure and
-					// the price in Material.
+					// length in MaxThickness, width in MinThickness, total area in Pressure and
+					// the price in Material. (widths holds alloyCheckList's lengths, which
+					// GetPlatecoilPrice takes first, as the length.)
 					spec.NominalThickness = Math.Round(Area.Convert(AreaType.FootSqrd, CurrentUnitSystem.DefaultArea, area), 2);
 					spec.MaxThickness = Math.Round(Length.Convert(LengthType.Inch, CurrentUnitSystem.DefaultLength, widths[h].Length));
 					spec.LayerCount = quantity;

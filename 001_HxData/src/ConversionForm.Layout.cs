@@ -79,6 +79,8 @@ public partial class ConversionForm
     private DataGridViewTextBoxColumn columnHeat;
     private DataGridViewTextBoxColumn columnMass;
     private DataGridViewTextBoxColumn columnVelocity;
+    private DataGridViewTextBoxColumn columnThickness;
+    private DataGridViewTextBoxColumn columnCount;
     private ListView resultsList;
     private ColumnHeader listColumnA;
     private ColumnHeader listColumnB;
@@ -229,6 +231,8 @@ public partial class ConversionForm
         columnHeat = new DataGridViewTextBoxColumn();
         columnMass = new DataGridViewTextBoxColumn();
         columnVelocity = new DataGridViewTextBoxColumn();
+        columnThickness = new DataGridViewTextBoxColumn();
+        columnCount = new DataGridViewTextBoxColumn();
         resultsList = new ListView();
         listColumnA = new ColumnHeader();
         listColumnB = new ColumnHeader();
@@ -309,6 +313,8 @@ public partial class ConversionForm
         columnHeat.Name = "columnHeat";
         columnMass.Name = "columnMass";
         columnVelocity.Name = "columnVelocity";
+        columnThickness.Name = "columnThickness";
+        columnCount.Name = "columnCount";
         resultsList.Name = "resultsList";
         detailPanel.Name = "detailPanel";
         infoPicture.Name = "infoPicture";
@@ -383,10 +389,14 @@ public partial class ConversionForm
         layoutPanel.Controls.Add(notesBox);
         layoutPanel.Controls.Add(quantityBox);
         layoutPanel.Controls.Add(resultsGrid);
-        resultsGrid.Columns.Add(columnArea);
-        resultsGrid.Columns.Add(columnHeat);
-        resultsGrid.Columns.Add(columnMass);
+        // Six columns, as a row is listed (two sizes, the gauge, the coil count, the area of one
+        // coil and of all); the price list adds the price as the seventh and removes it at 6.
         resultsGrid.Columns.Add(columnVelocity);
+        resultsGrid.Columns.Add(columnHeat);
+        resultsGrid.Columns.Add(columnThickness);
+        resultsGrid.Columns.Add(columnCount);
+        resultsGrid.Columns.Add(columnMass);
+        resultsGrid.Columns.Add(columnArea);
         layoutPanel.Controls.Add(resultsList);
         resultsList.Columns.Add(listColumnA);
         resultsList.Columns.Add(listColumnB);
@@ -401,6 +411,8 @@ public partial class ConversionForm
         layoutPanel.Controls.Add(LabelBottom);
         agitatedCheckBox.CheckedChanged += new System.EventHandler(OnAgitatedChanged);
         altHeatCheck.CheckedChanged += new System.EventHandler(UpdateCheckBoxLayout);
+        limitCheck.CheckedChanged += new System.EventHandler(ResetColumnsView);
+        detailsCheckBox.CheckedChanged += new System.EventHandler(SyncRadioButtons);
         secondHeatUnitInput.TextChanged += new System.EventHandler(RefreshHeatUnitPanels);
         customRadio.CheckedChanged += new System.EventHandler(OptionRadios_CheckedChanged);
         standardRadio.CheckedChanged += new System.EventHandler(OptionRadios2_CheckedChanged);

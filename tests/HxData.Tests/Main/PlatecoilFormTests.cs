@@ -246,6 +246,69 @@ namespace HxData.Tests.Main
             }
         }
 
+        // The price list: ticking its box turns the screen to pricing (the input and output tabs
+        // off, the report tab open, the grid's price column added, the sizes unticked); the ticked
+        // 36 in length and 24 in width of 14 ga, 3 coils, are priced in the program's currency (the
+        // test database's, by its description) at 3 x $850; unticking turns the screen back.
+        [Fact]
+        public void ThePriceListPricesTheTickedSizesAndTurnsBack()
+        {
+            string storedCurrency = AppSettings2.Currency;
+            using (var screen = new Screen())
+            {
+                try
+                {
+                    AppSettings2.Currency = "US Dollar";
+                    ConversionForm form = screen.Form;
+                    var box = Field<CheckBox>(form, "limitCheck");
+                    var tabs = Field<TabControl>(form, "mainTabs");
+                    var inputTab = Field<TabPage>(form, "inputTab");
+                    var outputTab = Field<TabPage>(form, "outputTab");
+                    var button = Field<Button>(form, "addColumnButton");
+                    var grid = Field<DataGridView>(form, "resultsGrid");
+                    var lengths = Field<CheckedListBox>(form, "alloyCheckList");
+                    var widths = Field<CheckedListBox>(form, "firstCheckList");
+                    var list = Field<ListView>(form, "resultsList");
+
+                    box.Checked = true;
+                    Assert.True(Field<CheckBox>(form, "detailsCheckBox").Checked);
+                    Assert.False(inputTab.Enabled);
+                    Assert.False(outputTab.Enabled);
+                    Assert.Same(Field<TabPage>(form, "reportTab"), tabs.SelectedTab);
+                    Assert.True(button.Enabled);
+                    Assert.Equal(7, grid.Columns.Count);
+                    Assert.Empty(lengths.CheckedIndices.Cast<int>().Concat(widths.CheckedIndices.Cast<int>()));
+
+                    lengths.SetItemChecked(1, true);
+                    widths.SetItemChecked(1, true);
+                    Field<TextBox>(form, "quantityBox").Text = "3";
+                    Raise(button, "OnClick", EventArgs.Empty);
+
+                    // Length, width, gauge, coil count, area of a coil and of all (ft²), and the
+                    // price, whose format is a hidden text.
+                    ListViewItem row = Assert.Single(list.Items.Cast<ListViewItem>());
+                    Assert.Equal(new[] { "36", "24", "14 ga", "3", "6", "18", 2550d.ToString(StringTable.GetText(54945)) },
+                        row.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(s => s.Text));
+                    Money price = ((CoilSpecification)row.Tag).Material;
+                    Assert.Equal(2550, price.Value);
+                    Assert.Equal("US Dollar", price.Currency.description);
+
+                    box.Checked = false;
+                    Assert.False(Field<CheckBox>(form, "detailsCheckBox").Checked);
+                    Assert.True(inputTab.Enabled);
+                    Assert.True(outputTab.Enabled);
+                    Assert.Same(inputTab, tabs.SelectedTab);
+                    Assert.False(button.Enabled);
+                    Assert.Equal(6, grid.Columns.Count);
+                    Assert.Empty(list.Items);
+                }
+                finally
+                {
+                    AppSettings2.Currency = storedCurrency;
+                }
+            }
+        }
+
         // The case run from the screen (F9): the tank's water heated from 50 to 130 °F in 10 h by
         // water from 190 to 170 °F; the list shows each fit with its size, count, areas and price.
         [Fact]

@@ -879,6 +879,7 @@ CREATE TABLE ModularUnitSupportBrace (
     Width REAL
 );
 CREATE TABLE ModularUnitSupportCrossMember (
+    ModularUnitSupportCrossMemberId INTEGER PRIMARY KEY,
     partNo TEXT,
     Description TEXT,
     moduleId REAL,
@@ -886,6 +887,7 @@ CREATE TABLE ModularUnitSupportCrossMember (
     Width REAL
 );
 CREATE TABLE ModularUnitSupportFoot (
+    ModularUnitSupportFootId INTEGER PRIMARY KEY,
     partNo TEXT,
     description TEXT,
     moduleId REAL,
@@ -894,6 +896,7 @@ CREATE TABLE ModularUnitSupportFoot (
     materialId REAL
 );
 CREATE TABLE ModularUnitSupportLeg (
+    ModularUnitSupportLegId INTEGER PRIMARY KEY,
     partNo TEXT,
     description TEXT,
     moduleId REAL,

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using HxData.Model;
+using HxData.Tests.Data;
 using Xunit;
 
 namespace HxData.Tests.Costing
@@ -9,7 +10,8 @@ namespace HxData.Tests.Costing
     // The modular SPW construction (AreaCalculator2.GetModularSPWConstruction) sets the plate
     // pack's plate count on its answer, then matches the shell-length map on it and takes the
     // shortest shell that holds the plates. The construction itself stops earlier, at the plate
-    // sequencer's hidden model text, so its map match is run as it sets it up.
+    // sequencer's hidden model text, so its map match is run as it sets it up, and so is its read
+    // of the unit support's parts.
     public class ModularShellTests
     {
         private const BindingFlags Fields = BindingFlags.Public | BindingFlags.Instance;
@@ -44,6 +46,36 @@ namespace HxData.Tests.Costing
             Assert.Equal(new[] { 30, 60 }, maps.Where(matches).Select(m => m.numOfPlates));
             // The plate count the model's long name reports.
             Assert.Equal(30, construction.NoOfPlates);
+        }
+
+        // The construction takes the unit supports of its plate's diameter from the parts database
+        // and reads each one's cross member (and the sketch its leg) by the ids the support holds.
+        [Fact]
+        public void AUnitSupportReadsItsLegCrossMemberAndFootById()
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                db.Execute("INSERT INTO ModularUnitSupportLeg (ModularUnitSupportLegId, partNo, Length) VALUES (3, 'L3', 250), (4, 'L4', 300)");
+                db.Execute("INSERT INTO ModularUnitSupportCrossMember (ModularUnitSupportCrossMemberId, partNo, Length) VALUES (5, 'C5', 450), (6, 'C6', 380)");
+                db.Execute("INSERT INTO ModularUnitSupportFoot (ModularUnitSupportFootId, partNo, FootSize) VALUES (7, 'F7', 100), (8, 'F8', 120)");
+                db.Execute("INSERT INTO ModularUnitSupport (UnitSupportId, partNo, plateDiameterId, modularUnitSupportLegId, modularUnitSupportCrossMemberId, modularUnitSupportFootId)"
+                    + " VALUES (1, 'US-1', 1, 3, 5, 7), (2, 'US-2', 2, 4, 6, 8)");
+                object modular = Nested("ModularContext");
+                Type type = modular.GetType();
+                type.GetField("modularPlate", Fields).SetValue(modular, new ModularPlate { plateDiameterId = 2 });
+                Func<ModularUnitSupport, bool> matches = (Func<ModularUnitSupport, bool>)Delegate.CreateDelegate(
+                    typeof(Func<ModularUnitSupport, bool>), modular, type.GetMethod("MatchesUnitSupport"));
+
+                ModularUnitSupport support = new CurrencyRepository().ModularUnitSupport.Where(matches).Single();
+
+                Assert.Equal("US-2", support.partNo);
+                Assert.Equal("L4", support.ModularUnitSupportLeg.partNo);
+                Assert.Equal(300, support.ModularUnitSupportLeg.Length);
+                Assert.Equal("C6", support.ModularUnitSupportCrossMember.partNo);
+                Assert.Equal(380, support.ModularUnitSupportCrossMember.Length);
+                Assert.Equal("F8", support.ModularUnitSupportFootId.partNo);
+                Assert.Equal(120, support.ModularUnitSupportFootId.FootSize);
+            }
         }
     }
 }

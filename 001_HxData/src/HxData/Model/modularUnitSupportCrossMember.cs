@@ -19,7 +19,7 @@ namespace HxData.Model
         {
             
         }
-        public int ModularUnitSupportCrossMemberId
+        [Column(isPrimaryKey = true)] public int ModularUnitSupportCrossMemberId
         {
             get { return _id; }
             set { _id = value; }

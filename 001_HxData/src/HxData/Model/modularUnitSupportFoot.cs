@@ -23,7 +23,7 @@ namespace HxData.Model
             
         }
 
-        public int ModularUnitSupportFootId
+        [Column(isPrimaryKey = true)] public int ModularUnitSupportFootId
         {
             get { return _id; }
             set { _id = value; }

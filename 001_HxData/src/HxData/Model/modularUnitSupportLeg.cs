@@ -22,7 +22,7 @@ namespace HxData.Model
         {
             
         }
-        public int ModularUnitSupportLegId
+        [Column(isPrimaryKey = true)] public int ModularUnitSupportLegId
         {
             get { return _id; }
             set { _id = value; }

@@ -487,7 +487,7 @@ public class PlateExchangerCalculator {
             // This is the side's temperature change over LMTD, taken as an absolute value. For
             // example, 80 → 40 with an LMTD of 20 gives 2.
             double thermalLength = Math.Abs((output.Model.TemperatureStates[i].Inlet - output.Model.TemperatureStates[i].Outlet) / output.Coefficients.Lmtd);
-            double heatTransferFactor = output.Coefficients.HeatTransferFactors[i];
+            double reynoldsNumber = output.Coefficients.ReynoldsNumbers[i];
             Measurements.Pressure channelPressureDrop = output.Coefficients.ChannelPressureDrops[i];
             Measurements.Velocity nozzleInletVelocity = output.Coefficients.NozzleVelocities[i].Inlet;
             Measurements.Velocity nozzleOutletVelocity = output.Coefficients.NozzleVelocities[i].Outlet;
@@ -508,7 +508,7 @@ public class PlateExchangerCalculator {
                 // Spirals carry no channel names and keep an empty volume.
                 channelNames = new string[] { "", "" };
             }
-            channels[i] = new AnswerSideModel(inletTemperature, outletTemperature, inletVapor, outletVapor, massFlow, volumeFlow, viscosity, filmCoefficient, thermalLength, heatTransferFactor, nozzlePressureDrop, channelPressureDrop, pressureDrop, maxVelocity, extraPressureDrop, nozzleInletVelocity, nozzleOutletVelocity, inletPortDiameter, outletPortDiameter, portPressureDrop, portInletVelocity, portOutletVelocity, channelNames, output.ChannelsPerPass[i], output.Passes[i], new double[] { output.Coefficients.FlowFactor }, dependencies.FirstDependencyValue.ConnectionFlags[i].Inlet, dependencies.FirstDependencyValue.ConnectionFlags[i].Outlet, volume);
+            channels[i] = new AnswerSideModel(inletTemperature, outletTemperature, inletVapor, outletVapor, massFlow, volumeFlow, viscosity, filmCoefficient, thermalLength, reynoldsNumber, pressureDrop, extraPressureDrop, channelPressureDrop, maxVelocity, nozzlePressureDrop, nozzleInletVelocity, nozzleOutletVelocity, inletPortDiameter, outletPortDiameter, portPressureDrop, portInletVelocity, portOutletVelocity, channelNames, output.ChannelsPerPass[i], output.Passes[i], new double[] { output.Coefficients.FlowFactor }, dependencies.FirstDependencyValue.ConnectionFlags[i].Inlet, dependencies.FirstDependencyValue.ConnectionFlags[i].Outlet, volume);
             // The side's mass vapour fraction and its approach to the other stream (K) at its inlet
             // and at its outlet, the ends paired as the mean temperature difference pairs them.
             Common.InOut<Measurements.Temperature> other = output.Model.TemperatureStates[1 - i];

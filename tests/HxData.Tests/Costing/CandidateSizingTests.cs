@@ -172,11 +172,12 @@ namespace HxData.Tests.Costing
                 for (int side = 0; side < 2; side++)
                 {
                     Assert.Equal(films[side], section.FilmCoefficients[side].Convert(HeatCoefficientType.WATTS_M2K), 6);
-                    // Both ports' loss (the port constant 1, 20 + 20 + 1 channels), the channel
-                    // friction of a 2.5 constant being below a thousandth of a kPa.
+                    // The side's drop is both ports' loss (the port constant 1, 20 + 20 + 1
+                    // channels): the request names no performance factor, and the solver scales
+                    // the channel friction by its factor B, 0 here.
                     double flow = side + 1;
                     double ports = 2 * System.Math.Pow(flow * 3.6, 1.424) * 0.41 * 98066.5 / 2 / 1000;
-                    Assert.Equal(ports, performance.Sides[side].ChannelPressureDrop.Convert(PressureType.KilopascalsAbsolute), 3);
+                    Assert.Equal(ports, performance.Sides[side].PressureDrop.Convert(PressureType.KilopascalsAbsolute), 3);
                     Assert.Equal(ports, section.PressureDrops[side].Convert(PressureType.KilopascalsAbsolute), 3);
                     Assert.Equal(temperatures[side][0], section.Temperatures[side].Inlet.Convert(TemperatureType.Celsius), 6);
                     Assert.Equal(temperatures[side][1], section.Temperatures[side].Outlet.Convert(TemperatureType.Celsius), 6);

@@ -143,8 +143,9 @@ namespace HxData.Tests.Main
         // 855,765.12 Btu/h; 49 plates of 0.6 m² = 29.4 m² = 316.46 ft²; the clean U from the films
         // (2251.41 and 2251.41 × 2^0.7 W/m²K) and the 0.6 mm wall of 16 W/mK, 1324.35 W/m²K = 233.23,
         // and with the 0.00002 m²K/W fouling 1290.18 W/m²K = 227.21 Btu/(h·ft²·°F); the LMTD
-        // 20 / ln(55/35) = 44.25 K = 79.65 Δ°F; the pressure drops (the port losses, 5.52 and 14.81
-        // kPa = 0.8 and 2.15 psi). Its warnings (the overridden construction first) are shown.
+        // 20 / ln(55/35) = 44.25 K = 79.65 Δ°F; the pressure drops (channels and ends, 9.15 + 5.52
+        // and 30.76 + 14.81 kPa = 2.13 and 6.61 psi). Its warnings (the overridden construction
+        // first) are shown.
         [Fact]
         public void OnItsFirstDisplayTheWindowShowsTheCandidatesFigures()
         {
@@ -190,8 +191,13 @@ namespace HxData.Tests.Main
                         Assert.Equal("233.23", Shown(form, "cleanCoefficientInput"));
                         Assert.Equal("227.21", Shown(form, "filmCoefficientInput"));
                         Assert.Equal("79.65", Shown(form, "logMeanInput"));
-                        Assert.Equal("0.8", Shown(form, "inletPressureDrop"));
-                        Assert.Equal("2.15", Shown(form, "bypassPressureInput"));
+                        Assert.Equal("2.13", Shown(form, "inletPressureDrop"));
+                        Assert.Equal("6.61", Shown(form, "bypassPressureInput"));
+                        // Its last warning, once: the cold side's drop is over 30 % of the 100 kPa
+                        // allowed, the hot side's is not.
+                        string over = string.Format(StringTable.GetText2(88623), StringTable.GetText2(88618)) + StringTable.GetText2(20403);
+                        string messages = Shown(form, "messageBox");
+                        Assert.Equal(messages.Length - over.Length, messages.IndexOf(over));
                     }
                 }
                 finally

@@ -221,20 +221,45 @@ namespace HxData.Tests.Thermal
                 Assert.Equal((service / required - 1) * 100, result.Oversurface, 3);
                 // The fouling margin 1/Us - 1/Uc, by 1 - 0.9/50 for 25 channels a side, plus the fouling.
                 Assert.Equal(0.00002 * (1 - 0.9 / 50) + 0.00002, result.FoulingResistance.Convert(HxResistanceType.M2K_WATTS), 9);
+                // The walls: each side's mean (70 and 25 °C) moved towards the other's by the
+                // share Us / h of the 45 K between them.
+                Assert.Equal(70 - 45 * service / films[0], result.MinHotTemperature.Convert(TemperatureType.Celsius), 2);
+                Assert.Equal(25 + 45 * service / films[1], result.MaxColdTemperature.Convert(TemperatureType.Celsius), 2);
+                // One section, the whole unit.
+                AnswerHolder section = Assert.Single(result.Details);
+                Assert.Equal(250.8, section.Duty.Convert(HeatUnitType.KiloWatts), 1);
+                Assert.Equal(29.4, section.Area.Convert(AreaType.MeterSqrd), 6);
+                // The heat-transfer factor (μ/μwall)^n: 1 for water of constant viscosity.
+                Assert.Equal(new[] { 1d, 1 }, section.HeatTransferFactors);
 
+                double[][] temperatures = { new[] { 90d, 50d }, new[] { 15d, 35d } };
                 for (int side = 0; side < 2; side++)
                 {
                     AnswerSideModel stream = result.Sides[side];
                     double flow = 1.5 * (side + 1);
+                    Assert.Equal(temperatures[side][0], stream.Inlet.Convert(TemperatureType.Celsius), 6);
+                    Assert.Equal(temperatures[side][1], stream.Outlet.Convert(TemperatureType.Celsius), 6);
+                    Assert.Equal(flow, stream.MassFlowRate.Convert(MassFlowType.KiloGramsPerSec), 9);
+                    // Liquid at both ends; counter-current, so each end meets the other stream's
+                    // far end: 90 against 35 and 50 against 15.
+                    Assert.Equal(0, stream.InletVaporQuality.Convert(VaporFractionType.Mass, HeatBalanceTests.Water()), 9);
+                    Assert.Equal(0, stream.OutletVaporQuality.Convert(VaporFractionType.Mass, HeatBalanceTests.Water()), 9);
+                    Assert.Equal(new[] { 0d, 0 }, stream.VaporLoads);
+                    Assert.Equal(side == 0 ? new[] { 55d, 35 } : new[] { 35d, 55 }, stream.Approaches);
+                    Assert.Equal(new[] { "T", "T" }, stream.ChannelName);
                     Assert.Equal(new[] { 25, 0 }, stream.NoOfChannels);
                     Assert.Equal(new[] { 1, 0 }, stream.NoOfPasses);
                     Assert.Equal(25 * 0.0024, stream.Volume.Convert(VolumeType.CubicMeters), 9);
                     Assert.Equal(flow / 1000, stream.VolumeFlow.Convert(VolumeFlowType.CubicMetersPerSec), 9);
                     Assert.Equal(1, stream.WallViscosity.Convert(ViscosityType.CPS), 6);
                     Assert.Equal(40d / (side + 1) / lmtd, stream.Ntu, 4);
-                    // The slot the calculator fills with the side's heat-transfer factor, (μ/μwall)^n:
-                    // 1 for water of constant viscosity.
-                    Assert.Equal(1, stream.ReynoldsNumber);
+                    // The flow correction of a counter-flow model; single nozzles.
+                    Assert.Equal(new[] { 1d }, stream.Phi);
+                    Assert.False(stream.HasDoubleInlet || stream.HasDoubleOutlet);
+                    // Re = 2 × flow a channel / (0.5 m × 0.001 Pa·s): 240 and 480.
+                    double perChannel = flow / 25;
+                    double reynolds = 2 * perChannel / 0.0005;
+                    Assert.Equal(reynolds, stream.ReynoldsNumber, 6);
                     // The flow through 25 channels of 4 mm by 0.5 m, through a 0.1 m nozzle and a
                     // 0.12 m port.
                     Assert.Equal(flow / (1000 * 25 * 0.004 * 0.5), stream.ChannelVelocity.Convert(VelocityType.MeterPerSec), 6);
@@ -242,18 +267,24 @@ namespace HxData.Tests.Thermal
                     double port = flow / (1000 * System.Math.PI / 4 * 0.12 * 0.12);
                     Assert.Equal(nozzle, stream.InletNozzleVelocity.Convert(VelocityType.MeterPerSec), 6);
                     Assert.Equal(nozzle, stream.OutletNozzleVelocity.Convert(VelocityType.MeterPerSec), 6);
+                    Assert.Equal(0.12, stream.InletPortDiameter.Convert(LengthType.Meter), 9);
+                    Assert.Equal(0.12, stream.OutletPortDiameter.Convert(LengthType.Meter), 9);
                     Assert.Equal(port, stream.InletPortVelocity.Convert(VelocityType.MeterPerSec), 6);
                     Assert.Equal(port, stream.OutletPortVelocity.Convert(VelocityType.MeterPerSec), 6);
-                    // The channel friction: (flow a channel)² × 1e7 × Re^-0.25 / ρ in kPa, Re = 2 ×
-                    // flow a channel / (0.5 m × 0.001 Pa·s).
-                    double perChannel = flow / 25;
-                    double channel = perChannel * perChannel * 1e7 * System.Math.Pow(2 * perChannel / 0.0005, -0.25) / 1000;
-                    Assert.Equal(channel, stream.ShearStress.Convert(PressureType.KilopascalsAbsolute), 4);
-                    // Each end's port loss: 0.01 × (m³/h)^1.424 × ρ/1000 × (25 + 25 + 1)/100 × 98066.5/2 Pa.
+                    // The channel friction: (flow a channel)² × 1e7 × Re^-0.25 / ρ in kPa (9.15 and
+                    // 30.76 kPa).
+                    double channel = perChannel * perChannel * 1e7 * System.Math.Pow(reynolds, -0.25) / 1000;
+                    Assert.Equal(channel, stream.ChannelPressureDrop.Convert(PressureType.KilopascalsAbsolute), 4);
+                    // Each end's port loss: 0.01 × (m³/h)^1.424 × ρ/1000 × (25 + 25 + 1)/100 × 98066.5/2 Pa
+                    // (5.52 and 14.81 kPa both ends).
                     double end = 0.01 * System.Math.Pow(flow * 3.6, 1.424) * 0.51 * 98066.499999 / 2 / 1000;
-                    Assert.Equal(2 * end, stream.PressureDrop.Convert(PressureType.KilopascalsAbsolute), 4);
+                    Assert.Equal(2 * end, stream.NozzlePressureDrop.Convert(PressureType.KilopascalsAbsolute), 4);
                     Assert.Equal(2 * end, stream.PortPressureDrop.Convert(PressureType.KilopascalsAbsolute), 4);
-                    Assert.Equal(channel + 2 * end, stream.ChannelPressureDrop.Convert(PressureType.KilopascalsAbsolute), 4);
+                    // The side's drop is the channel's and both ends' (14.67 and 45.58 kPa), the
+                    // section's too; the rating gives no shear stress.
+                    Assert.Equal(channel + 2 * end, stream.PressureDrop.Convert(PressureType.KilopascalsAbsolute), 4);
+                    Assert.Equal(channel + 2 * end, section.PressureDrops[side].Convert(PressureType.KilopascalsAbsolute), 4);
+                    Assert.True(stream.ShearStress.IsValueOpen);
                 }
             }
         }
@@ -306,8 +337,9 @@ namespace HxData.Tests.Thermal
                     double perChannel = flow / 14;
                     double channel = perChannel * perChannel * 1e7 * System.Math.Pow(2 * perChannel / 0.0005, -0.25) / 1000;
                     double end = 0.01 * System.Math.Pow(flow * 3.6, 1.424) * 0.29 * 98066.5 / 2 / 1000;
-                    Assert.Equal(channel + 2 * end, stream.ChannelPressureDrop.Convert(PressureType.KilopascalsAbsolute), 3);
-                    Assert.True(stream.ChannelPressureDrop.Convert(PressureType.KilopascalsAbsolute) <= 100);
+                    Assert.Equal(channel, stream.ChannelPressureDrop.Convert(PressureType.KilopascalsAbsolute), 3);
+                    Assert.Equal(channel + 2 * end, stream.PressureDrop.Convert(PressureType.KilopascalsAbsolute), 3);
+                    Assert.True(stream.PressureDrop.Convert(PressureType.KilopascalsAbsolute) <= 100);
                 }
             }
         }

@@ -285,7 +285,7 @@ namespace HxData.Tests.Sizing
                 {
                     Assert.Equal(new[] { 3, 0 }, side.NoOfChannels);
                     Assert.Equal(new[] { 1, 0 }, side.NoOfPasses);
-                    Assert.InRange(side.ChannelPressureDrop.Convert(PressureType.KilopascalsAbsolute), 0.1, 100);
+                    Assert.InRange(side.PressureDrop.Convert(PressureType.KilopascalsAbsolute), 0.1, 100);
                 }
                 // The margin is that of the service U (both films and the 0.6 mm wall, no
                 // fouling) over the U the duty needs on this area.

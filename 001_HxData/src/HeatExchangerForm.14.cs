@@ -302,6 +302,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
                 CheckBoxEnabled.CheckedChanged += OnInputChanged;
                 CheckBoxVisible.CheckedChanged += OnInputChanged;
                 engineeringStandardInput.ChildValidating += OnEngineeringStandardChanged;
+                ModeSelector.ChildValidating += WhenRunningModeChanged;
                 dualModeRadio.CheckedChanged += OnModeChanged;
                 thirdModeRadio.CheckedChanged += OnModeChanged;
                 firstModeRadio.CheckedChanged += OnModeChanged;

@@ -437,7 +437,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
 	private void HideDetailPanels(object sender, System.EventArgs e)
 	{
-		RefreshDisplay(false);
+		RefreshModelList(false);
 	}
 
 	#endregion

@@ -540,17 +540,12 @@ public partial class HeatExchangerForm
         layoutPanel.Controls.Add(panelFlangeHost);
         layoutPanel.Controls.Add(GroupBoxDetails);
         layoutPanel.Controls.Add(GroupBoxSummary);
-        layoutPanel.Controls.Add(ShellDiameterBox);
-        layoutPanel.Controls.Add(ShellLengthBox);
-        layoutPanel.Controls.Add(ShellThicknessBox);
-        layoutPanel.Controls.Add(HeadDiameterBox);
-        layoutPanel.Controls.Add(HeadThicknessBox);
-        layoutPanel.Controls.Add(TubeCountBox);
-        layoutPanel.Controls.Add(TubeLengthBox);
-        layoutPanel.Controls.Add(TubeDiameterBox);
-        layoutPanel.Controls.Add(BaffleSpacingBox);
-        layoutPanel.Controls.Add(BaffleCutBox);
-        layoutPanel.Controls.Add(PassCountBox);
+        // The option boxes are on the general tab, where ApplyControlValues finds them to put the
+        // user's choices back.
+        FlowLayoutPanel generalFlow = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true };
+        generalFlow.Controls.AddRange(new Control[] { ShellDiameterBox, ShellLengthBox, ShellThicknessBox, HeadDiameterBox, HeadThicknessBox, TubeCountBox, TubeLengthBox, TubeDiameterBox, BaffleSpacingBox, BaffleCutBox, PassCountBox });
+        generalTab.Controls.Add(generalFlow);
+        mainTabs.Size = new System.Drawing.Size(500, 160);
         layoutPanel.Controls.Add(ShellUnitCombo);
         layoutPanel.Controls.Add(HeadUnitCombo);
         layoutPanel.Controls.Add(TubeUnitCombo);
@@ -786,6 +781,14 @@ public partial class HeatExchangerForm
         clearLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(OnLinkLabelClicked);
         reportLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(OnReportLinkClicked);
         modelTree.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(OnTreeNodeAfterSelect);
+        modelTree.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(UpdateModelBinding);
+        foreach (ComboBoxHost box in new[] { ShellThicknessBox, ShellLengthBox, ShellDiameterBox, PassCountBox, TubeLengthBox, BaffleCutBox, HeadThicknessBox, BaffleSpacingBox, TubeCountBox, TubeDiameterBox, HeadDiameterBox })
+            box.SelectionCommitted += new System.EventHandler(WhenSelectionChanged);
+        refreshTimer.Tick += new System.EventHandler(WhenRequestingReport);
+        calculationList.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(HandleItemCheck);
+        calculationList.MouseDown += new System.Windows.Forms.MouseEventHandler(HandleMouseDown);
+        mainTabs.SelectedIndexChanged += new System.EventHandler(OnSummaryTabChanged);
+        autoCheck.CheckedChanged += new System.EventHandler(OnAutoCheckChanged);
         pressureLimitDecimal.ValueChanged += new System.EventHandler(OnFirstLimitChanged);
         NoteComboThree.ValueChanged += new System.EventHandler(OnSecondLimitChanged);
         maxPressure.Leave += new System.EventHandler(OnPressureValueChanged);

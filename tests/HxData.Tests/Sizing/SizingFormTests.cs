@@ -206,6 +206,14 @@ namespace HxData.Tests.Sizing
             box.ValidateChildren();
         }
 
+        /// <summary>An entry picked from a list as the user picks it: selected, then the choice committed.</summary>
+        internal static void Pick(ComboBoxHost box, Func<object, bool> entry)
+        {
+            box.SelectedEntry = box.ItemCollection.Cast<object>().First(entry);
+            ComboBox list = (ComboBox)typeof(ComboBoxHost).GetField("comboBox", Flags).GetValue(box);
+            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", Flags).Invoke(list, new object[] { EventArgs.Empty });
+        }
+
         /// <summary>Enters one side as the user does: its fluid from the list, its flow and temperatures.</summary>
         private static void EnterSide(FluidSelector fluid, FlowsUserControl flow, TemperatureUserControl inlet, TemperatureUserControl outlet, double massFlow, double inletTemperature, double outletTemperature)
         {
@@ -234,10 +242,11 @@ namespace HxData.Tests.Sizing
             {
                 ThreeStateTreeControl tree = Field<ThreeStateTreeControl>(form, "modelTree");
                 tree.SelectedNode = tree.Nodes[0].Nodes[0];
-                Field<CheckBox>(form, "IncludeHeaderCheck").Checked = true;
-                // A change of the flow type refreshes the model's lists, now with every plate
-                // metal and thickness.
                 Field<RadioButton>(form, "dualModeRadio").Checked = true;
+                Application.DoEvents();
+                // Ticking override construction refreshes the model's lists, now with every plate
+                // metal and thickness.
+                Field<CheckBox>(form, "IncludeHeaderCheck").Checked = true;
                 Application.DoEvents();
                 ComboBoxHost material = Field<ComboBoxHost>(form, "ShellLengthBox");
                 material.SelectedEntry = material.ItemCollection.Cast<GuiMetalMatlCode>().First(m => m.MetalMatlCode != null && m.MetalMatlCode.codeId == 50);
@@ -334,8 +343,8 @@ namespace HxData.Tests.Sizing
 
         // The run takes the checked models of the tree (one case a group the model is in). A
         // selected model keeps only its own option checked; a model's check box can be used, so
-        // Space clears and checks it again; each refresh (here a change of the flow type) takes
-        // the checked cases whose gaskets suit the flow type.
+        // Space clears and checks it again, and each check takes the checked cases again; each
+        // refresh takes the checked cases whose gaskets suit the flow type.
         [Fact]
         public void TheRunTakesTheModelsCheckedInTheTree()
         {
@@ -350,7 +359,11 @@ namespace HxData.Tests.Sizing
                     Application.DoEvents();
                 };
                 ThreeStateTreeControl tree = Field<ThreeStateTreeControl>(form, "modelTree");
-                Action pressSpace = () => typeof(GroupTreeView).GetMethod("OnKeyDown", Flags).Invoke(tree, new object[] { new KeyEventArgs(Keys.Space) });
+                Action pressSpace = () =>
+                {
+                    typeof(GroupTreeView).GetMethod("OnKeyDown", Flags).Invoke(tree, new object[] { new KeyEventArgs(Keys.Space) });
+                    Application.DoEvents();
+                };
                 Assert.Equal(new[] { ModelOptionType.Glued, ModelOptionType.MechanicallyAffixed, ModelOptionType.WeldedPHE }, taken());
                 Assert.All(form.CurrentCalculation.Models, m => Assert.Equal("GX-60", m.ModelComb.nominalModel));
 
@@ -363,16 +376,50 @@ namespace HxData.Tests.Sizing
 
                 pressSpace();
                 Assert.Equal(CustomCommon.CheckBoxState.Unchecked, ((ThreeStateTreeNode)tree.Nodes[1]).CheckState);
-                chooseFlow("thirdModeRadio");
                 Assert.Empty(taken());
 
                 pressSpace();
                 Assert.Equal(CustomCommon.CheckBoxState.Checked, ((ThreeStateTreeNode)tree.Nodes[1]).CheckState);
-                chooseFlow("dualModeRadio");
                 Assert.Equal(new[] { ModelOptionType.MechanicallyAffixed }, taken());
                 // Parallel flow leaves out diagonal gaskets.
                 chooseFlow("firstModeRadio");
                 Assert.Empty(taken());
+            }
+        }
+
+        // A pick of another run type in ModeSelector switches the form: its run type and the
+        // presenter's, the logging box (on for a rating), the channel list (the rating's channel
+        // combinations). An option picked before (the plate metal) is put back once the option
+        // lists are filled again for the new run type. The option lists take their values under
+        // a hidden member name (24048), served here as the metal's code.
+        [Fact]
+        public void APickedOptionSurvivesAChangeOfRunType()
+        {
+            Action unserve = ServedMember.Serve<GuiMetalMatlCode>(24048, m => m.code);
+            try
+            {
+                using (SizingSetup setup = new SizingSetup())
+                using (HeatExchangerForm form = setup.Open())
+                {
+                    Field<CheckBox>(form, "IncludeHeaderCheck").Checked = true;
+                    Application.DoEvents();
+                    ComboBoxHost material = Field<ComboBoxHost>(form, "ShellLengthBox");
+                    Pick(material, m => m is GuiMetalMatlCode && ((GuiMetalMatlCode)m).MetalMatlCode != null && ((GuiMetalMatlCode)m).MetalMatlCode.codeId == 50);
+                    Assert.False(form.CheckBoxLogging.Enabled);
+
+                    Pick(Field<ComboBoxHost>(form, "ModeSelector"), item => ((IxdeTec.RunTypeGUI)item).RunType == RunType.Rating);
+                    Application.DoEvents();
+
+                    Assert.Equal(RunType.Rating, form.CurrentRunType);
+                    Assert.Equal(RunType.Rating, form.Inputs.RunType);
+                    Assert.True(form.CheckBoxLogging.Enabled);
+                    Assert.Same(Field<object>(form, "StandardItems"), Field<BindingSource>(form, "ResultBindingSource").DataSource);
+                    Assert.Equal(50, ((GuiMetalMatlCode)material.SelectedEntry).MetalMatlCode.codeId);
+                }
+            }
+            finally
+            {
+                unserve();
             }
         }
 

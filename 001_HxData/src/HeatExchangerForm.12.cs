@@ -71,6 +71,36 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
     }
 
     /// <summary>
+    /// Shows a loaded input in the form's unit system: each box takes the system's unit and keeps
+    /// its value, converted (ApplyUnitSystem's units without its new-case values).
+    /// </summary>
+    private void LoadConvertionToIP()
+    {
+        UnitSystem a = this.SelectedUnitSystem;
+        this.minPressureControl.SelectedPressureType = a.DefaultPressuresGauge;
+        this.outletPressure.SelectedPressureType = a.DefaultPressuresGauge;
+        this.designPressure2.SelectedPressureType = a.DefaultPressuresGauge;
+        this.maxPressure.SelectedPressureType = a.DefaultPressuresGauge;
+        this.inletPressure.SelectedPressureType = a.DefaultPressuresGauge;
+        this.designPressure.SelectedPressureType = a.DefaultPressuresGauge;
+        this.maxTemperature.SelectedTemperatureType = a.DefaultTemperature;
+        this.inletTemperature.SelectedTemperatureType = a.DefaultTemperature;
+        this.designTemperature.SelectedTemperatureType = a.DefaultTemperature;
+        this.burstPressure.SelectedPressureType = a.DefaultPressureDrops;
+        this.minPressure.SelectedPressureType = a.DefaultPressureDrops;
+        this.PrimaryPressure.SelectedPressureType = a.DefaultPressures;
+        this.DischargePressureControl.SelectedPressureType = a.DefaultPressures;
+        this.HxResistanceControl.SelectedHxResistanceType = a.DefaultFoulingResistance;
+        this.BaffleVelocityControl.SelectedVelocityType = a.DefaultVelocity;
+        this.ShellVelocityControl.SelectedVelocityType = a.DefaultVelocity;
+        this.TubeVelocityControl.SelectedVelocityType = a.DefaultVelocity;
+        this.NozzleVelocityControl.SelectedVelocityType = a.DefaultVelocity;
+        this.OutletVelocityControl.SelectedVelocityType = a.DefaultVelocity;
+        this.InletVelocityControl.SelectedVelocityType = a.DefaultVelocity;
+        this.ConversionState.ApplyUnitSystem(a);
+    }
+
+    /// <summary>
     /// Restores saved selections by control name. PendingRefresh stays true for the whole loop and
     /// is cleared before OnValuesApplied runs.
     /// </summary>

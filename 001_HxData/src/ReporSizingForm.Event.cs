@@ -275,7 +275,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			AutoSizeCheck.Checked = args.IsRemovableCore;
 			ShowNotesCheck.Checked = args.IsSpringLoaded;
 			ValueCache.Clear();
-			ApplyUnitSystem(SelectedUnitSystem);
+			LoadConvertionToIP();
 			isExporting = false;
 			
 			// A run with a positive run number loads as unchanged; otherwise the title is marked

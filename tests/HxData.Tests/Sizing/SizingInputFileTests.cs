@@ -79,9 +79,10 @@ namespace HxData.Tests.Sizing
         // 3 kg/s 15→35 °C, the GX-60's glued option, an optimization, typed in the US system), then
         // File > Open into a fresh form. The fresh form shows the fluids, the run type, the model
         // and the options typed, the flows as the same quantity in gpm (at each side's density:
-        // 24.32 and 47.69) and the temperatures in °F; the options ApplyUnitSystem sets on a load
-        // stand as it leaves them (the velocities 28 and 328 ft/s, the allowed drops 14.7 psia,
-        // the design 145.04 psig and 212 °F: the settings' 101325 Pa, 1 MPa and 373.15 K).
+        // 24.32 and 47.69), the temperatures in °F, and the limits typed, not the form's defaults,
+        // in US units: the fouling 0.01 h·ft²·°F/Btu (the box shows two places), the velocities
+        // 10 m/s (32.81 ft/s), the allowed drops 100 kPa (14.50 psia), the design 16 bar g
+        // (232.06 psig) and 120 °C (248 °F).
         [Fact]
         public void AWaterCaseSavedFromTheFormOpensInAFreshForm()
         {
@@ -115,6 +116,9 @@ namespace HxData.Tests.Sizing
                         }
                         PressureUserControl design = SizingFormTests.Field<PressureUserControl>(typed, "maxPressure");
                         SizingFormTests.TypeIn(design, () => design.SelectedPressure = new Pressure(PressureType.BarGauge, 16));
+                        TemperatureUserControl designTemperature = SizingFormTests.Field<TemperatureUserControl>(typed, "maxTemperature");
+                        SizingFormTests.TypeIn(designTemperature, () => designTemperature.SelectedTemperature = C(120));
+                        SizingFormTests.TypeIn(typed.HxResistanceControl, () => typed.HxResistanceControl.SelectedHxResistance = new HxResistance(HxResistanceType.H_FTF_BTU, 0.01));
                         // Save as is chosen from the window's menu, after the form's posted work.
                         Application.DoEvents();
                         typed.SaveInputFile(path);
@@ -170,14 +174,20 @@ namespace HxData.Tests.Sizing
                                 Assert.Equal(TemperatureType.Fahrenheit, temperatures[i][end].SelectedTemperatureType);
                                 Assert.Equal(shownSides[i][end + 1], temperatures[i][end].Value, 6);
                             }
-                            Assert.Equal(14.7, shown.Sides[i].AllowedPressureDrop.Convert(PressureType.PoundPerSquareInchAbsolute), 2);
-                            Assert.Equal(145.04, shown.Sides[i].DesignPressure.Convert(PressureType.PoundPerSquareInchGauge), 2);
-                            Assert.Equal(212, shown.Sides[i].DesignTemperature.Convert(TemperatureType.Fahrenheit), 6);
+                            Assert.Equal(100, shown.Sides[i].AllowedPressureDrop.Convert(PressureType.KilopascalsAbsolute), 1);
+                            Assert.Equal(16, shown.Sides[i].DesignPressure.Convert(PressureType.BarGauge), 3);
+                            Assert.Equal(120, shown.Sides[i].DesignTemperature.Convert(TemperatureType.Celsius), 6);
                         }
-                        Assert.Equal(28, shown.MaxChannelVelocityLiquid.Convert(VelocityType.FeetPerSec), 6);
-                        Assert.Equal(28, shown.MaxNozzleVelocityLiquid.Convert(VelocityType.FeetPerSec), 6);
-                        Assert.Equal(28, shown.MaxPortVelocityLiquid.Convert(VelocityType.FeetPerSec), 6);
-                        Assert.Equal(328, shown.MaxNozzleVelocityGas.Convert(VelocityType.FeetPerSec), 6);
+                        foreach (string drop in new[] { "burstPressure", "minPressure" })
+                            Shows(SizingFormTests.Field<PressureUserControl>(opened, drop), PressureType.PoundPerSquareInchAbsolute, 14.50);
+                        Shows(SizingFormTests.Field<PressureUserControl>(opened, "maxPressure"), PressureType.PoundPerSquareInchGauge, 232.06);
+                        Shows(SizingFormTests.Field<TemperatureUserControl>(opened, "maxTemperature"), TemperatureType.Fahrenheit, 248);
+                        Shows(opened.HxResistanceControl, HxResistanceType.H_FTF_BTU, 0.01);
+                        Assert.Equal(0.01, shown.FoulingResistance.Convert(HxResistanceType.H_FTF_BTU), 6);
+                        foreach (string velocity in new[] { "InletVelocityControl", "NozzleVelocityControl", "OutletVelocityControl", "BaffleVelocityControl" })
+                            Shows(SizingFormTests.Field<VelocityUserControl>(opened, velocity), VelocityType.FeetPerSec, 32.81);
+                        foreach (Velocity limit in new[] { shown.MaxChannelVelocityLiquid, shown.MaxNozzleVelocityLiquid, shown.MaxPortVelocityLiquid, shown.MaxNozzleVelocityGas })
+                            Assert.Equal(10, limit.Convert(VelocityType.MeterPerSec), 3);
                     }
                 }
             }
@@ -187,6 +197,13 @@ namespace HxData.Tests.Sizing
                 AppSettings2.UnitSystem = units;
                 File.Delete(path);
             }
+        }
+
+        /// <summary>A box shows its value in the unit given.</summary>
+        private static void Shows(MeasurementUserControl box, object unit, double value)
+        {
+            Assert.Equal(unit, box.SelectedMeasure.MeasurementUOM);
+            Assert.Equal(value, box.SelectedMeasure.Value, 2);
         }
 
         private static RawProperty Row(double t, double density)

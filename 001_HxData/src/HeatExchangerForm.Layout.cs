@@ -412,6 +412,9 @@ public partial class HeatExchangerForm
         HeatCaptionLabel.Name = "HeatCaptionLabel";
         HeatListBox.Name = "HeatListBox";
         HxResistanceControl.Name = "HxResistanceControl";
+        // A fouling resistance is a few ten-thousandths: the boxes keep six places, not two.
+        HxResistanceControl.DecimalPlaces = 6;
+        ResistanceControlTwo.DecimalPlaces = 6;
         LabelMode.Name = "LabelMode";
         LabelSchedule.Name = "LabelSchedule";
         HxLabel.Name = "HxLabel";

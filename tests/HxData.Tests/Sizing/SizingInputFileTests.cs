@@ -80,7 +80,7 @@ namespace HxData.Tests.Sizing
         // File > Open into a fresh form. The fresh form shows the fluids, the run type, the model
         // and the options typed, the flows as the same quantity in gpm (at each side's density:
         // 24.32 and 47.69), the temperatures in °F, and the limits typed, not the form's defaults,
-        // in US units: the fouling 0.01 h·ft²·°F/Btu (the box shows two places), the velocities
+        // in US units: the fouling 0.0005 h·ft²·°F/Btu, the velocities
         // 10 m/s (32.81 ft/s), the allowed drops 100 kPa (14.50 psia), the design 16 bar g
         // (232.06 psig) and 120 °C (248 °F).
         [Fact]
@@ -118,7 +118,7 @@ namespace HxData.Tests.Sizing
                         SizingFormTests.TypeIn(design, () => design.SelectedPressure = new Pressure(PressureType.BarGauge, 16));
                         TemperatureUserControl designTemperature = SizingFormTests.Field<TemperatureUserControl>(typed, "maxTemperature");
                         SizingFormTests.TypeIn(designTemperature, () => designTemperature.SelectedTemperature = C(120));
-                        SizingFormTests.TypeIn(typed.HxResistanceControl, () => typed.HxResistanceControl.SelectedHxResistance = new HxResistance(HxResistanceType.H_FTF_BTU, 0.01));
+                        SizingFormTests.TypeIn(typed.HxResistanceControl, () => typed.HxResistanceControl.SelectedHxResistance = new HxResistance(HxResistanceType.H_FTF_BTU, 0.0005));
                         // Save as is chosen from the window's menu, after the form's posted work.
                         Application.DoEvents();
                         typed.SaveInputFile(path);
@@ -182,8 +182,8 @@ namespace HxData.Tests.Sizing
                             Shows(SizingFormTests.Field<PressureUserControl>(opened, drop), PressureType.PoundPerSquareInchAbsolute, 14.50);
                         Shows(SizingFormTests.Field<PressureUserControl>(opened, "maxPressure"), PressureType.PoundPerSquareInchGauge, 232.06);
                         Shows(SizingFormTests.Field<TemperatureUserControl>(opened, "maxTemperature"), TemperatureType.Fahrenheit, 248);
-                        Shows(opened.HxResistanceControl, HxResistanceType.H_FTF_BTU, 0.01);
-                        Assert.Equal(0.01, shown.FoulingResistance.Convert(HxResistanceType.H_FTF_BTU), 6);
+                        Shows(opened.HxResistanceControl, HxResistanceType.H_FTF_BTU, 0.0005);
+                        Assert.Equal(0.0005, shown.FoulingResistance.Convert(HxResistanceType.H_FTF_BTU), 6);
                         foreach (string velocity in new[] { "InletVelocityControl", "NozzleVelocityControl", "OutletVelocityControl", "BaffleVelocityControl" })
                             Shows(SizingFormTests.Field<VelocityUserControl>(opened, velocity), VelocityType.FeetPerSec, 32.81);
                         foreach (Velocity limit in new[] { shown.MaxChannelVelocityLiquid, shown.MaxNozzleVelocityLiquid, shown.MaxPortVelocityLiquid, shown.MaxNozzleVelocityGas })

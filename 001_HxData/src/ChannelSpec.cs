@@ -2,7 +2,8 @@ using Measurements;
 
 /// <summary>
 /// One side's input for a sizing: InputSnapshot under the names the sizing form, the fluid panel
-/// and ExchangerSpecification use, with the design-code choices the sizing form adds.
+/// and ExchangerSpecification use (the pass and channel counts under the names of the boxes
+/// that give them), with the flags the sizing form adds.
 /// </summary>
 public class ChannelSpec : InputSnapshot
 {
@@ -61,10 +62,10 @@ public class ChannelSpec : InputSnapshot
     public Pressure MechanicalPressure { get { return DesignPressure; } set { DesignPressure = value; } }
     public Temperature MechanicalTemperature { get { return DesignTemperature; } set { DesignTemperature = value; } }
     public Pressure BreachPressure { get { return TestPressure; } set { TestPressure = value; } }
-    public int TemperatureClassLower { get; set; }
-    public int CoverType { get; set; }
-    public int CsaCode { get; set; }
-    public int SheetMaterialCode { get; set; }
+    public int TemperatureClassLower { get { return NoOfChannelsSplit1; } set { NoOfChannelsSplit1 = value; } }
+    public int CoverType { get { return NoOfChannelsSplit2; } set { NoOfChannelsSplit2 = value; } }
+    public int CsaCode { get { return NoOfPassesSplit1; } set { NoOfPassesSplit1 = value; } }
+    public int SheetMaterialCode { get { return NoOfPassesSplit2; } set { NoOfPassesSplit2 = value; } }
     // Whether the side's inlet or outlet port may get a hump when the sizing calls for one.
     public bool InletHumpAllowed { get; set; }
     public bool OutletHumpAllowed { get; set; }

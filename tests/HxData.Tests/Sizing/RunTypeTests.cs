@@ -163,6 +163,12 @@ namespace HxData.Tests.Sizing
                     double losses = new[] { inlet, outlet }.Sum(end => 0.01 * Math.Pow(flow * 3600 / Density(water, end), 1.424) * Density(water, end) / 1000 * 0.21 * 98066.5 / 2) / 1000;
                     Assert.Equal(losses, side.PortPressureDrop.Convert(PressureType.KilopascalsAbsolute), 4);
                     Assert.Equal(losses, side.PressureDrop.Convert(PressureType.KilopascalsAbsolute), 4);
+                    Assert.Equal(losses, side.NozzlePressureDrop.Convert(PressureType.KilopascalsAbsolute), 4);
+                    Assert.Equal(0, side.ChannelPressureDrop.Convert(PressureType.KilopascalsAbsolute), 9);
+                    // The Reynolds number of a channel's flow, 2 × (flow / 10) / (0.5 m × μ), at
+                    // the side's mean temperature.
+                    double viscosity = water.GetViscosity(new Temperature(TemperatureType.Celsius, (inlet + outlet) / 2), new VaporFraction()).Primary.Convert(ViscosityType.PAS);
+                    Assert.Equal(2 * flow / 10 / (0.5 * viscosity), side.ReynoldsNumber, 3);
                 }
 
                 // The results window lists the candidate with its 21 plates, and tells of the

@@ -11,8 +11,8 @@ public partial class CalculationResult
     public SizingResult PlatecoilSideResult { get { return TubeSide; } set { TubeSide = value; } }
     public Length CoilWidth { get { return PlatecoilWidth; } set { PlatecoilWidth = value; } }
     public Length CoilLength { get { return PlatecoilLength; } set { PlatecoilLength = value; } }
-    public Length MaxThickness { get { return PlatecoilWidth; } set { PlatecoilWidth = value; } }
-    public Length MinThickness { get { return PlatecoilLength; } set { PlatecoilLength = value; } }
+    public Length MaxThickness { get { return PlatecoilLength; } set { PlatecoilLength = value; } }
+    public Length MinThickness { get { return PlatecoilWidth; } set { PlatecoilWidth = value; } }
     public Area TotalArea { get { return HeatTransferArea; } set { HeatTransferArea = value; } }
     public Money Material { get { return Price; } set { Price = value; } }
     /// <summary>How many platecoils the result takes.</summary>

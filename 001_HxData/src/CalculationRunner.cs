@@ -19,8 +19,8 @@ internal partial class CalculationRunner : CalculationBase<CalculationInput, Cal
             {
                 PlateMatlCode = coil.PlateMatlCode,
                 GaugeThickness = coil.Thickness,
-                CoilLength = coil.Width,
-                CoilWidth = coil.Height,
+                CoilLength = coil.Height,
+                CoilWidth = coil.Width,
                 PlateCount = coil.PlatecoilCount,
                 TotalArea = coil.Area,
                 Price = coil.Platecoil,

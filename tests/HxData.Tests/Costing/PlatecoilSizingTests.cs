@@ -147,9 +147,9 @@ namespace HxData.Tests.Costing
                 Assert.Empty(result.Failures);
                 Assert.Equal(new[] { 10000d, 10500, 15600, 15600 }, result.Results.Select(r => r.Price.Value));
                 CalculationResult best = result.Results[0];
-                // The coil's width and length as the other platecoil form lists them (CargoItem).
-                Assert.Equal(18, best.CoilLength.Convert(LengthType.Inch));
-                Assert.Equal(48, best.CoilWidth.Convert(LengthType.Inch));
+                // Platecoil 4: 48 in long, 18 in wide.
+                Assert.Equal(48, best.CoilLength.Convert(LengthType.Inch));
+                Assert.Equal(18, best.CoilWidth.Convert(LengthType.Inch));
                 Assert.Equal(10, best.PlateCount);
                 Assert.Equal(10 * 48 * 18 / 144d, best.TotalArea.Convert(AreaType.FootSqrd), 6);
                 Assert.All(result.Results, r => Assert.True(r.ShellSide.CoefficientRatio >= 2));
@@ -171,7 +171,7 @@ namespace HxData.Tests.Costing
 
                 Assert.Contains(Limit(LimitCondition.LimitKind.HeightExceeded, 96, -1), result.Failures.Select(f => f.Message));
                 Assert.Contains(Limit(LimitCondition.LimitKind.WidthExceeded, 18, 24), result.Failures.Select(f => f.Message));
-                Assert.All(result.Results, r => Assert.Equal(12, r.CoilLength.Convert(LengthType.Inch)));
+                Assert.All(result.Results, r => Assert.Equal(12, r.CoilWidth.Convert(LengthType.Inch)));
             }
         }
 
@@ -206,8 +206,8 @@ namespace HxData.Tests.Costing
                 CalculationResult2 result = Run(input);
 
                 CalculationResult best = result.Results[0];
-                Assert.Equal(24, best.CoilWidth.Convert(LengthType.Inch));
-                Assert.Equal(12, best.CoilLength.Convert(LengthType.Inch));
+                Assert.Equal(24, best.CoilLength.Convert(LengthType.Inch));
+                Assert.Equal(12, best.CoilWidth.Convert(LengthType.Inch));
                 Assert.Equal(best.PlateCount * 800d, best.Price.Value);
                 // An embossed immersion coil counts 2.26 times its plate area.
                 Assert.Equal(best.PlateCount * 2d * 2.26, best.TotalArea.Convert(AreaType.FootSqrd), 6);

@@ -62,6 +62,7 @@ namespace HxData.Tests.Main
                 db.Execute("INSERT INTO DataPointDetail (dataPointDetailId, dataPointId, x, y, " + StringTable.Get(9909) + ") VALUES (1, 1, ?, 300, 1), (2, 1, ?, ?, 1)", 2 * limit, limit, at);
                 db.Execute("INSERT INTO PlatecoilRating (platecoilRatingId, plateThicknessId, metalMatlCodeId, isDoubleEmbossed, isEconocoil, dataPointId, productionLocationBitMask) VALUES (1, 2, 3, 0, 0, 1, 1)");
                 db.Execute("INSERT INTO Fluid (fluidId, fluidName, fluidPackage, isSinglePhaseFluid, isActive) VALUES (1, 'Water', ?, 1, 1)", (int)Tier.Ralriro);
+                Reports.PlatecoilReportTests.OfferOptions(db, false);
                 AppSetting.Settings.Clear();
                 AppSetting.LoadSettings();
                 FluidRepository.UseDatabase = true;
@@ -117,6 +118,8 @@ namespace HxData.Tests.Main
                 unserve();
                 AppSettings2.UnitSystem = units;
                 AppSetting.Settings.Clear();
+                CultureItem.ClearCache();
+                Localizer.ClearCache();
                 db.Dispose();
             }
         }
@@ -249,7 +252,8 @@ namespace HxData.Tests.Main
         // The price list: ticking its box turns the screen to pricing (the input and output tabs
         // off, the report tab open, the grid's price column added, the sizes unticked); the ticked
         // 36 in length and 24 in width of 14 ga, 3 coils, are priced in the program's currency (the
-        // test database's, by its description) at 3 x $850; unticking turns the screen back.
+        // test database's, by its description) at 3 x $850, and the row's report carries them;
+        // unticking turns the screen back.
         [Fact]
         public void ThePriceListPricesTheTickedSizesAndTurnsBack()
         {
@@ -282,6 +286,8 @@ namespace HxData.Tests.Main
                     lengths.SetItemChecked(1, true);
                     widths.SetItemChecked(1, true);
                     Field<TextBox>(form, "quantityBox").Text = "3";
+                    // The list as the screen shows it (a list not yet shown keeps no selection).
+                    Assert.NotEqual(IntPtr.Zero, list.Handle);
                     Raise(button, "OnClick", EventArgs.Empty);
 
                     // Length, width, gauge, coil count, area of a coil and of all (ft²), and the
@@ -292,6 +298,14 @@ namespace HxData.Tests.Main
                     Money price = ((CoilSpecification)row.Tag).Material;
                     Assert.Equal(2550, price.Value);
                     Assert.Equal("US Dollar", price.Currency.description);
+                    // The row's report (File > Print preview: SubmitRequest, its options dialog
+                    // closed): 36 in long, 24 in wide, 3 coils of 18 ft² at $2,550.
+                    CalculationResult report = null;
+                    ResultsWindowTests.AnsweringDialogs(form.SubmitRequest, dialog => report = ((ReportOptionsForm)dialog).Environment);
+                    Assert.Equal(new[] { 36d, 24 }, new[] { report.CoilLength, report.CoilWidth }.Select(l => l.Convert(LengthType.Inch)));
+                    Assert.Equal(3, report.PlateCount);
+                    Assert.Equal(18, report.TotalArea.Convert(AreaType.FootSqrd), 6);
+                    Assert.Same(price, report.Price);
 
                     box.Checked = false;
                     Assert.False(Field<CheckBox>(form, "detailsCheckBox").Checked);
@@ -350,7 +364,7 @@ namespace HxData.Tests.Main
                 ListViewItem fit = Assert.Single(list.Items.Cast<ListViewItem>());
                 // Length, width, gauge, coil count, area of a coil and of all (ft²), and the price,
                 // whose format is a hidden text.
-                Assert.Equal(new[] { "24", "36", StringTable.GetText2(54939), "14", "6", "84", 11900d.ToString(StringTable.GetText2(54945)) },
+                Assert.Equal(new[] { "36", "24", StringTable.GetText2(54939), "14", "6", "84", 11900d.ToString(StringTable.GetText2(54945)) },
                     fit.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(s => s.Text));
                 Money price = ((InputRecord)fit.Tag).Performance;
                 Assert.Equal(11900, price.Value);

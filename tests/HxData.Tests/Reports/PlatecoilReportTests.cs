@@ -46,6 +46,17 @@ namespace HxData.Tests.Reports
         }
 
         /// <summary>
+        /// The report options dialog's settings: it offers its preview box when the one is on, and
+        /// its header box when the other is; the label languages are the database's cultures.
+        /// </summary>
+        internal static void OfferOptions(Data.TestDatabase db, bool headerOffered)
+        {
+            db.Execute("INSERT INTO Setting (setting, value) VALUES (?, ?)", StringTable.GetText2(24243), StringTable.GetText2(4018));
+            db.Execute("INSERT INTO Setting (setting, value) VALUES (?, ?)", StringTable.GetText2(56707), headerOffered ? StringTable.GetText2(4018) : "-");
+            db.Execute("INSERT INTO Culture (lcid, englishName, encoding, isBase64, isAvailable) VALUES (?, 'English', 'Cp1252', 0, 1)", Localizer.CurrentLcid);
+        }
+
+        /// <summary>
         /// Opens the options dialog on a sized coil (with the stored report choices flags and the
         /// header box offered or not), and writes the report where the dialog's choices lead.
         /// </summary>
@@ -79,11 +90,7 @@ namespace HxData.Tests.Reports
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pdf");
             using (var db = new Data.TestDatabase())
             {
-                // The dialog offers its preview box when that setting is on, and its header box when
-                // this one is; the label languages are the database's cultures.
-                db.Execute("INSERT INTO Setting (setting, value) VALUES (?, ?)", StringTable.GetText2(24243), StringTable.GetText2(4018));
-                db.Execute("INSERT INTO Setting (setting, value) VALUES (?, ?)", StringTable.GetText2(56707), headerOffered ? StringTable.GetText2(4018) : "-");
-                db.Execute("INSERT INTO Culture (lcid, englishName, encoding, isBase64, isAvailable) VALUES (?, 'English', 'Cp1252', 0, 1)", Localizer.CurrentLcid);
+                OfferOptions(db, headerOffered);
                 AppSetting.Settings.Clear();
                 AppSetting.LoadSettings();
                 CultureItem.ClearCache();

@@ -163,15 +163,17 @@ namespace HxData.Tests.Costing
             {
                 CalculationInput input = HeatUp(db);
                 // A 96 in plate is taller than the 91 in the 60 in tank's wall gives; a 20 in
-                // level leaves 17 in of flow length, less than an 18 in plate's width.
+                // level leaves 17 in of flow length, less than an 18 in plate's width. Its wetted
+                // wall (26.2 ft²) can't carry the 12 h heat-up; in 48 h the 12 in coils it takes do.
                 input.PlateLengths.Add(new PlatecoilCatalog.PlateDimension(96, 1, LengthType.Inch));
                 input.CapHeight = Inch(20);
+                input.Time = new Time(TimeType.Hour, 48);
 
                 CalculationResult2 result = Run(input);
 
-                Assert.Contains(Limit(LimitCondition.LimitKind.HeightExceeded, 96, -1), result.Failures.Select(f => f.Message));
-                Assert.Contains(Limit(LimitCondition.LimitKind.WidthExceeded, 18, 24), result.Failures.Select(f => f.Message));
-                Assert.All(result.Results, r => Assert.Equal(12, r.CoilWidth.Convert(LengthType.Inch)));
+                Assert.Equal(new[] { Limit(LimitCondition.LimitKind.WidthExceeded, 18, 24), Limit(LimitCondition.LimitKind.WidthExceeded, 18, 48), Limit(LimitCondition.LimitKind.HeightExceeded, 96, -1) }, result.Failures.Select(f => f.Message));
+                // Length, width, plates, price, ft²: 4 of 12 × 48 in, 10 of 12 × 24 in.
+                Assert.Equal(new[] { (48d, 12d, 4, 2800d, 16d), (24d, 12d, 10, 4000d, 20d) }, result.Results.Select(r => (r.CoilLength.Convert(LengthType.Inch), r.CoilWidth.Convert(LengthType.Inch), r.PlateCount, r.Price.Value, Math.Round(r.TotalArea.Convert(AreaType.FootSqrd), 6))));
             }
         }
 

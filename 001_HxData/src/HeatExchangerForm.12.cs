@@ -13,16 +13,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
     /// </summary>
     private void ApplyUnitSystem(UnitSystem a)
     {
-        this.minPressureControl.SelectedPressureType = a.DefaultPressuresGauge;
-        this.outletPressure.SelectedPressureType = a.DefaultPressuresGauge;
-        this.designPressure2.SelectedPressureType = a.DefaultPressuresGauge;
-        this.HxResistanceControl.SelectedHxResistanceType = a.DefaultFoulingResistance;
-        this.BaffleVelocityControl.SelectedVelocityType = a.DefaultVelocity;
-        this.ShellVelocityControl.SelectedVelocityType = a.DefaultVelocity;
-        this.TubeVelocityControl.SelectedVelocityType = a.DefaultVelocity;
-        this.NozzleVelocityControl.SelectedVelocityType = a.DefaultVelocity;
-        this.OutletVelocityControl.SelectedVelocityType = a.DefaultVelocity;
-        this.InletVelocityControl.SelectedVelocityType = a.DefaultVelocity;
+        this.SelectUnitTypes(a);
 
         var resistance = new Measurements.HxResistance(Measurements.HxResistanceType.H_FTF_BTU);
         // The fouling resistance starts at 0 in H_FTF_BTU and is converted into the system's
@@ -77,9 +68,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
     private void LoadConvertionToIP()
     {
         UnitSystem a = this.SelectedUnitSystem;
-        this.minPressureControl.SelectedPressureType = a.DefaultPressuresGauge;
-        this.outletPressure.SelectedPressureType = a.DefaultPressuresGauge;
-        this.designPressure2.SelectedPressureType = a.DefaultPressuresGauge;
+        this.SelectUnitTypes(a);
         this.maxPressure.SelectedPressureType = a.DefaultPressuresGauge;
         this.inletPressure.SelectedPressureType = a.DefaultPressuresGauge;
         this.designPressure.SelectedPressureType = a.DefaultPressuresGauge;
@@ -90,6 +79,15 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         this.minPressure.SelectedPressureType = a.DefaultPressureDrops;
         this.PrimaryPressure.SelectedPressureType = a.DefaultPressures;
         this.DischargePressureControl.SelectedPressureType = a.DefaultPressures;
+        this.ConversionState.ApplyUnitSystem(a);
+    }
+
+    /// <summary>The units of the boxes that both a new case and a loaded input show in the system's units.</summary>
+    private void SelectUnitTypes(UnitSystem a)
+    {
+        this.minPressureControl.SelectedPressureType = a.DefaultPressuresGauge;
+        this.outletPressure.SelectedPressureType = a.DefaultPressuresGauge;
+        this.designPressure2.SelectedPressureType = a.DefaultPressuresGauge;
         this.HxResistanceControl.SelectedHxResistanceType = a.DefaultFoulingResistance;
         this.BaffleVelocityControl.SelectedVelocityType = a.DefaultVelocity;
         this.ShellVelocityControl.SelectedVelocityType = a.DefaultVelocity;
@@ -97,7 +95,6 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         this.NozzleVelocityControl.SelectedVelocityType = a.DefaultVelocity;
         this.OutletVelocityControl.SelectedVelocityType = a.DefaultVelocity;
         this.InletVelocityControl.SelectedVelocityType = a.DefaultVelocity;
-        this.ConversionState.ApplyUnitSystem(a);
     }
 
     /// <summary>

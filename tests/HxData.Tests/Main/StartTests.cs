@@ -43,11 +43,10 @@ namespace HxData.Tests.Main
             HeaderFooterStyle headerFooter = ReportWriter2.HeaderFooter;
             using (var setup = new SizingFormTests.SizingSetup())
             {
-                MethodInfo setting = typeof(SizingFormTests.SizingSetup).GetMethod("Setting", BindingFlags.NonPublic | BindingFlags.Instance);
-                setting.Invoke(setup, new object[] { 15454, "USD" });
-                setting.Invoke(setup, new object[] { 15554, ((int)headerFooter).ToString() });
+                setup.Setting(15454, "USD");
+                setup.Setting(15554, ((int)headerFooter).ToString());
                 foreach (int key in new[] { 15536, 15572, 15603, 15797 })
-                    setting.Invoke(setup, new object[] { key, "-" });
+                    setup.Setting(key, "-");
                 AppSettings2.Currency = "";
                 try
                 {

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Common;
 using CustomCommon.Conversion;
-using HxData.Model;
-using HxData.Tests.Data;
 using Measurements;
 using Xunit;
 
@@ -31,8 +28,7 @@ namespace HxData.Tests.Sizing
         private static CalculationResult3 Run(SizingFormTests.SizingSetup setup, RunType type, bool outletsGiven, out ExchangerSpecification input)
         {
             // The site's run types (bits 1, 3 and 4 of the setting SizingSetup stores as 24).
-            TestDatabase db = (TestDatabase)typeof(SizingFormTests.SizingSetup).GetField("db", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(setup);
-            db.Execute("UPDATE Setting SET value = '26' WHERE setting = ?", StringTable.GetText2(23818));
+            setup.db.Execute("UPDATE Setting SET value = '26' WHERE setting = ?", StringTable.GetText2(23818));
             AppSetting.Settings.Clear();
             AppSetting.LoadSettings();
             using (HeatExchangerForm form = setup.Open())
@@ -40,15 +36,7 @@ namespace HxData.Tests.Sizing
                 ComboBoxHost mode = SizingFormTests.Field<ComboBoxHost>(form, "ModeSelector");
                 mode.SelectedItemValue = type;
                 mode.ValidateChildren();
-                ThreeStateTreeControl tree = SizingFormTests.Field<ThreeStateTreeControl>(form, "modelTree");
-                tree.SelectedNode = tree.Nodes[0].Nodes[0];
-                SizingFormTests.Field<CheckBox>(form, "IncludeHeaderCheck").Checked = true;
-                SizingFormTests.Field<RadioButton>(form, "dualModeRadio").Checked = true;
-                Application.DoEvents();
-                ComboBoxHost material = SizingFormTests.Field<ComboBoxHost>(form, "ShellLengthBox");
-                material.SelectedEntry = material.ItemCollection.Cast<GuiMetalMatlCode>().First(m => m.MetalMatlCode != null && m.MetalMatlCode.codeId == 50);
-                ComboBoxHost thickness = SizingFormTests.Field<ComboBoxHost>(form, "ShellDiameterBox");
-                thickness.SelectedEntry = thickness.ItemCollection.Cast<object>().OfType<PlateThickness>().First(t => t.plateThicknessId == 41);
+                SizingFormTests.NameConstruction(form);
                 SizingFormTests.EnterWaterCase(form);
                 foreach (string box in PassBoxes.Concat(ChannelBoxes))
                 {

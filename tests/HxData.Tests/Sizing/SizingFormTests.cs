@@ -93,7 +93,7 @@ namespace HxData.Tests.Sizing
         /// </summary>
         internal sealed class SizingSetup : IDisposable
         {
-            private readonly TestDatabase db = new TestDatabase();
+            internal readonly TestDatabase db = new TestDatabase();
             private readonly Action[] members;
             private readonly string storedCurrency = AppSettings2.Currency;
             private readonly string storedOutputCurrency = IxdeTec.Properties.Settings.Instance.OutputCurrency;
@@ -163,7 +163,7 @@ namespace HxData.Tests.Sizing
                 };
             }
 
-            private void Setting(int key, string value)
+            internal void Setting(int key, string value)
             {
                 db.Execute("INSERT INTO Setting (setting, value) VALUES (?, ?)", StringTable.GetText2(key), value);
             }
@@ -230,6 +230,26 @@ namespace HxData.Tests.Sizing
             Application.DoEvents();
         }
 
+        /// <summary>
+        /// The GX-60's glued option picked in the tree, diagonal flow, and its construction named:
+        /// override ticked, 0.6 mm AISI 316 plates.
+        /// </summary>
+        internal static void NameConstruction(HeatExchangerForm form)
+        {
+            ThreeStateTreeControl tree = Field<ThreeStateTreeControl>(form, "modelTree");
+            tree.SelectedNode = tree.Nodes[0].Nodes[0];
+            Field<RadioButton>(form, "dualModeRadio").Checked = true;
+            Application.DoEvents();
+            // Ticking override construction refreshes the model's lists, now with every plate
+            // metal and thickness.
+            Field<CheckBox>(form, "IncludeHeaderCheck").Checked = true;
+            Application.DoEvents();
+            ComboBoxHost material = Field<ComboBoxHost>(form, "ShellLengthBox");
+            material.SelectedEntry = material.ItemCollection.Cast<GuiMetalMatlCode>().First(m => m.MetalMatlCode != null && m.MetalMatlCode.codeId == 50);
+            ComboBoxHost thickness = Field<ComboBoxHost>(form, "ShellDiameterBox");
+            thickness.SelectedEntry = thickness.ItemCollection.Cast<object>().OfType<PlateThickness>().First(t => t.plateThicknessId == 41);
+        }
+
         // The job: a water/water case (1.5 kg/s 90→50 °C against 3 kg/s 15→35 °C) on the GX-60
         // the user picks (its glued option), its construction named (0.6 mm AISI 316 plates),
         // each side's pressure drop at most 100 kPa and the velocities 10 m/s, run as F9 runs it
@@ -240,18 +260,7 @@ namespace HxData.Tests.Sizing
             using (SizingSetup setup = new SizingSetup())
             using (HeatExchangerForm form = setup.Open())
             {
-                ThreeStateTreeControl tree = Field<ThreeStateTreeControl>(form, "modelTree");
-                tree.SelectedNode = tree.Nodes[0].Nodes[0];
-                Field<RadioButton>(form, "dualModeRadio").Checked = true;
-                Application.DoEvents();
-                // Ticking override construction refreshes the model's lists, now with every plate
-                // metal and thickness.
-                Field<CheckBox>(form, "IncludeHeaderCheck").Checked = true;
-                Application.DoEvents();
-                ComboBoxHost material = Field<ComboBoxHost>(form, "ShellLengthBox");
-                material.SelectedEntry = material.ItemCollection.Cast<GuiMetalMatlCode>().First(m => m.MetalMatlCode != null && m.MetalMatlCode.codeId == 50);
-                ComboBoxHost thickness = Field<ComboBoxHost>(form, "ShellDiameterBox");
-                thickness.SelectedEntry = thickness.ItemCollection.Cast<object>().OfType<PlateThickness>().First(t => t.plateThicknessId == 41);
+                NameConstruction(form);
                 EnterWaterCase(form);
                 foreach (string drop in new[] { "burstPressure", "minPressure" })
                 {

@@ -64,12 +64,12 @@ public static class FlowPlanner
         coldOut = 0;
         // Only the first eight codes are copied, so codes must hold at least eight entries.
         MarkCandidates(horizontal, true, hotPasses, coldPasses, HotInlet, HotOutlet, ColdInlet, ColdOutlet, ref hotIn, ref hotOut, ref coldIn, ref coldOut, new int[] { codes[0], codes[1], codes[2], codes[3], codes[4], codes[5], codes[6], codes[7] });
-        // MarkCandidates must find all four ports. A stream left unpaired keeps index 0, and
-        // flows[-1] throws IndexOutOfRangeException.
-        flows[hotIn - 1] = Sequencing.tFlwType.ftHI1;
-        flows[hotOut - 1] = Sequencing.tFlwType.ftHO1;
-        flows[coldIn - 1] = Sequencing.tFlwType.ftCI1;
-        flows[coldOut - 1] = Sequencing.tFlwType.ftCO1;
+        // A stream left unpaired by MarkCandidates keeps index 0 and is not written here, so
+        // the loops below give its coded ports a role.
+        if (hotIn > 0) flows[hotIn - 1] = Sequencing.tFlwType.ftHI1;
+        if (hotOut > 0) flows[hotOut - 1] = Sequencing.tFlwType.ftHO1;
+        if (coldIn > 0) flows[coldIn - 1] = Sequencing.tFlwType.ftCI1;
+        if (coldOut > 0) flows[coldOut - 1] = Sequencing.tFlwType.ftCO1;
         for (index = 0; index < codes.ItemCount; index++)
         {
             switch (codes[index])

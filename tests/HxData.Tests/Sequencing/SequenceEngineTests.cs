@@ -47,6 +47,14 @@ namespace HxData.Tests.Sequencing
                 NozzleFlow.ColdOutlet, NozzleFlow.NotSet, NozzleFlow.Other, NozzleFlow.HotOutlet, NozzleFlow.NotSet));
         }
 
+        // A grid whose cold ports are not set yet still gives the hot pair (parallel gasket, one
+        // pass a side), and no cold ports.
+        [Fact]
+        public void AGridWithOnlyTheHotPortsSetGivesTheHotPair()
+        {
+            Assert.Equal(new[] { 1, 0, 2, 0, 0, 0, 0, 0 }, Positions(false, 1, 1, NozzleFlow.HotInlet, NozzleFlow.HotOutlet));
+        }
+
         // The port of each role as Run reads it from a port grid set to these flows.
         private static int[] Positions(bool diagonal, int hotPasses, int coldPasses, params NozzleFlow[] flows)
         {

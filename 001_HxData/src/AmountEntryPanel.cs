@@ -103,8 +103,7 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
         double unitCost = CurrencyInfo.Convert(currency.DbCurrency, output.wel.PricePerUnit.Cost, true);
         string unitCostToString = unitCost.ToString(StringTable.tne(46052));
 
-        // For other models, shippingBox and adjustmentBox are not cleared and keep whatever text
-        // they already held.
+        // For other models, shippingBox and adjustmentBox are cleared, so they read as zero.
         SuperchangerDesign superchanger = output.wel as SuperchangerDesign;
 
         if (superchanger != null)
@@ -117,6 +116,11 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
 
             shippingBox.Text = framePriceToString;
             adjustmentBox.Text = frameCostToString;
+        }
+        else
+        {
+            shippingBox.Text = string.Empty;
+            adjustmentBox.Text = string.Empty;
         }
 
         // Pairs are subtotal/balance for primary, tax/credit for secondary, discount/deposit for

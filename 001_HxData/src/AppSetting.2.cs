@@ -116,14 +116,14 @@ internal sealed class AppSetting
 
     /// <summary>
     /// The value holds the amount, then ';', then a currency description. Without a ';' this throws
-    /// IndexOutOfRangeException. The amount is parsed with the current culture.
+    /// IndexOutOfRangeException. The amount is parsed with CredentialHelpers.DefaultCulture.
     /// </summary>
     private static CurrencyAmount ParseAmount(string key)
     {
         string b = Settings[key].Value;
         string s = b.Split(new char[]{';'})[0];
         string qv = b.Split(new char[]{';'})[1];
-        return new CurrencyAmount(CurrencyItem.FindCurrency(qv).DbCurrency, Convert.ToDouble(s));
+        return new CurrencyAmount(CurrencyItem.FindCurrency(qv).DbCurrency, Convert.ToDouble(s, CredentialHelpers.DefaultCulture));
     }
 
     static AppSetting()
@@ -177,7 +177,7 @@ internal sealed class AppSetting
     }
 
     /// <summary>
-    /// Parses with CredentialHelpers.DefaultCulture, unlike ParseAmount.
+    /// Parses with CredentialHelpers.DefaultCulture, as ParseAmount does.
     /// </summary>
     internal double GetDouble()
     {

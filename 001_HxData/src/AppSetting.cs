@@ -107,7 +107,7 @@ internal sealed class AppSetting {
         // throws IndexOutOfRangeException, and an unknown symbol throws NullReferenceException.
         string priceValueString = priceString.Split(';')[0];
         string priceCurrencyString = priceString.Split(';')[1];
-        return new Money(CurrencyInfo.FindCurrency(priceCurrencyString).DbCurrency, Convert.ToDouble(priceValueString));
+        return new Money(CurrencyInfo.FindCurrency(priceCurrencyString).DbCurrency, Convert.ToDouble(priceValueString, CredentialHelpers.DefaultCulture));
     }
 
     /// <summary>Check whether the run type is enabled in the run type mask setting</summary>

@@ -46,7 +46,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         int lobes = Math.Max(FloorToInt(z) + 1, 2);
         double m = 20 * ratio / ((lobes * lobes - 1) * Math.Pow(1 + Math.Pow(lobes / z, 2), 2));
         double p = 80 / (12 * (1 - poisson * poisson));
-        double r = lobes * lobes - 1 + (2 * lobes * lobes - 1 - poisson) / Math.Pow(1 + lobes / z, 2);
+        double r = lobes * lobes - 1 + (2 * lobes * lobes - 1 - poisson) / (1 + Math.Pow(lobes / z, 2));
         double s = ratio * ratio * ratio;
         double minimum = modulus / 3 * (m + p * r * s);
         // Each pass adds one lobe until the value rises. The previous, lower value is the minimum
@@ -56,7 +56,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             lobes++;
             m = 20 * ratio / ((lobes * lobes - 1) * Math.Pow(1 + Math.Pow(lobes / z, 2), 2));
             p = 80 / (12 * (1 - poisson * poisson));
-            r = lobes * lobes - 1 + (2 * lobes * lobes - 1 - poisson) / Math.Pow(1 + lobes / z, 2);
+            r = lobes * lobes - 1 + (2 * lobes * lobes - 1 - poisson) / (1 + Math.Pow(lobes / z, 2));
             s = ratio * ratio * ratio;
             double current = modulus / 3 * (m + p * r * s);
             if (current > minimum)

@@ -74,6 +74,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 				// remaining items in the queue.
 				if (cancelCheck())
 				{
+					state.keepRunning = false;
 					break;
 				}
 
@@ -90,10 +91,17 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 				// The count restarts for every batch, so the spiral limit applies per batch.
 				worker.processedCount = 0;
 				result = Parallel.ForEach(input, parallelOptions, worker.ProcessItem);
+
+				// A stopped batch ends the run, whether cancellation or the spiral limit stopped it.
+				if (!state.keepRunning || !result.IsCompleted)
+				{
+					state.keepRunning = false;
+					break;
+				}
 			}
 
-			// keepRunning is still false if no batch ever started, or if the spiral limit ended
-			// the run.
+			// keepRunning is false if no batch ever started, or if cancellation or a stopped batch
+			// ended the run.
 			if (state.keepRunning)
 			{
 				while (!result.IsCompleted)

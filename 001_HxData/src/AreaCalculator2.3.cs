@@ -438,12 +438,14 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         }
         catch (CalculationException2 scheduleException)
         {
-            // Unlike the channel loop, this path does not return; execution goes on with whatever
-            // sizes were set.
+            // InvalidInput and NA end spiral sizing here with a message, returning the
+            // assemblies built so far.
             if (scheduleException.Code == ErrorCode.InvalidInput ||
                 scheduleException.Code == ErrorCode.NA)
             {
                 messages.Add(new ValidationMessage(scheduleException.Message, holder.modelComb.nominalModel));
+
+                return plateAssemblies;
             }
             else
             {

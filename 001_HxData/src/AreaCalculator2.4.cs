@@ -151,7 +151,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             {
               stPitch1 = Math.Pow(10d * (stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * stuff) * Math.Pow(Thickness - gasketMatl - studMatl, 2) / (1.5 * channel2DesignPressure * Math.Pow(0.4, 2)) - Math.Pow(av2, 2), .5) / 5;
             
-              Eutastu = av * (int)stPitch2 * 5 / stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * (channel2DesignPressure / 10);
+              Eutastu = av * (int)stPitch2 * 5 / stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * (channel1DesignPressure / 10);
               saberToothStudPitch = Math.Pow(4 * Eutastu / Math.PI, .5);
               remainingArea = av2 * (int)stPitch1 * 5 / stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * (channel2DesignPressure / 10);
               saberToothStudPitch2 = Math.Pow(4 * remainingArea / Math.PI, .5);
@@ -193,7 +193,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
               
               Entasu = av * (int)stPitch2 * 5 / stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * (channel1DesignPressure / 10);
               saberToothStudPitch = Math.Pow(4 * Entasu / Math.PI, .5);
-              remainingArea = av2 * (int)stPitch1 * 5 / stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * (channel1DesignPressure / 10);
+              remainingArea = av2 * (int)stPitch1 * 5 / stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * (channel2DesignPressure / 10);
               saberToothStudPitch2 = Math.Pow(4 * remainingArea / Math.PI, .5);
               if (!double.IsNaN(stPitch2) && stPitch2 >= 7 && stPitch2 <= 20 && av <= (int)(stPitch2 * 5) 
                 && saberToothStudPitch <= input.StudDiameter[0].Convert(LengthType.MilliMeter)
@@ -227,7 +227,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         channel2DesignPressure = (input.Sides[0].wgh).Convert(PressureType.BarGauge);
 
         plateBeyondCorner2 = Math.Pow(1.5 * channel2DesignPressure * Math.Pow(0.4, 2) * (Math.Pow(av2, 2) + Math.Pow(stPitch1 * 5, 2)) / (10 * (stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * stuff * stuff)), .5) + gasketMatl + studMatl;
-        Entasu = av * (int)stPitch2 * 5 / stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * (channel2DesignPressure / 10);
+        Entasu = av * (int)stPitch2 * 5 / stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * (channel1DesignPressure / 10);
         saberToothStudPitch = Math.Pow(4 * Entasu / Math.PI, .5);
         remainingArea = av2 * (int)stPitch1 * 5 / stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * (channel2DesignPressure / 10);
         saberToothStudPitch2 = Math.Pow(4 * remainingArea / Math.PI, .5);

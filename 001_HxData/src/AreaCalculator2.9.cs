@@ -68,9 +68,9 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 modularContext.plateSizeId = hxCalcResult.NozzleSizes[modularContext.inletIndex].Inlet.nominalSizeId;
             }
 
-            var maxPressures = (DesignSize.AllDimensions.Where(modularContext.MatchesNominalSize) != null ? DesignSize.AllDimensions.Where(modularContext.MatchesNominalSizeEntry).FirstOrDefault() : DesignSize.AllDimensions.Where(modularContext.ExceedsNominalSize).FirstOrDefault());
-            var maxTemperatures = (DesignSize.AllDimensions.Where(modularContext.MatchesNominalSizeItem) != null ? DesignSize.AllDimensions.Where(modularContext.MatchesNominalSizeRecord).FirstOrDefault() : DesignSize.AllDimensions.Where(modularContext.ExceedsNominalSizeRecord).FirstOrDefault());
-            var maxPressuresTemperatures = (DesignSize.AllDimensions.Where(modularContext.MatchesPlateSize) != null ? DesignSize.AllDimensions.Where(modularContext.MatchesPlateSizeEntry).FirstOrDefault() : DesignSize.AllDimensions.Where(modularContext.ExceedsPlateSize).FirstOrDefault());
+            var maxPressures = (DesignSize.AllDimensions.Where(modularContext.MatchesNominalSize).Any() ? DesignSize.AllDimensions.Where(modularContext.MatchesNominalSizeEntry).FirstOrDefault() : DesignSize.AllDimensions.Where(modularContext.ExceedsNominalSize).FirstOrDefault());
+            var maxTemperatures = (DesignSize.AllDimensions.Where(modularContext.MatchesNominalSizeItem).Any() ? DesignSize.AllDimensions.Where(modularContext.MatchesNominalSizeRecord).FirstOrDefault() : DesignSize.AllDimensions.Where(modularContext.ExceedsNominalSizeRecord).FirstOrDefault());
+            var maxPressuresTemperatures = (DesignSize.AllDimensions.Where(modularContext.MatchesPlateSize).Any() ? DesignSize.AllDimensions.Where(modularContext.MatchesPlateSizeEntry).FirstOrDefault() : DesignSize.AllDimensions.Where(modularContext.ExceedsPlateSize).FirstOrDefault());
 
             Double designMargin = 0.875;
             // Each array takes Dimension3 to Dimension9 of its design-size record in order, so
@@ -378,10 +378,13 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             //Tie Rod
             modularContext.modularTieRodAssy = dataContext.ModularTieRodAssy.Where(modularContext.MatchesTieRodAssy);
             modularSPWConstruction.ModularTieRodAssy = modularContext.modularTieRodAssy.FirstOrDefault();
-            PartNoDescriptionList = new List<string>();
-            PartNoDescriptionList.Add(modularSPWConstruction.ModularTieRodAssy.partNo);
-            PartNoDescriptionList.Add(modularSPWConstruction.ModularTieRodAssy.description);
-            PartNoDescriptionMatList.Add(PartNoDescriptionList);
+            if (modularSPWConstruction.ModularTieRodAssy != null)
+            {
+                PartNoDescriptionList = new List<string>();
+                PartNoDescriptionList.Add(modularSPWConstruction.ModularTieRodAssy.partNo);
+                PartNoDescriptionList.Add(modularSPWConstruction.ModularTieRodAssy.description);
+                PartNoDescriptionMatList.Add(PartNoDescriptionList);
+            }
 
             // Tie rod and washer are looked up only when a tie rod assembly was found.
             if (modularSPWConstruction.ModularTieRodAssy != null)

@@ -84,17 +84,17 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 
 			
 			var nominalConnections = 
-				DimensionSet.DimensionSets.Where(i => i.pn <= coldOutletSizeID && i.pp == 'S') != null ? 
+				DimensionSet.DimensionSets.Where(i => i.pn <= coldOutletSizeID && i.pp == 'S').Any() ? 
 					DimensionSet.DimensionSets.Where(i => i.pd == i.pn).FirstOrDefault() : 
 					DimensionSet.DimensionSets.Where(i => i.pd == i.pn * 2).FirstOrDefault();
 
 			var flangeOption = 
-				DimensionSet.DimensionSets.Where(i => i.pn <= coldOutletSizeID && i.pp == 'L') != null ? 
+				DimensionSet.DimensionSets.Where(i => i.pn <= coldOutletSizeID && i.pp == 'L').Any() ? 
 					DimensionSet.DimensionSets.Where(i => i.pd == i.pn).FirstOrDefault() : 
 					DimensionSet.DimensionSets.Where(i => i.pd == i.pn * 2).FirstOrDefault();
 
 			var flangeSShortLongNeckOption = 
-				DimensionSet.DimensionSets.Where(i => i.pn <= coldOutletSizeID) != null ? 
+				DimensionSet.DimensionSets.Where(i => i.pn <= coldOutletSizeID).Any() ? 
 					DimensionSet.DimensionSets.Where(i => i.pd == i.pn).FirstOrDefault() : 
 					DimensionSet.DimensionSets.Where(i => i.pd == i.pn * 2).FirstOrDefault();
 

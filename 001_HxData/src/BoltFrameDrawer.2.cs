@@ -581,10 +581,10 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
         int hatchCount = 13;
 
-        // Hatching runs in from both ends, and 13 hatches at 0.4 spacing reach 5.2. Narrower bars
-        // hatch a third of the width from each end, so a width of 4.8 gives 4 hatches reaching 1.6
-        // in.
-        if (baseMeasure2.ToDisplayValue() < 5.2)
+        // Hatching runs in from both ends, and 13 hatches at 0.4 spacing reach 5.2. Bars narrower
+        // than three times that hatch a third of the width from each end, so a width of 4.8 gives
+        // 4 hatches reaching 1.6 in.
+        if (baseMeasure2.ToDisplayValue() < 3 * 5.2)
         {
             hatchCount = (int)(baseMeasure2.ToDisplayValue() / 3f / 0.4f);
         }

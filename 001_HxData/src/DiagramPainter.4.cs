@@ -599,12 +599,12 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         bar.Inflate(-1, -1);
         graphics.FillRectangle(Brushes.White, bar);
 
-        // Thirteen ticks at 0.4 spacing cover 5.2, the threshold below. For narrower cells each
+        // Thirteen ticks at 0.4 spacing cover 5.2. For cells narrower than three times that each
         // side's ticks cover about a third of the cell, truncated: a 3.6 cell gives 3 ticks per
         // side.
         int tickCount = 13;
 
-        if (this.cellSize.Length() < 5.2f)
+        if (this.cellSize.Length() < 3 * 5.2f)
         {
             tickCount = (int)(this.cellSize.Length() / 3f / 0.4f);
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.ServiceModel;
 using System.Windows.Forms;
 using System.Xml;
 using Common;
@@ -54,7 +55,14 @@ public partial class CalculatorForm : Form
                 }
                 finally
                 {
-                    client.Close();
+                    if (client.State == CommunicationState.Faulted)
+                    {
+                        client.Abort();
+                    }
+                    else
+                    {
+                        client.Close();
+                    }
                 }
             }
             if (output != null)
@@ -95,7 +103,14 @@ public partial class CalculatorForm : Form
             }
             finally
             {
-                client.Close();
+                if (client.State == CommunicationState.Faulted)
+                {
+                    client.Abort();
+                }
+                else
+                {
+                    client.Close();
+                }
             }
         }
         if (outputs.Count == 0)

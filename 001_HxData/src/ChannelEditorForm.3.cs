@@ -44,7 +44,14 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form {
 						}
 						finally
 						{
-							hxSequencingClient.Close();
+							if(hxSequencingClient.State == System.ServiceModel.CommunicationState.Faulted)
+							{
+								hxSequencingClient.Abort();
+							}
+							else
+							{
+								hxSequencingClient.Close();
+							}
 						}
 					}
 					if(sequencing != null)
@@ -86,7 +93,14 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form {
 					}
 					finally
 					{
-						hxSequencingClient.Close();
+						if(hxSequencingClient.State == System.ServiceModel.CommunicationState.Faulted)
+						{
+							hxSequencingClient.Abort();
+						}
+						else
+						{
+							hxSequencingClient.Close();
+						}
 					}
 				}
 			}

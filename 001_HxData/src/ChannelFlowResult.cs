@@ -127,7 +127,7 @@ internal sealed class ChannelFlowResult
                 if (nChan[j] > 0)
                 {
                     reNum[j] = 2.0 * chnFlow[j] / (TDen * nuM3);
-                    dPs[j] = MathHelper.Pow(chnFlow[j]) * LookupChannelValue(reNum[j], chanCalcs[j]) * SF;
+                    dPs[j] = MathHelper.Pow(chnFlow[j], 2) * LookupChannelValue(reNum[j], chanCalcs[j]) * SF;
                 }
             }
         }

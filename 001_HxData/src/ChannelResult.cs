@@ -28,7 +28,8 @@ internal sealed class ChannelResult
 
     /// <summary>
     /// Collects the stream's pass counts, mass flow and segment models, then splits the flow
-    /// between the groups.
+    /// between the groups. The drops are scaled by the nozzle's factor B, as ExchangerCell scales
+    /// them, times the caller's factor.
     /// </summary>
     public static ChannelResult CreateFromModel(HeatExchanger exchanger, HeatExchangerModel model, int stream, Viscosity fluidViscosity, double factor = 1d)
     {
@@ -37,7 +38,7 @@ internal sealed class ChannelResult
         IFlow flow = model.StreamMassFlows[stream];
         ChannelModel[] hxlist = exchanger.Segments[stream];
 
-        return ComputeChannels(exchanger, numShells, flow, hxlist, fluidViscosity, viscosity);
+        return ComputeChannels(exchanger, numShells, flow, hxlist, fluidViscosity, viscosity * factor);
     }
 
     /// <summary>
@@ -71,6 +72,7 @@ internal sealed class ChannelResult
             do
             {
                 guess1 = (visc + guess)*0.5;
+                bool collapsed = !(guess1 > guess && guess1 < visc);
                 // Mass balance: velocity0*passes[0] + guess1*passes[1] equals 2*flow/(ht*eta), so
                 // the total stays fixed while the split moves.
                 var velocity0 = 2.0*massflux0/(ht*eta) - guess1*passes[1]/passes[0];
@@ -90,9 +92,9 @@ internal sealed class ChannelResult
                 {
                     guess = guess1;
                 }
-                // Stops once the two terms agree within 3%. This break is the loop's only exit.
+                // Stops once the two terms agree within 3% or the bracket can no longer shrink. This break is the loop's only exit.
                 var guesscheck = Math.Abs(flux1/flux0 - 1.0);
-                if (guesscheck < 0.03)
+                if (guesscheck < 0.03 || collapsed)
                 {
                     velocity[0] = velocity0;
                     velocity[1] = guess1;

@@ -21,7 +21,8 @@ public partial class ChoiceDialog : Form {
 	}
 
 	private void OnLoad(object sender, EventArgs eventArgs) {
-		cboProfile.SelectedIndex = 0;
+		if (cboProfile.SelectedIndex < 0)
+			cboProfile.SelectedIndex = 0;
 	}
 
 	public void SelectOption(string sProf) {

@@ -41,6 +41,20 @@ namespace HxData.Tests.Sequencing
             }
         }
 
+        // The language dialog opens on the language the tool preselects (the second one here), and
+        // OK returns it.
+        [Fact]
+        public void TheLanguageDialogKeepsThePreselectedLanguage()
+        {
+            using (ChoiceDialog dialog = new ChoiceDialog())
+            {
+                dialog.SelectOption(StringTable.Get(100956));
+                dialog.Show();
+                Field<Button>(dialog, "btnOK").PerformClick();
+                Assert.Equal(StringTable.Get(100956), dialog.SelectedOption);
+            }
+        }
+
         // Run reads the ports for the engine by the gasket chosen, not by Reverse (which goes to the
         // engine on its own): parallel with Reverse unchecked and diagonal with it checked each
         // hand on the pairs the form laid out for one pass a side (hot down, cold up).

@@ -97,15 +97,15 @@ public sealed class CodeParser
     {
         var builder = new StringBuilder();
 
-        // A set flag writes its 1-based position and a clear flag writes '3', so
-        // {true,false,false,true} gives "1334".
+        // A set flag writes its 1-based position and a clear flag writes '0', so
+        // {true,false,false,true} gives "1004".
         for (int i = 0; i < piercingArray.Length; i++)
         {
             var piercing = piercingArray[i];
             if (piercing)
                 builder.Append((i + 1).ToString());
             else
-                builder.Append("3");
+                builder.Append("0");
         }
         return builder.ToString();
     }
@@ -240,7 +240,7 @@ public sealed class CodeParser
         if (IsSpecialCode(hole) && IsValidSlotCode(holeString))
         {
             // Row N remaps positions for level N+1; row 0 is the identity, so level 1 skips the
-            // remap.
+            // remap, as does level 0 (a code such as GJH whose second letter is not R or L).
             int[,] array = new int[,]//预定处理数组
             {
                 {1,2,3,4 },
@@ -250,7 +250,7 @@ public sealed class CodeParser
             };
             var temp = StringTable.GetText2(94142);
             var piercingCount = ParseCodeLevel(hole);
-            if (piercingCount == 1)
+            if (piercingCount <= 1)
                 return ParseFlagString(holeString);
             var dealHoles = new StringBuilder();
             for (int i = 0; i < holeString.Length; i++)

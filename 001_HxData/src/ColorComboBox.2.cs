@@ -64,7 +64,7 @@ public class ColorComboBox : ComboBox
     }
     public string SelectedColorName
     {
-        get { return Palette[SelectedIndex].Name; }
+        get { return SelectedIndex >= 0 ? Palette[SelectedIndex].Name : null; }
         set
         {
             int index = Palette.IndexOfName(value);

@@ -92,10 +92,10 @@ public class ColorComboBox : ComboBox
         {
 
             int c = ColorList.FindIndex(value);
-            if (c > 0) this.SelectedIndex = c;
+            if (c >= 0) this.SelectedIndex = c;
 
         }
-        get { return ColorList[this.SelectedIndex].Name; }
+        get { return this.SelectedIndex >= 0 ? ColorList[this.SelectedIndex].Name : null; }
     }
 
     public System.Drawing.Color GetSelectedColor()

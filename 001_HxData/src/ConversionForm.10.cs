@@ -352,9 +352,9 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
             // read as mass-flow units from kg/s; higher ones are read as volume-flow units from
             // m³/s.
             if (input.thruputMassFlowRateUnitEnum.Value <= 12)
-                flowInput.SelectedItem = Measurements.Measurement<Measurements.MassFlowType, Measurements.MassFlow>.Convert(Measurements.MassFlowType.KiloGramsPerSec, (Measurements.MassFlowType)input.thruputMassFlowRateUnitEnum, (double)input.thruputMassFlowRate);
+                flowInput.SelectedItem = new Measurements.MassFlow((Measurements.MassFlowType)input.thruputMassFlowRateUnitEnum, Measurements.Measurement<Measurements.MassFlowType, Measurements.MassFlow>.Convert(Measurements.MassFlowType.KiloGramsPerSec, (Measurements.MassFlowType)input.thruputMassFlowRateUnitEnum, (double)input.thruputMassFlowRate));
             else
-                flowInput.SelectedItem = Measurements.Measurement<Measurements.VolumeFlowType, Measurements.VolumeFlow>.Convert(Measurements.VolumeFlowType.CubicMetersPerSec, (Measurements.VolumeFlowType)input.thruputMassFlowRateUnitEnum, (double)input.thruputMassFlowRate);
+                flowInput.SelectedItem = new Measurements.VolumeFlow((Measurements.VolumeFlowType)input.thruputMassFlowRateUnitEnum, Measurements.Measurement<Measurements.VolumeFlowType, Measurements.VolumeFlow>.Convert(Measurements.VolumeFlowType.CubicMetersPerSec, (Measurements.VolumeFlowType)input.thruputMassFlowRateUnitEnum, (double)input.thruputMassFlowRate));
 
             // The thruput temperature is loaded only together with a flow. It must then be
             // non-null, or the double cast throws.

@@ -202,7 +202,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		{
 			if (!IsRefreshPending)
 			{
-				mats.Add((GuiMetalMatlCode)materialLookup.MetalMatlCodes.First(m => m.code == 70));
+				mats.Add((GuiMetalMatlCode)materialLookup.MetalMatlCodes.First(m => m.code == 21));
 			}
 			platecoilSource.BoundDataSource = mats;
 			materialBinder.BoundDataSource = GetPlatecoilPlateThicknesses(true, (int)platecoilSource.SelectedItemValue);
@@ -225,7 +225,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		mats.Add(code3003Alloy);
 		if (!IsRefreshPending)
 		{
-			mats.Add((GuiMetalMatlCode)materialLookup.MetalMatlCodes.First(m => m.code == 70));
+			mats.Add((GuiMetalMatlCode)materialLookup.MetalMatlCodes.First(m => m.code == 21));
 		}
 		platecoilSource.BoundDataSource = mats;
 		materialBinder.BoundDataSource = GetPlatecoilPlateThicknesses(true, (int)platecoilSource.SelectedItemValue);

@@ -95,6 +95,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             if (e.Index == 0 && e.NewValue == CheckState.Checked)
             {
                 clickedCheckBox.SetItemChecked(0, false);
+                e.NewValue = CheckState.Unchecked;
                 return;
             }
 

@@ -25,8 +25,12 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		List<PlatecoilCatalog.PlateDimension> lengths;
 		List<CoilSpecification> specifications = new List<CoilSpecification>();
 		MetalMatlCode material = new MetalMatlCode();
-		// Throws if the quantity box is empty or not a whole number.
-		int quantity = int.Parse(quantityBox.Text.ToString());
+		// Nothing is calculated if the quantity box is empty or not a whole number.
+		int quantity;
+		if (!int.TryParse(quantityBox.Text.ToString(), out quantity))
+		{
+			return;
+		}
 		CurrencyRepository repository = new CurrencyRepository();
 		// The filter delegate is created once and reused on later calls.
 		if (currencyFilter == null)

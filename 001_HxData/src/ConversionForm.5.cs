@@ -90,7 +90,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         float _left = _drum_width / 2;
         float _right = _drum_height / 2;
 
-        // At zero volume or at or above capacity, _top stays 0 and the drum is drawn full.
+        // At zero volume or at or above capacity, _top stays 0. The drum is drawn full only at or above capacity.
         if (volumeInput.Convert(Measurements.VolumeType.CubicMeters) < _drum_volume && volumeInput.Convert(Measurements.VolumeType.Gallons) != 0)
         {
 
@@ -116,7 +116,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
             _path_water_bottom.AddLine(_path_water_bottom.GetLastPoint().X, _height, _path_water_bottom.GetLastPoint().X, _top);
             a.Graphics.FillPath(Brushes.LightBlue, _path_water_bottom);
         }
-        else
+        else if (volumeInput.Convert(Measurements.VolumeType.Gallons) != 0)
         {
             var _path_water_body = new GraphicsPath();
             // The full drum is a rectangle between the caps plus the two cap halves filled

@@ -266,7 +266,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         // Both volumes are converted to the same unit so the ratio is unitless. Values above 1 are
         // capped so the liquid never rises past the top.
         double fillRatio = liquidVolume.Convert(Measurement<VolumeType, Volume>.GetDatabaseUOM()) / tankVolume.Convert(Measurement<VolumeType, Volume>.GetDatabaseUOM());
-        if (fillRatio > 1d || fillRatio == 0d)
+        if (fillRatio > 1d)
             fillRatio = 1d;
 
         // Distance from the top down to the liquid line. For height 100 and ratio 0.3, this is 70.

@@ -177,8 +177,8 @@ public partial class ConversionForm : PersistStateForm, IConversionView
                 // alternate temperature.
                 lastInput.MassFlow = new Measurements.MassFlow(Measurements.MassFlowType.PoundsPerHour, flowInput.SelectedFlow.Convert(Measurements.MassFlowType.PoundsPerHour, firstPanel.Fluid.GetDensity(altTemperatureInput.SelectedItem as Measurements.Temperature, new Measurements.VaporFraction()).Tertiary, null));
             }
-            // Non-numeric concentration text throws FormatException, which the catch below does
-            // not handle.
+            // Non-numeric concentration text throws FormatException, which the catch below
+            // reports as an input error.
             lastInput.ColdFluid.Concentration = Convert.ToDouble(concentrationAInput.Text);
             lastInput.HotFluid.Concentration = Convert.ToDouble(concentrationBInput.Text);
             CalculationRunner runner = new CalculationRunner();
@@ -192,6 +192,14 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             resultsList.Items.Clear();
             List<string> errors = new List<string>();
             errors.Add(StringTable.GetText2(54789));
+            ErrorDialog message = new ErrorDialog();
+            message.SetErrors(errors);
+            message.ShowDialog(this);
+        }
+        catch (FormatException ex)
+        {
+            List<string> errors = new List<string>();
+            errors.Add(ex.Message);
             ErrorDialog message = new ErrorDialog();
             message.SetErrors(errors);
             message.ShowDialog(this);

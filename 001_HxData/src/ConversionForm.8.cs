@@ -176,7 +176,10 @@ public partial class ConversionForm : PersistStateForm, IConversionView
                 }
                 finally
                 {
-                    client.Close();
+                    if (client.State == System.ServiceModel.CommunicationState.Faulted)
+                        client.Abort();
+                    else
+                        client.Close();
                 }
             }
 

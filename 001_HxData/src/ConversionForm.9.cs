@@ -129,7 +129,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 
         Fluids.Fluid platecoilFluid = coldFluidSelector.CheckedFluid;
         double platecoilConcentration;
-        if (concentrationBInput.InputLength > 0 && double.TryParse(concentrationAInput.Text, out platecoilConcentration))
+        if (concentrationAInput.InputLength > 0 && double.TryParse(concentrationAInput.Text, out platecoilConcentration))
             platecoilFluid.Concentration = platecoilConcentration;
 
         spec.PlatecoilFluid = platecoilFluid;

@@ -249,6 +249,22 @@ namespace HxData.Tests.Main
             }
         }
 
+        // The concentration typed for the coil's fluid goes with the case (BuildThermalInput, which
+        // Save hands on) when the tank's concentration box is left empty.
+        [Fact]
+        public void TheCoilsConcentrationGoesWithTheCaseWhenTheTanksIsLeftEmpty()
+        {
+            using (var screen = new Screen())
+            {
+                ConversionForm form = screen.Form;
+                screen.Choose("firstPanel");
+                screen.Choose("coldFluidSelector");
+                Field<CaptionLabel>(form, "concentrationBInput").Text = string.Empty;
+                Field<CaptionLabel>(form, "concentrationAInput").Text = "30";
+                Assert.Equal(30, form.BuildThermalInput().PlatecoilFluid.Concentration);
+            }
+        }
+
         // The price list: ticking its box turns the screen to pricing (the input and output tabs
         // off, the report tab open, the grid's price column added, the sizes unticked); the ticked
         // 36 in length and 24 in width of 14 ga, 3 coils, are priced in the program's currency (the

@@ -19,7 +19,7 @@ internal sealed class ConversionPanel : CloseIconControl, ApplyEventArgs, FlagCh
     private static readonly Object s_userSpecifiedConditionsOptionsChanged = new Object();
     private int _pressureIndex;
     private bool _allowConditionSwitch = true;
-    private bool _enableCalculate;
+    private bool _enableCalculate = true;
     private bool _eventsHookedUp;
     private bool _needsRefresh;
     private Fluid _processFluid;

@@ -276,8 +276,8 @@ public partial class ConversionSettingsForm : CustomInputForm
     {
         var bulkPropertyBindingList = dataGridView.DataSource as BindingList<BulkProperty>;
 
-        MeasurementDataGridViewTextBoxColumn tempCol = dataGridView.Columns["TS"] as MeasurementDataGridViewTextBoxColumn;
-        MeasurementDataGridViewTextBoxColumn hCol = dataGridView.Columns["HVUnit"] as MeasurementDataGridViewTextBoxColumn;
+        MeasurementDataGridViewTextBoxColumn tempCol = dataGridView.Columns[MakeColumnName("TS")] as MeasurementDataGridViewTextBoxColumn;
+        MeasurementDataGridViewTextBoxColumn hCol = dataGridView.Columns[MakeColumnName("HVUnit")] as MeasurementDataGridViewTextBoxColumn;
         if (!convertToUOMOnGUI && fluidProperties.Count>0)
         {
             tempCol.SelectedMeasurement = new Temperature(fluidProperties[0].Temperature.MeasurementUOM);

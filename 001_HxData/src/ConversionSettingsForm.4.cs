@@ -46,8 +46,12 @@ if(draft.Fluid.LiquidProperties.Count == 0) {
 if(fluidNameBox.Text != "") {
 List<SeldalixFluid> fluids=SeldalixFluid.GetFluids();
 
-// With no liquid rows, the table is seeded from the fluid whose name matches. First throws if none
-// matches. The seeded fluid goes on to Close with no further checks.
+// With no liquid rows, the table is seeded from the fluid whose name matches. If none matches, the
+// empty-table message is shown. The seeded fluid goes on to Close with no further checks.
+if(!fluids.Any(MatchesFluidName)) {
+System.Windows.Forms.MessageBox.Show(StringTable.tne(19665),StringTable.tne(4272),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand);
+return;
+}
 CustomFluid customFluid=CustomFluid.CreateLike(fluids.First(MatchesFluidName),FluidPhase.Liquid,10);
 LoadFluid(customFluid,true);
 } else {

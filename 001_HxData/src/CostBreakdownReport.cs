@@ -1317,9 +1317,12 @@ public class CostBreakdownReport : PricedQuote
 		var breakDownItems1 = new List<string>();
 		circleDeterminationOffset = circleDeterminationOffset + 45481;
 		// The label id is 12377 (-33104 + 45481).
-		breakDownItems1.AddRange(new[]
-			{StringTable.GetText2(circleDeterminationOffset), OtherReserve.Cost.ToString(currency), OtherReserve.Price.ToString(currency)});
-		CostRows.Add(breakDownItems1);
+		if (OtherReserve != null)
+		{
+			breakDownItems1.AddRange(new[]
+				{StringTable.GetText2(circleDeterminationOffset), OtherReserve.Cost.ToString(currency), OtherReserve.Price.ToString(currency)});
+			CostRows.Add(breakDownItems1);
+		}
 		circleDeterminationOffset = -39745;
 		circleDeterminationOffset += 41758;
 		// -39745 + 41758 = 2013, giving a one-cell row that is always the last entry in CostRows.

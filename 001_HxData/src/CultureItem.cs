@@ -18,6 +18,7 @@ internal sealed class CultureItem : IComparable<CultureItem>
     /// adds one entry at a time.
     /// </summary>
     private static Dictionary<int, CultureItem> cultures = new Dictionary<int, CultureItem>();
+    private static bool allLoaded = false;
 
     private string name;
     private HxData.Model.Culture dbCulture;
@@ -115,13 +116,13 @@ internal sealed class CultureItem : IComparable<CultureItem>
 
     #region Internals
     /// <summary>
-    /// Gets a list of available cultures, loading them when none are cached
+    /// Gets a list of available cultures, loading them when the full list is not cached
     /// </summary>
     internal static List<CultureItem> GetCultures()
     {
-        // Loading happens only when the cache is empty. Entries added earlier by GetCultureById
-        // count as loaded, so only those are returned.
-        if (cultures.Count == 0)
+        // Loading happens unless the full list has been loaded. Entries added earlier by
+        // GetCultureById alone do not count as loaded.
+        if (!allLoaded)
         {
             LoadCultures();
         }
@@ -140,6 +141,7 @@ internal sealed class CultureItem : IComparable<CultureItem>
     internal static void LoadCultures()
     {
         cultures.Clear();
+        allLoaded = false;
 
         string localized = string.Concat(Environment.GetEnvironmentVariable("ProgramFiles(x86)"), "\\HxDataService\\HxData.db3");
         bool localizedExists = File.Exists(localized);
@@ -156,11 +158,13 @@ internal sealed class CultureItem : IComparable<CultureItem>
             // A duplicate LCID in the catalog makes Add throw and leaves the cache partly filled.
             cultures.Add(c.lcid, CreateCulture(c));
         }
+        allLoaded = true;
     }
 
     internal static void ClearCache()
     {
         cultures.Clear();
+        allLoaded = false;
     }
 
     private static CultureItem CreateCulture(HxData.Model.Culture dbCulture)

@@ -416,6 +416,10 @@ namespace CustomForms
 		{
 			// Gives "assembly [declaring type.method]", for example "mscorlib
 			// [System.Int32.Parse]".
+			if (ex.TargetSite == null)
+			{
+				return string.Empty;
+			}
 			return string.Format("{0} [{1}.{2}]", ex.TargetSite.DeclaringType.Assembly.GetName().Name, ex.TargetSite.DeclaringType, ex.TargetSite.Name);
 		}
 
@@ -496,7 +500,7 @@ namespace CustomForms
 			}
 			string[] arrDevidedStackTrace;
 			// One list row per "\r\n"-separated line of the trace.
-			arrDevidedStackTrace = m_TargetException.StackTrace.Split(new string[] {"\r\n"}, StringSplitOptions.None);
+			arrDevidedStackTrace = m_TargetException.StackTrace == null ? new string[0] : m_TargetException.StackTrace.Split(new string[] {"\r\n"}, StringSplitOptions.None);
 			foreach (string stackTraceRow in arrDevidedStackTrace)
 			{
 				stackList.Items.Add(new System.Windows.Forms.ListViewItem(stackTraceRow));

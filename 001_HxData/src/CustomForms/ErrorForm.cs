@@ -79,6 +79,10 @@ namespace CustomForms
         /// </summary>
         private string ExceptionFormat(System.Exception inEx)
         {
+            if (inEx.TargetSite == null)
+            {
+                return string.Empty;
+            }
             return string.Format("从 {0}.{1}.{2}", inEx.TargetSite.DeclaringType.Assembly.GetName().Name, inEx.TargetSite.DeclaringType, inEx.TargetSite.Name);
         }
 
@@ -184,7 +188,7 @@ namespace CustomForms
             }
             // Each piece between separators becomes one row; any text before the first separator
             // becomes its own row, which may be empty.
-            stackEntries = this._exception.StackTrace.Split(new string[] { "的" }, System.StringSplitOptions.None);
+            stackEntries = (this._exception.StackTrace ?? string.Empty).Split(new string[] { Environment.NewLine }, System.StringSplitOptions.None);
             for (int entryIndex = 0; entryIndex < stackEntries.Length; entryIndex++)
             {
                 string entry = stackEntries[entryIndex];

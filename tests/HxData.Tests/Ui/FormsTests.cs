@@ -121,6 +121,27 @@ namespace HxData.Tests.Ui
             }
         }
 
+        // The stack tab lists one row per frame, and an inner exception that was made but never
+        // thrown (no target site) is listed in the tree like the others.
+        [Fact]
+        public void TheStackHasARowPerFrameAndAnUnthrownInnerExceptionIsListed()
+        {
+            Exception outer = Thrown(() => { throw new InvalidOperationException("pump stopped", new TimeoutException("no reply")); });
+            using (var form = new ErrorForm(outer))
+            {
+                form.Show();
+                form.mainTabs.SelectedIndex = 1;
+                Application.DoEvents();
+                Assert.Equal(2, form.stackList.Items.Count);
+
+                form.mainTabs.SelectedIndex = 2;
+                Application.DoEvents();
+                TreeNode root = Assert.Single(form.exceptionTree.Nodes.Cast<TreeNode>());
+                Assert.Contains(root.Nodes.Cast<TreeNode>(), n => n.Text == typeof(TimeoutException).FullName);
+                form.Close();
+            }
+        }
+
         [Fact]
         public void WithoutAnExceptionTheTabsAreDisabled()
         {

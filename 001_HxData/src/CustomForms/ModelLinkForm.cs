@@ -177,6 +177,9 @@ namespace CustomForms
         /// </summary>
         private void Save()
         {
+            // Commits the pending cell and row edit so the current row is included.
+            dataGridViewRange.EndEdit();
+            bindingSourceValve.EndEdit();
             // Only modified rows are checked; the grid does not allow adding or deleting rows.
             bool dataChanged = dataSet.HasChanges(DataRowState.Modified);
 

@@ -227,6 +227,7 @@ namespace CustomForms
                     // SetWindowPlacement expects length to equal the marshalled size of the
                     // structure.
                     wp.length = Marshal.SizeOf(wp);
+                    GetWindowPlacement(hwnd, ref wp);
                     wp.showCmd = SHOW;
                     // Set the window to the normal position.  Since we're saving in the minimized state,
                     // then on subsequent instances, the window will be minimized and you won't see, which makes

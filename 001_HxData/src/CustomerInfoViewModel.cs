@@ -415,7 +415,10 @@ public class CustomerInfoViewModel
 	}
 	public void Reload(bool reload)
 	{
-		ChangeCustomerId(customerId, reload);
+		if (reload)
+		{
+			LoadCustomer(customerId);
+		}
 	}
 	public void ChangeCustomerId(string id, bool reload)
 	{

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
@@ -7,6 +8,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.ServiceModel;
 using System.Text.RegularExpressions;
@@ -437,11 +439,35 @@ public static class DataSync
             output.Position = 0;
 
             BinaryFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new DataTableBinder();
 
             table = (DataTable)formatter.Deserialize(output);
         }
 
         return table;
+    }
+
+    internal sealed class DataTableBinder : SerializationBinder
+    {
+        static readonly Type[] allowed = { typeof(object), typeof(string), typeof(decimal), typeof(DateTime), typeof(TimeSpan), typeof(Guid), typeof(DateTimeOffset), typeof(ArrayList), typeof(BitArray), typeof(Hashtable), typeof(Version) };
+
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName, false);
+            Type element = type;
+
+            while (element != null && element.IsArray)
+            {
+                element = element.GetElementType();
+            }
+
+            if (element == null || !(element.IsPrimitive || element.IsEnum || Array.IndexOf(allowed, element) >= 0 || (element.Assembly == typeof(object).Assembly && element.FullName == "System.UnitySerializationHolder") || (element.Assembly == typeof(DataTable).Assembly && element.Namespace != null && element.Namespace.StartsWith("System.Data", StringComparison.Ordinal))))
+            {
+                throw new SerializationException("Type not permitted: " + typeName);
+            }
+
+            return type;
+        }
     }
 
     static Guid CreateProgressGuid()

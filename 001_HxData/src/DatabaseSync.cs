@@ -338,6 +338,7 @@ public static class DatabaseSync
         {
             decompressed.Position = 0L;
             formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            formatter.Binder = new DataSync.DataTableBinder();
             table = (DataTable)formatter.Deserialize(decompressed);
         }
         finally

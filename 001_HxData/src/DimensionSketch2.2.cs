@@ -139,9 +139,7 @@ public class VesselDimensionSketch : VesselNozzleSketch
         SizeF cellSize = new SizeF(w_size, h_size);
         for (int i = 0; i < gridStrings.Length; i++)
         {
-            // The location moves down before each row, so row 0 is drawn one row height below the
-            // given point.
-            descriptionLocation = PointF.Add(descriptionLocation, new SizeF(0, h_size));
+            // The location moves down after each row, so row 0 is drawn at the given point.
             for (int j = 0; j < gridStrings[i].Length; j++)
             {
                 RectangleF ddv = new RectangleF(
@@ -154,6 +152,7 @@ public class VesselDimensionSketch : VesselNozzleSketch
                 int yOffset = 0;
                 g.DrawString(gridStrings[i][j], titleFont, Brushes.Black, ddv.Left + xOffset, ddv.Top + yOffset);
             }
+            descriptionLocation = PointF.Add(descriptionLocation, new SizeF(0, h_size));
         }
     }
 
@@ -163,10 +162,10 @@ public class VesselDimensionSketch : VesselNozzleSketch
         int top = 10;
         double widthScale, heightScale, scale, imageWidth, imageHeight, left;
         widthScale = width / imageSize.Width;
-        // The height scale divides by the image height minus the top margin, which must be above
-        // 10. The smaller scale keeps the aspect ratio. For example, an image of 400×310 in an
-        // area of 800×450 gives scales of 2 and 1.5, so the result is 600×465.
-        heightScale = height / (imageSize.Height - top);
+        // The height scale divides the available height minus the top margin by the image height.
+        // The smaller scale keeps the aspect ratio. For example, an image of 400×300 in an
+        // area of 800×460 gives scales of 2 and 1.5, so the result is 600×450.
+        heightScale = (height - top) / imageSize.Height;
         scale = widthScale < heightScale ? widthScale : heightScale;
         imageWidth = imageSize.Width * scale;
         imageHeight = imageSize.Height * scale;

@@ -91,9 +91,7 @@ public class DimensionSketch2 : ShellSketch
                 int i3 = 0;
                 while (i3 < listStrings.Length)
                 {
-                    // Each row moves down before it is drawn, so the first row starts one row
-                    // height below p.
-                    p = PointF.Add(p, new SizeF(0, rowHeight));
+                    // Each row moves down after it is drawn, so the first row starts at p.
                     int i = 0;
                     while (i < listStrings[i3].Length)
                     {
@@ -106,6 +104,7 @@ public class DimensionSketch2 : ShellSketch
                         g.DrawString(listStrings[i3][i], fontText, Brushes.Black, (r.Left + boundingBoxAlignedPoint), (r.Top + halfwidthbb));
                         i += 1;
                     }
+                    p = PointF.Add(p, new SizeF(0, rowHeight));
                     i3 += 1;
                 }
             }
@@ -113,15 +112,16 @@ public class DimensionSketch2 : ShellSketch
     }
 
     /// <summary>
-    /// Fits the picture into rx by ry while keeping its aspect ratio, using the smaller ratio.
-    /// Example: a 400x300 image in 800x290 gives ratios 2 and 1, so it is drawn at 400x300.
+    /// Fits the picture into rx by ry, below the top margin, while keeping its aspect ratio, using
+    /// the smaller ratio. Example: a 400x300 image in 800x310 gives ratios 2 and 1, so it is drawn
+    /// at 400x300.
     /// </summary>
     private Rectangle ConstructDimensionsOnLeft(double rx, double ry)
     {
         Size i = Sketch.Properties.Resources.ubr.Size;
         int top = 10;
         double widthDouble = rx / i.Width;
-        double heightDouble = ry / (i.Height - top);
+        double heightDouble = (ry - top) / i.Height;
         double scale = ((widthDouble >= heightDouble) ? heightDouble : widthDouble);
         double w = i.Width * scale;
         double h = i.Height * scale;

@@ -129,5 +129,23 @@ namespace HxData.Tests.Sketch
                 Assert.True(drawn.Width > 200);
             }
         }
+
+        [Fact]
+        public void TheModel42SketchFitsItsPictureAndItsSizeTableIntoAnAreaTheirHeightLimits()
+        {
+            VesselNozzleSketch sketch = new VesselDimensionSketch(Flanged(3f), null, null, null, Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f),
+                new Dimension(6f, DimensionUnit.Inch), 100, new Dimension(0.6f, DimensionUnit.Millimeter),
+                new Dimension(40f, DimensionUnit.Millimeter), new Dimension(40f, DimensionUnit.Millimeter), true, 2, true,
+                new Dimension(20f, DimensionUnit.Millimeter), new Dimension(8f, DimensionUnit.Millimeter));
+            Bitmap bitmap;
+            Rectangle drawn = Render(sketch, 800, 300, out bitmap);
+            using (bitmap)
+            {
+                // The picture is an empty placeholder, so what is drawn is the table: its three
+                // rows, the values last, stand on the area's bottom edge.
+                Assert.InRange(drawn.Bottom, 290, 297);
+                Assert.True(drawn.Height > 50);
+            }
+        }
     }
 }

@@ -168,7 +168,7 @@ public class LayoutSketch : SketchRenderer
     }
     private void DrawSketch35(Graphics g, int x, Rectangle area)
     {
-        Bitmap ecoBit;
+        Bitmap ecoBit = null;
         // pi is π times tubeHeight and is the length a row of tubes must fit in. The scale derived
         // from it is 1/π.
         double pi = Math.PI * tubeHeight;
@@ -252,7 +252,6 @@ public class LayoutSketch : SketchRenderer
         // Covers the single-row case, where the loop above never copies maxTubes into tubesPerRow.
         if (rows == 1.0 && maxTubes > 0)
             tubesPerRow = maxTubes;
-        ecoBit = new Bitmap(Sketch.Properties.Resources.dxf, 1700, 1200);
         // drawSketch forces the four-tube picture whatever count was worked out above.
         if (drawSketch)
             tubesPerRow = 4;
@@ -279,7 +278,12 @@ public class LayoutSketch : SketchRenderer
                 ecoBit = new Bitmap(Sketch.Properties.Resources.dxf7, 1700, 1200);
                 break;
         }
+        if (ecoBit == null)
+        {
+            ecoBit = new Bitmap(Sketch.Properties.Resources.dxf, 1700, 1200);
+        }
         g.DrawImage(ecoBit, x, y);
+        ecoBit.Dispose();
     }
 }
 public class ModelImageSketch : SketchRenderer

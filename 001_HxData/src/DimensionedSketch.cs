@@ -195,7 +195,10 @@ public class DimensionedSketch : SketchBase
 		double rows = 0.0;
 		// One row when perRow exceeds itemCount, otherwise ceil(itemCount / perRow). For 14 items
 		// at 6 per row that is 3 rows.
-		rows = ((!(perRow > (double)itemCount)) ? Math.Ceiling((float)Convert.ToSingle((float)itemCount / perRow)) : 1.0);
+		if (perRow > 0.0)
+		{
+			rows = ((!(perRow > (double)itemCount)) ? Math.Ceiling((float)Convert.ToSingle((float)itemCount / perRow)) : 1.0);
+		}
 		int slots = (int)perRow;
 		int[,] rowCounts = new int[(int)rows, 1];
 		int remaining = itemCount;
@@ -245,7 +248,7 @@ public class DimensionedSketch : SketchBase
 			tierSize = largestRow;
 		}
 		// This default image stays when tierSize falls outside 1 to 7, including 0.
-		Bitmap bitmap = new Bitmap(Sketch.Properties.Resources.trp, 1700, 1200);
+		Bitmap bitmap = null;
 		if (fixedLayout)
 		{
 			// A fixed layout always uses the tier-4 picture, whatever the row counts are.
@@ -273,7 +276,12 @@ public class DimensionedSketch : SketchBase
 			bitmap = new Bitmap(Sketch.Properties.Resources.tro, 1700, 1200);
 			break;
 		}
+		if (bitmap == null)
+		{
+			bitmap = new Bitmap(Sketch.Properties.Resources.trp, 1700, 1200);
+		}
 		// The picture is drawn at (left, 100), not inside bounds; bounds is only outlined.
 		graphics.DrawImage(bitmap, left, top);
+		bitmap.Dispose();
 	}
 }

@@ -211,8 +211,8 @@ public class DuplicateModelForm : CustomInputForm
             }
 
             // This is the number of items needed beyond the list's current count. For example, 3
-            // pasteable lines at row index 4 of a 5-item list add 3 + 4 + 1 - 5 = 3 items.
-            count = count + rowIndex + 1 - list.Count;
+            // pasteable lines at row index 4 of a 5-item list add 3 + 4 - 5 = 2 items.
+            count = count + rowIndex - list.Count;
 
             if (count > 0)
             {

@@ -939,9 +939,9 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 compositionFactor = Interpolator.Linear(1.0, Math.Pow(1.0 - 0.9, compositionExponent), 0.85, 0.9, moleFraction);
             }
 
-            // The power terms need heatFlux at or above onsetFlux; Math.Pow returns NaN for a
-            // negative base with these fractional exponents.
-            return 1.0 / (1.0 + coefficient * Math.Pow(heatFlux / onsetFlux - 1.0, exponent) * Math.Pow(effectiveRange / superheat, rangeExponent) * compositionFactor);
+            // Below onsetFlux the flux term is taken as 0, so the correction is 1; Math.Pow
+            // returns NaN for a negative base with these fractional exponents.
+            return 1.0 / (1.0 + coefficient * Math.Pow(Math.Max(0.0, heatFlux / onsetFlux - 1.0), exponent) * Math.Pow(effectiveRange / superheat, rangeExponent) * compositionFactor);
         }
 
         /// <summary>

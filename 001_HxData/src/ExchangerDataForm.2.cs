@@ -98,11 +98,21 @@ public partial class ExchangerDataForm :
                         lvi.SubItems[column++].Text = NumberFormat2.FormatNumber(
                             chnlCombStruct.Performance.Length.Convert(Measurements.LengthType.Meter),
                             2, Measurements.Length.ToString(Measurements.LengthType.Meter));
-                        lvi.SubItems[column++].Text = chnlCombStruct.Unit.PlateThickness.Thickness.ToString();
-                        lvi.SubItems[column++].Text = chnlCombStruct.Performance.DimensionA.ToString();
-                        lvi.SubItems[column++].Text = chnlCombStruct.Performance.DimensionB.ToString();
-                        lvi.SubItems[column++].Text = chnlCombStruct.Performance.DimensionC.ToString();
-                        lvi.SubItems[column++].Text = chnlCombStruct.Performance.DimensionD.ToString();
+                        lvi.SubItems[column++].Text = NumberFormat2.FormatNumber(
+                            chnlCombStruct.Unit.PlateThickness.Thickness.Convert(Measurements.LengthType.MilliMeter),
+                            2, Measurements.Length.ToString(Measurements.LengthType.MilliMeter));
+                        lvi.SubItems[column++].Text = NumberFormat2.FormatNumber(
+                            chnlCombStruct.Performance.DimensionA.Convert(Measurements.LengthType.MilliMeter),
+                            2, Measurements.Length.ToString(Measurements.LengthType.MilliMeter));
+                        lvi.SubItems[column++].Text = NumberFormat2.FormatNumber(
+                            chnlCombStruct.Performance.DimensionB.Convert(Measurements.LengthType.MilliMeter),
+                            2, Measurements.Length.ToString(Measurements.LengthType.MilliMeter));
+                        lvi.SubItems[column++].Text = NumberFormat2.FormatNumber(
+                            chnlCombStruct.Performance.DimensionC.Convert(Measurements.LengthType.MilliMeter),
+                            2, Measurements.Length.ToString(Measurements.LengthType.MilliMeter));
+                        lvi.SubItems[column++].Text = NumberFormat2.FormatNumber(
+                            chnlCombStruct.Performance.DimensionD.Convert(Measurements.LengthType.MilliMeter),
+                            2, Measurements.Length.ToString(Measurements.LengthType.MilliMeter));
                     }
 
                     //  Price

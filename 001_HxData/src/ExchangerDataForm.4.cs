@@ -210,7 +210,12 @@ public partial class ExchangerDataForm : PersistStateForm {
 				ErrorReporter.Report(ex, StringTable.GetText2(24395));
 			}
 			finally {
-				proxy.Close();
+				if (proxy.State == System.ServiceModel.CommunicationState.Faulted) {
+					proxy.Abort();
+				}
+				else {
+					proxy.Close();
+				}
 			}
 		}
 		if (result) {

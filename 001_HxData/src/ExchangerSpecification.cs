@@ -424,7 +424,7 @@ public partial class ExchangerSpecification  {
     /// specifications wait on each other.
     /// </summary>
     private static readonly object syncRoot = new object();
-    private ExchangerState state;
+    private volatile ExchangerState state;
     private Measurements.Energy energy = new Measurements.Energy();
 
     /// <summary>
@@ -503,12 +503,13 @@ public partial class ExchangerSpecification  {
 
                     // Slot 0 of vzw and vzx holds the pairs built from tSide1/tSide2 and
                     // vfSide1/vfSide2. Slot 1 holds the SpiralOut pairs.
-                    this.state = new ExchangerState();
-                    this.state.vzy = heatLoad;
-                    this.state.vzw[0] = new Common.InOut<Measurements.Temperature>(tSide1, tSide2);
-                    this.state.vzw[1] = new Common.InOut<Measurements.Temperature>(tSide1SpiralOut, tSide2SpiralOut);
-                    this.state.vzx[0] = new Common.InOut<Measurements.VaporFraction>(vfSide1, vfSide2);
-                    this.state.vzx[1] = new Common.InOut<Measurements.VaporFraction>(vfSide1SpiralOut, vfSide2SpiralOut);
+                    ExchangerState newState = new ExchangerState();
+                    newState.vzy = heatLoad;
+                    newState.vzw[0] = new Common.InOut<Measurements.Temperature>(tSide1, tSide2);
+                    newState.vzw[1] = new Common.InOut<Measurements.Temperature>(tSide1SpiralOut, tSide2SpiralOut);
+                    newState.vzx[0] = new Common.InOut<Measurements.VaporFraction>(vfSide1, vfSide2);
+                    newState.vzx[1] = new Common.InOut<Measurements.VaporFraction>(vfSide1SpiralOut, vfSide2SpiralOut);
+                    this.state = newState;
                 }
             }
         }

@@ -43,16 +43,16 @@ public class ExchangerSummary {
 		// Nozzles print in a fixed order (hot inlet, hot outlet, cold inlet, cold outlet); absent
 		// entries are skipped, so an empty map leaves only the heading.
 		if (NozzleCosts.ContainsKey(NozzleFlow.HotInlet)) {
-			breakDownInfo.AppendLine(string.Format(StringTable.tne(82810), NozzleCosts[NozzleFlow.HotInlet]));
+			breakDownInfo.AppendLine(string.Format(StringTable.tne(82810), NozzleCosts[NozzleFlow.HotInlet].ToString(includeCost, currency)));
 		}
 		if (NozzleCosts.ContainsKey(NozzleFlow.HotOutlet)) {
-			breakDownInfo.AppendLine(string.Format(StringTable.tne(82829), NozzleCosts[NozzleFlow.HotOutlet]));
+			breakDownInfo.AppendLine(string.Format(StringTable.tne(82829), NozzleCosts[NozzleFlow.HotOutlet].ToString(includeCost, currency)));
 		}
 		if (NozzleCosts.ContainsKey(NozzleFlow.ColdInlet)) {
-			breakDownInfo.AppendLine(string.Format(StringTable.tne(82848), NozzleCosts[NozzleFlow.ColdInlet]));
+			breakDownInfo.AppendLine(string.Format(StringTable.tne(82848), NozzleCosts[NozzleFlow.ColdInlet].ToString(includeCost, currency)));
 		}
 		if (NozzleCosts.ContainsKey(NozzleFlow.ColdOutlet)) {
-			breakDownInfo.AppendLine(string.Format(StringTable.tne(82867), NozzleCosts[NozzleFlow.ColdOutlet]));
+			breakDownInfo.AppendLine(string.Format(StringTable.tne(82867), NozzleCosts[NozzleFlow.ColdOutlet].ToString(includeCost, currency)));
 		}
 	}
 	public virtual void GetPlatePackInfo(StringBuilder breakDownInfo, bool includeCost, Currency currency) {

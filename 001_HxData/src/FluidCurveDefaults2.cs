@@ -101,8 +101,7 @@ public class LazyValueSet<T0> : ValueSet<T0>
 
     /// <summary>
     /// Only the primary and secondary delegates are set here. With TwoPhase, reading Tertiary
-    /// invokes the null tertiary delegate, so this constructor relies on phase being Liquid or
-    /// Vapor.
+    /// yields default(T0) because no tertiary delegate is set.
     /// </summary>
     public LazyValueSet(Func<T0> primaryCalc, Func<T0> secondaryCalc, FluidPhase phase)
         : base()
@@ -135,7 +134,7 @@ public class LazyValueSet<T0> : ValueSet<T0>
                 return Secondary;
             // The flag is set only after the delegate returns. If it throws, the next read calls
             // it again.
-            if (!_tertiaryDone)
+            if (!_tertiaryDone && _tertiaryCalc != null)
             {
                 _tertiaryValue = _tertiaryCalc();
                 _tertiaryDone = true;

@@ -63,6 +63,8 @@ public partial class FluidInputForm : CustomInputForm
             MessageBox.Show(StringTable.tne(39544), StringTable.tne(39587));
         }
 
+        ((MultiCompFluidClient)e.UserState).Abort();
+
         // On failure CloseClient is never reached, so the cursor has to be reset here.
         this.Cursor = Cursors.Default;
     }
@@ -85,12 +87,15 @@ public partial class FluidInputForm : CustomInputForm
             MessageBox.Show(StringTable.tne(39544), StringTable.tne(39587));
         }
 
+        ((MultiCompFluidClient)e.UserState).Abort();
+
         this.Cursor = Cursors.Default;
     }
 
     /// <summary>
-    /// Runs from both name callbacks. It returns until both lists have loaded, so only the second
-    /// completion closes its client, enables OK and resets the cursors.
+    /// Runs from both name callbacks, which share one client. It returns until both lists have
+    /// loaded, so only the second completion closes the client, enables OK and resets the cursors;
+    /// a failed call aborts the client instead.
     /// </summary>
     private void CloseClient(MultiCompFluidClient client)
     {

@@ -326,13 +326,13 @@ public partial class FluidInputForm : CustomInputForm
             // The maximum temperature is always the last stepped row.
             reportTemperature.Add(theFluid.GetMaxTemp().Clone());
 
-            // Writes back the count or step that was actually used. The count is capped because
-            // NumericUpDown.Value throws when set above Maximum.
+            // Writes back the count or step that was actually used. The count is kept within
+            // Minimum and Maximum because NumericUpDown.Value throws when set outside them.
             if (countRadio.Checked)
             {
                 intervalInput.Value = reportTemperature.Count > intervalInput.Maximum
                                              ? intervalInput.Maximum
-                                             : reportTemperature.Count;
+                                             : Math.Max(reportTemperature.Count, intervalInput.Minimum);
             }
             else if (intervalRadio.Checked)
             {

@@ -276,8 +276,8 @@ public partial class MultiCompFluidForm : CustomInputForm {
 
             if (countModeRadio.Checked) {
                 // The count written back includes the appended maximum but not the dew and bubble
-                // points added later. It is capped at the input's Maximum.
-                pointCountInput.Value = (temperatures.Count > pointCountInput.Maximum) ? pointCountInput.Maximum : temperatures.Count;
+                // points added later. It is kept within the input's Minimum and Maximum.
+                pointCountInput.Value = (temperatures.Count > pointCountInput.Maximum) ? pointCountInput.Maximum : Math.Max(temperatures.Count, pointCountInput.Minimum);
             }
             else if (intervalModeRadio.Checked) {
                 // The interval is shown rounded to 2 decimals in the selected interval unit.

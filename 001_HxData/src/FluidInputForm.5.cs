@@ -219,7 +219,10 @@ public partial class FluidInputForm : CustomInputForm
                         }
                         finally
                         {
-                            Client.Close();
+                            if (Client.State == CommunicationState.Faulted)
+                                Client.Abort();
+                            else
+                                Client.Close();
                         }
                     }
                     // Runs on success, failure and cancel; state ends at -1, so a later Dispose

@@ -191,7 +191,10 @@ public partial class MultiCompFluidForm : CustomInputForm
                     }
                     finally
                     {
-                        proxy.Close();
+                        if (proxy.State == CommunicationState.Faulted)
+                            proxy.Abort();
+                        else
+                            proxy.Close();
                     }
                 }
             }

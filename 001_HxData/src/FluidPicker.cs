@@ -207,7 +207,10 @@ public class FluidPicker : BindableComboBox
             }
         }
 
-        AddFluid(FluidToSet);
+        if (FluidToSet != null)
+        {
+            AddFluid(FluidToSet);
+        }
     }
 
     public void ClearFluids()

@@ -378,7 +378,7 @@ public partial class FluidPropertyForm : CustomInputForm
         var dataSource = dataGridView.DataSource as BindingList<BulkProperty>;
 
         //--Set the UOM's
-        var tempetureType = dataGridView.Columns["clmnBulkTempertaure"] as DataGridViewColumn;
+        var tempetureType = dataGridView.Columns[AppendUnitSuffix("clmnBulkTempertaure")] as DataGridViewColumn;
         var latentHeatType = dataGridView.Columns["clmnBulkLatentHeat"] as DataGridViewColumn;
 
         //-If not setting from fluid uom, create new uoms from fluids UOM

@@ -64,7 +64,7 @@ public class FluidRepository
   {
     instance.singlePhaseFluids = null;
     instance.singlePhaseSeldalixFluids = null;
-    return GetSinglePhaseFluidsWithSeldalix();
+    return FetchSinglePhaseFluids(false);
   }
 
   public static FluidList GetSinglePhaseFluidsWithSeldalix()

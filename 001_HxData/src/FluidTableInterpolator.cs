@@ -12,7 +12,8 @@ internal static class FluidTableInterpolator {
     /// case through Interpolator.InterpolateAlternate rather than the plain linear form.
     /// </summary>
     internal static double InterpolateProperty<T>(double key, System.Func<T, double> keySelector, System.Func<T, double> valueSelector, T[] items, bool useMixVapor = false) {
-        return InterpolatePoints<WeightedSample<T>>(key, CreateSamples<T>(items, keySelector, valueSelector), Axis.X, useMixVapor ? Fluids.YFluidProperty.MixVapEnthalpy : Fluids.YFluidProperty.Enthalpy);
+        Fluids.YFluidProperty property = useMixVapor ? Fluids.YFluidProperty.MixVapEnthalpy : Fluids.YFluidProperty.Enthalpy;
+        return InterpolatePoints<WeightedSample<T>>(key, SelectNearestPoints<WeightedSample<T>>(key, CreateSamples<T>(items, keySelector, valueSelector), Axis.X, property), Axis.X, property);
     }
     /// <summary>
     /// Returns the bracket index for key, using a linear scan below 50 rows and a binary search

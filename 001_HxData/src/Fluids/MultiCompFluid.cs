@@ -698,7 +698,7 @@ namespace Fluids
                 // 0.0001 °C tolerance against both edges. Outside the band, a temperature below
                 // TCmin uses the liquid band and any other uses the vapour band. Either one falls
                 // back to the bulk fit when its own fit is not valid.
-                if (MathHelper.IsNearlyEqual(TempC, bulkProps.TCmin, 0.0001, false) && MathHelper.IsNearlyBelowOrEqual(TempC, bulkProps.TCmax, 0.0001, false)) { return this.bulkProps; }
+                if (MathHelper.IsNearlyBelowOrEqual(bulkProps.TCmin, TempC, 0.0001, false) && MathHelper.IsNearlyBelowOrEqual(TempC, bulkProps.TCmax, 0.0001, false)) { return this.bulkProps; }
                 else if (TempC < bulkProps.TCmin)
                 {
                     if (IsLiquidPropsValid) { return liquidProps; }

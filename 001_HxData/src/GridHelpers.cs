@@ -21,7 +21,7 @@ public static class GridHelpers
 		int count = table.Rows.Count;
 		// Select with a null filter returns the current rows ordered by sortExpression.
 		DataRow[] rows = table.Select(null, sortExpression);
-		for (int i = 0; i < count; i++)
+		for (int i = 0; i < rows.Length; i++)
 		{
 			object[] rowData = new object[table.Columns.Count];
 			for (int j = 0; j < table.Columns.Count; j++)

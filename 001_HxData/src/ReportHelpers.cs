@@ -18,7 +18,7 @@ public static class ReportHelpers
         // A null filter selects every row, ordered by the DataView-style sort expression, for
         // example "Name ASC".
         DataRow[] sorted_rows = dt.Select(null, sort);
-        int rowCount = dt.Rows.Count;
+        int rowCount = sorted_rows.Length;
         int rowIndex = 0;
         while (rowIndex < rowCount)
         {

@@ -287,6 +287,17 @@ public class GroupTreeView : System.Windows.Forms.TreeView
         }
     }
 
+    private bool SameAncestors(int level, object first, object row)
+    {
+        for (int i = 0; i < level; i++)
+        {
+            System.ComponentModel.PropertyDescriptor p = currencyManager.GetItemProperties()[((CustomCommon.Group)groups[i]).GroupBy];
+            if (p.GetValue(row).ToString().Trim() != p.GetValue(first).ToString().Trim())
+                return false;
+        }
+        return true;
+    }
+
     /// <summary>
     /// Consumes rows from index onward. level is the depth of the caller's group; groups[level + 1]
     /// is grouped here, and once no group is left, one leaf is added for the row at index and index
@@ -312,12 +323,13 @@ public class GroupTreeView : System.Windows.Forms.TreeView
                 return;
             if (parentGroup != null)
                 parentKey = parentGroup.GetValue(lst[index]).ToString().Trim();
+            object firstRow = lst[index];
 
             ThreeStateTreeNode groupNode = null;
             // Stays under the current parent while the parent's key column matches the first row's
             // key. At the first differing row it returns, so the caller can open the next parent
-            // node. Only the nearest parent column is checked, not those further up.
-            while (index < lst.Count && parentGroup != null && parentGroup.GetValue(lst[index]).ToString().Trim() == parentKey)
+            // node. Every parent column is checked, not only the nearest.
+            while (index < lst.Count && parentGroup != null && parentGroup.GetValue(lst[index]).ToString().Trim() == parentKey && SameAncestors(level, firstRow, lst[index]))
             {
                 object dataRow = lst[index];
                 // Node dan Yeni node oluştur

@@ -145,7 +145,7 @@ public static class HeatExchangerCalculator
         else
         {
             // Each pass feeds Point5 back in as the outlet and stops once they agree within 0.0001
-            // °C.
+            // °C, or at once when Point5 is NaN (equal temperature differences make the LMTD 0/0).
             do
             {
                 double CTempsIn = CalculatorInfo.Point4.Convert(TemperatureType.Celsius);
@@ -156,7 +156,7 @@ public static class HeatExchangerCalculator
                     ? new Temperature(TemperatureType.Celsius, CTempsIn + heatKW / (CMassFlow * CSpcHeat))
                     : new Temperature(TemperatureType.Celsius, CTempsIn - heatKW / (CMassFlow * CSpcHeat)));
 
-                if (Math.Abs(CurveOutTemp.Convert(TemperatureType.Celsius) - CalculatorInfo.Point5.Convert(TemperatureType.Celsius)) < 0.0001)
+                if (double.IsNaN(CalculatorInfo.Point5.Convert(TemperatureType.Celsius)) || Math.Abs(CurveOutTemp.Convert(TemperatureType.Celsius) - CalculatorInfo.Point5.Convert(TemperatureType.Celsius)) < 0.0001)
                 {
                     keepWorks = false;
                 }
@@ -168,7 +168,7 @@ public static class HeatExchangerCalculator
             while (keepWorks);
         }
 
-        Q = new Energy(EnergyType.BTU, heatRate.Convert(HeatUnitType.KiloWatts) * ThisTime.Convert(TimeType.Second));
+        Q = new Energy(EnergyType.KJOU, heatRate.Convert(HeatUnitType.KiloWatts) * ThisTime.Convert(TimeType.Second));
 
         // Point1 is the B inlet; Point2 and Point3 are the calculated stream's inlet and outlet.
         CalculatorInfo.Point2 = new Temperature(TemperatureType.Celsius, calcTempIn);
@@ -209,7 +209,7 @@ public static class HeatExchangerCalculator
         // calculated side's inlet.
         if (massRate == null)
         {
-            massRate = new Mass(MassType.KiloGrams, FlowArea.Convert(VolumeType.CubicMeters) * fluids[Calc].GetDensity(inoutTemps[Calc].Inlet, inoutVaporFractions[OtherSide].Inlet).value.Convert(DensityType.KG_MT3));
+            massRate = new Mass(MassType.KiloGrams, FlowArea.Convert(VolumeType.CubicMeters) * fluids[Calc].GetDensity(inoutTemps[Calc].Inlet, inoutVaporFractions[Calc].Inlet).value.Convert(DensityType.KG_MT3));
         }
 
         // The mass flow counts as fixed only when it is supplied and not open.

@@ -134,7 +134,8 @@ public static class HeatExchangerCalculator
 		{
 			// Nothing in the outlet formula changes between passes, so the second pass reproduces
 			// the first and ends the loop. The other side's flow and specific heat must be
-			// non-zero for the outlet to be finite.
+			// non-zero for the outlet to be finite; a NaN outlet (equal temperature differences
+			// make the LMTD 0/0) ends the loop at once.
 			do
 			{
 				double inletTemperature = results.ColdInletTemperature.Convert(TemperatureType.Celsius);
@@ -146,7 +147,7 @@ public static class HeatExchangerCalculator
 					new Temperature(TemperatureType.Celsius, inletTemperature - powerInKW / (otherFlowRate * otherSpecificHeat));
 
 				// Check to see if the answer has converged.
-				if (Math.Abs((coldOut.Convert(TemperatureType.Celsius)) - results.ColdOutletTemperature.Convert(TemperatureType.Celsius)) < 0.0001)
+				if (double.IsNaN(results.ColdOutletTemperature.Convert(TemperatureType.Celsius)) || Math.Abs((coldOut.Convert(TemperatureType.Celsius)) - results.ColdOutletTemperature.Convert(TemperatureType.Celsius)) < 0.0001)
 					keepSearching = false;
 				else
 					// Update bulk temperature of known flow, re-iterate.
@@ -185,7 +186,7 @@ public static class HeatExchangerCalculator
 		if (mass == null)
 			mass = new Mass(
 				MassType.KiloGrams,
-				(volume.Convert(VolumeType.CubicMeters) * fluids[hotIndex].GetDensity(temperatures[hotIndex].Inlet, vaporFractions[coldIndex].Inlet).Tertiary.Convert(DensityType.KG_MT3)));
+				(volume.Convert(VolumeType.CubicMeters) * fluids[hotIndex].GetDensity(temperatures[hotIndex].Inlet, vaporFractions[hotIndex].Inlet).Tertiary.Convert(DensityType.KG_MT3)));
 		
 		// True only when a flow is supplied and its value is not open.
 		bool calcFlow = (unknownFlow != null && !unknownFlow.IsValueOpen);

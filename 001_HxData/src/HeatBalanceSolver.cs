@@ -77,9 +77,9 @@ public static class HeatBalanceSolver {
 
     var vf = fluid.GetVaporQuality(t);
     var Cp = (fluid.GetSpecificHeat(t, vf)).Tertiary;
-    // Outside the IsFluidHackSteam case Cp is read as latent heat, so flow is heat divided by
-    // BTU/lb with no temperature difference. Inside it, equal temperatures make the divisor zero.
-    if (!(fluid as Fluid).IsFluidHackSteam)
+    // Inside the IsFluidHackSteam case Cp is read as latent heat, so flow is heat divided by
+    // BTU/lb with no temperature difference. Outside it, equal temperatures make the divisor zero.
+    if ((fluid as Fluid).IsFluidHackSteam)
       return new MassFlow(MassFlowType.PoundsPerHour, rate.Convert(HeatUnitType.BTU) / ((IMeasurement)Cp).Convert(LatentHeatType.BT_LB));
     else
       return new MassFlow(MassFlowType.PoundsPerHour, rate.Convert(HeatUnitType.BTU) / (Cp.Convert(SpecificHeatType.BT_LBF) * Math.Abs(t2.Convert(TemperatureType.Fahrenheit) - t0.Convert(TemperatureType.Fahrenheit))));
@@ -100,7 +100,7 @@ public static class HeatBalanceSolver {
     var vf = fluid.GetVaporQuality(t);
     var Cp = fluid.GetSpecificHeat(t, vf).Tertiary;
     // Latent-heat duty has no density step, so only a mass flow is accepted.
-    if (!fluid.IsFluidHackSteam) {
+    if (fluid.IsFluidHackSteam) {
       if (eta is VolumeFlow) {
         throw new HeatBalanceException("Volume not allowed here", HeatBalanceExceptionReason.HotInvalidFlowRate);
       }

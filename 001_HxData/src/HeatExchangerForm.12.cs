@@ -427,13 +427,13 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             {
                 this.lengthControl.ValidationState = false;
                 this.areaControl.ValidationState = false;
-                // The area and length inputs are laid out left to right with 20 px gaps, each
+                // The length and area inputs are laid out left to right with 20 px gaps, each
                 // placed from the right edge of the one before. A width change in one moves all
                 // the controls after it.
-                this.areaLabel.Location = new Point(160, 220);
-                this.lengthControl.Location = new Point(this.areaLabel.Location.X + this.areaLabel.Width + 20, 215);
-                this.lengthLabel.Location = new Point(this.lengthControl.Location.X + this.lengthControl.Width + 20, 220);
-                this.areaControl.Location = new Point(this.lengthLabel.Location.X + this.lengthLabel.Width + 20, 215);
+                this.lengthLabel.Location = new Point(160, 220);
+                this.lengthControl.Location = new Point(this.lengthLabel.Location.X + this.lengthLabel.Width + 20, 215);
+                this.areaLabel.Location = new Point(this.lengthControl.Location.X + this.lengthControl.Width + 20, 220);
+                this.areaControl.Location = new Point(this.areaLabel.Location.X + this.areaLabel.Width + 20, 215);
                 this.areaLabel.Visible = true;
                 this.lengthControl.Visible = true;
                 this.lengthLabel.Visible = true;

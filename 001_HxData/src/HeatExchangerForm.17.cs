@@ -28,6 +28,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 				{
 					HeatExchangerForm.IsCalculated = true;
 					this.PressureFilterCheck.Visible = false;
+					this.PressureFilterCheck.CheckState = CheckState.Unchecked;
 					this.calculationResults.Clear();
 					this.ClearModelSelection();
 				}
@@ -122,11 +123,12 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			}
 			if (this.areaControl.Text.Length > 0 && this.areaControl.Value != 0.0)
 			{
+				int count = Convert.ToInt32(this.codeCombo.SelectedItem);
 				LengthSize size = this.calculationList.Items[e.Index] as LengthSize;
 				Area area = this.areaControl.SelectedArea;
-				// The reverse ignores the count, so length = area / size. For example, 3 m² / 0.5
-				// m = 6 m.
-				Length length = new Length(LengthType.Meter, area.Convert(AreaType.MeterSqrd) / size.Measure.Convert(LengthType.Meter));
+				// The reverse divides by the count too, so length = area / (size × count). For
+				// example, 3 m² / (0.5 m × 3) = 2 m.
+				Length length = new Length(LengthType.Meter, area.Convert(AreaType.MeterSqrd) / (size.Measure.Convert(LengthType.Meter) * count));
 				this.lengthControl.SelectedLength = new Length(this.lengthControl.SelectedLengthType, length.Convert(LengthType.Meter));
 			}
 			return;
@@ -148,10 +150,14 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			list.SetItemCheckState(0, CheckState.Checked);
 			list.SetItemChecked(0, true);
 			list.ItemCheck += this.HandleItemCheck;
+			e.NewValue = CheckState.Checked;
 		}
 		else if (e.Index != 0 && e.NewValue == CheckState.Checked)
 		{
+			// Detached, so the nested ItemCheck for item 0 does not check it again.
+			list.ItemCheck -= this.HandleItemCheck;
 			list.SetItemChecked(0, false);
+			list.ItemCheck += this.HandleItemCheck;
 		}
 		else if (e.Index != 0 && e.NewValue == CheckState.Unchecked && list.CheckedItems.Count == 1)
 		{

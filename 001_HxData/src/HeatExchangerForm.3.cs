@@ -299,6 +299,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                 if (appPf.performanceFactorId == 3) {
                     IsCalculated = true;
                     this.PressureFilterCheck.Visible = false;
+                    this.PressureFilterCheck.CheckState = CheckState.Unchecked;
                     this.calculationResults.Clear();
                     this.ClearModelSelection();
                 } else if (IsCalculated) {

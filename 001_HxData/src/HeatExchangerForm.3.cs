@@ -268,6 +268,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         } catch (Exception) {
             // Ignore this, we don't want any initialization issues preventing us from showing this
         } finally {
+            this.isBusy = false;
             this.isExporting = false;
         }
     }

@@ -40,7 +40,7 @@ public partial class HeatExchangerForm : TitleBarDropDown {
         this.sideComboBox.Padding = new System.Windows.Forms.Padding(2);
         this.sideComboBox.Size = new System.Drawing.Size(132, 25);
         this.sideComboBox.TabIndex = 0;
-        this.sideComboBox.ValueMember = "0";
+        this.sideComboBox.ValueMember = "Key";
         this.sideComboBox.ValueValidating += new System.ComponentModel.CancelEventHandler(this.sideComboBox_Validating);
         // 
         // durationControl

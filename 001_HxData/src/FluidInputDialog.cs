@@ -30,6 +30,7 @@ public class FluidInputDialog : CloseIconControl, FlagChangedEventArgs
     private Fluids.Fluid _insideFluid = null;
     private Fluids.Fluid _outerFluid = null;
     private bool isDirty;
+    private bool calculatedByOk;
 
     #endregion
 
@@ -150,8 +151,10 @@ public class FluidInputDialog : CloseIconControl, FlagChangedEventArgs
     private void buttonDone_Click(object sender, EventArgs e)
     {
         OnCalulate(EventArgs.Empty);
+        calculatedByOk = true;
 
         DropDown.Close();
+        calculatedByOk = false;
     }
 
     /// <summary>
@@ -173,7 +176,9 @@ public class FluidInputDialog : CloseIconControl, FlagChangedEventArgs
     {
         base.OnClosed(e);
 
-        OnCalulate(e);
+        // Closing the drop-down also attempts the calculation, unless the OK button already did.
+        if (!calculatedByOk)
+            OnCalulate(e);
     }
 
     private void comboBoxNetHeatLoad_Validating(object sender, CancelEventArgs e)

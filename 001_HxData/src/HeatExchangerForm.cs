@@ -15,6 +15,7 @@ public partial class HeatExchangerForm : TitleBarDropDown, IDirtyTrackable {
     private Fluid firstFluid;
     private Fluid secondFluid;
     private bool isDirty;
+    private bool calculatedByOk;
     private EventHandler isDirtyChanged;
 
     public HeatExchangerForm() {
@@ -123,6 +124,7 @@ public partial class HeatExchangerForm : TitleBarDropDown, IDirtyTrackable {
     #region Event Handling
     private void okButton_Click(object sender, System.EventArgs e) {
         OnCalulate(System.EventArgs.Empty);
+        calculatedByOk = true;
         this.DropDown.Close();
     }
 
@@ -139,8 +141,11 @@ public partial class HeatExchangerForm : TitleBarDropDown, IDirtyTrackable {
     protected override void OnClosed(EventArgs e) {
         base.OnClosed(e);
 
-        // Closing the drop-down also attempts the calculation, not only the OK button.
-        OnCalulate(e);
+        // Closing the drop-down also attempts the calculation, unless the OK button already did.
+        if (!calculatedByOk) {
+            OnCalulate(e);
+        }
+        calculatedByOk = false;
     }
 
     private void sideComboBox_Validating(object sender, CancelEventArgs e) {

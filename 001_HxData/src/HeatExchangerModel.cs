@@ -318,10 +318,12 @@ public class HeatExchangerModel
         tmp = returnValue;
         returnValue.IsActive = this.IsActive;
         returnValue.PrimaryHeatUnit = DeepCopyHelper.DeepCopy(PrimaryHeatUnit);
+        returnValue.SecondaryHeatUnit = DeepCopyHelper.DeepCopy(SecondaryHeatUnit);
+        returnValue.ResidualHeatUnit = DeepCopyHelper.DeepCopy(ResidualHeatUnit);
         returnValue.Arrangement = this.Arrangement;
         returnValue.FlowDirection = this.FlowDirection;
         returnValue.Fluids = this.Fluids;
-        returnValue.SideActive = this.SideActive;
+        returnValue.SideActive = (bool[])this.SideActive.Clone();
         // The upper bound is fixed at 1 because every model has two sides. Any source array with
         // fewer than two entries raises IndexOutOfRangeException here.
         for (i = 0; i <= 1; i++)

@@ -453,11 +453,21 @@ internal sealed class HeatExchangerModel3
     public HeatExchangerModel3 Clone()
     {
         var nCopy = new HeatExchangerModel3();
-        // Cells, AreaPairs, Sections and Geometry are shared with the original, so changing them
-        // through the copy also changes the original. StreamStates, Weights, Counts, Height and
-        // Width are new objects. Members not assigned here, such as IsDeferred, IsMirrored,
-        // Factor, Multiplicity and the length arrays, keep the constructor values in the copy.
+        // Cells, AreaPairs, Sections, Geometry, Capacity, Diameter, Thickness and the length arrays
+        // are shared with the original, so changing them through the copy also changes the
+        // original. StreamStates, Weights, Counts, Height and Width are new objects.
         nCopy.Cells           = Cells;
+        nCopy.IsDeferred      = IsDeferred;
+        nCopy.IsMirrored      = IsMirrored;
+        nCopy.Factor          = Factor;
+        nCopy.Multiplicity    = Multiplicity;
+        nCopy.Lengths         = Lengths;
+        nCopy.Widths          = Widths;
+        nCopy.Heights         = Heights;
+        nCopy.Depths          = Depths;
+        nCopy.Diameter        = Diameter;
+        nCopy.Thickness       = Thickness;
+        nCopy.Capacity        = Capacity;
         nCopy.CalcMethod      = CalcMethod;
         nCopy.IsInsulated     = IsInsulated;
         nCopy.IsRetrofit      = IsRetrofit;

@@ -144,9 +144,9 @@ internal static class HeatExchangerSolver2
 
         AssignTemperAndVaporQual(originalSection, heatedSideIndex, counterCurrent, inlet, inletVaporFraction);
 
-        // Starts two past originalSectionIndex and stops at the first section whose heated-side
+        // Starts one past originalSectionIndex and stops at the first section whose heated-side
         // direction differs from originalSection's.
-        for (var j = originalSectionIndex + 2; j < allSections2.Count; j++)
+        for (var j = originalSectionIndex + 1; j < allSections2.Count; j++)
         {
             var section2 = allSections2[j];
 

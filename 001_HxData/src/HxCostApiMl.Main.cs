@@ -685,7 +685,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         costReport.StrainerCost = nozzlePadCost;
         costReport.GaugeCost = boltCost;
         costReport.ProbeCost = gasketCost;
-        costReport.HeaterCost = nozzleNeckCost;
+        costReport.HeaterCost = nozzleCost;
         costReport.PumpCost = supportCost;
         costReport.MotorCost = coatingCost;
         costReport.SensorCost = pivotArmCost;

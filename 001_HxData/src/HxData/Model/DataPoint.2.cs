@@ -127,7 +127,7 @@ namespace HxData.Model
                     // Without a temperature override, the point's pressure is compared against the
                     // curve's highest pressure with FloatComparer at tolerance 1.0e-4.
                     double maxPressure = this.DataPointDetails.Max(d => d.x);
-                    return FloatComparer.FEquals(pressurePa, maxPressure, 1.0e-4, false);
+                    return FloatComparer.FGreaterThan(maxPressure, pressurePa, 1.0e-4, true);
                 }
                 else
                 {

@@ -1,4 +1,6 @@
 using HxData.Model;
+using HxData.Tests.Data;
+using Measurements;
 using Xunit;
 
 namespace HxData.Tests.Costing
@@ -18,6 +20,24 @@ namespace HxData.Tests.Costing
             Assert.True(DataPoint.IsBelowLine(850000, 423.15, hotPressure, hotTemperature, coldPressure, coldTemperature));
             Assert.True(DataPoint.IsBelowLine(900000, 423.15, hotPressure, hotTemperature, coldPressure, coldTemperature));
             Assert.False(DataPoint.IsBelowLine(950000, 423.15, hotPressure, hotTemperature, coldPressure, coldTemperature));
+        }
+
+        [Fact]
+        public void APointColderThanTheCurveIsBoundByItsColdestPoint()
+        {
+            using (var db = new TestDatabase())
+            {
+                // The same curve, its points read by their data point under the column name the
+                // program asks for; a design at 20 °C lies below its coldest point (100 °C).
+                db.Execute("ALTER TABLE DataPointDetail ADD COLUMN " + StringTable.Get(9909) + " INTEGER");
+                db.Execute("INSERT INTO DataPoint (dataPointId, description) VALUES (1, 'curve')");
+                db.Execute("INSERT INTO DataPointDetail (dataPointDetailId, dataPointId, x, y, " + StringTable.Get(9909) + ") VALUES (1, 1, 800000, 473.15, 1), (2, 1, 1000000, 373.15, 1)");
+                DataPoint curve = EntityMapper.CreateInstance().GetById<DataPoint>(1);
+                var ambient = new Temperature(TemperatureType.Celsius, 20);
+
+                Assert.True(curve.IsBelowLine(new Pressure(PressureType.PascalsGauge, 900000), ambient, false, false));
+                Assert.False(curve.IsBelowLine(new Pressure(PressureType.PascalsGauge, 1100000), ambient, false, false));
+            }
         }
     }
 }

@@ -144,7 +144,7 @@ namespace HxData.Model
                         double? x1 = null;
                         double? y1 = null;
 
-                        return IsBelowLine(pressure, temp, x / designFactor, y, x1 / designFactor, y1);
+                        return IsBelowLine(pressure, y.Value, x / designFactor, Math.Round(y.Value, 6), x1 / designFactor, y1);
                     }
                     else
                     {

@@ -109,7 +109,7 @@ namespace HxData.Model
                     var last = DetailsOrderedByY.Last();
                     double? dpX = last.x;
                     double? dpY = last.y;
-                    return DataPoint.IsBelowLine(pressurePa, tempK, dpX / designFactor, dpY, null, null);
+                    return DataPoint.IsBelowLine(pressurePa, dpY.Value, dpX / designFactor, Math.Round(dpY.Value, 6), null, null);
                 }
 
                 // Adjacent points form segments from hot to cold. The first segment holding the

@@ -34,7 +34,7 @@ namespace IxdeTec.Properties {
         }
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=db.example;Initial Catalog=Ralriro;User=<DB_USER>;Password=<DB_PASSWORD>")]
+        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=db.example;Initial Catalog=Ralriro")]
         [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.ConnectionString)]
         public string RalriroConnectionString {
             get {

@@ -206,7 +206,7 @@ namespace IxdeTecWpf.TempPressLimit
             {
                 if (DataPoints.Count == 0) return 0.0;
 
-                if (DataPoints.Count == 1) return MinPressure.Convert(Measurements.PressureType.PascalsGauge) + 1.0;
+                if (DataPoints.Count == 1) return MinPressure.Convert(Measurements.PressureType.PascalsGauge) - 1.0;
 
                 // Example: min 100000 Pa, spread 200000 Pa and Bottom 0.1 give 80000 Pa, making
                 // TotalPressureSpread 240000 Pa.
@@ -287,7 +287,7 @@ namespace IxdeTecWpf.TempPressLimit
                 // produce finite values.
                 if (DataPoints.Count == 0) return 100.0;
 
-                if (DataPoints.Count == 1) return MinTemperature.Convert(Measurements.TemperatureType.Kelvin) + 1.0;
+                if (DataPoints.Count == 1) return MinTemperature.Convert(Measurements.TemperatureType.Kelvin) - 1.0;
 
                 return MinTemperature.Convert(Measurements.TemperatureType.Kelvin) - (TemperatureSpread * GraphMargin.Left);
             }
@@ -485,6 +485,11 @@ namespace IxdeTecWpf.TempPressLimit
             // Maps LeftTemperatureInternal to 0 and RightTemperatureInternal to ActualWidth.
             // Example: left 290 K, right 410 K, width 600 gives ratio 600 / -120 = -5, so 330 K
             // lands at (290 - 330) * -5 = 200 px.
+            // With two or more points at one temperature the total spread is zero; the line is
+            // centred instead of dividing by it.
+            if (TotalTemperatureSpread == 0)
+                return ActualWidth / 2;
+
             double widthRatio = ActualWidth / TotalTemperatureSpread;
             return (LeftTemperatureInternal - value) * widthRatio;
         }

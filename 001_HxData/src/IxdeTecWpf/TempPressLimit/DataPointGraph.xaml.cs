@@ -290,7 +290,7 @@ namespace IxdeTecWpf.TempPressLimit
 				else if ( dataPoints.Count == 1 )
 				{
 					// Graph needs a bit of space.
-					return BottomPressure.Convert ( Measurements.PressureType.PascalsGauge ) + 1;
+					return BottomPressure.Convert ( Measurements.PressureType.PascalsGauge ) - 1;
 				}
 				else
 				{
@@ -568,6 +568,10 @@ namespace IxdeTecWpf.TempPressLimit
 		{
 			// For Left 300 K, Right 400 K and width 500, the scale is -5. A value of 350 K then
 			// maps to (300 - 350) * -5 = 250.
+			if ( TotalTemperatureSpread == 0 )
+			{
+				return ActualWidth / 2;
+			}
 			double moveLeft = ActualWidth / TotalTemperatureSpread;
 			return ( LeftTemperatureInternal - value ) * moveLeft;
 		}

@@ -79,7 +79,10 @@ public class LanguageDialog : Form
 
 	private void LanguageDialog_Load(object sender, EventArgs e)
 	{
-		languageComboBox.SelectedIndex = 0;
+		if (languageComboBox.SelectedIndex < 0)
+		{
+			languageComboBox.SelectedIndex = 0;
+		}
 	}
 
 	public void SelectLanguage(string language)

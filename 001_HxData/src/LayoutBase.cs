@@ -800,7 +800,7 @@ public abstract partial class LayoutBase
             {
                 // Example: a height of 500 mm, BodyWidth 40 mm and TitleWidth 0 mm give a movable
                 // height of 460 mm.
-                this.Frame.MoveableFrameHeight = new Measurement2(this.Frame.Height.ToNativeValue() - this.BodyWidth.ToNativeValue() - this.TitleWidth.ToNativeValue(), DimensionUnit.Millimeters);
+                this.Frame.MoveableFrameHeight = new Measurement2(this.Frame.Height.ToNativeValue() - this.BodyWidth.ToNativeValue() - (this.HeaderKind == ArrangementMode.Fixed ? 0f : this.TitleWidth.ToNativeValue()), DimensionUnit.Millimeters);
             }
             else
             {

@@ -368,7 +368,9 @@ public class ModelImageSketch : SketchRenderer
         int j = 100;
         // Every picture is stretched to 1700 by 1200 and drawn at (100, 100), whatever the size of
         // r.
-        Bitmap image = new Bitmap(dim, 1700, 1200);
-        g.DrawImage(image, left, j);
+        using (Bitmap image = new Bitmap(dim, 1700, 1200))
+        {
+            g.DrawImage(image, left, j);
+        }
     }
 }

@@ -83,7 +83,9 @@ public class LocationSketch : SketchBase
 		int x = 100;
 		int y = 100;
 		// The image is always scaled to 1700x1200 and drawn at (100, 100), whatever size r has.
-		Bitmap image = new Bitmap(sketchImage, 1700, 1200);
-		g.DrawImage(image, x, y);
+		using (Bitmap image = new Bitmap(sketchImage, 1700, 1200))
+		{
+			g.DrawImage(image, x, y);
+		}
 	}
 }

@@ -22,7 +22,7 @@ public partial class MainForm2 : CustomForms.StdMainForm
 		// local copy.
 		if (IxdeTec.Properties.Settings.Instance.EndpointAddress.Length > 0)
 		{
-			prefix = IxdeTec.Properties.Settings.Instance.EndpointAddress + StringTable.GetText2(3536);
+			prefix = StripInvalidChars(IxdeTec.Properties.Settings.Instance.EndpointAddress) + StringTable.GetText2(3536);
 		}
 
 		// The stored user keeps an unprefixed file name, while any other user gets a sanitized
@@ -311,8 +311,7 @@ public partial class MainForm2 : CustomForms.StdMainForm
 		windowManager.HookForm(activeReport);
 		activeReport.Show();
 
-		// The results window and its subscription are created together, so ResultsChanged is never
-		// hooked twice.
+		// The results window is created here when none exists yet.
 		if (secondaryForm == null)
 		{
 			secondaryForm = new TargetForm();
@@ -325,9 +324,11 @@ public partial class MainForm2 : CustomForms.StdMainForm
 			secondaryForm.Top = activeReport.Top;
 			secondaryForm.Height = activeReport.Height;
 			secondaryForm.Show();
-
-			activeReport.Inputs.ResultsChanged += HandleChildEvent;
 		}
+
+		// Unhooking first keeps ResultsChanged from being hooked twice.
+		activeReport.Inputs.ResultsChanged -= HandleChildEvent;
+		activeReport.Inputs.ResultsChanged += HandleChildEvent;
 
 		activeReport.Visible = true;
 		secondaryForm.Visible = true;

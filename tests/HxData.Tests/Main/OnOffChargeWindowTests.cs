@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using HxData.Tests.Sizing;
 using Measurements;
 using Xunit;
@@ -110,6 +112,31 @@ namespace HxData.Tests.Main
             }
             TranslationCache.CacheVersion = storedLcid;
             TranslationCache.ClearAll();
+        }
+
+        // The window opened from its button before any sizing form (MainForm2 OpenSecondaryForm),
+        // then the sizing form shown beside it (ShowDocumentWindow): the window is handed the
+        // sizing form's results, the water/water case's profiles.
+        [Fact]
+        public void AWindowOpenedBeforeTheSizingFormIsHandedItsResults()
+        {
+            const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            using (SizingFormTests.SizingSetup setup = new SizingFormTests.SizingSetup())
+            using (MainForm2 main = new MainForm2())
+            {
+                typeof(MainForm2).GetMethod("OpenSecondaryForm", flags).Invoke(main, new object[] { null, EventArgs.Empty });
+                var window = (TargetForm)typeof(MainForm2).GetField("secondaryForm", flags).GetValue(main);
+                using (HeatExchangerForm form = setup.Open())
+                {
+                    // The main window's sizing form, as its new-sizing command makes it.
+                    main.activeReport = form;
+                    typeof(MainForm2).GetMethod("ShowDocumentWindow", flags).Invoke(main, null);
+
+                    SizingFormTests.EnterWaterCase(form);
+                    Assert.NotNull(window.hostPanel.Documents);
+                    AssertProfiles(window, 1.5 * Cp(form.Inputs.side1Panel.SelectedFluid, 70) * 40, new[] { 90d, 50 }, new[] { 35d, 15 });
+                }
+            }
         }
     }
 }

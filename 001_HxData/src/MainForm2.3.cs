@@ -114,6 +114,7 @@ public partial class MainForm2 : StdMainForm
         catch (System.Exception ex)
         {
             string message = ex.Message;
+            System.Windows.Forms.MessageBox.Show(this, message);
         }
         finally
         {
@@ -244,14 +245,21 @@ public partial class MainForm2 : StdMainForm
                     {
                         PlatecoilInput platecoilInput = sqlClient.GetCD2PlatecoilInput(recallInfo.Id, CredentialStore.SharedInstance.UserName);
                         CloseAllChildren();
-                        (ActiveMdiChild as ConversionForm).PopulateFromPlatecoil(platecoilInput);
+                        if (isCloseCancelled == false)
+                        {
+                            (ActiveMdiChild as ConversionForm).PopulateFromPlatecoil(platecoilInput);
+                        }
                     }
                     else
                     {
                         InputInfo inputInfo = sqlClient.GetInput(recallInfo.Id, CredentialStore.SharedInstance.UserName, (int)recallInfo.Version);
                         // Platecoil input replaces the open ConversionForm. Standard and Duct
                         // input go to the heat-exchanger document window.
-                        if (inputInfo.inputType == (int)InputKind.Platecoil || recallInfo.Version == RecallVersion.ConductorIIPlatecoil)
+                        if (inputInfo == null)
+                        {
+                            MessageBox.Show(this, string.Format(StringTable.GetText2(13890), ReportHelpers.ToDisplayName(recallInfo.Version), recallInfo.Id), StringTable.GetText2(13928), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        }
+                        else if (inputInfo.inputType == (int)InputKind.Platecoil || recallInfo.Version == RecallVersion.ConductorIIPlatecoil)
                         {
                             CloseAllChildren();
                             // isCloseCancelled is read right after CloseAllChildren, so the

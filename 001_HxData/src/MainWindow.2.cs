@@ -202,13 +202,13 @@ public partial class MainWindow : CustomForms.StdMainForm
                             // inputType 2 opens the platecoil window, 1 or 0 the model selection.
                             // Any other value shows nothing, yet the client is still closed
                             // normally.
-                            if (inputInfo.inputType == 2 || settings.Version == RecallVersion.ConductorIIPlatecoil)
+                            if (inputInfo != null && (inputInfo.inputType == 2 || settings.Version == RecallVersion.ConductorIIPlatecoil))
                             {
                                 CloseNonReportChildren();
                                 if (!isClosing2)
                                     ShowPlatecoilChild(inputInfo.plateCoilInput, inputInfo, settings.Version);
                             }
-                            else if (inputInfo.inputType == 1 || inputInfo.inputType == 0)
+                            else if (inputInfo == null || inputInfo.inputType == 1 || inputInfo.inputType == 0)
                             {
                                 // An open model selection form is closed and reopened so it starts
                                 // fresh. It is reopened only when isBusy is not set.

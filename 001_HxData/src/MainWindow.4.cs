@@ -170,7 +170,7 @@ public partial class MainWindow : CustomForms.StdMainForm
                 // Closing the editor runs ConfirmDataEditorClosing first. If the user cancels
                 // there, isDataOpen stays true and the existing editor is kept. Otherwise
                 // OnDataEditorClosed clears the flag, and a fresh editor is opened below.
-                PlatecoilForm form = this.ActiveMdiChild as PlatecoilForm;
+                PlatecoilForm form = this.ActiveMdiChild as PlatecoilForm ?? this.dataEditorForm;
 
                 form.Close();
 
@@ -302,9 +302,9 @@ public partial class MainWindow : CustomForms.StdMainForm
             {
                 // This follows the same pattern as the data editor. A new selection window opens
                 // only if isBusy was cleared while closing the current one.
-                ModelSelectionForm form = this.ActiveMdiChild as ModelSelectionForm;
+                ModelSelectionForm form = this.ActiveMdiChild as ModelSelectionForm ?? this.MdiChildren.OfType<ModelSelectionForm>().FirstOrDefault();
 
-                form.Close();
+                form?.Close();
 
                 if (!this.isBusy)
                 {
@@ -510,7 +510,7 @@ public partial class MainWindow : CustomForms.StdMainForm
 
         step();
 
-        var showCompanyItem = AppSetting.Settings[StringTable.tne(15766)].MatchesValue("false");
+        var showCompanyItem = AppSetting.Settings[StringTable.tne(15766)]?.MatchesValue("false") != false;
 
         if (!showCompanyItem)
         {
@@ -525,7 +525,7 @@ public partial class MainWindow : CustomForms.StdMainForm
 
         // The item is hidden first so a reload with the flag off hides it again.
         this.adminItem.Visible = false;
-        var showAdminItem = AppSetting.Settings[StringTable.tne(15797)].MatchesValue("false");
+        var showAdminItem = AppSetting.Settings[StringTable.tne(15797)]?.MatchesValue("false") == true;
 
         if (showAdminItem)
         {

@@ -25,7 +25,7 @@ public class MeasurementTableSketch : TableRenderer<SlotSet>
         this.bot = bot;
         this.burriedBot = burriedBot;
         this.burriedTop = burriedTop;
-        this.atGroundLevel = true;
+        this.atGroundLevel = atGroundLevel;
     }
 
     static MeasurementTableSketch()

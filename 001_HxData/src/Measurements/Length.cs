@@ -114,7 +114,7 @@ namespace Measurements
             }
             else if (nominalSize.StartsWith("NO.", StringComparison.InvariantCultureIgnoreCase) || nominalSize.StartsWith("R.", StringComparison.InvariantCultureIgnoreCase))
             {
-                Fraction fraction = new Fraction(nominalSize.Remove(0, 2).Replace("\"", ""));
+                Fraction fraction = new Fraction(nominalSize.Remove(0, nominalSize.IndexOf('.') + 1).Replace("\"", ""));
                 Length value = new Length();
                 value.MeasurementUOM = LengthType.Inch;
                 value.Value = fraction.ToDouble();

@@ -283,7 +283,8 @@ namespace Measurements
 
         public override int GetHashCode()
             {
-            return value.GetHashCode() ^ measurementUOM.GetHashCode();
+            // Equals compares after unit conversion, so the hash cannot depend on the unit or on the raw value.
+            return typeof(C).GetHashCode();
             }
 
         public static bool operator >(Measurement<E, C> measurement1, Measurement<E, C> measurement2)

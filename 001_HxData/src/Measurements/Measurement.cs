@@ -138,7 +138,8 @@ namespace Measurements
 
         /// <summary>
         /// Factors are multiples of one shared base unit, so the ratio converts directly. With
-        /// factors 4.1868 and 1.0, a value of 2 becomes 2 × 4.1868 / 1.0 = 8.3736.
+        /// factors 4.1868 (the target unit) and 1.0 (this unit), a value of 2 becomes 2 × 4.1868 /
+        /// 1.0 = 8.3736.
         /// </summary>
         public virtual double Convert(E toMeasurementUOM, double value)
         {
@@ -183,8 +184,8 @@ namespace Measurements
 
         public override int GetHashCode()
         {
-            double value = Value;
-            return value.GetHashCode() ^ measurementUOM.GetHashCode();
+            double value = Convert(GetDatabaseUOM());
+            return value.GetHashCode();
         }
 
         public static bool operator >(Measurement<E, C> measurement1, Measurement<E, C> measurement2)

@@ -29,12 +29,14 @@ namespace HxData.Tests.Foundation
                 CustomOutputUnitSystem saved = new CustomOutputUnitSystem();
                 saved.DefaultTemperature = TemperatureType.Kelvin;
                 saved.DefaultViscosity = ViscosityType.PAS;
+                saved.IsMassFlowDefaultFlow = false;
                 saved.Serialize();
 
                 CustomOutputUnitSystem loaded = new CustomOutputUnitSystem();
                 loaded.Deserialize();
                 Assert.Equal(TemperatureType.Kelvin, loaded.DefaultTemperature);
                 Assert.Equal(ViscosityType.PAS, loaded.DefaultViscosity);
+                Assert.False(loaded.IsMassFlowDefaultFlow);
             }
             finally
             {

@@ -132,6 +132,7 @@ namespace Measurements.UnitSystems
 				string fileContents = File.ReadAllText(filePath);
 				
 				//Convert old serialized types
+				bool legacyVolumeFlow = fileContents.Contains("<DefaultMassFlow>GallonsPerMin</DefaultMassFlow>");
 				if (fileContents.Contains("<DefaultMassFlow>GallonsPerMin</DefaultMassFlow>"))
                     fileContents = fileContents.Replace("<DefaultMassFlow>GallonsPerMin</DefaultMassFlow>", "<DefaultMassFlow>PoundsPerHour</DefaultMassFlow>");
 
@@ -141,7 +142,7 @@ namespace Measurements.UnitSystems
 				if (fileContents.Contains("<DefaultSpecificHeat>BTUperlbPerDegF</DefaultSpecificHeat>"))
 					fileContents = fileContents.Replace("<DefaultSpecificHeat>BTUperlbPerDegF</DefaultSpecificHeat>", "<DefaultSpecificHeat>BT_LBF</DefaultSpecificHeat>");
 
-				// Runs after the rewrites, so an old GallonsPerMin is tested as PoundsPerHour.
+				// Runs after the rewrites, so an old GallonsPerMin is recognised through legacyVolumeFlow.
 				bool? isMassFlowDefaultFlow = null;
 
 				const string valueTag = "<DefaultMassFlow>";
@@ -158,7 +159,10 @@ namespace Measurements.UnitSystems
 
 					var names = Enum.GetNames(typeof(MassFlowType));
 
-					isMassFlowDefaultFlow = names.Contains(value);
+					if (legacyVolumeFlow || !names.Contains(value))
+						isMassFlowDefaultFlow = false;
+					else if (!fileContents.Contains("<IsMassFlowDefaultFlow>"))
+						isMassFlowDefaultFlow = true;
 				}
 				
 				T retVal;
@@ -175,8 +179,9 @@ namespace Measurements.UnitSystems
 						retVal = defaultInstance;
 				}
 
-				// The flag derived from the file text replaces the IsMassFlowDefaultFlow value
-				// stored in the file.
+				// When the file text holds no usable mass flow unit, the flag is set to false in
+				// place of the IsMassFlowDefaultFlow value stored in the file; a file that stores
+				// no flag takes it from its mass flow unit.
 				if (isMassFlowDefaultFlow != null && retVal != null)
 				{
 					retVal.IsMassFlowDefaultFlow = isMassFlowDefaultFlow.Value;

@@ -459,7 +459,7 @@ internal sealed partial class MetadataReader : IDisposable
                 operand = reader.ReadByte();
                 break;
             case OperandType.ShortInlineBrTarget:
-                operand = reader.ReadByte();
+                operand = reader.ReadSByte();
                 break;
             case OperandType.InlineBrTarget:
                 operand = reader.ReadInt32();

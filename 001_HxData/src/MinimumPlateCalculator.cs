@@ -638,7 +638,7 @@ static class MinimumPlateCalculator
         // unchanged.
         int engineId = input.EngineeringStandard.engineeringStandardId == 5 ? 15 : input.EngineeringStandard.engineeringStandardId;
 
-        ModularReinforcementPad modularReinforcementPad = modularReinforcementPads.Where((ModularReinforcementPad mrp) => mrp.plateDiameterId == modularPlate.plateDiameterId && mrp.engineeringStandardId == engineId && mrp.shellThicknessId == modularShell.shellThicknessId && mrp.ShellMaterialId == modularShell.materialId && mrp.fittingSizeId == modularShellConnection.fittingSizeId).FirstOrDefault();
+        ModularReinforcementPad modularReinforcementPad = modularReinforcementPads.Where((ModularReinforcementPad mrp) => mrp.plateDiameterId == modularPlate.plateDiameterId && mrp.engineeringStandardId == engineId && mrp.shellThicknessId == modularShell.shellThicknessId && mrp.ShellMaterialId == modularShell.materialId && modularShellConnection != null && mrp.fittingSizeId == modularShellConnection.fittingSizeId).FirstOrDefault();
         Length shellThickness = new Length(LengthType.MilliMeter, modularShellThickness.First().thicknessMM);
         double shellDiameter = modularPlate.PlateDiameter.diameter.Convert(LengthType.MilliMeter) + 2.0 * modularShell.annularSpacing;
         double shellThicknessValue = shellThickness.Convert(LengthType.MilliMeter);
@@ -722,8 +722,8 @@ static class MinimumPlateCalculator
         // The second pair is matched on plate diameter, shell material and plateThicknessId 23.
         // Its thicknesses are subtracted in addition to the first pair.
         IEnumerable<modularCoreClosing> source2 = modularCoreClosing.Where((modularCoreClosing mcc) => mcc.plateDiameterId == modularShell.plateDiameterId && mcc.ShellMaterial == modularShell.ShellMaterial && mcc.plateThicknessId == 23);
-        modularCoreClosing modularInletCoreClosingPunchPlate = source2.OrderBy((modularCoreClosing i) => i.numOfPassesBitMask).Last();
-        modularCoreClosing modularOutletCoreClosingPunchPlate = source2.OrderBy((modularCoreClosing i) => i.numOfPassesBitMask).First();
+        modularCoreClosing modularInletCoreClosingPunchPlate = source2.OrderBy((modularCoreClosing i) => i.numOfPassesBitMask).LastOrDefault();
+        modularCoreClosing modularOutletCoreClosingPunchPlate = source2.OrderBy((modularCoreClosing i) => i.numOfPassesBitMask).FirstOrDefault();
         if (modularInletCoreClosing != null && modularOutletCoreClosing != null)
         {
             tt -= (modularInletCoreClosing.CoreClosingThickness.thickness.Convert(LengthType.Meter) + modularOutletCoreClosing.CoreClosingThickness.thickness.Convert(LengthType.Meter));

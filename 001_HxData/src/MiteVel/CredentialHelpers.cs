@@ -179,7 +179,8 @@ using System.Security.AccessControl;
 		{
 			get
 			{
-				return System.Environment.Version >= NewestVersion;
+				// The 4.5 runtime keeps CLR version 4.0, so look for a type that only 4.5 and later provide.
+				return System.Environment.Version >= NewestVersion && System.Type.GetType("System.Reflection.ReflectionContext", false) != null;
 			}
 		}
 

@@ -213,7 +213,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         ValidateDiameter(TubeDiameterBox, _args);
         ValidateDiameter(HeadDiameterBox, _args);
         WhenValidatingChannel(ChnlPanel, _args);
-        _valid = flowListBox.ValidateChildren();
+        _valid = flowListBox.ValidateChildren() && _valid;
         if (_args.Cancel)
         {
             return false;

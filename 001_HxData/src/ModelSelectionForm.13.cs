@@ -163,7 +163,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
 
     /// <summary>
     /// All handlers share one CancelEventArgs. If any of them sets Cancel, the result is false.
-    /// Otherwise the result is whatever the material list's own validation returns.
+    /// Otherwise the result is false if either the presenter or the material list fails validation.
     /// </summary>
     public override bool ValidateChildren()
     {
@@ -184,7 +184,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         ValidateLimitSelection(ItemSelectorNine, e);
         ValidateLimitSelection(ItemSelectorFive, e);
         HandleFormLoad(SideOneSelector, e);
-        isValid = materialListSelector.ValidateChildren();
+        isValid = materialListSelector.ValidateChildren() && isValid;
 
         if (e.Cancel)
         {
@@ -386,7 +386,8 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
         }
 
         double operatingPressure;
-        // Takes the larger of the two operating inputs, in psia.
+        // Takes the larger of the two allowed pressure drops, in psia: drops are kept in absolute
+        // units, so their psia reading is the drop itself.
         if (pressureInputSeven.Convert(PressureType.PoundPerSquareInchAbsolute) > pressureInputEight.Convert(PressureType.PoundPerSquareInchAbsolute))
         {
             operatingPressure = pressureInputSeven.Convert(PressureType.PoundPerSquareInchAbsolute);

@@ -88,9 +88,10 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
 					} else if (areaConverter.Text.Length > 0 && areaConverter.Value != 0) { // Convert to length
 						LengthMeasure rec = frameTypeList.Items[b.Index] as LengthMeasure;
 						Measurements.Area arc = areaConverter.SelectedArea;
-						// Length is the area divided by the frame length only. For example 4 m² /
-						// 0.5 m gives 8 m.
-						Measurements.Length ist = new Measurements.Length(Measurements.LengthType.Meter, arc.Convert(Measurements.AreaType.MeterSqrd) / rec.Measurement.Convert(Measurements.LengthType.Meter));
+						int n = Convert.ToInt32(connectionSizeCombo.SelectedItem);
+						// Length is the area divided by the frame length and the count from
+						// connectionSizeCombo. For example 4 m² / 0.5 m / 4 gives 2 m.
+						Measurements.Length ist = new Measurements.Length(Measurements.LengthType.Meter, arc.Convert(Measurements.AreaType.MeterSqrd) / (rec.Measurement.Convert(Measurements.LengthType.Meter) * n));
 						lengthConverter.SelectedLength = new Measurements.Length(lengthConverter.SelectedLengthType, ist.Convert(Measurements.LengthType.Meter));
 					}
 				}
@@ -108,8 +109,12 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
 				chk_list.SetItemCheckState(0, CheckState.Checked);
 				chk_list.SetItemChecked(0, true);
 				chk_list.ItemCheck += OnListItemCheck;
+				b.NewValue = CheckState.Checked;
 			} else if (b.Index != 0 && b.NewValue == CheckState.Checked) {
+				// Detached, so the nested ItemCheck for item 0 does not check it again.
+				chk_list.ItemCheck -= OnListItemCheck;
 				chk_list.SetItemChecked(0, false);
+				chk_list.ItemCheck += OnListItemCheck;
 			} else if (b.Index != 0 && b.NewValue == CheckState.Unchecked && chk_list.CheckedItems.Count == 1) {
 				chk_list.ItemCheck -= OnListItemCheck;
 				chk_list.SetItemChecked(0, true);

@@ -229,7 +229,8 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			}
 			flag = this.IsSuperChangerSelected(Enumerable.Select<CalculationCase, Model>(cases, this.modelOfItem)) || IsSuperMaxSelected(Enumerable.Select<CalculationCase, Model>(this.calculationResults, (CalculationCase mc) => mc.ModelComb.Model));
 		}
-		if (!this.RefreshOnChange)
+		// The boxes are cleared whenever they are to be hidden, so no hidden option stays checked.
+		if (!flag)
 		{
 			this.PrintCheck.Checked = false;
 			this.UseDefaultsCheck.Checked = false;

@@ -212,9 +212,9 @@ if (!IsBatchMode){
 isSuper= IsSuperChangerSelected(DuplicateItems.Select(GetModelComb)) || IsSuperMaxSelected(DuplicateItems.Select(mc => mc.ModelComb.Model));
 }
 
-// This reads the value stored on the previous call, so the boxes are cleared before showWarnings
+// The boxes are cleared whenever they are about to be hidden, before showWarnings
 // is replaced below.
-if (!showWarnings){
+if (!isSuper){
 fahrenheitOptionCheckBox.Checked = false;
 includeFlangeCheck.Checked = false;
 celsiusOptionCheckBox.Checked = false;

@@ -114,14 +114,15 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
             sm.IsPressureKnown = true;
             sm.IsSecondMode = true;
             sm.SideTemperature = (Temperature)new ComputedValue<Temperature>((Temperature)sip.InletTemperatureValue, true);
+            sm.IsSideTemperatureKnown = true;
 
             // The vapor fraction is pinned to 1 when the side is matched and to 0 otherwise, at
             // both ends.
             sm.InletVaporFraction = (VaporFraction)new ComputedValue<VaporFraction>(new VaporFraction(VaporFractionType.Mass, sip.IsSideMatched ? 1d : 0d), true);
-            sm.IsInletTemperatureKnown = true;
+            sm.IsInletVaporFractionKnown = true;
 
             sm.OutletVaporFraction = (VaporFraction)new ComputedValue<VaporFraction>(new VaporFraction(VaporFractionType.Mass, sip.IsSideMatched ? 1d : 0d), true);
-            sm.IsOutletTemperatureKnown = true;
+            sm.IsOutletVaporFractionKnown = true;
         }
         else
         {
@@ -152,8 +153,6 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         if (matlChkPassed != null && !DefaultChecks.IsDefaultCode(matlChkPassed))
             sm.NozzleMatlCodeInlet.Add((MetalMatlCode)matlChkPassed);
 
-        // These run for both branches, so they overwrite the inlet and outlet known flags set in
-        // the steam branch.
         sm.InletTemperature = sip.InletTemperatureValue.Value;
         sm.IsInletTemperatureKnown = sip.InletTemperatureValue.HasValue;
         sm.OutletTemperature = sip.OutletTemperatureValue.Value;
@@ -171,8 +170,11 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         sm.IsVolumeFlowKnown = !(tmpMassFlow is VolumeFlow) ? false : tmpIsMassVarying;
         sm.IsMassFlowKnown = !(tmpMassFlow is MassFlow) ? false : tmpIsMassVarying;
 
-        sm.SideTemperature = sip.TemperatureOfSide.Value;
-        sm.IsSideTemperatureKnown = sip.TemperatureOfSide.HasValue;
+        if (!designFluid.IsFluidHackSteam)
+        {
+            sm.SideTemperature = sip.TemperatureOfSide.Value;
+            sm.IsSideTemperatureKnown = sip.TemperatureOfSide.HasValue;
+        }
         return sm;
     }
 

@@ -196,10 +196,11 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 			request.OperatingPressureUserDefined = true;
 			request.IsTwoPhase = true;
 			request.PhaseChangeTemperature = (Temperature)new PhaseInput<Temperature>((Temperature)panel.FeedTemperatureValue, true);
+			request.PhaseChangeTemperatureUserSpecified = true;
 			request.InletVaporQuality = (VaporFraction)new PhaseInput<VaporFraction>(new VaporFraction(VaporFractionType.Mass, panel.IsPrimarySide ? 1.0 : 0.0), true);
-			request.InletUserSpecified = true;
+			request.InletVaporQualityUserSpecified = true;
 			request.OutletVaporQuality = (VaporFraction)new PhaseInput<VaporFraction>(new VaporFraction(VaporFractionType.Mass, panel.IsPrimarySide ? 1.0 : 0.0), true);
-			request.OutletUserSpecified = true;
+			request.OutletVaporQualityUserSpecified = true;
 		}
 		else
 		{
@@ -252,8 +253,11 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 			request.MassFlowUserSpecified = flow is MassFlow && flowUserSpecified;
 		}
 
-		request.PhaseChangeTemperature = panel.PanelTemperatureValue.Value;
-		request.PhaseChangeTemperatureUserSpecified = panel.PanelTemperatureValue.IsEnabled;
+		if (!fluid.IsFluidHackSteam)
+		{
+			request.PhaseChangeTemperature = panel.PanelTemperatureValue.Value;
+			request.PhaseChangeTemperatureUserSpecified = panel.PanelTemperatureValue.IsEnabled;
+		}
 
 		return request;
 	}

@@ -668,14 +668,14 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                 .ToList();
         }
 
-        // If no candidate passes, all of them are restored, so this step never leaves Models
-        // without the glued, mechanically fixed and double-wall options it took out.
+        // If no candidate passes, all of them are kept, so this step never leaves Models without
+        // the glued, mechanically fixed and double-wall options it took out, nor lists them as
+        // filtered out.
         if (modelsInVelocityRange.Count() == 0)
         {
-            runCalc.Models.AddRange(possibleModelCombAvailable);
+            modelsInVelocityRange = possibleModelCombAvailable.ToList();
         }
 
-        // This adds nothing when no candidate passed, since the list is then empty.
         runCalc.Models.AddRange(modelsInVelocityRange);
 
         runCalc.FilteredOutModels.AddRange(possibleModelCombAvailable.Except(modelsInVelocityRange));

@@ -660,10 +660,10 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
                 // back unfiltered.
                 if (removedModels.Count() > 6)
                     keptModels = removedModels.Select(CreatePortDiameterPair).Where(limits.IsVelocityInRange).Select(GetPairKey).Distinct().ToList();
-                // If filtering leaves nothing, or was skipped, every removed candidate is restored
-                // rather than leaving none. Appending keptModels afterwards then adds nothing.
+                // If filtering leaves nothing, or was skipped, every removed candidate is kept
+                // rather than leaving none, and is restored by appending keptModels afterwards.
                 if (keptModels.Count() == 0)
-                    model.wkn.AddRange(removedModels);
+                    keptModels = removedModels.ToList();
                 model.wkn.AddRange(keptModels);
             }
             // Except compares InputModelMapper items by their own equality.

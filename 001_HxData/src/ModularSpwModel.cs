@@ -175,7 +175,7 @@ public partial class ModularSpwModel : CalcState
             this.ModularPlate = new ModularPlate().DataQuery.GetById<ModularPlate>(String.Concat(StringTable.tne(83109), a.ModularPlatePartNo, StringTable.tne(3580)));
         }
 
-        if (a.ModularSuperMaxModelPartNo > 1)
+        if (a.ModularSuperMaxModelPartNo > 0)
         {
             this.ModularSuperMaxModel = new ModularSuperMaxModels().DataQuery.GetById<ModularSuperMaxModels>(String.Concat(StringTable.tne(83121), a.ModularSuperMaxModelPartNo));
         }

@@ -217,16 +217,14 @@ public sealed class Nozzle
 
         // After RotateTransform the start point is read in rotated coordinates, so it is converted
         // first. For 270 the point becomes (-Y, X), which a 270 degree rotation carries back to
-        // (X, Y). For 180 both coordinates are negated and then swapped. Any other angle, 90
+        // (X, Y). For 180 both coordinates are negated, which a 180 degree rotation carries back
+        // to (X, Y). Any other angle, 90
         // included, gets no conversion, so a caller at 90 passes a point already mapped, as
         // DrawBranchStub does.
         if (angle == 180f)
         {
             p.X *= -1;
             p.Y *= -1;
-            swap = p.X;
-            p.X = p.Y;
-            p.Y = swap;
         }
         else if (angle == 270f)
         {
@@ -922,8 +920,8 @@ public sealed class Nozzle
 
         if (this.flangeType == FlangeTypes.LJSE)
         {
-            // The lap ring sits len left of p, 1.5nw high and centred on p.Y.
-            Rectangle lapRing = new Rectangle(Point.Subtract(p, new Size((int)len, (int)(nw * 0.75f))), new Size((int)GlyphPainter.CreateScaledMetric(NominalSize).ConvertToMetric(), (int)(nw * 1.5f)));
+            // The lap ring sits at the body's far right end, 1.5nw high and centred on p.Y.
+            Rectangle lapRing = new Rectangle(Point.Subtract(p, new Size(-(int)(len - f), (int)(nw * 0.75f))), new Size((int)GlyphPainter.CreateScaledMetric(NominalSize).ConvertToMetric(), (int)(nw * 1.5f)));
 
             g.FillRectangle(Brushes.Red, lapRing);
 
@@ -1078,7 +1076,7 @@ public sealed class Nozzle
 
         // The taper is asked for with an imperial length of 1.5 nominal sizes + 2 + the length,
         // the full reach of the drawn nozzle.
-        float taper = threaded.ComputeTaper(NominalSize, new Dimension(1.5f * NominalSize.ConvertToImperial() + 2f + length.ConvertToImperial(), DimensionUnit.Imperial), p, g);
+        float taper = threaded != null ? threaded.ComputeTaper(NominalSize, new Dimension(1.5f * NominalSize.ConvertToImperial() + 2f + length.ConvertToImperial(), DimensionUnit.Imperial), p, g) : 0f;
 
         // Ring of diameter nw centred on p; the body starts at its centre and runs right.
         Rectangle ring = new Rectangle(Point.Subtract(p, new Size((int)(nw / 2f), (int)(nw / 2f))), new Size((int)nw, (int)nw));
@@ -1118,7 +1116,7 @@ public sealed class Nozzle
             g.DrawRectangle(Pens.Black, lapRing);
         }
 
-        taper = threaded.ComputeTaper(NominalSize, new Dimension(1.5f * NominalSize.ConvertToImperial() + 2f + length.ConvertToImperial(), DimensionUnit.Imperial), p, g);
+        taper = threaded != null ? threaded.ComputeTaper(NominalSize, new Dimension(1.5f * NominalSize.ConvertToImperial() + 2f + length.ConvertToImperial(), DimensionUnit.Imperial), p, g) : 0f;
 
         if (ln == BoltSide.Down)
         {
@@ -1175,7 +1173,7 @@ public sealed class Nozzle
 
         // Mirror of DrawFlangeOutline: skew in place of taper, body to the left, and the ring's
         // right half, from -90 to 90 degrees, solid.
-        float skew = threaded.ComputeSkew(NominalSize, new Dimension(1.5f * NominalSize.ConvertToImperial() + 2f + length.ConvertToImperial(), DimensionUnit.Imperial), p, g);
+        float skew = threaded != null ? threaded.ComputeSkew(NominalSize, new Dimension(1.5f * NominalSize.ConvertToImperial() + 2f + length.ConvertToImperial(), DimensionUnit.Imperial), p, g) : 0f;
 
         Rectangle ring = new Rectangle(Point.Subtract(p, new Size((int)(nw / 2f), (int)(nw / 2f))), new Size((int)nw, (int)nw));
 
@@ -1209,7 +1207,7 @@ public sealed class Nozzle
             g.DrawRectangle(Pens.Black, lapRing);
         }
 
-        skew = threaded.ComputeSkew(NominalSize, new Dimension(1.5f * NominalSize.ConvertToImperial() + 2f + length.ConvertToImperial(), DimensionUnit.Imperial), p, g);
+        skew = threaded != null ? threaded.ComputeSkew(NominalSize, new Dimension(1.5f * NominalSize.ConvertToImperial() + 2f + length.ConvertToImperial(), DimensionUnit.Imperial), p, g) : 0f;
 
         if (ln == BoltSide.Down)
         {

@@ -225,19 +225,13 @@ public sealed class NozzleFlange
 
             // RotateTransform turns the whole coordinate system, so the top-left corner has to be
             // given in the rotated frame before anything is drawn. At 180 both coordinates are
-            // negated and then swapped; at 270 only Y is negated before the swap, so (10, 20)
-            // becomes (-20, 10). Angles 0 and 90 use the location as given.
+            // negated; at 270 only Y is negated before the swap, so (10, 20) becomes (-20, 10).
+            // Angles 0 and 90 use the location as given.
             if (angle == 180)
             {
 
                 location.X *= (-1);
                 location.Y *= (-1);
-
-                swap = location.X;
-
-                location.X = location.Y;
-
-                location.Y = swap;
 
             }
             else if (angle == 270)
@@ -1022,7 +1016,8 @@ public sealed class NozzleFlange
 
             if (this.flangeType == FlangeTypes.LJSE)
             {
-                Rectangle stub = new Rectangle(Point.Subtract(location, new Size((int)nozzleLength, (int)(width * 0.75F))), new Size((int)LapJointFlange.GetStubLength(this.NominalSize).ToAlternateValue(), (int)(width * 1.5F)));
+                // The stub sits at the pipe's far right end.
+                Rectangle stub = new Rectangle(Point.Subtract(location, new Size(-(int)(nozzleLength - flangeDepth), (int)(width * 0.75F))), new Size((int)LapJointFlange.GetStubLength(this.NominalSize).ToAlternateValue(), (int)(width * 1.5F)));
 
                 graphics.FillRectangle(Brushes.Red, stub);
 
@@ -1130,8 +1125,8 @@ public sealed class NozzleFlange
 
         /// <summary>
         /// The flange is seen end-on as a circle of diameter w centred on location, with the pipe
-        /// running to the right. For any type other than STUDDED the renderer is called without a
-        /// null check, so the flange type must not be None.
+        /// running to the right. For any type other than STUDDED the renderer gives the flange depth;
+        /// a None flange has no renderer and a depth of 0.
         /// </summary>
         public void DrawWeldNeckSymbol(BoltSide labelSide, Point location, Graphics graphics)
         {
@@ -1151,7 +1146,7 @@ public sealed class NozzleFlange
 
                 // The length handed to MeasureFourth is 1.5 × size + 2 + length in display units;
                 // for example, 1.5 × 50 + 2 + 200 = 277.
-                float flangeDepth = this.flangeRenderer.MeasureFourth(this.NominalSize, new Measurement2(1.5F * this.NominalSize.ToDisplayValue() + 2.0F + this.length.ToDisplayValue(), DimensionUnit.MILLIMETERS), location, graphics);
+                float flangeDepth = this.flangeRenderer != null ? this.flangeRenderer.MeasureFourth(this.NominalSize, new Measurement2(1.5F * this.NominalSize.ToDisplayValue() + 2.0F + this.length.ToDisplayValue(), DimensionUnit.MILLIMETERS), location, graphics) : 0.0F;
 
                 Rectangle circle = new Rectangle(Point.Subtract(location, new Size((int)(width / 2.0F), (int)(width / 2.0F))), new Size((int)width, (int)width));
 
@@ -1190,7 +1185,7 @@ public sealed class NozzleFlange
                     graphics.DrawRectangle(Pens.Black, stub);
                 }
 
-                flangeDepth = this.flangeRenderer.MeasureFourth(this.NominalSize, new Measurement2(1.5F * this.NominalSize.ToDisplayValue() + 2.0F + this.length.ToDisplayValue(), DimensionUnit.MILLIMETERS), location, graphics);
+                flangeDepth = this.flangeRenderer != null ? this.flangeRenderer.MeasureFourth(this.NominalSize, new Measurement2(1.5F * this.NominalSize.ToDisplayValue() + 2.0F + this.length.ToDisplayValue(), DimensionUnit.MILLIMETERS), location, graphics) : 0.0F;
 
                 switch (labelSide)
                 {
@@ -1238,7 +1233,7 @@ public sealed class NozzleFlange
 
         /// <summary>
         /// Mirror of DrawWeldNeckSymbol with the pipe running left and MeasureThird in place of
-        /// MeasureFourth. It has the same need for a renderer.
+        /// MeasureFourth.
         /// </summary>
         public void DrawSlipOnSymbol(BoltSide labelSide, Point location, Graphics graphics)
         {
@@ -1255,7 +1250,7 @@ public sealed class NozzleFlange
 
                 pen.DashPattern = new float[] { 4.0F, 4.0F };
 
-                float flangeDepth = this.flangeRenderer.MeasureThird(this.NominalSize, new Measurement2(1.5F * this.NominalSize.ToDisplayValue() + 2.0F + this.length.ToDisplayValue(), DimensionUnit.MILLIMETERS), location, graphics);
+                float flangeDepth = this.flangeRenderer != null ? this.flangeRenderer.MeasureThird(this.NominalSize, new Measurement2(1.5F * this.NominalSize.ToDisplayValue() + 2.0F + this.length.ToDisplayValue(), DimensionUnit.MILLIMETERS), location, graphics) : 0.0F;
 
                 Rectangle circle = new Rectangle(Point.Subtract(location, new Size((int)(width / 2.0F), (int)(width / 2.0F))), new Size((int)width, (int)width));
 
@@ -1290,7 +1285,7 @@ public sealed class NozzleFlange
                     graphics.DrawRectangle(Pens.Black, stub);
                 }
 
-                flangeDepth = this.flangeRenderer.MeasureThird(this.NominalSize, new Measurement2(1.5F * this.NominalSize.ToDisplayValue() + 2.0F + this.length.ToDisplayValue(), DimensionUnit.MILLIMETERS), location, graphics);
+                flangeDepth = this.flangeRenderer != null ? this.flangeRenderer.MeasureThird(this.NominalSize, new Measurement2(1.5F * this.NominalSize.ToDisplayValue() + 2.0F + this.length.ToDisplayValue(), DimensionUnit.MILLIMETERS), location, graphics) : 0.0F;
 
                 switch (labelSide)
                 {

@@ -38,6 +38,10 @@ public partial class NozzleInputForm
         /// </summary>
         public override bool Equals(object obj)
         {
+            if (obj is MaterialItem)
+            {
+                return MetalMatlCode.Equals((obj as MaterialItem).MetalMatlCode);
+            }
             if (obj is GuiMetalMatlCode)
             {
                 return MetalMatlCode.Equals((obj as GuiMetalMatlCode).MetalMatlCode);

@@ -87,13 +87,12 @@ public static class NumberFormat2
     /// <returns>Format string.</returns>
     public static string BuildPlaceholders(int a)
     {
-        var sb = new System.Text.StringBuilder("");
-        // A count of zero or less yields an empty string.
+        var sb = new System.Text.StringBuilder(Format);
+        // A count of zero or less gives whole numbers only.
         if (a > 0)
         {
-            // The leading group plus the loop gives one more "{i}" than a: a = 2 gives "
-            // {i}{i}{i}".
-            sb.Append(" {i}");
+            // One "0" per decimal after the point: a = 2 gives "###########0.00".
+            sb.Append(".");
 
             var j = 0;
             while (true)
@@ -101,7 +100,7 @@ public static class NumberFormat2
                 if (j >= a)
                     break;
 
-                sb.Append("{i}");
+                sb.Append("0");
 
                 j++;
             }

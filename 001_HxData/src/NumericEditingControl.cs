@@ -108,9 +108,9 @@ public class NumericEditingControl : DataGridViewTextBoxEditingControl
             }
             #endregion
 
-            // Delete and Backspace skip parsing; otherwise Backspace's control character would be
-            // inserted into the candidate text, fail to parse, and block deletion.
-            if ((Style != Alignment2.Decimal && Style != Alignment2.Number) || key_data == Keys.Delete || key_data == Keys.Back)
+            // Delete, Backspace and control characters (the clipboard shortcuts) skip parsing;
+            // otherwise the control character would fail to parse and block the key.
+            if ((Style != Alignment2.Decimal && Style != Alignment2.Number) || key_data == Keys.Delete || key_data == Keys.Back || char.IsControl(e.KeyChar))
                 break;
 
             #region Existing text selection calculation
@@ -185,7 +185,7 @@ public class NumericEditingControl : DataGridViewTextBoxEditingControl
                         // A negative precision means the number of decimals is not limited.
                         if (_precision >= 0)
                         {
-                            int decimalplace = inputText.IndexOf(CultureInfo.CurrentUICulture.NumberFormat.CurrencyDecimalSeparator);
+                            int decimalplace = inputText.IndexOf(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 
                             if (decimalplace > 0)
                             {
@@ -264,7 +264,7 @@ public class NumericEditingControl : DataGridViewTextBoxEditingControl
                     if (DecimalPlaces >= 0)
                     {
                         // must test for an existing decimal, and then test if the number of digits following it > _Precision;
-                        int decimalplace = inputText.IndexOf(CultureInfo.CurrentUICulture.NumberFormat.CurrencyDecimalSeparator);
+                        int decimalplace = inputText.IndexOf(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 
                         if (decimalplace > 0)
                         {

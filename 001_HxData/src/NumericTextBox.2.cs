@@ -132,6 +132,7 @@ public class NumericTextBox : TextBox
 
         // Only Integer and Double are checked; Any and other kinds accept every character.
         if ((InputMode == ColumnKind.Integer | InputMode == ColumnKind.Double) &
+            !char.IsControl(e.KeyChar) &
             lastKey != Keys.Delete &
             lastKey != Keys.Back)
         {
@@ -231,7 +232,7 @@ public class NumericTextBox : TextBox
                             // Decimals are counted after the separator. For 12.345 the separator
                             // is at index 2, so 6 - 3 = 3 decimals, which exceeds a limit of 2 and
                             // is refused. A separator at index 0, or none at all, counts as 0.
-                            int decimalIndex = updatedText.IndexOf(CultureInfo.CurrentUICulture.NumberFormat.CurrencyDecimalSeparator);
+                            int decimalIndex = updatedText.IndexOf(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
                             int numberOfDecimals = 0;
                             if (decimalIndex > 0)
                             {
@@ -363,7 +364,7 @@ public class NumericTextBox : TextBox
                     // index 0, break leaves the switch and the text is valid.
                     if (decimalPlaces >= 0)
                     {
-                        decimalIndex = testString.IndexOf(CultureInfo.CurrentUICulture.NumberFormat.CurrencyDecimalSeparator);
+                        decimalIndex = testString.IndexOf(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
                         if (decimalIndex > 0)
                         {
                             numberOfDecimals = testString.Length - (decimalIndex + 1);

@@ -169,7 +169,7 @@ public class NumericEditingControl : DataGridViewTextBoxEditingControl
                         inputText = inputText.Insert(this.SelectionStart, e.KeyChar.ToString());
 
                     // a leading decimal separator gets a leading zero
-                    if (inputText.StartsWith(CultureInfo.CurrentUICulture.NumberFormat.CurrencyDecimalSeparator))
+                    if (inputText.StartsWith(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator))
                         inputText = "0" + inputText;
 
                     NumberStyles istyle = NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands;

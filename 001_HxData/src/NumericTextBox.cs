@@ -90,7 +90,7 @@ public class NumericTextBox : TextBox
 			{
 				e.Handled = true;
 			}
-			else if ((NumberMode == Alignment2.Decimal || NumberMode == Alignment2.Integer) && lastKeyCode != Keys.Delete && lastKeyCode != Keys.Back)
+			else if ((NumberMode == Alignment2.Decimal || NumberMode == Alignment2.Integer) && lastKeyCode != Keys.Delete && lastKeyCode != Keys.Back && !char.IsControl(e.KeyChar))
 			{
 				// A sign typed at position 0 is judged only by AllowNegative and is not parsed, so
 				// a lone sign can be entered.
@@ -143,7 +143,7 @@ public class NumericTextBox : TextBox
 
 							// A leading separator gets a "0" prefix so that a separator typed
 							// first still parses.
-							if (text.StartsWith(CultureInfo.CurrentUICulture.NumberFormat.CurrencyDecimalSeparator))
+							if (text.StartsWith(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator))
 								text = "0" + text;
 
 							NumberStyles numberStyles2 = NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands;
@@ -154,7 +154,7 @@ public class NumericTextBox : TextBox
 							{
 								if (DecimalPlaces >= 0)
 								{
-									int num = text.IndexOf(CultureInfo.CurrentUICulture.NumberFormat.CurrencyDecimalSeparator);
+									int num = text.IndexOf(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 									// Digits after the separator are counted, e.g. "12,345" with
 									// the separator at 2 gives 6 - 3 = 3, which exceeds a limit of
 									// 2.
@@ -183,12 +183,14 @@ public class NumericTextBox : TextBox
 
 	protected override void WndProc(ref Message m)
 	{
-		// Only this message is filtered. It reaches the base only when the clipboard text passes
-		// IsValidNumber, otherwise it is dropped.
+		// Only this message is filtered. It reaches the base only when the clipboard text and the
+		// resulting text pass IsValidNumber, otherwise it is dropped.
 		if (m.Msg == 770)
 		{
 			bool flag = true;
-			flag = IsValidNumber(Clipboard.GetText());
+			string pasted = Clipboard.GetText();
+			string result = Text.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, pasted);
+			flag = IsValidNumber(pasted) && IsValidNumber(result);
 			if (flag)
 				base.WndProc(ref m);
 
@@ -240,7 +242,7 @@ public class NumericTextBox : TextBox
 
 					if (decimalPlaces >= 0)
 					{
-						int num2 = text.IndexOf(CultureInfo.CurrentUICulture.NumberFormat.CurrencyDecimalSeparator);
+						int num2 = text.IndexOf(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 						if (num2 > 0)
 						{
 							int num3 = text.Length - (num2 + 1);

@@ -115,7 +115,6 @@ public class NumericUpDownHost : ControlBase
 			if (nud.Text != value)
 			{
 				nud.Text = value;
-				OnTextBoxChanged();
 			}
 		}
 	}

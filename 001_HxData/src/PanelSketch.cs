@@ -182,8 +182,8 @@ public class PanelSketch : ComponentBase<ComponentBase2> {
 			cells[2] = new string[] { this.title, format(this.tubeCount), convert(this.panelHeight), convert(this.depth), convert(this.totalWidth), format(this.panelWeight), this.combination };
 		}
 		
-		float cellHeight = cells.Max(measureWidth);
-		float cellWidth = cells.Max(measureHeight);
+		float cellHeight = cells.Max(measureHeight);
+		float cellWidth = cells.Max(measureWidth);
 		// Every cell gets the same size, taken from the largest row measurement, with 10 px added
 		// to the width.
 		cellWidth += 10;

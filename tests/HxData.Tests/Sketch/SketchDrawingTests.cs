@@ -91,5 +91,20 @@ namespace HxData.Tests.Sketch
                 Assert.False(Pixels.IsDark(bitmap, 300, 300));
             }
         }
+
+        [Fact]
+        public void ThePanelSketchSizesItsTableCellsToTheirTexts()
+        {
+            // One panel of 30 tubes, as the results window's report builds it; its table stands at 800.
+            SketchRenderer sketch = new PanelSketch("M10-B", new Measurements.Length(Measurements.LengthType.MilliMeter, 20), 0.6f, "AB", 1, 1, 30, 124f,
+                new Measurements.Mass(Measurements.MassType.Pounds, 300), Measurements.MassType.Pounds);
+            using (Bitmap bitmap = Pixels.Render(sketch, 1500, 1000))
+            {
+                // Six columns as wide as the widest text, three rows as tall as one line.
+                Rectangle table = Pixels.Drawn(bitmap, 790, 990);
+                Assert.InRange(table.Height, 40, 100);
+                Assert.True(table.Width > 4 * table.Height);
+            }
+        }
     }
 }

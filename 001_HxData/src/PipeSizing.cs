@@ -74,7 +74,7 @@ public static class PipeSizing
         double[] HastelloyC276 = new double[] { 275, 275, 260, 245, 230, 215, 207.5, 200, 999 };
         double[] st37 = new double[] { 228, 208, 196, 186, 177, 167, 161, 156, 152 };
         double[] ss304h = new double[] { 275, 275, 260, 245, 230, 215, 207.5, 200, 999 };
-        double[] highStressTable = new double[] { 305, 305, 292.5, 280, 267.5, 255, 247.5, 240 };
+        double[] highStressTable = new double[] { 305, 305, 292.5, 280, 267.5, 255, 247.5, 240, 999 };
 
         // Column temperatures in Celsius, one per entry in each material row.
         double[] Temps = new double[] { 50, 100, 150, 200, 250, 300, 350, 400, 450 };

@@ -145,7 +145,7 @@ public static class SizeCatalog
         }
         else if (material.PedLabel == StringTable.GetText2(90077))
         {
-            properties = new double[] { 305, 305, 292.5, 280, 267.5, 255, 247.5, 240 };
+            properties = new double[] { 305, 305, 292.5, 280, 267.5, 255, 247.5, 240, 999 };
         }
 
         // This is the index of the upper bracketing temperature. Below 50 C, index 0 uses the 50 C

@@ -256,8 +256,8 @@ public class PlateAssemblyCalculator
 			if (model.IsPW)
 			{
 				// Below 40 bar g, with no high temperature and no large temperature difference,
-				// plates must be at least 0.6 mm. Between 41 and 65 bar g, or with either
-				// temperature condition, at least 0.8 mm. Between 66 and 100 bar g, at least 1 mm.
+				// plates must be at least 0.6 mm. From 40 up to 65 bar g, or with either
+				// temperature condition, at least 0.8 mm. From 65 up to 100 bar g, at least 1 mm.
 				if ((designPressure < new Measurements.Pressure(Measurements.PressureType.BarGauge, 40)) && !overTempCond && !difTempCond)
 				{
 					// The thickness floor is skipped only when both temperature and pressure are
@@ -268,7 +268,7 @@ public class PlateAssemblyCalculator
 					}
 				}
 
-				else if ((designPressure > new Measurements.Pressure(Measurements.PressureType.BarGauge, 41) && designPressure < new Measurements.Pressure(Measurements.PressureType.BarGauge, 65)) || (overTempCond || difTempCond))
+				else if ((!(designPressure < new Measurements.Pressure(Measurements.PressureType.BarGauge, 40)) && designPressure < new Measurements.Pressure(Measurements.PressureType.BarGauge, 65)) || (overTempCond || difTempCond))
 				{
 					if (!overrideTemperature || !overridePressure)
 					{
@@ -276,7 +276,7 @@ public class PlateAssemblyCalculator
 					}
 				}
 
-				else if ((designPressure > new Measurements.Pressure(Measurements.PressureType.BarGauge, 66) && designPressure < new Measurements.Pressure(Measurements.PressureType.BarGauge, 100)))
+				else if ((!(designPressure < new Measurements.Pressure(Measurements.PressureType.BarGauge, 65)) && designPressure < new Measurements.Pressure(Measurements.PressureType.BarGauge, 100)))
 				{
 					if (!overrideTemperature || !overridePressure)
 					{

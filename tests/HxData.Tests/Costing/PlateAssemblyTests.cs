@@ -97,6 +97,50 @@ namespace HxData.Tests.Costing
                 Assert.Throws<SyncFailureException>(() => ChoosePlate(2, 21));
             }
         }
+        // A plate-welded model (SPW, family code 37) takes the cheapest plate at least as thick as
+        // its design pressure needs: 0.8 mm from 40 bar g, 1 mm from 65 bar g.
+        [Fact]
+        public void APlateWeldedModelTakesThePlateItsDesignPressureNeeds()
+        {
+            using (var db = new TestDatabase())
+            {
+                db.Execute("INSERT INTO FamilyCode (codeId, code, label) VALUES (1, 37, 'SPW')");
+                db.Execute("INSERT INTO GasketMatlCode (codeId, code, label) VALUES (30, 0, 'none')");
+                db.Execute("INSERT INTO Model (modelId, model, familyCodeId) VALUES (10, 17, 1)");
+                db.Execute("INSERT INTO MetalMatlCode (codeId, code, defaultLabel) VALUES (20, 1, '304 SS')");
+                db.Execute("INSERT INTO PlateThickness (plateThicknessId, thickness, description, isMM) VALUES (40, 0.6, '0.6 mm', 1), (41, 0.8, '0.8 mm', 1), (42, 1, '1 mm', 1)");
+                db.Execute("INSERT INTO EngineeringStandard (engineeringStandardId, description, enumValue, showOnGUI) VALUES (60, 'ASME', 1, 1)");
+                db.Execute("INSERT INTO CostType (costTypeId, description, enumValue) VALUES (5, 'base', ?)", (int)CostTypes.BaseCost);
+                // The thinner the plate, the cheaper.
+                db.Execute("INSERT INTO ModelPlate (modelPlateId, modelId, matlCodeId, plateThicknessId, productionLocationBitMask) VALUES (80, 10, 20, 40, 0), (81, 10, 20, 41, 0), (82, 10, 20, 42, 0)");
+                db.Execute("INSERT INTO ModelPlateCost (modelPlateCostId, modelPlateId, costTypeId, cost, divisor, effectiveDate, productionLocationBitMask) VALUES (1, 80, 5, 100, 1, '2001-01-01 00:00:00', 0), (2, 81, 5, 200, 1, '2001-01-01 00:00:00', 0), (3, 82, 5, 300, 1, '2001-01-01 00:00:00', 0)");
+                db.Execute("INSERT INTO DataPoint (dataPointId, description) VALUES (50, 'rating')");
+                db.Execute("INSERT INTO PlateAssemblyRating (plateAssemblyRatingId, modelId, plateMatlCodeId, plateThicknessId, gasketMatlCodeId, dataPointId, engineeringStandardBitMask, productionLocationBitMask) VALUES (70, 10, 20, 40, 30, 50, 1, 0), (71, 10, 20, 41, 30, 50, 1, 0), (72, 10, 20, 42, 30, 50, 1, 0)");
+                var context = new CurrencyCatalog();
+                HxData.Model.Model model = context.Models.Single();
+                var input = new ExchangerModel
+                {
+                    wlw = new Temperature(TemperatureType.Celsius, 100),
+                    SideInputs = new[] { new InputSnapshot(Side(90)), new InputSnapshot(Side(20)) }
+                };
+                Func<double, int> thicknessAt = barg =>
+                {
+                    MetalMatlCode plateMatl;
+                    PlateThickness thickness;
+                    GasketMatlCode gasket1, gasket2;
+                    PlateAssemblyCalculator.GetPlateAssy(new Pressure(PressureType.BarGauge, barg), new Temperature(TemperatureType.Celsius, 100), true, false,
+                        model, context.EngineeringStandards.Single(), new ProductionLocation { productionLocationBit = 1 },
+                        new MetalMatlCode[0], new PlateThickness[0], new GasketMatlCode[0], new GasketMatlCode[0],
+                        out plateMatl, out thickness, out gasket1, out gasket2, input, new ModelComb { nominalModel = "SPW17" });
+                    return thickness.plateThicknessId;
+                };
+
+                Assert.Equal(40, thicknessAt(10));
+                Assert.Equal(41, thicknessAt(40.5));
+                Assert.Equal(42, thicknessAt(65.5));
+            }
+        }
+
         [Fact]
         public void AGasketedModelTakesTheAssemblyOfTheRequestedGasket()
         {

@@ -765,7 +765,7 @@ public static class PlatecoilCatalog
                 Pcost.costTypeId.Equals(x.CostTypeIDs.First()) &&
                 Pcost.platecoilId.Equals(x.PlatecoilIDs.First()) &&
                 Pcost.effectiveDate <= DateTime.Now &&
-                (Pcost.productionLocationBitMask & x.productionLocation.productionLocationBit) == x.productionLocation.productionLocationBit);
+                (Pcost.productionLocationBitMask & x.productionLocation.productionLocationBit) == x.productionLocation.productionLocationBit).OrderByDescending(Pcost => Pcost.effectiveDate);
 
             // Count() runs the whole cost query once, and each First() below runs it again. Every
             // run evaluates x.CostTypeIDs.First() and x.PlatecoilIDs.First() anew for each cost
@@ -774,8 +774,8 @@ public static class PlatecoilCatalog
             if (platecoilcosts.Count() > 0)
             {
                 // The stored cost is scaled by its own row's divisor. For example, cost 1250 with
-                // divisor 10 gives 125. No sort is applied, so among rows already in effect, the
-                // first in source order is the one priced.
+                // divisor 10 gives 125. Rows are sorted by effective date, newest first, so among
+                // rows already in effect, the most recent one is priced.
                 result.Value = platecoilcosts.First().cost / platecoilcosts.First().divisor;
                 // The currency comes from the same row as the value, so the two always describe
                 // one cost entry.

@@ -23,6 +23,20 @@ namespace HxData.Tests.Costing
             }
         }
 
+        // Of two costs in effect, the one that took effect last is priced, whatever the table's order.
+        [Fact]
+        public void TheNewestCostInEffectIsPriced()
+        {
+            using (var db = new TestDatabase())
+            {
+                db.Execute("INSERT INTO Platecoil (platecoilId, widthInch, lengthInch, plateThicknessId, metalMatlCodeId, isEconocoil, productionLocationBitMask) VALUES (1, 24, 48, 2, 3, 0, 1)");
+                db.Execute("INSERT INTO CostType (costTypeId, description) VALUES (5, ?)", StringTable.tne(91345));
+                db.Execute("INSERT INTO PlatecoilCost (platecoilCostId, platecoilId, costTypeId, cost, divisor, effectiveDate, productionLocationBitMask) VALUES (6, 1, 5, 1000, 10, '1995-01-01 00:00:00', 1), (7, 1, 5, 1250, 10, '2001-01-01 00:00:00', 1)");
+
+                Assert.Equal(125, PlatecoilCatalog.GetPlatecoilPrice(48, 24, 2, 3, new ProductionLocation { productionLocationBit = 1 }, false, true).Value);
+            }
+        }
+
         [Fact]
         public void TheSizeListsHoldTheSitesSizesAndTheBestFitPlaceholderOnlyWhenAsked()
         {

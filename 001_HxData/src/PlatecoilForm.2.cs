@@ -147,14 +147,14 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 		RefreshPlateThicknesses(null, EventArgs.Empty);
 
 		// Item 0 is checked before ItemCheck is subscribed below, so this initial check does not
-		// rebuild the lists through RefreshPlateLists.
+		// run OnPlateSizeItemCheck.
 		widthList.SetItemChecked(0, true);
 		heightList.SetItemChecked(0, true);
 
-		// Subscribed only after the initial checks, so those programmatic changes raise no
-		// refresh.
-		widthList.ItemCheck += RefreshPlateLists;
-		heightList.ItemCheck += RefreshPlateLists;
+		// A check in a size list runs the catch-all handling of item 0; it rebuilds no list, so
+		// the checks of both lists stay.
+		widthList.ItemCheck += OnPlateSizeItemCheck;
+		heightList.ItemCheck += OnPlateSizeItemCheck;
 
 		widthList.MouseUp += HandleListMouseUp;
 		heightList.MouseUp += HandleListMouseUp;

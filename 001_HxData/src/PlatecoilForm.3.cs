@@ -36,7 +36,9 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 			// Checking any specific size clears the catch-all entry.
 			if (e.Index != 0 && e.NewValue == CheckState.Checked)
 			{
+				list.ItemCheck -= new ItemCheckEventHandler(OnPlateSizeItemCheck);
 				list.SetItemChecked(0, false);
+				list.ItemCheck += new ItemCheckEventHandler(OnPlateSizeItemCheck);
 				return;
 			}
 			// Unchecking the only checked size re-checks item 0, so the list is never left with

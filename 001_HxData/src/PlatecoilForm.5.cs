@@ -155,7 +155,7 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
             LiquidBody.AddLine(LiquidBody.GetLastPoint().X, TotalDepth, LiquidBody.GetLastPoint().X, CenterY);
             a.Graphics.FillPath(System.Drawing.Brushes.LightBlue, LiquidBody);
         }
-        else {
+        else if ((this.volumeInput.Convert(Measurements.VolumeType.Gallons) != 0)) {
             // A CenterY of 0 puts the surface at the top, so the shell and both caps shade at full
             // height. Each cap arc is shifted 1 unit toward the shell.
             System.Drawing.Drawing2D.GraphicsPath BottomLine;

@@ -236,14 +236,19 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 
         matcher.IsDoubleEmbossedFlag = immersionRadio.Checked ? 1 : 0;
 
-        // This query is deferred. MatchesDescription runs only when First() is called below, so it
-        // sees IsEconocoilFlag as set on the next line. First() throws if no rating matches the
-        // description.
+        // This query is deferred. MatchesDescription runs only when the query is enumerated below,
+        // so it sees IsEconocoilFlag as set on the next line. No rating matching the description
+        // counts as not rated.
         IEnumerable<int> thicknessIds = plateThickness.PlatecoilThicknessRatings
             .Where(matcher.MatchesDescription)
             .Select(PlateThicknessIdOf);
 
         matcher.IsEconocoilFlag = IsLoading ? 1 : 0;
+
+        if (!thicknessIds.Any())
+        {
+            return false;
+        }
 
         platecoil.plateThicknessId = thicknessIds.First();
 

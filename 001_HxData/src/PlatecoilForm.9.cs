@@ -362,11 +362,11 @@ public partial class PlatecoilForm : PersistStateForm, IModelSelectionView
             // units and higher codes as volume flow units.
             if (input.thruputMassFlowRateUnitEnum <= 12)
             {
-                this.flowInput.SelectedItem = MassFlow.Convert(MassFlowType.KiloGramsPerSec, (MassFlowType)input.thruputMassFlowRateUnitEnum, (double)input.thruputMassFlowRate);
+                this.flowInput.SelectedItem = new MassFlow((MassFlowType)input.thruputMassFlowRateUnitEnum, MassFlow.Convert(MassFlowType.KiloGramsPerSec, (MassFlowType)input.thruputMassFlowRateUnitEnum, (double)input.thruputMassFlowRate));
             }
             else
             {
-                this.flowInput.SelectedItem = VolumeFlow.Convert(VolumeFlowType.CubicMetersPerSec, (VolumeFlowType)input.thruputMassFlowRateUnitEnum, (double)input.thruputMassFlowRate);
+                this.flowInput.SelectedItem = new VolumeFlow((VolumeFlowType)input.thruputMassFlowRateUnitEnum, VolumeFlow.Convert(VolumeFlowType.CubicMetersPerSec, (VolumeFlowType)input.thruputMassFlowRateUnitEnum, (double)input.thruputMassFlowRate));
             }
 
             // The throughput temperature is loaded only when a throughput flow is stored.
@@ -386,7 +386,7 @@ public partial class PlatecoilForm : PersistStateForm, IModelSelectionView
         if (input.isAgitated)
         {
             this.optionsCheck.Checked = true;
-            this.impellerDiameterInput.SelectedItem = new Length((LengthType)input.impellerDiameterUnitEnum, Length.Convert(LengthType.Meter, (LengthType)input.impellerDiameterUnitEnum, (double)input.impellerDiameter));
+            this.impellerDiameterInput.SelectedItem = input.impellerDiameter == null ? null : new Length((LengthType)input.impellerDiameterUnitEnum, Length.Convert(LengthType.Meter, (LengthType)input.impellerDiameterUnitEnum, (double)input.impellerDiameter));
             // The rotation speed is truncated to a whole number. For example, 120.7 shows as 120.
             this.impellerSpeedBox.Text = ((int)input.impellerRotationSpeed).ToString();
             if (input.impellerDiameter != null)

@@ -516,7 +516,7 @@ public class PortGridControl : UserControl
         OnPortMouseDown(e);
         Control c = (Control)sender;
         dragBox = new Rectangle(
-            c.Location,
+            Point.Empty,
             c.Size);
     }
 
@@ -570,10 +570,10 @@ public class PortGridControl : UserControl
         // up clear it, so only a press followed by a move starts a drag.
         if (dragBox != Rectangle.Empty)
         {
-            if ((e.Button == MouseButtons.Left &&
-                 (e.X < dragBox.Left || e.X > dragBox.Right)) ||
-                e.Y < dragBox.Top ||
-                e.Y > dragBox.Bottom)
+            if (e.Button == MouseButtons.Left &&
+                (e.X < dragBox.Left || e.X > dragBox.Right ||
+                 e.Y < dragBox.Top ||
+                 e.Y > dragBox.Bottom))
             {
                 this.DoDragDrop(sender, DragDropEffects.Move | DragDropEffects.Copy);
                 // DoDragDrop returns only when the drag ends; clearing dragBox afterwards lets one

@@ -146,7 +146,7 @@ internal static class PressureDropCalculator
 
         sH = state.PhaseList.Secondary;
         rn = ChannelResult.ComputeViscosityRatiosFromResult(state.Viscosities.Secondary, viscosity, sH);
-        outletPressures = ComputeOutletPressures(sH, state.Densities.Tertiary, rn);
+        outletPressures = ComputeOutletPressures(sH, state.Densities.Secondary, rn);
 
         for (var row = 0; row <= 1; row++)
         {

@@ -52,7 +52,7 @@ public class PriceCalculator : UserControl, IAmountInput
 
             // Keep this 0.64 floor in step with InputValidating and with the lowest row of
             // LookupFactor.
-            if (ratio >= 0.64)
+            if (ratio >= 0.64 && !double.IsInfinity(ratio))
             {
                 inputTextBox.Text = ratio.ToString(StringTable.tne(24497));
                 messageLabel.Text = string.Format(StringTable.tne(59847), LookupFactor(ratio));

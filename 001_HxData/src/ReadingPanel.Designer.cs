@@ -286,7 +286,7 @@ public class ReadingPanel : UserControl, FlowRates
         {
             double aRound = Math.Round(PrimaryInputValue / PrimaryValue, 2);
             double num = aRound;
-            if (num >= 0.64)
+            if (num >= 0.64 && !double.IsInfinity(num))
             {
                 this.ratioInputBox.Text = num.ToString(StringTable.GetText2(24233));
                 this.statusLabel.Text = String.Format(StringTable.GetText2(60187), GetRate(num));

@@ -94,14 +94,14 @@ public class PricedQuote : ExchangerSummary
     {
         /* Set the string options for the hot and cold nozzles. */
         if (this.NozzlePrices.ContainsKey(NozzleFlow.HotInlet))
-            breakDownInfo.AppendLine(String.Format("- Hot-Inlet Nozzle: {0}", this.NozzlePrices[NozzleFlow.HotInlet]));
+            breakDownInfo.AppendLine(String.Format("- Hot-Inlet Nozzle: {0}", this.NozzlePrices[NozzleFlow.HotInlet].ToString(includeCost, currency)));
         if (this.NozzlePrices.ContainsKey(NozzleFlow.HotOutlet))
-            breakDownInfo.AppendLine(String.Format("- Hot-Outlet Nozzle: {0}", this.NozzlePrices[NozzleFlow.HotOutlet]));
+            breakDownInfo.AppendLine(String.Format("- Hot-Outlet Nozzle: {0}", this.NozzlePrices[NozzleFlow.HotOutlet].ToString(includeCost, currency)));
 
         if (this.NozzlePrices.ContainsKey(NozzleFlow.ColdInlet))
-            breakDownInfo.AppendLine(String.Format("- Cold-Inlet Nozzle: {0}", this.NozzlePrices[NozzleFlow.ColdInlet]));
+            breakDownInfo.AppendLine(String.Format("- Cold-Inlet Nozzle: {0}", this.NozzlePrices[NozzleFlow.ColdInlet].ToString(includeCost, currency)));
         if (this.NozzlePrices.ContainsKey(NozzleFlow.ColdOutlet))
-            breakDownInfo.AppendLine(String.Format("- Cold-Outlet Nozzle: {0}", this.NozzlePrices[NozzleFlow.ColdOutlet]));
+            breakDownInfo.AppendLine(String.Format("- Cold-Outlet Nozzle: {0}", this.NozzlePrices[NozzleFlow.ColdOutlet].ToString(includeCost, currency)));
     }
 
     public override void GetPlatePackInfo(StringBuilder breakDownInfo, bool includeCost, HxData.Model.Currency currency)

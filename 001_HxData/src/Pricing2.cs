@@ -17,7 +17,7 @@ public partial class Pricing2
 
    static Pricing2()
    {
-      Zero = new Pricing2(Money.MaxPrice, Money.MaxPrice);
+      Zero = new Pricing2(new Money(null, 0), new Money(null, 0));
    }
 
    public Money Cost

@@ -138,8 +138,9 @@ public partial class ModelSelectionForm: CustomForms.PersistStateForm, IModelSel
         }
         string fileName = reportName + StringTable.GetString(14380);
         string query = StringTable.GetString(66284) + SequenceNumber.ToString() + StringTable.GetString(66364);
-        while (!IsRecordPresent(query)) {
-            Thread.Sleep(new TimeSpan(0, 0, 5));
+        if (!IsRecordPresent(query)) {
+            MessageBox.Show(this, "The report is not available yet. Please try again later.");
+            return;
         }
         string reportResponse = reportClient.UploadString(StringTable.GetString(18507), StringTable.GetString(14375), reportPayload);
         string content = LicenseText.ResolveValue(reportResponse);

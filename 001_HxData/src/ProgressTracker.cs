@@ -66,7 +66,10 @@ public class ProgressTracker
         if (temp != null) // If somebody is listening
         {
             // Fire event asynchronously
-            temp.BeginInvoke(this, EventArgs.Empty, new AsyncCallback(SendComplete), temp);
+            foreach (EventHandler handler in temp.GetInvocationList())
+            {
+                handler.BeginInvoke(this, EventArgs.Empty, new AsyncCallback(SendComplete), handler);
+            }
         }
     }
 

@@ -46,11 +46,12 @@ public class RateCalculator : UserControl, FlowRates
     ]
     public Double CurrentValue
     {
-        // An empty label reads as -1. Any other text must parse as a number, such as the N2 text
-        // the setter writes.
+        // An empty label, or text that does not parse as a number such as the placeholder, reads
+        // as -1. The N2 text the setter writes parses as a number.
         get
         {
-            return currentValueLabel.Text.Length > 0 ? Convert.ToDouble(currentValueLabel.Text) : -1;
+            Double v;
+            return Double.TryParse(currentValueLabel.Text, out v) ? v : -1;
         }
         set
         {

@@ -120,13 +120,16 @@ public partial class RateCalculatorControl : UserControl, IAmountInput
     {
         get
         {
-            if (this.txtSecondAmount.TextLength > 0)
-                return Convert.ToDouble(this.txtSecondAmount.Text);
+            double amount;
+            if (this.txtSecondAmount.TextLength > 0 && double.TryParse(this.txtSecondAmount.Text, out amount))
+                return amount;
             return -1;
         }
         set
         {
+            this.txtPercent.TextChanged -= this.txtPercent_TextChanged;
             this.txtSecondAmount.Text = value.ToString("0.000");
+            this.txtPercent.TextChanged += this.txtPercent_TextChanged;
         }
     }
 

@@ -85,12 +85,12 @@ public class PriceCalculator : UserControl, IAmountInput
 
     /// <summary>
     /// Rows are tried from the top and the first match wins, so thresholds must stay in descending
-    /// order. Only exactly 1 gives 20, and anything above 1 gives 19.6. Example: 0.875 gives 14.6.
+    /// order. A ratio of 1 or above gives 20. Example: 0.875 gives 14.6.
     /// Anything under 0.65, including negatives, gives 5.
     /// </summary>
     private double LookupFactor(double ratio)
     {
-        if (ratio == 1)
+        if (ratio >= 1)
         {
             return 20;
         }

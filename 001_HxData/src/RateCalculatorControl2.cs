@@ -100,9 +100,8 @@ public class RateCalculatorControl2 : UserControl, IAmountInput
     /// </summary>
     private float GetRate(double ratio)
     {
-        // Only an exact 1.0 gives 20; a ratio above 1.0 fails this test and falls through to the
-        // next check.
-        if (ratio == 1.0) return 20f;
+        // A ratio of 1.0 or above gives 20.
+        if (ratio >= 1.0) return 20f;
         if (ratio >= 0.99) return 19.6f;
         if (ratio >= 0.98) return 19.2f;
         if (ratio >= 0.97) return 18.7f;

@@ -317,7 +317,7 @@ public class ReadingPanel : UserControl, FlowRates
 
     private double GetRate(double num)
     {
-        if (num == 1.00)
+        if (num >= 1.00)
         {
             return 20d;
         }

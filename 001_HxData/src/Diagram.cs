@@ -168,7 +168,7 @@ public class LayoutSketch : SketchRenderer
     }
     private void DrawSketch35(Graphics g, int x, Rectangle area)
     {
-        Bitmap ecoBit;
+        Bitmap ecoBit = null;
         // pi is π times tubeHeight and is the length a row of tubes must fit in. The scale derived
         // from it is 1/π.
         double pi = Math.PI * tubeHeight;
@@ -192,15 +192,15 @@ public class LayoutSketch : SketchRenderer
         spacing = 1.5;
         g.DrawRectangle(Pens.Black, area);
         Convert.ToInt32(area.Width * scale);
-        // Finds the first tube count whose widths plus a 1.5 gap per tube exceed pi; one fewer
-        // fits in a row. Example: tubeHeight 10 gives pi ≈ 31.42, and coilWidth 6 gives 7.5 per
+        // Finds the first tube count whose widths plus a 1.5 gap per tube exceed pi; one fewer,
+        // but at least one, fits in a row. Example: tubeHeight 10 gives pi ≈ 31.42, and coilWidth 6 gives 7.5 per
         // tube, so 5 tubes need 37.5 and rowWidthLimit is 4. It stays 0 if no count up to 1000
         // exceeds pi.
         for (tube = 1; tube <= 1000; tube++)
         {
             if (tube * coilWidth + spacing * tube > pi)
             {
-                rowWidthLimit = tube - 1;
+                rowWidthLimit = Math.Max(1, tube - 1);
                 break;
             }
         }
@@ -252,7 +252,6 @@ public class LayoutSketch : SketchRenderer
         // Covers the single-row case, where the loop above never copies maxTubes into tubesPerRow.
         if (rows == 1.0 && maxTubes > 0)
             tubesPerRow = maxTubes;
-        ecoBit = new Bitmap(Sketch.Properties.Resources.dxf, 1700, 1200);
         // drawSketch forces the four-tube picture whatever count was worked out above.
         if (drawSketch)
             tubesPerRow = 4;
@@ -279,7 +278,12 @@ public class LayoutSketch : SketchRenderer
                 ecoBit = new Bitmap(Sketch.Properties.Resources.dxf7, 1700, 1200);
                 break;
         }
+        if (ecoBit == null)
+        {
+            ecoBit = new Bitmap(Sketch.Properties.Resources.dxf, 1700, 1200);
+        }
         g.DrawImage(ecoBit, x, y);
+        ecoBit.Dispose();
     }
 }
 public class ModelImageSketch : SketchRenderer
@@ -364,7 +368,9 @@ public class ModelImageSketch : SketchRenderer
         int j = 100;
         // Every picture is stretched to 1700 by 1200 and drawn at (100, 100), whatever the size of
         // r.
-        Bitmap image = new Bitmap(dim, 1700, 1200);
-        g.DrawImage(image, left, j);
+        using (Bitmap image = new Bitmap(dim, 1700, 1200))
+        {
+            g.DrawImage(image, left, j);
+        }
     }
 }

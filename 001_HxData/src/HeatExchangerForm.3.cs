@@ -268,6 +268,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         } catch (Exception) {
             // Ignore this, we don't want any initialization issues preventing us from showing this
         } finally {
+            this.isBusy = false;
             this.isExporting = false;
         }
     }
@@ -299,6 +300,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                 if (appPf.performanceFactorId == 3) {
                     IsCalculated = true;
                     this.PressureFilterCheck.Visible = false;
+                    this.PressureFilterCheck.CheckState = CheckState.Unchecked;
                     this.calculationResults.Clear();
                     this.ClearModelSelection();
                 } else if (IsCalculated) {

@@ -92,7 +92,8 @@ internal sealed class ChannelResult
                 {
                     guess = guess1;
                 }
-                // Stops once the two terms agree within 3% or the bracket can no longer shrink. This break is the loop's only exit.
+                // Stops once the two terms agree within 3% or the bracket can no longer shrink. This
+                // break is the loop's only exit.
                 var guesscheck = Math.Abs(flux1/flux0 - 1.0);
                 if (guesscheck < 0.03 || collapsed)
                 {

@@ -90,7 +90,8 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         float _left = _drum_width / 2;
         float _right = _drum_height / 2;
 
-        // At zero volume or at or above capacity, _top stays 0. The drum is drawn full only at or above capacity.
+        // At zero volume or at or above capacity, _top stays 0. The drum is drawn full only at or
+        // above capacity.
         if (volumeInput.Convert(Measurements.VolumeType.CubicMeters) < _drum_volume && volumeInput.Convert(Measurements.VolumeType.Gallons) != 0)
         {
 

@@ -193,9 +193,9 @@ public class LayoutSketch : SketchRenderer
         g.DrawRectangle(Pens.Black, area);
         Convert.ToInt32(area.Width * scale);
         // Finds the first tube count whose widths plus a 1.5 gap per tube exceed pi; one fewer,
-        // but at least one, fits in a row. Example: tubeHeight 10 gives pi ≈ 31.42, and coilWidth 6 gives 7.5 per
-        // tube, so 5 tubes need 37.5 and rowWidthLimit is 4. It stays 0 if no count up to 1000
-        // exceeds pi.
+        // but at least one, fits in a row. Example: tubeHeight 10 gives pi ≈ 31.42, and coilWidth
+        // 6 gives 7.5 per tube, so 5 tubes need 37.5 and rowWidthLimit is 4. It stays 0 if no
+        // count up to 1000 exceeds pi.
         for (tube = 1; tube <= 1000; tube++)
         {
             if (tube * coilWidth + spacing * tube > pi)

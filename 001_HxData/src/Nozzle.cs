@@ -218,9 +218,8 @@ public sealed class Nozzle
         // After RotateTransform the start point is read in rotated coordinates, so it is converted
         // first. For 270 the point becomes (-Y, X), which a 270 degree rotation carries back to
         // (X, Y). For 180 both coordinates are negated, which a 180 degree rotation carries back
-        // to (X, Y). Any other angle, 90
-        // included, gets no conversion, so a caller at 90 passes a point already mapped, as
-        // DrawBranchStub does.
+        // to (X, Y). Any other angle, 90 included, gets no conversion, so a caller at 90 passes a
+        // point already mapped, as DrawBranchStub does.
         if (angle == 180f)
         {
             p.X *= -1;

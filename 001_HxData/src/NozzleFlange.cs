@@ -1125,8 +1125,8 @@ public sealed class NozzleFlange
 
         /// <summary>
         /// The flange is seen end-on as a circle of diameter w centred on location, with the pipe
-        /// running to the right. For any type other than STUDDED the renderer gives the flange depth;
-        /// a None flange has no renderer and a depth of 0.
+        /// running to the right. For any type other than STUDDED the renderer gives the flange
+        /// depth; a None flange has no renderer and a depth of 0.
         /// </summary>
         public void DrawWeldNeckSymbol(BoltSide labelSide, Point location, Graphics graphics)
         {

@@ -283,7 +283,8 @@ namespace Measurements
 
         public override int GetHashCode()
             {
-            // Equals compares after unit conversion, so the hash cannot depend on the unit or on the raw value.
+            // Equals compares after unit conversion, so the hash cannot depend on the unit or on the
+            // raw value.
             return typeof(C).GetHashCode();
             }
 

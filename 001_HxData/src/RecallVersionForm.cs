@@ -81,11 +81,13 @@ public class RecallVersionForm : CustomInputForm
             if (selectedVersion.Version == IxdeTec.RecallVersion.ConductorIII)
             {
                 this.BurstTestCheck.Visible = true;
+                this.BurstTestCheck.Enabled = true;
                 this.errorLabel.Visible = true;
             }
             else
             {
                 this.BurstTestCheck.Visible = false;
+                this.BurstTestCheck.Enabled = false;
                 this.errorLabel.Visible = false;
             }
         }

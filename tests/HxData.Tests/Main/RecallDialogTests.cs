@@ -40,5 +40,21 @@ namespace HxData.Tests.Main
                 Assert.False(selection.Enabled, "enabled");
             }
         }
+
+        // The burst test is offered only for the first version: ticked there, it is not asked for
+        // once another version is chosen.
+        [Fact]
+        public void TheBurstTestGoesOnlyWithTheVersionThatOffersIt()
+        {
+            using (var form = new RecallVersionForm())
+            {
+                Field<ComboBoxHost>(form, "VesselNumberBox").Text = "1234";
+                Field<CheckBox>(form, "BurstTestCheck").Checked = true;
+                Assert.True(form.Selection.Enabled, "enabled with the first version");
+
+                Field<ComboBox>(form, "VersionBox").SelectedIndex = 1;
+                Assert.False(form.Selection.Enabled, "enabled with the second version");
+            }
+        }
     }
 }

@@ -189,6 +189,10 @@ public class ReportSection {
 /// </summary>
 public class CellContent {
 
+    public CellContent() {
+        this.ImageRows = new List<Dictionary<ColumnInfo, string[]>>();
+    }
+
     public string Text { get; set; }
 
     public string[] Values { get; set; }

@@ -22,9 +22,9 @@ public static partial class ReportBuilder
         string gauge = "";
         // The thickness is converted to millimetres first, so the gauge match does not depend on
         // the active unit system.
-        double thicknessMm = costing.Thickness.Convert(LengthType.MilliMeter);
-        // The match needs an exact double equality against these four millimetre values. Any other
-        // thickness, even one off by a rounding step after conversion, leaves the gauge empty and
+        double thicknessMm = Math.Round(costing.Thickness.Convert(LengthType.MilliMeter), 4);
+        // The value is rounded to four decimals, the precision of these four millimetre values,
+        // before the equality match. Any other thickness leaves the gauge empty and
         // the description gets a blank slot.
         if (thicknessMm == 3.4163)
             gauge = StringTable.tne(47686);

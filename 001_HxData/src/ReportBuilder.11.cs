@@ -41,22 +41,22 @@ public static partial class ReportBuilder
         minimumTemperatureText = minimumTemperatureValue.ToString(StringTable.tne(24497));
         volumeUnit = Measurements.Measurement<Measurements.VolumeType, Measurements.Volume>.ToString(ActiveUnitSystem.DefaultVolume);
         gaugeLabel = "";
-        // These are exact floating-point comparisons of the thickness in millimetres. Only these
-        // four values get a gauge label; any other thickness leaves gaugeLabel empty, and the
+        // The thickness in millimetres is rounded to four decimals, the precision of these four
+        // values, before the match; any other thickness leaves gaugeLabel empty, and the
         // material row is still formatted with it.
-        if (costing.Thickness.Convert(Measurements.LengthType.MilliMeter) == 3.4163)
+        if (Math.Round(costing.Thickness.Convert(Measurements.LengthType.MilliMeter), 4) == 3.4163)
         {
             gaugeLabel = StringTable.tne(47686);
         }
-        else if (costing.Thickness.Convert(Measurements.LengthType.MilliMeter) == 2.6568)
+        else if (Math.Round(costing.Thickness.Convert(Measurements.LengthType.MilliMeter), 4) == 2.6568)
         {
             gaugeLabel = StringTable.tne(47692);
         }
-        else if (costing.Thickness.Convert(Measurements.LengthType.MilliMeter) == 1.8974)
+        else if (Math.Round(costing.Thickness.Convert(Measurements.LengthType.MilliMeter), 4) == 1.8974)
         {
             gaugeLabel = StringTable.tne(47698);
         }
-        else if (costing.Thickness.Convert(Measurements.LengthType.MilliMeter) == 1.5189)
+        else if (Math.Round(costing.Thickness.Convert(Measurements.LengthType.MilliMeter), 4) == 1.5189)
         {
             gaugeLabel = StringTable.tne(47704);
         }

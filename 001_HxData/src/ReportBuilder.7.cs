@@ -385,29 +385,30 @@ public static partial class ReportBuilder
         string areaUnit = Measurements.Measurement<AreaType, Measurements.Area>.ToString(ActiveUnitSystem.DefaultArea);
         string areaText = NumberFormat2.FormatNumber(area.Convert(ActiveUnitSystem.DefaultArea), 2);
         string part = "";
-        // Only these six exact millimetre values get a gauge label. Any other thickness leaves
-        // part empty, so the material row shows just the separator and the material code.
-        if (costing.Thickness.Convert(LengthType.MilliMeter) == 3.4163)
+        // Only these six millimetre values, to four decimals, get a gauge label. Any other
+        // thickness leaves part empty, so the material row shows just the separator and the
+        // material code.
+        if (Math.Round(costing.Thickness.Convert(LengthType.MilliMeter), 4) == 3.4163)
         {
             part = StringTable.GetString(47317);
         }
-        else if (costing.Thickness.Convert(LengthType.MilliMeter) == 2.6568)
+        else if (Math.Round(costing.Thickness.Convert(LengthType.MilliMeter), 4) == 2.6568)
         {
             part = StringTable.GetString(47326);
         }
-        else if (costing.Thickness.Convert(LengthType.MilliMeter) == 1.8974)
+        else if (Math.Round(costing.Thickness.Convert(LengthType.MilliMeter), 4) == 1.8974)
         {
             part = StringTable.GetString(47335);
         }
-        else if (costing.Thickness.Convert(LengthType.MilliMeter) == 1.5189)
+        else if (Math.Round(costing.Thickness.Convert(LengthType.MilliMeter), 4) == 1.5189)
         {
             part = StringTable.GetString(47344);
         }
-        else if (costing.Thickness.Convert(LengthType.MilliMeter) == 1.5)
+        else if (Math.Round(costing.Thickness.Convert(LengthType.MilliMeter), 4) == 1.5)
         {
             part = StringTable.GetString(47353);
         }
-        else if (costing.Thickness.Convert(LengthType.MilliMeter) == 2.0)
+        else if (Math.Round(costing.Thickness.Convert(LengthType.MilliMeter), 4) == 2.0)
         {
             part = StringTable.GetString(47360);
         }

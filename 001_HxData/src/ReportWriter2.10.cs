@@ -154,29 +154,29 @@ public static partial class ReportWriter2
         string areaUnit = Measurement<Measurements.AreaType, Area>.ToString(ActiveUnitSystem.DefaultArea);
         string areaText = NumberFormat2.FormatNumber(area.Convert(ActiveUnitSystem.DefaultArea), 2);
         string gauge = "";
-        // Thickness is matched by exact equality in millimetres. Only these six values get a gauge
-        // label; any other thickness leaves the gauge text empty.
-        if (result.GaugeThickness.Convert(LengthType.MilliMeter) == 3.4163)
+        // Thickness is matched in millimetres rounded to four decimals. Only these six values get
+        // a gauge label; any other thickness leaves the gauge text empty.
+        if (Math.Round(result.GaugeThickness.Convert(LengthType.MilliMeter), 4) == 3.4163)
         {
             gauge = StringTable.GetText2(46983);
         }
-        else if (result.GaugeThickness.Convert(LengthType.MilliMeter) == 2.6568)
+        else if (Math.Round(result.GaugeThickness.Convert(LengthType.MilliMeter), 4) == 2.6568)
         {
             gauge = StringTable.GetText2(46992);
         }
-        else if (result.GaugeThickness.Convert(LengthType.MilliMeter) == 1.8974)
+        else if (Math.Round(result.GaugeThickness.Convert(LengthType.MilliMeter), 4) == 1.8974)
         {
             gauge = StringTable.GetText2(47001);
         }
-        else if (result.GaugeThickness.Convert(LengthType.MilliMeter) == 1.5189)
+        else if (Math.Round(result.GaugeThickness.Convert(LengthType.MilliMeter), 4) == 1.5189)
         {
             gauge = StringTable.GetText2(47010);
         }
-        else if (result.GaugeThickness.Convert(LengthType.MilliMeter) == 1.5)
+        else if (Math.Round(result.GaugeThickness.Convert(LengthType.MilliMeter), 4) == 1.5)
         {
             gauge = StringTable.GetText2(47019);
         }
-        else if (result.GaugeThickness.Convert(LengthType.MilliMeter) == 2)
+        else if (Math.Round(result.GaugeThickness.Convert(LengthType.MilliMeter), 4) == 2)
         {
             gauge = StringTable.GetText2(47026);
         }

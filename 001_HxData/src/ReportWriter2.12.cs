@@ -18,19 +18,20 @@ public static partial class ReportWriter2
         document.AddOption(HeaderField.SlabSize, new string[] { Labels.Model + StringTable.GetText2(35093), PageModel.ModelName });
 
         string thicknessNote = "";
-        // Only these four exact millimetre thicknesses get a note; any other converted value
-        // leaves thicknessNote empty and the description carries nothing in that slot.
-        if (result.CoilThickness.Convert(LengthType.MilliMeter) != 3.4163)
+        // Only these four millimetre thicknesses, to four decimals, get a note; any other
+        // converted value leaves thicknessNote empty and the description carries nothing in that
+        // slot.
+        if (Math.Round(result.CoilThickness.Convert(LengthType.MilliMeter), 4) != 3.4163)
         {
-            if (result.CoilThickness.Convert(LengthType.MilliMeter) == 2.6568)
+            if (Math.Round(result.CoilThickness.Convert(LengthType.MilliMeter), 4) == 2.6568)
             {
                 thicknessNote = StringTable.GetText2(47358);
             }
-            else if (result.CoilThickness.Convert(LengthType.MilliMeter) == 1.8974)
+            else if (Math.Round(result.CoilThickness.Convert(LengthType.MilliMeter), 4) == 1.8974)
             {
                 thicknessNote = StringTable.GetText2(47364);
             }
-            else if (result.CoilThickness.Convert(LengthType.MilliMeter) == 1.5189)
+            else if (Math.Round(result.CoilThickness.Convert(LengthType.MilliMeter), 4) == 1.5189)
             {
                 thicknessNote = StringTable.GetText2(47370);
             }

@@ -210,7 +210,7 @@ public static partial class ReportBuilder
         {
             report.Section.AddValues(HeaderKey.Rating, new string[] { Localizer.LocalizedText267, rating1, rating2, rating3, rating4 });
         }
-        report.Section.AddValues(HeaderKey.Material, new string[] { Localizer.LocalizedText147, material1, material3 });
+        report.Section.AddValues(HeaderKey.Material, new string[] { Localizer.LocalizedText147, material1, material2, material3, material4 });
     }
 
     /// <summary>

@@ -90,7 +90,8 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
     {
         get
         {
-            return ((UnitSystemHolder)unitSystemComboBox.SelectedEntry).UnitSystem;
+            UnitSystemHolder holder = unitSystemComboBox.SelectedEntry as UnitSystemHolder;
+            return holder != null ? holder.UnitSystem : IxdeTec.OutputReport.OutputUnitSystem.AsIs;
         }
     }
 

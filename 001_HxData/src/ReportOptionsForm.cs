@@ -56,7 +56,11 @@ public partial class ReportOptionsForm : CustomInputForm
 
     public OutputUnitSystem UnitSystem
     {
-        get { return ((UnitSystemHolder)comboBoxUnitSystem.SelectedEntry).UnitSystem; }
+        get
+        {
+            UnitSystemHolder holder = comboBoxUnitSystem.SelectedEntry as UnitSystemHolder;
+            return holder != null ? holder.UnitSystem : OutputUnitSystem.AsIs;
+        }
     }
 
     public bool ShowPageNumbers
@@ -158,6 +162,10 @@ public partial class ReportOptionsForm : CustomInputForm
         }
 
         checkBoxPageNumbers.Checked = (AppSettings2.ReportFlags & 1) == 1;
+        if (headerAvailable)
+        {
+            checkBoxHeader.Checked = (AppSettings2.ReportFlags & 2) == 2;
+        }
         checkBoxDimensions.Checked = (AppSettings2.ReportFlags & 8) == 8;
         if (previewAvailable)
         {

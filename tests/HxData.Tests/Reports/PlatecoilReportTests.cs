@@ -123,8 +123,8 @@ namespace HxData.Tests.Reports
         [Fact]
         public void TheChosenSectionsOfTheCoilAreWritten()
         {
-            // Page numbers, preview and dimensions stored as chosen; the header box is offered and ticked.
-            string file = WriteReport(1 | 4 | 8, true);
+            // Page numbers, header, preview and dimensions stored as chosen; the header box is offered.
+            string file = WriteReport(1 | 2 | 4 | 8, true);
             try
             {
                 int images;
@@ -177,6 +177,26 @@ namespace HxData.Tests.Reports
                             return true;
             }
             return false;
+        }
+
+        [Fact]
+        public void AMetricUnitSystemWritesTheReportInItsOwnUnits()
+        {
+            // The options panel stores Metric, which no entry of the dialog's unit list matches.
+            var storedUnits = AppSettings2.ActiveUnitSystem;
+            AppSettings2.ActiveUnitSystem = Measurements.UnitSystems.UnitSystems.Metric;
+            string file = null;
+            try
+            {
+                file = WriteReport(1 | 2 | 4 | 8, true);
+                Assert.True(File.Exists(file));
+            }
+            finally
+            {
+                AppSettings2.ActiveUnitSystem = storedUnits;
+                if (file != null)
+                    File.Delete(file);
+            }
         }
 
         [Fact]

@@ -79,11 +79,13 @@ public static class TranslationCache
                 //Get the db
                 CurrencyCatalog service = new CurrencyCatalog();
                 // If the catalog is empty, nothing is cached, so every lookup tries to load again.
-                // First throws when the LCID is absent. A duplicate fluidName throws before
+                // An absent LCID is not cached either. A duplicate fluidName throws before
                 // anything is cached.
                 if (service.Cultures.Count() > 0)
                 {
-                    HxData.Model.Culture culture = service.Cultures.Where(c => c.lcid == lcid).First();
+                    HxData.Model.Culture culture = service.Cultures.Where(c => c.lcid == lcid).FirstOrDefault();
+                    if (culture == null)
+                        return;
                     foreach (HxData.Model.FluidTranslation t in culture.FluidTranslations)
                     {
                         TranslationEntry b = new TranslationEntry(culture.IsBase64, t.value);

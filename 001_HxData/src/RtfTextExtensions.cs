@@ -90,8 +90,8 @@ public static partial class RtfTextExtensions
                     {
                         var croppedValue = tabCellValue;
                         // Characters are removed one at a time from the end until the measured
-                        // width fits.
-                        while (paragraphFont.BaseFont.GetWidthPoint(croppedValue, paragraphFont.Size) > tabWidth)
+                        // width fits or none is left.
+                        while (croppedValue.Length > 0 && paragraphFont.BaseFont.GetWidthPoint(croppedValue, paragraphFont.Size) > tabWidth)
                             croppedValue = croppedValue.Substring(0, croppedValue.Length - 1);
                         resultCellArray.Add(croppedValue);
                     }

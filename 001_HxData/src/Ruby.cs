@@ -564,11 +564,10 @@ public class LimitCondition
                     (!this.IsTwoPhase) ? "Single-phase" : "Two-phase"
                 });
             case LimitCondition.LimitKind.MaximumOnly:
-                // This message prints LimitValue where the other velocity messages print
-                // ActualValue.
+                // This message prints ActualValue, as the other velocity messages do.
                 return string.Format("Process flow velocity too high: {0:#0.#} fps - Max Velocity {1}", new object[]
                 {
-                    this.LimitValue,
+                    this.ActualValue,
                     (!this.IsTwoPhase) ? "Single-phase" : "Two-phase"
                 });
             case LimitCondition.LimitKind.MinimumExclusive:

@@ -198,7 +198,7 @@ internal static class SequenceFormatter
 			if( cL[ j ].Step.Code != System.Convert.ToChar( 0 ) )
 			{
 				channel = String.Concat( cL[ j ].Step.Code, cL[ j ].Step.ExtraFlags.Text );
-				string source = cL[ j ].Step.Lefts[ 0 ].Trim();
+				string source = ( cL[ j ].Step.Lefts[ 0 ] ?? string.Empty ).Trim();
 				// Each field is left- or right-padded by half its slack. For example, a
 				// 4-character source becomes PadLeft(9), which gives 5 leading spaces. Fields
 				// longer than their width are left as they are.

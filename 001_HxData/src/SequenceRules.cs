@@ -576,7 +576,7 @@ public sealed class SequenceRules
 				a[i + 1].Pad = ' ';
 				a[i + 2].Gap = 'D';
 				a[i + 2].Channel = a[i].Channel;
-				a[i + 2].Ordinal = a[i].Ordinal + 1;
+				a[i + 2].Ordinal = a[i].Ordinal + 2;
 				a[i + 2].Pad = a[i].Pad;
 				a[i + 2].Spacer = a[i].Spacer;
 				a[i + 2].Detail = (FlagSet)(bool[])array.Clone();
@@ -720,7 +720,7 @@ public sealed class SequenceRules
 			else
 			{
 				flag = (e[1].Sequence + num3) % 2 != (e[1].Sequence + num2 + num3) % 2;
-				e[1].Sequence = e[0].Sequence + num2 + num3;
+				e[1].Sequence = e[1].Sequence + num2 + num3;
 				e[1].Length += num2;
 				if (flag)
 				{

@@ -99,6 +99,22 @@ namespace HxData.Tests.Sequencing
             Assert.Equal('L', IndexQueries.MapLetterCode('K'));
         }
 
+        // A row with a cleared flag is split into E, P and D rows: each of the three keeps its own
+        // position in the pack, and the rows after them move on by two.
+        [Fact]
+        public void ASplitRowGivesItsThreeRowsTheirOwnPositions()
+        {
+            System.Collections.Generic.List<Route> rows = new System.Collections.Generic.List<Route>();
+            for (int ordinal = 1; ordinal <= 5; ordinal++)
+            {
+                rows.Add(new Route { Ordinal = ordinal, Detail = new FlagSet(true, true, true, true) });
+            }
+            rows[1].Detail = new FlagSet(true, false, true, true);
+            SequenceRules.ApplyPrimaryTags(ref rows);
+            Assert.Equal(" EPD   ", new string(rows.ConvertAll(row => row.Gap).ToArray()));
+            Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7 }, rows.ConvertAll(row => row.Ordinal).ToArray());
+        }
+
         // The pattern of a port: the dual (not quad) layout pairs it with its neighbour, the quad
         // one with the port two along; each also marks the partner of the port across the pack.
         [Fact]

@@ -26,8 +26,8 @@ public class ChoiceForm : Form
         firstRadioButton.Text = StringTable.Get(22871);
         int width = Width;
         int width2 = okButton.Width;
-        // Centers OK on the outer form width, overriding the designer's y of 125.
-        okButton.Location = new System.Drawing.Point((width - width2) / 2, 107);
+        // Centers OK on the outer form width, keeping the designer's y of 125.
+        okButton.Location = new System.Drawing.Point((width - width2) / 2, okButton.Location.Y);
         okButton.Enabled = firstRadioButton.Checked || secondRadioButton.Checked;
     }
 

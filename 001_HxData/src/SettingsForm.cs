@@ -40,9 +40,9 @@ public class SettingsForm : Form
 		this.defaultRadioButton.Text = StringTable.GetText2(22607);
 		int width = this.Width;
 		int x = this.okButton.Width;
-		// Centres the button on the outer form width and fixes y at 107, replacing the designer
-		// position. For example, Width 450 with a 75-wide button gives x 187.
-		this.okButton.Location = new Point((width - x) / 2, 107);
+		// Centres the button on the outer form width and keeps the designer y, replacing the designer
+		// x. For example, Width 450 with a 75-wide button gives x 187.
+		this.okButton.Location = new Point((width - x) / 2, this.okButton.Location.Y);
 		// The default option was checked above, so the button always starts enabled.
 		this.okButton.Enabled = this.defaultRadioButton.Checked || this.alternateRadioButton.Checked;
 	}

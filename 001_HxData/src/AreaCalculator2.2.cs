@@ -44,15 +44,15 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
             // Equals is used because NaN == NaN is false, while double.Equals treats NaN as equal
             // to NaN. An unusable area on either side fails the whole calculation.
-            if (capacityLateral[index].Value.Equals(double.NaN) || double.IsInfinity(capacityLateral[index].Value))
+            if (capacityLateral[index] != null && (capacityLateral[index].Value.Equals(double.NaN) || double.IsInfinity(capacityLateral[index].Value)))
                 throw new CalculationException2(ErrorCode.CalculationFailed, StringTable.GetText2(86805));
         }
 
         // A side with a zero or negative area takes a copy of the other side's area. If both are
         // non-positive, side 0 gets side 1's value.
-        if (capacityLateral[0].Convert(Measurements.Area.GetDatabaseUOM()) <= 0)
+        if (capacityLateral[0] == null || capacityLateral[0].Convert(Measurements.Area.GetDatabaseUOM()) <= 0)
             capacityLateral[0] = capacityLateral[1].Clone();
-        else if (capacityLateral[1].Convert(Measurements.Area.GetDatabaseUOM()) <= 0)
+        else if (capacityLateral[1] == null || capacityLateral[1].Convert(Measurements.Area.GetDatabaseUOM()) <= 0)
             capacityLateral[1] = capacityLateral[0].Clone();
 
         var ssMessages = new List<ValidationMessage>();

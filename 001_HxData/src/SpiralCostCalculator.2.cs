@@ -48,18 +48,18 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
             }
             // NaN or infinite areas abort the whole estimate; the consolidation below handles only
             // non-positive values.
-            if (Double.IsNaN(targetAreas[i].Value) || Double.IsInfinity(targetAreas[i].Value))
+            if (targetAreas[i] != null && (Double.IsNaN(targetAreas[i].Value) || Double.IsInfinity(targetAreas[i].Value)))
             {
                 throw new BaseAppException(ErrorSeverity.InternalError, "Can't estimate the unit surface area.");
             }
         }
 
         //Consolidate 
-        if (targetAreas[0].Convert(Area.GetDatabaseUOM()) <= 0)
+        if (targetAreas[0] == null || targetAreas[0].Convert(Area.GetDatabaseUOM()) <= 0)
         {
             targetAreas[0] = targetAreas[1].Clone();
         }
-        else if (targetAreas[1].Convert(Area.GetDatabaseUOM()) <= 0)
+        else if (targetAreas[1] == null || targetAreas[1].Convert(Area.GetDatabaseUOM()) <= 0)
         {
             targetAreas[1] = targetAreas[0].Clone();
         }

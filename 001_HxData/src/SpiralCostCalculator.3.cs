@@ -314,6 +314,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
             if (ex.Severity == ErrorSeverity.Information || ex.Severity == ErrorSeverity.Warning)
             {
                 messages.Add(new OutputMessageEntry(ex.Message, modelComb.nominalModel));
+                return results;
             }
             else
             {

@@ -140,7 +140,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
                     {
                         e = Math.Pow((10 * (js.Convert(PressureType.MegapascalsGauge) * cj) * Math.Pow((hb - gv - db), 2) / (1.5 * lx * Math.Pow(0.4, 2)) - Math.Pow(g, 2)), (0.5)) / 5;
 
-                        var jt = f * (int)d * 5 / js.Convert(PressureType.MegapascalsGauge) * (lx / 10);
+                        var jt = f * (int)d * 5 / js.Convert(PressureType.MegapascalsGauge) * (input.wkm[1].DesignPressure.Convert(PressureType.BarGauge) / 10);
                         r = Math.Pow(4 * jt / Math.PI, 0.5);
 
                         var jt2 = g * (int)e * 5 / js.Convert(PressureType.MegapascalsGauge) * (lx / 10);
@@ -193,7 +193,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
                         var jt = f * (int)d * 5 / js.Convert(PressureType.MegapascalsGauge) * (lx / 10);
                         r = Math.Pow(4 * jt / Math.PI, (0.5));
 
-                        var jt2 = g * (int)e * 5 / js.Convert(PressureType.MegapascalsGauge) * (lx / 10);
+                        var jt2 = g * (int)e * 5 / js.Convert(PressureType.MegapascalsGauge) * (input.wkm[0].DesignPressure.Convert(PressureType.BarGauge) / 10);
                         s = Math.Pow(4 * jt2 / Math.PI, (0.5));
 
                         if (!(double.IsNaN(d) || (d < 7.0) || (d > 20.0) || (f > (int)(d * 5.0)) || (r > input.wok[0].Convert(LengthType.MilliMeter))|| (s > input.wok[1].Convert(LengthType.MilliMeter))))
@@ -237,7 +237,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
             var jt2 = g * (int)e * 5 / js.Convert(PressureType.MegapascalsGauge) * (lx / 10);
             s = Math.Pow(4 * jt2 / Math.PI, (0.5));
 
-            var jt = f * (int)d * 5 / js.Convert(PressureType.MegapascalsGauge) * (lx / 10);
+            var jt = f * (int)d * 5 / js.Convert(PressureType.MegapascalsGauge) * (input.wkm[1].DesignPressure.Convert(PressureType.BarGauge) / 10);
             r = Math.Pow(4 * jt / Math.PI, (0.5));
 
 

@@ -114,7 +114,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
             answer.Nozzles.AddRange(GetNozzles(hxCalcResult, engineAnswer, input, model, productionLocation, modelControl, nozzleLocations, channelNames));
         }
 
-        if (model.IsPWOrSM)
+        if (model.IsPWOrSM && channelNames[0] != null)
         {
             int diverterSide = channelNames[0][0].EndsWith(StringTable.Get(10208)) ? 0 : 1;
             FlowDiverter flowDiverter = hxCalcResult.ChannelComb.ChnlConstants[diverterSide][0].FlowDiverter;

@@ -357,8 +357,8 @@ public class SuperchangerDesign : CalcState
 		{
 			ChannelSides sides = ChannelSides.None;
 			sides = AddChannelSides(sides, num, text);
-			sides = AddChannelSides(sides, num4, text4);
-			sides = AddChannelSides(sides, num, text);
+			sides = AddChannelSides(sides, num2, text2);
+			sides = AddChannelSides(sides, num3, text3);
 			sides = AddChannelSides(sides, num4, text4);
 			// Both takes priority, then primary only, then secondary only. Names that match no
 			// known entry fall to the default text.

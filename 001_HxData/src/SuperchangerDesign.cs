@@ -552,7 +552,7 @@ public class SuperchangerDesign : CalcState
 		};
 		if (ProductionLocation.Location == HxData.Model.ProductionLocations.WichitaFalls)
 		{
-			length = this.vqb.Where(filter.MatchesLocation).Select((Nozzle2 nozzle) => nozzle.Projection).Max();
+			length = this.vqb.Where(filter.MatchesLocation).Select((Nozzle2 nozzle) => nozzle.Projection).DefaultIfEmpty(new Length()).Max();
 			if (length.Value > 0.0)
 			{
 				length -= new Length(LengthType.Inch, 2.0);

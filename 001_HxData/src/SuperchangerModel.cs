@@ -91,7 +91,7 @@ public class SuperchangerModel : ConstructionQuote
             else
             {
 
-                if (dashSep[0].StartsWith("BR"))
+                if (dashSep[0].StartsWith("BR") && !dashSep[0].StartsWith("BRA"))
                 {
                     // The brand name uses the first character after the first 'G' in the first
                     // part, so "…G7" becomes "VGN7". The first part must contain a 'G' followed by
@@ -153,7 +153,7 @@ public class SuperchangerModel : ConstructionQuote
         }
         else if (isCybera)
         {
-            if (dashSep[0].StartsWith("BR"))
+            if (dashSep[0].StartsWith("BR") && !dashSep[0].StartsWith("BRA"))
             {
                 string[] temp = dashSep[0].Split(new char[] { 'G' });
 
@@ -245,8 +245,8 @@ public class SuperchangerModel : ConstructionQuote
             SideFlags sides = SideFlags.None;
 
             sides = CalcNHEType(sides, numVGEChnlsWithThinPlates, VGEChnlWithThinPlates);
-            sides = CalcNHEType(sides, numVGIChnlWithThickPlates, VGIChnlWithThickPlates);
-            sides = CalcNHEType(sides, numVGEChnlsWithThinPlates, VGEChnlWithThinPlates);
+            sides = CalcNHEType(sides, numVGEChnlsWithThickPlates, VGEChnlWithThickPlates);
+            sides = CalcNHEType(sides, numVGIChnlWithThinPlates, VGIChnlWithThinPlates);
             sides = CalcNHEType(sides, numVGIChnlWithThickPlates, VGIChnlWithThickPlates);
 
             if ((sides & SideFlags.AllSides) == SideFlags.AllSides)
@@ -312,13 +312,13 @@ public class SuperchangerModel : ConstructionQuote
                     {
                         temp_LBX_cnt = temp_LBX_cnt + output.Channels.outputOrdering[i].NumOfChannels[j];
                     }
-                    else if (output.Channels.ChnlCombination.ChnlConstantNames[i][j].StartsWith(HxLogRes.CommonMsg.NHEType.AX))
-                    {
-                        temp_AX_cnt = temp_AX_cnt + output.Channels.outputOrdering[i].NumOfChannels[j];
-                    }
                     else if (output.Channels.ChnlCombination.ChnlConstantNames[i][j].StartsWith(HxLogRes.CommonMsg.NHEType.AXMicro2))
                     {
                         temp_AXMicro2_cnt = temp_AXMicro2_cnt + output.Channels.outputOrdering[i].NumOfChannels[j];
+                    }
+                    else if (output.Channels.ChnlCombination.ChnlConstantNames[i][j].StartsWith(HxLogRes.CommonMsg.NHEType.AX))
+                    {
+                        temp_AX_cnt = temp_AX_cnt + output.Channels.outputOrdering[i].NumOfChannels[j];
                     }
                 }
             }
@@ -389,10 +389,10 @@ public class SuperchangerModel : ConstructionQuote
         {
             if (chnl.StartsWith(HxLogRes.CommonMsg.NHEType.LBX))
                 retType |= StreamFlags.Stream1;
-            else if (chnl.StartsWith(HxLogRes.CommonMsg.NHEType.AX))
-                retType |= StreamFlags.Stream2;
             else if (chnl.StartsWith(HxLogRes.CommonMsg.NHEType.AXMicro2))
                 retType |= StreamFlags.Stream1 | StreamFlags.Stream2;
+            else if (chnl.StartsWith(HxLogRes.CommonMsg.NHEType.AX))
+                retType |= StreamFlags.Stream2;
         }
 
         return retType;
@@ -439,7 +439,7 @@ public class SuperchangerModel : ConstructionQuote
             // Only nozzles at S1 to S4 are considered. Their largest projection, less 2 in, is
             // added to the frame length, so a 5 in projection adds 3 in.
             var tmpSelChnls = Nozzles.Where(nozzle => tmpVGsI.S.Contains(nozzle.Location));
-            max = tmpSelChnls.Select(nozzle => nozzle.Projection).Max();
+            max = tmpSelChnls.Select(nozzle => nozzle.Projection).DefaultIfEmpty(new Length()).Max();
             if (max.Value > 0)
                 max = max - new Length(LengthType.Inch, 2.0F);
         }

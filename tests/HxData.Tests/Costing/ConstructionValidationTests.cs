@@ -96,5 +96,18 @@ namespace HxData.Tests.Costing
                 }
             }
         }
+
+        // At site 1 (WichitaFalls) a superchanger's length takes in its nozzles at S1 to S4; with
+        // none there it is the 1000 mm guide bar and the 100 mm stationary frame.
+        [Fact]
+        public void ASuperchangerWithNoNozzleAtS1ToS4IsItsFrameLong()
+        {
+            Length zero = new Length(LengthType.MilliMeter, 0);
+            SuperchangerDesign design = new SuperchangerDesign { Frame = new FrameAssembly { BDimension = zero, CDimension = zero,
+                UpperGuideBarLength = new Length(LengthType.MilliMeter, 1000), StatFrameThickness = new Length(LengthType.MilliMeter, 100) } };
+            design.ProductionLocation = new HxData.Model.ProductionLocation { productionLocationBit = 1 };
+
+            Assert.Equal(1100, design.CalculateTotalLength().Convert(LengthType.MilliMeter), 6);
+        }
     }
 }

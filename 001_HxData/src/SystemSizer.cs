@@ -163,6 +163,11 @@ Measurements.HeatUnit>)spec.Header.AvailableDuty)return false;
 AreaCategory category=spec.Material.Category;
 if(category!=AreaCategory.Unrestricted)
 {
+area=3.141592653589793*
+(Measurements.Measurement<Measurements.AreaType,Measurements.Area>)
+new Measurements.Area(Measurements.AreaType.FootSqrd,spec.Material.Height.Convert(
+Measurements.LengthType.Foot)*spec.Geometry.Diameter.Convert(Measurements.
+LengthType.Foot));
 if((Measurements.Measurement<Measurements.LengthType,
 Measurements.Length>)
 spec.Material.Height<=(Measurements.Measurement<Measurements.LengthType,

@@ -72,14 +72,14 @@ public class TemperaturePressureForm : CustomInputForm
 		this.temperatureUserControl.TextBoxSize = new Size(62, 21);
 		this.label2.AutoSize = true;
 		this.label2.Font = new Font(StringTable.GetText2(2913), 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
-		this.label2.Location = new Point(32, 60);
+		this.label2.Location = new Point(32, 22);
 		this.label2.Name = "Label1";
 		this.label2.Size = new Size(56, 13);
 		this.label2.TabIndex = 4;
 		this.label2.Text = "Temperature";
 		this.label1.AutoSize = true;
 		this.label1.Font = new Font(StringTable.GetText2(2913), 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
-		this.label1.Location = new Point(10, 22);
+		this.label1.Location = new Point(10, 60);
 		this.label1.Name = "Label5";
 		this.label1.Size = new Size(78, 13);
 		this.label1.TabIndex = 5;

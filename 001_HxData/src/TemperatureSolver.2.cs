@@ -254,8 +254,8 @@ internal static class TemperatureSolver
             }
         }
 
-        // Checked on every pass: a narrower pass with no candidate throws instead of returning the
-        // earlier best.
+        // Checked on every pass: a narrower pass with no candidate throws, and its caller then
+        // keeps its own best.
         if (vpBest == null)
             throw new NoSolutionException();
         if (depth <= 0)
@@ -292,7 +292,15 @@ internal static class TemperatureSolver
             tempAbove = Fluid.SetTemperatureInRange(fluid, tempAbove + tempStep);
             tempBelow = Fluid.SetTemperatureInRange(fluid, tempBelow - tempStep);
         }
-        vpBest = SolveBetweenBounds(h, mi, colGSatOrNA, tempAbove, vfAbove, tempBelow, vfBelow, depth, isCancelled);
+        try
+        {
+            Solution vpNarrow = SolveBetweenBounds(h, mi, colGSatOrNA, tempAbove, vfAbove, tempBelow, vfBelow, depth, isCancelled);
+            double narrowArea = vpNarrow.ComputeArea();
+            double narrowPressureDrop = ((Measurement<PressureType, Pressure>)vpNarrow.Result.PressureDrops[0] + (Measurement<PressureType, Pressure>)vpNarrow.Result.PressureDrops[1]).Convert(PressureType.PascalsAbsolute);
+            if (narrowArea < bestArea || (narrowArea == bestArea && narrowPressureDrop < bestPressureDrop))
+                vpBest = vpNarrow;
+        }
+        catch (NoSolutionException) { }
         return vpBest;
     }
 

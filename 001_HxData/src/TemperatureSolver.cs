@@ -357,9 +357,20 @@ internal static class TemperatureSolver
                 tEnd = Fluids.Fluid.SetTemperatureInRange(fluid, tEnd - dT);
             }
 
-            // The unchanged model is passed again and only the ranges narrow. The deeper result is
-            // returned in place of this pass's best.
-            best = SolveVaporFractionRange(inputs, model, side, tStart, xStart, tEnd, xEnd, depth, progress);
+            // The unchanged model is passed again and only the ranges narrow. The deeper result
+            // replaces this pass's best only when it scores better; a deeper pass with no result
+            // keeps this pass's best.
+            try
+            {
+                Candidate narrow = SolveVaporFractionRange(inputs, model, side, tStart, xStart, tEnd, xEnd, depth, progress);
+                double narrowScore = narrow.Score();
+                double narrowPressureDrop = (narrow.Performance.PressureDrops[0] + narrow.Performance.PressureDrops[1]).Convert(PressureType.PascalsAbsolute);
+                if (narrowScore < bestScore || (narrowScore == bestScore && narrowPressureDrop < bestPressureDrop))
+                    best = narrow;
+            }
+            catch (WrappedException)
+            {
+            }
         }
 
         return best;

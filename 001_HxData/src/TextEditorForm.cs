@@ -215,7 +215,9 @@ public class TextEditorForm : System.Windows.Forms.Form
         {
             richTextBox1.SaveFile(saveFileDialog.FileName, RichTextBoxStreamType.PlainText);
 
-            MessageBox.Show("File type must be .txt, or .rtf", "File type Mismatch", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            string ext = Path.GetExtension(saveFileDialog.FileName);
+            if (!string.Equals(ext, ".txt", StringComparison.OrdinalIgnoreCase) && !string.Equals(ext, ".rtf", StringComparison.OrdinalIgnoreCase))
+                MessageBox.Show("File type must be .txt, or .rtf", "File type Mismatch", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
     }
 }

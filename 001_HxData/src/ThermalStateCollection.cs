@@ -76,14 +76,62 @@ public class ThermalStateCollection : ObservableCollection<ThermalState>
         if (item.PascalsAbsolute < MinPressure.PascalsAbsolute || !HasAdded)
             MinPressure = item;
 
-        // Extremes are updated only here and reset only in ClearItems, so removing or replacing an
-        // item leaves them unchanged. They are set before base.InsertItem raises
-        // CollectionChanged, so handlers already see the new values.
+        // Extremes are updated here, recomputed in RemoveItem and SetItem, and reset in ClearItems.
+        // They are set before base.InsertItem raises CollectionChanged, so handlers already see the
+        // new values.
         HasAdded = true;
         _lastInserted = item;
 
         /* There may be a derived class that does something with the inserted element (i.e. ObservableCollection). */
         base.InsertItem(index, item);
+    }
+
+    ///<see cref="System.Collections.ObjectModel.Collection(T).RemoveItem"/>
+    protected override void RemoveItem(int index)
+    {
+        RecomputeExtremes(index, ThermalState.Empty, false);
+        base.RemoveItem(index);
+    }
+
+    ///<see cref="System.Collections.ObjectModel.Collection(T).SetItem"/>
+    protected override void SetItem(int index, ThermalState item)
+    {
+        RecomputeExtremes(index, item, true);
+        base.SetItem(index, item);
+    }
+
+    /// <summary>
+    /// Recomputes the extremes as if the item at index were removed or replaced.
+    /// </summary>
+    private void RecomputeExtremes(int index, ThermalState replacement, bool hasReplacement)
+    {
+        HasAdded = false;
+        MaxPressure = ThermalState.Empty;
+        MinPressure = ThermalState.Empty;
+        MaxTemperature = ThermalState.Empty;
+        MinTemperature = ThermalState.Empty;
+
+        for (int i = 0; i < this.Count; i++)
+        {
+            if (i == index && !hasReplacement)
+                continue;
+
+            ThermalState s = i == index ? replacement : this[i];
+
+            if (s.Kelvin > MaxTemperature.Kelvin || !HasAdded)
+                MaxTemperature = s;
+
+            if (s.Kelvin < MinTemperature.Kelvin || !HasAdded)
+                MinTemperature = s;
+
+            if (s.PascalsAbsolute > MaxPressure.PascalsAbsolute || !HasAdded)
+                MaxPressure = s;
+
+            if (s.PascalsAbsolute < MinPressure.PascalsAbsolute || !HasAdded)
+                MinPressure = s;
+
+            HasAdded = true;
+        }
     }
 
     /// <summary>

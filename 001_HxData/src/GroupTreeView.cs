@@ -571,7 +571,7 @@ public class GroupTreeView : System.Windows.Forms.TreeView
             {
                 break;
             }
-            if (info.Location.ToString() == "OnItem")
+            if (info.Location == System.Windows.Forms.TreeViewHitTestLocations.StateImage)
             {
                 ThreeStateTreeNode item = info.Node as ThreeStateTreeNode;
                 // A ThreeStateTreeNode is toggled by mouse only while its check box can be used; a

@@ -761,7 +761,7 @@ public class ThreeStateTreeView : TreeView
         info = HitTest(e.X, e.Y);
         if (info.Node != null)
         {
-            if ((info.Location.ToString() == "OnStateImage"))
+            if ((info.Location == TreeViewHitTestLocations.StateImage))
             {
                 CheckNode node;
                 node = info.Node as CheckNode;

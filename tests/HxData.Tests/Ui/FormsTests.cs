@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using CustomForms;
@@ -226,6 +227,30 @@ namespace HxData.Tests.Ui
             doc.Load(SettingsFile);
             Assert.Equal("Forms", doc.DocumentElement.Name);
             Assert.NotNull(doc.DocumentElement.SelectSingleNode(name));
+        }
+    }
+
+    public class CheckTreeTests
+    {
+        // A click on a node's check box (its state image) checks the node, in the sizing form's
+        // model tree as in ThreeStateTreeView.
+        [Fact]
+        public void AClickOnTheCheckBoxChecksTheNode()
+        {
+            foreach (TreeView tree in new TreeView[] { new ThreeStateTreeControl(), new ThreeStateTreeView() })
+            using (var form = new Form())
+            {
+                var node = new CheckNode(null, "model", null, 1, 0);
+                tree.Nodes.Add(node);
+                form.Controls.Add(tree);
+                form.Show();
+                Application.DoEvents();
+                int y = node.Bounds.Top + node.Bounds.Height / 2;
+                int x = Enumerable.Range(0, node.Bounds.Left).First(i => tree.HitTest(i, y).Location == TreeViewHitTestLocations.StateImage);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+                Assert.True(node.IsChecked);
+            }
         }
     }
 }

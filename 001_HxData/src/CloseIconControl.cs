@@ -62,9 +62,7 @@ public class CloseIconControl : UserControl
         {
             m_showCloseButton = value;
 
-            // This hides the whole title bar, so the close icon inside it and the drag area go
-            // with it.
-            m_resizeBarControl.Visible = m_showCloseButton;
+            m_closeButton.Visible = m_showCloseButton;
         }
     }
 

@@ -31,7 +31,7 @@ public class TitleBarDropDown : System.Windows.Forms.UserControl {
             return showCloseIcon;
         } set {
             showCloseIcon = value;
-            titlePanel.Visible = showCloseIcon;
+            closeButton.Visible = showCloseIcon;
         }
     }
     #endregion command properties

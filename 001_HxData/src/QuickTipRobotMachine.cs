@@ -118,6 +118,7 @@ internal sealed class HintIcon : Control
     {
         m_ticks = 0;
         BringToFront();
+        Invalidate();
     }
     /// <summary>
     /// Fires when the control is being rendered.

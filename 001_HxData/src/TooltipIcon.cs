@@ -59,6 +59,7 @@ internal sealed partial class TooltipIcon : Control
     {
         counter = 0;
         BringToFront();
+        Invalidate();
     }
 
 

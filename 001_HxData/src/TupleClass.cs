@@ -110,10 +110,11 @@ public static class Base64Files
         {
             string inputFile = filePath;
             tempfile = Path.GetTempFileName();
-            Base64Encode(inputFile, tempfile);
+            try { Base64Encode(inputFile, tempfile); }
+            catch { try { File.Delete(tempfile); } catch { } throw; }
             StreamReader sr = new StreamReader(tempfile, System.Text.Encoding.ASCII);
             // The file is ASCII, so its byte length equals its character count. An empty input
-            // file, or an encode that failed and only logged, gives "".
+            // file gives "".
             char[] contents = new char[sr.BaseStream.Length];
             sr.Read(contents, 0, (int)sr.BaseStream.Length);
             sr.Close();
@@ -176,8 +177,9 @@ public static class Base64Files
     {
         if (string.IsNullOrEmpty(base64)) throw new ArgumentNullException("base64");
         Image image = null;
-        using (MemoryStream stream = DecodeBase64ToStream(base64))
-            image = Image.FromStream(stream);
+        // The image keeps reading its stream for its whole lifetime, so the stream is not disposed.
+        MemoryStream stream = DecodeBase64ToStream(base64);
+        image = Image.FromStream(stream);
         return image;
     }
 
@@ -192,8 +194,8 @@ public static class Base64Files
             sw.Close();
         }
         Stream d = new MemoryStream();
-        Base64Decode(temp, ref d);
-        try { File.Delete(temp); } catch { }
+        try { Base64Decode(temp, ref d); }
+        finally { try { File.Delete(temp); } catch { } }
         // Base64Decode sets d to null when the temporary file cannot be opened, so callers may
         // receive null. Otherwise the stream is rewound so readers start at the first decoded
         // byte.
@@ -242,8 +244,8 @@ public static class Base64Files
                 OUTPUT.Write(aBytes, 0, aBytes.Length);
             }
         }
-        catch (FormatException e) { Console.WriteLine(e.Message); }
-        catch (IndexOutOfRangeException e) { Console.WriteLine(e.Message); }
+        catch (FormatException e) { Console.WriteLine(e.Message); throw; }
+        catch (IndexOutOfRangeException e) { Console.WriteLine(e.Message); throw; }
         finally { bmpStream.Close(); }
     }
 
@@ -258,8 +260,8 @@ public static class Base64Files
             bmpStream = new System.IO.FileStream(filePath, FileMode.Open, FileAccess.Read);
             base64Stream = new System.IO.FileStream(outputFile, FileMode.OpenOrCreate, FileAccess.Write);
         }
-        catch (FileNotFoundException e) { Console.WriteLine(e.Message); return; }
-        catch (Exception ex) { Console.WriteLine(ex.Message); if (bmpStream != null) bmpStream.Close(); return; }
+        catch (FileNotFoundException e) { Console.WriteLine(e.Message); throw; }
+        catch (Exception ex) { Console.WriteLine(ex.Message); if (bmpStream != null) bmpStream.Close(); throw; }
 
         // The temporary file already exists with zero length, and OpenOrCreate keeps any existing
         // bytes, so it is truncated before writing.

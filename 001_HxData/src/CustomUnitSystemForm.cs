@@ -130,7 +130,13 @@ public class CustomUnitSystemForm : CustomForms.CustomInputForm
                     && dialog.FileName.Length > 0) {
 
                 // Writes the editor's current values, which may not have been saved yet.
-                unitSystemEditor.Save(dialog.FileName);
+                try {
+                    unitSystemEditor.Save(dialog.FileName);
+                } catch (IOException) {
+                    MessageBox.Show(string.Format("Unable to open file '{0}' for writing.", dialog.FileName), "Unit System - Input");
+                } catch (UnauthorizedAccessException) {
+                    MessageBox.Show(string.Format("Unable to open file '{0}' for writing.", dialog.FileName), "Unit System - Input");
+                }
             }
         }
     }

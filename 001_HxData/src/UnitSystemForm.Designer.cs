@@ -82,7 +82,20 @@ public class UnitSystemForm : CustomForms.CustomInputForm
             svd.OverwritePrompt = true;
             if (svd.ShowDialog() == DialogResult.OK &&
                 svd.FileName.Length > 0)
-                detailsPanel.Save(svd.FileName);
+            {
+                try
+                {
+                    detailsPanel.Save(svd.FileName);
+                }
+                catch (IOException)
+                {
+                    MessageBox.Show(string.Format(MsgResources.CouldNotSaveToFile, svd.FileName), MsgResources.FileError);
+                }
+                catch (UnauthorizedAccessException)
+                {
+                    MessageBox.Show(string.Format(MsgResources.CouldNotSaveToFile, svd.FileName), MsgResources.FileError);
+                }
+            }
         }
     }
 

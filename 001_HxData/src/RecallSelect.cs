@@ -56,6 +56,8 @@ public partial class FileWatchDialog : PersistStateForm
         // The watcher watches the parent folder of the selected version file and is filtered to
         // that file's name, so only that file's deletion raises Deleted.
         FileSystemWatcher watcher = new FileSystemWatcher();
+        components = new System.ComponentModel.Container();
+        components.Add(watcher);
         FileDeleted = false;
         watcher.Path = System.IO.Directory.GetParent(AccessControl2.SELECTED_VERSION_FILE).FullName;
 
@@ -99,6 +101,7 @@ public partial class FileWatchDialog : PersistStateForm
 
     private void closeCallback(object state)
     {
-        Close();
+        if (!IsDisposed)
+            Close();
     }
 }

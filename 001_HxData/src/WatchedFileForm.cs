@@ -20,6 +20,8 @@ public class WatchedFileForm : PersistStateForm {
 		CloseRequested = false;
 		// Only deletion of the lock file itself is watched.
 		FileSystemWatcher fileWatcher = new FileSystemWatcher();
+		components = new Container();
+		components.Add(fileWatcher);
 		fileWatcher.Path = Directory.GetParent(FileLock.LockFilePath).FullName;
 		fileWatcher.Filter = Path.GetFileName(FileLock.LockFilePath);
 		fileWatcher.Deleted += fileWatcher_Deleted;
@@ -85,6 +87,8 @@ public class WatchedFileForm : PersistStateForm {
 		this.UIContext.Post(CloseOnUIThread, null);
 	}
 	private void CloseOnUIThread(object state) {
-		Close();
+		if (!IsDisposed) {
+			Close();
+		}
 	}
 }

@@ -347,7 +347,9 @@ public class ExchangerStreams : HeatExchangerModel {
         ExchangerStreams clone = new ExchangerStreams();
         clone.FlowDirection = this.FlowDirection;
         clone.Fluids = this.Fluids;
-        clone.SideSwapped = this.SideSwapped;
+        clone.SideSwapped = (bool[])this.SideSwapped.Clone();
+        clone.HotDuty = CopyHelper.DeepCopy<HeatUnit>(this.HotDuty);
+        clone.ColdDuty = CopyHelper.DeepCopy<HeatUnit>(this.ColdDuty);
         clone.Duty = CopyHelper.DeepCopy<HeatUnit>(this.Duty);
         clone.HasPhaseChange = this.HasPhaseChange;
         clone.Arrangement = this.Arrangement;

@@ -311,7 +311,9 @@ public class HeatExchangerSection : HeatExchangerModel
 		HeatExchangerSection config = new HeatExchangerSection();
 		config.FlowDirection = FlowDirection;
 		config.Fluids = Fluids;
-		config.SideSwapped = SideSwapped;
+		config.SideSwapped = (bool[])SideSwapped.Clone();
+		config.HotDuty = CopyHelper.DeepCopy<HeatUnit>(HotDuty);
+		config.ColdDuty = CopyHelper.DeepCopy<HeatUnit>(ColdDuty);
 		config.Duty = CopyHelper.DeepCopy<HeatUnit>(Duty);
 		config.HasPhaseChange = HasPhaseChange;
 		config.Arrangement = Arrangement;

@@ -199,13 +199,14 @@ public class HeatExchangerModel
     {
         HeatExchangerModel result = new HeatExchangerModel();
 
-        // Fluids and SideSwapped are shared arrays, so changing an element on the clone also
-        // changes the source.
+        // Fluids is a shared array, so changing an element on the clone also changes the
+        // source.
         result.FlowDirection = FlowDirection;
         result.Fluids = Fluids;
-        result.SideSwapped = SideSwapped;
-        // HotDuty and ColdDuty are not carried over; the clone keeps the fresh HeatUnit values
-        // from its constructor.
+        result.SideSwapped = (bool[])SideSwapped.Clone();
+        // HotDuty and ColdDuty are deep copied like Duty.
+        result.HotDuty = CopyHelper.DeepCopy(HotDuty);
+        result.ColdDuty = CopyHelper.DeepCopy(ColdDuty);
         result.Duty = CopyHelper.DeepCopy(Duty);
         result.HasPhaseChange = HasPhaseChange;
         result.Arrangement = Arrangement;

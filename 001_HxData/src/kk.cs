@@ -82,7 +82,7 @@ public class DatabaseAccessor : DataAccessBase {
         var table = DataAccessBase.GetTable(typeof(T));
         foreach (var kvp in table.Columns) {
             if (kvp.Value.Column.IsPrimaryKey) {
-                return GetString(kvp.Value.PropertyInfo, kvp.Value.Column, false);
+                return GetString(kvp.Value.PropertyInfo, kvp.Value.Column, true);
             }
         }
         throw new Exception(string.Format("cache不支持不指定主键的dbobject类型{0}.", typeof(T).Name));

@@ -177,6 +177,11 @@ internal sealed partial class DeflateEncoder
         /// <c>leaveOpen</c> parameter for more information.
         /// </para>
         /// </remarks>
+        protected override void Dispose(bool disposing)
+        {
+            ((IDisposable)this).Dispose();
+        }
+
         void IDisposable.Dispose()
         {
             // A second Dispose writes nothing. If writing the final block throws, isOpen stays
@@ -193,7 +198,7 @@ internal sealed partial class DeflateEncoder
                 }
                 isOpen = false;
             }
-            base.Close();
+            base.Dispose(true);
         }
     }
 

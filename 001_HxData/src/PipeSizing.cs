@@ -122,8 +122,8 @@ public static class PipeSizing
             matl = highStressTable;
 
 
-        // i is the upper column of the bracket holding the temperature. Below 50 °C i is 0. Above
-        // 450 °C no branch matches and i also stays 0, so the 50 °C value is returned.
+        // i is the upper column of the bracket holding the temperature. Below 50 °C i is 0. The
+        // rows end at 450 °C.
         if (maxDesignTemp.Convert(Measurements.TemperatureType.Celsius) < 50) i = 0;
         else if (maxDesignTemp.Convert(Measurements.TemperatureType.Celsius) < 100) i = 1;
         else if (maxDesignTemp.Convert(Measurements.TemperatureType.Celsius) < 150) i = 2;
@@ -133,12 +133,17 @@ public static class PipeSizing
         else if (maxDesignTemp.Convert(Measurements.TemperatureType.Celsius) < 350) i = 6;
         else if (maxDesignTemp.Convert(Measurements.TemperatureType.Celsius) < 400) i = 7;
         else if (maxDesignTemp.Convert(Measurements.TemperatureType.Celsius) <= 450) i = 8;
+        else throw new ArgumentOutOfRangeException(nameof(maxDesignTemp));
 
         // Linear interpolation between columns i-1 and i; for m316Ti at 125 °C, i = 2 and 218 +
         // (206 - 218) / 50 × 25 = 212.
         double Cs = 0;
         if (i == 0)
             Cs = matl[i];
+        // 999 marks a temperature the material has no value for: only a design temperature at the
+        // last real entry may be read beside it.
+        else if (matl[i - 1] == 999 || (matl[i] == 999 && maxDesignTemp.Convert(Measurements.TemperatureType.Celsius) > Temps[i - 1]))
+            throw new ArgumentOutOfRangeException(nameof(maxDesignTemp));
         else
             Cs = matl[i - 1] + (matl[i] - matl[i - 1]) / (Temps[i] - Temps[i - 1]) * (maxDesignTemp.Convert(Measurements.TemperatureType.Celsius) - Temps[i - 1]);
 

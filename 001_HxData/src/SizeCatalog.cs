@@ -187,6 +187,11 @@ public static class SizeCatalog
         {
             lowertempIndex = 8;
         }
+        else
+        {
+            // The tables end at 450 C.
+            throw new ArgumentOutOfRangeException(nameof(maxDesignTemp));
+        }
 
         if (lowertempIndex == 0)
         {
@@ -194,6 +199,12 @@ public static class SizeCatalog
         }
         else
         {
+            // 999 marks a temperature the material has no value for: only a design temperature at
+            // the last real entry may be read beside it.
+            if (properties[lowertempIndex - 1] == 999 || (properties[lowertempIndex] == 999 && maxDesignTemp.Convert(TemperatureType.Celsius) > temps[lowertempIndex - 1]))
+            {
+                throw new ArgumentOutOfRangeException(nameof(maxDesignTemp));
+            }
             // For 316Ti at 75 C, index 1 gives 244 + (218 - 244) / 50 * 25 = 231 MPa.
             interpolated_val = properties[lowertempIndex - 1] + ((properties[lowertempIndex] - properties[lowertempIndex - 1]) / (temps[lowertempIndex] - temps[lowertempIndex - 1])) * (maxDesignTemp.Convert(TemperatureType.Celsius) - temps[lowertempIndex - 1]);
         }

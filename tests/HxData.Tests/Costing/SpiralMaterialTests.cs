@@ -30,6 +30,19 @@ namespace HxData.Tests.Costing
             }
         }
 
+        // Carbon steel's table has 150 MPa at 400 °C and no value (999) at 450 °C; no table goes
+        // past 450 °C.
+        [Fact]
+        public void ATemperatureTheTableHoldsNoStressForIsRefused()
+        {
+            using (new TestDatabase())
+            {
+                Assert.Equal(150, StressMPa(MetalMatlCodes.Carbon_Steel, 400), 6);
+                Assert.Throws<System.ArgumentOutOfRangeException>(() => StressMPa(MetalMatlCodes.Carbon_Steel, 425));
+                Assert.Throws<System.ArgumentOutOfRangeException>(() => StressMPa(MetalMatlCodes.m316_SS, 500));
+            }
+        }
+
         // 10 bar, 150 MPa, 1 mm corrosion allowance and 0.5 mm under-milling, each allowance added
         // in the unit of the wall it is added to.
         [Fact]

@@ -357,8 +357,8 @@ public class SuperchangerDesign : CalcState
 		{
 			ChannelSides sides = ChannelSides.None;
 			sides = AddChannelSides(sides, num, text);
-			sides = AddChannelSides(sides, num4, text4);
-			sides = AddChannelSides(sides, num, text);
+			sides = AddChannelSides(sides, num2, text2);
+			sides = AddChannelSides(sides, num3, text3);
 			sides = AddChannelSides(sides, num4, text4);
 			// Both takes priority, then primary only, then secondary only. Names that match no
 			// known entry fall to the default text.
@@ -552,7 +552,7 @@ public class SuperchangerDesign : CalcState
 		};
 		if (ProductionLocation.Location == HxData.Model.ProductionLocations.WichitaFalls)
 		{
-			length = this.vqb.Where(filter.MatchesLocation).Select((Nozzle2 nozzle) => nozzle.Projection).Max();
+			length = this.vqb.Where(filter.MatchesLocation).Select((Nozzle2 nozzle) => nozzle.Projection).DefaultIfEmpty(new Length()).Max();
 			if (length.Value > 0.0)
 			{
 				length -= new Length(LengthType.Inch, 2.0);

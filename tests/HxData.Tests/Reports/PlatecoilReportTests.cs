@@ -189,7 +189,11 @@ namespace HxData.Tests.Reports
             try
             {
                 file = WriteReport(1 | 2 | 4 | 8, true);
-                Assert.True(File.Exists(file));
+                int images;
+                string text = PdfText(file, out images);
+                // The coil's 48 in by 24 in, in millimetres.
+                Assert.Contains("1219mm", text);
+                Assert.Contains("610mm", text);
             }
             finally
             {

@@ -7,8 +7,8 @@ using System.Collections.ObjectModel;
 public class StatePointCollection : ObservableCollection<StatePoint>
 {
     /// <summary>
-    /// False until the first item after a clear or the last removal; until then the Empty extremes
-    /// are never compared against.
+    /// False until the first insert after a clear; until then the Empty extremes are never compared
+    /// against.
     /// </summary>
     private bool initialized;
     private StatePoint last;
@@ -32,7 +32,7 @@ public class StatePointCollection : ObservableCollection<StatePoint>
     }
 
     /// <summary>
-    /// Inserts update the extremes; removals and replacements recompute them from the items left.
+    /// Only inserts update the extremes; removals and replacements leave them as they are.
     /// </summary>
     protected override void InsertItem(int index, StatePoint item)
     {
@@ -50,42 +50,6 @@ public class StatePointCollection : ObservableCollection<StatePoint>
         last = item;
 
         base.InsertItem(index, item);
-    }
-
-    protected override void RemoveItem(int index)
-    {
-        Recompute(index, false, StatePoint.Empty);
-        base.RemoveItem(index);
-    }
-
-    protected override void SetItem(int index, StatePoint item)
-    {
-        Recompute(index, true, item);
-        base.SetItem(index, item);
-    }
-
-    /// <summary>
-    /// Sets the extremes as if the item at index were removed, or replaced by item.
-    /// </summary>
-    private void Recompute(int index, bool replaced, StatePoint item)
-    {
-        initialized = false;
-        MaxPressureItem = MinPressureItem = MaxTemperatureItem = MinTemperatureItem = StatePoint.Empty;
-        for (int i = 0; i < Count; i++)
-        {
-            if (i == index && !replaced) continue;
-            StatePoint p = i == index ? item : this[i];
-
-            if (p.Kelvin > MaxTemperatureItem.Kelvin || !initialized) MaxTemperatureItem = p;
-
-            if (p.Kelvin < MinTemperatureItem.Kelvin || !initialized) MinTemperatureItem = p;
-
-            if (p.PascalsAbsolute > MaxPressureItem.PascalsAbsolute || !initialized) MaxPressureItem = p;
-
-            if (p.PascalsAbsolute < MinPressureItem.PascalsAbsolute || !initialized) MinPressureItem = p;
-
-            initialized = true;
-        }
     }
 
     public StatePoint MinTemperatureItem

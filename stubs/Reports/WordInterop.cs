@@ -1,5 +1,5 @@
 // Stand-in for the Word automation interop (Microsoft.Office.Interop.Word) that
-// 004_MiscUtility/src/ConvertWordToPdf.cs calls. Word is a host program that can't be had here:
+// MiscUtility/src/ConvertWordToPdf.cs calls. Word is a host program that can't be had here:
 // this holds only the members that file calls, and hands the PDF export on to LibreOffice
 // (`libreoffice --headless --convert-to pdf`, Debian package libreoffice-writer-nogui).
 using System;

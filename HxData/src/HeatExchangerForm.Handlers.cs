@@ -7,7 +7,7 @@ using CustomForms;
 using HxData.Model;
 
 /// <summary>
-/// Members of the sizing form that its pieces call and none of them holds: the model tree's
+/// Members of the sizing form: the model tree's
 /// groups, the refresh of the option lists after the model selection changes, and the spiral
 /// layout. The MainWindow version of the form (ModelSelectionForm) calls the same steps.
 /// </summary>

@@ -1,5 +1,5 @@
-// The plainest layout for HeatExchangerForm, whose designer code is missing: it creates the controls its
-// code uses and lays them out in one scrolling flow; the code fills and wires them.
+// The layout of HeatExchangerForm: it creates the controls its code uses and lays them out in one
+// scrolling flow; the code fills and wires them.
 using System.Windows.Forms;
 
 public partial class HeatExchangerForm

@@ -266,8 +266,8 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
 	private void OnFirstGroupToggled(object sender, EventArgs e)
 	{
-		((ControlBase)this.FilterComboTwo).ValidationState = !this.TubeEnabledCheck.Checked;
-		((ControlBase)this.filterCombo).ValidationState = !this.TubeEnabledCheck.Checked;
+		this.FilterComboTwo.ValidationState = !this.TubeEnabledCheck.Checked;
+		this.filterCombo.ValidationState = !this.TubeEnabledCheck.Checked;
 		if (this.TubeEnabledCheck.Checked)
 		{
 			this.FilterComboTwo.Visible = false;
@@ -288,8 +288,8 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
 	private void OnSecondGroupToggled(object sender, EventArgs e)
 	{
-		((ControlBase)this.FilterComboFour).ValidationState = !this.HeadEnabledCheck.Checked;
-		((ControlBase)this.FilterComboThree).ValidationState = !this.HeadEnabledCheck.Checked;
+		this.FilterComboFour.ValidationState = !this.HeadEnabledCheck.Checked;
+		this.FilterComboThree.ValidationState = !this.HeadEnabledCheck.Checked;
 		if (this.HeadEnabledCheck.Checked)
 		{
 			this.FilterComboFour.Visible = false;

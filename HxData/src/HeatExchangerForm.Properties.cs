@@ -279,9 +279,9 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             PerformanceFactor appPf = this.performanceFactorInput.SelectedEntry as PerformanceFactor;
 
             Boolean isCustomizable = appPf.IsCustomizable;
-            ((ControlBase) this.ratioCombo).IsEditable = isCustomizable;
-            ((ControlBase) this.angleCombo).IsEditable = isCustomizable;
-            ((ControlBase) this.pitchCombo).IsEditable = isCustomizable;
+            this.ratioCombo.IsEditable = isCustomizable;
+            this.angleCombo.IsEditable = isCustomizable;
+            this.pitchCombo.IsEditable = isCustomizable;
             // The A, B and C values are loaded even when the factor is not customizable. The
             // controls are then disabled and hidden.
             this.ratioCombo.Value = System.Convert.ToDecimal(appPf.CoefficientA);

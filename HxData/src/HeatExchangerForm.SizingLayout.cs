@@ -149,7 +149,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 	{
 		// Corrosion allowance is recalculated only in metric mode, after loading, and with an
 		// error-free material selection other than -1; Override runs only when these all hold.
-		if (IsMetricMode && !this.isLoaded && this.ShellThicknessBox.SelectedEntry != null && !((ControlBase)this.ShellThicknessBox).HasError() && (int)this.ShellThicknessBox.SelectedItemValue != -1)
+		if (IsMetricMode && !this.isLoaded && this.ShellThicknessBox.SelectedEntry != null && !this.ShellThicknessBox.HasError() && (int)this.ShellThicknessBox.SelectedItemValue != -1)
 		{
 			if ((MetalMatlCodes)this.ShellThicknessBox.SelectedItemValue == MetalMatlCodes.Carbon_Steel || (MetalMatlCodes)this.ShellThicknessBox.SelectedItemValue == MetalMatlCodes.P265GH || (MetalMatlCodes)this.ShellThicknessBox.SelectedItemValue == MetalMatlCodes.SA_516_70)
 			{

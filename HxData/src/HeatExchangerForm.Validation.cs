@@ -394,9 +394,9 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 							{
 								HeatCaptionLabel.Text = Labels.InputsDisabledNote;
 								BaseValue.ValidState = false;
-								((ControlBase)BaseValue).ValidationState = false;
+								BaseValue.ValidationState = false;
 								TubeUnitCombo.ValidState = false;
-								((ControlBase)TubeUnitCombo).ValidationState = false;
+								TubeUnitCombo.ValidationState = false;
 								BaseValue.Value = decimal.Zero;
 								TubeUnitCombo.Value = decimal.Zero;
 							}
@@ -404,19 +404,19 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 							{
 								HeatCaptionLabel.Text = Labels.InputsEnabledNote;
 								BaseValue.ValidState = true;
-								((ControlBase)BaseValue).ValidationState = true;
+								BaseValue.ValidationState = true;
 								TubeUnitCombo.ValidState = true;
-								((ControlBase)TubeUnitCombo).ValidationState = true;
+								TubeUnitCombo.ValidationState = true;
 							}
 
 							FlangeUnitCombo.ValidState = true;
-							((ControlBase)FlangeUnitCombo).ValidationState = true;
+							FlangeUnitCombo.ValidationState = true;
 							PlateUnitCombo.ValidState = true;
-							((ControlBase)PlateUnitCombo).ValidationState = true;
+							PlateUnitCombo.ValidationState = true;
 							ShellUnitCombo.ValidState = true;
-							((ControlBase)ShellUnitCombo).ValidationState = true;
+							ShellUnitCombo.ValidationState = true;
 							HeadUnitCombo.ValidState = true;
-							((ControlBase)HeadUnitCombo).ValidationState = true;
+							HeadUnitCombo.ValidationState = true;
 
 							break;
 						}
@@ -429,17 +429,17 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 							ApplyAutoSizeState();
 							HeatCaptionLabel.Text = Labels.InputsDisabledNote;
 							BaseValue.ValidState = false;
-							((ControlBase)BaseValue).ValidationState = false;
+							BaseValue.ValidationState = false;
 							TubeUnitCombo.ValidState = false;
-							((ControlBase)TubeUnitCombo).ValidationState = false;
+							TubeUnitCombo.ValidationState = false;
 							FlangeUnitCombo.ValidState = false;
-							((ControlBase)FlangeUnitCombo).ValidationState = false;
+							FlangeUnitCombo.ValidationState = false;
 							PlateUnitCombo.ValidState = false;
-							((ControlBase)PlateUnitCombo).ValidationState = false;
+							PlateUnitCombo.ValidationState = false;
 							ShellUnitCombo.ValidState = false;
-							((ControlBase)ShellUnitCombo).ValidationState = false;
+							ShellUnitCombo.ValidationState = false;
 							HeadUnitCombo.ValidState = false;
-							((ControlBase)HeadUnitCombo).ValidationState = false;
+							HeadUnitCombo.ValidationState = false;
 							BaseValue.Value = decimal.Zero;
 							TubeUnitCombo.Value = decimal.Zero;
 							FlangeUnitCombo.Value = decimal.Zero;
@@ -476,10 +476,10 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
 	private void ApplyAutoSizeState()
 	{
-		((ControlBase)PlateAreaInput).ValidationState = !AutoSizeCheck.Checked;
-		((ControlBase)BaseValue).ValidationState = !AutoSizeCheck.Checked;
-		((ControlBase)NozzleUnitCombo).ValidationState = !AutoSizeCheck.Checked;
-		((ControlBase)TubeUnitCombo).ValidationState = !AutoSizeCheck.Checked;
+		PlateAreaInput.ValidationState = !AutoSizeCheck.Checked;
+		BaseValue.ValidationState = !AutoSizeCheck.Checked;
+		NozzleUnitCombo.ValidationState = !AutoSizeCheck.Checked;
+		TubeUnitCombo.ValidationState = !AutoSizeCheck.Checked;
 		// Unchecking only re-enables validation and keeps whatever values the fields hold.
 		if (AutoSizeCheck.Checked)
 		{

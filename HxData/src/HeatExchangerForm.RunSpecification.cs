@@ -492,11 +492,9 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 
         foreach (var modelComb in runCalc.Models)
         {
-            // Each option is boxed before Equals, so a match needs both the same enum type and the
-            // same value. An integer holding the same number does not match.
-            if (((object)modelComb.ModelOption).Equals(HxData.Model.ModelOptionType.Glued)
-                || ((object)modelComb.ModelOption).Equals(HxData.Model.ModelOptionType.MechanicallyAffixed)
-                || ((object)modelComb.ModelOption).Equals(HxData.Model.ModelOptionType.DoubleWall))
+            if (modelComb.ModelOption == HxData.Model.ModelOptionType.Glued
+                || modelComb.ModelOption == HxData.Model.ModelOptionType.MechanicallyAffixed
+                || modelComb.ModelOption == HxData.Model.ModelOptionType.DoubleWall)
             {
                 possibleModelCombAvailable.Add(modelComb);
             }

@@ -276,17 +276,15 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
     private void OnPerformanceFactorChanged(object sender, EventArgs e) {
         PerformanceFactor pf = this.performanceFactorInput.SelectedEntry as PerformanceFactor;
         if (pf != null) {
-            PerformanceFactor appPf = this.performanceFactorInput.SelectedEntry as PerformanceFactor;
-
-            Boolean isCustomizable = appPf.IsCustomizable;
+            Boolean isCustomizable = pf.IsCustomizable;
             this.ratioCombo.IsEditable = isCustomizable;
             this.angleCombo.IsEditable = isCustomizable;
             this.pitchCombo.IsEditable = isCustomizable;
             // The A, B and C values are loaded even when the factor is not customizable. The
             // controls are then disabled and hidden.
-            this.ratioCombo.Value = System.Convert.ToDecimal(appPf.CoefficientA);
-            this.angleCombo.Value = System.Convert.ToDecimal(appPf.CoefficientB);
-            this.pitchCombo.Value = System.Convert.ToDecimal(appPf.CoefficientC);
+            this.ratioCombo.Value = System.Convert.ToDecimal(pf.CoefficientA);
+            this.angleCombo.Value = System.Convert.ToDecimal(pf.CoefficientB);
+            this.pitchCombo.Value = System.Convert.ToDecimal(pf.CoefficientC);
             this.sortLabel.Visible = isCustomizable;
             this.angleLabel.Visible = isCustomizable;
             this.pitchLabel.Visible = isCustomizable;
@@ -295,9 +293,9 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             this.pitchCombo.Visible = isCustomizable;
             // In metric mode, IsCalculated follows factor id 3 alone, with no site check.
             if (IsMetricMode) {
-                IsCalculated = appPf.performanceFactorId == 3;
+                IsCalculated = pf.performanceFactorId == 3;
             } else if (ProductionLocation.Location == ProductionLocations.WichitaFalls) {
-                if (appPf.performanceFactorId == 3) {
+                if (pf.performanceFactorId == 3) {
                     IsCalculated = true;
                     this.PressureFilterCheck.Visible = false;
                     this.PressureFilterCheck.CheckState = CheckState.Unchecked;

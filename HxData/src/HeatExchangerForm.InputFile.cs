@@ -168,7 +168,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			ChnlPanel.SelectedEntry = args.ChnlCombination;
 			// If the saved channel combination is not in the list, an optimisation run with side 0
 			// on its default option falls back to a fixed entry.
-			if (ChnlPanel.SelectedItemIndex == -1 && ThreadSafeRunType == Common.RunType.Optimization && CalculationRadioButton.Checked) {
+			if (ChnlPanel.SelectedItemIndex == NotFound && ThreadSafeRunType == Common.RunType.Optimization && CalculationRadioButton.Checked) {
 				ChnlPanel.SelectedItemIndex = ChnlPanel.FindItem(StringTable.GetText2(70763));
 			}
 			HxResistanceControl.SelectedItem = args.FoulingResistance;

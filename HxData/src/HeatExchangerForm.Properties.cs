@@ -174,7 +174,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                 this.performanceFactorInput.SelectedItemValue = performanceFactorId;
                 // If the saved factor id is not in the list, SelectedIndex is -1 and the factor
                 // with id 0 is selected instead.
-                if (this.performanceFactorInput.SelectedItemIndex == -1) {
+                if (this.performanceFactorInput.SelectedItemIndex == NotFound) {
                     this.performanceFactorInput.SelectedItemValue = 0;
                 }
             }

@@ -19,7 +19,7 @@ internal static partial class AppSettings2
     }
 
     /// <summary>Whether the user has put the fouling-resistance group away.</summary>
-    public static bool voq
+    public static bool ResistanceGroupHidden
     {
         get { return Settings.Instance.ResistanceGroupHidden; }
         set { Settings.Instance.ResistanceGroupHidden = value; }

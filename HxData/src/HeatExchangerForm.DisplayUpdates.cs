@@ -301,7 +301,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 		if (autoCheck.Checked)
 		{
 			ResistanceGroup.Visible = false;
-			AppSettings2.voq = true;
+			AppSettings2.ResistanceGroupHidden = true;
 			AppSettings2.Save();
 		}
 	}

@@ -246,7 +246,7 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
     private void ApplyPanelVisibility(object sender, System.EventArgs e) {
         if (autoUpdateCheckBox.Checked) {
             hxGroup.Visible = false;
-            AppSettings2.voq = true;
+            AppSettings2.ResistanceGroupHidden = true;
             AppSettings.Save();
         }
     }

@@ -274,9 +274,9 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         cachedDesignTemp = null;
         IsMetricMode = false;
         CurrentProjectName = "";
-        cachedFlowRate = 1.3f;
-        // double.MaxValue is the starting value until a heat duty is cached.
-        cachedHeatDuty = double.MaxValue;
+        cachedTestPressureFactor = 1.3f;
+        // double.MaxValue is the starting value until the pressure limit is read.
+        maxPressurePsig = double.MaxValue;
         IsCalculated = false;
         ActiveFluid = null;
         // A null fluid paired with index -1 is the starting state.

@@ -355,7 +355,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
       InletVelocityControl.SelectedItem = lowVelocity;
 
       // This rounds to two decimals, so a factor of 1.4286 becomes 1.43.
-      cachedFlowRate = Math.Round((engineeringStandardInput.SelectedEntry as EngineeringStandard).testPressureFactor, 2);
+      cachedTestPressureFactor = Math.Round((engineeringStandardInput.SelectedEntry as EngineeringStandard).testPressureFactor, 2);
 
       SyncPressureValueOne(null, EventArgs.Empty);
       SyncPressureValueThree(null, EventArgs.Empty);

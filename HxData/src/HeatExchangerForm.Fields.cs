@@ -359,8 +359,8 @@ private readonly Color highlightColor;
 /// The cached values are static as well, so they outlive any one form and are shared across
 /// instances.
 /// </summary>
-private static double cachedFlowRate;
-private static double cachedHeatDuty;
+private static double cachedTestPressureFactor;
+private static double maxPressurePsig;
 private static Measurements.Pressure cachedDesignPressure;
 private static Measurements.Pressure absolutePressure;
 private static Measurements.Temperature cachedDesignTemp;

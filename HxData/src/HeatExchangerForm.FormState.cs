@@ -96,7 +96,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			}
 		}
 
-		cachedHeatDuty = AppSetting.Settings[StringTable.GetText2(70474)].AsDouble();
+		maxPressurePsig = AppSetting.Settings[StringTable.GetText2(70474)].AsDouble();
 		// Both pressures are rounded to two decimals, but the temperature is not rounded.
 		absolutePressure = new Measurements.Pressure(Measurements.PressureType.PascalsAbsolute,
 			Math.Round(AppSetting.Settings[StringTable.GetText2(70499)].AsDouble(), 2));

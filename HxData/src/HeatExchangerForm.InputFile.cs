@@ -74,7 +74,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 			
 			if (engineeringStandardInput.SelectedEntry != null) {
 				// Rounded to two decimals, for example 1.4349 becomes 1.43.
-				cachedFlowRate = Math.Round((engineeringStandardInput.SelectedEntry as HxData.Model.EngineeringStandard).testPressureFactor, 2);
+				cachedTestPressureFactor = Math.Round((engineeringStandardInput.SelectedEntry as HxData.Model.EngineeringStandard).testPressureFactor, 2);
 			}
 			
 			// Any other flow type leaves all three radios unchanged.

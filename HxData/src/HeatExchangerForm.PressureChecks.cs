@@ -353,13 +353,13 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         _message = StringTable.GetText2(71804);
         if (_semiWelded)
         {
-            // cachedHeatDuty is the upper bound here, compared in psig.
-            if (inletPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) > cachedHeatDuty)
+            // maxPressurePsig is the upper bound here, compared in psig.
+            if (inletPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) > maxPressurePsig)
                 inletPressure.ShowError(_message);
-            if (designPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) > cachedHeatDuty)
+            if (designPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) > maxPressurePsig)
                 designPressure.ShowError(_message);
         }
-        else if (maxPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) > cachedHeatDuty)
+        else if (maxPressure.SelectedPressure.Convert(PressureType.PoundPerSquareInchGauge) > maxPressurePsig)
         {
             maxPressure.ShowError(_message);
         }
@@ -471,15 +471,15 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 
     /// <summary>
     /// Empty text leaves the paired value unchanged. Otherwise the target becomes source ×
-    /// cachedFlowRate, converted from the source unit to the target unit. For example, 100 with
-    /// cachedFlowRate 1.5 in the same unit gives 150.
+    /// cachedTestPressureFactor, converted from the source unit to the target unit. For example, 100 with
+    /// cachedTestPressureFactor 1.5 in the same unit gives 150.
     /// </summary>
     private void SyncPressureValueOne(object sender, EventArgs e)
     {
         if (maxPressure.Text.Length > 0)
         {
             double _value = maxPressure.Value;
-            minPressureControl.Value = Measurement<PressureType, Pressure>.Convert(maxPressure.SelectedPressureType, minPressureControl.SelectedPressureType, _value * cachedFlowRate);
+            minPressureControl.Value = Measurement<PressureType, Pressure>.Convert(maxPressure.SelectedPressureType, minPressureControl.SelectedPressureType, _value * cachedTestPressureFactor);
         }
     }
 
@@ -488,7 +488,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         if (designPressureInput.Text.Length > 0)
         {
             double _value = designPressureInput.Value;
-            testPressureInput.Value = Measurement<PressureType, Pressure>.Convert(designPressureInput.SelectedPressureType, testPressureInput.SelectedPressureType, _value * cachedFlowRate);
+            testPressureInput.Value = Measurement<PressureType, Pressure>.Convert(designPressureInput.SelectedPressureType, testPressureInput.SelectedPressureType, _value * cachedTestPressureFactor);
         }
     }
 
@@ -497,7 +497,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         if (inletPressure.Text.Length > 0)
         {
             double _value = inletPressure.Value;
-            outletPressure.Value = Measurement<PressureType, Pressure>.Convert(inletPressure.SelectedPressureType, outletPressure.SelectedPressureType, _value * cachedFlowRate);
+            outletPressure.Value = Measurement<PressureType, Pressure>.Convert(inletPressure.SelectedPressureType, outletPressure.SelectedPressureType, _value * cachedTestPressureFactor);
         }
     }
 
@@ -506,7 +506,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
         if (designPressure.Text.Length > 0)
         {
             double _value = designPressure.Value;
-            designPressure2.Value = Measurement<PressureType, Pressure>.Convert(designPressure.SelectedPressureType, designPressure2.SelectedPressureType, _value * cachedFlowRate);
+            designPressure2.Value = Measurement<PressureType, Pressure>.Convert(designPressure.SelectedPressureType, designPressure2.SelectedPressureType, _value * cachedTestPressureFactor);
         }
     }
 

@@ -149,7 +149,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             this.ConversionState.side2Panel.StateChanged += new EventHandler(this.OnViewChanged);
 
             // Seeds the two-decimal cache that OnEngineeringStandardChanged compares against.
-            cachedFlowRate = Math.Round((this.engineeringStandardInput.SelectedEntry as EngineeringStandard).testPressureFactor, 2);
+            cachedTestPressureFactor = Math.Round((this.engineeringStandardInput.SelectedEntry as EngineeringStandard).testPressureFactor, 2);
 
             this.SyncPressureValueOne(null, EventArgs.Empty);
             this.SyncPressureValueThree(null, EventArgs.Empty);
@@ -335,8 +335,8 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         Double testPressureMultiplier = Math.Round((this.engineeringStandardInput.SelectedEntry as EngineeringStandard).testPressureFactor, 2);
         // Both sides are rounded to two decimals the same way, so the exact comparison holds. For
         // example, factors of 1.3 and 1.304 both give 1.30 and skip the resync.
-        if (testPressureMultiplier != cachedFlowRate) {
-            cachedFlowRate = testPressureMultiplier;
+        if (testPressureMultiplier != cachedTestPressureFactor) {
+            cachedTestPressureFactor = testPressureMultiplier;
             this.SyncPressureValueOne(sender, EventArgs.Empty);
             this.SyncPressureValueThree(sender, EventArgs.Empty);
             this.SyncPressureValueFour(sender, EventArgs.Empty);

@@ -149,7 +149,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             this.ConversionState.side2Panel.StateChanged += new EventHandler(this.OnViewChanged);
 
             // Seeds the two-decimal cache that OnEngineeringStandardChanged compares against.
-            cachedFlowRate = Math.Round((this.engineeringStandardInput.SelectedEntry as EngineeringStandard).testPressureFactor, 2);
+            cachedTestPressureFactor = Math.Round((this.engineeringStandardInput.SelectedEntry as EngineeringStandard).testPressureFactor, 2);
 
             this.SyncPressureValueOne(null, EventArgs.Empty);
             this.SyncPressureValueThree(null, EventArgs.Empty);
@@ -174,7 +174,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
                 this.performanceFactorInput.SelectedItemValue = performanceFactorId;
                 // If the saved factor id is not in the list, SelectedIndex is -1 and the factor
                 // with id 0 is selected instead.
-                if (this.performanceFactorInput.SelectedItemIndex == -1) {
+                if (this.performanceFactorInput.SelectedItemIndex == NotFound) {
                     this.performanceFactorInput.SelectedItemValue = 0;
                 }
             }
@@ -276,17 +276,15 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
     private void OnPerformanceFactorChanged(object sender, EventArgs e) {
         PerformanceFactor pf = this.performanceFactorInput.SelectedEntry as PerformanceFactor;
         if (pf != null) {
-            PerformanceFactor appPf = this.performanceFactorInput.SelectedEntry as PerformanceFactor;
-
-            Boolean isCustomizable = appPf.IsCustomizable;
-            ((ControlBase) this.ratioCombo).IsEditable = isCustomizable;
-            ((ControlBase) this.angleCombo).IsEditable = isCustomizable;
-            ((ControlBase) this.pitchCombo).IsEditable = isCustomizable;
+            Boolean isCustomizable = pf.IsCustomizable;
+            this.ratioCombo.IsEditable = isCustomizable;
+            this.angleCombo.IsEditable = isCustomizable;
+            this.pitchCombo.IsEditable = isCustomizable;
             // The A, B and C values are loaded even when the factor is not customizable. The
             // controls are then disabled and hidden.
-            this.ratioCombo.Value = System.Convert.ToDecimal(appPf.CoefficientA);
-            this.angleCombo.Value = System.Convert.ToDecimal(appPf.CoefficientB);
-            this.pitchCombo.Value = System.Convert.ToDecimal(appPf.CoefficientC);
+            this.ratioCombo.Value = System.Convert.ToDecimal(pf.CoefficientA);
+            this.angleCombo.Value = System.Convert.ToDecimal(pf.CoefficientB);
+            this.pitchCombo.Value = System.Convert.ToDecimal(pf.CoefficientC);
             this.sortLabel.Visible = isCustomizable;
             this.angleLabel.Visible = isCustomizable;
             this.pitchLabel.Visible = isCustomizable;
@@ -295,9 +293,9 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
             this.pitchCombo.Visible = isCustomizable;
             // In metric mode, IsCalculated follows factor id 3 alone, with no site check.
             if (IsMetricMode) {
-                IsCalculated = appPf.performanceFactorId == 3;
+                IsCalculated = pf.performanceFactorId == 3;
             } else if (ProductionLocation.Location == ProductionLocations.WichitaFalls) {
-                if (appPf.performanceFactorId == 3) {
+                if (pf.performanceFactorId == 3) {
                     IsCalculated = true;
                     this.PressureFilterCheck.Visible = false;
                     this.PressureFilterCheck.CheckState = CheckState.Unchecked;
@@ -337,8 +335,8 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
         Double testPressureMultiplier = Math.Round((this.engineeringStandardInput.SelectedEntry as EngineeringStandard).testPressureFactor, 2);
         // Both sides are rounded to two decimals the same way, so the exact comparison holds. For
         // example, factors of 1.3 and 1.304 both give 1.30 and skip the resync.
-        if (testPressureMultiplier != cachedFlowRate) {
-            cachedFlowRate = testPressureMultiplier;
+        if (testPressureMultiplier != cachedTestPressureFactor) {
+            cachedTestPressureFactor = testPressureMultiplier;
             this.SyncPressureValueOne(sender, EventArgs.Empty);
             this.SyncPressureValueThree(sender, EventArgs.Empty);
             this.SyncPressureValueFour(sender, EventArgs.Empty);

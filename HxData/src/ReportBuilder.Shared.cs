@@ -4,7 +4,7 @@ using iTextSharp.text;
 
 /// <summary>
 /// The helpers of the reports that both versions (ReportBuilder and ReportWriter2) call: moved here
-/// from ReportBuilder.11 and ReportBuilder.16, in the build while the rest of ReportBuilder waits.
+/// from ReportBuilder.MeasurementsSection.cs and ReportBuilder.Sides.cs, in the build while the rest of ReportBuilder waits.
 /// </summary>
 public static partial class ReportBuilder
 {

@@ -20,7 +20,5 @@ public partial class ReportStyles : ReportContext
 {
     public static BaseFont FontFamily { get { return BaseFont; } }
 
-    public static BaseFont xpl { get { return BaseFont; } }
-
     public static Image EmptyImage { get { return NoImage; } }
 }

@@ -13,9 +13,9 @@ public class ReportPageBuilder : ContentElementA
 
 	public ReportPageBuilder()
 	{
-		this.normalFont = new Font(ReportStyles.xpl, (float)ReportPageBuilder.normalFontSize);
-		this.tinyFont = new Font(ReportStyles.xpl, (float)ReportPageBuilder.tinyFontSize);
-		this.boldFont = new Font(ReportStyles.xpl, (float)ReportPageBuilder.normalFontSize, Font.BOLD);
+		this.normalFont = new Font(ReportStyles.FontFamily, (float)ReportPageBuilder.normalFontSize);
+		this.tinyFont = new Font(ReportStyles.FontFamily, (float)ReportPageBuilder.tinyFontSize);
+		this.boldFont = new Font(ReportStyles.FontFamily, (float)ReportPageBuilder.normalFontSize, Font.BOLD);
 		this.chapter = new Chapter(1);
 	}
 

@@ -22,9 +22,9 @@ public class RtfReportSection : ContentElementA
 
 	public RtfReportSection()
 	{
-		bodyFont = new Font(ReportStyles.xpl, (float)bodyFontSize);
-		headerFont = new Font(ReportStyles.xpl, (float)headerFontSize);
-		boldFont = new Font(ReportStyles.xpl, (float)bodyFontSize, 1);
+		bodyFont = new Font(ReportStyles.FontFamily, (float)bodyFontSize);
+		headerFont = new Font(ReportStyles.FontFamily, (float)headerFontSize);
+		boldFont = new Font(ReportStyles.FontFamily, (float)bodyFontSize, 1);
 		chapter = new Chapter(1);
 	}
 

@@ -13,7 +13,7 @@ public partial class ReportContext
     public static Image NoImage = Image.GetInstance(new byte[] { 0x47, 0x49, 0x46, 0x38, 0x39, 0x61, 1, 0, 1, 0, 0x80, 0, 0, 0xff, 0xff, 0xff, 0, 0, 0, 0x21, 0xf9, 4, 1, 0, 0, 0, 0, 0x2c, 0, 0, 0, 0, 1, 0, 1, 0, 0, 2, 2, 0x44, 1, 0, 0x3b });
 
     /// <summary>Set for the imperial page layout.</summary>
-    public static bool xgb;
+    public static bool IsImperialLayout;
 }
 
 public partial class ReportStyles : ReportContext

@@ -13,7 +13,7 @@ public static partial class ReportWriter2
         ExchangerSpecification specification = form.CurrentCalculation;
         ModelOutput output = dataForm.GetSelectedItem();
         CustomerDetails customer = new CustomerDetails(specification.Customer);
-        global::ReportContext.xgb = options.SelectedLayout == PageLayoutKind.IMPERIAL;
+        global::ReportContext.IsImperialLayout = options.SelectedLayout == PageLayoutKind.IMPERIAL;
         OutputUnitSystem = options.SelectedUnitSystem;
         PlatecoilDocument document = new PlatecoilDocument();
         document.IsEnabled = PageSize == OutputReportPageSize.Letter;

@@ -31,7 +31,7 @@ public static partial class ReportWriter2
         // or section written. Otherwise a previous report's values would carry into this one.
         SketchBase.soh = false;
         FlagHolder.IncludeNozzleDetails = false;
-        global::ReportContext.xgb = options.PageLayout == PageLayoutKind.IMPERIAL;
+        global::ReportContext.IsImperialLayout = options.PageLayout == PageLayoutKind.IMPERIAL;
         OutputUnitSystem = options.UnitSystem;
         document = new PlatecoilDocument();
         // This flag is true only for Letter pages. It is later passed as letterSize, which sets

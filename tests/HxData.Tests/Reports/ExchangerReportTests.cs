@@ -32,7 +32,7 @@ namespace HxData.Tests.Reports
             HeatExchangerForm sizing = (HeatExchangerForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(HeatExchangerForm));
             ModelOutput output = form.GetSelectedItem();
             CustomerDetails customer = new CustomerDetails(specification.Customer);
-            global::ReportContext.xgb = dialog.SelectedLayout == PageLayoutKind.IMPERIAL;
+            global::ReportContext.IsImperialLayout = dialog.SelectedLayout == PageLayoutKind.IMPERIAL;
             ReportWriter2.OutputUnitSystem = dialog.SelectedUnitSystem;
             PlatecoilDocument document = new PlatecoilDocument();
             document.IsEnabled = ReportWriter2.PageSize == OutputReportPageSize.Letter;

@@ -14,7 +14,7 @@ public partial class ReportContext
     /// (SchematicReport), THeader and TWriter the technical sheet (OutputReport), TBody the pricing
     /// (ExceptionReport).
     /// </summary>
-    public static void rbu<TModel, TBody, TStyle, TWriter, THeader>(ReportTarget target, PlatecoilDocument data, string fileName, bool isSimplifiedChinese)
+    public static void WriteReport<TModel, TBody, TStyle, TWriter, THeader>(ReportTarget target, PlatecoilDocument data, string fileName, bool isSimplifiedChinese)
         where TModel : DocumentWriterBase2, new()
         where TBody : DocumentWriterBase2, new()
         where TStyle : DocumentWriterBase2, new()
@@ -25,8 +25,8 @@ public partial class ReportContext
         Write(target, data, fileName, new TModel(), new TBody(), null, new TStyle(), new TWriter(), new THeader());
     }
 
-    /// <summary>As rbu, with TPage adding the drawing again on a landscape page of its own.</summary>
-    public static void rbt<TModel, TBody, TPage, TStyle, TWriter, THeader>(ReportTarget target, PlatecoilDocument data, string fileName, bool isSimplifiedChinese)
+    /// <summary>As WriteReport, with TPage adding the drawing again on a landscape page of its own.</summary>
+    public static void WriteReportWithDrawingPage<TModel, TBody, TPage, TStyle, TWriter, THeader>(ReportTarget target, PlatecoilDocument data, string fileName, bool isSimplifiedChinese)
         where TModel : DocumentWriterBase2, new()
         where TBody : DocumentWriterBase2, new()
         where TPage : DocumentWriterBase2, new()

@@ -99,44 +99,44 @@ public static partial class ReportWriter2
         }
         // 2052 is the Windows locale ID for Chinese (Simplified, PRC).
         bool isSimplifiedChinese = Labels.LanguageCode == 2052;
-        // Writer choice: wid selects rbu, otherwise rbt. whw then selects the writer type passed
-        // in.
+        // Writer choice: Immersion selects WriteReport, otherwise WriteReportWithDrawingPage.
+        // IsEconocoil then selects the writer type passed in.
         if (input.IsPreview)
         {
             if (input.Immersion)
             {
                 if (input.IsEconocoil)
                 {
-                    global::ReportContext.rbu<ReportModel, ChapterReportWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
+                    global::ReportContext.WriteReport<ReportModel, ChapterReportWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
                     return;
                 }
-                global::ReportContext.rbu<ReportModel, PricingChapterBuilder, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
+                global::ReportContext.WriteReport<ReportModel, PricingChapterBuilder, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
                 return;
             }
             if (input.IsEconocoil)
             {
-                global::ReportContext.rbt<ReportModel, PricingTableWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
+                global::ReportContext.WriteReportWithDrawingPage<ReportModel, PricingTableWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
                 return;
             }
-            global::ReportContext.rbt<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
+            global::ReportContext.WriteReportWithDrawingPage<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
             return;
         }
         if (input.Immersion)
         {
             if (input.IsEconocoil)
             {
-                global::ReportContext.rbu<ReportModel, ChapterReportWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
+                global::ReportContext.WriteReport<ReportModel, ChapterReportWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
                 return;
             }
-            global::ReportContext.rbu<ReportModel, PricingChapterBuilder, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
+            global::ReportContext.WriteReport<ReportModel, PricingChapterBuilder, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
             return;
         }
         if (input.IsEconocoil)
         {
-            global::ReportContext.rbt<ReportModel, PricingTableWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
+            global::ReportContext.WriteReportWithDrawingPage<ReportModel, PricingTableWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
             return;
         }
-        global::ReportContext.rbt<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
+        global::ReportContext.WriteReportWithDrawingPage<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
     }
 
     private static void WriteSheetContent(PlatecoilDocument document, CalculationInput input, CalculationResult result, string title)

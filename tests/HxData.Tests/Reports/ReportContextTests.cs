@@ -19,7 +19,7 @@ namespace HxData.Tests.Reports
                 data.Header = HeaderBlock.OutputReport;
 
                 // The section writers that build today stand in the slots whose sections are not chosen.
-                ReportContext.rbu<ReportModel, ReportModel, ReportModel, ReportWriter, ReportWriter>(ReportTarget.Pdf, data, file, false);
+                ReportContext.WriteReport<ReportModel, ReportModel, ReportModel, ReportWriter, ReportWriter>(ReportTarget.Pdf, data, file, false);
 
                 int images;
                 string text = PlatecoilReportTests.PdfText(file, out images);
@@ -60,7 +60,7 @@ namespace HxData.Tests.Reports
                 data.Logo.LogoImage = Picture();
                 data.Summary.MainImage = Picture();
 
-                ReportContext.rbt<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, data, file, false);
+                ReportContext.WriteReportWithDrawingPage<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, data, file, false);
 
                 int images;
                 string text = PlatecoilReportTests.PdfText(file, out images);

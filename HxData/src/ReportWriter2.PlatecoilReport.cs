@@ -58,7 +58,7 @@ public static partial class ReportWriter2
         PrepareDocument(document, false, true);
         if ((document.Header & HeaderBlock.SchematicDrawing) == HeaderBlock.SchematicDrawing)
         {
-            // When wjo is clear, a failed drawing removes the drawing section. The XOR is only
+            // When IsPreview is clear, a failed drawing removes the drawing section. The XOR is only
             // correct because the flag is known to be set inside this block.
             if (!input.IsPreview)
             {
@@ -68,7 +68,7 @@ public static partial class ReportWriter2
                     document.Header ^= HeaderBlock.SchematicDrawing;
                 }
             }
-            // The product image is rendered whether or not wjo is set.
+            // The product image is rendered whether or not IsPreview is set.
             document.Summary.MainImage = RenderProductImage(input, result, document.IsEnabled);
             document.Logo.LogoImage = RenderDrawing(input, result, document.IsEnabled);
         }
@@ -184,8 +184,8 @@ public static partial class ReportWriter2
         document.Pricing.CategoryCode = input.ProductionLocation.productionLocationBit;
         document.Pricing.AddRow(new string[] { StringTable.GetText2(47033), string.Concat(areaText, StringTable.GetText2(2013), areaUnit) });
         document.Pricing.AddRow(new string[] { StringTable.GetText2(47054), string.Concat(gauge, StringTable.GetText2(47066), material) });
-        // For whw the model name is built from wvs with one text removed and then trimmed, not
-        // from ToString(). The heading text also differs.
+        // For an Econocoil the model name is built from Style.Label with one text removed and then
+        // trimmed, not from ToString(). The heading text also differs.
         if (input.IsEconocoil)
         {
             model = string.Concat(StringTable.GetText2(47070), result.Style.Label.Replace(StringTable.GetText2(47087), string.Empty).Trim());
@@ -277,13 +277,13 @@ public static partial class ReportWriter2
         SketchBase sketch;
         if (input.IsPreview)
         {
-            // With wjo set, the sketch gets fixed dimensions of 10 and only the plate count comes
+            // With IsPreview set, the sketch gets fixed dimensions of 10 and only the plate count comes
             // from the result.
             sketch = new DimensionedSketch(10d, 10d, 10d, 10d, 10d, result.PlateCount, false, input.Immersion, input.StyleNumber, true);
         }
         else
         {
-            // In Offset mode the third dimension is wjj minus wjf. For example, 40 and 5 give 35.
+            // In Offset mode the third dimension is CapHeight minus CylinderLength: 40 and 5 give 35.
             sketch = new DimensionedSketch(
                 input.Diameter.Convert(ActiveUnitSystem.DefaultLength),
                 input.CylinderLength.Convert(ActiveUnitSystem.DefaultLength),

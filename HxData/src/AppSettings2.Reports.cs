@@ -2,8 +2,8 @@ using Settings = IxdeTec.Properties.Settings;
 
 /// <summary>
 /// The settings the report dialogs read and write: ReportOptionsForm (the platecoil report) under
-/// the first names, OutputReportForm (the output report) under the v-names. Each is the user setting
-/// of Settings.Reports.cs named beside it.
+/// the first names, OutputReportForm (the output report) under the Output names and vnp (its
+/// currency). Each is the user setting of Settings.Reports.cs named beside it.
 /// </summary>
 internal static partial class AppSettings2
 {
@@ -61,79 +61,79 @@ internal static partial class AppSettings2
         set { Settings.Instance.ReportOutputFileName = value; }
     }
 
-    public static int vnt
+    public static int OutputSections
     {
         get { return Settings.Instance.OutputSections; }
         set { Settings.Instance.OutputSections = value; }
     }
 
-    public static bool vox
+    public static bool OutputShowSpecs
     {
         get { return Settings.Instance.OutputShowSpecs; }
         set { Settings.Instance.OutputShowSpecs = value; }
     }
 
-    public static bool vog
+    public static bool OutputShowDimensions
     {
         get { return Settings.Instance.OutputShowDimensions; }
         set { Settings.Instance.OutputShowDimensions = value; }
     }
 
-    public static bool voy
+    public static bool OutputShowLogo
     {
         get { return Settings.Instance.OutputShowLogo; }
         set { Settings.Instance.OutputShowLogo = value; }
     }
 
-    public static bool vos
+    public static bool OutputListPricesOffered
     {
         get { return Settings.Instance.OutputListPricesOffered; }
         set { Settings.Instance.OutputListPricesOffered = value; }
     }
 
-    public static bool vor
+    public static bool OutputShowListPrices
     {
         get { return Settings.Instance.OutputShowListPrices; }
         set { Settings.Instance.OutputShowListPrices = value; }
     }
 
-    public static bool vny
+    public static bool OutputCustomUnits
     {
         get { return Settings.Instance.OutputCustomUnits; }
         set { Settings.Instance.OutputCustomUnits = value; }
     }
 
-    public static bool vom
+    public static bool OutputShowTaxes
     {
         get { return Settings.Instance.OutputShowTaxes; }
         set { Settings.Instance.OutputShowTaxes = value; }
     }
 
-    public static bool von
+    public static bool OutputShowHeaders
     {
         get { return Settings.Instance.OutputShowHeaders; }
         set { Settings.Instance.OutputShowHeaders = value; }
     }
 
-    public static bool vol
+    public static bool OutputShowTotals
     {
         get { return Settings.Instance.OutputShowTotals; }
         set { Settings.Instance.OutputShowTotals = value; }
     }
 
-    public static bool vov
+    public static bool OutputShowWeights
     {
         get { return Settings.Instance.OutputShowWeights; }
         set { Settings.Instance.OutputShowWeights = value; }
     }
 
-    public static bool vow
+    public static bool OutputShowCosts
     {
         get { return Settings.Instance.OutputShowCosts; }
         set { Settings.Instance.OutputShowCosts = value; }
     }
 
-    public static int vns
+    public static int OutputFlowBasis
     {
         get { return Settings.Instance.OutputFlowBasis; }
         set { Settings.Instance.OutputFlowBasis = value; }
@@ -149,25 +149,25 @@ internal static partial class AppSettings2
         set { Settings.Instance.OutputCurrency = value; }
     }
 
-    public static IxdeTec.OutputReport.OutputReportPageSize vot
+    public static IxdeTec.OutputReport.OutputReportPageSize OutputPageSize
     {
         get { return Settings.Instance.OutputPageSize; }
         set { Settings.Instance.OutputPageSize = value; }
     }
 
-    public static PageLayoutKind vou
+    public static PageLayoutKind OutputPageLayout
     {
         get { return Settings.Instance.OutputPageLayout; }
         set { Settings.Instance.OutputPageLayout = value; }
     }
 
-    public static string vnq
+    public static string OutputReportDirectory
     {
         get { return Settings.Instance.OutputDirectory; }
         set { Settings.Instance.OutputDirectory = value; }
     }
 
-    public static string vnr
+    public static string OutputReportFileName
     {
         get { return Settings.Instance.OutputFileName; }
         set { Settings.Instance.OutputFileName = value; }

@@ -291,12 +291,12 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         // Specs are offered only when PrimaryLayout.PlateExpansion is positive; dimensions only for family
         // codes below 30.
         specsCheckBox.Visible = exchangerDataForm.PrimaryLayout.PlateExpansion > 0d;
-        specsCheckBox.Checked = AppSettings2.vox;
+        specsCheckBox.Checked = AppSettings2.OutputShowSpecs;
         dimensionsCheckBox.Visible = output.vve.ModelComb.Model.FamilyCode.code < 30;
-        dimensionsCheckBox.Checked = AppSettings2.vog;
+        dimensionsCheckBox.Checked = AppSettings2.OutputShowDimensions;
         logoCheckBox.Visible = output.vve.ModelComb.Model.IsPW;
-        logoCheckBox.Checked = AppSettings2.voy;
-        // For this production location the logo is ticked regardless of the stored voy.
+        logoCheckBox.Checked = AppSettings2.OutputShowLogo;
+        // For this production location the logo is ticked regardless of the stored OutputShowLogo.
         if (output.vve.ModelComb.Model.IsPW && exchangerDataForm.PrimaryLayout.ProductionLocation.descr == StringTable.GetText2(60864))
         {
             logoCheckBox.Checked = true;
@@ -306,8 +306,8 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
             decimalCommaCheckBox.Visible = true;
         }
         okActiveButton.fbk((ApplyEventArgs)reportSink);
-        listPricesCheckBox.Visible = AppSettings2.vos;
-        listPricesCheckBox.Checked = AppSettings2.vor;
+        listPricesCheckBox.Visible = AppSettings2.OutputListPricesOffered;
+        listPricesCheckBox.Checked = AppSettings2.OutputShowListPrices;
         bool notesEnabled = AppSetting.Settings[StringTable.GetText2(24243)].MatchesValue(StringTable.GetText2(4018));
         notesCheckBox.Visible = notesEnabled;
         bool singleCondition;
@@ -327,16 +327,16 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         // Comments are offered only with notes enabled, and then only if that condition holds or
         // some level of the answer tree has more than one entry.
         commentsCheckBox.Visible = notesEnabled && (singleCondition || HasNestedAnswers((IList<AnswerHolder>)output.vvf.Details));
-        // These are the vnt bits written by SaveSettings: 1 details, 2 summary, 4 notes, 8
+        // These are the OutputSections bits written by SaveSettings: 1 details, 2 summary, 4 notes, 8
         // alternate prices, 16 comments.
-        detailsCheckBox.Checked = (AppSettings2.vnt & 1) == 1;
-        summaryCheckBox.Checked = (AppSettings2.vnt & 2) == 2;
+        detailsCheckBox.Checked = (AppSettings2.OutputSections & 1) == 1;
+        summaryCheckBox.Checked = (AppSettings2.OutputSections & 2) == 2;
         // When the notes setting is off, both boxes are hidden and forced unchecked, so stored
         // bits 4 and 16 are ignored.
         if (notesEnabled)
         {
-            commentsCheckBox.Checked = (AppSettings2.vnt & 16) == 16;
-            notesCheckBox.Checked = (AppSettings2.vnt & 4) == 4;
+            commentsCheckBox.Checked = (AppSettings2.OutputSections & 16) == 16;
+            notesCheckBox.Checked = (AppSettings2.OutputSections & 4) == 4;
         }
         else
         {
@@ -349,7 +349,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         {
             listPricesAvailable = true;
             altPricesCheckBox.Visible = true;
-            altPricesCheckBox.Checked = (AppSettings2.vnt & 8) == 8;
+            altPricesCheckBox.Checked = (AppSettings2.OutputSections & 8) == 8;
         }
         else
         {
@@ -358,7 +358,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         List<LcdLoader> languages = LcdLoader.Load();
         languages.Sort();
         languageComboBox.ItemCollection.AddRange(languages.ToArray());
-        if (AppSettings2.vny)
+        if (AppSettings2.OutputCustomUnits)
         {
             customUnitsRadioButton.Checked = true;
         }
@@ -366,17 +366,17 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         {
             defaultUnitsRadioButton.Checked = true;
         }
-        taxesCheckBox.Checked = AppSettings2.vom;
-        headersCheckBox.Checked = AppSettings2.von;
-        totalsCheckBox.Checked = AppSettings2.vol;
-        weightsCheckBox.Checked = AppSettings2.vov;
+        taxesCheckBox.Checked = AppSettings2.OutputShowTaxes;
+        headersCheckBox.Checked = AppSettings2.OutputShowHeaders;
+        totalsCheckBox.Checked = AppSettings2.OutputShowTotals;
+        weightsCheckBox.Checked = AppSettings2.OutputShowWeights;
         if (output.vve.ModelComb.Model.FamilyCode.Code != HxData.Model.FamilyCodes.Maxchanger)
         {
-            costsCheckBox.Checked = AppSettings2.vow;
+            costsCheckBox.Checked = AppSettings2.OutputShowCosts;
         }
-        // A vns of -1 means no stored flow choice, so the default flow of exchangerDataForm.Units
+        // An OutputFlowBasis of -1 means no stored flow choice, so the default flow of exchangerDataForm.Units
         // decides. SaveSettings writes only 0 or 1.
-        if (AppSettings2.vns == -1)
+        if (AppSettings2.OutputFlowBasis == -1)
         {
             if (!exchangerDataForm.Units.IsMassFlowDefaultFlow)
             {
@@ -389,8 +389,8 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         }
         else
         {
-            alternateFlowRadioButton.Checked = AppSettings2.vns == 1;
-            primaryFlowRadioButton.Checked = AppSettings2.vns == 0;
+            alternateFlowRadioButton.Checked = AppSettings2.OutputFlowBasis == 1;
+            primaryFlowRadioButton.Checked = AppSettings2.OutputFlowBasis == 0;
         }
         // Falls back to the first language in sorted order when the stored language name matches none.
         languageComboBox.SelectedEntry = LcdLoader.Load(AppSettings2.LcdName);
@@ -421,15 +421,15 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         }
         unitSystemComboBox.ItemCollection.AddRange(holders.ToArray());
         unitSystemComboBox.SelectedEntry = selectedHolder;
-        letterRadioButton.Checked = AppSettings2.vot == IxdeTec.OutputReport.OutputReportPageSize.Letter;
-        a4RadioButton.Checked = AppSettings2.vot == IxdeTec.OutputReport.OutputReportPageSize.A4;
-        ReportWriter2.PageSize = AppSettings2.vot;
+        letterRadioButton.Checked = AppSettings2.OutputPageSize == IxdeTec.OutputReport.OutputReportPageSize.Letter;
+        a4RadioButton.Checked = AppSettings2.OutputPageSize == IxdeTec.OutputReport.OutputReportPageSize.A4;
+        ReportWriter2.PageSize = AppSettings2.OutputPageSize;
         bool footerEnabled = AppSetting.Settings[StringTable.GetText2(60897)].MatchesValue(StringTable.GetText2(4018));
         footerCheckBox.Visible = footerEnabled;
         // Layout kind 1 is never shown, so a stored kind 1 falls back to the default button.
         // SelectedLayout then yields 3 unless kind 2 is checked.
         layoutKind1RadioButton.Visible = false;
-        PageLayoutKind layout = AppSettings2.vou;
+        PageLayoutKind layout = AppSettings2.OutputPageLayout;
         defaultLayoutRadioButton.Checked = layout == (PageLayoutKind)3 || layout == (PageLayoutKind)1;
         layoutKind2RadioButton.Checked = layout == (PageLayoutKind)2;
         // Handlers are attached only after every box has its restored state, so loading fires none
@@ -494,8 +494,8 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
                 dialog.DefaultExt = AssemblyPolicy.FallbackExtension;
                 dialog.Filter = string.Format(StringTable.GetText2(56746), AssemblyPolicy.FallbackExtension);
             }
-            dialog.InitialDirectory = AppSettings2.vnq;
-            dialog.FileName = PathHelper.BuildFilePath(AppSettings2.vnq, AppSettings2.vnr, exchangerDataForm.LayoutIndex, SelectedLayout == (PageLayoutKind)1);
+            dialog.InitialDirectory = AppSettings2.OutputReportDirectory;
+            dialog.FileName = PathHelper.BuildFilePath(AppSettings2.OutputReportDirectory, AppSettings2.OutputReportFileName, exchangerDataForm.LayoutIndex, SelectedLayout == (PageLayoutKind)1);
             if (dialog.ShowDialog(this) != DialogResult.OK)
             {
                 return;
@@ -594,7 +594,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         }
         // Document choices are packed as bits: details 1, summary 2, notes 4, alternate prices 8,
         // comments 16. For example, details, notes and comments give 1 + 4 + 16 = 21. OnLoad reads
-        // the same bits back from vnt.
+        // the same bits back from OutputSections.
         int flags = 0;
         if (detailsCheckBox.Checked)
         {
@@ -616,31 +616,31 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         {
             flags += 16;
         }
-        // With nothing ticked the sum is 0, so vnt keeps its previous value and the next load
+        // With nothing ticked the sum is 0, so OutputSections keeps its previous value and the next load
         // restores the last non-empty choice.
         if (flags > 0)
         {
-            AppSettings2.vnt = flags;
+            AppSettings2.OutputSections = flags;
         }
         AppSettings2.LcdName = (languageComboBox.SelectedEntry as LcdLoader).Name;
-        AppSettings2.vny = customUnitsRadioButton.Checked;
-        AppSettings2.vol = totalsCheckBox.Checked;
-        AppSettings2.vom = taxesCheckBox.Checked;
-        AppSettings2.vns = alternateFlowRadioButton.Checked ? 1 : 0;
+        AppSettings2.OutputCustomUnits = customUnitsRadioButton.Checked;
+        AppSettings2.OutputShowTotals = totalsCheckBox.Checked;
+        AppSettings2.OutputShowTaxes = taxesCheckBox.Checked;
+        AppSettings2.OutputFlowBasis = alternateFlowRadioButton.Checked ? 1 : 0;
         AppSettings2.vnp = currencyComboBox.Text.Trim();
-        AppSettings2.vor = listPricesCheckBox.Checked;
-        AppSettings2.von = headersCheckBox.Checked;
-        AppSettings2.vou = SelectedLayout;
-        AppSettings2.vov = weightsCheckBox.Checked;
+        AppSettings2.OutputShowListPrices = listPricesCheckBox.Checked;
+        AppSettings2.OutputShowHeaders = headersCheckBox.Checked;
+        AppSettings2.OutputPageLayout = SelectedLayout;
+        AppSettings2.OutputShowWeights = weightsCheckBox.Checked;
         // While costs are forced on for Maxchanger the box is disabled, so that forced tick is not
-        // stored. OnLoad likewise skips restoring vow for that family.
+        // stored. OnLoad likewise skips restoring OutputShowCosts for that family.
         if (costsCheckBox.Enabled)
         {
-            AppSettings2.vow = costsCheckBox.Checked;
+            AppSettings2.OutputShowCosts = costsCheckBox.Checked;
         }
-        AppSettings2.vox = specsCheckBox.Checked;
-        AppSettings2.vog = dimensionsCheckBox.Checked;
-        AppSettings2.voy = logoCheckBox.Checked;
+        AppSettings2.OutputShowSpecs = specsCheckBox.Checked;
+        AppSettings2.OutputShowDimensions = dimensionsCheckBox.Checked;
+        AppSettings2.OutputShowLogo = logoCheckBox.Checked;
         switch (SelectedUnitSystem)
         {
             case IxdeTec.OutputReport.OutputUnitSystem.US:
@@ -654,7 +654,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
                 break;
         }
         // Letter is stored as value 0, anything else as 1.
-        AppSettings2.vot = (IxdeTec.OutputReport.OutputReportPageSize)(letterRadioButton.Checked ? 0 : 1);
+        AppSettings2.OutputPageSize = (IxdeTec.OutputReport.OutputReportPageSize)(letterRadioButton.Checked ? 0 : 1);
         FluidNameHandler.LcdName = AppSettings2.LcdName;
         AppSettings2.Save();
     }

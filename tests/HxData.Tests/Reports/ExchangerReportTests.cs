@@ -53,7 +53,7 @@ namespace HxData.Tests.Reports
         {
             string storedCurrency = AppSettings2.Currency;
             string storedOutputCurrency = IxdeTec.Properties.Settings.Instance.OutputCurrency;
-            bool storedDimensions = AppSettings2.vog;
+            bool storedDimensions = AppSettings2.OutputShowDimensions;
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pdf");
             using (TestDatabase db = new TestDatabase())
             {
@@ -64,7 +64,7 @@ namespace HxData.Tests.Reports
                     db.LoadCurrencies();
                     AppSettings2.vnp = "";
                     // The dimensions chosen when the dialog was last saved.
-                    AppSettings2.vog = true;
+                    AppSettings2.OutputShowDimensions = true;
                     // The main window registers the user's company at its start; the report's head reads it.
                     IxdeTec.Data.Company.Companies[CompanyId.UserCompany] = new IxdeTec.Data.Company { companyName = "Contoso Heat", city = "Tulsa" };
                     ExchangerSpecification input;
@@ -104,7 +104,7 @@ namespace HxData.Tests.Reports
                 {
                     AppSettings2.Currency = storedCurrency;
                     AppSettings2.vnp = storedOutputCurrency;
-                    AppSettings2.vog = storedDimensions;
+                    AppSettings2.OutputShowDimensions = storedDimensions;
                     IxdeTec.Data.Company.Companies.Remove(CompanyId.UserCompany);
                     AppSetting.Settings.Clear();
                     CultureItem.ClearCache();

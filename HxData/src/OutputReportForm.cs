@@ -654,7 +654,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
                 break;
         }
         // Letter is stored as value 0, anything else as 1.
-        AppSettings2.OutputPageSize = (IxdeTec.OutputReport.OutputReportPageSize)(letterRadioButton.Checked ? 0 : 1);
+        AppSettings2.OutputPageSize = letterRadioButton.Checked ? IxdeTec.OutputReport.OutputReportPageSize.Letter : IxdeTec.OutputReport.OutputReportPageSize.A4;
         FluidNameHandler.LcdName = AppSettings2.LcdName;
         AppSettings2.Save();
     }

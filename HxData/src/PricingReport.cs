@@ -47,7 +47,7 @@ public partial class PricingReport : DocumentWriterBase
     private void WritePricing(Document document, PricingBlock pricing)
     {
         Font lineFont = new Font(ReportStyles.FontFamily, 9f);
-        Font boldLineFont = new Font(ReportStyles.FontFamily, 9f, 1);
+        Font boldLineFont = new Font(ReportStyles.FontFamily, 9f, Font.BOLD);
         RtfTabGroup lineTabs = new RtfTabGroup();
         // The tabs come in pairs. A right-aligned stop at 108 ends the label, and the value starts
         // at a left stop 9 points later. The pair at 450 and 459 works the same way.
@@ -80,7 +80,7 @@ public partial class PricingReport : DocumentWriterBase
             {
                 // Font style 3 is bold italic, 1 is bold, 2 is italic and 0 is normal. Horizontal
                 // alignment 1 centres and 2 aligns right.
-                Font headerFont = new Font(ReportStyles.FontFamily, 10f, 3);
+                Font headerFont = new Font(ReportStyles.FontFamily, 10f, Font.BOLDITALIC);
                 Cell headerCell = new Cell(new Phrase(row.Value[0], headerFont));
                 headerCell.Colspan = 4;
                 headerCell.HorizontalAlignment = 1;
@@ -121,12 +121,12 @@ public partial class PricingReport : DocumentWriterBase
             WriteLine(null, boldLineFont, -10.5f, new string[] { string.Empty });
         }
 
-        Font normalFont = new Font(ReportStyles.FontFamily, 10f, 0);
+        Font normalFont = new Font(ReportStyles.FontFamily, 10f, Font.NORMAL);
         // This table has 3 columns and 3 rows. Each cell is placed at an explicit row and column,
         // so the order of the calls does not matter.
         Table summary = new Table(3, 3);
         Font tableFont = new Font(ReportStyles.FontFamily, 10f);
-        Font tableBoldFont = new Font(ReportStyles.FontFamily, 10f, 1);
+        Font tableBoldFont = new Font(ReportStyles.FontFamily, 10f, Font.BOLD);
 
         Cell labelHeader = new Cell(new Phrase(StringTable.tne(97289), tableBoldFont));
         labelHeader.Colspan = 1;
@@ -178,9 +178,9 @@ public partial class PricingReport : DocumentWriterBase
         ((Section)chapter).Add(summaryNote);
         WriteBlankLine(normalFont);
 
-        Font smallFont = new Font(ReportStyles.FontFamily, 9f, 0);
-        Font boldFont = new Font(ReportStyles.FontFamily, 10f, 1);
-        Font italicFont = new Font(ReportStyles.FontFamily, 10f, 2);
+        Font smallFont = new Font(ReportStyles.FontFamily, 9f, Font.NORMAL);
+        Font boldFont = new Font(ReportStyles.FontFamily, 10f, Font.BOLD);
+        Font italicFont = new Font(ReportStyles.FontFamily, 10f, Font.ITALIC);
 
         string categoryText = string.Empty;
         // categoryText stays empty for Direct and for any other category. The non-Direct branches

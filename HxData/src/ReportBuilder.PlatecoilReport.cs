@@ -314,7 +314,7 @@ public static partial class ReportBuilder
         }
         // 2052 is the Windows LCID for Chinese (PRC). The resulting flag is passed unchanged to
         // whichever writer runs below.
-        bool flag = Localizer.CurrentLcid == 2052;
+        bool flag = Localizer.CurrentLcid == Localizer.SimplifiedChineseLcid;
         // The writer chosen depends only on IsLocked and IsDoublePipe, because both IsValid
         // branches pick the same one. Locked inputs use WriteReport with the double-pipe or
         // pricing builder, and unlocked inputs use WriteSectionedReport with PricingReport or

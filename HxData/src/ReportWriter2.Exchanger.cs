@@ -25,6 +25,6 @@ public static partial class ReportWriter2
         BuildReport(document, dataForm, options, output, specification);
         FillReportLines(document, dataForm, options, output, specification);
         ValidateMaterialEntries(document, dataForm, options, output, specification);
-        global::ReportContext.WriteReportWithDrawingPage<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, Labels.LanguageCode == 2052);
+        global::ReportContext.WriteReportWithDrawingPage<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, Labels.LanguageCode == Localizer.SimplifiedChineseLcid);
     }
 }

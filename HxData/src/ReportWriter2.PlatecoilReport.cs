@@ -97,8 +97,7 @@ public static partial class ReportWriter2
         {
             return;
         }
-        // 2052 is the Windows locale ID for Chinese (Simplified, PRC).
-        bool isSimplifiedChinese = Labels.LanguageCode == 2052;
+        bool isSimplifiedChinese = Labels.LanguageCode == Localizer.SimplifiedChineseLcid;
         // Writer choice: Immersion selects WriteReport, otherwise WriteReportWithDrawingPage.
         // IsEconocoil then selects the writer type passed in.
         if (input.IsPreview)

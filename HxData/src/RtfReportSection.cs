@@ -24,7 +24,7 @@ public class RtfReportSection : ContentElementA
 	{
 		bodyFont = new Font(ReportStyles.FontFamily, (float)bodyFontSize);
 		headerFont = new Font(ReportStyles.FontFamily, (float)headerFontSize);
-		boldFont = new Font(ReportStyles.FontFamily, (float)bodyFontSize, 1);
+		boldFont = new Font(ReportStyles.FontFamily, (float)bodyFontSize, Font.BOLD);
 		chapter = new Chapter(1);
 	}
 

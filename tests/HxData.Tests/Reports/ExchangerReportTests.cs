@@ -45,7 +45,7 @@ namespace HxData.Tests.Reports
                 writer.GetMethods(Static).Single(m => m.Name == section && m.GetParameters().Select(p => p.ParameterType).SequenceEqual(
                     new[] { typeof(PlatecoilDocument), typeof(ExchangerDataForm), typeof(OutputReportForm), typeof(ModelOutput), typeof(ExchangerSpecification) }))
                     .Invoke(null, new object[] { document, form, dialog, output, specification });
-            global::ReportContext.WriteReportWithDrawingPage<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, file, Labels.LanguageCode == 2052);
+            global::ReportContext.WriteReportWithDrawingPage<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, file, Labels.LanguageCode == Localizer.SimplifiedChineseLcid);
         }
 
         [Fact]

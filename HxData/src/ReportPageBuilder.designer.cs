@@ -13,9 +13,9 @@ public class ReportPageBuilder : ContentElementA
 
 	public ReportPageBuilder()
 	{
-		this.normalFont = new Font(ReportStyles.FontFamily, (float)ReportPageBuilder.normalFontSize);
-		this.tinyFont = new Font(ReportStyles.FontFamily, (float)ReportPageBuilder.tinyFontSize);
-		this.boldFont = new Font(ReportStyles.FontFamily, (float)ReportPageBuilder.normalFontSize, Font.BOLD);
+		this.normalFont = new Font(ReportStyles.FontFamily, ReportPageBuilder.normalFontSize);
+		this.tinyFont = new Font(ReportStyles.FontFamily, ReportPageBuilder.tinyFontSize);
+		this.boldFont = new Font(ReportStyles.FontFamily, ReportPageBuilder.normalFontSize, Font.BOLD);
 		this.chapter = new Chapter(1);
 	}
 
@@ -69,9 +69,9 @@ public class ReportPageBuilder : ContentElementA
 
 	private float MeasureStampLabel(PlatecoilReport report)
 	{
-		float space = this.normalFont.BaseFont.GetWidthPoint(32, (float)ReportPageBuilder.normalFontSize);
-		float width = this.boldFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.StampBlock.StampRows, FieldKey.Label, "")), (float)ReportPageBuilder.normalFontSize) + 1f * space;
-		float valueWidth = this.normalFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.StampBlock.StampRows, FieldKey.Value, "")), (float)ReportPageBuilder.normalFontSize) + 3f * space;
+		float space = this.normalFont.BaseFont.GetWidthPoint(32, ReportPageBuilder.normalFontSize);
+		float width = this.boldFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.StampBlock.StampRows, FieldKey.Label, "")), ReportPageBuilder.normalFontSize) + 1f * space;
+		float valueWidth = this.normalFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.StampBlock.StampRows, FieldKey.Value, "")), ReportPageBuilder.normalFontSize) + 3f * space;
 		if (valueWidth > width)
 		{
 			width = valueWidth;

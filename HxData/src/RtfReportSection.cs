@@ -22,9 +22,9 @@ public class RtfReportSection : ContentElementA
 
 	public RtfReportSection()
 	{
-		bodyFont = new Font(ReportStyles.FontFamily, (float)bodyFontSize);
-		headerFont = new Font(ReportStyles.FontFamily, (float)headerFontSize);
-		boldFont = new Font(ReportStyles.FontFamily, (float)bodyFontSize, Font.BOLD);
+		bodyFont = new Font(ReportStyles.FontFamily, bodyFontSize);
+		headerFont = new Font(ReportStyles.FontFamily, headerFontSize);
+		boldFont = new Font(ReportStyles.FontFamily, bodyFontSize, Font.BOLD);
 		chapter = new Chapter(1);
 	}
 

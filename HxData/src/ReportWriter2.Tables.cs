@@ -40,7 +40,7 @@ public static partial class ReportWriter2
         itemNames[9] = Labels.vhx.ToString();
         itemNames[10] = Labels.vjs.ToString();
 
-        Font font = new Font(ReportBaseFont, (float)BodyFontSize, Font.NORMAL);
+        Font font = new Font(ReportBaseFont, BodyFontSize, Font.NORMAL);
 
         // Setup a main table with one column and two rows
         Table tableMain = new Table(1, 2);
@@ -133,7 +133,7 @@ public static partial class ReportWriter2
         itemNames[7] = Labels.uzp.ToString();
         itemNames[8] = Labels.vjp.ToString();
 
-        Font font = new Font(ReportBaseFont, (float)BodyFontSize, Font.NORMAL);
+        Font font = new Font(ReportBaseFont, BodyFontSize, Font.NORMAL);
 
         // Setup a main table with one column and two rows
         Table tableMain = new Table(1, 2);
@@ -234,7 +234,7 @@ public static partial class ReportWriter2
         Table tableData = new Table(3, 5);
         tableData.AddCell(new Cell());         // blank corner cell
 
-        Font font = new Font(ReportBaseFont, (float)BodyFontSize, Font.NORMAL);
+        Font font = new Font(ReportBaseFont, BodyFontSize, Font.NORMAL);
         Cell cell = new Cell(new Phrase(Labels.vfm.ToUpper(), font));
         cell.HorizontalAlignment = Element.ALIGN_CENTER;
         cell.BackgroundColor = Color.LIGHT_GRAY;

@@ -85,13 +85,13 @@ public class RtfReportSection : ContentElementA
 
 	private float MeasureSignatureWidth(PlatecoilReport report)
 	{
-		float spaceWidth = bodyFont.BaseFont.GetWidthPoint(' ', (float)bodyFontSize);
+		float spaceWidth = bodyFont.BaseFont.GetWidthPoint(' ', bodyFontSize);
 		// The width is the wider of the bold name line plus one space and the title line plus
 		// three spaces, with 5 pt of padding added.
-		float result = boldFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.SignatureRows, (FieldKey)1, "")), (float)bodyFontSize) + 1f * spaceWidth;
-		if (bodyFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.SignatureRows, (FieldKey)2, "")), (float)bodyFontSize) + 3f * spaceWidth > result)
+		float result = boldFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.SignatureRows, (FieldKey)1, "")), bodyFontSize) + 1f * spaceWidth;
+		if (bodyFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.SignatureRows, (FieldKey)2, "")), bodyFontSize) + 3f * spaceWidth > result)
 		{
-			result = bodyFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.SignatureRows, (FieldKey)2, "")), (float)bodyFontSize) + 3f * spaceWidth;
+			result = bodyFont.BaseFont.GetWidthPoint(string.Format(StringTable.tne(36048), RtfTextExtensions.JoinLines<FieldKey>(report.SignatureBlock.SignatureRows, (FieldKey)2, "")), bodyFontSize) + 3f * spaceWidth;
 		}
 		return result + 5f;
 	}

@@ -8,29 +8,29 @@ public static partial class ReportWriter2
     /// PlatecoilTechnicalInfo or TechnicalInfo id. Side-specific values fall back to placeholder
     /// text when a side is not selected.
     /// </summary>
-    private static void BuildTechnicalInfo(PlatecoilDocument output, CalculationInput heatCoilType, CalculationResult heatExchangerInputs)
+    private static void BuildTechnicalInfo(PlatecoilDocument document, CalculationInput input, CalculationResult result)
     {
         // Only the tube label switches with AlternateSideNames. The shell label is always text
         // 47218.
-        string tubeName = heatCoilType.AlternateSideNames ? StringTable.GetText2(47210) : StringTable.GetText2(47200);
+        string tubeName = input.AlternateSideNames ? StringTable.GetText2(47210) : StringTable.GetText2(47200);
 
         // Sides is a bit set, so both flags can be true at once. The tube and shell sections are
         // filled independently.
-        bool tubeside = (heatCoilType.Sides & CoilSides.Tube) == CoilSides.Tube;
-        bool shellside = (heatCoilType.Sides & CoilSides.Shell) == CoilSides.Shell;
+        bool tubeside = (input.Sides & CoilSides.Tube) == CoilSides.Tube;
+        bool shellside = (input.Sides & CoilSides.Shell) == CoilSides.Shell;
 
         // The sheet is renamed before any rows are added to it.
-        output.Sheet.Name = Labels.TechnicalInfoSheet;
+        document.Sheet.Name = Labels.TechnicalInfoSheet;
 
         // This entry goes to the frame rather than the sheet and carries an empty value.
-        output.Frame.AddTechnicalInfo(OutputReportWriter.Data.TechnicalInfo.Test, Labels.TechnicalData, StringTable.GetText2(35093), "");
+        document.Frame.AddTechnicalInfo(OutputReportWriter.Data.TechnicalInfo.Test, Labels.TechnicalData, StringTable.GetText2(35093), "");
 
         string shellName = StringTable.GetText2(47218);
 
         // With the prefix option on, text 47087 is removed from the model name, the rest is
         // trimmed, and text 47070 is put in front. Otherwise the model name is shown as it stands.
-        string u2 = heatCoilType.UseModelPrefix ? StringTable.GetText2(47070) + heatExchangerInputs.Style.Label.Replace(StringTable.GetText2(47087), string.Empty).Trim() : heatExchangerInputs.Style.Label;
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.Model, StringTable.GetText2(47230), StringTable.GetText2(35093), u2);
+        string u2 = input.UseModelPrefix ? StringTable.GetText2(47070) + result.Style.Label.Replace(StringTable.GetText2(47087), string.Empty).Trim() : result.Style.Label;
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.Model, StringTable.GetText2(47230), StringTable.GetText2(35093), u2);
 
         // Text 3506 is the default cell content. It stays in any cell whose side is not selected.
         string tubeVolume = StringTable.GetText2(3506);
@@ -38,30 +38,30 @@ public static partial class ReportWriter2
         string volumeUnit = Measurements.Measurement<Measurements.VolumeFlowType, Measurements.VolumeFlow>.ToString(ActiveUnitSystem.DefaultVolumeFlow);
 
         if (tubeside)
-            FormatMeasurement(heatExchangerInputs.TubeSide.VolumeFlowRate, StringTable.GetText2(45752), out tubeVolume);
+            FormatMeasurement(result.TubeSide.VolumeFlowRate, StringTable.GetText2(45752), out tubeVolume);
         if (shellside)
-            FormatMeasurement(heatExchangerInputs.ShellSide.VolumeFlowRate, StringTable.GetText2(45752), out shellVolume);
+            FormatMeasurement(result.ShellSide.VolumeFlowRate, StringTable.GetText2(45752), out shellVolume);
 
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.VolumeFlowHeader, Labels.VolumeFlow);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.VolumeFlowHeader, Labels.VolumeFlow);
 
         // Both flow rows are always written, and a side that is not selected keeps the placeholder
         // text.
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeVolumeFlow, tubeName, StringTable.GetText2(35093), StringTable.GetText2(3506), tubeVolume, volumeUnit);
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellVolumeFlow, shellName, StringTable.GetText2(35093), StringTable.GetText2(3506), shellVolume, volumeUnit);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeVolumeFlow, tubeName, StringTable.GetText2(35093), StringTable.GetText2(3506), tubeVolume, volumeUnit);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellVolumeFlow, shellName, StringTable.GetText2(35093), StringTable.GetText2(3506), shellVolume, volumeUnit);
 
         string tubeMass = StringTable.GetText2(3506);
         string shellMass = StringTable.GetText2(3506);
         string massUnit = Measurements.Measurement<Measurements.MassFlowType, Measurements.MassFlow>.ToString(ActiveUnitSystem.DefaultMassFlow);
 
         if (tubeside)
-            FormatMeasurement(heatExchangerInputs.TubeSide.RequiredMassFlow, StringTable.GetText2(45752), out tubeMass);
+            FormatMeasurement(result.TubeSide.RequiredMassFlow, StringTable.GetText2(45752), out tubeMass);
         if (shellside)
-            FormatMeasurement(heatExchangerInputs.ShellSide.RequiredMassFlow, StringTable.GetText2(45752), out shellMass);
+            FormatMeasurement(result.ShellSide.RequiredMassFlow, StringTable.GetText2(45752), out shellMass);
 
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.MassFlowHeader, Labels.MassFlow);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.MassFlowHeader, Labels.MassFlow);
 
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeMassFlow, tubeName, StringTable.GetText2(35093), StringTable.GetText2(3506), tubeMass, massUnit);
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellMassFlow, shellName, StringTable.GetText2(35093), StringTable.GetText2(3506), shellMass, massUnit);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeMassFlow, tubeName, StringTable.GetText2(35093), StringTable.GetText2(3506), tubeMass, massUnit);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellMassFlow, shellName, StringTable.GetText2(35093), StringTable.GetText2(3506), shellMass, massUnit);
 
         string tubeTempIn = StringTable.GetText2(3506);
         string tubeTempOut = StringTable.GetText2(3506);
@@ -71,30 +71,30 @@ public static partial class ReportWriter2
 
         if (tubeside)
         {
-            FormatMeasurement(heatCoilType.TubeInletTemperature, StringTable.GetText2(45752), out tubeTempIn);
-            FormatMeasurement(heatCoilType.TubeOutletTemperature, StringTable.GetText2(45752), out tubeTempOut);
+            FormatMeasurement(input.TubeInletTemperature, StringTable.GetText2(45752), out tubeTempIn);
+            FormatMeasurement(input.TubeOutletTemperature, StringTable.GetText2(45752), out tubeTempOut);
         }
 
         if (shellside)
         {
             // This check sits inside the shell-side branch, so it holds only when the tube flag is
             // also set.
-            if ((heatCoilType.Sides & CoilSides.Both) == CoilSides.Both)
+            if ((input.Sides & CoilSides.Both) == CoilSides.Both)
             {
-                FormatMeasurement(heatCoilType.ShellInletTemperature, StringTable.GetText2(45752), out shellTempIn);
-                FormatMeasurement(heatCoilType.ShellOutletTemperature, StringTable.GetText2(45752), out shellTempOut);
+                FormatMeasurement(input.ShellInletTemperature, StringTable.GetText2(45752), out shellTempIn);
+                FormatMeasurement(input.ShellOutletTemperature, StringTable.GetText2(45752), out shellTempOut);
             }
             else
             {
-                FormatMeasurement(heatCoilType.ShellOutletTemperature, StringTable.GetText2(45752), out shellTempIn);
-                FormatMeasurement(heatCoilType.ShellOutletTemperature, StringTable.GetText2(45752), out shellTempOut);
+                FormatMeasurement(input.ShellOutletTemperature, StringTable.GetText2(45752), out shellTempIn);
+                FormatMeasurement(input.ShellOutletTemperature, StringTable.GetText2(45752), out shellTempOut);
             }
         }
 
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TemperatureHeader, Labels.Temperature);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TemperatureHeader, Labels.Temperature);
 
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.InletTemperature, StringTable.GetText2(47236), StringTable.GetText2(35093), shellTempIn, tubeTempIn, tempUnit);
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.OutletTemperature, StringTable.GetText2(47261), StringTable.GetText2(35093), shellTempOut, tubeTempOut, tempUnit);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.InletTemperature, StringTable.GetText2(47236), StringTable.GetText2(35093), shellTempIn, tubeTempIn, tempUnit);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.OutletTemperature, StringTable.GetText2(47261), StringTable.GetText2(35093), shellTempOut, tubeTempOut, tempUnit);
 
         string pressDropTube = StringTable.GetText2(3506);
         string pressDropShell = StringTable.GetText2(3506);
@@ -102,7 +102,7 @@ public static partial class ReportWriter2
 
         // For this fluid, the pressure-drop header and its two rows are never added, so the sheet
         // has no pressure-drop section at all.
-        if (heatCoilType.Fluid.IsFluidHackSteam == true)
+        if (input.Fluid.IsFluidHackSteam == true)
         {
             pressDropTube = StringTable.GetText2(47284);
             pressDropShell = StringTable.GetText2(47284);
@@ -113,13 +113,13 @@ public static partial class ReportWriter2
             // When both sides are selected, the shell call runs last and its unit text is the one
             // shown on both pressure-drop rows.
             if (tubeside)
-                FormatPressureWithUnit(heatExchangerInputs.TubeSide.InletPressure, StringTable.GetText2(45752), ActiveUnitSystem.DefaultPressureDrops, out pressDropTube, out pressUnit);
+                FormatPressureWithUnit(result.TubeSide.InletPressure, StringTable.GetText2(45752), ActiveUnitSystem.DefaultPressureDrops, out pressDropTube, out pressUnit);
             if (shellside)
-                FormatPressureWithUnit(heatExchangerInputs.ShellSide.InletPressure, StringTable.GetText2(45752), ActiveUnitSystem.DefaultPressureDrops, out pressDropShell, out pressUnit);
+                FormatPressureWithUnit(result.ShellSide.InletPressure, StringTable.GetText2(45752), ActiveUnitSystem.DefaultPressureDrops, out pressDropShell, out pressUnit);
 
-            output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.PressureDropHeader, Labels.PressureDrop);
-            output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubePressureDrop, tubeName, StringTable.GetText2(35093), StringTable.GetText2(3506), pressDropTube, pressUnit);
-            output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellPressureDrop, shellName, StringTable.GetText2(35093), StringTable.GetText2(3506), pressDropShell, pressUnit);
+            document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.PressureDropHeader, Labels.PressureDrop);
+            document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubePressureDrop, tubeName, StringTable.GetText2(35093), StringTable.GetText2(3506), pressDropTube, pressUnit);
+            document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellPressureDrop, shellName, StringTable.GetText2(35093), StringTable.GetText2(3506), pressDropShell, pressUnit);
         }
 
         string tubeChannelVelocity = StringTable.GetText2(3506);
@@ -132,27 +132,27 @@ public static partial class ReportWriter2
 
         if (tubeside)
         {
-            FormatMeasurement(heatExchangerInputs.TubeSide.MinVelocity, StringTable.GetText2(45752), out tubeChannelVelocity);
-            FormatMeasurement(heatExchangerInputs.TubeSide.FluidVelocity, StringTable.GetText2(45752), out tubeInletVelocity);
-            FormatMeasurement(heatExchangerInputs.TubeSide.MaxVelocity, StringTable.GetText2(45752), out tubeOutletVelocity);
+            FormatMeasurement(result.TubeSide.MinVelocity, StringTable.GetText2(45752), out tubeChannelVelocity);
+            FormatMeasurement(result.TubeSide.FluidVelocity, StringTable.GetText2(45752), out tubeInletVelocity);
+            FormatMeasurement(result.TubeSide.MaxVelocity, StringTable.GetText2(45752), out tubeOutletVelocity);
         }
         if (shellside)
         {
-            FormatMeasurement(heatExchangerInputs.ShellSide.MinVelocity, StringTable.GetText2(45752), out shellChannelVelocity);
-            FormatMeasurement(heatExchangerInputs.ShellSide.FluidVelocity, StringTable.GetText2(45752), out shellInletVelocity);
-            FormatMeasurement(heatExchangerInputs.ShellSide.MaxVelocity, StringTable.GetText2(45752), out shellOutletVelocity);
+            FormatMeasurement(result.ShellSide.MinVelocity, StringTable.GetText2(45752), out shellChannelVelocity);
+            FormatMeasurement(result.ShellSide.FluidVelocity, StringTable.GetText2(45752), out shellInletVelocity);
+            FormatMeasurement(result.ShellSide.MaxVelocity, StringTable.GetText2(45752), out shellOutletVelocity);
         }
 
         // Section headers are built as side name, text 2013, then the section label.
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeVelocityHeader, string.Concat(tubeName, StringTable.GetText2(2013), Labels.Velocities));
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeChannelVelocity, StringTable.GetText2(47288), StringTable.GetText2(35093), StringTable.GetText2(3506), tubeChannelVelocity, velocityUnit);
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeInletVelocity, StringTable.GetText2(47296), StringTable.GetText2(35093), StringTable.GetText2(3506), tubeInletVelocity, velocityUnit);
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeOutletVelocity, StringTable.GetText2(47303), StringTable.GetText2(35093), StringTable.GetText2(3506), tubeOutletVelocity, velocityUnit);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeVelocityHeader, string.Concat(tubeName, StringTable.GetText2(2013), Labels.Velocities));
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeChannelVelocity, StringTable.GetText2(47288), StringTable.GetText2(35093), StringTable.GetText2(3506), tubeChannelVelocity, velocityUnit);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeInletVelocity, StringTable.GetText2(47296), StringTable.GetText2(35093), StringTable.GetText2(3506), tubeInletVelocity, velocityUnit);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeOutletVelocity, StringTable.GetText2(47303), StringTable.GetText2(35093), StringTable.GetText2(3506), tubeOutletVelocity, velocityUnit);
 
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellVelocityHeader, string.Concat(shellName, StringTable.GetText2(2013), Labels.Velocities));
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellChannelVelocity, StringTable.GetText2(47288), StringTable.GetText2(35093), StringTable.GetText2(3506), shellChannelVelocity, velocityUnit);
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellInletVelocity, StringTable.GetText2(47296), StringTable.GetText2(35093), StringTable.GetText2(3506), shellInletVelocity, velocityUnit);
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellOutletVelocity, StringTable.GetText2(47303), StringTable.GetText2(35093), StringTable.GetText2(3506), shellOutletVelocity, velocityUnit);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellVelocityHeader, string.Concat(shellName, StringTable.GetText2(2013), Labels.Velocities));
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellChannelVelocity, StringTable.GetText2(47288), StringTable.GetText2(35093), StringTable.GetText2(3506), shellChannelVelocity, velocityUnit);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellInletVelocity, StringTable.GetText2(47296), StringTable.GetText2(35093), StringTable.GetText2(3506), shellInletVelocity, velocityUnit);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellOutletVelocity, StringTable.GetText2(47303), StringTable.GetText2(35093), StringTable.GetText2(3506), shellOutletVelocity, velocityUnit);
 
         string viscosityUnit = Measurements.Measurement<Measurements.ViscosityType, Measurements.Viscosity>.ToString(ActiveUnitSystem.DefaultViscosity);
         string coefficientUnit = Measurements.Measurement<Measurements.HeatCoefficientType, Measurements.HeatCoefficient>.ToString(ActiveUnitSystem.DefaultHeatCoefficient);
@@ -165,79 +165,79 @@ public static partial class ReportWriter2
 
             // Index 1 is read unconditionally, so every per-point array on an active side must
             // hold at least two entries or this throws.
-            FormatMeasurement(heatExchangerInputs.TubeSide.Temperatures[0], StringTable.GetText2(45752), out wallTempFirst);
-            FormatMeasurement(heatExchangerInputs.TubeSide.Temperatures[1], StringTable.GetText2(45752), out wallTempSecond);
-            FormatMeasurement(heatExchangerInputs.TubeSide.ReferenceTemperatures[0], StringTable.GetText2(45752), out bulkTempFirst);
-            FormatMeasurement(heatExchangerInputs.TubeSide.ReferenceTemperatures[1], StringTable.GetText2(45752), out bulkTempSecond);
-            FormatMeasurement(heatExchangerInputs.TubeSide.Viscosities[0], StringTable.GetText2(45752), out viscosityFirst);
-            FormatMeasurement(heatExchangerInputs.TubeSide.Viscosities[1], StringTable.GetText2(45752), out viscositySecond);
-            FormatMeasurement(heatExchangerInputs.TubeSide.HeatCoefficients[0], StringTable.GetText2(45752), out filmFirst);
-            FormatMeasurement(heatExchangerInputs.TubeSide.HeatCoefficients[1], StringTable.GetText2(45752), out filmSecond);
+            FormatMeasurement(result.TubeSide.Temperatures[0], StringTable.GetText2(45752), out wallTempFirst);
+            FormatMeasurement(result.TubeSide.Temperatures[1], StringTable.GetText2(45752), out wallTempSecond);
+            FormatMeasurement(result.TubeSide.ReferenceTemperatures[0], StringTable.GetText2(45752), out bulkTempFirst);
+            FormatMeasurement(result.TubeSide.ReferenceTemperatures[1], StringTable.GetText2(45752), out bulkTempSecond);
+            FormatMeasurement(result.TubeSide.Viscosities[0], StringTable.GetText2(45752), out viscosityFirst);
+            FormatMeasurement(result.TubeSide.Viscosities[1], StringTable.GetText2(45752), out viscositySecond);
+            FormatMeasurement(result.TubeSide.HeatCoefficients[0], StringTable.GetText2(45752), out filmFirst);
+            FormatMeasurement(result.TubeSide.HeatCoefficients[1], StringTable.GetText2(45752), out filmSecond);
 
             // The first dimensionless number is always formatted. The second is shown only when
             // ShowSecondaryValues is set and otherwise keeps the placeholder text.
-            string numberFirst = NumberFormat2.FormatNumber(Convert.ToDouble(heatExchangerInputs.TubeSide.Ratios[0]), 4);
+            string numberFirst = NumberFormat2.FormatNumber(Convert.ToDouble(result.TubeSide.Ratios[0]), 4);
             string numberSecond;
-            if (heatCoilType.ShowSecondaryValues)
-                numberSecond = NumberFormat2.FormatNumber(Convert.ToDouble(heatExchangerInputs.TubeSide.Ratios[1]), 4);
+            if (input.ShowSecondaryValues)
+                numberSecond = NumberFormat2.FormatNumber(Convert.ToDouble(result.TubeSide.Ratios[1]), 4);
             else
                 numberSecond = StringTable.GetText2(3506);
 
-            output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubePropertiesHeader, tubeName);
+            document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubePropertiesHeader, tubeName);
             // Every two-value row puts the second value in the first value column. This matches
             // the inlet and outlet temperature rows, where the shell value comes before the tube
             // value.
-            output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeWallTemperature, Labels.WallTemperature, StringTable.GetText2(35093), wallTempSecond, wallTempFirst, tempUnit);
-            output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeBulkTemperature, Labels.BulkTemperature, StringTable.GetText2(35093), bulkTempSecond, bulkTempFirst, tempUnit);
-            output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeViscosity, Labels.Viscosity, StringTable.GetText2(35093), viscositySecond, viscosityFirst, viscosityUnit);
-            output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeFilmCoefficient, Labels.FilmCoefficient, StringTable.GetText2(35093), filmSecond, filmFirst, coefficientUnit);
-            output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeDimensionlessNumber, Labels.DimensionlessNumber, StringTable.GetText2(35093), numberSecond, numberFirst);
+            document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeWallTemperature, Labels.WallTemperature, StringTable.GetText2(35093), wallTempSecond, wallTempFirst, tempUnit);
+            document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeBulkTemperature, Labels.BulkTemperature, StringTable.GetText2(35093), bulkTempSecond, bulkTempFirst, tempUnit);
+            document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeViscosity, Labels.Viscosity, StringTable.GetText2(35093), viscositySecond, viscosityFirst, viscosityUnit);
+            document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeFilmCoefficient, Labels.FilmCoefficient, StringTable.GetText2(35093), filmSecond, filmFirst, coefficientUnit);
+            document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeDimensionlessNumber, Labels.DimensionlessNumber, StringTable.GetText2(35093), numberSecond, numberFirst);
         }
 
         if (shellside)
         {
             string wallTempFirst, wallTempSecond, bulkTempFirst, bulkTempSecond, viscosityFirst, viscositySecond, filmFirst, filmSecond;
 
-            FormatMeasurement(heatExchangerInputs.ShellSide.Temperatures[0], StringTable.GetText2(45752), out wallTempFirst);
-            FormatMeasurement(heatExchangerInputs.ShellSide.Temperatures[1], StringTable.GetText2(45752), out wallTempSecond);
-            FormatMeasurement(heatExchangerInputs.ShellSide.ReferenceTemperatures[0], StringTable.GetText2(45752), out bulkTempFirst);
-            FormatMeasurement(heatExchangerInputs.ShellSide.ReferenceTemperatures[1], StringTable.GetText2(45752), out bulkTempSecond);
-            FormatMeasurement(heatExchangerInputs.ShellSide.Viscosities[0], StringTable.GetText2(45752), out viscosityFirst);
-            FormatMeasurement(heatExchangerInputs.ShellSide.Viscosities[1], StringTable.GetText2(45752), out viscositySecond);
-            FormatMeasurement(heatExchangerInputs.ShellSide.HeatCoefficients[0], StringTable.GetText2(45752), out filmFirst);
-            FormatMeasurement(heatExchangerInputs.ShellSide.HeatCoefficients[1], StringTable.GetText2(45752), out filmSecond);
+            FormatMeasurement(result.ShellSide.Temperatures[0], StringTable.GetText2(45752), out wallTempFirst);
+            FormatMeasurement(result.ShellSide.Temperatures[1], StringTable.GetText2(45752), out wallTempSecond);
+            FormatMeasurement(result.ShellSide.ReferenceTemperatures[0], StringTable.GetText2(45752), out bulkTempFirst);
+            FormatMeasurement(result.ShellSide.ReferenceTemperatures[1], StringTable.GetText2(45752), out bulkTempSecond);
+            FormatMeasurement(result.ShellSide.Viscosities[0], StringTable.GetText2(45752), out viscosityFirst);
+            FormatMeasurement(result.ShellSide.Viscosities[1], StringTable.GetText2(45752), out viscositySecond);
+            FormatMeasurement(result.ShellSide.HeatCoefficients[0], StringTable.GetText2(45752), out filmFirst);
+            FormatMeasurement(result.ShellSide.HeatCoefficients[1], StringTable.GetText2(45752), out filmSecond);
 
-            string numberFirst = NumberFormat2.FormatNumber(Convert.ToDouble(heatExchangerInputs.ShellSide.Ratios[0]), 4);
+            string numberFirst = NumberFormat2.FormatNumber(Convert.ToDouble(result.ShellSide.Ratios[0]), 4);
             string numberSecond;
-            if (heatCoilType.ShowSecondaryValues)
-                numberSecond = NumberFormat2.FormatNumber(Convert.ToDouble(heatExchangerInputs.ShellSide.Ratios[1]), 4);
+            if (input.ShowSecondaryValues)
+                numberSecond = NumberFormat2.FormatNumber(Convert.ToDouble(result.ShellSide.Ratios[1]), 4);
             else
                 numberSecond = StringTable.GetText2(3506);
 
-            output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellPropertiesHeader, shellName);
-            output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellWallTemperature, Labels.WallTemperature, StringTable.GetText2(35093), wallTempSecond, wallTempFirst, tempUnit);
-            output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellBulkTemperature, Labels.BulkTemperature, StringTable.GetText2(35093), bulkTempSecond, bulkTempFirst, tempUnit);
-            output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellViscosity, Labels.Viscosity, StringTable.GetText2(35093), viscositySecond, viscosityFirst, viscosityUnit);
-            output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellFilmCoefficient, Labels.FilmCoefficient, StringTable.GetText2(35093), filmSecond, filmFirst, coefficientUnit);
-            output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellDimensionlessNumber, Labels.DimensionlessNumber, StringTable.GetText2(35093), numberSecond, numberFirst);
+            document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellPropertiesHeader, shellName);
+            document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellWallTemperature, Labels.WallTemperature, StringTable.GetText2(35093), wallTempSecond, wallTempFirst, tempUnit);
+            document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellBulkTemperature, Labels.BulkTemperature, StringTable.GetText2(35093), bulkTempSecond, bulkTempFirst, tempUnit);
+            document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellViscosity, Labels.Viscosity, StringTable.GetText2(35093), viscositySecond, viscosityFirst, viscosityUnit);
+            document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellFilmCoefficient, Labels.FilmCoefficient, StringTable.GetText2(35093), filmSecond, filmFirst, coefficientUnit);
+            document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellDimensionlessNumber, Labels.DimensionlessNumber, StringTable.GetText2(35093), numberSecond, numberFirst);
         }
 
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.PriceHeader, Labels.Pricing);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.PriceHeader, Labels.Pricing);
         // The null argument is cast to Currency so that this ToString overload is the one chosen.
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.Price, Labels.Price, StringTable.GetText2(35093), string.Empty, heatExchangerInputs.Price.ToString((HxData.Model.Currency)null), StringTable.GetText2(23365));
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.Price, Labels.Price, StringTable.GetText2(35093), string.Empty, result.Price.ToString((HxData.Model.Currency)null), StringTable.GetText2(23365));
 
         // The plate count is taken from the tube-side result whenever it exists, otherwise from
         // the shell side. At least one of the two side results must be non-null here, or this line
         // throws.
-        int plateCount = heatExchangerInputs.TubeSide != null ? heatExchangerInputs.TubeSide.UnitCount : heatExchangerInputs.ShellSide.UnitCount;
+        int plateCount = result.TubeSide != null ? result.TubeSide.UnitCount : result.ShellSide.UnitCount;
         // Plate count, heat-transfer area and tool version go to the frame, not to the sheet.
-        output.Frame.AddTechnicalInfo(OutputReportWriter.Data.TechnicalInfo.PlateCount, StringTable.GetText2(47308), StringTable.GetText2(35093), plateCount.ToString());
+        document.Frame.AddTechnicalInfo(OutputReportWriter.Data.TechnicalInfo.PlateCount, StringTable.GetText2(47308), StringTable.GetText2(35093), plateCount.ToString());
 
         string areaUnit = Measurements.Measurement<Measurements.AreaType, Measurements.Area>.ToString(ActiveUnitSystem.DefaultArea);
         // The area is converted to the active default area unit, so it matches the unit text
         // written beside it.
-        string area = NumberFormat2.FormatNumber(heatExchangerInputs.HeatTransferArea.Convert(ActiveUnitSystem.DefaultArea), 4);
-        output.Frame.AddTechnicalInfo(OutputReportWriter.Data.TechnicalInfo.HeatTransferArea, Labels.HeatTransferArea, StringTable.GetText2(35093), area, areaUnit);
+        string area = NumberFormat2.FormatNumber(result.HeatTransferArea.Convert(ActiveUnitSystem.DefaultArea), 4);
+        document.Frame.AddTechnicalInfo(OutputReportWriter.Data.TechnicalInfo.HeatTransferArea, Labels.HeatTransferArea, StringTable.GetText2(35093), area, areaUnit);
 
         string tubeRequired = StringTable.GetText2(3506);
         string shellRequired = StringTable.GetText2(3506);
@@ -253,49 +253,49 @@ public static partial class ReportWriter2
         // This section and the over-design section test the side results for null rather than the
         // Sides flags used above. A side can be left out of the flags yet still fill these rows if
         // its result object exists.
-        if (heatExchangerInputs.TubeSide != null)
+        if (result.TubeSide != null)
         {
-            FormatMeasurement(heatExchangerInputs.TubeSide.OuterCoefficient, StringTable.GetText2(45752), out tubeRequired);
-            FormatMeasurement(heatExchangerInputs.TubeSide.InnerCoefficient, StringTable.GetText2(45752), out tubeActual);
-            FormatMeasurement(heatExchangerInputs.TubeSide.TemperatureRise, StringTable.GetText2(45752), out tubeTempDifference);
+            FormatMeasurement(result.TubeSide.OuterCoefficient, StringTable.GetText2(45752), out tubeRequired);
+            FormatMeasurement(result.TubeSide.InnerCoefficient, StringTable.GetText2(45752), out tubeActual);
+            FormatMeasurement(result.TubeSide.TemperatureRise, StringTable.GetText2(45752), out tubeTempDifference);
         }
-        if (heatExchangerInputs.ShellSide != null)
+        if (result.ShellSide != null)
         {
-            FormatMeasurement(heatExchangerInputs.ShellSide.OuterCoefficient, StringTable.GetText2(45752), out shellRequired);
-            FormatMeasurement(heatExchangerInputs.ShellSide.InnerCoefficient, StringTable.GetText2(45752), out shellActual);
-            FormatMeasurement(heatExchangerInputs.ShellSide.TemperatureRise, StringTable.GetText2(45752), out shellTempDifference);
+            FormatMeasurement(result.ShellSide.OuterCoefficient, StringTable.GetText2(45752), out shellRequired);
+            FormatMeasurement(result.ShellSide.InnerCoefficient, StringTable.GetText2(45752), out shellActual);
+            FormatMeasurement(result.ShellSide.TemperatureRise, StringTable.GetText2(45752), out shellTempDifference);
         }
 
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeCoefficientHeader, string.Concat(tubeName, StringTable.GetText2(2013), StringTable.GetText2(47322)));
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeRequiredCoefficient, Labels.RequiredCoefficient, StringTable.GetText2(35093), tubeRequired, coefficientUnitText);
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeActualCoefficient, Labels.ActualCoefficient, StringTable.GetText2(35093), tubeActual, coefficientUnitText);
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeTemperatureDifference, Labels.MeanTemperatureDifference, StringTable.GetText2(35093), tubeTempDifference, intervalUnit);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeCoefficientHeader, string.Concat(tubeName, StringTable.GetText2(2013), StringTable.GetText2(47322)));
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeRequiredCoefficient, Labels.RequiredCoefficient, StringTable.GetText2(35093), tubeRequired, coefficientUnitText);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeActualCoefficient, Labels.ActualCoefficient, StringTable.GetText2(35093), tubeActual, coefficientUnitText);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeTemperatureDifference, Labels.MeanTemperatureDifference, StringTable.GetText2(35093), tubeTempDifference, intervalUnit);
 
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellCoefficientHeader, string.Concat(shellName, StringTable.GetText2(2013), StringTable.GetText2(47322)));
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellRequiredCoefficient, Labels.RequiredCoefficient, StringTable.GetText2(35093), shellRequired, coefficientUnitText);
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellActualCoefficient, Labels.ActualCoefficient, StringTable.GetText2(35093), shellActual, coefficientUnitText);
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellTemperatureDifference, Labels.MeanTemperatureDifference, StringTable.GetText2(35093), shellTempDifference, intervalUnit);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellCoefficientHeader, string.Concat(shellName, StringTable.GetText2(2013), StringTable.GetText2(47322)));
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellRequiredCoefficient, Labels.RequiredCoefficient, StringTable.GetText2(35093), shellRequired, coefficientUnitText);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellActualCoefficient, Labels.ActualCoefficient, StringTable.GetText2(35093), shellActual, coefficientUnitText);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellTemperatureDifference, Labels.MeanTemperatureDifference, StringTable.GetText2(35093), shellTempDifference, intervalUnit);
 
         string tubeOverDesign = StringTable.GetText2(3506);
         string shellOverDesign = StringTable.GetText2(3506);
 
         // Math.Round with 4 keeps four decimal places using banker's rounding, so 12.345678
         // becomes 12.3457. ToString then applies the current culture's decimal separator.
-        if (heatExchangerInputs.TubeSide != null)
-            tubeOverDesign = Math.Round(ReportBuilder.GetRelativeDifferencePercent(heatExchangerInputs.TubeSide.OuterCoefficient, heatExchangerInputs.TubeSide.InnerCoefficient), 4).ToString();
-        if (heatExchangerInputs.ShellSide != null)
-            shellOverDesign = Math.Round(ReportBuilder.GetRelativeDifferencePercent(heatExchangerInputs.ShellSide.OuterCoefficient, heatExchangerInputs.ShellSide.InnerCoefficient), 4).ToString();
+        if (result.TubeSide != null)
+            tubeOverDesign = Math.Round(ReportBuilder.GetRelativeDifferencePercent(result.TubeSide.OuterCoefficient, result.TubeSide.InnerCoefficient), 4).ToString();
+        if (result.ShellSide != null)
+            shellOverDesign = Math.Round(ReportBuilder.GetRelativeDifferencePercent(result.ShellSide.OuterCoefficient, result.ShellSide.InnerCoefficient), 4).ToString();
 
         // The over-design rows appear for both sides even when only one side has a value, and the
         // missing side shows the placeholder.
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeOverDesignHeader, string.Concat(tubeName, StringTable.GetText2(2013), StringTable.GetText2(47331)));
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeOverDesign, Labels.OverDesign, StringTable.GetText2(35093), tubeOverDesign, StringTable.GetText2(22070));
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellOverDesignHeader, string.Concat(shellName, StringTable.GetText2(2013), StringTable.GetText2(47331)));
-        output.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellOverDesign, Labels.OverDesign, StringTable.GetText2(35093), shellOverDesign, StringTable.GetText2(22070));
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeOverDesignHeader, string.Concat(tubeName, StringTable.GetText2(2013), StringTable.GetText2(47331)));
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubeOverDesign, Labels.OverDesign, StringTable.GetText2(35093), tubeOverDesign, StringTable.GetText2(22070));
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellOverDesignHeader, string.Concat(shellName, StringTable.GetText2(2013), StringTable.GetText2(47331)));
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellOverDesign, Labels.OverDesign, StringTable.GetText2(35093), shellOverDesign, StringTable.GetText2(22070));
 
         string i = Assembly.GetEntryAssembly().GetName().Version.ToString();
         // Text 47343 is a format string that takes the tool-version label and the version number,
         // in that order.
-        output.Frame.AddTechnicalInfo(OutputReportWriter.Data.TechnicalInfo.ODToolVersion, string.Format(StringTable.GetText2(47343), Labels.ToolVersion, i));
+        document.Frame.AddTechnicalInfo(OutputReportWriter.Data.TechnicalInfo.ODToolVersion, string.Format(StringTable.GetText2(47343), Labels.ToolVersion, i));
     }
 }

@@ -82,7 +82,7 @@ public static partial class ReportBuilder
 		return true;
 	}
 
-	private static void ValidateMaterialFields(PlatecoilReport report, FittingFilterForm filterForm,
+	private static void WriteRemarkRows(PlatecoilReport report, FittingFilterForm filterForm,
 		ReportOptions options, ModelOutput dataSheet, ExchangerModel n)
 	{
 		ReportSection section = report.Section;

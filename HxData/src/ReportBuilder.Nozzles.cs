@@ -97,7 +97,7 @@ public static partial class ReportBuilder
             WriteNozzleDetails(report, form, options, output, model);
         }
         BuildSpecificationRows(report, form, options, output, model);
-        ValidateMaterialFields(report, form, options, output, model);
+        WriteRemarkRows(report, form, options, output, model);
     }
 
     /// <summary>

@@ -97,32 +97,32 @@ public static partial class ReportWriter2
         return true;
     }
 
-    private static void ValidateMaterialEntries(PlatecoilDocument parentUI, ExchangerDataForm args, OutputReportForm materials, ModelOutput ga, ExchangerSpecification flangeAnalyzer)
+    private static void WriteRemarkRows(PlatecoilDocument document, ExchangerDataForm form, OutputReportForm options, ModelOutput output, ExchangerSpecification spec)
     {
-        TechnicalData messages = parentUI.Specification;
+        TechnicalData messages = document.Specification;
         string[] array = new string[1]
         {
             Labels.Title + StringTable.GetText2(35093)
         };
         messages.AddOption(ComponentKey.Heading, array);
 
-        bool flag = string.IsNullOrEmpty(flangeAnalyzer.Remarks.Remark);
+        bool flag = string.IsNullOrEmpty(spec.Remarks.Remark);
         if (!flag)
         {
-            parentUI.Specification.AddOption(ComponentKey.Remarks, new string[1] { flangeAnalyzer.Remarks.Remark });
+            document.Specification.AddOption(ComponentKey.Remarks, new string[1] { spec.Remarks.Remark });
         }
 
         // The frame row is added only for a SuperchangerDesign with a named frame. The heading and
         // remarks are added before this check.
-        SuperchangerDesign val = ga.Design as SuperchangerDesign;
-        if (val == null)
+        SuperchangerDesign superchanger = output.Design as SuperchangerDesign;
+        if (superchanger == null)
         {
             return;
         }
 
-        if (!string.IsNullOrEmpty(val.Frame.FrameAssyFlag))
+        if (!string.IsNullOrEmpty(superchanger.Frame.FrameAssyFlag))
         {
-            parentUI.Specification.AddOption(ComponentKey.Frame, new string[1] { string.Format(StringTable.GetText2(46682), val.Frame.FrameAssyFlag) });
+            document.Specification.AddOption(ComponentKey.Frame, new string[1] { string.Format(StringTable.GetText2(46682), superchanger.Frame.FrameAssyFlag) });
         }
     }
 }

@@ -24,7 +24,7 @@ public static partial class ReportWriter2
         BuildExchangerReport(document, dataForm, options, output, specification);
         BuildReport(document, dataForm, options, output, specification);
         FillReportLines(document, dataForm, options, output, specification);
-        ValidateMaterialEntries(document, dataForm, options, output, specification);
+        WriteRemarkRows(document, dataForm, options, output, specification);
         global::ReportContext.WriteReportWithDrawingPage<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, Labels.LanguageCode == Localizer.SimplifiedChineseLcid);
     }
 }

@@ -41,7 +41,7 @@ namespace HxData.Tests.Reports
             writer.GetMethod("PrepareDocument", Static).Invoke(null, new object[] { document, false, true });
             writer.GetMethod("WriteRequestDetails", Static).Invoke(null, new object[] { document, sizing, form, specification, output, customer });
             writer.GetMethod("WriteCompanyInfo", Static).Invoke(null, new object[] { document, form, specification, output, customer });
-            foreach (string section in new[] { "BuildExchangerReport", "BuildReport", "FillReportLines", "ValidateMaterialEntries" })
+            foreach (string section in new[] { "BuildExchangerReport", "BuildReport", "FillReportLines", "WriteRemarkRows" })
                 writer.GetMethods(Static).Single(m => m.Name == section && m.GetParameters().Select(p => p.ParameterType).SequenceEqual(
                     new[] { typeof(PlatecoilDocument), typeof(ExchangerDataForm), typeof(OutputReportForm), typeof(ModelOutput), typeof(ExchangerSpecification) }))
                     .Invoke(null, new object[] { document, form, dialog, output, specification });

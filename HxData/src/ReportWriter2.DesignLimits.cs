@@ -106,8 +106,7 @@ public static partial class ReportWriter2
         };
         messages.AddOption(ComponentKey.Heading, array);
 
-        bool flag = string.IsNullOrEmpty(spec.Remarks.Remark);
-        if (!flag)
+        if (!string.IsNullOrEmpty(spec.Remarks.Remark))
         {
             document.Specification.AddOption(ComponentKey.Remarks, new string[1] { spec.Remarks.Remark });
         }

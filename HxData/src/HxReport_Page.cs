@@ -32,7 +32,7 @@ public class SummaryBlock {
 
     public Image MainImage { get; set; }
 
-    public void rat( FieldKey key, params string[] values ) {
+    public void AddField( FieldKey key, params string[] values ) {
         this.Fields.Add( key, values );
     }
 

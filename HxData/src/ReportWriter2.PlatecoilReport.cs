@@ -372,7 +372,7 @@ public static partial class ReportWriter2
         });
         document.Logo.AddOption(FieldKey.Notes, new string[] { Labels.vkc });
         document.Logo.AddOption(FieldKey.Reference, new string[] { string.Format(StringTable.GetText2(45857), input.RunNumber) });
-        document.Summary.rat(FieldKey.Description, new string[]
+        document.Summary.AddField(FieldKey.Description, new string[]
         {
             string.Concat(new object[]
             {
@@ -386,10 +386,10 @@ public static partial class ReportWriter2
                 Measurement<Measurements.LengthType, Length>.ToString(ActiveUnitSystem.DefaultLength)
             })
         });
-        document.Summary.rat(FieldKey.Notes, new string[] { Labels.vkc });
-        document.Summary.rat(FieldKey.Reference, new string[] { string.Format(StringTable.GetText2(45857), input.RunNumber) });
+        document.Summary.AddField(FieldKey.Notes, new string[] { Labels.vkc });
+        document.Summary.AddField(FieldKey.Reference, new string[] { string.Format(StringTable.GetText2(45857), input.RunNumber) });
         Company company = Company.Companies[CompanyId.PREMIER];
         document.Logo.AddOption(FieldKey.Supplier, new string[] { Labels.vkd, string.Format(Labels.vke, company.companyName) });
-        document.Summary.rat(FieldKey.Supplier, new string[] { Labels.vkd, string.Format(Labels.vke, company.companyName) });
+        document.Summary.AddField(FieldKey.Supplier, new string[] { Labels.vkd, string.Format(Labels.vke, company.companyName) });
     }
 }

@@ -36,68 +36,68 @@ public static class NumberFormat2
     /// <summary>
     /// Method to return a formated string for doubles.
     /// </summary>
-    /// <param name="a">Double to format.</param>
+    /// <param name="value">Double to format.</param>
     /// <returns>String value of the formated double.</returns>
-    public static string FormatNumber(double a)
+    public static string FormatNumber(double value)
     {
         // DefaultDecimals is read at call time, so changing it affects this overload and the unit
         // overload.
-        return FormatNumber(a, DefaultDecimals);
+        return FormatNumber(value, DefaultDecimals);
     }
 
     /// <summary>
     /// Method to return a formated string for doubles.
     /// </summary>
-    /// <param name="a">Double to format.</param>
-    /// <param name="b">Number of decimals.</param>
+    /// <param name="value">Double to format.</param>
+    /// <param name="decimals">Number of decimals.</param>
     /// <returns>String value of the formated double.</returns>
-    public static string FormatNumber(double a, int b)
+    public static string FormatNumber(double value, int decimals)
     {
-        return a.ToString(BuildPlaceholders(b));
+        return value.ToString(BuildPlaceholders(decimals));
     }
 
     /// <summary>
     /// Method to return a formated string for doubles.
     /// </summary>
-    /// <param name="a">Double to format.</param>
-    /// <param name="b">Units.</param>
+    /// <param name="value">Double to format.</param>
+    /// <param name="unit">Units.</param>
     /// <returns>String value of the formated double and the string.</returns>
-    public static string FormatNumber(double a, string b)
+    public static string FormatNumber(double value, string unit)
     {
-        return FormatNumber(a, DefaultDecimals, b);
+        return FormatNumber(value, DefaultDecimals, unit);
     }
 
     /// <summary>
     /// Method to return a formated string for doubles.
     /// </summary>
-    /// <param name="a">Double to format.</param>
-    /// <param name="b">Number of decimals.</param>
-    /// <param name="c">String to append.</param>
+    /// <param name="value">Double to format.</param>
+    /// <param name="decimals">Number of decimals.</param>
+    /// <param name="unit">String to append.</param>
     /// <returns>String value of the formated double.</returns>
-    public static string FormatNumber(double a, int b, string c)
+    public static string FormatNumber(double value, int decimals, string unit)
     {
         // A single space separates number and unit; a null unit leaves a trailing space.
-        return $"{FormatNumber(a, b)} {c}";
+        return $"{FormatNumber(value, decimals)} {unit}";
     }
 
     /// <summary>
     /// Method to return the format string for a number of decimals.
     /// </summary>
-    /// <param name="a">Number of decimals.</param>
+    /// <param name="decimals">Number of decimals.</param>
     /// <returns>Format string.</returns>
-    public static string BuildPlaceholders(int a)
+    public static string BuildPlaceholders(int decimals)
     {
         var sb = new System.Text.StringBuilder(Format);
         // A count of zero or less gives whole numbers only.
-        if (a > 0)
+        if (decimals > 0)
         {
-            // One "0" per decimal after the point: a = 2 gives "###########0.00".
+            // One "0" per decimal after the point: decimals = 2 gives "###########0.00".
             sb.Append(".");
 
             var j = 0;
             while (true)
             {
-                if (j >= a)
+                if (j >= decimals)
                     break;
 
                 sb.Append("0");

@@ -91,7 +91,7 @@ public static partial class ReportWriter2
 			ActiveUnitSystem.DefaultPressureDrops, out allowed_pressuredrop, out pressuredrop_text);
 		// When the cold fluid is steam, both sides show the text from key 47284 instead of their
 		// inlet pressures.
-		if (!input.wij.IsFluidHackSteam)
+		if (!input.ColdFluid.IsFluidHackSteam)
 		{
 			if (hot_side != null)
 			{
@@ -120,11 +120,11 @@ public static partial class ReportWriter2
 		document.Process.AddOption(ItemKey.TemperatureRise, new string[] {Labels.vef, temperature_unit, hot_temperaturerise, cold_temperaturerise});
 		document.Process.AddOption(ItemKey.Flow, new string[] {StringTable.GetText2(47700), flow_unit, hot_flow, cold_flow});
 		document.Process.AddOption(ItemKey.PressureDrop, new string[] {Labels.vna, pressuredrop, hot_pressuredrop_text, cold_pressuredrop_text});
-		// The time row is added only when wiv is false. It has a value only in the hot column, and
+		// The time row is added only when AltHeat is false. It has a value only in the hot column, and
 		// the cold column gets the 3506 text.
-		if (!input.wiv)
+		if (!input.AltHeat)
 		{
-			document.Process.AddOption(ItemKey.Time, new string[] {StringTable.GetText2(47719), time_unit, input.wie.Convert(ActiveUnitSystem.DefaultTime).ToString(), StringTable.GetText2(3506)});
+			document.Process.AddOption(ItemKey.Time, new string[] {StringTable.GetText2(47719), time_unit, input.Time.Convert(ActiveUnitSystem.DefaultTime).ToString(), StringTable.GetText2(3506)});
 		}
 	}
 
@@ -138,8 +138,8 @@ public static partial class ReportWriter2
 		string s2 = Measurements.Measurement<Measurements.ThermalConductivityType, Measurements.ThermalConductivity>.ToString(ActiveUnitSystem.DefaultThermalConductivity);
 		string str3 = Measurements.Measurement<Measurements.ViscosityType, Measurements.Viscosity>.ToString(ActiveUnitSystem.DefaultViscosity);
 		string str4 = Measurements.Measurement<Measurements.DensityType, Measurements.Density>.ToString(ActiveUnitSystem.DefaultDensity);
-		Fluids.Fluid hot = input.wii;
-		Fluids.Fluid cold = input.wij;
+		Fluids.Fluid hot = input.HotFluid;
+		Fluids.Fluid cold = input.ColdFluid;
 		bool is_cold_steam = cold.IsFluidHackSteam;
 		string hot_display_name = TranslationCache.GetTranslationForLcid(hot.BaseFluidName, Labels.LanguageCode);
 		// If no translation is found (an empty string), the fluid's own Name is used.
@@ -250,7 +250,7 @@ public static partial class ReportWriter2
 
 	/// <summary>
 	/// Returns true only when all of these hold: pressure is at most 100 bar absolute, the higher
-	/// of wik and wil is at most 350 °C, the plate is 316L, and wjp is 0.6 or 0.8 mm. Every other
+	/// of wik and wil is at most 350 °C, the plate is 316L, and GaugeThickness is 0.6 or 0.8 mm. Every other
 	/// combination returns false.
 	/// </summary>
 	private static bool IsValidPlateConfiguration(CalculationResult result, CalculationInput input, Measurements.Pressure pressure)
@@ -289,7 +289,7 @@ public static partial class ReportWriter2
 				{
 					// Thickness is compared for exact equality after conversion. A plate of 0.6 mm
 					// passes, while 0.7 mm falls through to false.
-					if (result.wjp.Convert(Measurements.LengthType.MilliMeter) == 0.6 || (result.wjp.Convert(Measurements.LengthType.MilliMeter) == 0.8))
+					if (result.GaugeThickness.Convert(Measurements.LengthType.MilliMeter) == 0.6 || (result.GaugeThickness.Convert(Measurements.LengthType.MilliMeter) == 0.8))
 					{
 						return true;
 					}

@@ -256,10 +256,10 @@ public static partial class ReportWriter2
 	private static bool IsValidPlateConfiguration(CalculationResult result, CalculationInput input, Measurements.Pressure pressure)
 	{
 		double p = pressure.Convert(Measurements.PressureType.BarAbsolute);
-		double hdadaDivider = 100;
+		double maxPressure = 100;
 
 		// The check is strict greater-than, so exactly 100 bar absolute still passes.
-		if (p > hdadaDivider)
+		if (p > maxPressure)
 		{
 			return false;
 		}

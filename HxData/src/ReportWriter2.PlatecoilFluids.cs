@@ -134,10 +134,10 @@ public static partial class ReportWriter2
 	/// </summary>
 	private static void WriteFluidSummary(PlatecoilDocument document, CalculationResult result, CalculationInput input, ReportOptionsForm options)
 	{
-		string s1 = Measurements.Measurement<Measurements.SpecificHeatType, Measurements.SpecificHeat>.ToString(ActiveUnitSystem.DefaultSpecificHeat);
-		string s2 = Measurements.Measurement<Measurements.ThermalConductivityType, Measurements.ThermalConductivity>.ToString(ActiveUnitSystem.DefaultThermalConductivity);
-		string str3 = Measurements.Measurement<Measurements.ViscosityType, Measurements.Viscosity>.ToString(ActiveUnitSystem.DefaultViscosity);
-		string str4 = Measurements.Measurement<Measurements.DensityType, Measurements.Density>.ToString(ActiveUnitSystem.DefaultDensity);
+		string specificheat_unit = Measurements.Measurement<Measurements.SpecificHeatType, Measurements.SpecificHeat>.ToString(ActiveUnitSystem.DefaultSpecificHeat);
+		string conductivity_unit = Measurements.Measurement<Measurements.ThermalConductivityType, Measurements.ThermalConductivity>.ToString(ActiveUnitSystem.DefaultThermalConductivity);
+		string viscosity_unit = Measurements.Measurement<Measurements.ViscosityType, Measurements.Viscosity>.ToString(ActiveUnitSystem.DefaultViscosity);
+		string density_unit = Measurements.Measurement<Measurements.DensityType, Measurements.Density>.ToString(ActiveUnitSystem.DefaultDensity);
 		Fluids.Fluid hot = input.HotFluid;
 		Fluids.Fluid cold = input.ColdFluid;
 		bool is_cold_steam = cold.IsFluidHackSteam;
@@ -190,7 +190,7 @@ public static partial class ReportWriter2
 		// unit, so its unit cell gets the 3506 text.
 		if (options.LandscapeSelected)
 		{
-			document.Process.AddOption(DetailTable.Density, new string[] {Labels.vbj, str4, hot_rho_in, hot_rho_out, cold_rho_in, cold_rho_out});
+			document.Process.AddOption(DetailTable.Density, new string[] {Labels.vbj, density_unit, hot_rho_in, hot_rho_out, cold_rho_in, cold_rho_out});
 		}
 		else
 		{
@@ -199,15 +199,15 @@ public static partial class ReportWriter2
 
 		if (!is_cold_steam)
 		{
-			document.Process.AddOption(DetailTable.SpecificHeat, new string[] {StringTable.GetText2(47757), s1, hot_cp_in, hot_cp_out, cold_cp_in, cold_cp_out});
+			document.Process.AddOption(DetailTable.SpecificHeat, new string[] {StringTable.GetText2(47757), specificheat_unit, hot_cp_in, hot_cp_out, cold_cp_in, cold_cp_out});
 		}
 		else
 		{
-			document.Process.AddOption(DetailTable.SpecificHeat, new string[] {StringTable.GetText2(47757), s1, hot_cp_in, hot_cp_out, StringTable.GetText2(3506), StringTable.GetText2(3506)});
+			document.Process.AddOption(DetailTable.SpecificHeat, new string[] {StringTable.GetText2(47757), specificheat_unit, hot_cp_in, hot_cp_out, StringTable.GetText2(3506), StringTable.GetText2(3506)});
 			document.Process.AddOption(DetailTable.LatentHeat, new string[] {StringTable.GetText2(47771), latentheat_string, StringTable.GetText2(3506), StringTable.GetText2(3506), cold_cp_in, cold_cp_out});
 		}
-		document.Process.AddOption(DetailTable.ThermalConductivity, new string[] {Labels.vlb, s2, hot_k_in, hot_k_out, cold_k_in, cold_k_out});
-		document.Process.AddOption(DetailTable.Viscosity, new string[] {Labels.vmk, str3, hot_mu_in, hot_mu_out, cold_mu_in, cold_mu_out});
+		document.Process.AddOption(DetailTable.ThermalConductivity, new string[] {Labels.vlb, conductivity_unit, hot_k_in, hot_k_out, cold_k_in, cold_k_out});
+		document.Process.AddOption(DetailTable.Viscosity, new string[] {Labels.vmk, viscosity_unit, hot_mu_in, hot_mu_out, cold_mu_in, cold_mu_out});
 	}
 
 	/// <summary>

@@ -7,12 +7,12 @@ public static partial class ReportBuilder
 	/// <summary>
 	/// Writes the fluid property rows of the report.
 	/// </summary>
-	/// <param name="UiContactData">The report being filled</param>
-	/// <param name="TwoSideData">The fitting filter form</param>
-	/// <param name="ExchangerSettings">The report options</param>
-	/// <param name="GlobalData">The model output holding the design conditions</param>
-	/// <param name="ContactData">The exchanger model</param>
-	private static void BuildReportTable(PlatecoilReport UiContactData, FittingFilterForm TwoSideData, ReportOptions ExchangerSettings, ModelOutput GlobalData, ExchangerModel ContactData)
+	/// <param name="report">The report being filled</param>
+	/// <param name="form">The fitting filter form</param>
+	/// <param name="options">The report options</param>
+	/// <param name="output">The model output holding the design conditions</param>
+	/// <param name="model">The exchanger model</param>
+	private static void BuildReportTable(PlatecoilReport report, FittingFilterForm form, ReportOptions options, ModelOutput output, ExchangerModel model)
 	{
 		// Fluid strings
 		string densityIn = Measurements.Measurement<Measurements.DensityType, Measurements.Density>.ToString(ActiveUnitSystem.DefaultDensity);
@@ -41,8 +41,8 @@ public static partial class ReportBuilder
 		string nsSgIn, nsSgOut, nsVaporSgIn, nsVaporSgOut;
 
 		// Get the fluid and its name
-		Fluid msFluid = ContactData.Sides[ContactData.MainSideIndex].Fluid;
-		Fluid nsFluid = ContactData.Sides[ContactData.OtherSideIndex].Fluid;
+		Fluid msFluid = model.Sides[model.MainSideIndex].Fluid;
+		Fluid nsFluid = model.Sides[model.OtherSideIndex].Fluid;
 
 		bool IsSteam = msFluid.IsFluidHackSteam;
 
@@ -79,25 +79,25 @@ public static partial class ReportBuilder
 		}
 
 		// Retrieve the UI Thermo data
-		Measurements.Temperature msTemperatureDesignIn = GlobalData.Performance.Sides[ContactData.MainSideIndex].Inlet;
-		Measurements.Temperature msTemperatureDesignOut = GlobalData.Performance.Sides[ContactData.MainSideIndex].Outlet;
+		Measurements.Temperature msTemperatureDesignIn = output.Performance.Sides[model.MainSideIndex].Inlet;
+		Measurements.Temperature msTemperatureDesignOut = output.Performance.Sides[model.MainSideIndex].Outlet;
 
-		Measurements.VaporFraction msVaporDesignIn = GlobalData.Performance.Sides[ContactData.MainSideIndex].InletVaporQuality;
-		Measurements.VaporFraction msVaporDesignOut = GlobalData.Performance.Sides[ContactData.MainSideIndex].OutletVaporQuality;
+		Measurements.VaporFraction msVaporDesignIn = output.Performance.Sides[model.MainSideIndex].InletVaporQuality;
+		Measurements.VaporFraction msVaporDesignOut = output.Performance.Sides[model.MainSideIndex].OutletVaporQuality;
 
 		// Build the thermodynamic data
-		FormatSideProperties(ContactData, ContactData.MainSide, msFluid, msTemperatureDesignIn, msTemperatureDesignOut, msVaporDesignIn, msVaporDesignOut,
+		FormatSideProperties(model, model.MainSide, msFluid, msTemperatureDesignIn, msTemperatureDesignOut, msVaporDesignIn, msVaporDesignOut,
 			out msCpIn, out msCpOut, out msVaporCpIn, out msVaporCpOut, out msKIn, out msKOut, out msVaporKIn, out msVaporKOut,
 			out msViscosityIn, out msViscosityOut, out msVaporViscosityIn, out msVaporViscosityOut, out msDensityIn, out msDensityOut, out msVaporDensityIn, out msVaporDensityOut,
 			out msSgIn, out msSgOut, out msVaporSgIn, out msVaporSgOut);
 
-		Measurements.Temperature nsTemperatureDesignIn = GlobalData.Performance.Sides[ContactData.OtherSideIndex].Inlet;
-		Measurements.Temperature nsTemperatureDesignOut = GlobalData.Performance.Sides[ContactData.OtherSideIndex].Outlet;
+		Measurements.Temperature nsTemperatureDesignIn = output.Performance.Sides[model.OtherSideIndex].Inlet;
+		Measurements.Temperature nsTemperatureDesignOut = output.Performance.Sides[model.OtherSideIndex].Outlet;
 
-		Measurements.VaporFraction nsVaporDesignIn = GlobalData.Performance.Sides[ContactData.OtherSideIndex].InletVaporQuality;
-		Measurements.VaporFraction nsVaporDesignOut = GlobalData.Performance.Sides[ContactData.OtherSideIndex].OutletVaporQuality;
+		Measurements.VaporFraction nsVaporDesignIn = output.Performance.Sides[model.OtherSideIndex].InletVaporQuality;
+		Measurements.VaporFraction nsVaporDesignOut = output.Performance.Sides[model.OtherSideIndex].OutletVaporQuality;
 
-		FormatSideProperties(ContactData, ContactData.OtherSide, nsFluid, nsTemperatureDesignIn, nsTemperatureDesignOut, nsVaporDesignIn, nsVaporDesignOut,
+		FormatSideProperties(model, model.OtherSide, nsFluid, nsTemperatureDesignIn, nsTemperatureDesignOut, nsVaporDesignIn, nsVaporDesignOut,
 			out nsCpIn, out nsCpOut, out nsVaporCpIn, out nsVaporCpOut, out nsKIn, out nsKOut, out nsVaporKIn, out nsVaporKOut,
 			out nsViscosityIn, out nsViscosityOut, out nsVaporViscosityIn, out nsVaporViscosityOut, out nsDensityIn, out nsDensityOut, out nsVaporDensityIn, out nsVaporDensityOut,
 			out nsSgIn, out nsSgOut, out nsVaporSgIn, out nsVaporSgOut);
@@ -109,7 +109,7 @@ public static partial class ReportBuilder
 		{
 			msKIn = Localizer.LocalizedText174;
 			msKOut = Localizer.LocalizedText174;
-			UiContactData.Section.IsVisible = true;
+			report.Section.IsVisible = true;
 
 			// These cells take the unit strings built at the top of the method. cpIn must be
 			// copied here before it is reassigned below, or this cell would show the latent heat
@@ -126,55 +126,55 @@ public static partial class ReportBuilder
 		}
 
 		// This holds one label per GetRunTypeLabel flag, in the order true then false.
-		var msPropertyNotes = new string[2] { GetRunTypeLabel(ContactData, true), GetRunTypeLabel(ContactData, false) };
-		UiContactData.Section.AddValues(ColumnKey.RunType, msPropertyNotes);
+		var msPropertyNotes = new string[2] { GetRunTypeLabel(model, true), GetRunTypeLabel(model, false) };
+		report.Section.AddValues(ColumnKey.RunType, msPropertyNotes);
 
 		// Fluid Characterization
-		UiContactData.Section.AddValues(ColumnKey.FluidName, new string[3] { Localizer.LocalizedText096, msFluidName, nsFluidName });
+		report.Section.AddValues(ColumnKey.FluidName, new string[3] { Localizer.LocalizedText096, msFluidName, nsFluidName });
 
 		// Column headings
-		var exchangerKind = ContactData.GetExchangerKind();
+		var exchangerKind = model.GetExchangerKind();
 		if (exchangerKind == ExchangerKind.LiquidToLiquid || exchangerKind == ExchangerKind.GasToGas)
 		{
 			if (Localizer.CurrentLcid == 10)
 			{
-				UiContactData.Section.AddValues(DetailSection.Header, new string[] { Localizer.LocalizedText376.ToUpper(), Localizer.LocalizedText127.Trim(), Localizer.LocalizedText200.Trim(), "", Localizer.LocalizedText127.Trim(), Localizer.LocalizedText200.Trim() });
+				report.Section.AddValues(DetailSection.Header, new string[] { Localizer.LocalizedText376.ToUpper(), Localizer.LocalizedText127.Trim(), Localizer.LocalizedText200.Trim(), "", Localizer.LocalizedText127.Trim(), Localizer.LocalizedText200.Trim() });
 			}
 			else
 			{
 				// Each heading is followed by an empty cell so it spans the liquid and vapor
 				// columns of one end. This branch adds 9 entries, while the branch above adds 6.
-				UiContactData.Section.AddValues(DetailSection.Header, new string[] { Localizer.LocalizedText376.ToUpper(), Localizer.LocalizedText127.Trim(), "", Localizer.LocalizedText200.Trim(), "", Localizer.LocalizedText127.Trim(), "", Localizer.LocalizedText200.Trim(), "" });
+				report.Section.AddValues(DetailSection.Header, new string[] { Localizer.LocalizedText376.ToUpper(), Localizer.LocalizedText127.Trim(), "", Localizer.LocalizedText200.Trim(), "", Localizer.LocalizedText127.Trim(), "", Localizer.LocalizedText200.Trim(), "" });
 			}
 		}
 		else if (exchangerKind == ExchangerKind.TwoPhaseBothSides)
 		{
-			UiContactData.Section.AddValues(DetailSection.Header, new string[] { Localizer.LocalizedText376.ToUpper(), Localizer.LocalizedText140, Localizer.LocalizedText345, Localizer.LocalizedText140, Localizer.LocalizedText345, Localizer.LocalizedText140, Localizer.LocalizedText345, Localizer.LocalizedText140, Localizer.LocalizedText345 });
+			report.Section.AddValues(DetailSection.Header, new string[] { Localizer.LocalizedText376.ToUpper(), Localizer.LocalizedText140, Localizer.LocalizedText345, Localizer.LocalizedText140, Localizer.LocalizedText345, Localizer.LocalizedText140, Localizer.LocalizedText345, Localizer.LocalizedText140, Localizer.LocalizedText345 });
 		}
 		else if (exchangerKind == ExchangerKind.TwoPhaseMainSide)
 		{
 			// The main side uses per-phase headings and the other side uses spanning in and out
 			// headings. The branch below is the mirror image.
-			UiContactData.Section.AddValues(DetailSection.Header, new string[] { Localizer.LocalizedText376.ToUpper(), Localizer.LocalizedText140, Localizer.LocalizedText345, Localizer.LocalizedText140, Localizer.LocalizedText345, Localizer.LocalizedText127, "", Localizer.LocalizedText200, "" });
+			report.Section.AddValues(DetailSection.Header, new string[] { Localizer.LocalizedText376.ToUpper(), Localizer.LocalizedText140, Localizer.LocalizedText345, Localizer.LocalizedText140, Localizer.LocalizedText345, Localizer.LocalizedText127, "", Localizer.LocalizedText200, "" });
 		}
 		else
 		{
-			UiContactData.Section.AddValues(DetailSection.Header, new string[] { Localizer.LocalizedText376.ToUpper(), Localizer.LocalizedText127, "", Localizer.LocalizedText200, "", Localizer.LocalizedText140, Localizer.LocalizedText345, Localizer.LocalizedText140, Localizer.LocalizedText345 });
+			report.Section.AddValues(DetailSection.Header, new string[] { Localizer.LocalizedText376.ToUpper(), Localizer.LocalizedText127, "", Localizer.LocalizedText200, "", Localizer.LocalizedText140, Localizer.LocalizedText345, Localizer.LocalizedText140, Localizer.LocalizedText345 });
 		}
 
 		// Density or specific gravity
-		if (ExchangerSettings.ShowDensity == true)
+		if (options.ShowDensity == true)
 		{
 			// Each data row holds 10 entries: label and unit, then for the main side inlet liquid,
 			// inlet vapor, outlet liquid and outlet vapor, then the same four for the other side.
 			// The header rows below are laid out over these eight value columns.
-			UiContactData.Section.AddValues(DetailSection.Density, new string[10] { Localizer.LocalizedText070, densityIn, msDensityIn, msVaporDensityIn, msDensityOut, msVaporDensityOut, nsDensityIn, nsVaporDensityIn, nsDensityOut, nsVaporDensityOut });
+			report.Section.AddValues(DetailSection.Density, new string[10] { Localizer.LocalizedText070, densityIn, msDensityIn, msVaporDensityIn, msDensityOut, msVaporDensityOut, nsDensityIn, nsVaporDensityIn, nsDensityOut, nsVaporDensityOut });
 		}
 		else
 		{
 			// Specific gravity has no unit, so the unit cell gets the same not-applicable text
 			// used for absent values.
-			UiContactData.Section.AddValues(DetailSection.SpecificGravity, new string[10] { Localizer.LocalizedText301, StringTable.GetString(3506), msSgIn, msVaporSgIn, msSgOut, msVaporSgOut, nsSgIn, nsVaporSgIn, nsSgOut, nsVaporSgOut });
+			report.Section.AddValues(DetailSection.SpecificGravity, new string[10] { Localizer.LocalizedText301, StringTable.GetString(3506), msSgIn, msVaporSgIn, msSgOut, msVaporSgOut, nsSgIn, nsVaporSgIn, nsSgOut, nsVaporSgOut });
 		}
 
 		// The label is swapped for steam to match the unit change made to cpIn above.
@@ -186,24 +186,24 @@ public static partial class ReportBuilder
 		}
 
 		// Both hot and cold stream data
-		UiContactData.Section.AddValues(DetailSection.SpecificHeat, new string[10] { fluidType, cpIn, msCpIn, msVaporCpIn, msCpOut, msVaporCpOut, nsCpIn, nsVaporCpIn, nsCpOut, nsVaporCpOut });
+		report.Section.AddValues(DetailSection.SpecificHeat, new string[10] { fluidType, cpIn, msCpIn, msVaporCpIn, msCpOut, msVaporCpOut, nsCpIn, nsVaporCpIn, nsCpOut, nsVaporCpOut });
 
-		UiContactData.Section.AddValues(DetailSection.ThermalConductivity, new string[10] { Localizer.LocalizedText322, kIn, msKIn, msVaporKIn, msKOut, msVaporKOut, nsKIn, nsVaporKIn, nsKOut, nsVaporKOut });
+		report.Section.AddValues(DetailSection.ThermalConductivity, new string[10] { Localizer.LocalizedText322, kIn, msKIn, msVaporKIn, msKOut, msVaporKOut, nsKIn, nsVaporKIn, nsKOut, nsVaporKOut });
 
-		UiContactData.Section.AddValues(DetailSection.Viscosity, new string[10] { Localizer.LocalizedText357, viscosityIn, msViscosityIn, msVaporViscosityIn, msViscosityOut, msVaporViscosityOut, nsViscosityIn, nsVaporViscosityIn, nsViscosityOut, nsVaporViscosityOut });
+		report.Section.AddValues(DetailSection.Viscosity, new string[10] { Localizer.LocalizedText357, viscosityIn, msViscosityIn, msVaporViscosityIn, msViscosityOut, msVaporViscosityOut, nsViscosityIn, nsVaporViscosityIn, nsViscosityOut, nsVaporViscosityOut });
 	}
 
 	/// <summary>
 	/// Builds the property strings of one exchanger side.
 	/// </summary>
-	/// <param name="ContactData">The exchanger model</param>
+	/// <param name="model">The exchanger model</param>
 	/// <param name="Side">The specified HX side</param>
 	/// <param name="Fluid">The fluid for which we are determining the thermo properties</param>
 	/// <param name="TemperatureIn">The inlet temperature for the data at hand</param>
 	/// <param name="TemperatureOut">The outlet temperature for the data at hand</param>
 	/// <param name="VaporFractionIn">The inlet vapor fraction for the data at hand</param>
 	/// <param name="VaporFractionOut">The outlet vapor fraction for the data at hand</param>
-	private static void FormatSideProperties(ExchangerModel ContactData, Common.HeatExchangerSide Side, Fluids.Fluid Fluid, Measurements.Temperature TemperatureIn, Measurements.Temperature TemperatureOut, Measurements.VaporFraction VaporFractionIn, Measurements.VaporFraction VaporFractionOut,
+	private static void FormatSideProperties(ExchangerModel model, Common.HeatExchangerSide Side, Fluids.Fluid Fluid, Measurements.Temperature TemperatureIn, Measurements.Temperature TemperatureOut, Measurements.VaporFraction VaporFractionIn, Measurements.VaporFraction VaporFractionOut,
 		out string CpIn, out string CpOut, out string VaporCpIn, out string VaporCpOut, out string KIn, out string KOut, out string VaporKIn, out string VaporKOut,
 		out string ViscosityIn, out string ViscosityOut, out string VaporViscosityIn, out string VaporViscosityOut, out string DensityIn, out string DensityOut, out string VaporDensityIn, out string VaporDensityOut,
 		out string SgIn, out string SgOut, out string VaporSgIn, out string VaporSgOut)
@@ -338,39 +338,39 @@ public static partial class ReportBuilder
 	/// <summary>
 	/// Builds the side title text.
 	/// </summary>
-	/// <param name="GlobalData">The model output</param>
+	/// <param name="output">The model output</param>
 	/// <returns>The title with its tokens filled in</returns>
-	private static string BuildSideTitle(ModelOutput GlobalData)
+	private static string BuildSideTitle(ModelOutput output)
 	{
 		var rv = Localizer.LocalizedText135;
 
 		// Each step fills tokens in the text returned by the step before it. The final string
 		// carries every replacement in this order.
-		rv = FillCalculationModeToken(GlobalData, rv);
+		rv = FillCalculationModeToken(output, rv);
 
 		// When IntendedUse is 0, the first concentration token is filled from the other side.
 		// Otherwise it comes from the main side. The second token always takes the opposite side.
-		if ((int)GlobalData.Exchanger.IntendedUse == 0)
+		if ((int)output.Exchanger.IntendedUse == 0)
 		{
-			rv = FillConcentrationToken(GlobalData, GlobalData.Exchanger.ComplementSideIndex, rv, StringTable.GetString(46403));
+			rv = FillConcentrationToken(output, output.Exchanger.ComplementSideIndex, rv, StringTable.GetString(46403));
 		}
 		else
 		{
-			rv = FillConcentrationToken(GlobalData, GlobalData.Exchanger.HotSideIndex, rv, StringTable.GetString(46403));
+			rv = FillConcentrationToken(output, output.Exchanger.HotSideIndex, rv, StringTable.GetString(46403));
 		}
 
-		rv = FillTemperatureDeltaTokens(GlobalData, rv);
+		rv = FillTemperatureDeltaTokens(output, rv);
 
-		if ((int)GlobalData.Exchanger.IntendedUse == 0)
+		if ((int)output.Exchanger.IntendedUse == 0)
 		{
-			rv = FillConcentrationToken(GlobalData, GlobalData.Exchanger.HotSideIndex, rv, StringTable.GetString(46422));
+			rv = FillConcentrationToken(output, output.Exchanger.HotSideIndex, rv, StringTable.GetString(46422));
 		}
 		else
 		{
-			rv = FillConcentrationToken(GlobalData, GlobalData.Exchanger.ComplementSideIndex, rv, StringTable.GetString(46422));
+			rv = FillConcentrationToken(output, output.Exchanger.ComplementSideIndex, rv, StringTable.GetString(46422));
 		}
 
-		rv = FillPressureDropTokens(GlobalData, rv);
+		rv = FillPressureDropTokens(output, rv);
 
 		return rv;
 	}

@@ -32,7 +32,7 @@ namespace HxData.Tests.Reports
             HeatExchangerForm sizing = (HeatExchangerForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(HeatExchangerForm));
             ModelOutput output = form.GetSelectedItem();
             CustomerDetails customer = new CustomerDetails(specification.Customer);
-            global::ReportContext.xgb = dialog.SelectedLayout == PageLayoutKind.IMPERIAL;
+            global::ReportContext.IsImperialLayout = dialog.SelectedLayout == PageLayoutKind.IMPERIAL;
             ReportWriter2.OutputUnitSystem = dialog.SelectedUnitSystem;
             PlatecoilDocument document = new PlatecoilDocument();
             document.IsEnabled = ReportWriter2.PageSize == OutputReportPageSize.Letter;
@@ -41,11 +41,11 @@ namespace HxData.Tests.Reports
             writer.GetMethod("PrepareDocument", Static).Invoke(null, new object[] { document, false, true });
             writer.GetMethod("WriteRequestDetails", Static).Invoke(null, new object[] { document, sizing, form, specification, output, customer });
             writer.GetMethod("WriteCompanyInfo", Static).Invoke(null, new object[] { document, form, specification, output, customer });
-            foreach (string section in new[] { "BuildExchangerReport", "BuildReport", "FillReportLines", "ValidateMaterialEntries" })
+            foreach (string section in new[] { "BuildExchangerReport", "BuildReport", "FillReportLines", "WriteRemarkRows" })
                 writer.GetMethods(Static).Single(m => m.Name == section && m.GetParameters().Select(p => p.ParameterType).SequenceEqual(
                     new[] { typeof(PlatecoilDocument), typeof(ExchangerDataForm), typeof(OutputReportForm), typeof(ModelOutput), typeof(ExchangerSpecification) }))
                     .Invoke(null, new object[] { document, form, dialog, output, specification });
-            global::ReportContext.rbt<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, file, Labels.LanguageCode == 2052);
+            global::ReportContext.WriteReportWithDrawingPage<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, file, Labels.LanguageCode == Localizer.SimplifiedChineseLcid);
         }
 
         [Fact]
@@ -53,7 +53,7 @@ namespace HxData.Tests.Reports
         {
             string storedCurrency = AppSettings2.Currency;
             string storedOutputCurrency = IxdeTec.Properties.Settings.Instance.OutputCurrency;
-            bool storedDimensions = AppSettings2.vog;
+            bool storedDimensions = AppSettings2.OutputShowDimensions;
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pdf");
             using (TestDatabase db = new TestDatabase())
             {
@@ -64,7 +64,7 @@ namespace HxData.Tests.Reports
                     db.LoadCurrencies();
                     AppSettings2.vnp = "";
                     // The dimensions chosen when the dialog was last saved.
-                    AppSettings2.vog = true;
+                    AppSettings2.OutputShowDimensions = true;
                     // The main window registers the user's company at its start; the report's head reads it.
                     IxdeTec.Data.Company.Companies[CompanyId.UserCompany] = new IxdeTec.Data.Company { companyName = "Contoso Heat", city = "Tulsa" };
                     ExchangerSpecification input;
@@ -104,7 +104,7 @@ namespace HxData.Tests.Reports
                 {
                     AppSettings2.Currency = storedCurrency;
                     AppSettings2.vnp = storedOutputCurrency;
-                    AppSettings2.vog = storedDimensions;
+                    AppSettings2.OutputShowDimensions = storedDimensions;
                     IxdeTec.Data.Company.Companies.Remove(CompanyId.UserCompany);
                     AppSetting.Settings.Clear();
                     CultureItem.ClearCache();

@@ -91,7 +91,7 @@ public static partial class ReportWriter2
 			ActiveUnitSystem.DefaultPressureDrops, out allowed_pressuredrop, out pressuredrop_text);
 		// When the cold fluid is steam, both sides show the text from key 47284 instead of their
 		// inlet pressures.
-		if (!input.wij.IsFluidHackSteam)
+		if (!input.ColdFluid.IsFluidHackSteam)
 		{
 			if (hot_side != null)
 			{
@@ -120,11 +120,11 @@ public static partial class ReportWriter2
 		document.Process.AddOption(ItemKey.TemperatureRise, new string[] {Labels.vef, temperature_unit, hot_temperaturerise, cold_temperaturerise});
 		document.Process.AddOption(ItemKey.Flow, new string[] {StringTable.GetText2(47700), flow_unit, hot_flow, cold_flow});
 		document.Process.AddOption(ItemKey.PressureDrop, new string[] {Labels.vna, pressuredrop, hot_pressuredrop_text, cold_pressuredrop_text});
-		// The time row is added only when wiv is false. It has a value only in the hot column, and
+		// The time row is added only when AltHeat is false. It has a value only in the hot column, and
 		// the cold column gets the 3506 text.
-		if (!input.wiv)
+		if (!input.AltHeat)
 		{
-			document.Process.AddOption(ItemKey.Time, new string[] {StringTable.GetText2(47719), time_unit, input.wie.Convert(ActiveUnitSystem.DefaultTime).ToString(), StringTable.GetText2(3506)});
+			document.Process.AddOption(ItemKey.Time, new string[] {StringTable.GetText2(47719), time_unit, input.Time.Convert(ActiveUnitSystem.DefaultTime).ToString(), StringTable.GetText2(3506)});
 		}
 	}
 
@@ -134,12 +134,12 @@ public static partial class ReportWriter2
 	/// </summary>
 	private static void WriteFluidSummary(PlatecoilDocument document, CalculationResult result, CalculationInput input, ReportOptionsForm options)
 	{
-		string s1 = Measurements.Measurement<Measurements.SpecificHeatType, Measurements.SpecificHeat>.ToString(ActiveUnitSystem.DefaultSpecificHeat);
-		string s2 = Measurements.Measurement<Measurements.ThermalConductivityType, Measurements.ThermalConductivity>.ToString(ActiveUnitSystem.DefaultThermalConductivity);
-		string str3 = Measurements.Measurement<Measurements.ViscosityType, Measurements.Viscosity>.ToString(ActiveUnitSystem.DefaultViscosity);
-		string str4 = Measurements.Measurement<Measurements.DensityType, Measurements.Density>.ToString(ActiveUnitSystem.DefaultDensity);
-		Fluids.Fluid hot = input.wii;
-		Fluids.Fluid cold = input.wij;
+		string specificheat_unit = Measurements.Measurement<Measurements.SpecificHeatType, Measurements.SpecificHeat>.ToString(ActiveUnitSystem.DefaultSpecificHeat);
+		string conductivity_unit = Measurements.Measurement<Measurements.ThermalConductivityType, Measurements.ThermalConductivity>.ToString(ActiveUnitSystem.DefaultThermalConductivity);
+		string viscosity_unit = Measurements.Measurement<Measurements.ViscosityType, Measurements.Viscosity>.ToString(ActiveUnitSystem.DefaultViscosity);
+		string density_unit = Measurements.Measurement<Measurements.DensityType, Measurements.Density>.ToString(ActiveUnitSystem.DefaultDensity);
+		Fluids.Fluid hot = input.HotFluid;
+		Fluids.Fluid cold = input.ColdFluid;
 		bool is_cold_steam = cold.IsFluidHackSteam;
 		string hot_display_name = TranslationCache.GetTranslationForLcid(hot.BaseFluidName, Labels.LanguageCode);
 		// If no translation is found (an empty string), the fluid's own Name is used.
@@ -190,7 +190,7 @@ public static partial class ReportWriter2
 		// unit, so its unit cell gets the 3506 text.
 		if (options.LandscapeSelected)
 		{
-			document.Process.AddOption(DetailTable.Density, new string[] {Labels.vbj, str4, hot_rho_in, hot_rho_out, cold_rho_in, cold_rho_out});
+			document.Process.AddOption(DetailTable.Density, new string[] {Labels.vbj, density_unit, hot_rho_in, hot_rho_out, cold_rho_in, cold_rho_out});
 		}
 		else
 		{
@@ -199,15 +199,15 @@ public static partial class ReportWriter2
 
 		if (!is_cold_steam)
 		{
-			document.Process.AddOption(DetailTable.SpecificHeat, new string[] {StringTable.GetText2(47757), s1, hot_cp_in, hot_cp_out, cold_cp_in, cold_cp_out});
+			document.Process.AddOption(DetailTable.SpecificHeat, new string[] {StringTable.GetText2(47757), specificheat_unit, hot_cp_in, hot_cp_out, cold_cp_in, cold_cp_out});
 		}
 		else
 		{
-			document.Process.AddOption(DetailTable.SpecificHeat, new string[] {StringTable.GetText2(47757), s1, hot_cp_in, hot_cp_out, StringTable.GetText2(3506), StringTable.GetText2(3506)});
+			document.Process.AddOption(DetailTable.SpecificHeat, new string[] {StringTable.GetText2(47757), specificheat_unit, hot_cp_in, hot_cp_out, StringTable.GetText2(3506), StringTable.GetText2(3506)});
 			document.Process.AddOption(DetailTable.LatentHeat, new string[] {StringTable.GetText2(47771), latentheat_string, StringTable.GetText2(3506), StringTable.GetText2(3506), cold_cp_in, cold_cp_out});
 		}
-		document.Process.AddOption(DetailTable.ThermalConductivity, new string[] {Labels.vlb, s2, hot_k_in, hot_k_out, cold_k_in, cold_k_out});
-		document.Process.AddOption(DetailTable.Viscosity, new string[] {Labels.vmk, str3, hot_mu_in, hot_mu_out, cold_mu_in, cold_mu_out});
+		document.Process.AddOption(DetailTable.ThermalConductivity, new string[] {Labels.vlb, conductivity_unit, hot_k_in, hot_k_out, cold_k_in, cold_k_out});
+		document.Process.AddOption(DetailTable.Viscosity, new string[] {Labels.vmk, viscosity_unit, hot_mu_in, hot_mu_out, cold_mu_in, cold_mu_out});
 	}
 
 	/// <summary>
@@ -250,16 +250,16 @@ public static partial class ReportWriter2
 
 	/// <summary>
 	/// Returns true only when all of these hold: pressure is at most 100 bar absolute, the higher
-	/// of wik and wil is at most 350 °C, the plate is 316L, and wjp is 0.6 or 0.8 mm. Every other
+	/// of wik and wil is at most 350 °C, the plate is 316L, and GaugeThickness is 0.6 or 0.8 mm. Every other
 	/// combination returns false.
 	/// </summary>
 	private static bool IsValidPlateConfiguration(CalculationResult result, CalculationInput input, Measurements.Pressure pressure)
 	{
 		double p = pressure.Convert(Measurements.PressureType.BarAbsolute);
-		double hdadaDivider = 100;
+		double maxPressure = 100;
 
 		// The check is strict greater-than, so exactly 100 bar absolute still passes.
-		if (p > hdadaDivider)
+		if (p > maxPressure)
 		{
 			return false;
 		}
@@ -289,7 +289,7 @@ public static partial class ReportWriter2
 				{
 					// Thickness is compared for exact equality after conversion. A plate of 0.6 mm
 					// passes, while 0.7 mm falls through to false.
-					if (result.wjp.Convert(Measurements.LengthType.MilliMeter) == 0.6 || (result.wjp.Convert(Measurements.LengthType.MilliMeter) == 0.8))
+					if (result.GaugeThickness.Convert(Measurements.LengthType.MilliMeter) == 0.6 || (result.GaugeThickness.Convert(Measurements.LengthType.MilliMeter) == 0.8))
 					{
 						return true;
 					}

@@ -4,7 +4,7 @@ namespace CustomCommon.Properties
 {
     /// <summary>
     /// The close-button picture of the drop-down title bars (CloseIconControl draws tll,
-    /// TitleBarDropDown tui). The picture is not in the first commit: each is a plain cross,
+    /// TitleBarDropDown tui). Resources.resx holds no such picture: each is a plain cross,
     /// made anew on each call as a resource lookup does.
     /// </summary>
     internal sealed partial class Resources

@@ -157,8 +157,8 @@ namespace CustomForms
                     checkColumn.ThreeState = false;
                     // The check box writes 0 and 1 so edited cells match the Int parameters of the
                     // update command.
-                    checkColumn.FalseValue = (object)0;
-                    checkColumn.TrueValue = (object)1;
+                    checkColumn.FalseValue = 0;
+                    checkColumn.TrueValue = 1;
 
                     checkColumn.Width = 100;
                     checkColumn.HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;

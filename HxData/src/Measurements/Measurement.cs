@@ -239,12 +239,12 @@ namespace Measurements
         /// </summary>
         public static bool operator ==(Measurement<E, C> measurement1, Measurement<E, C> measurement2)
         {
-            return object.Equals(measurement1, (object)measurement2);
+            return object.Equals(measurement1, measurement2);
         }
 
         public static bool operator !=(Measurement<E, C> measurement1, Measurement<E, C> measurement2)
         {
-            return !object.Equals(measurement1, (object)measurement2);
+            return !object.Equals(measurement1, measurement2);
         }
 
         /// <summary>

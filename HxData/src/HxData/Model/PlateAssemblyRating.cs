@@ -101,6 +101,6 @@ namespace HxData.Model
     /// Can trigger up to four database lookups. A null related record concatenates as an empty
     /// string.
     /// </summary>
-    public override string ToString() => this.Model + " " + (object) this.PlateMatlCode + " " + this.PlateThickness + " " + this.GasketMatlCode;
+    public override string ToString() => this.Model + " " + this.PlateMatlCode + " " + this.PlateThickness + " " + this.GasketMatlCode;
   }
 }

@@ -695,8 +695,7 @@ public static class DatabaseSync
             connection.Open();
             using (SQLiteCommand command = new SQLiteCommand(StringTable.GetText2(12010), connection))
             {
-                int version = Convert.ToInt32(command.ExecuteScalar());
-                return version;
+                return Convert.ToInt32(command.ExecuteScalar());
             }
         }
     }

@@ -79,8 +79,7 @@ public class ProgressTracker
         {
             int lIntCharCount = 0;
             double PerCom = GetProgress();
-            string tempString = PerCom.ToString(MiscString.StringOfCharacter(lIntCharCount));
-            return tempString;
+            return PerCom.ToString(MiscString.StringOfCharacter(lIntCharCount));
         }
     }
 

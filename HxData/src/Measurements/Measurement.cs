@@ -173,8 +173,7 @@ namespace Measurements
         /// </summary>
         public virtual C Clone()
         {
-            C measurement = MeasurementConstructor<C,E>.Create(MeasurementUOM, Value);
-            return measurement;
+            return MeasurementConstructor<C,E>.Create(MeasurementUOM, Value);
         }
 
         public override string ToString()

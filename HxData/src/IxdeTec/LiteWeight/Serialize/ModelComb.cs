@@ -62,16 +62,14 @@ namespace IxdeTec.LiteWeight.Serialize
         /// </summary>
         internal static DuplicateModel GetModel(IHxModelSource context, ModelComb serializedModelComb)
         {
-            var tempSerializedModelComb = serializedModelComb;
-            var modelCombMaxNoPlates = tempSerializedModelComb.MaxNoOfPlates;
+            var modelCombMaxNoPlates = serializedModelComb.MaxNoOfPlates;
             // A stored plate limit of zero or less falls back to 600 plates.
-            var modelCombMaxPlates = (modelCombMaxNoPlates > 0) ? tempSerializedModelComb.MaxNoOfPlates : 600;
-            var maxPasses = tempSerializedModelComb.MaxPasses;
+            var modelCombMaxPlates = (modelCombMaxNoPlates > 0) ? serializedModelComb.MaxNoOfPlates : 600;
+            var maxPasses = serializedModelComb.MaxPasses;
             // First throws InvalidOperationException when no code matches, here and for family and
             // gasket flow codes.
-            var theta = (tempSerializedModelComb.SubstituteThetaCode == -1) ? null: context.PlateThetaCodes.First(t => t.code == tempSerializedModelComb.SubstituteThetaCode);
-            var model = new DuplicateModel(context.FamilyCodes.First(f => f.code == tempSerializedModelComb.FamilyCode), tempSerializedModelComb.ModelNo, modelCombMaxPlates, maxPasses, theta);
-            return model;
+            var theta = (serializedModelComb.SubstituteThetaCode == -1) ? null: context.PlateThetaCodes.First(t => t.code == serializedModelComb.SubstituteThetaCode);
+            return new DuplicateModel(context.FamilyCodes.First(f => f.code == serializedModelComb.FamilyCode), serializedModelComb.ModelNo, modelCombMaxPlates, maxPasses, theta);
         }
 
         /// <summary>
@@ -79,17 +77,16 @@ namespace IxdeTec.LiteWeight.Serialize
         /// </summary>
         public static HxData.Model.DuplicateModelComb GetDuplicateModelComb(IHxModelSource context, ModelComb serializedModelComb)
         {
-            var tempSerializedModelComb = serializedModelComb;
             var tempChannelConstants = new List<ChnlConstant>();
             var tempPlateConstants = new List<HxData.Model.PlateConstant>();
-            tempPlateConstants.Add(IxdeTec.LiteWeight.Serialize.PlateConstant.GetPlateConstant(tempSerializedModelComb.PlateConstant));
-            foreach (var channelConst in tempSerializedModelComb.ChannelConstants)
+            tempPlateConstants.Add(IxdeTec.LiteWeight.Serialize.PlateConstant.GetPlateConstant(serializedModelComb.PlateConstant));
+            foreach (var channelConst in serializedModelComb.ChannelConstants)
             {
                 tempChannelConstants.Add(ChannelConstant.GetChannelConst(context, channelConst));
             }
-            var duplicateModelComb = new HxData.Model.DuplicateModelComb(GetModel(context, tempSerializedModelComb), tempSerializedModelComb.NominalModel, context.GasketFlowCodes.First(f => f.code == tempSerializedModelComb.FlowTypeCode), tempChannelConstants, tempPlateConstants);
+            var duplicateModelComb = new HxData.Model.DuplicateModelComb(GetModel(context, serializedModelComb), serializedModelComb.NominalModel, context.GasketFlowCodes.First(f => f.code == serializedModelComb.FlowTypeCode), tempChannelConstants, tempPlateConstants);
             // Set after construction so the rebuilt object keeps the stored id.
-            duplicateModelComb.modelCombId = tempSerializedModelComb.ModelCombId;
+            duplicateModelComb.modelCombId = serializedModelComb.ModelCombId;
             return duplicateModelComb;
         }
     }

@@ -27,7 +27,7 @@ public class FlowNozzle2<T> : ICopyable
 
     public FlowNozzle2()
     {
-        diameter = 8.0;
+        diameter = DefaultSize;
         flow = NozzleFlow.NotSet;
     }
 

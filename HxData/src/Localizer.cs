@@ -22,8 +22,8 @@ public static class Localizer {
         // Called first, so it is in place before any lookup creates a CurrencyCatalog.
         CachedAssemblyResolver.RegisterResolver();
         cache = new System.Collections.Hashtable();
-        // Same value as EnglishLcid, so lookups use that language until CurrentLcid is set.
-        CurrentLcid = 9;
+        // Lookups use English until CurrentLcid is set.
+        CurrentLcid = EnglishLcid;
     }
     /// <summary>
     /// Changing the id neither clears nor reloads anything. Tables of other languages stay cached,

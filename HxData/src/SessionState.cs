@@ -4,10 +4,10 @@
 
 internal sealed class SessionState
 {
-	private HeatExchangerModel pgv;
-	private HeatExchangerModel3 pgw;
-	private Calculation pgx;
-	private Common.AnswerType pgy;
+	private HeatExchangerModel preferences;
+	private HeatExchangerModel3 historyLog;
+	private Calculation chatHistory;
+	private Common.AnswerType answerMode;
 	internal SessionState()
 	{
 		Preferences = new HeatExchangerModel();
@@ -20,44 +20,44 @@ internal sealed class SessionState
 	{
 		get
 		{
-			return pgv;
+			return preferences;
 		}
 		set
 		{
-			pgv = value;
+			preferences = value;
 		}
 	}
 	public HeatExchangerModel3 HistoryLog
 	{
 		get
 		{
-			return pgw;
+			return historyLog;
 		}
 		set
 		{
-			pgw = value;
+			historyLog = value;
 		}
 	}
 	public Calculation ChatHistory
 	{
 		get
 		{
-			return pgx;
+			return chatHistory;
 		}
 		set
 		{
-			pgx = value;
+			chatHistory = value;
 		}
 	}
 	public Common.AnswerType AnswerMode
 	{
 		get
 		{
-			return pgy;
+			return answerMode;
 		}
 		set
 		{
-			pgy = value;
+			answerMode = value;
 		}
 	}
 	/// <summary>

@@ -8,11 +8,11 @@ namespace IxdeTec.MelnoNiaService {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public class DownloadFileCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         
-        private object[] dea;
+        private object[] results;
 
         public DownloadFileCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
 
-this.dea = results;
+this.results = results;
         }
 
         static DownloadFileCompletedEventArgs() {
@@ -22,7 +22,7 @@ this.dea = results;
         public byte[] Result {
             get {
                 this.RaiseExceptionIfNecessary();
-                return ((byte[])(this.dea[0]));
+                return ((byte[])(this.results[0]));
             }
         }
     }
@@ -30,11 +30,11 @@ this.dea = results;
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public class UpdateAvailableCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         
-        private object[] del;
+        private object[] results;
 
         public UpdateAvailableCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
 
-this.del = results;
+this.results = results;
         }
 
         static UpdateAvailableCompletedEventArgs() {
@@ -44,7 +44,7 @@ this.del = results;
         public HxRemoting.UpdateInfo Result {
             get {
                 this.RaiseExceptionIfNecessary();
-                return ((HxRemoting.UpdateInfo)(this.del[0]));
+                return ((HxRemoting.UpdateInfo)(this.results[0]));
             }
         }
     }

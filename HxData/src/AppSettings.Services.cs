@@ -8,9 +8,4 @@ internal static partial class AppSettings
     {
         get { return IxdeTec.Properties.Settings.Instance.UseSecureBinding; }
     }
-
-    public static bool vya
-    {
-        get { return UseSecureBinding; }
-    }
 }

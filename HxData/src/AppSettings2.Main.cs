@@ -59,14 +59,9 @@ internal static partial class AppSettings2
         get { return Settings.Instance.ProductCode; }
     }
 
-    public static bool UseSecureBinding
-    {
-        get { return vpb; }
-    }
-
     public static bool UseAltEndpoint
     {
-        get { return vpb; }
+        get { return UseSecureBinding; }
     }
 
     public static bool UseEnterKeyAsTab

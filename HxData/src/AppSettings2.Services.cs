@@ -4,7 +4,7 @@ internal static partial class AppSettings2
     /// <summary>
     /// The flag handed to WcfBindingFactory.CreateHttpBinding.
     /// </summary>
-    public static bool vpb
+    public static bool UseSecureBinding
     {
         get { return IxdeTec.Properties.Settings.Instance.UseSecureBinding; }
     }

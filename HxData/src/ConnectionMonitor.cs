@@ -75,7 +75,7 @@ public sealed class ConnectionMonitor
         try
         {
             using (HxSizingProgramIOClient client = new HxSizingProgramIOClient(
-                WcfBindingFactory.CreateHttpBinding(AppSettings2.vpb), BuildEndpointAddress(useRegional)))
+                WcfBindingFactory.CreateHttpBinding(AppSettings2.UseSecureBinding), BuildEndpointAddress(useRegional)))
             {
                 if (client.CheckConnection())
                 {

@@ -319,7 +319,7 @@ public class CustomerInfoViewModel
 		// This id goes out as the call's user state and comes back in e.UserState, where
 		// ApplyResult matches it against the latest request.
 		requestId = Guid.NewGuid();
-		HxCustomerInfoServiceClient client = new HxCustomerInfoServiceClient(BindingFactory.CreateBinding(AppSettings.vya), CustomerInfoViewModel.CustomerServiceAddress);
+		HxCustomerInfoServiceClient client = new HxCustomerInfoServiceClient(BindingFactory.CreateBinding(AppSettings.UseSecureBinding), CustomerInfoViewModel.CustomerServiceAddress);
 		try
 		{
 			client.Open();

@@ -286,7 +286,7 @@ public partial class MainForm2 : StdMainForm
     try
     {
       EndpointAddress endPoint = new EndpointAddress(string.Format(StringTable.tej(12603), ResolveEndpointForRegion(UseRegionalEndpoint, region)));
-      IxdeTec.HxSizingProgramIOService.HxSizingProgramIOClient service2 = new IxdeTec.HxSizingProgramIOService.HxSizingProgramIOClient(WcfBindingFactory.CreateHttpBinding(AppSettings2.vpb), endPoint);
+      IxdeTec.HxSizingProgramIOService.HxSizingProgramIOClient service2 = new IxdeTec.HxSizingProgramIOService.HxSizingProgramIOClient(WcfBindingFactory.CreateHttpBinding(AppSettings2.UseSecureBinding), endPoint);
       try
       {
         if (service2.CheckUser(CredentialStore.SharedInstance.UserName))

@@ -67,7 +67,7 @@ public partial class MultiCompFluidForm : CustomInputForm
             // On cancel the proxy is only disposed by this using block. Close below runs only once
             // a result has arrived.
             using (MultiCompFluidClient proxy = new MultiCompFluidClient(
-                WcfBindingFactory.CreateHttpBinding(AppSettings2.vpb),
+                WcfBindingFactory.CreateHttpBinding(AppSettings2.UseSecureBinding),
                 new EndpointAddress(string.Format(StringTable.GetText2(39068), Fluids.MultiCompFluid.Location))))
             {
                 proxy.Open();

@@ -15,7 +15,7 @@ namespace HxData.Tests.Services
             GetCustomerInfoCompletedEventArgs answer = null;
             using (ManualResetEvent done = new ManualResetEvent(false))
             {
-                HxCustomerInfoServiceClient client = new HxCustomerInfoServiceClient(BindingFactory.CreateBinding(AppSettings.vya), ServersFixture.Address("HxCustomerInfoService.svc"));
+                HxCustomerInfoServiceClient client = new HxCustomerInfoServiceClient(BindingFactory.CreateBinding(AppSettings.UseSecureBinding), ServersFixture.Address("HxCustomerInfoService.svc"));
                 client.Open();
                 client.GetCustomerInfoCompleted += (sender, e) => { answer = e; done.Set(); };
                 client.GetCustomerInfoAsync(referenceNumber, requestId);

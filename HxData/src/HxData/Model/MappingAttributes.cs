@@ -19,7 +19,6 @@ namespace HxData.Model
         public string UseInXml { get { return Name; } set { Name = value; } }
         public string Category { get { return Name; } set { Name = value; } }
         public string ModelGroup { get { return Name; } set { Name = value; } }
-        public string uqs { get { return Name; } set { Name = value; } }
     }
 
     /// <summary>The same table mark under the other name the entities use.</summary>

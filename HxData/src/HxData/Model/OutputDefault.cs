@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace HxData.Model
 {
-    [Table(uqs="Part")]
+    [Table(Database="Part")]
     public class OutputDefault : DbObject, IProductionLocation
     {
         public OutputDefault() { }
@@ -771,7 +771,7 @@ namespace HxData.Model
     }
 
 
-    [Table(uqs = "SizingProgram")]
+    [Table(Database = "SizingProgram")]
     public class PerformanceFactor : DbObject
     {
         public PerformanceFactor() { }
@@ -912,7 +912,7 @@ namespace HxData.Model
     }
 
 
-    [Table(uqs = "SizingProgram")]
+    [Table(Database = "SizingProgram")]
     public class PerformanceFactorException : DbObject
     {
         public PerformanceFactorException() { }
@@ -992,7 +992,7 @@ namespace HxData.Model
     }
 
 
-    [Table(uqs = "Part")]
+    [Table(Database = "Part")]
     public class Pipe : Cost<PipeCost>
     {
         public Pipe() { }
@@ -1078,7 +1078,7 @@ namespace HxData.Model
     }
 
 
-    [Table(uqs = "PartPricing")]
+    [Table(Database = "PartPricing")]
     public class PipeCost : CostDetail
     {
         public PipeCost() { }

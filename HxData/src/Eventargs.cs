@@ -5,8 +5,8 @@ using System;
 /// </summary>
 public class ItemEventArgs : EventArgs {
     private ActionKind _ActionKind;
-    public ItemEventArgs(ActionKind msg8) {
-        Item = msg8;
+    public ItemEventArgs(ActionKind item) {
+        Item = item;
     }
     public ActionKind Item {
         get { return _ActionKind; }
@@ -33,14 +33,14 @@ internal sealed class UnitSystemOption
 }
 public class PairEventArgs<T0, T1> : EventArgs {
     private T1 _results;
-    private T0 _ReportOnlyMsg8;
+    private T0 _first;
 
     /// <summary>
     /// Arguments map to First then Second; the private setters fix both values at construction.
     /// </summary>
-    public PairEventArgs(T0 msg8toreport, T1 results) {
+    public PairEventArgs(T0 first, T1 results) {
         Second = results;
-        First = msg8toreport;
+        First = first;
     }
     public T1 Second {
         get { return _results; }
@@ -48,7 +48,7 @@ public class PairEventArgs<T0, T1> : EventArgs {
     }
     public T0 First
     {
-        get { return _ReportOnlyMsg8; }
-        private set { _ReportOnlyMsg8 = value; }
+        get { return _first; }
+        private set { _first = value; }
     }
 }

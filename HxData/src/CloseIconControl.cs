@@ -296,7 +296,7 @@ public class CloseIconControl : UserControl
         // Start again from the uninflated rectangle. A 19x19 icon gets a 15x15 image at (2,2).
         rc = m_closeButton.ClientRectangle;
         rc.Inflate(-2, -2);
-        grp.DrawImage(CustomCommon.Properties.Resources.tll, rc);
+        grp.DrawImage(CustomCommon.Properties.Resources.CloseIcon, rc);
     }
 
     private void m_resizeBarControl_MouseDown(object sender, MouseEventArgs e)

@@ -38,8 +38,8 @@ internal sealed class HintIcon : Control
     /// <summary>
     /// Shared by every icon and converted once, so an icon must not dispose these bitmaps.
     /// </summary>
-    private static Bitmap helpBitmap = Resources.tlp.ToBitmap();
-    private static Bitmap infoBitmap = Resources.tlr.ToBitmap();
+    private static Bitmap helpBitmap = Resources.HelpIcon.ToBitmap();
+    private static Bitmap infoBitmap = Resources.InfoIcon.ToBitmap();
 
     #endregion
 

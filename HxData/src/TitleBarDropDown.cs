@@ -186,7 +186,7 @@ public class TitleBarDropDown : System.Windows.Forms.UserControl {
         System.Drawing.Rectangle imageArea = closeButton.ClientRectangle;
         // Insets the image 2 pixels per side, so 19×19 becomes 15×15 at (2,2).
         imageArea.Inflate(-2, -2);
-        graphics.DrawImage(CustomCommon.Properties.Resources.tui, imageArea);
+        graphics.DrawImage(CustomCommon.Properties.Resources.DropDownCloseIcon, imageArea);
     }
 
     private void TitlePanel_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e) {

@@ -14,7 +14,7 @@ internal sealed partial class TooltipIcon : Control
     /// <summary>
     /// These bitmaps are shared by every instance, so Dispose must not dispose them.
     /// </summary>
-    private static Bitmap black = Resources.tum.ToBitmap(), white = Resources.tuo.ToBitmap();
+    private static Bitmap black = Resources.BlackTipIcon.ToBitmap(), white = Resources.WhiteTipIcon.ToBitmap();
     private Visibility ButtonColor;
     private ToolTip Bubble;
     private System.ComponentModel.IContainer components;

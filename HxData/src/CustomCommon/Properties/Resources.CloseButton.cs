@@ -3,14 +3,14 @@ using System.Drawing;
 namespace CustomCommon.Properties
 {
     /// <summary>
-    /// The close-button picture of the drop-down title bars (CloseIconControl draws tll,
-    /// TitleBarDropDown tui). Resources.resx holds no such picture: each is a plain cross,
-    /// made anew on each call as a resource lookup does.
+    /// The close-button picture of the drop-down title bars (CloseIconControl draws CloseIcon,
+    /// TitleBarDropDown DropDownCloseIcon). Resources.resx holds no such picture: each is a plain
+    /// cross, made anew on each call as a resource lookup does.
     /// </summary>
     internal sealed partial class Resources
     {
-        internal static Bitmap tll { get { return CloseCross(); } }
-        internal static Bitmap tui { get { return CloseCross(); } }
+        internal static Bitmap CloseIcon { get { return CloseCross(); } }
+        internal static Bitmap DropDownCloseIcon { get { return CloseCross(); } }
 
         private static Bitmap CloseCross()
         {

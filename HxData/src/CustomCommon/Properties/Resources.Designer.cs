@@ -19,28 +19,28 @@ namespace CustomCommon.Properties {
             }
         }
 
-        internal static System.Drawing.Icon tum {
+        internal static System.Drawing.Icon BlackTipIcon {
             get {
                 object obj = ResourceManager.GetObject("tum", resourceCulture);
                 return ((System.Drawing.Icon)(obj));
             }
         }
 
-        internal static System.Drawing.Icon tuo {
+        internal static System.Drawing.Icon WhiteTipIcon {
             get {
                 object obj = ResourceManager.GetObject("tuo", resourceCulture);
                 return ((System.Drawing.Icon)(obj));
             }
         }
 
-        internal static System.Drawing.Icon tlp {
+        internal static System.Drawing.Icon HelpIcon {
             get {
                 object obj = ResourceManager.GetObject("tlp", resourceCulture);
                 return ((System.Drawing.Icon)(obj));
             }
         }
 
-        internal static System.Drawing.Icon tlr {
+        internal static System.Drawing.Icon InfoIcon {
             get {
                 object obj = ResourceManager.GetObject("tlr", resourceCulture);
                 return ((System.Drawing.Icon)(obj));

@@ -46,16 +46,16 @@ public class SectionNode
     internal SectionNode(SessionState state)
         : this()
     {
-        Source = state.ChatHistory;
-        Layouts = state.HistoryLog.Weights;
-        Config = state.Preferences;
-        Directions = state.HistoryLog.Adjusters;
+        Source = state.Calculation;
+        Layouts = state.SizingModel.Weights;
+        Config = state.Exchanger;
+        Directions = state.SizingModel.Adjusters;
         Answer = state.AnswerMode;
-        Area = state.HistoryLog.TotalArea;
+        Area = state.SizingModel.TotalArea;
         // A source that is not segmented gets an empty entry list, so Entries starts non-null.
-        if (state.ChatHistory is SegmentedCalculation)
+        if (state.Calculation is SegmentedCalculation)
         {
-            Entries = (state.ChatHistory as SegmentedCalculation).Segments;
+            Entries = (state.Calculation as SegmentedCalculation).Segments;
         }
         else
         {

@@ -4,49 +4,49 @@
 
 internal sealed class SessionState
 {
-	private HeatExchangerModel preferences;
-	private HeatExchangerModel3 historyLog;
-	private Calculation chatHistory;
+	private HeatExchangerModel exchanger;
+	private HeatExchangerModel3 sizingModel;
+	private Calculation calculation;
 	private Common.AnswerType answerMode;
 	internal SessionState()
 	{
-		Preferences = new HeatExchangerModel();
-		HistoryLog = new HeatExchangerModel3();
-		ChatHistory = new Calculation();
+		Exchanger = new HeatExchangerModel();
+		SizingModel = new HeatExchangerModel3();
+		Calculation = new Calculation();
 		AnswerMode = Common.AnswerType.NoSet;
 	}
 
-	public HeatExchangerModel Preferences
+	public HeatExchangerModel Exchanger
 	{
 		get
 		{
-			return preferences;
+			return exchanger;
 		}
 		set
 		{
-			preferences = value;
+			exchanger = value;
 		}
 	}
-	public HeatExchangerModel3 HistoryLog
+	public HeatExchangerModel3 SizingModel
 	{
 		get
 		{
-			return historyLog;
+			return sizingModel;
 		}
 		set
 		{
-			historyLog = value;
+			sizingModel = value;
 		}
 	}
-	public Calculation ChatHistory
+	public Calculation Calculation
 	{
 		get
 		{
-			return chatHistory;
+			return calculation;
 		}
 		set
 		{
-			chatHistory = value;
+			calculation = value;
 		}
 	}
 	public Common.AnswerType AnswerMode
@@ -61,16 +61,16 @@ internal sealed class SessionState
 		}
 	}
 	/// <summary>
-	/// Throws if Preferences or HistoryLog has been set to null.
+	/// Throws if Exchanger or SizingModel has been set to null.
 	/// </summary>
 	internal SessionState CopySession()
 	{
 		SessionState a = new SessionState();
-		a.Preferences = Preferences.Clone();
+		a.Exchanger = Exchanger.Clone();
 		// The calculation is shared, not cloned, so changes made to it through the copy also show
 		// in this session.
-		a.ChatHistory = ChatHistory;
-		a.HistoryLog = HistoryLog.Clone();
+		a.Calculation = Calculation;
+		a.SizingModel = SizingModel.Clone();
 		a.AnswerMode = AnswerMode;
 		return a;
 	}

@@ -81,9 +81,9 @@ namespace IxdeTec.LiteWeight.Serialize
             ChannelName = chnlConstant.chnlName;
             PortDiameter = chnlConstant.portDiameter;
             PortDiameterAlt =
-                (double)chnlConstant.portDiameterAlt.GetValueOrDefault(-1);
+                chnlConstant.portDiameterAlt.GetValueOrDefault(-1);
             SlitResistance =
-                (double)chnlConstant.slitResistance.GetValueOrDefault(-1);
+                chnlConstant.slitResistance.GetValueOrDefault(-1);
             if (chnlConstant.FlowDiverter != null)
             {
                 FlowDiverter = chnlConstant.FlowDiverter.flowDiverter;
@@ -101,7 +101,7 @@ namespace IxdeTec.LiteWeight.Serialize
             ExpFp = (double[])chnlConstant.xFp.Clone();
 
             Volume = chnlConstant.volume;
-            ChamberWidth = (double)chnlConstant.chamWidth.GetValueOrDefault(-1);
+            ChamberWidth = chnlConstant.chamWidth.GetValueOrDefault(-1);
         }
 
         /// <summary>

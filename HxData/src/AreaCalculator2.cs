@@ -178,7 +178,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 }
                 else
                 {
-                    ErrorReporter.fae(ex, "IE30.DoWork");
+                    ErrorReporter.Report(ex, "IE30.DoWork");
                     output.mkv(new ValidationMessage("Unexpected Error: "));
                 }
             }

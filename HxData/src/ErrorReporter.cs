@@ -81,26 +81,6 @@ public static class ErrorReporter
         SendDetailedError(message, subject, credentials);
     }
 
-    public static void fae(Exception exception, string subject)
-    {
-        ReportExceptionWithSubject(exception, subject);
-    }
-
-    public static void fae(Exception exception, StringBuilder text)
-    {
-        AppendExceptionDetails(exception, text);
-    }
-
-    public static void fae(string message, string subject)
-    {
-        SendErrorEmail(message, subject);
-    }
-
-    public static string fae(string text)
-    {
-        return BuildSystemReport(text);
-    }
-
     /// <summary>
     /// Reports the exception under the given subject; the caller goes on (or rethrows).
     /// </summary>

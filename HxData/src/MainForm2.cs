@@ -304,7 +304,7 @@ public partial class MainForm2 : StdMainForm
     }
     catch (Exception exception)
     {
-      ErrorReporter.fae(exception, StringTable.tej(12664));
+      ErrorReporter.Report(exception, StringTable.tej(12664));
       result = false;
     }
 
@@ -363,7 +363,7 @@ public partial class MainForm2 : StdMainForm
   {
     if (e.Error != null)
     {
-      ErrorReporter.fae(e.Error, string.Format(StringTable.tej(13159), ClientConfiguration.IsLicenseValid));
+      ErrorReporter.Report(e.Error, string.Format(StringTable.tej(13159), ClientConfiguration.IsLicenseValid));
     }
     SetStatusText(ClientConfiguration.IsLicenseValid ? StringTable.tej(13215) : StringTable.tej(13212));
   }

@@ -119,7 +119,7 @@ public partial class MultiCompFluidForm : CustomInputForm {
 
             }
             catch (Exception ex) {
-                ErrorReporter.fae(ex, "ol.MFluidForm.Open");
+                ErrorReporter.Report(ex, "ol.MFluidForm.Open");
                 MessageBox.Show("Fluid file could not be opened.", "");
             }
         } 

@@ -185,7 +185,7 @@ public partial class MultiCompFluidForm : CustomInputForm
                             }
 
                             LoadFluid2(null);
-                            ErrorReporter.fae(SerializeErrorReport(ex, multicomp), StringTable.GetText2(41920));
+                            ErrorReporter.Report(SerializeErrorReport(ex, multicomp), StringTable.GetText2(41920));
                             MessageBox.Show(StringTable.GetText2(41966), StringTable.GetText2(39176));
                         }
                     }

@@ -61,7 +61,7 @@ public partial class MultiCompFluidForm : CustomForms.CustomInputForm
         if (!errorShown)
         {
             errorShown = true;
-            ErrorReporter.fae(e.Error, StringTable.GetText2(39191));
+            ErrorReporter.Report(e.Error, StringTable.GetText2(39191));
             MessageBox.Show(StringTable.GetText2(39133), StringTable.GetText2(39176));
         }
 
@@ -88,7 +88,7 @@ public partial class MultiCompFluidForm : CustomForms.CustomInputForm
         if (!errorShown)
         {
             errorShown = true;
-            ErrorReporter.fae(e.Error, StringTable.GetText2(39256));
+            ErrorReporter.Report(e.Error, StringTable.GetText2(39256));
             MessageBox.Show(StringTable.GetText2(39133), StringTable.GetText2(39176));
         }
 
@@ -164,7 +164,7 @@ public partial class MultiCompFluidForm : CustomForms.CustomInputForm
     private string SerializeErrorReport(Exception error, Fluids.MultiComponent fluid)
     {
         StringBuilder report = new StringBuilder();
-        ErrorReporter.fae(error, report);
+        ErrorReporter.Report(error, report);
         report.AppendLine();
         report.AppendLine(StringTable.GetText2(39323));
         report.AppendLine();
@@ -178,7 +178,7 @@ public partial class MultiCompFluidForm : CustomForms.CustomInputForm
         }
 
         report.AppendLine();
-        return ErrorReporter.fae(report.ToString());
+        return ErrorReporter.BuildSystemReport(report.ToString());
     }
 
     private void ShowMassUnits(object sender, EventArgs e)

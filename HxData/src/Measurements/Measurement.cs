@@ -173,8 +173,7 @@ namespace Measurements
         /// </summary>
         public virtual C Clone()
         {
-            C measurement = MeasurementConstructor<C,E>.Create(MeasurementUOM, Value);
-            return measurement;
+            return MeasurementConstructor<C,E>.Create(MeasurementUOM, Value);
         }
 
         public override string ToString()
@@ -239,12 +238,12 @@ namespace Measurements
         /// </summary>
         public static bool operator ==(Measurement<E, C> measurement1, Measurement<E, C> measurement2)
         {
-            return object.Equals(measurement1, (object)measurement2);
+            return object.Equals(measurement1, measurement2);
         }
 
         public static bool operator !=(Measurement<E, C> measurement1, Measurement<E, C> measurement2)
         {
-            return !object.Equals(measurement1, (object)measurement2);
+            return !object.Equals(measurement1, measurement2);
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ public interface IValidatable
 }
 
 /// <summary>
-/// The same contract under the name the default entries of stubs.cs use.
+/// The same contract under the name the default entries of DefaultEntries.cs use.
 /// </summary>
 public interface IDefaultable : IValidatable
 {

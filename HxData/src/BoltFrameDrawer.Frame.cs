@@ -3,9 +3,9 @@ using System.Drawing;
 using HxData.Model;
 
 /// <summary>
-/// The pieces of the bolted frame drawing its other parts call and none of them holds: the
-/// constructor, the frame flanges, the dimension arrows and the length texts. They draw as their
-/// twins in the Dimension version of this drawing (DiagramPainter) do, in this drawing's names.
+/// The constructor, the frame flanges, the dimension arrows and the length texts of the bolted
+/// frame drawing. They draw as their twins in the Dimension version of this drawing
+/// (DiagramPainter) do, in this drawing's names.
 /// </summary>
 public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 {

@@ -3,10 +3,9 @@ using System.Drawing;
 namespace Sketch.Properties
 {
     /// <summary>
-    /// The resources of the sketches. The pictures themselves are not in the first commit: each
-    /// picture is an empty (transparent) placeholder of one size, so a sketch keeps its layout and
-    /// the lines it draws itself. The texts are the unit symbol and table headings their names
-    /// give.
+    /// The resources of the sketches. Each picture is an empty (transparent) bitmap of one size,
+    /// so a sketch keeps its layout and the lines it draws itself. The texts are the unit symbol
+    /// and table headings their names give.
     /// </summary>
     internal static class Resources
     {

@@ -203,9 +203,7 @@ public sealed class NozzleFlange
             // nothing is drawn.
             double lengthValue = Math.Floor(this.Length.ToDisplayValue());
 
-            double zero = (double)0.0;
-
-            if (lengthValue == zero)
+            if (lengthValue == 0.0)
             {
                 return;
             }
@@ -380,9 +378,7 @@ public sealed class NozzleFlange
             
             double lengthValue = Math.Floor(this.Length.ToDisplayValue());
 
-            double zero = (double)0.0;
-
-            if (lengthValue == zero)
+            if (lengthValue == 0.0)
             {
             }
             else
@@ -559,9 +555,7 @@ public sealed class NozzleFlange
 
             double lengthValue = Math.Floor(this.Length.ToDisplayValue());
 
-            double zero = (double)0.0;
-
-            if (lengthValue == zero)
+            if (lengthValue == 0.0)
             {
             }
             else
@@ -777,9 +771,7 @@ public sealed class NozzleFlange
 
             double lengthValue = Math.Floor(this.Length.ToDisplayValue());
 
-            double zero = (double)0.0;
-
-            if (lengthValue == zero)
+            if (lengthValue == 0.0)
             {
                 return;
             }

@@ -233,7 +233,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             // Standard arrangement: the rise is 22.5% of the layout width times tan(20°), since
             // 0.34906584 rad is 20°. With a width of 400 that is 90 × 0.364 ≈ 32.8, which
             // truncates to 32 pixels below each given point.
-            float rise = this.barLayout.Width.ToAlternateValue() * 0.225f * (float)System.Math.Tan(System.Convert.ToDouble(0.34906584f));
+            float rise = this.barLayout.Width.ToAlternateValue() * 0.225f * (float)System.Math.Tan(0.34906584f);
             graphics.DrawLine(Pens.Black, System.Drawing.Point.Add(lower, new System.Drawing.Size(0, (int)rise)), System.Drawing.Point.Add(lower, new System.Drawing.Size((int)this.barLayout.Thickness.ToAlternateValue(), (int)rise)));
             graphics.DrawLine(Pens.Black, System.Drawing.Point.Add(upper, new System.Drawing.Size(0, (int)rise)), System.Drawing.Point.Add(upper, new System.Drawing.Size((int)this.barLayout.Thickness.ToAlternateValue(), (int)rise)));
             return;

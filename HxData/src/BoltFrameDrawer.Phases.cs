@@ -28,7 +28,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 			chamfer = barLayout.Width.ToAlternateValue() * 0.225f;
 			// Rise of the chamfer over its run, using an angle in radians. Example: width 100
 			// gives chamfer 22.5 and a height of about 8.2, truncated to 8 when drawn.
-			chamferHeight = chamfer * (float) Math.Tan(Convert.ToDouble(0.34906584f));
+			chamferHeight = chamfer * (float) Math.Tan(0.34906584f);
 			// Starts 1 pixel up and left and is 2 wider, so edges already drawn there are covered
 			// too.
 			graphics.FillRectangle(System.Drawing.Brushes.White, new Rectangle(System.Drawing.Point.Subtract(location, new Size(1, 1)), new Size((int) barLayout.Width.ToAlternateValue() + 2, (int) chamferHeight)));
@@ -38,7 +38,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 			leftBolt = System.Drawing.Point.Add(location, new System.Drawing.Size((int) (barLayout.Width.ToAlternateValue() * 0.115), 0));
 			rightBolt = System.Drawing.Point.Add(location, new System.Drawing.Size((int) (barLayout.Width.ToAlternateValue() * 0.865), 0));
 			// Same value as chamferHeight, so each bolt reaches down to the chamfer's lower end.
-			boltHeight = barLayout.Width.ToAlternateValue() * 0.225f * (float) Math.Tan(Convert.ToDouble(0.34906584f));
+			boltHeight = barLayout.Width.ToAlternateValue() * 0.225f * (float) Math.Tan(0.34906584f);
 			boltRect = new Rectangle(leftBolt, new Size((int) (barLayout.Width.ToAlternateValue() * 0.02f), (int) boltHeight));
 			graphics.FillRectangle(System.Drawing.Brushes.White, boltRect);
 			graphics.DrawRectangle(System.Drawing.Pens.Black, boltRect);

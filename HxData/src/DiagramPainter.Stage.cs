@@ -23,7 +23,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                     Point[] ap;
                     // 0.34906584 rad is 20 degrees, so the bevel drop e is d * tan 20°, about
                     // 0.364 * d. For a 200 px width, d = 45 and e ≈ 16.
-                    e = d * (float)System.Math.Tan(Convert.ToDouble(0.34906584f));
+                    e = d * (float)System.Math.Tan(0.34906584f);
                     // Clears a band one pixel larger than the bar on each side before drawing, so
                     // earlier drawing does not show through.
                     c.FillRectangle(Brushes.White, new Rectangle(Point.Subtract(b, new Size(1, 1)), new Size((int)layout.Width.ToPixels() + 2, (int)e)));
@@ -34,7 +34,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                     g = Point.Add(b, new Size((int)(layout.Width.ToPixels() * 0.865), 0));
                     // This is the same value as e. It sets the height of the bolt tabs, so they
                     // match the bevel depth.
-                    i = layout.Width.ToPixels() * 0.225f * (float)System.Math.Tan(Convert.ToDouble(0.34906584f));
+                    i = layout.Width.ToPixels() * 0.225f * (float)System.Math.Tan(0.34906584f);
                     l = new Rectangle(f, new Size((int)(layout.Width.ToPixels() * 0.02f), (int)i));
                     c.FillRectangle(Brushes.White, l);
                     c.DrawRectangle(Pens.Black, l);

@@ -194,7 +194,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         float height = this.MeasureMaxHeight(lines, graphics, font);
         // 10 pixels of horizontal padding beyond the widest line.
         float width = this.MeasureMaxWidth(lines, graphics, font) + 10f;
-        System.Drawing.SizeF tableSize = new System.Drawing.SizeF(width, height * (float)lines.Length);
+        System.Drawing.SizeF tableSize = new System.Drawing.SizeF(width, height * lines.Length);
         // The size is truncated to whole pixels, so the box can be up to one pixel smaller than
         // the text measured.
         System.Drawing.Rectangle rect = new System.Drawing.Rectangle(location, System.Drawing.Size.Truncate(tableSize));
@@ -202,7 +202,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         for (int index = 0; index < lines.Length; ++index)
         {
             lines[index] = NumberFormatter.NormalizeNumbers(lines[index]);
-            graphics.DrawString(lines[index], font, Brushes.Black, System.Drawing.PointF.Add((System.Drawing.PointF)rect.Location, new System.Drawing.SizeF(0.0f, height * (float)index)));
+            graphics.DrawString(lines[index], font, Brushes.Black, System.Drawing.PointF.Add((System.Drawing.PointF)rect.Location, new System.Drawing.SizeF(0.0f, height * index)));
         }
     }
 

@@ -64,13 +64,13 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 			// than 0.75.
 			if (shift > 0f)
 			{
-				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + halfSpan + (float)gap), -(int)Dimension.spz(0.75f))), b);
-				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - halfSpan - (float)gap), -(int)Dimension.spz(0.75f))), b);
+				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + halfSpan + gap), -(int)Dimension.spz(0.75f))), b);
+				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - halfSpan - gap), -(int)Dimension.spz(0.75f))), b);
 			}
 			else
 			{
-				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + halfSpan + (float)gap), -(int)(Dimension.spz(1f) + Math.Abs(shift)))), b);
-				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - halfSpan - (float)gap), -(int)(Dimension.spz(1f) + Math.Abs(shift)))), b);
+				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + halfSpan + gap), -(int)(Dimension.spz(1f) + Math.Abs(shift)))), b);
+				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - halfSpan - gap), -(int)(Dimension.spz(1f) + Math.Abs(shift)))), b);
 			}
 			if (shift > 0f)
 			{
@@ -89,7 +89,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 			}
 			b.FillRectangle(Brushes.White, core);
 			b.DrawRectangle(Pens.Black, core);
-			Rectangle side = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - halfSpan - (float)gap), -(int)Dimension.spz(2.5f))), new Size((int)Dimension.spz(margin), (int)Dimension.spz(5f)));
+			Rectangle side = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - halfSpan - gap), -(int)Dimension.spz(2.5f))), new Size((int)Dimension.spz(margin), (int)Dimension.spz(5f)));
 			if (shift < 0f)
 			{
 				side.Height += (int)Math.Abs(shift);
@@ -143,7 +143,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 		{
 			Rectangle boss = new Rectangle(a, new Size((int)Dimension.spz(0.75f), (int)Dimension.spz(1.18f)));
 			// The boss is centred, and its bottom edge lands xks below a.
-			boss.Offset((int)(layout.Width.sqb() / 2f - (float)boss.Width / 2f), (int)(this.Parameters.LeftOffset.sqb() - (float)boss.Height));
+			boss.Offset((int)(layout.Width.sqb() / 2f - boss.Width / 2f), (int)(this.Parameters.LeftOffset.sqb() - boss.Height));
 			b.DrawRectangle(Pens.Black, boss);
 			float spacing = 0.2f;
 			Size lugSize = new Size((int)Dimension.spz(0.375f), (int)Dimension.spz(1f));
@@ -172,7 +172,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 		}
 		// Each outer plate is xln wide and touches the outer side of its inner plate. The inner
 		// plate stays clearance away from the column.
-		Rectangle plate = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - spread - (float)clearance - this.Parameters.GuideGap.sqb()), -(int)depth.sqb())), new Size((int)this.Parameters.GuideGap.sqb(), (int)plateHeight.sqb()));
+		Rectangle plate = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - spread - clearance - this.Parameters.GuideGap.sqb()), -(int)depth.sqb())), new Size((int)this.Parameters.GuideGap.sqb(), (int)plateHeight.sqb()));
 		if (drop < 0f)
 		{
 			plate.Height += (int)Math.Abs(drop);
@@ -191,18 +191,18 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 		{
 			if (drop > 0f)
 			{
-				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + spread + (float)clearance), -(int)Dimension.spz(0.75f))), b);
-				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - spread - (float)clearance), -(int)Dimension.spz(0.75f))), b);
+				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + spread + clearance), -(int)Dimension.spz(0.75f))), b);
+				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - spread - clearance), -(int)Dimension.spz(0.75f))), b);
 			}
 			else
 			{
-				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + spread + (float)clearance), -(int)(Dimension.spz(1f) + Math.Abs(drop)))), b);
-				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - spread - (float)clearance), -(int)(Dimension.spz(1f) + Math.Abs(drop)))), b);
+				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + spread + clearance), -(int)(Dimension.spz(1f) + Math.Abs(drop)))), b);
+				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - spread - clearance), -(int)(Dimension.spz(1f) + Math.Abs(drop)))), b);
 			}
 		}
 		b.FillRectangle(Brushes.White, column);
 		b.DrawRectangle(Pens.Black, column);
-		plate = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - spread - (float)clearance), -(int)depth.sqb())), new Size((int)plateWidth.sqb(), (int)plateHeight.sqb()));
+		plate = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - spread - clearance), -(int)depth.sqb())), new Size((int)plateWidth.sqb(), (int)plateHeight.sqb()));
 		if (drop < 0f)
 		{
 			plate.Height += (int)Math.Abs(drop);

@@ -197,7 +197,7 @@ public class DimensionedSketch : SketchBase
 		// at 6 per row that is 3 rows.
 		if (perRow > 0.0)
 		{
-			rows = ((!(perRow > (double)itemCount)) ? Math.Ceiling((float)Convert.ToSingle((float)itemCount / perRow)) : 1.0);
+			rows = ((!(perRow > itemCount)) ? Math.Ceiling(Convert.ToSingle((float)itemCount / perRow)) : 1.0);
 		}
 		int slots = (int)perRow;
 		int[,] rowCounts = new int[(int)rows, 1];

@@ -791,7 +791,7 @@ public sealed class NozzleFlange
 
             graphics.FillRectangle(Brushes.White, new Rectangle(Point.Subtract(location, new Size((int)(pixelWidth / 2.0F), 0)), new Size((int)width, (int)Measurement2.ScaleUp(2F))));
 
-            graphics.DrawLine(Pens.Black, PointF.Add(location, new SizeF(pixelWidth / 2.0F, 0.0F)), PointF.Add(location, new SizeF(pixelWidth / 2.0F, (float)gap)));
+            graphics.DrawLine(Pens.Black, PointF.Add(location, new SizeF(pixelWidth / 2.0F, 0.0F)), PointF.Add(location, new SizeF(pixelWidth / 2.0F, gap)));
 
             graphics.DrawLine(pen, Point.Add(location, new Size(0, gap)), Point.Add(location, new Size(0, (int)(2.0F * width))));
 
@@ -847,7 +847,7 @@ public sealed class NozzleFlange
 
             graphics.FillRectangle(Brushes.White, new Rectangle(Point.Subtract(location, new Size((int)(pixelWidth / 2.0F), 0)), new Size((int)width, (int)Measurement2.ScaleUp(2F))));
 
-            graphics.DrawLine(Pens.Black, PointF.Add(location, new SizeF(pixelWidth / 2.0F, 0.0F)), PointF.Add(location, new SizeF(pixelWidth / 2.0F, (float)gap)));
+            graphics.DrawLine(Pens.Black, PointF.Add(location, new SizeF(pixelWidth / 2.0F, 0.0F)), PointF.Add(location, new SizeF(pixelWidth / 2.0F, gap)));
 
             graphics.DrawLine(Pens.Black, PointF.Subtract(location, new SizeF(pixelWidth / 2.0F, 0.0F)), PointF.Subtract(location, new SizeF(pixelWidth / 2.0F, -1.0F * gap)));
 

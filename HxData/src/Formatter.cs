@@ -319,7 +319,7 @@ internal static class Formatter
             return null;
         }
         ExchangerOptions options = entity.vvg as ExchangerOptions;
-        Measurements.Length length2 = new Measurements.Length(Measurements.LengthType.MilliMeter, 160.0);
+        Measurements.Length length2 = new Measurements.Length(Measurements.LengthType.MilliMeter, DefaultLengthMilliMeter);
         string empty = string.Empty;
         bool digitalTwin = entity.vvd.SpiralDoubleShellNozzle;
         Measurements.Length lengthPlate = options.ShellOutsideDiameter;
@@ -327,7 +327,7 @@ internal static class Formatter
         Measurements.Length thicknessSideBars = options.BodyFlangeWidth;
         Measurements.Length numberOfPlates2 = options.EndCoverThickness;
         Measurements.Length lengthPlate2 = options.SpiralPlateWidth;
-        Measurements.Length lengthPlatePacknoz = new Measurements.Length(Measurements.LengthType.MilliMeter, 160.0);
+        Measurements.Length lengthPlatePacknoz = new Measurements.Length(Measurements.LengthType.MilliMeter, DefaultLengthMilliMeter);
         // Lengths are combined in metres so inputs in different units add correctly. With an outside diameter =
         // 1.2 m and a body flange 0.05 m thick, this gives 1.2 + 2 × 0.05 = 1.3 m.
         Measurements.Length lengthPlatePacknozMax = new Measurements.Length(Measurements.LengthType.Meter, options.ShellOutsideDiameter.Convert(Measurements.LengthType.Meter) + 2.0 * options.BodyFlangeThickness.Convert(Measurements.LengthType.Meter));
@@ -474,8 +474,8 @@ internal static class Formatter
             return null;
         }
         ModularConstruction construction = entity.vvg as ModularConstruction;
-        Measurements.Length lengthMatlCover = new Measurements.Length(Measurements.LengthType.MilliMeter, 160.0);
-        Measurements.Length lengthSumPlateMatl = new Measurements.Length(Measurements.LengthType.MilliMeter, 160.0);
+        Measurements.Length lengthMatlCover = new Measurements.Length(Measurements.LengthType.MilliMeter, DefaultLengthMilliMeter);
+        Measurements.Length lengthSumPlateMatl = new Measurements.Length(Measurements.LengthType.MilliMeter, DefaultLengthMilliMeter);
         HxData.Model.ModularShell modularShell = construction.ModularShell;
         HxData.Model.ModularEndCover modularEndCover = construction.ModularEndCoverOne;
         HxData.Model.ModularEndCover modularEndCover2 = construction.ModularEndCoverTwo;

@@ -6,9 +6,9 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
     private void DrawPostBase(Point a, Graphics b)
     {
         ArrowKind c = Parameters.Alignment;
-        float e = c == ArrowKind.Round ? Parameters.RightOffset.sqb() : Parameters.PlateHeight.sqb();
-        float h = Parameters.TopPad.sqb();
-        float i = Parameters.PlateOffset.sqb();
+        float e = c == ArrowKind.Round ? Parameters.RightOffset.ToPixels() : Parameters.PlateHeight.ToPixels();
+        float h = Parameters.TopPad.ToPixels();
+        float i = Parameters.PlateOffset.ToPixels();
         // The rectangle is centred horizontally on a and has its bottom edge at a, rising e + i.
         Rectangle d = new Rectangle(Point.Add(a,
             new Size(-(int)(h / 2), -(int)(e + i))),
@@ -18,7 +18,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         b.DrawRectangle(Pens.Black, d);
         // The divider sits i above the bottom edge.
         b.DrawLine(Pens.Black, Point.Add(a, new Size(-(int)(h / 2), -(int)i)), Point.Add(a, new Size((int)(h / 2), -(int)i)));
-        Parameters.ExtentSize.DrawCircle(Point.Subtract(a, new Size(0, (int)Parameters.ArcCenter.sqb())), b);
+        Parameters.ExtentSize.DrawCircle(Point.Subtract(a, new Size(0, (int)Parameters.ArcCenter.ToPixels())), b);
     }
 
     protected void DrawDashedGuides(Point a,
@@ -36,47 +36,47 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         {
             // The white backdrop is one pixel larger on every side so earlier strokes at the
             // border are covered.
-            b.FillRectangle(Brushes.White, new Rectangle(Point.Subtract(a, new Size(1, 1)), new Size((int)layout.Width.sqb() + 2, (int)Dimension.spz(.95f) + 2)));
+            b.FillRectangle(Brushes.White, new Rectangle(Point.Subtract(a, new Size(1, 1)), new Size((int)layout.Width.ToPixels() + 2, (int)Dimension.ToPixels(.95f) + 2)));
 
-            b.DrawLine(Pens.Black, Point.Add(a, new Size(0, (int)Dimension.spz(.95f))),
-                Point.Add(a, new Size((int)(layout.Width.sqb() * .3f), 0)));
-            b.DrawLine(Pens.Black, Point.Add(a, new Size((int)layout.Width.sqb(), (int)Dimension.spz(.95f))),
-                Point.Add(a, new Size((int)(layout.Width.sqb() * .7f), 0)));
-            b.DrawLine(Pens.Black, Point.Add(a, new Size((int)(layout.Width.sqb() * .3f), 0)),
-                Point.Add(a, new Size((int)(layout.Width.sqb() * .7f), 0)));
+            b.DrawLine(Pens.Black, Point.Add(a, new Size(0, (int)Dimension.ToPixels(.95f))),
+                Point.Add(a, new Size((int)(layout.Width.ToPixels() * .3f), 0)));
+            b.DrawLine(Pens.Black, Point.Add(a, new Size((int)layout.Width.ToPixels(), (int)Dimension.ToPixels(.95f))),
+                Point.Add(a, new Size((int)(layout.Width.ToPixels() * .7f), 0)));
+            b.DrawLine(Pens.Black, Point.Add(a, new Size((int)(layout.Width.ToPixels() * .3f), 0)),
+                Point.Add(a, new Size((int)(layout.Width.ToPixels() * .7f), 0)));
 
-            b.DrawLine(c, Point.Subtract(a, new Size((int)(-layout.CenteredOffset.sqb()
-                + Dimension.spz(4) + 1.5f * SelectPrimaryLabel().NominalSize.sqb() + SelectPrimaryLabel().Length.sqb()), 0)),
-                Point.Add(a, new Size((int)(layout.Width.sqb() / 2), 0)));
+            b.DrawLine(c, Point.Subtract(a, new Size((int)(-layout.CenteredOffset.ToPixels()
+                + Dimension.ToPixels(4) + 1.5f * SelectPrimaryLabel().NominalSize.ToPixels() + SelectPrimaryLabel().Length.ToPixels()), 0)),
+                Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2), 0)));
 
-            b.DrawLine(d, Point.Add(a, new Size((int)(layout.Width.sqb() / 2), 0)),
-                Point.Add(a, new Size((int)(layout.Width.sqb() / 2), (int)layout.Height.sqb())));
+            b.DrawLine(d, Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2), 0)),
+                Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2), (int)layout.Height.ToPixels())));
         }
 
-        Marker e = new Marker(new Dimension(layout.BoltGeometry.Base.spz() * .75f, DimensionUnit.Centimeters));
+        Marker e = new Marker(new Dimension(layout.BoltGeometry.Base.ToInches() * .75f, DimensionUnit.Centimeters));
         // The arrows sit at one quarter and three quarters of xki, on the width centre.
-        e.DrawArrow(Point.Add(a, new Size((int)(layout.Width.sqb() / 2), (int)(Parameters.DefaultOffset.sqb() * .25f))), b);
-        e.DrawArrow(Point.Add(a, new Size((int)(layout.Width.sqb() / 2), (int)(Parameters.DefaultOffset.sqb() * .75f))), b);
+        e.DrawArrow(Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2), (int)(Parameters.DefaultOffset.ToPixels() * .25f))), b);
+        e.DrawArrow(Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2), (int)(Parameters.DefaultOffset.ToPixels() * .75f))), b);
     }
 
     protected virtual void DrawFrontLines(Point p, Graphics g)
     {
         Point a, b;
-        Point c = Point.Add(p, new Size(0, (int)layout.Height.sqb()));
+        Point c = Point.Add(p, new Size(0, (int)layout.Height.ToPixels()));
         Nozzle d = SelectPrimaryLabel();
         Nozzle e = SelectSecondaryLabel();
         Dimension f = layout.CenteredOffset;
         SizeF x = g.MeasureString(StringTable.GetText2(46204), SketchBase.soo());
         // i is one and a half text heights; l steps by i, so the xlk row sits at i below the base
         // and the width row at 2i.
-        float i = Dimension.sqa(x.Height) * 1.5f, l = i;
+        float i = Dimension.FromPixels(x.Height) * 1.5f, l = i;
 
         // Below a Length of 1, a fixed 0.75 cm offset is used. Otherwise the offset is the label
         // reach minus the centred offset, e.g. NominalSize 10, Length 20, offset 5 gives -5 + 15 +
         // 20 = 30 pixels.
-        Dimension m = d.Length.sqb()
-            < 1 ? new Dimension(.75f, DimensionUnit.Centimeters) : new Dimension(-f.sqb()
-            + (1.5f * d.NominalSize.sqb() + d.Length.sqb()), DimensionUnit.Pixels);
+        Dimension m = d.Length.ToPixels()
+            < 1 ? new Dimension(.75f, DimensionUnit.Centimeters) : new Dimension(-f.ToPixels()
+            + (1.5f * d.NominalSize.ToPixels() + d.Length.ToPixels()), DimensionUnit.Pixels);
         float r = 0, s = 0;
 
         float t = 0;
@@ -85,46 +85,46 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         if (Layout.HasRearGuide) switch (Parameters.PlateMode)
         {
             case Anchor3.Inline:
-                r = Dimension.spz(2.5f);
-                if (Parameters.LeftOffset.sqb()
+                r = Dimension.ToPixels(2.5f);
+                if (Parameters.LeftOffset.ToPixels()
                     < 0)
-                    r += Math.Abs(Parameters.LeftOffset.sqb());
-                s = Parameters.ClearanceOffset.spz();
+                    r += Math.Abs(Parameters.LeftOffset.ToPixels());
+                s = Parameters.ClearanceOffset.ToInches();
                 break;
             case Anchor3.Offset:
             case Anchor3.Angled:
             case Anchor3.Split:
-                r = Dimension.sqf(35);
-                if (Parameters.LeftOffset.sqb()
+                r = Dimension.MillimetersToPixels(35);
+                if (Parameters.LeftOffset.ToPixels()
                     < 0)
-                    r += Math.Abs(Parameters.LeftOffset.sqb());
-                s = Parameters.ClearanceOffset.spz();
+                    r += Math.Abs(Parameters.LeftOffset.ToPixels());
+                s = Parameters.ClearanceOffset.ToInches();
                 break;
         }
 
-        a = Point.Subtract(p, new Size((int)(Dimension.spz(3) + m.sqb()), (int)r));
-        b = Point.Add(p, new Size(-(int)(Dimension.spz(3) + m.sqb()), (int)layout.Height.sqb()));
+        a = Point.Subtract(p, new Size((int)(Dimension.ToPixels(3) + m.ToPixels()), (int)r));
+        b = Point.Add(p, new Size(-(int)(Dimension.ToPixels(3) + m.ToPixels()), (int)layout.Height.ToPixels()));
         g.DrawLine(Pens.Black, a, b);
         DrawBoltGroove2(BoltSide.Top, a, g);
         DrawBoltGroove2(BoltSide.Bottom, b, g);
-        SketchBase.soo(this.FormatLength(layout.Height.spz() + s), Point.Add(a, new Size(0, (int)(layout.Height.sqb() / 2))), g);
+        SketchBase.soo(this.FormatLength(layout.Height.ToInches() + s), Point.Add(a, new Size(0, (int)(layout.Height.ToPixels() / 2))), g);
 
-        this.DrawBoltPair(BoltSide.Left, Point.Add(c, new Size((int)(layout.Width.sqb() / 2 - Parameters.BoltLength.sqb() / 2), (int)Dimension.spz(l))),
-            BoltSide.Right, Point.Add(c, new Size((int)(layout.Width.sqb() / 2 + Parameters.BoltLength.sqb() / 2), (int)Dimension.spz(l))), true, g);
+        this.DrawBoltPair(BoltSide.Left, Point.Add(c, new Size((int)(layout.Width.ToPixels() / 2 - Parameters.BoltLength.ToPixels() / 2), (int)Dimension.ToPixels(l))),
+            BoltSide.Right, Point.Add(c, new Size((int)(layout.Width.ToPixels() / 2 + Parameters.BoltLength.ToPixels() / 2), (int)Dimension.ToPixels(l))), true, g);
         // The text sits 0.35 × i above its dimension line so it does not overlap the line.
-        SketchBase.soo(this.FormatLength(Parameters.BoltLength.spz()), Point.Add(c, new Size((int)(layout.Width.sqb() / 2), (int)Dimension.spz(l - i * .35f))), g);
+        SketchBase.soo(this.FormatLength(Parameters.BoltLength.ToInches()), Point.Add(c, new Size((int)(layout.Width.ToPixels() / 2), (int)Dimension.ToPixels(l - i * .35f))), g);
 
         l += i;
-        a = Point.Add(c, new Size(0, (int)Dimension.spz(l)));
-        b = Point.Add(c, new Size((int)layout.Width.sqb(), (int)Dimension.spz(l)));
+        a = Point.Add(c, new Size(0, (int)Dimension.ToPixels(l)));
+        b = Point.Add(c, new Size((int)layout.Width.ToPixels(), (int)Dimension.ToPixels(l)));
         g.DrawLine(Pens.Black, a, b);
         DrawBoltGroove2(BoltSide.Left, a, g);
         DrawBoltGroove2(BoltSide.Right, b, g);
-        SketchBase.soo(this.FormatLength(layout.Width.spz()), Point.Add(c, new Size((int)(layout.Width.sqb() / 2), (int)Dimension.spz(l - i * .35f))), g);
+        SketchBase.soo(this.FormatLength(layout.Width.ToInches()), Point.Add(c, new Size((int)(layout.Width.ToPixels() / 2), (int)Dimension.ToPixels(l - i * .35f))), g);
 
         t = 2.5f;
-        Dimension w = e.Length.sqb() > 1
-            ? new Dimension(1.5f * e.NominalSize.sqb() + e.Length.sqb() - f.sqb(), DimensionUnit.Pixels)
+        Dimension w = e.Length.ToPixels() > 1
+            ? new Dimension(1.5f * e.NominalSize.ToPixels() + e.Length.ToPixels() - f.ToPixels(), DimensionUnit.Pixels)
             : new Dimension(2, DimensionUnit.Centimeters);
 
         // The xll span is only dimensioned when at least one of these four plates exists; the xlm
@@ -132,20 +132,20 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         if (!(layout.SupportPlate4 == null && layout.SupportPlate1 == null &&
             layout.MountPlate4 == null && layout.MountPlate1 == null))
         {
-            a = Point.Add(p, new Size((int)(layout.Width.sqb() + w.sqb() + Dimension.spz(t)),
-                    (int)(layout.Height.sqb() - (Parameters.EdgeMargin.sqb() + Parameters.EdgeSpacing.sqb()))));
-            b = Point.Subtract(c, new Size(-(int)(layout.Width.sqb() + w.sqb() + Dimension.spz(t)),
-                    (int)Parameters.EdgeMargin.sqb()));
+            a = Point.Add(p, new Size((int)(layout.Width.ToPixels() + w.ToPixels() + Dimension.ToPixels(t)),
+                    (int)(layout.Height.ToPixels() - (Parameters.EdgeMargin.ToPixels() + Parameters.EdgeSpacing.ToPixels()))));
+            b = Point.Subtract(c, new Size(-(int)(layout.Width.ToPixels() + w.ToPixels() + Dimension.ToPixels(t)),
+                    (int)Parameters.EdgeMargin.ToPixels()));
             g.DrawLine(Pens.Black, a, b);
             DrawBoltGroove2(BoltSide.Top, a, g);
             DrawBoltGroove2(BoltSide.Bottom, b, g);
-            SketchBase.soo(this.FormatLength(this.Parameters.EdgeSpacing.spz()), Point.Add(p, new Size((int)(layout.Width.sqb() + w.sqb() + Dimension.spz(5)), (int)(layout.Height.sqb() / 2))), g);
+            SketchBase.soo(this.FormatLength(this.Parameters.EdgeSpacing.ToInches()), Point.Add(p, new Size((int)(layout.Width.ToPixels() + w.ToPixels() + Dimension.ToPixels(5)), (int)(layout.Height.ToPixels() / 2))), g);
         }
 
-        this.DrawBoltPair(BoltSide.Top, Point.Add(p, new Size((int)(layout.Width.sqb() + w.sqb() + Dimension.spz(t)), (int)(layout.Height.sqb() - Parameters.EdgeMargin.sqb()))),
-                BoltSide.Bottom, Point.Add(p, new Size((int)(layout.Width.sqb() + w.sqb() + Dimension.spz(t)), (int)layout.Height.sqb())), true, g);
+        this.DrawBoltPair(BoltSide.Top, Point.Add(p, new Size((int)(layout.Width.ToPixels() + w.ToPixels() + Dimension.ToPixels(t)), (int)(layout.Height.ToPixels() - Parameters.EdgeMargin.ToPixels()))),
+                BoltSide.Bottom, Point.Add(p, new Size((int)(layout.Width.ToPixels() + w.ToPixels() + Dimension.ToPixels(t)), (int)layout.Height.ToPixels())), true, g);
 
-        SketchBase.soo(this.FormatLength(this.Parameters.EdgeMargin.spz()), Point.Add(p, new Size((int)(layout.Width.sqb() + w.sqb() + Dimension.spz(t)), (int)(layout.Height.sqb() - Parameters.EdgeMargin.sqb() / 2))), g);
+        SketchBase.soo(this.FormatLength(this.Parameters.EdgeMargin.ToInches()), Point.Add(p, new Size((int)(layout.Width.ToPixels() + w.ToPixels() + Dimension.ToPixels(t)), (int)(layout.Height.ToPixels() - Parameters.EdgeMargin.ToPixels() / 2))), g);
     }
 
     /// <summary>
@@ -160,8 +160,8 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         if
          ((layout.MountPlate4 != null) && ((layout.MountPlate4.IsElbow == true) || (a == false))
             && (layout.MountPlate3 != null) && ((layout.MountPlate3.IsElbow == true) || (a == false)))
-            b = layout.MountPlate4.NominalSize.sqb() * 1.5f + layout.MountPlate4.Length.sqb()
-              > layout.MountPlate3.NominalSize.sqb() * 1.5f + layout.MountPlate3.Length.sqb()
+            b = layout.MountPlate4.NominalSize.ToPixels() * 1.5f + layout.MountPlate4.Length.ToPixels()
+              > layout.MountPlate3.NominalSize.ToPixels() * 1.5f + layout.MountPlate3.Length.ToPixels()
                 ? layout.MountPlate4 : layout.MountPlate3;
         else if
             ((layout.MountPlate4 != null) && ((layout.MountPlate4.IsElbow == true) || (a == false)))
@@ -183,8 +183,8 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         if
            ((layout.MountPlate1 != null) && ((layout.MountPlate1.IsElbow == true) || (a == false))
             && (layout.MountPlate2 != null) && ((layout.MountPlate2.IsElbow == true) || (a == false)))
-            b = layout.MountPlate1.NominalSize.sqb() * 1.5f + layout.MountPlate1.Length.sqb()
-              > layout.MountPlate2.NominalSize.sqb() * 1.5f + layout.MountPlate2.Length.sqb()
+            b = layout.MountPlate1.NominalSize.ToPixels() * 1.5f + layout.MountPlate1.Length.ToPixels()
+              > layout.MountPlate2.NominalSize.ToPixels() * 1.5f + layout.MountPlate2.Length.ToPixels()
                 ? layout.MountPlate1 : layout.MountPlate2;
         else if
             ((layout.MountPlate1 != null) && ((layout.MountPlate1.IsElbow == true) || (a == false)))
@@ -204,7 +204,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         // only one present. It stays 0 cm when neither exists. It sets how far the labels sit from
         // the flanges.
         if (layout.SupportPlate4 != null && layout.SupportPlate1 != null)
-            d = layout.SupportPlate1.NominalSize.sqb() > layout.SupportPlate4.NominalSize.sqb()
+            d = layout.SupportPlate1.NominalSize.ToPixels() > layout.SupportPlate4.NominalSize.ToPixels()
                 ? layout.SupportPlate1.NominalSize : layout.SupportPlate4.NominalSize;
         else
         {
@@ -214,42 +214,42 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
         // c1 and c2 are symmetric about the width centre, xlk apart; e.g. Width 200, xlk 120 gives
         // x = 40 and x = 160.
-        Point c1 = Point.Add(a, new Size((int)((layout.Width.sqb() - Parameters.BoltLength.sqb()) / 2),
-            (int)(layout.Height.sqb() - (Parameters.EdgeMargin.sqb() + Parameters.EdgeSpacing.sqb()))));
-        Point c2 = Point.Add(a, new Size((int)(layout.Width.sqb() - (layout.Width.sqb() - Parameters.BoltLength.sqb()) / 2),
-            (int)(layout.Height.sqb() - (Parameters.EdgeMargin.sqb() + Parameters.EdgeSpacing.sqb()))));
+        Point c1 = Point.Add(a, new Size((int)((layout.Width.ToPixels() - Parameters.BoltLength.ToPixels()) / 2),
+            (int)(layout.Height.ToPixels() - (Parameters.EdgeMargin.ToPixels() + Parameters.EdgeSpacing.ToPixels()))));
+        Point c2 = Point.Add(a, new Size((int)(layout.Width.ToPixels() - (layout.Width.ToPixels() - Parameters.BoltLength.ToPixels()) / 2),
+            (int)(layout.Height.ToPixels() - (Parameters.EdgeMargin.ToPixels() + Parameters.EdgeSpacing.ToPixels()))));
 
         if (layout.SupportPlate4 != null && layout.SupportPlate1 != null)
         {
             // The plate with the shorter Length is drawn first, so the longer one paints over it.
-            if (layout.SupportPlate4.Length.spz() < layout.SupportPlate1.Length.spz())
+            if (layout.SupportPlate4.Length.ToInches() < layout.SupportPlate1.Length.ToInches())
             {
                 layout.SupportPlate4.DrawFlangeWithLabel(BoltSide.Top, c1, b);
-                SketchBase.soo(StringTable.GetText2(102603), Point.Add(c1, new Size(0, (int)(d.sqb() + Dimension.spz(1.5f)))), b);
+                SketchBase.soo(StringTable.GetText2(102603), Point.Add(c1, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
                 layout.SupportPlate1.DrawFlangeWithLabel(BoltSide.Top, c2, b);
-                SketchBase.soo(StringTable.GetText2(48087), Point.Add(c2, new Size(0, (int)(d.sqb() + Dimension.spz(1.5f)))), b);
+                SketchBase.soo(StringTable.GetText2(48087), Point.Add(c2, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
             }
             else
             {
                 layout.SupportPlate1.DrawFlangeWithLabel(BoltSide.Top, c2, b);
-                SketchBase.soo(StringTable.GetText2(48087), Point.Add(c2, new Size(0, (int)(d.sqb() + Dimension.spz(1.5f)))), b);
+                SketchBase.soo(StringTable.GetText2(48087), Point.Add(c2, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
                 layout.SupportPlate4.DrawFlangeWithLabel(BoltSide.Top, c1, b);
-                SketchBase.soo(StringTable.GetText2(102603), Point.Add(c1, new Size(0, (int)(d.sqb() + Dimension.spz(1.5f)))), b);
+                SketchBase.soo(StringTable.GetText2(102603), Point.Add(c1, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
             }
         }
         else if (layout.SupportPlate4 != null)
         {
             layout.SupportPlate4.DrawFlangeWithLabel(BoltSide.Top, c1, b);
-            SketchBase.soo(StringTable.GetText2(102603), Point.Add(c1, new Size(0, (int)(d.sqb() + Dimension.spz(1.5f)))), b);
+            SketchBase.soo(StringTable.GetText2(102603), Point.Add(c1, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
         }
         else if (layout.SupportPlate1 != null)
         {
             layout.SupportPlate1.DrawFlangeWithLabel(BoltSide.Top, c2, b);
-            SketchBase.soo(StringTable.GetText2(48087), Point.Add(c2, new Size(0, (int)(d.sqb() + Dimension.spz(1.5f)))), b);
+            SketchBase.soo(StringTable.GetText2(48087), Point.Add(c2, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
         }
 
         if (layout.SupportPlate3 != null && layout.SupportPlate2 != null)
-            d = layout.SupportPlate2.NominalSize.sqb() > layout.SupportPlate3.NominalSize.sqb()
+            d = layout.SupportPlate2.NominalSize.ToPixels() > layout.SupportPlate3.NominalSize.ToPixels()
                 ? layout.SupportPlate2.NominalSize : layout.SupportPlate3.NominalSize;
         else
         {
@@ -263,39 +263,39 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             return;
 
         // The bottom row lies xll below the top row, at Height − xlm.
-        c1 = Point.Add(a, new Size((int)((layout.Width.sqb() - Parameters.BoltLength.sqb()) / 2),
-            (int)(layout.Height.sqb() - Parameters.EdgeMargin.sqb())));
-        c2 = Point.Add(a, new Size((int)(layout.Width.sqb() - (layout.Width.sqb() - Parameters.BoltLength.sqb()) / 2),
-            (int)(layout.Height.sqb() - Parameters.EdgeMargin.sqb())));
+        c1 = Point.Add(a, new Size((int)((layout.Width.ToPixels() - Parameters.BoltLength.ToPixels()) / 2),
+            (int)(layout.Height.ToPixels() - Parameters.EdgeMargin.ToPixels())));
+        c2 = Point.Add(a, new Size((int)(layout.Width.ToPixels() - (layout.Width.ToPixels() - Parameters.BoltLength.ToPixels()) / 2),
+            (int)(layout.Height.ToPixels() - Parameters.EdgeMargin.ToPixels())));
 
         if (layout.SupportPlate3 != null && layout.SupportPlate2 != null)
         {
-            if (layout.SupportPlate3.Length.spz() < layout.SupportPlate2.Length.spz())
+            if (layout.SupportPlate3.Length.ToInches() < layout.SupportPlate2.Length.ToInches())
             {
                 layout.SupportPlate3.DrawFlangeWithLabel(BoltSide.Bottom, c1, b);
                 // Bottom-side labels are placed above the point (Subtract), mirroring the top-side
                 // ones.
-                SketchBase.soo(StringTable.GetText2(102600), Point.Subtract(c1, new Size(0, (int)(d.sqb() + Dimension.spz(1.5f)))), b);
+                SketchBase.soo(StringTable.GetText2(102600), Point.Subtract(c1, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
                 layout.SupportPlate2.DrawFlangeWithLabel(BoltSide.Bottom, c2, b);
-                SketchBase.soo(StringTable.GetText2(48090), Point.Subtract(c2, new Size(0, (int)(d.sqb() + Dimension.spz(1.5f)))), b);
+                SketchBase.soo(StringTable.GetText2(48090), Point.Subtract(c2, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
             }
             else
             {
                 layout.SupportPlate2.DrawFlangeWithLabel(BoltSide.Bottom, c2, b);
-                SketchBase.soo(StringTable.GetText2(48090), Point.Subtract(c2, new Size(0, (int)(d.sqb() + Dimension.spz(1.5f)))), b);
+                SketchBase.soo(StringTable.GetText2(48090), Point.Subtract(c2, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
                 layout.SupportPlate3.DrawFlangeWithLabel(BoltSide.Bottom, c1, b);
-                SketchBase.soo(StringTable.GetText2(102600), Point.Subtract(c1, new Size(0, (int)(d.sqb() + Dimension.spz(1.5f)))), b);
+                SketchBase.soo(StringTable.GetText2(102600), Point.Subtract(c1, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
             }
         }
         else if (layout.SupportPlate3 != null)
         {
             layout.SupportPlate3.DrawFlangeWithLabel(BoltSide.Bottom, c1, b);
-            SketchBase.soo(StringTable.GetText2(102600), Point.Subtract(c1, new Size(0, (int)(d.sqb() + Dimension.spz(1.5f)))), b);
+            SketchBase.soo(StringTable.GetText2(102600), Point.Subtract(c1, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
         }
         else
         {
             layout.SupportPlate2.DrawFlangeWithLabel(BoltSide.Bottom, c2, b);
-            SketchBase.soo(StringTable.GetText2(48090), Point.Subtract(c2, new Size(0, (int)(d.sqb() + Dimension.spz(1.5f)))), b);
+            SketchBase.soo(StringTable.GetText2(48090), Point.Subtract(c2, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
         }
     }
 }

@@ -7,17 +7,17 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 	{
 		if (this.Parameters.PlateMode != Anchor3.xli)
 		{
-			float shift = this.Parameters.LeftOffset.sqb();
-			SizeF size = new SizeF(this.Parameters.ExtraOffset.sqb() + Dimension.spz(0.5f), this.Parameters.LabelSize.sqb() + this.Parameters.LeftOffset.sqb());
+			float shift = this.Parameters.LeftOffset.ToPixels();
+			SizeF size = new SizeF(this.Parameters.ExtraOffset.ToPixels() + Dimension.ToPixels(0.5f), this.Parameters.LabelSize.ToPixels() + this.Parameters.LeftOffset.ToPixels());
 			if (this.Parameters.IsSimple && this.Parameters.Orientation == Anchor2.xkp)
 			{
-				size.Height += Dimension.spz(1.75f);
+				size.Height += Dimension.ToPixels(1.75f);
 			}
 			else
 			{
-				size.Height += Dimension.spz(0.1f);
+				size.Height += Dimension.ToPixels(0.1f);
 			}
-			Rectangle body = new Rectangle(Point.Add(a, new Size((int)(this.Layout.Width.sqb() / 2f - size.Width / 2f), 0)), size.ToSize());
+			Rectangle body = new Rectangle(Point.Add(a, new Size((int)(this.Layout.Width.ToPixels() / 2f - size.Width / 2f), 0)), size.ToSize());
 			// A negative shift grows the body upward while its bottom stays put. For example, y=0,
 			// height 50 and shift -10 gives y=-10, height 60, bottom still 50.
 			if (shift < 0f)
@@ -34,10 +34,10 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 			b.FillRectangle(Brushes.White, body);
 			if (this.Parameters.IsSimple && this.Parameters.Orientation == Anchor2.xkp)
 			{
-				Size footSize = new Size((int)Dimension.spz(0.75f), (int)Dimension.spz(0.5f));
+				Size footSize = new Size((int)Dimension.ToPixels(0.75f), (int)Dimension.ToPixels(0.5f));
 				// This uses the body after the 4 px lift, so the feet sit relative to its moved
 				// bottom.
-				Point location = Point.Subtract(new Point(body.Left, body.Bottom), new Size(0, (int)Dimension.spz(1.35f)));
+				Point location = Point.Subtract(new Point(body.Left, body.Bottom), new Size(0, (int)Dimension.ToPixels(1.35f)));
 				Rectangle foot = new Rectangle(location, footSize);
 				b.DrawRectangle(Pens.Black, foot);
 				// Moving the fill 4 px left and shrinking it 1 px top and bottom clears the left
@@ -46,7 +46,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 				foot.Offset(-4, 0);
 				foot.Inflate(0, -1);
 				b.FillRectangle(Brushes.White, foot);
-				location = Point.Subtract(new Point(body.Right, body.Bottom), new Size(footSize.Width, (int)Dimension.spz(1.35f)));
+				location = Point.Subtract(new Point(body.Right, body.Bottom), new Size(footSize.Width, (int)Dimension.ToPixels(1.35f)));
 				foot = new Rectangle(location, footSize);
 				b.DrawRectangle(Pens.Black, foot);
 				foot.Offset(4, 0);
@@ -57,39 +57,39 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 		if (this.Parameters.PlateMode == Anchor3.xlj)
 		{
 			float margin = 0.5f;
-			float halfSpan = this.Parameters.ExtraOffset.sqb() / 2f + Dimension.spz(margin);
-			int gap = (int)Dimension.spz(0.0625f);
-			float shift = this.Parameters.LeftOffset.sqb();
+			float halfSpan = this.Parameters.ExtraOffset.ToPixels() / 2f + Dimension.ToPixels(margin);
+			int gap = (int)Dimension.ToPixels(0.0625f);
+			float shift = this.Parameters.LeftOffset.ToPixels();
 			// A shift of exactly zero takes the else branch, so the markers sit 1 unit up rather
 			// than 0.75.
 			if (shift > 0f)
 			{
-				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + halfSpan + gap), -(int)Dimension.spz(0.75f))), b);
-				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - halfSpan - gap), -(int)Dimension.spz(0.75f))), b);
+				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2f + halfSpan + gap), -(int)Dimension.ToPixels(0.75f))), b);
+				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2f - halfSpan - gap), -(int)Dimension.ToPixels(0.75f))), b);
 			}
 			else
 			{
-				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + halfSpan + gap), -(int)(Dimension.spz(1f) + Math.Abs(shift)))), b);
-				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - halfSpan - gap), -(int)(Dimension.spz(1f) + Math.Abs(shift)))), b);
+				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2f + halfSpan + gap), -(int)(Dimension.ToPixels(1f) + Math.Abs(shift)))), b);
+				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2f - halfSpan - gap), -(int)(Dimension.ToPixels(1f) + Math.Abs(shift)))), b);
 			}
 			if (shift > 0f)
 			{
-				b.DrawRectangle(Pens.Black, new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - this.Parameters.ExtraOffset.sqb() / 2f), -(int)Dimension.spz(1.375f))), new Size((int)this.Parameters.ExtraOffset.sqb(), (int)Dimension.spz(0.75f))));
+				b.DrawRectangle(Pens.Black, new Rectangle(Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2f - this.Parameters.ExtraOffset.ToPixels() / 2f), -(int)Dimension.ToPixels(1.375f))), new Size((int)this.Parameters.ExtraOffset.ToPixels(), (int)Dimension.ToPixels(0.75f))));
 			}
 			else
 			{
-				b.DrawRectangle(Pens.Black, new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - this.Parameters.ExtraOffset.sqb() / 2f), -(int)(Dimension.spz(1.375f) + Math.Abs(shift)))), new Size((int)this.Parameters.ExtraOffset.sqb(), (int)Dimension.spz(0.75f))));
+				b.DrawRectangle(Pens.Black, new Rectangle(Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2f - this.Parameters.ExtraOffset.ToPixels() / 2f), -(int)(Dimension.ToPixels(1.375f) + Math.Abs(shift)))), new Size((int)this.Parameters.ExtraOffset.ToPixels(), (int)Dimension.ToPixels(0.75f))));
 			}
 			// The fill comes before the outline so the core covers earlier strokes beneath it. It
 			// moves by the same negative shift as the rectangle above, keeping the two aligned.
-			Rectangle core = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - this.Parameters.ExtraOffset.sqb() / 2f), -(int)Dimension.spz(1.75f))), new Size((int)this.Parameters.ExtraOffset.sqb(), (int)Dimension.spz(2f)));
+			Rectangle core = new Rectangle(Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2f - this.Parameters.ExtraOffset.ToPixels() / 2f), -(int)Dimension.ToPixels(1.75f))), new Size((int)this.Parameters.ExtraOffset.ToPixels(), (int)Dimension.ToPixels(2f)));
 			if (shift < 0f)
 			{
 				core.Offset(0, (int)shift);
 			}
 			b.FillRectangle(Brushes.White, core);
 			b.DrawRectangle(Pens.Black, core);
-			Rectangle side = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - halfSpan - gap), -(int)Dimension.spz(2.5f))), new Size((int)Dimension.spz(margin), (int)Dimension.spz(5f)));
+			Rectangle side = new Rectangle(Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2f - halfSpan - gap), -(int)Dimension.ToPixels(2.5f))), new Size((int)Dimension.ToPixels(margin), (int)Dimension.ToPixels(5f)));
 			if (shift < 0f)
 			{
 				side.Height += (int)Math.Abs(shift);
@@ -107,28 +107,28 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 		}
 		if (this.Parameters.PlateMode == Anchor3.xln)
 		{
-			Rectangle frame = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - (this.Parameters.ExtraOffset.sqb() + Dimension.spz(0.5f)) / 2f), (int)(this.Parameters.LeftOffset.sqb() - this.Parameters.LabelSize.sqb() / 2f - Dimension.spz(0.25f)))), new Size((int)(this.Parameters.ExtraOffset.sqb() + Dimension.spz(0.5f)), (int)Dimension.spz(2f)));
+			Rectangle frame = new Rectangle(Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2f - (this.Parameters.ExtraOffset.ToPixels() + Dimension.ToPixels(0.5f)) / 2f), (int)(this.Parameters.LeftOffset.ToPixels() - this.Parameters.LabelSize.ToPixels() / 2f - Dimension.ToPixels(0.25f)))), new Size((int)(this.Parameters.ExtraOffset.ToPixels() + Dimension.ToPixels(0.5f)), (int)Dimension.ToPixels(2f)));
 			// The outer frame ends up 1.5 units tall. The inner rectangle below shrinks 0.25 units
 			// per side and drops 0.25, so its bottom lines up with the outer bottom.
-			frame.Inflate(0, -(int)Dimension.spz(0.25f));
+			frame.Inflate(0, -(int)Dimension.ToPixels(0.25f));
 			b.DrawRectangle(Pens.Black, frame);
-			frame.Inflate(-(int)Dimension.spz(0.5f), -(int)Dimension.spz(0.25f));
-			frame.Offset(0, (int)Dimension.spz(0.25f));
+			frame.Inflate(-(int)Dimension.ToPixels(0.5f), -(int)Dimension.ToPixels(0.25f));
+			frame.Offset(0, (int)Dimension.ToPixels(0.25f));
 			b.DrawRectangle(Pens.Black, frame);
 			// The fill is one pixel lower and one pixel narrower per side, so it clears the shared
 			// bottom edge between the inner sides and leaves the inner top line.
 			frame.Inflate(-1, 0);
 			frame.Offset(0, 1);
 			b.FillRectangle(Brushes.White, frame);
-			SizeF slotOffset = new SizeF(Dimension.spz(0.1f), Dimension.spz(0.05f));
-			SizeF slotSize = new SizeF(Dimension.spz(0.2f), Dimension.spz(1f));
+			SizeF slotOffset = new SizeF(Dimension.ToPixels(0.1f), Dimension.ToPixels(0.05f));
+			SizeF slotSize = new SizeF(Dimension.ToPixels(0.2f), Dimension.ToPixels(1f));
 			Rectangle slot = new Rectangle(Point.Add(frame.Location, slotOffset.ToSize()), slotSize.ToSize());
 			b.DrawRectangle(Pens.Black, slot);
 			Rectangle slot2 = slot;
 			slot2.Offset(frame.Width - slot2.Width - 2, 0);
 			b.DrawRectangle(Pens.Black, slot2);
-			SizeF holeSize = new SizeF(Dimension.spz(0.3f), Dimension.spz(0.75f));
-			SizeF holeOffset = new SizeF(Dimension.spz(0.54f) + holeSize.Width / 2f, Dimension.spz(0.12f));
+			SizeF holeSize = new SizeF(Dimension.ToPixels(0.3f), Dimension.ToPixels(0.75f));
+			SizeF holeOffset = new SizeF(Dimension.ToPixels(0.54f) + holeSize.Width / 2f, Dimension.ToPixels(0.12f));
 			Rectangle hole = new Rectangle(Point.Add(slot.Location, holeOffset.ToSize()), holeSize.ToSize());
 			b.DrawRectangle(Pens.Black, hole);
 			// These lines join the slot corners to the hole corners, forming the tapered sides of
@@ -141,17 +141,17 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 		}
 		if (this.Parameters.PlateMode == Anchor3.xlo)
 		{
-			Rectangle boss = new Rectangle(a, new Size((int)Dimension.spz(0.75f), (int)Dimension.spz(1.18f)));
+			Rectangle boss = new Rectangle(a, new Size((int)Dimension.ToPixels(0.75f), (int)Dimension.ToPixels(1.18f)));
 			// The boss is centred, and its bottom edge lands xks below a.
-			boss.Offset((int)(layout.Width.sqb() / 2f - boss.Width / 2f), (int)(this.Parameters.LeftOffset.sqb() - boss.Height));
+			boss.Offset((int)(layout.Width.ToPixels() / 2f - boss.Width / 2f), (int)(this.Parameters.LeftOffset.ToPixels() - boss.Height));
 			b.DrawRectangle(Pens.Black, boss);
 			float spacing = 0.2f;
-			Size lugSize = new Size((int)Dimension.spz(0.375f), (int)Dimension.spz(1f));
+			Size lugSize = new Size((int)Dimension.ToPixels(0.375f), (int)Dimension.ToPixels(1f));
 			Rectangle leftLug = new Rectangle(boss.Location, lugSize);
-			leftLug.Offset(-(lugSize.Width + (int)Dimension.spz(spacing)), (int)Dimension.spz(spacing));
+			leftLug.Offset(-(lugSize.Width + (int)Dimension.ToPixels(spacing)), (int)Dimension.ToPixels(spacing));
 			b.DrawRectangle(Pens.Black, leftLug);
 			Rectangle rightLug = new Rectangle(boss.Location, lugSize);
-			rightLug.Offset(boss.Width + (int)Dimension.spz(spacing), (int)Dimension.spz(spacing));
+			rightLug.Offset(boss.Width + (int)Dimension.ToPixels(spacing), (int)Dimension.ToPixels(spacing));
 			b.DrawRectangle(Pens.Black, rightLug);
 			return;
 		}
@@ -160,19 +160,19 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 			return;
 		}
 		Dimension depth = new Dimension(35f, DimensionUnit.xhu);
-		Dimension plateHeight = this.Parameters.ResolvedOffset.ygr();
-		Dimension plateWidth = this.Parameters.InnerMargin.ygr();
-		float spread = this.Parameters.ExtraOffset.sqb() / 2f + plateWidth.sqb();
-		int clearance = (int)Dimension.sqf(5f);
-		float drop = this.Parameters.LeftOffset.sqb();
-		Rectangle column = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - this.Parameters.ExtraOffset.sqb() / 2f), -(int)depth.sqb())), new Size((int)this.Parameters.ExtraOffset.sqb(), (int)Dimension.sqf(40f)));
+		Dimension plateHeight = this.Parameters.ResolvedOffset.Copy();
+		Dimension plateWidth = this.Parameters.InnerMargin.Copy();
+		float spread = this.Parameters.ExtraOffset.ToPixels() / 2f + plateWidth.ToPixels();
+		int clearance = (int)Dimension.MillimetersToPixels(5f);
+		float drop = this.Parameters.LeftOffset.ToPixels();
+		Rectangle column = new Rectangle(Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2f - this.Parameters.ExtraOffset.ToPixels() / 2f), -(int)depth.ToPixels())), new Size((int)this.Parameters.ExtraOffset.ToPixels(), (int)Dimension.MillimetersToPixels(40f)));
 		if (drop < 0f)
 		{
 			column.Offset(0, (int)drop);
 		}
 		// Each outer plate is xln wide and touches the outer side of its inner plate. The inner
 		// plate stays clearance away from the column.
-		Rectangle plate = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - spread - clearance - this.Parameters.GuideGap.sqb()), -(int)depth.sqb())), new Size((int)this.Parameters.GuideGap.sqb(), (int)plateHeight.sqb()));
+		Rectangle plate = new Rectangle(Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2f - spread - clearance - this.Parameters.GuideGap.ToPixels()), -(int)depth.ToPixels())), new Size((int)this.Parameters.GuideGap.ToPixels(), (int)plateHeight.ToPixels()));
 		if (drop < 0f)
 		{
 			plate.Height += (int)Math.Abs(drop);
@@ -182,7 +182,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 		b.DrawRectangle(Pens.Black, plate);
 		// Moves the outer plate to its mirror position: column width, own width, two clearances
 		// and two inner plate widths to the right.
-		plate.Offset(column.Width + plate.Width + clearance * 2 + (int)(plateWidth.sqb() * 2f), 0);
+		plate.Offset(column.Width + plate.Width + clearance * 2 + (int)(plateWidth.ToPixels() * 2f), 0);
 		b.FillRectangle(Brushes.White, plate);
 		b.DrawRectangle(Pens.Black, plate);
 		// Markers are drawn only for xlm, for xlk when c is false, and for xll when c is true.
@@ -191,18 +191,18 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 		{
 			if (drop > 0f)
 			{
-				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + spread + clearance), -(int)Dimension.spz(0.75f))), b);
-				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - spread - clearance), -(int)Dimension.spz(0.75f))), b);
+				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2f + spread + clearance), -(int)Dimension.ToPixels(0.75f))), b);
+				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2f - spread - clearance), -(int)Dimension.ToPixels(0.75f))), b);
 			}
 			else
 			{
-				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f + spread + clearance), -(int)(Dimension.spz(1f) + Math.Abs(drop)))), b);
-				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - spread - clearance), -(int)(Dimension.spz(1f) + Math.Abs(drop)))), b);
+				this.Parameters.GuideSize.DrawFrame(true, Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2f + spread + clearance), -(int)(Dimension.ToPixels(1f) + Math.Abs(drop)))), b);
+				this.Parameters.GuideSize.DrawSlider(false, Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2f - spread - clearance), -(int)(Dimension.ToPixels(1f) + Math.Abs(drop)))), b);
 			}
 		}
 		b.FillRectangle(Brushes.White, column);
 		b.DrawRectangle(Pens.Black, column);
-		plate = new Rectangle(Point.Add(a, new Size((int)(layout.Width.sqb() / 2f - spread - clearance), -(int)depth.sqb())), new Size((int)plateWidth.sqb(), (int)plateHeight.sqb()));
+		plate = new Rectangle(Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2f - spread - clearance), -(int)depth.ToPixels())), new Size((int)plateWidth.ToPixels(), (int)plateHeight.ToPixels()));
 		if (drop < 0f)
 		{
 			plate.Height += (int)Math.Abs(drop);
@@ -217,23 +217,23 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
 	internal virtual void DrawTicks(Point a, Graphics b)
 	{
-		Dimension inset = new Dimension(this.Parameters.EdgeMargin.spz() - this.Parameters.DefaultOffset.spz(), DimensionUnit.xhv);
-		float top = layout.Height.sqb() - this.Parameters.EdgeMargin.sqb() - this.Parameters.EdgeSpacing.sqb();
-		float bottom = layout.Height.sqb() - this.Parameters.EdgeMargin.sqb();
-		float tickWidth = layout.BoltGeometry.xml.sqb() * 1.5f;
-		float right = layout.Width.sqb();
+		Dimension inset = new Dimension(this.Parameters.EdgeMargin.ToInches() - this.Parameters.DefaultOffset.ToInches(), DimensionUnit.xhv);
+		float top = layout.Height.ToPixels() - this.Parameters.EdgeMargin.ToPixels() - this.Parameters.EdgeSpacing.ToPixels();
+		float bottom = layout.Height.ToPixels() - this.Parameters.EdgeMargin.ToPixels();
+		float tickWidth = layout.BoltGeometry.xml.ToPixels() * 1.5f;
+		float right = layout.Width.ToPixels();
 		// This assumes xll exceeds 2.5 × inset, otherwise the height is zero or negative. For
 		// example, xll 100 and inset 8 give a fill from top+10 to bottom−10.
-		Size tickSize = new Size((int)tickWidth, (int)(this.Parameters.EdgeSpacing.sqb() - 2.5f * inset.sqb()));
+		Size tickSize = new Size((int)tickWidth, (int)(this.Parameters.EdgeSpacing.ToPixels() - 2.5f * inset.ToPixels()));
 		// Starting at x = −1, and on the right ending 2 px past the edge, lets the fills cover the
 		// border lines where each bracket meets the edge.
-		b.FillRectangle(Brushes.White, new Rectangle(Point.Add(a, new Size(-1, (int)(top + 1.25f * inset.sqb()))), tickSize));
-		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)tickWidth, (int)(top + 1.4f * inset.sqb()))), Point.Add(a, new Size((int)tickWidth, (int)(bottom - 1.4f * inset.sqb()))));
-		b.DrawLine(Pens.Black, Point.Add(a, new Size(0, (int)(top + 1.25f * inset.sqb()))), Point.Add(a, new Size((int)tickWidth, (int)(top + 1.4f * inset.sqb()))));
-		b.DrawLine(Pens.Black, Point.Add(a, new Size(0, (int)(bottom - 1.25f * inset.sqb()))), Point.Add(a, new Size((int)tickWidth, (int)(bottom - 1.4f * inset.sqb()))));
-		b.FillRectangle(Brushes.White, new Rectangle(Point.Add(a, new Size((int)(right - tickWidth + 2f), (int)(top + 1.25f * inset.sqb()))), tickSize));
-		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)(right - tickWidth), (int)(top + 1.4f * inset.sqb()))), Point.Add(a, new Size((int)(right - tickWidth), (int)(bottom - 1.4f * inset.sqb()))));
-		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)right, (int)(top + 1.25f * inset.sqb()))), Point.Add(a, new Size((int)(right - tickWidth), (int)(top + 1.4f * inset.sqb()))));
-		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)right, (int)(bottom - 1.25f * inset.sqb()))), Point.Add(a, new Size((int)(right - tickWidth), (int)(bottom - 1.4f * inset.sqb()))));
+		b.FillRectangle(Brushes.White, new Rectangle(Point.Add(a, new Size(-1, (int)(top + 1.25f * inset.ToPixels()))), tickSize));
+		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)tickWidth, (int)(top + 1.4f * inset.ToPixels()))), Point.Add(a, new Size((int)tickWidth, (int)(bottom - 1.4f * inset.ToPixels()))));
+		b.DrawLine(Pens.Black, Point.Add(a, new Size(0, (int)(top + 1.25f * inset.ToPixels()))), Point.Add(a, new Size((int)tickWidth, (int)(top + 1.4f * inset.ToPixels()))));
+		b.DrawLine(Pens.Black, Point.Add(a, new Size(0, (int)(bottom - 1.25f * inset.ToPixels()))), Point.Add(a, new Size((int)tickWidth, (int)(bottom - 1.4f * inset.ToPixels()))));
+		b.FillRectangle(Brushes.White, new Rectangle(Point.Add(a, new Size((int)(right - tickWidth + 2f), (int)(top + 1.25f * inset.ToPixels()))), tickSize));
+		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)(right - tickWidth), (int)(top + 1.4f * inset.ToPixels()))), Point.Add(a, new Size((int)(right - tickWidth), (int)(bottom - 1.4f * inset.ToPixels()))));
+		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)right, (int)(top + 1.25f * inset.ToPixels()))), Point.Add(a, new Size((int)(right - tickWidth), (int)(top + 1.4f * inset.ToPixels()))));
+		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)right, (int)(bottom - 1.25f * inset.ToPixels()))), Point.Add(a, new Size((int)(right - tickWidth), (int)(bottom - 1.4f * inset.ToPixels()))));
 	}
 }

@@ -76,7 +76,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
     {
         get
         {
-            return cellSize.ygr();
+            return cellSize.Copy();
         }
     }
 
@@ -100,9 +100,9 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             throw new Exception(string.Format(StringTable.GetText2(109533), this.Parameters.BottomEndType));
         }
 
-        // Dimension.xmz is static and MeasureLayout replaces it with the fitted scale; resetting
+        // Dimension.PixelsPerInch is static and MeasureLayout replaces it with the fitted scale; resetting
         // it first means measuring starts from the same value whatever the last sketch left there.
-        Dimension.xmz = 1f;
+        Dimension.PixelsPerInch = 1f;
         float width;
         float height;
         Dimension contentWidth;
@@ -118,16 +118,16 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             // Height is the tighter limit here, so spare width is split into four equal gaps: this
             // one, the one OffsetRight and OffsetRightBy each add again, and the one left after
             // the last section. Example: 800 px wide with 600 px of content gives 50 px per gap.
-            left = new Dimension((width - contentWidth.sqb()) / 4f, DimensionUnit.Pixels);
+            left = new Dimension((width - contentWidth.ToPixels()) / 4f, DimensionUnit.Pixels);
         }
         else
         {
             // Width is the tighter limit here, so a third of the height left after the header
             // offset goes above the sketch.
-            top = new Dimension((height - headerOffset - contentHeight.sqb()) / 3f, DimensionUnit.Pixels);
+            top = new Dimension((height - headerOffset - contentHeight.ToPixels()) / 3f, DimensionUnit.Pixels);
         }
 
-        Point p = Point.Add(r.Location, new Size((int)(this.ComputeLabelSize().sqb() + left.sqb()), (int)top.sqb()));
+        Point p = Point.Add(r.Location, new Size((int)(this.ComputeLabelSize().ToPixels() + left.ToPixels()), (int)top.ToPixels()));
         Point middle = this.OffsetRight(p, left);
         Point right = this.OffsetRightBy(middle, left);
         // All three sections move down by the same header offset so their bases line up.
@@ -151,30 +151,30 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         Dimension labelSize = this.ComputeLabelSize();
         Dimension nominalSize = this.ComputeNominalSize();
         Dimension minimumWidth = this.GetMinimumWidth();
-        contentWidth = new Dimension(labelSize.spz() * 2f + nominalSize.spz() + minimumWidth.spz() + this.layout.Width.spz(), DimensionUnit.Inches);
+        contentWidth = new Dimension(labelSize.ToInches() * 2f + nominalSize.ToInches() + minimumWidth.ToInches() + this.layout.Width.ToInches(), DimensionUnit.Inches);
         float headerHeight = this.MeasureHeaderHeight(graphics);
         if (SketchBase.soh)
         {
             headerHeight += this.sov(graphics).Height;
         }
 
-        float horizontalScale = bounds.Width / contentWidth.xmx;
+        float horizontalScale = bounds.Width / contentWidth.InchValue;
         // The header height is reserved twice, once above and once below. The smaller scale wins
         // so the content fits both ways. Example: 1000x700 bounds, content 50 by 40, header 50
         // gives 20 across and (700 - 100) / 40 = 15 down, so 15 is used.
-        float verticalScale = (bounds.Height - headerHeight * 2f) / contentHeight.xmx;
+        float verticalScale = (bounds.Height - headerHeight * 2f) / contentHeight.InchValue;
         width = bounds.Width;
         height = bounds.Height;
         if (verticalScale < horizontalScale)
         {
-            Dimension.xmz = verticalScale;
+            Dimension.PixelsPerInch = verticalScale;
             // The flag is static, so this choice is shared by every DiagramPainter until the next
             // layout is measured.
             DiagramPainter.isMeasuring = true;
             return;
         }
 
-        Dimension.xmz = horizontalScale;
+        Dimension.PixelsPerInch = horizontalScale;
         DiagramPainter.isMeasuring = false;
     }
 
@@ -201,13 +201,13 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         Dimension segment = this.ComputeSegment(this.SelectSecondaryLabel(true), minimum);
         // The 6 inch allowance applies only when a computed elbow span is used; a span that equals
         // the 10 inch minimum exactly is treated as the minimum.
-        if (segment.spz() != minimum.spz())
+        if (segment.ToInches() != minimum.ToInches())
         {
-            segment = new Dimension(segment.spz() + 6f, DimensionUnit.Inches);
+            segment = new Dimension(segment.ToInches() + 6f, DimensionUnit.Inches);
         }
 
-        Dimension guide = new Dimension(this.Layout.Thickness.spz() + this.Layout.UpperGuideBarLength.spz(), DimensionUnit.Inches);
-        return new Dimension(guide.spz() + segment.spz() + extra.spz(), DimensionUnit.Inches);
+        Dimension guide = new Dimension(this.Layout.Thickness.ToInches() + this.Layout.UpperGuideBarLength.ToInches(), DimensionUnit.Inches);
+        return new Dimension(guide.ToInches() + segment.ToInches() + extra.ToInches(), DimensionUnit.Inches);
     }
 
     private Dimension ComputeNominalSize()
@@ -220,22 +220,22 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         Dimension minimum = new Dimension(2f, DimensionUnit.Inches);
         Dimension segment = this.ComputeSegment(this.SelectSecondaryLabel(true), minimum);
         // The bare 2 inch minimum gets 14 inches added (16 in all); a computed span gets only 6.
-        if (segment.spz() == minimum.spz())
+        if (segment.ToInches() == minimum.ToInches())
         {
-            segment = new Dimension(segment.spz() + 14f, DimensionUnit.Inches);
+            segment = new Dimension(segment.ToInches() + 14f, DimensionUnit.Inches);
         }
         else
         {
-            segment = new Dimension(segment.spz() + 6f, DimensionUnit.Inches);
+            segment = new Dimension(segment.ToInches() + 6f, DimensionUnit.Inches);
         }
 
-        return new Dimension(this.Layout.Width.spz() + segment.spz() + this.FindWidestSection(this.layout).Length.spz() + extra.spz(), DimensionUnit.Inches);
+        return new Dimension(this.Layout.Width.ToInches() + segment.ToInches() + this.FindWidestSection(this.layout).Length.ToInches() + extra.ToInches(), DimensionUnit.Inches);
     }
 
     private Dimension ComputeLabelSize()
     {
         var segment = this.ComputeSegment(this.SelectPrimaryLabel(true), new Dimension(3f, DimensionUnit.Inches));
-        return new Dimension(segment.spz() + 10f, DimensionUnit.Inches);
+        return new Dimension(segment.ToInches() + 10f, DimensionUnit.Inches);
     }
 
     /// <summary>
@@ -244,18 +244,18 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
     /// </summary>
     private Dimension ComputeSegment(Nozzle nozzle, Dimension fallback)
     {
-        float length = nozzle.Length.sqb();
+        float length = nozzle.Length.ToPixels();
         Dimension result;
         if (length < 1f || !nozzle.IsElbow)
         {
-            result = fallback.ygr();
+            result = fallback.Copy();
         }
         else
         {
             // Example: nominal size 4, length 6 and centered offset 2 give 4 * 1.5 + 6 - 2 = 10
             // inches.
-            float span = nozzle.NominalSize.spz() * 1.5f + nozzle.Length.spz();
-            result = new Dimension(span - this.layout.CenteredOffset.spz(), DimensionUnit.Inches);
+            float span = nozzle.NominalSize.ToInches() * 1.5f + nozzle.Length.ToInches();
+            result = new Dimension(span - this.layout.CenteredOffset.ToInches(), DimensionUnit.Inches);
         }
 
         return result;
@@ -265,16 +265,16 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
     {
         // 20 inches of margin above the body and clearance. Example: height 30 and clearance 4
         // give 54; a rear guide makes it 56.5, and a LeftOffset of -3 makes it 59.5.
-        float size = this.layout.Height.spz() + this.Parameters.ClearanceOffset.spz() + 20f;
+        float size = this.layout.Height.ToInches() + this.Parameters.ClearanceOffset.ToInches() + 20f;
         if (this.layout.HasRearGuide)
         {
             size += 2.5f;
         }
 
         // A negative LeftOffset puts the head above the origin, so its size adds to the height.
-        if (this.Parameters.LeftOffset.spz() < 0f)
+        if (this.Parameters.LeftOffset.ToInches() < 0f)
         {
-            size += Math.Abs(this.Parameters.LeftOffset.spz());
+            size += Math.Abs(this.Parameters.LeftOffset.ToInches());
         }
 
         return new Dimension(size, DimensionUnit.Inches);
@@ -290,14 +290,14 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                 offset += 2.5f;
             }
 
-            if (this.Parameters.LeftOffset.spz() < 0f)
+            if (this.Parameters.LeftOffset.ToInches() < 0f)
             {
-                offset += Math.Abs(this.Parameters.LeftOffset.spz());
+                offset += Math.Abs(this.Parameters.LeftOffset.ToInches());
             }
 
             // When height limits the scale, the header offset is a fixed 6 inches plus the same
             // extras MeasureContentSize adds.
-            return (int)Dimension.spz(offset);
+            return (int)Dimension.ToPixels(offset);
         }
 
         float headerHeight = this.MeasureHeaderHeight(graphics);
@@ -309,17 +309,17 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         // Half the vertical space left after content and header. Example: 700 px bounds, 500 px
         // content and an 80 px header give 60. Math.Abs keeps the result positive when content
         // overflows.
-        return (int)(Math.Abs(bounds.Height - (this.MeasureContentSize(graphics).sqb() + headerHeight)) * 0.5f);
+        return (int)(Math.Abs(bounds.Height - (this.MeasureContentSize(graphics).ToPixels() + headerHeight)) * 0.5f);
     }
 
     private Point OffsetRight(Point location, Dimension extra)
     {
-        return Point.Add(location, new Size((int)this.ComputeFullSize(extra).sqb(), 0));
+        return Point.Add(location, new Size((int)this.ComputeFullSize(extra).ToPixels(), 0));
     }
 
     private Point OffsetRightBy(Point location, Dimension extra)
     {
-        return Point.Add(location, new Size((int)this.ComputeRowWidth(extra).sqb(), 0));
+        return Point.Add(location, new Size((int)this.ComputeRowWidth(extra).ToPixels(), 0));
     }
 
     protected void DrawBody2(Point origin, Graphics graphics)
@@ -331,17 +331,17 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             this.DrawDimension(origin, graphics, true);
         }
 
-        Rectangle cell = new Rectangle(origin, new Size((int)this.layout.Width.sqb(), (int)this.layout.Height.sqb()));
+        Rectangle cell = new Rectangle(origin, new Size((int)this.layout.Width.ToPixels(), (int)this.layout.Height.ToPixels()));
         this.PaintCell(cell, graphics, true);
         this.PaintStage(this.Parameters.LeftEndType, origin, graphics);
         // The frame is drawn after the cell and stage fills so its outline stays on top.
         this.DrawFrame(cell, graphics);
         if (this.Parameters.Alignment == ArrowKind.Arc)
         {
-            float inset = (this.Layout.Width.sqb() - this.Parameters.ArcWidth.sqb()) / 2f;
-            Point leftArc = Point.Add(origin, new Size((int)inset, (int)(this.Layout.Height.sqb() - this.Parameters.ArcTop.sqb())));
+            float inset = (this.Layout.Width.ToPixels() - this.Parameters.ArcWidth.ToPixels()) / 2f;
+            Point leftArc = Point.Add(origin, new Size((int)inset, (int)(this.Layout.Height.ToPixels() - this.Parameters.ArcTop.ToPixels())));
             this.Parameters.ExtentSize.DrawCircle(leftArc, graphics);
-            Point rightArc = Point.Add(origin, new Size((int)(this.Layout.Width.sqb() - inset), (int)(this.Layout.Height.sqb() - this.Parameters.ArcTop.sqb())));
+            Point rightArc = Point.Add(origin, new Size((int)(this.Layout.Width.ToPixels() - inset), (int)(this.Layout.Height.ToPixels() - this.Parameters.ArcTop.ToPixels())));
             this.Parameters.ExtentSize.DrawCircle(rightArc, graphics);
         }
 
@@ -355,18 +355,18 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
     private void DrawHead(Point origin, Graphics graphics)
     {
-        SizeF size = new SizeF(this.Parameters.ExtraOffset.sqb(), this.Parameters.LabelSize.sqb());
-        Point location = Point.Add(origin, new Size((int)(this.layout.Width.sqb() / 2f - size.Width / 2f), (int)this.Parameters.LeftOffset.sqb()));
+        SizeF size = new SizeF(this.Parameters.ExtraOffset.ToPixels(), this.Parameters.LabelSize.ToPixels());
+        Point location = Point.Add(origin, new Size((int)(this.layout.Width.ToPixels() / 2f - size.Width / 2f), (int)this.Parameters.LeftOffset.ToPixels()));
         var bounds = new Rectangle(location, size.ToSize());
         if (this.Parameters.MountType == ClampKind.Tee)
         {
-            var cap = new Rectangle(location, new Size((int)(size.Width / 2f), (int)Dimension.spz(0.25f)));
+            var cap = new Rectangle(location, new Size((int)(size.Width / 2f), (int)Dimension.ToPixels(0.25f)));
             cap.Offset(bounds.Width / 2 - cap.Width / 2, 0);
             graphics.DrawRectangle(Pens.Black, cap);
-            var stem = new Rectangle(cap.Location, new Size((int)Dimension.spz(0.25f), (int)Dimension.spz(1.5f)));
+            var stem = new Rectangle(cap.Location, new Size((int)Dimension.ToPixels(0.25f), (int)Dimension.ToPixels(1.5f)));
             stem.Offset(cap.Width / 2 - stem.Width / 2, cap.Height);
             graphics.DrawRectangle(Pens.Black, stem);
-            var foot = new Rectangle(location, new Size((int)Dimension.spz(1.5f), (int)(size.Height - (cap.Height + stem.Height))));
+            var foot = new Rectangle(location, new Size((int)Dimension.ToPixels(1.5f), (int)(size.Height - (cap.Height + stem.Height))));
             foot.Offset(0, cap.Height + stem.Height);
             graphics.DrawRectangle(Pens.Black, foot);
             // Shrinking by one pixel on each side and growing by two up and down, then filling
@@ -392,10 +392,10 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         {
             if (!this.Layout.DrawBackPost)
             {
-                var plateSize = new SizeF(Dimension.spz(0.5f), Dimension.spz(0.5f));
+                var plateSize = new SizeF(Dimension.ToPixels(0.5f), Dimension.ToPixels(0.5f));
                 // The plate sits directly above the head and is drawn only when no back post is
                 // drawn.
-                var plateLocation = Point.Add(origin, new Size((int)(this.Layout.Width.sqb() / 2f - plateSize.Width / 2f), (int)(this.Parameters.LeftOffset.sqb() - plateSize.Height)));
+                var plateLocation = Point.Add(origin, new Size((int)(this.Layout.Width.ToPixels() / 2f - plateSize.Width / 2f), (int)(this.Parameters.LeftOffset.ToPixels() - plateSize.Height)));
                 var plate = new Rectangle(plateLocation, plateSize.ToSize());
                 graphics.DrawRectangle(Pens.Black, plate);
             }
@@ -405,9 +405,9 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         {
             var bottomLeft = new Point(bounds.Left, bounds.Bottom);
             // A 0.25 by 1.5 inch post centered under the head.
-            var post = new Rectangle(Point.Add(bottomLeft, new Size((int)(bounds.Width / 2f - Dimension.spz(0.125f)), 0)), new Size((int)Dimension.spz(0.25f), (int)Dimension.spz(1.5f)));
+            var post = new Rectangle(Point.Add(bottomLeft, new Size((int)(bounds.Width / 2f - Dimension.ToPixels(0.125f)), 0)), new Size((int)Dimension.ToPixels(0.25f), (int)Dimension.ToPixels(1.5f)));
             graphics.DrawRectangle(Pens.Black, post);
-            float barWidth = bounds.Width - Dimension.spz(0.5f);
+            float barWidth = bounds.Width - Dimension.ToPixels(0.5f);
             // The bar is as tall as the post is wide and sits at the post's foot; the white fill
             // hides the post's lines behind it before the bar is outlined.
             var bar = new Rectangle(Point.Add(bottomLeft, new Size((int)(bounds.Width / 2f - barWidth / 2f), post.Height - post.Width)), new Size((int)barWidth, post.Width));
@@ -425,19 +425,19 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
         // This rectangle's bottom edge lands exactly on the layout height, since its top is
         // DefaultOffset / 2 - Base / 2 above it and its height is that same amount.
-        graphics.DrawRectangle(pen, new Rectangle(Point.Add(origin, new Size((int)(this.layout.Width.sqb() / 2f - Dimension.spz(2.5f)), (int)(this.layout.Height.sqb() - this.Parameters.DefaultOffset.sqb() / 2f + this.layout.BoltGeometry.Base.sqb() / 2f))), new Size((int)Dimension.spz(5f), (int)(this.Parameters.DefaultOffset.sqb() / 2f - this.layout.BoltGeometry.Base.sqb() / 2f))));
+        graphics.DrawRectangle(pen, new Rectangle(Point.Add(origin, new Size((int)(this.layout.Width.ToPixels() / 2f - Dimension.ToPixels(2.5f)), (int)(this.layout.Height.ToPixels() - this.Parameters.DefaultOffset.ToPixels() / 2f + this.layout.BoltGeometry.Base.ToPixels() / 2f))), new Size((int)Dimension.ToPixels(5f), (int)(this.Parameters.DefaultOffset.ToPixels() / 2f - this.layout.BoltGeometry.Base.ToPixels() / 2f))));
         var outline = new Point[4];
-        outline[0] = Point.Add(origin, new Size((int)(this.layout.Width.sqb() / 2f - Dimension.spz(2.5f)), (int)this.layout.Height.sqb()));
-        outline[1] = Point.Add(origin, new Size((int)(this.layout.Width.sqb() / 2f - Dimension.spz(2.125f)), (int)(this.layout.Height.sqb() - (this.Parameters.DefaultOffset.sqb() / 2f - this.layout.BoltGeometry.Base.sqb() * 0.75f))));
-        outline[2] = Point.Add(origin, new Size((int)(this.layout.Width.sqb() / 2f + Dimension.spz(2.125f)), (int)(this.layout.Height.sqb() - (this.Parameters.DefaultOffset.sqb() / 2f - this.layout.BoltGeometry.Base.sqb() * 0.75f))));
-        outline[3] = Point.Add(origin, new Size((int)(this.layout.Width.sqb() / 2f + Dimension.spz(2.5f)), (int)this.layout.Height.sqb()));
+        outline[0] = Point.Add(origin, new Size((int)(this.layout.Width.ToPixels() / 2f - Dimension.ToPixels(2.5f)), (int)this.layout.Height.ToPixels()));
+        outline[1] = Point.Add(origin, new Size((int)(this.layout.Width.ToPixels() / 2f - Dimension.ToPixels(2.125f)), (int)(this.layout.Height.ToPixels() - (this.Parameters.DefaultOffset.ToPixels() / 2f - this.layout.BoltGeometry.Base.ToPixels() * 0.75f))));
+        outline[2] = Point.Add(origin, new Size((int)(this.layout.Width.ToPixels() / 2f + Dimension.ToPixels(2.125f)), (int)(this.layout.Height.ToPixels() - (this.Parameters.DefaultOffset.ToPixels() / 2f - this.layout.BoltGeometry.Base.ToPixels() * 0.75f))));
+        outline[3] = Point.Add(origin, new Size((int)(this.layout.Width.ToPixels() / 2f + Dimension.ToPixels(2.5f)), (int)this.layout.Height.ToPixels()));
         graphics.DrawPolygon(Pens.Black, outline);
         // The wider 10 inch rectangle also ends at the layout height and rises DefaultOffset -
         // Base.
-        graphics.DrawRectangle(pen, new Rectangle(Point.Add(origin, new Size((int)(this.layout.Width.sqb() / 2f - Dimension.spz(5f)), (int)(this.layout.Height.sqb() - this.Parameters.DefaultOffset.sqb() + this.layout.BoltGeometry.Base.sqb()))), new Size((int)Dimension.spz(10f), (int)(this.Parameters.DefaultOffset.sqb() - this.layout.BoltGeometry.Base.sqb()))));
-        var marker = new Marker(new Dimension(this.layout.BoltGeometry.Base.spz() * 0.75f, DimensionUnit.Inches));
-        marker.DrawArrow(Point.Add(origin, new Size((int)(this.layout.Width.sqb() / 2f + Dimension.spz(3.75f)), (int)(this.layout.Height.sqb() - this.Parameters.DefaultOffset.sqb() / 2f + this.layout.BoltGeometry.Base.sqb() / 2f))), graphics);
-        marker.DrawArrow(Point.Add(origin, new Size((int)(this.layout.Width.sqb() / 2f - Dimension.spz(3.75f)), (int)(this.layout.Height.sqb() - this.Parameters.DefaultOffset.sqb() / 2f + this.layout.BoltGeometry.Base.sqb() / 2f))), graphics);
+        graphics.DrawRectangle(pen, new Rectangle(Point.Add(origin, new Size((int)(this.layout.Width.ToPixels() / 2f - Dimension.ToPixels(5f)), (int)(this.layout.Height.ToPixels() - this.Parameters.DefaultOffset.ToPixels() + this.layout.BoltGeometry.Base.ToPixels()))), new Size((int)Dimension.ToPixels(10f), (int)(this.Parameters.DefaultOffset.ToPixels() - this.layout.BoltGeometry.Base.ToPixels()))));
+        var marker = new Marker(new Dimension(this.layout.BoltGeometry.Base.ToInches() * 0.75f, DimensionUnit.Inches));
+        marker.DrawArrow(Point.Add(origin, new Size((int)(this.layout.Width.ToPixels() / 2f + Dimension.ToPixels(3.75f)), (int)(this.layout.Height.ToPixels() - this.Parameters.DefaultOffset.ToPixels() / 2f + this.layout.BoltGeometry.Base.ToPixels() / 2f))), graphics);
+        marker.DrawArrow(Point.Add(origin, new Size((int)(this.layout.Width.ToPixels() / 2f - Dimension.ToPixels(3.75f)), (int)(this.layout.Height.ToPixels() - this.Parameters.DefaultOffset.ToPixels() / 2f + this.layout.BoltGeometry.Base.ToPixels() / 2f))), graphics);
     }
 
     protected virtual void DrawBaseSupports(Point p, Graphics g)
@@ -449,15 +449,15 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
         if (this.Parameters.Alignment == ArrowKind.Center)
         {
-            var center = this.Layout.Width.sqb() / 2f;
-            this.DrawPostBase(Point.Add(p, new Size((int)center, (int)this.Layout.Height.sqb())), g);
+            var center = this.Layout.Width.ToPixels() / 2f;
+            this.DrawPostBase(Point.Add(p, new Size((int)center, (int)this.Layout.Height.ToPixels())), g);
             return;
         }
 
         // Two supports mirrored about the centre. Example: a width of 40 and an ArcRadius of 24
         // put them at 8 and 32.
-        var inset = (this.Layout.Width.sqb() - this.Parameters.ArcRadius.sqb()) / 2f;
-        this.DrawPostBase(Point.Add(p, new Size((int)inset, (int)this.Layout.Height.sqb())), g);
-        this.DrawPostBase(Point.Add(p, new Size((int)(this.Layout.Width.sqb() - inset), (int)this.Layout.Height.sqb())), g);
+        var inset = (this.Layout.Width.ToPixels() - this.Parameters.ArcRadius.ToPixels()) / 2f;
+        this.DrawPostBase(Point.Add(p, new Size((int)inset, (int)this.Layout.Height.ToPixels())), g);
+        this.DrawPostBase(Point.Add(p, new Size((int)(this.Layout.Width.ToPixels() - inset), (int)this.Layout.Height.ToPixels())), g);
     }
 }

@@ -2,9 +2,9 @@ using System;
 
 /// <summary>
 /// A length on a sketch: a value with the unit it was given in (millimetres, inches or drawing
-/// pixels). Pixels are inches times the scale <see cref="xmz"/>, which is static and shared by
-/// every sketch, like <see cref="Measurement2.UnitScale"/> for the other drawing family. The
-/// drawing code names the same conversions several ways; each name below is one of them.
+/// pixels). Pixels are inches times the scale <see cref="PixelsPerInch"/>, which is static and
+/// shared by every sketch, like <see cref="Measurement2.UnitScale"/> for the other drawing family.
+/// The drawing code names the same conversions several ways; each name below is one of them.
 /// </summary>
 public partial class Dimension
 {
@@ -13,7 +13,7 @@ public partial class Dimension
     /// <summary>
     /// Pixels per inch; the painters set it to the scale that fits the sketch into its area.
     /// </summary>
-    public static float xmz = 1f;
+    public static float PixelsPerInch = 1f;
 
     private float value;
 
@@ -35,7 +35,7 @@ public partial class Dimension
     /// </summary>
     public float GetValue()
     {
-        return xmx;
+        return InchValue;
     }
 
     public float Value() { return value; }
@@ -43,14 +43,14 @@ public partial class Dimension
     /// <summary>
     /// The length in inches.
     /// </summary>
-    public float xmx
+    public float InchValue
     {
         get
         {
             switch (unit)
             {
                 case DimensionUnit.Millimeter: return value / MillimetersPerInch;
-                case DimensionUnit.Pixel: return value / xmz;
+                case DimensionUnit.Pixel: return value / PixelsPerInch;
                 default: return value;
             }
         }
@@ -61,36 +61,33 @@ public partial class Dimension
         return new Dimension(value, unit);
     }
 
-    public Dimension ygr() { return Copy(); }
 
     #region Inches
 
-    public float ToInches() { return xmx; }
-    public float Inches() { return xmx; }
-    public float Length() { return xmx; }
-    public float Scale() { return xmx; }
-    public float ToImperial() { return xmx; }
-    public float ConvertToImperial() { return xmx; }
-    public float PntSize() { return xmx; }
-    public float spz() { return xmx; }
+    public float ToInches() { return InchValue; }
+    public float Inches() { return InchValue; }
+    public float Length() { return InchValue; }
+    public float Scale() { return InchValue; }
+    public float ToImperial() { return InchValue; }
+    public float ConvertToImperial() { return InchValue; }
+    public float PntSize() { return InchValue; }
 
     #endregion
 
     #region Millimetres
 
-    public float ToMillimeters() { return xmx * MillimetersPerInch; }
+    public float ToMillimeters() { return InchValue * MillimetersPerInch; }
     public float ToMetric() { return ToMillimeters(); }
 
     #endregion
 
     #region Pixels
 
-    public float ToPixels() { return xmx * xmz; }
+    public float ToPixels() { return InchValue * PixelsPerInch; }
     public float GetPixels() { return ToPixels(); }
     public float Pixels() { return ToPixels(); }
     public float Scaled() { return ToPixels(); }
     public float Dmeter() { return ToPixels(); }
-    public float sqb() { return ToPixels(); }
     public float ConvertToMetric() { return ToPixels(); }
     public float DecimalValue { get { return ToPixels(); } }
 
@@ -101,28 +98,25 @@ public partial class Dimension
     /// <summary>
     /// Inches to pixels at the current scale.
     /// </summary>
-    public static float ToPixels(float inches) { return inches * xmz; }
+    public static float ToPixels(float inches) { return inches * PixelsPerInch; }
     public static float InchesToPixels(float inches) { return ToPixels(inches); }
     public static float FromInches(float inches) { return ToPixels(inches); }
     public static float Scale(float inches) { return ToPixels(inches); }
     public static float Scaled(float inches) { return ToPixels(inches); }
     public static float ScaleToPixels(float inches) { return ToPixels(inches); }
     public static float ConvertToMetric(float inches) { return ToPixels(inches); }
-    public static float spz(float inches) { return ToPixels(inches); }
 
     /// <summary>
     /// Millimetres to pixels at the current scale.
     /// </summary>
     public static float MillimetersToPixels(float millimeters) { return ToPixels(millimeters / MillimetersPerInch); }
     public static float MetricToPixels(float millimeters) { return MillimetersToPixels(millimeters); }
-    public static float sqf(float millimeters) { return MillimetersToPixels(millimeters); }
 
     /// <summary>
     /// Pixels to inches at the current scale.
     /// </summary>
-    public static float FromPixels(float pixels) { return pixels / xmz; }
+    public static float FromPixels(float pixels) { return pixels / PixelsPerInch; }
     public static float ToUnits(float pixels) { return FromPixels(pixels); }
-    public static float sqa(float pixels) { return FromPixels(pixels); }
     public static float GetThickness(float pixels) { return FromPixels(pixels); }
     public static float ScaleLength(float pixels) { return FromPixels(pixels); }
 

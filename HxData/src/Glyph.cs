@@ -39,15 +39,15 @@ public class Glyph
 
     private void AtScale(Drawing drawing)
     {
-        float scale = Dimension.xmz;
-        Dimension.xmz = Measurement2.UnitScale;
+        float scale = Dimension.PixelsPerInch;
+        Dimension.PixelsPerInch = Measurement2.UnitScale;
         try
         {
             drawing(marker);
         }
         finally
         {
-            Dimension.xmz = scale;
+            Dimension.PixelsPerInch = scale;
         }
     }
 

@@ -10,8 +10,8 @@ public class NodeShapeRenderer : ShapeScaler
 {
 	public override float ComputeOffset(Dimension dimension, Dimension limit, Point origin, Graphics graphics)
 	{
-		float span = dimension.sqb();
-		float step = ShapeScaler.PickScaleStep(dimension).sqb();
+		float span = dimension.ToPixels();
+		float step = ShapeScaler.PickScaleStep(dimension).ToPixels();
 		Point point = Point.Add(origin, new Size((int)span, 0));
 		// The cast truncates: span 10 gives a half-length of 6, so the stem is 12 pixels, not
 		// 12.5.
@@ -27,9 +27,9 @@ public class NodeShapeRenderer : ShapeScaler
 		PointF[] points = new PointF[4];
 		points[0] = PointF.Subtract(point, new SizeF(span * 0.65f, 0f));
 		points[1] = PointF.Add(point, new SizeF(span * 0.65f, 0f));
-		// The cap narrows from 1.3·span at the block to span at bounds.sqb() further down.
-		points[2] = PointF.Add(point, new SizeF(span / 2f, bounds.sqb()));
-		points[3] = PointF.Add(point, new SizeF(-(span / 2f), bounds.sqb()));
+		// The cap narrows from 1.3·span at the block to span at bounds.ToPixels() further down.
+		points[2] = PointF.Add(point, new SizeF(span / 2f, bounds.ToPixels()));
+		points[3] = PointF.Add(point, new SizeF(-(span / 2f), bounds.ToPixels()));
 		graphics.FillPolygon(Brushes.White, points);
 		graphics.DrawPolygon(Pens.Black, points);
 		return ComputeOffsetOf(dimension);
@@ -37,8 +37,8 @@ public class NodeShapeRenderer : ShapeScaler
 
 	public override float ComputeSpacing(Dimension dimension, Dimension limit, Point origin, Graphics graphics)
 	{
-		float span = dimension.sqb();
-		float step = ShapeScaler.PickScaleStep(dimension).sqb();
+		float span = dimension.ToPixels();
+		float step = ShapeScaler.PickScaleStep(dimension).ToPixels();
 		Point point = Point.Add(origin, new Size((int)span, 0));
 		Dimension bounds = CreateNodeBounds(dimension);
 		PointF[] points = new PointF[4];
@@ -46,11 +46,11 @@ public class NodeShapeRenderer : ShapeScaler
 		// then the stem below it.
 		points[0] = PointF.Add(point, new SizeF(span / 2f, 0f));
 		points[1] = PointF.Add(point, new SizeF(-span / 2f, 0f));
-		points[2] = PointF.Add(point, new SizeF(-span * 0.65f, bounds.sqb()));
-		points[3] = PointF.Add(point, new SizeF(span * 0.65f, bounds.sqb()));
+		points[2] = PointF.Add(point, new SizeF(-span * 0.65f, bounds.ToPixels()));
+		points[3] = PointF.Add(point, new SizeF(span * 0.65f, bounds.ToPixels()));
 		graphics.FillPolygon(Brushes.White, points);
 		graphics.DrawPolygon(Pens.Black, points);
-		point = Point.Add(point, new Size(0, (int)bounds.sqb()));
+		point = Point.Add(point, new Size(0, (int)bounds.ToPixels()));
 		Rectangle rect = new Rectangle(Point.Add(point, new Size(-(int)span, 0)), new Size((int)(span * 2f), (int)step));
 		graphics.FillRectangle(Brushes.White, rect);
 		graphics.DrawRectangle(Pens.Black, rect);
@@ -61,9 +61,9 @@ public class NodeShapeRenderer : ShapeScaler
 
 	public override float ComputeSkew(Dimension dimension, Dimension limit, Point origin, Graphics graphics)
 	{
-		float span = dimension.sqb();
-		float length = limit.sqb();
-		float step = ShapeScaler.PickScaleStep(dimension).sqb();
+		float span = dimension.ToPixels();
+		float length = limit.ToPixels();
+		float step = ShapeScaler.PickScaleStep(dimension).ToPixels();
 		// origin is a Point struct passed by value, so moving it never shifts the caller's point.
 		// This facing starts length to the left of origin.
 		origin.X -= (int)length;
@@ -71,10 +71,10 @@ public class NodeShapeRenderer : ShapeScaler
 		origin.X += 1;
 		graphics.DrawRectangle(Pens.Black, new Rectangle(Point.Subtract(origin, new Size(0, (int)span)), new Size((int)step, (int)(span * 2f))));
 		Dimension bounds = CreateNodeBounds(dimension);
-		origin.X += (int)(bounds.sqb() + step);
+		origin.X += (int)(bounds.ToPixels() + step);
 		PointF[] points = new PointF[4];
-		points[0] = PointF.Subtract(origin, new SizeF(bounds.sqb(), span * 0.65f));
-		points[1] = PointF.Add(origin, new SizeF(-bounds.sqb(), span * 0.65f));
+		points[0] = PointF.Subtract(origin, new SizeF(bounds.ToPixels(), span * 0.65f));
+		points[1] = PointF.Add(origin, new SizeF(-bounds.ToPixels(), span * 0.65f));
 		points[2] = PointF.Add(origin, new SizeF(0f, span / 2f));
 		points[3] = PointF.Subtract(origin, new SizeF(0f, span / 2f));
 		graphics.DrawPolygon(Pens.Black, points);
@@ -83,21 +83,21 @@ public class NodeShapeRenderer : ShapeScaler
 
 	public override float ComputeTaper(Dimension dimension, Dimension limit, Point origin, Graphics graphics)
 	{
-		float span = dimension.sqb();
-		float length = limit.sqb();
-		float step = ShapeScaler.PickScaleStep(dimension).sqb();
+		float span = dimension.ToPixels();
+		float length = limit.ToPixels();
+		float step = ShapeScaler.PickScaleStep(dimension).ToPixels();
 		Dimension bounds = CreateNodeBounds(dimension);
 		// Shifting by length minus cap and block makes them end exactly length past origin, with
 		// the stem one pixel beyond.
-		origin.X += (int)(length - (bounds.sqb() + step));
+		origin.X += (int)(length - (bounds.ToPixels() + step));
 		PointF[] points = new PointF[4];
 		points[0] = PointF.Add(origin, new SizeF(0f, span / 2f));
 		points[1] = PointF.Subtract(origin, new SizeF(0f, span / 2f));
-		points[2] = PointF.Add(origin, new SizeF(bounds.sqb(), -(span * 0.65f)));
-		points[3] = PointF.Add(origin, new SizeF(bounds.sqb(), span * 0.65f));
+		points[2] = PointF.Add(origin, new SizeF(bounds.ToPixels(), -(span * 0.65f)));
+		points[3] = PointF.Add(origin, new SizeF(bounds.ToPixels(), span * 0.65f));
 		graphics.FillPolygon(Brushes.White, points);
 		graphics.DrawPolygon(Pens.Black, points);
-		origin.X += (int)bounds.sqb();
+		origin.X += (int)bounds.ToPixels();
 		graphics.FillRectangle(Brushes.White, new Rectangle(Point.Subtract(origin, new Size(0, (int)span)), new Size((int)step, (int)(span * 2f))));
 		graphics.DrawRectangle(Pens.Black, new Rectangle(Point.Subtract(origin, new Size(0, (int)span)), new Size((int)step, (int)(span * 2f))));
 		origin.X += (int)step + 1;
@@ -107,7 +107,7 @@ public class NodeShapeRenderer : ShapeScaler
 
 	public override void RenderAt(Dimension dimension, Point center, Graphics graphics)
 	{
-		float span = dimension.sqb();
+		float span = dimension.ToPixels();
 		PointF corner = PointF.Subtract(center, new SizeF(span / 2f, span / 2f));
 		// Size span − 1 keeps the one-pixel outline stroke inside a span-by-span box.
 		RectangleF outline = new RectangleF(corner, new SizeF(span - 1f, span - 1f));
@@ -145,16 +145,16 @@ public class NodeShapeRenderer : ShapeScaler
 	protected static Dimension CreateNodeBounds(Dimension dimension)
 	{
 		float size;
-		// Each band includes its upper limit, so spz exactly 4 gets size 3.
-		if (dimension.spz() <= 2f)
+		// Each band includes its upper limit, so exactly 4 inches gets size 3.
+		if (dimension.ToInches() <= 2f)
 		{
 			size = 2f;
 		}
-		else if (dimension.spz() <= 4f)
+		else if (dimension.ToInches() <= 4f)
 		{
 			size = 3f;
 		}
-		else if (dimension.spz() <= 12f)
+		else if (dimension.ToInches() <= 12f)
 		{
 			size = 4f;
 		}
@@ -162,37 +162,37 @@ public class NodeShapeRenderer : ShapeScaler
 		{
 			size = 5.5f;
 		}
-		// The step's spz is taken off the banded size, leaving the cap's share in Font units.
-		return new Dimension(size - ShapeScaler.PickScaleStep(dimension).spz(), DimensionUnit.Font);
+		// The step's inches are taken off the banded size, leaving the cap's share in Font units.
+		return new Dimension(size - ShapeScaler.PickScaleStep(dimension).ToInches(), DimensionUnit.Font);
 	}
 
 	public override float ComputeSpacingOf(Dimension dimension)
 	{
-		float step = ShapeScaler.PickScaleStep(dimension).sqb();
+		float step = ShapeScaler.PickScaleStep(dimension).ToPixels();
 		Dimension bounds = CreateNodeBounds(dimension);
 		// The extra 1 is the pixel gap between the block and the stem.
-		return step + bounds.sqb() + 1f;
+		return step + bounds.ToPixels() + 1f;
 	}
 
 	public override float ComputeOffsetOf(Dimension dimension)
 	{
-		float step = ShapeScaler.PickScaleStep(dimension).sqb();
+		float step = ShapeScaler.PickScaleStep(dimension).ToPixels();
 		Dimension bounds = CreateNodeBounds(dimension);
-		return step + bounds.sqb();
+		return step + bounds.ToPixels();
 	}
 
 	public override float ComputeSkewOf(Dimension dimension)
 	{
-		float step = ShapeScaler.PickScaleStep(dimension).sqb();
+		float step = ShapeScaler.PickScaleStep(dimension).ToPixels();
 		Dimension bounds = CreateNodeBounds(dimension);
-		return bounds.sqb() + step + 1f;
+		return bounds.ToPixels() + step + 1f;
 	}
 
 	public override float ComputeTaperOf(Dimension dimension)
 	{
-		float step = ShapeScaler.PickScaleStep(dimension).sqb();
+		float step = ShapeScaler.PickScaleStep(dimension).ToPixels();
 		Dimension bounds = CreateNodeBounds(dimension);
-		return bounds.sqb() + step;
+		return bounds.ToPixels() + step;
 	}
 }
 /// <summary>
@@ -223,7 +223,7 @@ internal sealed class EmptyNodeRenderer : ShapeScaler
 
 	public override void RenderAt(Dimension dimension, Point center, Graphics graphics)
 	{
-		float span = dimension.sqb();
+		float span = dimension.ToPixels();
 		PointF corner = PointF.Subtract(center, new SizeF(span / 2f, span / 2f));
 		// Only this locally created pen is disposed. Pens.Black is a shared stock pen and stays
 		// undisposed.

@@ -58,19 +58,19 @@ public class SaddleSupportBase : VesselNozzleSketch
         // Draws one base plate outboard of each support and returns a value computed from the
         // right support alone. p and pAfterPlates are passed by reference but are never reassigned
         // here. Point.Subtract with a negated height moves the left plate two ways. It goes left
-        // by ToLeftEdgeOfLeftSupport plus spz(4.5), and down by shellDiameter/2 + PlateOffset -
-        // spz(0.5). The plate is spz(4) wide. With spz(4.5) = 45 and spz(4) = 40, its right edge
+        // by ToLeftEdgeOfLeftSupport plus ToPixels(4.5), and down by shellDiameter/2 + PlateOffset -
+        // ToPixels(0.5). The plate is ToPixels(4) wide. With ToPixels(4.5) = 45 and ToPixels(4) = 40, its right edge
         // stops 5 pixels left of the leg's left edge. The vertical offset reads the PlateOffset
         // property set by the constructor, not a parameter.
-        Rectangle rectangle6 = new Rectangle(Point.Subtract(p, new Size((int)(ToLeftEdgeOfLeftSupport + Dimension.spz(4.5f)), -(int)(shellDiameter.sqb() / 2 + PlateOffset.sqb() - Dimension.spz(0.5f)))), new Size((int)Dimension.spz(4), (int)supportThickness.sqb()));
+        Rectangle rectangle6 = new Rectangle(Point.Subtract(p, new Size((int)(ToLeftEdgeOfLeftSupport + Dimension.ToPixels(4.5f)), -(int)(shellDiameter.ToPixels() / 2 + PlateOffset.ToPixels() - Dimension.ToPixels(0.5f)))), new Size((int)Dimension.ToPixels(4), (int)supportThickness.ToPixels()));
         g.DrawRectangle(Pens.Black, rectangle6);
         // The result uses neither p nor pAfterPlates. Example: ToLeftEdgeOfRightSupport 200,
-        // thickness 10, spz(4.5) 45 and spz(6) 60 give 200 + 10 + 45 - 60 = 195.
-        float result = ToLeftEdgeOfRightSupport + supportThickness.sqb() + Dimension.spz(4.5f) - Dimension.spz(6);
-        // This mirrors the left plate. It starts spz(0.5) right of the right leg's outer edge, at
+        // thickness 10, ToPixels(4.5) 45 and ToPixels(6) 60 give 200 + 10 + 45 - 60 = 195.
+        float result = ToLeftEdgeOfRightSupport + supportThickness.ToPixels() + Dimension.ToPixels(4.5f) - Dimension.ToPixels(6);
+        // This mirrors the left plate. It starts ToPixels(0.5) right of the right leg's outer edge, at
         // the same vertical offset from its own anchor. It is drawn one pixel wider than the left
         // plate, so keep the two widths in step when changing either.
-        Rectangle rectangle7 = new Rectangle(Point.Add(pAfterPlates, new Size((int)(ToLeftEdgeOfRightSupport + supportThickness.sqb() + Dimension.spz(0.5f)), (int)(shellDiameter.sqb() / 2 + PlateOffset.sqb() - Dimension.spz(0.5f)))), new Size((int)Dimension.spz(4) + 1, (int)supportThickness.sqb()));
+        Rectangle rectangle7 = new Rectangle(Point.Add(pAfterPlates, new Size((int)(ToLeftEdgeOfRightSupport + supportThickness.ToPixels() + Dimension.ToPixels(0.5f)), (int)(shellDiameter.ToPixels() / 2 + PlateOffset.ToPixels() - Dimension.ToPixels(0.5f)))), new Size((int)Dimension.ToPixels(4) + 1, (int)supportThickness.ToPixels()));
         g.DrawRectangle(Pens.Black, rectangle7);
         return result;
     }
@@ -89,29 +89,29 @@ public class SaddleSupportBase : VesselNozzleSketch
     {
         // Draws both legs, their rounded corners, then white patches over joints. Each leg is
         // filled white before it is outlined. Reversing the order would let the fill cover the
-        // outline's top and left lines. The fill stops spz(1) short of ToBase and the outline
-        // spz(0.5) short. The outline's bottom edge is thus level with the corner arc centres, and
+        // outline's top and left lines. The fill stops ToPixels(1) short of ToBase and the outline
+        // ToPixels(0.5) short. The outline's bottom edge is thus level with the corner arc centres, and
         // its side lines run into the arcs. Legs begin a quarter of the shell diameter below their
-        // anchor. Heights stay positive only while ToBase exceeds shellDiameter/4 plus spz(1).
-        g.FillRectangle(Brushes.White, new Rectangle(Point.Subtract(p, new Size((int)ToLeftEdgeOfLeftSupport, -(int)(shellDiameter.sqb() / 4.0f))), new Size((int)supportThickness.sqb(), (int)(ToBase - shellDiameter.sqb() / 4.0f - Dimension.spz(1f)))));
-        g.DrawRectangle(Pens.Black, new Rectangle(Point.Subtract(p, new Size((int)ToLeftEdgeOfLeftSupport, -(int)(shellDiameter.sqb() / 4.0f))), new Size((int)supportThickness.sqb(), (int)(ToBase - shellDiameter.sqb() / 4.0f - Dimension.spz(0.5f)))));
+        // anchor. Heights stay positive only while ToBase exceeds shellDiameter/4 plus ToPixels(1).
+        g.FillRectangle(Brushes.White, new Rectangle(Point.Subtract(p, new Size((int)ToLeftEdgeOfLeftSupport, -(int)(shellDiameter.ToPixels() / 4.0f))), new Size((int)supportThickness.ToPixels(), (int)(ToBase - shellDiameter.ToPixels() / 4.0f - Dimension.ToPixels(1f)))));
+        g.DrawRectangle(Pens.Black, new Rectangle(Point.Subtract(p, new Size((int)ToLeftEdgeOfLeftSupport, -(int)(shellDiameter.ToPixels() / 4.0f))), new Size((int)supportThickness.ToPixels(), (int)(ToBase - shellDiameter.ToPixels() / 4.0f - Dimension.ToPixels(0.5f)))));
         // The right leg truncates the quarter diameter to an integer before subtracting, while the
         // left leg does not. The two heights can therefore differ by one pixel for the same
         // inputs.
-        g.FillRectangle(Brushes.White, new Rectangle(Point.Add(pAfterPlates, new Size((int)ToLeftEdgeOfRightSupport, (int)(shellDiameter.sqb() / 4.0f))), new Size((int)supportThickness.sqb(), (int)(ToBase - (int)(shellDiameter.sqb() / 4.0f) - Dimension.spz(1f)))));
-        g.DrawRectangle(Pens.Black, new Rectangle(Point.Add(pAfterPlates, new Size((int)ToLeftEdgeOfRightSupport, (int)(shellDiameter.sqb() / 4.0f))), new Size((int)supportThickness.sqb(), (int)(ToBase - (int)(shellDiameter.sqb() / 4.0f) - Dimension.spz(0.5f)))));
-        // num is the outer corner radius: spz(0.5) plus the support thickness. Shrinking by the
-        // thickness later leaves an inner radius of spz(0.5).
-        float num = Dimension.spz(0.5f) + supportThickness.sqb();
-        // The box is placed so the arc centre sits spz(0.5) left of the leg and spz(0.5) above
+        g.FillRectangle(Brushes.White, new Rectangle(Point.Add(pAfterPlates, new Size((int)ToLeftEdgeOfRightSupport, (int)(shellDiameter.ToPixels() / 4.0f))), new Size((int)supportThickness.ToPixels(), (int)(ToBase - (int)(shellDiameter.ToPixels() / 4.0f) - Dimension.ToPixels(1f)))));
+        g.DrawRectangle(Pens.Black, new Rectangle(Point.Add(pAfterPlates, new Size((int)ToLeftEdgeOfRightSupport, (int)(shellDiameter.ToPixels() / 4.0f))), new Size((int)supportThickness.ToPixels(), (int)(ToBase - (int)(shellDiameter.ToPixels() / 4.0f) - Dimension.ToPixels(0.5f)))));
+        // num is the outer corner radius: ToPixels(0.5) plus the support thickness. Shrinking by the
+        // thickness later leaves an inner radius of ToPixels(0.5).
+        float num = Dimension.ToPixels(0.5f) + supportThickness.ToPixels();
+        // The box is placed so the arc centre sits ToPixels(0.5) left of the leg and ToPixels(0.5) above
         // ToBase. The outer arc then starts at the leg's right edge. After the box shrinks by the
         // thickness, the inner arc starts at the leg's left edge. Together they bend the leg
         // outward into a foot band running from ToBase to ToBase plus the thickness, to within a
         // pixel of truncation.
-        Point leftCorner = Point.Add(p, new Size((int)(-ToLeftEdgeOfLeftSupport - Dimension.spz(0.5f) - num), (int)(ToBase - Dimension.spz(0.5f) - num)));
-        Point rightCorner = Point.Add(pAfterPlates, new Size((int)ToLeftEdgeOfRightSupport, (int)(ToBase - Dimension.spz(0.5f) - num)));
+        Point leftCorner = Point.Add(p, new Size((int)(-ToLeftEdgeOfLeftSupport - Dimension.ToPixels(0.5f) - num), (int)(ToBase - Dimension.ToPixels(0.5f) - num)));
+        Point rightCorner = Point.Add(pAfterPlates, new Size((int)ToLeftEdgeOfRightSupport, (int)(ToBase - Dimension.ToPixels(0.5f) - num)));
         // The two corner points above use num as the arc radius. From here num is the box size, so
-        // this doubling must stay after them. Example: a thickness of 10 and spz(0.5) of 5 give a
+        // this doubling must stay after them. Example: a thickness of 10 and ToPixels(0.5) of 5 give a
         // radius of 15 and a 30 by 30 bounding box.
         num *= 2f;
         Rectangle rectangle3 = new Rectangle(leftCorner, new Size((int)num, (int)num));
@@ -130,34 +130,34 @@ public class SaddleSupportBase : VesselNozzleSketch
         g.DrawArc(Pens.Black, rectangle3, 0f, 90f);
         // Shrinking by the thickness on every side keeps the same centre. The two arcs are
         // therefore concentric, and the gap between them equals the leg thickness.
-        rectangle3.Inflate(new Size(-(int)supportThickness.sqb(), -(int)supportThickness.sqb()));
+        rectangle3.Inflate(new Size(-(int)supportThickness.ToPixels(), -(int)supportThickness.ToPixels()));
         g.DrawArc(Pens.Black, rectangle3, 0f, 90f);
         rectangle3 = new Rectangle(rightCorner, new Size((int)num, (int)num));
         // Starting at 180 and sweeping -90 degrees traces the lower-left quarter, so the right
         // foot turns outward to the right. Here the corner point sits on the leg's left edge
-        // itself. The arc centre therefore lands spz(0.5) plus the thickness to the right of it,
+        // itself. The arc centre therefore lands ToPixels(0.5) plus the thickness to the right of it,
         // and the outer arc starts at the right leg's left edge.
         g.DrawArc(Pens.Black, rectangle3, 180f, -90f);
-        rectangle3.Inflate(new Size(-(int)supportThickness.sqb(), -(int)supportThickness.sqb()));
+        rectangle3.Inflate(new Size(-(int)supportThickness.ToPixels(), -(int)supportThickness.ToPixels()));
         g.DrawArc(Pens.Black, rectangle3, 180f, -90f);
         // Erases a strip inside the left foot band. It starts one pixel below the band's top line
-        // and is two pixels shorter than the band, so both border lines survive. It begins spz(1)
-        // left of the leg, is spz(0.75) wide, and covers the point where both corner arcs end.
+        // and is two pixels shorter than the band, so both border lines survive. It begins ToPixels(1)
+        // left of the leg, is ToPixels(0.75) wide, and covers the point where both corner arcs end.
         // Only what is already drawn gets covered; anything drawn after this method is not. A
         // thickness of 2 pixels or less leaves it no height.
-        Rectangle rectangle = new Rectangle(Point.Add(p, new Size((int)(-ToLeftEdgeOfLeftSupport - Dimension.spz(1f)), (int)(ToBase + 1))), new Size((int)Dimension.spz(0.75f), (int)supportThickness.sqb() - 2));
+        Rectangle rectangle = new Rectangle(Point.Add(p, new Size((int)(-ToLeftEdgeOfLeftSupport - Dimension.ToPixels(1f)), (int)(ToBase + 1))), new Size((int)Dimension.ToPixels(0.75f), (int)supportThickness.ToPixels() - 2));
         g.FillRectangle(Brushes.White, rectangle);
         // This is the right-hand counterpart at the same height and size. Its offset from
-        // ToLeftEdgeOfRightSupport is spz(1) less 2 pixels, and the support thickness is not
+        // ToLeftEdgeOfRightSupport is ToPixels(1) less 2 pixels, and the support thickness is not
         // included.
-        Rectangle rectangle2 = new Rectangle(Point.Add(pAfterPlates, new Size((int)(ToLeftEdgeOfRightSupport + Dimension.spz(1f) - 2f), (int)(ToBase + 1))), new Size((int)Dimension.spz(0.75f), (int)(supportThickness.sqb() - 2)));
+        Rectangle rectangle2 = new Rectangle(Point.Add(pAfterPlates, new Size((int)(ToLeftEdgeOfRightSupport + Dimension.ToPixels(1f) - 2f), (int)(ToBase + 1))), new Size((int)Dimension.ToPixels(0.75f), (int)(supportThickness.ToPixels() - 2)));
         g.FillRectangle(Brushes.White, rectangle2);
         // Erases a band inside each leg, one pixel in from both side lines. The sides stay visible
-        // while anything crossing the leg there is covered. The band is spz(1) tall and is placed
+        // while anything crossing the leg there is covered. The band is ToPixels(1) tall and is placed
         // from shellDiameter/2 + PlateOffset, the same reference the base plates use, rather than
         // from ToBase. It relies on the thickness exceeding 2 pixels.
-        g.FillRectangle(Brushes.White, new Rectangle(Point.Add(p, new Size((int)(-ToLeftEdgeOfLeftSupport + 1), (int)(shellDiameter.sqb() / 2 + PlateOffset.sqb() - Dimension.spz(1.9f)))), new Size((int)(supportThickness.sqb() - 2), (int)Dimension.spz(1f))));
-        g.FillRectangle(Brushes.White, new Rectangle(Point.Add(pAfterPlates, new Size((int)(ToLeftEdgeOfRightSupport + 1), (int)(shellDiameter.sqb() / 2 + PlateOffset.sqb() - Dimension.spz(1.9f)))), new Size((int)(supportThickness.sqb() - 2), (int)Dimension.spz(1f))));
+        g.FillRectangle(Brushes.White, new Rectangle(Point.Add(p, new Size((int)(-ToLeftEdgeOfLeftSupport + 1), (int)(shellDiameter.ToPixels() / 2 + PlateOffset.ToPixels() - Dimension.ToPixels(1.9f)))), new Size((int)(supportThickness.ToPixels() - 2), (int)Dimension.ToPixels(1f))));
+        g.FillRectangle(Brushes.White, new Rectangle(Point.Add(pAfterPlates, new Size((int)(ToLeftEdgeOfRightSupport + 1), (int)(shellDiameter.ToPixels() / 2 + PlateOffset.ToPixels() - Dimension.ToPixels(1.9f)))), new Size((int)(supportThickness.ToPixels() - 2), (int)Dimension.ToPixels(1f))));
     }
 }
 

@@ -28,15 +28,15 @@ public abstract class ShapeSpan : SpanCalculator
     /// </summary>
     private static float AtScale(Measurement2 first, Measurement2 second, Measure measure)
     {
-        float scale = Dimension.xmz;
-        Dimension.xmz = Measurement2.UnitScale;
+        float scale = Dimension.PixelsPerInch;
+        Dimension.PixelsPerInch = Measurement2.UnitScale;
         try
         {
             return measure(Inches(first), second == null ? null : Inches(second));
         }
         finally
         {
-            Dimension.xmz = scale;
+            Dimension.PixelsPerInch = scale;
         }
     }
 

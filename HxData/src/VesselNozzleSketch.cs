@@ -85,20 +85,20 @@ public class VesselNozzleSketch : ComponentBase<ComponentBase2>
         SizeF footer = SketchBase.ShowFooter ? MeasureFooter(g) : SizeF.Empty;
         ShellOutline outline = new ShellOutline
         {
-            Diameter = ShellDiameter.spz(),
+            Diameter = ShellDiameter.ToInches(),
             PlateDiameter = 2f * Zoom,
-            CoverLeft = CoverOne.spz(),
-            CoverRight = CoverTwo.spz(),
-            Pack = NozzleCount * PlateThickness.spz(),
-            Projection = ProjectionLength.spz(),
-            LegOffset = LegOffset.spz(),
-            LegThickness = ClosureWidth.spz(),
-            SupportLength = PlateOffset.spz(),
-            BaseReach = SupportWidth.spz(),
-            NozzleLength = NozzleRoom.spz(),
+            CoverLeft = CoverOne.ToInches(),
+            CoverRight = CoverTwo.ToInches(),
+            Pack = NozzleCount * PlateThickness.ToInches(),
+            Projection = ProjectionLength.ToInches(),
+            LegOffset = LegOffset.ToInches(),
+            LegThickness = ClosureWidth.ToInches(),
+            SupportLength = PlateOffset.ToInches(),
+            BaseReach = SupportWidth.ToInches(),
+            NozzleLength = NozzleRoom.ToInches(),
         };
-        // Dimension.xmz is static: every Dimension of this sketch converts at the fitted scale.
-        Point footerAt = outline.Draw(g, r, footer, ZoomLevel, ppi => Dimension.xmz = ppi, IsRemoveable, (p, pAfterPlates) =>
+        // Dimension.PixelsPerInch is static: every Dimension of this sketch converts at the fitted scale.
+        Point footerAt = outline.Draw(g, r, footer, ZoomLevel, ppi => Dimension.PixelsPerInch = ppi, IsRemoveable, (p, pAfterPlates) =>
         {
             DrawBase(ShellDiameter, ClosureWidth, ref p, g, ref pAfterPlates, outline.ToLeftEdgeOfLeftSupport, outline.ToLeftEdgeOfRightSupport);
             DrawLegs(ShellDiameter, ClosureWidth, ref p, g, outline.ToBase, ref pAfterPlates, outline.ToLeftEdgeOfLeftSupport, outline.ToLeftEdgeOfRightSupport);
@@ -116,8 +116,8 @@ public class VesselNozzleSketch : ComponentBase<ComponentBase2>
     /// </summary>
     protected virtual float DrawBase(Dimension shellDiameter, Dimension supportThickness, ref Point p, Graphics g, ref Point pAfterPlates, float ToLeftEdgeOfLeftSupport, float ToLeftEdgeOfRightSupport)
     {
-        float top = shellDiameter.sqb() / 2f + PlateOffset.sqb() - Dimension.spz(0.5f);
-        return ShellOutline.DrawBasePlates(g, p, pAfterPlates, top, SupportWidth.sqb(), supportThickness.sqb(), ToLeftEdgeOfLeftSupport, ToLeftEdgeOfRightSupport);
+        float top = shellDiameter.ToPixels() / 2f + PlateOffset.ToPixels() - Dimension.ToPixels(0.5f);
+        return ShellOutline.DrawBasePlates(g, p, pAfterPlates, top, SupportWidth.ToPixels(), supportThickness.ToPixels(), ToLeftEdgeOfLeftSupport, ToLeftEdgeOfRightSupport);
     }
 
     /// <summary>
@@ -125,6 +125,6 @@ public class VesselNozzleSketch : ComponentBase<ComponentBase2>
     /// </summary>
     protected virtual void DrawLegs(Dimension shellDiameter, Dimension supportThickness, ref Point p, Graphics g, float ToBase, ref Point pAfterPlates, float ToLeftEdgeOfLeftSupport, float ToLeftEdgeOfRightSupport)
     {
-        ShellOutline.DrawLegs(g, p, pAfterPlates, shellDiameter.sqb(), supportThickness.sqb(), ToBase, ToLeftEdgeOfLeftSupport, ToLeftEdgeOfRightSupport);
+        ShellOutline.DrawLegs(g, p, pAfterPlates, shellDiameter.ToPixels(), supportThickness.ToPixels(), ToBase, ToLeftEdgeOfLeftSupport, ToLeftEdgeOfRightSupport);
     }
 }

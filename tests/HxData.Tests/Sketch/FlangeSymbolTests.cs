@@ -5,7 +5,7 @@ namespace HxData.Tests.Sketch
 {
     /// <summary>
     /// The flange symbols a nozzle picks by flange type (ShapeRenderer for slip-on flanges) and the
-    /// sketch lengths they are drawn from. The drawing scale Dimension.xmz is shared by all
+    /// sketch lengths they are drawn from. The drawing scale Dimension.PixelsPerInch is shared by all
     /// sketches; each test sets it and puts it back.
     /// </summary>
     public class FlangeSymbolTests
@@ -13,10 +13,10 @@ namespace HxData.Tests.Sketch
         [Fact]
         public void TheSlipOnFlangeIsDrawnAtTheNozzleEndAndMeasuresWhatItDraws()
         {
-            float scale = Dimension.xmz;
+            float scale = Dimension.PixelsPerInch;
             try
             {
-                Dimension.xmz = 10f;
+                Dimension.PixelsPerInch = 10f;
                 ShapeScaler flange = new ShapeRenderer();
                 // A 4 inch nozzle: 40 px across; its step is 1 inch, 10 px.
                 var size = new Dimension(4f, DimensionUnit.Inches);
@@ -43,18 +43,18 @@ namespace HxData.Tests.Sketch
             }
             finally
             {
-                Dimension.xmz = scale;
+                Dimension.PixelsPerInch = scale;
             }
         }
 
         [Fact]
         public void TheBoltFrameSketchDrawsItsWeldNeckFlangeLikeTheOtherSketchesAtItsOwnScale()
         {
-            float scale = Dimension.xmz;
+            float scale = Dimension.PixelsPerInch;
             float frameScale = Measurement2.UnitScale;
             try
             {
-                Dimension.xmz = 3f;
+                Dimension.PixelsPerInch = 3f;
                 Measurement2.UnitScale = 8f;
                 var origin = new Point(10, 10);
                 Graphics g;
@@ -64,9 +64,9 @@ namespace HxData.Tests.Sketch
                         new Measurement2(4f, DimensionUnit.Inch), new Measurement2(6f, DimensionUnit.Inch), origin, g);
                     g.Dispose();
                     // Drawn at the bolt-frame scale, and the other sketches' scale is left alone.
-                    Assert.Equal(3f, Dimension.xmz);
+                    Assert.Equal(3f, Dimension.PixelsPerInch);
 
-                    Dimension.xmz = 8f;
+                    Dimension.PixelsPerInch = 8f;
                     using (Bitmap other = Pixels.White(120, 90, out g))
                     {
                         float depth = new NodeShapeRenderer().ComputeOffset(
@@ -82,7 +82,7 @@ namespace HxData.Tests.Sketch
             }
             finally
             {
-                Dimension.xmz = scale;
+                Dimension.PixelsPerInch = scale;
                 Measurement2.UnitScale = frameScale;
             }
         }
@@ -90,25 +90,25 @@ namespace HxData.Tests.Sketch
         [Fact]
         public void EveryUnitSpellingIsOneOfMillimetresInchesOrPixels()
         {
-            float scale = Dimension.xmz;
+            float scale = Dimension.PixelsPerInch;
             try
             {
-                Dimension.xmz = 8f;
+                Dimension.PixelsPerInch = 8f;
                 float inch = new Dimension(1f, DimensionUnit.Inch).ToPixels();
                 Assert.Equal(8f, inch);
                 Assert.Equal(inch, new Dimension(1f, DimensionUnit.Sixteenths).ToPixels());
-                Assert.Equal(inch, new Dimension(1f, DimensionUnit.Imperial).sqb());
+                Assert.Equal(inch, new Dimension(1f, DimensionUnit.Imperial).ToPixels());
                 Assert.Equal(inch, new Dimension(25.4f, DimensionUnit.Millimeters).ToPixels(), 4);
                 Assert.Equal(inch, new Dimension(25.4f, DimensionUnit.metric).Pixels(), 4);
                 Assert.Equal(inch, new Dimension(8f, DimensionUnit.Pixels).ToPixels());
                 Assert.Equal(1f, new Dimension(8f, DimensionUnit.Pixel).ToInches());
                 Assert.Equal(25.4f, new Dimension(1f, DimensionUnit.IN).ToMillimeters(), 4);
-                Assert.Equal(inch, Dimension.spz(1f));
+                Assert.Equal(inch, Dimension.ToPixels(1f));
                 Assert.Equal(inch, Dimension.MillimetersToPixels(25.4f), 4);
             }
             finally
             {
-                Dimension.xmz = scale;
+                Dimension.PixelsPerInch = scale;
             }
         }
 

@@ -47,7 +47,7 @@ namespace HxData.Tests.Sketch
         [Fact]
         public void TheFrameIsDrawnInBothUnitSystemsWithItsThreeViewsInsideThePage()
         {
-            float scale = Dimension.xmz;
+            float scale = Dimension.PixelsPerInch;
             ComponentMode mode = SketchBase.xmr;
             try
             {
@@ -71,7 +71,7 @@ namespace HxData.Tests.Sketch
             }
             finally
             {
-                Dimension.xmz = scale;
+                Dimension.PixelsPerInch = scale;
                 SketchBase.xmr = mode;
             }
         }
@@ -79,11 +79,11 @@ namespace HxData.Tests.Sketch
         [Fact]
         public void TheBoltRowsSpreadEvenlyBetweenTheEndBoltsOrKeepTheEndPitch()
         {
-            float scale = Dimension.xmz;
+            float scale = Dimension.PixelsPerInch;
             ComponentMode mode = SketchBase.xmr;
             try
             {
-                Dimension.xmz = 1f;
+                Dimension.PixelsPerInch = 1f;
                 DiagramPainter frame = Frame(true, 12);
                 List<float> rows = frame.ComputeNutPositions();
                 // Half the bolts of each side panel make a row: 6 + 6 bolts give 6 rows.
@@ -104,26 +104,26 @@ namespace HxData.Tests.Sketch
             }
             finally
             {
-                Dimension.xmz = scale;
+                Dimension.PixelsPerInch = scale;
                 SketchBase.xmr = mode;
             }
         }
         [Fact]
         public void TheFrameScalesWithItsAreaAndIsRefusedWithoutABottomEndType()
         {
-            float scale = Dimension.xmz;
+            float scale = Dimension.PixelsPerInch;
             ComponentMode mode = SketchBase.xmr;
             try
             {
                 Rectangle big, small;
                 using (Bitmap bitmap = Pixels.Render(Frame(true), 1000, 700))
                     big = Pixels.Drawn(bitmap);
-                float bigScale = Dimension.xmz;
+                float bigScale = Dimension.PixelsPerInch;
                 using (Bitmap bitmap = Pixels.Render(Frame(true), 500, 350))
                     small = Pixels.Drawn(bitmap);
                 // Half the area fits the frame at half the scale (the texts and arrow heads keep
                 // their pixel size), and both drawings stay inside their area.
-                Assert.InRange(Dimension.xmz, bigScale * 0.48f, bigScale * 0.52f);
+                Assert.InRange(Dimension.PixelsPerInch, bigScale * 0.48f, bigScale * 0.52f);
                 Assert.True(big.Right <= 1000 && big.Bottom <= 700 && small.Right <= 500 && small.Bottom <= 350);
                 Assert.True(small.Width < big.Width * 0.7);
 
@@ -133,7 +133,7 @@ namespace HxData.Tests.Sketch
             }
             finally
             {
-                Dimension.xmz = scale;
+                Dimension.PixelsPerInch = scale;
                 SketchBase.xmr = mode;
             }
         }

@@ -6,7 +6,7 @@ namespace HxData.Tests.Sketch
 {
     /// <summary>
     /// The shell-and-plate sketches the output report draws (VesselNozzleSketch and its support
-    /// sizes), rendered through SketchRenderer.RenderSketch. The scale Dimension.xmz and the footer
+    /// sizes), rendered through SketchRenderer.RenderSketch. The scale Dimension.PixelsPerInch and the footer
     /// switch are shared by all sketches; each test puts them back.
     /// </summary>
     public class ShellSketchTests
@@ -34,12 +34,12 @@ namespace HxData.Tests.Sketch
         [Fact]
         public void TheSketchFitsItsAreaScalesWithItAndKeepsToThePlateScale()
         {
-            float scale = Dimension.xmz;
+            float scale = Dimension.PixelsPerInch;
             try
             {
                 Bitmap big, small;
                 Rectangle drawnBig = Render(SmallSaddle(Flanged(3f)), 800, 600, out big);
-                float fitted = Dimension.xmz;
+                float fitted = Dimension.PixelsPerInch;
                 Rectangle drawnSmall = Render(SmallSaddle(Flanged(3f)), 400, 300, out small);
                 using (big)
                 using (small)
@@ -58,20 +58,20 @@ namespace HxData.Tests.Sketch
                 Bitmap bitmap;
                 Rectangle drawn = Render(zoomed, 800, 600, out bitmap);
                 bitmap.Dispose();
-                Assert.Equal(0.098f * 794 / 20f, Dimension.xmz, 3);
-                Assert.True(Dimension.xmz < fitted);
+                Assert.Equal(0.098f * 794 / 20f, Dimension.PixelsPerInch, 3);
+                Assert.True(Dimension.PixelsPerInch < fitted);
                 Assert.True(drawn.Width < drawnBig.Width);
             }
             finally
             {
-                Dimension.xmz = scale;
+                Dimension.PixelsPerInch = scale;
             }
         }
 
         [Fact]
         public void APositionWithoutANozzleStaysEmptyAndTheSummaryBoxesTakeTheFooter()
         {
-            float scale = Dimension.xmz;
+            float scale = Dimension.PixelsPerInch;
             bool footer = SketchBase.soh;
             try
             {
@@ -106,7 +106,7 @@ namespace HxData.Tests.Sketch
             }
             finally
             {
-                Dimension.xmz = scale;
+                Dimension.PixelsPerInch = scale;
                 SketchBase.soh = footer;
             }
         }

@@ -6,7 +6,7 @@ namespace HxData.Tests.Sketch
 {
     /// <summary>
     /// Sketches drawn into a bitmap: a nozzle as the frame and vessel sketches draw it, and a
-    /// report sketch through SketchRenderer.RenderSketch. The scale Dimension.xmz is shared by all
+    /// report sketch through SketchRenderer.RenderSketch. The scale Dimension.PixelsPerInch is shared by all
     /// sketches; each test sets it and puts it back.
     /// </summary>
     public class SketchDrawingTests
@@ -25,10 +25,10 @@ namespace HxData.Tests.Sketch
         [Fact]
         public void ASlipOnNozzleIsDrawnUpFromItsPointWithItsFlangeOnTop()
         {
-            float scale = Dimension.xmz;
+            float scale = Dimension.PixelsPerInch;
             try
             {
-                Dimension.xmz = 10f;
+                Dimension.PixelsPerInch = 10f;
                 // 4 in nominal and 6 in long: 40 px wide, 60 px long; the flange takes 15 px.
                 var nozzle = new Nozzle(new Dimension(4f, DimensionUnit.Inch), new Dimension(6f, DimensionUnit.Inch),
                     false, FlangeTypes.RFSO);
@@ -48,17 +48,17 @@ namespace HxData.Tests.Sketch
             }
             finally
             {
-                Dimension.xmz = scale;
+                Dimension.PixelsPerInch = scale;
             }
         }
 
         [Fact]
         public void ThreadedOrShortNozzlesDrawNothing()
         {
-            float scale = Dimension.xmz;
+            float scale = Dimension.PixelsPerInch;
             try
             {
-                Dimension.xmz = 10f;
+                Dimension.PixelsPerInch = 10f;
                 var threaded = new Nozzle(new Dimension(4f, DimensionUnit.Inch), new Dimension(6f, DimensionUnit.Inch),
                     false, FlangeTypes.THREADED);
                 var shortNozzle = new Nozzle(new Dimension(4f, DimensionUnit.Inch), new Dimension(0.75f, DimensionUnit.Inch),
@@ -72,7 +72,7 @@ namespace HxData.Tests.Sketch
             }
             finally
             {
-                Dimension.xmz = scale;
+                Dimension.PixelsPerInch = scale;
             }
         }
 

@@ -120,15 +120,15 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 if (boltCount == 1)
                 {
                     Point centerBolt = Point.Add(plate.Location, new Size((int)(plate.Width / 2f), (int)Measurement2.ScaleUp(1.75f)));
-                    this.Settings.LabelScale.svo(centerBolt, graphics);
+                    this.Settings.LabelScale.DrawCircle(centerBolt, graphics);
                 }
                 else if (boltCount == 2)
                 {
                     // Each bolt is centred in one of the two xuv overhangs beside the thickness.
                     Point leftBolt = Point.Add(plate.Location, new Size((int)(this.Settings.LabelOffset.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(1.75f)));
-                    this.Settings.LabelScale.svo(leftBolt, graphics);
+                    this.Settings.LabelScale.DrawCircle(leftBolt, graphics);
                     Point rightBolt = Point.Add(plate.Location, new Size((int)(plate.Width - this.Settings.LabelOffset.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(1.75f)));
-                    this.Settings.LabelScale.svo(rightBolt, graphics);
+                    this.Settings.LabelScale.DrawCircle(rightBolt, graphics);
                 }
             }
             else if (this.Settings.Mode == FlangeKind.Left)
@@ -153,7 +153,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 graphics.DrawRectangle(Pens.Black, flange);
                 Measurement2 boltInset = new Measurement2(17f, DimensionUnit.Millimeters);
                 Point boltPoint = Point.Add(flange.Location, new Size((int)(boltInset.ToAlternateValue() + flangeDepth.ToAlternateValue()), (int)boltInset.ToAlternateValue()));
-                this.Settings.LabelScale.svo(boltPoint, graphics);
+                this.Settings.LabelScale.DrawCircle(boltPoint, graphics);
             }
             else if (this.Settings.Mode == FlangeKind.Right)
             {
@@ -177,7 +177,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 graphics.DrawRectangle(Pens.Black, flangeLip);
                 Measurement2 boltInset = new Measurement2(17f, DimensionUnit.Millimeters);
                 Point boltPoint = Point.Add(flange.Location, new Size((int)boltInset.ToAlternateValue(), (int)boltInset.ToAlternateValue()));
-                this.Settings.LabelScale.svo(boltPoint, graphics);
+                this.Settings.LabelScale.DrawCircle(boltPoint, graphics);
             }
             else if (this.Settings.Mode == FlangeKind.Both)
             {
@@ -199,7 +199,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 graphics.FillRectangle(Brushes.White, flangeLip);
                 graphics.DrawRectangle(Pens.Black, flangeLip);
                 Point boltPoint = Point.Add(flange.Location, new Size((int)boltInset.ToAlternateValue(), (int)boltInset.ToAlternateValue()));
-                this.Settings.LabelScale.svo(boltPoint, graphics);
+                this.Settings.LabelScale.DrawCircle(boltPoint, graphics);
                 flange = new Rectangle(Point.Add(topPoint, new Size((int)this.Geometry.Thickness.ToAlternateValue(), -(int)rise.ToAlternateValue())), new Size((int)this.Settings.LabelOffset.ToAlternateValue(), (int)flangeHeight.ToAlternateValue()));
                 if (this.Settings.RightMargin.ToDisplayValue() < 0f)
                 {
@@ -214,7 +214,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 graphics.FillRectangle(Brushes.White, flangeLip);
                 graphics.DrawRectangle(Pens.Black, flangeLip);
                 boltPoint = Point.Add(flange.Location, new Size((int)(boltInset.ToAlternateValue() + flangeDepth.ToAlternateValue()), (int)boltInset.ToAlternateValue()));
-                this.Settings.LabelScale.svo(boltPoint, graphics);
+                this.Settings.LabelScale.DrawCircle(boltPoint, graphics);
             }
         }
         // The lower bar's top is xtz above the bottom of the height, and the bar is xtx tall.
@@ -250,19 +250,19 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             Rectangle frame = new Rectangle(Point.Subtract(topPoint, new Size((int)(this.barLayout.Thickness.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(2.5f))), new Size((int)(2f * this.barLayout.Thickness.ToAlternateValue()), (int)Measurement2.ScaleUp(5f)));
             graphics.FillRectangle(Brushes.White, frame);
             graphics.DrawRectangle(Pens.Black, frame);
-            Glyph frameGlyph = new Glyph(new Measurement2(this.barLayout.BoltSetItem.xvt.ToDisplayValue() * 0.65f, DimensionUnit.Inches));
-            frameGlyph.svs(Point.Subtract(topPoint, new Size(-(int)(this.barLayout.Thickness.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(1f))), graphics);
+            Glyph frameGlyph = new Glyph(new Measurement2(this.barLayout.BoltSetItem.Diameter.ToDisplayValue() * 0.65f, DimensionUnit.Inches));
+            frameGlyph.DrawArrow(Point.Subtract(topPoint, new Size(-(int)(this.barLayout.Thickness.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(1f))), graphics);
             graphics.DrawEllipse(dashedPen, new Rectangle(Point.Subtract(topPoint, new Size(0, (int)Measurement2.ScaleUp(2f))), new Size((int)this.barLayout.Thickness.ToAlternateValue(), (int)Measurement2.ScaleUp(2f))));
         }
-        Glyph boltGlyph = new Glyph(new Measurement2(this.barLayout.BoltSetItem.xvt.ToDisplayValue() * 0.5f, DimensionUnit.Inches));
-        // The block right of the thickness is xvt/3 wide and offset tall. Bolts are drawn at its
+        Glyph boltGlyph = new Glyph(new Measurement2(this.barLayout.BoltSetItem.Diameter.ToDisplayValue() * 0.5f, DimensionUnit.Inches));
+        // The block right of the thickness is Diameter/3 wide and offset tall. Bolts are drawn at its
         // right edge and at barPoint, each at 1/4 and 3/4 of the offset.
-        graphics.DrawRectangle(Pens.Black, new Rectangle(Point.Add(barPoint, new Size((int)this.barLayout.Thickness.ToAlternateValue(), 0)), new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() / 3f), offset)));
-        int boltX = (int)(this.barLayout.Thickness.ToAlternateValue() + this.barLayout.BoltSetItem.xvt.ToAlternateValue() / 3f);
-        boltGlyph.svp(true, Point.Add(barPoint, new Size(boltX, (int)(offset * 0.25f))), graphics);
-        boltGlyph.svp(true, Point.Add(barPoint, new Size(boltX, (int)(offset * 0.75f))), graphics);
-        boltGlyph.svo(false, Point.Add(barPoint, new Size(0, (int)(offset * 0.25f))), graphics);
-        boltGlyph.svo(false, Point.Add(barPoint, new Size(0, (int)(offset * 0.75f))), graphics);
+        graphics.DrawRectangle(Pens.Black, new Rectangle(Point.Add(barPoint, new Size((int)this.barLayout.Thickness.ToAlternateValue(), 0)), new Size((int)(this.barLayout.BoltSetItem.Diameter.ToAlternateValue() / 3f), offset)));
+        int boltX = (int)(this.barLayout.Thickness.ToAlternateValue() + this.barLayout.BoltSetItem.Diameter.ToAlternateValue() / 3f);
+        boltGlyph.DrawFrame(true, Point.Add(barPoint, new Size(boltX, (int)(offset * 0.25f))), graphics);
+        boltGlyph.DrawFrame(true, Point.Add(barPoint, new Size(boltX, (int)(offset * 0.75f))), graphics);
+        boltGlyph.DrawSlider(false, Point.Add(barPoint, new Size(0, (int)(offset * 0.25f))), graphics);
+        boltGlyph.DrawSlider(false, Point.Add(barPoint, new Size(0, (int)(offset * 0.75f))), graphics);
     }
 
     /// <summary>

@@ -32,38 +32,38 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 		// the posts are at 50 and 250.
 		float h = (this.Geometry.Width.ToAlternateValue() - this.Settings.FooterOffset.ToAlternateValue()) / 2f;
 		Point point = Point.Add(a, new Size((int)h, (int)this.Geometry.Height.ToAlternateValue()));
-		this.Settings.ScaleFactor.svo(Point.Subtract(point, new Size(0, (int)this.Settings.HeaderOffset.ToAlternateValue())), b);
+		this.Settings.ScaleFactor.DrawCircle(Point.Subtract(point, new Size(0, (int)this.Settings.HeaderOffset.ToAlternateValue())), b);
 		Point k = Point.Add(a, new Size((int)(this.Geometry.Width.ToAlternateValue() - h), (int)this.Geometry.Height.ToAlternateValue()));
-		this.Settings.ScaleFactor.svo(Point.Subtract(k, new Size(0, (int)this.Settings.HeaderOffset.ToAlternateValue())), b);
+		this.Settings.ScaleFactor.DrawCircle(Point.Subtract(k, new Size(0, (int)this.Settings.HeaderOffset.ToAlternateValue())), b);
 		// A Dual frame adds a second, inner pair of posts, spaced by xun and raised by xum.
 		if (this.Settings.Direction == ChangerKind.Dual) {
 			h = (this.Geometry.Width.ToAlternateValue() - this.Settings.ThumbWidth.ToAlternateValue()) / 2f;
 			point = Point.Add(a, new Size((int)h, (int)this.Geometry.Height.ToAlternateValue()));
-			this.Settings.ScaleFactor.svo(Point.Subtract(point, new Size(0, (int)this.Settings.TrackHeight.ToAlternateValue())), b);
+			this.Settings.ScaleFactor.DrawCircle(Point.Subtract(point, new Size(0, (int)this.Settings.TrackHeight.ToAlternateValue())), b);
 			k = Point.Add(a, new Size((int)(this.Geometry.Width.ToAlternateValue() - h), (int)this.Geometry.Height.ToAlternateValue()));
-			this.Settings.ScaleFactor.svo(Point.Subtract(k, new Size(0, (int)this.Settings.TrackHeight.ToAlternateValue())), b);
+			this.Settings.ScaleFactor.DrawCircle(Point.Subtract(k, new Size(0, (int)this.Settings.TrackHeight.ToAlternateValue())), b);
 		}
 	}
 
 	protected void DrawBoltMarks(System.Drawing.Point a, System.Drawing.Graphics b) {
 		if (barLayout.DrawBackPost == true) {
-			Glyph s = new Glyph(new Measurement2(barLayout.BoltSetItem.xvt.ToDisplayValue() * 0.5f, DimensionUnit.Inch));
+			Glyph s = new Glyph(new Measurement2(barLayout.BoltSetItem.Diameter.ToDisplayValue() * 0.5f, DimensionUnit.Inch));
 			// A Reversed order drops only the upper mark at 25% of xtq. The marks at 75% and near
 			// the bottom are still drawn.
 			if (this.Settings.Anchor != SortOrder.Reversed) {
 				Point r = Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f), (int)(this.Settings.DefaultSize.ToAlternateValue() * 0.25f)));
-				s.svs(r, b);
+				s.DrawArrow(r, b);
 			}
-			s.svs(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f), (int)(this.Settings.DefaultSize.ToAlternateValue() * 0.75f))), b);
-			s.svs(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() - barLayout.Thickness.ToAlternateValue() / 2f))), b);
+			s.DrawArrow(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f), (int)(this.Settings.DefaultSize.ToAlternateValue() * 0.75f))), b);
+			s.DrawArrow(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() - barLayout.Thickness.ToAlternateValue() / 2f))), b);
 		}
-		Glyph c = new Glyph(new Measurement2(barLayout.BoltSetItem.xvt.ToDisplayValue() * 0.75f, DimensionUnit.Inch));
+		Glyph c = new Glyph(new Measurement2(barLayout.BoltSetItem.Diameter.ToDisplayValue() * 0.75f, DimensionUnit.Inch));
 		// The two side bolts mirror each other, each xts plus half a bolt in from its edge.
-		c.svs(Point.Add(a, new Size((int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() / 2f + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f))), b);
-		c.svs(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() - (this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f)), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() / 2f + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f))), b);
+		c.DrawArrow(Point.Add(a, new Size((int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() / 2f + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f))), b);
+		c.DrawArrow(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() - (this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f)), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() / 2f + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f))), b);
 		// The centre pair sits 3.75 scaled units either side of the midline.
-		c.svq(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f + Measurement2.ScaleUp(3.75f)), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() / 2f + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f))), b);
-		c.svq(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f - Measurement2.ScaleUp(3.75f)), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() / 2f + barLayout.BoltSetItem.xvt.ToAlternateValue() / 2f))), b);
+		c.DrawDot(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f + Measurement2.ScaleUp(3.75f)), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() / 2f + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f))), b);
+		c.DrawDot(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f - Measurement2.ScaleUp(3.75f)), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() / 2f + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f))), b);
 	}
 
 	protected void MeasureLabelSpacing(System.Drawing.Point a, System.Drawing.Graphics b) {

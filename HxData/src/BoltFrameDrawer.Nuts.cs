@@ -90,46 +90,46 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
     {
         var noNut = barLayout.BoltCount;
 
-        // changeTableY and nutTableY are Xtq and Xtr each plus half of Xvt. TableBoundTable is Xuu
+        // changeTableY and nutTableY are Xtq and Xtr each plus half of Diameter. TableBoundTable is Xuu
         // minus nutTableY and serves as the end margin in the spacing below.
-        Measurement2 changeTableY = new Measurement2(this.Settings.DefaultSize.ToDisplayValue() + barLayout.BoltSetItem.Xvt.ToDisplayValue() / 2, DimensionUnit.Inch),
-            nutTableY = new Measurement2(this.Settings.ThumbPosition.ToDisplayValue() + barLayout.BoltSetItem.Xvt.ToDisplayValue() / 2, DimensionUnit.Inch),
+        Measurement2 changeTableY = new Measurement2(this.Settings.DefaultSize.ToDisplayValue() + barLayout.BoltSetItem.Diameter.ToDisplayValue() / 2, DimensionUnit.Inch),
+            nutTableY = new Measurement2(this.Settings.ThumbPosition.ToDisplayValue() + barLayout.BoltSetItem.Diameter.ToDisplayValue() / 2, DimensionUnit.Inch),
             TableBoundTable = new Measurement2(this.Settings.TickOffset.ToDisplayValue() - nutTableY.ToDisplayValue(), DimensionUnit.Inch);
 
         int noStep;
         //  提取出第一橦材螺栓、螺帽的位置
         if (this.layout.Width > 2)
         {
-            // Corner nuts: left x is Xts + Xvt/2 from p, right x the same distance in from the far
-            // edge. Top y is Xtq + Xvt/2, and bottom y sits Xtr + Xvt/2 above Height. With
+            // Corner nuts: left x is Xts + Diameter/2 from p, right x the same distance in from the far
+            // edge. Top y is Xtq + Diameter/2, and bottom y sits Xtr + Diameter/2 above Height. With
             // layout.Width 2 or less, only the Horizontal style repeats these four. Vertical with
             // Width exactly 2 draws one nut centred at top and one at bottom, and narrower
             // Vertical draws no end nuts. Any other style throws.
             var pNutLUp = Point.Add(p, new Size(
-                (int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                (int)(this.Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
+                (int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
+                (int)(this.Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2)));
             // Each groove is drawn before its nut, because the groove paints white rectangles and
             // the nut must lie on top where they overlap.
             this.DrawBoltGroove(BoltSide.Left, pNutLUp, g);
-            barLayout.BoltSetItem.Svo(pNutLUp, g);
+            barLayout.BoltSetItem.DrawCircle(pNutLUp, g);
 
             var pNutRUp = Point.Add(p, new Size(
-                (int)(barLayout.Width.ToAlternateValue() - this.Settings.PreferredSize.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                (int)(this.Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
+                (int)(barLayout.Width.ToAlternateValue() - this.Settings.PreferredSize.ToAlternateValue() - barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
+                (int)(this.Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2)));
             this.DrawBoltGroove(BoltSide.Right, pNutRUp, g);
-            barLayout.BoltSetItem.Svo(pNutRUp, g);
+            barLayout.BoltSetItem.DrawCircle(pNutRUp, g);
 
             var pNutLDn = Point.Add(p, new Size(
-                (int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                (int)(barLayout.Height.ToAlternateValue() - (this.Settings.ThumbPosition.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
+                (int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
+                (int)(barLayout.Height.ToAlternateValue() - (this.Settings.ThumbPosition.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2))));
             this.DrawBoltGroove(BoltSide.Left, pNutLDn, g);
-            barLayout.BoltSetItem.Svo(pNutLDn, g);
+            barLayout.BoltSetItem.DrawCircle(pNutLDn, g);
 
             var pNutRDn = Point.Add(p, new Size(
-                (int)(barLayout.Width.ToAlternateValue() - this.Settings.PreferredSize.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                (int)(barLayout.Height.ToAlternateValue() - (this.Settings.ThumbPosition.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
+                (int)(barLayout.Width.ToAlternateValue() - this.Settings.PreferredSize.ToAlternateValue() - barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
+                (int)(barLayout.Height.ToAlternateValue() - (this.Settings.ThumbPosition.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2))));
             this.DrawBoltGroove(BoltSide.Right, pNutRDn, g);
-            barLayout.BoltSetItem.Svo(pNutRDn, g);
+            barLayout.BoltSetItem.DrawCircle(pNutRDn, g);
         }
         else
         {
@@ -138,28 +138,28 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 case Alignment.Horizontal:
                     {
                         var pNutLUp = Point.Add(p, new Size(
-                            (int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                            (int)(this.Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
+                            (int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
+                            (int)(this.Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2)));
                         this.DrawBoltGroove(BoltSide.Left, pNutLUp, g);
-                        barLayout.BoltSetItem.Svo(pNutLUp, g);
+                        barLayout.BoltSetItem.DrawCircle(pNutLUp, g);
 
                         var pNutRUp = Point.Add(p, new Size(
-                            (int)(barLayout.Width.ToAlternateValue() - this.Settings.PreferredSize.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                            (int)(this.Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
+                            (int)(barLayout.Width.ToAlternateValue() - this.Settings.PreferredSize.ToAlternateValue() - barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
+                            (int)(this.Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2)));
                         this.DrawBoltGroove(BoltSide.Right, pNutRUp, g);
-                        barLayout.BoltSetItem.Svo(pNutRUp, g);
+                        barLayout.BoltSetItem.DrawCircle(pNutRUp, g);
 
                         var pNutLDn = Point.Add(p, new Size(
-                            (int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                            (int)(barLayout.Height.ToAlternateValue() - (this.Settings.ThumbPosition.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
+                            (int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
+                            (int)(barLayout.Height.ToAlternateValue() - (this.Settings.ThumbPosition.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2))));
                         this.DrawBoltGroove(BoltSide.Left, pNutLDn, g);
-                        barLayout.BoltSetItem.Svo(pNutLDn, g);
+                        barLayout.BoltSetItem.DrawCircle(pNutLDn, g);
 
                         var pNutRDn = Point.Add(p, new Size(
-                            (int)(barLayout.Width.ToAlternateValue() - this.Settings.PreferredSize.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                            (int)(barLayout.Height.ToAlternateValue() - (this.Settings.ThumbPosition.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
+                            (int)(barLayout.Width.ToAlternateValue() - this.Settings.PreferredSize.ToAlternateValue() - barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
+                            (int)(barLayout.Height.ToAlternateValue() - (this.Settings.ThumbPosition.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2))));
                         this.DrawBoltGroove(BoltSide.Right, pNutRDn, g);
-                        barLayout.BoltSetItem.Svo(pNutRDn, g);
+                        barLayout.BoltSetItem.DrawCircle(pNutRDn, g);
                         break;
                     }
 
@@ -168,11 +168,11 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                     {
                         var pNutUp = Point.Add(p, new Size(
                             (int)(barLayout.Width.ToAlternateValue() / 2),
-                            (int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2)));
+                            (int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2)));
                         // BoltSide.Top and BoltSide.Bottom grooves are drawn only when Xtp is neither
                         // Straight nor Slotted; those two modes throw for them.
                         this.DrawBoltGroove(BoltSide.Top, pNutUp, g);
-                        barLayout.BoltSetItem.Svo(pNutUp, g);
+                        barLayout.BoltSetItem.DrawCircle(pNutUp, g);
 
                         // In Offset mode the bottom nut is raised by 6.2% of the frame height.
                         // Example: Height 500 raises it by 31.
@@ -182,16 +182,16 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         {
                             pNutDn = Point.Add(p, new Size(
                                 (int)(barLayout.Width.ToAlternateValue() / 2),
-                                (int)(barLayout.Height.ToAlternateValue() - (this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
+                                (int)(barLayout.Height.ToAlternateValue() - (this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2))));
                         }
                         else
                         {
                             pNutDn = Point.Add(p, new Size(
                                 (int)(barLayout.Width.ToAlternateValue() / 2),
-                                (int)(barLayout.Height.ToAlternateValue() - raise.ToAlternateValue() - (this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2))));
+                                (int)(barLayout.Height.ToAlternateValue() - raise.ToAlternateValue() - (this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2))));
                         }
                         this.DrawBoltGroove(BoltSide.Bottom, pNutDn, g);
-                        barLayout.BoltSetItem.Svo(pNutDn, g);
+                        barLayout.BoltSetItem.DrawCircle(pNutDn, g);
                     }
                     break;
 
@@ -223,7 +223,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
         switch (this.Settings.HeaderKind)
         {
-            case ArrangementMode.Staggered: caseVerticalPadding = new Measurement2(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 1.5f, DimensionUnit.Pixel); break;
+            case ArrangementMode.Staggered: caseVerticalPadding = new Measurement2(barLayout.BoltSetItem.Diameter.ToAlternateValue() * 1.5f, DimensionUnit.Pixel); break;
             default: caseVerticalPadding = new Measurement2(0f, DimensionUnit.Pixel); break;
         }
 
@@ -236,16 +236,16 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         if (noStepHeight < 2 * TableBoundTable.ToAlternateValue())
         {
             var pNutUp_ext = Point.Add(p, new Size(
-                (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
                 (int)(barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - TableBoundTable.ToAlternateValue())));
             this.DrawBoltGroove(BoltSide.Left, pNutUp_ext, g);
-            barLayout.BoltSetItem.Svo(pNutUp_ext, g);
+            barLayout.BoltSetItem.DrawCircle(pNutUp_ext, g);
 
             var pNutDn_ext = Point.Add(p, new Size(
-                (int)(barLayout.Width.ToAlternateValue() - this.Settings.PreferredSize.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                (int)(barLayout.Width.ToAlternateValue() - this.Settings.PreferredSize.ToAlternateValue() - barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
                 (int)(barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - TableBoundTable.ToAlternateValue())));
             this.DrawBoltGroove(BoltSide.Right, pNutDn_ext, g);
-            barLayout.BoltSetItem.Svo(pNutDn_ext, g);
+            barLayout.BoltSetItem.DrawCircle(pNutDn_ext, g);
 
             // One bolt goes to the pinned pair, so the loop runs once less and divides by noStep
             // rather than noStep + 1. The last nut then lands on Height − Xuu − Xut +
@@ -258,7 +258,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
             for (var i = 1; i <= noStep; i++)
             {
-                // In Staggered mode every nut but the last in this loop is inset 1.5 × Xvt toward
+                // In Staggered mode every nut but the last in this loop is inset 1.5 × Diameter toward
                 // the middle, and the padding is added to x only. Resetting it here keeps the last
                 // pair in line with the corner nuts.
                 if (i == noStep)
@@ -267,16 +267,16 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 }
 
                 var pNutUp = Point.Add(p, new Size(
-                    (int)(Settings.PreferredSize.ToAlternateValue() + caseVerticalPadding.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                    (int)(Settings.PreferredSize.ToAlternateValue() + caseVerticalPadding.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
                     (int)(barLayout.Height.ToAlternateValue() - (Settings.TickOffset.ToAlternateValue() + TableBoundTable.ToAlternateValue()) - i * noStepHeight)));
                 var pNutDn = Point.Add(p, new Size(
-                    (int)(barLayout.Width.ToAlternateValue() - Settings.PreferredSize.ToAlternateValue() - caseVerticalPadding.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                    (int)(barLayout.Width.ToAlternateValue() - Settings.PreferredSize.ToAlternateValue() - caseVerticalPadding.ToAlternateValue() - barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
                     (int)(barLayout.Height.ToAlternateValue() - (Settings.TickOffset.ToAlternateValue() + TableBoundTable.ToAlternateValue()) - i * noStepHeight)));
 
                 this.DrawBoltGroove(BoltSide.Left, pNutUp, g);
-                barLayout.BoltSetItem.Svo(pNutUp, g);
+                barLayout.BoltSetItem.DrawCircle(pNutUp, g);
                 this.DrawBoltGroove(BoltSide.Right, pNutDn, g);
-                barLayout.BoltSetItem.Svo(pNutDn, g);
+                barLayout.BoltSetItem.DrawCircle(pNutDn, g);
 
             }
 
@@ -292,26 +292,26 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         {
             var pNutUp = Point.Add(p,
                   new Size(
-                      (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                      (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
                       (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() - i * noStepHeight)
                   ));
             DrawBoltGroove(BoltSide.Left, pNutUp, g);
-            barLayout.BoltSetItem.Svo(pNutUp, g);
+            barLayout.BoltSetItem.DrawCircle(pNutUp, g);
 
             var pNutDn = Point.Add(p,
                   new Size(
-                      (int)(barLayout.Width.ToAlternateValue() - this.Settings.PreferredSize.ToAlternateValue() - barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                      (int)(barLayout.Width.ToAlternateValue() - this.Settings.PreferredSize.ToAlternateValue() - barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
                       (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() - i * noStepHeight)
                   ));
             DrawBoltGroove(BoltSide.Right, pNutDn, g);
-            barLayout.BoltSetItem.Svo(pNutDn, g);
+            barLayout.BoltSetItem.DrawCircle(pNutDn, g);
 
         }
     }
 
     /// <summary>
-    /// Returns the y of each bolt along the frame height. The first is Xtq + Xvt/2, the last Height
-    /// − Xtr + Xvt/2, with BoltCount − 2 points evenly spaced between. Example: Xvt 20, Xtq 50, Xtr
+    /// Returns the y of each bolt along the frame height. The first is Xtq + Diameter/2, the last Height
+    /// − Xtr + Diameter/2, with BoltCount − 2 points evenly spaced between. Example: Diameter 20, Xtq 50, Xtr
     /// 50, Height 1000 and BoltCount 6 give 60, 240, 420, 600, 780 and 960. Reads Geometry rather
     /// than barLayout.
     /// </summary>
@@ -325,7 +325,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
         void refreshRefPoint()
         {
-            leftY = this.Geometry.BoltSetItem.Xvt.ToAlternateValue() / 2;
+            leftY = this.Geometry.BoltSetItem.Diameter.ToAlternateValue() / 2;
             mboxStart = this.Settings.DefaultSize.ToAlternateValue() + leftY;
             mboxEnd = this.Geometry.Height.ToAlternateValue() - (this.Settings.ThumbPosition.ToAlternateValue() - leftY);
         }
@@ -405,7 +405,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
     /// <summary>
     /// Draws the groove joining a nut to the frame, shaped by Xtp. nutP is the nut centre. Left and
-    /// Right shapes reach Xts + Xvt/2 outward from it, which is the frame edge for nuts placed by
+    /// Right shapes reach Xts + Diameter/2 outward from it, which is the frame edge for nuts placed by
     /// DrawNuts without stagger padding.
     /// </summary>
     protected virtual void DrawBoltGroove(BoltSide direction, Point nutP, Graphics g)
@@ -424,15 +424,15 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                     {
                         // startPt lands on the frame edge for a corner nut. The two lines start
                         // nutWidth apart on that edge and meet at the nut's outer side, nutP.x −
-                        // Xvt/2, level with nutP.
+                        // Diameter/2, level with nutP.
                         var startPt = Point.Subtract(
                             nutP,
-                            new Size((int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2), (int)Measurement2.ConvertInchesToScaled(nutWidth / 2))
+                            new Size((int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2), (int)Measurement2.ConvertInchesToScaled(nutWidth / 2))
                         );
 
                         var renderBound = new Rectangle(
                             Point.Subtract(startPt, new Size(2, 0)),
-                            new Size((int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2), (int)Measurement2.ConvertInchesToScaled(nutWidth))
+                            new Size((int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2), (int)Measurement2.ConvertInchesToScaled(nutWidth))
                         );
                         var endPt = Point.Add(startPt, new Size(0, (int)Measurement2.ConvertInchesToScaled(nutWidth)));
 
@@ -451,16 +451,16 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                     }
                 case BoltSide.Right:
                     {
-                        // Mirror of the Left case: the lines meet at nutP.x + Xvt/2, level with
+                        // Mirror of the Left case: the lines meet at nutP.x + Diameter/2, level with
                         // nutP.
                         var startPt = Point.Add(
                             nutP,
-                            new Size((int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2), -(int)Measurement2.ConvertInchesToScaled(nutWidth / 2))
+                            new Size((int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2), -(int)Measurement2.ConvertInchesToScaled(nutWidth / 2))
                         );
 
                         var renderBound = new Rectangle(
                             Point.Subtract(startPt, new Size(2, 0)),
-                            new Size((int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2), (int)Measurement2.ConvertInchesToScaled(nutWidth))
+                            new Size((int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2), (int)Measurement2.ConvertInchesToScaled(nutWidth))
                         );
                         var endPt = Point.Add(startPt, new Size(0, (int)Measurement2.ConvertInchesToScaled(nutWidth)));
 
@@ -485,8 +485,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         else if (e_StageType == AlignmentMode.Slotted)
         {
             // Here the groove is a slot as tall as the nut: two horizontal lines at nutP.y ±
-            // Xvt/2, running from the frame edge to the nut centre.
-            var nutWidth = barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2;
+            // Diameter/2, running from the frame edge to the nut centre.
+            var nutWidth = barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2;
 
             switch (direction)
             {
@@ -500,7 +500,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                                 )),
                                 new Size(
                                     (int)nutWidth,
-                                    (int)barLayout.BoltSetItem.Xvt.ToAlternateValue()
+                                    (int)barLayout.BoltSetItem.Diameter.ToAlternateValue()
                             ))
                         );
 
@@ -541,7 +541,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                                 )),
                                 new Size(
                                     (int)nutWidth,
-                                    (int)barLayout.BoltSetItem.Xvt.ToAlternateValue()
+                                    (int)barLayout.BoltSetItem.Diameter.ToAlternateValue()
                             ))
                         );
 
@@ -590,35 +590,35 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         g.FillRectangle(Brushes.White,
                             new Rectangle(Point.Add(nutP,
                                 new Size(
-                                    -(int)(2 + Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                                    -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue())
+                                    -(int)(2 + Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
+                                    -(int)(barLayout.BoltSetItem.Diameter.ToAlternateValue())
                                 )),
                                 new Size(
-                                    (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                                    (int)barLayout.BoltSetItem.Xvt.ToAlternateValue()
+                                    (int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
+                                    (int)barLayout.BoltSetItem.Diameter.ToAlternateValue()
                             )));
-                        // The upper line runs from Xvt above nutP at the frame edge to Xvt/4 above
-                        // the nut centre. The lower one runs from level with nutP to Xvt/4 below
+                        // The upper line runs from Diameter above nutP at the frame edge to Diameter/4 above
+                        // the nut centre. The lower one runs from level with nutP to Diameter/4 below
                         // it.
                         g.DrawLine(Pens.Black,
                             Point.Subtract(nutP,
                                 new Size(
-                                    (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                                    (int)barLayout.BoltSetItem.Xvt.ToAlternateValue()
+                                    (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
+                                    (int)barLayout.BoltSetItem.Diameter.ToAlternateValue()
                                 )),
                             Point.Add(nutP, new Size(
                                 0,
-                                -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 4)
+                                -(int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() / 4)
                             )));
                         g.DrawLine(Pens.Black,
                             Point.Subtract(nutP,
                                 new Size(
-                                    (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                                    (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
                                     0
                                 )),
                             Point.Add(nutP, new Size(
                                 0,
-                                (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 4)
+                                (int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() / 4)
                             )));
                         break;
                         #endregion
@@ -629,35 +629,35 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         g.FillRectangle(Brushes.White,
                             new Rectangle(Point.Add(nutP,
                                 new Size(
-                                    (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2 - 1),
-                                    -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue())
+                                    (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2 - 1),
+                                    -(int)(barLayout.BoltSetItem.Diameter.ToAlternateValue())
                                 )),
                                 new Size(
-                                    (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                                    (int)barLayout.BoltSetItem.Xvt.ToAlternateValue()
+                                    (int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
+                                    (int)barLayout.BoltSetItem.Diameter.ToAlternateValue()
                             )));
 
                         // Subtracting a negative width moves right, which mirrors the Left case.
                         g.DrawLine(Pens.Black,
                             Point.Subtract(nutP,
                                 new Size(
-                                    -(int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                                    (int)barLayout.BoltSetItem.Xvt.ToAlternateValue()
+                                    -(int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
+                                    (int)barLayout.BoltSetItem.Diameter.ToAlternateValue()
                                 )),
                             Point.Add(nutP, new Size(
                                 0,
-                                -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 4)
+                                -(int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() / 4)
                             )));
 
                         g.DrawLine(Pens.Black,
                             Point.Subtract(nutP,
                                 new Size(
-                                    -(int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                                    -(int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
                                     0
                                 )),
                             Point.Add(nutP, new Size(
                                 0,
-                                (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 4)
+                                (int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() / 4)
                             )));
                         break;
                         #endregion
@@ -665,43 +665,43 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 case BoltSide.Top:
                     {
                         #region
-                        // The rectangle is Xvt wide and 2 × Xvt tall and ends at the nut centre.
+                        // The rectangle is Diameter wide and 2 × Diameter tall and ends at the nut centre.
                         // The next fill is inset one pixel on each side and shifted 10 up, so it
                         // erases the top edge and leaves the sides and bottom edge.
                         g.DrawRectangle(Pens.Black,
                             new Rectangle(
                             Point.Add(nutP,
                                 new Size(
-                                    -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
-                                    -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 2)
+                                    -(int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
+                                    -(int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() * 2)
                                 )),
                             new Size(
-                                (int)barLayout.BoltSetItem.Xvt.ToAlternateValue(),
-                                (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 2)
+                                (int)barLayout.BoltSetItem.Diameter.ToAlternateValue(),
+                                (int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() * 2)
                             )
                         ));
 
                         g.FillRectangle(Brushes.White,
                             new Rectangle(Point.Add(nutP,
                                 new Size(
-                                    -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2) + 1,
-                                    -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 2) - 10
+                                    -(int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2) + 1,
+                                    -(int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() * 2) - 10
                                 )),
                                 new Size(
-                                    (int)barLayout.BoltSetItem.Xvt.ToAlternateValue() - 2,
-                                    (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 2)
+                                    (int)barLayout.BoltSetItem.Diameter.ToAlternateValue() - 2,
+                                    (int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() * 2)
                         )
                         ));
 
-                        // For a top nut placed Xts + Xvt/2 below p, this is a 9-pixel band from 10
-                        // to 1 pixels above p's y, 8 × Xvt wide and centred on the nut.
+                        // For a top nut placed Xts + Diameter/2 below p, this is a 9-pixel band from 10
+                        // to 1 pixels above p's y, 8 × Diameter wide and centred on the nut.
                         g.FillRectangle(Brushes.White, new Rectangle(
                             Point.Add(nutP, new Size(
-                                -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 4),
-                               -(int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2 + 10)
+                                -(int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() * 4),
+                               -(int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2 + 10)
                             )),
                             new Size(
-                                (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() * 8),
+                                (int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() * 8),
                                 9
                             )
                         ));
@@ -710,7 +710,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                     }
                 case BoltSide.Bottom:
                     {
-                        // For a nut Xts + Xvt/2 above the bottom edge, this rectangle runs from
+                        // For a nut Xts + Diameter/2 above the bottom edge, this rectangle runs from
                         // the nut centre to 3 pixels past that edge. The two fills that follow
                         // clear its top and bottom edges between the sides, leaving only the two
                         // side lines.
@@ -718,34 +718,34 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                             new Rectangle(
                                 Point.Add(nutP,
                                     new Size(
-                                        -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2),
+                                        -(int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2),
                                         0
                                     )),
                                 new Size(
-                                    (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue()),
-                                    (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2 + 3)
+                                    (int)(barLayout.BoltSetItem.Diameter.ToAlternateValue()),
+                                    (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2 + 3)
                                 )
                         ));
                         g.FillRectangle(Brushes.White,
                             new Rectangle(
                                 Point.Add(nutP,
                                     new Size(
-                                        -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2) + 1,
+                                        -(int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2) + 1,
                                         0
                                     )),
                                 new Size(
-                                    (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue()) - 2,
-                                    (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2) + 2
+                                    (int)(barLayout.BoltSetItem.Diameter.ToAlternateValue()) - 2,
+                                    (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2) + 2
                                 )
                         ));
                         g.FillRectangle(Brushes.White, new Rectangle(
                                 Point.Add(nutP,
                                     new Size(
-                                        -(int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2) - 2,
-                                        (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Xvt.ToAlternateValue() / 2) + 2
+                                        -(int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2) - 2,
+                                        (int)(Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2) + 2
                                     )),
                                 new Size(
-                                    (int)(barLayout.BoltSetItem.Xvt.ToAlternateValue() + 5),
+                                    (int)(barLayout.BoltSetItem.Diameter.ToAlternateValue() + 5),
                                     3
                                 )
                         ));

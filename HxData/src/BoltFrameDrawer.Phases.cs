@@ -261,7 +261,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 			slot = new Rectangle(System.Drawing.Point.Subtract(anchor, new Size((int) (Measurement2.ScaleUp(0.55f) / 2), 0)), new Size((int) Measurement2.ScaleUp(0.55f), (int) (this.Geometry.Clearance.ToAlternateValue() * 0.25f)));
 			graphics.FillRectangle(System.Drawing.Brushes.White, slot);
 			graphics.DrawRectangle(System.Drawing.Pens.Black, slot);
-			glyph.svt(System.Drawing.Point.Add(anchor, new Size(0, (int) Measurement2.ScaleUp(1.15f))), graphics);
+			glyph.DrawTab(System.Drawing.Point.Add(anchor, new Size(0, (int) Measurement2.ScaleUp(1.15f))), graphics);
 		}
 		// Painted after the slots so the bar covers any part of them it overlaps.
 		graphics.FillRectangle(System.Drawing.Brushes.White, bar);

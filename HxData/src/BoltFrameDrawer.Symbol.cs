@@ -73,13 +73,13 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 			// -ScaleUp(0.75).
 			if (num2 > 0f)
 			{
-				this.Settings.LabelScale.svp(true, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + num8 + num9), -(int)Measurement2.ScaleUp(0.75f))), b);
-				this.Settings.LabelScale.svo(false, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - num8 - num9), -(int)Measurement2.ScaleUp(0.75f))), b);
+				this.Settings.LabelScale.DrawFrame(true, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + num8 + num9), -(int)Measurement2.ScaleUp(0.75f))), b);
+				this.Settings.LabelScale.DrawSlider(false, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - num8 - num9), -(int)Measurement2.ScaleUp(0.75f))), b);
 			}
 			else
 			{
-				this.Settings.LabelScale.svp(true, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + num8 + num9), -(int)(Measurement2.ScaleUp(1f) + Math.Abs(num2)))), b);
-				this.Settings.LabelScale.svo(false, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - num8 - num9), -(int)(Measurement2.ScaleUp(1f) + Math.Abs(num2)))), b);
+				this.Settings.LabelScale.DrawFrame(true, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + num8 + num9), -(int)(Measurement2.ScaleUp(1f) + Math.Abs(num2)))), b);
+				this.Settings.LabelScale.DrawSlider(false, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - num8 - num9), -(int)(Measurement2.ScaleUp(1f) + Math.Abs(num2)))), b);
 			}
 			if (num2 > 0f)
 			{
@@ -207,13 +207,13 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 		{
 			if (num12 > 0f)
 			{
-				this.Settings.LabelScale.svp(true, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + num10 + num11), -(int)Measurement2.ScaleUp(0.75f))), b);
-				this.Settings.LabelScale.svo(false, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - num10 - num11), -(int)Measurement2.ScaleUp(0.75f))), b);
+				this.Settings.LabelScale.DrawFrame(true, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + num10 + num11), -(int)Measurement2.ScaleUp(0.75f))), b);
+				this.Settings.LabelScale.DrawSlider(false, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - num10 - num11), -(int)Measurement2.ScaleUp(0.75f))), b);
 			}
 			else
 			{
-				this.Settings.LabelScale.svp(true, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + num10 + num11), -(int)(Measurement2.ScaleUp(1f) + Math.Abs(num12)))), b);
-				this.Settings.LabelScale.svo(false, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - num10 - num11), -(int)(Measurement2.ScaleUp(1f) + Math.Abs(num12)))), b);
+				this.Settings.LabelScale.DrawFrame(true, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f + num10 + num11), -(int)(Measurement2.ScaleUp(1f) + Math.Abs(num12)))), b);
+				this.Settings.LabelScale.DrawSlider(false, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - num10 - num11), -(int)(Measurement2.ScaleUp(1f) + Math.Abs(num12)))), b);
 			}
 		}
 		// The body is drawn after the outer legs and markers but before the inner legs, and that
@@ -243,19 +243,19 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 		// The strip's height is positive only while xut exceeds 2.5 × gap. For example, with
 		// height 300, xuu 20, xut 100 and gap 10, the strip runs from 192 to 267 and the vertical
 		// line from 194 to 266.
-		b.FillRectangle(Brushes.White, new Rectangle(Point.Add(a, new Size(-1, (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.25f * gap.ToAlternateValue()))), new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.Settings.TickSize.ToAlternateValue() - 2.5f * gap.ToAlternateValue()))));
-		Point point = Point.Add(a, new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.4f * gap.ToAlternateValue())));
-		Point point2 = Point.Add(a, new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - 1.4f * gap.ToAlternateValue())));
+		b.FillRectangle(Brushes.White, new Rectangle(Point.Add(a, new Size(-1, (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.25f * gap.ToAlternateValue()))), new Size((int)(this.barLayout.BoltSetItem.Diameter.ToAlternateValue() * 1.5f), (int)(this.Settings.TickSize.ToAlternateValue() - 2.5f * gap.ToAlternateValue()))));
+		Point point = Point.Add(a, new Size((int)(this.barLayout.BoltSetItem.Diameter.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.4f * gap.ToAlternateValue())));
+		Point point2 = Point.Add(a, new Size((int)(this.barLayout.BoltSetItem.Diameter.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - 1.4f * gap.ToAlternateValue())));
 		b.DrawLine(Pens.Black, point, point2);
 		// The slanted lines join the frame edge, inset by 1.25 × gap, to the ends of the vertical
 		// line, inset by 1.4 × gap.
-		b.DrawLine(Pens.Black, Point.Add(a, new Size(0, (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.25f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.4f * gap.ToAlternateValue()))));
-		b.DrawLine(Pens.Black, Point.Add(a, new Size(0, (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - 1.25f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - 1.4f * gap.ToAlternateValue()))));
+		b.DrawLine(Pens.Black, Point.Add(a, new Size(0, (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.25f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.BoltSetItem.Diameter.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.4f * gap.ToAlternateValue()))));
+		b.DrawLine(Pens.Black, Point.Add(a, new Size(0, (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - 1.25f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.BoltSetItem.Diameter.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - 1.4f * gap.ToAlternateValue()))));
 		// The +2 shifts the right strip inward, so it does not cover the mirrored vertical line at
-		// width - 1.5 × xvt.
-		b.FillRectangle(Brushes.White, new Rectangle(Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f + 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.25f * gap.ToAlternateValue()))), new Size((int)(this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.Settings.TickSize.ToAlternateValue() - 2.5f * gap.ToAlternateValue()))));
-		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.4f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - 1.4f * gap.ToAlternateValue()))));
-		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)this.barLayout.Width.ToAlternateValue(), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.25f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.4f * gap.ToAlternateValue()))));
-		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)this.barLayout.Width.ToAlternateValue(), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - 1.25f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.xvt.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - 1.4f * gap.ToAlternateValue()))));
+		// width - 1.5 × Diameter.
+		b.FillRectangle(Brushes.White, new Rectangle(Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.Diameter.ToAlternateValue() * 1.5f + 2f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.25f * gap.ToAlternateValue()))), new Size((int)(this.barLayout.BoltSetItem.Diameter.ToAlternateValue() * 1.5f), (int)(this.Settings.TickSize.ToAlternateValue() - 2.5f * gap.ToAlternateValue()))));
+		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.Diameter.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.4f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.Diameter.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - 1.4f * gap.ToAlternateValue()))));
+		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)this.barLayout.Width.ToAlternateValue(), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.25f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.Diameter.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.4f * gap.ToAlternateValue()))));
+		b.DrawLine(Pens.Black, Point.Add(a, new Size((int)this.barLayout.Width.ToAlternateValue(), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - 1.25f * gap.ToAlternateValue()))), Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() - this.barLayout.BoltSetItem.Diameter.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - 1.4f * gap.ToAlternateValue()))));
 	}
 }

@@ -26,8 +26,6 @@ public class Glyph
 
     public Measurement2 Size { get { return size; } }
     public Measurement2 Diameter { get { return size; } }
-    public Measurement2 Xvt { get { return size; } }
-    public Measurement2 xvt { get { return size; } }
 
     /// <summary>
     /// The width of the clamp drawn around the bolt (the marker's scaled size).
@@ -54,21 +52,20 @@ public class Glyph
     /// <summary>
     /// The nut: a white disc with the hexagon on it.
     /// </summary>
-    public void Svo(Point p, Graphics g) { AtScale(m => m.DrawCircle(p, g)); }
-    public void svo(Point p, Graphics g) { AtScale(m => m.DrawCircle(p, g)); }
+    public void DrawCircle(Point p, Graphics g) { AtScale(m => m.DrawCircle(p, g)); }
     public void DrawTurned(Point p, Graphics g) { AtScale(m => m.DrawCircle(p, g)); }
 
-    public void svo(bool withHead, Point p, Graphics g) { AtScale(m => m.DrawSlider(withHead, p, g)); }
+    public void DrawSlider(bool withHead, Point p, Graphics g) { AtScale(m => m.DrawSlider(withHead, p, g)); }
     public void DrawTurned(bool withHead, Point p, Graphics g) { AtScale(m => m.DrawSlider(withHead, p, g)); }
 
-    public void svp(bool withHead, Point p, Graphics g) { AtScale(m => m.DrawFrame(withHead, p, g)); }
+    public void DrawFrame(bool withHead, Point p, Graphics g) { AtScale(m => m.DrawFrame(withHead, p, g)); }
     public void Draw(bool withHead, Point p, Graphics g) { AtScale(m => m.DrawFrame(withHead, p, g)); }
 
     public void Draw(Point p, Graphics g) { AtScale(m => m.DrawArrow(p, g)); }
     public void DrawCentered(Point p, Graphics g) { AtScale(m => m.DrawArrow(p, g)); }
-    public void svs(Point p, Graphics g) { AtScale(m => m.DrawArrow(p, g)); }
+    public void DrawArrow(Point p, Graphics g) { AtScale(m => m.DrawArrow(p, g)); }
 
-    public void svq(Point p, Graphics g) { AtScale(m => m.DrawDot(p, g)); }
+    public void DrawDot(Point p, Graphics g) { AtScale(m => m.DrawDot(p, g)); }
 
-    public void svt(Point p, Graphics g) { AtScale(m => m.DrawTab(p, g)); }
+    public void DrawTab(Point p, Graphics g) { AtScale(m => m.DrawTab(p, g)); }
 }

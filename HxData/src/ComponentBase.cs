@@ -5,13 +5,13 @@
 /// </summary>
 public class ComponentBase2
 {
-    public SummaryFields xmt { get; set; } = new SummaryFields();
+    public SummaryFields HotInlet { get; set; } = new SummaryFields();
 
-    public SummaryFields xmu { get; set; } = new SummaryFields();
+    public SummaryFields HotOutlet { get; set; } = new SummaryFields();
 
-    public SummaryFields xmv { get; set; } = new SummaryFields();
+    public SummaryFields ColdInlet { get; set; } = new SummaryFields();
 
-    public SummaryFields xmw { get; set; } = new SummaryFields();
+    public SummaryFields ColdOutlet { get; set; } = new SummaryFields();
 }
 
 /// <summary>
@@ -21,12 +21,6 @@ public class ComponentBase2
 public abstract class ComponentBase<T> : SketchBase where T : ComponentBase2, new()
 {
     private T settings = new T();
-
-    public T xms
-    {
-        get { return settings; }
-        set { settings = value; }
-    }
 
     public T Settings
     {
@@ -41,8 +35,8 @@ public abstract class ComponentBase<T> : SketchBase where T : ComponentBase2, ne
     {
         return new string[][]
         {
-            settings.xmt.BuildDisplayLines(), settings.xmu.BuildDisplayLines(),
-            settings.xmv.BuildDisplayLines(), settings.xmw.BuildDisplayLines()
+            settings.HotInlet.BuildDisplayLines(), settings.HotOutlet.BuildDisplayLines(),
+            settings.ColdInlet.BuildDisplayLines(), settings.ColdOutlet.BuildDisplayLines()
         };
     }
 }

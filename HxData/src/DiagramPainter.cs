@@ -184,9 +184,9 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         var font = new Font(fontName, 14f, FontStyle.Bold);
         var format = StringTable.GetText2(46937);
         var lines = new string[3];
-        lines[0] = string.Format(format, base.xms.PageTitle, this.FormatDimension(base.xms.BoltSpacing));
-        lines[1] = string.Format(format, base.xms.PageSubtitle, this.FormatDimension(base.xms.PlateWidth));
-        lines[2] = string.Format(format, base.xms.PageFooter, this.FormatDimension(base.xms.PlateHeight));
+        lines[0] = string.Format(format, base.Settings.PageTitle, this.FormatDimension(base.Settings.BoltSpacing));
+        lines[1] = string.Format(format, base.Settings.PageSubtitle, this.FormatDimension(base.Settings.PlateWidth));
+        lines[2] = string.Format(format, base.Settings.PageFooter, this.FormatDimension(base.Settings.PlateHeight));
         return this.soo(lines, graphics, font);
     }
 

@@ -287,19 +287,19 @@ internal static class Formatter
         DiagramPainter painter = sketch as DiagramPainter;
         if (painter != null)
         {
-            SettingsDefaults settings = ((ComponentBase<SettingsDefaults>)painter).xms;
-            settings.PageTitle = Labels.uyq;
-            settings.PageSubtitle = Labels.uyy;
-            settings.PageFooter = Labels.uyx;
+            SettingsDefaults settings = painter.Settings;
+            settings.PageTitle = Labels.PageTitle;
+            settings.PageSubtitle = Labels.PageSubtitle;
+            settings.PageFooter = Labels.PageFooter;
             settings.BoltSpacing = aDim;
             settings.PlateWidth = aDimMin;
             settings.PlateHeight = aDimMax;
-            // In every builder the four summary slots take the same flows in the same order: xmt
-            // hot inlet, xmu hot outlet, xmv cold inlet, xmw cold outlet.
-            FillSummary(data, ((ComponentBase2)settings).xmt, hotInlet, Labels.vdi + StringTable.GetText2(48057));
-            FillSummary(data, ((ComponentBase2)settings).xmu, hotOutlet, Labels.vdj + StringTable.GetText2(48063));
-            FillSummary(data, ((ComponentBase2)settings).xmv, coldInlet, Labels.vam + StringTable.GetText2(48069));
-            FillSummary(data, settings.xmw, coldOutlet, Labels.van + StringTable.GetText2(48075));
+            // In every builder the four summary slots take the same flows in the same order: hot
+            // inlet, hot outlet, cold inlet, cold outlet.
+            FillSummary(data, settings.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(48057));
+            FillSummary(data, settings.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(48063));
+            FillSummary(data, settings.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(48069));
+            FillSummary(data, settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(48075));
             return painter;
         }
         return null;
@@ -352,32 +352,32 @@ internal static class Formatter
             {
                 if (hotterFirst)
                 {
-                    FillSummary(data, sketch.xms.xmt, hotInlet, Labels.vdi + StringTable.GetText2(2555) + suffixC);
-                    FillSummary(data, sketch.xms.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(2555) + suffixB);
-                    FillSummary(data, sketch.xms.xmv, coldInlet, Labels.vam + StringTable.GetText2(2555) + suffixA);
-                    FillSummary(data, sketch.xms.xmw, coldOutlet, Labels.van + StringTable.GetText2(2555) + suffixD);
+                    FillSummary(data, sketch.Settings.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(2555) + suffixC);
+                    FillSummary(data, sketch.Settings.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(2555) + suffixB);
+                    FillSummary(data, sketch.Settings.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(2555) + suffixA);
+                    FillSummary(data, sketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(2555) + suffixD);
                     return sketch;
                 }
-                FillSummary(data, sketch.xms.xmt, hotInlet, Labels.vdi + StringTable.GetText2(2555) + suffixA);
-                FillSummary(data, sketch.xms.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(2555) + suffixD);
-                FillSummary(data, sketch.xms.xmv, coldInlet, Labels.vam + StringTable.GetText2(2555) + suffixC);
-                FillSummary(data, sketch.xms.xmw, coldOutlet, Labels.van + StringTable.GetText2(2555) + suffixB);
+                FillSummary(data, sketch.Settings.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(2555) + suffixA);
+                FillSummary(data, sketch.Settings.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(2555) + suffixD);
+                FillSummary(data, sketch.Settings.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(2555) + suffixC);
+                FillSummary(data, sketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(2555) + suffixB);
                 return sketch;
             }
             // With wfk, one side gets two suffixes joined by string 9647 and the other side gets
             // A/F. Which side gets the doubled pair follows the temperature order.
             if (hotterFirst)
             {
-                FillSummary(data, sketch.xms.xmt, hotInlet, Labels.vdi + StringTable.GetText2(2555) + suffixD + StringTable.GetText2(9647) + suffixE);
-                FillSummary(data, sketch.xms.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(2555) + suffixB + StringTable.GetText2(9647) + suffixC);
-                FillSummary(data, sketch.xms.xmv, coldInlet, Labels.vam + StringTable.GetText2(2555) + suffixA);
-                FillSummary(data, sketch.xms.xmw, coldOutlet, Labels.van + StringTable.GetText2(2555) + suffixF);
+                FillSummary(data, sketch.Settings.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(2555) + suffixD + StringTable.GetText2(9647) + suffixE);
+                FillSummary(data, sketch.Settings.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(2555) + suffixB + StringTable.GetText2(9647) + suffixC);
+                FillSummary(data, sketch.Settings.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(2555) + suffixA);
+                FillSummary(data, sketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(2555) + suffixF);
                 return sketch;
             }
-            FillSummary(data, sketch.xms.xmt, hotInlet, Labels.vdi + StringTable.GetText2(2555) + suffixA);
-            FillSummary(data, sketch.xms.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(2555) + suffixF);
-            FillSummary(data, sketch.xms.xmv, coldInlet, Labels.vam + StringTable.GetText2(2555) + suffixD + StringTable.GetText2(9647) + suffixE);
-            FillSummary(data, sketch.xms.xmw, coldOutlet, Labels.van + StringTable.GetText2(2555) + suffixB + StringTable.GetText2(9647) + suffixC);
+            FillSummary(data, sketch.Settings.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(2555) + suffixA);
+            FillSummary(data, sketch.Settings.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(2555) + suffixF);
+            FillSummary(data, sketch.Settings.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(2555) + suffixD + StringTable.GetText2(9647) + suffixE);
+            FillSummary(data, sketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(2555) + suffixB + StringTable.GetText2(9647) + suffixC);
             return sketch;
         }
         return null;
@@ -392,12 +392,12 @@ internal static class Formatter
     {
         refNo.Heading = entityName;
         FlowNozzle2<Nozzle2> holder = flange;
-        refNo.FirstLabel = Labels.vlm;
+        refNo.FirstLabel = Labels.FlangeTypeLabel;
         refNo.FirstValue = holder.Payload.ConnectionCode.GetFlangeType().ToString();
         refNo.SecondLabel = Labels.vkb;
         refNo.SecondValue = holder.Payload.NominalSize.nominalSize;
-        refNo.FourthLabel = Labels.viy;
-        refNo.FifthLabel = Labels.vei;
+        refNo.FourthLabel = Labels.RatingLabel;
+        refNo.FifthLabel = Labels.MaterialLabel;
         refNo.FifthValue = holder.Payload.MatlCode.GetLabel(data.PrimaryLayout.EngineeringStandard);
         if (holder.Payload.RatingCode.Code == HxData.Model.RatingCodes.Tube_Connection)
         {
@@ -431,10 +431,10 @@ internal static class Formatter
             float area = (float)Math.Round(entity.vvf.HeatTransferArea.Convert(Measurements.AreaType.FootSqrd), 0);
             Measurements.Length lengthMatlCover = HxData.Model.MxCoverPlate.GetThickness(answer.CoverPlateDescription);
             PanelSketch panelSketch = new PanelSketch(entity.vve.ModelComb.nominalModel.ToString(), lengthMatlCover, plateThickness, channelName, sideA, sideB, numberOfPlates, area, ((CalcState)answer).vqd, ReportWriter2.ActiveUnitSystem.DefaultMass);
-            FillSummary(data, panelSketch.xms.xmt, hotInlet, Labels.vdi);
-            FillSummary(data, panelSketch.xms.xmu, hotOutlet, Labels.vdj);
-            FillSummary(data, panelSketch.xms.xmv, coldInlet, Labels.vam);
-            FillSummary(data, panelSketch.xms.xmw, coldOutlet, Labels.van);
+            FillSummary(data, panelSketch.Settings.HotInlet, hotInlet, Labels.HotInletHeading);
+            FillSummary(data, panelSketch.Settings.HotOutlet, hotOutlet, Labels.HotOutletHeading);
+            FillSummary(data, panelSketch.Settings.ColdInlet, coldInlet, Labels.ColdInletHeading);
+            FillSummary(data, panelSketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading);
             return panelSketch;
         }
         return null;
@@ -563,30 +563,30 @@ internal static class Formatter
             {
                 if (side2 == Common.HeatExchangerSide.Side1)
                 {
-                    FillSummary(data, tableSketch.xms.xmt, hotInlet, Labels.vdi + StringTable.GetText2(2555) + suffixA1);
-                    FillSummary(data, tableSketch.xms.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(2555) + suffixA2);
-                    FillSummary(data, tableSketch.xms.xmv, coldInlet, Labels.vam + StringTable.GetText2(2555) + suffixB1);
-                    FillSummary(data, tableSketch.xms.xmw, coldOutlet, Labels.van + StringTable.GetText2(2555) + suffixB2);
+                    FillSummary(data, tableSketch.Settings.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(2555) + suffixA1);
+                    FillSummary(data, tableSketch.Settings.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(2555) + suffixA2);
+                    FillSummary(data, tableSketch.Settings.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(2555) + suffixB1);
+                    FillSummary(data, tableSketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(2555) + suffixB2);
                     return tableSketch;
                 }
-                FillSummary(data, tableSketch.xms.xmt, hotInlet, Labels.vdi + StringTable.GetText2(2555) + suffixB1);
-                FillSummary(data, tableSketch.xms.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(2555) + suffixB2);
-                FillSummary(data, tableSketch.xms.xmv, coldInlet, Labels.vam + StringTable.GetText2(2555) + suffixA1);
-                FillSummary(data, tableSketch.xms.xmw, coldOutlet, Labels.van + StringTable.GetText2(2555) + suffixA2);
+                FillSummary(data, tableSketch.Settings.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(2555) + suffixB1);
+                FillSummary(data, tableSketch.Settings.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(2555) + suffixB2);
+                FillSummary(data, tableSketch.Settings.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(2555) + suffixA1);
+                FillSummary(data, tableSketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(2555) + suffixA2);
                 return tableSketch;
             }
             if (side2 == Common.HeatExchangerSide.Side1)
             {
-                FillSummary(data, tableSketch.xms.xmt, hotInlet, Labels.vdi + StringTable.GetText2(2555) + suffixB1);
-                FillSummary(data, tableSketch.xms.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(2555) + suffixB2);
-                FillSummary(data, tableSketch.xms.xmv, coldInlet, Labels.vam + StringTable.GetText2(2555) + suffixA1);
-                FillSummary(data, tableSketch.xms.xmw, coldOutlet, Labels.van + StringTable.GetText2(2555) + suffixA2);
+                FillSummary(data, tableSketch.Settings.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(2555) + suffixB1);
+                FillSummary(data, tableSketch.Settings.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(2555) + suffixB2);
+                FillSummary(data, tableSketch.Settings.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(2555) + suffixA1);
+                FillSummary(data, tableSketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(2555) + suffixA2);
                 return tableSketch;
             }
-            FillSummary(data, tableSketch.xms.xmt, hotInlet, Labels.vdi + StringTable.GetText2(2555) + suffixA1);
-            FillSummary(data, tableSketch.xms.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(2555) + suffixA2);
-            FillSummary(data, tableSketch.xms.xmv, coldInlet, Labels.vam + StringTable.GetText2(2555) + suffixB1);
-            FillSummary(data, tableSketch.xms.xmw, coldOutlet, Labels.van + StringTable.GetText2(2555) + suffixB2);
+            FillSummary(data, tableSketch.Settings.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(2555) + suffixA1);
+            FillSummary(data, tableSketch.Settings.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(2555) + suffixA2);
+            FillSummary(data, tableSketch.Settings.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(2555) + suffixB1);
+            FillSummary(data, tableSketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(2555) + suffixB2);
             return tableSketch;
         }
         return null;
@@ -725,11 +725,11 @@ internal static class Formatter
         // Zoom is half the plate constant dh, converted from metres to inches. For example, dh =
         // 0.5 m gives 0.25 m, about 9.84 in. The plate constant is requested with a null date.
         sketch.Zoom = Convert.ToSingle(Measurements.Measurement<Measurements.LengthType, Measurements.Length>.Convert(Measurements.LengthType.Meter, Measurements.LengthType.Inch, entity.vve.ModelComb.GetPlateConstant(default(DateTime?)).Width / 2d));
-        ComponentBase2 parts = ((ComponentBase<ComponentBase2>)sketch).xms;
-        FillSummary(data, parts.xmt, hotInlet, Labels.vdi + StringTable.GetText2(48057));
-        FillSummary(data, parts.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(48063));
-        FillSummary(data, parts.xmv, coldInlet, Labels.vam + StringTable.GetText2(48069));
-        FillSummary(data, parts.xmw, coldOutlet, Labels.van + StringTable.GetText2(48075));
+        ComponentBase2 parts = ((ComponentBase<ComponentBase2>)sketch).Settings;
+        FillSummary(data, parts.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(48057));
+        FillSummary(data, parts.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(48063));
+        FillSummary(data, parts.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(48069));
+        FillSummary(data, parts.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(48075));
         return sketch;
     }
 

@@ -87,7 +87,7 @@ namespace HxData.Tests.Sketch
                 }
 
                 VesselNozzleSketch sketch = SmallSaddle(Flanged(3f));
-                sketch.xms.xmt.Heading = "Hot inlet";
+                sketch.Settings.HotInlet.Heading = "Hot inlet";
                 SketchBase.soh = true;
                 Bitmap boxed;
                 Rectangle drawnBoxed = Render(sketch, 800, 600, out boxed);

@@ -66,7 +66,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         Nozzle d = SelectPrimaryLabel();
         Nozzle e = SelectSecondaryLabel();
         Dimension f = layout.CenteredOffset;
-        SizeF x = g.MeasureString(StringTable.GetText2(46204), SketchBase.soo());
+        SizeF x = g.MeasureString(StringTable.GetText2(46204), SketchBase.GetDefaultFont());
         // i is one and a half text heights; l steps by i, so the xlk row sits at i below the base
         // and the width row at 2i.
         float i = Dimension.FromPixels(x.Height) * 1.5f, l = i;
@@ -107,12 +107,12 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         g.DrawLine(Pens.Black, a, b);
         DrawBoltGroove2(BoltSide.Top, a, g);
         DrawBoltGroove2(BoltSide.Bottom, b, g);
-        SketchBase.soo(this.FormatLength(layout.Height.ToInches() + s), Point.Add(a, new Size(0, (int)(layout.Height.ToPixels() / 2))), g);
+        SketchBase.DrawLabel(this.FormatLength(layout.Height.ToInches() + s), Point.Add(a, new Size(0, (int)(layout.Height.ToPixels() / 2))), g);
 
         this.DrawBoltPair(BoltSide.Left, Point.Add(c, new Size((int)(layout.Width.ToPixels() / 2 - Parameters.BoltLength.ToPixels() / 2), (int)Dimension.ToPixels(l))),
             BoltSide.Right, Point.Add(c, new Size((int)(layout.Width.ToPixels() / 2 + Parameters.BoltLength.ToPixels() / 2), (int)Dimension.ToPixels(l))), true, g);
         // The text sits 0.35 × i above its dimension line so it does not overlap the line.
-        SketchBase.soo(this.FormatLength(Parameters.BoltLength.ToInches()), Point.Add(c, new Size((int)(layout.Width.ToPixels() / 2), (int)Dimension.ToPixels(l - i * .35f))), g);
+        SketchBase.DrawLabel(this.FormatLength(Parameters.BoltLength.ToInches()), Point.Add(c, new Size((int)(layout.Width.ToPixels() / 2), (int)Dimension.ToPixels(l - i * .35f))), g);
 
         l += i;
         a = Point.Add(c, new Size(0, (int)Dimension.ToPixels(l)));
@@ -120,7 +120,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         g.DrawLine(Pens.Black, a, b);
         DrawBoltGroove2(BoltSide.Left, a, g);
         DrawBoltGroove2(BoltSide.Right, b, g);
-        SketchBase.soo(this.FormatLength(layout.Width.ToInches()), Point.Add(c, new Size((int)(layout.Width.ToPixels() / 2), (int)Dimension.ToPixels(l - i * .35f))), g);
+        SketchBase.DrawLabel(this.FormatLength(layout.Width.ToInches()), Point.Add(c, new Size((int)(layout.Width.ToPixels() / 2), (int)Dimension.ToPixels(l - i * .35f))), g);
 
         t = 2.5f;
         Dimension w = e.Length.ToPixels() > 1
@@ -139,13 +139,13 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             g.DrawLine(Pens.Black, a, b);
             DrawBoltGroove2(BoltSide.Top, a, g);
             DrawBoltGroove2(BoltSide.Bottom, b, g);
-            SketchBase.soo(this.FormatLength(this.Parameters.EdgeSpacing.ToInches()), Point.Add(p, new Size((int)(layout.Width.ToPixels() + w.ToPixels() + Dimension.ToPixels(5)), (int)(layout.Height.ToPixels() / 2))), g);
+            SketchBase.DrawLabel(this.FormatLength(this.Parameters.EdgeSpacing.ToInches()), Point.Add(p, new Size((int)(layout.Width.ToPixels() + w.ToPixels() + Dimension.ToPixels(5)), (int)(layout.Height.ToPixels() / 2))), g);
         }
 
         this.DrawBoltPair(BoltSide.Top, Point.Add(p, new Size((int)(layout.Width.ToPixels() + w.ToPixels() + Dimension.ToPixels(t)), (int)(layout.Height.ToPixels() - Parameters.EdgeMargin.ToPixels()))),
                 BoltSide.Bottom, Point.Add(p, new Size((int)(layout.Width.ToPixels() + w.ToPixels() + Dimension.ToPixels(t)), (int)layout.Height.ToPixels())), true, g);
 
-        SketchBase.soo(this.FormatLength(this.Parameters.EdgeMargin.ToInches()), Point.Add(p, new Size((int)(layout.Width.ToPixels() + w.ToPixels() + Dimension.ToPixels(t)), (int)(layout.Height.ToPixels() - Parameters.EdgeMargin.ToPixels() / 2))), g);
+        SketchBase.DrawLabel(this.FormatLength(this.Parameters.EdgeMargin.ToInches()), Point.Add(p, new Size((int)(layout.Width.ToPixels() + w.ToPixels() + Dimension.ToPixels(t)), (int)(layout.Height.ToPixels() - Parameters.EdgeMargin.ToPixels() / 2))), g);
     }
 
     /// <summary>
@@ -225,27 +225,27 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             if (layout.SupportPlate4.Length.ToInches() < layout.SupportPlate1.Length.ToInches())
             {
                 layout.SupportPlate4.DrawFlangeWithLabel(BoltSide.Top, c1, b);
-                SketchBase.soo(StringTable.GetText2(102603), Point.Add(c1, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
+                SketchBase.DrawLabel(StringTable.GetText2(102603), Point.Add(c1, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
                 layout.SupportPlate1.DrawFlangeWithLabel(BoltSide.Top, c2, b);
-                SketchBase.soo(StringTable.GetText2(48087), Point.Add(c2, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
+                SketchBase.DrawLabel(StringTable.GetText2(48087), Point.Add(c2, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
             }
             else
             {
                 layout.SupportPlate1.DrawFlangeWithLabel(BoltSide.Top, c2, b);
-                SketchBase.soo(StringTable.GetText2(48087), Point.Add(c2, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
+                SketchBase.DrawLabel(StringTable.GetText2(48087), Point.Add(c2, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
                 layout.SupportPlate4.DrawFlangeWithLabel(BoltSide.Top, c1, b);
-                SketchBase.soo(StringTable.GetText2(102603), Point.Add(c1, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
+                SketchBase.DrawLabel(StringTable.GetText2(102603), Point.Add(c1, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
             }
         }
         else if (layout.SupportPlate4 != null)
         {
             layout.SupportPlate4.DrawFlangeWithLabel(BoltSide.Top, c1, b);
-            SketchBase.soo(StringTable.GetText2(102603), Point.Add(c1, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
+            SketchBase.DrawLabel(StringTable.GetText2(102603), Point.Add(c1, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
         }
         else if (layout.SupportPlate1 != null)
         {
             layout.SupportPlate1.DrawFlangeWithLabel(BoltSide.Top, c2, b);
-            SketchBase.soo(StringTable.GetText2(48087), Point.Add(c2, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
+            SketchBase.DrawLabel(StringTable.GetText2(48087), Point.Add(c2, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
         }
 
         if (layout.SupportPlate3 != null && layout.SupportPlate2 != null)
@@ -275,27 +275,27 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
                 layout.SupportPlate3.DrawFlangeWithLabel(BoltSide.Bottom, c1, b);
                 // Bottom-side labels are placed above the point (Subtract), mirroring the top-side
                 // ones.
-                SketchBase.soo(StringTable.GetText2(102600), Point.Subtract(c1, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
+                SketchBase.DrawLabel(StringTable.GetText2(102600), Point.Subtract(c1, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
                 layout.SupportPlate2.DrawFlangeWithLabel(BoltSide.Bottom, c2, b);
-                SketchBase.soo(StringTable.GetText2(48090), Point.Subtract(c2, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
+                SketchBase.DrawLabel(StringTable.GetText2(48090), Point.Subtract(c2, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
             }
             else
             {
                 layout.SupportPlate2.DrawFlangeWithLabel(BoltSide.Bottom, c2, b);
-                SketchBase.soo(StringTable.GetText2(48090), Point.Subtract(c2, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
+                SketchBase.DrawLabel(StringTable.GetText2(48090), Point.Subtract(c2, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
                 layout.SupportPlate3.DrawFlangeWithLabel(BoltSide.Bottom, c1, b);
-                SketchBase.soo(StringTable.GetText2(102600), Point.Subtract(c1, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
+                SketchBase.DrawLabel(StringTable.GetText2(102600), Point.Subtract(c1, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
             }
         }
         else if (layout.SupportPlate3 != null)
         {
             layout.SupportPlate3.DrawFlangeWithLabel(BoltSide.Bottom, c1, b);
-            SketchBase.soo(StringTable.GetText2(102600), Point.Subtract(c1, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
+            SketchBase.DrawLabel(StringTable.GetText2(102600), Point.Subtract(c1, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
         }
         else
         {
             layout.SupportPlate2.DrawFlangeWithLabel(BoltSide.Bottom, c2, b);
-            SketchBase.soo(StringTable.GetText2(48090), Point.Subtract(c2, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
+            SketchBase.DrawLabel(StringTable.GetText2(48090), Point.Subtract(c2, new Size(0, (int)(d.ToPixels() + Dimension.ToPixels(1.5f)))), b);
         }
     }
 }

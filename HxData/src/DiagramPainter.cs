@@ -135,13 +135,13 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         this.DrawSlot(Point.Add(middle, new Size(0, headerOffset)), g);
         this.DrawDiagram(Point.Add(right, new Size(0, headerOffset)), g);
         this.DrawGuideLink(Point.Add(p, new Size(0, headerOffset)), Point.Add(middle, new Size(0, headerOffset)), Point.Add(right, new Size(0, headerOffset)), g);
-        if (SketchBase.soh)
+        if (SketchBase.ShowFooter)
         {
-            SizeF size = this.sov(g);
-            // The footer is centered across xmq and placed flush with its bottom edge.
-            var x = (this.xmq.Width - size.Width) / 2f;
-            var y = this.xmq.Height - size.Height;
-            this.sov(new Point((int)x, (int)y), g);
+            SizeF size = this.MeasureFooter(g);
+            // The footer is centered across CanvasSize and placed flush with its bottom edge.
+            var x = (this.CanvasSize.Width - size.Width) / 2f;
+            var y = this.CanvasSize.Height - size.Height;
+            this.DrawFooter(new Point((int)x, (int)y), g);
         }
     }
 
@@ -153,9 +153,9 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         Dimension minimumWidth = this.GetMinimumWidth();
         contentWidth = new Dimension(labelSize.ToInches() * 2f + nominalSize.ToInches() + minimumWidth.ToInches() + this.layout.Width.ToInches(), DimensionUnit.Inches);
         float headerHeight = this.MeasureHeaderHeight(graphics);
-        if (SketchBase.soh)
+        if (SketchBase.ShowFooter)
         {
-            headerHeight += this.sov(graphics).Height;
+            headerHeight += this.MeasureFooter(graphics).Height;
         }
 
         float horizontalScale = bounds.Width / contentWidth.InchValue;
@@ -180,14 +180,14 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
     private float MeasureHeaderHeight(Graphics graphics)
     {
-        string fontName = SketchBase.soo(true).Name;
+        string fontName = SketchBase.ResolveFont(true).Name;
         var font = new Font(fontName, 14f, FontStyle.Bold);
         var format = StringTable.GetText2(46937);
         var lines = new string[3];
         lines[0] = string.Format(format, base.Settings.PageTitle, this.FormatDimension(base.Settings.BoltSpacing));
         lines[1] = string.Format(format, base.Settings.PageSubtitle, this.FormatDimension(base.Settings.PlateWidth));
         lines[2] = string.Format(format, base.Settings.PageFooter, this.FormatDimension(base.Settings.PlateHeight));
-        return this.soo(lines, graphics, font);
+        return this.MeasureMaxWidth(lines, graphics, font);
     }
 
     private Dimension GetMinimumWidth()
@@ -301,9 +301,9 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         }
 
         float headerHeight = this.MeasureHeaderHeight(graphics);
-        if (SketchBase.soh)
+        if (SketchBase.ShowFooter)
         {
-            headerHeight += this.sov(graphics).Height;
+            headerHeight += this.MeasureFooter(graphics).Height;
         }
 
         // Half the vertical space left after content and header. Example: 700 px bounds, 500 px

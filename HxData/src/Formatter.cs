@@ -25,17 +25,17 @@ internal static class Formatter
             // spiral and frame sketches that never use the thickness.
             float plateThickness = Convert.ToSingle((project.designPressureValue.SelectedEntry as HxData.Model.PlateThickness).Thickness.Convert(Measurements.LengthType.MilliMeter));
 
-            // SketchBase.xmr is static and is reassigned on every call, before dispatch.
+            // SketchBase.Mode is static and is reassigned on every call, before dispatch.
             // BuildFrameSketch reads it to choose between the imperial and metric drawing class
             // and to set DiagramPainter.IsLocked, so this assignment must stay ahead of the
             // switch.
             if (AppSetting.UserProfileLocation == HxData.Model.ProductionLocations.WichitaFalls)
             {
-                SketchBase.xmr = ComponentMode.Imperial;
+                SketchBase.Mode = ComponentMode.Imperial;
             }
             else
             {
-                SketchBase.xmr = ComponentMode.Metric;
+                SketchBase.Mode = ComponentMode.Metric;
             }
 
             switch (entity.vve.ModelComb.Model.FamilyCode.Code)
@@ -271,12 +271,12 @@ internal static class Formatter
         // IsLocked is static and recomputed on every frame build, so a value from an earlier
         // design never carries over. It is true only in metric mode with frame material P355GH or
         // S355J2.
-        DiagramPainter.IsLocked = SketchBase.xmr == ComponentMode.Metric
+        DiagramPainter.IsLocked = SketchBase.Mode == ComponentMode.Metric
             && new HxData.Model.MetalMatlCodes[] { HxData.Model.MetalMatlCodes.P355GH, HxData.Model.MetalMatlCodes.S355J2 }.Contains(design.Frame.MetalMatlCode.Code);
         SketchBase sketch;
         // Both drawing classes take the same argument list in the same order. Keep the two
         // constructor calls in step.
-        if (SketchBase.xmr == ComponentMode.Imperial)
+        if (SketchBase.Mode == ComponentMode.Imperial)
         {
             sketch = new SuperChangerFrameDrawing(dimensionA, dimensionB, dimensionC, dimensionD, isStandardSupport, panel, descriptor, dimensionE, dimensionF, aDim, baseLength, totalLength, design.Frame.PressureClassCode.Code, nozzle1, nozzle2, nozzle3, nozzle4, nozzle5, nozzle6, nozzle7, nozzle8, nozzleCode);
         }

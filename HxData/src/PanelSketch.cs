@@ -152,25 +152,25 @@ public class PanelSketch : ComponentBase<ComponentBase2> {
 		// This pass only measures, so the drawing pass can be centred horizontally on the sketch.
 		this.DrawTable(g, new PointF(0, 0), false, out w, out h);
 		
-		float x = (this.xmq.Width - w) / 2;
+		float x = (this.CanvasSize.Width - w) / 2;
 		
 		this.DrawTable(g, new PointF(x, tableTop), true, out w, out h);
-		this.sov(new Point(noteX, noteY), g);
+		this.DrawFooter(new Point(noteX, noteY), g);
 	}
 	
 	private void DrawTable(Graphics g, PointF origin, bool draw, out float width, out float height) {
-		Font font = new Font(SketchBase.soo(true).Name, 14, FontStyle.Bold);
-		string lengthUnit = Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(sog);
+		Font font = new Font(SketchBase.ResolveFont(true).Name, 14, FontStyle.Bold);
+		string lengthUnit = Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Units);
 		string massUnit = Measurements.Measurement<Measurements.MassType, Measurements.Mass>.ToString(this.massType);
 		string[][] cells = new string[3][];
 		
 		Func<float, string> format = this.FormatNumber;
 		// Lengths are kept in inches and converted to the display unit only here.
 		Func<float, string> convert = delegate(float value) {
-			return format((float)Measurements.Measurement<Measurements.LengthType, Measurements.Length>.Convert(Measurements.LengthType.Inch, sog, value));
+			return format((float)Measurements.Measurement<Measurements.LengthType, Measurements.Length>.Convert(Measurements.LengthType.Inch, Units, value));
 		};
-		Func<string[], float> measureWidth = delegate(string[] row) { return this.soo(row, g, font); };
-		Func<string[], float> measureHeight = delegate(string[] row) { return this.sop(row, g, font); };
+		Func<string[], float> measureWidth = delegate(string[] row) { return this.MeasureMaxWidth(row, g, font); };
+		Func<string[], float> measureHeight = delegate(string[] row) { return this.MeasureMaxHeight(row, g, font); };
 		
 		if (this.panelColumns == 1 & this.panelRows == 1) {
 			cells[0] = new string[] { StringTable.GetText2(108469), StringTable.GetText2(33743), StringTable.GetText2(25683), StringTable.GetText2(8039), StringTable.GetText2(8032), StringTable.GetText2(108482) };

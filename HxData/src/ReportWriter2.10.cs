@@ -29,7 +29,7 @@ public static partial class ReportWriter2
         }
         // These are shared static settings, so they are reset or set before any sketch is rendered
         // or section written. Otherwise a previous report's values would carry into this one.
-        SketchBase.soh = false;
+        SketchBase.ShowFooter = false;
         FlagHolder.IncludeNozzleDetails = false;
         global::ReportContext.xgb = options.PageLayout == PageLayoutKind.IMPERIAL;
         OutputUnitSystem = options.UnitSystem;
@@ -300,7 +300,7 @@ public static partial class ReportWriter2
         double scale = letterSize ? 0.72 : 0.65;
         System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(1775, (int)(1775 * scale));
         // RenderSketch is static, so the unit it reads must be set before drawing.
-        SketchBase.sog = ActiveUnitSystem.DefaultLength;
+        SketchBase.Units = ActiveUnitSystem.DefaultLength;
         using (System.Drawing.Graphics graphic = System.Drawing.Graphics.FromImage(bitmap))
         {
             // The background is cleared to white, because JPEG has no transparency.
@@ -330,7 +330,7 @@ public static partial class ReportWriter2
         SketchBase sketch = new LocationSketch(input.StyleNumber, input.IsEconocoil, input.ProductionLocation);
         double scale = letterSize ? 0.72 : 0.65;
         System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(1775, (int)(1775 * scale));
-        SketchBase.sog = ActiveUnitSystem.DefaultLength;
+        SketchBase.Units = ActiveUnitSystem.DefaultLength;
         using (System.Drawing.Graphics graphic = System.Drawing.Graphics.FromImage(bitmap))
         {
             graphic.Clear(System.Drawing.Color.White);

@@ -12,46 +12,41 @@ public abstract class SketchBase : SketchRenderer
     /// <summary>
     /// The unit mode the sketches are drawn in; the output report sets it.
     /// </summary>
-    public static ComponentMode xmr = ComponentMode.Imperial;
+    public static ComponentMode Mode = ComponentMode.Imperial;
 
     /// <summary>
     /// Whether the sketches draw their footer (the summary boxes of <see cref="FooterBoxes"/>).
     /// </summary>
-    public static bool soh;
+    public static bool ShowFooter;
 
-    public static ComponentMode Mode { get { return xmr; } }
-    public static ComponentMode CurrentMode { get { return xmr; } }
-    public static ComponentMode PrintMode { get { return xmr; } }
-    public static ComponentMode ModelExportMode { get { return xmr; } }
+    public static ComponentMode CurrentMode { get { return Mode; } }
+    public static ComponentMode PrintMode { get { return Mode; } }
+    public static ComponentMode ModelExportMode { get { return Mode; } }
 
-    public static bool ShowFooter { get { return soh; } }
-    public static bool ShowParameters { get { return soh; } }
-    public static bool ShowDescription { get { return soh; } }
+    public static bool ShowParameters { get { return ShowFooter; } }
+    public static bool ShowDescription { get { return ShowFooter; } }
 
     /// <summary>
     /// The length unit the labels are given in: the renderer's measurement unit.
     /// </summary>
-    public static LengthType sog
+    public static LengthType Units
     {
         get { return MeasurementUnit; }
         set { MeasurementUnit = value; }
     }
 
-    public static LengthType SketchLengthType { get { return sog; } }
-    protected static LengthType _units { get { return sog; } }
-    public static LengthType Units { get { return sog; } }
-    public static LengthType DisplayUnit { get { return sog; } }
-    public static LengthType DisplayLengthType { get { return sog; } }
+    public static LengthType SketchLengthType { get { return Units; } }
+    protected static LengthType _units { get { return Units; } }
+    public static LengthType DisplayUnit { get { return Units; } }
+    public static LengthType DisplayLengthType { get { return Units; } }
 
     /// <summary>
     /// The area the sketch was last rendered into.
     /// </summary>
-    protected Size xmq { get { return SketchSize; } }
     protected Size CanvasSize { get { return SketchSize; } }
 
     #region Labels and fonts
 
-    public static void soo(string text, Point pt, Graphics g) { DrawLabel(text, pt, g); }
     public static void PrintString(string text, Point pt, Graphics g) { DrawLabel(text, pt, g); }
 
     public static void RenderLabelName(string text, Point pt, Graphics g, bool fillBackground = true)
@@ -66,7 +61,6 @@ public abstract class SketchBase : SketchRenderer
 
     public static void DrawText(string text, Point pt, Graphics g) { DrawLabel(text, pt, g); }
 
-    public static Font soo() { return GetDefaultFont(); }
     public static Font GetFont() { return GetDefaultFont(); }
     public static Font GetFont(bool useAlternateFont) { return ResolveFont(useAlternateFont); }
     public static Font GetDefaultFont(bool useAlternateFont) { return ResolveFont(useAlternateFont); }
@@ -74,10 +68,6 @@ public abstract class SketchBase : SketchRenderer
     public static Font GetSketchFont(bool useAlternateFont) { return ResolveFont(useAlternateFont); }
     public static Font GetSelectedFont(bool useAlternateFont) { return ResolveFont(useAlternateFont); }
 
-    public static Font soo(bool useAlternateFont) { return ResolveFont(useAlternateFont); }
-
-    protected float soo(string[] rows, Graphics g, Font font) { return MeasureMaxWidth(rows, g, font); }
-    protected float sop(string[] rows, Graphics g, Font font) { return MeasureMaxHeight(rows, g, font); }
     protected float GetColumnWidth(string[] rows, Graphics g, Font font) { return MeasureMaxWidth(rows, g, font); }
     protected float GetRowHeight(string[] rows, Graphics g, Font font) { return MeasureMaxHeight(rows, g, font); }
     protected float MaxStringWidth(string[] rows, Graphics g, Font font) { return MeasureMaxWidth(rows, g, font); }
@@ -156,10 +146,6 @@ public abstract class SketchBase : SketchRenderer
     protected SizeF MeasureDescription(Graphics g) { return MeasureFooter(g); }
 
     protected void DrawDescription(Point pt, Graphics g) { DrawFooter(pt, g); }
-
-    protected SizeF sov(Graphics g) { return MeasureFooter(g); }
-
-    protected void sov(Point pt, Graphics g) { DrawFooter(pt, g); }
 
     protected SizeF DrawExpressions(Graphics g) { return MeasureFooter(g); }
 

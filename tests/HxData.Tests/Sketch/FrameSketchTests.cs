@@ -23,7 +23,7 @@ namespace HxData.Tests.Sketch
         /// <summary>A 1200 mm frame with 16 M24 bolts (8 a side), as Formatter builds it.</summary>
         private static DiagramPainter Frame(bool metric, int bolts = 16)
         {
-            SketchBase.xmr = metric ? ComponentMode.Metric : ComponentMode.Imperial;
+            SketchBase.Mode = metric ? ComponentMode.Metric : ComponentMode.Imperial;
             DiagramPainter.IsLocked = false;
             var panel = new DualPanel(new Dimension(24f, Mm), new Dimension(40f, Mm), new Dimension(40f, Mm), bolts / 2, bolts / 2);
             var plates = new Descriptor(50, new Dimension(600f, Mm));
@@ -48,7 +48,7 @@ namespace HxData.Tests.Sketch
         public void TheFrameIsDrawnInBothUnitSystemsWithItsThreeViewsInsideThePage()
         {
             float scale = Dimension.PixelsPerInch;
-            ComponentMode mode = SketchBase.xmr;
+            ComponentMode mode = SketchBase.Mode;
             try
             {
                 foreach (bool metric in new[] { true, false })
@@ -72,7 +72,7 @@ namespace HxData.Tests.Sketch
             finally
             {
                 Dimension.PixelsPerInch = scale;
-                SketchBase.xmr = mode;
+                SketchBase.Mode = mode;
             }
         }
 
@@ -80,7 +80,7 @@ namespace HxData.Tests.Sketch
         public void TheBoltRowsSpreadEvenlyBetweenTheEndBoltsOrKeepTheEndPitch()
         {
             float scale = Dimension.PixelsPerInch;
-            ComponentMode mode = SketchBase.xmr;
+            ComponentMode mode = SketchBase.Mode;
             try
             {
                 Dimension.PixelsPerInch = 1f;
@@ -105,14 +105,14 @@ namespace HxData.Tests.Sketch
             finally
             {
                 Dimension.PixelsPerInch = scale;
-                SketchBase.xmr = mode;
+                SketchBase.Mode = mode;
             }
         }
         [Fact]
         public void TheFrameScalesWithItsAreaAndIsRefusedWithoutABottomEndType()
         {
             float scale = Dimension.PixelsPerInch;
-            ComponentMode mode = SketchBase.xmr;
+            ComponentMode mode = SketchBase.Mode;
             try
             {
                 Rectangle big, small;
@@ -134,13 +134,13 @@ namespace HxData.Tests.Sketch
             finally
             {
                 Dimension.PixelsPerInch = scale;
-                SketchBase.xmr = mode;
+                SketchBase.Mode = mode;
             }
         }
         [Fact]
         public void AStuffingBoxFrameLaysItsEndBoltsOutFromItsOffsets()
         {
-            ComponentMode mode = SketchBase.xmr;
+            ComponentMode mode = SketchBase.Mode;
             try
             {
                 // The imperial configurable layout is a basic stuffing box frame with automatic
@@ -153,7 +153,7 @@ namespace HxData.Tests.Sketch
             }
             finally
             {
-                SketchBase.xmr = mode;
+                SketchBase.Mode = mode;
             }
         }
         /// <summary>The same frame in the Measurement2 drawing, as ExchangerBuilder builds it.</summary>

@@ -72,7 +72,7 @@ namespace HxData.Tests.Sketch
         [Fact]
         public void TheSelectedShellModelIsSketchedWithItsNozzlesAtTheirFieldsPositions()
         {
-            ComponentMode mode = SketchBase.xmr;
+            ComponentMode mode = SketchBase.Mode;
             try
             {
                 using (var db = new TestDatabase())
@@ -103,7 +103,7 @@ namespace HxData.Tests.Sketch
             {
                 AppSetting.Settings.Clear();
                 Localizer.ClearCache();
-                SketchBase.xmr = mode;
+                SketchBase.Mode = mode;
             }
         }
     }

@@ -72,7 +72,7 @@ namespace HxData.Tests.Sketch
         public void APositionWithoutANozzleStaysEmptyAndTheSummaryBoxesTakeTheFooter()
         {
             float scale = Dimension.PixelsPerInch;
-            bool footer = SketchBase.soh;
+            bool footer = SketchBase.ShowFooter;
             try
             {
                 Bitmap with, without;
@@ -88,7 +88,7 @@ namespace HxData.Tests.Sketch
 
                 VesselNozzleSketch sketch = SmallSaddle(Flanged(3f));
                 sketch.Settings.HotInlet.Heading = "Hot inlet";
-                SketchBase.soh = true;
+                SketchBase.ShowFooter = true;
                 Bitmap boxed;
                 Rectangle drawnBoxed = Render(sketch, 800, 600, out boxed);
                 using (boxed)
@@ -107,7 +107,7 @@ namespace HxData.Tests.Sketch
             finally
             {
                 Dimension.PixelsPerInch = scale;
-                SketchBase.soh = footer;
+                SketchBase.ShowFooter = footer;
             }
         }
 

@@ -159,7 +159,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 		{
 			return;
 		}
-		Dimension depth = new Dimension(35f, DimensionUnit.xhu);
+		Dimension depth = new Dimension(35f, DimensionUnit.Inch);
 		Dimension plateHeight = this.Parameters.ResolvedOffset.Copy();
 		Dimension plateWidth = this.Parameters.InnerMargin.Copy();
 		float spread = this.Parameters.ExtraOffset.ToPixels() / 2f + plateWidth.ToPixels();
@@ -217,10 +217,10 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 
 	internal virtual void DrawTicks(Point a, Graphics b)
 	{
-		Dimension inset = new Dimension(this.Parameters.EdgeMargin.ToInches() - this.Parameters.DefaultOffset.ToInches(), DimensionUnit.xhv);
+		Dimension inset = new Dimension(this.Parameters.EdgeMargin.ToInches() - this.Parameters.DefaultOffset.ToInches(), DimensionUnit.Inch);
 		float top = layout.Height.ToPixels() - this.Parameters.EdgeMargin.ToPixels() - this.Parameters.EdgeSpacing.ToPixels();
 		float bottom = layout.Height.ToPixels() - this.Parameters.EdgeMargin.ToPixels();
-		float tickWidth = layout.BoltGeometry.xml.ToPixels() * 1.5f;
+		float tickWidth = layout.BoltGeometry.Diameter.ToPixels() * 1.5f;
 		float right = layout.Width.ToPixels();
 		// This assumes xll exceeds 2.5 × inset, otherwise the height is zero or negative. For
 		// example, xll 100 and inset 8 give a fill from top+10 to bottom−10.

@@ -27,8 +27,6 @@ public enum DimensionUnit
     Display = Inch,
     AFFICHAGE = Inch,
     BLANC = Inch,
-    xhu = Inch,
-    xhv = Inch,
     Font = Inch,
     SQUARE = Inch,
     DPI75 = Inch,

@@ -17,11 +17,6 @@ public partial class Marker
         get { return head; }
     }
 
-    public Dimension xml
-    {
-        get { return head; }
-    }
-
     /// <summary>
     /// Draws the bolt end: a white disc with the nut on it.
     /// </summary>

@@ -54,7 +54,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         }
 
         Marker e = new Marker(new Dimension(layout.BoltGeometry.Base.ToInches() * .75f, DimensionUnit.Centimeters));
-        // The arrows sit at one quarter and three quarters of xki, on the width centre.
+        // The arrows sit at one quarter and three quarters of DefaultOffset, on the width centre.
         e.DrawArrow(Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2), (int)(Parameters.DefaultOffset.ToPixels() * .25f))), b);
         e.DrawArrow(Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2), (int)(Parameters.DefaultOffset.ToPixels() * .75f))), b);
     }
@@ -67,7 +67,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         Nozzle e = SelectSecondaryLabel();
         Dimension f = layout.CenteredOffset;
         SizeF x = g.MeasureString(StringTable.GetText2(46204), SketchBase.GetDefaultFont());
-        // i is one and a half text heights; l steps by i, so the xlk row sits at i below the base
+        // i is one and a half text heights; l steps by i, so the BoltLength row sits at i below the base
         // and the width row at 2i.
         float i = Dimension.FromPixels(x.Height) * 1.5f, l = i;
 
@@ -80,7 +80,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         float r = 0, s = 0;
 
         float t = 0;
-        // The height line only extends above p by r when there is a rear guide. A negative xks
+        // The height line only extends above p by r when there is a rear guide. A negative LeftOffset
         // lengthens it by its magnitude. The printed height adds s, not r.
         if (Layout.HasRearGuide) switch (Parameters.PlateMode)
         {
@@ -127,7 +127,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             ? new Dimension(1.5f * e.NominalSize.ToPixels() + e.Length.ToPixels() - f.ToPixels(), DimensionUnit.Pixels)
             : new Dimension(2, DimensionUnit.Centimeters);
 
-        // The xll span is only dimensioned when at least one of these four plates exists; the xlm
+        // The EdgeSpacing span is only dimensioned when at least one of these four plates exists; the EdgeMargin
         // bolt pair below is always drawn.
         if (!(layout.SupportPlate4 == null && layout.SupportPlate1 == null &&
             layout.MountPlate4 == null && layout.MountPlate1 == null))
@@ -212,7 +212,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             if (layout.SupportPlate1 != null) d = layout.SupportPlate1.NominalSize;
         }
 
-        // c1 and c2 are symmetric about the width centre, xlk apart; e.g. Width 200, xlk 120 gives
+        // c1 and c2 are symmetric about the width centre, BoltLength apart; e.g. Width 200, BoltLength 120 gives
         // x = 40 and x = 160.
         Point c1 = Point.Add(a, new Size((int)((layout.Width.ToPixels() - Parameters.BoltLength.ToPixels()) / 2),
             (int)(layout.Height.ToPixels() - (Parameters.EdgeMargin.ToPixels() + Parameters.EdgeSpacing.ToPixels()))));
@@ -262,7 +262,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
         if ((layout.SupportPlate3 == null) && (layout.SupportPlate2 == null))
             return;
 
-        // The bottom row lies xll below the top row, at Height − xlm.
+        // The bottom row lies EdgeSpacing below the top row, at Height − EdgeMargin.
         c1 = Point.Add(a, new Size((int)((layout.Width.ToPixels() - Parameters.BoltLength.ToPixels()) / 2),
             (int)(layout.Height.ToPixels() - Parameters.EdgeMargin.ToPixels())));
         c2 = Point.Add(a, new Size((int)(layout.Width.ToPixels() - (layout.Width.ToPixels() - Parameters.BoltLength.ToPixels()) / 2),

@@ -98,7 +98,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 			b.FillRectangle(Brushes.White, side);
 			b.DrawRectangle(Pens.Black, side);
 			// This mirrors the side plate to gap past the core's right edge. For example, with
-			// center 200, xku 100, margin 20 px and gap 5, the left plate spans 125–145 and the
+			// center 200, ExtraOffset 100, margin 20 px and gap 5, the left plate spans 125–145 and the
 			// right one starts at 255.
 			side.Offset(core.Width + side.Width + gap * 2, 0);
 			b.FillRectangle(Brushes.White, side);
@@ -142,7 +142,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 		if (this.Parameters.PlateMode == Anchor3.xlo)
 		{
 			Rectangle boss = new Rectangle(a, new Size((int)Dimension.ToPixels(0.75f), (int)Dimension.ToPixels(1.18f)));
-			// The boss is centred, and its bottom edge lands xks below a.
+			// The boss is centred, and its bottom edge lands LeftOffset below a.
 			boss.Offset((int)(layout.Width.ToPixels() / 2f - boss.Width / 2f), (int)(this.Parameters.LeftOffset.ToPixels() - boss.Height));
 			b.DrawRectangle(Pens.Black, boss);
 			float spacing = 0.2f;
@@ -170,7 +170,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 		{
 			column.Offset(0, (int)drop);
 		}
-		// Each outer plate is xln wide and touches the outer side of its inner plate. The inner
+		// Each outer plate is GuideGap wide and touches the outer side of its inner plate. The inner
 		// plate stays clearance away from the column.
 		Rectangle plate = new Rectangle(Point.Add(a, new Size((int)(layout.Width.ToPixels() / 2f - spread - clearance - this.Parameters.GuideGap.ToPixels()), -(int)depth.ToPixels())), new Size((int)this.Parameters.GuideGap.ToPixels(), (int)plateHeight.ToPixels()));
 		if (drop < 0f)
@@ -222,8 +222,8 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
 		float bottom = layout.Height.ToPixels() - this.Parameters.EdgeMargin.ToPixels();
 		float tickWidth = layout.BoltGeometry.Diameter.ToPixels() * 1.5f;
 		float right = layout.Width.ToPixels();
-		// This assumes xll exceeds 2.5 × inset, otherwise the height is zero or negative. For
-		// example, xll 100 and inset 8 give a fill from top+10 to bottom−10.
+		// This assumes EdgeSpacing exceeds 2.5 × inset, otherwise the height is zero or negative. For
+		// example, EdgeSpacing 100 and inset 8 give a fill from top+10 to bottom−10.
 		Size tickSize = new Size((int)tickWidth, (int)(this.Parameters.EdgeSpacing.ToPixels() - 2.5f * inset.ToPixels()));
 		// Starting at x = −1, and on the right ending 2 px past the edge, lets the fills cover the
 		// border lines where each bracket meets the edge.

@@ -45,7 +45,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             if (this.Settings.Layout == ExportFormat.Outline)
             {
                 // The outline strip is 3 scaled units shorter than the bar, and shorter again by
-                // xvc when a back post is drawn.
+                // Inset when a back post is drawn.
                 float stripWidth = upperBar.Width - Measurement2.ScaleUp(3f);
                 if (this.Geometry.DrawBackPost)
                 {
@@ -102,11 +102,11 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                     Rectangle notch = new Rectangle(notchPoint, new Size((int)Measurement2.ScaleUp(0.5f), (int)Measurement2.ScaleUp(0.5f)));
                     graphics.DrawRectangle(Pens.Black, notch);
                 }
-                // The plate overhangs the thickness by xuv on each side. It starts 2.5 scaled
+                // The plate overhangs the thickness by LabelOffset on each side. It starts 2.5 scaled
                 // units above topPoint and is 4.75 tall.
                 Rectangle plate = new Rectangle(Point.Subtract(topPoint, new Size((int)this.Settings.LabelOffset.ToAlternateValue(), (int)Measurement2.ScaleUp(2.5f))), new Size((int)(this.Geometry.Thickness.ToAlternateValue() + this.Settings.LabelOffset.ToAlternateValue() * 2f), (int)Measurement2.ScaleUp(4.75f)));
-                // A negative xua places the bar above topPoint. The plate then grows by |xua| and
-                // shifts up by xua, so its top rises while its bottom edge stays where it was.
+                // A negative RightMargin places the bar above topPoint. The plate then grows by |RightMargin| and
+                // shifts up by RightMargin, so its top rises while its bottom edge stays where it was.
                 if (this.Settings.RightMargin.ToDisplayValue() < 0f)
                 {
                     plate.Height += (int)Math.Abs(this.Settings.RightMargin.ToAlternateValue());
@@ -124,7 +124,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 }
                 else if (boltCount == 2)
                 {
-                    // Each bolt is centred in one of the two xuv overhangs beside the thickness.
+                    // Each bolt is centred in one of the two LabelOffset overhangs beside the thickness.
                     Point leftBolt = Point.Add(plate.Location, new Size((int)(this.Settings.LabelOffset.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(1.75f)));
                     this.Settings.LabelScale.DrawCircle(leftBolt, graphics);
                     Point rightBolt = Point.Add(plate.Location, new Size((int)(plate.Width - this.Settings.LabelOffset.ToAlternateValue() / 2f), (int)Measurement2.ScaleUp(1.75f)));
@@ -194,7 +194,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 graphics.FillRectangle(Brushes.White, flange);
                 graphics.DrawRectangle(Pens.Black, flange);
                 // This lip sits inside the right end of the left flange, next to topPoint, and it
-                // is not extended for a negative xua.
+                // is not extended for a negative RightMargin.
                 Rectangle flangeLip = new Rectangle(Point.Subtract(topPoint, new Size((int)flangeDepth.ToAlternateValue(), (int)rise.ToAlternateValue())), new Size((int)flangeDepth.ToAlternateValue(), (int)flangeHeight.ToAlternateValue()));
                 graphics.FillRectangle(Brushes.White, flangeLip);
                 graphics.DrawRectangle(Pens.Black, flangeLip);
@@ -217,7 +217,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 this.Settings.LabelScale.DrawCircle(boltPoint, graphics);
             }
         }
-        // The lower bar's top is xtz above the bottom of the height, and the bar is xtx tall.
+        // The lower bar's top is LeftMargin above the bottom of the height, and the bar is ItemSpacing tall.
         Rectangle lowerBar = new Rectangle(Point.Add(barPoint, new Size((int)this.barLayout.Thickness.ToAlternateValue(), (int)(this.Geometry.Height.ToAlternateValue() - this.Settings.LeftMargin.ToAlternateValue()))), new Size((int)this.Geometry.LowerGuideBarLength.ToAlternateValue(), (int)this.Settings.ItemSpacing.ToAlternateValue()));
         graphics.DrawRectangle(Pens.Black, lowerBar);
     }
@@ -320,7 +320,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         }
         this.PaintPhases(this.Settings.HeaderKind, origin, graphics);
         Rectangle movingFrame = new Rectangle(origin, new Size((int)this.barLayout.Width.ToAlternateValue(), (int)this.barLayout.MoveableFrameHeight.ToAlternateValue()));
-        // The moving frame is lowered only for a positive xth; zero or negative leaves it at the
+        // The moving frame is lowered only for a positive TitleWidth; zero or negative leaves it at the
         // origin.
         if (this.Settings.TitleWidth.ToNativeValue() > 0f)
         {
@@ -357,7 +357,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         this.DrawPlates(origin, graphics);
         DrawNuts(origin, graphics);
         DrawMounts(origin, graphics);
-        // With a back post, the post is centred horizontally, xvd wide and xvb tall, with its
+        // With a back post, the post is centred horizontally, Offset wide and Origin tall, with its
         // bottom on the assembly height. The method then returns before the spindle and nut.
         if (this.barLayout.DrawBackPost)
         {
@@ -378,7 +378,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             return;
         }
         Point nutPoint;
-        // The spindle is drawn only when xtw is false. Its top is xtz plus 0.5 scaled above the
+        // The spindle is drawn only when IsExpanded is false. Its top is LeftMargin plus 0.5 scaled above the
         // bottom, and its height is reduced by the gap between the full and moving frame heights.
         if (!this.Settings.IsExpanded)
         {
@@ -395,7 +395,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             graphics.FillRectangle(Brushes.White, spindle);
         }
         Size nutSize = new Size((int)this.Settings.ButtonSize.ToAlternateValue(), (int)this.Settings.ItemSpacing.ToAlternateValue());
-        // The nut is centred horizontally, its top is xtz above the bottom, and it is xty by xtx.
+        // The nut is centred horizontally, its top is LeftMargin above the bottom, and it is ButtonSize by ItemSpacing.
         // This replaces the spindle position.
         nutPoint = Point.Add(origin, new Size((int)(this.Geometry.Width.ToAlternateValue() / 2f - nutSize.Width / 2f), (int)(this.Geometry.Height.ToAlternateValue() - this.Settings.LeftMargin.ToAlternateValue())));
         if (this.Settings.IsExpanded)

@@ -16,7 +16,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 		d = Point.Add(a, new Size((int)((this.Geometry.Width.ToAlternateValue() - c.Width) / 2f), (int)(this.Geometry.Height.ToAlternateValue() - c.Height)));
 		f = new Rectangle(d, c.ToSize());
 		b.DrawRectangle(g, f);
-		// A Dual frame uses a centred box xuq wide. Otherwise the box spans the full width from
+		// A Dual frame uses a centred box OverlayPosition wide. Otherwise the box spans the full width from
 		// the left edge.
 		if (this.Settings.Direction == ChangerKind.Dual) {
 			c = new SizeF(this.Settings.OverlayPosition.ToAlternateValue(), this.Settings.PlateHeight.ToAlternateValue() + this.Settings.PlateOffset.ToAlternateValue());
@@ -28,14 +28,14 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 		}
 		f = new Rectangle(d, c.ToSize());
 		b.DrawRectangle(g, f);
-		// The posts stand at h and width − h. For example, width 300 and xue 200 give h = 50, so
+		// The posts stand at h and width − h. For example, width 300 and FooterOffset 200 give h = 50, so
 		// the posts are at 50 and 250.
 		float h = (this.Geometry.Width.ToAlternateValue() - this.Settings.FooterOffset.ToAlternateValue()) / 2f;
 		Point point = Point.Add(a, new Size((int)h, (int)this.Geometry.Height.ToAlternateValue()));
 		this.Settings.ScaleFactor.DrawCircle(Point.Subtract(point, new Size(0, (int)this.Settings.HeaderOffset.ToAlternateValue())), b);
 		Point k = Point.Add(a, new Size((int)(this.Geometry.Width.ToAlternateValue() - h), (int)this.Geometry.Height.ToAlternateValue()));
 		this.Settings.ScaleFactor.DrawCircle(Point.Subtract(k, new Size(0, (int)this.Settings.HeaderOffset.ToAlternateValue())), b);
-		// A Dual frame adds a second, inner pair of posts, spaced by xun and raised by xum.
+		// A Dual frame adds a second, inner pair of posts, spaced by ThumbWidth and raised by TrackHeight.
 		if (this.Settings.Direction == ChangerKind.Dual) {
 			h = (this.Geometry.Width.ToAlternateValue() - this.Settings.ThumbWidth.ToAlternateValue()) / 2f;
 			point = Point.Add(a, new Size((int)h, (int)this.Geometry.Height.ToAlternateValue()));
@@ -48,7 +48,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 	protected void DrawBoltMarks(System.Drawing.Point a, System.Drawing.Graphics b) {
 		if (barLayout.DrawBackPost == true) {
 			Glyph s = new Glyph(new Measurement2(barLayout.BoltSetItem.Diameter.ToDisplayValue() * 0.5f, DimensionUnit.Inch));
-			// A Reversed order drops only the upper mark at 25% of xtq. The marks at 75% and near
+			// A Reversed order drops only the upper mark at 25% of DefaultSize. The marks at 75% and near
 			// the bottom are still drawn.
 			if (this.Settings.Anchor != SortOrder.Reversed) {
 				Point r = Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f), (int)(this.Settings.DefaultSize.ToAlternateValue() * 0.25f)));
@@ -58,7 +58,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 			s.DrawArrow(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() - barLayout.Thickness.ToAlternateValue() / 2f))), b);
 		}
 		Glyph c = new Glyph(new Measurement2(barLayout.BoltSetItem.Diameter.ToDisplayValue() * 0.75f, DimensionUnit.Inch));
-		// The two side bolts mirror each other, each xts plus half a bolt in from its edge.
+		// The two side bolts mirror each other, each PreferredSize plus half a bolt in from its edge.
 		c.DrawArrow(Point.Add(a, new Size((int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() / 2f + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f))), b);
 		c.DrawArrow(Point.Add(a, new Size((int)(barLayout.Width.ToAlternateValue() - (this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f)), (int)(barLayout.Height.ToAlternateValue() - this.Settings.DefaultSize.ToAlternateValue() / 2f + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f))), b);
 		// The centre pair sits 3.75 scaled units either side of the midline.
@@ -74,7 +74,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 	private void DrawMounts(System.Drawing.Point a, System.Drawing.Graphics b)
 	{
 		// Reach from the frame's side to the nozzle column, plus a margin of two scaled units. For
-		// example, width 200 and xus 120 give 100 − 60 = 40 before the margin.
+		// example, width 200 and MarkerOffset 120 give 100 − 60 = 40 before the margin.
 		float c = barLayout.Width.ToAlternateValue() / 2f - this.Settings.MarkerOffset.ToAlternateValue() / 2f + Measurement2.ScaleUpInt(2);
 		Measurement2 e = new Measurement2(c, DimensionUnit.Pixel);
 		Measurement2 f2 = new Measurement2(0f, DimensionUnit.Inch);
@@ -101,7 +101,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 				barLayout.MountA.Length = new Measurement2(e.ToAlternateValue() - barLayout.MountA.NominalSize.ToAlternateValue() * 1.5f, DimensionUnit.Pixel);
 			}
 
-			// Top nozzles are raised by xuu + xut and bottom ones by xuu only. A and B sit at the
+			// Top nozzles are raised by TickOffset + TickSize and bottom ones by TickOffset only. A and B sit at the
 			// left column, and D and C mirror them at width minus that offset.
 			Point g = Point.Add(a, new Size((int)((barLayout.Width.ToAlternateValue() - this.Settings.MarkerOffset.ToAlternateValue()) / 2f), (int)(barLayout.Height.ToAlternateValue() - (this.Settings.TickOffset.ToAlternateValue() + this.Settings.TickSize.ToAlternateValue()))));
 			if (barLayout.MountA.IsElbow) {

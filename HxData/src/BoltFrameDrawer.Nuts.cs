@@ -6,13 +6,13 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 {
     /// <summary>
     /// Draws the flange symbols of the elbow mounts. D and C sit on the left column at (Width −
-    /// Xus) / 2, A and B on the right column at (Width + Xus) / 2. D and A share the upper row
-    /// Height − Xuu − Xut, C and B the lower row Height − Xuu. Example: Width 400 and Xus 100 put
+    /// MarkerOffset) / 2, A and B on the right column at (Width + MarkerOffset) / 2. D and A share the upper row
+    /// Height − TickOffset − TickSize, C and B the lower row Height − TickOffset. Example: Width 400 and MarkerOffset 100 put
     /// the columns at 150 and 250. Mounts that are null or not elbows are skipped.
     /// </summary>
     private void DrawNozzles(Point p, Graphics g)
     {
-        // doesExTop is the x of the left nozzle column, (Width − Xus) / 2, plus two scaled units.
+        // doesExTop is the x of the left nozzle column, (Width − MarkerOffset) / 2, plus two scaled units.
         // Every elbow mount below is stretched to reach it.
         var startX = barLayout.Width.ToAlternateValue() / 2 - Settings.MarkerOffset.ToAlternateValue() / 2 + Measurement2.ScaleUpInt(2);
         var doesExTop = new Measurement2(startX, DimensionUnit.Pixel);
@@ -90,7 +90,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
     {
         var noNut = barLayout.BoltCount;
 
-        // changeTableY and nutTableY are Xtq and Xtr each plus half of Diameter. TableBoundTable is Xuu
+        // changeTableY and nutTableY are DefaultSize and ThumbPosition each plus half of Diameter. TableBoundTable is TickOffset
         // minus nutTableY and serves as the end margin in the spacing below.
         Measurement2 changeTableY = new Measurement2(this.Settings.DefaultSize.ToDisplayValue() + barLayout.BoltSetItem.Diameter.ToDisplayValue() / 2, DimensionUnit.Inch),
             nutTableY = new Measurement2(this.Settings.ThumbPosition.ToDisplayValue() + barLayout.BoltSetItem.Diameter.ToDisplayValue() / 2, DimensionUnit.Inch),
@@ -100,8 +100,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         //  提取出第一橦材螺栓、螺帽的位置
         if (this.layout.Width > 2)
         {
-            // Corner nuts: left x is Xts + Diameter/2 from p, right x the same distance in from the far
-            // edge. Top y is Xtq + Diameter/2, and bottom y sits Xtr + Diameter/2 above Height. With
+            // Corner nuts: left x is PreferredSize + Diameter/2 from p, right x the same distance in from the far
+            // edge. Top y is DefaultSize + Diameter/2, and bottom y sits ThumbPosition + Diameter/2 above Height. With
             // layout.Width 2 or less, only the Horizontal style repeats these four. Vertical with
             // Width exactly 2 draws one nut centred at top and one at bottom, and narrower
             // Vertical draws no end nuts. Any other style throws.
@@ -169,7 +169,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         var pNutUp = Point.Add(p, new Size(
                             (int)(barLayout.Width.ToAlternateValue() / 2),
                             (int)(this.Settings.PreferredSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2)));
-                        // BoltSide.Top and BoltSide.Bottom grooves are drawn only when Xtp is neither
+                        // BoltSide.Top and BoltSide.Bottom grooves are drawn only when Alignment is neither
                         // Straight nor Slotted; those two modes throw for them.
                         this.DrawBoltGroove(BoltSide.Top, pNutUp, g);
                         barLayout.BoltSetItem.DrawCircle(pNutUp, g);
@@ -229,8 +229,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
 
         // The spacing from the full frame height only picks a branch. When it is less than two
-        // TableBoundTable lengths, one extra pair is pinned just above the Xuu band and the rest
-        // are spread over Xut minus that margin at each end. Otherwise they are spread over Xut
+        // TableBoundTable lengths, one extra pair is pinned just above the TickOffset band and the rest
+        // are spread over TickSize minus that margin at each end. Otherwise they are spread over TickSize
         // plus the margin. Both branches recompute noStepHeight, so the value above never
         // positions a nut.
         if (noStepHeight < 2 * TableBoundTable.ToAlternateValue())
@@ -248,8 +248,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             barLayout.BoltSetItem.DrawCircle(pNutDn_ext, g);
 
             // One bolt goes to the pinned pair, so the loop runs once less and divides by noStep
-            // rather than noStep + 1. The last nut then lands on Height − Xuu − Xut +
-            // TableBoundTable. Example: Height 1000, Xuu 100, Xut 600, TableBoundTable 20 and
+            // rather than noStep + 1. The last nut then lands on Height − TickOffset − TickSize +
+            // TableBoundTable. Example: Height 1000, TickOffset 100, TickSize 600, TableBoundTable 20 and
             // noStep 4 after this line give a step of 140, the pinned pair at y 880 and loop nuts
             // at 740, 600, 460 and 320.
             noStep -= 1;
@@ -283,8 +283,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             return;
         }
 
-        // Example: Xut 600, TableBoundTable 20 and noStep 3 give a step of 640 / 4 = 160, so the
-        // side nuts sit 160, 320 and 480 above Height − Xtq.
+        // Example: TickSize 600, TableBoundTable 20 and noStep 3 give a step of 640 / 4 = 160, so the
+        // side nuts sit 160, 320 and 480 above Height − DefaultSize.
         mHeight = Settings.TickSize.ToAlternateValue() + 2 * TableBoundTable.ToAlternateValue();
         noStepHeight = mHeight / (noStep + 1);
 
@@ -310,8 +310,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
     }
 
     /// <summary>
-    /// Returns the y of each bolt along the frame height. The first is Xtq + Diameter/2, the last Height
-    /// − Xtr + Diameter/2, with BoltCount − 2 points evenly spaced between. Example: Diameter 20, Xtq 50, Xtr
+    /// Returns the y of each bolt along the frame height. The first is DefaultSize + Diameter/2, the last Height
+    /// − ThumbPosition + Diameter/2, with BoltCount − 2 points evenly spaced between. Example: Diameter 20, DefaultSize 50, ThumbPosition
     /// 50, Height 1000 and BoltCount 6 give 60, 240, 420, 600, 780 and 960. Reads Geometry rather
     /// than barLayout.
     /// </summary>
@@ -346,12 +346,12 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
         calculateBind.Add(mboxEnd);
 
-        // A positive Xtt moves the points next to each end inward and respaces those between. The
+        // A positive Gap moves the points next to each end inward and respaces those between. The
         // first and last points never move.
         if (this.Settings.Gap.ToAlternateValue() > 0)
         {
-            // Example with Xtt 40 and BoltCount 8 on the values above: 60, 80, 110, 383.3, 656.7,
-            // 930, 940, 960. The second point from each end is Xtt/2 in. The third is Xtt in with
+            // Example with Gap 40 and BoltCount 8 on the values above: 60, 80, 110, 383.3, 656.7,
+            // 930, 940, 960. The second point from each end is Gap/2 in. The third is Gap in with
             // leftY added, and the loop rewrites Count − 3 with the same MBoxEnd. With BoltCount
             // below 3, the write to index 2 throws ArgumentOutOfRangeException.
             if (this.Settings.Gap.Anchor == AnchorKind.BothEnds)
@@ -380,8 +380,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             }
             else
             {
-                // Example with Xtt 40 and BoltCount 6: 60, 100, 373.3, 646.7, 920, 960. The second
-                // and second-to-last points move Xtt inward, and the points between are evenly
+                // Example with Gap 40 and BoltCount 6: 60, 100, 373.3, 646.7, 920, 960. The second
+                // and second-to-last points move Gap inward, and the points between are evenly
                 // spread across that span.
                 float MBoxStepFlex, MBoxStart, MBoxEnd;
 
@@ -404,8 +404,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
     }
 
     /// <summary>
-    /// Draws the groove joining a nut to the frame, shaped by Xtp. nutP is the nut centre. Left and
-    /// Right shapes reach Xts + Diameter/2 outward from it, which is the frame edge for nuts placed by
+    /// Draws the groove joining a nut to the frame, shaped by Alignment. nutP is the nut centre. Left and
+    /// Right shapes reach PreferredSize + Diameter/2 outward from it, which is the frame edge for nuts placed by
     /// DrawNuts without stagger padding.
     /// </summary>
     protected virtual void DrawBoltGroove(BoltSide direction, Point nutP, Graphics g)
@@ -693,7 +693,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                         )
                         ));
 
-                        // For a top nut placed Xts + Diameter/2 below p, this is a 9-pixel band from 10
+                        // For a top nut placed PreferredSize + Diameter/2 below p, this is a 9-pixel band from 10
                         // to 1 pixels above p's y, 8 × Diameter wide and centred on the nut.
                         g.FillRectangle(Brushes.White, new Rectangle(
                             Point.Add(nutP, new Size(
@@ -710,7 +710,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                     }
                 case BoltSide.Bottom:
                     {
-                        // For a nut Xts + Diameter/2 above the bottom edge, this rectangle runs from
+                        // For a nut PreferredSize + Diameter/2 above the bottom edge, this rectangle runs from
                         // the nut centre to 3 pixels past that edge. The two fills that follow
                         // clear its top and bottom edges between the sides, leaving only the two
                         // side lines.

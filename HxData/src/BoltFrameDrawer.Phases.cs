@@ -125,7 +125,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 	/// </summary>
 	internal virtual void PaintMarker(System.Drawing.Point location, System.Drawing.Graphics graphics, bool showDetail)
 	{
-		// Nothing is drawn for any other xtb mode.
+		// Nothing is drawn for any other FooterKind mode.
 		if (this.Settings.FooterKind == ArrangementMode.Hooked)
 		{
 			float depth;
@@ -177,7 +177,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 				Point cutRight;
 				
 				
-				// Remaining depth below the moveable frame plus the xth gap. The cut is widened by
+				// Remaining depth below the moveable frame plus the TitleWidth gap. The cut is widened by
 				// shift on each side so its ends land on the slanted sides. Example: depth 40,
 				// inset 10, available 30 gives shift 10*10/40 = 2.5, so the cut starts at inset
 				// 7.5.
@@ -208,7 +208,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 			}
 			else
 			{
-				// A hinge is drawn only for these two changer kinds, centred at xul.
+				// A hinge is drawn only for these two changer kinds, centred at TrackWidth.
 				if (this.Settings.Direction == ChangerKind.GeometryLine_Horizontal_Continuous_Vertical_Hinged || this.Settings.Direction == ChangerKind.GeometryLine_Vertical_Continuous_Horizontal_Hinged)
 				{
 					float hingeWidth;

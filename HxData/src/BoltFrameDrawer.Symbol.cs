@@ -28,8 +28,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 				size2.Height += Measurement2.ScaleUp(0.1f);
 			}
 			Rectangle rectangle3 = new Rectangle(Point.Add(a, new Size((int)(this.Geometry.Width.ToAlternateValue() / 2f - size2.Width / 2f), 0)), size2.ToSize());
-			// A negative xua grows the box upward: the top moves up by |xua| and the bottom stays
-			// put. With y 0, height 50 and xua -20, the box becomes y -20, height 70, bottom still
+			// A negative RightMargin grows the box upward: the top moves up by |RightMargin| and the bottom stays
+			// put. With y 0, height 50 and RightMargin -20, the box becomes y -20, height 70, bottom still
 			// 50.
 			if (initialArcHeight < 0f)
 			{
@@ -69,7 +69,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 			float num8 = this.Settings.SeparatorHeight.ToAlternateValue() / 2f + Measurement2.ScaleUp(num7);
 			int num9 = (int)Measurement2.ScaleUp(0.0625f);
 			float num2 = this.Settings.RightMargin.ToAlternateValue();
-			// A zero xua takes the else branch, so the markers sit at -ScaleUp(1) rather than
+			// A zero RightMargin takes the else branch, so the markers sit at -ScaleUp(1) rather than
 			// -ScaleUp(0.75).
 			if (num2 > 0f)
 			{
@@ -107,7 +107,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 			b.FillRectangle(Brushes.White, rectangle2);
 			b.DrawRectangle(Pens.Black, rectangle2);
 			// The shift equals body width + leg width + 2 gaps, which mirrors the left leg to the
-			// right side. With centre 100, xuc 40, leg 8 and gap 1, the left leg starts at 71 and
+			// right side. With centre 100, SeparatorHeight 40, leg 8 and gap 1, the left leg starts at 71 and
 			// the right leg at 121, which is 100 + 20 + 1.
 			rectangle2.Offset(rectangle3.Width + rectangle2.Width + num9 * 2, 0);
 			b.FillRectangle(Brushes.White, rectangle2);
@@ -154,7 +154,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 		if (this.Settings.Mode == FlangeKind.TUBULAIRE_RADIANT)
 		{
 			Rectangle rectangle3 = new Rectangle(a, new Size((int)Measurement2.ScaleUp(0.75f), (int)Measurement2.ScaleUp(1.18f)));
-			// The bottom of this box lands at a.Y + xua.
+			// The bottom of this box lands at a.Y + RightMargin.
 			rectangle3.Offset((int)(this.barLayout.Width.ToAlternateValue() / 2f - rectangle3.Width / 2f), (int)(this.Settings.RightMargin.ToAlternateValue() - rectangle3.Height));
 			b.DrawRectangle(Pens.Black, rectangle3);
 			float ig = 0.2f;
@@ -176,13 +176,13 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 		Measurement2 legHeight = this.Settings.Margin.Clone();
 		Measurement2 legWidth = this.Settings.Radius.Clone();
 		new Measurement2(17f, DimensionUnit.BLANC);
-		// This is the centre-to-outer-edge distance of the inner legs. The outer legs of width xuv
+		// This is the centre-to-outer-edge distance of the inner legs. The outer legs of width LabelOffset
 		// sit further out, beyond the num11 gap.
 		float num10 = this.Settings.SeparatorHeight.ToAlternateValue() / 2f + legWidth.ToAlternateValue();
 		int num11 = (int)Measurement2.ConvertInchesToScaled(5f);
 		float num12 = this.Settings.RightMargin.ToAlternateValue();
 		Rectangle body = new Rectangle(Point.Add(a, new Size((int)(this.barLayout.Width.ToAlternateValue() / 2f - this.Settings.SeparatorHeight.ToAlternateValue() / 2f), -(int)depth.ToAlternateValue())), new Size((int)this.Settings.SeparatorHeight.ToAlternateValue(), (int)Measurement2.ConvertInchesToScaled(40f)));
-		// A negative xua only moves the body up. The legs below are also stretched by |xua| so
+		// A negative RightMargin only moves the body up. The legs below are also stretched by |RightMargin| so
 		// that their bottoms stay in place.
 		if (num12 < 0f)
 		{
@@ -240,8 +240,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 	internal virtual void DrawMarkers(Point a, Graphics b)
 	{
 		Measurement2 gap = new Measurement2(this.Settings.TickOffset.ToDisplayValue() - this.Settings.DefaultSize.ToDisplayValue(), DimensionUnit.AFFICHAGE);
-		// The strip's height is positive only while xut exceeds 2.5 × gap. For example, with
-		// height 300, xuu 20, xut 100 and gap 10, the strip runs from 192 to 267 and the vertical
+		// The strip's height is positive only while TickSize exceeds 2.5 × gap. For example, with
+		// height 300, TickOffset 20, TickSize 100 and gap 10, the strip runs from 192 to 267 and the vertical
 		// line from 194 to 266.
 		b.FillRectangle(Brushes.White, new Rectangle(Point.Add(a, new Size(-1, (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.25f * gap.ToAlternateValue()))), new Size((int)(this.barLayout.BoltSetItem.Diameter.ToAlternateValue() * 1.5f), (int)(this.Settings.TickSize.ToAlternateValue() - 2.5f * gap.ToAlternateValue()))));
 		Point point = Point.Add(a, new Size((int)(this.barLayout.BoltSetItem.Diameter.ToAlternateValue() * 1.5f), (int)(this.barLayout.Height.ToAlternateValue() - this.Settings.TickOffset.ToAlternateValue() - this.Settings.TickSize.ToAlternateValue() + 1.4f * gap.ToAlternateValue())));

@@ -46,7 +46,7 @@ internal static class Formatter
                 case HxData.Model.FamilyCodes.HPW:
                 case HxData.Model.FamilyCodes.CPW:
                     #region Supermax
-                    // When wft is set, these families get the modular table sketch instead of a
+                    // When IsModular is set, these families get the modular table sketch instead of a
                     // vessel sketch.
                     bool iswft = entity.vvd.IsModular ? true : false;
                     if (iswft == false)
@@ -307,8 +307,8 @@ internal static class Formatter
 
     /// <summary>
     /// Builds the spiral sketch. vvg is cast to ExchangerOptions without a check, so another type
-    /// throws here and CreateSketch returns null. Summary headings depend on wfk and on which of
-    /// the first two wbh entries is hotter.
+    /// throws here and CreateSketch returns null. Summary headings depend on IsVertical and on which of
+    /// the first two Streams entries is hotter.
     /// </summary>
     public static SketchBase BuildComponent(ExchangerDataForm data, ModelOutput entity)
     {
@@ -343,10 +343,10 @@ internal static class Formatter
             string suffixD = StringTable.GetText2(45752);
             string suffixE = StringTable.GetText2(48084);
             string suffixF = StringTable.GetText2(38427);
-            // Compares the first two wbh entries in Celsius. Equal temperatures count as not
+            // Compares the first two Streams entries in Celsius. Equal temperatures count as not
             // hotter. Fewer than two entries throws, and the sketch becomes null.
             bool hotterFirst = entity.vvd.Streams[0].InletTemperature.Convert(Measurements.TemperatureType.Celsius) > entity.vvd.Streams[1].InletTemperature.Convert(Measurements.TemperatureType.Celsius);
-            // Without wfk, the hot and cold suffix pairs swap with temperature order. Hotter first
+            // Without IsVertical, the hot and cold suffix pairs swap with temperature order. Hotter first
             // gives hot C/B and cold A/D. Otherwise hot gets A/D and cold gets C/B.
             if (digitalTwin == false)
             {
@@ -364,7 +364,7 @@ internal static class Formatter
                 FillSummary(data, sketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(2555) + suffixB);
                 return sketch;
             }
-            // With wfk, one side gets two suffixes joined by string 9647 and the other side gets
+            // With IsVertical, one side gets two suffixes joined by string 9647 and the other side gets
             // A/F. Which side gets the doubled pair follows the temperature order.
             if (hotterFirst)
             {
@@ -482,7 +482,7 @@ internal static class Formatter
         HxData.Model.ModularUnitSupport modularUnitSupport = construction.ModularUnitSupport;
         bool flag = false;
         bool flag2 = construction.IsUnitSupportAdded ? true : false;
-        // flag becomes true as soon as any vqb entry has a non-null vuw. A later null does not
+        // flag becomes true as soon as any vqb entry has a non-null FlangePartNo. A later null does not
         // reset it.
         foreach (Nozzle2 nozzle in ((CalcState)construction).vqb)
         {
@@ -556,7 +556,7 @@ internal static class Formatter
                 suffixA1 = StringTable.GetText2(48090);
                 suffixA2 = StringTable.GetText2(48087);
             }
-            // The A pair goes to the hot flow when the first wbh entry is hotter and side2 is
+            // The A pair goes to the hot flow when the first Streams entry is hotter and side2 is
             // Side1, or when it is not hotter and side2 is Side2. Otherwise the B pair goes to the
             // hot flow.
             if (entity.vvd.Streams[0].InletTemperature.Convert(Measurements.TemperatureType.Celsius) > entity.vvd.Streams[1].InletTemperature.Convert(Measurements.TemperatureType.Celsius))

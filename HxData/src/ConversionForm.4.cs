@@ -367,7 +367,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 			rect.Inflate(-3, -3);
 
 			ConversionSource source = contextHolder.SelectedEntry as ConversionSource;
-			Dimension2.urq = ComputeDisplayScale(rect, source);
+			Dimension2.UnitScale = ComputeDisplayScale(rect, source);
 
 			Dimension2 coneHeight = (Dimension2)(coneHeightInput.SelectedItem as Length);
 			Dimension2 diameter = (Dimension2)(diameterInput.SelectedItem as Length);

@@ -10,8 +10,8 @@ public enum UnitSystem2
 
 /// <summary>
 /// A length on the tank drawing of the conversion form: the <see cref="LengthValue"/> of the
-/// platecoil tank drawing under the names the conversion form uses. Its scale
-/// <see cref="urq"/> (pixels per inch) is <see cref="LengthValue.UnitScale"/>.
+/// platecoil tank drawing under the names the conversion form uses. Its scale (pixels per inch)
+/// is <see cref="LengthValue.UnitScale"/>.
 /// </summary>
 public class Dimension2 : LengthValue
 {
@@ -23,12 +23,6 @@ public class Dimension2 : LengthValue
     private Dimension2(LengthValue length)
         : base(length.Magnitude, length.Unit)
     {
-    }
-
-    public static float urq
-    {
-        get { return UnitScale; }
-        set { UnitScale = value; }
     }
 
     /// <summary>

@@ -12,10 +12,10 @@ namespace HxData.Tests.Sketch
         [Fact]
         public void AnInputLengthIsDrawnAtTheSharedScaleWhateverItsUnit()
         {
-            float scale = Dimension2.urq;
+            float scale = Dimension2.UnitScale;
             try
             {
-                Dimension2.urq = 10f;
+                Dimension2.UnitScale = 10f;
                 Assert.Equal(10f, LengthValue.UnitScale);
                 Assert.Equal(20f, ((Dimension2)new Length(LengthType.Inch, 2.0)).AsFloat(), 3);
                 Assert.Equal(10f, ((Dimension2)new Length(LengthType.MilliMeter, 25.4)).AsFloat(), 3);
@@ -23,7 +23,7 @@ namespace HxData.Tests.Sketch
             }
             finally
             {
-                Dimension2.urq = scale;
+                Dimension2.UnitScale = scale;
             }
         }
     }

@@ -25,17 +25,17 @@ internal static class Formatter
             // spiral and frame sketches that never use the thickness.
             float plateThickness = Convert.ToSingle((project.designPressureValue.SelectedEntry as HxData.Model.PlateThickness).Thickness.Convert(Measurements.LengthType.MilliMeter));
 
-            // SketchBase.xmr is static and is reassigned on every call, before dispatch.
+            // SketchBase.Mode is static and is reassigned on every call, before dispatch.
             // BuildFrameSketch reads it to choose between the imperial and metric drawing class
             // and to set DiagramPainter.IsLocked, so this assignment must stay ahead of the
             // switch.
             if (AppSetting.UserProfileLocation == HxData.Model.ProductionLocations.WichitaFalls)
             {
-                SketchBase.xmr = ComponentMode.Imperial;
+                SketchBase.Mode = ComponentMode.Imperial;
             }
             else
             {
-                SketchBase.xmr = ComponentMode.Metric;
+                SketchBase.Mode = ComponentMode.Metric;
             }
 
             switch (entity.vve.ModelComb.Model.FamilyCode.Code)
@@ -46,7 +46,7 @@ internal static class Formatter
                 case HxData.Model.FamilyCodes.HPW:
                 case HxData.Model.FamilyCodes.CPW:
                     #region Supermax
-                    // When wft is set, these families get the modular table sketch instead of a
+                    // When IsModular is set, these families get the modular table sketch instead of a
                     // vessel sketch.
                     bool iswft = entity.vvd.IsModular ? true : false;
                     if (iswft == false)
@@ -271,12 +271,12 @@ internal static class Formatter
         // IsLocked is static and recomputed on every frame build, so a value from an earlier
         // design never carries over. It is true only in metric mode with frame material P355GH or
         // S355J2.
-        DiagramPainter.IsLocked = SketchBase.xmr == ComponentMode.Metric
+        DiagramPainter.IsLocked = SketchBase.Mode == ComponentMode.Metric
             && new HxData.Model.MetalMatlCodes[] { HxData.Model.MetalMatlCodes.P355GH, HxData.Model.MetalMatlCodes.S355J2 }.Contains(design.Frame.MetalMatlCode.Code);
         SketchBase sketch;
         // Both drawing classes take the same argument list in the same order. Keep the two
         // constructor calls in step.
-        if (SketchBase.xmr == ComponentMode.Imperial)
+        if (SketchBase.Mode == ComponentMode.Imperial)
         {
             sketch = new SuperChangerFrameDrawing(dimensionA, dimensionB, dimensionC, dimensionD, isStandardSupport, panel, descriptor, dimensionE, dimensionF, aDim, baseLength, totalLength, design.Frame.PressureClassCode.Code, nozzle1, nozzle2, nozzle3, nozzle4, nozzle5, nozzle6, nozzle7, nozzle8, nozzleCode);
         }
@@ -287,19 +287,19 @@ internal static class Formatter
         DiagramPainter painter = sketch as DiagramPainter;
         if (painter != null)
         {
-            SettingsDefaults settings = ((ComponentBase<SettingsDefaults>)painter).xms;
-            settings.PageTitle = Labels.uyq;
-            settings.PageSubtitle = Labels.uyy;
-            settings.PageFooter = Labels.uyx;
+            SettingsDefaults settings = painter.Settings;
+            settings.PageTitle = Labels.PageTitle;
+            settings.PageSubtitle = Labels.PageSubtitle;
+            settings.PageFooter = Labels.PageFooter;
             settings.BoltSpacing = aDim;
             settings.PlateWidth = aDimMin;
             settings.PlateHeight = aDimMax;
-            // In every builder the four summary slots take the same flows in the same order: xmt
-            // hot inlet, xmu hot outlet, xmv cold inlet, xmw cold outlet.
-            FillSummary(data, ((ComponentBase2)settings).xmt, hotInlet, Labels.vdi + StringTable.GetText2(48057));
-            FillSummary(data, ((ComponentBase2)settings).xmu, hotOutlet, Labels.vdj + StringTable.GetText2(48063));
-            FillSummary(data, ((ComponentBase2)settings).xmv, coldInlet, Labels.vam + StringTable.GetText2(48069));
-            FillSummary(data, settings.xmw, coldOutlet, Labels.van + StringTable.GetText2(48075));
+            // In every builder the four summary slots take the same flows in the same order: hot
+            // inlet, hot outlet, cold inlet, cold outlet.
+            FillSummary(data, settings.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(48057));
+            FillSummary(data, settings.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(48063));
+            FillSummary(data, settings.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(48069));
+            FillSummary(data, settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(48075));
             return painter;
         }
         return null;
@@ -307,8 +307,8 @@ internal static class Formatter
 
     /// <summary>
     /// Builds the spiral sketch. vvg is cast to ExchangerOptions without a check, so another type
-    /// throws here and CreateSketch returns null. Summary headings depend on wfk and on which of
-    /// the first two wbh entries is hotter.
+    /// throws here and CreateSketch returns null. Summary headings depend on IsVertical and on which of
+    /// the first two Streams entries is hotter.
     /// </summary>
     public static SketchBase BuildComponent(ExchangerDataForm data, ModelOutput entity)
     {
@@ -319,7 +319,7 @@ internal static class Formatter
             return null;
         }
         ExchangerOptions options = entity.vvg as ExchangerOptions;
-        Measurements.Length length2 = new Measurements.Length(Measurements.LengthType.MilliMeter, 160.0);
+        Measurements.Length length2 = new Measurements.Length(Measurements.LengthType.MilliMeter, DefaultLengthMilliMeter);
         string empty = string.Empty;
         bool digitalTwin = entity.vvd.SpiralDoubleShellNozzle;
         Measurements.Length lengthPlate = options.ShellOutsideDiameter;
@@ -327,7 +327,7 @@ internal static class Formatter
         Measurements.Length thicknessSideBars = options.BodyFlangeWidth;
         Measurements.Length numberOfPlates2 = options.EndCoverThickness;
         Measurements.Length lengthPlate2 = options.SpiralPlateWidth;
-        Measurements.Length lengthPlatePacknoz = new Measurements.Length(Measurements.LengthType.MilliMeter, 160.0);
+        Measurements.Length lengthPlatePacknoz = new Measurements.Length(Measurements.LengthType.MilliMeter, DefaultLengthMilliMeter);
         // Lengths are combined in metres so inputs in different units add correctly. With an outside diameter =
         // 1.2 m and a body flange 0.05 m thick, this gives 1.2 + 2 × 0.05 = 1.3 m.
         Measurements.Length lengthPlatePacknozMax = new Measurements.Length(Measurements.LengthType.Meter, options.ShellOutsideDiameter.Convert(Measurements.LengthType.Meter) + 2.0 * options.BodyFlangeThickness.Convert(Measurements.LengthType.Meter));
@@ -343,41 +343,41 @@ internal static class Formatter
             string suffixD = StringTable.GetText2(45752);
             string suffixE = StringTable.GetText2(48084);
             string suffixF = StringTable.GetText2(38427);
-            // Compares the first two wbh entries in Celsius. Equal temperatures count as not
+            // Compares the first two Streams entries in Celsius. Equal temperatures count as not
             // hotter. Fewer than two entries throws, and the sketch becomes null.
             bool hotterFirst = entity.vvd.Streams[0].InletTemperature.Convert(Measurements.TemperatureType.Celsius) > entity.vvd.Streams[1].InletTemperature.Convert(Measurements.TemperatureType.Celsius);
-            // Without wfk, the hot and cold suffix pairs swap with temperature order. Hotter first
+            // Without IsVertical, the hot and cold suffix pairs swap with temperature order. Hotter first
             // gives hot C/B and cold A/D. Otherwise hot gets A/D and cold gets C/B.
             if (digitalTwin == false)
             {
                 if (hotterFirst)
                 {
-                    FillSummary(data, sketch.xms.xmt, hotInlet, Labels.vdi + StringTable.GetText2(2555) + suffixC);
-                    FillSummary(data, sketch.xms.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(2555) + suffixB);
-                    FillSummary(data, sketch.xms.xmv, coldInlet, Labels.vam + StringTable.GetText2(2555) + suffixA);
-                    FillSummary(data, sketch.xms.xmw, coldOutlet, Labels.van + StringTable.GetText2(2555) + suffixD);
+                    FillSummary(data, sketch.Settings.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(2555) + suffixC);
+                    FillSummary(data, sketch.Settings.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(2555) + suffixB);
+                    FillSummary(data, sketch.Settings.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(2555) + suffixA);
+                    FillSummary(data, sketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(2555) + suffixD);
                     return sketch;
                 }
-                FillSummary(data, sketch.xms.xmt, hotInlet, Labels.vdi + StringTable.GetText2(2555) + suffixA);
-                FillSummary(data, sketch.xms.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(2555) + suffixD);
-                FillSummary(data, sketch.xms.xmv, coldInlet, Labels.vam + StringTable.GetText2(2555) + suffixC);
-                FillSummary(data, sketch.xms.xmw, coldOutlet, Labels.van + StringTable.GetText2(2555) + suffixB);
+                FillSummary(data, sketch.Settings.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(2555) + suffixA);
+                FillSummary(data, sketch.Settings.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(2555) + suffixD);
+                FillSummary(data, sketch.Settings.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(2555) + suffixC);
+                FillSummary(data, sketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(2555) + suffixB);
                 return sketch;
             }
-            // With wfk, one side gets two suffixes joined by string 9647 and the other side gets
+            // With IsVertical, one side gets two suffixes joined by string 9647 and the other side gets
             // A/F. Which side gets the doubled pair follows the temperature order.
             if (hotterFirst)
             {
-                FillSummary(data, sketch.xms.xmt, hotInlet, Labels.vdi + StringTable.GetText2(2555) + suffixD + StringTable.GetText2(9647) + suffixE);
-                FillSummary(data, sketch.xms.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(2555) + suffixB + StringTable.GetText2(9647) + suffixC);
-                FillSummary(data, sketch.xms.xmv, coldInlet, Labels.vam + StringTable.GetText2(2555) + suffixA);
-                FillSummary(data, sketch.xms.xmw, coldOutlet, Labels.van + StringTable.GetText2(2555) + suffixF);
+                FillSummary(data, sketch.Settings.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(2555) + suffixD + StringTable.GetText2(9647) + suffixE);
+                FillSummary(data, sketch.Settings.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(2555) + suffixB + StringTable.GetText2(9647) + suffixC);
+                FillSummary(data, sketch.Settings.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(2555) + suffixA);
+                FillSummary(data, sketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(2555) + suffixF);
                 return sketch;
             }
-            FillSummary(data, sketch.xms.xmt, hotInlet, Labels.vdi + StringTable.GetText2(2555) + suffixA);
-            FillSummary(data, sketch.xms.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(2555) + suffixF);
-            FillSummary(data, sketch.xms.xmv, coldInlet, Labels.vam + StringTable.GetText2(2555) + suffixD + StringTable.GetText2(9647) + suffixE);
-            FillSummary(data, sketch.xms.xmw, coldOutlet, Labels.van + StringTable.GetText2(2555) + suffixB + StringTable.GetText2(9647) + suffixC);
+            FillSummary(data, sketch.Settings.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(2555) + suffixA);
+            FillSummary(data, sketch.Settings.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(2555) + suffixF);
+            FillSummary(data, sketch.Settings.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(2555) + suffixD + StringTable.GetText2(9647) + suffixE);
+            FillSummary(data, sketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(2555) + suffixB + StringTable.GetText2(9647) + suffixC);
             return sketch;
         }
         return null;
@@ -392,12 +392,12 @@ internal static class Formatter
     {
         refNo.Heading = entityName;
         FlowNozzle2<Nozzle2> holder = flange;
-        refNo.FirstLabel = Labels.vlm;
+        refNo.FirstLabel = Labels.FlangeTypeLabel;
         refNo.FirstValue = holder.Payload.ConnectionCode.GetFlangeType().ToString();
         refNo.SecondLabel = Labels.vkb;
         refNo.SecondValue = holder.Payload.NominalSize.nominalSize;
-        refNo.FourthLabel = Labels.viy;
-        refNo.FifthLabel = Labels.vei;
+        refNo.FourthLabel = Labels.RatingLabel;
+        refNo.FifthLabel = Labels.MaterialLabel;
         refNo.FifthValue = holder.Payload.MatlCode.GetLabel(data.PrimaryLayout.EngineeringStandard);
         if (holder.Payload.RatingCode.Code == HxData.Model.RatingCodes.Tube_Connection)
         {
@@ -431,10 +431,10 @@ internal static class Formatter
             float area = (float)Math.Round(entity.vvf.HeatTransferArea.Convert(Measurements.AreaType.FootSqrd), 0);
             Measurements.Length lengthMatlCover = HxData.Model.MxCoverPlate.GetThickness(answer.CoverPlateDescription);
             PanelSketch panelSketch = new PanelSketch(entity.vve.ModelComb.nominalModel.ToString(), lengthMatlCover, plateThickness, channelName, sideA, sideB, numberOfPlates, area, ((CalcState)answer).vqd, ReportWriter2.ActiveUnitSystem.DefaultMass);
-            FillSummary(data, panelSketch.xms.xmt, hotInlet, Labels.vdi);
-            FillSummary(data, panelSketch.xms.xmu, hotOutlet, Labels.vdj);
-            FillSummary(data, panelSketch.xms.xmv, coldInlet, Labels.vam);
-            FillSummary(data, panelSketch.xms.xmw, coldOutlet, Labels.van);
+            FillSummary(data, panelSketch.Settings.HotInlet, hotInlet, Labels.HotInletHeading);
+            FillSummary(data, panelSketch.Settings.HotOutlet, hotOutlet, Labels.HotOutletHeading);
+            FillSummary(data, panelSketch.Settings.ColdInlet, coldInlet, Labels.ColdInletHeading);
+            FillSummary(data, panelSketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading);
             return panelSketch;
         }
         return null;
@@ -474,15 +474,15 @@ internal static class Formatter
             return null;
         }
         ModularConstruction construction = entity.vvg as ModularConstruction;
-        Measurements.Length lengthMatlCover = new Measurements.Length(Measurements.LengthType.MilliMeter, 160.0);
-        Measurements.Length lengthSumPlateMatl = new Measurements.Length(Measurements.LengthType.MilliMeter, 160.0);
+        Measurements.Length lengthMatlCover = new Measurements.Length(Measurements.LengthType.MilliMeter, DefaultLengthMilliMeter);
+        Measurements.Length lengthSumPlateMatl = new Measurements.Length(Measurements.LengthType.MilliMeter, DefaultLengthMilliMeter);
         HxData.Model.ModularShell modularShell = construction.ModularShell;
         HxData.Model.ModularEndCover modularEndCover = construction.ModularEndCoverOne;
         HxData.Model.ModularEndCover modularEndCover2 = construction.ModularEndCoverTwo;
         HxData.Model.ModularUnitSupport modularUnitSupport = construction.ModularUnitSupport;
         bool flag = false;
         bool flag2 = construction.IsUnitSupportAdded ? true : false;
-        // flag becomes true as soon as any vqb entry has a non-null vuw. A later null does not
+        // flag becomes true as soon as any vqb entry has a non-null FlangePartNo. A later null does not
         // reset it.
         foreach (Nozzle2 nozzle in ((CalcState)construction).vqb)
         {
@@ -556,37 +556,37 @@ internal static class Formatter
                 suffixA1 = StringTable.GetText2(48090);
                 suffixA2 = StringTable.GetText2(48087);
             }
-            // The A pair goes to the hot flow when the first wbh entry is hotter and side2 is
+            // The A pair goes to the hot flow when the first Streams entry is hotter and side2 is
             // Side1, or when it is not hotter and side2 is Side2. Otherwise the B pair goes to the
             // hot flow.
             if (entity.vvd.Streams[0].InletTemperature.Convert(Measurements.TemperatureType.Celsius) > entity.vvd.Streams[1].InletTemperature.Convert(Measurements.TemperatureType.Celsius))
             {
                 if (side2 == Common.HeatExchangerSide.Side1)
                 {
-                    FillSummary(data, tableSketch.xms.xmt, hotInlet, Labels.vdi + StringTable.GetText2(2555) + suffixA1);
-                    FillSummary(data, tableSketch.xms.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(2555) + suffixA2);
-                    FillSummary(data, tableSketch.xms.xmv, coldInlet, Labels.vam + StringTable.GetText2(2555) + suffixB1);
-                    FillSummary(data, tableSketch.xms.xmw, coldOutlet, Labels.van + StringTable.GetText2(2555) + suffixB2);
+                    FillSummary(data, tableSketch.Settings.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(2555) + suffixA1);
+                    FillSummary(data, tableSketch.Settings.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(2555) + suffixA2);
+                    FillSummary(data, tableSketch.Settings.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(2555) + suffixB1);
+                    FillSummary(data, tableSketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(2555) + suffixB2);
                     return tableSketch;
                 }
-                FillSummary(data, tableSketch.xms.xmt, hotInlet, Labels.vdi + StringTable.GetText2(2555) + suffixB1);
-                FillSummary(data, tableSketch.xms.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(2555) + suffixB2);
-                FillSummary(data, tableSketch.xms.xmv, coldInlet, Labels.vam + StringTable.GetText2(2555) + suffixA1);
-                FillSummary(data, tableSketch.xms.xmw, coldOutlet, Labels.van + StringTable.GetText2(2555) + suffixA2);
+                FillSummary(data, tableSketch.Settings.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(2555) + suffixB1);
+                FillSummary(data, tableSketch.Settings.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(2555) + suffixB2);
+                FillSummary(data, tableSketch.Settings.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(2555) + suffixA1);
+                FillSummary(data, tableSketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(2555) + suffixA2);
                 return tableSketch;
             }
             if (side2 == Common.HeatExchangerSide.Side1)
             {
-                FillSummary(data, tableSketch.xms.xmt, hotInlet, Labels.vdi + StringTable.GetText2(2555) + suffixB1);
-                FillSummary(data, tableSketch.xms.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(2555) + suffixB2);
-                FillSummary(data, tableSketch.xms.xmv, coldInlet, Labels.vam + StringTable.GetText2(2555) + suffixA1);
-                FillSummary(data, tableSketch.xms.xmw, coldOutlet, Labels.van + StringTable.GetText2(2555) + suffixA2);
+                FillSummary(data, tableSketch.Settings.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(2555) + suffixB1);
+                FillSummary(data, tableSketch.Settings.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(2555) + suffixB2);
+                FillSummary(data, tableSketch.Settings.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(2555) + suffixA1);
+                FillSummary(data, tableSketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(2555) + suffixA2);
                 return tableSketch;
             }
-            FillSummary(data, tableSketch.xms.xmt, hotInlet, Labels.vdi + StringTable.GetText2(2555) + suffixA1);
-            FillSummary(data, tableSketch.xms.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(2555) + suffixA2);
-            FillSummary(data, tableSketch.xms.xmv, coldInlet, Labels.vam + StringTable.GetText2(2555) + suffixB1);
-            FillSummary(data, tableSketch.xms.xmw, coldOutlet, Labels.van + StringTable.GetText2(2555) + suffixB2);
+            FillSummary(data, tableSketch.Settings.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(2555) + suffixA1);
+            FillSummary(data, tableSketch.Settings.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(2555) + suffixA2);
+            FillSummary(data, tableSketch.Settings.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(2555) + suffixB1);
+            FillSummary(data, tableSketch.Settings.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(2555) + suffixB2);
             return tableSketch;
         }
         return null;
@@ -725,11 +725,11 @@ internal static class Formatter
         // Zoom is half the plate constant dh, converted from metres to inches. For example, dh =
         // 0.5 m gives 0.25 m, about 9.84 in. The plate constant is requested with a null date.
         sketch.Zoom = Convert.ToSingle(Measurements.Measurement<Measurements.LengthType, Measurements.Length>.Convert(Measurements.LengthType.Meter, Measurements.LengthType.Inch, entity.vve.ModelComb.GetPlateConstant(default(DateTime?)).Width / 2d));
-        ComponentBase2 parts = ((ComponentBase<ComponentBase2>)sketch).xms;
-        FillSummary(data, parts.xmt, hotInlet, Labels.vdi + StringTable.GetText2(48057));
-        FillSummary(data, parts.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(48063));
-        FillSummary(data, parts.xmv, coldInlet, Labels.vam + StringTable.GetText2(48069));
-        FillSummary(data, parts.xmw, coldOutlet, Labels.van + StringTable.GetText2(48075));
+        ComponentBase2 parts = ((ComponentBase<ComponentBase2>)sketch).Settings;
+        FillSummary(data, parts.HotInlet, hotInlet, Labels.HotInletHeading + StringTable.GetText2(48057));
+        FillSummary(data, parts.HotOutlet, hotOutlet, Labels.HotOutletHeading + StringTable.GetText2(48063));
+        FillSummary(data, parts.ColdInlet, coldInlet, Labels.ColdInletHeading + StringTable.GetText2(48069));
+        FillSummary(data, parts.ColdOutlet, coldOutlet, Labels.ColdOutletHeading + StringTable.GetText2(48075));
         return sketch;
     }
 

@@ -28,7 +28,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 			chamfer = barLayout.Width.ToAlternateValue() * 0.225f;
 			// Rise of the chamfer over its run, using an angle in radians. Example: width 100
 			// gives chamfer 22.5 and a height of about 8.2, truncated to 8 when drawn.
-			chamferHeight = chamfer * (float) Math.Tan(Convert.ToDouble(0.34906584f));
+			chamferHeight = chamfer * (float) Math.Tan(0.34906584f);
 			// Starts 1 pixel up and left and is 2 wider, so edges already drawn there are covered
 			// too.
 			graphics.FillRectangle(System.Drawing.Brushes.White, new Rectangle(System.Drawing.Point.Subtract(location, new Size(1, 1)), new Size((int) barLayout.Width.ToAlternateValue() + 2, (int) chamferHeight)));
@@ -38,7 +38,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 			leftBolt = System.Drawing.Point.Add(location, new System.Drawing.Size((int) (barLayout.Width.ToAlternateValue() * 0.115), 0));
 			rightBolt = System.Drawing.Point.Add(location, new System.Drawing.Size((int) (barLayout.Width.ToAlternateValue() * 0.865), 0));
 			// Same value as chamferHeight, so each bolt reaches down to the chamfer's lower end.
-			boltHeight = barLayout.Width.ToAlternateValue() * 0.225f * (float) Math.Tan(Convert.ToDouble(0.34906584f));
+			boltHeight = barLayout.Width.ToAlternateValue() * 0.225f * (float) Math.Tan(0.34906584f);
 			boltRect = new Rectangle(leftBolt, new Size((int) (barLayout.Width.ToAlternateValue() * 0.02f), (int) boltHeight));
 			graphics.FillRectangle(System.Drawing.Brushes.White, boltRect);
 			graphics.DrawRectangle(System.Drawing.Pens.Black, boltRect);
@@ -125,7 +125,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 	/// </summary>
 	internal virtual void PaintMarker(System.Drawing.Point location, System.Drawing.Graphics graphics, bool showDetail)
 	{
-		// Nothing is drawn for any other xtb mode.
+		// Nothing is drawn for any other FooterKind mode.
 		if (this.Settings.FooterKind == ArrangementMode.Hooked)
 		{
 			float depth;
@@ -177,7 +177,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 				Point cutRight;
 				
 				
-				// Remaining depth below the moveable frame plus the xth gap. The cut is widened by
+				// Remaining depth below the moveable frame plus the TitleWidth gap. The cut is widened by
 				// shift on each side so its ends land on the slanted sides. Example: depth 40,
 				// inset 10, available 30 gives shift 10*10/40 = 2.5, so the cut starts at inset
 				// 7.5.
@@ -208,7 +208,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 			}
 			else
 			{
-				// A hinge is drawn only for these two changer kinds, centred at xul.
+				// A hinge is drawn only for these two changer kinds, centred at TrackWidth.
 				if (this.Settings.Direction == ChangerKind.GeometryLine_Horizontal_Continuous_Vertical_Hinged || this.Settings.Direction == ChangerKind.GeometryLine_Vertical_Continuous_Horizontal_Hinged)
 				{
 					float hingeWidth;
@@ -261,7 +261,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings> {
 			slot = new Rectangle(System.Drawing.Point.Subtract(anchor, new Size((int) (Measurement2.ScaleUp(0.55f) / 2), 0)), new Size((int) Measurement2.ScaleUp(0.55f), (int) (this.Geometry.Clearance.ToAlternateValue() * 0.25f)));
 			graphics.FillRectangle(System.Drawing.Brushes.White, slot);
 			graphics.DrawRectangle(System.Drawing.Pens.Black, slot);
-			glyph.svt(System.Drawing.Point.Add(anchor, new Size(0, (int) Measurement2.ScaleUp(1.15f))), graphics);
+			glyph.DrawTab(System.Drawing.Point.Add(anchor, new Size(0, (int) Measurement2.ScaleUp(1.15f))), graphics);
 		}
 		// Painted after the slots so the bar covers any part of them it overlaps.
 		graphics.FillRectangle(System.Drawing.Brushes.White, bar);

@@ -194,7 +194,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         float height = this.MeasureMaxHeight(lines, graphics, font);
         // 10 pixels of horizontal padding beyond the widest line.
         float width = this.MeasureMaxWidth(lines, graphics, font) + 10f;
-        System.Drawing.SizeF tableSize = new System.Drawing.SizeF(width, height * (float)lines.Length);
+        System.Drawing.SizeF tableSize = new System.Drawing.SizeF(width, height * lines.Length);
         // The size is truncated to whole pixels, so the box can be up to one pixel smaller than
         // the text measured.
         System.Drawing.Rectangle rect = new System.Drawing.Rectangle(location, System.Drawing.Size.Truncate(tableSize));
@@ -202,7 +202,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         for (int index = 0; index < lines.Length; ++index)
         {
             lines[index] = NumberFormatter.NormalizeNumbers(lines[index]);
-            graphics.DrawString(lines[index], font, Brushes.Black, System.Drawing.PointF.Add((System.Drawing.PointF)rect.Location, new System.Drawing.SizeF(0.0f, height * (float)index)));
+            graphics.DrawString(lines[index], font, Brushes.Black, System.Drawing.PointF.Add((System.Drawing.PointF)rect.Location, new System.Drawing.SizeF(0.0f, height * index)));
         }
     }
 
@@ -233,7 +233,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             // Standard arrangement: the rise is 22.5% of the layout width times tan(20°), since
             // 0.34906584 rad is 20°. With a width of 400 that is 90 × 0.364 ≈ 32.8, which
             // truncates to 32 pixels below each given point.
-            float rise = this.barLayout.Width.ToAlternateValue() * 0.225f * (float)System.Math.Tan(System.Convert.ToDouble(0.34906584f));
+            float rise = this.barLayout.Width.ToAlternateValue() * 0.225f * (float)System.Math.Tan(0.34906584f);
             graphics.DrawLine(Pens.Black, System.Drawing.Point.Add(lower, new System.Drawing.Size(0, (int)rise)), System.Drawing.Point.Add(lower, new System.Drawing.Size((int)this.barLayout.Thickness.ToAlternateValue(), (int)rise)));
             graphics.DrawLine(Pens.Black, System.Drawing.Point.Add(upper, new System.Drawing.Size(0, (int)rise)), System.Drawing.Point.Add(upper, new System.Drawing.Size((int)this.barLayout.Thickness.ToAlternateValue(), (int)rise)));
             return;

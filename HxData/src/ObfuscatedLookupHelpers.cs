@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The sequence engine the sequencing screens and the nozzle layout call: the channel sequence of
-/// a plate pack (worked out by GlycanNotationParser with the planner behind it), the nozzle
+/// a plate pack (worked out by PlateSequenceValidator with the planner behind it), the nozzle
 /// assignment of a pass arrangement, and the port roles (FlowPlanner). FlowCalculator is its
 /// other name in the first commit.
 /// </summary>
@@ -19,7 +19,7 @@ internal static class ObfuscatedLookupHelpers
         int leftStart, int leftPair, int leftFirst, int leftSecond, int rightStart, int rightPair, int rightFirst, int rightSecond,
         bool adjusted, bool reversed, PairList lanes, CalcMode mode, bool balanced, ref CounterSet counters, ref NodeList channels)
     {
-        return GlycanNotationParser.BuildStructure(model, code, leftCount, leftExtraCount, rightCount, rightExtraCount,
+        return PlateSequenceValidator.BuildStructure(model, code, leftCount, leftExtraCount, rightCount, rightExtraCount,
             leftLength, leftExtraLength, rightLength, rightExtraLength, leftTag, leftExtraTag, rightTag, rightExtraTag,
             leftStart, leftPair, leftFirst, leftSecond, rightStart, rightPair, rightFirst, rightSecond,
             adjusted, reversed, lanes, mode, balanced, out counters, out channels);

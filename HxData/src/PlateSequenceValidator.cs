@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// Static validation and building for a paired run layout. Positions run 1..8, and a 0 in a pair,
 /// first or second slot means unused.
 /// </summary>
-public sealed class GlycanNotationParser
+public sealed class PlateSequenceValidator
 {
     // Public Members
     public const int MaxBranchCount = 10;

@@ -41,7 +41,7 @@ public partial class CalculatorForm : Form
 			}
 			// Each value is taken from the first or second slot of its input array, so every array
 			// must hold at least two entries.
-			int result = ObfuscatedLookupHelpers.ComputeSequence(inputs.ModelKind, inputs.Level, inputs.Starts[0], inputs.Starts[1], inputs.Ends[0], inputs.Ends[1], inputs.Steps[0], inputs.Steps[1], inputs.Offsets[0], inputs.Offsets[1], inputs.Names[0], inputs.Names[1], inputs.Tags[0], inputs.Tags[1], inputs.Gains[0], inputs.Gains[1], inputs.Pans[0], inputs.Pans[1], inputs.Tempos[0], inputs.Tempos[1], inputs.Delays[0], inputs.Delays[1], inputs.Locked, inputs.Visible, inputs.Slots, mode, KeepOpen, ref counters, ref channels);
+			int result = SequenceEngine.ComputeSequence(inputs.ModelKind, inputs.Level, inputs.Starts[0], inputs.Starts[1], inputs.Ends[0], inputs.Ends[1], inputs.Steps[0], inputs.Steps[1], inputs.Offsets[0], inputs.Offsets[1], inputs.Names[0], inputs.Names[1], inputs.Tags[0], inputs.Tags[1], inputs.Gains[0], inputs.Gains[1], inputs.Pans[0], inputs.Pans[1], inputs.Tempos[0], inputs.Tempos[1], inputs.Delays[0], inputs.Delays[1], inputs.Locked, inputs.Visible, inputs.Slots, mode, KeepOpen, ref counters, ref channels);
 			if (result == 0)
 			{
 				// Channel export and the result dialog both happen only in detailed output mode;

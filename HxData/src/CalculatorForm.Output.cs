@@ -488,7 +488,7 @@ public partial class CalculatorForm : Form
         int extra3;
         int extra4;
         // Passes are summed per side, so 2 and 1 hot passes go in as 3.
-        ObfuscatedLookupHelpers.BuildAssignment(dualMode, flag, hotPass1 + hotPass2, coldPass1 + coldPass2, out hotInlet, out hotOutlet, out coldInlet, out coldOutlet, out extra1, out extra2, out extra3, out extra4);
+        SequenceEngine.BuildAssignment(dualMode, flag, hotPass1 + hotPass2, coldPass1 + coldPass2, out hotInlet, out hotOutlet, out coldInlet, out coldOutlet, out extra1, out extra2, out extra3, out extra4);
         // BuildAssignment must return each port number in 1..8, because it is used minus one as an
         // index into the eight slots; any other value throws IndexOutOfRangeException. If two
         // outputs share a port, the later assignment wins that slot.

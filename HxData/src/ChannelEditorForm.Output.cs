@@ -505,7 +505,7 @@ public partial class ChannelEditorForm : System.Windows.Forms.Form {
 			// Both pass sums go in, hot passes (WidthA + WidthB) as the top count and cold passes
 			// (HeightA + HeightB) as the bottom; hot 2 + 1 gives 3. useDefaults is always true
 			// here, and isHot follows FullFlowRadio.
-			ObfuscatedLookupHelpers.BuildAssignment(isHot,useDefaults,topNas+topCa,botNas+botCa,out hotInlet,out hotOutlet,out coldInlet,out coldOutlet,out spare1,out spare2,out spare3,out spare4);
+			SequenceEngine.BuildAssignment(isHot,useDefaults,topNas+topCa,botNas+botCa,out hotInlet,out hotOutlet,out coldInlet,out coldOutlet,out spare1,out spare2,out spare3,out spare4);
 			// Each returned value is a nozzle position from 1 to 8 and is stored at its own index,
 			// so position 3 lands in array[2]. Any slot left at 0 later shows as NotSet.
 			array[hotInlet-1]=hotInlet;

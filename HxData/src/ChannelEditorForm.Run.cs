@@ -86,7 +86,7 @@ public partial class ChannelEditorForm
             }
         }
         IntList positions = new IntList();
-        ObfuscatedLookupHelpers.UpdateState(hotPlates, coldPlates, horizontal, codes, ref positions);
+        SequenceEngine.UpdateState(hotPlates, coldPlates, horizontal, codes, ref positions);
         return positions;
     }
 

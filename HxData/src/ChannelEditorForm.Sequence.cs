@@ -53,7 +53,7 @@ public partial class ChannelEditorForm : Form
 
             // Zero means success and any other value is an error code handled below. The node list
             // and counters are filled through the ref arguments.
-            errorCode = ObfuscatedLookupHelpers.ComputeSequence(inputSet.ModelKind, inputSet.Revision, inputSet.Starts[0], inputSet.Starts[1],
+            errorCode = SequenceEngine.ComputeSequence(inputSet.ModelKind, inputSet.Revision, inputSet.Starts[0], inputSet.Starts[1],
                                             inputSet.Ends[0], inputSet.Ends[1], inputSet.Lengths[0], inputSet.Lengths[1],
                                             inputSet.Offsets[0], inputSet.Offsets[1], inputSet.Names[0], inputSet.Names[1],
                                             inputSet.Aliases[0], inputSet.Aliases[1], inputSet.Widths[0], inputSet.Widths[1],

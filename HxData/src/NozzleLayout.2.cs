@@ -15,11 +15,11 @@ internal static class NozzleLayout
         int coldSideNoOfPasses_ = coldSideNoOfPasses;
         if (modelComb.Model.FamilyCode.Code == FamilyCodes.GL && modelComb.Model.model == 13 && hotSideNoOfChannels > coldSideNoOfChannels && !isCondenser)
         {
-            ObfuscatedLookupHelpers.BuildAssignment(diagonal, crossFlow, coldSideNoOfPasses_, hotSideNoOfPasses_, out coldInlet, out coldOutlet, out hotInlet, out hotOutlet, out coldInletSecond, out coldOutletSecond, out hotInletSecond, out hotOutletSecond);
+            SequenceEngine.BuildAssignment(diagonal, crossFlow, coldSideNoOfPasses_, hotSideNoOfPasses_, out coldInlet, out coldOutlet, out hotInlet, out hotOutlet, out coldInletSecond, out coldOutletSecond, out hotInletSecond, out hotOutletSecond);
         }
         else
         {
-            ObfuscatedLookupHelpers.BuildAssignment(diagonal, crossFlow, hotSideNoOfPasses_, coldSideNoOfPasses_, out hotInlet, out hotOutlet, out coldInlet, out coldOutlet, out hotInletSecond, out hotOutletSecond, out coldInletSecond, out coldOutletSecond);
+            SequenceEngine.BuildAssignment(diagonal, crossFlow, hotSideNoOfPasses_, coldSideNoOfPasses_, out hotInlet, out hotOutlet, out coldInlet, out coldOutlet, out hotInletSecond, out hotOutletSecond, out coldInletSecond, out coldOutletSecond);
         }
         return new Dictionary<Common.NozzleFlow, NozzlePosition>()
         {
@@ -94,10 +94,10 @@ internal static class NozzleLayout
             hotSideToCold_OriginalConfig[coldSideNozzleOut.SecondaryIndex - 1] = 4;
 
         bool up = flow == CalcMode.Upflow;
-        ObfuscatedLookupHelpers.UpdateState(hotSidePasses.Sum(), coldSidePasses.Sum(), up, hotSideToCold_OriginalConfig, ref hotSideToCold_VariantConfig);
-        int idxResult = ObfuscatedLookupHelpers.ComputeSequence(model, tierLevel, hotSidePasses[0], hotSidePasses[1], coldSidePasses[0], coldSidePasses[1], hotSideChannels[0], hotSideChannels[1], coldSideChannels[0], coldSideChannels[1], hotSideChannelNames[0], hotSideChannelNames[1], coldSideChannelNames[0], coldSideChannelNames[1], hotSideToCold_VariantConfig[0], hotSideToCold_VariantConfig[1], hotSideToCold_VariantConfig[2], hotSideToCold_VariantConfig[3], hotSideToCold_VariantConfig[4], hotSideToCold_VariantConfig[5], hotSideToCold_VariantConfig[6], hotSideToCold_VariantConfig[7], true, hasPHEProductionLocation, patterns, flow, true, ref counters, ref inputs_UVersion);
+        SequenceEngine.UpdateState(hotSidePasses.Sum(), coldSidePasses.Sum(), up, hotSideToCold_OriginalConfig, ref hotSideToCold_VariantConfig);
+        int idxResult = SequenceEngine.ComputeSequence(model, tierLevel, hotSidePasses[0], hotSidePasses[1], coldSidePasses[0], coldSidePasses[1], hotSideChannels[0], hotSideChannels[1], coldSideChannels[0], coldSideChannels[1], hotSideChannelNames[0], hotSideChannelNames[1], coldSideChannelNames[0], coldSideChannelNames[1], hotSideToCold_VariantConfig[0], hotSideToCold_VariantConfig[1], hotSideToCold_VariantConfig[2], hotSideToCold_VariantConfig[3], hotSideToCold_VariantConfig[4], hotSideToCold_VariantConfig[5], hotSideToCold_VariantConfig[6], hotSideToCold_VariantConfig[7], true, hasPHEProductionLocation, patterns, flow, true, ref counters, ref inputs_UVersion);
         if (idxResult != 0)
-            throw new LayoutException(string.Format(StringTable.GetText2(89970), ObfuscatedLookupHelpers.DescribeCode(idxResult)));
+            throw new LayoutException(string.Format(StringTable.GetText2(89970), SequenceEngine.DescribeCode(idxResult)));
         bool isGW = modelComb.Model.FamilyCode.Code == FamilyCodes.GW;
         for (int s = inputs_UVersion.rrz(0); s <= inputs_UVersion.rry(0); s++)
         {

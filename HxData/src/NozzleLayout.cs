@@ -41,14 +41,14 @@ internal static class NozzleLayout {
 		if (modelComb.Model.FamilyCode.Code == FamilyCodes.GL && modelComb.Model.model == 13 && hotSideNoOfChannels > coldSideNoOfChannels) {
 			// Special case: GL13 with asymmetric numbers of channels per side
 			if (isCondenser) {
-				ObfuscatedLookupHelpers.BuildAssignment(hasDiagonalGasket, isCrossFlowCounterFlow, hotNoOfPassesToSequence, coldNoOfPassesToSequence, out hotInletNozzle, out hotOutletNozzle, out coldInletNozzle, out coldOutletNozzle, out hotInletSecondNozzle, out hotOutletSecondNozzle, out coldInletSecondNozzle, out coldOutletSecondNozzle);
+				SequenceEngine.BuildAssignment(hasDiagonalGasket, isCrossFlowCounterFlow, hotNoOfPassesToSequence, coldNoOfPassesToSequence, out hotInletNozzle, out hotOutletNozzle, out coldInletNozzle, out coldOutletNozzle, out hotInletSecondNozzle, out hotOutletSecondNozzle, out coldInletSecondNozzle, out coldOutletSecondNozzle);
 			}
 			else {
-				ObfuscatedLookupHelpers.BuildAssignment(hasDiagonalGasket, isCrossFlowCounterFlow, coldNoOfPassesToSequence, hotNoOfPassesToSequence, out coldInletNozzle, out coldOutletNozzle, out hotInletNozzle, out hotOutletNozzle, out coldInletSecondNozzle, out coldOutletSecondNozzle, out hotInletSecondNozzle, out hotOutletSecondNozzle);
+				SequenceEngine.BuildAssignment(hasDiagonalGasket, isCrossFlowCounterFlow, coldNoOfPassesToSequence, hotNoOfPassesToSequence, out coldInletNozzle, out coldOutletNozzle, out hotInletNozzle, out hotOutletNozzle, out coldInletSecondNozzle, out coldOutletSecondNozzle, out hotInletSecondNozzle, out hotOutletSecondNozzle);
 			}
 		}
 		else {
-			ObfuscatedLookupHelpers.BuildAssignment(hasDiagonalGasket, isCrossFlowCounterFlow, hotNoOfPassesToSequence, coldNoOfPassesToSequence, out hotInletNozzle, out hotOutletNozzle, out coldInletNozzle, out coldOutletNozzle, out hotInletSecondNozzle, out hotOutletSecondNozzle, out coldInletSecondNozzle, out coldOutletSecondNozzle);
+			SequenceEngine.BuildAssignment(hasDiagonalGasket, isCrossFlowCounterFlow, hotNoOfPassesToSequence, coldNoOfPassesToSequence, out hotInletNozzle, out hotOutletNozzle, out coldInletNozzle, out coldOutletNozzle, out hotInletSecondNozzle, out hotOutletSecondNozzle, out coldInletSecondNozzle, out coldOutletSecondNozzle);
 		}
 
 		// Dictionary.Add throws on a duplicate key, and each of the four keys is added once.
@@ -159,9 +159,9 @@ internal static class NozzleLayout {
 		}
 		bool isHotPassDirection = hpasDirection == CalcMode.HotPass;
 
-		ObfuscatedLookupHelpers.UpdateState(hotSidePassPlateCounts.Sum(), coldSidePassPlateCounts.Sum(), isHotPassDirection, nozzleMap, ref sequenceState);
+		SequenceEngine.UpdateState(hotSidePassPlateCounts.Sum(), coldSidePassPlateCounts.Sum(), isHotPassDirection, nozzleMap, ref sequenceState);
 		// Reads sequenceState[0] through [7], so UpdateState must fill at least eight entries.
-		sequenceResult = ObfuscatedLookupHelpers.ComputeSequence(sequencingModel, platesInFrameGasket,
+		sequenceResult = SequenceEngine.ComputeSequence(sequencingModel, platesInFrameGasket,
 			hotSidePassPlateCounts[0], hotSidePassPlateCounts[1], coldSidePassPlateCounts[0], coldSidePassPlateCounts[1],
 			hotSideChannelsPerPass[0], hotSideChannelsPerPass[1], coldSideChannelsPerPass[0], coldSideChannelsPerPass[1],
 			hotSideChannelNames[0], hotSideChannelNames[1], coldSideChannelNames[0], coldSideChannelNames[1],
@@ -169,7 +169,7 @@ internal static class NozzleLayout {
 			true, hasProductionLocationFrame, pairs, hpasDirection, true, ref counterSet, ref plates);
 		// Any non-zero result is a sequencing failure and aborts the count.
 		if (sequenceResult != 0) {
-			throw new SecondaryFailureException(string.Format(StringTable.tne(91427), ObfuscatedLookupHelpers.DescribeCode(sequenceResult)));
+			throw new SecondaryFailureException(string.Format(StringTable.tne(91427), SequenceEngine.DescribeCode(sequenceResult)));
 		}
 
 		bool isGwFamily = modelComb.Model.FamilyCode.Code == FamilyCodes.GW;

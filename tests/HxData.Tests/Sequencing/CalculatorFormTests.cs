@@ -38,7 +38,7 @@ namespace HxData.Tests.Sequencing
                 form.ColdPass1Text.Text = "1";
                 form.ColdPass2Text.Text = "0";
                 int hotIn, hotOut, coldIn, coldOut, s1, s2, s3, s4;
-                ObfuscatedLookupHelpers.BuildAssignment(true, true, 2, 1, out hotIn, out hotOut, out coldIn, out coldOut, out s1, out s2, out s3, out s4);
+                SequenceEngine.BuildAssignment(true, true, 2, 1, out hotIn, out hotOut, out coldIn, out coldOut, out s1, out s2, out s3, out s4);
                 Assert.Equal(NozzleFlow.HotInlet, form.NozzleFlowGrid.Ports[hotIn - 1].Flow);
                 Assert.Equal(NozzleFlow.HotOutlet, form.NozzleFlowGrid.Ports[hotOut - 1].Flow);
                 Assert.Equal(NozzleFlow.ColdInlet, form.NozzleFlowGrid.Ports[coldIn - 1].Flow);

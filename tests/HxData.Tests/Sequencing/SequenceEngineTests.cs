@@ -11,7 +11,7 @@ namespace HxData.Tests.Sequencing
         public void SinglePassNozzlesStayOnTheFixedPlate()
         {
             int hotIn, hotOut, coldIn, coldOut, s1, s2, s3, s4;
-            ObfuscatedLookupHelpers.BuildAssignment(false, true, 1, 1, out hotIn, out hotOut, out coldIn, out coldOut, out s1, out s2, out s3, out s4);
+            SequenceEngine.BuildAssignment(false, true, 1, 1, out hotIn, out hotOut, out coldIn, out coldOut, out s1, out s2, out s3, out s4);
             Assert.Equal(new[] { 1, 2, 3, 4 }, new[] { hotIn, hotOut, coldIn, coldOut });
             Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { s1, s2, s3, s4 });
         }
@@ -23,7 +23,7 @@ namespace HxData.Tests.Sequencing
         public void PassesMoveTheOutletAcrossThePack()
         {
             int hotIn, hotOut, coldIn, coldOut, s1, s2, s3, s4;
-            ObfuscatedLookupHelpers.BuildAssignment(true, true, 2, 3, out hotIn, out hotOut, out coldIn, out coldOut, out s1, out s2, out s3, out s4);
+            SequenceEngine.BuildAssignment(true, true, 2, 3, out hotIn, out hotOut, out coldIn, out coldOut, out s1, out s2, out s3, out s4);
             Assert.Equal(1, hotIn);
             Assert.Equal(5, hotOut);
             Assert.Equal(2, coldIn);
@@ -74,7 +74,7 @@ namespace HxData.Tests.Sequencing
         {
             CounterSet counters = new CounterSet();
             NodeList rows = new NodeList();
-            int result = ObfuscatedLookupHelpers.ComputeSequence(global::Sequencing.Model.GXP, 1, 1, 0, 1, 0, 10, 0, 10, 0, "H", "H", "L", "L",
+            int result = SequenceEngine.ComputeSequence(global::Sequencing.Model.GXP, 1, 1, 0, 1, 0, 10, 0, 10, 0, "H", "H", "L", "L",
                 1, 0, 1, 0, 1, 0, 1, 0, true, false, new PairList(), CalcMode.Standard, false, ref counters, ref rows);
             Assert.NotEqual(0, result);
             Assert.Empty(rows);

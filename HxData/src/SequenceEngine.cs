@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// assignment of a pass arrangement, and the port roles (FlowPlanner). FlowCalculator is its
 /// other name in the first commit.
 /// </summary>
-internal static class ObfuscatedLookupHelpers
+internal static class SequenceEngine
 {
     /// <summary>
     /// Computes the channel sequence of a run: the plate counts of the two passes of each side

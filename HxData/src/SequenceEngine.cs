@@ -3,8 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// The sequence engine the sequencing screens and the nozzle layout call: the channel sequence of
 /// a plate pack (worked out by PlateSequenceValidator with the planner behind it), the nozzle
-/// assignment of a pass arrangement, and the port roles (FlowPlanner). FlowCalculator is its
-/// other name in the first commit.
+/// assignment of a pass arrangement, and the port roles (FlowPlanner).
 /// </summary>
 internal static class SequenceEngine
 {

@@ -3,8 +3,8 @@ using System.Drawing;
 namespace CustomCommon.Properties
 {
     /// <summary>
-    /// The menu pictures of the port grid (cut, copy, paste, delete). The pictures themselves are
-    /// not in the first commit: each is an empty 16 by 16 picture, so the menu keeps its layout.
+    /// The menu pictures of the port grid (cut, copy, paste, delete): each is an empty 16 by 16
+    /// picture, so the menu keeps its layout.
     /// Each call gives a new picture, as a resource lookup does.
     /// </summary>
     internal sealed partial class Resources

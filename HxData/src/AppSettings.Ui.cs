@@ -8,7 +8,7 @@ internal static partial class AppSettings
     public static bool twv;
 
     /// <summary>The culture (LCID) of the translated texts, chosen on the language page.</summary>
-    public static int vwn
+    public static int Lcid
     {
         get { return IxdeTec.Properties.Settings.Instance.Lcid; }
         set { IxdeTec.Properties.Settings.Instance.Lcid = value; }

@@ -46,7 +46,7 @@ public class AutoCompleteOptionsPanel : CustomForms.Options.OptionsPanel
 	
 	void SelectCurrentCulture(List<CultureItem> a)
 	{
-		customComboText1.SelectedItem = CultureItem.GetCultureById(AppSettings.vwn);
+		customComboText1.SelectedItem = CultureItem.GetCultureById(AppSettings.Lcid);
 		
 		if(customComboText1.SelectedItem == null)
 		{
@@ -61,13 +61,13 @@ public class AutoCompleteOptionsPanel : CustomForms.Options.OptionsPanel
 		// Before OnLoad the combo holds no items, so saving would dereference a null selection.
 		if(PanelLoaded)
 		{
-			AppSettings.vwn = (customComboText1.SelectedItem as CultureItem).Lcid;
+			AppSettings.Lcid = (customComboText1.SelectedItem as CultureItem).Lcid;
 			
 			AppSettings.Save();
 			
-			Localizer.CurrentLcid = AppSettings.vwn;
+			Localizer.CurrentLcid = AppSettings.Lcid;
 			
-			TranslationCache.CacheVersion = AppSettings.vwn;
+			TranslationCache.CacheVersion = AppSettings.Lcid;
 		}
 	}
 	

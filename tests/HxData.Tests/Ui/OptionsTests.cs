@@ -109,7 +109,7 @@ namespace HxData.Tests.Ui
             {
                 db.Execute("INSERT INTO Culture (cultureId, lcid, englishName, isBase64, isAvailable) VALUES (1, 9, 'English', 0, 1), (2, 1031, 'German', 0, 1)");
                 CultureItem.ClearCache();
-                AppSettings.vwn = 9;
+                AppSettings.Lcid = 9;
                 // The start puts the user's company in before any options are shown.
                 Company.Companies[CompanyId.UserCompany] = new Company { companyName = "Heat Works", initials = "HW" };
                 using (var form = new HxSettingsForm())

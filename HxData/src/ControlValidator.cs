@@ -411,9 +411,9 @@ public class ControlValidator : Component, ISelectable
 		this._errorText = text ?? string.Empty;
 		if (this.ShowErrorIcon && !AppFlags.ufs)
 		{
-			if (this.Visible || !this._errorTextProvider.gal(control).Equals(text))
+			if (this.Visible || !this._errorTextProvider.GetError(control).Equals(text))
 			{
-				this._errorTextProvider.gak(control, text);
+				this._errorTextProvider.SetError(control, text);
 			}
 		}
 		// Only an empty error text restores the info icon and reapplies the stored info text.
@@ -441,10 +441,10 @@ public class ControlValidator : Component, ISelectable
 		{
 			return;
 		}
-		// Info text is passed on only when gal returns an empty string for the control.
-		if (this._errorTextProvider.gal(control).Length == 0 && this.Visible && !this._errorTextProvider.gam(control).Equals(this._infoText))
+		// Info text is passed on only when GetError returns an empty string for the control.
+		if (this._errorTextProvider.GetError(control).Length == 0 && this.Visible && !this._errorTextProvider.GetInfo(control).Equals(this._infoText))
 		{
-			this._errorTextProvider.gal(control, this._infoText);
+			this._errorTextProvider.SetInfo(control, this._infoText);
 		}
 	}
 

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 /// <summary>
 /// Shows an error text and an info text beside controls, each with its own icon: the error text
-/// through gak (set) and gal (get), the info text through gal (set) and gam (get).
+/// through SetError and GetError, the info text through SetInfo and GetInfo.
 /// </summary>
 public class ErrorTextProvider : Component
 {
@@ -26,26 +26,26 @@ public class ErrorTextProvider : Component
     }
 
     /// <summary>Sets the error text of the control; an empty text hides the error icon.</summary>
-    public void gak(Control control, string text)
+    public void SetError(Control control, string text)
     {
         errors.SetError(control, text ?? string.Empty);
     }
 
     /// <summary>The error text of the control, empty when there is none.</summary>
-    public string gal(Control control)
+    public string GetError(Control control)
     {
         return errors.GetError(control);
     }
 
     /// <summary>Sets the info text of the control; an empty text hides the info icon.</summary>
-    public void gal(Control control, string text)
+    public void SetInfo(Control control, string text)
     {
         infoTexts[control] = text ?? string.Empty;
         infos.SetError(control, text ?? string.Empty);
     }
 
     /// <summary>The info text of the control, empty when there is none.</summary>
-    public string gam(Control control)
+    public string GetInfo(Control control)
     {
         string text;
         return infoTexts.TryGetValue(control, out text) ? text : string.Empty;

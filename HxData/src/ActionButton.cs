@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 /// <summary>
 /// The OK / Apply button of the input forms: it is active only while none of the input controls
-/// it watches (AddValidatedControl, fec) holds an error, and it can be shown highlighted (bold).
+/// it watches (AddValidatedControl, AddSelectable) holds an error, and it can be shown highlighted (bold).
 /// </summary>
 public class ActionButton : Button
 {
@@ -24,11 +24,6 @@ public class ActionButton : Button
             Font = new Font(Font, value ? FontStyle.Bold : FontStyle.Regular);
         }
     }
-
-    public bool txd { get { return Highlighted; } set { Highlighted = value; } }
-
-    public bool uga { get { return Highlighted; } set { Highlighted = value; } }
-    public bool ugb { get { return IsActive; } set { IsActive = value; } }
 
     [DefaultValue(false)]
     public bool IsPrimary
@@ -55,9 +50,6 @@ public class ActionButton : Button
         set { Enabled = value; }
     }
 
-    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public bool txe { get { return IsActive; } set { IsActive = value; } }
-
     public void AddValidatedControl(ApplyEventArgs input)
     {
         if (input == null || validated.Contains(input))
@@ -72,18 +64,13 @@ public class ActionButton : Button
         RefreshState();
     }
 
-    public void fbk(ApplyEventArgs input)
-    {
-        AddValidatedControl(input);
-    }
-
     public void AddValidationControl(ApplyEventArgs input)
     {
         AddValidatedControl(input);
     }
 
     /// <summary>Also watches this item: while it is selected it must be locked (valid).</summary>
-    public void fec(ISelectable item)
+    public void AddSelectable(ISelectable item)
     {
         if (item == null || selectables.Contains(item))
             return;

@@ -111,7 +111,7 @@ public class AppOptionsForm : OptionsForm
     /// </summary>
     public void ApplyChanges(ApplyEventArgs a)
     {
-        okActiveButton.txd = true;
-        okActiveButton.fbk(a);
+        okActiveButton.Highlighted = true;
+        okActiveButton.AddValidatedControl(a);
     }
 }

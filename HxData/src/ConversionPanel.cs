@@ -54,8 +54,8 @@ internal sealed class ConversionPanel : CloseIconControl, ApplyEventArgs, FlagCh
         _eventsHookedUp = false;
         AttachHandlers();
 
-        calculateButton.fbk(vaporFractionInput);
-        calculateButton.fbk(vaporFractionOutput);
+        calculateButton.AddValidatedControl(vaporFractionInput);
+        calculateButton.AddValidatedControl(vaporFractionOutput);
 
         temperatureOutput.DecimalPlaces = 6;
         temperatureInput.DecimalPlaces = 6;
@@ -205,7 +205,7 @@ internal sealed class ConversionPanel : CloseIconControl, ApplyEventArgs, FlagCh
 
     public bool IsPrimaryFieldValid
     {
-        get { return calculateButton.txe; }
+        get { return calculateButton.IsActive; }
     }
 
     /// <summary>
@@ -704,7 +704,7 @@ internal sealed class ConversionPanel : CloseIconControl, ApplyEventArgs, FlagCh
         // 
         // calculateButton
         // 
-        this.calculateButton.txd = true;
+        this.calculateButton.Highlighted = true;
         this.calculateButton.Location = new System.Drawing.Point(155, 206);
         this.calculateButton.Name = StringTable.GetText2(58244);
         this.calculateButton.Size = new System.Drawing.Size(86, 23);
@@ -801,7 +801,7 @@ internal sealed class ConversionPanel : CloseIconControl, ApplyEventArgs, FlagCh
         // 
         // temperatureButton
         // 
-        this.temperatureButton.txd = false;
+        this.temperatureButton.Highlighted = false;
         this.temperatureButton.Location = new System.Drawing.Point(65, 83);
         this.temperatureButton.Name = StringTable.GetText2(58443);
         this.temperatureButton.Size = new System.Drawing.Size(86, 23);
@@ -813,7 +813,7 @@ internal sealed class ConversionPanel : CloseIconControl, ApplyEventArgs, FlagCh
         // 
         // vaporFractionButton
         // 
-        this.vaporFractionButton.txd = true;
+        this.vaporFractionButton.Highlighted = true;
         this.vaporFractionButton.Location = new System.Drawing.Point(157, 83);
         this.vaporFractionButton.Name = StringTable.GetText2(58537);
         this.vaporFractionButton.Size = new System.Drawing.Size(86, 23);

@@ -380,7 +380,7 @@ public partial class ConversionSettingsForm : CustomForms.CustomInputForm
 		// 
 		// unitSelectorBox
 		// 
-		this.unitSelectorBox.uga = true;
+		this.unitSelectorBox.Highlighted = true;
 		this.unitSelectorBox.Location = new System.Drawing.Point(437, 124);
 		this.unitSelectorBox.Name = StringTable.tne(21418);
 		this.unitSelectorBox.Size = new System.Drawing.Size(104, 23);

@@ -23,12 +23,12 @@ public partial class FluidInputForm : CustomInputForm
         // OK and Cancel are enabled only while a fluid is present.
         if (this.multiCompFluid != null)
         {
-            this.okActiveButton.ugb = true;
+            this.okActiveButton.IsActive = true;
             this.cancelButton.Enabled = true;
         }
         else
         {
-            this.okActiveButton.ugb = false;
+            this.okActiveButton.IsActive = false;
             this.cancelButton.Enabled = false;
         }
 

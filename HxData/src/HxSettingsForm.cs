@@ -102,8 +102,8 @@ public class HxSettingsForm : OptionsForm
 
 	public void EnableOkForPanel(ISelectable panel)
 	{
-		base.okActiveButton.uga = true;
-		base.okActiveButton.fec(panel);
+		base.okActiveButton.Highlighted = true;
+		base.okActiveButton.AddSelectable(panel);
 	}
 
 	protected override void Dispose(bool disposing)

@@ -18,7 +18,7 @@ public partial class MultiCompFluidForm : CustomForms.CustomInputForm
 
         if (currentFluid != null)
         {
-            okActiveButton.txe = true;
+            okActiveButton.IsActive = true;
             cancelButton.Enabled = true;
 
             if (Fluid != null)
@@ -30,7 +30,7 @@ public partial class MultiCompFluidForm : CustomForms.CustomInputForm
         else
         {
             // A null fluid disables both OK and Cancel.
-            okActiveButton.txe = false;
+            okActiveButton.IsActive = false;
             cancelButton.Enabled = false;
         }
 

@@ -305,7 +305,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         {
             decimalCommaCheckBox.Visible = true;
         }
-        okActiveButton.fbk((ApplyEventArgs)reportSink);
+        okActiveButton.AddValidatedControl((ApplyEventArgs)reportSink);
         listPricesCheckBox.Visible = AppSettings2.OutputListPricesOffered;
         listPricesCheckBox.Checked = AppSettings2.OutputShowListPrices;
         bool notesEnabled = AppSetting.Settings[StringTable.GetText2(24243)].MatchesValue(StringTable.GetText2(4018));
@@ -707,8 +707,8 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
     /// </summary>
     private void OnOkEnabledChanged(object sender, EventArgs e)
     {
-        applyButton.txe = okActiveButton.txe;
-        alternateActionButton.txe = okActiveButton.txe;
+        applyButton.IsActive = okActiveButton.IsActive;
+        alternateActionButton.IsActive = okActiveButton.IsActive;
     }
 
     /// <summary>
@@ -857,7 +857,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         cancelActiveButton.Location = new Point(745, 3);
         cancelActiveButton.Text = StringTable.GetText2(37926);
         cancelActiveButton.Click += new EventHandler(OnCancelClick);
-        okActiveButton.txd = true;
+        okActiveButton.Highlighted = true;
         okActiveButton.Font = new Font(StringTable.GetText2(2913), 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
         okActiveButton.Location = new Point(667, 3);
         okActiveButton.Text = StringTable.GetText2(55796);
@@ -1251,7 +1251,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         primaryFlowRadioButton.TabStop = true;
         primaryFlowRadioButton.Text = StringTable.GetText2(56657);
         primaryFlowRadioButton.UseVisualStyleBackColor = true;
-        applyButton.txd = true;
+        applyButton.Highlighted = true;
         applyButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
         applyButton.Font = new Font(StringTable.GetText2(2913), 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
         applyButton.Location = new Point(501, 3);
@@ -1261,7 +1261,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         applyButton.Text = StringTable.GetText2(17333);
         applyButton.UseVisualStyleBackColor = true;
         applyButton.Click += new EventHandler(OnApplyClick);
-        alternateActionButton.txd = false;
+        alternateActionButton.Highlighted = false;
         alternateActionButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
         alternateActionButton.Font = new Font(StringTable.GetText2(2913), 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
         alternateActionButton.Location = new Point(583, 3);

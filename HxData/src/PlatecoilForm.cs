@@ -207,8 +207,8 @@ public partial class PlatecoilForm : PersistStateForm, IModelSelectionView {
     database = new CurrencyCatalog();
     volumeInput.ukt = false;
     flangeLengthInput.ukt = false;
-    formController.fec(this);
-    formController.uga = true;
+    formController.AddSelectable(this);
+    formController.Highlighted = true;
     ambientGroup.Visible = false;
     heatGroup.Visible = false;
     resultsGrid.Visible = false;

@@ -152,7 +152,7 @@ public partial class ReportOptionsForm : CustomInputForm
     {
         base.OnLoad(e);
 
-        okActiveButton.fec(reportSink);
+        okActiveButton.AddSelectable(reportSink);
         bool previewAvailable = AppSetting.Settings[StringTable.GetText2(24243)].MatchesValue(StringTable.GetText2(4018));
         checkBoxPreview.Visible = previewAvailable;
         bool headerAvailable = AppSetting.Settings[StringTable.GetText2(56707)].MatchesValue(StringTable.GetText2(4018));

@@ -56,7 +56,7 @@ namespace CustomForms
 			this.buttonPanel.SuspendLayout();
 			this.SuspendLayout();
 			this.cancelActiveButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			this.cancelActiveButton.txd = false;
+			this.cancelActiveButton.Highlighted = false;
 			this.cancelActiveButton.Location = new System.Drawing.Point(112, 4);
 			this.cancelActiveButton.Name = "cancelActiveButton";
 			this.cancelActiveButton.Size = new System.Drawing.Size(75, 23);
@@ -65,7 +65,7 @@ namespace CustomForms
 			this.cancelActiveButton.UseVisualStyleBackColor = true;
 			this.cancelActiveButton.Click += new EventHandler(this.CancelClick);
 			this.okActiveButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			this.okActiveButton.txd = false;
+			this.okActiveButton.Highlighted = false;
 			this.okActiveButton.Location = new System.Drawing.Point(31, 4);
 			this.okActiveButton.Name = "okActiveButton";
 			this.okActiveButton.Size = new System.Drawing.Size(75, 23);
@@ -74,7 +74,7 @@ namespace CustomForms
 			this.okActiveButton.UseVisualStyleBackColor = true;
 			this.okActiveButton.Click += new EventHandler(this.OkClick);
 			this.applyActiveButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			this.applyActiveButton.txd = false;
+			this.applyActiveButton.Highlighted = false;
 			this.applyActiveButton.Location = new System.Drawing.Point(193, 4);
 			this.applyActiveButton.Name = "applyActiveButton";
 			this.applyActiveButton.Size = new System.Drawing.Size(75, 23);

@@ -24,8 +24,8 @@ public class PortEventArgs : EventArgs
 
 public class PortKeyEventArgs : KeyEventArgs
 {
-    public PortKeyEventArgs(Keys keyData, int portNumber) : base(keyData) { udr = portNumber; }
-    public int udr { get; private set; }
+    public PortKeyEventArgs(Keys keyData, int portNumber) : base(keyData) { PortNumber = portNumber; }
+    public int PortNumber { get; private set; }
 }
 
 public class PortMouseEventArgs : MouseEventArgs
@@ -33,25 +33,25 @@ public class PortMouseEventArgs : MouseEventArgs
     public PortMouseEventArgs(MouseButtons button, int clicks, int x, int y, int delta, int portNumber)
         : base(button, clicks, x, y, delta)
     {
-        uds = portNumber;
+        PortNumber = portNumber;
     }
-    public int uds { get; private set; }
+    public int PortNumber { get; private set; }
 }
 
-/// <summary>udv is the target port, udw the source port (both one-based), udu the kind of move.</summary>
+/// <summary>The ports of a move (TargetPort, SourcePort; both one-based) and its kind (Mode).</summary>
 public class PortsSwappedEventArgs : EventArgs
 {
     public PortsSwappedEventArgs(int target, int source, SwapMode mode)
     {
-        udv = target;
-        udw = source;
-        udu = mode;
+        TargetPort = target;
+        SourcePort = source;
+        Mode = mode;
     }
 
     public PortsSwappedEventArgs(int target, int source, bool copy)
         : this(target, source, copy ? SwapMode.Copy : SwapMode.Swap) { }
 
-    public int udv { get; private set; }
-    public int udw { get; private set; }
-    public SwapMode udu { get; private set; }
+    public int TargetPort { get; private set; }
+    public int SourcePort { get; private set; }
+    public SwapMode Mode { get; private set; }
 }

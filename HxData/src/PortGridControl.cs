@@ -237,29 +237,29 @@ public class PortGridControl : UserControl
     {
         // Apply the change to the port collection as well.
         ICopyable newPortA,
-            pPortA = ports[e.udw - 1],
+            pPortA = ports[e.SourcePort - 1],
             newPortB;
-        // udw and udv are one-based port numbers, and udw names the entry that is read. Copy puts
-        // a clone with flow Other into udv. Move puts a plain clone there and leaves udw for the
-        // caller to clear. Any other mode exchanges the two entries.
-        switch (e.udu)
+        // SourcePort and TargetPort are one-based port numbers, and SourcePort names the entry that
+        // is read. Copy puts a clone with flow Other into TargetPort. Move puts a plain clone there
+        // and leaves SourcePort for the caller to clear. Any other mode exchanges the two entries.
+        switch (e.Mode)
         {
             case SwapMode.Copy:
                 newPortA = pPortA.Clone();
                 // Flow Other keeps the copy out of the longest-port search, so it is drawn at
                 // default size.
                 newPortA.Flow = NozzleFlow.Other;
-                ports[e.udv - 1] = newPortA;
+                ports[e.TargetPort - 1] = newPortA;
                 break;
 
             case SwapMode.Move:
                 newPortA = pPortA.Clone();
-                ports[e.udv - 1] = newPortA;
+                ports[e.TargetPort - 1] = newPortA;
                 break;
             default:
-                newPortB = ports[e.udv - 1];
-                ports[e.udv - 1] = pPortA;
-                ports[e.udw - 1] = newPortB;
+                newPortB = ports[e.TargetPort - 1];
+                ports[e.TargetPort - 1] = pPortA;
+                ports[e.SourcePort - 1] = newPortB;
                 break;
         }
         // Reassigning pushes the changed entries into the port controls and resizes them before
@@ -506,7 +506,7 @@ public class PortGridControl : UserControl
         if (e.Button == MouseButtons.Right)
         {
             // Tag tells the menu commands which port the menu was opened on.
-            portContextMenu.Tag = portControls[e.uds - 1];
+            portContextMenu.Tag = portControls[e.PortNumber - 1];
             portContextMenu.Show(MousePosition);
         }
     }
@@ -617,7 +617,7 @@ public class PortGridControl : UserControl
         {
             // Menu commands read the originating port from Tag, so the port that raised the key is
             // stored there before the menu handler is reused.
-            portContextMenu.Tag = portControls[e.udr - 1];
+            portContextMenu.Tag = portControls[e.PortNumber - 1];
 
             switch (e.KeyCode)
             {
@@ -630,7 +630,7 @@ public class PortGridControl : UserControl
                     // Keys.Enter and Keys.Return are the same value.
                     if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Return)
                     {
-                        OnPortDoubleClick(new PortEventArgs(e.udr));
+                        OnPortDoubleClick(new PortEventArgs(e.PortNumber));
                         e.Handled = true;
                         return;
                     }

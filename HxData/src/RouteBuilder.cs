@@ -21,14 +21,14 @@ public sealed class RouteBuilder
         out int lowTotal)
     {
         Segment[] segments = new Segment[4];
-        segments[0].rzw = firstCode[0];
-        segments[0].rzx = firstLength;
-        segments[1].rzw = secondCode[0];
-        segments[1].rzx = secondLength;
-        segments[2].rzw = thirdCode[0];
-        segments[2].rzx = thirdLength;
-        segments[3].rzw = fourthCode[0];
-        segments[3].rzx = fourthLength;
+        segments[0].Code = firstCode[0];
+        segments[0].Length = firstLength;
+        segments[1].Code = secondCode[0];
+        segments[1].Length = secondLength;
+        segments[2].Code = thirdCode[0];
+        segments[2].Length = thirdLength;
+        segments[3].Code = fourthCode[0];
+        segments[3].Length = fourthLength;
 
         highTotal = 0;
         mediumTotal = 0;
@@ -36,13 +36,13 @@ public sealed class RouteBuilder
 
         for (int index = 0; index < segments.Length; index++)
         {
-            char code = segments[index].rzw;
+            char code = segments[index].Code;
             if (code == 'H')
             {
                 highTotal =
                     highTotal
                     +
-                    segments[index].rzx;
+                    segments[index].Length;
             }
             else
             {
@@ -52,14 +52,14 @@ public sealed class RouteBuilder
                         lowTotal =
                             lowTotal
                             +
-                            segments[index].rzx;
+                            segments[index].Length;
                         break;
 
                     case 'M':
                         mediumTotal =
                             mediumTotal
                             +
-                            segments[index].rzx;
+                            segments[index].Length;
                         break;
 
                     default:

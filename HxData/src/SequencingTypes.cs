@@ -13,11 +13,11 @@ public enum SideType
     ThreeShiftsUsed = MPO
 }
 
-/// <summary>A run segment for the route sums: its side code letter (rzw) and its length (rzx).</summary>
+/// <summary>A run segment for the route sums: its side code letter and its length.</summary>
 public struct Segment
 {
-    public char rzw;
-    public int rzx;
+    public char Code;
+    public int Length;
 }
 
 /// <summary>A segment of a channel's inputs (ChannelInputs.Segments); the calculation counts them.</summary>

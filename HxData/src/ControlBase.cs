@@ -38,9 +38,6 @@ public class ControlBase : UserControl, ApplyEventArgs
     }
 
     [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public bool ukv { get { return IsEditable; } set { IsEditable = value; } }
-
-    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public bool AllowEdit { get { return IsEditable; } set { IsEditable = value; } }
 
     /// <summary>Raised when the control is validated (its Validating).</summary>
@@ -160,8 +157,6 @@ public class ControlBase : UserControl, ApplyEventArgs
     public void SetErrorMessage(string message) { SetError(message); }
     public void ClearErrorMessage() { ClearError(); }
     public void FailValidation(string message) { SetError(message); }
-    public void fju(string message) { SetError(message); }
-    public void fjt() { ClearError(); }
     public void ResetValidation() { ClearError(); }
 
     /// <summary>The control the error icon stands beside.</summary>

@@ -274,8 +274,8 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 				{
 					// A value that is not a number is shown as zero, with a message on both boxes.
 					shownVolume.Value = 0;
-					volumeInput.fju(StringTable.GetText2(54762));
-					capHeightInput.fju(StringTable.GetText2(54762));
+					volumeInput.SetError(StringTable.GetText2(54762));
+					capHeightInput.SetError(StringTable.GetText2(54762));
 				}
 				else
 				{
@@ -319,7 +319,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 	private void OnVolumeEnter(object a, EventArgs b)
 	{
 		// The handler is detached so that clearing the text does not trigger it, then reattached.
-		volumeInput.uci -= ShowDefaultLayout;
+		volumeInput.ValueValidating -= ShowDefaultLayout;
 
 		if (IsDefaulted(a as MeasurementUserControl))
 		{
@@ -330,12 +330,12 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 			(a as MeasurementUserControl).Text = string.Empty;
 		}
 
-		volumeInput.uci += ShowDefaultLayout;
+		volumeInput.ValueValidating += ShowDefaultLayout;
 	}
 
 	private void OnCapHeightEnter(object a, EventArgs b)
 	{
-		capHeightInput.uci -= ValidateInputs;
+		capHeightInput.ValueValidating -= ValidateInputs;
 
 		if (IsDefaulted(a as MeasurementUserControl))
 		{
@@ -346,7 +346,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 			(a as MeasurementUserControl).Text = string.Empty;
 		}
 
-		capHeightInput.uci += ValidateInputs;
+		capHeightInput.ValueValidating += ValidateInputs;
 		isReady = true;
 	}
 

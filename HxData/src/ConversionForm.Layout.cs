@@ -426,9 +426,9 @@ public partial class ConversionForm
         contextHolder.ChildValidating += new System.EventHandler(UpdateLabels);
         // As in the other version of the form, a tank length works the volume and level out
         // again before OnLoad's ValidateInputs checks them.
-        cylinderLengthInput.uci += new System.ComponentModel.CancelEventHandler(ReloadOnValidating);
-        diameterInput.uci += new System.ComponentModel.CancelEventHandler(ReloadOnValidating2);
-        coneHeightInput.uci += new System.ComponentModel.CancelEventHandler(ReloadOnValidating3);
+        cylinderLengthInput.ValueValidating += new System.ComponentModel.CancelEventHandler(ReloadOnValidating);
+        diameterInput.ValueValidating += new System.ComponentModel.CancelEventHandler(ReloadOnValidating2);
+        coneHeightInput.ValueValidating += new System.ComponentModel.CancelEventHandler(ReloadOnValidating3);
         addColumnButton.Click += new System.EventHandler(ValidateCheckedSelections);
         helpLink.Click += new System.EventHandler(ShowHelp);
         Load += new System.EventHandler(OnFormLoad);

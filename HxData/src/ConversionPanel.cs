@@ -266,19 +266,19 @@ internal sealed class ConversionPanel : CloseIconControl, ApplyEventArgs, FlagCh
     private void VaporFraction_EditStatusChanging(object sender, CancelEventArgs e)
     {
         // Only custom fluids are checked. A non-mass type on a fluid without molar quality calls
-        // fju and returns before Calculated is raised. Every other case calls fjt, if custom, and
-        // then calculates.
+        // SetError and returns before Calculated is raised. Every other case calls ClearError, if
+        // custom, and then calculates.
         if (_processFluid != null && _processFluid.IsCustomFluid)
         {
             VaporFractionUserControl control = sender as VaporFractionUserControl;
 
             if (control.SelectedVaporFractionType != VaporFractionType.Mass && !_processFluid.HasMolarVaporQuality)
             {
-                control.fju(StringTable.GetText2(58026));
+                control.SetError(StringTable.GetText2(58026));
                 return;
             }
 
-            control.fjt();
+            control.ClearError();
         }
 
         OnCalulate(EventArgs.Empty);
@@ -535,8 +535,8 @@ internal sealed class ConversionPanel : CloseIconControl, ApplyEventArgs, FlagCh
             return;
         }
 
-        vaporFractionInput.uci += new CancelEventHandler(VaporFraction_EditStatusChanging);
-        vaporFractionOutput.uci += new CancelEventHandler(VaporFraction_EditStatusChanging);
+        vaporFractionInput.ValueValidating += new CancelEventHandler(VaporFraction_EditStatusChanging);
+        vaporFractionOutput.ValueValidating += new CancelEventHandler(VaporFraction_EditStatusChanging);
 
         // The display is refreshed before _eventsHookedUp becomes true. A Fluid assignment made
         // during this call therefore does not refresh again.
@@ -555,8 +555,8 @@ internal sealed class ConversionPanel : CloseIconControl, ApplyEventArgs, FlagCh
             return false;
         }
 
-        vaporFractionInput.uci -= new CancelEventHandler(VaporFraction_EditStatusChanging);
-        vaporFractionOutput.uci -= new CancelEventHandler(VaporFraction_EditStatusChanging);
+        vaporFractionInput.ValueValidating -= new CancelEventHandler(VaporFraction_EditStatusChanging);
+        vaporFractionOutput.ValueValidating -= new CancelEventHandler(VaporFraction_EditStatusChanging);
 
         _eventsHookedUp = false;
 

@@ -27,12 +27,6 @@ public partial class CustomTextBox : ValidatedTextBox
 
     public new event CancelEventHandler TextValidating;
 
-    public event EventHandler ubf
-    {
-        add { TextModified += value; }
-        remove { TextModified -= value; }
-    }
-
     public event EventHandler InputTextChanged
     {
         add { TextModified += value; }
@@ -73,7 +67,6 @@ public partial class CustomTextBox : ValidatedTextBox
     public HorizontalAlignment TextAlign { get { return TextAlignment; } set { TextAlignment = value; } }
     public HorizontalAlignment InputTextAlign { get { return TextAlignment; } set { TextAlignment = value; } }
     public HorizontalAlignment InputAlign { get { return TextAlignment; } set { TextAlignment = value; } }
-    public HorizontalAlignment ubd { get { return TextAlignment; } set { TextAlignment = value; } }
 
     public ScrollBars ScrollDirection
     {
@@ -84,7 +77,6 @@ public partial class CustomTextBox : ValidatedTextBox
     public ScrollBars ScrollBars { get { return ScrollDirection; } set { ScrollDirection = value; } }
     public ScrollBars InputScrollBars { get { return ScrollDirection; } set { ScrollDirection = value; } }
     public ScrollBars ScrollMode { get { return ScrollDirection; } set { ScrollDirection = value; } }
-    public ScrollBars ubc { get { return ScrollDirection; } set { ScrollDirection = value; } }
 
     public int MaxCharacters
     {
@@ -95,7 +87,6 @@ public partial class CustomTextBox : ValidatedTextBox
     public int MaxLength { get { return MaxCharacters; } set { MaxCharacters = value; } }
     public int InputMaxLength { get { return MaxCharacters; } set { MaxCharacters = value; } }
     public int MaxChars { get { return MaxCharacters; } set { MaxCharacters = value; } }
-    public int uap { get { return MaxCharacters; } set { MaxCharacters = value; } }
 
     public int SelectedCharCount
     {
@@ -103,7 +94,6 @@ public partial class CustomTextBox : ValidatedTextBox
         set { textBox.SelectionLength = value; }
     }
 
-    public int uaq { get { return SelectedCharCount; } set { SelectedCharCount = value; } }
     public int SelectionLength { get { return SelectedCharCount; } set { SelectedCharCount = value; } }
 
     public int SelectedCharStart
@@ -112,7 +102,6 @@ public partial class CustomTextBox : ValidatedTextBox
         set { textBox.SelectionStart = value; }
     }
 
-    public int uar { get { return SelectedCharStart; } set { SelectedCharStart = value; } }
     public int SelectionStart { get { return SelectedCharStart; } set { SelectedCharStart = value; } }
 
     /// <summary>The length of the text; setting it cuts the text to that length.</summary>
@@ -156,8 +145,6 @@ public partial class CustomTextBox : ValidatedTextBox
             base.IsEditable = value;
         }
     }
-
-    public bool uby { get { return IsEditable; } set { IsEditable = value; } }
 
     /// <summary>The number of errors the box holds; setting 0 clears them.</summary>
     [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -119,7 +119,7 @@ public partial class FluidInputForm : CustomForms.CustomInputForm
     private void UpdateIntervalControls(object sender, EventArgs e)
     {
         intervalInput.Enabled = intervalRadio.Checked;
-        intervalInput2.ukv = countRadio.Checked;
+        intervalInput2.IsEditable = countRadio.Checked;
     }
 
     private void OnShowPropsChanged(object sender, EventArgs e)

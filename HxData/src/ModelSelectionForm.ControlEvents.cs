@@ -221,8 +221,8 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
 	}
 	private void ToggleSecondaryInputs(System.Object a, System.EventArgs b)
 	{
-		exportHeightBox.ukv = ! includeTieRodCheck.Checked;
-		exportWidthBox.ukv = ! includeTieRodCheck.Checked;
+		exportHeightBox.IsEditable = ! includeTieRodCheck.Checked;
+		exportWidthBox.IsEditable = ! includeTieRodCheck.Checked;
 		if (includeTieRodCheck.Checked == false) {
 			exportHeightBox.Visible = true;
 			exportWidthBox.Visible = true;
@@ -242,8 +242,8 @@ public partial class ModelSelectionForm : CustomForms.PersistStateForm, IModelSe
 	}
 	private void ToggleTertiaryInputs(System.Object a, System.EventArgs b)
 	{
-		exportScaleBox.ukv = ! includeSupportCheck.Checked;
-		exportMarginBox.ukv = ! includeSupportCheck.Checked;
+		exportScaleBox.IsEditable = ! includeSupportCheck.Checked;
+		exportMarginBox.IsEditable = ! includeSupportCheck.Checked;
 		if (includeSupportCheck.Checked == false) {
 			exportScaleBox.Visible = true;
 			exportMarginBox.Visible = true;

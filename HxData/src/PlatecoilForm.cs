@@ -205,8 +205,8 @@ public partial class PlatecoilForm : PersistStateForm, IModelSelectionView {
     CurrentUnitSystem = value;
     InitializeComponent();
     database = new CurrencyCatalog();
-    volumeInput.ukt = false;
-    flangeLengthInput.ukt = false;
+    volumeInput.AllowStateToChange = false;
+    flangeLengthInput.AllowStateToChange = false;
     formController.AddSelectable(this);
     formController.Highlighted = true;
     ambientGroup.Visible = false;

@@ -68,7 +68,7 @@ public class ProfileForm
   public bool StatusEnabled {
     get { return customerIdLabel.Enabled; }
     set {
-      ((ControlBase)customerIdTextBox).ukv = value;
+      ((ControlBase)customerIdTextBox).IsEditable = value;
       customerIdLabel.Enabled = value;
     }
   }

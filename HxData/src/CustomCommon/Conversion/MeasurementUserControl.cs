@@ -58,12 +58,6 @@ namespace CustomCommon.Conversion
             remove { ValueValidating -= value; }
         }
 
-        public event CancelEventHandler uci
-        {
-            add { ValueValidating += value; }
-            remove { ValueValidating -= value; }
-        }
-
         public new event CancelEventHandler ValidatingInput
         {
             add { ValueValidating += value; }
@@ -147,9 +141,6 @@ namespace CustomCommon.Conversion
         /// <summary>Whether typing a value marks it as entered by the user (IsUserDefined).</summary>
         [DefaultValue(false)]
         public bool AllowStateToChange { get; set; }
-
-        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public bool ukt { get { return AllowStateToChange; } set { AllowStateToChange = value; } }
 
         /// <summary>The kind of quantity the control is for.</summary>
         public MeasurementType MeasurementType { get; set; }

@@ -62,7 +62,6 @@ public static class GridHelpers
 
 	public static System.Windows.Forms.DataGridViewTextBoxColumn CreateTextColumn(string name, string headerText, bool isVisible, string format, bool readOnly)
 	{
-		System.Windows.Forms.DataGridViewTextBoxColumn column;
 		System.Windows.Forms.DataGridViewTextBoxColumn textBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
 		// Only the column name gets the suffix. For example, "Size" is named "Size.Id" but still
 		// binds to "Size", so find columns by WithSuffix(name).
@@ -74,8 +73,7 @@ public static class GridHelpers
 		// A null or empty format keeps the cell style's default.
 		if (!string.IsNullOrEmpty(format))
 			textBoxColumn.DefaultCellStyle.Format = format;
-		column = textBoxColumn;
-		return column;
+		return textBoxColumn;
 	}
 
 	/// <summary>
@@ -83,15 +81,13 @@ public static class GridHelpers
 	/// </summary>
 	public static System.Windows.Forms.DataGridViewComboBoxColumn CreateComboColumn(string name, string headerText, string displayMember, string valueMember, object dataSource)
 	{
-		System.Windows.Forms.DataGridViewComboBoxColumn column;
 		System.Windows.Forms.DataGridViewComboBoxColumn comboBoxColumn = new System.Windows.Forms.DataGridViewComboBoxColumn();
 		comboBoxColumn.DataPropertyName = name;
 		comboBoxColumn.HeaderText = headerText;
 		comboBoxColumn.DisplayMember = displayMember;
 		comboBoxColumn.ValueMember = valueMember;
 		comboBoxColumn.DataSource = dataSource;
-		column = comboBoxColumn;
-		return column;
+		return comboBoxColumn;
 	}
 
 	public static string WithSuffix(string name)

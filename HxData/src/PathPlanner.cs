@@ -550,7 +550,7 @@ public sealed class PathPlanner
 		int num = s + t;
 		int num2 = w + x;
 		List<TrackCell[]> list;
-		TrackLayout.BuildLayout((CalcMode)b, d, y, ac, l, s, m, t, p, w, r, x, out ar, out list);
+		TrackLayout.BuildLayout(b, d, y, ac, l, s, m, t, p, w, r, x, out ar, out list);
 		if (ap)
 		{
 			TrackLayout.AssignRowStarts(y, ref list);

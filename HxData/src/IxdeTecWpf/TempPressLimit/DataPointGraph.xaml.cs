@@ -585,8 +585,7 @@ namespace IxdeTecWpf.TempPressLimit
 		{
 			// This is the inverse of dataPointToPoint, returning Kelvin and Pascals in the same
 			// units the points are stored in.
-			StatePoint dp = new StatePoint ( pixelToTemperature ( point.X ), pixelToPressure ( point.Y ) );
-			return dp;
+			return new StatePoint ( pixelToTemperature ( point.X ), pixelToPressure ( point.Y ) );
 		}
 
 		private double pixelToPressure ( double value )

@@ -63,8 +63,8 @@ public class PortGridControl : UserControl
         moveableLabel.Text = StringTable.GetText2(3776);
         stationaryLabel.Text = StringTable.GetText2(3801);
         Ports = ports;
-        CustomCommon.Properties.Resources.tlm.MakeTransparent(Color.Magenta);
-        copyMenuItem.Image = CustomCommon.Properties.Resources.tlm;
+        CustomCommon.Properties.Resources.CopyIcon.MakeTransparent(Color.Magenta);
+        copyMenuItem.Image = CustomCommon.Properties.Resources.CopyIcon;
     }
 
     #endregion
@@ -1062,7 +1062,7 @@ public class PortGridControl : UserControl
         // 
         // cutMenuItem
         // 
-        this.cutMenuItem.Image = CustomCommon.Properties.Resources.tln;
+        this.cutMenuItem.Image = CustomCommon.Properties.Resources.CutIcon;
         this.cutMenuItem.ImageTransparentColor = System.Drawing.Color.Magenta;
         this.cutMenuItem.Name = StringTable.GetText2(3070);
         this.cutMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.X;
@@ -1071,7 +1071,7 @@ public class PortGridControl : UserControl
         // 
         // copyMenuItem
         // 
-        this.copyMenuItem.Image = CustomCommon.Properties.Resources.tlm;
+        this.copyMenuItem.Image = CustomCommon.Properties.Resources.CopyIcon;
         this.copyMenuItem.ImageTransparentColor = System.Drawing.Color.Magenta;
         this.copyMenuItem.Name = StringTable.GetText2(3095);
         this.copyMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.C;
@@ -1080,7 +1080,7 @@ public class PortGridControl : UserControl
         // 
         // pasteMenuItem
         // 
-        this.pasteMenuItem.Image = CustomCommon.Properties.Resources.tlq;
+        this.pasteMenuItem.Image = CustomCommon.Properties.Resources.PasteIcon;
         this.pasteMenuItem.ImageTransparentColor = System.Drawing.Color.Magenta;
         this.pasteMenuItem.Name = StringTable.GetText2(3122);
         this.pasteMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.V;
@@ -1094,7 +1094,7 @@ public class PortGridControl : UserControl
         // 
         // deleteMenuItem
         // 
-        this.deleteMenuItem.Image = CustomCommon.Properties.Resources.tlo;
+        this.deleteMenuItem.Image = CustomCommon.Properties.Resources.DeleteIcon;
         this.deleteMenuItem.ImageTransparentColor = System.Drawing.Color.Magenta;
         this.deleteMenuItem.Name = StringTable.GetText2(3151);
         this.deleteMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Delete;

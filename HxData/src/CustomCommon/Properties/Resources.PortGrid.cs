@@ -9,9 +9,9 @@ namespace CustomCommon.Properties
     /// </summary>
     internal sealed partial class Resources
     {
-        internal static Bitmap tln { get { return new Bitmap(16, 16); } }
-        internal static Bitmap tlm { get { return new Bitmap(16, 16); } }
-        internal static Bitmap tlq { get { return new Bitmap(16, 16); } }
-        internal static Bitmap tlo { get { return new Bitmap(16, 16); } }
+        internal static Bitmap CutIcon { get { return new Bitmap(16, 16); } }
+        internal static Bitmap CopyIcon { get { return new Bitmap(16, 16); } }
+        internal static Bitmap PasteIcon { get { return new Bitmap(16, 16); } }
+        internal static Bitmap DeleteIcon { get { return new Bitmap(16, 16); } }
     }
 }

@@ -205,10 +205,10 @@ public partial class PlatecoilForm : PersistStateForm, IModelSelectionView {
     CurrentUnitSystem = value;
     InitializeComponent();
     database = new CurrencyCatalog();
-    volumeInput.ukt = false;
-    flangeLengthInput.ukt = false;
-    formController.fec(this);
-    formController.uga = true;
+    volumeInput.AllowStateToChange = false;
+    flangeLengthInput.AllowStateToChange = false;
+    formController.AddSelectable(this);
+    formController.Highlighted = true;
     ambientGroup.Visible = false;
     heatGroup.Visible = false;
     resultsGrid.Visible = false;

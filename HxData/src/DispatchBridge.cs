@@ -5,7 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 
 /// <summary>
-/// Runs the Launcher entry named by each key (Program.4.cs): the static constructor (\uE000), Main
+/// Runs the Launcher entry named by each key (Launcher.cs): the static constructor (\uE000), Main
 /// (\uE001), the thread and domain exception handlers (\uE002, \uE003) and the part they share
 /// (\uE004), ShowMessage (\uE005) and queued work (\uE006). It decodes nothing.
 /// </summary>

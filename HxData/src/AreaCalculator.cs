@@ -21,18 +21,8 @@ public class AreaCalculator
     public Volume FullVolume { get; set; }
     public Volume LevelVolume { get; set; }
 
-    public ConversionMode wvu { get { return Mode; } set { Mode = value; } }
-    public Length wvz { get { return ConeHeight; } set { ConeHeight = value; } }
-    public Length wvx { get { return Diameter; } set { Diameter = value; } }
-    public Length wvy { get { return CylinderLength; } set { CylinderLength = value; } }
-    public Length wvw { get { return ExtraLength; } set { ExtraLength = value; } }
-    public Volume wwc { get { return Volume; } set { Volume = value; } }
-    public Length wwd { get { return Level; } set { Level = value; } }
-    public Volume wwb { get { return FullVolume; } set { FullVolume = value; } }
-    public Volume wwe { get { return LevelVolume; } set { LevelVolume = value; } }
-
     /// <summary>The tank's volume, or at atLevel the volume up to the liquid level; null for a shape Tank does not compute.</summary>
-    public static Volume pzb(AreaCalculator calculator, bool atLevel)
+    public static Volume ComputeVolume(AreaCalculator calculator, bool atLevel)
     {
         return Tank.ComputeVolume(ToTank(calculator), atLevel);
     }
@@ -44,11 +34,6 @@ public class AreaCalculator
         tank.Volume = Tank.ComputeVolume(tank, false);
         tank.MaxVolume = calculator.Volume;
         return Tank.ComputeLevel(tank);
-    }
-
-    public static Length yeo(AreaCalculator calculator)
-    {
-        return CalculateLevel(calculator);
     }
 
     private static Tank ToTank(AreaCalculator calculator)

@@ -12,7 +12,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
     /// </summary>
     private void DrawTankOutline(System.Windows.Forms.PaintEventArgs a, ConversionSource b, Dimension2 c, Dimension2 d)
     {
-        double _drum_volume = b.jkm(coneHeightInput, diameterInput, cylinderLengthInput).Convert(Measurements.VolumeType.CubicMeters);
+        double _drum_volume = b.CalculateVolume(coneHeightInput, diameterInput, cylinderLengthInput).Convert(Measurements.VolumeType.CubicMeters);
         float _water_top = 0;
         float _drum_height = c.AsFloat();
         float _drum_width = d.AsFloat();
@@ -77,7 +77,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
     /// </summary>
     private void DrawPartialFill(System.Windows.Forms.PaintEventArgs a, ConversionSource b, Dimension2 c, Dimension2 d)
     {
-        var _drum_volume = b.jkm(coneHeightInput, diameterInput, cylinderLengthInput).Convert(Measurements.VolumeType.CubicMeters);
+        var _drum_volume = b.CalculateVolume(coneHeightInput, diameterInput, cylinderLengthInput).Convert(Measurements.VolumeType.CubicMeters);
         float _drum_width = d.AsFloat() * 0.25f;
         float _drum_height = d.AsFloat() * 0.1f;
 
@@ -202,7 +202,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         double _one_area = 0.1309 * Math.Pow(diameterInput.Convert(Measurements.LengthType.Meter), 3);
 
         var _capacity = Convert.ToSingle(volumeInput.Convert(Measurements.VolumeType.CubicMeters));
-        var _drum_volume = b.jkm(coneHeightInput, diameterInput, cylinderLengthInput).Convert(Measurements.VolumeType.CubicMeters);
+        var _drum_volume = b.CalculateVolume(coneHeightInput, diameterInput, cylinderLengthInput).Convert(Measurements.VolumeType.CubicMeters);
 
         double _difference = _drum_volume - _one_area * 2;
         float _ellipse_height = _drum_width * 0.1f;

@@ -136,7 +136,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 	{
 		bool showTop = true, showMiddle = true, showBottom = true;
 
-		ConversionMode mode = (contextHolder.SelectedEntry as ConversionSource).urr;
+		ConversionMode mode = (contextHolder.SelectedEntry as ConversionSource).Mode;
 		switch (mode)
 		{
 			case ConversionMode.Box:
@@ -210,40 +210,40 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		Volume shownVolume;
 		AreaCalculator calculator = new AreaCalculator();
 
-		calculator.wvz = (coneHeightInput.Text.Length == 0 ? new Length() :
+		calculator.ConeHeight = (coneHeightInput.Text.Length == 0 ? new Length() :
 			coneHeightInput.SelectedItem as Length);
 
-		calculator.wvy = (cylinderLengthInput.Text.Length == 0 ? new Length() :
+		calculator.CylinderLength = (cylinderLengthInput.Text.Length == 0 ? new Length() :
 			cylinderLengthInput.SelectedItem as Length);
 
-		calculator.wvx = (diameterInput.Text.Length == 0 ? new Length() :
+		calculator.Diameter = (diameterInput.Text.Length == 0 ? new Length() :
 			diameterInput.SelectedItem as Length);
 
-		calculator.wwd = capHeightInput.SelectedItem as Length;
-		calculator.wvu = source.urr;
-		calculator.wwb = volumeInput.Text.Length == 0
+		calculator.Level = capHeightInput.SelectedItem as Length;
+		calculator.Mode = source.Mode;
+		calculator.FullVolume = volumeInput.Text.Length == 0
 			? new Volume()
 			: volumeInput.SelectedItem as Volume;
 
 		#region default the current measurement
 
-		calculator.wwb = AreaCalculator.pzb(calculator, false);
-		double shownValue = volumeInput.Convert(calculator.wwb.MeasurementUOM);
+		calculator.FullVolume = AreaCalculator.ComputeVolume(calculator, false);
+		double shownValue = volumeInput.Convert(calculator.FullVolume.MeasurementUOM);
 		// A typed volume is kept while it is being edited, or when it differs from the computed
 		// one at 4 decimals.
 		if (volumeInput.Text.Length != 0 &&
 			(volumeInput.ContainsFocus ||
-			Math.Round(shownValue, 4) != Math.Round(calculator.wwb.Value, 4)))
+			Math.Round(shownValue, 4) != Math.Round(calculator.FullVolume.Value, 4)))
 		{
-			calculator.wwc = volumeInput.SelectedItem as Volume;
+			calculator.Volume = volumeInput.SelectedItem as Volume;
 		}
 
 		#endregion
 
 		// Only the cone-cylinder shape uses a cylinder length here. Every other shape gets an
 		// empty length.
-		calculator.wvw =
-		calculator.wvu != ConversionMode.ConeCylinder
+		calculator.ExtraLength =
+		calculator.Mode != ConversionMode.ConeCylinder
 			? new Length()
 			: cylinderLengthInput.Text.Length == 0
 				? new Length()
@@ -255,18 +255,18 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		// while the user is not editing it.
 		if (IsDefaulted(volumeInput) || volumeInput.Text.Length == 0 || (forceVolume && !volumeInput.ContainsFocus))
 		{
-			calculator.wwb = AreaCalculator.pzb(calculator, false);
-			shownVolume = calculator.wwb;
+			calculator.FullVolume = AreaCalculator.ComputeVolume(calculator, false);
+			shownVolume = calculator.FullVolume;
 			// A cap height set by the user switches the shown volume to the cap-aware result.
 			if (!IsDefaulted(capHeightInput))
 			{
-				calculator.wwe = AreaCalculator.pzb(calculator, true);
-				shownVolume = calculator.wwe;
+				calculator.LevelVolume = AreaCalculator.ComputeVolume(calculator, true);
+				shownVolume = calculator.LevelVolume;
 			}
 
 			if (!keepVolume)
 			{
-				if (calculator.wwb.IsValueOpen)
+				if (calculator.FullVolume.IsValueOpen)
 				{
 					volumeInput.Text = string.Empty;
 				}
@@ -292,7 +292,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		if ((IsDefaulted(capHeightInput) || !capHeightInput.IsUserDefined || volumeInput.ContainsFocus ||
 			capHeightInput.Text.Length == 0) && !capHeightInput.ContainsFocus)
 		{
-			Length capHeight = AreaCalculator.yeo(calculator);
+			Length capHeight = AreaCalculator.CalculateLevel(calculator);
 
 			if (capHeight.IsValueOpen)
 			{
@@ -373,7 +373,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 			Dimension2 diameter = (Dimension2)(diameterInput.SelectedItem as Length);
 			Dimension2 cylinderLength = (Dimension2)(cylinderLengthInput.SelectedItem as Length);
 
-			switch (source.urr)
+			switch (source.Mode)
 			{
 				case ConversionMode.Box:
 					DrawDimensionLines(b, source, coneHeight, diameter, cylinderLength);

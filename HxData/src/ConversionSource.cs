@@ -42,7 +42,6 @@ public sealed class ConversionSource
     }
 
     public ConversionMode Mode { get; private set; }
-    public ConversionMode urr { get { return Mode; } }
     public ConversionMode ShapeType { get { return Mode; } }
     public ConversionMode Kind { get { return Mode; } }
     public string Name { get; private set; }
@@ -77,12 +76,7 @@ public sealed class ConversionSource
         calculator.ConeHeight = heightInput.SelectedMeasure as Length;
         calculator.Diameter = diameterInput.SelectedMeasure as Length;
         calculator.CylinderLength = depthInput.SelectedMeasure as Length;
-        return AreaCalculator.pzb(calculator, false);
-    }
-
-    public Volume jkm(CustomCommon.Conversion.LengthUserControl heightInput, CustomCommon.Conversion.LengthUserControl diameterInput, CustomCommon.Conversion.LengthUserControl depthInput)
-    {
-        return CalculateVolume(heightInput, diameterInput, depthInput);
+        return AreaCalculator.ComputeVolume(calculator, false);
     }
 }
 

@@ -14,15 +14,15 @@ public partial class ConversionForm : PersistStateForm, IConversionView
     /// </summary>
     static void RouteFluid(Fluid fluid, FluidSelector selector)
     {
-        if (fluid.IsMultiCompFluid) { selector.hxg(fluid as IMultiCompFluid); return; }
-        if (fluid.FluidAccessLevel != FluidAccessLevel.Run) { selector.hxg(fluid.FluidNumber, fluid.Package); return; }
-        selector.hxi(fluid);
+        if (fluid.IsMultiCompFluid) { selector.SelectMixFluid(fluid as IMultiCompFluid); return; }
+        if (fluid.FluidAccessLevel != FluidAccessLevel.Run) { selector.SelectFluid(fluid.FluidNumber, fluid.Package); return; }
+        selector.SelectCustomFluid(fluid);
     }
     static void RouteFluidDirect(Fluid fluid, FluidSelector selector)
     {
-        if (fluid.IsMultiCompFluid) { selector.hxg(fluid as IMultiCompFluid); return; }
-        if (fluid.FluidAccessLevel != FluidAccessLevel.Run) { selector.hxg(fluid.FluidNumber, fluid.Package); return; }
-        selector.hxi(fluid);
+        if (fluid.IsMultiCompFluid) { selector.SelectMixFluid(fluid as IMultiCompFluid); return; }
+        if (fluid.FluidAccessLevel != FluidAccessLevel.Run) { selector.SelectFluid(fluid.FluidNumber, fluid.Package); return; }
+        selector.SelectCustomFluid(fluid);
     }
     private sealed class BusyContext
     {

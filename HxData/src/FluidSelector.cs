@@ -35,7 +35,6 @@ public class FluidSelector : ComboBoxHost
     [Browsable(false)] public Fluid Fluid { get { return SelectedFluid; } }
     [Browsable(false)] public Fluid CheckedFluid { get { return SelectedFluid; } }
     [Browsable(false)] public Fluid WorkingFluid { get { return SelectedFluid; } }
-    [Browsable(false)] public Fluid umx { get { return SelectedFluid; } }
 
     [Browsable(false)]
     public int SelectedIndex { get { return SelectedItemIndex; } set { SelectedItemIndex = value; } }
@@ -96,15 +95,12 @@ public class FluidSelector : ComboBoxHost
     }
 
     public void SetFluid(int fluidNumber, Tier package) { SelectFluid(fluidNumber, package); }
-    public void hxg(int fluidNumber, Tier package) { SelectFluid(fluidNumber, package); }
 
     /// <summary>Lists an entered mixture in place of the entered fluid before it and selects it.</summary>
     public void SelectMixFluid(IMultiCompFluid mixture) { SelectEntered(mixture as Fluid); }
-    public void hxg(IMultiCompFluid mixture) { SelectMixFluid(mixture); }
 
     /// <summary>Lists an entered custom fluid in place of the entered fluid before it and selects it.</summary>
     public void SelectCustomFluid(Fluid fluid) { SelectEntered(fluid); }
-    public void hxi(Fluid fluid) { SelectCustomFluid(fluid); }
 
     /// <summary>Selects a fluid again after it was edited: entered ones are re-listed, listed ones found by number.</summary>
     public void ReselectFluid(Fluid fluid)

@@ -343,7 +343,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			Measurements.Temperature outletTemperature = OutletTempControl.SelectedTemperature;
 			Measurements.Temperature inletTemperatureValue = InletTempControl.SelectedTemperature;
 			Measurements.VaporFraction vaporFraction = ConversionState.side1Panel.calculator.vaporFractionInput.SelectedVaporFraction;
-			Fluid fluid = PrimaryResultView.umx;
+			Fluid fluid = PrimaryResultView.SelectedFluid;
 			// The outlet temperature goes before the vapor fraction and the inlet temperature
 			// after it.
 			density = PlateExchangerCalculator.GetFluidDensity(fluid, outletTemperature, vaporFraction, inletTemperatureValue);
@@ -367,7 +367,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
 			Measurements.Temperature foulingTemperature = FoulingTempControl.SelectedTemperature;
 			Measurements.Temperature wallTemperature = WallTempControl.SelectedTemperature;
 			Measurements.VaporFraction vaporFraction = ConversionState.side2Panel.calculator.vaporFractionInput.SelectedVaporFraction;
-			Fluid fluid = OutletResultView.umx;
+			Fluid fluid = OutletResultView.SelectedFluid;
 			density = PlateExchangerCalculator.GetFluidDensity(fluid, foulingTemperature, vaporFraction, wallTemperature);
 		}
 		catch

@@ -39,8 +39,8 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         public LengthChangedEventArgs Source;
         public void UpdateStatusText(object a)
         {
-            // Shows the length when uki is true, otherwise the fixed text with id 21637.
-            switch (Source.Length.uki)
+            // Shows the length when IsClosed is true, otherwise the fixed text with id 21637.
+            switch (Source.Length.IsClosed)
             {
                 case true: Form.helpLink.Text = Source.Length.ToString(); break;
                 default: Form.helpLink.Text = StringTable.GetText2(21637); break;

@@ -51,23 +51,4 @@ public partial class CustomerDetails
     {
         IsClosed = false;
     }
-
-    // The record drop-down's names for the same members.
-    public List<string> ukc { get { return AddressLines; } }
-    public string ukl { get { return CompanyName; } set { CompanyName = value; } }
-    public string ukf { get { return ContactName; } set { ContactName = value; } }
-    public string uke { get { return Phone; } set { Phone = value; } }
-    public string ukn { get { return Reference; } set { Reference = value; } }
-    public string ukk { get { return ContractNumber; } set { ContractNumber = value; } }
-    public string uku { get { return Drafter; } set { Drafter = value; } }
-    public string ukr { get { return CustomerPhone; } set { CustomerPhone = value; } }
-    public string ukp { get { return PropertyRegistrar; } set { PropertyRegistrar = value; } }
-    public string uks { get { return PropertyRegistrarPhone; } set { PropertyRegistrarPhone = value; } }
-    public string ukh { get { return CabinContact; } set { CabinContact = value; } }
-    public string uko { get { return Receiver; } set { Receiver = value; } }
-    public string ukt { get { return InstallationDate; } set { InstallationDate = value; } }
-    public bool uki { get { return IsClosed; } set { IsClosed = value; } }
-    public event EventHandler ukw { add { Changed += value; } remove { Changed -= value; } }
-    public void hax() { Reopen(); }
-    public void hax(string reference, bool reload) { LoadReference(reference, reload); }
 }

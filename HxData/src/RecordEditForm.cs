@@ -19,33 +19,33 @@ public class RecordEditForm : CloseIconControl, FlagChangedEventArgs
 		{
 			// The closing flag set in OnClosed makes this path clear the fields but keep the
 			// sequence number.
-			if (model.uki)
+			if (model.IsClosed)
 			{
 				owner.ResetFields(false);
 				return;
 			}
-			owner.textBoxContractNO.Text = model.ukk.Trim();
-			owner.textBoxCustomerName.Text = model.ukl.Trim();
-			owner.textBoxDrafter.Text = model.uku.Trim();
-			owner.textBoxCustomerProvideTel.Text = model.ukr.Trim();
-			owner.textBoxPropertyregistertel.Text = model.uks.Trim();
-			owner.textBoxContactPerson.Text = model.ukf.Trim();
-			owner.textBoxCabinformPerson.Text = model.ukh.Trim();
+			owner.textBoxContractNO.Text = model.ContractNumber.Trim();
+			owner.textBoxCustomerName.Text = model.CompanyName.Trim();
+			owner.textBoxDrafter.Text = model.Drafter.Trim();
+			owner.textBoxCustomerProvideTel.Text = model.CustomerPhone.Trim();
+			owner.textBoxPropertyregistertel.Text = model.PropertyRegistrarPhone.Trim();
+			owner.textBoxContactPerson.Text = model.ContactName.Trim();
+			owner.textBoxCabinformPerson.Text = model.CabinContact.Trim();
 			// Index 0 is the contact person and index 1 the phone, as written by
 			// SaveFieldsToModel. If the list is shorter, the field keeps its old text.
-			if (model.ukc.Count > 0)
+			if (model.AddressLines.Count > 0)
 			{
-				owner.textBoxInformPerson.Text = model.ukc[0].Trim();
+				owner.textBoxInformPerson.Text = model.AddressLines[0].Trim();
 			}
-			if (model.ukc.Count > 1)
+			if (model.AddressLines.Count > 1)
 			{
-				owner.textBoxInformTel.Text = model.ukc[1].Trim();
+				owner.textBoxInformTel.Text = model.AddressLines[1].Trim();
 			}
-			owner.textBoxCustomerReceive.Text = model.uko.Trim();
-			owner.textBoxCustomerTel.Text = model.uke.Trim();
-			owner.textBoxInstallationDate.Text = model.ukt.Trim();
-			owner.textBoxPropertyregisterman.Text = model.ukp.Trim();
-			owner.textBoxDundercontractQuantity.Text = model.ukn;
+			owner.textBoxCustomerReceive.Text = model.Receiver.Trim();
+			owner.textBoxCustomerTel.Text = model.Phone.Trim();
+			owner.textBoxInstallationDate.Text = model.InstallationDate.Trim();
+			owner.textBoxPropertyregisterman.Text = model.PropertyRegistrar.Trim();
+			owner.textBoxDundercontractQuantity.Text = model.Reference;
 		}
 	}
 
@@ -162,12 +162,12 @@ public class RecordEditForm : CloseIconControl, FlagChangedEventArgs
 		{
 			if (model != null)
 			{
-				model.ukw -= OnModelChanged;
+				model.Changed -= OnModelChanged;
 			}
 			model = value;
 			if (model != null)
 			{
-				model.ukw += OnModelChanged;
+				model.Changed += OnModelChanged;
 			}
 		}
 	}
@@ -206,7 +206,7 @@ public class RecordEditForm : CloseIconControl, FlagChangedEventArgs
 		syncContext = SynchronizationContext.Current;
 		InitializeComponent();
 		model = new CustomerDetails();
-		model.ukw += OnModelChanged;
+		model.Changed += OnModelChanged;
 		WireDropDownEvents();
 	}
 
@@ -235,7 +235,7 @@ public class RecordEditForm : CloseIconControl, FlagChangedEventArgs
 
 	public void ResetFields(bool clearSequence)
 	{
-		model.hax();
+		model.Reopen();
 		textBoxContractNO.Text = string.Empty;
 		textBoxCustomerName.Text = string.Empty;
 		textBoxContactPerson.Text = string.Empty;
@@ -281,7 +281,7 @@ public class RecordEditForm : CloseIconControl, FlagChangedEventArgs
 		// The order matters: save first, so listeners get the edited values, then set the flag, so
 		// the refresh that follows clears the fields.
 		SaveFieldsToModel();
-		model.uki = true;
+		model.IsClosed = true;
 		OnModelChanged(model, EventArgs.Empty);
 		base.OnClosed(e);
 	}
@@ -299,23 +299,23 @@ public class RecordEditForm : CloseIconControl, FlagChangedEventArgs
 
 	private void SaveFieldsToModel()
 	{
-		model.ukk = textBoxContractNO.Text;
-		model.ukl = textBoxCustomerName.Text;
-		model.uku = textBoxDrafter.Text;
-		model.ukr = textBoxCustomerProvideTel.Text;
-		model.uks = textBoxPropertyregistertel.Text;
-		model.ukf = textBoxContactPerson.Text;
-		model.ukh = textBoxCabinformPerson.Text;
+		model.ContractNumber = textBoxContractNO.Text;
+		model.CompanyName = textBoxCustomerName.Text;
+		model.Drafter = textBoxDrafter.Text;
+		model.CustomerPhone = textBoxCustomerProvideTel.Text;
+		model.PropertyRegistrarPhone = textBoxPropertyregistertel.Text;
+		model.ContactName = textBoxContactPerson.Text;
+		model.CabinContact = textBoxCabinformPerson.Text;
 		// Always rewrites exactly two entries, so the two-slot layout read back elsewhere holds.
-		model.ukc.Clear();
-		model.ukc.Add(textBoxInformPerson.Text);
-		model.ukc.Add(textBoxInformTel.Text);
-		model.uko = textBoxCustomerReceive.Text;
-		model.uke = textBoxCustomerTel.Text;
-		model.ukt = textBoxInstallationDate.Text;
-		model.ukp = textBoxPropertyregisterman.Text;
-		model.hax(textBoxDundercontractQuantity.Text, false);
-		model.ukn = textBoxDundercontractQuantity.Text;
+		model.AddressLines.Clear();
+		model.AddressLines.Add(textBoxInformPerson.Text);
+		model.AddressLines.Add(textBoxInformTel.Text);
+		model.Receiver = textBoxCustomerReceive.Text;
+		model.Phone = textBoxCustomerTel.Text;
+		model.InstallationDate = textBoxInstallationDate.Text;
+		model.PropertyRegistrar = textBoxPropertyregisterman.Text;
+		model.LoadReference(textBoxDundercontractQuantity.Text, false);
+		model.Reference = textBoxDundercontractQuantity.Text;
 	}
 
 	/// <summary>
@@ -324,26 +324,26 @@ public class RecordEditForm : CloseIconControl, FlagChangedEventArgs
 	/// </summary>
 	public void LoadFieldsFromModel()
 	{
-		textBoxContractNO.Text = Model.ukk.Trim();
-		textBoxCustomerName.Text = Model.ukl.Trim();
-		textBoxDrafter.Text = Model.uku.Trim();
-		textBoxCustomerProvideTel.Text = Model.ukr.Trim();
-		textBoxPropertyregistertel.Text = Model.uks.Trim();
-		textBoxContactPerson.Text = Model.ukf.Trim();
-		textBoxCabinformPerson.Text = Model.ukh.Trim();
-		if (Model.ukc.Count > 0)
+		textBoxContractNO.Text = Model.ContractNumber.Trim();
+		textBoxCustomerName.Text = Model.CompanyName.Trim();
+		textBoxDrafter.Text = Model.Drafter.Trim();
+		textBoxCustomerProvideTel.Text = Model.CustomerPhone.Trim();
+		textBoxPropertyregistertel.Text = Model.PropertyRegistrarPhone.Trim();
+		textBoxContactPerson.Text = Model.ContactName.Trim();
+		textBoxCabinformPerson.Text = Model.CabinContact.Trim();
+		if (Model.AddressLines.Count > 0)
 		{
-			textBoxInformPerson.Text = Model.ukc[0].Trim();
+			textBoxInformPerson.Text = Model.AddressLines[0].Trim();
 		}
-		if (Model.ukc.Count > 1)
+		if (Model.AddressLines.Count > 1)
 		{
-			textBoxInformTel.Text = Model.ukc[1].Trim();
+			textBoxInformTel.Text = Model.AddressLines[1].Trim();
 		}
-		textBoxCustomerReceive.Text = Model.uko.Trim();
-		textBoxCustomerTel.Text = Model.uke.Trim();
-		textBoxInstallationDate.Text = Model.ukt.Trim();
-		textBoxPropertyregisterman.Text = Model.ukp.Trim();
-		textBoxDundercontractQuantity.Text = Model.ukn.Trim();
+		textBoxCustomerReceive.Text = Model.Receiver.Trim();
+		textBoxCustomerTel.Text = Model.Phone.Trim();
+		textBoxInstallationDate.Text = Model.InstallationDate.Trim();
+		textBoxPropertyregisterman.Text = Model.PropertyRegistrar.Trim();
+		textBoxDundercontractQuantity.Text = Model.Reference.Trim();
 		EventHandler<LengthChangedEventArgs> eventHandler = DataSubmitted;
 		if (eventHandler != null)
 		{
@@ -370,7 +370,7 @@ public class RecordEditForm : CloseIconControl, FlagChangedEventArgs
 	/// </summary>
 	private void OnSequenceNumberTextChanged(object a, EventArgs b)
 	{
-		model.hax(textBoxSequencenumber.Text, true);
+		model.LoadReference(textBoxSequencenumber.Text, true);
 	}
 
 	protected override void Dispose(bool disposing)

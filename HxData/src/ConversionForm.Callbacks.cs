@@ -36,13 +36,13 @@ public partial class ConversionForm : PersistStateForm, IConversionView
     private sealed class ApplyContext
     {
         public ConversionForm Form;
-        public LengthChangedEventArgs Source;
+        public CustomerDetailsEventArgs Source;
         public void UpdateStatusText(object a)
         {
-            // Shows the length when IsClosed is true, otherwise the fixed text with id 21637.
-            switch (Source.Length.IsClosed)
+            // Shows the customer when IsClosed is true, otherwise the fixed text with id 21637.
+            switch (Source.Details.IsClosed)
             {
-                case true: Form.helpLink.Text = Source.Length.ToString(); break;
+                case true: Form.helpLink.Text = Source.Details.ToString(); break;
                 default: Form.helpLink.Text = StringTable.GetText2(21637); break;
             }
         }

@@ -174,7 +174,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         ((CloseIconControl)customerPresenter).DropDown.Close();
     }
 
-    private void ApplyUpdate(object sender, LengthChangedEventArgs e)
+    private void ApplyUpdate(object sender, CustomerDetailsEventArgs e)
     {
         // The form and the event args travel on a context object because the callback receives
         // only a null state.

@@ -427,7 +427,7 @@ public partial class HeatExchangerForm : PersistStateForm, IConversionView
     /// Send runs ShowStateText on the UI context and blocks the raising thread until it returns. A
     /// new updater per event keeps each event's state separate.
     /// </summary>
-    private void MarshalToUiThread(object sender, LengthChangedEventArgs e)
+    private void MarshalToUiThread(object sender, CustomerDetailsEventArgs e)
     {
         StateTextUpdater _updater = new StateTextUpdater();
         _updater.State = e;

@@ -469,14 +469,14 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
     private sealed class StateTextUpdater
     {
         public HeatExchangerForm Owner;
-        public LengthChangedEventArgs State;
+        public CustomerDetailsEventArgs State;
 
         public void ShowStateText(object state)
         {
             // The customer is shown once its drop-down was closed; until then the looked-up text.
-            if (State.Length.IsClosed)
+            if (State.Details.IsClosed)
             {
-                Owner.helpLink.Text = State.Length.ToString();
+                Owner.helpLink.Text = State.Details.ToString();
                 return;
             }
 

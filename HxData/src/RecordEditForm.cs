@@ -148,7 +148,7 @@ public class RecordEditForm : CloseIconControl, FlagChangedEventArgs
 		}
 	}
 
-	public event EventHandler<LengthChangedEventArgs> DataSubmitted;
+	public event EventHandler<CustomerDetailsEventArgs> DataSubmitted;
 
 	public CustomerDetails Model
 	{
@@ -217,13 +217,13 @@ public class RecordEditForm : CloseIconControl, FlagChangedEventArgs
 	/// </summary>
 	private void OnModelChanged(object a, EventArgs b)
 	{
-		EventHandler<LengthChangedEventArgs> eventHandler = DataSubmitted;
+		EventHandler<CustomerDetailsEventArgs> eventHandler = DataSubmitted;
 		FormUpdater updater = new FormUpdater();
 		updater.model = (a as CustomerDetails);
 		updater.owner = this;
 		if (eventHandler != null)
 		{
-			eventHandler(this, new LengthChangedEventArgs(updater.model));
+			eventHandler(this, new CustomerDetailsEventArgs(updater.model));
 		}
 		syncContext.Send(updater.ApplyModel, null);
 	}
@@ -344,10 +344,10 @@ public class RecordEditForm : CloseIconControl, FlagChangedEventArgs
 		textBoxInstallationDate.Text = Model.InstallationDate.Trim();
 		textBoxPropertyregisterman.Text = Model.PropertyRegistrar.Trim();
 		textBoxDundercontractQuantity.Text = Model.Reference.Trim();
-		EventHandler<LengthChangedEventArgs> eventHandler = DataSubmitted;
+		EventHandler<CustomerDetailsEventArgs> eventHandler = DataSubmitted;
 		if (eventHandler != null)
 		{
-			eventHandler(this, new LengthChangedEventArgs(Model));
+			eventHandler(this, new CustomerDetailsEventArgs(Model));
 		}
 	}
 

@@ -32,7 +32,7 @@ namespace HxData.Tests.Main
                 Enter(dropDown, "textBoxDundercontractQuantity", "R-9");
 
                 CustomerDetails submitted = null;
-                dropDown.DataSubmitted += (sender, e) => submitted = e.Length;
+                dropDown.DataSubmitted += (sender, e) => submitted = e.Details;
                 typeof(RecordEditForm).GetMethod("OnClosed", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(dropDown, new object[] { EventArgs.Empty });
 

@@ -4,12 +4,12 @@ using System;
 /// Raised when the customer details of a record drop-down are submitted (RecordEditForm); the
 /// sizing and platecoil forms show them on their link.
 /// </summary>
-public class LengthChangedEventArgs : EventArgs
+public class CustomerDetailsEventArgs : EventArgs
 {
-    public LengthChangedEventArgs(CustomerDetails length)
+    public CustomerDetailsEventArgs(CustomerDetails details)
     {
-        Length = length;
+        Details = details;
     }
 
-    public CustomerDetails Length { get; private set; }
+    public CustomerDetails Details { get; private set; }
 }

@@ -16,21 +16,6 @@ public partial class CalcState
     public Pricing ListPrice { get { return TotalPrice; } }
 
     /// <summary>
-    /// The total price of the candidate (its amount is the list price).
-    /// </summary>
-    public Pricing2 vqf { get { return TotalPrice; } }
-
-    /// <summary>
-    /// The price of one unit.
-    /// </summary>
-    public Pricing2 vqg { get { return PricePerUnit; } }
-
-    /// <summary>
-    /// The plate pack's price of one unit.
-    /// </summary>
-    public Pricing2 vqh { get { return PlatePricePerUnit; } }
-
-    /// <summary>
     /// The nozzles' price on one side: the weld-in ones (true) or the others (false).
     /// </summary>
     public Pricing2 GetSidePricing(bool weldInOnly)

@@ -20,7 +20,6 @@ public partial class ExchangerCase
     public Temperature FoulingInletTemperature { get { return MinHotTemperature; } }
     public double LoadRatio { get { return Oversurface; } }
     public string SizeName { get { return ChnlCombination == null ? string.Empty : ChnlCombination.chnlCombination; } }
-    public int vrc { get { return TotalUnits; } }
 
     // A spiral's plate and its stud pitches and channel spacings, as the results list shows them.
     public Length Width { get { return SpiralPlateWidth; } }

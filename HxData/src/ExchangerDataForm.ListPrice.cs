@@ -23,7 +23,7 @@ public partial class ExchangerDataForm : PersistStateForm
         if (changeTracker != null)
         {
             selectedModel = changeTracker.vve.ModelComb.Model;
-            baseUnits = changeTracker.vvg.vqf;
+            baseUnits = changeTracker.vvg.TotalPrice;
             AreaCalculator2.selectedModel = selectedModel;
             displayUnits = baseUnits;
             // Limit options are reset each time a design is picked.
@@ -128,18 +128,18 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             hccClass.MODEL_NAME = string.Format(StringTable.GetText2(24533), default_modelcomb.Model.FamilyCode.label, StringTable.GetText2(10196), default_modelcomb.Model.model);
         }
-        // Only the first two channel and pass entries per side are output, so vta, vtb and
+        // Only the first two channel and pass entries per side are output, so NoOfChannels, NoOfPasses and
         // ChnlConstantNames need at least two entries for each side index.
-        hccClass.HOT_CHNL_1 = selected.vvf.vqz[hot].vta[0];
-        hccClass.HOT_CHNL_2 = selected.vvf.vqz[hot].vta[1];
-        hccClass.HOT_PASS_1 = selected.vvf.vqz[hot].vtb[0];
-        hccClass.HOT_PASS_2 = selected.vvf.vqz[hot].vtb[1];
+        hccClass.HOT_CHNL_1 = selected.vvf.vqz[hot].NoOfChannels[0];
+        hccClass.HOT_CHNL_2 = selected.vvf.vqz[hot].NoOfChannels[1];
+        hccClass.HOT_PASS_1 = selected.vvf.vqz[hot].NoOfPasses[0];
+        hccClass.HOT_PASS_2 = selected.vvf.vqz[hot].NoOfPasses[1];
         hccClass.HOT_CHNL_NAME_1 = selected.vvf.ChnlCombination.ChnlConstantNames[hot][0];
         hccClass.HOT_CHNL_NAME_2 = selected.vvf.ChnlCombination.ChnlConstantNames[hot][1];
-        hccClass.CLD_CHNL_1 = selected.vvf.vqz[cold].vta[0];
-        hccClass.CLD_CHNL_2 = selected.vvf.vqz[cold].vta[1];
-        hccClass.CLD_PASS_1 = selected.vvf.vqz[cold].vtb[0];
-        hccClass.CLD_PASS_2 = selected.vvf.vqz[cold].vtb[1];
+        hccClass.CLD_CHNL_1 = selected.vvf.vqz[cold].NoOfChannels[0];
+        hccClass.CLD_CHNL_2 = selected.vvf.vqz[cold].NoOfChannels[1];
+        hccClass.CLD_PASS_1 = selected.vvf.vqz[cold].NoOfPasses[0];
+        hccClass.CLD_PASS_2 = selected.vvf.vqz[cold].NoOfPasses[1];
         hccClass.CLD_CHNL_NAME_1 = selected.vvf.ChnlCombination.ChnlConstantNames[cold][0];
         hccClass.CLD_CHNL_NAME_2 = selected.vvf.ChnlCombination.ChnlConstantNames[cold][1];
         // Only SuperchangerDesign carries gasket labels. Other designs leave HOT_GASKET and
@@ -218,7 +218,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.vqh.Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.PlatePricePerUnit.Price, AppSettings2.vnp);
             return result;
         }
     }
@@ -252,9 +252,9 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.vqg.Price, AppSettings2.vnp);
-            // Scaled by vrc, so a vqg price of 200 with a vrc of 3 gives 600.
-            result *= selected.vvf.vrc;
+            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.PricePerUnit.Price, AppSettings2.vnp);
+            // Scaled by TotalUnits, so a PricePerUnit of 200 with 3 units gives 600.
+            result *= selected.vvf.TotalUnits;
             return result;
         }
     }
@@ -264,7 +264,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.vqg.Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.PricePerUnit.Price, AppSettings2.vnp);
             return result;
         }
     }
@@ -320,7 +320,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.vqh.Cost, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.PlatePricePerUnit.Cost, AppSettings2.vnp);
             return result;
         }
     }
@@ -353,8 +353,8 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.vqg.Cost, AppSettings2.vnp);
-            result *= selected.vvf.vrc;
+            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.PricePerUnit.Cost, AppSettings2.vnp);
+            result *= selected.vvf.TotalUnits;
             return result;
         }
     }
@@ -364,7 +364,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.vqg.Cost, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.PricePerUnit.Cost, AppSettings2.vnp);
             return result;
         }
     }
@@ -403,9 +403,9 @@ public partial class ExchangerDataForm : PersistStateForm
         get
         {
             var selected = GetSelectedItem();
-            // Divides by vrc where the scaled prices multiply, so 600 with a vrc of 3 gives 200. A
-            // vrc of zero gives infinity or NaN rather than an exception.
-            return OverallHeatTransfer / selected.vvf.vrc;
+            // Divides by TotalUnits where the scaled prices multiply, so 600 with 3 units gives 200. A
+            // TotalUnits of zero gives infinity or NaN rather than an exception.
+            return OverallHeatTransfer / selected.vvf.TotalUnits;
         }
     }
     internal double InternalHeatTransfer
@@ -420,7 +420,7 @@ public partial class ExchangerDataForm : PersistStateForm
         get
         {
             var selected = GetSelectedItem();
-            return InternalHeatTransfer / selected.vvf.vrc;
+            return InternalHeatTransfer / selected.vvf.TotalUnits;
         }
     }
 

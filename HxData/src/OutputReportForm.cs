@@ -344,7 +344,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
             commentsCheckBox.Checked = false;
         }
         bool pricesEnabled = AppSetting.Settings[StringTable.GetText2(60883)].MatchesValue(StringTable.GetText2(4018));
-        pricesEnabled &= exchangerDataForm.ShowListPrice(output.vve.ModelComb.Model.FamilyCode.Code, output.vvg.vqf.vqa);
+        pricesEnabled &= exchangerDataForm.ShowListPrice(output.vve.ModelComb.Model.FamilyCode.Code, output.vvg.TotalPrice.Amount);
         if (pricesEnabled)
         {
             listPricesAvailable = true;

@@ -337,7 +337,7 @@ public class SuperchangerDesign : CalcState
 	}
 
 	/// <summary>
-	/// This maps the channel types in use to one text from the string table. Counts come from vta
+	/// This maps the channel types in use to one text from the string table. Counts come from NoOfChannels
 	/// and names from vtc of the entries at wcl and wcm. Which rule applies depends on the nominal
 	/// model.
 	/// </summary>
@@ -345,12 +345,12 @@ public class SuperchangerDesign : CalcState
 	{
 		string result = string.Empty;
 		string nominalModel = output.Selection.ModelComb.nominalModel;
-		int num = output.vvf.vqz[output.vvd.wcl].vta[0];
-		int num2 = output.vvf.vqz[output.vvd.wcl].vta[1];
+		int num = output.vvf.vqz[output.vvd.wcl].NoOfChannels[0];
+		int num2 = output.vvf.vqz[output.vvd.wcl].NoOfChannels[1];
 		string text = output.vvf.vqz[output.vvd.wcl].vtc[0];
 		string text2 = output.vvf.vqz[output.vvd.wcl].vtc[1];
-		int num3 = output.vvf.vqz[output.vvd.wcm].vta[0];
-		int num4 = output.vvf.vqz[output.vvd.wcm].vta[1];
+		int num3 = output.vvf.vqz[output.vvd.wcm].NoOfChannels[0];
+		int num4 = output.vvf.vqz[output.vvd.wcm].NoOfChannels[1];
 		string text3 = output.vvf.vqz[output.vvd.wcm].vtc[0];
 		string text4 = output.vvf.vqz[output.vvd.wcm].vtc[1];
 		if (string.Equals(nominalModel, StringTable.GetText2(84651)) || string.Equals(nominalModel, StringTable.GetText2(84659)))
@@ -413,15 +413,15 @@ public class SuperchangerDesign : CalcState
 				{
 					if (output.vvf.ChnlCombination.ChnlConstantNames[i][j].StartsWith(StringTable.GetText2(10219)))
 					{
-						num5 += output.vvf.vqz[i].vta[j];
+						num5 += output.vvf.vqz[i].NoOfChannels[j];
 					}
 					else if (output.vvf.ChnlCombination.ChnlConstantNames[i][j].StartsWith(StringTable.GetText2(36780)))
 					{
-						num6 += output.vvf.vqz[i].vta[j];
+						num6 += output.vvf.vqz[i].NoOfChannels[j];
 					}
 					else if (output.vvf.ChnlCombination.ChnlConstantNames[i][j].StartsWith(StringTable.GetText2(9854)))
 					{
-						num7 += output.vvf.vqz[i].vta[j];
+						num7 += output.vvf.vqz[i].NoOfChannels[j];
 					}
 				}
 			}

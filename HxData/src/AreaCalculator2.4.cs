@@ -56,7 +56,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         
         foreach (var PlateTh in plateThickness)
         {
-          channel1DesignPressure = (input.Sides[1].wgh).Convert(PressureType.BarGauge);
+          channel1DesignPressure = (input.Sides[1].DesignPressure).Convert(PressureType.BarGauge);
           var Thickness = PlateTh.Thickness.Convert(LengthType.MilliMeter);
         
           // Width pitch is tried at 50, 45, 40 and 35 mm, so the first one that passes, the
@@ -88,7 +88,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
               }
             }
           }
-          channel2DesignPressure = (input.Sides[0].wgh).Convert(PressureType.BarGauge);
+          channel2DesignPressure = (input.Sides[0].DesignPressure).Convert(PressureType.BarGauge);
           for (av2 = 50; av2 >= 35; av2-=5)
           {
             stPitch1 = Math.Pow(10d * (stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * stuff) * Math.Pow(Thickness - gasketMatl - studMatl, 2) / (1.5 * channel2DesignPressure * Math.Pow(0.4, 2)) - Math.Pow(av2, 2), .5) / 5;
@@ -126,7 +126,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       }
       else if (!input.IsSide1StudSpacingCheckBox && input.IsSide2StudSpacingCheckBox)
       {
-        channel1DesignPressure = (input.Sides[1].wgh).Convert(PressureType.BarGauge);
+        channel1DesignPressure = (input.Sides[1].DesignPressure).Convert(PressureType.BarGauge);
         // Entered length pitch is put into 5 mm steps, so storing (int)·5 rounds it down. For
         // example, 72 mm gives 14.4 steps and 70 mm is stored.
         stPitch2 = (input.LengthStudPitch[0]).Convert(LengthType.MilliMeter)/5;
@@ -138,7 +138,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         // Ascending order makes FirstOrDefault the thinnest plate that is thick enough. This query
         // is lazy and is evaluated again on every use.
         var suitablePlate = plateThickness.Where(t => t.Thickness.Convert(Measurements.LengthType.MilliMeter) >= plateBeyondCorner).OrderBy(t => t.thickness);
-        channel2DesignPressure = (input.Sides[0].wgh).Convert(PressureType.BarGauge);
+        channel2DesignPressure = (input.Sides[0].DesignPressure).Convert(PressureType.BarGauge);
         foreach (var PlateTh in plateThickness)
         {
          
@@ -175,12 +175,12 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       }
       else if (input.IsSide1StudSpacingCheckBox && !input.IsSide2StudSpacingCheckBox)
       {
-        channel2DesignPressure = (input.Sides[0].wgh).Convert(PressureType.BarGauge);
+        channel2DesignPressure = (input.Sides[0].DesignPressure).Convert(PressureType.BarGauge);
         stPitch1 = (input.LengthStudPitch[1]).Convert(LengthType.MilliMeter)/5;
         av2 = input.WidthStudPitch[1].Convert(LengthType.MilliMeter);
         plateBeyondCorner2 = Math.Pow(1.5 * channel2DesignPressure * Math.Pow(0.4, 2) * (Math.Pow(av2, 2) + Math.Pow(stPitch1 * 5, 2)) / (10 * (stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * stuff * stuff)), .5) + gasketMatl + studMatl;
         var suitablePlate = plateThickness.Where(t => t.Thickness.Convert(Measurements.LengthType.MilliMeter) >= plateBeyondCorner2).OrderBy(t => t.thickness);
-        channel1DesignPressure = (input.Sides[1].wgh).Convert(PressureType.BarGauge);
+        channel1DesignPressure = (input.Sides[1].DesignPressure).Convert(PressureType.BarGauge);
         foreach (var PlateTh in plateThickness)
         {
 
@@ -220,11 +220,11 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         stPitch1 = (input.LengthStudPitch[1]).Convert(LengthType.MilliMeter)/5;
         av2 = input.WidthStudPitch[1].Convert(LengthType.MilliMeter);
 
-        channel1DesignPressure = (input.Sides[1].wgh).Convert(PressureType.BarGauge);
+        channel1DesignPressure = (input.Sides[1].DesignPressure).Convert(PressureType.BarGauge);
       
         plateBeyondCorner = Math.Pow(1.5 * channel1DesignPressure * Math.Pow(0.4, 2) * (Math.Pow(av, 2) + Math.Pow(stPitch2 * 5, 2)) / (10 * (stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * stuff * stuff)), .5) + gasketMatl + studMatl;
         
-        channel2DesignPressure = (input.Sides[0].wgh).Convert(PressureType.BarGauge);
+        channel2DesignPressure = (input.Sides[0].DesignPressure).Convert(PressureType.BarGauge);
 
         plateBeyondCorner2 = Math.Pow(1.5 * channel2DesignPressure * Math.Pow(0.4, 2) * (Math.Pow(av2, 2) + Math.Pow(stPitch1 * 5, 2)) / (10 * (stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * stuff * stuff)), .5) + gasketMatl + studMatl;
         Entasu = av * (int)stPitch2 * 5 / stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * (channel1DesignPressure / 10);

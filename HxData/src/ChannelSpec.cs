@@ -11,16 +11,11 @@ public class ChannelSpec : InputSnapshot
 
     public ChannelSpec(HxRemoting.Input.v2.InputSide side) : base(side) { }
 
-    public HxRemoting.Input.v2.InputSide olz() { return ToInputSide(); }
-
     public Fluids.Fluid DesignFluid { get { return Fluid; } set { Fluid = value; } }
     public Fluids.Fluid FluidInfo { get { return Fluid; } set { Fluid = value; } }
-    public Fluids.Fluid wge { get { return Fluid; } set { Fluid = value; } }
 
     public Temperature InletTemperature { get { return Inlet; } set { Inlet = value; } }
     public Temperature OutletTemperature { get { return Outlet; } set { Outlet = value; } }
-    public Temperature wga { get { return Inlet; } set { Inlet = value; } }
-    public Temperature wgb { get { return Outlet; } set { Outlet = value; } }
     public bool IsInletTemperatureKnown { get { return InletUserSpecified; } set { InletUserSpecified = value; } }
     public bool IsOutletTemperatureKnown { get { return OutletUserSpecified; } set { OutletUserSpecified = value; } }
     public bool InletTemperatureUserDefined { get { return InletUserSpecified; } set { InletUserSpecified = value; } }
@@ -28,33 +23,22 @@ public class ChannelSpec : InputSnapshot
 
     public VaporFraction InletVaporFraction { get { return InletVaporQuality; } set { InletVaporQuality = value; } }
     public VaporFraction OutletVaporFraction { get { return OutletVaporQuality; } set { OutletVaporQuality = value; } }
-    public VaporFraction wfy { get { return InletVaporQuality; } set { InletVaporQuality = value; } }
-    public VaporFraction wfz { get { return OutletVaporQuality; } set { OutletVaporQuality = value; } }
     public bool IsInletVaporFractionKnown { get { return InletVaporQualityUserSpecified; } set { InletVaporQualityUserSpecified = value; } }
     public bool IsOutletVaporFractionKnown { get { return OutletVaporQualityUserSpecified; } set { OutletVaporQualityUserSpecified = value; } }
-    public bool wgq { get { return InletVaporQualityUserSpecified; } set { InletVaporQualityUserSpecified = value; } }
-    public bool wgr { get { return OutletVaporQualityUserSpecified; } set { OutletVaporQualityUserSpecified = value; } }
 
     public Temperature SideTemperature { get { return PhaseChangeTemperature; } set { PhaseChangeTemperature = value; } }
-    public Temperature wgw { get { return PhaseChangeTemperature; } set { PhaseChangeTemperature = value; } }
     public bool IsSideTemperatureKnown { get { return PhaseChangeTemperatureUserSpecified; } set { PhaseChangeTemperatureUserSpecified = value; } }
-    public bool wgx { get { return PhaseChangeTemperatureUserSpecified; } set { PhaseChangeTemperatureUserSpecified = value; } }
 
     public bool IsVolumeFlowKnown { get { return VolumeFlowUserSpecified; } set { VolumeFlowUserSpecified = value; } }
     public bool IsMassFlowKnown { get { return MassFlowUserSpecified; } set { MassFlowUserSpecified = value; } }
     public bool HasVolumeFlow { get { return VolumeFlowUserSpecified; } }
     public bool HasMassFlow { get { return MassFlowUserSpecified; } }
-    public bool wgt { get { return VolumeFlowUserSpecified; } }
-    public VolumeFlow wgd { get { return VolumeFlow; } }
-    public MassFlow wgc { get { return MassFlow; } }
 
     public bool InletTemperatureFixed { get { return InletUserSpecified; } }
     public bool OutletTemperatureFixed { get { return OutletUserSpecified; } }
     public Pressure Pressure { get { return MaxPressureDrop; } }
     public bool IsPressureKnown { get { return OperatingPressureUserDefined; } set { OperatingPressureUserDefined = value; } }
     public Pressure AllowedPressureDrop { get { return MaxPressureDrop; } set { MaxPressureDrop = value; } }
-    public Pressure wgh { get { return DesignPressure; } }
-    public Temperature wgj { get { return DesignTemperature; } }
 
     public bool TrueVapor { get; set; }
     public bool TrueCondensate { get; set; }

@@ -310,38 +310,38 @@ internal sealed class ConversionPanel : CloseIconControl, ApplyEventArgs, FlagCh
         try
         {
             // When the flag is false, only the unit is kept and the text is cleared.
-            if (spec.wgx)
+            if (spec.PhaseChangeTemperatureUserSpecified)
             {
-                temperatureInput.SelectedItem = spec.wgw;
+                temperatureInput.SelectedItem = spec.PhaseChangeTemperature;
             }
             else
             {
-                temperatureInput.SelectedTemperatureType = spec.wgw.MeasurementUOM;
+                temperatureInput.SelectedTemperatureType = spec.PhaseChangeTemperature.MeasurementUOM;
                 temperatureInput.Text = string.Empty;
             }
-            temperatureInput.IsUserDefined = spec.wgx;
+            temperatureInput.IsUserDefined = spec.PhaseChangeTemperatureUserSpecified;
 
-            if (spec.wgq)
+            if (spec.InletVaporQualityUserSpecified)
             {
-                vaporFractionInput.SelectedItem = spec.wfy;
+                vaporFractionInput.SelectedItem = spec.InletVaporQuality;
             }
             else
             {
-                vaporFractionInput.SelectedVaporFractionType = spec.wfy.MeasurementUOM;
+                vaporFractionInput.SelectedVaporFractionType = spec.InletVaporQuality.MeasurementUOM;
                 vaporFractionInput.Text = string.Empty;
             }
-            vaporFractionInput.IsUserDefined = spec.wgq;
+            vaporFractionInput.IsUserDefined = spec.InletVaporQualityUserSpecified;
 
-            if (spec.wgr)
+            if (spec.OutletVaporQualityUserSpecified)
             {
-                vaporFractionOutput.SelectedItem = spec.wfz;
+                vaporFractionOutput.SelectedItem = spec.OutletVaporQuality;
             }
             else
             {
-                vaporFractionOutput.SelectedVaporFractionType = spec.wfz.MeasurementUOM;
+                vaporFractionOutput.SelectedVaporFractionType = spec.OutletVaporQuality.MeasurementUOM;
                 vaporFractionOutput.Text = string.Empty;
             }
-            vaporFractionOutput.IsUserDefined = spec.wgr;
+            vaporFractionOutput.IsUserDefined = spec.OutletVaporQualityUserSpecified;
 
             // The output temperature always takes the unit of the input temperature.
             temperatureOutput.SelectedTemperatureType = temperatureInput.SelectedTemperatureType;

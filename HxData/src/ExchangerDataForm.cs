@@ -202,10 +202,10 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm
         string firstText = StringTable.GetText2(24084);
         string secondText = StringTable.GetText2(24091);
 
-        // Sides needs at least two entries with non-null wge, or this throws before any label
+        // Sides needs at least two entries with non-null Fluid, or this throws before any label
         // changes.
-        firstText = firstText + StringTable.GetText2(24098) + specification.Sides[0].wge.Name + StringTable.GetText2(24101);
-        secondText = secondText + StringTable.GetText2(24098) + specification.Sides[1].wge.Name + StringTable.GetText2(24101);
+        firstText = firstText + StringTable.GetText2(24098) + specification.Sides[0].Fluid.Name + StringTable.GetText2(24101);
+        secondText = secondText + StringTable.GetText2(24098) + specification.Sides[1].Fluid.Name + StringTable.GetText2(24101);
 
         // The first side's and the second side's text alternate across the same eight labels whose
         // fonts are set in the constructor.

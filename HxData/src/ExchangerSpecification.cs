@@ -113,13 +113,13 @@ public partial class ExchangerSpecification  {
 		/// </summary>
 		public Measurements.Pressure MaxSidePressure {
 			get {
-				return Sides.Max((ChannelSpec s) => s.wgh);
+				return Sides.Max((ChannelSpec s) => s.DesignPressure);
 			}
 		}
 
 		public Measurements.Temperature MaxSideTemperature {
 			get {
-				return Sides.Max((ChannelSpec s) => s.wgj);
+				return Sides.Max((ChannelSpec s) => s.DesignTemperature);
 			}
 		}
 
@@ -445,24 +445,24 @@ public partial class ExchangerSpecification  {
 
                     Common.HeatExchangerSide side = this.HotSide;
 
-                    // For each side, wgt chooses which of its two flows, wgd or wgc, goes into the
+                    // For each side, VolumeFlowUserSpecified picks which flow, VolumeFlow or MassFlow, goes into the
                     // calculation. SolveExchanger may later update these entries by ref.
                     Measurements.IFlow[] flowsOut = new Measurements.IFlow[2];
-                    if (this.Sides[0].wgt)
+                    if (this.Sides[0].VolumeFlowUserSpecified)
                     {
-                        flowsOut[0] = this.Sides[0].wgd;
+                        flowsOut[0] = this.Sides[0].VolumeFlow;
                     }
                     else
                     {
-                        flowsOut[0] = this.Sides[0].wgc;
+                        flowsOut[0] = this.Sides[0].MassFlow;
                     }
-                    if (this.Sides[1].wgt)
+                    if (this.Sides[1].VolumeFlowUserSpecified)
                     {
-                        flowsOut[1] = this.Sides[1].wgd;
+                        flowsOut[1] = this.Sides[1].VolumeFlow;
                     }
                     else
                     {
-                        flowsOut[1] = this.Sides[1].wgc;
+                        flowsOut[1] = this.Sides[1].MassFlow;
                     }
 
                     Measurements.Temperature tSide1 = null;
@@ -472,7 +472,7 @@ public partial class ExchangerSpecification  {
 
                     // Fills energy and temperatures through ref, so the energy field may be
                     // replaced here. That is why the Energy getter goes through this method.
-                    HeatExchangerCalculator.CalculateHeatTransfer((IFluid)this.Sides[0].wge, (IFluid)this.Sides[1].wge, this.Sides[0].wga, this.Sides[0].wgb, this.Sides[1].wga, this.Sides[1].wgb, flowsOut[0], flowsOut[1], side, BatchSide, BatchTime, BatchSize, ref this.energy, ref temperatures);
+                    HeatExchangerCalculator.CalculateHeatTransfer((IFluid)this.Sides[0].Fluid, (IFluid)this.Sides[1].Fluid, this.Sides[0].Inlet, this.Sides[0].Outlet, this.Sides[1].Inlet, this.Sides[1].Outlet, flowsOut[0], flowsOut[1], side, BatchSide, BatchTime, BatchSize, ref this.energy, ref temperatures);
 
                     // Only Side1 takes this branch; Side2 and Indeterminate use the else branch.
                     // The slot given a blank Temperature gets no value from the first calculation.
@@ -499,7 +499,7 @@ public partial class ExchangerSpecification  {
 
                     // Receives the seeded temperatures, both flows, and the blank vapor fractions
                     // and heat load. It may rewrite all of them by ref before they are stored.
-                    HeatExchangerBalance.SolveExchanger((IFluid)Sides[0].wge, (IFluid)Sides[1].wge, ref vfSide1, ref vfSide2, ref flowsOut[0], ref tSide1, ref tSide2, ref vfSide1SpiralOut, ref vfSide2SpiralOut, ref flowsOut[1], ref tSide1SpiralOut, ref tSide2SpiralOut, ref heatLoad, out side, FlowDirectionFluid, RunType);
+                    HeatExchangerBalance.SolveExchanger((IFluid)Sides[0].Fluid, (IFluid)Sides[1].Fluid, ref vfSide1, ref vfSide2, ref flowsOut[0], ref tSide1, ref tSide2, ref vfSide1SpiralOut, ref vfSide2SpiralOut, ref flowsOut[1], ref tSide1SpiralOut, ref tSide2SpiralOut, ref heatLoad, out side, FlowDirectionFluid, RunType);
 
                     // Slot 0 of vzw and vzx holds the pairs built from tSide1/tSide2 and
                     // vfSide1/vfSide2. Slot 1 holds the SpiralOut pairs.
@@ -531,10 +531,10 @@ public partial class ExchangerSpecification  {
             ChannelSpec channel = this.Sides[i];
             vaporFractions[i] = new Common.InOut<double>();
 
-            // Both ends are converted to the mass basis with the side's wge, so ends given on
+            // Both ends are converted to the mass basis with the side's Fluid, so ends given on
             // different bases are compared on the same scale.
-            vaporFractions[i].Inlet = channel.wfy.Convert(Measurements.VaporFractionType.Mass, channel.wge);
-            vaporFractions[i].Outlet = channel.wfz.Convert(Measurements.VaporFractionType.Mass, channel.wge);
+            vaporFractions[i].Inlet = channel.InletVaporQuality.Convert(Measurements.VaporFractionType.Mass, channel.Fluid);
+            vaporFractions[i].Outlet = channel.OutletVaporQuality.Convert(Measurements.VaporFractionType.Mass, channel.Fluid);
         }
 
         // A conversion result of -1 counts as missing. A single missing end on either side makes
@@ -613,7 +613,7 @@ public partial class ExchangerSpecification  {
         input.ProductionLocation = ProductionLocation;
         input.RunType = RunType;
         // The sides are converted in order, so side order in Input matches Sides.
-        input.Side = Sides.Select((ChannelSpec s) => s.olz()).ToArray();
+        input.Side = Sides.Select((ChannelSpec s) => s.ToInputSide()).ToArray();
 
         input.endCoverCorrosionAllowance = EndCoverCorrosionAllowance;
         input.ModelFlowType = ModelFlowType;

@@ -20,7 +20,7 @@ internal static partial class AppSettings2
     public static event ClosingHandler lta;
 
     /// <summary>Whether the unit drop-downs of measurement inputs take the Tab key.</summary>
-    public static bool voi
+    public static bool TabStopComboBox
     {
         get { return Settings.Instance.TabStopComboBox; }
     }
@@ -29,12 +29,6 @@ internal static partial class AppSettings2
     public static int CalculationMode
     {
         get { return Settings.Instance.MaxCandidates; }
-    }
-
-    /// <summary>The region whose endpoint is used when no endpoint address is configured.</summary>
-    public static Regions vnv
-    {
-        get { return Region; }
     }
 
     public static Regions Region
@@ -223,8 +217,8 @@ internal static partial class AppSettings2
     /// The results window's side colours (ExchangerDataForm): the hot side's and the other side's,
     /// the colours the sizing form gives them.
     /// </summary>
-    public static System.Drawing.Color voj { get { return CredentialHelpers.AccentColor; } }
-    public static System.Drawing.Color vok { get { return CredentialHelpers.HighlightColor; } }
+    public static System.Drawing.Color AccentColor { get { return CredentialHelpers.AccentColor; } }
+    public static System.Drawing.Color HighlightColor { get { return CredentialHelpers.HighlightColor; } }
 }
 
 /// <summary>

@@ -227,8 +227,8 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm
         {
             // The complement side is painted first. If both indexes are the same column, the
             // hot-side colour wins.
-            cells[row, designInput.ComplementSideIndex].BackColor = AppSettings2.vok;
-            cells[row, designInput.HotSideIndex].BackColor = AppSettings2.voj;
+            cells[row, designInput.ComplementSideIndex].BackColor = AppSettings2.HighlightColor;
+            cells[row, designInput.HotSideIndex].BackColor = AppSettings2.AccentColor;
         }
     }
 

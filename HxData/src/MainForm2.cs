@@ -126,7 +126,7 @@ public partial class MainForm2 : StdMainForm
     sessionId = 0;
     useRegionalEndpoint = false;
     Fluids.Fluid.GetTranslatedFluidName += new EventHandler<NameEventArgs>(TranslationCache.ApplyTranslation);
-    CustomCommon.Conversion.MeasurementUserControl.TabStopComboBox = AppSettings2.voi;
+    CustomCommon.Conversion.MeasurementUserControl.TabStopComboBox = AppSettings2.TabStopComboBox;
     UseRegionalEndpoint = false;
     if (startupCallback == null)
     {
@@ -222,14 +222,14 @@ public partial class MainForm2 : StdMainForm
   /// <summary>
   /// A configured EndpointAddress overrides the region lookup. If LicenseText resolves it, the
   /// resolved text is returned; otherwise the raw setting is returned. A null or empty setting
-  /// falls back to the region from AppSettings2.vnv.
+  /// falls back to the region from AppSettings2.Region.
   /// </summary>
   public static string ResolveEndpoint(bool useIpAddress)
   {
     var endpointAddress = IxdeTec.Properties.Settings.Instance.EndpointAddress;
     if (string.IsNullOrEmpty(endpointAddress))
     {
-      return ResolveEndpointForRegion(useIpAddress, AppSettings2.vnv);
+      return ResolveEndpointForRegion(useIpAddress, AppSettings2.Region);
     }
     string f;
     var v = LicenseText.TryDecodeText(endpointAddress, out f);

@@ -2,14 +2,12 @@ using CustomCommon.Conversion;
 
 /// <summary>
 /// The results window's pieces its other files call: the overall coefficient field (the window's
-/// second heat-coefficient field, under the names the refresh and the report read) and the load
+/// second heat-coefficient field, under the name the refresh and the report read) and the load
 /// of the input's own values, which shows the side names and colours and the fouling resistance.
 /// </summary>
 public partial class ExchangerDataForm
 {
     internal HeatCoefficientUserControl overallCoefficientInput { get { return heatCoefficientInput2; } }
-
-    internal HeatCoefficientUserControl hot { get { return heatCoefficientInput2; } }
 
     // The catalogue the modular reducers are looked up in: the window's data context.
     private DataContext ModularFittingSource { get { return ModelSelector; } }

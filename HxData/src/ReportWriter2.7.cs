@@ -237,14 +237,14 @@ public static partial class ReportWriter2
             values[1] = form.temperatureIntervalInput.Value.ToString(StringTable.GetText2(46947));
             values[2] = form.areaInput.Value.ToString(StringTable.GetText2(46947));
             values[3] = form.heatCoefficientInput.Value.ToString(StringTable.GetText2(46947));
-            values[4] = form.hot.Value.ToString(StringTable.GetText2(46947));
+            values[4] = form.overallCoefficientInput.Value.ToString(StringTable.GetText2(46947));
             double fouling = Convert.ToDouble(form.foulingInput.Text);
             values[5] = fouling.ToString(StringTable.GetText2(46947));
             units[0] = Measurements.Measurement<Measurements.TemperatureType, Measurements.Temperature>.ToString(unitSystem.DefaultTemperature);
             units[1] = form.temperatureIntervalInput.SelectedItem.ToString();
             units[2] = form.areaInput.SelectedItem.ToString();
             units[3] = form.heatCoefficientInput.SelectedItem.ToString();
-            units[4] = form.hot.SelectedItem.ToString();
+            units[4] = form.overallCoefficientInput.SelectedItem.ToString();
             units[5] = StringTable.GetText2(22070);
             bodyFont = new Font(ReportBaseFont, BodyFontSize, Font.NORMAL);
             int labelIndex = 0, unitIndex = 0, valueIndex = 0;

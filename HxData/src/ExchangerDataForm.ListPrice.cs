@@ -64,17 +64,17 @@ public partial class ExchangerDataForm : PersistStateForm
                 asmeCheck.Visible = designInput.ProductionLocation.Location==ProductionLocations.Vanersborg && designInput.EngineeringStandard.Standard==EngineeringStandards.ASME;
                 // In this branch the design's construction is read as ModularConstruction to reach
                 // its fittings.
-                ModularConstruction vd = changeTracker.vvg as ModularConstruction;
+                ModularConstruction modular = changeTracker.vvg as ModularConstruction;
                 resultLabel2.Text = string.Format(StringTable.GetText2(24124), CurrencyItem.ConvertAmount(AppSettings2.vnp, displayUnits.Price, true), AppSettings2.vnp);
                 // The lists are cleared before refilling so fittings from a previously picked
                 // design do not remain.
                 PlateReducerBindingList.Clear();
                 ShellReducerBindingList.Clear();
-                foreach (ModularFittings ITEM in vd.plateReducerList)
+                foreach (ModularFittings ITEM in modular.plateReducerList)
                 {
                     PlateReducerBindingList.Add(ITEM);
                 }
-                foreach (ModularFittings ITEM in vd.ShellReducerList)
+                foreach (ModularFittings ITEM in modular.ShellReducerList)
                 {
                     ShellReducerBindingList.Add(ITEM);
                 }
@@ -144,21 +144,21 @@ public partial class ExchangerDataForm : PersistStateForm
         hccClass.CLD_CHNL_NAME_2 = selected.vvf.ChnlCombination.ChnlConstantNames[cold][1];
         // Only SuperchangerDesign carries gasket labels. Other designs leave HOT_GASKET and
         // COLD_GASKET unset.
-        SuperchangerDesign ifl = selected.vvg as SuperchangerDesign;
-        if (ReferenceEquals(ifl, null) == false)
+        SuperchangerDesign superchanger = selected.vvg as SuperchangerDesign;
+        if (ReferenceEquals(superchanger, null) == false)
         {
-            hccClass.HOT_GASKET = ifl.Gasket[selected.vvd.HotSideIndex].label;
-            hccClass.COLD_GASKET = ifl.Gasket[selected.vvd.ComplementSideIndex].label;
+            hccClass.HOT_GASKET = superchanger.Gasket[selected.vvd.HotSideIndex].label;
+            hccClass.COLD_GASKET = superchanger.Gasket[selected.vvd.ComplementSideIndex].label;
         }
 
         for (int i = 0, loopTo = EditableControls.Count - 1; i <= loopTo; i++)
         {
-            var usn = EditableControls[i].Nozzle;
-            if ((int)usn.Payload.Flow != 0)
+            var nozzle = EditableControls[i].Nozzle;
+            if ((int)nozzle.Payload.Flow != 0)
             {
                 // Nozzle locations count from 1, so position 3 writes NZZL_FLOWS[2]. A zero
                 // flow is skipped and leaves that slot as it was.
-                hccClass.NZZL_FLOWS[(int)usn.Payload.Location - 1] = (int)usn.Payload.Flow;
+                hccClass.NZZL_FLOWS[(int)nozzle.Payload.Location - 1] = (int)nozzle.Payload.Flow;
             }
         }
         return hccClass;

@@ -259,11 +259,11 @@ public partial class ConversionForm : PersistStateForm, IConversionView
 	{
 		this.customRadio.Checked = this.immersionRadio.Checked;
 		this.standardRadio.Checked = this.imperialRadio.Checked;
-		if (this.defaultTemp.SelectedTemperature.Value != -9999.0)
+		if (this.defaultTemp.SelectedTemperature.Value != Temperature.OpenValue)
 		{
 			this.defaultTemp.ClearError();
 		}
-		if (this.pressureInput.SelectedPressure.Value != -9999.0)
+		if (this.pressureInput.SelectedPressure.Value != Pressure.OpenValue)
 		{
 			this.pressureInput.ClearError();
 		}

@@ -225,7 +225,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         defaultTemp.ValidateInput();
 
         // -9999 is treated as meaning no valid value was entered.
-        if (defaultTemp.SelectedTemperature.Value == -9999)
+        if (defaultTemp.SelectedTemperature.Value == Temperature.OpenValue)
         {
             defaultTemp.ShowError(StringTable.GetText2(53149));
         }
@@ -236,7 +236,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         pressureInput.ValidateInput();
 
         // -9999 is treated as meaning no valid pressure was entered.
-        if (pressureInput.Value == -9999)
+        if (pressureInput.Value == Pressure.OpenValue)
         {
             pressureInput.ShowError(StringTable.GetText2(53149));
         }
@@ -278,7 +278,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
     {
         defaultTemp.ValidateInput();
 
-        if (defaultTemp.SelectedTemperature.Value == -9999)
+        if (defaultTemp.SelectedTemperature.Value == Temperature.OpenValue)
         {
             defaultTemp.ShowError(StringTable.GetText2(53149));
             return;
@@ -344,19 +344,19 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             defaultTemp.ShowError(StringTable.GetText2(53167));
         }
 
-        if (hotTemperatureInput.SelectedTemperature.Value == -9999
-            || inletTemperatureInput.SelectedTemperature.Value == -9999
-            || coldTemperatureInput.SelectedTemperature.Value == -9999)
+        if (hotTemperatureInput.SelectedTemperature.Value == Temperature.OpenValue
+            || inletTemperatureInput.SelectedTemperature.Value == Temperature.OpenValue
+            || coldTemperatureInput.SelectedTemperature.Value == Temperature.OpenValue)
         {
-            if (hotTemperatureInput.SelectedTemperature.Value == -9999)
+            if (hotTemperatureInput.SelectedTemperature.Value == Temperature.OpenValue)
             {
                 hotTemperatureInput.ShowError(StringTable.GetText2(53149));
             }
-            if (inletTemperatureInput.SelectedTemperature.Value == -9999)
+            if (inletTemperatureInput.SelectedTemperature.Value == Temperature.OpenValue)
             {
                 inletTemperatureInput.ShowError(StringTable.GetText2(53149));
             }
-            if (coldTemperatureInput.SelectedTemperature.Value == -9999)
+            if (coldTemperatureInput.SelectedTemperature.Value == Temperature.OpenValue)
             {
                 coldTemperatureInput.ShowError(StringTable.GetText2(53149));
             }
@@ -425,7 +425,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             }
 
             // A Fahrenheit value of exactly 0 is treated as missing, in the same way as -9999.
-            if (alternateTemperatureInput.SelectedTemperature.Value == -9999 || alternateTemperatureInput.Convert(TemperatureType.Fahrenheit) == 0)
+            if (alternateTemperatureInput.SelectedTemperature.Value == Temperature.OpenValue || alternateTemperatureInput.Convert(TemperatureType.Fahrenheit) == 0)
             {
                 alternateTemperatureInput.ShowError(StringTable.GetText2(53632));
             }
@@ -449,7 +449,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             // filled in, both are required.
             if (flowInput.Text.Length != 0 || altTemperatureInput.Text.Length != 0)
             {
-                if (altTemperatureInput.SelectedTemperature.Value == -9999 || altTemperatureInput.Convert(TemperatureType.Fahrenheit) == 0)
+                if (altTemperatureInput.SelectedTemperature.Value == Temperature.OpenValue || altTemperatureInput.Convert(TemperatureType.Fahrenheit) == 0)
                 {
                     altTemperatureInput.ShowError(StringTable.GetText2(53149));
                 }
@@ -518,7 +518,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
                 NumberFormat2.FormatNumber(coldMaxTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit))));
         }
 
-        if (altTemperatureInput.SelectedTemperature.Value != -9999)
+        if (altTemperatureInput.SelectedTemperature.Value != Temperature.OpenValue)
         {
             double altTemperature = altTemperatureInput.Convert(TemperatureType.Fahrenheit);
 

@@ -92,7 +92,7 @@ public class ConversionInputForm : CustomInputForm
 
 			double temp = temperatureUserControl.Value;
 			// A result of exactly -9999 is shown as a blank box.
-			if(temp.Equals(-9999.0))
+			if(temp.Equals(Temperature.OpenValue))
 				temperatureUserControl.Text = string.Empty;
 
 			temperatureUserControl.SelectedIndexChanged += new System.EventHandler(UnitType_Changed);

@@ -27,7 +27,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		MetalMatlCode material = new MetalMatlCode();
 		// Nothing is calculated if the quantity box is empty or not a whole number.
 		int quantity;
-		if (!int.TryParse(quantityBox.Text.ToString(), out quantity))
+		if (!int.TryParse(quantityBox.Text, out quantity))
 		{
 			return;
 		}

@@ -166,10 +166,9 @@ public partial class ExchangerDataForm : PersistStateForm
 
     public bool ShowListPrice(FamilyCodes familyCode, Money totalListPrice)
     {
-        FamilyCodes f = familyCode;
         // Families from Maxchanger upward are capped by the second price and earlier ones by the
         // first. This relies on the declared order of FamilyCodes.
-        var maxPrice = f >= FamilyCodes.Maxchanger ? AppSetting.SecondPrice : AppSetting.FirstPrice;
+        var maxPrice = familyCode >= FamilyCodes.Maxchanger ? AppSetting.SecondPrice : AppSetting.FirstPrice;
 
         // While ReportWriter2.ShowDetails is set, list prices are never shown, whatever the cap.
         if (ReportWriter2.ShowDetails)

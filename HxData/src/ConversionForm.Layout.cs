@@ -4,8 +4,8 @@ using System.Windows.Forms;
 using HxData.Model;
 using Measurements.UnitSystems;
 
-// The platecoil form's controls, fields and constructors, which the first commit lacks, with the
-// plainest layout that creates the controls its code uses: one scrolling flow beside the tabs.
+// The platecoil form's controls, fields and constructors, with the plainest layout that creates
+// the controls its code uses: one scrolling flow beside the tabs.
 public partial class ConversionForm
 {
     private static UnitSystem defaultUnitSystem;

@@ -126,7 +126,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             parameters.Immersion = immersionRadio.Checked;
             parameters.OptionEnabled = !disableOptionCheckBox.Checked;
             parameters.ColdFluid = coldFluidSelector.Fluid.Clone();
-            parameters.HotFluid = firstPanel.Fluid.Clone();
+            parameters.HotFluid = tankFluidSelector.Fluid.Clone();
             parameters.Mode = mode;
             parameters.HeatUnit = heatUnitInput.SelectedItem as Measurements.HeatUnit;
             parameters.Velocity = velocityInput.SelectedItem as Measurements.Velocity;
@@ -175,7 +175,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             {
                 // Flow is converted to pounds per hour using the hot fluid's density at the
                 // alternate temperature.
-                lastInput.MassFlow = new Measurements.MassFlow(Measurements.MassFlowType.PoundsPerHour, flowInput.SelectedFlow.Convert(Measurements.MassFlowType.PoundsPerHour, firstPanel.Fluid.GetDensity(altTemperatureInput.SelectedItem as Measurements.Temperature, new Measurements.VaporFraction()).Tertiary, null));
+                lastInput.MassFlow = new Measurements.MassFlow(Measurements.MassFlowType.PoundsPerHour, flowInput.SelectedFlow.Convert(Measurements.MassFlowType.PoundsPerHour, tankFluidSelector.Fluid.GetDensity(altTemperatureInput.SelectedItem as Measurements.Temperature, new Measurements.VaporFraction()).Tertiary, null));
             }
             // Non-numeric concentration text throws FormatException, which the catch below
             // reports as an input error.

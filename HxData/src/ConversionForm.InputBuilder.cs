@@ -118,7 +118,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 
         // The fluid is cloned so that setting a concentration below does not change the fluid held
         // by the panel.
-        Fluids.Fluid tankFluid = firstPanel.CheckedFluid.Clone();
+        Fluids.Fluid tankFluid = tankFluidSelector.CheckedFluid.Clone();
         double tankConcentration;
         // The concentration is only overridden when the text parses as a double. Otherwise the
         // fluid keeps its own value.
@@ -346,7 +346,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 
         double concentration;
 
-        Fluids.Fluid savedFluidTank = firstPanel.CheckedFluid;
+        Fluids.Fluid savedFluidTank = tankFluidSelector.CheckedFluid;
         // The concentration is written to the side before FillFluidSide runs. FillFluidSide never
         // touches concentration, so the two steps can be swapped.
         if (concentrationBInput.Text.Length != 0 && double.TryParse(concentrationBInput.Text, out concentration))
@@ -477,7 +477,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
     public void Accept(ControlGroup group)
     {
         group.Include(new ApplyEventArgs[] { cylinderLengthInput, diameterInput, coneHeightInput, temperatureInput });
-        group.Include(new ApplyEventArgs[] { firstPanel, coldFluidSelector, coldTemperatureInput });
+        group.Include(new ApplyEventArgs[] { tankFluidSelector, coldFluidSelector, coldTemperatureInput });
         group.Include(new ApplyEventArgs[] { hotTemperatureInput, inletTemperatureInput, flowInput });
         group.Include(new ApplyEventArgs[] { altTemperatureInput, timeInput, alternateTemperatureInput });
         group.Include(new ApplyEventArgs[] { fourthLengthInput, countInput, geometrySlot });

@@ -125,7 +125,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         Action<Fluids.Fluid, FluidSelector> applyFluid = fluidApplier;
 
         Fluids.Fluid tankFluid = specification.TankFluid;
-        applyFluid(tankFluid, firstPanel);
+        applyFluid(tankFluid, tankFluidSelector);
         Fluids.Fluid platecoilFluid = specification.PlatecoilFluid;
         applyFluid(platecoilFluid, coldFluidSelector);
         concentrationBInput.Text = tankFluid.Concentration.ToString();
@@ -397,7 +397,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
         Fluids.Fluid tankFluid = FluidFromData(input.tankSide, false);
         if (tankFluid != null)
         {
-            applyFluid(tankFluid, firstPanel);
+            applyFluid(tankFluid, tankFluidSelector);
             concentrationBInput.Text = tankFluid.Concentration.ToString();
         }
 

@@ -18,7 +18,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
             changeHandlers = new Action<FluidSelector, CaptionLabel>(ConversionForm.ValidateConcentration);
         }
         Action<FluidSelector, CaptionLabel> handler = changeHandlers;
-        handler(firstPanel, concentrationBInput);
+        handler(tankFluidSelector, concentrationBInput);
         handler(coldFluidSelector, concentrationAInput);
         ValidateTemperatureRanges(null, new CancelEventArgs());
     }

@@ -36,7 +36,7 @@ public partial class ConversionForm
     private CaptionLabel concentrationBInput;
     private ConcentrationControl countInput;
     private FluidSelector coldFluidSelector;
-    private FluidSelector firstPanel;
+    private FluidSelector tankFluidSelector;
     private ComboBoxHost contextHolder;
     private ComboBoxHost geometrySlot;
     private ComboBoxHost materialBinder;
@@ -133,7 +133,7 @@ public partial class ConversionForm
         {
             fluids.Remove(steam);
         }
-        firstPanel.AddFluids(fluids);
+        tankFluidSelector.AddFluids(fluids);
         coldFluidSelector.AddFluids(collector.Collection);
         // A tank type is the shape's index plus one; the first shape is the default.
         contextHolder.BoundDataSource = ConversionSource.GetSources();
@@ -188,7 +188,7 @@ public partial class ConversionForm
         concentrationBInput = new CaptionLabel();
         countInput = new ConcentrationControl();
         coldFluidSelector = new FluidSelector();
-        firstPanel = new FluidSelector();
+        tankFluidSelector = new FluidSelector();
         contextHolder = new ComboBoxHost();
         geometrySlot = new ComboBoxHost();
         materialBinder = new ComboBoxHost();
@@ -270,7 +270,7 @@ public partial class ConversionForm
         concentrationBInput.Name = "concentrationBInput";
         countInput.Name = "countInput";
         coldFluidSelector.Name = "coldFluidSelector";
-        firstPanel.Name = "firstPanel";
+        tankFluidSelector.Name = "tankFluidSelector";
         contextHolder.Name = "contextHolder";
         geometrySlot.Name = "geometrySlot";
         materialBinder.Name = "materialBinder";
@@ -351,7 +351,7 @@ public partial class ConversionForm
         layoutPanel.Controls.Add(concentrationBInput);
         layoutPanel.Controls.Add(countInput);
         layoutPanel.Controls.Add(coldFluidSelector);
-        layoutPanel.Controls.Add(firstPanel);
+        layoutPanel.Controls.Add(tankFluidSelector);
         layoutPanel.Controls.Add(contextHolder);
         layoutPanel.Controls.Add(geometrySlot);
         layoutPanel.Controls.Add(materialBinder);

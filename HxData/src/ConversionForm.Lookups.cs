@@ -50,7 +50,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
 		this.concentrationBInput.Text = StringTable.GetText2(49883);
 		this.concentrationAInput.Text = StringTable.GetText2(49883);
 		// -1 leaves these selectors with no selection.
-		this.firstPanel.SelectedIndex = -1;
+		this.tankFluidSelector.SelectedIndex = -1;
 		this.coldFluidSelector.SelectedIndex = -1;
 		this.resistanceInput.Text = string.Empty;
 		this.platecoilSource.SelectedItemIndex = 0;

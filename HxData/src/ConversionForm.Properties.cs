@@ -127,11 +127,11 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		customerPresenter.DataSubmitted += ApplyUpdate;
 		temperatureInput.ValueValidating += ValidateTemperature;
 		geometrySlot.ValueValidating += ValidateTemperature;
-		firstPanel.ValueValidating += InvokeChangeHandlers;
+		tankFluidSelector.ValueValidating += InvokeChangeHandlers;
 		coldFluidSelector.ValueValidating += InvokeChangeHandlers;
 		concentrationBInput.ValueValidating += InvokeChangeHandlers;
 		concentrationAInput.ValueValidating += InvokeChangeHandlers;
-		firstPanel.ValueChanged += ValidateFluidConcentration;
+		tankFluidSelector.ValueChanged += ValidateFluidConcentration;
 		coldFluidSelector.ValueChanged += ValidateFluidConcentration;
 		coldTemperatureInput.ValueValidating += ValidateTemperatureRanges;
 		hotTemperatureInput.ValueValidating += ValidateTemperatureRanges;
@@ -163,7 +163,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 		// state before any user input.
 		ValidateInputs(null, new CancelEventArgs());
 		ValidateTemperature(null, new CancelEventArgs());
-		InvokeChangeHandlers(firstPanel, new CancelEventArgs());
+		InvokeChangeHandlers(tankFluidSelector, new CancelEventArgs());
 		InvokeChangeHandlers(coldFluidSelector, new CancelEventArgs());
 		ValidateTemperatureRanges(null, new CancelEventArgs());
 		ValidatePressureInput(null, new CancelEventArgs());

@@ -298,14 +298,14 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         timeInput.ValidateInput();
         alternateTemperatureInput.ValidateInput();
         coldFluidSelector.ValidateInput();
-        firstPanel.ValidateInput();
+        tankFluidSelector.ValidateInput();
 
         // Both fluids are required before anything below runs, because the later checks
         // dereference SelectedFluid.
-        if (coldFluidSelector.SelectedFluid == null && firstPanel.SelectedFluid == null)
+        if (coldFluidSelector.SelectedFluid == null && tankFluidSelector.SelectedFluid == null)
         {
             coldFluidSelector.ShowError(StringTable.GetText2(53149));
-            firstPanel.ShowError(StringTable.GetText2(53149));
+            tankFluidSelector.ShowError(StringTable.GetText2(53149));
             return;
         }
 
@@ -315,9 +315,9 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             return;
         }
 
-        if (firstPanel.SelectedFluid == null)
+        if (tankFluidSelector.SelectedFluid == null)
         {
-            firstPanel.ShowError(StringTable.GetText2(53149));
+            tankFluidSelector.ShowError(StringTable.GetText2(53149));
             return;
         }
 
@@ -498,15 +498,15 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             }
         }
 
-        // A custom fluid in firstPanel ends validation, which also skips the alternate-temperature
+        // A custom tank fluid ends validation, which also skips the alternate-temperature
         // range check.
-        if (firstPanel.SelectedFluid.IsCustomFluid)
+        if (tankFluidSelector.SelectedFluid.IsCustomFluid)
         {
             return;
         }
 
-        // The fluid from firstPanel limits the cold, alt and alternate temperatures.
-        Fluid coldFluid = firstPanel.SelectedFluid;
+        // The fluid from tankFluidSelector limits the cold, alt and alternate temperatures.
+        Fluid coldFluid = tankFluidSelector.SelectedFluid;
         Temperature coldMinTemp = coldFluid.GetMinTemp();
         Temperature coldMaxTemp = coldFluid.GetMaxTemp();
 
@@ -611,7 +611,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         double minConcentration = fluid.GetMinConc();
         double maxConcentration = fluid.GetMaxConc();
 
-        if (sender == firstPanel)
+        if (sender == tankFluidSelector)
         {
             double concentrationB = -1;
             // double.TryParse sets the out value to 0 when the text does not parse, so the -1

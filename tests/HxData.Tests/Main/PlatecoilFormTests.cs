@@ -148,7 +148,7 @@ namespace HxData.Tests.Main
                 shapes.SelectedItemIndex = 3;
                 Assert.Equal(new[] { 54718, 25855, 54734 }.Select(StringTable.GetText2), new[] { top.Text, middle.Text, bottom.Text });
 
-                Assert.Equal(new[] { "Water" }, Field<FluidSelector>(form, "firstPanel").ItemCollection.Cast<Fluids.Fluid>().Select(f => f.Name));
+                Assert.Equal(new[] { "Water" }, Field<FluidSelector>(form, "tankFluidSelector").ItemCollection.Cast<Fluids.Fluid>().Select(f => f.Name));
                 Assert.Equal(new[] { "Water" }, Field<FluidSelector>(form, "coldFluidSelector").ItemCollection.Cast<Fluids.Fluid>().Select(f => f.Name));
 
                 var materials = Field<ComboBoxHost>(form, "platecoilSource");
@@ -176,7 +176,7 @@ namespace HxData.Tests.Main
             using (var screen = new Screen())
             {
                 screen.Type("defaultTemp", "220");
-                screen.Choose("firstPanel");
+                screen.Choose("tankFluidSelector");
                 screen.Choose("coldFluidSelector");
                 screen.Type("alternateTemperatureInput", "50");
                 screen.Type("coldTemperatureInput", "130");
@@ -235,7 +235,7 @@ namespace HxData.Tests.Main
             using (var screen = new Screen())
             {
                 ConversionForm form = screen.Form;
-                screen.Choose("firstPanel");
+                screen.Choose("tankFluidSelector");
                 screen.Choose("coldFluidSelector");
                 var shapes = Field<ComboBoxHost>(form, "contextHolder");
                 for (int shape = 0; shape < shapes.ItemCollection.Count; shape++)
@@ -257,7 +257,7 @@ namespace HxData.Tests.Main
             using (var screen = new Screen())
             {
                 ConversionForm form = screen.Form;
-                screen.Choose("firstPanel");
+                screen.Choose("tankFluidSelector");
                 screen.Choose("coldFluidSelector");
                 Field<CaptionLabel>(form, "concentrationBInput").Text = string.Empty;
                 Field<CaptionLabel>(form, "concentrationAInput").Text = "30";
@@ -349,7 +349,7 @@ namespace HxData.Tests.Main
                 screen.Type("diameterInput", "66");
                 screen.Type("coneHeightInput", "72");
                 screen.Type("capHeightInput", "60");
-                screen.Choose("firstPanel");
+                screen.Choose("tankFluidSelector");
                 screen.Choose("coldFluidSelector");
                 screen.Type("hotTemperatureInput", "190");
                 screen.Type("inletTemperatureInput", "170");

@@ -8,8 +8,8 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm
 {
     #region Nozzle Pressure Drop & Dimensions Methods for Inlet/Outlet
 
-    private static bool IsCategoryTen(ValidationMessage a) { return a.Type == MessageCategory.ModularFitting; }
-    private static bool IsCategoryFive(ValidationMessage a) { return a.Type == MessageCategory.Pipe; }
+    private static bool IsModularFittingMessage(ValidationMessage a) { return a.Type == MessageCategory.ModularFitting; }
+    private static bool IsPipeMessage(ValidationMessage a) { return a.Type == MessageCategory.Pipe; }
     // Returns true if the control's nozzle is connected to the hot inlet
     private static bool IsHotInletNozzle(EditableControl a) { return a.Nozzle?.NozzleFlow == NozzleFlow.HotInlet; }
     /// <summary>

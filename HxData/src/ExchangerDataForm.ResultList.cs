@@ -399,11 +399,11 @@ public partial class ExchangerDataForm :
             // Red takes precedence over yellow. A row with any category-ten message is red even if
             // it also has category-five messages, and a row with neither is green.
             System.Windows.Forms.ListViewItem.ListViewSubItem subItemState = lvi.SubItems[0];
-            if (chnlCombStruct.Messages.Count(IsCategoryTen) > 0)
+            if (chnlCombStruct.Messages.Count(IsModularFittingMessage) > 0)
             {
                 subItemState.BackColor = Color.Red;
             }
-            else if (chnlCombStruct.Messages.Count(IsCategoryFive) > 0)
+            else if (chnlCombStruct.Messages.Count(IsPipeMessage) > 0)
             {
                 subItemState.BackColor = Color.Yellow;
             }

@@ -131,7 +131,7 @@ public partial class MainForm2 : CustomForms.StdMainForm
         editMenuItem2.ShortcutKeys = System.Windows.Forms.Keys.O | System.Windows.Forms.Keys.Control;
         editMenuItem2.Size = new System.Drawing.Size(268, 22);
         editMenuItem2.Text = StringTable.GetText2(15742);
-        editMenuItem2.Click += new System.EventHandler(ShowOptionsDialog);
+        editMenuItem2.Click += new System.EventHandler(OpenRecallDialog);
 
         closeAllMenuItem.Name = StringTable.GetText2(15748);
         closeAllMenuItem.Size = new System.Drawing.Size(268, 22);
@@ -300,7 +300,7 @@ public partial class MainForm2 : CustomForms.StdMainForm
         fileMenuItem.Name = StringTable.GetText2(16698);
         fileMenuItem.Size = new System.Drawing.Size(163, 22);
         fileMenuItem.Text = StringTable.GetText2(16719);
-        fileMenuItem.Click += new System.EventHandler(ShowOptionsDialog2);
+        fileMenuItem.Click += new System.EventHandler(ShowAppOptionsDialog);
 
         userMenuItem.Image = global::IxdeTec.Properties.Resources.BitmapResource45;
         userMenuItem.Name = StringTable.GetText2(16728);
@@ -393,7 +393,7 @@ public partial class MainForm2 : CustomForms.StdMainForm
         openProjectItem.Size = new System.Drawing.Size(28, 28);
         openProjectItem.Text = StringTable.GetText2(17167);
         openProjectItem.ToolTipText = StringTable.GetText2(17176);
-        openProjectItem.Click += new System.EventHandler(ShowOptionsDialog);
+        openProjectItem.Click += new System.EventHandler(OpenRecallDialog);
         openProjectItem.EnabledChanged += new System.EventHandler(SyncEditMenuState);
 
         closeCommand.ChangeAllControls = true;

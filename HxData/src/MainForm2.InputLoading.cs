@@ -164,7 +164,7 @@ public partial class MainForm2 : StdMainForm
     /// Tools are disabled while the child windows are rearranged. UseAlternateItems is read
     /// afterwards, so it reflects the window left active by ShowDocumentWindow.
     /// </summary>
-    private void ShowOptionsDialog(object sender, System.EventArgs e)
+    private void OpenRecallDialog(object sender, System.EventArgs e)
     {
         RecallInfo selection = null;
         System.Text.StringBuilder log = new System.Text.StringBuilder();
@@ -215,7 +215,7 @@ public partial class MainForm2 : StdMainForm
         }
     }
 
-    #region "Private subs used by ShowOptionsDialog"
+    #region "Private subs used by OpenRecallDialog"
     /// <summary>
     /// Loads saved input from the service into the matching screen. With promptForOutput, it may
     /// then open the attached output. Failures are reported and shown as a message rather than
@@ -506,7 +506,7 @@ public partial class MainForm2 : StdMainForm
         //Stop spinning the wheel
         this.UseWaitCursor = false;
     }
-    #endregion "Private subs used by ShowOptionsDialog"
+    #endregion "Private subs used by OpenRecallDialog"
 
     private void ShowRunError(HxRemoting.Output.v2.Output output, int runNumber)
     {

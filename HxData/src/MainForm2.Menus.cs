@@ -158,7 +158,7 @@ public partial class MainForm2 : StdMainForm {
     this.Close();
   }
 
-  void ShowOptionsDialog2(object sender, EventArgs e) {
+  void ShowAppOptionsDialog(object sender, EventArgs e) {
     AppOptionsForm f = new AppOptionsForm();
     // The settings panel is offered only with no report or nothing loaded, the extra panel only
     // with no details window.

@@ -85,7 +85,7 @@ namespace HxData.Tests.Main
             using (var main = BehindTheGate())
             {
                 bool settings = false, extra = false;
-                var opened = ClickAnswering(main, "ShowOptionsDialog2", form =>
+                var opened = ClickAnswering(main, "ShowAppOptionsDialog", form =>
                 {
                     settings = ((AppOptionsForm)form).ShowSettingsPanel;
                     extra = ((AppOptionsForm)form).ShowExtraPanel;
@@ -105,7 +105,7 @@ namespace HxData.Tests.Main
         {
             using (var main = BehindTheGate())
             {
-                var opened = ClickAnswering(main, "ShowOptionsDialog", form =>
+                var opened = ClickAnswering(main, "OpenRecallDialog", form =>
                 {
                     if (form is RecallVersionForm)
                     {

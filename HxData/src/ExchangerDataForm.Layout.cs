@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 
-// The plainest layout for ExchangerDataForm, whose designer code is missing: it creates the controls its
-// code uses and lays them out in one scrolling flow; the code fills and wires them.
+// The plainest layout for ExchangerDataForm: it creates the controls its code uses and lays them
+// out in one scrolling flow; the code fills and wires them.
 public partial class ExchangerDataForm
 {
     private System.Windows.Forms.FlowLayoutPanel layoutPanel;

@@ -202,10 +202,10 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm
         string firstText = StringTable.GetText2(24084);
         string secondText = StringTable.GetText2(24091);
 
-        // Sides needs at least two entries with non-null wge, or this throws before any label
+        // Sides needs at least two entries with non-null Fluid, or this throws before any label
         // changes.
-        firstText = firstText + StringTable.GetText2(24098) + specification.Sides[0].wge.Name + StringTable.GetText2(24101);
-        secondText = secondText + StringTable.GetText2(24098) + specification.Sides[1].wge.Name + StringTable.GetText2(24101);
+        firstText = firstText + StringTable.GetText2(24098) + specification.Sides[0].Fluid.Name + StringTable.GetText2(24101);
+        secondText = secondText + StringTable.GetText2(24098) + specification.Sides[1].Fluid.Name + StringTable.GetText2(24101);
 
         // The first side's and the second side's text alternate across the same eight labels whose
         // fonts are set in the constructor.
@@ -227,8 +227,8 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm
         {
             // The complement side is painted first. If both indexes are the same column, the
             // hot-side colour wins.
-            cells[row, designInput.ComplementSideIndex].BackColor = AppSettings2.vok;
-            cells[row, designInput.HotSideIndex].BackColor = AppSettings2.voj;
+            cells[row, designInput.ComplementSideIndex].BackColor = AppSettings2.HighlightColor;
+            cells[row, designInput.HotSideIndex].BackColor = AppSettings2.AccentColor;
         }
     }
 

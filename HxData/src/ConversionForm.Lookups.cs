@@ -50,7 +50,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
 		this.concentrationBInput.Text = StringTable.GetText2(49883);
 		this.concentrationAInput.Text = StringTable.GetText2(49883);
 		// -1 leaves these selectors with no selection.
-		this.firstPanel.SelectedIndex = -1;
+		this.tankFluidSelector.SelectedIndex = -1;
 		this.coldFluidSelector.SelectedIndex = -1;
 		this.resistanceInput.Text = string.Empty;
 		this.platecoilSource.SelectedItemIndex = 0;
@@ -259,11 +259,11 @@ public partial class ConversionForm : PersistStateForm, IConversionView
 	{
 		this.customRadio.Checked = this.immersionRadio.Checked;
 		this.standardRadio.Checked = this.imperialRadio.Checked;
-		if (this.defaultTemp.SelectedTemperature.Value != -9999.0)
+		if (this.defaultTemp.SelectedTemperature.Value != Temperature.OpenValue)
 		{
 			this.defaultTemp.ClearError();
 		}
-		if (this.pressureInput.SelectedPressure.Value != -9999.0)
+		if (this.pressureInput.SelectedPressure.Value != Pressure.OpenValue)
 		{
 			this.pressureInput.ClearError();
 		}

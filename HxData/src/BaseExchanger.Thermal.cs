@@ -5,8 +5,6 @@ public partial class BaseExchanger
 {
     internal ChannelModel[][] ChannelModels { get; set; }
     internal ChannelModel[][] Cells { get { return ChannelModels; } set { ChannelModels = value; } }
-    internal ChannelModel[][] xbk { get { return ChannelModels; } set { ChannelModels = value; } }
     internal ShellGeometry CalcConfig { get; set; }
     internal NozzleSet[] PerformanceFactors { get; set; }
-    internal NozzleSet[] xbn { get { return PerformanceFactors; } set { PerformanceFactors = value; } }
 }

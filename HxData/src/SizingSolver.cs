@@ -1345,8 +1345,8 @@ internal static class SizingSolver
 
             int runs = 0;
             string[] portSizes = new string[2];
-            portSizes[0] = exchanger.xbk[0][0].ChannelName;
-            portSizes[1] = exchanger.xbk[0][1].ChannelName;
+            portSizes[0] = exchanger.ChannelModels[0][0].ChannelName;
+            portSizes[1] = exchanger.ChannelModels[0][1].ChannelName;
 
             bool evenOnly = exchanger.FamilyCode == FamilyCodes.DPW || exchanger.FamilyCode == FamilyCodes.HPW || exchanger.FamilyCode == FamilyCodes.SPW || exchanger.FamilyCode == FamilyCodes.SuperMax;
 

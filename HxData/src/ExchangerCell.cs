@@ -484,13 +484,13 @@ internal sealed class ExchangerCell
 			// iterations it throws.
 			if ( iteration < 100 )
 			{
-				hotWall = new Temperature( TemperatureType.Kelvin, FloatComparer.qrk( hotTemperature, coldTemperature, hotWallValue ) );
-				coldWall = new Temperature( TemperatureType.Kelvin, FloatComparer.qrk( hotTemperature, coldTemperature, coldWallValue ) );
+				hotWall = new Temperature( TemperatureType.Kelvin, FloatComparer.Clamp( hotTemperature, coldTemperature, hotWallValue ) );
+				coldWall = new Temperature( TemperatureType.Kelvin, FloatComparer.Clamp( hotTemperature, coldTemperature, coldWallValue ) );
 			}
 			else
 			{
-				hotWall = new Temperature( TemperatureType.Kelvin, FloatComparer.qrk( hotState.InletTemperature.Inlet.Convert( TemperatureType.Kelvin ), hotState.InletTemperature.Outlet.Convert( TemperatureType.Kelvin ), hotWallValue ) );
-				coldWall = new Temperature( TemperatureType.Kelvin, FloatComparer.qrk( coldState.InletTemperature.Inlet.Convert( TemperatureType.Kelvin ), coldState.InletTemperature.Outlet.Convert( TemperatureType.Kelvin ), coldWallValue ) );
+				hotWall = new Temperature( TemperatureType.Kelvin, FloatComparer.Clamp( hotState.InletTemperature.Inlet.Convert( TemperatureType.Kelvin ), hotState.InletTemperature.Outlet.Convert( TemperatureType.Kelvin ), hotWallValue ) );
+				coldWall = new Temperature( TemperatureType.Kelvin, FloatComparer.Clamp( coldState.InletTemperature.Inlet.Convert( TemperatureType.Kelvin ), coldState.InletTemperature.Outlet.Convert( TemperatureType.Kelvin ), coldWallValue ) );
 				if ( iteration > 200 )
 				{
 					throw new TemperatureRangeException();
@@ -598,7 +598,7 @@ internal sealed class ExchangerCell
 		// as long as the fraction is fixed or the fluid is a gas.
 		if ( !( state.VaporFraction.Value < 1d ) && ( !state.VaporFraction.IsValueOpen || fluid.IsGas ) )
 		{
-			factors[0] = FloatComparer.qrj( bulkTemperature / wallTemperature.Convert( TemperatureType.Kelvin ), 0.47d );
+			factors[0] = FloatComparer.Power( bulkTemperature / wallTemperature.Convert( TemperatureType.Kelvin ), 0.47d );
 			factors[1] = factors[0];
 		}
 		else
@@ -621,8 +621,8 @@ internal sealed class ExchangerCell
 			}
 
 			double ratio = state.Viscosities.Tertiary.Convert( ViscosityType.PAS ) / wallViscosity.Convert( ViscosityType.PAS );
-			factors[0] = FloatComparer.qrj( ratio, state.Coefficients.Primary[0] );
-			factors[1] = FloatComparer.qrj( ratio, state.Coefficients.Primary[1] );
+			factors[0] = FloatComparer.Power( ratio, state.Coefficients.Primary[0] );
+			factors[1] = FloatComparer.Power( ratio, state.Coefficients.Primary[1] );
 		}
 
 		coefficient = HeatExchanger.GetWeightedAverage( exchanger, side, new double[] { coefficients[0] * factors[0] * multiplier, coefficients[1] * factors[1] * multiplier } );
@@ -824,8 +824,8 @@ internal sealed class ExchangerCell
 	public static double[] ComputeExponents( ChannelResult result )
 	{
 		double[] exponents = new double[2];
-		exponents[0] = 0.3d / FloatComparer.qrj( result.Velocities[0] + 6d, 0.125d );
-		exponents[1] = 0.3d / FloatComparer.qrj( result.Velocities[1] + 6d, 0.125d );
+		exponents[0] = 0.3d / FloatComparer.Power( result.Velocities[0] + 6d, 0.125d );
+		exponents[1] = 0.3d / FloatComparer.Power( result.Velocities[1] + 6d, 0.125d );
 		return exponents;
 	}
 

@@ -6,19 +6,6 @@ using System;
 /// </summary>
 internal static partial class FloatComparer
 {
-    /// <summary>Standard gravity, m/s².</summary>
-    public const double qri = MathHelper.Gravity;
-
-    public static double qrj(double value, double power)
-    {
-        return Math.Pow(value, power);
-    }
-
-    public static double qrj(double value)
-    {
-        return value * value;
-    }
-
     public static double Power(double value, double power)
     {
         return Math.Pow(value, power);
@@ -30,7 +17,7 @@ internal static partial class FloatComparer
     }
 
     /// <summary>The value held within the range the two bounds span, in either order.</summary>
-    public static double qrk(double first, double second, double value)
+    public static double Clamp(double first, double second, double value)
     {
         return Math.Max(Math.Min(first, second), Math.Min(Math.Max(first, second), value));
     }

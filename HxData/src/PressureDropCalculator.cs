@@ -232,9 +232,9 @@ internal static class PressureDropCalculator
         }
 
         if (sH.Velocities[0] != 0)
-            pressures[0] *= FloatComparer.qrj(sH.MassFlows[0].Convert(MassFlowType.KiloGramsPerSec)) * viscosityRatios[0];
+            pressures[0] *= FloatComparer.Power(sH.MassFlows[0].Convert(MassFlowType.KiloGramsPerSec)) * viscosityRatios[0];
         if (sH.Velocities[1] != 0)
-            pressures[1] *= FloatComparer.qrj(sH.MassFlows[1].Convert(MassFlowType.KiloGramsPerSec)) * viscosityRatios[1];
+            pressures[1] *= FloatComparer.Power(sH.MassFlows[1].Convert(MassFlowType.KiloGramsPerSec)) * viscosityRatios[1];
 
         densities = new double[2];
         densities[0] = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(state.VaporFraction, (IFluid)model.Fluids[0], state.Densities, state.Viscosities, massFluxes[0], exchanger.Segments[side][0], exchanger.Geometry, secondCounts[0]);     // kg/m3
@@ -242,8 +242,8 @@ internal static class PressureDropCalculator
 
         // Scales by the liquid mass share and by the ratio of the computed density to the Primary
         // density, leaving kPa.
-        pressures[0] *= FloatComparer.qrj(1.0d - state.VaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)model.Fluids[0])) * densities[0] / state.Densities.Primary.Convert(DensityType.KG_MT3);        // kPa[abs]
-        pressures[1] *= FloatComparer.qrj(1.0d - state.VaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)model.Fluids[1])) * densities[1] / state.Densities.Primary.Convert(DensityType.KG_MT3);        // kPa[abs]
+        pressures[0] *= FloatComparer.Power(1.0d - state.VaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)model.Fluids[0])) * densities[0] / state.Densities.Primary.Convert(DensityType.KG_MT3);        // kPa[abs]
+        pressures[1] *= FloatComparer.Power(1.0d - state.VaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)model.Fluids[1])) * densities[1] / state.Densities.Primary.Convert(DensityType.KG_MT3);        // kPa[abs]
 
         // 圧力
         result = new Pressure[2];
@@ -267,10 +267,10 @@ internal static class PressureDropCalculator
         // Momentum change is the outlet term minus the inlet term. Each term is the liquid part
         // over liquid density times liquid fraction, plus the vapour part over vapour density
         // times void fraction. Both channels share this value and differ only by mass flux.
-        momentum = FloatComparer.qrj(1 - outletQuality) / (densities.Outlet.Primary.Convert(DensityType.KG_MT3) * ComputeLiquidFraction(vaporFractions.Outlet, densities.Outlet, fluid)) + FloatComparer.qrj(outletQuality) / (densities.Outlet.Secondary.Convert(DensityType.KG_MT3) * (1 - ComputeLiquidFraction(vaporFractions.Outlet, densities.Outlet, fluid))) - (FloatComparer.qrj(1 - inletQuality) / (densities.Inlet.Primary.Convert(DensityType.KG_MT3) * ComputeLiquidFraction(vaporFractions.Inlet, densities.Inlet, fluid)) + FloatComparer.qrj(inletQuality) / (densities.Inlet.Secondary.Convert(DensityType.KG_MT3) * (1 - ComputeLiquidFraction(vaporFractions.Inlet, densities.Inlet, fluid))));
+        momentum = FloatComparer.Power(1 - outletQuality) / (densities.Outlet.Primary.Convert(DensityType.KG_MT3) * ComputeLiquidFraction(vaporFractions.Outlet, densities.Outlet, fluid)) + FloatComparer.Power(outletQuality) / (densities.Outlet.Secondary.Convert(DensityType.KG_MT3) * (1 - ComputeLiquidFraction(vaporFractions.Outlet, densities.Outlet, fluid))) - (FloatComparer.Power(1 - inletQuality) / (densities.Inlet.Primary.Convert(DensityType.KG_MT3) * ComputeLiquidFraction(vaporFractions.Inlet, densities.Inlet, fluid)) + FloatComparer.Power(inletQuality) / (densities.Inlet.Secondary.Convert(DensityType.KG_MT3) * (1 - ComputeLiquidFraction(vaporFractions.Inlet, densities.Inlet, fluid))));
         Pressure[] result; result = new Pressure[2];
-        result[0] = new Pressure(PressureType.PascalsAbsolute, FloatComparer.qrj(massFluxes[0]) * momentum);
-        result[1] = new Pressure(PressureType.PascalsAbsolute, FloatComparer.qrj(massFluxes[1]) * momentum);
+        result[0] = new Pressure(PressureType.PascalsAbsolute, FloatComparer.Power(massFluxes[0]) * momentum);
+        result[1] = new Pressure(PressureType.PascalsAbsolute, FloatComparer.Power(massFluxes[1]) * momentum);
         return result;
     }
 
@@ -303,7 +303,7 @@ internal static class PressureDropCalculator
         // Swapped sides use the Tertiary density directly; other sides use the two-phase mixture
         // density.
         density = asc ? densities.Tertiary.Convert(DensityType.KG_MT3) : ComputeMixtureDensity(vaporFraction, densities, fluid).Convert(DensityType.KG_MT3);
-        result = new Pressure(PressureType.PascalsAbsolute, density * FloatComparer.qri * geometry.Spacing.Convert(LengthType.Meter)) * sign;
+        result = new Pressure(PressureType.PascalsAbsolute, density * MathHelper.Gravity * geometry.Spacing.Convert(LengthType.Meter)) * sign;
         return result;
     }
 

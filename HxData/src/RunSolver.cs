@@ -293,13 +293,13 @@ public class ChannelModel
                 this.forwardCalcs[i].Gradient = this.CrNu[i - 1];
                 this.forwardCalcs[i].Position = this.XNu[i];
                 // Walks down from the top entry, which holds NuCoefficient itself. Each lower
-                // Coefficient is the one above multiplied by qrj of that interval's CrNu and its
+                // Coefficient is the one above multiplied by that interval's CrNu raised to its
                 // width XNu[i + 1] - XNu[i]. Entry 0 gets Gradient 0.0 because it has no interval
                 // below it.
                 while (i > 0)
                 {
                     i--;
-                    num *= FloatComparer.qrj(this.CrNu[i], this.XNu[i + 1] - this.XNu[i]);
+                    num *= FloatComparer.Power(this.CrNu[i], this.XNu[i + 1] - this.XNu[i]);
                     this.forwardCalcs[i].Coefficient = num;
                     this.forwardCalcs[i].Gradient = ((i > 0) ? this.CrNu[i - 1] : 0.0);
                     this.forwardCalcs[i].Position = this.XNu[i];
@@ -328,7 +328,7 @@ public class ChannelModel
                     i--;
                     // The width is taken the other way round, XFp[i] - XFp[i + 1], so it has the
                     // opposite sign to the one in ForwardCalcs.
-                    num *= FloatComparer.qrj(this.CrossFp[i], this.XFp[i] - this.XFp[i + 1]);
+                    num *= FloatComparer.Power(this.CrossFp[i], this.XFp[i] - this.XFp[i + 1]);
                     this.reverseCalcs[i].Coefficient = num;
                     this.reverseCalcs[i].Gradient = ((i > 0) ? this.CrossFp[i - 1] : 0.0);
                     this.reverseCalcs[i].Position = this.XFp[i];

@@ -310,9 +310,9 @@ internal static class SizingSolver
             {
                 inletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbj.PortAreas.Inlet, inletPorts);
                 outletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbj.PortAreas.Outlet, outletPorts);
-                // Momentum is density in kg/m³ times qrj of the port velocity in m/s.
-                inletMomentum = densities[side].Inlet.Convert(DensityType.KG_MT3) * FloatComparer.qrj(inletVelocity.Convert(VelocityType.MeterPerSec));
-                outletMomentum = densities[side].Outlet.Convert(DensityType.KG_MT3) * FloatComparer.qrj(outletVelocity.Convert(VelocityType.MeterPerSec));
+                // Momentum is density in kg/m³ times the square of the port velocity in m/s.
+                inletMomentum = densities[side].Inlet.Convert(DensityType.KG_MT3) * FloatComparer.Power(inletVelocity.Convert(VelocityType.MeterPerSec));
+                outletMomentum = densities[side].Outlet.Convert(DensityType.KG_MT3) * FloatComparer.Power(outletVelocity.Convert(VelocityType.MeterPerSec));
             }
 
             Velocity inletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbl[side].Inlet, inletPorts);
@@ -332,7 +332,7 @@ internal static class SizingSolver
                     if (usePorts)
                     {
                         inletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbj.PortAreas.Inlet, inletPorts);
-                        inletMomentum = densities[side].Inlet.Convert(DensityType.KG_MT3) * FloatComparer.qrj(inletVelocity.Convert(VelocityType.MeterPerSec));
+                        inletMomentum = densities[side].Inlet.Convert(DensityType.KG_MT3) * FloatComparer.Power(inletVelocity.Convert(VelocityType.MeterPerSec));
                     }
 
                     inletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbl[side].Inlet, inletPorts);
@@ -351,7 +351,7 @@ internal static class SizingSolver
                     if (usePorts)
                     {
                         outletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbj.PortAreas.Outlet, outletPorts);
-                        outletMomentum = densities[side].Outlet.Convert(DensityType.KG_MT3) * FloatComparer.qrj(outletVelocity.Convert(VelocityType.MeterPerSec));
+                        outletMomentum = densities[side].Outlet.Convert(DensityType.KG_MT3) * FloatComparer.Power(outletVelocity.Convert(VelocityType.MeterPerSec));
                     }
 
                     outletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbl[side].Outlet, outletPorts);
@@ -524,9 +524,9 @@ internal static class SizingSolver
 
         internal double ComputeArea()
         {
-            // The heat transfer area is scaled by qrj of the shell pass count and 1.05, then given
+            // The heat transfer area is scaled by the shell pass count raised to 1.05, then given
             // in square metres for ranking.
-            Area area = FloatComparer.qrj((double)Pipeline.ShellPasses, AreaMarginFactor) * Pipeline.HeatTransferArea;
+            Area area = FloatComparer.Power((double)Pipeline.ShellPasses, AreaMarginFactor) * Pipeline.HeatTransferArea;
             return area.Convert(AreaType.MeterSqrd);
         }
     }

@@ -33,20 +33,20 @@ internal sealed class TwoSlotPair<TAlpha, TBeta>
 }
 
 /// <summary>
-/// A component's name (ucq), its given composition (ucr) and its molecular weight (ucs).
+/// A component's name, its given composition and its molecular weight.
 /// </summary>
 internal sealed class CompositionEntry<TName, TShare, TWeight>
 {
     public CompositionEntry(TName name, TShare share, TWeight weight)
     {
-        ucq = name;
-        ucr = share;
-        ucs = weight;
+        Name = name;
+        Composition = share;
+        MolecularWeight = weight;
     }
 
-    public TName ucq { get; private set; }
+    public TName Name { get; private set; }
 
-    public TShare ucr { get; private set; }
+    public TShare Composition { get; private set; }
 
-    public TWeight ucs { get; private set; }
+    public TWeight MolecularWeight { get; private set; }
 }

@@ -415,14 +415,14 @@ namespace Fluids
                 if (isMolar)
                 {
                     totalMoles = totalComposition;
-                    totalComposition = groupedComps.Sum(a => a.ucr * totalComposition * a.ucs);
+                    totalComposition = groupedComps.Sum(a => a.Composition * totalComposition * a.MolecularWeight);
                 }
                 else
                 {
                     // On a mass basis, the total moles are summed from each mass share. Example:
                     // 100 total mass split 0.5 and 0.5 over molecular weights 18 and 44 gives
                     // 50/18 + 50/44 = 2.778 + 1.136 = 3.914 total moles.
-                    totalMoles = groupedComps.Sum(a => a.ucr * totalComposition / a.ucs);
+                    totalMoles = groupedComps.Sum(a => a.Composition * totalComposition / a.MolecularWeight);
                 }
 
                 ComponentSpecs spec;
@@ -430,25 +430,25 @@ namespace Fluids
                 {
                     spec = new ComponentSpecs();
 
-                    spec.MolecularWeight = tuple.ucs;
-                    spec.ComponentName = tuple.ucq;
+                    spec.MolecularWeight = tuple.MolecularWeight;
+                    spec.ComponentName = tuple.Name;
 
                     // In the molar example, the first component has 50 moles, a mass fraction of
                     // 50·18/3100 = 0.290 and a mass of 900.
                     if (isMolar)
                     {
-                        spec.MoleFraction = tuple.ucr;
+                        spec.MoleFraction = tuple.Composition;
 
                         spec.Moles = spec.MoleFraction * totalMoles;
 
-                        spec.MassFraction = spec.Moles * tuple.ucs / totalComposition;
+                        spec.MassFraction = spec.Moles * tuple.MolecularWeight / totalComposition;
                         spec.Mass = spec.MassFraction * totalComposition;
                     }
                     else
                     {
                         // In the mass example, the first component has a mass of 50, a mole
                         // fraction of 50/18/3.914 = 0.710 and 2.778 moles.
-                        spec.MassFraction = tuple.ucr;
+                        spec.MassFraction = tuple.Composition;
 
                         spec.Mass = spec.MassFraction * totalComposition;
 

@@ -205,7 +205,7 @@ internal sealed class HeatExchanger
 		}
 		try
 		{
-			factor = LmtdCalculator.oza(passCounts[0], passCounts[1], temperatures[0], temperatures[1], true);
+			factor = LmtdCalculator.MultipassCorrectionFactor(passCounts[0], passCounts[1], temperatures[0], temperatures[1], true);
 			if (factor == -2.0)
 			{
 				failed = true;

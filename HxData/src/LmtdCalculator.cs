@@ -17,7 +17,7 @@ internal static class LmtdCalculator
 	/// Equal pass counts flow as counter-current (1.0). -2.0 is the failure value; with
 	/// requireRange only 0.7 to 1.0 is accepted, as the single-shell correction does.
 	/// </summary>
-	internal static double oza(int passes0, int passes1, InOut<Temperature> side0, InOut<Temperature> side1, bool requireRange)
+	internal static double MultipassCorrectionFactor(int passes0, int passes1, InOut<Temperature> side0, InOut<Temperature> side1, bool requireRange)
 	{
 		if (passes0 == passes1)
 		{

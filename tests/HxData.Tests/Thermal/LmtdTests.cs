@@ -15,12 +15,12 @@ namespace HxData.Tests.Thermal
         public void MultipassCorrectionFollowsShellPassesAndFailsOnCross()
         {
             // One shell, two tube passes, P = 0.5 and R = 1: F is about 0.80.
-            Assert.Equal(0.8023, LmtdCalculator.oza(1, 2, Side(200, 150), Side(100, 150), true), 3);
+            Assert.Equal(0.8023, LmtdCalculator.MultipassCorrectionFactor(1, 2, Side(200, 150), Side(100, 150), true), 3);
             // Equal pass counts run counter-current.
-            Assert.Equal(1.0, LmtdCalculator.oza(2, 2, Side(200, 150), Side(100, 150), true));
+            Assert.Equal(1.0, LmtdCalculator.MultipassCorrectionFactor(2, 2, Side(200, 150), Side(100, 150), true));
             // P = 0.7, R = 1 crosses in one shell (failure value -2) but not in two shells.
-            Assert.Equal(-2.0, LmtdCalculator.oza(1, 2, Side(200, 130), Side(100, 170), true));
-            double twoShells = LmtdCalculator.oza(2, 4, Side(200, 130), Side(100, 170), true);
+            Assert.Equal(-2.0, LmtdCalculator.MultipassCorrectionFactor(1, 2, Side(200, 130), Side(100, 170), true));
+            double twoShells = LmtdCalculator.MultipassCorrectionFactor(2, 4, Side(200, 130), Side(100, 170), true);
             Assert.InRange(twoShells, 0.7, 1.0);
         }
     }

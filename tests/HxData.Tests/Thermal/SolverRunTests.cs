@@ -163,7 +163,7 @@ namespace HxData.Tests.Thermal
             unit.ChannelsPerPass = new[] { new[] { 1, 0 }, new[] { 1, 0 } };
             SolverOutput output = Run(unit, true);
 
-            double factor = LmtdCalculator.oza(20, 10, output.Model.TemperatureStates[0], output.Model.TemperatureStates[1], true);
+            double factor = LmtdCalculator.MultipassCorrectionFactor(20, 10, output.Model.TemperatureStates[0], output.Model.TemperatureStates[1], true);
             Assert.True(factor < 1);
             Assert.Equal(factor, output.Coefficients.Effectiveness, 6);
             Assert.Equal(20 / System.Math.Log(2) * factor, output.Coefficients.Lmtd.Convert(TemperatureIntervalType.Celsius), 3);
@@ -226,7 +226,7 @@ namespace HxData.Tests.Thermal
             model.TemperatureStates[1] = new InOut<Temperature>(C(20), C(78));
             ExchangerSegment2.PrepareUnit(ref model, null);
             model.Arrangement = FlowArrangement.Crossflow;
-            Assert.Equal(-2, LmtdCalculator.oza(20, 10, model.TemperatureStates[0], model.TemperatureStates[1], true));
+            Assert.Equal(-2, LmtdCalculator.MultipassCorrectionFactor(20, 10, model.TemperatureStates[0], model.TemperatureStates[1], true));
             BaseExchanger unit = Unit(RunType.Rating);
             unit.Passes = new[] { new[] { 20, 0 }, new[] { 10, 0 } };
             unit.ChannelsPerPass = new[] { new[] { 1, 0 }, new[] { 1, 0 } };

@@ -227,7 +227,7 @@ internal static class SizingSolver
                 message = message + StringTable.GetText2(24098) + lastError.Message + StringTable.GetText2(24101);
             }
 
-            throw new acg(message);
+            throw new NoCandidateException(message);
         }
 
         if (candidates.Count == 0 && exchanger.xbp)
@@ -238,7 +238,7 @@ internal static class SizingSolver
                 message = message + StringTable.GetText2(24098) + lastError.Message + StringTable.GetText2(24101);
             }
 
-            throw new ach(message);
+            throw new NoFixedPassCandidateException(message);
         }
 
         // Ranking is by area with the shell-pass factor first, then woz, then wpk per side. Equal

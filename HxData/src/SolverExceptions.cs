@@ -118,9 +118,9 @@ public class PropertyRangeException : FluidPropertyException
 /// <summary>
 /// Raised when a sizing run with free pass counts finds no candidate.
 /// </summary>
-public class acg : CalcException
+public class NoCandidateException : CalcException
 {
-    public acg(string message)
+    public NoCandidateException(string message)
         : base(message)
     {
     }
@@ -129,9 +129,9 @@ public class acg : CalcException
 /// <summary>
 /// Raised when a sizing run with a fixed pass count finds no candidate.
 /// </summary>
-public class ach : CalcException
+public class NoFixedPassCandidateException : CalcException
 {
-    public ach(string message)
+    public NoFixedPassCandidateException(string message)
         : base(message)
     {
     }

@@ -233,7 +233,7 @@ internal sealed class ChannelResult
         // 1.
         if ((interval != null) &&(nozzles!=null))
         {
-            v = nozzles.ppx(interval);
+            v = nozzles.CombinedFactor(interval);
         }
         return (calc.Coefficient*Math.Pow(value, calc.Position)*v);
     }
@@ -296,7 +296,7 @@ internal sealed class ChannelResult
         double iF = 1;
         if ((interval != null) && (exchanger.Nozzles[stream] != null))
         {
-            iF = exchanger.Nozzles[stream].ppx(interval);
+            iF = exchanger.Nozzles[stream].CombinedFactor(interval);
         }
         ChannelModel.ChannelCalc calc = exchanger.Segments[stream][segment].ForwardCalcs[n];
         return calc.Coefficient*Math.Pow(value, calc.Position)*iF;

@@ -30,7 +30,7 @@ internal sealed class NozzleSet
     /// applies contributes its value when given, or else its exception factor raised by its
     /// exponent over the temperature difference (°C).
     /// </summary>
-    public double ppx(TemperatureInterval interval)
+    public double CombinedFactor(TemperatureInterval interval)
     {
         double difference = Math.Abs(interval.Convert(TemperatureIntervalType.Celsius));
         double result = 1d;

@@ -186,7 +186,7 @@ internal sealed class ExchangerCell
 		}
 
 		ResistanceSet resistanceSet = new ResistanceSet();
-		resistanceSet.wom = tolerances;
+		resistanceSet.Tolerances = tolerances;
 
 		// Filled through ref by the coefficient calculator.
 		int[][] iterations = new int[2][];
@@ -232,7 +232,7 @@ internal sealed class ExchangerCell
 						previous[side],
 						exchanger.Geometry.FlowRate,
 						lmtd,
-						resistanceSet.wom[index],
+						resistanceSet.Tolerances[index],
 						sideCoefficients,
 						ref upstream,
 						ref iterations[side] );
@@ -263,7 +263,7 @@ internal sealed class ExchangerCell
 				// bulk temperature gap. For films of 1000 and 2000 W/m²K, a wall of 0.0001 m²K/W
 				// and a 10 K gap, that is 0.0016 / 10 = 0.00016. Only the wall term is added here,
 				// not the model resistances. Equal bulk temperatures divide by zero.
-				resistanceSet.wom[index] = ( 1d / cells[index].SideCoefficients[0].Convert( HeatCoefficientType.WATTS_M2K ) + 1d / cells[index].SideCoefficients[1].Convert( HeatCoefficientType.WATTS_M2K ) + exchanger.Geometry.TotalResistance.Convert( HxResistanceType.M2K_WATTS ) ) / Math.Abs( current[0].Temperature.Convert( TemperatureType.Kelvin ) - current[1].Temperature.Convert( TemperatureType.Kelvin ) );
+				resistanceSet.Tolerances[index] = ( 1d / cells[index].SideCoefficients[0].Convert( HeatCoefficientType.WATTS_M2K ) + 1d / cells[index].SideCoefficients[1].Convert( HeatCoefficientType.WATTS_M2K ) + exchanger.Geometry.TotalResistance.Convert( HxResistanceType.M2K_WATTS ) ) / Math.Abs( current[0].Temperature.Convert( TemperatureType.Kelvin ) - current[1].Temperature.Convert( TemperatureType.Kelvin ) );
 			}
 
 			pass++;

@@ -6,5 +6,5 @@ using System.Collections.Generic;
 /// </summary>
 internal sealed class ResistanceSet
 {
-    public List<double> wom { get; set; }
+    public List<double> Tolerances { get; set; }
 }

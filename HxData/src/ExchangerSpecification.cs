@@ -501,14 +501,14 @@ public partial class ExchangerSpecification  {
                     // and heat load. It may rewrite all of them by ref before they are stored.
                     HeatExchangerBalance.SolveExchanger((IFluid)Sides[0].wge, (IFluid)Sides[1].wge, ref vfSide1, ref vfSide2, ref flowsOut[0], ref tSide1, ref tSide2, ref vfSide1SpiralOut, ref vfSide2SpiralOut, ref flowsOut[1], ref tSide1SpiralOut, ref tSide2SpiralOut, ref heatLoad, out side, FlowDirectionFluid, RunType);
 
-                    // Slot 0 of vzw and vzx holds the pairs built from tSide1/tSide2 and
-                    // vfSide1/vfSide2. Slot 1 holds the SpiralOut pairs.
+                    // Slot 0 of Temperatures and VaporQualities holds the pairs built from tSide1/tSide2
+                    // and vfSide1/vfSide2. Slot 1 holds the SpiralOut pairs.
                     ExchangerState newState = new ExchangerState();
                     newState.vzy = heatLoad;
-                    newState.vzw[0] = new Common.InOut<Measurements.Temperature>(tSide1, tSide2);
-                    newState.vzw[1] = new Common.InOut<Measurements.Temperature>(tSide1SpiralOut, tSide2SpiralOut);
-                    newState.vzx[0] = new Common.InOut<Measurements.VaporFraction>(vfSide1, vfSide2);
-                    newState.vzx[1] = new Common.InOut<Measurements.VaporFraction>(vfSide1SpiralOut, vfSide2SpiralOut);
+                    newState.Temperatures[0] = new Common.InOut<Measurements.Temperature>(tSide1, tSide2);
+                    newState.Temperatures[1] = new Common.InOut<Measurements.Temperature>(tSide1SpiralOut, tSide2SpiralOut);
+                    newState.VaporQualities[0] = new Common.InOut<Measurements.VaporFraction>(vfSide1, vfSide2);
+                    newState.VaporQualities[1] = new Common.InOut<Measurements.VaporFraction>(vfSide1SpiralOut, vfSide2SpiralOut);
                     this.state = newState;
                 }
             }

@@ -99,9 +99,6 @@ public class ExchangerStreams : HeatExchangerModel {
         }
     }
 
-    // The platecoil costing's name: the immersion flag, which the platecoil input carries as IsHorizontal.
-    public bool xdh { get { return IsHorizontal; } }
-
     // The platecoil sizer's names (PlatecoilSizer) for the stream temperatures, the duty and the mass flows.
     public InOut<Temperature>[] TemperatureInOuts { get { return TemperatureStates; } set { TemperatureStates = value; } }
     public HeatUnit PrimaryHeatUnit { get { return Duty; } set { Duty = value; } }

@@ -254,7 +254,7 @@ public class PlatecoilCosting
                 }
             }
 
-            bool headerFlag = this.ActiveRecord.Header.xdh;
+            bool headerFlag = this.ActiveRecord.Header.IsHorizontal;
 
             // Secondary dimensions take precedence over primary ones, the same order every
             // dimension getter below uses. With neither set, the stored value is returned.

@@ -885,7 +885,7 @@ public class ExchangerRating
 			}
 		}
 		
-		return fluid.GetDensity(tmpTemp, vapor).upq;
+		return fluid.GetDensity(tmpTemp, vapor).Bulk;
 	}
 	#endregion
 }

@@ -73,9 +73,9 @@ public class ValueSet<T0>
     public virtual T0 Quinary { get { return _quinary; } }
 
     // The fluid dialogs' names: the liquid, vapour and bulk (two-phase) values.
-    public T0 upo { get { return Primary; } }
-    public T0 upp { get { return Secondary; } }
-    public T0 upq { get { return Tertiary; } }
+    public T0 Liquid { get { return Primary; } }
+    public T0 Vapor { get { return Secondary; } }
+    public T0 Bulk { get { return Tertiary; } }
 }
 
 /// <summary>

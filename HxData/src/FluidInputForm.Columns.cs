@@ -63,29 +63,29 @@ public partial class FluidInputForm : CustomForms.CustomInputForm
                 decimals).ToString(format);
             }
         }
-        // Bulk (upq) values need the temperature inside both limits, with both ends included.
-        // Liquid (upo) values need it at or below the bubble temperature, and vapour (upp) values
+        // Bulk values need the temperature inside both limits, with both ends included.
+        // Liquid values need it at or below the bubble temperature, and vapour values
         // at or above the dew temperature. A row can therefore carry any mix of the three groups.
         if (temp >= dewTemp && temp <= bubTemp)
         {
-            result.BulkDensity = Math.Round(fluid.GetDensity(temp, phFrac).upq.Convert(unitSystem.DefaultDensity), decimals).ToString(format);
-            result.BulkHeatCapacity = Math.Round(fluid.GetSpecificHeat(temp, phFrac).upq.Convert(unitSystem.DefaultSpecificHeat), decimals).ToString(format);
-            result.BulkThermalCond = Math.Round(fluid.GetThermalConductivity(temp, phFrac).upq.Convert(unitSystem.DefaultThermalConductivity), decimals).ToString(format);
-            result.BulkViscosity = Math.Round(fluid.GetViscosity(temp, phFrac).upq.Convert(unitSystem.DefaultViscosity), decimals).ToString(format);
+            result.BulkDensity = Math.Round(fluid.GetDensity(temp, phFrac).Bulk.Convert(unitSystem.DefaultDensity), decimals).ToString(format);
+            result.BulkHeatCapacity = Math.Round(fluid.GetSpecificHeat(temp, phFrac).Bulk.Convert(unitSystem.DefaultSpecificHeat), decimals).ToString(format);
+            result.BulkThermalCond = Math.Round(fluid.GetThermalConductivity(temp, phFrac).Bulk.Convert(unitSystem.DefaultThermalConductivity), decimals).ToString(format);
+            result.BulkViscosity = Math.Round(fluid.GetViscosity(temp, phFrac).Bulk.Convert(unitSystem.DefaultViscosity), decimals).ToString(format);
         }
         if (temp <= bubTemp)
         {
-            result.LiqDensity = Math.Round(fluid.GetDensity(temp, phFrac).upo.Convert(unitSystem.DefaultDensity), decimals).ToString(format);
-            result.LiqHeatCapacity = Math.Round(fluid.GetSpecificHeat(temp, phFrac).upo.Convert(unitSystem.DefaultSpecificHeat), decimals).ToString(format);
-            result.LiqThermalCond = Math.Round(fluid.GetThermalConductivity(temp, phFrac).upo.Convert(unitSystem.DefaultThermalConductivity), decimals).ToString(format);
-            result.LiqViscosity = Math.Round(fluid.GetViscosity(temp, phFrac).upo.Convert(unitSystem.DefaultViscosity), decimals).ToString(format);
+            result.LiqDensity = Math.Round(fluid.GetDensity(temp, phFrac).Liquid.Convert(unitSystem.DefaultDensity), decimals).ToString(format);
+            result.LiqHeatCapacity = Math.Round(fluid.GetSpecificHeat(temp, phFrac).Liquid.Convert(unitSystem.DefaultSpecificHeat), decimals).ToString(format);
+            result.LiqThermalCond = Math.Round(fluid.GetThermalConductivity(temp, phFrac).Liquid.Convert(unitSystem.DefaultThermalConductivity), decimals).ToString(format);
+            result.LiqViscosity = Math.Round(fluid.GetViscosity(temp, phFrac).Liquid.Convert(unitSystem.DefaultViscosity), decimals).ToString(format);
         }
         if (temp >= dewTemp)
         {
-            result.VapDensity = Math.Round(fluid.GetDensity(temp, phFrac).upp.Convert(unitSystem.DefaultDensity), decimals).ToString(format);
-            result.VapHeatCapacity = Math.Round(fluid.GetSpecificHeat(temp, phFrac).upp.Convert(unitSystem.DefaultSpecificHeat), decimals).ToString(format);
-            result.VapThermalCond = Math.Round(fluid.GetThermalConductivity(temp, phFrac).upp.Convert(unitSystem.DefaultThermalConductivity), decimals).ToString(format);
-            result.VapViscosity = Math.Round(fluid.GetViscosity(temp, phFrac).upp.Convert(unitSystem.DefaultViscosity), decimals).ToString(format);
+            result.VapDensity = Math.Round(fluid.GetDensity(temp, phFrac).Vapor.Convert(unitSystem.DefaultDensity), decimals).ToString(format);
+            result.VapHeatCapacity = Math.Round(fluid.GetSpecificHeat(temp, phFrac).Vapor.Convert(unitSystem.DefaultSpecificHeat), decimals).ToString(format);
+            result.VapThermalCond = Math.Round(fluid.GetThermalConductivity(temp, phFrac).Vapor.Convert(unitSystem.DefaultThermalConductivity), decimals).ToString(format);
+            result.VapViscosity = Math.Round(fluid.GetViscosity(temp, phFrac).Vapor.Convert(unitSystem.DefaultViscosity), decimals).ToString(format);
         }
         // Surface tension is always computed first, then blanked above the bubble temperature, so
         // the rows there show an empty cell.

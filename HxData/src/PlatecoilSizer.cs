@@ -130,7 +130,7 @@ public class PlatecoilSizer : CalculationBase<ExchangerInputs, PlatecoilBatch>
         if ((a.FluidData & FluidData.Initial) == FluidData.Initial)
         {
             regenMassFlow = ComputeMassFlow(a, heatLoadRegen, volume);
-            var unitDensityRegen = a.TubeFluid.GetDensity(a.ShellInletTemperature, a.TubeFluid.GetVaporQuality(a.ShellInletTemperature)).upq.Convert(DensityType.LB_FT3);
+            var unitDensityRegen = a.TubeFluid.GetDensity(a.ShellInletTemperature, a.TubeFluid.GetVaporQuality(a.ShellInletTemperature)).Bulk.Convert(DensityType.LB_FT3);
             var tempDensityRegen = new Density(DensityType.LB_FT3, unitDensityRegen);
             var regenVolumeFlow2 = Flow.ConvertToVolumeFlow(regenMassFlow, VolumeFlowType.GallonsPerMin, tempDensityRegen);
             regenVolumeFlow = new VolumeFlow(VolumeFlowType.GallonsPerMin, regenVolumeFlow2);
@@ -139,7 +139,7 @@ public class PlatecoilSizer : CalculationBase<ExchangerInputs, PlatecoilBatch>
         if ((a.FluidData & FluidData.Maintained) == FluidData.Maintained)
         {
             nonregenMassFlow = ComputeMassFlow(a, heatLoadNonRegen, volume);
-            var unitDensityNonRegen = a.TubeFluid.GetDensity(a.ShellInletTemperature, a.TubeFluid.GetVaporQuality(a.ShellInletTemperature)).upq.Convert(DensityType.LB_FT3);
+            var unitDensityNonRegen = a.TubeFluid.GetDensity(a.ShellInletTemperature, a.TubeFluid.GetVaporQuality(a.ShellInletTemperature)).Bulk.Convert(DensityType.LB_FT3);
             var tempDensityNonRegen = new Density(DensityType.LB_FT3, unitDensityNonRegen);
             var nonregenVolumeFlow2 = Flow.ConvertToVolumeFlow(nonregenMassFlow, VolumeFlowType.GallonsPerMin, tempDensityNonRegen);
             nonregenVolumeFlow = new VolumeFlow(VolumeFlowType.GallonsPerMin, nonregenVolumeFlow2);
@@ -494,14 +494,14 @@ public class PlatecoilSizer : CalculationBase<ExchangerInputs, PlatecoilBatch>
                                        + output.PlateVolume.Convert(VolumeType.Gallons) *
                                        Fluids.RalriroFluid.GetFluids().First(a => a.Name == StringTable.tne(21629))
                                            .GetDensity(midTemp, new VaporFraction(VaporFractionType.Mass, 0))
-                                           .upq.Convert(DensityType.LB_GAL));
+                                           .Bulk.Convert(DensityType.LB_GAL));
         }
         else
         {
             output.TotalMass = new Mass(MassType.Pounds, output.PlateMass.Convert(MassType.Pounds)
                                       + output.PlateVolume.Convert(VolumeType.Gallons) *
                                       engineInput.Header.Fluids[0].GetDensity(midTemp,
-                                          engineInput.Header.Fluids[0].GetVaporQuality(midTemp)).upq
+                                          engineInput.Header.Fluids[0].GetVaporQuality(midTemp)).Bulk
                                           .Convert(DensityType.LB_GAL));
         }
 
@@ -608,8 +608,8 @@ public class PlatecoilSizer : CalculationBase<ExchangerInputs, PlatecoilBatch>
     {
         var tempStart = a.FoulingTemperature.Convert(TemperatureType.Fahrenheit);
         var tempEnd = a.TubeOutletTemperature.Convert(TemperatureType.Fahrenheit);
-        var heatVal = a.ShellFluid.GetSpecificHeat(a.FoulingTemperature, a.ShellFluid.GetVaporQuality(a.FoulingTemperature)).upq.Convert(SpecificHeatType.BT_LBF);
-        var avgdens = a.ShellFluid.GetDensity(a.FoulingTemperature, a.ShellFluid.GetVaporQuality(a.FoulingTemperature)).upq.Convert(DensityType.LB_FT3);
+        var heatVal = a.ShellFluid.GetSpecificHeat(a.FoulingTemperature, a.ShellFluid.GetVaporQuality(a.FoulingTemperature)).Bulk.Convert(SpecificHeatType.BT_LBF);
+        var avgdens = a.ShellFluid.GetDensity(a.FoulingTemperature, a.ShellFluid.GetVaporQuality(a.FoulingTemperature)).Bulk.Convert(DensityType.LB_FT3);
         return new HeatUnit(
             HeatUnitType.BTU,
             a.MassFlowRate.Convert(MassFlowType.PoundsPerHour) * heatVal * Math.Abs((tempStart) - (tempEnd))
@@ -635,7 +635,7 @@ public class PlatecoilSizer : CalculationBase<ExchangerInputs, PlatecoilBatch>
             ? TubeSizing.ComputeRatedSize(a.ThermalResults.Code, (int) plateWidths[d].Length, a.IsDoublePipe) / TubeSizing.ComputeLimitFactor(a.ThermalResults.Code, (int) plateWidths[d].Length, a.IsDoublePipe)
             : PlatecoilCatalog.LargeSteps[isListHcpWidths.IndexOf(a.TubeNozzles[d].Length)] / PlatecoilCatalog.SmallSteps[isListHcpWidths.IndexOf(a.TubeNozzles[d].Length)];
 
-        var densityOfWater = a.TubeFluid.GetDensity(a.ShellInletTemperature, a.TubeFluid.GetVaporQuality(a.ShellInletTemperature)).upq.Convert(DensityType.LB_FT3);
+        var densityOfWater = a.TubeFluid.GetDensity(a.ShellInletTemperature, a.TubeFluid.GetVaporQuality(a.ShellInletTemperature)).Bulk.Convert(DensityType.LB_FT3);
         return new Velocity(VelocityType.FeetPerSec,
             b.Convert(MassFlowType.PoundsPerHour) / (densityOfWater *
                                                      ((a.IsSingleCoil) ? 1 : tempPpp) *
@@ -651,19 +651,19 @@ public class PlatecoilSizer : CalculationBase<ExchangerInputs, PlatecoilBatch>
     private static MassFlow ComputeMassFlow(ExchangerInputs a, HeatUnit b, Volume c)
     {
         var heatVal = a.TubeFluid.GetSpecificHeat(a.ShellInletTemperature, a.TubeFluid.GetVaporQuality(a.ShellInletTemperature))
-            .upq.Convert(SpecificHeatType.BT_LBF);
+            .Bulk.Convert(SpecificHeatType.BT_LBF);
 
         // For steam the load is divided by cp alone, with no temperature change.
         if (a.TubeFluid.IsFluidHackSteam)
         {
             var heatVal2 = a.TubeFluid.GetSpecificHeat(a.ShellInletTemperature, a.TubeFluid.GetVaporQuality(a.ShellInletTemperature))
-                .upq.Convert(SpecificHeatType.BT_LBF);
+                .Bulk.Convert(SpecificHeatType.BT_LBF);
             return new MassFlow(MassFlowType.PoundsPerHour,
                 b.Convert(HeatUnitType.BTU) / heatVal2);
         }
 
         var avgdens = a.ShellFluid.GetDensity(a.TubeInletTemperature, a.ShellFluid.GetVaporQuality(a.TubeInletTemperature))
-            .upq.Convert(DensityType.LB_FT3);
+            .Bulk.Convert(DensityType.LB_FT3);
         return new MassFlow(MassFlowType.PoundsPerHour,
             b.Convert(HeatUnitType.BTU) / (heatVal *
                                            Math.Abs(a.ShellInletTemperature.Convert(TemperatureType.Fahrenheit) - a.ShellOutletTemperature.Convert(TemperatureType.Fahrenheit))));

@@ -235,7 +235,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 		{
 			InputSnapshot engRequired = input.wkm[cd];
 			AnswerSideModel engResult = engineAnswer.Side[cd];
-			Measurements.Density maxDensity = Measurements.Measurement.Max<Measurements.Density>(engRequired.Fluid.GetDensity(engResult.Inlet, engResult.InletVaporQuality).upq, engRequired.Fluid.GetDensity(engResult.Outlet, engResult.OutletVaporQuality).upq);
+			Measurements.Density maxDensity = Measurements.Measurement.Max<Measurements.Density>(engRequired.Fluid.GetDensity(engResult.Inlet, engResult.InletVaporQuality).Bulk, engRequired.Fluid.GetDensity(engResult.Outlet, engResult.OutletVaporQuality).Bulk);
 			Measurements.Mass mass = new Measurements.Mass(Measurements.MassType.KiloGrams, engineAnswer.Side[cd].Volume.Convert(Measurements.VolumeType.CubicMeters) * maxDensity.Convert(Measurements.DensityType.KG_MT3));
 
 			answer.FloodedWeightPerUnit += mass;

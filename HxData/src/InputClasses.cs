@@ -255,9 +255,6 @@ public class HeatExchangerGeometry
         }
     }
 
-    // The platecoil costing's name: the econocoil flag, which the platecoil input carries as IsFinned.
-    public bool xcv { get { return IsFinned; } }
-
     public Length WallThickness
     {
         get

@@ -263,11 +263,11 @@ public class PlatecoilCosting
                 // Tube length (Height) goes first and shell length (Width) second, both in inches.
                 // The catalog price is for one platecoil, so it is multiplied by Sequence. For
                 // example, 250 per coil with Sequence 4 gives 1000.
-                return PlatecoilCatalog.GetPlatecoilPrice(this.SecondaryDimensions.TubeLength.Convert(Measurements.LengthType.Inch), this.SecondaryDimensions.ShellLength.Convert(Measurements.LengthType.Inch), plateThickness.plateThicknessId, this.PlateMatlCode.codeId, this.ActiveRecord.ProductionLocation, this.ActiveRecord.Geometry.xcv, headerFlag) * (double)this.SecondaryDimensions.Sequence;
+                return PlatecoilCatalog.GetPlatecoilPrice(this.SecondaryDimensions.TubeLength.Convert(Measurements.LengthType.Inch), this.SecondaryDimensions.ShellLength.Convert(Measurements.LengthType.Inch), plateThickness.plateThicknessId, this.PlateMatlCode.codeId, this.ActiveRecord.ProductionLocation, this.ActiveRecord.Geometry.IsFinned, headerFlag) * (double)this.SecondaryDimensions.Sequence;
             }
             if (this.PrimaryDimensions != null)
             {
-                return PlatecoilCatalog.GetPlatecoilPrice(this.PrimaryDimensions.TubeLength.Convert(Measurements.LengthType.Inch), this.PrimaryDimensions.ShellLength.Convert(Measurements.LengthType.Inch), plateThickness.plateThicknessId, this.PlateMatlCode.codeId, this.ActiveRecord.ProductionLocation, this.ActiveRecord.Geometry.xcv, headerFlag) * (double)this.PrimaryDimensions.Sequence;
+                return PlatecoilCatalog.GetPlatecoilPrice(this.PrimaryDimensions.TubeLength.Convert(Measurements.LengthType.Inch), this.PrimaryDimensions.ShellLength.Convert(Measurements.LengthType.Inch), plateThickness.plateThicknessId, this.PlateMatlCode.codeId, this.ActiveRecord.ProductionLocation, this.ActiveRecord.Geometry.IsFinned, headerFlag) * (double)this.PrimaryDimensions.Sequence;
             }
             return this._Platecoil;
         }

@@ -21,10 +21,10 @@ public static class AreaSizing
 		do
 		{
 			count += step;
-			Measurements.Area area = (double)count * (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Measurement.InletArea;
+			Measurements.Area area = count * settings.Measurement.InletArea;
 			// Area only grows with count, so once it passes wwj no larger count can fit. Stop here
 			// rather than calculate.
-			if (!settings.Stage.IsInsulated && (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)area > (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Output.LidArea)
+			if (!settings.Stage.IsInsulated && area > settings.Output.LidArea)
 			{
 				feasible = false;
 				notice = new Advisory(Advisory.AdvisoryKind.Nominal, (int)settings.Measurement.Height.Convert(Measurements.LengthType.Inch), (int)settings.Measurement.Depth.Convert(Measurements.LengthType.Inch), settings.Stage.IsFixedTubes);
@@ -61,7 +61,7 @@ public static class AreaSizing
 		// count·wsx.
 		if (!settings.Stage.IsInsulated && TryComputeArea(settings, result, out computedArea))
 		{
-			if ((Measurements.Measurement<Measurements.AreaType, Measurements.Area>)computedArea > (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Output.LidArea)
+			if (computedArea > settings.Output.LidArea)
 			{
 				feasible = false;
 				notice = new Advisory(Advisory.AdvisoryKind.Nominal, (int)settings.Measurement.Height.Convert(Measurements.LengthType.Inch), (int)settings.Measurement.Depth.Convert(Measurements.LengthType.Inch), settings.Stage.IsFixedTubes);
@@ -73,7 +73,7 @@ public static class AreaSizing
 			else
 			{
 				// Rounds up so the units cover the area. Example: 10 m² over 3 m² units gives 4.
-				count = (int)Math.Ceiling((Measurements.Measurement<Measurements.AreaType, Measurements.Area>)computedArea / (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Measurement.InletArea);
+				count = (int)Math.Ceiling(computedArea / settings.Measurement.InletArea);
 				result = ExchangerCalculator.CalculateHeatCoefficient(settings, count);
 			}
 		}
@@ -146,12 +146,12 @@ public static class AreaSizing
 			Measurements.Area area = new Measurements.Area();
 			if (TryComputeArea(settings, result, out area))
 			{
-				if ((Measurements.Measurement<Measurements.AreaType, Measurements.Area>)area <= (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Output.LidArea)
+				if (area <= settings.Output.LidArea)
 				{
-					result.UnitCount = (int)Math.Ceiling((Measurements.Measurement<Measurements.AreaType, Measurements.Area>)area / (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)settings.Measurement.InletArea);
+					result.UnitCount = (int)Math.Ceiling(area / settings.Measurement.InletArea);
 					// Uses the rounded-up count times MaximumArea, so this can exceed the computed
 					// area.
-					result.RequiredArea = (double)result.UnitCount * (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)result.MaximumArea;
+					result.RequiredArea = result.UnitCount * result.MaximumArea;
 				}
 				else
 				{
@@ -170,7 +170,7 @@ public static class AreaSizing
 	internal static bool TryComputeArea(RunSettings settings, SizingResult result, out Measurements.Area area)
 	{
 		area = new Measurements.Area();
-		if (!settings.Stage.IsFixedTubes && !((Measurements.Measurement<Measurements.HeatUnitType, Measurements.HeatUnit>)settings.Stage.ExchangeDuty <= (Measurements.Measurement<Measurements.HeatUnitType, Measurements.HeatUnit>)settings.Stage.ShellDuty))
+		if (!settings.Stage.IsFixedTubes && !(settings.Stage.ExchangeDuty <= settings.Stage.ShellDuty))
 		{
 			return false;
 		}
@@ -178,26 +178,26 @@ public static class AreaSizing
 		{
 			return false;
 		}
-		if ((Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.Diameter <= (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 8.0))
+		if (settings.Output.Diameter <= new Measurements.Length(Measurements.LengthType.Foot, 8.0))
 		{
 			// Example: wvx 6 ft and wtb 0.5 ft give π·3 ≈ 9.42 ft².
-			area = 3.1415926535897931 * (Measurements.Measurement<Measurements.AreaType, Measurements.Area>)new Measurements.Area(Measurements.AreaType.FootSqrd, settings.Output.Diameter.Convert(Measurements.LengthType.Foot) * settings.Measurement.Depth.Convert(Measurements.LengthType.Foot));
+			area = 3.1415926535897931 * new Measurements.Area(Measurements.AreaType.FootSqrd, settings.Output.Diameter.Convert(Measurements.LengthType.Foot) * settings.Measurement.Depth.Convert(Measurements.LengthType.Foot));
 			area = new Measurements.Area(Measurements.AreaType.MeterSqrd, Math.Max(area.Convert(Measurements.AreaType.MeterSqrd), result.RequiredArea.Convert(Measurements.AreaType.MeterSqrd)));
 			return true;
 		}
-		if ((Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.Diameter > (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 8.0) && (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.Diameter <= (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 16.0))
+		if (settings.Output.Diameter > new Measurements.Length(Measurements.LengthType.Foot, 8.0) && settings.Output.Diameter <= new Measurements.Length(Measurements.LengthType.Foot, 16.0))
 		{
 			area = new Measurements.Area(Measurements.AreaType.FootSqrd, Math.Max(area.Convert(Measurements.AreaType.FootSqrd) * 2.0, result.RequiredArea.Convert(Measurements.AreaType.FootSqrd, 50.0)));
 			area = new Measurements.Area(Measurements.AreaType.MeterSqrd, Math.Max(area.Convert(Measurements.AreaType.MeterSqrd), result.RequiredArea.Convert(Measurements.AreaType.MeterSqrd)));
 			return true;
 		}
-		if ((Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.Diameter > (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 16.0) && (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.Diameter <= (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 32.0))
+		if (settings.Output.Diameter > new Measurements.Length(Measurements.LengthType.Foot, 16.0) && settings.Output.Diameter <= new Measurements.Length(Measurements.LengthType.Foot, 32.0))
 		{
 			area = new Measurements.Area(Measurements.AreaType.FootSqrd, Math.Max(area.Convert(Measurements.AreaType.FootSqrd) * 3.0, result.RequiredArea.Convert(Measurements.AreaType.FootSqrd, 75.0)));
 			area = new Measurements.Area(Measurements.AreaType.MeterSqrd, Math.Max(area.Convert(Measurements.AreaType.MeterSqrd), result.RequiredArea.Convert(Measurements.AreaType.MeterSqrd)));
 			return true;
 		}
-		if ((Measurements.Measurement<Measurements.LengthType, Measurements.Length>)settings.Output.Diameter > (Measurements.Measurement<Measurements.LengthType, Measurements.Length>)new Measurements.Length(Measurements.LengthType.Foot, 32.0))
+		if (settings.Output.Diameter > new Measurements.Length(Measurements.LengthType.Foot, 32.0))
 		{
 			area = new Measurements.Area(Measurements.AreaType.FootSqrd, Math.Max(area.Convert(Measurements.AreaType.FootSqrd) * 4.0, result.RequiredArea.Convert(Measurements.AreaType.FootSqrd, 100.0)));
 			area = new Measurements.Area(Measurements.AreaType.MeterSqrd, Math.Max(area.Convert(Measurements.AreaType.MeterSqrd), result.RequiredArea.Convert(Measurements.AreaType.MeterSqrd)));

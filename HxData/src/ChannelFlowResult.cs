@@ -70,16 +70,16 @@ internal sealed class ChannelFlowResult
         double[] dPs = new double[2];
         double[] chnFlow = new double[2];
         // A group with zero channels gets zero flow instead of a division by zero.
-        chnFlow[0] = nChan[0] != 0 ? ((IMeasurement)totalFlow).Convert(MassFlowType.KiloGramsPerSec) / nChan[0] : 0.0;
-        chnFlow[1] = nChan[1] != 0 ? ((IMeasurement)totalFlow).Convert(MassFlowType.KiloGramsPerSec) / nChan[1] : 0.0;
+        chnFlow[0] = nChan[0] != 0 ? totalFlow.Convert(MassFlowType.KiloGramsPerSec) / nChan[0] : 0.0;
+        chnFlow[1] = nChan[1] != 0 ? totalFlow.Convert(MassFlowType.KiloGramsPerSec) / nChan[1] : 0.0;
         double TDen = Data.Geometry.Perimeter.Convert(LengthType.Meter);
         double nuM3 = mu.Convert(ViscosityType.PAS);
         // Method 0 with both groups in use bisects on the group 1 Reynolds number until both
         // groups show about the same loss.
         if (Data.CalcMethod == 0 && nChan[0] > 0 && nChan[1] > 0)
         {
-            double hlf = ((IMeasurement)totalFlow).Convert(MassFlowType.KiloGramsPerSec) / nChan[0];
-            double cold = ((IMeasurement)totalFlow).Convert(MassFlowType.KiloGramsPerSec) / nChan[1];
+            double hlf = totalFlow.Convert(MassFlowType.KiloGramsPerSec) / nChan[0];
+            double cold = totalFlow.Convert(MassFlowType.KiloGramsPerSec) / nChan[1];
             // The upper bound is the group 1 Reynolds number if all the flow went through group 1,
             // using Re = 2·m/(D·mu).
             double num7 = 2.0 * cold / (TDen * nuM3);
@@ -149,7 +149,7 @@ internal sealed class ChannelFlowResult
     /// </summary>
     public static ChannelFlowResult BuildChannelResult(int Leg, MassFlow SCO2Flow, HeatExchangerModel3 HxCalc, Density SCO2Dens, Viscosity Mu)
     {
-        VolumeFlow SCO2VolFlow = Flow.ConvertToVolumeFlow((IFlow)SCO2Flow, SCO2Dens);
+        VolumeFlow SCO2VolFlow = Flow.ConvertToVolumeFlow(SCO2Flow, SCO2Dens);
         Velocity U = PressureCalculator.ComputeVelocityFromVolumeFlow(Leg, SCO2VolFlow, HxCalc);
 
         return new ChannelFlowResult()

@@ -68,7 +68,7 @@ public static partial class ExchangerCalculator
 
   internal static SizingResult CalculateHeatCoefficient(RunSettings settings, int unitCount)
   {
-    HeatExchangerModel model = (HeatExchangerModel)settings.Stage;
+    HeatExchangerModel model = settings.Stage;
     HeatCoefficient outerCoefficient;
     HeatCoefficientData coefficientData;
     // The mean difference is always taken as co-current, whatever the stream directions are.

@@ -149,7 +149,7 @@ internal sealed class ExchangerCell
 			// Seed tolerance per cell is 0.0001 over the side-to-side temperature gap at the
 			// segment, in °C. A 20 °C gap gives 5e-6, and equal temperatures give positive
 			// infinity.
-			tolerances.Add( 0.0001d / Math.Abs( ( (Measurement<TemperatureIntervalType, TemperatureInterval>) ( segments[index].Temperatures[0] - segments[index].Temperatures[1] ) ).Convert( TemperatureIntervalType.Celsius ) ) );
+			tolerances.Add( 0.0001d / Math.Abs( ( segments[index].Temperatures[0] - segments[index].Temperatures[1] ).Convert( TemperatureIntervalType.Celsius ) ) );
 
 			// Zero point coefficients for free sides. Fixed sides are seeded at 5000 W/m²K when
 			// swapped and 20000 otherwise.
@@ -191,7 +191,7 @@ internal sealed class ExchangerCell
 		// Filled through ref by the coefficient calculator.
 		int[][] iterations = new int[2][];
 		// Every cell carries the same share of the duty.
-		HeatUnit cellDuty = duty / (double) cells.Length;
+		HeatUnit cellDuty = duty / cells.Length;
 
 		int pass = 0;
 		double previousMean;
@@ -312,7 +312,7 @@ internal sealed class ExchangerCell
 
 	internal static HeatCoefficientData SolveSegment( RunSettings settings, int segment )
 	{
-		HeatExchangerModel model = (HeatExchangerModel) settings.Stage;
+		HeatExchangerModel model = settings.Stage;
 
 		// When wua is set, fouling, output and stage resistances are all zeroed. Otherwise a fixed
 		// fouling of 0.008 h·ft²·°F/Btu is added.
@@ -542,7 +542,7 @@ internal sealed class ExchangerCell
 		};
 		cell.Interval = LogMeanTemperatureDifference( model.FlowDirection, states[0].InletTemperature.Inlet, states[0].InletTemperature.Outlet, states[1].InletTemperature.Inlet, states[1].InletTemperature.Outlet );
 		// Area = Q / (U * LMTD of this cell). For 10 kW, 2000 W/m²°C and 10 °C, that gives 0.5 m².
-		cell.Area = new Area( AreaType.MeterSqrd, duty.Convert( HeatUnitType.Watts ) / ( cell.MeanCoefficient.Convert( HeatCoefficientType.WATTS_M2C ) * ( (Measurement<TemperatureIntervalType, TemperatureInterval>) cell.Interval ).Convert( TemperatureIntervalType.Celsius ) ) );
+		cell.Area = new Area( AreaType.MeterSqrd, duty.Convert( HeatUnitType.Watts ) / ( cell.MeanCoefficient.Convert( HeatCoefficientType.WATTS_M2C ) * cell.Interval.Convert( TemperatureIntervalType.Celsius ) ) );
 		cell.Exponents = new double[] { exchanger.GetWeightedValue( 0, states[0].PhaseList.Tertiary.Velocities ), exchanger.GetWeightedValue( 1, states[1].PhaseList.Tertiary.Velocities ) };
 		cell.Velocities = new Velocity[]
 		{
@@ -660,7 +660,7 @@ internal sealed class ExchangerCell
 			}
 
 			state.VaporFractionInOut = new Common.InOut<VaporFraction>( inletFraction, outletFraction );
-			double meanFraction = ( state.VaporFractionInOut.Inlet.Convert( VaporFractionType.Mass, (IVaporFractionConverter) fluid ) + state.VaporFractionInOut.Outlet.Convert( VaporFractionType.Mass, (IVaporFractionConverter) fluid ) ) * 0.5d;
+			double meanFraction = ( state.VaporFractionInOut.Inlet.Convert( VaporFractionType.Mass, fluid ) + state.VaporFractionInOut.Outlet.Convert( VaporFractionType.Mass, fluid ) ) * 0.5d;
 			state.VaporFraction = new VaporFraction( VaporFractionType.Mass, meanFraction );
 
 			FluidPhase phase = FluidPhase.TwoPhase;
@@ -871,7 +871,7 @@ internal sealed class ExchangerCell
 	/// </summary>
 	internal static HeatCoefficient OverallCoefficient( HeatUnit duty, TemperatureInterval interval, Area area )
 	{
-		return new HeatCoefficient( HeatCoefficientType.WATTS_M2C, duty.Convert( HeatUnitType.Watts ) / ( ( (Measurement<TemperatureIntervalType, TemperatureInterval>) interval ).Convert( TemperatureIntervalType.Celsius ) * area.Convert( AreaType.MeterSqrd ) ) );
+		return new HeatCoefficient( HeatCoefficientType.WATTS_M2C, duty.Convert( HeatUnitType.Watts ) / ( interval.Convert( TemperatureIntervalType.Celsius ) * area.Convert( AreaType.MeterSqrd ) ) );
 	}
 
 	/// <summary>

@@ -28,7 +28,7 @@ public class ExchangerSegment
     int totalStreamlets;
     totalStreamlets = _NumberOfStreamlets * _NumberOfRows;
     numerator = (((row - 1) * _NumberOfRows) + streamlet);
-    _HeatUniformity = ((double)numerator / (double)totalStreamlets);
+    _HeatUniformity = (numerator / (double)totalStreamlets);
     this.OnCompleted();
   }
   public bool IsActive

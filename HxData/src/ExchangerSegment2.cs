@@ -118,7 +118,7 @@ public class ExchangerSegment2
         }
         else if (!isStateVf.Inlet && !pinI.IsValueOpen)
         {
-            pinVf = PhaseCalculator.GetVaporQualityAt((IFluid)fluid, true, dewPoints, pinI);
+            pinVf = PhaseCalculator.GetVaporQualityAt(fluid, true, dewPoints, pinI);
         }
 
         if (fluid.IsTwoPhase && !isStateT.Outlet && !poutVf.IsValueOpen && FloatComparer.IsBetween(poutVf.Value, 0.0, 1.0, 1.0E-4, true))
@@ -127,7 +127,7 @@ public class ExchangerSegment2
         }
         else if (!isStateVf.Outlet && !poutI.IsValueOpen)
         {
-            poutVf = PhaseCalculator.GetVaporQualityAt((IFluid)fluid, false, dewPoints, poutI);
+            poutVf = PhaseCalculator.GetVaporQualityAt(fluid, false, dewPoints, poutI);
         }
 
         var segmentBeginning = new StreamState2();
@@ -367,7 +367,7 @@ public class ExchangerSegment2
             flows[i] = model.StreamMassFlows[i];
         }
 
-        HeatExchangerBalance.ReconcileExchangerSides(model.HotSide, (IFluid)fluids[0], (IFluid)fluids[1], ref inletVfs[0], ref outletVfs[0], ref flows[0], ref inletTs[0], ref outletTs[0], ref inletVfs[1], ref outletVfs[1], ref flows[1], ref inletTs[1], ref outletTs[1], ref heat);
+        HeatExchangerBalance.ReconcileExchangerSides(model.HotSide, fluids[0], fluids[1], ref inletVfs[0], ref outletVfs[0], ref flows[0], ref inletTs[0], ref outletTs[0], ref inletVfs[1], ref outletVfs[1], ref flows[1], ref inletTs[1], ref outletTs[1], ref heat);
 
         model.StreamMassFlows = new MassFlow[] { flows[0] as MassFlow, flows[1] as MassFlow };
         model.TemperatureStates = new InOut<Temperature>[] { new InOut<Temperature>(inletTs[0], outletTs[0]), new InOut<Temperature>(inletTs[1], outletTs[1]) };
@@ -390,8 +390,8 @@ public class ExchangerSegment2
         bool counterCurrent = model.FlowDirection == FlowDirectionFluid.CounterCurrent;
         HeatExchangerSide side = HeatExchangerBalance.DetermineHotSide(
             model.FlowDirection,
-            (IFluid)model.Fluids[0], model.VaporQualities[0].Inlet, model.VaporQualities[0].Outlet, model.TemperatureStates[0].Inlet, model.TemperatureStates[0].Outlet,
-            (IFluid)model.Fluids[1], model.VaporQualities[1].Inlet, model.VaporQualities[1].Outlet, model.TemperatureStates[1].Inlet, model.TemperatureStates[1].Outlet);
+            model.Fluids[0], model.VaporQualities[0].Inlet, model.VaporQualities[0].Outlet, model.TemperatureStates[0].Inlet, model.TemperatureStates[0].Outlet,
+            model.Fluids[1], model.VaporQualities[1].Inlet, model.VaporQualities[1].Outlet, model.TemperatureStates[1].Inlet, model.TemperatureStates[1].Outlet);
 
         List<StreamState2> first = BuildSides(model.Fluids[0], model.SideSwapped[0], model.TemperatureStates[0], model.FlagStates[0], model.VaporQualities[0], model.FlagOverrides[0]);
         List<StreamState2> second = BuildSides(model.Fluids[1], model.SideSwapped[1], model.TemperatureStates[1], model.FlagStates[1], model.VaporQualities[1], model.FlagOverrides[1]);
@@ -414,7 +414,7 @@ public class ExchangerSegment2
             VaporFraction firstOutletVf = first[1].StreamVaporFraction;
             VaporFraction secondOutletVf = second[1].StreamVaporFraction;
 
-            HeatExchangerBalance.ReconcileExchangerSides(side, (IFluid)model.Fluids[0], (IFluid)model.Fluids[1], ref firstInletVf, ref firstOutletVf, ref firstFlow, ref firstInletT, ref firstOutletT, ref secondInletVf, ref secondOutletVf, ref secondFlow, ref secondInletT, ref secondOutletT, ref heat);
+            HeatExchangerBalance.ReconcileExchangerSides(side, model.Fluids[0], model.Fluids[1], ref firstInletVf, ref firstOutletVf, ref firstFlow, ref firstInletT, ref firstOutletT, ref secondInletVf, ref secondOutletVf, ref secondFlow, ref secondInletT, ref secondOutletT, ref heat);
 
             model.TemperatureStates[0] = new InOut<Temperature>(firstInletT, firstOutletT);
             model.TemperatureStates[1] = new InOut<Temperature>(secondInletT, secondOutletT);
@@ -533,7 +533,7 @@ public class ExchangerSegment2
 
             IFlow firstFlow = model.StreamMassFlows[0];
             IFlow secondFlow = model.StreamMassFlows[1];
-            HeatExchangerBalance.ReconcileExchangerSides(side, (IFluid)model.Fluids[0], (IFluid)model.Fluids[1], ref firstInVf, ref firstOutVf, ref firstFlow, ref firstInT, ref firstOutT, ref secondInVf, ref secondOutVf, ref secondFlow, ref secondInT, ref secondOutT, ref heat);
+            HeatExchangerBalance.ReconcileExchangerSides(side, model.Fluids[0], model.Fluids[1], ref firstInVf, ref firstOutVf, ref firstFlow, ref firstInT, ref firstOutT, ref secondInVf, ref secondOutVf, ref secondFlow, ref secondInT, ref secondOutT, ref heat);
             model.StreamMassFlows[0] = firstFlow as MassFlow;
             model.StreamMassFlows[1] = secondFlow as MassFlow;
 
@@ -563,7 +563,7 @@ public class ExchangerSegment2
                     firstOutVf = new VaporFraction();
                     secondOutT = secondOut.StreamTemperature;
                     secondOutVf = secondOut.StreamVaporFraction;
-                    HeatExchangerBalance.ReconcileExchangerSides(side, (IFluid)model.Fluids[0], (IFluid)model.Fluids[1], ref firstInVf, ref firstOutVf, ref firstFlow, ref firstInT, ref firstOutT, ref secondInVf, ref secondOutVf, ref secondFlow, ref secondInT, ref secondOutT, ref heat);
+                    HeatExchangerBalance.ReconcileExchangerSides(side, model.Fluids[0], model.Fluids[1], ref firstInVf, ref firstOutVf, ref firstFlow, ref firstInT, ref firstOutT, ref secondInVf, ref secondOutVf, ref secondFlow, ref secondInT, ref secondOutT, ref heat);
                     var split = new StreamState2();
                     split.Auxiliary = ClassifySide(model.Fluids[0], firstOutT, firstOutVf);
                     split.StreamTemperature = firstOutT;
@@ -600,7 +600,7 @@ public class ExchangerSegment2
                     firstOutVf = new VaporFraction();
                     secondInT = secondIn.StreamTemperature;
                     secondInVf = secondIn.StreamVaporFraction;
-                    HeatExchangerBalance.ReconcileExchangerSides(side, (IFluid)model.Fluids[0], (IFluid)model.Fluids[1], ref firstInVf, ref firstOutVf, ref firstFlow, ref firstInT, ref firstOutT, ref secondInVf, ref secondOutVf, ref secondFlow, ref secondInT, ref secondOutT, ref heat);
+                    HeatExchangerBalance.ReconcileExchangerSides(side, model.Fluids[0], model.Fluids[1], ref firstInVf, ref firstOutVf, ref firstFlow, ref firstInT, ref firstOutT, ref secondInVf, ref secondOutVf, ref secondFlow, ref secondInT, ref secondOutT, ref heat);
                     var split = new StreamState2();
                     split.Auxiliary = ClassifySide(model.Fluids[0], firstOutT, firstOutVf);
                     split.StreamTemperature = firstOutT;
@@ -731,7 +731,7 @@ public class ExchangerSegment2
         Temperature outletT2 = secondOutlet.StreamTemperature;
         VaporFraction inletVf2 = secondInlet.StreamVaporFraction;
         VaporFraction outletVf2 = secondOutlet.StreamVaporFraction;
-        HeatExchangerSide side = HeatExchangerBalance.DetermineHotSide(model.FlowDirection, (IFluid)model.Fluids[0], inletVf, outletVf, inletT, outletT, (IFluid)model.Fluids[1], inletVf2, outletVf2, inletT2, outletT2);
+        HeatExchangerSide side = HeatExchangerBalance.DetermineHotSide(model.FlowDirection, model.Fluids[0], inletVf, outletVf, inletT, outletT, model.Fluids[1], inletVf2, outletVf2, inletT2, outletT2);
         // The delegate is created on first use and kept in a static field for later calls.
         if (CS == null)
         {
@@ -782,11 +782,11 @@ public class ExchangerSegment2
             firstSide = true;
             // Example: 80 to 60 °C with 4 gives 80, 75, 70, 65, 60. With MinSegments the points
             // are only the two ends, and no slice is solved.
-            TemperatureInterval step = (inletT - outletT) / (double)doublings;
+            TemperatureInterval step = (inletT - outletT) / doublings;
             if (Math.Abs(step.Convert(TemperatureIntervalType.Celsius)) < CelsiusStep.Convert(TemperatureIntervalType.Celsius))
             {
                 doublings = (int)Math.Truncate(Math.Abs((inletT - outletT) / CelsiusStep));
-                step = (inletT - outletT) / (double)doublings;
+                step = (inletT - outletT) / doublings;
             }
             points.Add(new SegmentPoint
             {
@@ -796,7 +796,7 @@ public class ExchangerSegment2
             {
                 points.Add(new SegmentPoint
                 {
-                    TemperatureAtPoint = inletT - step * (double)i
+                    TemperatureAtPoint = inletT - step * i
                 });
             }
             points.Add(new SegmentPoint
@@ -905,7 +905,7 @@ public class ExchangerSegment2
 
             IFlow firstFlow = model.StreamMassFlows[0];
             IFlow secondFlow = model.StreamMassFlows[1];
-            HeatExchangerBalance.ReconcileExchangerSides(side, (IFluid)model.Fluids[0], (IFluid)model.Fluids[1], ref firstInVf, ref firstOutVf, ref firstFlow, ref firstInT, ref firstOutT, ref secondInVf, ref secondOutVf, ref secondFlow, ref secondInT, ref secondOutT, ref heat);
+            HeatExchangerBalance.ReconcileExchangerSides(side, model.Fluids[0], model.Fluids[1], ref firstInVf, ref firstOutVf, ref firstFlow, ref firstInT, ref firstOutT, ref secondInVf, ref secondOutVf, ref secondFlow, ref secondInT, ref secondOutT, ref heat);
             // True here means this slice's facing temperatures touched or crossed, so the walk
             // stops.
             if (IsTemperatureOrderValid(firstInT, secondInT, firstOutT, secondOutT, side, model.FlowDirection))

@@ -47,7 +47,7 @@ public static class ExchangerSizing
 	{
 		if (alternate)
 		{
-			return (int)Math.Floor((double)size / 1.5 - 1.0);
+			return (int)Math.Floor(size / 1.5 - 1.0);
 		}
 		switch (size)
 		{
@@ -85,7 +85,7 @@ public static class ExchangerSizing
 		}
 		if (alternate)
 		{
-			return (int)Math.Floor((double)size / 1.5);
+			return (int)Math.Floor(size / 1.5);
 		}
 		switch (size)
 		{
@@ -195,7 +195,7 @@ public static class ExchangerSizing
 	{
 		if (kind == EntryKind.Inline)
 		{
-			return (int)Math.Floor((double)size / 1.5 - 1.0);
+			return (int)Math.Floor(size / 1.5 - 1.0);
 		}
 		if (kind == EntryKind.Staggered)
 		{
@@ -223,15 +223,15 @@ public static class ExchangerSizing
 		}
 		if (kind == EntryKind.Left)
 		{
-			return (int)Math.Floor((double)size / 1.5 - 2.0);
+			return (int)Math.Floor(size / 1.5 - 2.0);
 		}
 		if (kind == EntryKind.Center)
 		{
-			return (int)Math.Floor((double)size / 1.5 - 1.0);
+			return (int)Math.Floor(size / 1.5 - 1.0);
 		}
 		if (kind == EntryKind.Right)
 		{
-			return (int)Math.Floor((double)size / 1.5 - 2.0);
+			return (int)Math.Floor(size / 1.5 - 2.0);
 		}
 		return -1;
 	}
@@ -413,7 +413,7 @@ public static class ExchangerSizing
 		// 1.0 in², or 0.25 in² when alternate.
 		int num = settings.Measurement.wtd / settings.Measurement.wte + 1;
 		Length length = alternate ? new Length(LengthType.Foot, 0.0131) : new Length(LengthType.Foot, 0.0262);
-		Area area = alternate ? new Area(AreaType.InchSqrd, 0.25 * (double)num / 4.0) : new Area(AreaType.InchSqrd, 0.25 * (double)num);
+		Area area = alternate ? new Area(AreaType.InchSqrd, 0.25 * num / 4.0) : new Area(AreaType.InchSqrd, 0.25 * num);
 		// Thickness and SurfaceArea are left default-constructed; only Width and OpenArea carry
 		// values here.
 		return new NozzleSpec
@@ -517,11 +517,11 @@ public static class ExchangerSizing
 	{
 		// Each channel's area is widened by a fixed 0.25 in² before multiplying by the channel
 		// count.
-		Area area = (double)channelCount * (channelArea + new Area(AreaType.InchSqrd, 0.25));
+		Area area = channelCount * (channelArea + new Area(AreaType.InchSqrd, 0.25));
 		// Mass flow and density are converted to kg/s and kg/m³, and the area to m², so the result
 		// is in m/s whatever units come in. A zero channel or pass count makes the double division
 		// return infinity, or NaN when mass flow is also zero.
-		return new Velocity(VelocityType.MeterPerSec, massFlow.Convert(MassFlowType.KiloGramsPerSec) / density.Convert(DensityType.KG_MT3) / ((double)passCount * area.Convert(AreaType.MeterSqrd)));
+		return new Velocity(VelocityType.MeterPerSec, massFlow.Convert(MassFlowType.KiloGramsPerSec) / density.Convert(DensityType.KG_MT3) / (passCount * area.Convert(AreaType.MeterSqrd)));
 	}
 
 	public class PipeSize

@@ -201,7 +201,7 @@ public class ExchangerStreams : HeatExchangerModel {
         double duty = spec.Material.FillVolume.Convert(VolumeType.CubicFeet)
             * density.Tertiary.Convert(DensityType.LB_FT3)
             * specificHeat.Tertiary.Convert(SpecificHeatType.BT_LBF)
-            * Math.Abs(((Measurement<TemperatureIntervalType, TemperatureInterval>)(spec.Header.TemperatureStates[side].Inlet - spec.Header.TemperatureStates[side].Outlet)).Convert(TemperatureIntervalType.Fahrenheit))
+            * Math.Abs((spec.Header.TemperatureStates[side].Inlet - spec.Header.TemperatureStates[side].Outlet).Convert(TemperatureIntervalType.Fahrenheit))
             / spec.Header.OperatingTime.Convert(TimeType.Hour);
         return new HeatUnit(HeatUnitType.BTU, duty);
     }
@@ -245,7 +245,7 @@ public class ExchangerStreams : HeatExchangerModel {
         double insideResistance = insideCoefficient.Value == 0d ? 0d : 1d / insideCoefficient.Convert(HeatCoefficientType.BTU_H_FTF);
 
         // The absolute value keeps the duty positive whether the vessel is heated or cooled.
-        double temperatureDifference = Math.Abs(((Measurement<TemperatureIntervalType, TemperatureInterval>)(outlet - reference)).Convert(TemperatureIntervalType.Fahrenheit));
+        double temperatureDifference = Math.Abs((outlet - reference).Convert(TemperatureIntervalType.Fahrenheit));
 
         HeatUnit fluidDuty = new HeatUnit();
         double reynolds = 0d;

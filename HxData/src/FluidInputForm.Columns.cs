@@ -44,8 +44,8 @@ public partial class FluidInputForm : CustomForms.CustomInputForm
         // on the next line is only formatted.
         result.MolarVaporFraction = Math.Round(phFrac.Convert(VaporFractionType.Molar, fluid), roundVaporQuality).ToString(format2);
         result.MassVaporFraction = phFrac.Convert(VaporFractionType.Mass, fluid).ToString(format2);
-        dewTemp = ((IFluid)fluid).GetDewTemperature();
-        bubTemp = ((IFluid)fluid).GetBubTemperature();
+        dewTemp = fluid.GetDewTemperature();
+        bubTemp = fluid.GetBubTemperature();
         result.SurfaceTension = fluid.GetSurfaceTension(temp, phFrac).ToString(format);
         temperature = Math.Round(temp.Convert(unitSystem.DefaultTemperature), decimals);
         var txtTemp = temperature.ToString(format);

@@ -280,7 +280,7 @@ public class FluidInputPanel
     /// </summary>
     public void CloseOwner()
     {
-        ((CloseIconControl)this.calculator).DropDown.Close();
+        this.calculator.DropDown.Close();
     }
 
     public void SetMode(CalculationMode newMode)
@@ -544,7 +544,7 @@ public class FluidInputPanel
         double minimum = fluid.GetMinConc();
         double maximum = fluid.GetMaxConc();
 
-        ((ValidatedTextBox)this.concentrationInput).AllowEdit = !(minimum == maximum);
+        this.concentrationInput.AllowEdit = !(minimum == maximum);
     }
 
     private void OnValueApplied(object sender, EventArgs e)
@@ -917,7 +917,7 @@ public class FluidInputPanel
         {
             // A vapour-fraction field that already shows an error is left alone, and so is the
             // inlet temperature's mismatch message.
-            if (((ValidatedTextBox)this.calculator.vaporFractionInput).ErrorText.Length == 0)
+            if (this.calculator.vaporFractionInput.ErrorText.Length == 0)
             {
                 Measurements.VaporFraction expected = this.SelectedFluid.GetVaporQuality(this.InletTemperatureValue.Value);
                 double entered = this.VaporFractionValue.Value.Convert(Measurements.VaporFractionType.Mass, this.SelectedFluid);
@@ -955,7 +955,7 @@ public class FluidInputPanel
             return;
         }
 
-        if (((ValidatedTextBox)this.calculator.vaporFractionOutput).ErrorText.Length != 0)
+        if (this.calculator.vaporFractionOutput.ErrorText.Length != 0)
             return;
 
         Measurements.VaporFraction expectedOutlet = this.SelectedFluid.GetVaporQuality(this.OutletTemperatureValue.Value);

@@ -271,9 +271,9 @@ public partial class FluidPropertyForm : CustomInputForm
     private void LoadBulkProperties(CustomFluid fluid ,bool convertToUOMOnGUI){
 
         //--Setup UOM
-            DataGridViewColumn columnT = bulkGrid.Columns[AppendUnitSuffix("clmnBulkTempertaure")] as DataGridViewColumn;
-            DataGridViewColumn columnLH = bulkGrid.Columns["clmnBulkLatentHeat"] as DataGridViewColumn;
-            DataGridViewColumn columnHD = bulkGrid.Columns["clnBulkHeatDuty"] as DataGridViewColumn;
+            DataGridViewColumn columnT = bulkGrid.Columns[AppendUnitSuffix("clmnBulkTempertaure")];
+            DataGridViewColumn columnLH = bulkGrid.Columns["clmnBulkLatentHeat"];
+            DataGridViewColumn columnHD = bulkGrid.Columns["clnBulkHeatDuty"];
 
             // When the fluid's own units are kept, only the first point sets each column's unit.
             // Every later point is converted into that unit, so mixed-unit points still fill one
@@ -323,11 +323,11 @@ public partial class FluidPropertyForm : CustomInputForm
         var dataSource = dataGridView.DataSource as BindingList<FluidProperty>;
 
         //--Set the UOM's
-        var temperatureType = dataGridView.Columns["clmnTemperature"] as DataGridViewColumn;
-        var densityType = dataGridView.Columns["clmnDensity"] as DataGridViewColumn;
-        var viscosityType = dataGridView.Columns["clmnViscosity"] as DataGridViewColumn;
-        var specificHeatType = dataGridView.Columns["clmnSpecificHeat"] as DataGridViewColumn;
-        var thermialConductivityType = dataGridView.Columns["clmnThermalConductivity"] as DataGridViewColumn;
+        var temperatureType = dataGridView.Columns["clmnTemperature"];
+        var densityType = dataGridView.Columns["clmnDensity"];
+        var viscosityType = dataGridView.Columns["clmnViscosity"];
+        var specificHeatType = dataGridView.Columns["clmnSpecificHeat"];
+        var thermialConductivityType = dataGridView.Columns["clmnThermalConductivity"];
 
         //-If not setting from fluid uom, create new uoms from fluids UOM
         if (!convertToUOMOnGUI && fluidProperties.Count > 0)
@@ -378,8 +378,8 @@ public partial class FluidPropertyForm : CustomInputForm
         var dataSource = dataGridView.DataSource as BindingList<BulkProperty>;
 
         //--Set the UOM's
-        var tempetureType = dataGridView.Columns[AppendUnitSuffix("clmnBulkTempertaure")] as DataGridViewColumn;
-        var latentHeatType = dataGridView.Columns["clmnBulkLatentHeat"] as DataGridViewColumn;
+        var tempetureType = dataGridView.Columns[AppendUnitSuffix("clmnBulkTempertaure")];
+        var latentHeatType = dataGridView.Columns["clmnBulkLatentHeat"];
 
         //-If not setting from fluid uom, create new uoms from fluids UOM
         if (!convertToUOMOnGUI && fluidProperties.Count > 0)

@@ -80,7 +80,7 @@ public static class HeatBalanceSolver {
     // Inside the IsFluidHackSteam case Cp is read as latent heat, so flow is heat divided by
     // BTU/lb with no temperature difference. Outside it, equal temperatures make the divisor zero.
     if ((fluid as Fluid).IsFluidHackSteam)
-      return new MassFlow(MassFlowType.PoundsPerHour, rate.Convert(HeatUnitType.BTU) / ((IMeasurement)Cp).Convert(LatentHeatType.BT_LB));
+      return new MassFlow(MassFlowType.PoundsPerHour, rate.Convert(HeatUnitType.BTU) / Cp.Convert(LatentHeatType.BT_LB));
     else
       return new MassFlow(MassFlowType.PoundsPerHour, rate.Convert(HeatUnitType.BTU) / (Cp.Convert(SpecificHeatType.BT_LBF) * Math.Abs(t2.Convert(TemperatureType.Fahrenheit) - t0.Convert(TemperatureType.Fahrenheit))));
   }
@@ -104,7 +104,7 @@ public static class HeatBalanceSolver {
       if (eta is VolumeFlow) {
         throw new HeatBalanceException("Volume not allowed here", HeatBalanceExceptionReason.HotInvalidFlowRate);
       }
-      return new HeatUnit(HeatUnitType.BTU, ((IMeasurement)eta).Convert(MassFlowType.PoundsPerHour) * Cp.Convert(SpecificHeatType.BT_LBF));
+      return new HeatUnit(HeatUnitType.BTU, eta.Convert(MassFlowType.PoundsPerHour) * Cp.Convert(SpecificHeatType.BT_LBF));
     }
     // A volume flow is converted with density at the mean temperature.
     var mFlow = eta as Measurements.MassFlow ?? Measurements.Flow.ConvertToMassFlow(eta, () => fluid.GetDensity(t, vf).Tertiary);

@@ -372,13 +372,13 @@ internal sealed class HeatExchanger
 		// first group's count only.
 		if (exchanger.CalcMethod == 0)
 		{
-			return drops[0] * (double)exchanger.TubeCounts[side][0] + drops[1] * (double)exchanger.TubeCounts[side][1];
+			return drops[0] * exchanger.TubeCounts[side][0] + drops[1] * exchanger.TubeCounts[side][1];
 		}
 		double[] values = new double[2];
 		values[0] = drops[0].Convert(PressureType.KilopascalsAbsolute);
 		values[1] = drops[1].Convert(PressureType.KilopascalsAbsolute);
 		double average = ComputeWeightedMean(values, exchanger.TubePasses[side]);
-		return new Measurements.Pressure(PressureType.KilopascalsAbsolute, average * (double)exchanger.TubeCounts[side][0]);
+		return new Measurements.Pressure(PressureType.KilopascalsAbsolute, average * exchanger.TubeCounts[side][0]);
 	}
 
 	/// <summary>
@@ -404,12 +404,12 @@ internal sealed class HeatExchanger
 	/// </summary>
 	internal static double WeightedMean(double[] values, int[] weights)
 	{
-		return (values[0] * (double)weights[0] + values[1] * (double)weights[1]) / (double)(weights[0] + weights[1]);
+		return (values[0] * weights[0] + values[1] * weights[1]) / (weights[0] + weights[1]);
 	}
 
 	internal static double ComputeWeightedMean(double[] values, int[] weights)
 	{
-		return (values[0] * (double)weights[0] + values[1] * (double)weights[1]) / (double)(weights[0] + weights[1]);
+		return (values[0] * weights[0] + values[1] * weights[1]) / (weights[0] + weights[1]);
 	}
 
 	/// <summary>
@@ -461,9 +461,9 @@ internal sealed class HeatExchanger
 		if (!exchanger.IsInvalid)
 		{
 			int units = CountTransferUnits(exchanger);
-			return (double)units * exchanger.Geometry.CrossSection * (double)exchanger.Multiplier;
+			return units * exchanger.Geometry.CrossSection * exchanger.Multiplier;
 		}
-		return exchanger.Geometry.Width * exchanger.Geometry.Spacing * (double)exchanger.ZoneCount * (double)exchanger.Multiplier;
+		return exchanger.Geometry.Width * exchanger.Geometry.Spacing * exchanger.ZoneCount * exchanger.Multiplier;
 	}
 
 	/// <summary>

@@ -280,7 +280,7 @@ public static class HeatExchangerBalance
 				{
 					flow = new MassFlow (
 						MassFlowType.KiloGramsPerSec,
-						( (IMeasurement)flow ).Convert (VolumeFlowType.CubicMetersPerSec) *
+						flow.Convert (VolumeFlowType.CubicMetersPerSec) *
 							MeasurementExtensions.ConvertAll<DensityType, Density> (sideOne.GetDensity (temperature1, vaporFraction1), DensityType.KG_MT3).Tertiary);
 				}
 				// In this case the hot inlet temperature must be given.
@@ -295,7 +295,7 @@ public static class HeatExchangerBalance
 				{
 					flow2 = new MassFlow (
 						MassFlowType.KiloGramsPerSec,
-						( (IMeasurement)flow2 ).Convert (VolumeFlowType.CubicMetersPerSec) *
+						flow2.Convert (VolumeFlowType.CubicMetersPerSec) *
 							MeasurementExtensions.ConvertAll<DensityType, Density> (sideTwo.GetDensity (temperature3, vaporFraction3), DensityType.KG_MT3).Tertiary);
 				}
 				if (!temperature3Known)
@@ -335,12 +335,12 @@ public static class HeatExchangerBalance
 		{
 			// A hot outlet strictly above the hot inlet is impossible. Equality is handled
 			// separately below.
-			if ((Measurements.Measurement<TemperatureType,Temperature>)temp2 > (Measurements.Measurement<TemperatureType,Temperature>)temp1)
+			if (temp2 > temp1)
 			{
 				throw new HeatBalanceException (StringTable.tne (8705), HeatBalanceExceptionReason.HotInletLessHotOutlet);
 			}
 			// The IsFluidHackSteam fluid may keep the same temperature from inlet to outlet.
-			if ((Measurements.Measurement<TemperatureType,Temperature>)temp1 == (Measurements.Measurement<TemperatureType,Temperature>)temp2 && !sideOne.IsFluidHackSteam)
+			if (temp1 == temp2 && !sideOne.IsFluidHackSteam)
 			{
 				// Equal inlet and outlet temperatures are accepted only when the fluid is not
 				// single phase and is either not isothermal or sits at its phase-change
@@ -355,11 +355,11 @@ public static class HeatExchangerBalance
 		if (isTemp3Known && isTemp4Known)
 		{
 			// A cold inlet strictly above the cold outlet is impossible.
-			if ((Measurements.Measurement<TemperatureType,Temperature>)temp3 > (Measurements.Measurement<TemperatureType,Temperature>)temp4)
+			if (temp3 > temp4)
 			{
 				throw new HeatBalanceException (StringTable.tne (8766), HeatBalanceExceptionReason.ColdInletGreaterColdOutlet);
 			}
-			if ((Measurements.Measurement<TemperatureType,Temperature>)temp3 == (Measurements.Measurement<TemperatureType,Temperature>)temp4 && !sideTwo.IsFluidHackSteam)
+			if (temp3 == temp4 && !sideTwo.IsFluidHackSteam)
 			{
 				if (sideTwo.IsSinglePhase || (sideTwo.IsIsoThermal && !startPhaseChange2.EqualsWithTolerance (temp3)))
 				{
@@ -390,7 +390,7 @@ public static class HeatExchangerBalance
 	private static bool IsHeatUnitKnown (HeatUnit heatUnit, ref int knownCount)
 	{
 		// A null or open duty is not counted as unknown, unlike flows and points.
-		if ((Measurements.Measurement<HeatUnitType, HeatUnit>)heatUnit == (Measurements.Measurement<HeatUnitType, HeatUnit>)null ||
+		if (heatUnit == null ||
 			heatUnit.IsValueOpen)
 		{
 			return false;
@@ -434,7 +434,7 @@ public static class HeatExchangerBalance
 		out bool isVaporFractionKnown, out bool isTemperatureKnown)
 	{
 		// A value is given only when it is non-null and not marked open.
-		bool isTempGiven = (Measurements.Measurement<TemperatureType,Temperature>)temperature != (Measurements.Measurement<TemperatureType,Temperature>)null && !temperature.IsValueOpen;
+		bool isTempGiven = temperature != null && !temperature.IsValueOpen;
 		bool isVFGiven = vaporFraction != null && !vaporFraction.IsValueOpen;
 
 		if (!isTempGiven && !isVFGiven)
@@ -661,7 +661,7 @@ public static class HeatExchangerBalance
 		}
 
 		// This repeats the minimum for a duty that was computed rather than given.
-		if ( (Measurements.Measurement<HeatUnitType, HeatUnit>)heatUnit <= (Measurements.Measurement<HeatUnitType, HeatUnit>)ReferenceHeatUnit )
+		if ( heatUnit <= ReferenceHeatUnit )
 		{
 			throw new HeatImbalanceTertiaryException ();
 		}
@@ -949,21 +949,21 @@ public static class HeatExchangerBalance
 		
 		// Convert vapor fraction to Mass, won't do mass if open
 		if (isVf1Known)
-			vaporFractionMass1 = vf1.Convert (VaporFractionType.Mass, (IVaporFractionConverter)solution1);
+			vaporFractionMass1 = vf1.Convert (VaporFractionType.Mass, solution1);
 		if (isVf2Known)
-			vaporFractionMass2 = vf2.Convert (VaporFractionType.Mass, (IVaporFractionConverter)solution1);
+			vaporFractionMass2 = vf2.Convert (VaporFractionType.Mass, solution1);
 		if (isVf3Known)                                                       
-			vaporFractionMass3 = vf3.Convert (VaporFractionType.Mass, (IVaporFractionConverter)solution2);
+			vaporFractionMass3 = vf3.Convert (VaporFractionType.Mass, solution2);
 		if (isVf4Known)
-			vaporFractionMass4 = vf4.Convert (VaporFractionType.Mass, (IVaporFractionConverter)solution2);
+			vaporFractionMass4 = vf4.Convert (VaporFractionType.Mass, solution2);
 
-		if ((Measurements.Measurement<TemperatureType,Temperature>)t1 != (Measurements.Measurement<TemperatureType,Temperature>)null && !t1.IsValueOpen)
+		if (t1 != null && !t1.IsValueOpen)
 			isT1Known = true;
-		if ((Measurements.Measurement<TemperatureType,Temperature>)t2 != (Measurements.Measurement<TemperatureType,Temperature>)null && !t2.IsValueOpen)
+		if (t2 != null && !t2.IsValueOpen)
 			isT2Known = true;
-		if ((Measurements.Measurement<TemperatureType,Temperature>)t3 != (Measurements.Measurement<TemperatureType,Temperature>)null && !t3.IsValueOpen)
+		if (t3 != null && !t3.IsValueOpen)
 			isT3Known = true;
-		if ((Measurements.Measurement<TemperatureType,Temperature>)t4 != (Measurements.Measurement<TemperatureType,Temperature>)null && !t4.IsValueOpen)
+		if (t4 != null && !t4.IsValueOpen)
 			isT4Known = true;
 
 		if (isVf1Known && isVf2Known)
@@ -1006,7 +1006,7 @@ public static class HeatExchangerBalance
 		// because the comparison is strict, so 80 against 80 gives Side2.
 		if (isT1Known && isT3Known)
 		{
-			if ((Measurements.Measurement<TemperatureType,Temperature>)t1 > (Measurements.Measurement<TemperatureType,Temperature>)t3)
+			if (t1 > t3)
 			{
 				hotSide = HeatExchangerSide.Side1;
 			}
@@ -1019,7 +1019,7 @@ public static class HeatExchangerBalance
 
 		if (isT1Known && isT4Known)
 		{
-			if ((Measurements.Measurement<TemperatureType,Temperature>)t1 > (Measurements.Measurement<TemperatureType,Temperature>)t4)
+			if (t1 > t4)
 			{
 				hotSide = HeatExchangerSide.Side1;
 			}
@@ -1032,7 +1032,7 @@ public static class HeatExchangerBalance
 
 		if (isT2Known && isT3Known)
 		{
-			if ((Measurements.Measurement<TemperatureType,Temperature>)t2 > (Measurements.Measurement<TemperatureType,Temperature>)t3)
+			if (t2 > t3)
 			{
 				hotSide = HeatExchangerSide.Side1;
 			}
@@ -1047,9 +1047,9 @@ public static class HeatExchangerBalance
 		// temperature falls through.
 		if (isT1Known && isT2Known)
 		{
-			if ((Measurements.Measurement<TemperatureType,Temperature>)t1 != (Measurements.Measurement<TemperatureType,Temperature>)t2)
+			if (t1 != t2)
 			{
-				if ((Measurements.Measurement<TemperatureType,Temperature>)t1 > (Measurements.Measurement<TemperatureType,Temperature>)t2)
+				if (t1 > t2)
 				{
 					hotSide = HeatExchangerSide.Side1;
 				}
@@ -1063,9 +1063,9 @@ public static class HeatExchangerBalance
 
 		if (isT3Known && isT4Known)
 		{
-			if ((Measurements.Measurement<TemperatureType,Temperature>)t3 != (Measurements.Measurement<TemperatureType,Temperature>)t4)
+			if (t3 != t4)
 			{
-				if ((Measurements.Measurement<TemperatureType,Temperature>)t3 > (Measurements.Measurement<TemperatureType,Temperature>)t4)
+				if (t3 > t4)
 				{
 					hotSide = HeatExchangerSide.Side2;
 				}
@@ -1083,7 +1083,7 @@ public static class HeatExchangerBalance
 		{
 			if (flowDirectionFluid == FlowDirectionFluid.CoCurrent)
 			{
-				if ((Measurements.Measurement<TemperatureType, Temperature>)t2 > (Measurements.Measurement<TemperatureType, Temperature>)t4)
+				if (t2 > t4)
 				{
 					hotSide = HeatExchangerSide.Side1;
 				}

@@ -735,7 +735,7 @@ internal sealed class HeatExchangerModel3
             var nCount = CountActiveCells(nCs);
             // Example: 5 active cells with a cross-section of 0.5 and Scale 2 give 5.0 in area
             // units.
-            return ((double)nCount * nCs.Geometry.CrossSection) * nCs.Scale;
+            return (nCount * nCs.Geometry.CrossSection) * nCs.Scale;
         }
         
         // A deferred model ignores counts and weights. Its area is width × spacing per item, times

@@ -117,7 +117,7 @@ internal static class HeatExchangerSolver2
             if (fluid.IsSinglePhase == true)
             {
                 inlet = HeatBalanceCalculator.CalculateOutletTemperature(
-                    (IFluid)fluid,
+                    fluid,
                     outlet,
                     totalDutyChange,
                     totalMassFlow,
@@ -130,7 +130,7 @@ internal static class HeatExchangerSolver2
             else
             {
                 PhaseCalculator.SolveVaporState(
-                    (IFluid)fluid,
+                    fluid,
                     outletVaporFraction,
                     outlet,
                     totalDutyChange,
@@ -236,8 +236,8 @@ internal static class HeatExchangerSolver2
                 UpDowns = new UpDown[] { side0UpDown, side1UpDown },
                 MassFlows = new MassFlow[] 
                 {   //Each side's flow is split by its factor over the number of sections
-                    (ss.StreamMassFlows[0] * (double)(massFlowFactors[0])) / leastCommonFactor,
-                    (ss.StreamMassFlows[1] * (double)(massFlowFactors[1])) / leastCommonFactor },
+                    (ss.StreamMassFlows[0] * massFlowFactors[0]) / leastCommonFactor,
+                    (ss.StreamMassFlows[1] * massFlowFactors[1]) / leastCommonFactor },
                 Index = 1
             });
         }

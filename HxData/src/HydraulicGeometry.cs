@@ -27,7 +27,7 @@ internal sealed class HydraulicGeometry
     {
         // Outer diameter is core plus 2(layers + 0.5) wall-and-gap pitches. For example, 5 layers
         // with 1 mm walls and a 2 mm gap add 66 mm.
-        var g = (Length)((2 * (layers + 0.5) * (thicknesses[0] + thicknesses[1] + (2 * spacing))) + coreDiameter);
+        var g = (2 * (layers + 0.5) * (thicknesses[0] + thicknesses[1] + (2 * spacing))) + coreDiameter;
         return CalculateHydraulicDiameter(thicknesses,coreDiameter,spacing,length,passes,g);
     }
 }

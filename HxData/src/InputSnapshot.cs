@@ -79,9 +79,9 @@ public class InputSnapshot
   public InputSnapshot(HxRemoting.Input.v2.InputSide side)
   {
     this.ConsiderDoubleInlet = side.ConsiderDoubleInlet;
-    this.NozzleMatlCodeInlet = ((IEnumerable<MetalMatlCode>) side.NozzleMatlCodeInlet).ToList<MetalMatlCode>();
+    this.NozzleMatlCodeInlet = side.NozzleMatlCodeInlet.ToList<MetalMatlCode>();
     this.Outlet = side.Outlet;
-    this.NozzleDiameterInlet = ((IEnumerable<NominalSize>) side.NozzleDiameterInlet).ToList<NominalSize>();
+    this.NozzleDiameterInlet = side.NozzleDiameterInlet.ToList<NominalSize>();
     this.MaxPressureDrop = side.MaxPressureDrop;
     this.MassFlow = side.MassFlow;
     this.InletUserSpecified = side.InletUserSpecified;
@@ -89,7 +89,7 @@ public class InputSnapshot
     this.Inlet = side.Inlet;
     this.DesignTemperature = side.DesignTemperature;
     this.PhaseChangeTemperature = side.PhaseChangeTemperature;
-    this.NozzleDiameterOutlet = ((IEnumerable<NominalSize>) side.NozzleDiameterOutlet).ToList<NominalSize>();
+    this.NozzleDiameterOutlet = side.NozzleDiameterOutlet.ToList<NominalSize>();
     this.TestPressure = side.TestPressure;
     this.NoOfChannelsSplit2 = side.NoOfChannelsSplit2;
     this.VolumeFlow = side.VolumeFlow;
@@ -98,13 +98,13 @@ public class InputSnapshot
     this.InletVaporQualityUserSpecified = side.InletVaporQualityUserSpecified;
     this.OutletVaporQualityUserSpecified = side.OutletVaporQualityUserSpecified;
     this.OutletUserSpecified = side.OutletUserSpecified;
-    this.NozzleTypeInlet = ((IEnumerable<ConnectionCode>) side.NozzleTypeInlet).ToList<ConnectionCode>();
+    this.NozzleTypeInlet = side.NozzleTypeInlet.ToList<ConnectionCode>();
     this.InletVaporQuality = side.InletVaporQuality;
     this.VolumeFlowUserSpecified = side.VolumeFlowUserSpecified;
-    this.GasketMatlCode = ((IEnumerable<GasketMatlCode>) side.GasketMatlCode).ToList<GasketMatlCode>();
+    this.GasketMatlCode = side.GasketMatlCode.ToList<GasketMatlCode>();
     this.Fluid = side.Fluid;
-    this.NozzleTypeOutlet = ((IEnumerable<ConnectionCode>) side.NozzleTypeOutlet).ToList<ConnectionCode>();
-    this.NozzleMatlCodeOutlet = ((IEnumerable<MetalMatlCode>) side.NozzleMatlCodeOutlet).ToList<MetalMatlCode>();
+    this.NozzleTypeOutlet = side.NozzleTypeOutlet.ToList<ConnectionCode>();
+    this.NozzleMatlCodeOutlet = side.NozzleMatlCodeOutlet.ToList<MetalMatlCode>();
     this.ConsiderDoubleOutlet = side.ConsiderDoubleOutlet;
     this.OperatingPressure = side.OperatingPressure;
     this.MassFlowUserSpecified = side.MassFlowUserSpecified;

@@ -67,8 +67,8 @@ internal static class PressureCalculator
 	{
 		Pressure total = PressureCalculator.ComputeTotalPressure(model, exchanger, side, segment, stream, wallViscosity, limits, interval);
 		ChannelFlowResult result = stream.Composition.Tertiary;
-		Pressure acceleration = HeatExchangerModel3.ComputePressure(model, side, PressureCalculator.ComputeMixturePressures(stream.DensityRange, stream.InletVaporFraction, (IFluid)exchanger.Fluids[side], result.MassFluxes));
-		Pressure elevation = PressureCalculator.ComputeElevationPressure(model.Geometry, exchanger.SideSwapped[side], (IFluid)exchanger.Fluids[side], stream.Density, stream.OutletVaporFraction, direction);
+		Pressure acceleration = HeatExchangerModel3.ComputePressure(model, side, PressureCalculator.ComputeMixturePressures(stream.DensityRange, stream.InletVaporFraction, exchanger.Fluids[side], result.MassFluxes));
+		Pressure elevation = PressureCalculator.ComputeElevationPressure(model.Geometry, exchanger.SideSwapped[side], exchanger.Fluids[side], stream.Density, stream.OutletVaporFraction, direction);
 		return total + acceleration + elevation;
 	}
 
@@ -123,11 +123,11 @@ internal static class PressureCalculator
 			// A zero Reynolds number leaves that drop at 0 and skips the scaling below.
 			if (result.ReynoldsNumbers[0] != 0d)
 			{
-				drops[0] = ChannelFlowResult.ComputeTableValue(model, side, 0, result.ReynoldsNumbers[0], interval, stream.OutletVaporFraction, (IFluid)exchanger.Fluids[0], stream.Density, stream.Viscosity, fluxes[0], out rows[0], out columns[0], false);
+				drops[0] = ChannelFlowResult.ComputeTableValue(model, side, 0, result.ReynoldsNumbers[0], interval, stream.OutletVaporFraction, exchanger.Fluids[0], stream.Density, stream.Viscosity, fluxes[0], out rows[0], out columns[0], false);
 			}
 			if (result.ReynoldsNumbers[1] != 0d)
 			{
-				drops[1] = ChannelFlowResult.ComputeTableValue(model, side, 1, result.ReynoldsNumbers[1], interval, stream.OutletVaporFraction, (IFluid)exchanger.Fluids[1], stream.Density, stream.Viscosity, fluxes[1], out rows[1], out columns[1], false);
+				drops[1] = ChannelFlowResult.ComputeTableValue(model, side, 1, result.ReynoldsNumbers[1], interval, stream.OutletVaporFraction, exchanger.Fluids[1], stream.Density, stream.Viscosity, fluxes[1], out rows[1], out columns[1], false);
 			}
 		}
 		else
@@ -151,10 +151,10 @@ internal static class PressureCalculator
 		}
 		double[] multipliers = new double[2];
 		// columns[j] is still 0 when the cell lookup branch was taken.
-		multipliers[0] = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(stream.OutletVaporFraction, (IFluid)exchanger.Fluids[0], stream.Density, stream.Viscosity, fluxes[0], model.Cells[side][0], model.Geometry, columns[0]);
-		multipliers[1] = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(stream.OutletVaporFraction, (IFluid)exchanger.Fluids[1], stream.Density, stream.Viscosity, fluxes[1], model.Cells[side][1], model.Geometry, columns[1]);
-		drops[0] *= MathHelper.IsNearlyBelowOrEqual(1d - stream.OutletVaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)exchanger.Fluids[0])) * multipliers[0] / stream.Density.Primary.Convert(DensityType.KG_MT3);
-		drops[1] *= MathHelper.IsNearlyBelowOrEqual(1d - stream.OutletVaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)exchanger.Fluids[1])) * multipliers[1] / stream.Density.Primary.Convert(DensityType.KG_MT3);
+		multipliers[0] = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(stream.OutletVaporFraction, exchanger.Fluids[0], stream.Density, stream.Viscosity, fluxes[0], model.Cells[side][0], model.Geometry, columns[0]);
+		multipliers[1] = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(stream.OutletVaporFraction, exchanger.Fluids[1], stream.Density, stream.Viscosity, fluxes[1], model.Cells[side][1], model.Geometry, columns[1]);
+		drops[0] *= MathHelper.IsNearlyBelowOrEqual(1d - stream.OutletVaporFraction.Convert(VaporFractionType.Mass, exchanger.Fluids[0])) * multipliers[0] / stream.Density.Primary.Convert(DensityType.KG_MT3);
+		drops[1] *= MathHelper.IsNearlyBelowOrEqual(1d - stream.OutletVaporFraction.Convert(VaporFractionType.Mass, exchanger.Fluids[1])) * multipliers[1] / stream.Density.Primary.Convert(DensityType.KG_MT3);
 		Pressure[] pressures = new Pressure[2];
 		pressures[0] = new Pressure(PressureType.KilopascalsAbsolute, drops[0]);
 		pressures[1] = new Pressure(PressureType.KilopascalsAbsolute, drops[1]);
@@ -162,8 +162,8 @@ internal static class PressureCalculator
 	}
 
 	internal static Pressure[] ComputeMixturePressures(Common.InOut<ValueSet<Density>> densities, Common.InOut<VaporFraction> vaporFractions, IFluid fluid, double[] massFluxes) {
-		double outletQuality = vaporFractions.Outlet.Convert(VaporFractionType.Mass, (IVaporFractionConverter)fluid);
-		double inletQuality = vaporFractions.Inlet.Convert(VaporFractionType.Mass, (IVaporFractionConverter)fluid);
+		double outletQuality = vaporFractions.Outlet.Convert(VaporFractionType.Mass, fluid);
+		double inletQuality = vaporFractions.Inlet.Convert(VaporFractionType.Mass, fluid);
 		// Outlet minus inlet terms, so the acceleration loss is positive only when the outlet term
 		// exceeds the inlet term. The same factor is used for both channels and is scaled by each
 		// channel's mass flux.
@@ -216,7 +216,7 @@ internal static class PressureCalculator
 	/// </summary>
 	internal static double ComputeVoidFraction(VaporFraction vaporFraction, ValueSet<Density> densities, IFluid fluid) {
 		double coefficient = 0.4;
-		double quality = vaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)fluid);
+		double quality = vaporFraction.Convert(VaporFractionType.Mass, fluid);
 		if (quality >= 1d) {
 			return 0.999999;
 		}
@@ -236,7 +236,7 @@ internal static class PressureCalculator
 		// Deferred models derive velocity from volume flow through the depth-based area instead of
 		// the channel count.
 		if (model.IsDeferred) {
-			VolumeFlow volumeFlow = Flow.ConvertToVolumeFlow((IFlow)exchanger.StreamMassFlows[side], density);
+			VolumeFlow volumeFlow = Flow.ConvertToVolumeFlow(exchanger.StreamMassFlows[side], density);
 			return ComputeVelocityFromVolumeFlow(side, volumeFlow, model);
 		}
 		int channels;
@@ -253,7 +253,7 @@ internal static class PressureCalculator
 	}
 
 	internal static Velocity ComputeVelocityFromVolumeFlow(int side, VolumeFlow volumeFlow, HeatExchangerModel3 model) {
-		return new Velocity(VelocityType.MeterPerSec, volumeFlow.Convert(VolumeFlowType.CubicMetersPerSec) / (model.Geometry.Width * model.Depths[side]).Convert(AreaType.MeterSqrd)) / (double)(model.Multiplicity / 2);
+		return new Velocity(VelocityType.MeterPerSec, volumeFlow.Convert(VolumeFlowType.CubicMetersPerSec) / (model.Geometry.Width * model.Depths[side]).Convert(AreaType.MeterSqrd)) / (model.Multiplicity / 2);
 	}
 
 	internal static Pressure ComputeNormalizedPressure(Pressure pressure, HeatExchangerModel3 model, int side) {

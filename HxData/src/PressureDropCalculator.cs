@@ -181,10 +181,10 @@ internal static class PressureDropCalculator
 
         // 加速度による圧力損失
         sH = state.PhaseList.Tertiary;
-        accelerationLoss = HeatExchanger.GetPressureDrop(exchanger, side, ComputeInletOutletPressures(state.DensityInOut, state.VaporFractionInOut, (IFluid)model.Fluids[side], sH.MassFluxes));
+        accelerationLoss = HeatExchanger.GetPressureDrop(exchanger, side, ComputeInletOutletPressures(state.DensityInOut, state.VaporFractionInOut, model.Fluids[side], sH.MassFluxes));
 
         // 位置による圧力損失
-        elevationLoss = ComputeElevationPressure(exchanger.Geometry, model.SideSwapped[side], (IFluid)model.Fluids[side], state.Densities, state.VaporFraction, direction);
+        elevationLoss = ComputeElevationPressure(exchanger.Geometry, model.SideSwapped[side], model.Fluids[side], state.Densities, state.VaporFraction, direction);
 
         // Friction, acceleration and elevation losses are all for the same side, so they add
         // directly.
@@ -219,9 +219,9 @@ internal static class PressureDropCalculator
         if (state.VaporFraction.Value > 0d && state.VaporFraction.Value < 1d)
         {
             if (sH.Velocities[0] != 0)
-                pressures[0] = ChannelResult.CalculateSegmentValue(exchanger, side, 0, sH.Velocities[0], interval, state.VaporFraction, (IFluid)model.Fluids[0], state.Densities, state.Viscosities, massFluxes[0], out firstCounts[0], out secondCounts[0], false);
+                pressures[0] = ChannelResult.CalculateSegmentValue(exchanger, side, 0, sH.Velocities[0], interval, state.VaporFraction, model.Fluids[0], state.Densities, state.Viscosities, massFluxes[0], out firstCounts[0], out secondCounts[0], false);
             if (sH.Velocities[1] != 0)
-                pressures[1] = ChannelResult.CalculateSegmentValue(exchanger, side, 1, sH.Velocities[1], interval, state.VaporFraction, (IFluid)model.Fluids[1], state.Densities, state.Viscosities, massFluxes[1], out firstCounts[1], out secondCounts[1], false);
+                pressures[1] = ChannelResult.CalculateSegmentValue(exchanger, side, 1, sH.Velocities[1], interval, state.VaporFraction, model.Fluids[1], state.Densities, state.Viscosities, massFluxes[1], out firstCounts[1], out secondCounts[1], false);
         }
         else
         {
@@ -237,13 +237,13 @@ internal static class PressureDropCalculator
             pressures[1] *= FloatComparer.Power(sH.MassFlows[1].Convert(MassFlowType.KiloGramsPerSec)) * viscosityRatios[1];
 
         densities = new double[2];
-        densities[0] = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(state.VaporFraction, (IFluid)model.Fluids[0], state.Densities, state.Viscosities, massFluxes[0], exchanger.Segments[side][0], exchanger.Geometry, secondCounts[0]);     // kg/m3
-        densities[1] = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(state.VaporFraction, (IFluid)model.Fluids[1], state.Densities, state.Viscosities, massFluxes[1], exchanger.Segments[side][1], exchanger.Geometry, secondCounts[1]);     // kg/m3
+        densities[0] = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(state.VaporFraction, model.Fluids[0], state.Densities, state.Viscosities, massFluxes[0], exchanger.Segments[side][0], exchanger.Geometry, secondCounts[0]);     // kg/m3
+        densities[1] = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(state.VaporFraction, model.Fluids[1], state.Densities, state.Viscosities, massFluxes[1], exchanger.Segments[side][1], exchanger.Geometry, secondCounts[1]);     // kg/m3
 
         // Scales by the liquid mass share and by the ratio of the computed density to the Primary
         // density, leaving kPa.
-        pressures[0] *= FloatComparer.Power(1.0d - state.VaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)model.Fluids[0])) * densities[0] / state.Densities.Primary.Convert(DensityType.KG_MT3);        // kPa[abs]
-        pressures[1] *= FloatComparer.Power(1.0d - state.VaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)model.Fluids[1])) * densities[1] / state.Densities.Primary.Convert(DensityType.KG_MT3);        // kPa[abs]
+        pressures[0] *= FloatComparer.Power(1.0d - state.VaporFraction.Convert(VaporFractionType.Mass, model.Fluids[0])) * densities[0] / state.Densities.Primary.Convert(DensityType.KG_MT3);        // kPa[abs]
+        pressures[1] *= FloatComparer.Power(1.0d - state.VaporFraction.Convert(VaporFractionType.Mass, model.Fluids[1])) * densities[1] / state.Densities.Primary.Convert(DensityType.KG_MT3);        // kPa[abs]
 
         // 圧力
         result = new Pressure[2];
@@ -261,8 +261,8 @@ internal static class PressureDropCalculator
     {
         double inletQuality;
         double outletQuality;
-        inletQuality = vaporFractions.Inlet.Convert(VaporFractionType.Mass, (IVaporFractionConverter)fluid);
-        outletQuality = vaporFractions.Outlet.Convert(VaporFractionType.Mass, (IVaporFractionConverter)fluid);
+        inletQuality = vaporFractions.Inlet.Convert(VaporFractionType.Mass, fluid);
+        outletQuality = vaporFractions.Outlet.Convert(VaporFractionType.Mass, fluid);
         double momentum;
         // Momentum change is the outlet term minus the inlet term. Each term is the liquid part
         // over liquid density times liquid fraction, plus the vapour part over vapour density
@@ -339,7 +339,7 @@ internal static class PressureDropCalculator
         coefficient = 0.4;
         double quality;
 
-        quality = vaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)fluid);
+        quality = vaporFraction.Convert(VaporFractionType.Mass, fluid);
         // The clamps keep the result strictly between zero and one and stop quality from reaching
         // zero before it divides ratio. ComputeInletOutletPressures divides by both the liquid and
         // the void fraction, so neither may reach zero.
@@ -405,7 +405,7 @@ internal static class PressureDropCalculator
         aq_pai = absFlow / (exchanger.Geometry.Width * exchanger.TubeSpacings[side]).Convert(Measurements.AreaType.MeterSqrd);
         double vq_dori;
         // ZoneCount / 2 is integer division done before the cast, so 5 zones divide by 2, not 2.5.
-        vq_dori = aq_pai / (double)(exchanger.ZoneCount / 2);
+        vq_dori = aq_pai / (exchanger.ZoneCount / 2);
         Measurements.Velocity qdgmichi;
         qdgmichi = new Measurements.Velocity(Measurements.VelocityType.MeterPerSec, vq_dori);
         return qdgmichi;

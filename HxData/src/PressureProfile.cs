@@ -78,7 +78,7 @@ public class PressureProfile
         // Declare variables.
         int FluidIndex = 0;
         // The header must be a HeatExchangerModel, otherwise the cast throws InvalidCastException.
-        HeatExchangerModel Model = (HeatExchangerModel)process_case.Stage;
+        HeatExchangerModel Model = process_case.Stage;
         // 32.185 ft/s² is used only in the direct-flow branch. The segment losses use
         // MathHelper.GravitationalAcceleration instead.
         Acceleration GravitationalAcceleration = new Acceleration(AccelerationType.FeetPerSqrSec, 32.185);
@@ -142,7 +142,7 @@ public class PressureProfile
     {
         // Declare variables.
         int FluidIndex = 0;
-        HeatExchangerModel Model = (HeatExchangerModel)process_case.Stage;
+        HeatExchangerModel Model = process_case.Stage;
         // The cast truncates, so a 1.5 in nominal diameter becomes 1.
         int NominalSize = (int)process_case.Measurement.NominalDiameter.Convert(LengthType.Inch);
 

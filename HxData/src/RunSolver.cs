@@ -35,7 +35,7 @@ public class RunSolver
                         TemperatureSolver.Solution chDesignSolution = TemperatureSolver.SolveWithTemperatureBounds(run, rating, num, temperature, temperature2, 4, Break);
                         if (chDesignSolution != null)
                         {
-                            output = new SolverOutput((SizingSolver.SolutionCandidate)chDesignSolution, chDesignSolution.Snapshot);
+                            output = new SolverOutput(chDesignSolution, chDesignSolution.Snapshot);
                         }
                     }
                     else
@@ -95,15 +95,15 @@ public class RunSolver
         {
             settings.Output.FillVolume = Tank.ComputeFullVolume(settings.Output);
         }
-        if (((HeatExchangerModel)settings.Stage).Duty == null || ((HeatExchangerModel)settings.Stage).Duty.IsValueOpen)
+        if (settings.Stage.Duty == null || settings.Stage.Duty.IsValueOpen)
         {
             settings.Stage.ExchangeDuty = HeatExchangerSection.CalculateLiquidDuty(settings);
             settings.Stage.ShellDuty = HeatExchangerSection.CalculateTotalDuty(settings);
             // The shell duty is added when ApproachTemperature is below the outlet of
             // TemperatureStates[1], and subtracted otherwise. For example, ExchangeDuty 100 and
             // ShellDuty 20 give 120 or 80. TemperatureStates needs at least two entries.
-            int sign = (settings.Stage.ApproachTemperature < ((HeatExchangerModel)settings.Stage).TemperatureStates[1].Outlet) ? 1 : -1;
-            ((HeatExchangerModel)settings.Stage).Duty = settings.Stage.ExchangeDuty + sign * settings.Stage.ShellDuty;
+            int sign = (settings.Stage.ApproachTemperature < settings.Stage.TemperatureStates[1].Outlet) ? 1 : -1;
+            settings.Stage.Duty = settings.Stage.ExchangeDuty + sign * settings.Stage.ShellDuty;
         }
         if (settings.RunMode == RunType.Rating)
         {

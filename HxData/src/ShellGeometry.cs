@@ -98,7 +98,7 @@ public class ShellGeometry
 			if( result == null )
 			{
 				// Example: a radius of 0.05 gives a perimeter of 0.1 in the same unit.
-				result = ( perimeter = 2.0 * ( Length ) Radius );
+				result = ( perimeter = 2.0 * Radius );
 			}
 
 			return result;
@@ -116,7 +116,7 @@ public class ShellGeometry
 				// Wall term is thickness / (shape factor × conductivity) in m²K/W, plus fouling:
 				// 0.002 m / (1 × 16 W/mK) = 0.000125. With the default ShapeFactor of 0 the
 				// quotient is infinite, or NaN for zero thickness, and that value stays cached.
-				result = ( totalResistance = ( HxResistance ) new Measurements.HxResistance( Measurements.HxResistanceType.M2K_WATTS, WallThickness.Convert( Measurements.LengthType.Meter ) / ( ShapeFactor * Conductivity.Convert( Measurements.ThermalConductivityType.W_MK ) ) ) + ( HxResistance ) Fouling );
+				result = ( totalResistance = new Measurements.HxResistance( Measurements.HxResistanceType.M2K_WATTS, WallThickness.Convert( Measurements.LengthType.Meter ) / ( ShapeFactor * Conductivity.Convert( Measurements.ThermalConductivityType.W_MK ) ) ) + Fouling );
 			}
 
 			return result;

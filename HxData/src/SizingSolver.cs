@@ -171,8 +171,8 @@ internal static class SizingSolver
             MassFlow[] massFlows = new MassFlow[2];
             // Each pass carries an equal share of each stream. Example: 12 kg/s over 3 passes is 4
             // kg/s per pass.
-            massFlows[0] = model.StreamMassFlows[0] / (double)passCount;
-            massFlows[1] = model.StreamMassFlows[1] / (double)passCount;
+            massFlows[0] = model.StreamMassFlows[0] / passCount;
+            massFlows[1] = model.StreamMassFlows[1] / passCount;
 
             InOut<bool>[] doublePorts;
             InOut<Velocity>[] portVelocities;
@@ -526,7 +526,7 @@ internal static class SizingSolver
         {
             // The heat transfer area is scaled by the shell pass count raised to 1.05, then given
             // in square metres for ranking.
-            Area area = FloatComparer.Power((double)Pipeline.ShellPasses, AreaMarginFactor) * Pipeline.HeatTransferArea;
+            Area area = FloatComparer.Power(Pipeline.ShellPasses, AreaMarginFactor) * Pipeline.HeatTransferArea;
             return area.Convert(AreaType.MeterSqrd);
         }
     }
@@ -2071,7 +2071,7 @@ internal static class SizingSolver
                 }
 
                 // Duty is split evenly over the shell passes before sizing the width.
-                HeatUnit unitDuty = model.Duty / (double)candidate.Pipeline.ShellPasses;
+                HeatUnit unitDuty = model.Duty / candidate.Pipeline.ShellPasses;
 
                 // The next width is the duty per shell pass in watts divided by (wox in W/m²K over
                 // 1 + xby/100, times wpa in kelvin, times wwo in metres, times xaz). The result

@@ -88,14 +88,14 @@ internal static class TemperatureSolver
         if (mi.FlowDirection == FlowDirectionFluid.CoCurrent)
         {
             if (mi.SideSwapped[j])
-                tempBelow = Fluid.SetTemperatureInRange(mi.Fluids[j], mi.TemperatureStates[indexSatOrNA].Outlet + ((Measurement<TemperatureIntervalType, TemperatureInterval>)Temperature.Tolerance + (Measurement<TemperatureIntervalType, TemperatureInterval>)(new TemperatureInterval(TemperatureIntervalType.Celsius, 0.001))));
-            else tempBelow = Fluid.SetTemperatureInRange(mi.Fluids[j], mi.TemperatureStates[indexSatOrNA].Outlet - ((Measurement<TemperatureIntervalType, TemperatureInterval>)Temperature.Tolerance + (Measurement<TemperatureIntervalType, TemperatureInterval>)(new TemperatureInterval(TemperatureIntervalType.Celsius, 0.001))));
+                tempBelow = Fluid.SetTemperatureInRange(mi.Fluids[j], mi.TemperatureStates[indexSatOrNA].Outlet + (Temperature.Tolerance + new TemperatureInterval(TemperatureIntervalType.Celsius, 0.001)));
+            else tempBelow = Fluid.SetTemperatureInRange(mi.Fluids[j], mi.TemperatureStates[indexSatOrNA].Outlet - (Temperature.Tolerance + new TemperatureInterval(TemperatureIntervalType.Celsius, 0.001)));
         }
         else
         {
             if (mi.SideSwapped[j])
-                tempBelow = Fluid.SetTemperatureInRange(mi.Fluids[j], mi.TemperatureStates[indexSatOrNA].Inlet + ((Measurement<TemperatureIntervalType, TemperatureInterval>)Temperature.Tolerance + (Measurement<TemperatureIntervalType, TemperatureInterval>)(new TemperatureInterval(TemperatureIntervalType.Celsius, 0.001))));
-            else tempBelow = Fluid.SetTemperatureInRange(mi.Fluids[j], mi.TemperatureStates[indexSatOrNA].Inlet - ((Measurement<TemperatureIntervalType, TemperatureInterval>)Temperature.Tolerance + (Measurement<TemperatureIntervalType, TemperatureInterval>)(new TemperatureInterval(TemperatureIntervalType.Celsius, 0.001))));
+                tempBelow = Fluid.SetTemperatureInRange(mi.Fluids[j], mi.TemperatureStates[indexSatOrNA].Inlet + (Temperature.Tolerance + new TemperatureInterval(TemperatureIntervalType.Celsius, 0.001)));
+            else tempBelow = Fluid.SetTemperatureInRange(mi.Fluids[j], mi.TemperatureStates[indexSatOrNA].Inlet - (Temperature.Tolerance + new TemperatureInterval(TemperatureIntervalType.Celsius, 0.001)));
         }
 
         // indexSatOrNA is 0 or 1 here, so j is too and this returns true.
@@ -133,7 +133,7 @@ internal static class TemperatureSolver
         int other = colGSatOrNA != 0 ? 0 : 1;
         // Six equal steps. Example: 150 °C down to 90 °C gives 10 °C, and the temperature sweep
         // tries 140, 130 … 90, skipping tempAbove itself.
-        TemperatureInterval tempStep = (Measurement<TemperatureIntervalType, TemperatureInterval>)(tempAbove - tempBelow) / SmoothingIntervals;
+        TemperatureInterval tempStep = (tempAbove - tempBelow) / SmoothingIntervals;
         double vfStep = (vfAbove.Convert(VaporFractionType.Mass, mi.Fluids[other]) - vfBelow.Convert(VaporFractionType.Mass, mi.Fluids[other])) / SmoothingIntervals;
         // A negative bound quality turns the quality sweep off.
         if (vfAbove.Value < 0.0 || vfBelow.Value < 0.0)
@@ -182,7 +182,7 @@ internal static class TemperatureSolver
                     solution.Result = hes[0].Result;
                     Solution vpCandidate = solution;
                     // Sum of both sides' pressure drops in pascals, used only to break area ties.
-                    double pressureDrop = ((Measurement<PressureType, Pressure>)vpCandidate.Result.PressureDrops[0] + (Measurement<PressureType, Pressure>)vpCandidate.Result.PressureDrops[1]).Convert(PressureType.PascalsAbsolute);
+                    double pressureDrop = (vpCandidate.Result.PressureDrops[0] + vpCandidate.Result.PressureDrops[1]).Convert(PressureType.PascalsAbsolute);
                     double area = vpCandidate.ComputeArea();
                     // Pressure drop decides only on exactly equal area; an equal pressure drop
                     // keeps the earlier candidate.
@@ -218,7 +218,7 @@ internal static class TemperatureSolver
                 try
                 {
                     HeatExchangerModel htxin = mi.Clone(); // Copy
-                    htxin.TemperatureStates[other] = new InOut<Temperature>(htxin.TemperatureStates[other].Inlet, tempAbove - (double)j * (Measurement<TemperatureIntervalType, TemperatureInterval>)tempStep);
+                    htxin.TemperatureStates[other] = new InOut<Temperature>(htxin.TemperatureStates[other].Inlet, tempAbove - j * tempStep);
                     htxin.StreamMassFlows[other] = null;
                     ExchangerSegment2.PrepareUnit(ref htxin, null);
                     List<ProcessState> units = ExchangerSegment2.BuildHeatUnits(htxin, true);
@@ -230,7 +230,7 @@ internal static class TemperatureSolver
                     solution.Snapshot = htxin;
                     solution.Result = hes[0].Result;
                     Solution vpCandidate = solution;
-                    double pressureDrop = ((Measurement<PressureType, Pressure>)vpCandidate.Result.PressureDrops[0] + (Measurement<PressureType, Pressure>)vpCandidate.Result.PressureDrops[1]).Convert(PressureType.PascalsAbsolute);
+                    double pressureDrop = (vpCandidate.Result.PressureDrops[0] + vpCandidate.Result.PressureDrops[1]).Convert(PressureType.PascalsAbsolute);
                     double area = vpCandidate.ComputeArea();
                     if (area < bestArea)
                     {
@@ -296,7 +296,7 @@ internal static class TemperatureSolver
         {
             Solution vpNarrow = SolveBetweenBounds(h, mi, colGSatOrNA, tempAbove, vfAbove, tempBelow, vfBelow, depth, isCancelled);
             double narrowArea = vpNarrow.ComputeArea();
-            double narrowPressureDrop = ((Measurement<PressureType, Pressure>)vpNarrow.Result.PressureDrops[0] + (Measurement<PressureType, Pressure>)vpNarrow.Result.PressureDrops[1]).Convert(PressureType.PascalsAbsolute);
+            double narrowPressureDrop = (vpNarrow.Result.PressureDrops[0] + vpNarrow.Result.PressureDrops[1]).Convert(PressureType.PascalsAbsolute);
             if (narrowArea < bestArea || (narrowArea == bestArea && narrowPressureDrop < bestPressureDrop))
                 vpBest = vpNarrow;
         }

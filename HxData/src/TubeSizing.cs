@@ -40,7 +40,7 @@ public static class TubeSizing
     /// </summary>
     public static Temperature AverageTemperature(Temperature first, Temperature second)
     {
-        return (Temperature)((first + second) * 0.5);
+        return (first + second) * 0.5;
     }
 
     /// <summary>
@@ -53,7 +53,7 @@ public static class TubeSizing
         {
             // The cast sits in a checked context, so a quotient outside the int range throws
             // OverflowException instead of wrapping.
-            return checked((int)Math.Floor((double)size / 1.5 - 1.0));
+            return checked((int)Math.Floor(size / 1.5 - 1.0));
         }
         switch (size)
         {
@@ -110,7 +110,7 @@ public static class TubeSizing
             }
             if (alternate)
             {
-                return (int)Math.Floor((double)size / 1.5);
+                return (int)Math.Floor(size / 1.5);
             }
             switch (size)
             {
@@ -225,7 +225,7 @@ public static class TubeSizing
             {
                 // Only the double arithmetic is unchecked. The int cast outside it is still
                 // checked and throws OverflowException when the result is out of range.
-                return (int)Math.Floor(unchecked((double)size / 1.5 - 1.0));
+                return (int)Math.Floor(unchecked(size / 1.5 - 1.0));
             }
             if (kind == ErrorCode2.Kind2)
             {
@@ -279,15 +279,15 @@ public static class TubeSizing
             {
                 if (kind == ErrorCode2.Kind3)
                 {
-                    return (int)Math.Floor(unchecked((double)size / 1.5 - 2.0));
+                    return (int)Math.Floor(unchecked(size / 1.5 - 2.0));
                 }
                 if (kind == ErrorCode2.Kind4)
                 {
-                    return (int)Math.Floor(unchecked((double)size / 1.5 - 1.0));
+                    return (int)Math.Floor(unchecked(size / 1.5 - 1.0));
                 }
                 if (kind == ErrorCode2.Kind5)
                 {
-                    return (int)Math.Floor(unchecked((double)size / 1.5 - 2.0));
+                    return (int)Math.Floor(unchecked(size / 1.5 - 2.0));
                 }
                 return -1;
             }
@@ -657,7 +657,7 @@ public static class TubeSizing
     {
         checked
         {
-            Area totalArea = (double)count * (area + new Area(AreaType.InchSqrd, 0.25));
+            Area totalArea = count * (area + new Area(AreaType.InchSqrd, 0.25));
             return new Velocity(VelocityType.MeterPerSec, flow.Convert(MassFlowType.KiloGramsPerSec) / density.Convert(DensityType.KG_MT3) / (passes * totalArea.Convert(AreaType.MeterSqrd)));
         }
     }

@@ -273,7 +273,7 @@ namespace Fluids
             IHeat liquid, vapor;
             GetSpecificHeat(temp, vaporQual, out liquid, out vapor);
             return CreateValueSet(liquid, vapor, vaporQual, (l, v, x) =>
-                (IHeat)new SpecificHeat(SpecificHeatType.KJ_KGK, Mix(l.Convert(SpecificHeatType.KJ_KGK), v.Convert(SpecificHeatType.KJ_KGK), x)));
+                new SpecificHeat(SpecificHeatType.KJ_KGK, Mix(l.Convert(SpecificHeatType.KJ_KGK), v.Convert(SpecificHeatType.KJ_KGK), x)));
         }
 
         public ValueSet<ThermalConductivity> GetThermalConductivity(Temperature temp, VaporFraction vaporQual)

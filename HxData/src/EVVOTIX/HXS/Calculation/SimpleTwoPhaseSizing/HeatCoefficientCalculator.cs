@@ -80,12 +80,12 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             // An active side condenses; an inactive side boils.
             if (exchanger.SideSwapped[side])
             {
-                return CalculateCondensingCoefficients(model, side, iteration, (IFluid)exchanger.Fluids[side], properties, lmtd);
+                return CalculateCondensingCoefficients(model, side, iteration, exchanger.Fluids[side], properties, lmtd);
             }
 
             if (!exchanger.SideSwapped[side])
             {
-                return CalculateBoilingCoefficients(model, side, (IFluid)exchanger.Fluids[side], wallTemperature, properties, previousProperties, lmtd, factor, iteration, previousCoefficients, ref convectiveCoefficients, ref dryoutIterations, 1.0);
+                return CalculateBoilingCoefficients(model, side, exchanger.Fluids[side], wallTemperature, properties, previousProperties, lmtd, factor, iteration, previousCoefficients, ref convectiveCoefficients, ref dryoutIterations, 1.0);
             }
 
             return new Measurements.HeatCoefficient[2];
@@ -98,7 +98,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         internal static Measurements.HeatCoefficient[] CalculateCondensingCoefficients(HeatExchanger model, int side, int iteration, IFluid fluid, StreamState properties, Measurements.TemperatureInterval lmtd)
         {
             Measurements.VaporFraction quality = properties.VaporFraction;
-            double massQuality = quality.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid);
+            double massQuality = quality.Convert(Measurements.VaporFractionType.Mass, fluid);
             double[] reynolds = new double[2];
             // Reynolds is blended by mass quality. For example, liquid 1000, vapor 5000 and x 0.2
             // give 0.8*1000 + 0.2*5000 = 1800. The 1E-06 floor keeps later powers and divisions
@@ -161,7 +161,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             double[] parameters = new double[2];
             double[] flows = new double[2];
             double[] fluxes = new double[2];
-            double massQuality = quality.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid);
+            double massQuality = quality.Convert(Measurements.VaporFractionType.Mass, fluid);
             for (int i = 0; i < 2; i++)
             {
                 if (model.TubePasses[side][i] != 0)
@@ -193,7 +193,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 {
                     // Liquid loading is mass flow times (1-x) over width. For example, 0.5 kg/s, x
                     // 0.2 and 0.5 m give 0.8 kg/(m·s).
-                    loadings[i] = massFlows[i].Convert(Measurements.MassFlowType.KiloGramsPerSec) * (1.0 - quality.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid)) / geometry.Width.Convert(Measurements.LengthType.Meter);
+                    loadings[i] = massFlows[i].Convert(Measurements.MassFlowType.KiloGramsPerSec) * (1.0 - quality.Convert(Measurements.VaporFractionType.Mass, fluid)) / geometry.Width.Convert(Measurements.LengthType.Meter);
                 }
             }
 
@@ -300,7 +300,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 return parameters;
             }
 
-            double massQuality = quality.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid);
+            double massQuality = quality.Convert(Measurements.VaporFractionType.Mass, fluid);
             double liquidDensity = density.Primary.Convert(Measurements.DensityType.KG_MT3);
             double vaporDensity = density.Secondary.Convert(Measurements.DensityType.KG_MT3);
             double velocity = Math.Sqrt(model.Geometry.Perimeter.Convert(Measurements.LengthType.Meter) * MathHelper.Gravity * liquidDensity * (liquidDensity - vaporDensity) * (1.0 - massQuality) / massQuality);
@@ -420,7 +420,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             double[] values = new double[2];
             double perimeter = model.Geometry.Perimeter.Convert(Measurements.LengthType.Meter);
             Common.InOut<Measurements.VaporFraction> qualities = properties.VaporFractionInOut;
-            double inletQuality = qualities.Inlet.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid);
+            double inletQuality = qualities.Inlet.Convert(Measurements.VaporFractionType.Mass, fluid);
             vaporReynolds[0] = Math.Max(1E-06, properties.PhaseList.Secondary.Velocities[0] * inletQuality);
             vaporReynolds[1] = Math.Max(1E-06, properties.PhaseList.Secondary.Velocities[1] * inletQuality);
             liquidReynolds[0] = Math.Max(1E-06, properties.PhaseList.Primary.Velocities[0] * (1.0 - inletQuality));
@@ -476,7 +476,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                     if (dryout > 1.0 && dryoutIterations[i] == iteration && iteration > 1)
                     {
                         dryoutIterations[i] = iteration - 1;
-                        double previousQuality = previousProperties.VaporFractionInOut.Inlet.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid);
+                        double previousQuality = previousProperties.VaporFractionInOut.Inlet.Convert(Measurements.VaporFractionType.Mass, fluid);
                         mixedConductivity = 1.0 / ((1.0 - previousQuality) / previousProperties.ThermalConductivityInOut.Inlet.Primary.Convert(Measurements.ThermalConductivityType.W_MK) + previousQuality / previousProperties.ThermalConductivityInOut.Inlet.Secondary.Convert(Measurements.ThermalConductivityType.W_MK));
                         mixedCorrection = 1.0 / ((1.0 - previousQuality) / previousProperties.PropertyModel.ConductivityProfile.Primary + previousQuality / previousProperties.PropertyModel.ConductivityProfile.Secondary);
                         vaporCoefficient = ChannelResult.ComputeChannelValue(vaporReynolds[i], model.Segments[side][i], (Measurements.TemperatureInterval)null, (NozzleSet)null) * mixedCorrection * mixedConductivity / perimeter * multiplier;
@@ -595,12 +595,12 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
                 return 1E-06;
             }
 
-            if (quality.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid) <= 1E-06)
+            if (quality.Convert(Measurements.VaporFractionType.Mass, fluid) <= 1E-06)
             {
                 return 1E+15;
             }
 
-            double qualityRatio = (1.0 - quality.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid)) / quality.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)fluid);
+            double qualityRatio = (1.0 - quality.Convert(Measurements.VaporFractionType.Mass, fluid)) / quality.Convert(Measurements.VaporFractionType.Mass, fluid);
             double viscosityRatio = viscosity.Quaternary / viscosity.Quinary;
             double densityRatio = density.Quaternary / density.Quinary;
             // The Fourth/Fifth ratios of viscosity and density are combined with the quality ratio
@@ -676,7 +676,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             // Single-component fluids skip the mixture correction. CalculateMixtureCorrection
             // casts the fluid to MultiCompFluid, so it is reached only for mixtures.
             double mixtureCorrection = exchanger.Fluids[side].NumComponents == 1 ? 1.0 : CalculateMixtureCorrection(side, exchanger, properties, heatFlux);
-            double outletMassQuality = properties.VaporFraction.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)exchanger.Fluids[side]);
+            double outletMassQuality = properties.VaporFraction.Convert(Measurements.VaporFractionType.Mass, exchanger.Fluids[side]);
             double[] enhancements = new double[2];
             for (int i = 0; i < 2; i++)
             {
@@ -801,11 +801,11 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             int column;
             Measurements.TemperatureInterval lmtd = ExchangerCell.SumLayerIntervals(exchanger, null);
             double[] liquidFriction = new double[2];
-            liquidFriction[0] = ChannelResult.CalculateSegmentValue(model, side, channel, liquid.Velocities[0], lmtd, properties.VaporFraction, (IFluid)exchanger.Fluids[side], properties.Densities, properties.Viscosities, massFluxes[0], out row, out column, false);
-            liquidFriction[1] = ChannelResult.CalculateSegmentValue(model, side, channel, liquid.Velocities[1], lmtd, properties.VaporFraction, (IFluid)exchanger.Fluids[side], properties.Densities, properties.Viscosities, massFluxes[1], out row, out column, false);
+            liquidFriction[0] = ChannelResult.CalculateSegmentValue(model, side, channel, liquid.Velocities[0], lmtd, properties.VaporFraction, exchanger.Fluids[side], properties.Densities, properties.Viscosities, massFluxes[0], out row, out column, false);
+            liquidFriction[1] = ChannelResult.CalculateSegmentValue(model, side, channel, liquid.Velocities[1], lmtd, properties.VaporFraction, exchanger.Fluids[side], properties.Densities, properties.Viscosities, massFluxes[1], out row, out column, false);
             double[] vaporFriction = new double[2];
-            vaporFriction[0] = ChannelResult.CalculateSegmentValue(model, side, channel, vapor.Velocities[0], lmtd, properties.VaporFraction, (IFluid)exchanger.Fluids[side], properties.Densities, properties.Viscosities, massFluxes[0], out row, out column, false);
-            vaporFriction[1] = ChannelResult.CalculateSegmentValue(model, side, channel, vapor.Velocities[1], lmtd, properties.VaporFraction, (IFluid)exchanger.Fluids[side], properties.Densities, properties.Viscosities, massFluxes[1], out row, out column, false);
+            vaporFriction[0] = ChannelResult.CalculateSegmentValue(model, side, channel, vapor.Velocities[0], lmtd, properties.VaporFraction, exchanger.Fluids[side], properties.Densities, properties.Viscosities, massFluxes[0], out row, out column, false);
+            vaporFriction[1] = ChannelResult.CalculateSegmentValue(model, side, channel, vapor.Velocities[1], lmtd, properties.VaporFraction, exchanger.Fluids[side], properties.Densities, properties.Viscosities, massFluxes[1], out row, out column, false);
             double radius = model.Geometry.Radius.Convert(Measurements.LengthType.Meter);
             double width = model.Geometry.Width.Convert(Measurements.LengthType.Meter);
             double spacing = model.Geometry.Spacing.Convert(Measurements.LengthType.Meter);
@@ -813,7 +813,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             double liquidLoss = Math.Max(0.001863 * liquidFriction[0] * (Math.Pow(radius, 3.0) * Math.Pow(width, 2.0) / spacing), 0.001863 * liquidFriction[1] * (Math.Pow(radius, 3.0) * Math.Pow(width, 2.0) / spacing));
             double vaporLoss = Math.Max(0.001863 * vaporFriction[0] * (Math.Pow(radius, 3.0) * Math.Pow(width, 2.0) / spacing), 0.001863 * vaporFriction[1] * (Math.Pow(radius, 3.0) * Math.Pow(width, 2.0) / spacing));
             Measurements.VaporFraction wallQuality = exchanger.Fluids[side].GetVaporQuality(wallTemperatures[side]);
-            double quality = properties.VaporFraction.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)exchanger.Fluids[side]);
+            double quality = properties.VaporFraction.Convert(Measurements.VaporFractionType.Mass, exchanger.Fluids[side]);
             Measurements.Viscosity wallViscosity = exchanger.Fluids[side].GetViscosity(wallTemperatures[side], wallQuality).Tertiary;
             double liquidDensity = properties.Densities.Quaternary.Convert(Measurements.DensityType.KG_MT3);
             double vaporDensity = properties.Densities.Quinary.Convert(Measurements.DensityType.KG_MT3);
@@ -923,7 +923,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             // The minimum superheat is an 8 °F interval, about 4.44 °C.
             double minimumSuperheat = new Measurements.TemperatureInterval(Measurements.TemperatureIntervalType.Fahrenheit, 8.0).Convert(Measurements.TemperatureIntervalType.Celsius);
             double superheat = Math.Max(minimumSuperheat, critical - criticalFactor * temperature);
-            double moleFraction = (exchanger.Fluids[side] as Fluids.MultiCompFluid).ComponentSpecs[0].MoleFraction * (1.0 - exchanger.Fluids[side].GetVaporQuality(properties.Temperature).Convert(Measurements.VaporFractionType.Molar, (Measurements.IVaporFractionConverter)exchanger.Fluids[side]));
+            double moleFraction = (exchanger.Fluids[side] as Fluids.MultiCompFluid).ComponentSpecs[0].MoleFraction * (1.0 - exchanger.Fluids[side].GetVaporQuality(properties.Temperature).Convert(Measurements.VaporFractionType.Molar, exchanger.Fluids[side]));
             if (moleFraction < 0.85 || components > 2)
             {
                 compositionFactor = 1.0;
@@ -962,7 +962,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             Measurements.TemperatureInterval lmtd = ExchangerCell.LogMeanTemperatureDifference(Common.FlowDirectionFluid.CounterCurrent, exchanger.TemperatureStates[0].Inlet, exchanger.TemperatureStates[0].Outlet, exchanger.TemperatureStates[1].Inlet, exchanger.TemperatureStates[1].Outlet);
             int row;
             int column;
-            double friction = ChannelResult.CalculateSegmentValue(model, side, channel, reynolds, lmtd, properties.VaporFraction, (IFluid)exchanger.Fluids[side], properties.DensityInOut.Inlet, properties.ViscosityInOut.Inlet, massFlux, out row, out column, true) * prandtlFactor * viscosityCorrection;
+            double friction = ChannelResult.CalculateSegmentValue(model, side, channel, reynolds, lmtd, properties.VaporFraction, exchanger.Fluids[side], properties.DensityInOut.Inlet, properties.ViscosityInOut.Inlet, massFlux, out row, out column, true) * prandtlFactor * viscosityCorrection;
             double coefficient = friction * Math.Pow(prandtl, 0.3333333333333333) * Math.Pow(viscosityCorrection, 0.17) * (conductivity.Convert(Measurements.ThermalConductivityType.W_MK) / perimeter.Convert(Measurements.LengthType.Meter));
             // In creeping flow (Reynolds up to 10) the Nusselt number is floored at 6.
             if (coefficient * perimeter.Convert(Measurements.LengthType.Meter) / conductivity.Convert(Measurements.ThermalConductivityType.W_MK) < 6.0 && reynolds <= 10.0)
@@ -994,7 +994,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
             for (int i = 0; i < 2; i++)
             {
                 qualities[i] = new Common.InOut<Measurements.VaporFraction>(exchanger.Fluids[i].GetVaporQuality(exchanger.TemperatureStates[i].Inlet), exchanger.Fluids[i].GetVaporQuality(exchanger.TemperatureStates[i].Outlet));
-                averageQualities[i] = new Measurements.VaporFraction(Measurements.VaporFractionType.Mass, (qualities[i].Inlet.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)exchanger.Fluids[i]) + qualities[i].Outlet.Convert(Measurements.VaporFractionType.Mass, (Measurements.IVaporFractionConverter)exchanger.Fluids[i])) / 2.0);
+                averageQualities[i] = new Measurements.VaporFraction(Measurements.VaporFractionType.Mass, (qualities[i].Inlet.Convert(Measurements.VaporFractionType.Mass, exchanger.Fluids[i]) + qualities[i].Outlet.Convert(Measurements.VaporFractionType.Mass, exchanger.Fluids[i])) / 2.0);
             }
 
             Measurements.Temperature jacketInlet = exchanger.TemperatureStates[jacketSide].Inlet;

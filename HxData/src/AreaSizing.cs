@@ -181,7 +181,7 @@ public static class AreaSizing
 		if (settings.Output.Diameter <= new Measurements.Length(Measurements.LengthType.Foot, 8.0))
 		{
 			// Example: wvx 6 ft and wtb 0.5 ft give π·3 ≈ 9.42 ft².
-			area = 3.1415926535897931 * new Measurements.Area(Measurements.AreaType.FootSqrd, settings.Output.Diameter.Convert(Measurements.LengthType.Foot) * settings.Measurement.Depth.Convert(Measurements.LengthType.Foot));
+			area = Math.PI * new Measurements.Area(Measurements.AreaType.FootSqrd, settings.Output.Diameter.Convert(Measurements.LengthType.Foot) * settings.Measurement.Depth.Convert(Measurements.LengthType.Foot));
 			area = new Measurements.Area(Measurements.AreaType.MeterSqrd, Math.Max(area.Convert(Measurements.AreaType.MeterSqrd), result.RequiredArea.Convert(Measurements.AreaType.MeterSqrd)));
 			return true;
 		}

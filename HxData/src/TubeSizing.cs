@@ -581,7 +581,7 @@ public static class TubeSizing
                 return new NominalPipe
                 {
                     Length = new Length(LengthType.Inch, diameter),
-                    Area = new Area(AreaType.InchSqrd, 3.141592653589793 * Math.Pow(diameter, 2.0) / 4.0)
+                    Area = new Area(AreaType.InchSqrd, Math.PI * Math.Pow(diameter, 2.0) / 4.0)
                 };
             }
             if (nominalSize == 1.5)
@@ -590,7 +590,7 @@ public static class TubeSizing
                 return new NominalPipe
                 {
                     Length = new Length(LengthType.Inch, diameter2),
-                    Area = new Area(AreaType.InchSqrd, 3.141592653589793 * Math.Pow(diameter2, 2.0) / 4.0)
+                    Area = new Area(AreaType.InchSqrd, Math.PI * Math.Pow(diameter2, 2.0) / 4.0)
                 };
             }
             if (nominalSize == 1.25)
@@ -599,7 +599,7 @@ public static class TubeSizing
                 return new NominalPipe
                 {
                     Length = new Length(LengthType.Inch, diameter3),
-                    Area = new Area(AreaType.InchSqrd, 3.141592653589793 * Math.Pow(diameter3, 2.0) / 4.0)
+                    Area = new Area(AreaType.InchSqrd, Math.PI * Math.Pow(diameter3, 2.0) / 4.0)
                 };
             }
             if (nominalSize == 1.0)
@@ -607,7 +607,7 @@ public static class TubeSizing
                 return new NominalPipe
                 {
                     Length = new Length(LengthType.Inch, 1.049),
-                    Area = new Area(AreaType.InchSqrd, 3.141592653589793 * Math.Pow(1.049, 2.0) / 4.0)
+                    Area = new Area(AreaType.InchSqrd, Math.PI * Math.Pow(1.049, 2.0) / 4.0)
                 };
             }
             if (nominalSize == 0.75)
@@ -615,13 +615,13 @@ public static class TubeSizing
                 return new NominalPipe
                 {
                     Length = new Length(LengthType.Inch, 0.824),
-                    Area = new Area(AreaType.InchSqrd, 3.141592653589793 * Math.Pow(0.824, 2.0) / 4.0)
+                    Area = new Area(AreaType.InchSqrd, Math.PI * Math.Pow(0.824, 2.0) / 4.0)
                 };
             }
             return new NominalPipe
             {
                 Length = new Length(LengthType.Inch, 0.622),
-                Area = new Area(AreaType.InchSqrd, 3.141592653589793 * Math.Pow(0.622, 2.0) / 4.0)
+                Area = new Area(AreaType.InchSqrd, Math.PI * Math.Pow(0.622, 2.0) / 4.0)
             };
         }
     }

@@ -241,8 +241,7 @@ internal sealed class ChannelFlowResult
                 }
             }
         }
-        double result = calc.Coefficient * MathHelper.Pow(G, -calc.Position);
-        return result;
+        return calc.Coefficient * MathHelper.Pow(G, -calc.Position);
     }
 
     /// <summary>
@@ -268,8 +267,7 @@ internal sealed class ChannelFlowResult
         {
             multiplier = areaData.ComputeFactor(tempUnitRangeAdj);
         }
-        double yeah = channelCalc.Coefficient * MathHelper.Pow(G, channelCalc.Position) * multiplier;
-        return yeah;
+        return channelCalc.Coefficient * MathHelper.Pow(G, channelCalc.Position) * multiplier;
     }
 
     internal static double ComputeTableValue(HeatExchangerModel3 Data, int section, int cell, double reynolds, TemperatureInterval tempRange,

@@ -198,14 +198,12 @@ internal static class PressureCalculator
 		// An active side uses the single-phase density. Otherwise the density is a void-weighted
 		// mixture, so a nearly empty liquid fraction still gives a finite head.
 		Density density = active ? densities.Tertiary : ComputeMixtureDensity(vaporFraction, densities, fluid);
-		Pressure pressure = new Pressure(PressureType.PascalsAbsolute, density.Convert(DensityType.KG_MT3) * MathHelper.Gravity * geometry.Spacing.Convert(LengthType.Meter)) * sign;
-		return pressure;
+		return new Pressure(PressureType.PascalsAbsolute, density.Convert(DensityType.KG_MT3) * MathHelper.Gravity * geometry.Spacing.Convert(LengthType.Meter)) * sign;
 	}
 
 	internal static Density ComputeMixtureDensity(VaporFraction vaporFraction, ValueSet<Density> densities, IFluid fluid) {
 		double voidFraction = ComputeVoidFraction(vaporFraction, densities, fluid);
-		Density density = densities.Primary * (1d - voidFraction) + densities.Secondary * voidFraction;
-		return density;
+		return densities.Primary * (1d - voidFraction) + densities.Secondary * voidFraction;
 	}
 
 	/// <summary>

@@ -59,38 +59,31 @@ public static class TubeSizing
         {
             case 12:
                 {
-                    int result = 6;
-                    return result;
+                    return 6;
                 }
             case 18:
                 {
-                    int result = 10;
-                    return result;
+                    return 10;
                 }
             case 22:
                 {
-                    int result = 12;
-                    return result;
+                    return 12;
                 }
             case 26:
                 {
-                    int result = 14;
-                    return result;
+                    return 14;
                 }
             case 29:
                 {
-                    int result = 16;
-                    return result;
+                    return 16;
                 }
             case 36:
                 {
-                    int result = 20;
-                    return result;
+                    return 20;
                 }
             case 43:
                 {
-                    int result = 24;
-                    return result;
+                    return 24;
                 }
         }
         return 0;
@@ -162,8 +155,7 @@ public static class TubeSizing
             {
                 // This branch is reached only when alternate is false, so this is always the table
                 // lookup, and unlisted sizes give 0.
-                int result = ComputeSizeFactor(size, alternate);
-                return result;
+                return ComputeSizeFactor(size, alternate);
             }
             if (kind == ErrorCode2.Kind3 || kind == ErrorCode2.Kind5)
             {
@@ -235,41 +227,34 @@ public static class TubeSizing
                 {
                     case 12:
                         {
-                            int result = 8;
-                            return result;
+                            return 8;
                         }
                     case 18:
                         {
-                            int result = 12;
-                            return result;
+                            return 12;
                         }
                     case 24:
                         {
-                            int result = 16;
-                            return result;
+                            return 16;
                         }
                     case 30:
                         {
-                            int result = 20;
-                            return result;
+                            return 20;
                         }
                     case 35:
                     case 36:
                         {
-                            int result = 24;
-                            return result;
+                            return 24;
                         }
                     case 41:
                     case 42:
                         {
-                            int result = 28;
-                            return result;
+                            return 28;
                         }
                     case 47:
                     case 48:
                         {
-                            int result = 32;
-                            return result;
+                            return 32;
                         }
                     default:
                         return -1;
@@ -311,27 +296,23 @@ public static class TubeSizing
                     case 18:
                     case 24:
                         {
-                            int result = 2;
-                            return result;
+                            return 2;
                         }
                     case 30:
                     case 35:
                     case 36:
                         {
-                            int result = 4;
-                            return result;
+                            return 4;
                         }
                     case 41:
                     case 42:
                         {
-                            int result = 4;
-                            return result;
+                            return 4;
                         }
                     case 47:
                     case 48:
                         {
-                            int result = 4;
-                            return result;
+                            return 4;
                         }
                     default:
                         return -1;
@@ -347,27 +328,23 @@ public static class TubeSizing
                         case 18:
                         case 24:
                             {
-                                int result = 2;
-                                return result;
+                                return 2;
                             }
                         case 30:
                             {
-                                int result = 4;
-                                return result;
+                                return 4;
                             }
                         case 35:
                         case 36:
                             {
-                                int result = 4;
-                                return result;
+                                return 4;
                             }
                         case 41:
                         case 42:
                         case 47:
                         case 48:
                             {
-                                int result = 4;
-                                return result;
+                                return 4;
                             }
                         default:
                             return -1;

@@ -532,8 +532,7 @@ namespace Fluids
                 // The fluid counts as isothermal when its dew and bubble temperatures lie less
                 // than 1 °C apart, in either order. GetValue then reads the curves against phase
                 // fraction.
-                bool bubDew = Math.Abs((dewTemperature - bubTemperature).Convert(TemperatureIntervalType.Celsius)) < 1;
-                return bubDew;
+                return Math.Abs((dewTemperature - bubTemperature).Convert(TemperatureIntervalType.Celsius)) < 1;
             }
         }
 

@@ -376,23 +376,22 @@ internal static class PressureDropCalculator
     /// <returns>流速</returns>
     internal static Velocity ComputeMixtureVelocity(HeatExchanger exchanger, HeatExchangerModel model, Density density, int side)
     {
-        bool lent; lent = exchanger.IsInvalid;
         Measurements.VolumeFlow volumeFlow;
         // When IsInvalid is set, velocity comes from volume flow through ComputeFlowVelocity
         // instead of the pass count.
-        if (lent == true)
+        if (exchanger.IsInvalid)
             volumeFlow = Measurements.Flow.ConvertToVolumeFlow(model.StreamMassFlows[side], density);
         else
         {
-            int sur;
+            int passCount;
             // CalcMethod 0 counts only the first row's passes; any other method counts both rows.
             if ((int)exchanger.CalcMethod == 0)
-                sur = exchanger.TubePasses[side][0];
+                passCount = exchanger.TubePasses[side][0];
             else
-                sur = exchanger.TubePasses[side][0] + exchanger.TubePasses[side][1];
-            // Mass flow over passes × wwo × density × wwt. For example, 2 kg/s over 4 × 0.5 m ×
+                passCount = exchanger.TubePasses[side][0] + exchanger.TubePasses[side][1];
+            // Mass flow over passes × width × density × radius. For example, 2 kg/s over 4 × 0.5 m ×
             // 1000 kg/m3 × 0.002 m gives 0.5 m/s.
-            return new Measurements.Velocity(Measurements.VelocityType.MeterPerSec, model.StreamMassFlows[side].Convert(Measurements.MassFlowType.KiloGramsPerSec) / (sur * exchanger.Geometry.Width.Convert(Measurements.LengthType.Meter) * density.Convert(Measurements.DensityType.KG_MT3) * exchanger.Geometry.Radius.Convert(Measurements.LengthType.Meter)));
+            return new Measurements.Velocity(Measurements.VelocityType.MeterPerSec, model.StreamMassFlows[side].Convert(Measurements.MassFlowType.KiloGramsPerSec) / (passCount * exchanger.Geometry.Width.Convert(Measurements.LengthType.Meter) * density.Convert(Measurements.DensityType.KG_MT3) * exchanger.Geometry.Radius.Convert(Measurements.LengthType.Meter)));
         }
         return ComputeFlowVelocity(side, volumeFlow, exchanger);
     }
@@ -401,14 +400,12 @@ internal static class PressureDropCalculator
     {
         double absFlow;
         absFlow = flow.Convert(VolumeFlowType.CubicMetersPerSec);
-        double aq_pai;
-        aq_pai = absFlow / (exchanger.Geometry.Width * exchanger.TubeSpacings[side]).Convert(Measurements.AreaType.MeterSqrd);
-        double vq_dori;
-        // ZoneCount / 2 is integer division done before the cast, so 5 zones divide by 2, not 2.5.
-        vq_dori = aq_pai / (exchanger.ZoneCount / 2);
-        Measurements.Velocity qdgmichi;
-        qdgmichi = new Measurements.Velocity(Measurements.VelocityType.MeterPerSec, vq_dori);
-        return qdgmichi;
+        double channelVelocity;
+        channelVelocity = absFlow / (exchanger.Geometry.Width * exchanger.TubeSpacings[side]).Convert(Measurements.AreaType.MeterSqrd);
+        double velocity;
+        // ZoneCount / 2 is integer division, so 5 zones divide by 2, not 2.5.
+        velocity = channelVelocity / (exchanger.ZoneCount / 2);
+        return new Measurements.Velocity(Measurements.VelocityType.MeterPerSec, velocity);
     }
 
     #endregion

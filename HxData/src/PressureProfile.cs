@@ -77,7 +77,6 @@ public class PressureProfile
     {
         // Declare variables.
         int FluidIndex = 0;
-        // The header must be a HeatExchangerModel, otherwise the cast throws InvalidCastException.
         HeatExchangerModel Model = process_case.Stage;
         // 32.185 ft/s² is used only in the direct-flow branch. The segment losses use
         // MathHelper.GravitationalAcceleration instead.

@@ -218,11 +218,11 @@ public static class HeatExchangerCalculator
 		VaporFraction xIn = vaporFractions[coldIndex].Inlet;
 		bool vaporIn = (xIn != null) && (xIn.IsValueOpen == false);
 		Temperature tIn = temperatures[coldIndex].Inlet;
-		bool nic = tIn != null && (tIn.IsValueOpen == false);
+		bool temperatureIn = tIn != null && (tIn.IsValueOpen == false);
 		VaporFraction xOut = vaporFractions[coldIndex].Outlet;
 		bool vaporOut = (xOut != null) && (xOut.IsValueOpen == false);
 		Temperature tOut = temperatures[coldIndex].Outlet;
-		bool noc = tOut != null && (tOut.IsValueOpen == false);
+		bool temperatureOut = tOut != null && (tOut.IsValueOpen == false);
 		
 		// The cold stream is solved first. The hot stream then reuses the same unknownFlow and
 		// calcFlow that this call may have changed.
@@ -238,8 +238,8 @@ public static class HeatExchangerCalculator
 			ref vaporIn,
 			ref vaporOut,
 			ref calcFlow,
-			ref nic,
-			ref noc);
+			ref temperatureIn,
+			ref temperatureOut);
 
 		Temperature ph2 = new Temperature();
 		bool cht2 = (ph2 != null) && (ph2.IsValueOpen == false);

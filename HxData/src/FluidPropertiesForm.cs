@@ -175,28 +175,28 @@ public class FluidPropertiesForm : CustomInputForm
     /// </summary>
     private void UpdateFluidList()
     {
-        var cld = new FluidList();
+        var fluidChoices = new FluidList();
         FluidPhase state = this.FluidState;
         FluidList TwoPhaseFluidSet = FluidRepository.GetTwoPhaseFluids();
 
         if (state == FluidPhase.TwoPhase)
         {
-            cld.AddRange(TwoPhaseFluidSet);
+            fluidChoices.AddRange(TwoPhaseFluidSet);
         }
         else if (state == FluidPhase.Liquid)
         {
             var IEnumerableOfFluids = from TempRowSet in FluidRepository.GetSinglePhaseFluidsWithSeldalix()
                                       where !TempRowSet.IsGas
                                       select TempRowSet;
-            cld.AddRange(IEnumerableOfFluids);
+            fluidChoices.AddRange(IEnumerableOfFluids);
 
             foreach (var t in TwoPhaseFluidSet)
             {
-                // Counts fluids already in cld, including two-phase ones added earlier in this
+                // Counts fluids already in fluidChoices, including two-phase ones added earlier in this
                 // loop, so only the first fluid per base name is kept.
-                if (cld.Count(a => a.BaseFluidName == t.BaseFluidName) == 0)
+                if (fluidChoices.Count(a => a.BaseFluidName == t.BaseFluidName) == 0)
                 {
-                    cld.Add(t);
+                    fluidChoices.Add(t);
                 }
             }
         }
@@ -205,26 +205,26 @@ public class FluidPropertiesForm : CustomInputForm
             var IEnumerableOfFluids = from TempRowSet in FluidRepository.GetSinglePhaseFluidsWithSeldalix()
                                       where TempRowSet.IsGas
                                       select TempRowSet;
-            cld.AddRange(IEnumerableOfFluids);
+            fluidChoices.AddRange(IEnumerableOfFluids);
 
             foreach (var t in TwoPhaseFluidSet)
             {
-                if (cld.Count(a => a.BaseFluidName == t.BaseFluidName) == 0)
+                if (fluidChoices.Count(a => a.BaseFluidName == t.BaseFluidName) == 0)
                 {
-                    cld.Add(t);
+                    fluidChoices.Add(t);
                 }
             }
         }
 
-        cld.Sort(new Comparison<Fluid>(FluidRepository.CompareByDisplay));
+        fluidChoices.Sort(new Comparison<Fluid>(FluidRepository.CompareByDisplay));
 
         var SelText = this.FluidNameInput.SelectedEntry as Fluid;
         this.FluidNameInput.ItemCollection.Clear();
-        this.FluidNameInput.ItemCollection.AddRange(cld.ToArray());
+        this.FluidNameInput.ItemCollection.AddRange(fluidChoices.ToArray());
 
         // Keeps the previous choice if it is still offered. Otherwise the first entry is selected,
         // or nothing when the list is empty.
-        if (SelText != null && cld.Contains(SelText))
+        if (SelText != null && fluidChoices.Contains(SelText))
         {
             this.FluidNameInput.SelectedEntry = SelText;
             return;

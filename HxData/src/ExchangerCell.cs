@@ -149,7 +149,7 @@ internal sealed class ExchangerCell
 			// Seed tolerance per cell is 0.0001 over the side-to-side temperature gap at the
 			// segment, in °C. A 20 °C gap gives 5e-6, and equal temperatures give positive
 			// infinity.
-			tolerances.Add( 0.0001d / Math.Abs( ( (Measurement<TemperatureIntervalType, TemperatureInterval>) ( segments[index].Temperatures[0] - segments[index].Temperatures[1] ) ).Convert( TemperatureIntervalType.Celsius ) ) );
+			tolerances.Add( 0.0001d / Math.Abs( ( segments[index].Temperatures[0] - segments[index].Temperatures[1] ).Convert( TemperatureIntervalType.Celsius ) ) );
 
 			// Zero point coefficients for free sides. Fixed sides are seeded at 5000 W/m²K when
 			// swapped and 20000 otherwise.
@@ -186,12 +186,12 @@ internal sealed class ExchangerCell
 		}
 
 		ResistanceSet resistanceSet = new ResistanceSet();
-		resistanceSet.wom = tolerances;
+		resistanceSet.Tolerances = tolerances;
 
 		// Filled through ref by the coefficient calculator.
 		int[][] iterations = new int[2][];
 		// Every cell carries the same share of the duty.
-		HeatUnit cellDuty = duty / (double) cells.Length;
+		HeatUnit cellDuty = duty / cells.Length;
 
 		int pass = 0;
 		double previousMean;
@@ -232,7 +232,7 @@ internal sealed class ExchangerCell
 						previous[side],
 						exchanger.Geometry.FlowRate,
 						lmtd,
-						resistanceSet.wom[index],
+						resistanceSet.Tolerances[index],
 						sideCoefficients,
 						ref upstream,
 						ref iterations[side] );
@@ -263,7 +263,7 @@ internal sealed class ExchangerCell
 				// bulk temperature gap. For films of 1000 and 2000 W/m²K, a wall of 0.0001 m²K/W
 				// and a 10 K gap, that is 0.0016 / 10 = 0.00016. Only the wall term is added here,
 				// not the model resistances. Equal bulk temperatures divide by zero.
-				resistanceSet.wom[index] = ( 1d / cells[index].SideCoefficients[0].Convert( HeatCoefficientType.WATTS_M2K ) + 1d / cells[index].SideCoefficients[1].Convert( HeatCoefficientType.WATTS_M2K ) + exchanger.Geometry.TotalResistance.Convert( HxResistanceType.M2K_WATTS ) ) / Math.Abs( current[0].Temperature.Convert( TemperatureType.Kelvin ) - current[1].Temperature.Convert( TemperatureType.Kelvin ) );
+				resistanceSet.Tolerances[index] = ( 1d / cells[index].SideCoefficients[0].Convert( HeatCoefficientType.WATTS_M2K ) + 1d / cells[index].SideCoefficients[1].Convert( HeatCoefficientType.WATTS_M2K ) + exchanger.Geometry.TotalResistance.Convert( HxResistanceType.M2K_WATTS ) ) / Math.Abs( current[0].Temperature.Convert( TemperatureType.Kelvin ) - current[1].Temperature.Convert( TemperatureType.Kelvin ) );
 			}
 
 			pass++;
@@ -312,7 +312,7 @@ internal sealed class ExchangerCell
 
 	internal static HeatCoefficientData SolveSegment( RunSettings settings, int segment )
 	{
-		HeatExchangerModel model = (HeatExchangerModel) settings.Stage;
+		HeatExchangerModel model = settings.Stage;
 
 		// When wua is set, fouling, output and stage resistances are all zeroed. Otherwise a fixed
 		// fouling of 0.008 h·ft²·°F/Btu is added.
@@ -484,13 +484,13 @@ internal sealed class ExchangerCell
 			// iterations it throws.
 			if ( iteration < 100 )
 			{
-				hotWall = new Temperature( TemperatureType.Kelvin, FloatComparer.qrk( hotTemperature, coldTemperature, hotWallValue ) );
-				coldWall = new Temperature( TemperatureType.Kelvin, FloatComparer.qrk( hotTemperature, coldTemperature, coldWallValue ) );
+				hotWall = new Temperature( TemperatureType.Kelvin, FloatComparer.Clamp( hotTemperature, coldTemperature, hotWallValue ) );
+				coldWall = new Temperature( TemperatureType.Kelvin, FloatComparer.Clamp( hotTemperature, coldTemperature, coldWallValue ) );
 			}
 			else
 			{
-				hotWall = new Temperature( TemperatureType.Kelvin, FloatComparer.qrk( hotState.InletTemperature.Inlet.Convert( TemperatureType.Kelvin ), hotState.InletTemperature.Outlet.Convert( TemperatureType.Kelvin ), hotWallValue ) );
-				coldWall = new Temperature( TemperatureType.Kelvin, FloatComparer.qrk( coldState.InletTemperature.Inlet.Convert( TemperatureType.Kelvin ), coldState.InletTemperature.Outlet.Convert( TemperatureType.Kelvin ), coldWallValue ) );
+				hotWall = new Temperature( TemperatureType.Kelvin, FloatComparer.Clamp( hotState.InletTemperature.Inlet.Convert( TemperatureType.Kelvin ), hotState.InletTemperature.Outlet.Convert( TemperatureType.Kelvin ), hotWallValue ) );
+				coldWall = new Temperature( TemperatureType.Kelvin, FloatComparer.Clamp( coldState.InletTemperature.Inlet.Convert( TemperatureType.Kelvin ), coldState.InletTemperature.Outlet.Convert( TemperatureType.Kelvin ), coldWallValue ) );
 				if ( iteration > 200 )
 				{
 					throw new TemperatureRangeException();
@@ -542,7 +542,7 @@ internal sealed class ExchangerCell
 		};
 		cell.Interval = LogMeanTemperatureDifference( model.FlowDirection, states[0].InletTemperature.Inlet, states[0].InletTemperature.Outlet, states[1].InletTemperature.Inlet, states[1].InletTemperature.Outlet );
 		// Area = Q / (U * LMTD of this cell). For 10 kW, 2000 W/m²°C and 10 °C, that gives 0.5 m².
-		cell.Area = new Area( AreaType.MeterSqrd, duty.Convert( HeatUnitType.Watts ) / ( cell.MeanCoefficient.Convert( HeatCoefficientType.WATTS_M2C ) * ( (Measurement<TemperatureIntervalType, TemperatureInterval>) cell.Interval ).Convert( TemperatureIntervalType.Celsius ) ) );
+		cell.Area = new Area( AreaType.MeterSqrd, duty.Convert( HeatUnitType.Watts ) / ( cell.MeanCoefficient.Convert( HeatCoefficientType.WATTS_M2C ) * cell.Interval.Convert( TemperatureIntervalType.Celsius ) ) );
 		cell.Exponents = new double[] { exchanger.GetWeightedValue( 0, states[0].PhaseList.Tertiary.Velocities ), exchanger.GetWeightedValue( 1, states[1].PhaseList.Tertiary.Velocities ) };
 		cell.Velocities = new Velocity[]
 		{
@@ -598,7 +598,7 @@ internal sealed class ExchangerCell
 		// as long as the fraction is fixed or the fluid is a gas.
 		if ( !( state.VaporFraction.Value < 1d ) && ( !state.VaporFraction.IsValueOpen || fluid.IsGas ) )
 		{
-			factors[0] = FloatComparer.qrj( bulkTemperature / wallTemperature.Convert( TemperatureType.Kelvin ), 0.47d );
+			factors[0] = FloatComparer.Power( bulkTemperature / wallTemperature.Convert( TemperatureType.Kelvin ), 0.47d );
 			factors[1] = factors[0];
 		}
 		else
@@ -621,8 +621,8 @@ internal sealed class ExchangerCell
 			}
 
 			double ratio = state.Viscosities.Tertiary.Convert( ViscosityType.PAS ) / wallViscosity.Convert( ViscosityType.PAS );
-			factors[0] = FloatComparer.qrj( ratio, state.Coefficients.Primary[0] );
-			factors[1] = FloatComparer.qrj( ratio, state.Coefficients.Primary[1] );
+			factors[0] = FloatComparer.Power( ratio, state.Coefficients.Primary[0] );
+			factors[1] = FloatComparer.Power( ratio, state.Coefficients.Primary[1] );
 		}
 
 		coefficient = HeatExchanger.GetWeightedAverage( exchanger, side, new double[] { coefficients[0] * factors[0] * multiplier, coefficients[1] * factors[1] * multiplier } );
@@ -660,7 +660,7 @@ internal sealed class ExchangerCell
 			}
 
 			state.VaporFractionInOut = new Common.InOut<VaporFraction>( inletFraction, outletFraction );
-			double meanFraction = ( state.VaporFractionInOut.Inlet.Convert( VaporFractionType.Mass, (IVaporFractionConverter) fluid ) + state.VaporFractionInOut.Outlet.Convert( VaporFractionType.Mass, (IVaporFractionConverter) fluid ) ) * 0.5d;
+			double meanFraction = ( state.VaporFractionInOut.Inlet.Convert( VaporFractionType.Mass, fluid ) + state.VaporFractionInOut.Outlet.Convert( VaporFractionType.Mass, fluid ) ) * 0.5d;
 			state.VaporFraction = new VaporFraction( VaporFractionType.Mass, meanFraction );
 
 			FluidPhase phase = FluidPhase.TwoPhase;
@@ -824,8 +824,8 @@ internal sealed class ExchangerCell
 	public static double[] ComputeExponents( ChannelResult result )
 	{
 		double[] exponents = new double[2];
-		exponents[0] = 0.3d / FloatComparer.qrj( result.Velocities[0] + 6d, 0.125d );
-		exponents[1] = 0.3d / FloatComparer.qrj( result.Velocities[1] + 6d, 0.125d );
+		exponents[0] = 0.3d / FloatComparer.Power( result.Velocities[0] + 6d, 0.125d );
+		exponents[1] = 0.3d / FloatComparer.Power( result.Velocities[1] + 6d, 0.125d );
 		return exponents;
 	}
 
@@ -871,7 +871,7 @@ internal sealed class ExchangerCell
 	/// </summary>
 	internal static HeatCoefficient OverallCoefficient( HeatUnit duty, TemperatureInterval interval, Area area )
 	{
-		return new HeatCoefficient( HeatCoefficientType.WATTS_M2C, duty.Convert( HeatUnitType.Watts ) / ( ( (Measurement<TemperatureIntervalType, TemperatureInterval>) interval ).Convert( TemperatureIntervalType.Celsius ) * area.Convert( AreaType.MeterSqrd ) ) );
+		return new HeatCoefficient( HeatCoefficientType.WATTS_M2C, duty.Convert( HeatUnitType.Watts ) / ( interval.Convert( TemperatureIntervalType.Celsius ) * area.Convert( AreaType.MeterSqrd ) ) );
 	}
 
 	/// <summary>

@@ -1,164 +1,507 @@
 using System;
-
+using System.Linq;
+using System.Text;
+using HxData.Model;
 using Common;
 using Measurements;
 
-/// <summary>
-/// PortAreas, Perimeter, TotalResistance and WettedArea are computed on first read and cached, so
-/// later changes to their inputs are not reflected.
-/// </summary>
-public class ShellGeometry
+
+internal sealed class HeatExchanger
 {
-	private InOut<Measurements.Area> portAreas;
-	private Measurements.HxResistance totalResistance;
-	private Measurements.Area wettedArea;
-	private Measurements.Length perimeter;
-	private Measurements.Length spacing;
-	private Measurements.Length width;
-	private Measurements.Area crossSection;
-	private InOut<Measurements.Length> portLengths;
-	private double shapeFactor;
-	private Measurements.Length radius;
-	private Measurements.Length wallThickness;
-	private Measurements.ThermalConductivity conductivity;
-	private Measurements.HxResistance fouling;
-	private double flowRate;
-	private int flowType;
-	private double velocity;
-	private double temperature;
-	private int[] tubeCounts;
-	private int[] segmentCounts;
-	private string label;
+	internal HxData.Model.CalcMethods CalcMethod { get; set; }
 
-	public ShellGeometry()
-	{
-		Spacing = new Measurements.Length();
-		Width = new Measurements.Length();
-		CrossSection = new Measurements.Area();
-		PortLengths = new InOut<Measurements.Length>( new Measurements.Length(), new Measurements.Length() );
-		ShapeFactor = 0d;
-		Radius = new Measurements.Length();
-		WallThickness = new Measurements.Length();
-		Conductivity = new Measurements.ThermalConductivity();
-		FlowRate = 0d;
-		FlowType = 0;
-		Velocity = 0d;
-		Temperature = 0d;
-		// Tube and segment counts start with two entries each.
-		TubeCounts = new int[ 2 ];
-		SegmentCounts = new int[ 2 ];
-		Label = string.Empty;
-		Fouling = new Measurements.HxResistance();
-	}
+	internal bool IsLocked { get; set; }
 
-	public Measurements.Length Spacing { get{ return spacing; }set{ spacing = value; } }
-	public Measurements.Length Width { get{ return width; }set{ width = value; } }
-	public Measurements.Area CrossSection { get{ return crossSection; }set{ crossSection = value; } }
-	public InOut<Measurements.Length> PortLengths { get{ return portLengths; }set{ portLengths = value; } }
+	internal bool IsReversed { get; set; }
 
-	public InOut<Measurements.Area> PortAreas
-	{
-		get
-		{
-			if( !( portAreas != null ) )
-			{
-				// Circle area with each port length as diameter in meters: 0.1 m gives 0.25 × π ×
-				// 0.01 ≈ 0.00785 m².
-				portAreas = new InOut<Measurements.Area>( new Measurements.Area( Measurements.AreaType.MeterSqrd, MathHelper.Pow( PortLengths.Inlet.Convert( Measurements.LengthType.Meter ), 2 ) * 0.25 * Math.PI ), new Measurements.Area( Measurements.AreaType.MeterSqrd, MathHelper.Pow( PortLengths.Outlet.Convert( Measurements.LengthType.Meter ), 2 ) * 0.25 * Math.PI ) );
-			}
+	internal bool[] SideActive { get; set; }
 
-			return portAreas;
-		}
-	}
+	internal Common.InOut<bool>[] InletOutletFlags { get; set; }
 
-	public double ShapeFactor { get{ return shapeFactor; }set{ shapeFactor = value; } }
-	public Measurements.Length Radius { get{ return radius; }set{ radius = value; } }
-	public Measurements.Length WallThickness { get{ return wallThickness; }set{ wallThickness = value; } }
-	public Measurements.ThermalConductivity Conductivity { get{ return conductivity; }set{ conductivity = value; } }
-	public Measurements.HxResistance Fouling { get{ return fouling; }set{ fouling = value; } }
-	public double FlowRate { get{ return flowRate; }set{ flowRate = value; } }
-	public int FlowType { get{ return flowType; }set{ flowType = value; } }
-	public double Velocity { get{ return velocity; }set{ velocity = value; } }
-	public double Temperature { get{ return temperature; }set{ temperature = value; } }
-	public int[] TubeCounts { get{ return tubeCounts; }set{ tubeCounts = value; } }
-	public int[] SegmentCounts { get{ return segmentCounts; }set{ segmentCounts = value; } }
-	public string Label { get{ return label; }set{ label = value; } }
+	internal int[][] TubePasses { get; set; }
+
+	internal int[][] TubeCounts { get; set; }
+
+	internal ShellGeometry Geometry { get; set; }
+
+	internal ChannelModel[][] Segments { get; set; }
+
+	internal bool IsInvalid { get; set; }
+
+	internal int ZoneCount { get; set; }
+
+	internal Measurements.Length[] PortLengths { get; set; }
+
+	internal Measurements.Length[] NozzleLengths { get; set; }
+
+	internal Measurements.Length[] BaffleSpacings { get; set; }
+
+	internal Measurements.Length[] TubeSpacings { get; set; }
+
+	internal Measurements.Length ShellDiameter { get; set; }
+
+	internal Measurements.Length TubeLength { get; set; }
+
+	internal Measurements.Volume ShellVolume { get; set; }
+
+	internal Measurements.Area HeatTransferArea => ComputeArea(this);
+
+	internal int RowCount => ComputeRowCount(this);
+
+	internal Common.InOut<Measurements.Area>[] AreaPairs { get; set; }
+
+	internal NozzleSet[] Nozzles { get; set; }
+
+	internal int ShellPasses { get; set; }
+
+	internal int Multiplier { get; set; }
+
+	internal bool IsMultiPass { get; set; }
+
+	internal int ModelVariant { get; set; }
+
+	internal HxData.Model.FamilyCodes FamilyCode { get; set; }
+
+	internal bool IsVertical { get; set; }
+
+	internal bool HasSeal { get; set; }
+
+	internal Measurements.Length ShellLength { get; set; }
+
+	internal Measurements.Length FlowLength { get; set; }
+
+	internal int CaseIndex { get; set; }
+
+	internal bool UseCorrection { get; set; }
+
+	internal Common.UpDown[] Steps { get; set; }
+
 	/// <summary>
-	/// Plain cast, so any FlowType integer passes through, even one with no named CoefficientKind.
+	/// True when either side's counts total more than one; an invalid exchanger always gives false.
 	/// </summary>
-	public CoefficientKind FlowMode { get{ return (CoefficientKind) FlowType; } }
-	public FlowRegime FlowRegime { get{ return (FlowRegime) FlowType; } }
-
-	public Measurements.Length Perimeter
+	internal bool IsDegenerate
 	{
 		get
 		{
-			Measurements.Length result = perimeter;
-
-			if( result == null )
+			if (IsInvalid)
 			{
-				// Example: a radius of 0.05 gives a perimeter of 0.1 in the same unit.
-				result = ( perimeter = 2.0 * ( Length ) Radius );
+				return false;
 			}
-
-			return result;
+			if (TubeCounts[0][0] + TubeCounts[0][1] > 1)
+			{
+				return true;
+			}
+			return TubeCounts[1][0] + TubeCounts[1][1] > 1;
 		}
 	}
 
-	public Measurements.HxResistance TotalResistance
+	internal double Factor { get; set; }
+
+	internal HeatExchanger()
 	{
-		get
+		InletOutletFlags = new Common.InOut<bool>[2]
 		{
-			Measurements.HxResistance result = totalResistance;
-
-			if( result == null )
-			{
-				// Wall term is thickness / (shape factor × conductivity) in m²K/W, plus fouling:
-				// 0.002 m / (1 × 16 W/mK) = 0.000125. With the default ShapeFactor of 0 the
-				// quotient is infinite, or NaN for zero thickness, and that value stays cached.
-				result = ( totalResistance = ( HxResistance ) new Measurements.HxResistance( Measurements.HxResistanceType.M2K_WATTS, WallThickness.Convert( Measurements.LengthType.Meter ) / ( ShapeFactor * Conductivity.Convert( Measurements.ThermalConductivityType.W_MK ) ) ) + ( HxResistance ) Fouling );
-			}
-
-			return result;
-		}
-	}
-
-	public Measurements.Area WettedArea
-	{
-		get
+			new Common.InOut<bool>(false, false),
+			new Common.InOut<bool>(false, false)
+		};
+		// Inner pass arrays stay null, so TubePasses must be assigned before Clone, areas or row
+		// counts are used.
+		TubePasses = new int[2][];
+		TubeCounts = new int[2][]
 		{
-			Measurements.Area result = wettedArea;
-
-			if( result == null )
+			new int[2],
+			new int[2]
+		};
+		Geometry = new ShellGeometry();
+		Segments = new ChannelModel[][]
+		{
+			new ChannelModel[2]
 			{
-				result = ( wettedArea = Radius * Width );
+				new ChannelModel(),
+				new ChannelModel()
+			},
+			new ChannelModel[2]
+			{
+				new ChannelModel(),
+				new ChannelModel()
 			}
+		};
+		SideActive = new bool[2];
+		PortLengths = new Measurements.Length[2]
+		{
+			new Measurements.Length(),
+			new Measurements.Length()
+		};
+		NozzleLengths = new Measurements.Length[2]
+		{
+			new Measurements.Length(),
+			new Measurements.Length()
+		};
+		BaffleSpacings = new Measurements.Length[2]
+		{
+			new Measurements.Length(),
+			new Measurements.Length()
+		};
+		TubeSpacings = new Measurements.Length[2]
+		{
+			new Measurements.Length(),
+			new Measurements.Length()
+		};
+		ShellDiameter = new Measurements.Length();
+		TubeLength = new Measurements.Length();
+		AreaPairs = new InOut<Measurements.Area>[2]
+		{
+			new InOut<Measurements.Area>(new Measurements.Area(), new Measurements.Area()),
+			new InOut<Measurements.Area>(new Measurements.Area(), new Measurements.Area())
+		};
+		Nozzles = new NozzleSet[2];
+		ShellLength = new Measurements.Length();
+		FlowLength = new Measurements.Length();
+		Steps = new Common.UpDown[2];
+		// Multiplier 1 and UseCorrection true are the defaults that Clone and CreateFrom rely on,
+		// since neither sets them.
+		Multiplier = 1;
+		UseCorrection = true;
+	}
 
-			return result;
+	internal FamilyKind GetModel()
+	{
+		return CopyHelper.GetModelType(FamilyCode, ModelVariant, IsVertical);
+	}
+
+	internal double ComputeCorrection()
+	{
+		return GetCorrectionFactor(this);
+	}
+
+	internal void TryComputeLmtd(FlowArrangement arrangement, Common.InOut<Measurements.Temperature>[] temperatures, out double factor, out bool failed)
+	{
+		// Arrangements other than the two handled keep factor 1.0 and failed false.
+		factor = 1.0;
+		failed = false;
+		int[] passCounts = new int[2];
+		// Pass counts here are the totals of both count groups on each side.
+		passCounts[0] = TubeCounts[0].Sum();
+		passCounts[1] = TubeCounts[1].Sum();
+		if (arrangement == FlowArrangement.SingleShell)
+		{
+			ComputeShellCorrection(passCounts, temperatures, ref factor, ref failed);
+		}
+		else if (arrangement == FlowArrangement.MultiPass)
+		{
+			ComputeCalculatedCorrection(passCounts, temperatures, ref factor, ref failed);
 		}
 	}
 
-	#region Cloning
-	#pragma warning disable 1591
-
-	internal ShellGeometry Clone()
+	/// <summary>
+	/// Returns with factor untouched (1.0 from the caller) when neither side has more than one
+	/// pass; -2.0 is the failure value used by both the calculator and the catch.
+	/// </summary>
+	private static void ComputeCalculatedCorrection(int[] passCounts, Common.InOut<Measurements.Temperature>[] temperatures, ref double factor, ref bool failed)
 	{
-		// MemberwiseClone shares every reference field, cached results included; the count arrays
-		// are copied here so edits on the copy leave this instance's arrays alone.
-		ShellGeometry  copy = ( ShellGeometry ) MemberwiseClone();
+		if (passCounts[0] <= 1 && passCounts[1] <= 1)
+		{
+			return;
+		}
+		try
+		{
+			factor = LmtdCalculator.MultipassCorrectionFactor(passCounts[0], passCounts[1], temperatures[0], temperatures[1], true);
+			if (factor == -2.0)
+			{
+				failed = true;
+				return;
+			}
+			failed = false;
+		}
+		catch
+		{
+			failed = true;
+			factor = -2.0;
+		}
+	}
 
-		copy.CrossSection = CrossSection.Clone();
-		copy.TubeCounts = (int[])TubeCounts.Clone();
-		copy.SegmentCounts = (int[])SegmentCounts.Clone();
-		copy.Spacing = Spacing.Clone();
-		copy.Width = Width.Clone();
-		copy.Conductivity = Conductivity.Clone();
-		copy.Radius = Radius.Clone();
-		copy.WallThickness = WallThickness.Clone();
+	/// <summary>
+	/// Leaves factor at 1.0 when both sides have equal pass totals. Otherwise passSide is the side
+	/// with more passes, and P and R are taken from its temperature change. Example: P = 0.5, R = 1
+	/// gives about 0.80.
+	/// </summary>
+	private static void ComputeShellCorrection(int[] passCounts, Common.InOut<Measurements.Temperature>[] temperatures, ref double factor, ref bool failed)
+	{
+		if (passCounts[0] == passCounts[1])
+		{
+			return;
+		}
+		int passSide;
+		int otherSide;
+		if (passCounts[0] <= passCounts[1])
+		{
+			passSide = 1;
+			otherSide = 0;
+		}
+		else
+		{
+			passSide = 0;
+			otherSide = 1;
+		}
+		// All temperatures go to one scale so the differences are comparable. Equal inlet
+		// temperatures make P infinite or NaN; NaN fails the range test and ends as a failure.
+		double effectiveness = Math.Abs(temperatures[passSide].Inlet.Convert(TemperatureType.Fahrenheit) - temperatures[passSide].Outlet.Convert(TemperatureType.Fahrenheit)) / Math.Abs(temperatures[passSide].Inlet.Convert(TemperatureType.Fahrenheit) - temperatures[otherSide].Inlet.Convert(TemperatureType.Fahrenheit));
+		double ratio = Math.Abs(temperatures[otherSide].Outlet.Convert(TemperatureType.Fahrenheit) - temperatures[otherSide].Inlet.Convert(TemperatureType.Fahrenheit)) / Math.Abs(temperatures[passSide].Inlet.Convert(TemperatureType.Fahrenheit) - temperatures[passSide].Outlet.Convert(TemperatureType.Fahrenheit));
+		double correction = 0.0;
+		// When P(R + 1 + sqrt(R² + 1)) reaches 2, the log argument in the denominator is no longer
+		// positive. Correction then stays 0 and the result is a failure.
+		double limit = effectiveness * (ratio + 1.0 + Math.Sqrt(ratio * ratio + 1.0));
+		if (limit < 2.0)
+		{
+			double capacityRatio = ratio;
+			// At R = 1 the numerator log and (R - 1) are both zero, so R is moved just off 1.
+			if (Math.Abs(capacityRatio - 1.0) < 0.0001)
+			{
+				capacityRatio = 1.0001;
+			}
+			double root = Math.Sqrt(capacityRatio * capacityRatio + 1.0);
+			double numerator = root * Math.Log((1.0 - effectiveness) / (1.0 - capacityRatio * effectiveness));
+			double denominator = (capacityRatio - 1.0) * Math.Log((2.0 - effectiveness * (capacityRatio + 1.0 - root)) / (2.0 - effectiveness * (capacityRatio + 1.0 + root)));
+			correction = numerator / denominator;
+		}
+		// Only results from 0.7 to 1.0 are accepted. Anything else, including NaN, gives -2.0 and
+		// sets failed.
+		if (correction >= 0.7 && correction <= 1.0)
+		{
+			factor = correction;
+			return;
+		}
+		factor = -2.0;
+		failed = true;
+	}
+
+	internal double GetWeightedValue(int side, double[] values)
+	{
+		if (IsInvalid)
+		{
+			return values[0];
+		}
+		if (CalcMethod != 0)
+		{
+			return ComputeWeightedMean(values, TubePasses[side]);
+		}
+		return WeightedMean(values, TubeCounts[side]);
+	}
+
+	/// <summary>
+	/// Pass and count arrays are copied. Geometry, Segments, AreaPairs and Nozzles are shared with
+	/// the source. IsInvalid, ZoneCount, Factor, TubeLength, ShellDiameter and the length arrays
+	/// keep constructor defaults.
+	/// </summary>
+	public HeatExchanger Clone()
+	{
+		HeatExchanger copy = new HeatExchanger
+		{
+			ShellLength = CopyHelper.DeepCopy(ShellLength)
+		};
+		Measurements.Length measurementType = FlowLength;
+		copy.FlowLength = CopyHelper.DeepCopy(measurementType);
+		copy.IsLocked = IsLocked;
+		copy.IsReversed = IsReversed;
+		copy.SideActive[0] = SideActive[0];
+		copy.SideActive[1] = SideActive[1];
+		copy.InletOutletFlags[0] = new InOut<bool>(InletOutletFlags[0].Inlet, InletOutletFlags[0].Outlet);
+		copy.InletOutletFlags[1] = new InOut<bool>(InletOutletFlags[1].Inlet, InletOutletFlags[1].Outlet);
+		copy.TubePasses = new int[2][]
+		{
+			new int[2] { TubePasses[0][0], TubePasses[0][1] },
+			new int[2] { TubePasses[1][0], TubePasses[1][1] }
+		};
+		copy.TubeCounts = new int[2][]
+		{
+			new int[2] { TubeCounts[0][0], TubeCounts[0][1] },
+			new int[2] { TubeCounts[1][0], TubeCounts[1][1] }
+		};
+		copy.Geometry = Geometry;
+		copy.Segments = Segments;
+		copy.AreaPairs = AreaPairs;
+		copy.Nozzles = Nozzles;
+		copy.ShellPasses = ShellPasses;
+		copy.Multiplier = Multiplier;
+		copy.IsMultiPass = IsMultiPass;
+		copy.ModelVariant = ModelVariant;
+		copy.FamilyCode = FamilyCode;
+		copy.IsVertical = IsVertical;
+		copy.HasSeal = HasSeal;
+		copy.CaseIndex = CaseIndex;
+		copy.CalcMethod = CalcMethod;
+		copy.Steps[0] = Steps[0];
+		copy.Steps[1] = Steps[1];
 		return copy;
 	}
 
-	#pragma warning restore 1591
-	#endregion
+	/// <summary>
+	/// Example with CalcMethod 0 and first-group passes 3 and 2: passes = min(3, 2) * 2 = 4, giving
+	/// 1 - 0.9/4 = 0.775. Totals below 4 give 1.0.
+	/// </summary>
+	internal static double GetCorrectionFactor(HeatExchanger exchanger)
+	{
+		if (exchanger.GetModel() == FamilyKind.PureCounterflow)
+		{
+			return 1.0;
+		}
+		if (exchanger.IsInvalid)
+		{
+			return 1.0;
+		}
+		double passes;
+		if (exchanger.CalcMethod != 0)
+		{
+			passes = exchanger.TubePasses[0][1] + exchanger.TubePasses[0][0] + exchanger.TubePasses[1][1] + exchanger.TubePasses[1][0];
+		}
+		else
+		{
+			passes = Math.Min(exchanger.TubePasses[0][0], exchanger.TubePasses[1][0]) * 2;
+		}
+		if (passes < 4.0)
+		{
+			return 1.0;
+		}
+		return 1.0 - 0.9 / passes;
+	}
 
+	internal static Measurements.Pressure GetPressureDrop(HeatExchanger exchanger, int side, Measurements.Pressure[] drops)
+	{
+		// With CalcMethod 0 the group drops are summed, weighted by count. Otherwise the
+		// pass-weighted mean, taken in kPa absolute so both values share a unit, is scaled by the
+		// first group's count only.
+		if (exchanger.CalcMethod == 0)
+		{
+			return drops[0] * exchanger.TubeCounts[side][0] + drops[1] * exchanger.TubeCounts[side][1];
+		}
+		double[] values = new double[2];
+		values[0] = drops[0].Convert(PressureType.KilopascalsAbsolute);
+		values[1] = drops[1].Convert(PressureType.KilopascalsAbsolute);
+		double average = ComputeWeightedMean(values, exchanger.TubePasses[side]);
+		return new Measurements.Pressure(PressureType.KilopascalsAbsolute, average * exchanger.TubeCounts[side][0]);
+	}
+
+	/// <summary>
+	/// An invalid exchanger returns values[0] unweighted. CalcMethod 0 weights by counts, other
+	/// methods by passes.
+	/// </summary>
+	internal static double GetWeightedAverage(HeatExchanger exchanger, int side, params double[] values)
+	{
+		if (exchanger.IsInvalid)
+		{
+			return values[0];
+		}
+		if (exchanger.CalcMethod != 0)
+		{
+			return ComputeWeightedMean(values, exchanger.TubePasses[side]);
+		}
+		return WeightedMean(values, exchanger.TubeCounts[side]);
+	}
+
+	/// <summary>
+	/// Example: values {10, 20} and weights {1, 3} give 17.5. Zero total weight gives NaN or
+	/// infinity, not an exception.
+	/// </summary>
+	internal static double WeightedMean(double[] values, int[] weights)
+	{
+		return (values[0] * weights[0] + values[1] * weights[1]) / (weights[0] + weights[1]);
+	}
+
+	internal static double ComputeWeightedMean(double[] values, int[] weights)
+	{
+		return (values[0] * weights[0] + values[1] * weights[1]) / (weights[0] + weights[1]);
+	}
+
+	/// <summary>
+	/// Every array and reference from the base unit is assigned, not copied, so edits show up in
+	/// both objects.
+	/// </summary>
+	internal static HeatExchanger CreateFrom(BaseExchanger baseExchanger, int shellPasses, Common.InOut<bool>[] flags, int[][] tubeCounts, int[][] tubePasses, int multiplier = 1)
+	{
+		return new HeatExchanger
+		{
+			FlowLength = baseExchanger.xbw,
+			TubePasses = tubePasses,
+			Geometry = baseExchanger.xbj,
+			InletOutletFlags = flags,
+			TubeLength = baseExchanger.xbc,
+			HasSeal = baseExchanger.xbu,
+			FamilyCode = baseExchanger.FamilyCode,
+			NozzleLengths = baseExchanger.xba,
+			ModelVariant = baseExchanger.xbs,
+			Nozzles = baseExchanger.PerformanceFactors,
+			TubeCounts = tubeCounts,
+			ShellPasses = shellPasses,
+			Multiplier = multiplier,
+			Segments = baseExchanger.ChannelModels,
+			Factor = baseExchanger.xby,
+			AreaPairs = baseExchanger.xbl,
+			CalcMethod = baseExchanger.CalcMethod,
+			IsVertical = baseExchanger.xbt,
+			TubeSpacings = baseExchanger.xay,
+			IsLocked = baseExchanger.xau,
+			CaseIndex = baseExchanger.xca,
+			ZoneCount = baseExchanger.xaz,
+			SideActive = baseExchanger.xaw,
+			BaffleSpacings = baseExchanger.xbd,
+			IsReversed = baseExchanger.xav,
+			IsMultiPass = baseExchanger.xbr,
+			PortLengths = baseExchanger.xbb,
+			ShellLength = baseExchanger.xbv,
+			IsInvalid = baseExchanger.xax
+		};
+	}
+
+	/// <summary>
+	/// Invalid designs size by ZoneCount, not by pass and count totals. Multiplier scales both
+	/// paths.
+	/// </summary>
+	internal static Measurements.Area ComputeArea(HeatExchanger exchanger)
+	{
+		if (!exchanger.IsInvalid)
+		{
+			int units = CountTransferUnits(exchanger);
+			return units * exchanger.Geometry.CrossSection * exchanger.Multiplier;
+		}
+		return exchanger.Geometry.Width * exchanger.Geometry.Spacing * exchanger.ZoneCount * exchanger.Multiplier;
+	}
+
+	/// <summary>
+	/// Example with CalcMethod 0: passes {2, 1} and counts {3, 1} give 7; passes {1, 1} and counts
+	/// {2, 0} give 2. That totals 9, or 8 with UseCorrection.
+	/// </summary>
+	private static int CountTransferUnits(HeatExchanger exchanger)
+	{
+		int first;
+		int second;
+		if (exchanger.CalcMethod == 0)
+		{
+			first = exchanger.TubePasses[0][0] * exchanger.TubeCounts[0][0] + exchanger.TubePasses[0][1] * exchanger.TubeCounts[0][1];
+			second = exchanger.TubePasses[1][0] * exchanger.TubeCounts[1][0] + exchanger.TubePasses[1][1] * exchanger.TubeCounts[1][1];
+		}
+		else
+		{
+			first = (exchanger.TubePasses[0][0] + exchanger.TubePasses[0][1]) * exchanger.TubeCounts[0][0];
+			second = (exchanger.TubePasses[1][0] + exchanger.TubePasses[1][1]) * exchanger.TubeCounts[1][0];
+		}
+		if (exchanger.UseCorrection)
+		{
+			return first + second - 1;
+		}
+		return first + second;
+	}
+
+	/// <summary>
+	/// Rows are transfer units plus 2. Seam edges are added only for multi-pass designs.
+	/// </summary>
+	private static int ComputeRowCount(HeatExchanger exchanger)
+	{
+		int seams = LayoutSplitter.CountSeamEdges(exchanger.TubeCounts[0].Sum(), exchanger.TubeCounts[1].Sum());
+		int rows = CountTransferUnits(exchanger) + 2;
+		if (exchanger.IsMultiPass)
+		{
+			return rows + seams;
+		}
+		return rows;
+	}
 }

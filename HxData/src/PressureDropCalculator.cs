@@ -181,10 +181,10 @@ internal static class PressureDropCalculator
 
         // 加速度による圧力損失
         sH = state.PhaseList.Tertiary;
-        accelerationLoss = HeatExchanger.GetPressureDrop(exchanger, side, ComputeInletOutletPressures(state.DensityInOut, state.VaporFractionInOut, (IFluid)model.Fluids[side], sH.MassFluxes));
+        accelerationLoss = HeatExchanger.GetPressureDrop(exchanger, side, ComputeInletOutletPressures(state.DensityInOut, state.VaporFractionInOut, model.Fluids[side], sH.MassFluxes));
 
         // 位置による圧力損失
-        elevationLoss = ComputeElevationPressure(exchanger.Geometry, model.SideSwapped[side], (IFluid)model.Fluids[side], state.Densities, state.VaporFraction, direction);
+        elevationLoss = ComputeElevationPressure(exchanger.Geometry, model.SideSwapped[side], model.Fluids[side], state.Densities, state.VaporFraction, direction);
 
         // Friction, acceleration and elevation losses are all for the same side, so they add
         // directly.
@@ -219,9 +219,9 @@ internal static class PressureDropCalculator
         if (state.VaporFraction.Value > 0d && state.VaporFraction.Value < 1d)
         {
             if (sH.Velocities[0] != 0)
-                pressures[0] = ChannelResult.CalculateSegmentValue(exchanger, side, 0, sH.Velocities[0], interval, state.VaporFraction, (IFluid)model.Fluids[0], state.Densities, state.Viscosities, massFluxes[0], out firstCounts[0], out secondCounts[0], false);
+                pressures[0] = ChannelResult.CalculateSegmentValue(exchanger, side, 0, sH.Velocities[0], interval, state.VaporFraction, model.Fluids[0], state.Densities, state.Viscosities, massFluxes[0], out firstCounts[0], out secondCounts[0], false);
             if (sH.Velocities[1] != 0)
-                pressures[1] = ChannelResult.CalculateSegmentValue(exchanger, side, 1, sH.Velocities[1], interval, state.VaporFraction, (IFluid)model.Fluids[1], state.Densities, state.Viscosities, massFluxes[1], out firstCounts[1], out secondCounts[1], false);
+                pressures[1] = ChannelResult.CalculateSegmentValue(exchanger, side, 1, sH.Velocities[1], interval, state.VaporFraction, model.Fluids[1], state.Densities, state.Viscosities, massFluxes[1], out firstCounts[1], out secondCounts[1], false);
         }
         else
         {
@@ -232,18 +232,18 @@ internal static class PressureDropCalculator
         }
 
         if (sH.Velocities[0] != 0)
-            pressures[0] *= FloatComparer.qrj(sH.MassFlows[0].Convert(MassFlowType.KiloGramsPerSec)) * viscosityRatios[0];
+            pressures[0] *= FloatComparer.Power(sH.MassFlows[0].Convert(MassFlowType.KiloGramsPerSec)) * viscosityRatios[0];
         if (sH.Velocities[1] != 0)
-            pressures[1] *= FloatComparer.qrj(sH.MassFlows[1].Convert(MassFlowType.KiloGramsPerSec)) * viscosityRatios[1];
+            pressures[1] *= FloatComparer.Power(sH.MassFlows[1].Convert(MassFlowType.KiloGramsPerSec)) * viscosityRatios[1];
 
         densities = new double[2];
-        densities[0] = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(state.VaporFraction, (IFluid)model.Fluids[0], state.Densities, state.Viscosities, massFluxes[0], exchanger.Segments[side][0], exchanger.Geometry, secondCounts[0]);     // kg/m3
-        densities[1] = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(state.VaporFraction, (IFluid)model.Fluids[1], state.Densities, state.Viscosities, massFluxes[1], exchanger.Segments[side][1], exchanger.Geometry, secondCounts[1]);     // kg/m3
+        densities[0] = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(state.VaporFraction, model.Fluids[0], state.Densities, state.Viscosities, massFluxes[0], exchanger.Segments[side][0], exchanger.Geometry, secondCounts[0]);     // kg/m3
+        densities[1] = HeatCoefficientCalculator.CalculateTwoPhaseMultiplier(state.VaporFraction, model.Fluids[1], state.Densities, state.Viscosities, massFluxes[1], exchanger.Segments[side][1], exchanger.Geometry, secondCounts[1]);     // kg/m3
 
         // Scales by the liquid mass share and by the ratio of the computed density to the Primary
         // density, leaving kPa.
-        pressures[0] *= FloatComparer.qrj(1.0d - state.VaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)model.Fluids[0])) * densities[0] / state.Densities.Primary.Convert(DensityType.KG_MT3);        // kPa[abs]
-        pressures[1] *= FloatComparer.qrj(1.0d - state.VaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)model.Fluids[1])) * densities[1] / state.Densities.Primary.Convert(DensityType.KG_MT3);        // kPa[abs]
+        pressures[0] *= FloatComparer.Power(1.0d - state.VaporFraction.Convert(VaporFractionType.Mass, model.Fluids[0])) * densities[0] / state.Densities.Primary.Convert(DensityType.KG_MT3);        // kPa[abs]
+        pressures[1] *= FloatComparer.Power(1.0d - state.VaporFraction.Convert(VaporFractionType.Mass, model.Fluids[1])) * densities[1] / state.Densities.Primary.Convert(DensityType.KG_MT3);        // kPa[abs]
 
         // 圧力
         result = new Pressure[2];
@@ -261,16 +261,16 @@ internal static class PressureDropCalculator
     {
         double inletQuality;
         double outletQuality;
-        inletQuality = vaporFractions.Inlet.Convert(VaporFractionType.Mass, (IVaporFractionConverter)fluid);
-        outletQuality = vaporFractions.Outlet.Convert(VaporFractionType.Mass, (IVaporFractionConverter)fluid);
+        inletQuality = vaporFractions.Inlet.Convert(VaporFractionType.Mass, fluid);
+        outletQuality = vaporFractions.Outlet.Convert(VaporFractionType.Mass, fluid);
         double momentum;
         // Momentum change is the outlet term minus the inlet term. Each term is the liquid part
         // over liquid density times liquid fraction, plus the vapour part over vapour density
         // times void fraction. Both channels share this value and differ only by mass flux.
-        momentum = FloatComparer.qrj(1 - outletQuality) / (densities.Outlet.Primary.Convert(DensityType.KG_MT3) * ComputeLiquidFraction(vaporFractions.Outlet, densities.Outlet, fluid)) + FloatComparer.qrj(outletQuality) / (densities.Outlet.Secondary.Convert(DensityType.KG_MT3) * (1 - ComputeLiquidFraction(vaporFractions.Outlet, densities.Outlet, fluid))) - (FloatComparer.qrj(1 - inletQuality) / (densities.Inlet.Primary.Convert(DensityType.KG_MT3) * ComputeLiquidFraction(vaporFractions.Inlet, densities.Inlet, fluid)) + FloatComparer.qrj(inletQuality) / (densities.Inlet.Secondary.Convert(DensityType.KG_MT3) * (1 - ComputeLiquidFraction(vaporFractions.Inlet, densities.Inlet, fluid))));
+        momentum = FloatComparer.Power(1 - outletQuality) / (densities.Outlet.Primary.Convert(DensityType.KG_MT3) * ComputeLiquidFraction(vaporFractions.Outlet, densities.Outlet, fluid)) + FloatComparer.Power(outletQuality) / (densities.Outlet.Secondary.Convert(DensityType.KG_MT3) * (1 - ComputeLiquidFraction(vaporFractions.Outlet, densities.Outlet, fluid))) - (FloatComparer.Power(1 - inletQuality) / (densities.Inlet.Primary.Convert(DensityType.KG_MT3) * ComputeLiquidFraction(vaporFractions.Inlet, densities.Inlet, fluid)) + FloatComparer.Power(inletQuality) / (densities.Inlet.Secondary.Convert(DensityType.KG_MT3) * (1 - ComputeLiquidFraction(vaporFractions.Inlet, densities.Inlet, fluid))));
         Pressure[] result; result = new Pressure[2];
-        result[0] = new Pressure(PressureType.PascalsAbsolute, FloatComparer.qrj(massFluxes[0]) * momentum);
-        result[1] = new Pressure(PressureType.PascalsAbsolute, FloatComparer.qrj(massFluxes[1]) * momentum);
+        result[0] = new Pressure(PressureType.PascalsAbsolute, FloatComparer.Power(massFluxes[0]) * momentum);
+        result[1] = new Pressure(PressureType.PascalsAbsolute, FloatComparer.Power(massFluxes[1]) * momentum);
         return result;
     }
 
@@ -303,7 +303,7 @@ internal static class PressureDropCalculator
         // Swapped sides use the Tertiary density directly; other sides use the two-phase mixture
         // density.
         density = asc ? densities.Tertiary.Convert(DensityType.KG_MT3) : ComputeMixtureDensity(vaporFraction, densities, fluid).Convert(DensityType.KG_MT3);
-        result = new Pressure(PressureType.PascalsAbsolute, density * FloatComparer.qri * geometry.Spacing.Convert(LengthType.Meter)) * sign;
+        result = new Pressure(PressureType.PascalsAbsolute, density * MathHelper.Gravity * geometry.Spacing.Convert(LengthType.Meter)) * sign;
         return result;
     }
 
@@ -339,7 +339,7 @@ internal static class PressureDropCalculator
         coefficient = 0.4;
         double quality;
 
-        quality = vaporFraction.Convert(VaporFractionType.Mass, (IVaporFractionConverter)fluid);
+        quality = vaporFraction.Convert(VaporFractionType.Mass, fluid);
         // The clamps keep the result strictly between zero and one and stop quality from reaching
         // zero before it divides ratio. ComputeInletOutletPressures divides by both the liquid and
         // the void fraction, so neither may reach zero.
@@ -376,23 +376,22 @@ internal static class PressureDropCalculator
     /// <returns>流速</returns>
     internal static Velocity ComputeMixtureVelocity(HeatExchanger exchanger, HeatExchangerModel model, Density density, int side)
     {
-        bool lent; lent = exchanger.IsInvalid;
         Measurements.VolumeFlow volumeFlow;
         // When IsInvalid is set, velocity comes from volume flow through ComputeFlowVelocity
         // instead of the pass count.
-        if (lent == true)
+        if (exchanger.IsInvalid)
             volumeFlow = Measurements.Flow.ConvertToVolumeFlow(model.StreamMassFlows[side], density);
         else
         {
-            int sur;
+            int passCount;
             // CalcMethod 0 counts only the first row's passes; any other method counts both rows.
             if ((int)exchanger.CalcMethod == 0)
-                sur = exchanger.TubePasses[side][0];
+                passCount = exchanger.TubePasses[side][0];
             else
-                sur = exchanger.TubePasses[side][0] + exchanger.TubePasses[side][1];
-            // Mass flow over passes × wwo × density × wwt. For example, 2 kg/s over 4 × 0.5 m ×
+                passCount = exchanger.TubePasses[side][0] + exchanger.TubePasses[side][1];
+            // Mass flow over passes × width × density × radius. For example, 2 kg/s over 4 × 0.5 m ×
             // 1000 kg/m3 × 0.002 m gives 0.5 m/s.
-            return new Measurements.Velocity(Measurements.VelocityType.MeterPerSec, model.StreamMassFlows[side].Convert(Measurements.MassFlowType.KiloGramsPerSec) / (sur * exchanger.Geometry.Width.Convert(Measurements.LengthType.Meter) * density.Convert(Measurements.DensityType.KG_MT3) * exchanger.Geometry.Radius.Convert(Measurements.LengthType.Meter)));
+            return new Measurements.Velocity(Measurements.VelocityType.MeterPerSec, model.StreamMassFlows[side].Convert(Measurements.MassFlowType.KiloGramsPerSec) / (passCount * exchanger.Geometry.Width.Convert(Measurements.LengthType.Meter) * density.Convert(Measurements.DensityType.KG_MT3) * exchanger.Geometry.Radius.Convert(Measurements.LengthType.Meter)));
         }
         return ComputeFlowVelocity(side, volumeFlow, exchanger);
     }
@@ -401,14 +400,12 @@ internal static class PressureDropCalculator
     {
         double absFlow;
         absFlow = flow.Convert(VolumeFlowType.CubicMetersPerSec);
-        double aq_pai;
-        aq_pai = absFlow / (exchanger.Geometry.Width * exchanger.TubeSpacings[side]).Convert(Measurements.AreaType.MeterSqrd);
-        double vq_dori;
-        // ZoneCount / 2 is integer division done before the cast, so 5 zones divide by 2, not 2.5.
-        vq_dori = aq_pai / (double)(exchanger.ZoneCount / 2);
-        Measurements.Velocity qdgmichi;
-        qdgmichi = new Measurements.Velocity(Measurements.VelocityType.MeterPerSec, vq_dori);
-        return qdgmichi;
+        double channelVelocity;
+        channelVelocity = absFlow / (exchanger.Geometry.Width * exchanger.TubeSpacings[side]).Convert(Measurements.AreaType.MeterSqrd);
+        double velocity;
+        // ZoneCount / 2 is integer division, so 5 zones divide by 2, not 2.5.
+        velocity = channelVelocity / (exchanger.ZoneCount / 2);
+        return new Measurements.Velocity(Measurements.VelocityType.MeterPerSec, velocity);
     }
 
     #endregion

@@ -139,7 +139,7 @@ namespace HxData.Tests.Reports
                 Assert.Contains("Contoso Heat", text);
                 Assert.Contains("316L", text);
                 // The drawing section's sketch draws its outline; its pictures and the product image
-                // are the sketch resources, not in the first commit (blank placeholders).
+                // are the sketch resources, shipped as blank placeholders.
                 Assert.True(images > 0);
             }
             finally

@@ -69,8 +69,8 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
 
         CurrencyInfo currency = CurrencyInfo.FindCurrency(AppSettings2.Currency);
 
-        Pricing2 primary = output.wel.SumNozzlePrices(true);
-        Pricing2 secondary = output.wel.SumNozzlePrices(false);
+        Pricing2 primary = output.Answer.SumNozzlePrices(true);
+        Pricing2 secondary = output.Answer.SumNozzlePrices(false);
 
         balanceCurrencyLabel.Text = AppSettings2.Currency;
         creditCurrencyLabel.Text = AppSettings2.Currency;
@@ -85,10 +85,10 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
         double secondaryPrice = CurrencyInfo.Convert(currency.DbCurrency, secondary.Price, true);
         string secondaryPriceToString = secondaryPrice.ToString(StringTable.tne(46052));
 
-        double platePrice = CurrencyInfo.Convert(currency.DbCurrency, output.wel.PlatePricePerUnit.Price, true);
+        double platePrice = CurrencyInfo.Convert(currency.DbCurrency, output.Answer.PlatePricePerUnit.Price, true);
         string platePriceToString = platePrice.ToString(StringTable.tne(46052));
 
-        double unitPrice = CurrencyInfo.Convert(currency.DbCurrency, output.wel.PricePerUnit.Price, true);
+        double unitPrice = CurrencyInfo.Convert(currency.DbCurrency, output.Answer.PricePerUnit.Price, true);
         string unitPriceToString = unitPrice.ToString(StringTable.tne(46052));
 
         double primaryCost = CurrencyInfo.Convert(currency.DbCurrency, primary.Cost, true);
@@ -97,14 +97,14 @@ public class AmountEntryPanel : UserControl, IAmountView, IAmountInput
         double secondaryCost = CurrencyInfo.Convert(currency.DbCurrency, secondary.Cost, true);
         string secondaryCostToString = secondaryCost.ToString(StringTable.tne(46052));
 
-        double plateCost = CurrencyInfo.Convert(currency.DbCurrency, output.wel.PlatePricePerUnit.Cost, true);
+        double plateCost = CurrencyInfo.Convert(currency.DbCurrency, output.Answer.PlatePricePerUnit.Cost, true);
         string plateCostToString = plateCost.ToString(StringTable.tne(46052));
 
-        double unitCost = CurrencyInfo.Convert(currency.DbCurrency, output.wel.PricePerUnit.Cost, true);
+        double unitCost = CurrencyInfo.Convert(currency.DbCurrency, output.Answer.PricePerUnit.Cost, true);
         string unitCostToString = unitCost.ToString(StringTable.tne(46052));
 
         // For other models, shippingBox and adjustmentBox are cleared, so they read as zero.
-        SuperchangerDesign superchanger = output.wel as SuperchangerDesign;
+        SuperchangerDesign superchanger = output.Answer as SuperchangerDesign;
 
         if (superchanger != null)
         {

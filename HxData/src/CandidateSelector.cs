@@ -80,7 +80,7 @@ public class CandidateSelector
       this.candidates = list.Take<ModelOutput>(CandidateSelector.MaxCandidates).ToList<ModelOutput>();
       for (int index = 0; index < this.candidates.Count; ++index)
       {
-        this.candidates[index].weh = string.Format(StringTable.tne(91257), index + 1);
+        this.candidates[index].Name = string.Format(StringTable.tne(91257), index + 1);
       }
       return;
     }
@@ -88,43 +88,43 @@ public class CandidateSelector
     List<ModelOutput> selected = new List<ModelOutput>();
     selected.Add(list[0]);
     ModelOutput best = selected[0];
-    best.weh = StringTable.tne(91267);
+    best.Name = StringTable.tne(91267);
     // Both flags restart from the best entry on each call. vzy needs at least two entries on every
     // candidate checked.
-    this.firstCriterionMet = best.wek.vzs == 1;
-    this.secondCriterionMet = best.wek.vzy[0].wcg == 1 && best.wek.vzy[1].wcg == 1;
+    this.firstCriterionMet = best.Performance.vzs == 1;
+    this.secondCriterionMet = best.Performance.vzy[0].wcg == 1 && best.Performance.vzy[1].wcg == 1;
     bool firstInserted = false;
     List<int> modelCombIds = new List<int>();
-    modelCombIds.Add(best.wej.ModelComb.modelCombId);
+    modelCombIds.Add(best.Selection.ModelComb.modelCombId);
     for (int index = 1; index < list.Count; ++index)
     {
-      if (modelCombIds.Contains(list[index].wej.ModelComb.modelCombId))
+      if (modelCombIds.Contains(list[index].Selection.ModelComb.modelCombId))
         continue;
       ModelOutput candidate = list[index];
       if (selected.Count < CandidateSelector.MaxCandidates)
       {
-        candidate.weh = string.Format(StringTable.tne(91257), selected.Count + 1);
+        candidate.Name = string.Format(StringTable.tne(91257), selected.Count + 1);
         if (!this.firstCriterionMet)
-          this.firstCriterionMet = candidate.wek.vzs == 1;
+          this.firstCriterionMet = candidate.Performance.vzs == 1;
         if (!this.secondCriterionMet)
-          this.secondCriterionMet = candidate.wek.vzy[0].wcg == 1 && candidate.wek.vzy[1].wcg == 1;
-        modelCombIds.Add(candidate.wej.ModelComb.modelCombId);
+          this.secondCriterionMet = candidate.Performance.vzy[0].wcg == 1 && candidate.Performance.vzy[1].wcg == 1;
+        modelCombIds.Add(candidate.Selection.ModelComb.modelCombId);
         selected.Add(candidate);
       }
-      else if (!this.firstCriterionMet && candidate.wek.vzs == 1)
+      else if (!this.firstCriterionMet && candidate.Performance.vzs == 1)
       {
         this.firstCriterionMet = true;
         firstInserted = true;
-        candidate.weh = string.Format(StringTable.tne(91275), selected.Count + 1);
-        modelCombIds.Add(candidate.wej.ModelComb.modelCombId);
+        candidate.Name = string.Format(StringTable.tne(91275), selected.Count + 1);
+        modelCombIds.Add(candidate.Selection.ModelComb.modelCombId);
         // Together with the insert below, this can grow the list to MaxCandidates + 2.
         selected.Insert(1, candidate);
       }
-      else if (!this.secondCriterionMet && candidate.wek.vzy[0].wcg == 1 && candidate.wek.vzy[1].wcg == 1)
+      else if (!this.secondCriterionMet && candidate.Performance.vzy[0].wcg == 1 && candidate.Performance.vzy[1].wcg == 1)
       {
         this.secondCriterionMet = true;
-        candidate.weh = string.Format(StringTable.tne(91308), selected.Count + 1);
-        modelCombIds.Add(candidate.wej.ModelComb.modelCombId);
+        candidate.Name = string.Format(StringTable.tne(91308), selected.Count + 1);
+        modelCombIds.Add(candidate.Selection.ModelComb.modelCombId);
         if (firstInserted)
           selected.Insert(2, candidate);
         else

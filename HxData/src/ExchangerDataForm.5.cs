@@ -22,8 +22,8 @@ public partial class ExchangerDataForm : PersistStateForm
         }
         if (changeTracker != null)
         {
-            selectedModel = changeTracker.vve.ModelComb.Model;
-            baseUnits = changeTracker.vvg.vqf;
+            selectedModel = changeTracker.Selection.ModelComb.Model;
+            baseUnits = changeTracker.Design.vqf;
             AreaCalculator2.selectedModel = selectedModel;
             displayUnits = baseUnits;
             // Limit options are reset each time a design is picked.
@@ -64,7 +64,7 @@ public partial class ExchangerDataForm : PersistStateForm
                 asmeCheck.Visible = designInput.ProductionLocation.Location==ProductionLocations.Vanersborg && designInput.EngineeringStandard.Standard==EngineeringStandards.ASME;
                 // In this branch the design's construction is read as ModularConstruction to reach
                 // its fittings.
-                ModularConstruction vd = changeTracker.vvg as ModularConstruction;
+                ModularConstruction vd = changeTracker.Design as ModularConstruction;
                 resultLabel2.Text = string.Format(StringTable.GetText2(24124), CurrencyItem.ConvertAmount(AppSettings2.vnp, displayUnits.Price, true), AppSettings2.vnp);
                 // The lists are cleared before refilling so fittings from a previously picked
                 // design do not remain.
@@ -81,16 +81,16 @@ public partial class ExchangerDataForm : PersistStateForm
             }
             // This price label is set for every design, modular or not.
             limitLabel.Text = string.Format(StringTable.GetText2(24124), CurrencyItem.ConvertAmount(AppSettings2.vnp, displayUnits.Price, true), AppSettings2.vnp);
-            productionLocation = changeTracker.vvd.ProductionLocation;
+            productionLocation = changeTracker.Input.ProductionLocation;
             RefreshSelected(changeTracker);
         }
         // Each warning is followed by a blank line to keep them apart in the message box.
-        if (showMessages && changeTracker.vvh.Count() > 0)
+        if (showMessages && changeTracker.Messages.Count() > 0)
         {
             var messages = new StringBuilder();
-            for (int i = 0; i < changeTracker.vvh.Count; i++)
+            for (int i = 0; i < changeTracker.Messages.Count; i++)
             {
-                messages.AppendLine(changeTracker.vvh[i].ToString());
+                messages.AppendLine(changeTracker.Messages[i].ToString());
                 messages.AppendLine("");
             }
             MessageBox.Show(messages.ToString(), StringTable.GetText2(24524));
@@ -113,7 +113,7 @@ public partial class ExchangerDataForm : PersistStateForm
         var cold = designInput.ComplementSideIndex;
         hccClass.COLD_SIDE_STARTS = 0;
         hccClass.DESCRIPTION = String.Empty;
-        default_modelcomb = selected.vve.ModelComb;
+        default_modelcomb = selected.Selection.ModelComb;
         // DRARETRA models get a name built from the family label, a flow text and the model. The flow
         // text differs only for diagonal gasket flow.
         if (!default_modelcomb.IsDRARETRA)
@@ -130,25 +130,25 @@ public partial class ExchangerDataForm : PersistStateForm
         }
         // Only the first two channel and pass entries per side are output, so vta, vtb and
         // ChnlConstantNames need at least two entries for each side index.
-        hccClass.HOT_CHNL_1 = selected.vvf.vqz[hot].vta[0];
-        hccClass.HOT_CHNL_2 = selected.vvf.vqz[hot].vta[1];
-        hccClass.HOT_PASS_1 = selected.vvf.vqz[hot].vtb[0];
-        hccClass.HOT_PASS_2 = selected.vvf.vqz[hot].vtb[1];
-        hccClass.HOT_CHNL_NAME_1 = selected.vvf.ChnlCombination.ChnlConstantNames[hot][0];
-        hccClass.HOT_CHNL_NAME_2 = selected.vvf.ChnlCombination.ChnlConstantNames[hot][1];
-        hccClass.CLD_CHNL_1 = selected.vvf.vqz[cold].vta[0];
-        hccClass.CLD_CHNL_2 = selected.vvf.vqz[cold].vta[1];
-        hccClass.CLD_PASS_1 = selected.vvf.vqz[cold].vtb[0];
-        hccClass.CLD_PASS_2 = selected.vvf.vqz[cold].vtb[1];
-        hccClass.CLD_CHNL_NAME_1 = selected.vvf.ChnlCombination.ChnlConstantNames[cold][0];
-        hccClass.CLD_CHNL_NAME_2 = selected.vvf.ChnlCombination.ChnlConstantNames[cold][1];
+        hccClass.HOT_CHNL_1 = selected.Performance.vqz[hot].vta[0];
+        hccClass.HOT_CHNL_2 = selected.Performance.vqz[hot].vta[1];
+        hccClass.HOT_PASS_1 = selected.Performance.vqz[hot].vtb[0];
+        hccClass.HOT_PASS_2 = selected.Performance.vqz[hot].vtb[1];
+        hccClass.HOT_CHNL_NAME_1 = selected.Performance.ChnlCombination.ChnlConstantNames[hot][0];
+        hccClass.HOT_CHNL_NAME_2 = selected.Performance.ChnlCombination.ChnlConstantNames[hot][1];
+        hccClass.CLD_CHNL_1 = selected.Performance.vqz[cold].vta[0];
+        hccClass.CLD_CHNL_2 = selected.Performance.vqz[cold].vta[1];
+        hccClass.CLD_PASS_1 = selected.Performance.vqz[cold].vtb[0];
+        hccClass.CLD_PASS_2 = selected.Performance.vqz[cold].vtb[1];
+        hccClass.CLD_CHNL_NAME_1 = selected.Performance.ChnlCombination.ChnlConstantNames[cold][0];
+        hccClass.CLD_CHNL_NAME_2 = selected.Performance.ChnlCombination.ChnlConstantNames[cold][1];
         // Only SuperchangerDesign carries gasket labels. Other designs leave HOT_GASKET and
         // COLD_GASKET unset.
-        SuperchangerDesign ifl = selected.vvg as SuperchangerDesign;
+        SuperchangerDesign ifl = selected.Design as SuperchangerDesign;
         if (ReferenceEquals(ifl, null) == false)
         {
-            hccClass.HOT_GASKET = ifl.Gasket[selected.vvd.HotSideIndex].label;
-            hccClass.COLD_GASKET = ifl.Gasket[selected.vvd.ComplementSideIndex].label;
+            hccClass.HOT_GASKET = ifl.Gasket[selected.Input.HotSideIndex].label;
+            hccClass.COLD_GASKET = ifl.Gasket[selected.Input.ComplementSideIndex].label;
         }
 
         for (int i = 0, loopTo = EditableControls.Count - 1; i <= loopTo; i++)
@@ -198,7 +198,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.GetSidePricing(true).Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.GetSidePricing(true).Price, AppSettings2.vnp);
             return result;
         }
     }
@@ -208,7 +208,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.GetSidePricing(false).Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.GetSidePricing(false).Price, AppSettings2.vnp);
             return result;
         }
     }
@@ -218,7 +218,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.vqh.Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.vqh.Price, AppSettings2.vnp);
             return result;
         }
     }
@@ -228,7 +228,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            switch (selected.vvg)
+            switch (selected.Design)
             {
                 case SuperchangerDesign design:
                     {
@@ -252,9 +252,9 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.vqg.Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.vqg.Price, AppSettings2.vnp);
             // Scaled by vrc, so a vqg price of 200 with a vrc of 3 gives 600.
-            result *= selected.vvf.vrc;
+            result *= selected.Performance.vrc;
             return result;
         }
     }
@@ -264,7 +264,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.vqg.Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.vqg.Price, AppSettings2.vnp);
             return result;
         }
     }
@@ -274,7 +274,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            switch (selected.vvg)
+            switch (selected.Design)
             {
                 case SuperchangerDesign design:
                     {
@@ -300,7 +300,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.GetSidePricing(true).Cost, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.GetSidePricing(true).Cost, AppSettings2.vnp);
             return result;
         }
     }
@@ -310,7 +310,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.GetSidePricing(false).Cost, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.GetSidePricing(false).Cost, AppSettings2.vnp);
             return result;
         }
     }
@@ -320,7 +320,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.vqh.Cost, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.vqh.Cost, AppSettings2.vnp);
             return result;
         }
     }
@@ -330,7 +330,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            switch (selected.vvg)
+            switch (selected.Design)
             {
                 case SuperchangerDesign design:
                     {
@@ -353,8 +353,8 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.vqg.Cost, AppSettings2.vnp);
-            result *= selected.vvf.vrc;
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.vqg.Cost, AppSettings2.vnp);
+            result *= selected.Performance.vrc;
             return result;
         }
     }
@@ -364,7 +364,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.vqg.Cost, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.vqg.Cost, AppSettings2.vnp);
             return result;
         }
     }
@@ -374,7 +374,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            switch (selected.vvg)
+            switch (selected.Design)
             {
                 case SuperchangerDesign design:
                     {
@@ -405,7 +405,7 @@ public partial class ExchangerDataForm : PersistStateForm
             var selected = GetSelectedItem();
             // Divides by vrc where the scaled prices multiply, so 600 with a vrc of 3 gives 200. A
             // vrc of zero gives infinity or NaN rather than an exception.
-            return OverallHeatTransfer / selected.vvf.vrc;
+            return OverallHeatTransfer / selected.Performance.vrc;
         }
     }
     internal double InternalHeatTransfer
@@ -420,7 +420,7 @@ public partial class ExchangerDataForm : PersistStateForm
         get
         {
             var selected = GetSelectedItem();
-            return InternalHeatTransfer / selected.vvf.vrc;
+            return InternalHeatTransfer / selected.Performance.vrc;
         }
     }
 

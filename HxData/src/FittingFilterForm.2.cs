@@ -34,10 +34,10 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm {
 			mainTabs.TabPages.Remove(optionsTab);
 		} else {
 			var firstOutput = Session[0];
-			if (!firstOutput.wei.woc) {
+			if (!firstOutput.Input.woc) {
 				mainTabs.TabPages.Remove(summaryTab);
 			}
-			if (!firstOutput.wei.woz) {
+			if (!firstOutput.Input.woz) {
 				mainTabs.TabPages.Remove(optionsTab);
 			}
 		}
@@ -65,85 +65,85 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm {
 					// step must follow the order of the AddRange arrays in the creation branch
 					// below, or cells land under the wrong headers.
 					nameCell = item.SubItems[column++];
-					nameCell.Text = output.weh;
+					nameCell.Text = output.Name;
 					typeCell = item.SubItems[column++];
 					// -28526 + 52904 = 24378, the same string id used for the type cell when a row
 					// is created.
 					textId += 52904;
-					typeCell.Text = string.Format(StringTable.tne(textId), output.wek.wab, output.wel.__nd3bff2f46df9d97c71c9e1e2(ReportBuilder.ReportHeaderStyle == IxdeTec.OutputReport.HeaderFooterStyle.Dorrevia, ReportBuilder.ReportHeaderStyle == IxdeTec.OutputReport.HeaderFooterStyle.Cybera));
-					if (!output.wei.woc) {
+					typeCell.Text = string.Format(StringTable.tne(textId), output.Performance.wab, output.Answer.__nd3bff2f46df9d97c71c9e1e2(ReportBuilder.ReportHeaderStyle == IxdeTec.OutputReport.HeaderFooterStyle.Dorrevia, ReportBuilder.ReportHeaderStyle == IxdeTec.OutputReport.HeaderFooterStyle.Cybera));
+					if (!output.Input.woc) {
 						countCell = item.SubItems[column++];
-						countCell.Text = System.Convert.ToString(output.wel.vzb);
+						countCell.Text = System.Convert.ToString(output.Answer.vzb);
 					}
-					if (output.wei.woc) {
+					if (output.Input.woc) {
 						sizeCell1 = item.SubItems[column++];
-						sizeCell1.Text = NumberFormat2.FormatNumber(output.wek.wac.Convert(Measurements.LengthType.MilliMeter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.MilliMeter));
+						sizeCell1.Text = NumberFormat2.FormatNumber(output.Performance.wac.Convert(Measurements.LengthType.MilliMeter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.MilliMeter));
 						sizeCell2 = item.SubItems[column++];
-						sizeCell2.Text = NumberFormat2.FormatNumber(output.wek.wad.Convert(Measurements.LengthType.Meter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.Meter));
+						sizeCell2.Text = NumberFormat2.FormatNumber(output.Performance.wad.Convert(Measurements.LengthType.Meter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.Meter));
 						plateThicknessCell = item.SubItems[column++];
-						plateThicknessCell.Text = output.wel.PlateThickness.Thickness.ToString();
+						plateThicknessCell.Text = output.Answer.PlateThickness.Thickness.ToString();
 						sizeCell3 = item.SubItems[column++];
-						sizeCell3.Text = output.wek.wag.ToString();
+						sizeCell3.Text = output.Performance.wag.ToString();
 						sizeCell4 = item.SubItems[column++];
-						sizeCell4.Text = output.wek.wah.ToString();
+						sizeCell4.Text = output.Performance.wah.ToString();
 						sizeCell5 = item.SubItems[column++];
-						sizeCell5.Text = output.wek.wai.ToString();
+						sizeCell5.Text = output.Performance.wai.ToString();
 						sizeCell6 = item.SubItems[column++];
-						sizeCell6.Text = output.wek.waj.ToString();
+						sizeCell6.Text = output.Performance.waj.ToString();
 					}
 					priceCell = item.SubItems[column++];
 					// The price is hidden when wlk is set or ShowListPrice rejects this family and
 					// price. Otherwise it is converted to the chosen currency and shown with that
 					// currency.
-					if (!document.wlk && ShowListPrice(output.wej.ModelComb.Model.FamilyCode.Code, output.wel.vze.vyz)) {
-						priceCell.Text = string.Format(StringTable.tne(24388), CurrencyInfo.ConvertRoundedPriceTo(currency, output.wel.vze.vyz, true), currency);
+					if (!document.wlk && ShowListPrice(output.Selection.ModelComb.Model.FamilyCode.Code, output.Answer.vze.vyz)) {
+						priceCell.Text = string.Format(StringTable.tne(24388), CurrencyInfo.ConvertRoundedPriceTo(currency, output.Answer.vze.vyz, true), currency);
 					} else {
 						priceCell.Text = StringTable.tne(24400);
 					}
 					areaCell = item.SubItems[column++];
-					areaCell.Text = NumberFormat2.FormatNumber(output.wek.vzo.Convert(unitSystem.DefaultArea), 2, Measurements.Measurement<Measurements.AreaType, Measurements.Area>.ToString(unitSystem.DefaultArea));
+					areaCell.Text = NumberFormat2.FormatNumber(output.Performance.vzo.Convert(unitSystem.DefaultArea), 2, Measurements.Measurement<Measurements.AreaType, Measurements.Area>.ToString(unitSystem.DefaultArea));
 					hotDropCell = item.SubItems[column++];
 					// On the steam case, the hot drop cell shows a fixed text with the pressure
 					// unit in place of a computed value.
 					if (document.wkm[document.wlr].wpl.IsFluidHackSteam) {
 						hotDropCell.Text = string.Format(StringTable.tne(24417), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops));
 					} else {
-						hotDropCell.Text = NumberFormat2.FormatNumber(output.wek.vzy[document.wlr].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops));
+						hotDropCell.Text = NumberFormat2.FormatNumber(output.Performance.vzy[document.wlr].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops));
 					}
 					coldDropCell = item.SubItems[column++];
-					coldDropCell.Text = NumberFormat2.FormatNumber(output.wek.vzy[document.wls].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops));
-					if (!output.wei.woc) {
+					coldDropCell.Text = NumberFormat2.FormatNumber(output.Performance.vzy[document.wls].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops));
+					if (!output.Input.woc) {
 						hotValuesCell = item.SubItems[column++];
 						textId = -34705;
 						// -34705 + 59130 = 24425, the same id used for hot-side values in the
 						// creation branch. The cold-side pairs below also resolve to 24425.
 						textId += 59130;
-						hotValuesCell.Text = string.Format(StringTable.tne(textId), output.wek.vzy[document.wlr].wca[0], output.wek.vzy[document.wlr].wca[1]);
+						hotValuesCell.Text = string.Format(StringTable.tne(textId), output.Performance.vzy[document.wlr].wca[0], output.Performance.vzy[document.wlr].wca[1]);
 						textId = -28688;
 						coldValuesCell = item.SubItems[column++];
 						textId += 53113;
-						coldValuesCell.Text = string.Format(StringTable.tne(textId), output.wek.vzy[document.wls].wca[0], output.wek.vzy[document.wls].wca[1]);
+						coldValuesCell.Text = string.Format(StringTable.tne(textId), output.Performance.vzy[document.wls].wca[0], output.Performance.vzy[document.wls].wca[1]);
 					}
-					if (!output.wei.woc) {
-						if (output.wej.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.Maxchanger) {
+					if (!output.Input.woc) {
+						if (output.Selection.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.Maxchanger) {
 							hotChannelCell = item.SubItems[column++];
-							hotChannelCell.Text = string.Format(StringTable.tne(24433), new object[] { output.wek.vzy[document.wlr].ChannelConstants[0], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][0], output.wek.vzy[document.wlr].ChannelConstants[1], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][1] });
+							hotChannelCell.Text = string.Format(StringTable.tne(24433), new object[] { output.Performance.vzy[document.wlr].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][0], output.Performance.vzy[document.wlr].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][1] });
 							coldChannelCell = item.SubItems[column++];
-							coldChannelCell.Text = string.Format(StringTable.tne(24433), new object[] { output.wek.vzy[document.wls].ChannelConstants[0], output.wek.ChnlCombination.ChnlConstantNames[document.wls][0], output.wek.vzy[document.wls].ChannelConstants[1], output.wek.ChnlCombination.ChnlConstantNames[document.wls][1] });
+							coldChannelCell.Text = string.Format(StringTable.tne(24433), new object[] { output.Performance.vzy[document.wls].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][0], output.Performance.vzy[document.wls].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][1] });
 						} else {
 							hotChannelCell = item.SubItems[column++];
-							hotChannelCell.Text = string.Format(StringTable.tne(24449), new object[] { output.wek.vzy[document.wlr].ChannelConstants[0], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][0], output.wek.vzy[document.wlr].ChannelConstants[1], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][1] });
+							hotChannelCell.Text = string.Format(StringTable.tne(24449), new object[] { output.Performance.vzy[document.wlr].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][0], output.Performance.vzy[document.wlr].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][1] });
 							coldChannelCell = item.SubItems[column++];
-							coldChannelCell.Text = string.Format(StringTable.tne(24449), new object[] { output.wek.vzy[document.wls].ChannelConstants[0], output.wek.ChnlCombination.ChnlConstantNames[document.wls][0], output.wek.vzy[document.wls].ChannelConstants[1], output.wek.ChnlCombination.ChnlConstantNames[document.wls][1] });
+							coldChannelCell.Text = string.Format(StringTable.tne(24449), new object[] { output.Performance.vzy[document.wls].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][0], output.Performance.vzy[document.wls].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][1] });
 						}
 					}
 					percentCell = item.SubItems[column++];
-					percentCell.Text = NumberFormat2.FormatNumber(output.wek.vzu, System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.PercentDecimalDigits, System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.PercentSymbol);
-					if (output.wei.woc) {
+					percentCell.Text = NumberFormat2.FormatNumber(output.Performance.vzu, System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.PercentDecimalDigits, System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.PercentSymbol);
+					if (output.Input.woc) {
 						sizeCell7 = item.SubItems[column++];
-						sizeCell7.Text = output.wek.wak.ToString();
+						sizeCell7.Text = output.Performance.wak.ToString();
 						sizeCell8 = item.SubItems[column++];
-						sizeCell8.Text = output.wek.wal.ToString();
+						sizeCell8.Text = output.Performance.wal.ToString();
 					}
 				}
 			} else {
@@ -153,49 +153,49 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm {
 				// status colour set below never shows.
 				item.UseItemStyleForSubItems = false;
 				item.Tag = output;
-				nameCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, output.weh);
+				nameCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, output.Name);
 				textId += 59052;
-				typeCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(textId), output.wek.wab, output.wel.__nd3bff2f46df9d97c71c9e1e2(ReportBuilder.ReportHeaderStyle == IxdeTec.OutputReport.HeaderFooterStyle.Dorrevia, ReportBuilder.ReportHeaderStyle == IxdeTec.OutputReport.HeaderFooterStyle.Cybera)));
-				if (!output.wei.woc) {
-					countCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, System.Convert.ToString(output.wel.vzb));
+				typeCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(textId), output.Performance.wab, output.Answer.__nd3bff2f46df9d97c71c9e1e2(ReportBuilder.ReportHeaderStyle == IxdeTec.OutputReport.HeaderFooterStyle.Dorrevia, ReportBuilder.ReportHeaderStyle == IxdeTec.OutputReport.HeaderFooterStyle.Cybera)));
+				if (!output.Input.woc) {
+					countCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, System.Convert.ToString(output.Answer.vzb));
 				}
 				if (document.wlk) {
 					priceCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, StringTable.tne(24400));
 				} else {
-					priceCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24388), CurrencyInfo.ConvertRoundedPriceTo(currency, output.wel.vze.vyz, true), currency));
+					priceCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24388), CurrencyInfo.ConvertRoundedPriceTo(currency, output.Answer.vze.vyz, true), currency));
 					// The converted price is built first and then replaced with the hidden text
 					// when ShowListPrice rejects it. The result matches the reuse branch.
-					if (!ShowListPrice(output.wej.ModelComb.Model.FamilyCode.Code, output.wel.vze.vyz)) {
+					if (!ShowListPrice(output.Selection.ModelComb.Model.FamilyCode.Code, output.Answer.vze.vyz)) {
 						priceCell.Text = StringTable.tne(24400);
 					}
 				}
-				areaCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.wek.vzo.Convert(unitSystem.DefaultArea), 2, Measurements.Measurement<Measurements.AreaType, Measurements.Area>.ToString(unitSystem.DefaultArea)));
-				if (output.wei.wkm[document.wlr].wpl.IsFluidHackSteam) {
+				areaCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.vzo.Convert(unitSystem.DefaultArea), 2, Measurements.Measurement<Measurements.AreaType, Measurements.Area>.ToString(unitSystem.DefaultArea)));
+				if (output.Input.wkm[document.wlr].wpl.IsFluidHackSteam) {
 					hotDropCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24417), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops)));
 				} else {
-					hotDropCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.wek.vzy[document.wlr].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops)));
+					hotDropCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.vzy[document.wlr].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops)));
 				}
-				hotValuesCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24425), output.wek.vzy[document.wlr].wca[0], output.wek.vzy[document.wlr].wca[1]));
-				if (!output.wei.woc) {
-					if (output.wej.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.Maxchanger) {
-						hotChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24433), new object[] { output.wek.vzy[document.wlr].ChannelConstants[0], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][0], output.wek.vzy[document.wlr].ChannelConstants[1], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][1] }));
+				hotValuesCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24425), output.Performance.vzy[document.wlr].wca[0], output.Performance.vzy[document.wlr].wca[1]));
+				if (!output.Input.woc) {
+					if (output.Selection.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.Maxchanger) {
+						hotChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24433), new object[] { output.Performance.vzy[document.wlr].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][0], output.Performance.vzy[document.wlr].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][1] }));
 					} else {
-						hotChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24449), new object[] { output.wek.vzy[document.wlr].ChannelConstants[0], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][0], output.wek.vzy[document.wlr].ChannelConstants[1], output.wek.ChnlCombination.ChnlConstantNames[document.wlr][1] }));
+						hotChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24449), new object[] { output.Performance.vzy[document.wlr].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][0], output.Performance.vzy[document.wlr].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][1] }));
 					}
 				}
-				coldDropCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.wek.vzy[document.wls].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops)));
+				coldDropCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.vzy[document.wls].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops)));
 				textId = -25313;
 				textId += 49738;
-				coldValuesCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(textId), output.wek.vzy[document.wls].wca[0], output.wek.vzy[document.wls].wca[1]));
-				if (!output.wei.woc) {
-					if (output.wej.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.Maxchanger) {
-						coldChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24433), new object[] { output.wek.vzy[document.wls].ChannelConstants[0], output.wek.ChnlCombination.ChnlConstantNames[document.wls][0], output.wek.vzy[document.wls].ChannelConstants[1], output.wek.ChnlCombination.ChnlConstantNames[document.wls][1] }));
+				coldValuesCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(textId), output.Performance.vzy[document.wls].wca[0], output.Performance.vzy[document.wls].wca[1]));
+				if (!output.Input.woc) {
+					if (output.Selection.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.Maxchanger) {
+						coldChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24433), new object[] { output.Performance.vzy[document.wls].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][0], output.Performance.vzy[document.wls].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][1] }));
 					} else {
-						coldChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24449), new object[] { output.wek.vzy[document.wls].ChannelConstants[0], output.wek.ChnlCombination.ChnlConstantNames[document.wls][0], output.wek.vzy[document.wls].ChannelConstants[1], output.wek.ChnlCombination.ChnlConstantNames[document.wls][1] }));
+						coldChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24449), new object[] { output.Performance.vzy[document.wls].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][0], output.Performance.vzy[document.wls].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][1] }));
 					}
 				}
-				percentCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.wek.vzu, System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.PercentDecimalDigits, System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.PercentSymbol));
-				if (output.wei.woc) {
+				percentCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.vzu, System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.PercentDecimalDigits, System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.PercentSymbol));
+				if (output.Input.woc) {
 					// Columns are trimmed only while creating a row. Reused rows leave the header
 					// set as it is, so it follows the woc flag of the rows that were created.
 					modelList.Columns.Remove(listColumn3);
@@ -207,15 +207,15 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm {
 					nozzleColumn2.Text = StringTable.tne(24475);
 					flowColumn.Width = 80;
 					nozzleColumn2.Width = 80;
-					sizeCell1 = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.wek.wac.Convert(Measurements.LengthType.MilliMeter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.MilliMeter)));
-					sizeCell2 = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.wek.wad.Convert(Measurements.LengthType.Meter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.Meter)));
-					sizeCell3 = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.wek.wag.Convert(Measurements.LengthType.MilliMeter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.MilliMeter)));
-					sizeCell4 = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.wek.wah.Convert(Measurements.LengthType.MilliMeter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.MilliMeter)));
-					sizeCell5 = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.wek.wai.Convert(Measurements.LengthType.MilliMeter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.MilliMeter)));
-					sizeCell6 = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.wek.waj.Convert(Measurements.LengthType.MilliMeter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.MilliMeter)));
-					plateThicknessCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.wel.PlateThickness.Thickness.Convert(Measurements.LengthType.MilliMeter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.MilliMeter)));
-					sizeCell7 = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.wek.wak.Convert(Measurements.LengthType.MilliMeter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.MilliMeter)));
-					sizeCell8 = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.wek.wal.Convert(Measurements.LengthType.MilliMeter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.MilliMeter)));
+					sizeCell1 = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.wac.Convert(Measurements.LengthType.MilliMeter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.MilliMeter)));
+					sizeCell2 = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.wad.Convert(Measurements.LengthType.Meter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.Meter)));
+					sizeCell3 = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.wag.Convert(Measurements.LengthType.MilliMeter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.MilliMeter)));
+					sizeCell4 = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.wah.Convert(Measurements.LengthType.MilliMeter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.MilliMeter)));
+					sizeCell5 = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.wai.Convert(Measurements.LengthType.MilliMeter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.MilliMeter)));
+					sizeCell6 = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.waj.Convert(Measurements.LengthType.MilliMeter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.MilliMeter)));
+					plateThicknessCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Answer.PlateThickness.Thickness.Convert(Measurements.LengthType.MilliMeter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.MilliMeter)));
+					sizeCell7 = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.wak.Convert(Measurements.LengthType.MilliMeter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.MilliMeter)));
+					sizeCell8 = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.wal.Convert(Measurements.LengthType.MilliMeter), 2, Measurements.Measurement<Measurements.LengthType, Measurements.Length>.ToString(Measurements.LengthType.MilliMeter)));
 					// This array defines the column order of woc rows. The reuse branch walks the
 					// same order: name, type, five sizes with plate thickness fourth, price, area,
 					// both drops, percent, then sizeCell7 and sizeCell8.

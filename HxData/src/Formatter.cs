@@ -17,8 +17,8 @@ internal static class Formatter
         {
             ModelOutput entity = project.GetSelectedItem();
 
-            Measurements.Length lengthPlate = entity.vve.ModelComb.Model.GetModelControl(entity.vvd.ProductionLocation).PlateLength;
-            int numberOfPlates = entity.vvg.vqc;
+            Measurements.Length lengthPlate = entity.Selection.ModelComb.Model.GetModelControl(entity.Input.ProductionLocation).PlateLength;
+            int numberOfPlates = entity.Design.vqc;
 
             // This "as" cast and the plate-length lookup above run for every family. If tym is not
             // a PlateThickness, the dereference throws and every family returns null, including
@@ -38,7 +38,7 @@ internal static class Formatter
                 SketchBase.xmr = ComponentMode.Metric;
             }
 
-            switch (entity.vve.ModelComb.Model.FamilyCode.Code)
+            switch (entity.Selection.ModelComb.Model.FamilyCode.Code)
             {
                 case HxData.Model.FamilyCodes.SuperMax:
                 case HxData.Model.FamilyCodes.SPW:
@@ -48,7 +48,7 @@ internal static class Formatter
                     #region Supermax
                     // When wft is set, these families get the modular table sketch instead of a
                     // vessel sketch.
-                    bool iswft = entity.vvd.IsModular ? true : false;
+                    bool iswft = entity.Input.IsModular ? true : false;
                     if (iswft == false)
                     {
                         return BuildSupermaxSketch(project, entity, numberOfPlates, plateThickness);
@@ -84,12 +84,12 @@ internal static class Formatter
     }
 
     /// <summary>
-    /// Returns null when vvg is not a SuperchangerDesign, when CollectNozzles fails, when the
+    /// Returns null when Design is not a SuperchangerDesign, when CollectNozzles fails, when the
     /// family and model pair has no NozzleCode, or when the built drawing is not a DiagramPainter.
     /// </summary>
     private static SketchBase BuildFrameSketch(ExchangerDataForm data, ModelOutput entity, Measurements.Length length, int numberOfPlates)
     {
-        SuperchangerDesign design = entity.vvg as SuperchangerDesign;
+        SuperchangerDesign design = entity.Design as SuperchangerDesign;
         if (design == null)
         {
             return null;
@@ -124,10 +124,10 @@ internal static class Formatter
         }
 
         NozzleCode nozzleCode = NozzleCode.None;
-        switch (entity.vve.ModelComb.Model.FamilyCode.Code)
+        switch (entity.Selection.ModelComb.Model.FamilyCode.Code)
         {
             case HxData.Model.FamilyCodes.GC:
-                switch (entity.vve.ModelComb.Model.model)
+                switch (entity.Selection.ModelComb.Model.model)
                 {
                     case 8: nozzleCode = NozzleCode.GC8; break;
                     case 9: nozzleCode = NozzleCode.GC9; break;
@@ -143,7 +143,7 @@ internal static class Formatter
                 }
                 break;
             case HxData.Model.FamilyCodes.GX:
-                switch (entity.vve.ModelComb.Model.model)
+                switch (entity.Selection.ModelComb.Model.model)
                 {
                     case 7: nozzleCode = NozzleCode.GX7; break;
                     case 12: nozzleCode = NozzleCode.GX12; break;
@@ -167,7 +167,7 @@ internal static class Formatter
                 }
                 break;
             case HxData.Model.FamilyCodes.GF:
-                switch (entity.vve.ModelComb.Model.model)
+                switch (entity.Selection.ModelComb.Model.model)
                 {
                     case 30: nozzleCode = NozzleCode.GF30; break;
                     case 57: nozzleCode = NozzleCode.GF57; break;
@@ -179,7 +179,7 @@ internal static class Formatter
                 }
                 break;
             case HxData.Model.FamilyCodes.GD:
-                switch (entity.vve.ModelComb.Model.model)
+                switch (entity.Selection.ModelComb.Model.model)
                 {
                     case 7: nozzleCode = NozzleCode.GD7; break;
                     case 9: nozzleCode = NozzleCode.GD9; break;
@@ -190,7 +190,7 @@ internal static class Formatter
                 }
                 break;
             case HxData.Model.FamilyCodes.GL:
-                switch (entity.vve.ModelComb.Model.model)
+                switch (entity.Selection.ModelComb.Model.model)
                 {
                     case 8: nozzleCode = NozzleCode.GL8; break;
                     case 9: nozzleCode = NozzleCode.GL9; break;
@@ -216,7 +216,7 @@ internal static class Formatter
                 nozzleCode = NozzleCode.GW;
                 break;
             case HxData.Model.FamilyCodes.UM:
-                switch (entity.vve.ModelComb.Model.model)
+                switch (entity.Selection.ModelComb.Model.model)
                 {
                     case 5: nozzleCode = NozzleCode.UM5; break;
                     case 10: nozzleCode = NozzleCode.UM10; break;
@@ -226,7 +226,7 @@ internal static class Formatter
                 }
                 break;
             case HxData.Model.FamilyCodes.UX:
-                switch (entity.vve.ModelComb.Model.model)
+                switch (entity.Selection.ModelComb.Model.model)
                 {
                     case 5: nozzleCode = NozzleCode.UX5; break;
                     case 10: nozzleCode = NozzleCode.UX10; break;
@@ -246,13 +246,13 @@ internal static class Formatter
             case HxData.Model.FamilyCodes.UD:
                 // Only model 200 is mapped for UD. Every other UD model leaves None and yields
                 // null.
-                if (entity.vve.ModelComb.Model.model == 200)
+                if (entity.Selection.ModelComb.Model.model == 200)
                 {
                     nozzleCode = NozzleCode.UD200;
                 }
                 break;
             case HxData.Model.FamilyCodes.TL:
-                switch (entity.vve.ModelComb.Model.model)
+                switch (entity.Selection.ModelComb.Model.model)
                 {
                     case 4: nozzleCode = NozzleCode.TL4; break;
                     case 8: nozzleCode = NozzleCode.TL8; break;
@@ -306,7 +306,7 @@ internal static class Formatter
     }
 
     /// <summary>
-    /// Builds the spiral sketch. vvg is cast to ExchangerOptions without a check, so another type
+    /// Builds the spiral sketch. Design is cast to ExchangerOptions without a check, so another type
     /// throws here and CreateSketch returns null. Summary headings depend on wfk and on which of
     /// the first two wbh entries is hotter.
     /// </summary>
@@ -318,10 +318,10 @@ internal static class Formatter
         {
             return null;
         }
-        ExchangerOptions options = entity.vvg as ExchangerOptions;
+        ExchangerOptions options = entity.Design as ExchangerOptions;
         Measurements.Length length2 = new Measurements.Length(Measurements.LengthType.MilliMeter, 160.0);
         string empty = string.Empty;
-        bool digitalTwin = entity.vvd.SpiralDoubleShellNozzle;
+        bool digitalTwin = entity.Input.SpiralDoubleShellNozzle;
         Measurements.Length lengthPlate = options.ShellOutsideDiameter;
         Measurements.Length lengthPlateMax = options.BodyFlangeThickness;
         Measurements.Length thicknessSideBars = options.BodyFlangeWidth;
@@ -345,7 +345,7 @@ internal static class Formatter
             string suffixF = StringTable.GetText2(38427);
             // Compares the first two wbh entries in Celsius. Equal temperatures count as not
             // hotter. Fewer than two entries throws, and the sketch becomes null.
-            bool hotterFirst = entity.vvd.Streams[0].InletTemperature.Convert(Measurements.TemperatureType.Celsius) > entity.vvd.Streams[1].InletTemperature.Convert(Measurements.TemperatureType.Celsius);
+            bool hotterFirst = entity.Input.Streams[0].InletTemperature.Convert(Measurements.TemperatureType.Celsius) > entity.Input.Streams[1].InletTemperature.Convert(Measurements.TemperatureType.Celsius);
             // Without wfk, the hot and cold suffix pairs swap with temperature order. Hotter first
             // gives hot C/B and cold A/D. Otherwise hot gets A/D and cold gets C/B.
             if (digitalTwin == false)
@@ -418,19 +418,19 @@ internal static class Formatter
         FlangeSpec hotInlet = null, hotOutlet = null, coldInlet = null, coldOutlet = null;
         if (CollectNozzles(data, ref nozzle1, ref nozzle2, ref nozzle3, ref nozzle4, ref nozzle5, ref nozzle6, ref nozzle7, ref nozzle8, ref hotInlet, ref hotOutlet, ref coldInlet, ref coldOutlet))
         {
-            ExtendedConstructionAnswer answer = entity.vvg as ExtendedConstructionAnswer;
+            ExtendedConstructionAnswer answer = entity.Design as ExtendedConstructionAnswer;
             // wcl and wcm index vqz directly. Each side's plate count is the sum of its vtb
             // entries.
-            int firstSide = entity.vvd.wcl;
-            int secondSide = entity.vvd.wcm;
-            int sideA = entity.vvf.vqz[firstSide].vtb.Sum();
-            int sideB = entity.vvf.vqz[secondSide].vtb.Sum();
-            string channelName = entity.vvf.ChnlCombination.ChnlConstantNames[0][0];
+            int firstSide = entity.Input.wcl;
+            int secondSide = entity.Input.wcm;
+            int sideA = entity.Performance.vqz[firstSide].vtb.Sum();
+            int sideB = entity.Performance.vqz[secondSide].vtb.Sum();
+            string channelName = entity.Performance.ChnlCombination.ChnlConstantNames[0][0];
             // Math.Round with no mode rounds half to even. For example, 122.5 ft² shows as 122 and
             // 123.5 ft² as 124.
-            float area = (float)Math.Round(entity.vvf.HeatTransferArea.Convert(Measurements.AreaType.FootSqrd), 0);
+            float area = (float)Math.Round(entity.Performance.HeatTransferArea.Convert(Measurements.AreaType.FootSqrd), 0);
             Measurements.Length lengthMatlCover = HxData.Model.MxCoverPlate.GetThickness(answer.CoverPlateDescription);
-            PanelSketch panelSketch = new PanelSketch(entity.vve.ModelComb.nominalModel.ToString(), lengthMatlCover, plateThickness, channelName, sideA, sideB, numberOfPlates, area, ((CalcState)answer).vqd, ReportWriter2.ActiveUnitSystem.DefaultMass);
+            PanelSketch panelSketch = new PanelSketch(entity.Selection.ModelComb.nominalModel.ToString(), lengthMatlCover, plateThickness, channelName, sideA, sideB, numberOfPlates, area, ((CalcState)answer).vqd, ReportWriter2.ActiveUnitSystem.DefaultMass);
             FillSummary(data, panelSketch.xms.xmt, hotInlet, Labels.vdi);
             FillSummary(data, panelSketch.xms.xmu, hotOutlet, Labels.vdj);
             FillSummary(data, panelSketch.xms.xmv, coldInlet, Labels.vam);
@@ -442,14 +442,14 @@ internal static class Formatter
 
     /// <summary>
     /// Builds the modular table sketch. The side whose channel name equals string 10196 becomes
-    /// side, and side2 decides which suffix pair the hot flow receives. vvg is cast to
+    /// side, and side2 decides which suffix pair the hot flow receives. Design is cast to
     /// ModularConstruction without a check.
     /// </summary>
     public static SketchBase BuildExchangerComponent(ExchangerDataForm data, ModelOutput entity)
     {
         Common.HeatExchangerSide side;
         Common.HeatExchangerSide side2;
-        if (entity.vvf.ChnlCombination.ChnlConstantNames[0][0].Equals(StringTable.GetText2(10196)))
+        if (entity.Performance.ChnlCombination.ChnlConstantNames[0][0].Equals(StringTable.GetText2(10196)))
         {
             side = Common.HeatExchangerSide.Side1;
             side2 = Common.HeatExchangerSide.Side2;
@@ -459,8 +459,8 @@ internal static class Formatter
             side = Common.HeatExchangerSide.Side2;
             side2 = Common.HeatExchangerSide.Side1;
         }
-        entity.vvf.vqz[(int)side].vtb.Sum();
-        entity.vvf.vqz[(int)side2].vtb.Sum();
+        entity.Performance.vqz[(int)side].vtb.Sum();
+        entity.Performance.vqz[(int)side2].vtb.Sum();
         // Positions 1 to 4 start as empty Nozzles so the Flow checks below never dereference null
         // when no control fills them. Positions 5 to 8 stay null and are null-checked.
         Nozzle nozzle1 = new Nozzle();
@@ -473,7 +473,7 @@ internal static class Formatter
         {
             return null;
         }
-        ModularConstruction construction = entity.vvg as ModularConstruction;
+        ModularConstruction construction = entity.Design as ModularConstruction;
         Measurements.Length lengthMatlCover = new Measurements.Length(Measurements.LengthType.MilliMeter, 160.0);
         Measurements.Length lengthSumPlateMatl = new Measurements.Length(Measurements.LengthType.MilliMeter, 160.0);
         HxData.Model.ModularShell modularShell = construction.ModularShell;
@@ -559,7 +559,7 @@ internal static class Formatter
             // The A pair goes to the hot flow when the first wbh entry is hotter and side2 is
             // Side1, or when it is not hotter and side2 is Side2. Otherwise the B pair goes to the
             // hot flow.
-            if (entity.vvd.Streams[0].InletTemperature.Convert(Measurements.TemperatureType.Celsius) > entity.vvd.Streams[1].InletTemperature.Convert(Measurements.TemperatureType.Celsius))
+            if (entity.Input.Streams[0].InletTemperature.Convert(Measurements.TemperatureType.Celsius) > entity.Input.Streams[1].InletTemperature.Convert(Measurements.TemperatureType.Celsius))
             {
                 if (side2 == Common.HeatExchangerSide.Side1)
                 {
@@ -594,14 +594,14 @@ internal static class Formatter
 
     /// <summary>
     /// The model number selects the drawing class, and an unlisted model returns null.
-    /// numberOfPlates2 is the plate sum on side2. vvg is used through unchecked "as" casts, so a
+    /// numberOfPlates2 is the plate sum on side2. Design is used through unchecked "as" casts, so a
     /// mismatched design throws.
     /// </summary>
     private static SketchBase BuildSupermaxSketch(ExchangerDataForm data, ModelOutput entity, int numberOfPlates, float plateThickness)
     {
         Common.HeatExchangerSide side;
         Common.HeatExchangerSide side2;
-        if (entity.vvf.ChnlCombination.ChnlConstantNames[0][0].Equals(StringTable.GetText2(10196)))
+        if (entity.Performance.ChnlCombination.ChnlConstantNames[0][0].Equals(StringTable.GetText2(10196)))
         {
             side = Common.HeatExchangerSide.Side1;
             side2 = Common.HeatExchangerSide.Side2;
@@ -611,8 +611,8 @@ internal static class Formatter
             side = Common.HeatExchangerSide.Side2;
             side2 = Common.HeatExchangerSide.Side1;
         }
-        entity.vvf.vqz[(int)side].vtb.Sum();
-        int numberOfPlates2 = entity.vvf.vqz[(int)side2].vtb.Sum();
+        entity.Performance.vqz[(int)side].vtb.Sum();
+        int numberOfPlates2 = entity.Performance.vqz[(int)side2].vtb.Sum();
         Nozzle nozzle4 = new Nozzle();
         Nozzle nozzle3 = new Nozzle();
         Nozzle nozzle1 = new Nozzle();
@@ -623,12 +623,12 @@ internal static class Formatter
         {
             return null;
         }
-        ShellConfiguration shellConfig = entity.vvg as ShellConfiguration;
-        ModularConstruction construction = entity.vvg as ModularConstruction;
-        Measurements.Length ofs_e1_pl_dz = entity.vvd.IsModular ? construction.ModularEndCoverOne.ShellCoverThickness.thickness : shellConfig.LeftCoverPlate.Thickness;
-        Measurements.Length ofs_e2_pl_dz = entity.vvd.IsModular ? construction.ModularEndCoverTwo.ShellCoverThickness.thickness : shellConfig.RightCoverPlate.Thickness;
-        Measurements.Length outsideDiameter = entity.vvd.IsModular ? construction.ModularShell.OutsideDiameter : shellConfig.Shell.OutsideDiameter;
-        bool isRemoveable = !entity.vvd.IsModular && shellConfig.IsRemoveable;
+        ShellConfiguration shellConfig = entity.Design as ShellConfiguration;
+        ModularConstruction construction = entity.Design as ModularConstruction;
+        Measurements.Length ofs_e1_pl_dz = entity.Input.IsModular ? construction.ModularEndCoverOne.ShellCoverThickness.thickness : shellConfig.LeftCoverPlate.Thickness;
+        Measurements.Length ofs_e2_pl_dz = entity.Input.IsModular ? construction.ModularEndCoverTwo.ShellCoverThickness.thickness : shellConfig.RightCoverPlate.Thickness;
+        Measurements.Length outsideDiameter = entity.Input.IsModular ? construction.ModularShell.OutsideDiameter : shellConfig.Shell.OutsideDiameter;
+        bool isRemoveable = !entity.Input.IsModular && shellConfig.IsRemoveable;
         VesselNozzleSketch sketch = null;
         // The cutout flag is true only for the Vanersborg production location.
         bool d_pl_no_cutout = AppSetting.UserProfileLocation == HxData.Model.ProductionLocations.Vanersborg;
@@ -638,7 +638,7 @@ internal static class Formatter
         Dimension diameter = (Dimension)outsideDiameter;
         // Every constructor takes the nozzles in the order 5, 6, 8, 7, 4, 3, 1, 2, not by
         // ascending position. Keep that order when adding a model.
-        switch (entity.vve.ModelComb.Model.model)
+        switch (entity.Selection.ModelComb.Model.model)
         {
             case 6:
             case 7:
@@ -653,11 +653,11 @@ internal static class Formatter
             case 30:
                 // For model 30, the nominal-name prefix test wins over the family test. HPW gets
                 // ArmSaddleSupportLarge only when the prefix does not match.
-                if (entity.vve.ModelComb.nominalModel.StartsWith(StringTable.GetText2(48099)))
+                if (entity.Selection.ModelComb.nominalModel.StartsWith(StringTable.GetText2(48099)))
                 {
                     sketch = new LegSupportLarge(nozzle5, nozzle6, nozzle8, nozzle7, nozzle4, nozzle3, nozzle1, nozzle2, new Dimension(6f, DimensionUnit.Inch), numberOfPlates, thickness, coverOne, coverTwo, diameter, d_pl_no_cutout, numberOfPlates2, isRemoveable, new Dimension(20f, DimensionUnit.Millimeter), new Dimension(8f, DimensionUnit.Millimeter));
                 }
-                else if (entity.vve.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.HPW)
+                else if (entity.Selection.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.HPW)
                 {
                     sketch = new ArmSaddleSupportLarge(nozzle5, nozzle6, nozzle8, nozzle7, nozzle4, nozzle3, nozzle1, nozzle2, new Dimension(6f, DimensionUnit.Inch), numberOfPlates, thickness, coverOne, coverTwo, diameter, d_pl_no_cutout, numberOfPlates2, isRemoveable, new Dimension(20f, DimensionUnit.Millimeter), new Dimension(8f, DimensionUnit.Millimeter));
                 }
@@ -667,7 +667,7 @@ internal static class Formatter
                 }
                 break;
             case 40:
-                if (entity.vve.ModelComb.nominalModel.StartsWith(StringTable.GetText2(48099)))
+                if (entity.Selection.ModelComb.nominalModel.StartsWith(StringTable.GetText2(48099)))
                 {
                     sketch = new ArmSaddleSupportSmall(nozzle5, nozzle6, nozzle8, nozzle7, nozzle4, nozzle3, nozzle1, nozzle2, new Dimension(6f, DimensionUnit.Inch), numberOfPlates, thickness, coverOne, coverTwo, diameter, d_pl_no_cutout, numberOfPlates2, isRemoveable, new Dimension(20f, DimensionUnit.Millimeter), new Dimension(8f, DimensionUnit.Millimeter));
                 }
@@ -680,7 +680,7 @@ internal static class Formatter
                 sketch = new VesselDimensionSketch(nozzle5, nozzle6, nozzle8, nozzle7, nozzle4, nozzle3, nozzle1, nozzle2, new Dimension(6f, DimensionUnit.Inch), numberOfPlates, thickness, coverOne, coverTwo, d_pl_no_cutout, numberOfPlates2, isRemoveable, new Dimension(20f, DimensionUnit.Millimeter), new Dimension(8f, DimensionUnit.Millimeter));
                 break;
             case 54:
-                if (entity.vve.ModelComb.nominalModel.StartsWith(StringTable.GetText2(48103)))
+                if (entity.Selection.ModelComb.nominalModel.StartsWith(StringTable.GetText2(48103)))
                 {
                     sketch = new SketchedSupport(nozzle5, nozzle6, nozzle8, nozzle7, nozzle4, nozzle3, nozzle1, nozzle2, new Dimension(6f, DimensionUnit.Inch), numberOfPlates, thickness, coverOne, coverTwo, d_pl_no_cutout, numberOfPlates2, isRemoveable, new Dimension(20f, DimensionUnit.Millimeter), new Dimension(8f, DimensionUnit.Millimeter));
                 }
@@ -690,7 +690,7 @@ internal static class Formatter
                 }
                 break;
             case 55:
-                if (entity.vve.ModelComb.nominalModel.StartsWith(StringTable.GetText2(48099)))
+                if (entity.Selection.ModelComb.nominalModel.StartsWith(StringTable.GetText2(48099)))
                 {
                     sketch = new ArmSaddleSupportMedium(nozzle5, nozzle6, nozzle8, nozzle7, nozzle4, nozzle3, nozzle1, nozzle2, new Dimension(10f, DimensionUnit.Inch), numberOfPlates, thickness, coverOne, coverTwo, diameter, d_pl_no_cutout, numberOfPlates2, isRemoveable, new Dimension(20f, DimensionUnit.Millimeter), new Dimension(12f, DimensionUnit.Millimeter));
                 }
@@ -705,7 +705,7 @@ internal static class Formatter
             case 100:
                 // For model 100, only DPW uses the leg support. Every other family uses
                 // SaddleSupportLarge2.
-                if (entity.vve.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.DPW)
+                if (entity.Selection.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.DPW)
                 {
                     sketch = new LegSupportSmall(nozzle5, nozzle6, nozzle8, nozzle7, nozzle4, nozzle3, nozzle1, nozzle2, new Dimension(12f, DimensionUnit.Inch), numberOfPlates, thickness, coverOne, coverTwo, diameter, d_pl_no_cutout, numberOfPlates2, isRemoveable, new Dimension(40f, DimensionUnit.Millimeter), new Dimension(20f, DimensionUnit.Millimeter));
                 }
@@ -724,7 +724,7 @@ internal static class Formatter
         }
         // Zoom is half the plate constant dh, converted from metres to inches. For example, dh =
         // 0.5 m gives 0.25 m, about 9.84 in. The plate constant is requested with a null date.
-        sketch.Zoom = Convert.ToSingle(Measurements.Measurement<Measurements.LengthType, Measurements.Length>.Convert(Measurements.LengthType.Meter, Measurements.LengthType.Inch, entity.vve.ModelComb.GetPlateConstant(default(DateTime?)).Width / 2d));
+        sketch.Zoom = Convert.ToSingle(Measurements.Measurement<Measurements.LengthType, Measurements.Length>.Convert(Measurements.LengthType.Meter, Measurements.LengthType.Inch, entity.Selection.ModelComb.GetPlateConstant(default(DateTime?)).Width / 2d));
         ComponentBase2 parts = ((ComponentBase<ComponentBase2>)sketch).xms;
         FillSummary(data, parts.xmt, hotInlet, Labels.vdi + StringTable.GetText2(48057));
         FillSummary(data, parts.xmu, hotOutlet, Labels.vdj + StringTable.GetText2(48063));
@@ -814,14 +814,14 @@ internal static class Formatter
     internal static string FormatChannelLabel(ExchangerDataForm data)
     {
         ModelOutput entity = data.GetSelectedItem();
-        int sideA = entity.vvf.vqz[0].vtb.Sum();
-        int sideB = entity.vvf.vqz[1].vtb.Sum();
+        int sideA = entity.Performance.vqz[0].vtb.Sum();
+        int sideB = entity.Performance.vqz[1].vtb.Sum();
         string result = string.Format(StringTable.GetText2(48107), new object[]
         {
             sideA,
-            entity.vvf.ChnlCombination.ChnlConstantNames[0][0],
+            entity.Performance.ChnlCombination.ChnlConstantNames[0][0],
             sideB,
-            entity.vvf.ChnlCombination.ChnlConstantNames[1][0]
+            entity.Performance.ChnlCombination.ChnlConstantNames[1][0]
         });
         return result;
     }

@@ -55,31 +55,22 @@ public partial class ModelOutput : IComparable<ModelOutput>
     public ExchangerSpecification Specification { get { return Input; } }
     public ExchangerSpecification Exchanger { get { return Input; } }
     public ExchangerCase Run { get { return Performance; } }
-    public ExchangerSpecification vvd { get { return Input; } }
-    public ExchangerSpecification wei { get { return Input; } }
 
     public CalculationCase Selection { get; set; }
     public CalculationCase Calculator { get { return Selection; } }
     public CalculationCase Configuration { get { return Selection; } }
-    public CalculationCase vve { get { return Selection; } }
-    public CalculationCase wej { get { return Selection; } }
 
     public ExchangerCase Performance { get; set; }
     public ExchangerSpecification GeneralFeatureAnswer { get { return Input; } }
     public ExchangerCase WarmAirInletFA { get { return Performance; } }
     public ExchangerCase PerformanceFA { get { return Performance; } }
-    public ExchangerCase wek { get { return Performance; } }
-    public ExchangerCase vvf { get { return Performance; } }
 
     public ConstructionQuote Answer { get; set; }
     public ConstructionQuote State { get { return Answer; } }
-    public ConstructionQuote wel { get { return Answer; } }
 
     /// <summary>
     /// The construction answer as AreaCalculator2 builds it.
     /// </summary>
     public CalcState Design { get { return Answer as CalcState; } }
-    public CalcState vvg { get { return Design; } }
     public CalcState Unit { get { return Design; } }
-    public System.Collections.Generic.List<ValidationMessage> vvh { get { return Messages; } }
 }

@@ -18,7 +18,5 @@ public partial class ModelOutput
 
     public string Name { get; set; }
 
-    public string weh { get { return Name; } set { Name = value; } }
-
     public List<ValidationMessage> Messages { get; private set; }
 }

@@ -270,7 +270,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
                 costsCheckBox.Enabled = true;
                 summaryCheckBox.Enabled = true;
                 summaryCheckBox.Text = StringTable.GetText2(46792);
-                if (output.vve.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.Maxchanger)
+                if (output.Selection.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.Maxchanger)
                 {
                     costsCheckBox.Checked = true;
                     costsCheckBox.Enabled = false;
@@ -292,12 +292,12 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         // codes below 30.
         specsCheckBox.Visible = exchangerDataForm.PrimaryLayout.PlateExpansion > 0d;
         specsCheckBox.Checked = AppSettings2.vox;
-        dimensionsCheckBox.Visible = output.vve.ModelComb.Model.FamilyCode.code < 30;
+        dimensionsCheckBox.Visible = output.Selection.ModelComb.Model.FamilyCode.code < 30;
         dimensionsCheckBox.Checked = AppSettings2.vog;
-        logoCheckBox.Visible = output.vve.ModelComb.Model.IsPW;
+        logoCheckBox.Visible = output.Selection.ModelComb.Model.IsPW;
         logoCheckBox.Checked = AppSettings2.voy;
         // For this production location the logo is ticked regardless of the stored voy.
-        if (output.vve.ModelComb.Model.IsPW && exchangerDataForm.PrimaryLayout.ProductionLocation.descr == StringTable.GetText2(60864))
+        if (output.Selection.ModelComb.Model.IsPW && exchangerDataForm.PrimaryLayout.ProductionLocation.descr == StringTable.GetText2(60864))
         {
             logoCheckBox.Checked = true;
         }
@@ -314,11 +314,11 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         // singleCondition is true when the first vqz entry has distinct inlet and outlet vapour qualities and
         // neither is open. Otherwise the second entry decides by the same test, so entries 0 and 1
         // must both exist.
-        if (output.vvf.vqz[0].InletVaporQuality.Value == output.vvf.vqz[0].OutletVaporQuality.Value || output.vvf.vqz[0].InletVaporQuality.IsValueOpen || output.vvf.vqz[0].OutletVaporQuality.IsValueOpen)
+        if (output.Performance.vqz[0].InletVaporQuality.Value == output.Performance.vqz[0].OutletVaporQuality.Value || output.Performance.vqz[0].InletVaporQuality.IsValueOpen || output.Performance.vqz[0].OutletVaporQuality.IsValueOpen)
         {
-            singleCondition = !(output.vvf.vqz[1].InletVaporQuality.Value == output.vvf.vqz[1].OutletVaporQuality.Value)
-                && !output.vvf.vqz[1].InletVaporQuality.IsValueOpen
-                && !output.vvf.vqz[1].OutletVaporQuality.IsValueOpen;
+            singleCondition = !(output.Performance.vqz[1].InletVaporQuality.Value == output.Performance.vqz[1].OutletVaporQuality.Value)
+                && !output.Performance.vqz[1].InletVaporQuality.IsValueOpen
+                && !output.Performance.vqz[1].OutletVaporQuality.IsValueOpen;
         }
         else
         {
@@ -326,7 +326,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         }
         // Comments are offered only with notes enabled, and then only if that condition holds or
         // some level of the answer tree has more than one entry.
-        commentsCheckBox.Visible = notesEnabled && (singleCondition || HasNestedAnswers((IList<AnswerHolder>)output.vvf.Details));
+        commentsCheckBox.Visible = notesEnabled && (singleCondition || HasNestedAnswers((IList<AnswerHolder>)output.Performance.Details));
         // These are the vnt bits written by SaveSettings: 1 details, 2 summary, 4 notes, 8
         // alternate prices, 16 comments.
         detailsCheckBox.Checked = (AppSettings2.vnt & 1) == 1;
@@ -344,7 +344,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
             commentsCheckBox.Checked = false;
         }
         bool pricesEnabled = AppSetting.Settings[StringTable.GetText2(60883)].MatchesValue(StringTable.GetText2(4018));
-        pricesEnabled &= exchangerDataForm.ShowListPrice(output.vve.ModelComb.Model.FamilyCode.Code, output.vvg.vqf.vqa);
+        pricesEnabled &= exchangerDataForm.ShowListPrice(output.Selection.ModelComb.Model.FamilyCode.Code, output.Design.vqf.vqa);
         if (pricesEnabled)
         {
             listPricesAvailable = true;
@@ -370,7 +370,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         headersCheckBox.Checked = AppSettings2.von;
         totalsCheckBox.Checked = AppSettings2.vol;
         weightsCheckBox.Checked = AppSettings2.vov;
-        if (output.vve.ModelComb.Model.FamilyCode.Code != HxData.Model.FamilyCodes.Maxchanger)
+        if (output.Selection.ModelComb.Model.FamilyCode.Code != HxData.Model.FamilyCodes.Maxchanger)
         {
             costsCheckBox.Checked = AppSettings2.vow;
         }

@@ -67,17 +67,17 @@ public class PlatePackAnswerAdapter : ConstructionQuote
 		// even, so 0.6 gives 6.
 		int platethickness = Convert.ToInt32(PlateThickness.thickness * 10);
 
-		orientation = output.wek.vzy[0].ChannelName[0];
+		orientation = output.Performance.vzy[0].ChannelName[0];
 
 		// When the orientation ends in V, vzy[0] holds the leftmost plates; otherwise vzy[1] does
 		// and the two sides swap. vzy needs two entries, each with at least two wca values.
 		if (orientation.EndsWith("V"))
 		{
 			//Most left
-			var leftPlate = output.wek.vzy[0].wca[0] + output.wek.vzy[0].wca[1];
+			var leftPlate = output.Performance.vzy[0].wca[0] + output.Performance.vzy[0].wca[1];
 
 			//Most right
-			var rightPlate = output.wek.vzy[1].wca[0] + output.wek.vzy[1].wca[1];
+			var rightPlate = output.Performance.vzy[1].wca[0] + output.Performance.vzy[1].wca[1];
 
 			leftCap = leftPlate.ToString();
 			rightCap = rightPlate.ToString();
@@ -85,10 +85,10 @@ public class PlatePackAnswerAdapter : ConstructionQuote
 		else
 		{
 			//Most left
-			var leftPlate = output.wek.vzy[1].wca[0] + output.wek.vzy[1].wca[1];
+			var leftPlate = output.Performance.vzy[1].wca[0] + output.Performance.vzy[1].wca[1];
 
 			//Most right
-			var rightPlate = output.wek.vzy[0].wca[0] + output.wek.vzy[0].wca[1];
+			var rightPlate = output.Performance.vzy[0].wca[0] + output.Performance.vzy[0].wca[1];
 
 			leftCap = leftPlate.ToString();
 			rightCap = rightPlate.ToString();
@@ -104,10 +104,10 @@ public class PlatePackAnswerAdapter : ConstructionQuote
 			NoOfPlates,
 			leftCap,
 			rightCap,
-			output.wei.wlt ? (output.wei.wlu ? "SRV" : "RV") : "XV");
+			output.Input.wlt ? (output.Input.wlu ? "SRV" : "RV") : "XV");
 
 		if (userProfileLocation.Equals(HxData.Model.ProductionLocations.Vanersborg))
-			modelName += "-" + output.wei.wmd;
+			modelName += "-" + output.Input.wmd;
 
 		return modelName;
 	}

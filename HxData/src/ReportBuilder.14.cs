@@ -220,7 +220,7 @@ public static partial class ReportBuilder {
     public static bool IsDraretraModel(FittingFilterForm a) {
         ModelOutput b = a.GetSelectedModel();
         // Gives false when no model output is available.
-        return (b != null ? b.wej.ModelComb.IsDRARETRA : false);
+        return (b != null ? b.Selection.ModelComb.IsDRARETRA : false);
     }
 
     public static iTextSharp.text.Image GetLogoImage() {
@@ -287,6 +287,6 @@ public static partial class ReportBuilder {
     private static ModelType2 GetSelectedModelType(FittingFilterForm a) {
         // Unlike IsDraretraModel, this dereferences the output directly, so it needs a selected model.
         ModelOutput b = a.GetSelectedModel();
-        return GetModelType(b.wej.ModelComb.Model.FamilyCode.Code);
+        return GetModelType(b.Selection.ModelComb.Model.FamilyCode.Code);
     }
 }

@@ -212,7 +212,7 @@ public static partial class ReportBuilder
 		/// </summary>
 		public bool IsMatchingDimension(HxData.Model.TighteningDimension t)
 		{
-			return t.HasProductionLocation(this.ExchangerModel.ProductionLocation) && t.plateThicknessId == this.ExchangerDesign.wel.PlateThickness.plateThicknessId;
+			return t.HasProductionLocation(this.ExchangerModel.ProductionLocation) && t.plateThicknessId == this.ExchangerDesign.Answer.PlateThickness.plateThicknessId;
 		}
 	}
 
@@ -289,7 +289,7 @@ public static partial class ReportBuilder
 		/// </summary>
 		public bool IsInSameLocationAndThickness(HxData.Model.TighteningDimension t)
 		{
-			return t.HasProductionLocation(this.Model.ProductionLocation) && t.plateThicknessId == this.Design.wel.PlateThickness.plateThicknessId;
+			return t.HasProductionLocation(this.Model.ProductionLocation) && t.plateThicknessId == this.Design.Answer.PlateThickness.plateThicknessId;
 		}
 	}
 }

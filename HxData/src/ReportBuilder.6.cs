@@ -37,18 +37,18 @@ public static partial class ReportBuilder
 		{
 			return false;
 		}
-		if (output.wek.vzy[model.wlr].InletTemperature.Convert(
+		if (output.Performance.vzy[model.wlr].InletTemperature.Convert(
 			Measurements.TemperatureType.Celsius) > 350)
 		{
 			return false;
 		}
-		if (output.wel.PlateMatl.Code != HxData.Model.MetalMatlCodes.m316L_SS)
+		if (output.Answer.PlateMatl.Code != HxData.Model.MetalMatlCodes.m316L_SS)
 		{
 			return false;
 		}
 		// Only thicknesses converting to exactly 0.6 or 0.8 mm pass.
-		if (output.wel.PlateThickness.Thickness.Convert(Measurements.LengthType.MilliMeter) != 0.6 &&
-			output.wel.PlateThickness.Thickness.Convert(Measurements.LengthType.MilliMeter) != 0.8)
+		if (output.Answer.PlateThickness.Thickness.Convert(Measurements.LengthType.MilliMeter) != 0.6 &&
+			output.Answer.PlateThickness.Thickness.Convert(Measurements.LengthType.MilliMeter) != 0.8)
 		{
 			return false;
 		}
@@ -60,12 +60,12 @@ public static partial class ReportBuilder
 		tempLimit.Add(44, new Temperature(TemperatureType.Celsius, -196));
 		tempLimit.Add(76, new Temperature(TemperatureType.Celsius, -10));
 
-		if (!(output.wel is PlatePackAnswerAdapter))
+		if (!(output.Answer is PlatePackAnswerAdapter))
 		{
 			return false;
 		}
 
-		PlatePackAnswerAdapter adapter = (PlatePackAnswerAdapter)output.wel;
+		PlatePackAnswerAdapter adapter = (PlatePackAnswerAdapter)output.Answer;
 		// A shell material code missing from this table rejects the plate.
 		if (!tempLimit.ContainsKey(adapter.Shell.MatlCode.code))
 		{
@@ -75,7 +75,7 @@ public static partial class ReportBuilder
 		var minTempD = tempLimit[adapter.Shell.MatlCode.code];
 		// Rejects only when the wls temperature is below the shell minimum; exactly at the minimum
 		// passes.
-		if (output.wek.vzy[model.wls].InletTemperature < minTempD)
+		if (output.Performance.vzy[model.wls].InletTemperature < minTempD)
 		{
 			return false;
 		}
@@ -94,9 +94,9 @@ public static partial class ReportBuilder
 			report.Section.AddValues(MessageSeverity.Warning, new string[] { n.wln.Remark });
 		}
 
-		if (dataSheet.wel is SuperchangerDesign)
+		if (dataSheet.Answer is SuperchangerDesign)
 		{
-			SuperchangerDesign superchanger = (SuperchangerDesign)dataSheet.wel;
+			SuperchangerDesign superchanger = (SuperchangerDesign)dataSheet.Answer;
 			if (!string.IsNullOrEmpty(superchanger.Frame.FrameAssyFlag))
 			{
 				report.Section.AddValues(MessageSeverity.Error, new string[] { string.Format(StringTable.tne(47127), superchanger.Frame.FrameAssyFlag) });

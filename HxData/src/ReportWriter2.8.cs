@@ -308,7 +308,7 @@ public static partial class ReportWriter2
     {
         ModelOutput setting = form.GetSelectedItem();
         // A missing selection counts as not certified instead of throwing.
-        return setting != null && setting.vve.ModelComb.IsDRARETRA;
+        return setting != null && setting.Selection.ModelComb.IsDRARETRA;
     }
 
     #endregion Ask if the selected unit is DRARETRA certified
@@ -394,6 +394,6 @@ public static partial class ReportWriter2
     {
         ModelOutput setting = form.GetSelectedItem();
         // Assumes an item is selected; the result is dereferenced without a check.
-        return GetModelType(setting.vve.ModelComb.Model.FamilyCode.Code);
+        return GetModelType(setting.Selection.ModelComb.Model.FamilyCode.Code);
     }
 }

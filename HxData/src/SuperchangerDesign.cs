@@ -325,7 +325,7 @@ public class SuperchangerDesign : CalcState
 		{
 			if (!isCybera)
 			{
-				text = text + StringTable.GetText2(3506) + output.vvd.wcx;
+				text = text + StringTable.GetText2(3506) + output.Input.wcx;
 			}
 		}
 		return text;
@@ -345,14 +345,14 @@ public class SuperchangerDesign : CalcState
 	{
 		string result = string.Empty;
 		string nominalModel = output.Selection.ModelComb.nominalModel;
-		int num = output.vvf.vqz[output.vvd.wcl].vta[0];
-		int num2 = output.vvf.vqz[output.vvd.wcl].vta[1];
-		string text = output.vvf.vqz[output.vvd.wcl].vtc[0];
-		string text2 = output.vvf.vqz[output.vvd.wcl].vtc[1];
-		int num3 = output.vvf.vqz[output.vvd.wcm].vta[0];
-		int num4 = output.vvf.vqz[output.vvd.wcm].vta[1];
-		string text3 = output.vvf.vqz[output.vvd.wcm].vtc[0];
-		string text4 = output.vvf.vqz[output.vvd.wcm].vtc[1];
+		int num = output.Performance.vqz[output.Input.wcl].vta[0];
+		int num2 = output.Performance.vqz[output.Input.wcl].vta[1];
+		string text = output.Performance.vqz[output.Input.wcl].vtc[0];
+		string text2 = output.Performance.vqz[output.Input.wcl].vtc[1];
+		int num3 = output.Performance.vqz[output.Input.wcm].vta[0];
+		int num4 = output.Performance.vqz[output.Input.wcm].vta[1];
+		string text3 = output.Performance.vqz[output.Input.wcm].vtc[0];
+		string text4 = output.Performance.vqz[output.Input.wcm].vtc[1];
 		if (string.Equals(nominalModel, StringTable.GetText2(84651)) || string.Equals(nominalModel, StringTable.GetText2(84659)))
 		{
 			ChannelSides sides = ChannelSides.None;
@@ -411,17 +411,17 @@ public class SuperchangerDesign : CalcState
 			{
 				for (int j = 0; j <= 1; j++)
 				{
-					if (output.vvf.ChnlCombination.ChnlConstantNames[i][j].StartsWith(StringTable.GetText2(10219)))
+					if (output.Performance.ChnlCombination.ChnlConstantNames[i][j].StartsWith(StringTable.GetText2(10219)))
 					{
-						num5 += output.vvf.vqz[i].vta[j];
+						num5 += output.Performance.vqz[i].vta[j];
 					}
-					else if (output.vvf.ChnlCombination.ChnlConstantNames[i][j].StartsWith(StringTable.GetText2(36780)))
+					else if (output.Performance.ChnlCombination.ChnlConstantNames[i][j].StartsWith(StringTable.GetText2(36780)))
 					{
-						num6 += output.vvf.vqz[i].vta[j];
+						num6 += output.Performance.vqz[i].vta[j];
 					}
-					else if (output.vvf.ChnlCombination.ChnlConstantNames[i][j].StartsWith(StringTable.GetText2(9854)))
+					else if (output.Performance.ChnlCombination.ChnlConstantNames[i][j].StartsWith(StringTable.GetText2(9854)))
 					{
-						num7 += output.vvf.vqz[i].vta[j];
+						num7 += output.Performance.vqz[i].vta[j];
 					}
 				}
 			}

@@ -8,6 +8,4 @@ public partial class CalculationResult
     public LabelledItem Style { get; set; }
     public SizingResult ShellSide { get; set; }
     public SizingResult TubeSide { get; set; }
-    public SizingResult wjt { get { return ShellSide; } set { ShellSide = value; } }
-    public SizingResult wjv { get { return TubeSide; } set { TubeSide = value; } }
 }

@@ -9,8 +9,8 @@ public static partial class ReportWriter2
 	/// </summary>
 	private static void WriteFluidReport(PlatecoilDocument document, CalculationResult result, CalculationInput input, ReportOptionsForm options)
 	{
-		SizingResult cold_side = result.wjv;
-		SizingResult hot_side = result.wjt;
+		SizingResult cold_side = result.TubeSide;
+		SizingResult hot_side = result.ShellSide;
 		// The out units from both sides write into the same variable. When both sides exist, the
 		// cold side runs last, so its unit heads the row.
 		string heatload_unit = StringTable.GetText2(3506);

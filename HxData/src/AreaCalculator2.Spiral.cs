@@ -62,7 +62,7 @@ public partial class AreaCalculator2
     private static ExchangerModel AsRequest(ExchangerSpecification input)
     {
         return new ExchangerModel {
-            wlw = input.MaxSideTemperature, wkm = input.Sides, EngineeringStandard = input.EngineeringStandard
+            MaxSideTemperature = input.MaxSideTemperature, SideInputs = input.Sides, EngineeringStandard = input.EngineeringStandard
         };
     }
 }

@@ -4,5 +4,4 @@
 public partial class ExchangerModel
 {
     public InputSnapshot[] SideInputs { get; set; }
-    public InputSnapshot[] wkm { get { return SideInputs; } set { SideInputs = value; } }
 }

@@ -14,7 +14,7 @@ public partial class ExchangerModel
     public Length UndermilledTolerance { get; set; }
     public int UnitCount { get; set; }
     public HxMiddleLayer.Spiral.ChannelClosure[] ChannelClosures { get; set; }
-    public Temperature wlw { get; set; }
+    public Temperature MaxSideTemperature { get; set; }
     public bool woy { get; set; }
     public bool woz { get; set; }
 }

@@ -142,13 +142,13 @@ public class ExchangerRating
 			// The gas check comes first, so a gas side uses the gas limits even when wqc is set.
 			// Only non-gas wqc sides get fixed limits: 150 m/s for family codes below 30, else 120
 			// m/s.
-			if (RunInput.wkm[j].wpl.IsGas)
+			if (RunInput.SideInputs[j].wpl.IsGas)
 			{
 				velocities[j] = RunInput.wlx;
 				slotVelocities[j] = RunInput.wly;
 				outputVelocities[j] = RunInput.wlz;
 			}
-			else if (RunInput.wkm[j].wqc)
+			else if (RunInput.SideInputs[j].wqc)
 			{
 				if (ModelComb.Model.FamilyCode.code < 30)
 				{
@@ -182,19 +182,19 @@ public class ExchangerRating
 		inputs.VelocityOutputs = new InOut<Velocity>[] { new InOut<Velocity>(outputVelocities[0], outputVelocities[0]), new InOut<Velocity>(outputVelocities[1], outputVelocities[1]) };
 		// Phase falls back to 5 when there is no ModelControl or maxPasses is not positive.
 		inputs.Phase = ((ModelControl != null) && (ModelControl.maxPasses > 0)) ? ModelControl.maxPasses : 5;
-		inputs.Pressures = new Pressure[] { RunInput.wkm[0].wpc, RunInput.wkm[1].wpc };
+		inputs.Pressures = new Pressure[] { RunInput.SideInputs[0].wpc, RunInput.SideInputs[1].wpc };
 		inputs.MaxPressure = RunInput.wlv;
 		inputs.Variant = ModelComb.Model.model;
 		inputs.FamilyCode = ModelComb.Model.FamilyCode.Code;
-		inputs.SwitchStates = new InOut<bool>[] { new InOut<bool>(RunInput.wkm[0].wpm, RunInput.wkm[0].wpn), new InOut<bool>(RunInput.wkm[1].wpm, RunInput.wkm[1].wpn) };
-		inputs.RowIndexes = new int[][] { new int[] { RunInput.wkm[0].wpr, RunInput.wkm[0].wpt }, new int[] { RunInput.wkm[1].wpr, RunInput.wkm[1].wpt } };
+		inputs.SwitchStates = new InOut<bool>[] { new InOut<bool>(RunInput.SideInputs[0].wpm, RunInput.SideInputs[0].wpn), new InOut<bool>(RunInput.SideInputs[1].wpm, RunInput.SideInputs[1].wpn) };
+		inputs.RowIndexes = new int[][] { new int[] { RunInput.SideInputs[0].wpr, RunInput.SideInputs[0].wpt }, new int[] { RunInput.SideInputs[1].wpr, RunInput.SideInputs[1].wpt } };
 		inputs.Revision = RunInput.wky;
 		// IsMetric is derived from the same wky value as Revision.
 		inputs.IsMetric = RunInput.wky > 0;
 
 		// The minimum number of times that the fluid travels across the channel. 
 		inputs.Level = Math.Max(1, RunInput.wkz);
-		inputs.ColumnIndexes = new int[][] { new int[] { RunInput.wkm[0].wps, RunInput.wkm[0].wpu }, new int[] { RunInput.wkm[1].wps, RunInput.wkm[1].wpu } };
+		inputs.ColumnIndexes = new int[][] { new int[] { RunInput.SideInputs[0].wps, RunInput.SideInputs[0].wpu }, new int[] { RunInput.SideInputs[1].wps, RunInput.SideInputs[1].wpu } };
 		inputs.Ratio = RunInput.wlg;
 		inputs.IsEnabled = ModelComb.Model.ModelLFrames.Count > 0;
 		inputs.AreaSlots = new InOut<Area>[] { new InOut<Area>(this.NozzleSizes[0].Inlet.FlowArea, this.NozzleSizes[0].Outlet.FlowArea), new InOut<Area>(this.NozzleSizes[1].Inlet.FlowArea, this.NozzleSizes[1].Outlet.FlowArea) };
@@ -230,7 +230,7 @@ public class ExchangerRating
 				RunInput.ProductionLocation,
 				RunInput.EngineeringStandard,
 				RunInput.wlv,
-				RunInput.wlw,
+				RunInput.MaxSideTemperature,
 				RunInput.wli,
 				RunInput.wlj,
 				PlateMatlCode);
@@ -240,7 +240,7 @@ public class ExchangerRating
 				RunInput.ProductionLocation,
 				RunInput.EngineeringStandard,
 				RunInput.wlv,
-				RunInput.wlw,
+				RunInput.MaxSideTemperature,
 				RunInput.wli,
 				RunInput.wlj,
 				PlateMatlCode);
@@ -422,18 +422,18 @@ public class ExchangerRating
 
 		HeatExchangerModel model = new HeatExchangerModel();
 		model.FlowDirection = RunInput.wkx;
-		model.StreamMassFlows = new MassFlow[2] { RunInput.wkm[0].wpk, RunInput.wkm[1].wpk };
-		model.FlowReversed = new bool[2] { RunInput.wkm[0].wqb, RunInput.wkm[1].wqb };
-		model.Fluids = new Fluid[2] { RunInput.wkm[0].wpl, RunInput.wkm[1].wpl };
+		model.StreamMassFlows = new MassFlow[2] { RunInput.SideInputs[0].wpk, RunInput.SideInputs[1].wpk };
+		model.FlowReversed = new bool[2] { RunInput.SideInputs[0].wqb, RunInput.SideInputs[1].wqb };
+		model.Fluids = new Fluid[2] { RunInput.SideInputs[0].wpl, RunInput.SideInputs[1].wpl };
 		// Side 2 resistance is empty except on the spiral path, where woo replaces it below.
 		model.Resistances = new HxResistance[2] { RunInput.wlf, new HxResistance() };
 		model.Duty = RunInput.wkt;
 		model.HasPhaseChange = RunInput.wku;
 		model.SideSwapped = new bool[2] { RunInput.wlp == HeatExchangerSide.Side1, RunInput.wlp == HeatExchangerSide.Side2 };
-		model.TemperatureStates = new InOut<Temperature>[2] { new InOut<Temperature>(RunInput.wkm[0].wph, RunInput.wkm[0].wpi), new InOut<Temperature>(RunInput.wkm[1].wph, RunInput.wkm[1].wpi) };
-		model.FlagStates = new InOut<bool>[2] { new InOut<bool>(RunInput.wkm[0].wpv, RunInput.wkm[0].wpw), new InOut<bool>(RunInput.wkm[1].wpv, RunInput.wkm[1].wpw) };
-		model.VaporQualities = new InOut<VaporFraction>[2] { new InOut<VaporFraction>(RunInput.wkm[0].wpf, RunInput.wkm[0].wpg), new InOut<VaporFraction>(RunInput.wkm[1].wpf, RunInput.wkm[1].wpg) };
-		model.FlagOverrides = new InOut<bool>[2] { new InOut<bool>(RunInput.wkm[0].wpx, RunInput.wkm[0].wpy), new InOut<bool>(RunInput.wkm[1].wpx, RunInput.wkm[1].wpy) };
+		model.TemperatureStates = new InOut<Temperature>[2] { new InOut<Temperature>(RunInput.SideInputs[0].wph, RunInput.SideInputs[0].wpi), new InOut<Temperature>(RunInput.SideInputs[1].wph, RunInput.SideInputs[1].wpi) };
+		model.FlagStates = new InOut<bool>[2] { new InOut<bool>(RunInput.SideInputs[0].wpv, RunInput.SideInputs[0].wpw), new InOut<bool>(RunInput.SideInputs[1].wpv, RunInput.SideInputs[1].wpw) };
+		model.VaporQualities = new InOut<VaporFraction>[2] { new InOut<VaporFraction>(RunInput.SideInputs[0].wpf, RunInput.SideInputs[0].wpg), new InOut<VaporFraction>(RunInput.SideInputs[1].wpf, RunInput.SideInputs[1].wpg) };
+		model.FlagOverrides = new InOut<bool>[2] { new InOut<bool>(RunInput.SideInputs[0].wpx, RunInput.SideInputs[0].wpy), new InOut<bool>(RunInput.SideInputs[1].wpx, RunInput.SideInputs[1].wpy) };
 		model.Arrangement = RunInput.wmg;
 		if (RunInput.woc)
 		{

@@ -203,10 +203,10 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
                 designTemperatures[1] = burstTemperatureConverter;
         }
         // Index 0 is side one and index 1 is side two. The last argument passes that same index.
-        model.wkm[0] = BuildCalculationInput(sideOneFluidSelector, sideOneFlowSelector, fahrenheitOptionCheckBox, includeFlangeCheck,
+        model.SideInputs[0] = BuildCalculationInput(sideOneFluidSelector, sideOneFlowSelector, fahrenheitOptionCheckBox, includeFlangeCheck,
             designPressures[0], designTemperatures[0], ItemSelectorTwelve, pressureInputSeven, furnaceChoice, heatPumpChoice, flowRateBox,
             senaryChoice, testPressures[0], ItemSelectorTen, ItemSelectorNine, ItemSelectorEleven, includeSealCheck, PresenterInstance.SideOnePanel, 0);
-        model.wkm[1] = BuildCalculationInput(sideTwoFluidSelector, sideTwoFlowSelector, celsiusOptionCheckBox, includeBoltCheck,
+        model.SideInputs[1] = BuildCalculationInput(sideTwoFluidSelector, sideTwoFlowSelector, celsiusOptionCheckBox, includeBoltCheck,
             designPressures[1], designTemperatures[1], ItemSelectorEight, pressureInputEight, outletPressureBox, inletPressureBox, inletTemperatureBox,
             outletTemperatureBox, testPressures[1], ItemSelectorSeven, ItemSelectorFive, ItemSelectorSix, includeSealCheck, PresenterInstance.SideTwoPanel, 1);
         // Default units follow the run type from GetRunType, which is a separate test from
@@ -290,15 +290,15 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
             // an entry before removing. Outlet materials are appended without removing anything.
             if (plateMaterial != null && !ValidityHelper.IsValidItem(plateMaterial))
             {
-                if (model.wkm[0].NozzleMatlCodeInlet.Any())
+                if (model.SideInputs[0].NozzleMatlCodeInlet.Any())
                 {
-                    model.wkm[0].NozzleMatlCodeInlet.RemoveAt(0);
-                    model.wkm[1].NozzleMatlCodeInlet.RemoveAt(0);
+                    model.SideInputs[0].NozzleMatlCodeInlet.RemoveAt(0);
+                    model.SideInputs[1].NozzleMatlCodeInlet.RemoveAt(0);
                 }
-                model.wkm[0].NozzleMatlCodeInlet.Add((MetalMatlCode)plateMaterial);
-                model.wkm[1].NozzleMatlCodeInlet.Add((MetalMatlCode)plateMaterial);
-                model.wkm[0].NozzleMatlCodeOutlet.Add((MetalMatlCode)plateMaterial);
-                model.wkm[1].NozzleMatlCodeOutlet.Add((MetalMatlCode)plateMaterial);
+                model.SideInputs[0].NozzleMatlCodeInlet.Add((MetalMatlCode)plateMaterial);
+                model.SideInputs[1].NozzleMatlCodeInlet.Add((MetalMatlCode)plateMaterial);
+                model.SideInputs[0].NozzleMatlCodeOutlet.Add((MetalMatlCode)plateMaterial);
+                model.SideInputs[1].NozzleMatlCodeOutlet.Add((MetalMatlCode)plateMaterial);
             }
 
             model.woo = foulingResistanceConverter.SelectedHxResistance;
@@ -367,18 +367,18 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
         // the block is skipped. Both lists are then empty, and nothing is added to wko.
         var removedModels = new List<InputModelMapper>();
         var keptModels = new List<InputModelMapper>();
-        Temperature inletOne = new(model.wkm[0].wph.MeasurementUOM, model.wkm[0].wph.Value),
-            outletOne = new(model.wkm[0].wpi.MeasurementUOM, model.wkm[0].wpi.Value),
-            inletTwo = new(model.wkm[1].wph.MeasurementUOM, model.wkm[1].wph.Value),
-            outletTwo = new(model.wkm[1].wpi.MeasurementUOM, model.wkm[1].wpi.Value);
+        Temperature inletOne = new(model.SideInputs[0].wph.MeasurementUOM, model.SideInputs[0].wph.Value),
+            outletOne = new(model.SideInputs[0].wpi.MeasurementUOM, model.SideInputs[0].wpi.Value),
+            inletTwo = new(model.SideInputs[1].wph.MeasurementUOM, model.SideInputs[1].wph.Value),
+            outletTwo = new(model.SideInputs[1].wpi.MeasurementUOM, model.SideInputs[1].wpi.Value);
         // A side is isothermal when its inlet temperature equals its outlet temperature.
         var sideOneIsothermal = inletOne == outletOne ? true : false; var sideTwoIsothermal = inletTwo == outletTwo ? true : false;
         var sideOneUnity = false;
         // A side counts as unity when it is single phase and both wpf and wpg equal 1.
-        if (model.wkm[0].wpl.IsSinglePhase && model.wkm[0].wpf.Value == 1 && model.wkm[0].wpg.Value == 1)
+        if (model.SideInputs[0].wpl.IsSinglePhase && model.SideInputs[0].wpf.Value == 1 && model.SideInputs[0].wpg.Value == 1)
             sideOneUnity = true;
         var sideTwoUnity = false;
-        if (model.wkm[1].wpl.IsSinglePhase && model.wkm[1].wpf.Value == 1 && model.wkm[1].wpg.Value == 1)
+        if (model.SideInputs[1].wpl.IsSinglePhase && model.SideInputs[1].wpf.Value == 1 && model.SideInputs[1].wpg.Value == 1)
             sideTwoUnity = true;
         var portSizeSelected = false;
         var portOne = ItemSelectorTen.SelectedItem as NominalSize;
@@ -396,18 +396,18 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
         // chosen, neither side has wqc set, neither side is isothermal or at unity, and no port
         // size was picked. Otherwise wkn is left as it is.
         if (FirstOptionRadio.Checked &&
-            !model.wkm[0].wqc &&
-            !model.wkm[1].wqc &&
+            !model.SideInputs[0].wqc &&
+            !model.SideInputs[1].wqc &&
             !sideOneIsothermal && !sideTwoIsothermal &&
             !sideOneUnity && !sideTwoUnity &&
             !portSizeSelected)
         {
-            var heatOne = model.wkm[0].wpl.GetSpecificHeat(inletOne!, model.wkm[0].wpf!);
-            var heatTwo = model.wkm[1].wpl.GetSpecificHeat(inletTwo!, model.wkm[1].wpf!);
+            var heatOne = model.SideInputs[0].wpl.GetSpecificHeat(inletOne!, model.SideInputs[0].wpf!);
+            var heatTwo = model.SideInputs[1].wpl.GetSpecificHeat(inletTwo!, model.SideInputs[1].wpf!);
             // Heat capacity rate is mass flow in kg/s times specific heat in kJ/kg·°C, giving
             // kW/°C. For example, 2 kg/s × 4.18 gives 8.36.
-            var capacityOne = model.wkm[0].wpk.Convert(MassFlowType.KiloGramsPerSec) * MeasurementExtensions.ConvertSpecificHeats(heatOne, SpecificHeatType.KJ_KGC).Primary;
-            var capacityTwo = model.wkm[1].wpk.Convert(MassFlowType.KiloGramsPerSec) * MeasurementExtensions.ConvertSpecificHeats(heatTwo, SpecificHeatType.KJ_KGC).Primary;
+            var capacityOne = model.SideInputs[0].wpk.Convert(MassFlowType.KiloGramsPerSec) * MeasurementExtensions.ConvertSpecificHeats(heatOne, SpecificHeatType.KJ_KGC).Primary;
+            var capacityTwo = model.SideInputs[1].wpk.Convert(MassFlowType.KiloGramsPerSec) * MeasurementExtensions.ConvertSpecificHeats(heatTwo, SpecificHeatType.KJ_KGC).Primary;
             var minCapacity = Math.Min(capacityOne, capacityTwo);
             var ranges = new Dictionary<InputModelMapper, Double[]>();
             Double[][] rangeTable = new Double[32][];
@@ -523,8 +523,8 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
                 var limits = new VelocityLimits();
                 // The band is chosen from the larger of the two sides' volume flows, in cubic
                 // metres per second, so one high-flow side sets the limits for both.
-                limits.flowRate = Math.Max(model.wkm[0].VolumeFlow.Convert(VolumeFlowType.CubicMetersPerSec),
-                    model.wkm[1].VolumeFlow.Convert(VolumeFlowType.CubicMetersPerSec));
+                limits.flowRate = Math.Max(model.SideInputs[0].VolumeFlow.Convert(VolumeFlowType.CubicMetersPerSec),
+                    model.SideInputs[1].VolumeFlow.Convert(VolumeFlowType.CubicMetersPerSec));
                 var volumeFlow = new VolumeFlow(VolumeFlowType.CubicMetersPerSec, limits.flowRate);
                 // Bands use the floored gallons-per-minute value of the larger side flow, so 100.9
                 // gpm counts as 100 and lands in the first band. For example, 150.7 gpm floors to

@@ -231,7 +231,7 @@ public class NozzleFlangeSelector
             // The channel index is 1 when the first channel name has that suffix, otherwise 0.
             var channelIndex = channelNames[0][0].EndsWith(StringTable.tne(10208)) ? 1 : 0;
 
-            var inletMatl = input.wkm[channelIndex].NozzleMatlCodeInlet.FirstOrDefault();
+            var inletMatl = input.SideInputs[channelIndex].NozzleMatlCodeInlet.FirstOrDefault();
 
             if (inletMatl != null)
             {

@@ -249,10 +249,10 @@ public class PlateAssemblyCalculator
 				return gasketPlateAssys.OrderBy(gq => gq.PlateThickness).Select(pa => pa).FirstOrDefault();
 			}
 
-			bool overTempCond = input.wlw > new Measurements.Temperature(Measurements.TemperatureType.Celsius, 230);
-			// Reads wkm[0] and wkm[1], so input needs at least two entries. For example, 20 °C and
+			bool overTempCond = input.MaxSideTemperature > new Measurements.Temperature(Measurements.TemperatureType.Celsius, 230);
+			// Reads SideInputs[0] and SideInputs[1], so input needs at least two entries. For example, 20 °C and
 			// 180 °C differ by 160, which is over 150, so the 0.8 mm floor applies.
-			bool difTempCond = Math.Abs(input.wkm[0].Inlet.Convert(Measurements.TemperatureType.Celsius) - input.wkm[1].Inlet.Convert(Measurements.TemperatureType.Celsius)) > 150;
+			bool difTempCond = Math.Abs(input.SideInputs[0].Inlet.Convert(Measurements.TemperatureType.Celsius) - input.SideInputs[1].Inlet.Convert(Measurements.TemperatureType.Celsius)) > 150;
 			if (model.IsPW)
 			{
 				// Below 40 bar g, with no high temperature and no large temperature difference,

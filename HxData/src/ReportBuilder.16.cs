@@ -260,8 +260,8 @@ public static partial class ReportBuilder
 				this.DefaultConverter(a, out a1, out a2);
 				return;
 			}
-			// The side value is used as an index into wkm.
-			if (this.Exchanger.wkm[(int)a].wqc || this.Exchanger.wkm[(int)a].wpl.IsFluidHackSteam)
+			// The side value is used as an index into SideInputs.
+			if (this.Exchanger.SideInputs[(int)a].wqc || this.Exchanger.SideInputs[(int)a].wpl.IsFluidHackSteam)
 			{
 				this.DefaultConverter(a, out a1, out a2);
 				return;

@@ -17,15 +17,15 @@ public static partial class ReportBuilder
 	public static bool IsPlateAcceptable(ModelOutput output, ExchangerModel model, Measurements.Pressure pressure)
 	{
 		double minPressure =
-			model.wkm[0].DesignPressure.Convert(Measurements.Pressure.DatabaseUOMAbsolute);
+			model.SideInputs[0].DesignPressure.Convert(Measurements.Pressure.DatabaseUOMAbsolute);
 
 		double maxPressure =
-			model.wkm[1].DesignPressure.Convert(Measurements.Pressure.DatabaseUOMAbsolute);
+			model.SideInputs[1].DesignPressure.Convert(Measurements.Pressure.DatabaseUOMAbsolute);
 		// Whichever of the two wpp values is higher in absolute units is kept, so the 150 bar
 		// limit below applies to the larger one.
 		Measurements.Pressure calccp =
 			minPressure > maxPressure ?
-			model.wkm[0].DesignPressure : model.wkm[1].DesignPressure;
+			model.SideInputs[0].DesignPressure : model.SideInputs[1].DesignPressure;
 		// Exactly 100 bar absolute still passes; only higher values reject.
 		double calcuate = pressure.Convert(Measurements.PressureType.BarAbsolute);
 		double limitPressure = 100;

@@ -86,7 +86,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
             }
             else
             {
-                PlateAssemblyCalculator.GetPlateAssy(config.wlv, config.wlw, config.wli, config.wlj, modelComb.Model, config.EngineeringStandard, config.ProductionLocation, config.PlateMatlCode, config.PlateThickness, config.wkm[0].GasketMatlCode, config.wkm[1].GasketMatlCode, out plateMaterial, out state.plateThickness, out gasket1, out gasket2, config, modelComb);
+                PlateAssemblyCalculator.GetPlateAssy(config.wlv, config.MaxSideTemperature, config.wli, config.wlj, modelComb.Model, config.EngineeringStandard, config.ProductionLocation, config.PlateMatlCode, config.PlateThickness, config.SideInputs[0].GasketMatlCode, config.SideInputs[1].GasketMatlCode, out plateMaterial, out state.plateThickness, out gasket1, out gasket2, config, modelComb);
             }
         }
         catch (BaseAppException ex)
@@ -184,14 +184,14 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
             {
                 for (int side = 0; side < 2; side++)
                 {
-                    availableSizes[side] = new InOut<Dictionary<ScheduleNominalSize, FlangeLocation>>(NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.wkm[side].NozzleDiameterInlet, config.wlk));
+                    availableSizes[side] = new InOut<Dictionary<ScheduleNominalSize, FlangeLocation>>(NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SideInputs[side].NozzleDiameterInlet, config.wlk));
                     if (availableSizes[side].Inlet.Count == 0)
                     {
                         throw new LimitReachedException(string.Format(StringTable.tne(88441), config.EngineeringStandard.description, config.ProductionLocation.descr));
                     }
-                    if (config.wkm[side].NozzleDiameterOutlet.Count > 0)
+                    if (config.SideInputs[side].NozzleDiameterOutlet.Count > 0)
                     {
-                        availableSizes[side].Outlet = NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.wkm[side].NozzleDiameterOutlet, config.wlk);
+                        availableSizes[side].Outlet = NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SideInputs[side].NozzleDiameterOutlet, config.wlk);
                     }
                     else
                     {
@@ -203,19 +203,19 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
             {
                 if (config.wlp == 0)
                 {
-                    availableSizes[0] = new InOut<Dictionary<ScheduleNominalSize, FlangeLocation>>(NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.wkm[0].NozzleDiameterInlet, config.wlk), NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SpiralSide1ShellNozzle1Diameter, config.wlk));
-                    availableSizes[1] = new InOut<Dictionary<ScheduleNominalSize, FlangeLocation>>(NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SpiralSide2ShellNozzle1Diameter, config.wlk), NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.wkm[1].NozzleDiameterInlet, config.wlk));
+                    availableSizes[0] = new InOut<Dictionary<ScheduleNominalSize, FlangeLocation>>(NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SideInputs[0].NozzleDiameterInlet, config.wlk), NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SpiralSide1ShellNozzle1Diameter, config.wlk));
+                    availableSizes[1] = new InOut<Dictionary<ScheduleNominalSize, FlangeLocation>>(NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SpiralSide2ShellNozzle1Diameter, config.wlk), NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SideInputs[1].NozzleDiameterInlet, config.wlk));
                 }
                 else
                 {
-                    availableSizes[0] = new InOut<Dictionary<ScheduleNominalSize, FlangeLocation>>(NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SpiralSide1ShellNozzle1Diameter, config.wlk), NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.wkm[0].NozzleDiameterInlet, config.wlk));
-                    availableSizes[1] = new InOut<Dictionary<ScheduleNominalSize, FlangeLocation>>(NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.wkm[1].NozzleDiameterInlet, config.wlk), NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SpiralSide2ShellNozzle1Diameter, config.wlk));
+                    availableSizes[0] = new InOut<Dictionary<ScheduleNominalSize, FlangeLocation>>(NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SpiralSide1ShellNozzle1Diameter, config.wlk), NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SideInputs[0].NozzleDiameterInlet, config.wlk));
+                    availableSizes[1] = new InOut<Dictionary<ScheduleNominalSize, FlangeLocation>>(NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SideInputs[1].NozzleDiameterInlet, config.wlk), NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SpiralSide2ShellNozzle1Diameter, config.wlk));
                 }
             }
             else
             {
-                availableSizes[0] = new InOut<Dictionary<ScheduleNominalSize, FlangeLocation>>(NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.wkm[0].NozzleDiameterInlet, config.wlk), NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SpiralSide1ShellNozzle1Diameter, config.wlk));
-                availableSizes[1] = new InOut<Dictionary<ScheduleNominalSize, FlangeLocation>>(NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.wkm[1].NozzleDiameterInlet, config.wlk), NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SpiralSide2ShellNozzle1Diameter, config.wlk));
+                availableSizes[0] = new InOut<Dictionary<ScheduleNominalSize, FlangeLocation>>(NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SideInputs[0].NozzleDiameterInlet, config.wlk), NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SpiralSide1ShellNozzle1Diameter, config.wlk));
+                availableSizes[1] = new InOut<Dictionary<ScheduleNominalSize, FlangeLocation>>(NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SideInputs[1].NozzleDiameterInlet, config.wlk), NozzleFlangeSelector.GetAvailableNominalSizes(modelComb.Model, config.ProductionLocation, schedule, config.SpiralSide2ShellNozzle1Diameter, config.wlk));
             }
         }
         catch (BaseAppException ex)

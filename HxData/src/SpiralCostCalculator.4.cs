@@ -42,15 +42,15 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         var gv = (input.wox.Convert(LengthType.MilliMeter));
         var db = input.wow.Convert(LengthType.MilliMeter);
 
-        var js = PipeSizing.getSpiralMatlProperty(input.PlateMatlCode.FirstOrDefault(), input.wlw);
+        var js = PipeSizing.getSpiralMatlProperty(input.PlateMatlCode.FirstOrDefault(), input.MaxSideTemperature);
 
         if (input.woh && input.woi)
         {
             foreach (var plate in plateThickness)
             {
-                // This is set inside the loop because lx is switched to the wkm[0] pressure
+                // This is set inside the loop because lx is switched to the SideInputs[0] pressure
                 // further down for the second side.
-                var lx = input.wkm[1].DesignPressure.Convert(PressureType.BarGauge);
+                var lx = input.SideInputs[1].DesignPressure.Convert(PressureType.BarGauge);
                 var hb = plate.Thickness.Convert(LengthType.MilliMeter);
 
                 for (f = 50; f >= 35; f -= 5)
@@ -78,7 +78,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
                     }
                 }
 
-                lx = input.wkm[0].DesignPressure.Convert(PressureType.BarGauge);
+                lx = input.SideInputs[0].DesignPressure.Convert(PressureType.BarGauge);
                 for (g = 50; g >= 35; g -= 5)
                 {
 
@@ -112,7 +112,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         }
         else if (!input.woh && input.woi)
         {
-            var lx = input.wkm[1].DesignPressure.Convert(PressureType.BarGauge);
+            var lx = input.SideInputs[1].DesignPressure.Convert(PressureType.BarGauge);
 
             // Dividing by 5 and later truncating rounds the given pitch down to a multiple of 5.
             // For example, wof[0] = 63 mm gives d = 12.6, which is stored as 60.
@@ -126,7 +126,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
             // This query is lazy, so it is re-evaluated on every use inside the loop below.
             var validThickness = plateThickness.Where(t => t.Thickness.Convert(LengthType.MilliMeter) >= a).OrderBy(t => t.thickness);
 
-            lx = input.wkm[0].DesignPressure.Convert(PressureType.BarGauge);
+            lx = input.SideInputs[0].DesignPressure.Convert(PressureType.BarGauge);
 
             foreach (var plate in plateThickness)
             {
@@ -140,7 +140,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
                     {
                         e = Math.Pow((10 * (js.Convert(PressureType.MegapascalsGauge) * cj) * Math.Pow((hb - gv - db), 2) / (1.5 * lx * Math.Pow(0.4, 2)) - Math.Pow(g, 2)), (0.5)) / 5;
 
-                        var jt = f * (int)d * 5 / js.Convert(PressureType.MegapascalsGauge) * (input.wkm[1].DesignPressure.Convert(PressureType.BarGauge) / 10);
+                        var jt = f * (int)d * 5 / js.Convert(PressureType.MegapascalsGauge) * (input.SideInputs[1].DesignPressure.Convert(PressureType.BarGauge) / 10);
                         r = Math.Pow(4 * jt / Math.PI, 0.5);
 
                         var jt2 = g * (int)e * 5 / js.Convert(PressureType.MegapascalsGauge) * (lx / 10);
@@ -168,7 +168,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         }
         else if(input.woh && !input.woi)
         {
-            var lx = input.wkm[0].DesignPressure.Convert(PressureType.BarGauge);
+            var lx = input.SideInputs[0].DesignPressure.Convert(PressureType.BarGauge);
 
             e = input.wof[1].Convert(LengthType.MilliMeter) / 5;
             g = input.wog[1].Convert(LengthType.MilliMeter);
@@ -177,7 +177,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 
             var validThickness = plateThickness.Where(t => t.Thickness.Convert(LengthType.MilliMeter) >= b).OrderBy(t => t.thickness);
 
-            lx = input.wkm[1].DesignPressure.Convert(PressureType.BarGauge);
+            lx = input.SideInputs[1].DesignPressure.Convert(PressureType.BarGauge);
 
             foreach (var plate in plateThickness)
             {
@@ -193,7 +193,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
                         var jt = f * (int)d * 5 / js.Convert(PressureType.MegapascalsGauge) * (lx / 10);
                         r = Math.Pow(4 * jt / Math.PI, (0.5));
 
-                        var jt2 = g * (int)e * 5 / js.Convert(PressureType.MegapascalsGauge) * (input.wkm[0].DesignPressure.Convert(PressureType.BarGauge) / 10);
+                        var jt2 = g * (int)e * 5 / js.Convert(PressureType.MegapascalsGauge) * (input.SideInputs[0].DesignPressure.Convert(PressureType.BarGauge) / 10);
                         s = Math.Pow(4 * jt2 / Math.PI, (0.5));
 
                         if (!(double.IsNaN(d) || (d < 7.0) || (d > 20.0) || (f > (int)(d * 5.0)) || (r > input.wok[0].Convert(LengthType.MilliMeter))|| (s > input.wok[1].Convert(LengthType.MilliMeter))))
@@ -218,14 +218,14 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         }
         else if (!input.woh && !input.woi)
         {
-            var lx = input.wkm[1].DesignPressure.Convert(PressureType.BarGauge);
+            var lx = input.SideInputs[1].DesignPressure.Convert(PressureType.BarGauge);
 
             d = input.wof[0].Convert(LengthType.MilliMeter) / 5;
             f = input.wog[0].Convert(LengthType.MilliMeter);
 
             a = Math.Pow((1.5 * lx * Math.Pow(0.4, 2) * (Math.Pow(f, 2) + Math.Pow(d * 5.0, 2)) / (10 * (js.Convert(PressureType.MegapascalsGauge) * cj * cj))), (0.5)) + gv + db;
 
-            lx = input.wkm[0].DesignPressure.Convert(PressureType.BarGauge);
+            lx = input.SideInputs[0].DesignPressure.Convert(PressureType.BarGauge);
 
             e = input.wof[1].Convert(LengthType.MilliMeter) / 5;
             g = input.wog[1].Convert(LengthType.MilliMeter);
@@ -237,7 +237,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
             var jt2 = g * (int)e * 5 / js.Convert(PressureType.MegapascalsGauge) * (lx / 10);
             s = Math.Pow(4 * jt2 / Math.PI, (0.5));
 
-            var jt = f * (int)d * 5 / js.Convert(PressureType.MegapascalsGauge) * (input.wkm[1].DesignPressure.Convert(PressureType.BarGauge) / 10);
+            var jt = f * (int)d * 5 / js.Convert(PressureType.MegapascalsGauge) * (input.SideInputs[1].DesignPressure.Convert(PressureType.BarGauge) / 10);
             r = Math.Pow(4 * jt / Math.PI, (0.5));
 
 

@@ -55,7 +55,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 			answer.NoOfLFrames += noOfPasses[0][0];
 		}
 
-		FrameAssy frame = FrameAssyFactory.GetFrameAssy(model, tighteningDimension, productionLocation, input.EngineeringStandard, input.FrameMatlCode, answer.NoOfPlates, input.wlb, input.wlv, input.wlw, input.wli, input.wlj, input.wlh, input.PressureClassCode, input.SupportTypeCode, input);
+		FrameAssy frame = FrameAssyFactory.GetFrameAssy(model, tighteningDimension, productionLocation, input.EngineeringStandard, input.FrameMatlCode, answer.NoOfPlates, input.wlb, input.wlv, input.MaxSideTemperature, input.wli, input.wlj, input.wlh, input.PressureClassCode, input.SupportTypeCode, input);
 		// This method is static, so selectedFrame is a shared field that each call overwrites.
 		selectedFrame = frame;
 
@@ -233,7 +233,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 		// afterwards.
 		for (int cd = 0; cd < 2; cd++)
 		{
-			InputSnapshot engRequired = input.wkm[cd];
+			InputSnapshot engRequired = input.SideInputs[cd];
 			AnswerSideModel engResult = engineAnswer.Side[cd];
 			Measurements.Density maxDensity = Measurements.Measurement.Max<Measurements.Density>(engRequired.Fluid.GetDensity(engResult.Inlet, engResult.InletVaporQuality).upq, engRequired.Fluid.GetDensity(engResult.Outlet, engResult.OutletVaporQuality).upq);
 			Measurements.Mass mass = new Measurements.Mass(Measurements.MassType.KiloGrams, engineAnswer.Side[cd].Volume.Convert(Measurements.VolumeType.CubicMeters) * maxDensity.Convert(Measurements.DensityType.KG_MT3));

@@ -135,10 +135,10 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 
 			bool shellCarbonSteel = shellMaterial == MetalMatlCodes.Carbon_Steel;
 
-			double shellYieldStrength = AreaCalculator2.GetDesignTemperatureFactor(hxCalcResult.RunInput.wlw.Convert(TemperatureType.Fahrenheit), shellCarbonSteel, true);
-			AreaCalculator2.GetDesignTemperatureFactor(hxCalcResult.RunInput.wlw.Convert(TemperatureType.Fahrenheit), shellCarbonSteel, true);
+			double shellYieldStrength = AreaCalculator2.GetDesignTemperatureFactor(hxCalcResult.RunInput.MaxSideTemperature.Convert(TemperatureType.Fahrenheit), shellCarbonSteel, true);
+			AreaCalculator2.GetDesignTemperatureFactor(hxCalcResult.RunInput.MaxSideTemperature.Convert(TemperatureType.Fahrenheit), shellCarbonSteel, true);
 			// Neck stress below uses carbon steel yield strength whatever the shell material.
-			double carbonSteelYieldStrength = AreaCalculator2.GetDesignTemperatureFactor(hxCalcResult.RunInput.wlw.Convert(TemperatureType.Fahrenheit), false, true);
+			double carbonSteelYieldStrength = AreaCalculator2.GetDesignTemperatureFactor(hxCalcResult.RunInput.MaxSideTemperature.Convert(TemperatureType.Fahrenheit), false, true);
 
 			double nominalConnectionRating = nominalConnections.Value2;
 			double flangeRating = flangeOption.Value2;
@@ -150,11 +150,11 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 			int neckIndex = 0;
 
 			double nominalConnectionStress = AreaCalculator2.ComputeDesignPressure(hxCalcResult.RunInput.wlv.Convert(PressureType.PoundPerSquareInchGauge), 
-				hxCalcResult.RunInput.wlw.Convert(TemperatureType.Fahrenheit), nominalConnectionRating, shellYieldStrength, ratingFactor);
+				hxCalcResult.RunInput.MaxSideTemperature.Convert(TemperatureType.Fahrenheit), nominalConnectionRating, shellYieldStrength, ratingFactor);
 			AreaCalculator2.ComputeDesignPressure(hxCalcResult.RunInput.wlv.Convert(PressureType.PoundPerSquareInchGauge), 
-				hxCalcResult.RunInput.wlw.Convert(TemperatureType.Fahrenheit), flangeRating, shellYieldStrength, ratingFactor);
+				hxCalcResult.RunInput.MaxSideTemperature.Convert(TemperatureType.Fahrenheit), flangeRating, shellYieldStrength, ratingFactor);
 			double neckStress = AreaCalculator2.ComputeDesignPressure(hxCalcResult.RunInput.wlv.Convert(PressureType.PoundPerSquareInchGauge), 
-				hxCalcResult.RunInput.wlw.Convert(TemperatureType.Fahrenheit), neckRating, carbonSteelYieldStrength, ratingFactor);
+				hxCalcResult.RunInput.MaxSideTemperature.Convert(TemperatureType.Fahrenheit), neckRating, carbonSteelYieldStrength, ratingFactor);
 
 			AreaCalculator2.GetModelPressureIndex(nominalConnectionStress, designFactor, nominalConnectionValues, ref nominalConnectionIndex);
 			AreaCalculator2.GetModelPressureIndex(nominalConnectionStress, designFactor, flangeValues, ref flangeIndex);
@@ -701,7 +701,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 
 			input.ynj();
 
-			Fluids.Fluid hotFluid = input.wkm[input.wlr].wpl;
+			Fluids.Fluid hotFluid = input.SideInputs[input.wlr].wpl;
 
 			// Only the hot side is set. It is true when the inlet and outlet mass vapour fractions
 			// are both known and differ. The cold side stays false.
@@ -786,13 +786,13 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 
 
             // With no nozzle type given, both sides default to PEP.
-            if (input.wkm[coldOutletIndex].NozzleTypeInlet.Count > 0)
+            if (input.SideInputs[coldOutletIndex].NozzleTypeInlet.Count > 0)
 			{
-				plateFittingType = input.wkm[coldOutletIndex].NozzleTypeInlet.First().Code;
+				plateFittingType = input.SideInputs[coldOutletIndex].NozzleTypeInlet.First().Code;
 			}
-            if (input.wkm[coldInletIndex].NozzleTypeInlet.Count > 0)
+            if (input.SideInputs[coldInletIndex].NozzleTypeInlet.Count > 0)
 			{
-				shellFittingType = input.wkm[coldInletIndex].NozzleTypeInlet.First().Code;
+				shellFittingType = input.SideInputs[coldInletIndex].NozzleTypeInlet.First().Code;
 			}
 
 			var ConnectionCodeNominal = spwDetails.ConnectionCodes

@@ -55,7 +55,7 @@ namespace HxData.Tests.Costing
             HxData.Model.Model model = context.Models.Single();
             var input = new ExchangerModel
             {
-                wlw = new Temperature(TemperatureType.Celsius, 100),
+                MaxSideTemperature = new Temperature(TemperatureType.Celsius, 100),
                 SideInputs = new[] { new InputSnapshot(Side(90)), new InputSnapshot(Side(20)) }
             };
             MetalMatlCode plateMatl;
@@ -120,7 +120,7 @@ namespace HxData.Tests.Costing
                 HxData.Model.Model model = context.Models.Single();
                 var input = new ExchangerModel
                 {
-                    wlw = new Temperature(TemperatureType.Celsius, 100),
+                    MaxSideTemperature = new Temperature(TemperatureType.Celsius, 100),
                     SideInputs = new[] { new InputSnapshot(Side(90)), new InputSnapshot(Side(20)) }
                 };
                 Func<double, int> thicknessAt = barg =>
@@ -162,7 +162,7 @@ namespace HxData.Tests.Costing
                 HxData.Model.Model model = context.Models.Single();
                 var input = new ExchangerModel
                 {
-                    wlw = new Temperature(TemperatureType.Celsius, 100),
+                    MaxSideTemperature = new Temperature(TemperatureType.Celsius, 100),
                     SideInputs = new[] { new InputSnapshot(Side(90)), new InputSnapshot(Side(20)) }
                 };
                 Func<int, Tuple<PlateThickness, GasketMatlCode, GasketMatlCode>> choose = gasketId =>

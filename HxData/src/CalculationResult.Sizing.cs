@@ -1,6 +1,5 @@
 /// <summary>
-/// The members of CalculationResult whose types come with other waiting files (Money, SizingResult,
-/// LabelledItem).
+/// A result's price, style, and shell-side and tube-side sizing.
 /// </summary>
 public partial class CalculationResult
 {

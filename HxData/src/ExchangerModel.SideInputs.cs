@@ -1,5 +1,5 @@
 /// <summary>
-/// The members of ExchangerModel whose types come with the thermal part's files.
+/// The input of each side of the run.
 /// </summary>
 public partial class ExchangerModel
 {

@@ -3,7 +3,7 @@ using System.Linq;
 
 /// <summary>
 /// The inputs, the selection, the thermal answer (ExchangerCase) and the construction answer
-/// (ConstructionQuote) of one sized candidate. The short names stand for the same values.
+/// (ConstructionQuote) of one sized candidate. The other names stand for the same values.
 /// Candidates sort by their total price, the cheapest first.
 /// </summary>
 public partial class ModelOutput : IComparable<ModelOutput>

@@ -18,15 +18,14 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         out double side2widthStudPitch) {
       var channel1DesignPressure = 0d;
       var channel2DesignPressure = 0d;
-      var plateBeyondCorner = 0d;
-      var plateBeyondCorner2 = 0d;
-      var remainingArea = 0d;
-      var Entasu = 0d;
-      var Eutastu = 0d;
+      var minPlateThickness1 = 0d;
+      var minPlateThickness2 = 0d;
+      var requiredStudArea2 = 0d;
+      var requiredStudArea1 = 0d;
       var av = new double();
       var av2 = new double();
-      var saberToothStudPitch = new double();
-      var saberToothStudPitch2 = new double();
+      var requiredStudDiameter1 = new double();
+      var requiredStudDiameter2 = new double();
       side1widthStudPitch = 50;
       side2widthStudPitch = 50;
 
@@ -43,12 +42,12 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       else
         plateThickness.Add(input.PlateThickness.FirstOrDefault());
 
-      var stuff = 1.0;
+      var stressFactor = 1.0;
 
-      var gasketMatl = input.MillingTolerance.Convert(Measurements.LengthType.MilliMeter);
+      var millingTolerance = input.MillingTolerance.Convert(Measurements.LengthType.MilliMeter);
 
-      var studMatl = input.CoilCorrosionAllowance.Convert(Measurements.LengthType.MilliMeter);
-      var stuffMat = SizeCatalog.getSpiralMatlProperty(input.PlateMatlCode.FirstOrDefault(), input.MaxSideTemperature);
+      var corrosionAllowance = input.CoilCorrosionAllowance.Convert(Measurements.LengthType.MilliMeter);
+      var allowableStress = SizeCatalog.getSpiralMatlProperty(input.PlateMatlCode.FirstOrDefault(), input.MaxSideTemperature);
       // Each checkbox set means that side's pitches are searched. When it is clear, they come from
       // the entered LengthStudPitch and WidthStudPitch at the same index as the stud diameter.
       if (input.IsSide1StudSpacingCheckBox && input.IsSide2StudSpacingCheckBox)
@@ -67,17 +66,17 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             // (1.5·P·0.4²), solved for the length pitch. The 10 turns bar into MPa, and the /5
             // counts the pitch in 5 mm steps. If the bracket goes negative, Math.Pow returns NaN,
             // and the NaN check below rejects it.
-            stPitch2 = Math.Pow(10d * (stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * stuff) * Math.Pow(Thickness - gasketMatl - studMatl, 2) / (1.5 * channel1DesignPressure * Math.Pow(0.4, 2)) - Math.Pow(av, 2), .5)/5;
+            stPitch2 = Math.Pow(10d * (allowableStress.Convert(Measurements.PressureType.MegapascalsGauge) * stressFactor) * Math.Pow(Thickness - millingTolerance - corrosionAllowance, 2) / (1.5 * channel1DesignPressure * Math.Pow(0.4, 2)) - Math.Pow(av, 2), .5)/5;
             // Load on one stud's tributary area (width × length × P/10 in MPa), divided by the
             // material stress, gives the stud area it needs.
-            Eutastu = av * (int)stPitch2 * 5/ stuffMat.Convert(Measurements.PressureType.MegapascalsGauge)  * (channel1DesignPressure/10);
+            requiredStudArea1 = av * (int)stPitch2 * 5/ allowableStress.Convert(Measurements.PressureType.MegapascalsGauge)  * (channel1DesignPressure/10);
             // Diameter of a circle with that area, sqrt(4A/π), compared with the entered stud
             // diameter.
-            saberToothStudPitch = Math.Pow(4 * Eutastu / Math.PI, .5);
+            requiredStudDiameter1 = Math.Pow(4 * requiredStudArea1 / Math.PI, .5);
             // Length pitch must be 35–100 mm (7–20 steps) and no narrower than the width pitch.
             // For example, 13.7 steps gives (int)13 × 5 = 65 mm.
             if (!double.IsNaN(stPitch2) && stPitch2 >= 7 && stPitch2 <= 20 && av <= (int)(stPitch2 * 5)
-              && saberToothStudPitch <= input.StudDiameter[0].Convert(LengthType.MilliMeter))
+              && requiredStudDiameter1 <= input.StudDiameter[0].Convert(LengthType.MilliMeter))
             {
               if ((int)stPitch2 * 5 <= 100)
                 break;
@@ -91,11 +90,11 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
           channel2DesignPressure = (input.Sides[0].wgh).Convert(PressureType.BarGauge);
           for (av2 = 50; av2 >= 35; av2-=5)
           {
-            stPitch1 = Math.Pow(10d * (stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * stuff) * Math.Pow(Thickness - gasketMatl - studMatl, 2) / (1.5 * channel2DesignPressure * Math.Pow(0.4, 2)) - Math.Pow(av2, 2), .5) / 5;
-            remainingArea = av2 * (int)stPitch1 * 5 / stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * (channel2DesignPressure / 10);
-            saberToothStudPitch2 = Math.Pow(4 * remainingArea / Math.PI, .5);
+            stPitch1 = Math.Pow(10d * (allowableStress.Convert(Measurements.PressureType.MegapascalsGauge) * stressFactor) * Math.Pow(Thickness - millingTolerance - corrosionAllowance, 2) / (1.5 * channel2DesignPressure * Math.Pow(0.4, 2)) - Math.Pow(av2, 2), .5) / 5;
+            requiredStudArea2 = av2 * (int)stPitch1 * 5 / allowableStress.Convert(Measurements.PressureType.MegapascalsGauge) * (channel2DesignPressure / 10);
+            requiredStudDiameter2 = Math.Pow(4 * requiredStudArea2 / Math.PI, .5);
             if (!double.IsNaN(stPitch1) && stPitch1 >= 7 && stPitch1 <= 20 && av2 <= (int)(stPitch1 * 5)
-              && saberToothStudPitch2 <= input.StudDiameter[1].Convert(LengthType.MilliMeter))
+              && requiredStudDiameter2 <= input.StudDiameter[1].Convert(LengthType.MilliMeter))
             {
               if ((int)stPitch1 * 5 <= 100)
                 break;
@@ -108,8 +107,8 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
           }
          
           if (!double.IsNaN(stPitch2) && stPitch2 >= 7 && stPitch2 <= 20 && !double.IsNaN(stPitch1) && stPitch1 >= 7 && stPitch1 <= 20
-            && av <= (int)(stPitch2 * 5) && av2 <= (int)(stPitch1 * 5) && saberToothStudPitch <= input.StudDiameter[0].Convert(LengthType.MilliMeter)
-            && saberToothStudPitch2 <= input.StudDiameter[1].Convert(LengthType.MilliMeter))
+            && av <= (int)(stPitch2 * 5) && av2 <= (int)(stPitch1 * 5) && requiredStudDiameter1 <= input.StudDiameter[0].Convert(LengthType.MilliMeter)
+            && requiredStudDiameter2 <= input.StudDiameter[1].Convert(LengthType.MilliMeter))
           {
             // Row 0 holds width and length pitch for the side read from Sides[1] and
             // StudDiameter[0]. Row 1 holds the side read from Sides[0] and StudDiameter[1].
@@ -133,11 +132,11 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         av = input.WidthStudPitch[0].Convert(LengthType.MilliMeter);
         // Inverse of the pitch formula: the thinnest plate that carries the entered pitches on
         // side 1, with both allowances added back.
-        plateBeyondCorner = Math.Pow(1.5 * channel1DesignPressure * Math.Pow(0.4, 2) * (Math.Pow(av, 2) + Math.Pow(stPitch2 * 5, 2)) / (10 * (stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * stuff * stuff)), .5) + gasketMatl + studMatl;
+        minPlateThickness1 = Math.Pow(1.5 * channel1DesignPressure * Math.Pow(0.4, 2) * (Math.Pow(av, 2) + Math.Pow(stPitch2 * 5, 2)) / (10 * (allowableStress.Convert(Measurements.PressureType.MegapascalsGauge) * stressFactor * stressFactor)), .5) + millingTolerance + corrosionAllowance;
       
         // Ascending order makes FirstOrDefault the thinnest plate that is thick enough. This query
         // is lazy and is evaluated again on every use.
-        var suitablePlate = plateThickness.Where(t => t.Thickness.Convert(Measurements.LengthType.MilliMeter) >= plateBeyondCorner).OrderBy(t => t.thickness);
+        var suitablePlate = plateThickness.Where(t => t.Thickness.Convert(Measurements.LengthType.MilliMeter) >= minPlateThickness1).OrderBy(t => t.thickness);
         channel2DesignPressure = (input.Sides[0].wgh).Convert(PressureType.BarGauge);
         foreach (var PlateTh in plateThickness)
         {
@@ -149,15 +148,15 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             var Thickness = PlateTh.Thickness.Convert(LengthType.MilliMeter);
             for (av2 = 50; av2 >= 35; av2 -=5)
             {
-              stPitch1 = Math.Pow(10d * (stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * stuff) * Math.Pow(Thickness - gasketMatl - studMatl, 2) / (1.5 * channel2DesignPressure * Math.Pow(0.4, 2)) - Math.Pow(av2, 2), .5) / 5;
+              stPitch1 = Math.Pow(10d * (allowableStress.Convert(Measurements.PressureType.MegapascalsGauge) * stressFactor) * Math.Pow(Thickness - millingTolerance - corrosionAllowance, 2) / (1.5 * channel2DesignPressure * Math.Pow(0.4, 2)) - Math.Pow(av2, 2), .5) / 5;
             
-              Eutastu = av * (int)stPitch2 * 5 / stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * (channel1DesignPressure / 10);
-              saberToothStudPitch = Math.Pow(4 * Eutastu / Math.PI, .5);
-              remainingArea = av2 * (int)stPitch1 * 5 / stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * (channel2DesignPressure / 10);
-              saberToothStudPitch2 = Math.Pow(4 * remainingArea / Math.PI, .5);
+              requiredStudArea1 = av * (int)stPitch2 * 5 / allowableStress.Convert(Measurements.PressureType.MegapascalsGauge) * (channel1DesignPressure / 10);
+              requiredStudDiameter1 = Math.Pow(4 * requiredStudArea1 / Math.PI, .5);
+              requiredStudArea2 = av2 * (int)stPitch1 * 5 / allowableStress.Convert(Measurements.PressureType.MegapascalsGauge) * (channel2DesignPressure / 10);
+              requiredStudDiameter2 = Math.Pow(4 * requiredStudArea2 / Math.PI, .5);
               if(!double.IsNaN(stPitch1) && stPitch1 >= 7 && stPitch1 <= 20 && av2 <= (int)(stPitch1 * 5)
-                && saberToothStudPitch <= input.StudDiameter[0].Convert(LengthType.MilliMeter)
-                && saberToothStudPitch2 <= input.StudDiameter[1].Convert(LengthType.MilliMeter))
+                && requiredStudDiameter1 <= input.StudDiameter[0].Convert(LengthType.MilliMeter)
+                && requiredStudDiameter2 <= input.StudDiameter[1].Convert(LengthType.MilliMeter))
               {
                 if ((int)stPitch1 * 5 > 100)
                   stPitch1 = 20;
@@ -178,8 +177,8 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         channel2DesignPressure = (input.Sides[0].wgh).Convert(PressureType.BarGauge);
         stPitch1 = (input.LengthStudPitch[1]).Convert(LengthType.MilliMeter)/5;
         av2 = input.WidthStudPitch[1].Convert(LengthType.MilliMeter);
-        plateBeyondCorner2 = Math.Pow(1.5 * channel2DesignPressure * Math.Pow(0.4, 2) * (Math.Pow(av2, 2) + Math.Pow(stPitch1 * 5, 2)) / (10 * (stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * stuff * stuff)), .5) + gasketMatl + studMatl;
-        var suitablePlate = plateThickness.Where(t => t.Thickness.Convert(Measurements.LengthType.MilliMeter) >= plateBeyondCorner2).OrderBy(t => t.thickness);
+        minPlateThickness2 = Math.Pow(1.5 * channel2DesignPressure * Math.Pow(0.4, 2) * (Math.Pow(av2, 2) + Math.Pow(stPitch1 * 5, 2)) / (10 * (allowableStress.Convert(Measurements.PressureType.MegapascalsGauge) * stressFactor * stressFactor)), .5) + millingTolerance + corrosionAllowance;
+        var suitablePlate = plateThickness.Where(t => t.Thickness.Convert(Measurements.LengthType.MilliMeter) >= minPlateThickness2).OrderBy(t => t.thickness);
         channel1DesignPressure = (input.Sides[1].wgh).Convert(PressureType.BarGauge);
         foreach (var PlateTh in plateThickness)
         {
@@ -189,15 +188,15 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             var Thickness = PlateTh.Thickness.Convert(LengthType.MilliMeter);
             for (av = 50; av >= 35; av-=5)
             {
-              stPitch2 = Math.Pow(10d * (stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * stuff) * Math.Pow(Thickness - gasketMatl - studMatl, 2) / (1.5 * channel1DesignPressure * Math.Pow(0.4, 2)) - Math.Pow(av, 2), .5) / 5;
+              stPitch2 = Math.Pow(10d * (allowableStress.Convert(Measurements.PressureType.MegapascalsGauge) * stressFactor) * Math.Pow(Thickness - millingTolerance - corrosionAllowance, 2) / (1.5 * channel1DesignPressure * Math.Pow(0.4, 2)) - Math.Pow(av, 2), .5) / 5;
               
-              Entasu = av * (int)stPitch2 * 5 / stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * (channel1DesignPressure / 10);
-              saberToothStudPitch = Math.Pow(4 * Entasu / Math.PI, .5);
-              remainingArea = av2 * (int)stPitch1 * 5 / stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * (channel2DesignPressure / 10);
-              saberToothStudPitch2 = Math.Pow(4 * remainingArea / Math.PI, .5);
+              requiredStudArea1 = av * (int)stPitch2 * 5 / allowableStress.Convert(Measurements.PressureType.MegapascalsGauge) * (channel1DesignPressure / 10);
+              requiredStudDiameter1 = Math.Pow(4 * requiredStudArea1 / Math.PI, .5);
+              requiredStudArea2 = av2 * (int)stPitch1 * 5 / allowableStress.Convert(Measurements.PressureType.MegapascalsGauge) * (channel2DesignPressure / 10);
+              requiredStudDiameter2 = Math.Pow(4 * requiredStudArea2 / Math.PI, .5);
               if (!double.IsNaN(stPitch2) && stPitch2 >= 7 && stPitch2 <= 20 && av <= (int)(stPitch2 * 5) 
-                && saberToothStudPitch <= input.StudDiameter[0].Convert(LengthType.MilliMeter)
-                && saberToothStudPitch2 <= input.StudDiameter[1].Convert(LengthType.MilliMeter))
+                && requiredStudDiameter1 <= input.StudDiameter[0].Convert(LengthType.MilliMeter)
+                && requiredStudDiameter2 <= input.StudDiameter[1].Convert(LengthType.MilliMeter))
               {
                 if ((int)stPitch2 * 5 > 100)
                   stPitch2 = 20;
@@ -222,17 +221,17 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
 
         channel1DesignPressure = (input.Sides[1].wgh).Convert(PressureType.BarGauge);
       
-        plateBeyondCorner = Math.Pow(1.5 * channel1DesignPressure * Math.Pow(0.4, 2) * (Math.Pow(av, 2) + Math.Pow(stPitch2 * 5, 2)) / (10 * (stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * stuff * stuff)), .5) + gasketMatl + studMatl;
+        minPlateThickness1 = Math.Pow(1.5 * channel1DesignPressure * Math.Pow(0.4, 2) * (Math.Pow(av, 2) + Math.Pow(stPitch2 * 5, 2)) / (10 * (allowableStress.Convert(Measurements.PressureType.MegapascalsGauge) * stressFactor * stressFactor)), .5) + millingTolerance + corrosionAllowance;
         
         channel2DesignPressure = (input.Sides[0].wgh).Convert(PressureType.BarGauge);
 
-        plateBeyondCorner2 = Math.Pow(1.5 * channel2DesignPressure * Math.Pow(0.4, 2) * (Math.Pow(av2, 2) + Math.Pow(stPitch1 * 5, 2)) / (10 * (stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * stuff * stuff)), .5) + gasketMatl + studMatl;
-        Entasu = av * (int)stPitch2 * 5 / stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * (channel1DesignPressure / 10);
-        saberToothStudPitch = Math.Pow(4 * Entasu / Math.PI, .5);
-        remainingArea = av2 * (int)stPitch1 * 5 / stuffMat.Convert(Measurements.PressureType.MegapascalsGauge) * (channel2DesignPressure / 10);
-        saberToothStudPitch2 = Math.Pow(4 * remainingArea / Math.PI, .5);
-        var suitablePlate = plateThickness.Where(t => t.Thickness.Convert(Measurements.LengthType.MilliMeter) >= Math.Max(plateBeyondCorner, plateBeyondCorner2)).OrderBy(t => t.thickness);
-        if (suitablePlate.Any() && saberToothStudPitch <= input.StudDiameter[0].Convert(LengthType.MilliMeter) && saberToothStudPitch2 <= input.StudDiameter[1].Convert(LengthType.MilliMeter))
+        minPlateThickness2 = Math.Pow(1.5 * channel2DesignPressure * Math.Pow(0.4, 2) * (Math.Pow(av2, 2) + Math.Pow(stPitch1 * 5, 2)) / (10 * (allowableStress.Convert(Measurements.PressureType.MegapascalsGauge) * stressFactor * stressFactor)), .5) + millingTolerance + corrosionAllowance;
+        requiredStudArea1 = av * (int)stPitch2 * 5 / allowableStress.Convert(Measurements.PressureType.MegapascalsGauge) * (channel1DesignPressure / 10);
+        requiredStudDiameter1 = Math.Pow(4 * requiredStudArea1 / Math.PI, .5);
+        requiredStudArea2 = av2 * (int)stPitch1 * 5 / allowableStress.Convert(Measurements.PressureType.MegapascalsGauge) * (channel2DesignPressure / 10);
+        requiredStudDiameter2 = Math.Pow(4 * requiredStudArea2 / Math.PI, .5);
+        var suitablePlate = plateThickness.Where(t => t.Thickness.Convert(Measurements.LengthType.MilliMeter) >= Math.Max(minPlateThickness1, minPlateThickness2)).OrderBy(t => t.thickness);
+        if (suitablePlate.Any() && requiredStudDiameter1 <= input.StudDiameter[0].Convert(LengthType.MilliMeter) && requiredStudDiameter2 <= input.StudDiameter[1].Convert(LengthType.MilliMeter))
         {
           // An entered plate thinner than the required minimum gives no entry at all.
           if (input.PlateThickness.Any() && input.PlateThickness.FirstOrDefault().Thickness.Convert(LengthType.MilliMeter) < (suitablePlate).FirstOrDefault().Thickness.Convert(LengthType.MilliMeter))

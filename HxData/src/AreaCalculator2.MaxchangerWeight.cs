@@ -20,7 +20,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         Measurements.Length padInterval = new Measurements.Length(Measurements.LengthType.Inch, 0.1406);
         // The fallback is kept for later calls.
         if (WeightSelector == null)
-            WeightSelector = yco;
+            WeightSelector = GetNozzleWeight;
         Measurements.Mass nozzlesWeight =
             Measurements.Measurement.Sum<Nozzle2, Measurements.Mass>(mxAnswer.vqb, WeightSelector);
 

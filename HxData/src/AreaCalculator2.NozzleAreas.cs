@@ -134,12 +134,12 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         if (!input.OverrideConstruction)
             return isValid;
 
-        if (aaoFilter == null)
-            aaoFilter = new Func<CalculationCase, bool>(IsDuplicateComb);
+        if (duplicateCombFilter == null)
+            duplicateCombFilter = new Func<CalculationCase, bool>(IsDuplicateComb);
 
         // Validation is skipped when construction is not overridden or any model matches the
         // filter. Otherwise every missing input adds its own message.
-        if (input.Models.Any(aaoFilter))
+        if (input.Models.Any(duplicateCombFilter))
             return isValid;
 
         if (input.PlateMatlCode.Count == 0)

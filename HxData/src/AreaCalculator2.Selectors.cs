@@ -6,11 +6,11 @@ using Measurements;
 /// </summary>
 public partial class AreaCalculator2
 {
-    private static Func<CalculationCase, bool> aaoFilter;
+    private static Func<CalculationCase, bool> duplicateCombFilter;
 
     private static Func<Nozzle2, Mass> WeightSelector;
 
-    private static Mass yco(Nozzle2 nozzle)
+    private static Mass GetNozzleWeight(Nozzle2 nozzle)
     {
         return nozzle.Weight;
     }

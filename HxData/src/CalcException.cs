@@ -4,7 +4,7 @@ using System;
 /// How a calculation failure is handled: Error drops the one candidate and keeps the message,
 /// Fatal ends the whole sizing.
 /// </summary>
-public enum acj
+public enum CalcFailureKind
 {
     Fatal,
     Error
@@ -16,15 +16,15 @@ public enum acj
 public class CalcException : Exception
 {
     public CalcException(string message)
-        : this(message, acj.Fatal)
+        : this(message, CalcFailureKind.Fatal)
     {
     }
 
-    public CalcException(string message, acj kind)
+    public CalcException(string message, CalcFailureKind kind)
         : base(message)
     {
-        wmi = kind;
+        Kind = kind;
     }
 
-    public acj wmi { get; private set; }
+    public CalcFailureKind Kind { get; private set; }
 }

@@ -461,10 +461,10 @@ internal static class SizingSolver
         }
         catch (CalcException ex)
         {
-            // Only a CalcException whose wmi is acj.Error becomes a null candidate with the error
+            // Only a CalcException whose Kind is CalcFailureKind.Error becomes a null candidate with the error
             // kept. Any other CalcException, and every other exception type, aborts the whole
             // sizing.
-            if (ex.wmi == acj.Error)
+            if (ex.Kind == CalcFailureKind.Error)
             {
                 result = null;
                 error = ex;
@@ -1622,12 +1622,12 @@ internal static class SizingSolver
         {
             int result = 100;
             // All four diameters must match, on both sides and at inlet and outlet. Otherwise this
-            // throws an acj.Error CalcException, which propagates out of SearchConnectionCounts
+            // throws a CalcFailureKind.Error CalcException, which propagates out of SearchConnectionCounts
             // and the sizing run.
             if (exchanger.xbm[0].Inlet != exchanger.xbm[1].Inlet || exchanger.xbm[0].Outlet != exchanger.xbm[1].Outlet || exchanger.xbm[0].Inlet != exchanger.xbm[0].Outlet || exchanger.xbm[1].Inlet != exchanger.xbm[1].Outlet)
             {
                 //Multiple ODs support is not allowed;
-                throw new CalcException(StringTable.GetText2(91720), acj.Error);
+                throw new CalcException(StringTable.GetText2(91720), CalcFailureKind.Error);
             }
 
             for (int side = 0; side < 2; side++)
@@ -2079,13 +2079,13 @@ internal static class SizingSolver
                 // 2000, xby 10, wpa 5 K, wwo 0.5 m, xaz 2 gives 10000 / (1818.18 × 5 × 0.5 × 2) =
                 // 1.1 m, so 1.101 m.
                 exchanger.xbj.Spacing = new Length(LengthType.Meter, Math.Max(minimumLength.Convert(LengthType.Meter), unitDuty.Convert(HeatUnitType.Watts) / (candidate.Result.wox.Convert(HeatCoefficientType.WATTS_M2K) / (1d + exchanger.xby / 100d) * candidate.Result.wpa.Convert(TemperatureIntervalType.Kelvin) * exchanger.xbj.Width.Convert(LengthType.Meter) * exchanger.xaz) + 0.001));
-                // A width beyond the hydraulic length is thrown as an acj.Error CalcException. It
+                // A width beyond the hydraulic length is thrown as a CalcFailureKind.Error CalcException. It
                 // is thrown here and not inside Evaluate, so it is not swallowed and it ends the
                 // whole sizing run.
                 if (exchanger.xbj.Spacing > hydraulicLength)
                 {
                     string message = string.Format(StringTable.GetText2(91947), exchanger.xbj.Spacing.Convert(LengthType.Meter), hydraulicLength.Convert(LengthType.Meter));
-                    throw new CalcException(message, acj.Error);
+                    throw new CalcException(message, CalcFailureKind.Error);
                 }
 
                 // The check follows the increment, so at most 501 evaluations run.
@@ -2102,7 +2102,7 @@ internal static class SizingSolver
                 return solution;
             }
 
-            throw new CalcException(StringTable.GetText2(87372), acj.Error);
+            throw new CalcException(StringTable.GetText2(87372), CalcFailureKind.Error);
         }
     }
 

@@ -24,7 +24,7 @@ public partial class CalculationCase
     /// <summary>
     /// The input-contract form of this case.
     /// </summary>
-    public InputModel ojs()
+    public InputModel ToInputModel()
     {
         return new InputModel { ModelComb = ModelComb, ModelOption = ModelOption };
     }

@@ -595,8 +595,8 @@ public partial class ExchangerSpecification  {
         input.MaxChannelVelocityLiquid = MaxChannelVelocityLiquid;
         input.MaxNozzleVelocityLiquid = MaxNozzleVelocityLiquid;
         input.MaxPortVelocityLiquid = MaxPortVelocityLiquid;
-        input.Models = Models.Select((CalculationCase m) => m.ojs()).ToArray();
-        input.FilteredOutModels = FilteredOutModels.Select((CalculationCase m) => m.ojs()).ToArray();
+        input.Models = Models.Select((CalculationCase m) => m.ToInputModel()).ToArray();
+        input.FilteredOutModels = FilteredOutModels.Select((CalculationCase m) => m.ToInputModel()).ToArray();
         input.NoOfParallelUnits = NoOfParallelUnits;
         input.NoOfSerialUnits = NoOfSerialUnits;
         input.OverrideMaxPlates = OverrideMaxPlates;

@@ -39,7 +39,7 @@ public partial class ModelOutput : IComparable<ModelOutput>
         {
             Id = Id,
             Name = Name,
-            Model = Selection.ojs(),
+            Model = Selection.ToInputModel(),
             EngineAnswer = Performance.BuildEngineAnswer(),
             ConstructionAnswer = Answer.CreateConstructionAnswer(),
             Messages = Messages.Select(m => new HxRemoting.Output.v2.OutputMessage { Text = m.Text, Severity = m.Severity, Type = m.Type }).ToList()

@@ -7,7 +7,7 @@ using Measurements;
 /// <summary>
 /// A body flange chosen for a removable-core shell: the flange record and the nozzle rating whose
 /// pressure-temperature line it is rated by. MinimumPlateCalculator adds its length through the
-/// hub (waa) to the plate stack.
+/// hub (LengthThroughHub) to the plate stack.
 /// </summary>
 internal class FlangeSet
 {
@@ -22,7 +22,7 @@ internal class FlangeSet
     internal NozzleRating NozzleRating { get; private set; }
 
     /// <summary>The flange's length through the hub.</summary>
-    internal Length waa { get { return FlangeInfo.SlipOnLengthThruHub; } }
+    internal Length LengthThroughHub { get { return FlangeInfo.SlipOnLengthThruHub; } }
 
     /// <summary>
     /// The smallest flange at least as wide as the body flange diameter whose rating, in a

@@ -100,20 +100,20 @@ static class MinimumPlateCalculator
                                 {
                                     // Both sides' inlet nozzle materials, the pressure and
                                     // temperature with their overrides, and the body flange
-                                    // diameter select the flange. Its waa length is added to the
+                                    // diameter select the flange. Its length through the hub is added to the
                                     // stack.
                                     FlangeSet bodyflange = FlangeSet.GetBodyFlange(nozzleRatings, flangeInfos, input.Sides[0].NozzleMatlCodeInlet, input.Sides[1].NozzleMatlCodeInlet, input.MaxSidePressure, input.MaxSideTemperature, input.OverridePressure, input.OverrideTemperature, bodyFlangeDiameter, input.EngineeringStandard, input.ProductionLocation);
                                     if (bodyflange == null)
                                     {
                                         throw new CalculationException2(ErrorCode.NotFound, StringTable.GetText2(85082));
                                     }
-                                    double firstEstimate = EstimatePlateCount(clearance, requiredThickness, nozzleSize, plateThickness, channelGap, bodyflange.waa, null, null);
+                                    double firstEstimate = EstimatePlateCount(clearance, requiredThickness, nozzleSize, plateThickness, channelGap, bodyflange.LengthThroughHub, null, null);
                                     // The cage thicknesses depend on the plate count, so a first
                                     // estimate without them selects the bands. The second estimate
                                     // then subtracts them. Swapping this order would select bands
                                     // from a count of zero.
                                     GetCageComponentThickness(model, firstEstimate, designPressure, ref clampingPlateThickness, ref coreCoverThickness);
-                                    estimatedMinimumNoOfPlates = EstimatePlateCount(clearance, requiredThickness, nozzleSize, plateThickness, channelGap, bodyflange.waa, clampingPlateThickness, coreCoverThickness);
+                                    estimatedMinimumNoOfPlates = EstimatePlateCount(clearance, requiredThickness, nozzleSize, plateThickness, channelGap, bodyflange.LengthThroughHub, clampingPlateThickness, coreCoverThickness);
                                 }
                                 else
                                 {
@@ -164,9 +164,9 @@ static class MinimumPlateCalculator
                                     {
                                         throw new CalculationException2(ErrorCode.NotFound, StringTable.GetText2(85082));
                                     }
-                                    double firstEstimate = EstimatePlateCount(nozzleSize, plateThickness, channelGap, bodyflange.waa, null, null);
+                                    double firstEstimate = EstimatePlateCount(nozzleSize, plateThickness, channelGap, bodyflange.LengthThroughHub, null, null);
                                     GetCageComponentThickness(model, firstEstimate, designPressure, ref clampingPlateThickness, ref coreCoverThickness);
-                                    estimatedMinimumNoOfPlates = EstimatePlateCount(nozzleSize, plateThickness, channelGap, bodyflange.waa, clampingPlateThickness, coreCoverThickness);
+                                    estimatedMinimumNoOfPlates = EstimatePlateCount(nozzleSize, plateThickness, channelGap, bodyflange.LengthThroughHub, clampingPlateThickness, coreCoverThickness);
                                 }
                                 else
                                 {

@@ -5,8 +5,7 @@ using Measurements;
 /// The request of a platecoil (tank heating or cooling) calculation under the names the platecoil
 /// report reads. The platecoil form fills the request under its own names (CalculationInput.Conversion.cs);
 /// each name here stands for the box the report's twin in ReportBuilder reads under the other
-/// platecoil form's names (CalculationRunner maps those box for box). The short names stand for the
-/// same values.
+/// platecoil form's names (CalculationRunner maps those box for box).
 /// </summary>
 public partial class CalculationInput
 {
@@ -26,23 +25,16 @@ public partial class CalculationInput
     public Fluids.Fluid HotFluid { get; set; }
     public Fluids.Fluid ColdFluid { get; set; }
     public Fluids.Fluid Fluid { get { return ColdFluid; } set { ColdFluid = value; } }
-    public Fluids.Fluid wii { get { return HotFluid; } set { HotFluid = value; } }
-    public Fluids.Fluid wij { get { return ColdFluid; } set { ColdFluid = value; } }
     public Temperature InitialTemperature { get { return TargetTemperature; } set { TargetTemperature = value; } }
     public Temperature FinalTemperature { get { return ColdTemperature; } set { ColdTemperature = value; } }
     public Temperature MediaInletTemperature { get { return HotTemperature; } set { HotTemperature = value; } }
     public Temperature MediaOutletTemperature { get { return InletTemperature; } set { InletTemperature = value; } }
-    public Temperature wik { get { return HotTemperature; } set { HotTemperature = value; } }
-    public Temperature wil { get { return InletTemperature; } set { InletTemperature = value; } }
-    public Temperature wim { get { return TargetTemperature; } set { TargetTemperature = value; } }
-    public Temperature win { get { return ColdTemperature; } set { ColdTemperature = value; } }
     public Temperature ShellInletTemperature { get { return HotTemperature; } set { HotTemperature = value; } }
     public Temperature ShellOutletTemperature { get { return InletTemperature; } set { InletTemperature = value; } }
     public Temperature TubeInletTemperature { get { return TargetTemperature; } set { TargetTemperature = value; } }
     public Temperature TubeOutletTemperature { get { return ColdTemperature; } set { ColdTemperature = value; } }
     public Temperature SteamTemperature { get { return AltTemperature; } set { AltTemperature = value; } }
     public MassFlow SteamFlow { get { return MassFlow; } set { MassFlow = value; } }
-    public Time wie { get { return Time; } set { Time = value; } }
     public int TankCount { get { return Count; } set { Count = value; } }
     public Length TankHeight { get { return FourthLength; } set { FourthLength = value; } }
     public bool HasSteamSupply { get { return UseMassFlow; } set { UseMassFlow = value; } }
@@ -52,6 +44,4 @@ public partial class CalculationInput
     public bool AlternateSideNames { get { return ColdBelowHot; } set { ColdBelowHot = value; } }
     public bool ShowSecondaryValues { get { return Agitated; } set { Agitated = value; } }
     public bool UseModelPrefix { get { return IsRefreshPending; } set { IsRefreshPending = value; } }
-    public bool wir { get { return ColdBelowHot; } set { ColdBelowHot = value; } }
-    public bool wiv { get { return AltHeat; } set { AltHeat = value; } }
 }

@@ -31,7 +31,6 @@ public partial class CalculationResult
     public MetalMatlCode PlateMatlCode { get; set; }
     public Length GaugeThickness { get; set; }
     public Length CoilThickness { get { return GaugeThickness; } set { GaugeThickness = value; } }
-    public Length wjp { get { return GaugeThickness; } set { GaugeThickness = value; } }
     public Length PlatecoilLength { get; set; }
     public Length PlatecoilWidth { get; set; }
     public Area HeatTransferArea { get; set; }

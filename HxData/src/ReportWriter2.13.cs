@@ -91,7 +91,7 @@ public static partial class ReportWriter2
 			ActiveUnitSystem.DefaultPressureDrops, out allowed_pressuredrop, out pressuredrop_text);
 		// When the cold fluid is steam, both sides show the text from key 47284 instead of their
 		// inlet pressures.
-		if (!input.wij.IsFluidHackSteam)
+		if (!input.ColdFluid.IsFluidHackSteam)
 		{
 			if (hot_side != null)
 			{
@@ -110,7 +110,7 @@ public static partial class ReportWriter2
 		// Each cell reads as the allowed figure, then text 45582, then that side's own value.
 		string hot_pressuredrop_text = allowed_pressuredrop + StringTable.GetText2(45582) + hot_pressuredrop;
 		string cold_pressuredrop_text = allowed_pressuredrop + StringTable.GetText2(45582) + cold_pressuredrop;
-		string grosspacepurgelabel = (input.wir ? StringTable.GetText2(47210) : StringTable.GetText2(47200));
+		string grosspacepurgelabel = (input.ColdBelowHot ? StringTable.GetText2(47210) : StringTable.GetText2(47200));
 		// Every row after the heading follows the order label, unit, hot value, cold value. The
 		// table columns depend on that order.
 		document.Process.AddOption(ItemKey.Heading, new string[] {StringTable.GetText2(47679), grosspacepurgelabel, StringTable.GetText2(47691)});
@@ -120,11 +120,11 @@ public static partial class ReportWriter2
 		document.Process.AddOption(ItemKey.TemperatureRise, new string[] {Labels.vef, temperature_unit, hot_temperaturerise, cold_temperaturerise});
 		document.Process.AddOption(ItemKey.Flow, new string[] {StringTable.GetText2(47700), flow_unit, hot_flow, cold_flow});
 		document.Process.AddOption(ItemKey.PressureDrop, new string[] {Labels.vna, pressuredrop, hot_pressuredrop_text, cold_pressuredrop_text});
-		// The time row is added only when wiv is false. It has a value only in the hot column, and
+		// The time row is added only when AltHeat is false. It has a value only in the hot column, and
 		// the cold column gets the 3506 text.
-		if (!input.wiv)
+		if (!input.AltHeat)
 		{
-			document.Process.AddOption(ItemKey.Time, new string[] {StringTable.GetText2(47719), time_unit, input.wie.Convert(ActiveUnitSystem.DefaultTime).ToString(), StringTable.GetText2(3506)});
+			document.Process.AddOption(ItemKey.Time, new string[] {StringTable.GetText2(47719), time_unit, input.Time.Convert(ActiveUnitSystem.DefaultTime).ToString(), StringTable.GetText2(3506)});
 		}
 	}
 
@@ -138,8 +138,8 @@ public static partial class ReportWriter2
 		string s2 = Measurements.Measurement<Measurements.ThermalConductivityType, Measurements.ThermalConductivity>.ToString(ActiveUnitSystem.DefaultThermalConductivity);
 		string str3 = Measurements.Measurement<Measurements.ViscosityType, Measurements.Viscosity>.ToString(ActiveUnitSystem.DefaultViscosity);
 		string str4 = Measurements.Measurement<Measurements.DensityType, Measurements.Density>.ToString(ActiveUnitSystem.DefaultDensity);
-		Fluids.Fluid hot = input.wii;
-		Fluids.Fluid cold = input.wij;
+		Fluids.Fluid hot = input.HotFluid;
+		Fluids.Fluid cold = input.ColdFluid;
 		bool is_cold_steam = cold.IsFluidHackSteam;
 		string hot_display_name = TranslationCache.GetTranslationForLcid(hot.BaseFluidName, Labels.LanguageCode);
 		// If no translation is found (an empty string), the fluid's own Name is used.
@@ -164,9 +164,9 @@ public static partial class ReportWriter2
 		}
 		string hot_cp_in, hot_cp_out, hot_k_in, hot_k_out, hot_mu_in, hot_mu_out, hot_rho_in, hot_rho_out, hot_sg_in, hot_sg_out;
 		string cold_cp_in, cold_cp_out, cold_k_in, cold_k_out, cold_mu_in, cold_mu_out, cold_rho_in, cold_rho_out, cold_sg_in, cold_sg_out;
-		// Hot properties are taken at wim and win, and cold properties at wik and wil.
-		FormatFluidProperties(hot, input.wim, input.win, out hot_cp_in, out hot_cp_out, out hot_k_in, out hot_k_out, out hot_mu_in, out hot_mu_out, out hot_rho_in, out hot_rho_out, out hot_sg_in, out hot_sg_out);
-		FormatFluidProperties(cold, input.wik, input.wil, out cold_cp_in, out cold_cp_out, out cold_k_in, out cold_k_out, out cold_mu_in, out cold_mu_out, out cold_rho_in, out cold_rho_out, out cold_sg_in, out cold_sg_out);
+		// Hot properties are taken at the tube inlet and outlet temperatures, and cold properties at the shell inlet and outlet ones.
+		FormatFluidProperties(hot, input.TubeInletTemperature, input.TubeOutletTemperature, out hot_cp_in, out hot_cp_out, out hot_k_in, out hot_k_out, out hot_mu_in, out hot_mu_out, out hot_rho_in, out hot_rho_out, out hot_sg_in, out hot_sg_out);
+		FormatFluidProperties(cold, input.ShellInletTemperature, input.ShellOutletTemperature, out cold_cp_in, out cold_cp_out, out cold_k_in, out cold_k_out, out cold_mu_in, out cold_mu_out, out cold_rho_in, out cold_rho_out, out cold_sg_in, out cold_sg_out);
 		string latentheat_string = Measurements.LatentHeat.ToString(ActiveUnitSystem.DefaultSpecificHeat);
 		// For steam, the computed cold conductivity is replaced by the vfj label, and the
 		// schematic is switched on.
@@ -250,7 +250,7 @@ public static partial class ReportWriter2
 
 	/// <summary>
 	/// Returns true only when all of these hold: pressure is at most 100 bar absolute, the higher
-	/// of wik and wil is at most 350 °C, the plate is 316L, and wjp is 0.6 or 0.8 mm. Every other
+	/// of the shell inlet and outlet temperatures is at most 350 °C, the plate is 316L, and GaugeThickness is 0.6 or 0.8 mm. Every other
 	/// combination returns false.
 	/// </summary>
 	private static bool IsValidPlateConfiguration(CalculationResult result, CalculationInput input, Measurements.Pressure pressure)
@@ -267,16 +267,16 @@ public static partial class ReportWriter2
 		{
 			// Both temperatures are compared in Celsius, but the original Measurement is kept for
 			// the next check.
-			double hdwt = input.wik.Convert(Measurements.TemperatureType.Celsius);
-			double cdwt = input.wil.Convert(Measurements.TemperatureType.Celsius);
+			double hdwt = input.ShellInletTemperature.Convert(Measurements.TemperatureType.Celsius);
+			double cdwt = input.ShellOutletTemperature.Convert(Measurements.TemperatureType.Celsius);
 			Measurements.Temperature temp;
 			if (hdwt > cdwt)
 			{
-				temp = input.wik;
+				temp = input.ShellInletTemperature;
 			}
 			else
 			{
-				temp = input.wil;
+				temp = input.ShellOutletTemperature;
 			}
 
 			if (temp.Convert(Measurements.TemperatureType.Celsius) > 350)
@@ -289,7 +289,7 @@ public static partial class ReportWriter2
 				{
 					// Thickness is compared for exact equality after conversion. A plate of 0.6 mm
 					// passes, while 0.7 mm falls through to false.
-					if (result.wjp.Convert(Measurements.LengthType.MilliMeter) == 0.6 || (result.wjp.Convert(Measurements.LengthType.MilliMeter) == 0.8))
+					if (result.GaugeThickness.Convert(Measurements.LengthType.MilliMeter) == 0.6 || (result.GaugeThickness.Convert(Measurements.LengthType.MilliMeter) == 0.8))
 					{
 						return true;
 					}

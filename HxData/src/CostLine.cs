@@ -1,7 +1,6 @@
 /// <summary>
 /// The superchanger's cost breakdown in Pricing2 (CostBreakdown2's lines under the summary
-/// ConstructionQuote.Breakdown holds): the gasket count beside the plate pack and nozzles, which
-/// the calculators set under its short name (wiv).
+/// ConstructionQuote.Breakdown holds): the gasket count beside the plate pack and nozzles.
 /// </summary>
 internal sealed class CostLine : ExchangerSummary
 {
@@ -14,7 +13,6 @@ internal sealed class CostLine : ExchangerSummary
 	public Pricing2 FloodedWeightCost { get; set; }
 	public int FloodedNoOfPlates { get; set; }
 
-	public int wiv { get { return NoOfGaskets; } set { NoOfGaskets = value; } }
 	/// <summary>
 	/// A copy with its own nozzle list, so a change to the copy's totals leaves this one as it is.
 	/// </summary>

@@ -361,7 +361,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 		costLine.wiu = answer.FramePrice;
 		// These are the gasket prices after the labour and parallel adders.
 		costLine.wiw = gasketPrices;
-		costLine.wiv = answer.NoOfGaskets;
+		costLine.NoOfGaskets = answer.NoOfGaskets;
 		costLine.wiy = answer.NoOfLFrames;
 		costLine.PlateCount = answer.NoOfPlates;
 		costLine.PlatePackCost = platePrice;

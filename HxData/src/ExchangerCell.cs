@@ -286,25 +286,25 @@ internal sealed class ExchangerCell
 			? cells.Max<ExchangerCell, Temperature>( cell => cell.Temperatures[1] )
 			: cells.Min<ExchangerCell, Temperature>( cell => cell.Temperatures[1] );
 
-		result.wns = outletTemperatures;
+		result.OutletTemperatures = outletTemperatures;
 		result.wny = resistanceSet;
 		result.wnz = states;
-		result.woa = iterations;
-		result.woj = duty;
+		result.PassOrders = iterations;
+		result.Duty = duty;
 
 		// Result lists are appended in cell order, so the same index refers to the same cell in
 		// every list.
 		foreach ( ExchangerCell cell in cells )
 		{
-			result.wnw.Add( cell.Area );
-			result.wof.Add( cell.Velocities );
-			result.wnn.Add( cell.SideCoefficients );
-			result.wnt.Add( cell.Interval );
-			result.wob.Add( cell.Exponents );
-			result.wni.Add( cell.MeanCoefficient );
-			result.wod.Add( cell.Factors );
-			result.wnp.Add( cell.Temperatures );
-			result.wnq.Add( cell.Viscosities );
+			result.SegmentAreas.Add( cell.Area );
+			result.CellVelocities.Add( cell.Velocities );
+			result.SideCoefficients.Add( cell.SideCoefficients );
+			result.Intervals.Add( cell.Interval );
+			result.Exponents.Add( cell.Exponents );
+			result.MeanCoefficients.Add( cell.MeanCoefficient );
+			result.Factors.Add( cell.Factors );
+			result.CellTemperatures.Add( cell.Temperatures );
+			result.CellViscosities.Add( cell.Viscosities );
 		}
 
 		return result;

@@ -4,8 +4,7 @@ using Measurements;
 
 /// <summary>
 /// The outcome of one exchanger cell network: the overall calculation values plus the per-cell
-/// lists, kept in cell order so the same index names the same cell in every list. The cell
-/// builder's short names stand for the same lists as the pressure-drop reader's long ones.
+/// lists, kept in cell order so the same index names the same cell in every list.
 /// </summary>
 public partial class ExchangerResult : Calculation
 {
@@ -37,18 +36,4 @@ public partial class ExchangerResult : Calculation
     public List<double[]> Factors { get; private set; }
     public List<Temperature[]> CellTemperatures { get; private set; }
     public List<Viscosity[]> CellViscosities { get; private set; }
-
-    // The cell builder's names.
-    public Temperature[] wns { get { return OutletTemperatures; } set { OutletTemperatures = value; } }
-    public int[][] woa { get { return PassOrders; } set { PassOrders = value; } }
-    public HeatUnit woj { get { return Duty; } set { Duty = value; } }
-    public List<Area> wnw { get { return SegmentAreas; } }
-    public List<Velocity[]> wof { get { return CellVelocities; } }
-    public List<HeatCoefficient[]> wnn { get { return SideCoefficients; } }
-    public List<TemperatureInterval> wnt { get { return Intervals; } }
-    public List<double[]> wob { get { return Exponents; } }
-    public List<HeatCoefficient> wni { get { return MeanCoefficients; } }
-    public List<double[]> wod { get { return Factors; } }
-    public List<Temperature[]> wnp { get { return CellTemperatures; } }
-    public List<Viscosity[]> wnq { get { return CellViscosities; } }
 }

@@ -3,7 +3,7 @@ using Measurements;
 
 /// <summary>
 /// The outcome of one exchanger calculation: coefficients, temperature difference, pressure drops
-/// and velocities per side. The solvers' short names stand for the same values as the long ones.
+/// and velocities per side.
 /// </summary>
 public partial class Calculation
 {
@@ -35,13 +35,6 @@ public partial class Calculation
     public bool[] SidesInSpec { get; set; }
     // Whether each side of a sized spiral keeps to its allowed pressure drop.
     public bool[] SpiralData { get { return SidesInSpec; } set { SidesInSpec = value; } }
-
-    // The solvers' names.
-    public HeatCoefficient wox { get { return OverallCoefficient; } set { OverallCoefficient = value; } }
-    public TemperatureInterval wpa { get { return MeanTemperatureDifference; } set { MeanTemperatureDifference = value; } }
-    public double woz { get { return CoefficientMargin; } set { CoefficientMargin = value; } }
-    public Pressure[] wpk { get { return PressureDrops; } set { PressureDrops = value; } }
-    public bool[] wpr { get { return SidesInSpec; } set { SidesInSpec = value; } }
 
     internal virtual bool IsFeasible(double deltaPercent)
     {

@@ -241,9 +241,9 @@ internal static class SizingSolver
             throw new ach(message);
         }
 
-        // Ranking is by area with the shell-pass factor first, then woz, then wpk per side. Equal
+        // Ranking is by area with the shell-pass factor first, then CoefficientMargin, then PressureDrops per side. Equal
         // areas fall through to the later keys.
-        return candidates.OrderBy(item => item.ComputeArea()).ThenBy(item => item.Result.woz).ThenBy(item => item.Result.wpk[0]).ThenBy(item => item.Result.wpk[1]).ToList();
+        return candidates.OrderBy(item => item.ComputeArea()).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).ToList();
     }
 
     /// <summary>
@@ -615,9 +615,9 @@ internal static class SizingSolver
                                 // remaining sets for this count.
                                 if (!candidate.Result.phn(exchanger.xbx))
                                 {
-                                    // A candidate replaces the side best only if woz and both wpk
+                                    // A candidate replaces the side best only if CoefficientMargin and both PressureDrops
                                     // values are all strictly lower.
-                                    if (sideBest == null || (candidate.Result.woz < sideBest.Result.woz && candidate.Result.wpk[0] < sideBest.Result.wpk[0] && candidate.Result.wpk[1] < sideBest.Result.wpk[1]))
+                                    if (sideBest == null || (candidate.Result.CoefficientMargin < sideBest.Result.CoefficientMargin && candidate.Result.PressureDrops[0] < sideBest.Result.PressureDrops[0] && candidate.Result.PressureDrops[1] < sideBest.Result.PressureDrops[1]))
                                     {
                                         sideBest = candidate;
                                     }
@@ -630,7 +630,7 @@ internal static class SizingSolver
                                     {
                                         sideBest = candidate;
                                     }
-                                    else if (candidate.Result.woz < sideBest.Result.woz && candidate.Result.wpk[0] < sideBest.Result.wpk[0] && candidate.Result.wpk[1] < sideBest.Result.wpk[1])
+                                    else if (candidate.Result.CoefficientMargin < sideBest.Result.CoefficientMargin && candidate.Result.PressureDrops[0] < sideBest.Result.PressureDrops[0] && candidate.Result.PressureDrops[1] < sideBest.Result.PressureDrops[1])
                                     {
                                         sideBest = candidate;
                                     }
@@ -647,9 +647,9 @@ internal static class SizingSolver
                                 best = current;
                             }
                             found.Add(sideBest);
-                            // Side 0 counts as worse unless its wpk-to-xbx ratio is strictly below
+                            // Side 0 counts as worse unless its PressureDrops-to-xbx ratio is strictly below
                             // side 1's, so ties go to side 0.
-                            firstSideWorse = !(sideBest.Result.wpk[0] / exchanger.xbx[0] < sideBest.Result.wpk[1] / exchanger.xbx[1]);
+                            firstSideWorse = !(sideBest.Result.PressureDrops[0] / exchanger.xbx[0] < sideBest.Result.PressureDrops[1] / exchanger.xbx[1]);
                             if (sideBest.Result.phn(exchanger.xbx))
                             {
                                 // The break when step is 1 also keeps integer division from
@@ -719,7 +719,7 @@ internal static class SizingSolver
                     }
                 } while (margins[0] >= 0d || margins[1] >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.xby)).Where(item => item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.woz).ThenBy(item => item.Result.wpk[0]).ThenBy(item => item.Result.wpk[1]).FirstOrDefault();
+                return found.Where(item => item.Result.phn(exchanger.xby)).Where(item => item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             internal static SolutionCandidate SearchDirectReverse(List<ProcessState> states, BaseExchanger exchanger, HeatExchangerModel model, bool[] gasSides, int passCount, IList<int[]> connectionSets, InOut<bool>[] doublePorts, Func<bool> isCanceled, out CalcException error, ExchangerSegment progress = null)
@@ -772,7 +772,7 @@ internal static class SizingSolver
                             {
                                 if (!candidate.Result.phn(exchanger.xbx))
                                 {
-                                    if (sideBest == null || (candidate.Result.woz < sideBest.Result.woz && candidate.Result.wpk[0] < sideBest.Result.wpk[0] && candidate.Result.wpk[1] < sideBest.Result.wpk[1]))
+                                    if (sideBest == null || (candidate.Result.CoefficientMargin < sideBest.Result.CoefficientMargin && candidate.Result.PressureDrops[0] < sideBest.Result.PressureDrops[0] && candidate.Result.PressureDrops[1] < sideBest.Result.PressureDrops[1]))
                                     {
                                         sideBest = candidate;
                                     }
@@ -785,7 +785,7 @@ internal static class SizingSolver
                                     {
                                         sideBest = candidate;
                                     }
-                                    else if (candidate.Result.woz < sideBest.Result.woz && candidate.Result.wpk[0] < sideBest.Result.wpk[0] && candidate.Result.wpk[1] < sideBest.Result.wpk[1])
+                                    else if (candidate.Result.CoefficientMargin < sideBest.Result.CoefficientMargin && candidate.Result.PressureDrops[0] < sideBest.Result.PressureDrops[0] && candidate.Result.PressureDrops[1] < sideBest.Result.PressureDrops[1])
                                     {
                                         sideBest = candidate;
                                     }
@@ -800,7 +800,7 @@ internal static class SizingSolver
                                 best = current;
                             }
                             found.Add(sideBest);
-                            firstSideWorse = !(sideBest.Result.wpk[0] / exchanger.xbx[0] < sideBest.Result.wpk[1] / exchanger.xbx[1]);
+                            firstSideWorse = !(sideBest.Result.PressureDrops[0] / exchanger.xbx[0] < sideBest.Result.PressureDrops[1] / exchanger.xbx[1]);
                             // Bisection: a passing count becomes the new upper, and a failing one
                             // the new lower.
                             upper = current;
@@ -853,7 +853,7 @@ internal static class SizingSolver
                     }
                 } while (margins[0] >= 0d || margins[1] >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.xby)).Where(item => item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.woz).ThenBy(item => item.Result.wpk[0]).ThenBy(item => item.Result.wpk[1]).FirstOrDefault();
+                return found.Where(item => item.Result.phn(exchanger.xby)).Where(item => item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             internal static SolutionCandidate SearchDirectBisect(List<ProcessState> states, BaseExchanger exchanger, HeatExchangerModel model, bool[] gasSides, int passCount, IList<int[]> connectionSets, InOut<bool>[] doublePorts, Func<bool> isCanceled, out CalcException error, ExchangerSegment progress = null)
@@ -994,7 +994,7 @@ internal static class SizingSolver
                     }
                 }
 
-                return found.Where(item => item.Result.phn(exchanger.xby)).Where(item => item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.woz).ThenBy(item => item.Result.wpk[0]).ThenBy(item => item.Result.wpk[1]).FirstOrDefault();
+                return found.Where(item => item.Result.phn(exchanger.xby)).Where(item => item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             /// <summary>
@@ -1002,9 +1002,9 @@ internal static class SizingSolver
             /// </summary>
             private static void AdjustTemperatureMargins(BaseExchanger exchanger, bool[] gasSides, double[] margins, SolutionCandidate candidate)
             {
-                double firstRatio = candidate.Result.wpk[0] / exchanger.xbx[0];
-                double secondRatio = candidate.Result.wpk[1] / exchanger.xbx[1];
-                // Ties lower side 1. Example: wpk {30, 20} against xbx {50, 50} gives ratios 0.6
+                double firstRatio = candidate.Result.PressureDrops[0] / exchanger.xbx[0];
+                double secondRatio = candidate.Result.PressureDrops[1] / exchanger.xbx[1];
+                // Ties lower side 1. Example: PressureDrops {30, 20} against xbx {50, 50} gives ratios 0.6
                 // and 0.4, so side 0 is lowered.
                 if (firstRatio > secondRatio)
                 {
@@ -1050,7 +1050,7 @@ internal static class SizingSolver
                 int current = lower;
                 double margin = 100d;
                 // direction is passed to SplitByPercent for the next layout. It is set to 1 when
-                // side 1's wpk exceeds xbx[1], and to -1 otherwise.
+                // side 1's PressureDrops exceeds xbx[1], and to -1 otherwise.
                 int direction = -1;
                 List<SolutionCandidate> found = new List<SolutionCandidate>();
                 int runs = 0;
@@ -1090,9 +1090,9 @@ internal static class SizingSolver
                             {
                                 if (!candidate.Result.phn(exchanger.xbx))
                                 {
-                                    // Unlike the direct search, a replacement here needs woz at
-                                    // least as high, plus strictly lower wpk on both sides.
-                                    if (sideBest == null || (candidate.Result.woz >= sideBest.Result.woz && candidate.Result.wpk[0] < sideBest.Result.wpk[0] && candidate.Result.wpk[1] < sideBest.Result.wpk[1]))
+                                    // Unlike the direct search, a replacement here needs CoefficientMargin at
+                                    // least as high, plus strictly lower PressureDrops on both sides.
+                                    if (sideBest == null || (candidate.Result.CoefficientMargin >= sideBest.Result.CoefficientMargin && candidate.Result.PressureDrops[0] < sideBest.Result.PressureDrops[0] && candidate.Result.PressureDrops[1] < sideBest.Result.PressureDrops[1]))
                                     {
                                         sideBest = candidate;
                                     }
@@ -1105,7 +1105,7 @@ internal static class SizingSolver
                                     {
                                         sideBest = candidate;
                                     }
-                                    else if (candidate.Result.woz >= sideBest.Result.woz && candidate.Result.wpk[0] < sideBest.Result.wpk[0] && candidate.Result.wpk[1] < sideBest.Result.wpk[1])
+                                    else if (candidate.Result.CoefficientMargin >= sideBest.Result.CoefficientMargin && candidate.Result.PressureDrops[0] < sideBest.Result.PressureDrops[0] && candidate.Result.PressureDrops[1] < sideBest.Result.PressureDrops[1])
                                     {
                                         sideBest = candidate;
                                     }
@@ -1137,7 +1137,7 @@ internal static class SizingSolver
 
                             // direction follows every side best, even one that failed the xby or
                             // xcc checks.
-                            if (sideBest.Result.wpk[1] > exchanger.xbx[1])
+                            if (sideBest.Result.PressureDrops[1] > exchanger.xbx[1])
                             {
                                 direction = 1;
                             }
@@ -1180,7 +1180,7 @@ internal static class SizingSolver
                     }
                 } while (margin >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.xby) && item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.woz).ThenBy(item => item.Result.wpk[0]).ThenBy(item => item.Result.wpk[1]).FirstOrDefault();
+                return found.Where(item => item.Result.phn(exchanger.xby) && item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             /// <summary>
@@ -1231,7 +1231,7 @@ internal static class SizingSolver
                             {
                                 if (!candidate.Result.phn(exchanger.xbx))
                                 {
-                                    if (sideBest == null || (candidate.Result.woz >= sideBest.Result.woz && candidate.Result.wpk[0] < sideBest.Result.wpk[0] && candidate.Result.wpk[1] < sideBest.Result.wpk[1]))
+                                    if (sideBest == null || (candidate.Result.CoefficientMargin >= sideBest.Result.CoefficientMargin && candidate.Result.PressureDrops[0] < sideBest.Result.PressureDrops[0] && candidate.Result.PressureDrops[1] < sideBest.Result.PressureDrops[1]))
                                     {
                                         sideBest = candidate;
                                     }
@@ -1244,7 +1244,7 @@ internal static class SizingSolver
                                     {
                                         sideBest = candidate;
                                     }
-                                    else if (candidate.Result.woz >= sideBest.Result.woz && candidate.Result.wpk[0] < sideBest.Result.wpk[0] && candidate.Result.wpk[1] < sideBest.Result.wpk[1])
+                                    else if (candidate.Result.CoefficientMargin >= sideBest.Result.CoefficientMargin && candidate.Result.PressureDrops[0] < sideBest.Result.PressureDrops[0] && candidate.Result.PressureDrops[1] < sideBest.Result.PressureDrops[1])
                                     {
                                         sideBest = candidate;
                                     }
@@ -1269,7 +1269,7 @@ internal static class SizingSolver
                                 lower = current;
                             }
 
-                            if (sideBest.Result.wpk[1] > exchanger.xbx[1])
+                            if (sideBest.Result.PressureDrops[1] > exchanger.xbx[1])
                             {
                                 direction = 1;
                             }
@@ -1310,7 +1310,7 @@ internal static class SizingSolver
                     }
                 } while (margin >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.xby) && item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.woz).ThenBy(item => item.Result.wpk[0]).ThenBy(item => item.Result.wpk[1]).FirstOrDefault();
+                return found.Where(item => item.Result.phn(exchanger.xby) && item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
         }
     }
@@ -1501,7 +1501,7 @@ internal static class SizingSolver
                         {
                             best = candidate;
                         }
-                        else if (candidate.Result.woz >= best.Result.woz && candidate.Result.wpk[0] < best.Result.wpk[0] && candidate.Result.wpk[1] < best.Result.wpk[1])
+                        else if (candidate.Result.CoefficientMargin >= best.Result.CoefficientMargin && candidate.Result.PressureDrops[0] < best.Result.PressureDrops[0] && candidate.Result.PressureDrops[1] < best.Result.PressureDrops[1])
                         {
                             best = candidate;
                         }
@@ -2030,24 +2030,24 @@ internal static class SizingSolver
                     bool secondInSpec;
                     candidate.Result.phn(exchanger.xbx, out firstInSpec, out secondInSpec);
                     // The per-side flags are stored on the result.
-                    candidate.Result.wpr = new bool[] { firstInSpec, secondInSpec };
+                    candidate.Result.SidesInSpec = new bool[] { firstInSpec, secondInSpec };
 
                     if (!firstInSpec || !secondInSpec)
                     {
-                        // Exactly one side fails. failedSide picks that side's xbx and wpk for the
+                        // Exactly one side fails. failedSide picks that side's xbx and PressureDrops for the
                         // message.
                         if (firstInSpec != secondInSpec)
                         {
                             bool swappedSide = model.SideSwapped[0] && firstInSpec || model.SideSwapped[1] && secondInSpec;
                             int failedSide = firstInSpec ? 1 : 0;
-                            throw new CalcException(string.Format(StringTable.GetText2(91769), swappedSide ? StringTable.GetText2(88336) : StringTable.GetText2(88341), exchanger.xbx[failedSide], candidate.Result.wpk[failedSide]));
+                            throw new CalcException(string.Format(StringTable.GetText2(91769), swappedSide ? StringTable.GetText2(88336) : StringTable.GetText2(88341), exchanger.xbx[failedSide], candidate.Result.PressureDrops[failedSide]));
                         }
 
                         // Both sides fail. SideSwapped[0] decides which side's values are listed
                         // first.
                         int firstSide = model.SideSwapped[0] ? 0 : 1;
                         int secondSide = firstSide != 0 ? 0 : 1;
-                        throw new CalcException(string.Format(StringTable.GetText2(91848), candidate.Result.wpk[firstSide], candidate.Result.wpk[secondSide], exchanger.xbx[firstSide], exchanger.xbx[secondSide]));
+                        throw new CalcException(string.Format(StringTable.GetText2(91848), candidate.Result.PressureDrops[firstSide], candidate.Result.PressureDrops[secondSide], exchanger.xbx[firstSide], exchanger.xbx[secondSide]));
                     }
 
                     if (accepted == null)
@@ -2073,12 +2073,12 @@ internal static class SizingSolver
                 // Duty is split evenly over the shell passes before sizing the width.
                 HeatUnit unitDuty = model.Duty / (double)candidate.Pipeline.ShellPasses;
 
-                // The next width is the duty per shell pass in watts divided by (wox in W/m²K over
-                // 1 + xby/100, times wpa in kelvin, times wwo in metres, times xaz). The result
-                // never drops below minimumLength, and 0.001 m is added. Example: 10000 W, wox
-                // 2000, xby 10, wpa 5 K, wwo 0.5 m, xaz 2 gives 10000 / (1818.18 × 5 × 0.5 × 2) =
+                // The next width is the duty per shell pass in watts divided by (OverallCoefficient in W/m²K over
+                // 1 + xby/100, times MeanTemperatureDifference in kelvin, times wwo in metres, times xaz). The result
+                // never drops below minimumLength, and 0.001 m is added. Example: 10000 W, OverallCoefficient
+                // 2000, xby 10, MeanTemperatureDifference 5 K, wwo 0.5 m, xaz 2 gives 10000 / (1818.18 × 5 × 0.5 × 2) =
                 // 1.1 m, so 1.101 m.
-                exchanger.xbj.Spacing = new Length(LengthType.Meter, Math.Max(minimumLength.Convert(LengthType.Meter), unitDuty.Convert(HeatUnitType.Watts) / (candidate.Result.wox.Convert(HeatCoefficientType.WATTS_M2K) / (1d + exchanger.xby / 100d) * candidate.Result.wpa.Convert(TemperatureIntervalType.Kelvin) * exchanger.xbj.Width.Convert(LengthType.Meter) * exchanger.xaz) + 0.001));
+                exchanger.xbj.Spacing = new Length(LengthType.Meter, Math.Max(minimumLength.Convert(LengthType.Meter), unitDuty.Convert(HeatUnitType.Watts) / (candidate.Result.OverallCoefficient.Convert(HeatCoefficientType.WATTS_M2K) / (1d + exchanger.xby / 100d) * candidate.Result.MeanTemperatureDifference.Convert(TemperatureIntervalType.Kelvin) * exchanger.xbj.Width.Convert(LengthType.Meter) * exchanger.xaz) + 0.001));
                 // A width beyond the hydraulic length is thrown as a CalcFailureKind.Error CalcException. It
                 // is thrown here and not inside Evaluate, so it is not swallowed and it ends the
                 // whole sizing run.

@@ -67,7 +67,6 @@ public class AnswerHolder
     public InOut<VaporFraction>[] VaporFractions { get { return VaporQualities; } }
     public InOut<Temperature>[] Nozzles { get { return Temperatures; } }
     public List<AnswerHolder> Children { get; set; }
-    public List<AnswerHolder> vsd { get { return Children; } }
 
     /// <summary>
     /// The engine contract form of this section, nested sections included.

@@ -122,9 +122,6 @@ public partial class AnswerSideModel
     public int[] NoOfChannels { get; set; }
     public int[] NoOfPasses { get; set; }
     public string[] ChannelName { get; set; }
-
-    // The channel names under the name the superchanger's channel text reads them.
-    public string[] vtc { get { return ChannelName; } }
     public double[] Phi { get; set; }
     public bool HasDoubleInlet { get; set; }
     public bool HasDoubleOutlet { get; set; }
@@ -142,12 +139,9 @@ public partial class AnswerSideModel
     public double[] VaporLoads { get; set; }
     public double[] Approaches { get; set; }
 
-    // The pass groups and the pass total under the names the model list reads; the pass groups
-    // and channel names as the Maxchanger name reads them (PlateCounts, Descriptions).
-    public int[] wca { get { return NoOfPasses; } }
+    // The pass groups and channel names as the Maxchanger name reads them (PlateCounts, Descriptions).
     public int[] PlateCounts { get { return NoOfPasses; } }
     public string[] Descriptions { get { return ChannelName; } }
-    public int wcg { get { return TotalPasses; } }
 
     /// <summary>
     /// Needs NoOfPasses to hold at least two entries; entries after the second are ignored.

@@ -22,7 +22,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         if (WeightSelector == null)
             WeightSelector = GetNozzleWeight;
         Measurements.Mass nozzlesWeight =
-            Measurements.Measurement.Sum<Nozzle2, Measurements.Mass>(mxAnswer.vqb, WeightSelector);
+            Measurements.Measurement.Sum<Nozzle2, Measurements.Mass>(mxAnswer.NozzleList, WeightSelector);
 
         Measurements.Mass pad2AreaWeight;
         Measurements.Length pad1Thickness;

@@ -193,11 +193,11 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
     {
         if (ex is CalculationException2)
         {
-            if ((ex as CalculationException2).wac == ErrorCode.ModelErr || (ex as CalculationException2).wac == ErrorCode.InputErr || (ex as CalculationException2).wac == ErrorCode.Exception)
+            if ((ex as CalculationException2).Code == ErrorCode.ModelErr || (ex as CalculationException2).Code == ErrorCode.InputErr || (ex as CalculationException2).Code == ErrorCode.Exception)
             {
                 return true;
             }
-            else if ((ex as CalculationException2).wac == ErrorCode.OptErr)
+            else if ((ex as CalculationException2).Code == ErrorCode.OptErr)
             {
                 return true;
             }
@@ -245,7 +245,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
         {
             // A calculation exception with the interrupt code counts as cancellation, like
             // OperationCanceledException.
-            return (ex as CalculationException2).wac == ErrorCode.InterupptErr;
+            return (ex as CalculationException2).Code == ErrorCode.InterupptErr;
         }
         else if (ex is OperationCanceledException)
         {

@@ -24,13 +24,9 @@ public partial class CalcState : ConstructionQuote
 
     public int PlateCount { get { return NoOfPlates; } set { NoOfPlates = value; } }
 
-    public int vqc { get { return PlateCount; } }
-
     public Mass DryWeight { get { return WeightPerUnit; } set { WeightPerUnit = value; } }
 
     public Mass Weight { get { return DryWeight; } set { DryWeight = value; } }
-
-    public Mass vqd { get { return DryWeight; } }
 
     public Mass FloodedWeight { get { return FloodedWeightPerUnit; } set { FloodedWeightPerUnit = value; } }
 
@@ -58,8 +54,6 @@ public partial class CalcState : ConstructionQuote
     /// The nozzles of the candidate, each side's inlet and outlet also under its flow.
     /// </summary>
     public NozzleCollection NozzleList { get { return nozzleList; } }
-
-    public NozzleCollection vqb { get { return nozzleList; } }
 
     /// <summary>
     /// Writes the shared fields into a remote answer, as ConstructionQuote.FillAnswer does.

@@ -12,6 +12,4 @@ public class CalculationException2 : Exception
     }
 
     public ErrorCode Code { get; private set; }
-
-    public ErrorCode wac { get { return Code; } }
 }

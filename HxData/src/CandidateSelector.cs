@@ -4,7 +4,7 @@ using System.Linq;
 
 /// <summary>
 /// When enabled, this keeps the top MaxCandidates in sort order with no de-duplication. Otherwise
-/// it keeps one proposal per modelCombId, plus up to two inserted entries that meet the vzs or vzy
+/// it keeps one proposal per modelCombId, plus up to two inserted entries that meet the vzs or single-pass
 /// checks.
 /// </summary>
 public class CandidateSelector
@@ -89,10 +89,10 @@ public class CandidateSelector
     selected.Add(list[0]);
     ModelOutput best = selected[0];
     best.Name = StringTable.tne(91267);
-    // Both flags restart from the best entry on each call. vzy needs at least two entries on every
+    // Both flags restart from the best entry on each call. Sides needs at least two entries on every
     // candidate checked.
     this.firstCriterionMet = best.Performance.vzs == 1;
-    this.secondCriterionMet = best.Performance.vzy[0].wcg == 1 && best.Performance.vzy[1].wcg == 1;
+    this.secondCriterionMet = best.Performance.Sides[0].TotalPasses == 1 && best.Performance.Sides[1].TotalPasses == 1;
     bool firstInserted = false;
     List<int> modelCombIds = new List<int>();
     modelCombIds.Add(best.Selection.ModelComb.modelCombId);
@@ -107,7 +107,7 @@ public class CandidateSelector
         if (!this.firstCriterionMet)
           this.firstCriterionMet = candidate.Performance.vzs == 1;
         if (!this.secondCriterionMet)
-          this.secondCriterionMet = candidate.Performance.vzy[0].wcg == 1 && candidate.Performance.vzy[1].wcg == 1;
+          this.secondCriterionMet = candidate.Performance.Sides[0].TotalPasses == 1 && candidate.Performance.Sides[1].TotalPasses == 1;
         modelCombIds.Add(candidate.Selection.ModelComb.modelCombId);
         selected.Add(candidate);
       }
@@ -120,7 +120,7 @@ public class CandidateSelector
         // Together with the insert below, this can grow the list to MaxCandidates + 2.
         selected.Insert(1, candidate);
       }
-      else if (!this.secondCriterionMet && candidate.Performance.vzy[0].wcg == 1 && candidate.Performance.vzy[1].wcg == 1)
+      else if (!this.secondCriterionMet && candidate.Performance.Sides[0].TotalPasses == 1 && candidate.Performance.Sides[1].TotalPasses == 1)
       {
         this.secondCriterionMet = true;
         candidate.Name = string.Format(StringTable.tne(91308), selected.Count + 1);

@@ -417,7 +417,6 @@ public partial class ExchangerCase
 	}
 
 	// The model list and the plate-pack answers read the sides and the unit count under these names.
-	public IList<AnswerSideModel> vzy { get { return Sides; } }
 	public IList<AnswerSideModel> vqz { get { return Sides; } }
 	public int vzs { get { return TotalUnits; } }
 

@@ -108,33 +108,33 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm {
 					if (document.SideInputs[document.wlr].wpl.IsFluidHackSteam) {
 						hotDropCell.Text = string.Format(StringTable.tne(24417), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops));
 					} else {
-						hotDropCell.Text = NumberFormat2.FormatNumber(output.Performance.vzy[document.wlr].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops));
+						hotDropCell.Text = NumberFormat2.FormatNumber(output.Performance.Sides[document.wlr].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops));
 					}
 					coldDropCell = item.SubItems[column++];
-					coldDropCell.Text = NumberFormat2.FormatNumber(output.Performance.vzy[document.wls].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops));
+					coldDropCell.Text = NumberFormat2.FormatNumber(output.Performance.Sides[document.wls].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops));
 					if (!output.Input.woc) {
 						hotValuesCell = item.SubItems[column++];
 						textId = -34705;
 						// -34705 + 59130 = 24425, the same id used for hot-side values in the
 						// creation branch. The cold-side pairs below also resolve to 24425.
 						textId += 59130;
-						hotValuesCell.Text = string.Format(StringTable.tne(textId), output.Performance.vzy[document.wlr].wca[0], output.Performance.vzy[document.wlr].wca[1]);
+						hotValuesCell.Text = string.Format(StringTable.tne(textId), output.Performance.Sides[document.wlr].NoOfPasses[0], output.Performance.Sides[document.wlr].NoOfPasses[1]);
 						textId = -28688;
 						coldValuesCell = item.SubItems[column++];
 						textId += 53113;
-						coldValuesCell.Text = string.Format(StringTable.tne(textId), output.Performance.vzy[document.wls].wca[0], output.Performance.vzy[document.wls].wca[1]);
+						coldValuesCell.Text = string.Format(StringTable.tne(textId), output.Performance.Sides[document.wls].NoOfPasses[0], output.Performance.Sides[document.wls].NoOfPasses[1]);
 					}
 					if (!output.Input.woc) {
 						if (output.Selection.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.Maxchanger) {
 							hotChannelCell = item.SubItems[column++];
-							hotChannelCell.Text = string.Format(StringTable.tne(24433), new object[] { output.Performance.vzy[document.wlr].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][0], output.Performance.vzy[document.wlr].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][1] });
+							hotChannelCell.Text = string.Format(StringTable.tne(24433), new object[] { output.Performance.Sides[document.wlr].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][0], output.Performance.Sides[document.wlr].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][1] });
 							coldChannelCell = item.SubItems[column++];
-							coldChannelCell.Text = string.Format(StringTable.tne(24433), new object[] { output.Performance.vzy[document.wls].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][0], output.Performance.vzy[document.wls].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][1] });
+							coldChannelCell.Text = string.Format(StringTable.tne(24433), new object[] { output.Performance.Sides[document.wls].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][0], output.Performance.Sides[document.wls].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][1] });
 						} else {
 							hotChannelCell = item.SubItems[column++];
-							hotChannelCell.Text = string.Format(StringTable.tne(24449), new object[] { output.Performance.vzy[document.wlr].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][0], output.Performance.vzy[document.wlr].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][1] });
+							hotChannelCell.Text = string.Format(StringTable.tne(24449), new object[] { output.Performance.Sides[document.wlr].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][0], output.Performance.Sides[document.wlr].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][1] });
 							coldChannelCell = item.SubItems[column++];
-							coldChannelCell.Text = string.Format(StringTable.tne(24449), new object[] { output.Performance.vzy[document.wls].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][0], output.Performance.vzy[document.wls].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][1] });
+							coldChannelCell.Text = string.Format(StringTable.tne(24449), new object[] { output.Performance.Sides[document.wls].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][0], output.Performance.Sides[document.wls].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][1] });
 						}
 					}
 					percentCell = item.SubItems[column++];
@@ -173,25 +173,25 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm {
 				if (output.Input.SideInputs[document.wlr].wpl.IsFluidHackSteam) {
 					hotDropCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24417), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops)));
 				} else {
-					hotDropCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.vzy[document.wlr].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops)));
+					hotDropCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.Sides[document.wlr].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops)));
 				}
-				hotValuesCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24425), output.Performance.vzy[document.wlr].wca[0], output.Performance.vzy[document.wlr].wca[1]));
+				hotValuesCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24425), output.Performance.Sides[document.wlr].NoOfPasses[0], output.Performance.Sides[document.wlr].NoOfPasses[1]));
 				if (!output.Input.woc) {
 					if (output.Selection.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.Maxchanger) {
-						hotChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24433), new object[] { output.Performance.vzy[document.wlr].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][0], output.Performance.vzy[document.wlr].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][1] }));
+						hotChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24433), new object[] { output.Performance.Sides[document.wlr].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][0], output.Performance.Sides[document.wlr].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][1] }));
 					} else {
-						hotChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24449), new object[] { output.Performance.vzy[document.wlr].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][0], output.Performance.vzy[document.wlr].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][1] }));
+						hotChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24449), new object[] { output.Performance.Sides[document.wlr].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][0], output.Performance.Sides[document.wlr].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wlr][1] }));
 					}
 				}
-				coldDropCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.vzy[document.wls].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops)));
+				coldDropCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.Sides[document.wls].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops)));
 				textId = -25313;
 				textId += 49738;
-				coldValuesCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(textId), output.Performance.vzy[document.wls].wca[0], output.Performance.vzy[document.wls].wca[1]));
+				coldValuesCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(textId), output.Performance.Sides[document.wls].NoOfPasses[0], output.Performance.Sides[document.wls].NoOfPasses[1]));
 				if (!output.Input.woc) {
 					if (output.Selection.ModelComb.Model.FamilyCode.Code == HxData.Model.FamilyCodes.Maxchanger) {
-						coldChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24433), new object[] { output.Performance.vzy[document.wls].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][0], output.Performance.vzy[document.wls].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][1] }));
+						coldChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24433), new object[] { output.Performance.Sides[document.wls].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][0], output.Performance.Sides[document.wls].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][1] }));
 					} else {
-						coldChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24449), new object[] { output.Performance.vzy[document.wls].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][0], output.Performance.vzy[document.wls].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][1] }));
+						coldChannelCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24449), new object[] { output.Performance.Sides[document.wls].ChannelConstants[0], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][0], output.Performance.Sides[document.wls].ChannelConstants[1], output.Performance.ChnlCombination.ChnlConstantNames[document.wls][1] }));
 					}
 				}
 				percentCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.vzu, System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.PercentDecimalDigits, System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.PercentSymbol));

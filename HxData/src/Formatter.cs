@@ -18,7 +18,7 @@ internal static class Formatter
             ModelOutput entity = project.GetSelectedItem();
 
             Measurements.Length lengthPlate = entity.Selection.ModelComb.Model.GetModelControl(entity.Input.ProductionLocation).PlateLength;
-            int numberOfPlates = entity.Design.vqc;
+            int numberOfPlates = entity.Design.PlateCount;
 
             // This "as" cast and the plate-length lookup above run for every family. If tym is not
             // a PlateThickness, the dereference throws and every family returns null, including
@@ -419,18 +419,18 @@ internal static class Formatter
         if (CollectNozzles(data, ref nozzle1, ref nozzle2, ref nozzle3, ref nozzle4, ref nozzle5, ref nozzle6, ref nozzle7, ref nozzle8, ref hotInlet, ref hotOutlet, ref coldInlet, ref coldOutlet))
         {
             ExtendedConstructionAnswer answer = entity.Design as ExtendedConstructionAnswer;
-            // wcl and wcm index vqz directly. Each side's plate count is the sum of its vtb
+            // HotSideIndex and ComplementSideIndex index Sides directly. Each side's plate count is the sum of its vtb
             // entries.
-            int firstSide = entity.Input.wcl;
-            int secondSide = entity.Input.wcm;
-            int sideA = entity.Performance.vqz[firstSide].vtb.Sum();
-            int sideB = entity.Performance.vqz[secondSide].vtb.Sum();
+            int firstSide = entity.Input.HotSideIndex;
+            int secondSide = entity.Input.ComplementSideIndex;
+            int sideA = entity.Performance.Sides[firstSide].vtb.Sum();
+            int sideB = entity.Performance.Sides[secondSide].vtb.Sum();
             string channelName = entity.Performance.ChnlCombination.ChnlConstantNames[0][0];
             // Math.Round with no mode rounds half to even. For example, 122.5 ft² shows as 122 and
             // 123.5 ft² as 124.
             float area = (float)Math.Round(entity.Performance.HeatTransferArea.Convert(Measurements.AreaType.FootSqrd), 0);
             Measurements.Length lengthMatlCover = HxData.Model.MxCoverPlate.GetThickness(answer.CoverPlateDescription);
-            PanelSketch panelSketch = new PanelSketch(entity.Selection.ModelComb.nominalModel.ToString(), lengthMatlCover, plateThickness, channelName, sideA, sideB, numberOfPlates, area, ((CalcState)answer).vqd, ReportWriter2.ActiveUnitSystem.DefaultMass);
+            PanelSketch panelSketch = new PanelSketch(entity.Selection.ModelComb.nominalModel.ToString(), lengthMatlCover, plateThickness, channelName, sideA, sideB, numberOfPlates, area, ((CalcState)answer).DryWeight, ReportWriter2.ActiveUnitSystem.DefaultMass);
             FillSummary(data, panelSketch.xms.xmt, hotInlet, Labels.vdi);
             FillSummary(data, panelSketch.xms.xmu, hotOutlet, Labels.vdj);
             FillSummary(data, panelSketch.xms.xmv, coldInlet, Labels.vam);
@@ -459,8 +459,8 @@ internal static class Formatter
             side = Common.HeatExchangerSide.Side2;
             side2 = Common.HeatExchangerSide.Side1;
         }
-        entity.Performance.vqz[(int)side].vtb.Sum();
-        entity.Performance.vqz[(int)side2].vtb.Sum();
+        entity.Performance.Sides[(int)side].vtb.Sum();
+        entity.Performance.Sides[(int)side2].vtb.Sum();
         // Positions 1 to 4 start as empty Nozzles so the Flow checks below never dereference null
         // when no control fills them. Positions 5 to 8 stay null and are null-checked.
         Nozzle nozzle1 = new Nozzle();
@@ -482,9 +482,9 @@ internal static class Formatter
         HxData.Model.ModularUnitSupport modularUnitSupport = construction.ModularUnitSupport;
         bool flag = false;
         bool flag2 = construction.IsUnitSupportAdded ? true : false;
-        // flag becomes true as soon as any vqb entry has a non-null vuw. A later null does not
+        // flag becomes true as soon as any NozzleList entry has a non-null vuw. A later null does not
         // reset it.
-        foreach (Nozzle2 nozzle in ((CalcState)construction).vqb)
+        foreach (Nozzle2 nozzle in ((CalcState)construction).NozzleList)
         {
             if (nozzle.FlangePartNo != null)
             {
@@ -611,8 +611,8 @@ internal static class Formatter
             side = Common.HeatExchangerSide.Side2;
             side2 = Common.HeatExchangerSide.Side1;
         }
-        entity.Performance.vqz[(int)side].vtb.Sum();
-        int numberOfPlates2 = entity.Performance.vqz[(int)side2].vtb.Sum();
+        entity.Performance.Sides[(int)side].vtb.Sum();
+        int numberOfPlates2 = entity.Performance.Sides[(int)side2].vtb.Sum();
         Nozzle nozzle4 = new Nozzle();
         Nozzle nozzle3 = new Nozzle();
         Nozzle nozzle1 = new Nozzle();
@@ -807,15 +807,15 @@ internal static class Formatter
     }
 
     /// <summary>
-    /// Reads vqz[0] and vqz[1] in fixed order, not in the side order used by the builders. For
+    /// Reads Sides[0] and Sides[1] in fixed order, not in the side order used by the builders. For
     /// example, sums of 12 and 11 are passed to format string 48107 as 12, first name, 11, second
     /// name.
     /// </summary>
     internal static string FormatChannelLabel(ExchangerDataForm data)
     {
         ModelOutput entity = data.GetSelectedItem();
-        int sideA = entity.Performance.vqz[0].vtb.Sum();
-        int sideB = entity.Performance.vqz[1].vtb.Sum();
+        int sideA = entity.Performance.Sides[0].vtb.Sum();
+        int sideB = entity.Performance.Sides[1].vtb.Sum();
         string result = string.Format(StringTable.GetText2(48107), new object[]
         {
             sideA,

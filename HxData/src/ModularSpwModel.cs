@@ -597,18 +597,18 @@ public partial class ModularSpwModel : CalcState
         String secondSidePasses = String.Empty;
         String longName = String.Empty;
         Int32 thickness = Convert.ToInt32(this.PlateThickness.thickness * 10);
-        String firstSide = output.Performance.vzy[0].ChannelName[0];
+        String firstSide = output.Performance.Sides[0].ChannelName[0];
         if (firstSide.EndsWith(StringTable.tne(10202)))
         {
-            Int32 firstSum = output.Performance.vzy[0].wca[0] + output.Performance.vzy[0].wca[1];
-            Int32 secondSum = output.Performance.vzy[1].wca[0] + output.Performance.vzy[1].wca[1];
+            Int32 firstSum = output.Performance.Sides[0].NoOfPasses[0] + output.Performance.Sides[0].NoOfPasses[1];
+            Int32 secondSum = output.Performance.Sides[1].NoOfPasses[0] + output.Performance.Sides[1].NoOfPasses[1];
             firstSidePasses = firstSum.ToString();
             secondSidePasses = secondSum.ToString();
         }
         else
         {
-            Int32 secondSum = output.Performance.vzy[1].wca[0] + output.Performance.vzy[1].wca[1];
-            Int32 firstSum = output.Performance.vzy[0].wca[0] + output.Performance.vzy[0].wca[1];
+            Int32 secondSum = output.Performance.Sides[1].NoOfPasses[0] + output.Performance.Sides[1].NoOfPasses[1];
+            Int32 firstSum = output.Performance.Sides[0].NoOfPasses[0] + output.Performance.Sides[0].NoOfPasses[1];
             firstSidePasses = secondSum.ToString();
             secondSidePasses = firstSum.ToString();
         }
@@ -621,11 +621,11 @@ public partial class ModularSpwModel : CalcState
         args[3] = this.NoOfPlates;
         args[4] = firstSidePasses;
         args[5] = secondSidePasses;
-        args[6] = (output.Input.wlt && output.Input.wlu) ? StringTable.tne(83175) : ((!output.Input.wlt) ? StringTable.tne(10231) : (StringTable.tne(10206)));
+        args[6] = (output.Input.IsRemovableCore && output.Input.IsSpringLoaded) ? StringTable.tne(83175) : ((!output.Input.IsRemovableCore) ? StringTable.tne(10231) : (StringTable.tne(10206)));
         longName = String.Format(format, args);
         if (userProfileLocation.Equals(ProductionLocations.Vanersborg))
         {
-            longName = String.Concat(longName, StringTable.tne(3506), output.Input.wmd);
+            longName = String.Concat(longName, StringTable.tne(3506), output.Input.SequenceNumber);
         }
 
         return longName;

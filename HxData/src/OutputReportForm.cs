@@ -311,14 +311,14 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         bool notesEnabled = AppSetting.Settings[StringTable.GetText2(24243)].MatchesValue(StringTable.GetText2(4018));
         notesCheckBox.Visible = notesEnabled;
         bool singleCondition;
-        // singleCondition is true when the first vqz entry has distinct inlet and outlet vapour qualities and
+        // singleCondition is true when the first Sides entry has distinct inlet and outlet vapour qualities and
         // neither is open. Otherwise the second entry decides by the same test, so entries 0 and 1
         // must both exist.
-        if (output.Performance.vqz[0].InletVaporQuality.Value == output.Performance.vqz[0].OutletVaporQuality.Value || output.Performance.vqz[0].InletVaporQuality.IsValueOpen || output.Performance.vqz[0].OutletVaporQuality.IsValueOpen)
+        if (output.Performance.Sides[0].InletVaporQuality.Value == output.Performance.Sides[0].OutletVaporQuality.Value || output.Performance.Sides[0].InletVaporQuality.IsValueOpen || output.Performance.Sides[0].OutletVaporQuality.IsValueOpen)
         {
-            singleCondition = !(output.Performance.vqz[1].InletVaporQuality.Value == output.Performance.vqz[1].OutletVaporQuality.Value)
-                && !output.Performance.vqz[1].InletVaporQuality.IsValueOpen
-                && !output.Performance.vqz[1].OutletVaporQuality.IsValueOpen;
+            singleCondition = !(output.Performance.Sides[1].InletVaporQuality.Value == output.Performance.Sides[1].OutletVaporQuality.Value)
+                && !output.Performance.Sides[1].InletVaporQuality.IsValueOpen
+                && !output.Performance.Sides[1].OutletVaporQuality.IsValueOpen;
         }
         else
         {
@@ -442,8 +442,8 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
     }
 
     /// <summary>
-    /// Returns true when this list or any nested vsd list has more than one element. An empty list
-    /// gives false; [a] where a.vsd is [b, c] gives true.
+    /// Returns true when this list or any nested Children list has more than one element. An empty list
+    /// gives false; [a] where a.Children is [b, c] gives true.
     /// </summary>
     private static bool HasNestedAnswers(IList<AnswerHolder> answers)
     {
@@ -453,7 +453,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         }
         foreach (AnswerHolder answer in answers)
         {
-            if (HasNestedAnswers((IList<AnswerHolder>)answer.vsd))
+            if (HasNestedAnswers((IList<AnswerHolder>)answer.Children))
             {
                 return true;
             }

@@ -67,17 +67,17 @@ public class PlatePackAnswerAdapter : ConstructionQuote
 		// even, so 0.6 gives 6.
 		int platethickness = Convert.ToInt32(PlateThickness.thickness * 10);
 
-		orientation = output.Performance.vzy[0].ChannelName[0];
+		orientation = output.Performance.Sides[0].ChannelName[0];
 
-		// When the orientation ends in V, vzy[0] holds the leftmost plates; otherwise vzy[1] does
-		// and the two sides swap. vzy needs two entries, each with at least two wca values.
+		// When the orientation ends in V, Sides[0] holds the leftmost plates; otherwise Sides[1] does
+		// and the two sides swap. Sides needs two entries, each with at least two NoOfPasses values.
 		if (orientation.EndsWith("V"))
 		{
 			//Most left
-			var leftPlate = output.Performance.vzy[0].wca[0] + output.Performance.vzy[0].wca[1];
+			var leftPlate = output.Performance.Sides[0].NoOfPasses[0] + output.Performance.Sides[0].NoOfPasses[1];
 
 			//Most right
-			var rightPlate = output.Performance.vzy[1].wca[0] + output.Performance.vzy[1].wca[1];
+			var rightPlate = output.Performance.Sides[1].NoOfPasses[0] + output.Performance.Sides[1].NoOfPasses[1];
 
 			leftCap = leftPlate.ToString();
 			rightCap = rightPlate.ToString();
@@ -85,16 +85,16 @@ public class PlatePackAnswerAdapter : ConstructionQuote
 		else
 		{
 			//Most left
-			var leftPlate = output.Performance.vzy[1].wca[0] + output.Performance.vzy[1].wca[1];
+			var leftPlate = output.Performance.Sides[1].NoOfPasses[0] + output.Performance.Sides[1].NoOfPasses[1];
 
 			//Most right
-			var rightPlate = output.Performance.vzy[0].wca[0] + output.Performance.vzy[0].wca[1];
+			var rightPlate = output.Performance.Sides[0].NoOfPasses[0] + output.Performance.Sides[0].NoOfPasses[1];
 
 			leftCap = leftPlate.ToString();
 			rightCap = rightPlate.ToString();
 		}
 
-		// The suffix is SRV when wlt and wlu are both set, RV when only wlt is set, and XV
+		// The suffix is SRV when IsRemovableCore and IsSpringLoaded are both set, RV when only IsRemovableCore is set, and XV
 		// otherwise. orientation[0] needs a non-empty orientation.
 		modelName = string.Format(
 			"SPW{0}-{1}/{2}-{3}x{4}-{5}{6}",
@@ -104,10 +104,10 @@ public class PlatePackAnswerAdapter : ConstructionQuote
 			NoOfPlates,
 			leftCap,
 			rightCap,
-			output.Input.wlt ? (output.Input.wlu ? "SRV" : "RV") : "XV");
+			output.Input.IsRemovableCore ? (output.Input.IsSpringLoaded ? "SRV" : "RV") : "XV");
 
 		if (userProfileLocation.Equals(HxData.Model.ProductionLocations.Vanersborg))
-			modelName += "-" + output.Input.wmd;
+			modelName += "-" + output.Input.SequenceNumber;
 
 		return modelName;
 	}

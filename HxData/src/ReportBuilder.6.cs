@@ -37,7 +37,7 @@ public static partial class ReportBuilder
 		{
 			return false;
 		}
-		if (output.Performance.vzy[model.wlr].InletTemperature.Convert(
+		if (output.Performance.Sides[model.wlr].InletTemperature.Convert(
 			Measurements.TemperatureType.Celsius) > 350)
 		{
 			return false;
@@ -75,7 +75,7 @@ public static partial class ReportBuilder
 		var minTempD = tempLimit[adapter.Shell.MatlCode.code];
 		// Rejects only when the wls temperature is below the shell minimum; exactly at the minimum
 		// passes.
-		if (output.Performance.vzy[model.wls].InletTemperature < minTempD)
+		if (output.Performance.Sides[model.wls].InletTemperature < minTempD)
 		{
 			return false;
 		}

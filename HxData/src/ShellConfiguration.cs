@@ -135,31 +135,31 @@ public class ShellConfiguration : CalcState
 		string text2 = string.Empty;
 		// Plate thickness times ten as a whole number, e.g. 0.6 gives 6.
 		int num2 = System.Convert.ToInt32(PlateThickness.thickness * 10.0);
-		fittingConn = output.Performance.vzy[0].ChannelName[0];
+		fittingConn = output.Performance.Sides[0].ChannelName[0];
         int num3;
         int num4;
         // A fitting code ending in "F" puts port 0's figure first; otherwise port 1's leads. Each
         // figure is the sum of the port's first two dimensions, e.g. 25 and 15 give 40.
         if (fittingConn.EndsWith("F"))
         {
-            num3 = output.Performance.vzy[0].wca[0] + output.Performance.vzy[0].wca[1];
-            num4 = output.Performance.vzy[1].wca[0] + output.Performance.vzy[1].wca[1];
+            num3 = output.Performance.Sides[0].NoOfPasses[0] + output.Performance.Sides[0].NoOfPasses[1];
+            num4 = output.Performance.Sides[1].NoOfPasses[0] + output.Performance.Sides[1].NoOfPasses[1];
             text = num3.ToString();
             text2 = num4.ToString();
         }
         else
         {
-            num3 = output.Performance.vzy[1].wca[0] + output.Performance.vzy[1].wca[1];
-            num4 = output.Performance.vzy[0].wca[0] + output.Performance.vzy[0].wca[1];
+            num3 = output.Performance.Sides[1].NoOfPasses[0] + output.Performance.Sides[1].NoOfPasses[1];
+            num4 = output.Performance.Sides[0].NoOfPasses[0] + output.Performance.Sides[0].NoOfPasses[1];
             text = num3.ToString();
             text2 = num4.ToString();
         }
         // The fitting code must not be empty, because its first character is used. The suffix is
         // "-3U" for a removable spring-loaded core, "-D" for any other removable core, and none
         // otherwise.
-        num = $"{longModelName}-{fittingConn[0]}{num2}-{NoOfPlates}-{text}-{text2}{((output.Input.wlt && output.Input.wlu) ? "-3U" : ((!output.Input.wlt) ? string.Empty : "-D"))}";
+        num = $"{longModelName}-{fittingConn[0]}{num2}-{NoOfPlates}-{text}-{text2}{((output.Input.IsRemovableCore && output.Input.IsSpringLoaded) ? "-3U" : ((!output.Input.IsRemovableCore) ? string.Empty : "-D"))}";
         // The assembly is appended only for the Vanersborg location.
-        num += ((userProfileLocation.Equals(HxData.Model.ProductionLocations.Vanersborg)) ? $"-{output.Input.wmd}" : string.Empty);
+        num += ((userProfileLocation.Equals(HxData.Model.ProductionLocations.Vanersborg)) ? $"-{output.Input.SequenceNumber}" : string.Empty);
         return num;
     }
 }

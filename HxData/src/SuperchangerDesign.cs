@@ -280,8 +280,8 @@ public class SuperchangerDesign : CalcState
 			}
 			text = string.Format(StringTable.GetText2(84603), array[0], DescribeOutputChannels(output), num);
 			// The second format wraps the first result, adding the pressure and support code,
-			// base.vqc and the part after the '-'.
-			text = string.Format(StringTable.GetText2(84619), text, text2, base.vqc, array[1]);
+			// base.PlateCount and the part after the '-'.
+			text = string.Format(StringTable.GetText2(84619), text, text2, base.PlateCount, array[1]);
 		}
 		else if (isCybera)
 		{
@@ -293,31 +293,31 @@ public class SuperchangerDesign : CalcState
 				string prefix = StringTable.GetText2(10202) + array2[1].First() + StringTable.GetText2(3506) + text2;
 				if (array[1] == StringTable.GetText2(84574))
 				{
-					text = string.Format(StringTable.GetText2(84635), prefix, StringTable.GetText2(84590) + DescribeOutputChannels(output), base.vqc);
+					text = string.Format(StringTable.GetText2(84635), prefix, StringTable.GetText2(84590) + DescribeOutputChannels(output), base.PlateCount);
 				}
 				else
 				{
-					text = string.Format(StringTable.GetText2(84635), prefix, array[1] + DescribeOutputChannels(output), base.vqc);
+					text = string.Format(StringTable.GetText2(84635), prefix, array[1] + DescribeOutputChannels(output), base.PlateCount);
 				}
 			}
 			else if (array[0].StartsWith(StringTable.GetText2(84594)))
 			{
 				string[] array3 = array[0].Split('G');
 				string prefix = StringTable.GetText2(10202) + array3[1].First() + StringTable.GetText2(3506) + text2;
-				text = string.Format(StringTable.GetText2(84635), prefix, array[1] + DescribeOutputChannels(output), base.vqc);
+				text = string.Format(StringTable.GetText2(84635), prefix, array[1] + DescribeOutputChannels(output), base.PlateCount);
 			}
 			else if (array[0].StartsWith(StringTable.GetText2(84597)))
 			{
-				text = string.Format(StringTable.GetText2(84635), StringTable.GetText2(84647) + text2, array[1] + DescribeOutputChannels(output), base.vqc);
+				text = string.Format(StringTable.GetText2(84635), StringTable.GetText2(84647) + text2, array[1] + DescribeOutputChannels(output), base.PlateCount);
 			}
 		}
 		else
 		{
 			text = string.Format(StringTable.GetText2(84578), nominalModel, DescribeOutputChannels(output), num);
-			// HVAC mode leaves out the pressure and support code and base.vqc.
+			// HVAC mode leaves out the pressure and support code and base.PlateCount.
 			if (!isHvacMode)
 			{
-				text = string.Format(StringTable.GetText2(84578), text, text2, base.vqc);
+				text = string.Format(StringTable.GetText2(84578), text, text2, base.PlateCount);
 			}
 		}
 		// Only Vanersborg users get the extra suffix, and never for Cybera.
@@ -325,7 +325,7 @@ public class SuperchangerDesign : CalcState
 		{
 			if (!isCybera)
 			{
-				text = text + StringTable.GetText2(3506) + output.Input.wcx;
+				text = text + StringTable.GetText2(3506) + output.Input.LocationDescription;
 			}
 		}
 		return text;
@@ -337,22 +337,22 @@ public class SuperchangerDesign : CalcState
 	}
 
 	/// <summary>
-	/// This maps the channel types in use to one text from the string table. Counts come from vta
-	/// and names from vtc of the entries at wcl and wcm. Which rule applies depends on the nominal
+	/// This maps the channel types in use to one text from the string table. Counts come from NoOfChannels
+	/// and names from ChannelName of the entries at HotSideIndex and ComplementSideIndex. Which rule applies depends on the nominal
 	/// model.
 	/// </summary>
 	public static string DescribeOutputChannels(ModelOutput output)
 	{
 		string result = string.Empty;
 		string nominalModel = output.Selection.ModelComb.nominalModel;
-		int num = output.Performance.vqz[output.Input.wcl].vta[0];
-		int num2 = output.Performance.vqz[output.Input.wcl].vta[1];
-		string text = output.Performance.vqz[output.Input.wcl].vtc[0];
-		string text2 = output.Performance.vqz[output.Input.wcl].vtc[1];
-		int num3 = output.Performance.vqz[output.Input.wcm].vta[0];
-		int num4 = output.Performance.vqz[output.Input.wcm].vta[1];
-		string text3 = output.Performance.vqz[output.Input.wcm].vtc[0];
-		string text4 = output.Performance.vqz[output.Input.wcm].vtc[1];
+		int num = output.Performance.Sides[output.Input.HotSideIndex].NoOfChannels[0];
+		int num2 = output.Performance.Sides[output.Input.HotSideIndex].NoOfChannels[1];
+		string text = output.Performance.Sides[output.Input.HotSideIndex].ChannelName[0];
+		string text2 = output.Performance.Sides[output.Input.HotSideIndex].ChannelName[1];
+		int num3 = output.Performance.Sides[output.Input.ComplementSideIndex].NoOfChannels[0];
+		int num4 = output.Performance.Sides[output.Input.ComplementSideIndex].NoOfChannels[1];
+		string text3 = output.Performance.Sides[output.Input.ComplementSideIndex].ChannelName[0];
+		string text4 = output.Performance.Sides[output.Input.ComplementSideIndex].ChannelName[1];
 		if (string.Equals(nominalModel, StringTable.GetText2(84651)) || string.Equals(nominalModel, StringTable.GetText2(84659)))
 		{
 			ChannelSides sides = ChannelSides.None;
@@ -381,7 +381,7 @@ public class SuperchangerDesign : CalcState
 		}
 		else if (string.Equals(nominalModel, StringTable.GetText2(84669)) || string.Equals(nominalModel, StringTable.GetText2(84675)) || string.Equals(nominalModel, StringTable.GetText2(84681)) || string.Equals(nominalModel, StringTable.GetText2(84687)) || string.Equals(nominalModel, StringTable.GetText2(84695)) || string.Equals(nominalModel, StringTable.GetText2(84703)) || string.Equals(nominalModel, StringTable.GetText2(84711)) || string.Equals(nominalModel, StringTable.GetText2(84719)) || string.Equals(nominalModel, StringTable.GetText2(84727)) || string.Equals(nominalModel, StringTable.GetText2(84735)) || string.Equals(nominalModel, StringTable.GetText2(84743)) || string.Equals(nominalModel, StringTable.GetText2(84751)) || string.Equals(nominalModel, StringTable.GetText2(84759)))
 		{
-			// Only the wcl entry is checked here. A name counts only when its count is positive,
+			// Only the HotSideIndex entry is checked here. A name counts only when its count is positive,
 			// and the first prefix that matches wins, so the order of these checks matters.
 			if ((num > 0 && text.StartsWith(StringTable.GetText2(9854))) || (num2 > 0 && text2.StartsWith(StringTable.GetText2(9854))))
 			{
@@ -402,7 +402,7 @@ public class SuperchangerDesign : CalcState
 		}
 		else if (string.Equals(nominalModel, StringTable.GetText2(84767)) || string.Equals(nominalModel, StringTable.GetText2(84775)) || string.Equals(nominalModel, StringTable.GetText2(84783)) || string.Equals(nominalModel, StringTable.GetText2(84791)) || string.Equals(nominalModel, StringTable.GetText2(84799)))
 		{
-			// Counts are summed per prefix over indices 0 and 1 directly, so vqz and
+			// Counts are summed per prefix over indices 0 and 1 directly, so Sides and
 			// ChnlConstantNames need at least two entries each.
 			int num5 = 0;
 			int num6 = 0;
@@ -413,15 +413,15 @@ public class SuperchangerDesign : CalcState
 				{
 					if (output.Performance.ChnlCombination.ChnlConstantNames[i][j].StartsWith(StringTable.GetText2(10219)))
 					{
-						num5 += output.Performance.vqz[i].vta[j];
+						num5 += output.Performance.Sides[i].NoOfChannels[j];
 					}
 					else if (output.Performance.ChnlCombination.ChnlConstantNames[i][j].StartsWith(StringTable.GetText2(36780)))
 					{
-						num6 += output.Performance.vqz[i].vta[j];
+						num6 += output.Performance.Sides[i].NoOfChannels[j];
 					}
 					else if (output.Performance.ChnlCombination.ChnlConstantNames[i][j].StartsWith(StringTable.GetText2(9854)))
 					{
-						num7 += output.Performance.vqz[i].vta[j];
+						num7 += output.Performance.Sides[i].NoOfChannels[j];
 					}
 				}
 			}
@@ -552,7 +552,7 @@ public class SuperchangerDesign : CalcState
 		};
 		if (ProductionLocation.Location == HxData.Model.ProductionLocations.WichitaFalls)
 		{
-			length = this.vqb.Where(filter.MatchesLocation).Select((Nozzle2 nozzle) => nozzle.Projection).DefaultIfEmpty(new Length()).Max();
+			length = this.NozzleList.Where(filter.MatchesLocation).Select((Nozzle2 nozzle) => nozzle.Projection).DefaultIfEmpty(new Length()).Max();
 			if (length.Value > 0.0)
 			{
 				length -= new Length(LengthType.Inch, 2.0);

@@ -31,8 +31,7 @@ internal sealed class LengthCalculator
     /// </summary>
     internal static Length CalculateSpan(Length[] PrTube, Length Pt, Length Tbc, Length BCut, int Nt, Length SBfit = null)
     {
-        bool flag = SBfit == null;
-        if (flag)
+        if (SBfit == null)
         {
             SBfit = new Length(LengthType.Meter, 2.4);
         }

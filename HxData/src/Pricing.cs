@@ -79,11 +79,9 @@ public partial class Pricing
 	/// </summary>
 	public string ToString(bool includeCost, Currency currency = null)
 	{
-		bool flag = currency != null;
-		if (flag)
+		if (currency != null)
 		{
-			bool flag2 = includeCost;
-			if (flag2)
+			if (includeCost)
 			{
 				return string.Format("Cost: {0}  Price: {1}", Cost.Convert(currency), Price.Convert(currency));
 			}
@@ -91,8 +89,7 @@ public partial class Pricing
 		}
 		else
 		{
-			bool flag2 = includeCost;
-			if (flag2)
+			if (includeCost)
 			{
 				return string.Format("Cost: {0}  Price: {1}", Cost, Price);
 			}
@@ -108,11 +105,9 @@ public partial class Pricing
 		Pricing result = new Pricing();
 		double num = AreaCalculator2.GetCachedFactor();
 		Model model = AreaCalculator2.selectedModel;
-		bool flag = model != null;
-		if (flag)
+		if (model != null)
 		{
-			bool flag2 = model.IsAllWelded;
-			if (flag2)
+			if (model.IsAllWelded)
 			{
 				result.Cost = new Money(costDetail.Currency, costDetail.cost);
 				result.Price = new Money(costDetail.Currency, costDetail.Price / costDetail.divisor);
@@ -124,8 +119,7 @@ public partial class Pricing
 			}
 			// The SpiralTypeA check runs last and replaces the price set above, even for
 			// all-welded models. A Price of 100 becomes 142.85.
-			bool flag3 = (FamilyCodes)model.FamilyCode == FamilyCodes.SpiralTypeA;
-			if (flag3)
+			if ((FamilyCodes)model.FamilyCode == FamilyCodes.SpiralTypeA)
 			{
 				num = 1.4285;
 				result.Cost = new Money(costDetail.Currency, costDetail.cost);
@@ -144,17 +138,14 @@ public partial class Pricing
 		Pricing result = new Pricing();
 		double num = AreaCalculator2.GetCachedFactor();
 		Model model = AreaCalculator2.selectedModel;
-		bool flag = model != null;
-		if (flag)
+		if (model != null)
 		{
-			bool flag2 = !model.IsAllWelded;
-			if (flag2)
+			if (!model.IsAllWelded)
 			{
 				result.Cost = new Money(null, cost);
 				result.Price = new Money(null, cost * num);
 			}
-			bool flag3 = (FamilyCodes)model.FamilyCode == FamilyCodes.SpiralTypeA;
-			if (flag3)
+			if ((FamilyCodes)model.FamilyCode == FamilyCodes.SpiralTypeA)
 			{
 				num = 1.4285;
 				result.Cost = new Money(null, cost);
@@ -166,9 +157,7 @@ public partial class Pricing
 
 	public static Pricing operator /(Pricing pricing, double divisor)
 	{
-		bool flag = pricing == null;
-		bool flag2 = flag;
-		if (flag2)
+		if (pricing == null)
 		{
 			throw new ArgumentNullException("valueA");
 		}
@@ -180,15 +169,11 @@ public partial class Pricing
 
 	public static Pricing operator +(Pricing pricing1, Pricing pricing2)
 	{
-		bool flag = pricing1 == null;
-		bool flag2 = flag;
-		if (flag2)
+		if (pricing1 == null)
 		{
 			throw new ArgumentNullException("valueA");
 		}
-		bool flag3 = pricing2 == null;
-		bool flag4 = flag3;
-		if (flag4)
+		if (pricing2 == null)
 		{
 			throw new ArgumentNullException("valueB");
 		}
@@ -205,9 +190,7 @@ public partial class Pricing
 	/// </summary>
 	public static Pricing operator +(Pricing pricing1, double value)
 	{
-		bool flag = pricing1 == null;
-		bool flag2 = flag;
-		if (flag2)
+		if (pricing1 == null)
 		{
 			throw new ArgumentNullException("pricing1");
 		}
@@ -223,9 +206,7 @@ public partial class Pricing
 	/// </summary>
 	public static Pricing operator +(double value, Pricing pricing1)
 	{
-		bool flag = pricing1 == null;
-		bool flag2 = flag;
-		if (flag2)
+		if (pricing1 == null)
 		{
 			throw new ArgumentNullException("pricing1");
 		}
@@ -238,15 +219,11 @@ public partial class Pricing
 
 	public static Pricing operator -(Pricing pricing1, Pricing pricing2)
 	{
-		bool flag = pricing1 == null;
-		bool flag2 = flag;
-		if (flag2)
+		if (pricing1 == null)
 		{
 			throw new ArgumentNullException("valueA");
 		}
-		bool flag3 = pricing2 == null;
-		bool flag4 = flag3;
-		if (flag4)
+		if (pricing2 == null)
 		{
 			throw new ArgumentNullException("valueB");
 		}
@@ -262,9 +239,7 @@ public partial class Pricing
 	/// </summary>
 	public static Pricing operator -(Pricing pricing1, double value)
 	{
-		bool flag = pricing1 == null;
-		bool flag2 = flag;
-		if (flag2)
+		if (pricing1 == null)
 		{
 			throw new ArgumentNullException("pricing1");
 		}
@@ -277,9 +252,7 @@ public partial class Pricing
 
 	public static Pricing operator *(Pricing pricing, double multiplier)
 	{
-		bool flag = pricing == null;
-		bool flag2 = flag;
-		if (flag2)
+		if (pricing == null)
 		{
 			throw new ArgumentNullException("valueA");
 		}
@@ -291,9 +264,7 @@ public partial class Pricing
 
 	public static Pricing operator *(double multiplier, Pricing pricing)
 	{
-		bool flag = pricing == null;
-		bool flag2 = flag;
-		if (flag2)
+		if (pricing == null)
 		{
 			throw new ArgumentNullException("valueA");
 		}

@@ -9,8 +9,7 @@ public static partial class PricingExtensions
 	/// </summary>
 	public static Pricing SumAmounts(this IEnumerable<Pricing> items)
 	{
-		bool flag = pricingSelector == null;
-		if (flag)
+		if (pricingSelector == null)
 		{
 			pricingSelector = new Func<Pricing, Pricing>(PricingExtensions.Identity);
 		}
@@ -25,8 +24,7 @@ public static partial class PricingExtensions
 	public static Pricing SumAmountsBy<T0>(this IEnumerable<T0> items, Func<T0, Pricing> selector)
 	{
 		Pricing result = new Pricing();
-		bool flag = items.Any<T0>();
-		if (flag)
+		if (items.Any<T0>())
 		{
 			result = selector(items.ElementAt(0)).Copy();
 		}
@@ -39,8 +37,7 @@ public static partial class PricingExtensions
 
 	public static Money SumAmounts(this IEnumerable<Money> items)
 	{
-		bool flag = amountSelector == null;
-		if (flag)
+		if (amountSelector == null)
 		{
 			amountSelector = new Func<Money, Money>(PricingExtensions.Identity);
 		}
@@ -54,8 +51,7 @@ public static partial class PricingExtensions
 	public static Money SumAmountsBy<T0>(this IEnumerable<T0> items, Func<T0, Money> selector)
 	{
 		Money result = new Money();
-		bool flag = items.Any<T0>();
-		if (flag)
+		if (items.Any<T0>())
 		{
 			result = selector(items.ElementAt(0)).Clone();
 		}

@@ -122,7 +122,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
                 modularContext.shellMaterial = MetalMatlCodes.Carbon_Steel;
             }
 
-            bool isCarbonSteel = (modularContext.shellMaterial == MetalMatlCodes.Carbon_Steel) ? true : false;
+            bool isCarbonSteel = modularContext.shellMaterial == MetalMatlCodes.Carbon_Steel;
 
             // This factor follows the shell material. The factor on the line below is always
             // computed as if the shell were not carbon steel.

@@ -82,7 +82,7 @@ public sealed class CodeParser
             var validInt = ModelExtensions.GetDigitValue<int>(piercing[i]);
 
             // Any value above zero counts as a set flag.
-            result[i] = validInt > 0 ? true : false;
+            result[i] = validInt > 0;
 
         }
         return result;

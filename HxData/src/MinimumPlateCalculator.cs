@@ -71,7 +71,7 @@ static class MinimumPlateCalculator
                         Length bodyFlangeDiameter = shellInsideDiameter + 2.0 * flangeMargin;
                         // Bar gauge is used only for the core cover pressure thresholds in
                         // GetCageComponentThickness.
-                        double designPressure = Convert.ToDouble(input.MaxSidePressure.Convert(PressureType.BarGauge));
+                        double designPressure = input.MaxSidePressure.Convert(PressureType.BarGauge);
                         // The gap is half the hydraulic diameter less 0.0381 / 200 m, which is
                         // 0.1905 mm. A 6 mm hydraulic diameter gives 2.8095 mm.
                         Length channelGap = new Length(LengthType.Meter, hydraulicDiameter.Convert(LengthType.Meter) / 2.0 - 0.0381 / 200.0);

@@ -6,91 +6,91 @@ using HxRemoting.Output.v2;
 
 public partial class ModularSpwModel : CalcState
 {
-    private HxData.Model.ModularBaffleShroud mkx;
-    private HxData.Model.ModularBypassPrevention mky;
-    private HxData.Model.ModularComb mkz;
-    private HxData.Model.modularCoreClosing mla;
+    private HxData.Model.ModularBaffleShroud _modularBaffleShroud;
+    private HxData.Model.ModularBypassPrevention _modularBypassPrevention;
+    private HxData.Model.ModularComb _modularComb;
+    private HxData.Model.modularCoreClosing _modularCoreCoverOne;
 
-    private HxData.Model.modularCoreClosing mlc;
+    private HxData.Model.modularCoreClosing _modularCoreCoverTwo;
 
-    private HxData.Model.modularCoreClosing mld;
+    private HxData.Model.modularCoreClosing _modularClampingPlateOne;
 
-    private HxData.Model.modularCoreClosing mle;
+    private HxData.Model.modularCoreClosing _modularClampingPlateTwo;
 
-    private HxData.Model.ModularPlate mlf;
+    private HxData.Model.ModularPlate _modularPlate;
 
-    private HxData.Model.ModularSuperMaxModels mlg;
+    private HxData.Model.ModularSuperMaxModels _modularSuperMaxModel;
 
-    private HxData.Model.ModularDeadManPlate mlh;
+    private HxData.Model.ModularDeadManPlate _modularDeadManPlate;
 
-    private HxData.Model.ModularEndCover mli;
+    private HxData.Model.ModularEndCover _modularEndCoverOne;
 
-    private HxData.Model.ModularEndCover mlj;
+    private HxData.Model.ModularEndCover _modularEndCoverTwo;
 
-    private HxData.Model.ModularFlowControl mlk;
+    private HxData.Model.ModularFlowControl _modularFlowControl;
 
-    private HxData.Model.ModularFlowDiverterlower mll;
+    private HxData.Model.ModularFlowDiverterlower _modularFlowDiverterlower;
 
-    private HxData.Model.ModularFlowDiverterSingle mlm;
+    private HxData.Model.ModularFlowDiverterSingle _modularFlowDiverterSingle;
 
-    private HxData.Model.ModularFlowDiverterSymetrical mln;
+    private HxData.Model.ModularFlowDiverterSymetrical _modularFlowDiverterSymetrical;
 
-    private HxData.Model.ModularFlowDiverterUpper mlo;
+    private HxData.Model.ModularFlowDiverterUpper _modularFlowDiverterUpper;
 
-    private HxData.Model.modularLegBracket mlp;
+    private HxData.Model.modularLegBracket _modularLegBracket;
 
-    private HxData.Model.ModularLug mlq;
+    private HxData.Model.ModularLug _modularLug;
 
-    private HxData.Model.ModularRope mlr;
+    private HxData.Model.ModularRope _modularRope;
 
-    private HxData.Model.ModularShell mls;
+    private HxData.Model.ModularShell _modularShell;
 
-    private HxData.Model.ModularTieRod mlt;
+    private HxData.Model.ModularTieRod _modularTieRod;
 
-    private HxData.Model.ModularTieRodAssy mlu;
+    private HxData.Model.ModularTieRodAssy _modularTieRodAssy;
 
-    private HxData.Model.ModularTieRodWasher mlv;
+    private HxData.Model.ModularTieRodWasher _modularTieRodWasher;
 
-    private HxData.Model.ModularUnitSupport mlw;
+    private HxData.Model.ModularUnitSupport _modularUnitSupport;
 
-    private HxData.Model.ModularUnitSupportBrace mlx;
+    private HxData.Model.ModularUnitSupportBrace _modularUnitSupportBrace;
 
-    private HxData.Model.ModularUnitSupportCrossMember mly;
+    private HxData.Model.ModularUnitSupportCrossMember _modularUnitSupportCrossMember;
 
-    private HxData.Model.ModularUnitSupportFoot mlz;
+    private HxData.Model.ModularUnitSupportFoot _modularUnitSupportFoot;
 
-    private HxData.Model.ModularUnitSupportLeg mma;
-    private Dictionary<Pricing2, string> mmb;
+    private HxData.Model.ModularUnitSupportLeg _modularUnitSupportLeg;
+    private Dictionary<Pricing2, string> _materialAdderCosts;
 
-    private bool mmc;
+    private bool _isUnitSupportAdded;
 
-    private bool mmd;
+    private bool _isPlateElbowAdded;
 
-    private bool mme;
+    private bool _isShellElbowAdded;
 
-    private bool mmf;
+    private bool _isPlateReducerAdded;
 
-    private bool mmg;
+    private bool _isShellReducerAdded;
 
-    private bool mmh;
-    private int mmi;
+    private bool _isAsmeAdderAdded;
+    private int _plateElbowQty;
 
-    private int mmj;
+    private int _shellElbowQty;
 
-    private int mmk;
+    private int _plateReduceQty;
 
-    private int mml;
-    private List<HxData.Model.ModularFittings> mmm;
+    private int _shellReducerQty;
+    private List<HxData.Model.ModularFittings> _plateReducerList;
 
-    private List<HxData.Model.ModularFittings> mmn;
-    private string mmo;
+    private List<HxData.Model.ModularFittings> _shellReducerList;
+    private string _plateCeCategory;
 
-    private string mmp;
+    private string _plateCeModule;
 
-    private string mmq;
+    private string _shellCeCategory;
 
-    private string mmr;
-    private List<HxData.Model.ModularUnitSupport> mms;
+    private string _shellCeModule;
+    private List<HxData.Model.ModularUnitSupport> _modularUnitSupportList;
 
     static ModularSpwModel()
     {
@@ -276,99 +276,99 @@ public partial class ModularSpwModel : CalcState
         }
     }
 
-    public HxData.Model.ModularBaffleShroud ModularBaffleShroud { get { return this.mkx; } set { this.mkx = value; } }
+    public HxData.Model.ModularBaffleShroud ModularBaffleShroud { get { return this._modularBaffleShroud; } set { this._modularBaffleShroud = value; } }
 
-    public HxData.Model.ModularBypassPrevention ModularBypassPrevention { get { return this.mky; } set { this.mky = value; } }
+    public HxData.Model.ModularBypassPrevention ModularBypassPrevention { get { return this._modularBypassPrevention; } set { this._modularBypassPrevention = value; } }
 
-    public HxData.Model.ModularComb ModularComb { get { return this.mkz; } set { this.mkz = value; } }
+    public HxData.Model.ModularComb ModularComb { get { return this._modularComb; } set { this._modularComb = value; } }
 
-    public HxData.Model.modularCoreClosing modularCoreCoverOne { get { return this.mla; } set { this.mla = value; } }
+    public HxData.Model.modularCoreClosing modularCoreCoverOne { get { return this._modularCoreCoverOne; } set { this._modularCoreCoverOne = value; } }
 
-    public HxData.Model.modularCoreClosing modularCoreCoverTwo { get { return this.mlc; } set { this.mlc = value; } }
+    public HxData.Model.modularCoreClosing modularCoreCoverTwo { get { return this._modularCoreCoverTwo; } set { this._modularCoreCoverTwo = value; } }
 
-    public HxData.Model.modularCoreClosing modularClampingPlateOne { get { return this.mld; } set { this.mld = value; } }
+    public HxData.Model.modularCoreClosing modularClampingPlateOne { get { return this._modularClampingPlateOne; } set { this._modularClampingPlateOne = value; } }
 
-    public HxData.Model.modularCoreClosing modularClampingPlateTwo { get { return this.mle; } set { this.mle = value; } }
+    public HxData.Model.modularCoreClosing modularClampingPlateTwo { get { return this._modularClampingPlateTwo; } set { this._modularClampingPlateTwo = value; } }
 
-    public HxData.Model.ModularPlate ModularPlate { get { return this.mlf; } set { this.mlf = value; } }
+    public HxData.Model.ModularPlate ModularPlate { get { return this._modularPlate; } set { this._modularPlate = value; } }
 
-    public HxData.Model.ModularSuperMaxModels ModularSuperMaxModel { get { return this.mlg; } set { this.mlg = value; } }
+    public HxData.Model.ModularSuperMaxModels ModularSuperMaxModel { get { return this._modularSuperMaxModel; } set { this._modularSuperMaxModel = value; } }
 
-    public HxData.Model.ModularDeadManPlate ModularDeadManPlate { get { return this.mlh; } set { this.mlh = value; } }
+    public HxData.Model.ModularDeadManPlate ModularDeadManPlate { get { return this._modularDeadManPlate; } set { this._modularDeadManPlate = value; } }
 
-    public HxData.Model.ModularEndCover ModularEndCoverOne { get { return this.mli; } set { this.mli = value; } }
+    public HxData.Model.ModularEndCover ModularEndCoverOne { get { return this._modularEndCoverOne; } set { this._modularEndCoverOne = value; } }
 
-    public HxData.Model.ModularEndCover ModularEndCoverTwo { get { return this.mlj; } set { this.mlj = value; } }
+    public HxData.Model.ModularEndCover ModularEndCoverTwo { get { return this._modularEndCoverTwo; } set { this._modularEndCoverTwo = value; } }
 
-    public HxData.Model.ModularFlowControl ModularFlowControl { get { return this.mlk; } set { this.mlk = value; } }
+    public HxData.Model.ModularFlowControl ModularFlowControl { get { return this._modularFlowControl; } set { this._modularFlowControl = value; } }
 
-    public HxData.Model.ModularFlowDiverterlower ModularFlowDiverterlower { get { return this.mll; } set { this.mll = value; } }
+    public HxData.Model.ModularFlowDiverterlower ModularFlowDiverterlower { get { return this._modularFlowDiverterlower; } set { this._modularFlowDiverterlower = value; } }
 
-    public HxData.Model.ModularFlowDiverterSingle ModularFlowDiverterSingle { get { return this.mlm; } set { this.mlm = value; } }
+    public HxData.Model.ModularFlowDiverterSingle ModularFlowDiverterSingle { get { return this._modularFlowDiverterSingle; } set { this._modularFlowDiverterSingle = value; } }
 
-    public HxData.Model.ModularFlowDiverterSymetrical ModularFlowDiverterSymetrical { get { return this.mln; } set { this.mln = value; } }
+    public HxData.Model.ModularFlowDiverterSymetrical ModularFlowDiverterSymetrical { get { return this._modularFlowDiverterSymetrical; } set { this._modularFlowDiverterSymetrical = value; } }
 
-    public HxData.Model.ModularFlowDiverterUpper ModularFlowDiverterUpper { get { return this.mlo; } set { this.mlo = value; } }
+    public HxData.Model.ModularFlowDiverterUpper ModularFlowDiverterUpper { get { return this._modularFlowDiverterUpper; } set { this._modularFlowDiverterUpper = value; } }
 
-    public HxData.Model.modularLegBracket modularLegBracket { get { return this.mlp; } set { this.mlp = value; } }
+    public HxData.Model.modularLegBracket modularLegBracket { get { return this._modularLegBracket; } set { this._modularLegBracket = value; } }
 
-    public HxData.Model.ModularLug ModularLug { get { return this.mlq; } set { this.mlq = value; } }
+    public HxData.Model.ModularLug ModularLug { get { return this._modularLug; } set { this._modularLug = value; } }
 
-    public HxData.Model.ModularRope ModularRope { get { return this.mlr; } set { this.mlr = value; } }
+    public HxData.Model.ModularRope ModularRope { get { return this._modularRope; } set { this._modularRope = value; } }
 
-    public HxData.Model.ModularShell ModularShell { get { return this.mls; } set { this.mls = value; } }
+    public HxData.Model.ModularShell ModularShell { get { return this._modularShell; } set { this._modularShell = value; } }
 
-    public HxData.Model.ModularTieRod ModularTieRod { get { return this.mlt; } set { this.mlt = value; } }
+    public HxData.Model.ModularTieRod ModularTieRod { get { return this._modularTieRod; } set { this._modularTieRod = value; } }
 
-    public HxData.Model.ModularTieRodAssy ModularTieRodAssy { get { return this.mlu; } set { this.mlu = value; } }
+    public HxData.Model.ModularTieRodAssy ModularTieRodAssy { get { return this._modularTieRodAssy; } set { this._modularTieRodAssy = value; } }
 
-    public HxData.Model.ModularTieRodWasher ModularTieRodWasher { get { return this.mlv; } set { this.mlv = value; } }
+    public HxData.Model.ModularTieRodWasher ModularTieRodWasher { get { return this._modularTieRodWasher; } set { this._modularTieRodWasher = value; } }
 
-    public HxData.Model.ModularUnitSupport ModularUnitSupport { get { return this.mlw; } set { this.mlw = value; } }
+    public HxData.Model.ModularUnitSupport ModularUnitSupport { get { return this._modularUnitSupport; } set { this._modularUnitSupport = value; } }
 
-    public HxData.Model.ModularUnitSupportBrace ModularUnitSupportBrace { get { return this.mlx; } set { this.mlx = value; } }
+    public HxData.Model.ModularUnitSupportBrace ModularUnitSupportBrace { get { return this._modularUnitSupportBrace; } set { this._modularUnitSupportBrace = value; } }
 
-    public HxData.Model.ModularUnitSupportCrossMember ModularUnitSupportCrossMember { get { return this.mly; } set { this.mly = value; } }
+    public HxData.Model.ModularUnitSupportCrossMember ModularUnitSupportCrossMember { get { return this._modularUnitSupportCrossMember; } set { this._modularUnitSupportCrossMember = value; } }
 
-    public HxData.Model.ModularUnitSupportFoot ModularUnitSupportFoot { get { return this.mlz; } set { this.mlz = value; } }
+    public HxData.Model.ModularUnitSupportFoot ModularUnitSupportFoot { get { return this._modularUnitSupportFoot; } set { this._modularUnitSupportFoot = value; } }
 
-    public HxData.Model.ModularUnitSupportLeg ModularUnitSupportLeg { get { return this.mma; } set { this.mma = value; } }
+    public HxData.Model.ModularUnitSupportLeg ModularUnitSupportLeg { get { return this._modularUnitSupportLeg; } set { this._modularUnitSupportLeg = value; } }
 
-    public Dictionary<Pricing2, string> MaterialAdderCosts { get { return this.mmb; } set { this.mmb = value; } }
+    public Dictionary<Pricing2, string> MaterialAdderCosts { get { return this._materialAdderCosts; } set { this._materialAdderCosts = value; } }
 
-    public bool IsUnitSupportAdded { get { return this.mmc; } set { this.mmc = value; } }
+    public bool IsUnitSupportAdded { get { return this._isUnitSupportAdded; } set { this._isUnitSupportAdded = value; } }
 
-    public bool IsPlateElbowAdded { get { return this.mmd; } set { this.mmd = value; } }
+    public bool IsPlateElbowAdded { get { return this._isPlateElbowAdded; } set { this._isPlateElbowAdded = value; } }
 
-    public bool IsShellElbowAdded { get { return this.mme; } set { this.mme = value; } }
+    public bool IsShellElbowAdded { get { return this._isShellElbowAdded; } set { this._isShellElbowAdded = value; } }
 
-    public bool IsPlateReducerAdded { get { return this.mmf; } set { this.mmf = value; } }
+    public bool IsPlateReducerAdded { get { return this._isPlateReducerAdded; } set { this._isPlateReducerAdded = value; } }
 
-    public bool IsShellReducerAdded { get { return this.mmg; } set { this.mmg = value; } }
+    public bool IsShellReducerAdded { get { return this._isShellReducerAdded; } set { this._isShellReducerAdded = value; } }
 
-    public bool IsAsmeAdderAdded { get { return this.mmh; } set { this.mmh = value; } }
+    public bool IsAsmeAdderAdded { get { return this._isAsmeAdderAdded; } set { this._isAsmeAdderAdded = value; } }
 
-    public int PlateElbowQty { get { return this.mmi; } set { this.mmi = value; } }
+    public int PlateElbowQty { get { return this._plateElbowQty; } set { this._plateElbowQty = value; } }
 
-    public int ShellElbowQty { get { return this.mmj; } set { this.mmj = value; } }
+    public int ShellElbowQty { get { return this._shellElbowQty; } set { this._shellElbowQty = value; } }
 
-    public int PlateReduceQty { get { return this.mmk; } set { this.mmk = value; } }
+    public int PlateReduceQty { get { return this._plateReduceQty; } set { this._plateReduceQty = value; } }
 
-    public int ShellReducerQty { get { return this.mml; } set { this.mml = value; } }
+    public int ShellReducerQty { get { return this._shellReducerQty; } set { this._shellReducerQty = value; } }
 
-    public List<HxData.Model.ModularFittings> plateReducerList { get { return this.mmm; } set { this.mmm = value; } }
+    public List<HxData.Model.ModularFittings> plateReducerList { get { return this._plateReducerList; } set { this._plateReducerList = value; } }
 
-    public List<HxData.Model.ModularFittings> ShellReducerList { get { return this.mmn; } set { this.mmn = value; } }
+    public List<HxData.Model.ModularFittings> ShellReducerList { get { return this._shellReducerList; } set { this._shellReducerList = value; } }
 
-    public String PlateCeCategory { get { return this.mmo; } set { this.mmo = value; } }
+    public String PlateCeCategory { get { return this._plateCeCategory; } set { this._plateCeCategory = value; } }
 
-    public String PlateCeModule { get { return this.mmp; } set { this.mmp = value; } }
+    public String PlateCeModule { get { return this._plateCeModule; } set { this._plateCeModule = value; } }
 
-    public String ShellCeCategory { get { return this.mmq; } set { this.mmq = value; } }
+    public String ShellCeCategory { get { return this._shellCeCategory; } set { this._shellCeCategory = value; } }
 
-    public String ShellCeModule { get { return this.mmr; } set { this.mmr = value; } }
+    public String ShellCeModule { get { return this._shellCeModule; } set { this._shellCeModule = value; } }
 
-    public List<HxData.Model.ModularUnitSupport> ModularUnitSupportList { get { return this.mms; } set { this.mms = value; } }
+    public List<HxData.Model.ModularUnitSupport> ModularUnitSupportList { get { return this._modularUnitSupportList; } set { this._modularUnitSupportList = value; } }
 
     public static void ConfigureQuery<T>(IQueryable<T> query, String path) { }
 

@@ -71,7 +71,7 @@ public class AnswerHolder
     /// <summary>
     /// The engine contract form of this section, nested sections included.
     /// </summary>
-    public EngineAnswerDetail mav()
+    public EngineAnswerDetail ToEngineAnswerDetail()
     {
         return new EngineAnswerDetail
         {
@@ -90,7 +90,7 @@ public class AnswerHolder
             ReynoldsNumber = ReynoldsNumbers,
             UpDownFlow = UpDownFlow,
             NoOfChannels = NoOfChannels,
-            Details = Children.Select(child => child.mav()).ToList()
+            Details = Children.Select(child => child.ToEngineAnswerDetail()).ToList()
         };
     }
 }

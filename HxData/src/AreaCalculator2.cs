@@ -174,12 +174,12 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             {
                 if (ex is CalculationException2 || ex is ModelException)
                 {
-                    output.mkv(new ValidationMessage(ex.Message));
+                    output.AddMessage(new ValidationMessage(ex.Message));
                 }
                 else
                 {
                     ErrorReporter.fae(ex, "IE30.DoWork");
-                    output.mkv(new ValidationMessage("Unexpected Error: "));
+                    output.AddMessage(new ValidationMessage("Unexpected Error: "));
                 }
             }
         }

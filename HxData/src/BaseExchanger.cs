@@ -133,9 +133,4 @@ public partial class BaseExchanger
                 return FamilyKind.PureCounterflow;
         }
     }
-
-    public FamilyKind qna()
-    {
-        return GetFamilyKind();
-    }
 }

@@ -28,7 +28,7 @@ public class CalculationResult3 : ReadOnlyCollection<ModelOutput>
     /// <summary>
     /// Adds a message to the run.
     /// </summary>
-    public void mkv(ValidationMessage message)
+    public void AddMessage(ValidationMessage message)
     {
         messages.Add(message);
     }

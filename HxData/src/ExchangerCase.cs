@@ -562,7 +562,7 @@ public partial class ExchangerCase
 		answer.BatchHeatLoad = BatchHeatLoad;
 		answer.ChnlCombination = ChnlCombination;
 		// Details is rebuilt element by element in its current order, and must not be null.
-		answer.Details = Details.Select(detail => detail.mav()).ToList();
+		answer.Details = Details.Select(detail => detail.ToEngineAnswerDetail()).ToList();
 		answer.FoulingResistance = FoulingResistance;
 		answer.Ft = Ft;
 		answer.HeatLoad = HeatLoad;

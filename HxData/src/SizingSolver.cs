@@ -33,7 +33,7 @@ internal static class SizingSolver
     internal static List<SolutionCandidate> SolveCandidatesFiltered(BaseExchanger exchanger, HeatExchangerModel model, List<ProcessState> states, Func<bool> isCanceled, bool firstOnly, ExchangerSegment progress = null)
     {
         CalcException lastError = null;
-        FamilyKind kind = exchanger.qna();
+        FamilyKind kind = exchanger.GetFamilyKind();
         int maxConnections = DefaultMaxConnections;
         if (kind == FamilyKind.SPW_Normal || kind == FamilyKind.HPW_Normal || kind == FamilyKind.HPW_OversizeBypass)
         {
@@ -296,7 +296,7 @@ internal static class SizingSolver
             // For HPW_OversizeBypass sides with xaw set, port velocity and momentum stay zero.
             // Only the end velocity can then fail that side, as long as its port limit is
             // positive.
-            if (exchanger.qna() == FamilyKind.HPW_OversizeBypass && exchanger.xaw[side])
+            if (exchanger.GetFamilyKind() == FamilyKind.HPW_OversizeBypass && exchanger.xaw[side])
             {
                 usePorts = false;
             }
@@ -1335,7 +1335,7 @@ internal static class SizingSolver
             // This static field is set again on every call from xcg.
             restrictedSizes = exchanger.xcg;
 
-            if (exchanger.qna() == FamilyKind.SuperMax)
+            if (exchanger.GetFamilyKind() == FamilyKind.SuperMax)
             {
                 int[] widthSets = new int[2];
                 widthSets[0] = connectionSets.Min(pair => pair[0]);
@@ -1472,7 +1472,7 @@ internal static class SizingSolver
                     int[][] inletSets = null;
                     int[][] outletSets = null;
                     runs++;
-                    LayoutSplitter.DispatchLayout(exchanger.qna(), exchanger.xbr, portSizes, stepper.Current, first, second, maximum, out inletSets, out outletSets);
+                    LayoutSplitter.DispatchLayout(exchanger.GetFamilyKind(), exchanger.xbr, portSizes, stepper.Current, first, second, maximum, out inletSets, out outletSets);
                     SolutionCandidate candidate = Evaluate(states, exchanger, model, passCount, doublePorts, inletSets, outletSets, isCanceled, out error);
                     if (progress != null && model.Arrangement == FlowArrangement.Up)
                     {
@@ -1540,7 +1540,7 @@ internal static class SizingSolver
         /// </summary>
         internal static int MinimumDiameter(int[] connectionSets, BaseExchanger exchanger, InOut<bool>[] doublePorts)
         {
-            FamilyKind kind = exchanger.qna();
+            FamilyKind kind = exchanger.GetFamilyKind();
             int result = 0;
             // Twice this value plus one is 6 × the larger count + 1. Example: counts {2, 3} give 2
             // × 9 + 1 = 19.

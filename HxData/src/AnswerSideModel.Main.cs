@@ -23,6 +23,4 @@ public partial class AnswerSideModel
     public Length ChannelLength { get { return OutletPortDiameter; } }
     public int[] ChannelConstants { get { return NoOfChannels; } }
     public int[] Factors { get { return NoOfPasses; } }
-    public int[] vta { get { return NoOfChannels; } }
-    public int[] vtb { get { return NoOfPasses; } }
 }

@@ -4,7 +4,7 @@ using System.Linq;
 
 /// <summary>
 /// When enabled, this keeps the top MaxCandidates in sort order with no de-duplication. Otherwise
-/// it keeps one proposal per modelCombId, plus up to two inserted entries that meet the vzs or single-pass
+/// it keeps one proposal per modelCombId, plus up to two inserted entries that meet the single-unit or single-pass
 /// checks.
 /// </summary>
 public class CandidateSelector
@@ -91,7 +91,7 @@ public class CandidateSelector
     best.Name = StringTable.tne(91267);
     // Both flags restart from the best entry on each call. Sides needs at least two entries on every
     // candidate checked.
-    this.firstCriterionMet = best.Performance.vzs == 1;
+    this.firstCriterionMet = best.Performance.TotalUnits == 1;
     this.secondCriterionMet = best.Performance.Sides[0].TotalPasses == 1 && best.Performance.Sides[1].TotalPasses == 1;
     bool firstInserted = false;
     List<int> modelCombIds = new List<int>();
@@ -105,13 +105,13 @@ public class CandidateSelector
       {
         candidate.Name = string.Format(StringTable.tne(91257), selected.Count + 1);
         if (!this.firstCriterionMet)
-          this.firstCriterionMet = candidate.Performance.vzs == 1;
+          this.firstCriterionMet = candidate.Performance.TotalUnits == 1;
         if (!this.secondCriterionMet)
           this.secondCriterionMet = candidate.Performance.Sides[0].TotalPasses == 1 && candidate.Performance.Sides[1].TotalPasses == 1;
         modelCombIds.Add(candidate.Selection.ModelComb.modelCombId);
         selected.Add(candidate);
       }
-      else if (!this.firstCriterionMet && candidate.Performance.vzs == 1)
+      else if (!this.firstCriterionMet && candidate.Performance.TotalUnits == 1)
       {
         this.firstCriterionMet = true;
         firstInserted = true;

@@ -416,10 +416,6 @@ public partial class ExchangerCase
 		}
 	}
 
-	// The model list and the plate-pack answers read the sides and the unit count under these names.
-	public IList<AnswerSideModel> vqz { get { return Sides; } }
-	public int vzs { get { return TotalUnits; } }
-
 	public Length SpiralPlateWidth
 	{
 		get

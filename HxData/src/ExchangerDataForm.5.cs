@@ -128,18 +128,18 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             hccClass.MODEL_NAME = string.Format(StringTable.GetText2(24533), default_modelcomb.Model.FamilyCode.label, StringTable.GetText2(10196), default_modelcomb.Model.model);
         }
-        // Only the first two channel and pass entries per side are output, so vta, vtb and
+        // Only the first two channel and pass entries per side are output, so NoOfChannels, NoOfPasses and
         // ChnlConstantNames need at least two entries for each side index.
-        hccClass.HOT_CHNL_1 = selected.Performance.vqz[hot].vta[0];
-        hccClass.HOT_CHNL_2 = selected.Performance.vqz[hot].vta[1];
-        hccClass.HOT_PASS_1 = selected.Performance.vqz[hot].vtb[0];
-        hccClass.HOT_PASS_2 = selected.Performance.vqz[hot].vtb[1];
+        hccClass.HOT_CHNL_1 = selected.Performance.Sides[hot].NoOfChannels[0];
+        hccClass.HOT_CHNL_2 = selected.Performance.Sides[hot].NoOfChannels[1];
+        hccClass.HOT_PASS_1 = selected.Performance.Sides[hot].NoOfPasses[0];
+        hccClass.HOT_PASS_2 = selected.Performance.Sides[hot].NoOfPasses[1];
         hccClass.HOT_CHNL_NAME_1 = selected.Performance.ChnlCombination.ChnlConstantNames[hot][0];
         hccClass.HOT_CHNL_NAME_2 = selected.Performance.ChnlCombination.ChnlConstantNames[hot][1];
-        hccClass.CLD_CHNL_1 = selected.Performance.vqz[cold].vta[0];
-        hccClass.CLD_CHNL_2 = selected.Performance.vqz[cold].vta[1];
-        hccClass.CLD_PASS_1 = selected.Performance.vqz[cold].vtb[0];
-        hccClass.CLD_PASS_2 = selected.Performance.vqz[cold].vtb[1];
+        hccClass.CLD_CHNL_1 = selected.Performance.Sides[cold].NoOfChannels[0];
+        hccClass.CLD_CHNL_2 = selected.Performance.Sides[cold].NoOfChannels[1];
+        hccClass.CLD_PASS_1 = selected.Performance.Sides[cold].NoOfPasses[0];
+        hccClass.CLD_PASS_2 = selected.Performance.Sides[cold].NoOfPasses[1];
         hccClass.CLD_CHNL_NAME_1 = selected.Performance.ChnlCombination.ChnlConstantNames[cold][0];
         hccClass.CLD_CHNL_NAME_2 = selected.Performance.ChnlCombination.ChnlConstantNames[cold][1];
         // Only SuperchangerDesign carries gasket labels. Other designs leave HOT_GASKET and

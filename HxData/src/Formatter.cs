@@ -419,12 +419,12 @@ internal static class Formatter
         if (CollectNozzles(data, ref nozzle1, ref nozzle2, ref nozzle3, ref nozzle4, ref nozzle5, ref nozzle6, ref nozzle7, ref nozzle8, ref hotInlet, ref hotOutlet, ref coldInlet, ref coldOutlet))
         {
             ExtendedConstructionAnswer answer = entity.Design as ExtendedConstructionAnswer;
-            // HotSideIndex and ComplementSideIndex index Sides directly. Each side's plate count is the sum of its vtb
+            // HotSideIndex and ComplementSideIndex index Sides directly. Each side's plate count is the sum of its NoOfPasses
             // entries.
             int firstSide = entity.Input.HotSideIndex;
             int secondSide = entity.Input.ComplementSideIndex;
-            int sideA = entity.Performance.Sides[firstSide].vtb.Sum();
-            int sideB = entity.Performance.Sides[secondSide].vtb.Sum();
+            int sideA = entity.Performance.Sides[firstSide].NoOfPasses.Sum();
+            int sideB = entity.Performance.Sides[secondSide].NoOfPasses.Sum();
             string channelName = entity.Performance.ChnlCombination.ChnlConstantNames[0][0];
             // Math.Round with no mode rounds half to even. For example, 122.5 ft² shows as 122 and
             // 123.5 ft² as 124.
@@ -459,8 +459,8 @@ internal static class Formatter
             side = Common.HeatExchangerSide.Side2;
             side2 = Common.HeatExchangerSide.Side1;
         }
-        entity.Performance.Sides[(int)side].vtb.Sum();
-        entity.Performance.Sides[(int)side2].vtb.Sum();
+        entity.Performance.Sides[(int)side].NoOfPasses.Sum();
+        entity.Performance.Sides[(int)side2].NoOfPasses.Sum();
         // Positions 1 to 4 start as empty Nozzles so the Flow checks below never dereference null
         // when no control fills them. Positions 5 to 8 stay null and are null-checked.
         Nozzle nozzle1 = new Nozzle();
@@ -611,8 +611,8 @@ internal static class Formatter
             side = Common.HeatExchangerSide.Side2;
             side2 = Common.HeatExchangerSide.Side1;
         }
-        entity.Performance.Sides[(int)side].vtb.Sum();
-        int numberOfPlates2 = entity.Performance.Sides[(int)side2].vtb.Sum();
+        entity.Performance.Sides[(int)side].NoOfPasses.Sum();
+        int numberOfPlates2 = entity.Performance.Sides[(int)side2].NoOfPasses.Sum();
         Nozzle nozzle4 = new Nozzle();
         Nozzle nozzle3 = new Nozzle();
         Nozzle nozzle1 = new Nozzle();
@@ -814,8 +814,8 @@ internal static class Formatter
     internal static string FormatChannelLabel(ExchangerDataForm data)
     {
         ModelOutput entity = data.GetSelectedItem();
-        int sideA = entity.Performance.Sides[0].vtb.Sum();
-        int sideB = entity.Performance.Sides[1].vtb.Sum();
+        int sideA = entity.Performance.Sides[0].NoOfPasses.Sum();
+        int sideB = entity.Performance.Sides[1].NoOfPasses.Sum();
         string result = string.Format(StringTable.GetText2(48107), new object[]
         {
             sideA,

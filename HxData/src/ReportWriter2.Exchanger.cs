@@ -13,7 +13,7 @@ public static partial class ReportWriter2
         ExchangerSpecification specification = form.CurrentCalculation;
         ModelOutput output = dataForm.GetSelectedItem();
         CustomerDetails customer = new CustomerDetails(specification.Customer);
-        global::ReportContext.xgb = options.SelectedLayout == PageLayoutKind.IMPERIAL;
+        global::ReportContext.IsImperialLayout = options.SelectedLayout == PageLayoutKind.IMPERIAL;
         OutputUnitSystem = options.SelectedUnitSystem;
         PlatecoilDocument document = new PlatecoilDocument();
         document.IsEnabled = PageSize == OutputReportPageSize.Letter;
@@ -24,7 +24,7 @@ public static partial class ReportWriter2
         BuildExchangerReport(document, dataForm, options, output, specification);
         BuildReport(document, dataForm, options, output, specification);
         FillReportLines(document, dataForm, options, output, specification);
-        ValidateMaterialEntries(document, dataForm, options, output, specification);
-        global::ReportContext.rbt<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, Labels.LanguageCode == 2052);
+        WriteRemarkRows(document, dataForm, options, output, specification);
+        global::ReportContext.WriteReportWithDrawingPage<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, Labels.LanguageCode == Localizer.SimplifiedChineseLcid);
     }
 }

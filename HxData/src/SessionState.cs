@@ -4,73 +4,73 @@
 
 internal sealed class SessionState
 {
-	private HeatExchangerModel pgv;
-	private HeatExchangerModel3 pgw;
-	private Calculation pgx;
-	private Common.AnswerType pgy;
+	private HeatExchangerModel exchanger;
+	private HeatExchangerModel3 sizingModel;
+	private Calculation calculation;
+	private Common.AnswerType answerMode;
 	internal SessionState()
 	{
-		Preferences = new HeatExchangerModel();
-		HistoryLog = new HeatExchangerModel3();
-		ChatHistory = new Calculation();
+		Exchanger = new HeatExchangerModel();
+		SizingModel = new HeatExchangerModel3();
+		Calculation = new Calculation();
 		AnswerMode = Common.AnswerType.NoSet;
 	}
 
-	public HeatExchangerModel Preferences
+	public HeatExchangerModel Exchanger
 	{
 		get
 		{
-			return pgv;
+			return exchanger;
 		}
 		set
 		{
-			pgv = value;
+			exchanger = value;
 		}
 	}
-	public HeatExchangerModel3 HistoryLog
+	public HeatExchangerModel3 SizingModel
 	{
 		get
 		{
-			return pgw;
+			return sizingModel;
 		}
 		set
 		{
-			pgw = value;
+			sizingModel = value;
 		}
 	}
-	public Calculation ChatHistory
+	public Calculation Calculation
 	{
 		get
 		{
-			return pgx;
+			return calculation;
 		}
 		set
 		{
-			pgx = value;
+			calculation = value;
 		}
 	}
 	public Common.AnswerType AnswerMode
 	{
 		get
 		{
-			return pgy;
+			return answerMode;
 		}
 		set
 		{
-			pgy = value;
+			answerMode = value;
 		}
 	}
 	/// <summary>
-	/// Throws if Preferences or HistoryLog has been set to null.
+	/// Throws if Exchanger or SizingModel has been set to null.
 	/// </summary>
 	internal SessionState CopySession()
 	{
 		SessionState a = new SessionState();
-		a.Preferences = Preferences.Clone();
+		a.Exchanger = Exchanger.Clone();
 		// The calculation is shared, not cloned, so changes made to it through the copy also show
 		// in this session.
-		a.ChatHistory = ChatHistory;
-		a.HistoryLog = HistoryLog.Clone();
+		a.Calculation = Calculation;
+		a.SizingModel = SizingModel.Clone();
 		a.AnswerMode = AnswerMode;
 		return a;
 	}

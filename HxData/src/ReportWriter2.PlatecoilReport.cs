@@ -31,7 +31,7 @@ public static partial class ReportWriter2
         // or section written. Otherwise a previous report's values would carry into this one.
         SketchBase.soh = false;
         FlagHolder.IncludeNozzleDetails = false;
-        global::ReportContext.xgb = options.PageLayout == PageLayoutKind.IMPERIAL;
+        global::ReportContext.IsImperialLayout = options.PageLayout == PageLayoutKind.IMPERIAL;
         OutputUnitSystem = options.UnitSystem;
         document = new PlatecoilDocument();
         // This flag is true only for Letter pages. It is later passed as letterSize, which sets
@@ -58,7 +58,7 @@ public static partial class ReportWriter2
         PrepareDocument(document, false, true);
         if ((document.Header & HeaderBlock.SchematicDrawing) == HeaderBlock.SchematicDrawing)
         {
-            // When wjo is clear, a failed drawing removes the drawing section. The XOR is only
+            // When IsPreview is clear, a failed drawing removes the drawing section. The XOR is only
             // correct because the flag is known to be set inside this block.
             if (!input.IsPreview)
             {
@@ -68,7 +68,7 @@ public static partial class ReportWriter2
                     document.Header ^= HeaderBlock.SchematicDrawing;
                 }
             }
-            // The product image is rendered whether or not wjo is set.
+            // The product image is rendered whether or not IsPreview is set.
             document.Summary.MainImage = RenderProductImage(input, result, document.IsEnabled);
             document.Logo.LogoImage = RenderDrawing(input, result, document.IsEnabled);
         }
@@ -97,46 +97,45 @@ public static partial class ReportWriter2
         {
             return;
         }
-        // 2052 is the Windows locale ID for Chinese (Simplified, PRC).
-        bool isSimplifiedChinese = Labels.LanguageCode == 2052;
-        // Writer choice: wid selects rbu, otherwise rbt. whw then selects the writer type passed
-        // in.
+        bool isSimplifiedChinese = Labels.LanguageCode == Localizer.SimplifiedChineseLcid;
+        // Writer choice: Immersion selects WriteReport, otherwise WriteReportWithDrawingPage.
+        // IsEconocoil then selects the writer type passed in.
         if (input.IsPreview)
         {
             if (input.Immersion)
             {
                 if (input.IsEconocoil)
                 {
-                    global::ReportContext.rbu<ReportModel, ChapterReportWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
+                    global::ReportContext.WriteReport<ReportModel, ChapterReportWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
                     return;
                 }
-                global::ReportContext.rbu<ReportModel, PricingChapterBuilder, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
+                global::ReportContext.WriteReport<ReportModel, PricingChapterBuilder, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
                 return;
             }
             if (input.IsEconocoil)
             {
-                global::ReportContext.rbt<ReportModel, PricingTableWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
+                global::ReportContext.WriteReportWithDrawingPage<ReportModel, PricingTableWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
                 return;
             }
-            global::ReportContext.rbt<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
+            global::ReportContext.WriteReportWithDrawingPage<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
             return;
         }
         if (input.Immersion)
         {
             if (input.IsEconocoil)
             {
-                global::ReportContext.rbu<ReportModel, ChapterReportWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
+                global::ReportContext.WriteReport<ReportModel, ChapterReportWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
                 return;
             }
-            global::ReportContext.rbu<ReportModel, PricingChapterBuilder, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
+            global::ReportContext.WriteReport<ReportModel, PricingChapterBuilder, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
             return;
         }
         if (input.IsEconocoil)
         {
-            global::ReportContext.rbt<ReportModel, PricingTableWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
+            global::ReportContext.WriteReportWithDrawingPage<ReportModel, PricingTableWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
             return;
         }
-        global::ReportContext.rbt<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
+        global::ReportContext.WriteReportWithDrawingPage<ReportModel, PricingReportWriter, ReportPageWriter, ReportStyle, ReportWriter, HeaderChapterWriter>(ReportTarget.Pdf, document, fileName, isSimplifiedChinese);
     }
 
     private static void WriteSheetContent(PlatecoilDocument document, CalculationInput input, CalculationResult result, string title)
@@ -184,8 +183,8 @@ public static partial class ReportWriter2
         document.Pricing.CategoryCode = input.ProductionLocation.productionLocationBit;
         document.Pricing.AddRow(new string[] { StringTable.GetText2(47033), string.Concat(areaText, StringTable.GetText2(2013), areaUnit) });
         document.Pricing.AddRow(new string[] { StringTable.GetText2(47054), string.Concat(gauge, StringTable.GetText2(47066), material) });
-        // For whw the model name is built from wvs with one text removed and then trimmed, not
-        // from ToString(). The heading text also differs.
+        // For an Econocoil the model name is built from Style.Label with one text removed and then
+        // trimmed, not from ToString(). The heading text also differs.
         if (input.IsEconocoil)
         {
             model = string.Concat(StringTable.GetText2(47070), result.Style.Label.Replace(StringTable.GetText2(47087), string.Empty).Trim());
@@ -277,13 +276,13 @@ public static partial class ReportWriter2
         SketchBase sketch;
         if (input.IsPreview)
         {
-            // With wjo set, the sketch gets fixed dimensions of 10 and only the plate count comes
+            // With IsPreview set, the sketch gets fixed dimensions of 10 and only the plate count comes
             // from the result.
             sketch = new DimensionedSketch(10d, 10d, 10d, 10d, 10d, result.PlateCount, false, input.Immersion, input.StyleNumber, true);
         }
         else
         {
-            // In Offset mode the third dimension is wjj minus wjf. For example, 40 and 5 give 35.
+            // In Offset mode the third dimension is CapHeight minus CylinderLength: 40 and 5 give 35.
             sketch = new DimensionedSketch(
                 input.Diameter.Convert(ActiveUnitSystem.DefaultLength),
                 input.CylinderLength.Convert(ActiveUnitSystem.DefaultLength),
@@ -373,7 +372,7 @@ public static partial class ReportWriter2
         });
         document.Logo.AddOption(FieldKey.Notes, new string[] { Labels.vkc });
         document.Logo.AddOption(FieldKey.Reference, new string[] { string.Format(StringTable.GetText2(45857), input.RunNumber) });
-        document.Summary.rat(FieldKey.Description, new string[]
+        document.Summary.AddField(FieldKey.Description, new string[]
         {
             string.Concat(new object[]
             {
@@ -387,10 +386,10 @@ public static partial class ReportWriter2
                 Measurement<Measurements.LengthType, Length>.ToString(ActiveUnitSystem.DefaultLength)
             })
         });
-        document.Summary.rat(FieldKey.Notes, new string[] { Labels.vkc });
-        document.Summary.rat(FieldKey.Reference, new string[] { string.Format(StringTable.GetText2(45857), input.RunNumber) });
+        document.Summary.AddField(FieldKey.Notes, new string[] { Labels.vkc });
+        document.Summary.AddField(FieldKey.Reference, new string[] { string.Format(StringTable.GetText2(45857), input.RunNumber) });
         Company company = Company.Companies[CompanyId.PREMIER];
         document.Logo.AddOption(FieldKey.Supplier, new string[] { Labels.vkd, string.Format(Labels.vke, company.companyName) });
-        document.Summary.rat(FieldKey.Supplier, new string[] { Labels.vkd, string.Format(Labels.vke, company.companyName) });
+        document.Summary.AddField(FieldKey.Supplier, new string[] { Labels.vkd, string.Format(Labels.vke, company.companyName) });
     }
 }

@@ -23,7 +23,7 @@ namespace HxData.Tests.Sketch
         /// <summary>A 1200 mm frame with 16 M24 bolts (8 a side), as Formatter builds it.</summary>
         private static DiagramPainter Frame(bool metric, int bolts = 16)
         {
-            SketchBase.xmr = metric ? ComponentMode.Metric : ComponentMode.Imperial;
+            SketchBase.Mode = metric ? ComponentMode.Metric : ComponentMode.Imperial;
             DiagramPainter.IsLocked = false;
             var panel = new DualPanel(new Dimension(24f, Mm), new Dimension(40f, Mm), new Dimension(40f, Mm), bolts / 2, bolts / 2);
             var plates = new Descriptor(50, new Dimension(600f, Mm));
@@ -47,8 +47,8 @@ namespace HxData.Tests.Sketch
         [Fact]
         public void TheFrameIsDrawnInBothUnitSystemsWithItsThreeViewsInsideThePage()
         {
-            float scale = Dimension.xmz;
-            ComponentMode mode = SketchBase.xmr;
+            float scale = Dimension.PixelsPerInch;
+            ComponentMode mode = SketchBase.Mode;
             try
             {
                 foreach (bool metric in new[] { true, false })
@@ -71,19 +71,19 @@ namespace HxData.Tests.Sketch
             }
             finally
             {
-                Dimension.xmz = scale;
-                SketchBase.xmr = mode;
+                Dimension.PixelsPerInch = scale;
+                SketchBase.Mode = mode;
             }
         }
 
         [Fact]
         public void TheBoltRowsSpreadEvenlyBetweenTheEndBoltsOrKeepTheEndPitch()
         {
-            float scale = Dimension.xmz;
-            ComponentMode mode = SketchBase.xmr;
+            float scale = Dimension.PixelsPerInch;
+            ComponentMode mode = SketchBase.Mode;
             try
             {
-                Dimension.xmz = 1f;
+                Dimension.PixelsPerInch = 1f;
                 DiagramPainter frame = Frame(true, 12);
                 List<float> rows = frame.ComputeNutPositions();
                 // Half the bolts of each side panel make a row: 6 + 6 bolts give 6 rows.
@@ -104,26 +104,26 @@ namespace HxData.Tests.Sketch
             }
             finally
             {
-                Dimension.xmz = scale;
-                SketchBase.xmr = mode;
+                Dimension.PixelsPerInch = scale;
+                SketchBase.Mode = mode;
             }
         }
         [Fact]
         public void TheFrameScalesWithItsAreaAndIsRefusedWithoutABottomEndType()
         {
-            float scale = Dimension.xmz;
-            ComponentMode mode = SketchBase.xmr;
+            float scale = Dimension.PixelsPerInch;
+            ComponentMode mode = SketchBase.Mode;
             try
             {
                 Rectangle big, small;
                 using (Bitmap bitmap = Pixels.Render(Frame(true), 1000, 700))
                     big = Pixels.Drawn(bitmap);
-                float bigScale = Dimension.xmz;
+                float bigScale = Dimension.PixelsPerInch;
                 using (Bitmap bitmap = Pixels.Render(Frame(true), 500, 350))
                     small = Pixels.Drawn(bitmap);
                 // Half the area fits the frame at half the scale (the texts and arrow heads keep
                 // their pixel size), and both drawings stay inside their area.
-                Assert.InRange(Dimension.xmz, bigScale * 0.48f, bigScale * 0.52f);
+                Assert.InRange(Dimension.PixelsPerInch, bigScale * 0.48f, bigScale * 0.52f);
                 Assert.True(big.Right <= 1000 && big.Bottom <= 700 && small.Right <= 500 && small.Bottom <= 350);
                 Assert.True(small.Width < big.Width * 0.7);
 
@@ -133,14 +133,14 @@ namespace HxData.Tests.Sketch
             }
             finally
             {
-                Dimension.xmz = scale;
-                SketchBase.xmr = mode;
+                Dimension.PixelsPerInch = scale;
+                SketchBase.Mode = mode;
             }
         }
         [Fact]
         public void AStuffingBoxFrameLaysItsEndBoltsOutFromItsOffsets()
         {
-            ComponentMode mode = SketchBase.xmr;
+            ComponentMode mode = SketchBase.Mode;
             try
             {
                 // The imperial configurable layout is a basic stuffing box frame with automatic
@@ -153,7 +153,7 @@ namespace HxData.Tests.Sketch
             }
             finally
             {
-                SketchBase.xmr = mode;
+                SketchBase.Mode = mode;
             }
         }
         /// <summary>The same frame in the Measurement2 drawing, as ExchangerBuilder builds it.</summary>

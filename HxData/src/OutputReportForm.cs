@@ -344,7 +344,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
             commentsCheckBox.Checked = false;
         }
         bool pricesEnabled = AppSetting.Settings[StringTable.GetText2(60883)].MatchesValue(StringTable.GetText2(4018));
-        pricesEnabled &= exchangerDataForm.ShowListPrice(output.Selection.ModelComb.Model.FamilyCode.Code, output.Design.vqf.vqa);
+        pricesEnabled &= exchangerDataForm.ShowListPrice(output.Selection.ModelComb.Model.FamilyCode.Code, output.Design.TotalPrice.Amount);
         if (pricesEnabled)
         {
             listPricesAvailable = true;

@@ -171,8 +171,8 @@ internal static class SizingSolver
             MassFlow[] massFlows = new MassFlow[2];
             // Each pass carries an equal share of each stream. Example: 12 kg/s over 3 passes is 4
             // kg/s per pass.
-            massFlows[0] = model.StreamMassFlows[0] / (double)passCount;
-            massFlows[1] = model.StreamMassFlows[1] / (double)passCount;
+            massFlows[0] = model.StreamMassFlows[0] / passCount;
+            massFlows[1] = model.StreamMassFlows[1] / passCount;
 
             InOut<bool>[] doublePorts;
             InOut<Velocity>[] portVelocities;
@@ -227,7 +227,7 @@ internal static class SizingSolver
                 message = message + StringTable.GetText2(24098) + lastError.Message + StringTable.GetText2(24101);
             }
 
-            throw new acg(message);
+            throw new NoCandidateException(message);
         }
 
         if (candidates.Count == 0 && exchanger.xbp)
@@ -238,7 +238,7 @@ internal static class SizingSolver
                 message = message + StringTable.GetText2(24098) + lastError.Message + StringTable.GetText2(24101);
             }
 
-            throw new ach(message);
+            throw new NoFixedPassCandidateException(message);
         }
 
         // Ranking is by area with the shell-pass factor first, then CoefficientMargin, then PressureDrops per side. Equal
@@ -310,9 +310,9 @@ internal static class SizingSolver
             {
                 inletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbj.PortAreas.Inlet, inletPorts);
                 outletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbj.PortAreas.Outlet, outletPorts);
-                // Momentum is density in kg/m³ times qrj of the port velocity in m/s.
-                inletMomentum = densities[side].Inlet.Convert(DensityType.KG_MT3) * FloatComparer.qrj(inletVelocity.Convert(VelocityType.MeterPerSec));
-                outletMomentum = densities[side].Outlet.Convert(DensityType.KG_MT3) * FloatComparer.qrj(outletVelocity.Convert(VelocityType.MeterPerSec));
+                // Momentum is density in kg/m³ times the square of the port velocity in m/s.
+                inletMomentum = densities[side].Inlet.Convert(DensityType.KG_MT3) * FloatComparer.Power(inletVelocity.Convert(VelocityType.MeterPerSec));
+                outletMomentum = densities[side].Outlet.Convert(DensityType.KG_MT3) * FloatComparer.Power(outletVelocity.Convert(VelocityType.MeterPerSec));
             }
 
             Velocity inletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbl[side].Inlet, inletPorts);
@@ -332,7 +332,7 @@ internal static class SizingSolver
                     if (usePorts)
                     {
                         inletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbj.PortAreas.Inlet, inletPorts);
-                        inletMomentum = densities[side].Inlet.Convert(DensityType.KG_MT3) * FloatComparer.qrj(inletVelocity.Convert(VelocityType.MeterPerSec));
+                        inletMomentum = densities[side].Inlet.Convert(DensityType.KG_MT3) * FloatComparer.Power(inletVelocity.Convert(VelocityType.MeterPerSec));
                     }
 
                     inletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbl[side].Inlet, inletPorts);
@@ -351,7 +351,7 @@ internal static class SizingSolver
                     if (usePorts)
                     {
                         outletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbj.PortAreas.Outlet, outletPorts);
-                        outletMomentum = densities[side].Outlet.Convert(DensityType.KG_MT3) * FloatComparer.qrj(outletVelocity.Convert(VelocityType.MeterPerSec));
+                        outletMomentum = densities[side].Outlet.Convert(DensityType.KG_MT3) * FloatComparer.Power(outletVelocity.Convert(VelocityType.MeterPerSec));
                     }
 
                     outletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbl[side].Outlet, outletPorts);
@@ -524,9 +524,9 @@ internal static class SizingSolver
 
         internal double ComputeArea()
         {
-            // The heat transfer area is scaled by qrj of the shell pass count and 1.05, then given
+            // The heat transfer area is scaled by the shell pass count raised to 1.05, then given
             // in square metres for ranking.
-            Area area = FloatComparer.qrj((double)Pipeline.ShellPasses, AreaMarginFactor) * Pipeline.HeatTransferArea;
+            Area area = FloatComparer.Power(Pipeline.ShellPasses, AreaMarginFactor) * Pipeline.HeatTransferArea;
             return area.Convert(AreaType.MeterSqrd);
         }
     }
@@ -1345,8 +1345,8 @@ internal static class SizingSolver
 
             int runs = 0;
             string[] portSizes = new string[2];
-            portSizes[0] = exchanger.xbk[0][0].ChannelName;
-            portSizes[1] = exchanger.xbk[0][1].ChannelName;
+            portSizes[0] = exchanger.ChannelModels[0][0].ChannelName;
+            portSizes[1] = exchanger.ChannelModels[0][1].ChannelName;
 
             bool evenOnly = exchanger.FamilyCode == FamilyCodes.DPW || exchanger.FamilyCode == FamilyCodes.HPW || exchanger.FamilyCode == FamilyCodes.SPW || exchanger.FamilyCode == FamilyCodes.SuperMax;
 
@@ -2071,7 +2071,7 @@ internal static class SizingSolver
                 }
 
                 // Duty is split evenly over the shell passes before sizing the width.
-                HeatUnit unitDuty = model.Duty / (double)candidate.Pipeline.ShellPasses;
+                HeatUnit unitDuty = model.Duty / candidate.Pipeline.ShellPasses;
 
                 // The next width is the duty per shell pass in watts divided by (OverallCoefficient in W/m²K over
                 // 1 + xby/100, times MeanTemperatureDifference in kelvin, times wwo in metres, times xaz). The result

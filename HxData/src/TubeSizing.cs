@@ -40,7 +40,7 @@ public static class TubeSizing
     /// </summary>
     public static Temperature AverageTemperature(Temperature first, Temperature second)
     {
-        return (Temperature)((first + second) * 0.5);
+        return (first + second) * 0.5;
     }
 
     /// <summary>
@@ -53,44 +53,37 @@ public static class TubeSizing
         {
             // The cast sits in a checked context, so a quotient outside the int range throws
             // OverflowException instead of wrapping.
-            return checked((int)Math.Floor((double)size / 1.5 - 1.0));
+            return checked((int)Math.Floor(size / 1.5 - 1.0));
         }
         switch (size)
         {
             case 12:
                 {
-                    int result = 6;
-                    return result;
+                    return 6;
                 }
             case 18:
                 {
-                    int result = 10;
-                    return result;
+                    return 10;
                 }
             case 22:
                 {
-                    int result = 12;
-                    return result;
+                    return 12;
                 }
             case 26:
                 {
-                    int result = 14;
-                    return result;
+                    return 14;
                 }
             case 29:
                 {
-                    int result = 16;
-                    return result;
+                    return 16;
                 }
             case 36:
                 {
-                    int result = 20;
-                    return result;
+                    return 20;
                 }
             case 43:
                 {
-                    int result = 24;
-                    return result;
+                    return 24;
                 }
         }
         return 0;
@@ -110,7 +103,7 @@ public static class TubeSizing
             }
             if (alternate)
             {
-                return (int)Math.Floor((double)size / 1.5);
+                return (int)Math.Floor(size / 1.5);
             }
             switch (size)
             {
@@ -162,8 +155,7 @@ public static class TubeSizing
             {
                 // This branch is reached only when alternate is false, so this is always the table
                 // lookup, and unlisted sizes give 0.
-                int result = ComputeSizeFactor(size, alternate);
-                return result;
+                return ComputeSizeFactor(size, alternate);
             }
             if (kind == ErrorCode2.Kind3 || kind == ErrorCode2.Kind5)
             {
@@ -225,7 +217,7 @@ public static class TubeSizing
             {
                 // Only the double arithmetic is unchecked. The int cast outside it is still
                 // checked and throws OverflowException when the result is out of range.
-                return (int)Math.Floor(unchecked((double)size / 1.5 - 1.0));
+                return (int)Math.Floor(unchecked(size / 1.5 - 1.0));
             }
             if (kind == ErrorCode2.Kind2)
             {
@@ -235,41 +227,34 @@ public static class TubeSizing
                 {
                     case 12:
                         {
-                            int result = 8;
-                            return result;
+                            return 8;
                         }
                     case 18:
                         {
-                            int result = 12;
-                            return result;
+                            return 12;
                         }
                     case 24:
                         {
-                            int result = 16;
-                            return result;
+                            return 16;
                         }
                     case 30:
                         {
-                            int result = 20;
-                            return result;
+                            return 20;
                         }
                     case 35:
                     case 36:
                         {
-                            int result = 24;
-                            return result;
+                            return 24;
                         }
                     case 41:
                     case 42:
                         {
-                            int result = 28;
-                            return result;
+                            return 28;
                         }
                     case 47:
                     case 48:
                         {
-                            int result = 32;
-                            return result;
+                            return 32;
                         }
                     default:
                         return -1;
@@ -279,15 +264,15 @@ public static class TubeSizing
             {
                 if (kind == ErrorCode2.Kind3)
                 {
-                    return (int)Math.Floor(unchecked((double)size / 1.5 - 2.0));
+                    return (int)Math.Floor(unchecked(size / 1.5 - 2.0));
                 }
                 if (kind == ErrorCode2.Kind4)
                 {
-                    return (int)Math.Floor(unchecked((double)size / 1.5 - 1.0));
+                    return (int)Math.Floor(unchecked(size / 1.5 - 1.0));
                 }
                 if (kind == ErrorCode2.Kind5)
                 {
-                    return (int)Math.Floor(unchecked((double)size / 1.5 - 2.0));
+                    return (int)Math.Floor(unchecked(size / 1.5 - 2.0));
                 }
                 return -1;
             }
@@ -311,27 +296,23 @@ public static class TubeSizing
                     case 18:
                     case 24:
                         {
-                            int result = 2;
-                            return result;
+                            return 2;
                         }
                     case 30:
                     case 35:
                     case 36:
                         {
-                            int result = 4;
-                            return result;
+                            return 4;
                         }
                     case 41:
                     case 42:
                         {
-                            int result = 4;
-                            return result;
+                            return 4;
                         }
                     case 47:
                     case 48:
                         {
-                            int result = 4;
-                            return result;
+                            return 4;
                         }
                     default:
                         return -1;
@@ -347,27 +328,23 @@ public static class TubeSizing
                         case 18:
                         case 24:
                             {
-                                int result = 2;
-                                return result;
+                                return 2;
                             }
                         case 30:
                             {
-                                int result = 4;
-                                return result;
+                                return 4;
                             }
                         case 35:
                         case 36:
                             {
-                                int result = 4;
-                                return result;
+                                return 4;
                             }
                         case 41:
                         case 42:
                         case 47:
                         case 48:
                             {
-                                int result = 4;
-                                return result;
+                                return 4;
                             }
                         default:
                             return -1;
@@ -581,7 +558,7 @@ public static class TubeSizing
                 return new NominalPipe
                 {
                     Length = new Length(LengthType.Inch, diameter),
-                    Area = new Area(AreaType.InchSqrd, 3.141592653589793 * Math.Pow(diameter, 2.0) / 4.0)
+                    Area = new Area(AreaType.InchSqrd, Math.PI * Math.Pow(diameter, 2.0) / 4.0)
                 };
             }
             if (nominalSize == 1.5)
@@ -590,7 +567,7 @@ public static class TubeSizing
                 return new NominalPipe
                 {
                     Length = new Length(LengthType.Inch, diameter2),
-                    Area = new Area(AreaType.InchSqrd, 3.141592653589793 * Math.Pow(diameter2, 2.0) / 4.0)
+                    Area = new Area(AreaType.InchSqrd, Math.PI * Math.Pow(diameter2, 2.0) / 4.0)
                 };
             }
             if (nominalSize == 1.25)
@@ -599,7 +576,7 @@ public static class TubeSizing
                 return new NominalPipe
                 {
                     Length = new Length(LengthType.Inch, diameter3),
-                    Area = new Area(AreaType.InchSqrd, 3.141592653589793 * Math.Pow(diameter3, 2.0) / 4.0)
+                    Area = new Area(AreaType.InchSqrd, Math.PI * Math.Pow(diameter3, 2.0) / 4.0)
                 };
             }
             if (nominalSize == 1.0)
@@ -607,7 +584,7 @@ public static class TubeSizing
                 return new NominalPipe
                 {
                     Length = new Length(LengthType.Inch, 1.049),
-                    Area = new Area(AreaType.InchSqrd, 3.141592653589793 * Math.Pow(1.049, 2.0) / 4.0)
+                    Area = new Area(AreaType.InchSqrd, Math.PI * Math.Pow(1.049, 2.0) / 4.0)
                 };
             }
             if (nominalSize == 0.75)
@@ -615,13 +592,13 @@ public static class TubeSizing
                 return new NominalPipe
                 {
                     Length = new Length(LengthType.Inch, 0.824),
-                    Area = new Area(AreaType.InchSqrd, 3.141592653589793 * Math.Pow(0.824, 2.0) / 4.0)
+                    Area = new Area(AreaType.InchSqrd, Math.PI * Math.Pow(0.824, 2.0) / 4.0)
                 };
             }
             return new NominalPipe
             {
                 Length = new Length(LengthType.Inch, 0.622),
-                Area = new Area(AreaType.InchSqrd, 3.141592653589793 * Math.Pow(0.622, 2.0) / 4.0)
+                Area = new Area(AreaType.InchSqrd, Math.PI * Math.Pow(0.622, 2.0) / 4.0)
             };
         }
     }
@@ -657,7 +634,7 @@ public static class TubeSizing
     {
         checked
         {
-            Area totalArea = (double)count * (area + new Area(AreaType.InchSqrd, 0.25));
+            Area totalArea = count * (area + new Area(AreaType.InchSqrd, 0.25));
             return new Velocity(VelocityType.MeterPerSec, flow.Convert(MassFlowType.KiloGramsPerSec) / density.Convert(DensityType.KG_MT3) / (passes * totalArea.Convert(AreaType.MeterSqrd)));
         }
     }

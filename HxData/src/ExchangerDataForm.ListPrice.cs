@@ -23,7 +23,7 @@ public partial class ExchangerDataForm : PersistStateForm
         if (changeTracker != null)
         {
             selectedModel = changeTracker.Selection.ModelComb.Model;
-            baseUnits = changeTracker.Design.vqf;
+            baseUnits = changeTracker.Design.TotalPrice;
             AreaCalculator2.selectedModel = selectedModel;
             displayUnits = baseUnits;
             // Limit options are reset each time a design is picked.
@@ -64,17 +64,17 @@ public partial class ExchangerDataForm : PersistStateForm
                 asmeCheck.Visible = designInput.ProductionLocation.Location==ProductionLocations.Vanersborg && designInput.EngineeringStandard.Standard==EngineeringStandards.ASME;
                 // In this branch the design's construction is read as ModularConstruction to reach
                 // its fittings.
-                ModularConstruction vd = changeTracker.Design as ModularConstruction;
+                ModularConstruction modular = changeTracker.Design as ModularConstruction;
                 resultLabel2.Text = string.Format(StringTable.GetText2(24124), CurrencyItem.ConvertAmount(AppSettings2.vnp, displayUnits.Price, true), AppSettings2.vnp);
                 // The lists are cleared before refilling so fittings from a previously picked
                 // design do not remain.
                 PlateReducerBindingList.Clear();
                 ShellReducerBindingList.Clear();
-                foreach (ModularFittings ITEM in vd.plateReducerList)
+                foreach (ModularFittings ITEM in modular.plateReducerList)
                 {
                     PlateReducerBindingList.Add(ITEM);
                 }
-                foreach (ModularFittings ITEM in vd.ShellReducerList)
+                foreach (ModularFittings ITEM in modular.ShellReducerList)
                 {
                     ShellReducerBindingList.Add(ITEM);
                 }
@@ -144,21 +144,21 @@ public partial class ExchangerDataForm : PersistStateForm
         hccClass.CLD_CHNL_NAME_2 = selected.Performance.ChnlCombination.ChnlConstantNames[cold][1];
         // Only SuperchangerDesign carries gasket labels. Other designs leave HOT_GASKET and
         // COLD_GASKET unset.
-        SuperchangerDesign ifl = selected.Design as SuperchangerDesign;
-        if (ReferenceEquals(ifl, null) == false)
+        SuperchangerDesign superchanger = selected.Design as SuperchangerDesign;
+        if (ReferenceEquals(superchanger, null) == false)
         {
-            hccClass.HOT_GASKET = ifl.Gasket[selected.Input.HotSideIndex].label;
-            hccClass.COLD_GASKET = ifl.Gasket[selected.Input.ComplementSideIndex].label;
+            hccClass.HOT_GASKET = superchanger.Gasket[selected.Input.HotSideIndex].label;
+            hccClass.COLD_GASKET = superchanger.Gasket[selected.Input.ComplementSideIndex].label;
         }
 
         for (int i = 0, loopTo = EditableControls.Count - 1; i <= loopTo; i++)
         {
-            var usn = EditableControls[i].Nozzle;
-            if ((int)usn.Payload.Flow != 0)
+            var nozzle = EditableControls[i].Nozzle;
+            if ((int)nozzle.Payload.Flow != 0)
             {
                 // Nozzle locations count from 1, so position 3 writes NZZL_FLOWS[2]. A zero
                 // flow is skipped and leaves that slot as it was.
-                hccClass.NZZL_FLOWS[(int)usn.Payload.Location - 1] = (int)usn.Payload.Flow;
+                hccClass.NZZL_FLOWS[(int)nozzle.Payload.Location - 1] = (int)nozzle.Payload.Flow;
             }
         }
         return hccClass;
@@ -166,10 +166,9 @@ public partial class ExchangerDataForm : PersistStateForm
 
     public bool ShowListPrice(FamilyCodes familyCode, Money totalListPrice)
     {
-        FamilyCodes f = familyCode;
         // Families from Maxchanger upward are capped by the second price and earlier ones by the
         // first. This relies on the declared order of FamilyCodes.
-        var maxPrice = f >= FamilyCodes.Maxchanger ? AppSetting.SecondPrice : AppSetting.FirstPrice;
+        var maxPrice = familyCode >= FamilyCodes.Maxchanger ? AppSetting.SecondPrice : AppSetting.FirstPrice;
 
         // While ReportWriter2.ShowDetails is set, list prices are never shown, whatever the cap.
         if (ReportWriter2.ShowDetails)
@@ -218,7 +217,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.vqh.Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PlatePricePerUnit.Price, AppSettings2.vnp);
             return result;
         }
     }
@@ -252,9 +251,9 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.vqg.Price, AppSettings2.vnp);
-            // Scaled by vrc, so a vqg price of 200 with a vrc of 3 gives 600.
-            result *= selected.Performance.vrc;
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PricePerUnit.Price, AppSettings2.vnp);
+            // Scaled by TotalUnits, so a PricePerUnit of 200 with 3 units gives 600.
+            result *= selected.Performance.TotalUnits;
             return result;
         }
     }
@@ -264,7 +263,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.vqg.Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PricePerUnit.Price, AppSettings2.vnp);
             return result;
         }
     }
@@ -320,7 +319,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.vqh.Cost, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PlatePricePerUnit.Cost, AppSettings2.vnp);
             return result;
         }
     }
@@ -353,8 +352,8 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.vqg.Cost, AppSettings2.vnp);
-            result *= selected.Performance.vrc;
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PricePerUnit.Cost, AppSettings2.vnp);
+            result *= selected.Performance.TotalUnits;
             return result;
         }
     }
@@ -364,7 +363,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.vqg.Cost, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PricePerUnit.Cost, AppSettings2.vnp);
             return result;
         }
     }
@@ -403,9 +402,9 @@ public partial class ExchangerDataForm : PersistStateForm
         get
         {
             var selected = GetSelectedItem();
-            // Divides by vrc where the scaled prices multiply, so 600 with a vrc of 3 gives 200. A
-            // vrc of zero gives infinity or NaN rather than an exception.
-            return OverallHeatTransfer / selected.Performance.vrc;
+            // Divides by TotalUnits where the scaled prices multiply, so 600 with 3 units gives 200. A
+            // TotalUnits of zero gives infinity or NaN rather than an exception.
+            return OverallHeatTransfer / selected.Performance.TotalUnits;
         }
     }
     internal double InternalHeatTransfer
@@ -420,7 +419,7 @@ public partial class ExchangerDataForm : PersistStateForm
         get
         {
             var selected = GetSelectedItem();
-            return InternalHeatTransfer / selected.Performance.vrc;
+            return InternalHeatTransfer / selected.Performance.TotalUnits;
         }
     }
 

@@ -174,7 +174,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         ((CloseIconControl)customerPresenter).DropDown.Close();
     }
 
-    private void ApplyUpdate(object sender, LengthChangedEventArgs e)
+    private void ApplyUpdate(object sender, CustomerDetailsEventArgs e)
     {
         // The form and the event args travel on a context object because the callback receives
         // only a null state.
@@ -225,7 +225,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         defaultTemp.ValidateInput();
 
         // -9999 is treated as meaning no valid value was entered.
-        if (defaultTemp.SelectedTemperature.Value == -9999)
+        if (defaultTemp.SelectedTemperature.Value == Temperature.OpenValue)
         {
             defaultTemp.ShowError(StringTable.GetText2(53149));
         }
@@ -236,7 +236,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         pressureInput.ValidateInput();
 
         // -9999 is treated as meaning no valid pressure was entered.
-        if (pressureInput.Value == -9999)
+        if (pressureInput.Value == Pressure.OpenValue)
         {
             pressureInput.ShowError(StringTable.GetText2(53149));
         }
@@ -278,7 +278,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
     {
         defaultTemp.ValidateInput();
 
-        if (defaultTemp.SelectedTemperature.Value == -9999)
+        if (defaultTemp.SelectedTemperature.Value == Temperature.OpenValue)
         {
             defaultTemp.ShowError(StringTable.GetText2(53149));
             return;
@@ -298,14 +298,14 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         timeInput.ValidateInput();
         alternateTemperatureInput.ValidateInput();
         coldFluidSelector.ValidateInput();
-        firstPanel.ValidateInput();
+        tankFluidSelector.ValidateInput();
 
         // Both fluids are required before anything below runs, because the later checks
         // dereference SelectedFluid.
-        if (coldFluidSelector.SelectedFluid == null && firstPanel.SelectedFluid == null)
+        if (coldFluidSelector.SelectedFluid == null && tankFluidSelector.SelectedFluid == null)
         {
             coldFluidSelector.ShowError(StringTable.GetText2(53149));
-            firstPanel.ShowError(StringTable.GetText2(53149));
+            tankFluidSelector.ShowError(StringTable.GetText2(53149));
             return;
         }
 
@@ -315,9 +315,9 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             return;
         }
 
-        if (firstPanel.SelectedFluid == null)
+        if (tankFluidSelector.SelectedFluid == null)
         {
-            firstPanel.ShowError(StringTable.GetText2(53149));
+            tankFluidSelector.ShowError(StringTable.GetText2(53149));
             return;
         }
 
@@ -344,19 +344,19 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             defaultTemp.ShowError(StringTable.GetText2(53167));
         }
 
-        if (hotTemperatureInput.SelectedTemperature.Value == -9999
-            || inletTemperatureInput.SelectedTemperature.Value == -9999
-            || coldTemperatureInput.SelectedTemperature.Value == -9999)
+        if (hotTemperatureInput.SelectedTemperature.Value == Temperature.OpenValue
+            || inletTemperatureInput.SelectedTemperature.Value == Temperature.OpenValue
+            || coldTemperatureInput.SelectedTemperature.Value == Temperature.OpenValue)
         {
-            if (hotTemperatureInput.SelectedTemperature.Value == -9999)
+            if (hotTemperatureInput.SelectedTemperature.Value == Temperature.OpenValue)
             {
                 hotTemperatureInput.ShowError(StringTable.GetText2(53149));
             }
-            if (inletTemperatureInput.SelectedTemperature.Value == -9999)
+            if (inletTemperatureInput.SelectedTemperature.Value == Temperature.OpenValue)
             {
                 inletTemperatureInput.ShowError(StringTable.GetText2(53149));
             }
-            if (coldTemperatureInput.SelectedTemperature.Value == -9999)
+            if (coldTemperatureInput.SelectedTemperature.Value == Temperature.OpenValue)
             {
                 coldTemperatureInput.ShowError(StringTable.GetText2(53149));
             }
@@ -425,7 +425,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             }
 
             // A Fahrenheit value of exactly 0 is treated as missing, in the same way as -9999.
-            if (alternateTemperatureInput.SelectedTemperature.Value == -9999 || alternateTemperatureInput.Convert(TemperatureType.Fahrenheit) == 0)
+            if (alternateTemperatureInput.SelectedTemperature.Value == Temperature.OpenValue || alternateTemperatureInput.Convert(TemperatureType.Fahrenheit) == 0)
             {
                 alternateTemperatureInput.ShowError(StringTable.GetText2(53632));
             }
@@ -449,7 +449,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             // filled in, both are required.
             if (flowInput.Text.Length != 0 || altTemperatureInput.Text.Length != 0)
             {
-                if (altTemperatureInput.SelectedTemperature.Value == -9999 || altTemperatureInput.Convert(TemperatureType.Fahrenheit) == 0)
+                if (altTemperatureInput.SelectedTemperature.Value == Temperature.OpenValue || altTemperatureInput.Convert(TemperatureType.Fahrenheit) == 0)
                 {
                     altTemperatureInput.ShowError(StringTable.GetText2(53149));
                 }
@@ -498,15 +498,15 @@ public partial class ConversionForm : PersistStateForm, IConversionView
             }
         }
 
-        // A custom fluid in firstPanel ends validation, which also skips the alternate-temperature
+        // A custom tank fluid ends validation, which also skips the alternate-temperature
         // range check.
-        if (firstPanel.SelectedFluid.IsCustomFluid)
+        if (tankFluidSelector.SelectedFluid.IsCustomFluid)
         {
             return;
         }
 
-        // The fluid from firstPanel limits the cold, alt and alternate temperatures.
-        Fluid coldFluid = firstPanel.SelectedFluid;
+        // The fluid from tankFluidSelector limits the cold, alt and alternate temperatures.
+        Fluid coldFluid = tankFluidSelector.SelectedFluid;
         Temperature coldMinTemp = coldFluid.GetMinTemp();
         Temperature coldMaxTemp = coldFluid.GetMaxTemp();
 
@@ -518,7 +518,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
                 NumberFormat2.FormatNumber(coldMaxTemp.Convert(unit), Measurements.Measurement<TemperatureType, Temperature>.ToString(unit))));
         }
 
-        if (altTemperatureInput.SelectedTemperature.Value != -9999)
+        if (altTemperatureInput.SelectedTemperature.Value != Temperature.OpenValue)
         {
             double altTemperature = altTemperatureInput.Convert(TemperatureType.Fahrenheit);
 
@@ -611,7 +611,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         double minConcentration = fluid.GetMinConc();
         double maxConcentration = fluid.GetMaxConc();
 
-        if (sender == firstPanel)
+        if (sender == tankFluidSelector)
         {
             double concentrationB = -1;
             // double.TryParse sets the out value to 0 when the text does not parse, so the -1

@@ -14,15 +14,15 @@ public partial class ConversionForm : PersistStateForm, IConversionView
     /// </summary>
     static void RouteFluid(Fluid fluid, FluidSelector selector)
     {
-        if (fluid.IsMultiCompFluid) { selector.hxg(fluid as IMultiCompFluid); return; }
-        if (fluid.FluidAccessLevel != FluidAccessLevel.Run) { selector.hxg(fluid.FluidNumber, fluid.Package); return; }
-        selector.hxi(fluid);
+        if (fluid.IsMultiCompFluid) { selector.SelectMixFluid(fluid as IMultiCompFluid); return; }
+        if (fluid.FluidAccessLevel != FluidAccessLevel.Run) { selector.SelectFluid(fluid.FluidNumber, fluid.Package); return; }
+        selector.SelectCustomFluid(fluid);
     }
     static void RouteFluidDirect(Fluid fluid, FluidSelector selector)
     {
-        if (fluid.IsMultiCompFluid) { selector.hxg(fluid as IMultiCompFluid); return; }
-        if (fluid.FluidAccessLevel != FluidAccessLevel.Run) { selector.hxg(fluid.FluidNumber, fluid.Package); return; }
-        selector.hxi(fluid);
+        if (fluid.IsMultiCompFluid) { selector.SelectMixFluid(fluid as IMultiCompFluid); return; }
+        if (fluid.FluidAccessLevel != FluidAccessLevel.Run) { selector.SelectFluid(fluid.FluidNumber, fluid.Package); return; }
+        selector.SelectCustomFluid(fluid);
     }
     private sealed class BusyContext
     {
@@ -36,13 +36,13 @@ public partial class ConversionForm : PersistStateForm, IConversionView
     private sealed class ApplyContext
     {
         public ConversionForm Form;
-        public LengthChangedEventArgs Source;
+        public CustomerDetailsEventArgs Source;
         public void UpdateStatusText(object a)
         {
-            // Shows the length when uki is true, otherwise the fixed text with id 21637.
-            switch (Source.Length.uki)
+            // Shows the customer when IsClosed is true, otherwise the fixed text with id 21637.
+            switch (Source.Details.IsClosed)
             {
-                case true: Form.helpLink.Text = Source.Length.ToString(); break;
+                case true: Form.helpLink.Text = Source.Details.ToString(); break;
                 default: Form.helpLink.Text = StringTable.GetText2(21637); break;
             }
         }

@@ -67,12 +67,11 @@ public class AnswerHolder
     public InOut<VaporFraction>[] VaporFractions { get { return VaporQualities; } }
     public InOut<Temperature>[] Nozzles { get { return Temperatures; } }
     public List<AnswerHolder> Children { get; set; }
-    public List<AnswerHolder> vsd { get { return Children; } }
 
     /// <summary>
     /// The engine contract form of this section, nested sections included.
     /// </summary>
-    public EngineAnswerDetail mav()
+    public EngineAnswerDetail ToEngineAnswerDetail()
     {
         return new EngineAnswerDetail
         {
@@ -91,7 +90,7 @@ public class AnswerHolder
             ReynoldsNumber = ReynoldsNumbers,
             UpDownFlow = UpDownFlow,
             NoOfChannels = NoOfChannels,
-            Details = Children.Select(child => child.mav()).ToList()
+            Details = Children.Select(child => child.ToEngineAnswerDetail()).ToList()
         };
     }
 }

@@ -416,11 +416,6 @@ public partial class ExchangerCase
 		}
 	}
 
-	// The model list and the plate-pack answers read the sides and the unit count under these names.
-	public IList<AnswerSideModel> vzy { get { return Sides; } }
-	public IList<AnswerSideModel> vqz { get { return Sides; } }
-	public int vzs { get { return TotalUnits; } }
-
 	public Length SpiralPlateWidth
 	{
 		get
@@ -563,7 +558,7 @@ public partial class ExchangerCase
 		answer.BatchHeatLoad = BatchHeatLoad;
 		answer.ChnlCombination = ChnlCombination;
 		// Details is rebuilt element by element in its current order, and must not be null.
-		answer.Details = Details.Select(detail => detail.mav()).ToList();
+		answer.Details = Details.Select(detail => detail.ToEngineAnswerDetail()).ToList();
 		answer.FoulingResistance = FoulingResistance;
 		answer.Ft = Ft;
 		answer.HeatLoad = HeatLoad;

@@ -22,8 +22,8 @@ public partial class ExchangerDataForm : PersistStateForm
         }
         if (changeTracker != null)
         {
-            selectedModel = changeTracker.vve.ModelComb.Model;
-            baseUnits = changeTracker.vvg.TotalPrice;
+            selectedModel = changeTracker.Selection.ModelComb.Model;
+            baseUnits = changeTracker.Design.TotalPrice;
             AreaCalculator2.selectedModel = selectedModel;
             displayUnits = baseUnits;
             // Limit options are reset each time a design is picked.
@@ -64,7 +64,7 @@ public partial class ExchangerDataForm : PersistStateForm
                 asmeCheck.Visible = designInput.ProductionLocation.Location==ProductionLocations.Vanersborg && designInput.EngineeringStandard.Standard==EngineeringStandards.ASME;
                 // In this branch the design's construction is read as ModularConstruction to reach
                 // its fittings.
-                ModularConstruction modular = changeTracker.vvg as ModularConstruction;
+                ModularConstruction modular = changeTracker.Design as ModularConstruction;
                 resultLabel2.Text = string.Format(StringTable.GetText2(24124), CurrencyItem.ConvertAmount(AppSettings2.vnp, displayUnits.Price, true), AppSettings2.vnp);
                 // The lists are cleared before refilling so fittings from a previously picked
                 // design do not remain.
@@ -81,16 +81,16 @@ public partial class ExchangerDataForm : PersistStateForm
             }
             // This price label is set for every design, modular or not.
             limitLabel.Text = string.Format(StringTable.GetText2(24124), CurrencyItem.ConvertAmount(AppSettings2.vnp, displayUnits.Price, true), AppSettings2.vnp);
-            productionLocation = changeTracker.vvd.ProductionLocation;
+            productionLocation = changeTracker.Input.ProductionLocation;
             RefreshSelected(changeTracker);
         }
         // Each warning is followed by a blank line to keep them apart in the message box.
-        if (showMessages && changeTracker.vvh.Count() > 0)
+        if (showMessages && changeTracker.Messages.Count() > 0)
         {
             var messages = new StringBuilder();
-            for (int i = 0; i < changeTracker.vvh.Count; i++)
+            for (int i = 0; i < changeTracker.Messages.Count; i++)
             {
-                messages.AppendLine(changeTracker.vvh[i].ToString());
+                messages.AppendLine(changeTracker.Messages[i].ToString());
                 messages.AppendLine("");
             }
             MessageBox.Show(messages.ToString(), StringTable.GetText2(24524));
@@ -113,7 +113,7 @@ public partial class ExchangerDataForm : PersistStateForm
         var cold = designInput.ComplementSideIndex;
         hccClass.COLD_SIDE_STARTS = 0;
         hccClass.DESCRIPTION = String.Empty;
-        default_modelcomb = selected.vve.ModelComb;
+        default_modelcomb = selected.Selection.ModelComb;
         // DRARETRA models get a name built from the family label, a flow text and the model. The flow
         // text differs only for diagonal gasket flow.
         if (!default_modelcomb.IsDRARETRA)
@@ -130,25 +130,25 @@ public partial class ExchangerDataForm : PersistStateForm
         }
         // Only the first two channel and pass entries per side are output, so NoOfChannels, NoOfPasses and
         // ChnlConstantNames need at least two entries for each side index.
-        hccClass.HOT_CHNL_1 = selected.vvf.vqz[hot].NoOfChannels[0];
-        hccClass.HOT_CHNL_2 = selected.vvf.vqz[hot].NoOfChannels[1];
-        hccClass.HOT_PASS_1 = selected.vvf.vqz[hot].NoOfPasses[0];
-        hccClass.HOT_PASS_2 = selected.vvf.vqz[hot].NoOfPasses[1];
-        hccClass.HOT_CHNL_NAME_1 = selected.vvf.ChnlCombination.ChnlConstantNames[hot][0];
-        hccClass.HOT_CHNL_NAME_2 = selected.vvf.ChnlCombination.ChnlConstantNames[hot][1];
-        hccClass.CLD_CHNL_1 = selected.vvf.vqz[cold].NoOfChannels[0];
-        hccClass.CLD_CHNL_2 = selected.vvf.vqz[cold].NoOfChannels[1];
-        hccClass.CLD_PASS_1 = selected.vvf.vqz[cold].NoOfPasses[0];
-        hccClass.CLD_PASS_2 = selected.vvf.vqz[cold].NoOfPasses[1];
-        hccClass.CLD_CHNL_NAME_1 = selected.vvf.ChnlCombination.ChnlConstantNames[cold][0];
-        hccClass.CLD_CHNL_NAME_2 = selected.vvf.ChnlCombination.ChnlConstantNames[cold][1];
+        hccClass.HOT_CHNL_1 = selected.Performance.Sides[hot].NoOfChannels[0];
+        hccClass.HOT_CHNL_2 = selected.Performance.Sides[hot].NoOfChannels[1];
+        hccClass.HOT_PASS_1 = selected.Performance.Sides[hot].NoOfPasses[0];
+        hccClass.HOT_PASS_2 = selected.Performance.Sides[hot].NoOfPasses[1];
+        hccClass.HOT_CHNL_NAME_1 = selected.Performance.ChnlCombination.ChnlConstantNames[hot][0];
+        hccClass.HOT_CHNL_NAME_2 = selected.Performance.ChnlCombination.ChnlConstantNames[hot][1];
+        hccClass.CLD_CHNL_1 = selected.Performance.Sides[cold].NoOfChannels[0];
+        hccClass.CLD_CHNL_2 = selected.Performance.Sides[cold].NoOfChannels[1];
+        hccClass.CLD_PASS_1 = selected.Performance.Sides[cold].NoOfPasses[0];
+        hccClass.CLD_PASS_2 = selected.Performance.Sides[cold].NoOfPasses[1];
+        hccClass.CLD_CHNL_NAME_1 = selected.Performance.ChnlCombination.ChnlConstantNames[cold][0];
+        hccClass.CLD_CHNL_NAME_2 = selected.Performance.ChnlCombination.ChnlConstantNames[cold][1];
         // Only SuperchangerDesign carries gasket labels. Other designs leave HOT_GASKET and
         // COLD_GASKET unset.
-        SuperchangerDesign superchanger = selected.vvg as SuperchangerDesign;
+        SuperchangerDesign superchanger = selected.Design as SuperchangerDesign;
         if (ReferenceEquals(superchanger, null) == false)
         {
-            hccClass.HOT_GASKET = superchanger.Gasket[selected.vvd.HotSideIndex].label;
-            hccClass.COLD_GASKET = superchanger.Gasket[selected.vvd.ComplementSideIndex].label;
+            hccClass.HOT_GASKET = superchanger.Gasket[selected.Input.HotSideIndex].label;
+            hccClass.COLD_GASKET = superchanger.Gasket[selected.Input.ComplementSideIndex].label;
         }
 
         for (int i = 0, loopTo = EditableControls.Count - 1; i <= loopTo; i++)
@@ -197,7 +197,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.GetSidePricing(true).Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.GetSidePricing(true).Price, AppSettings2.vnp);
             return result;
         }
     }
@@ -207,7 +207,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.GetSidePricing(false).Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.GetSidePricing(false).Price, AppSettings2.vnp);
             return result;
         }
     }
@@ -217,7 +217,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.PlatePricePerUnit.Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PlatePricePerUnit.Price, AppSettings2.vnp);
             return result;
         }
     }
@@ -227,7 +227,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            switch (selected.vvg)
+            switch (selected.Design)
             {
                 case SuperchangerDesign design:
                     {
@@ -251,9 +251,9 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.PricePerUnit.Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PricePerUnit.Price, AppSettings2.vnp);
             // Scaled by TotalUnits, so a PricePerUnit of 200 with 3 units gives 600.
-            result *= selected.vvf.TotalUnits;
+            result *= selected.Performance.TotalUnits;
             return result;
         }
     }
@@ -263,7 +263,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.PricePerUnit.Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PricePerUnit.Price, AppSettings2.vnp);
             return result;
         }
     }
@@ -273,7 +273,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            switch (selected.vvg)
+            switch (selected.Design)
             {
                 case SuperchangerDesign design:
                     {
@@ -299,7 +299,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.GetSidePricing(true).Cost, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.GetSidePricing(true).Cost, AppSettings2.vnp);
             return result;
         }
     }
@@ -309,7 +309,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.GetSidePricing(false).Cost, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.GetSidePricing(false).Cost, AppSettings2.vnp);
             return result;
         }
     }
@@ -319,7 +319,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.PlatePricePerUnit.Cost, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PlatePricePerUnit.Cost, AppSettings2.vnp);
             return result;
         }
     }
@@ -329,7 +329,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            switch (selected.vvg)
+            switch (selected.Design)
             {
                 case SuperchangerDesign design:
                     {
@@ -352,8 +352,8 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.PricePerUnit.Cost, AppSettings2.vnp);
-            result *= selected.vvf.TotalUnits;
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PricePerUnit.Cost, AppSettings2.vnp);
+            result *= selected.Performance.TotalUnits;
             return result;
         }
     }
@@ -363,7 +363,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.vvg.PricePerUnit.Cost, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PricePerUnit.Cost, AppSettings2.vnp);
             return result;
         }
     }
@@ -373,7 +373,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            switch (selected.vvg)
+            switch (selected.Design)
             {
                 case SuperchangerDesign design:
                     {
@@ -404,7 +404,7 @@ public partial class ExchangerDataForm : PersistStateForm
             var selected = GetSelectedItem();
             // Divides by TotalUnits where the scaled prices multiply, so 600 with 3 units gives 200. A
             // TotalUnits of zero gives infinity or NaN rather than an exception.
-            return OverallHeatTransfer / selected.vvf.TotalUnits;
+            return OverallHeatTransfer / selected.Performance.TotalUnits;
         }
     }
     internal double InternalHeatTransfer
@@ -419,7 +419,7 @@ public partial class ExchangerDataForm : PersistStateForm
         get
         {
             var selected = GetSelectedItem();
-            return InternalHeatTransfer / selected.vvf.TotalUnits;
+            return InternalHeatTransfer / selected.Performance.TotalUnits;
         }
     }
 

@@ -17,15 +17,15 @@ public static partial class ReportBuilder
 	public static bool IsPlateAcceptable(ModelOutput output, ExchangerModel model, Measurements.Pressure pressure)
 	{
 		double minPressure =
-			model.wkm[0].DesignPressure.Convert(Measurements.Pressure.DatabaseUOMAbsolute);
+			model.SideInputs[0].DesignPressure.Convert(Measurements.Pressure.DatabaseUOMAbsolute);
 
 		double maxPressure =
-			model.wkm[1].DesignPressure.Convert(Measurements.Pressure.DatabaseUOMAbsolute);
+			model.SideInputs[1].DesignPressure.Convert(Measurements.Pressure.DatabaseUOMAbsolute);
 		// Whichever of the two wpp values is higher in absolute units is kept, so the 150 bar
 		// limit below applies to the larger one.
 		Measurements.Pressure calccp =
 			minPressure > maxPressure ?
-			model.wkm[0].DesignPressure : model.wkm[1].DesignPressure;
+			model.SideInputs[0].DesignPressure : model.SideInputs[1].DesignPressure;
 		// Exactly 100 bar absolute still passes; only higher values reject.
 		double calcuate = pressure.Convert(Measurements.PressureType.BarAbsolute);
 		double limitPressure = 100;
@@ -37,18 +37,18 @@ public static partial class ReportBuilder
 		{
 			return false;
 		}
-		if (output.wek.vzy[model.wlr].InletTemperature.Convert(
+		if (output.Performance.Sides[model.wlr].InletTemperature.Convert(
 			Measurements.TemperatureType.Celsius) > 350)
 		{
 			return false;
 		}
-		if (output.wel.PlateMatl.Code != HxData.Model.MetalMatlCodes.m316L_SS)
+		if (output.Answer.PlateMatl.Code != HxData.Model.MetalMatlCodes.m316L_SS)
 		{
 			return false;
 		}
 		// Only thicknesses converting to exactly 0.6 or 0.8 mm pass.
-		if (output.wel.PlateThickness.Thickness.Convert(Measurements.LengthType.MilliMeter) != 0.6 &&
-			output.wel.PlateThickness.Thickness.Convert(Measurements.LengthType.MilliMeter) != 0.8)
+		if (output.Answer.PlateThickness.Thickness.Convert(Measurements.LengthType.MilliMeter) != 0.6 &&
+			output.Answer.PlateThickness.Thickness.Convert(Measurements.LengthType.MilliMeter) != 0.8)
 		{
 			return false;
 		}
@@ -60,12 +60,12 @@ public static partial class ReportBuilder
 		tempLimit.Add(44, new Temperature(TemperatureType.Celsius, -196));
 		tempLimit.Add(76, new Temperature(TemperatureType.Celsius, -10));
 
-		if (!(output.wel is PlatePackAnswerAdapter))
+		if (!(output.Answer is PlatePackAnswerAdapter))
 		{
 			return false;
 		}
 
-		PlatePackAnswerAdapter adapter = (PlatePackAnswerAdapter)output.wel;
+		PlatePackAnswerAdapter adapter = (PlatePackAnswerAdapter)output.Answer;
 		// A shell material code missing from this table rejects the plate.
 		if (!tempLimit.ContainsKey(adapter.Shell.MatlCode.code))
 		{
@@ -75,7 +75,7 @@ public static partial class ReportBuilder
 		var minTempD = tempLimit[adapter.Shell.MatlCode.code];
 		// Rejects only when the wls temperature is below the shell minimum; exactly at the minimum
 		// passes.
-		if (output.wek.vzy[model.wls].InletTemperature < minTempD)
+		if (output.Performance.Sides[model.wls].InletTemperature < minTempD)
 		{
 			return false;
 		}
@@ -94,9 +94,9 @@ public static partial class ReportBuilder
 			report.Section.AddValues(MessageSeverity.Warning, new string[] { n.wln.Remark });
 		}
 
-		if (dataSheet.wel is SuperchangerDesign)
+		if (dataSheet.Answer is SuperchangerDesign)
 		{
-			SuperchangerDesign superchanger = (SuperchangerDesign)dataSheet.wel;
+			SuperchangerDesign superchanger = (SuperchangerDesign)dataSheet.Answer;
 			if (!string.IsNullOrEmpty(superchanger.Frame.FrameAssyFlag))
 			{
 				report.Section.AddValues(MessageSeverity.Error, new string[] { string.Format(StringTable.tne(47127), superchanger.Frame.FrameAssyFlag) });

@@ -212,7 +212,7 @@ public static partial class ReportBuilder
 		/// </summary>
 		public bool IsMatchingDimension(HxData.Model.TighteningDimension t)
 		{
-			return t.HasProductionLocation(this.ExchangerModel.ProductionLocation) && t.plateThicknessId == this.ExchangerDesign.wel.PlateThickness.plateThicknessId;
+			return t.HasProductionLocation(this.ExchangerModel.ProductionLocation) && t.plateThicknessId == this.ExchangerDesign.Answer.PlateThickness.plateThicknessId;
 		}
 	}
 
@@ -260,8 +260,8 @@ public static partial class ReportBuilder
 				this.DefaultConverter(a, out a1, out a2);
 				return;
 			}
-			// The side value is used as an index into wkm.
-			if (this.Exchanger.wkm[(int)a].wqc || this.Exchanger.wkm[(int)a].wpl.IsFluidHackSteam)
+			// The side value is used as an index into SideInputs.
+			if (this.Exchanger.SideInputs[(int)a].wqc || this.Exchanger.SideInputs[(int)a].wpl.IsFluidHackSteam)
 			{
 				this.DefaultConverter(a, out a1, out a2);
 				return;
@@ -289,7 +289,7 @@ public static partial class ReportBuilder
 		/// </summary>
 		public bool IsInSameLocationAndThickness(HxData.Model.TighteningDimension t)
 		{
-			return t.HasProductionLocation(this.Model.ProductionLocation) && t.plateThicknessId == this.Design.wel.PlateThickness.plateThicknessId;
+			return t.HasProductionLocation(this.Model.ProductionLocation) && t.plateThicknessId == this.Design.Answer.PlateThickness.plateThicknessId;
 		}
 	}
 }

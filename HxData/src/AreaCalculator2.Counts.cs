@@ -1,6 +1,6 @@
 /// <summary>
 /// A side's channel count from its passes and channels per pass, which the plate calculator and the
-/// area search both take (moved out of AreaCalculator2.12, which waits on the costing chain).
+/// area search both take.
 /// </summary>
 public partial class AreaCalculator2
 {

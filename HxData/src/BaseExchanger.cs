@@ -76,7 +76,6 @@ public partial class BaseExchanger
     public ShellGeometry Geometry { get; set; }
 
     // The solvers' names.
-    public RunType xat { get { return RunType; } set { RunType = value; } }
     public bool xau { get { return IsRemovableCore; } set { IsRemovableCore = value; } }
     public bool xav { get { return IsSpringLoaded; } set { IsSpringLoaded = value; } }
     public bool[] xaw { get { return IsPortless; } set { IsPortless = value; } }
@@ -87,16 +86,9 @@ public partial class BaseExchanger
     public Length[] xbb { get { return LengthStudPitches; } set { LengthStudPitches = value; } }
     public Length xbc { get { return CoreDiameter; } set { CoreDiameter = value; } }
     public Length[] xbd { get { return StudDiameter; } set { StudDiameter = value; } }
-    public InOut<bool>[] xbf { get { return ConnectionFlags; } set { ConnectionFlags = value; } }
-    public int[][] xbg { get { return ChannelsPerPass; } set { ChannelsPerPass = value; } }
-    public int[][] xbh { get { return Passes; } set { Passes = value; } }
-    public bool[] xbi { get { return HasChannelsSpecified; } set { HasChannelsSpecified = value; } }
     public ShellGeometry xbj { get { return Geometry; } set { Geometry = value; } }
     public InOut<Area>[] xbl { get { return NozzleAreas; } set { NozzleAreas = value; } }
     public InOut<Length>[] xbm { get { return NozzleDiameters; } set { NozzleDiameters = value; } }
-    public int xbo { get { return NoOfParallelUnits; } set { NoOfParallelUnits = value; } }
-    public bool xbp { get { return IsParallel; } set { IsParallel = value; } }
-    public int xbq { get { return NoOfSerialUnits; } set { NoOfSerialUnits = value; } }
     public bool xbr { get { return HasLFrames; } set { HasLFrames = value; } }
     public int xbs { get { return Model; } set { Model = value; } }
     public bool xbt { get { return IsFixedDesign; } set { IsFixedDesign = value; } }

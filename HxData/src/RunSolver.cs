@@ -13,11 +13,11 @@ public class RunSolver
     public static SolverOutput CreateResult(BaseExchanger run, HeatExchangerModel rating, Func<bool> Break, ExchangerSegment onDone = null)
     {
         SolverOutput output = null;
-        switch (run.xat)
+        switch (run.RunType)
         {
             case RunType.Rating:
                 {
-                    HeatExchanger exchanger = HeatExchanger.CreateFrom(run, run.xbo, run.xbf, run.xbh, run.xbg, run.xbq);
+                    HeatExchanger exchanger = HeatExchanger.CreateFrom(run, run.NoOfParallelUnits, run.ConnectionFlags, run.Passes, run.ChannelsPerPass, run.NoOfSerialUnits);
                     Calculation result = ExchangerCalculator.CalculateExchanger(exchanger, rating, Break, false, null, true);
                     output = new SolverOutput(result, exchanger, rating);
                     break;
@@ -50,7 +50,7 @@ public class RunSolver
                 }
             case RunType.BackCalculation:
                 {
-                    HeatExchanger exchanger = HeatExchanger.CreateFrom(run, run.xbo, run.xbf, run.xbh, run.xbg, run.xbq);
+                    HeatExchanger exchanger = HeatExchanger.CreateFrom(run, run.NoOfParallelUnits, run.ConnectionFlags, run.Passes, run.ChannelsPerPass, run.NoOfSerialUnits);
                     HeatExchangerSolver.SolverResult solverResult = HeatExchangerSolver.Solve(exchanger, rating, Break, null);
                     output = new SolverOutput(solverResult.Solution, exchanger, solverResult.Network);
                     break;

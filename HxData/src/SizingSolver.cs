@@ -40,10 +40,10 @@ internal static class SizingSolver
             maxConnections = ExtendedMaxConnections;
         }
 
-        // When xbp is false, the family-based limits above are replaced by xbo.
-        if (!exchanger.xbp)
+        // When IsParallel is false, the family-based limits above are replaced by NoOfParallelUnits.
+        if (!exchanger.IsParallel)
         {
-            maxConnections = exchanger.xbo;
+            maxConnections = exchanger.NoOfParallelUnits;
         }
 
         if (progress != null)
@@ -51,9 +51,9 @@ internal static class SizingSolver
             progress.SetDimensions(maxConnections, 500);
         }
 
-        // Pass counts are incremented before use, so the first count tried is max(xbo, 1).
-        // Example: xbo 3 starts at 3, and xbo 0 starts at 1.
-        int passCount = Math.Max(0, exchanger.xbo - 1);
+        // Pass counts are incremented before use, so the first count tried is max(NoOfParallelUnits, 1).
+        // Example: NoOfParallelUnits 3 starts at 3, and NoOfParallelUnits 0 starts at 1.
+        int passCount = Math.Max(0, exchanger.NoOfParallelUnits - 1);
         List<int[]> connectionSets = new List<int[]>();
         int maxFirst = exchanger.xbz;
         int maxSecond = exchanger.xbz;
@@ -79,14 +79,14 @@ internal static class SizingSolver
             gasSides[1] = true;
         }
 
-        // The spiral method overwrites xbz, xbi and xbh on the exchanger passed in, so callers see
+        // The spiral method overwrites xbz, HasChannelsSpecified and Passes on the exchanger passed in, so callers see
         // the changed values afterwards. connectionSets stays empty because SolvePressure does not
         // use it.
         if (exchanger.CalcMethod == CalcMethods.Spiral)
         {
             exchanger.xbz = 1;
-            exchanger.xbi = new bool[] { true, true };
-            exchanger.xbh = new int[][]
+            exchanger.HasChannelsSpecified = new bool[] { true, true };
+            exchanger.Passes = new int[][]
             {
                 new int[] { 1, 0 },
                 new int[] { 1, 0 }
@@ -96,22 +96,22 @@ internal static class SizingSolver
         {
             // With both sides fixed there is exactly one pair. With one side fixed, the other side
             // ranges over 1..xbz.
-            if (exchanger.xbi[0] && exchanger.xbi[1])
+            if (exchanger.HasChannelsSpecified[0] && exchanger.HasChannelsSpecified[1])
             {
-                connectionSets.Add(new int[] { exchanger.xbh[0][0], exchanger.xbh[1][0] });
+                connectionSets.Add(new int[] { exchanger.Passes[0][0], exchanger.Passes[1][0] });
             }
-            else if (exchanger.xbi[0])
+            else if (exchanger.HasChannelsSpecified[0])
             {
                 for (int second = 1; second <= exchanger.xbz; second++)
                 {
-                    connectionSets.Add(new int[] { exchanger.xbh[0][0], second });
+                    connectionSets.Add(new int[] { exchanger.Passes[0][0], second });
                 }
             }
-            else if (exchanger.xbi[1])
+            else if (exchanger.HasChannelsSpecified[1])
             {
                 for (int first = 1; first <= exchanger.xbz; first++)
                 {
-                    connectionSets.Add(new int[] { first, exchanger.xbh[1][0] });
+                    connectionSets.Add(new int[] { first, exchanger.Passes[1][0] });
                 }
             }
             else
@@ -130,15 +130,15 @@ internal static class SizingSolver
         else
         {
             // Mixed methods use equal counts on both sides. A fixed side forces its count onto the
-            // other side too, so xbh[1][0] is read only when side 0 is not fixed.
+            // other side too, so Passes[1][0] is read only when side 0 is not fixed.
             int maxBoth = Math.Min(maxFirst, maxSecond);
-            if (exchanger.xbi[0])
+            if (exchanger.HasChannelsSpecified[0])
             {
-                connectionSets.Add(new int[] { exchanger.xbh[0][0], exchanger.xbh[0][0] });
+                connectionSets.Add(new int[] { exchanger.Passes[0][0], exchanger.Passes[0][0] });
             }
-            else if (exchanger.xbi[1])
+            else if (exchanger.HasChannelsSpecified[1])
             {
-                connectionSets.Add(new int[] { exchanger.xbh[1][0], exchanger.xbh[1][0] });
+                connectionSets.Add(new int[] { exchanger.Passes[1][0], exchanger.Passes[1][0] });
             }
             else
             {
@@ -215,11 +215,11 @@ internal static class SizingSolver
                 //We're done, the user stopped the run!
                 throw new InvalidDesignException(StringTable.GetText2(89784));
             }
-        } while (!exchanger.xbp && passCount < maxConnections);
+        } while (!exchanger.IsParallel && passCount < maxConnections);
 
-        // The exception type and message depend on xbp. The detail appended is only the last
+        // The exception type and message depend on IsParallel. The detail appended is only the last
         // recorded error.
-        if (!exchanger.xbp && candidates.Count == 0)
+        if (!exchanger.IsParallel && candidates.Count == 0)
         {
             string message = StringTable.GetText2(91526) + Convert.ToString(maxConnections) + StringTable.GetText2(91555);
             if (lastError != null)
@@ -230,9 +230,9 @@ internal static class SizingSolver
             throw new NoCandidateException(message);
         }
 
-        if (candidates.Count == 0 && exchanger.xbp)
+        if (candidates.Count == 0 && exchanger.IsParallel)
         {
-            string message = StringTable.GetText2(91583) + exchanger.xbo + StringTable.GetText2(91634);
+            string message = StringTable.GetText2(91583) + exchanger.NoOfParallelUnits + StringTable.GetText2(91634);
             if (lastError != null)
             {
                 message = message + StringTable.GetText2(24098) + lastError.Message + StringTable.GetText2(24101);
@@ -318,7 +318,7 @@ internal static class SizingSolver
             Velocity inletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbl[side].Inlet, inletPorts);
             Velocity outletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbl[side].Outlet, outletPorts);
 
-            if (exchanger.xbf[side].Inlet)
+            if (exchanger.ConnectionFlags[side].Inlet)
             {
                 // xax doubles the port without checking feasibility. Velocities are then left at
                 // their single-port values.
@@ -339,7 +339,7 @@ internal static class SizingSolver
                 }
             }
 
-            if (exchanger.xbf[side].Outlet)
+            if (exchanger.ConnectionFlags[side].Outlet)
             {
                 if (exchanger.xax)
                 {
@@ -454,7 +454,7 @@ internal static class SizingSolver
         // error is reset on every call, so callers always see the outcome of the latest evaluation
         // only.
         error = null;
-        HeatExchanger pipeline = HeatExchanger.CreateFrom(exchanger, passCount, doublePorts, outletSets, inletSets, exchanger.xbq);
+        HeatExchanger pipeline = HeatExchanger.CreateFrom(exchanger, passCount, doublePorts, outletSets, inletSets, exchanger.NoOfSerialUnits);
         try
         {
             result = ExchangerCalculator.CalculateExchanger(pipeline, model, isCanceled, false, null, true);

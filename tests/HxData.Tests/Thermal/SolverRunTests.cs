@@ -33,8 +33,8 @@ namespace HxData.Tests.Thermal
         {
             BaseExchanger unit = new BaseExchanger();
             unit.RunType = runType;
-            unit.xbo = 1;
-            unit.xbq = 1;
+            unit.NoOfParallelUnits = 1;
+            unit.NoOfSerialUnits = 1;
             unit.ConnectionFlags = new[] { new InOut<bool>(false, false), new InOut<bool>(false, false) };
             unit.Passes = new[] { new[] { 1, 0 }, new[] { 1, 0 } };
             unit.ChannelsPerPass = new[] { new[] { 20, 0 }, new[] { 20, 0 } };
@@ -174,7 +174,7 @@ namespace HxData.Tests.Thermal
         {
             SolverOutput single = Run(Unit(RunType.Rating));
             BaseExchanger unit = Unit(RunType.Rating);
-            unit.xbq = 2;
+            unit.NoOfSerialUnits = 2;
             SolverOutput output = Run(unit, true);
 
             // Each unit carries the whole flow, so the pressure drops add up; the duty is shared.

@@ -95,16 +95,6 @@ public partial class BaseExchanger
     public bool xbu { get { return IsHalfPipe; } set { IsHalfPipe = value; } }
     public Length xbv { get { return CoverPlateThickness; } set { CoverPlateThickness = value; } }
     public Length xbw { get { return CornerAngleThickness; } set { CornerAngleThickness = value; } }
-    public Pressure[] xbx { get { return MaxPressureDrops; } set { MaxPressureDrops = value; } }
-    public double xby { get { return Oversurface; } set { Oversurface = value; } }
-    public int xbz { get { return MaxPasses; } set { MaxPasses = value; } }
-    public int xca { get { return MaxPlateCount; } set { MaxPlateCount = value; } }
-    public int xcb { get { return MinPlateCount; } set { MinPlateCount = value; } }
-    public Velocity[] xcc { get { return MaxChannelVelocities; } set { MaxChannelVelocities = value; } }
-    public InOut<Velocity>[] xcd { get { return MaxNozzleVelocities; } set { MaxNozzleVelocities = value; } }
-    public InOut<Velocity>[] xce { get { return MaxPortVelocities; } set { MaxPortVelocities = value; } }
-    public List<int> xcf { get { return PlateCounts; } set { PlateCounts = value; } }
-    public bool xcg { get { return IsModular; } set { IsModular = value; } }
 
     /// <summary>
     /// The family the solvers size this unit as.

@@ -55,8 +55,8 @@ internal static class SizingSolver
         // Example: NoOfParallelUnits 3 starts at 3, and NoOfParallelUnits 0 starts at 1.
         int passCount = Math.Max(0, exchanger.NoOfParallelUnits - 1);
         List<int[]> connectionSets = new List<int[]>();
-        int maxFirst = exchanger.xbz;
-        int maxSecond = exchanger.xbz;
+        int maxFirst = exchanger.MaxPasses;
+        int maxSecond = exchanger.MaxPasses;
 
         bool[] gasSides = new bool[2];
         // Any process state with side 0 active marks that side as gas. Unless the arrangement is
@@ -79,12 +79,12 @@ internal static class SizingSolver
             gasSides[1] = true;
         }
 
-        // The spiral method overwrites xbz, HasChannelsSpecified and Passes on the exchanger passed in, so callers see
+        // The spiral method overwrites MaxPasses, HasChannelsSpecified and Passes on the exchanger passed in, so callers see
         // the changed values afterwards. connectionSets stays empty because SolvePressure does not
         // use it.
         if (exchanger.CalcMethod == CalcMethods.Spiral)
         {
-            exchanger.xbz = 1;
+            exchanger.MaxPasses = 1;
             exchanger.HasChannelsSpecified = new bool[] { true, true };
             exchanger.Passes = new int[][]
             {
@@ -95,21 +95,21 @@ internal static class SizingSolver
         else if (exchanger.CalcMethod == CalcMethods.Normal)
         {
             // With both sides fixed there is exactly one pair. With one side fixed, the other side
-            // ranges over 1..xbz.
+            // ranges over 1..MaxPasses.
             if (exchanger.HasChannelsSpecified[0] && exchanger.HasChannelsSpecified[1])
             {
                 connectionSets.Add(new int[] { exchanger.Passes[0][0], exchanger.Passes[1][0] });
             }
             else if (exchanger.HasChannelsSpecified[0])
             {
-                for (int second = 1; second <= exchanger.xbz; second++)
+                for (int second = 1; second <= exchanger.MaxPasses; second++)
                 {
                     connectionSets.Add(new int[] { exchanger.Passes[0][0], second });
                 }
             }
             else if (exchanger.HasChannelsSpecified[1])
             {
-                for (int first = 1; first <= exchanger.xbz; first++)
+                for (int first = 1; first <= exchanger.MaxPasses; first++)
                 {
                     connectionSets.Add(new int[] { first, exchanger.Passes[1][0] });
                 }
@@ -394,8 +394,8 @@ internal static class SizingSolver
         {
             // Liquid sides take their limits from the exchanger. The momentum limit stays 0, which
             // IsSideFeasible ignores for non-gas sides.
-            velocityLimits = exchanger.xce[side];
-            endLimits = exchanger.xcd[side];
+            velocityLimits = exchanger.MaxPortVelocities[side];
+            endLimits = exchanger.MaxNozzleVelocities[side];
         }
     }
 
@@ -540,7 +540,7 @@ internal static class SizingSolver
 
         internal static int ScaleByRatio(int value, int divisor)
         {
-            // Upper bound for the width search from xca. Math.Round rounds halves to even: xca 200
+            // Upper bound for the width search from MaxPlateCount. Math.Round rounds halves to even: MaxPlateCount 200
             // and divisor 2 give 50, while 10 and 2 give 2.5, which rounds to 2.
             return (int)Math.Round(value * 0.5 / divisor);
         }
@@ -562,7 +562,7 @@ internal static class SizingSolver
                 SolutionCandidate candidate = null;
                 error = null;
 
-                int upper = ScaleByRatio(exchanger.xca, connectionSets.Min(pair => pair[0]));
+                int upper = ScaleByRatio(exchanger.MaxPlateCount, connectionSets.Min(pair => pair[0]));
                 // The sweep starts at three times the smallest first-side count.
                 int lower = TripleValue(connectionSets.Min(pair => pair[0]));
                 int current = lower;
@@ -588,7 +588,7 @@ internal static class SizingSolver
                         for (int index = 0; index < connectionSets.Count; index++)
                         {
                             int minimum = TripleValue(connectionSets[index][0]);
-                            int maximum = ScaleByRatio(exchanger.xca, connectionSets[index][0]);
+                            int maximum = ScaleByRatio(exchanger.MaxPlateCount, connectionSets[index][0]);
                             // A set takes part only where current lies between 3 × its first count
                             // and its own ScaleByRatio bound. Sets with larger counts therefore
                             // join later in the sweep.
@@ -611,9 +611,9 @@ internal static class SizingSolver
 
                             if (candidate != null)
                             {
-                                // The first candidate failing phn(xbx) ends the scan of the
+                                // The first candidate failing phn(MaxPressureDrops) ends the scan of the
                                 // remaining sets for this count.
-                                if (!candidate.Result.phn(exchanger.xbx))
+                                if (!candidate.Result.phn(exchanger.MaxPressureDrops))
                                 {
                                     // A candidate replaces the side best only if CoefficientMargin and both PressureDrops
                                     // values are all strictly lower.
@@ -624,7 +624,7 @@ internal static class SizingSolver
                                     break;
                                 }
 
-                                if (candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                                if (candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                                 {
                                     if (sideBest == null)
                                     {
@@ -638,19 +638,19 @@ internal static class SizingSolver
                             }
                         }
 
-                        // Only a side best passing both xby and xcc records a count. best keeps
+                        // Only a side best passing both Oversurface and MaxChannelVelocities records a count. best keeps
                         // the smallest such count.
-                        if (sideBest != null && sideBest.Result.phn(exchanger.xby) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.xcc))
+                        if (sideBest != null && sideBest.Result.phn(exchanger.Oversurface) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.MaxChannelVelocities))
                         {
                             if (best == -1 || current < best)
                             {
                                 best = current;
                             }
                             found.Add(sideBest);
-                            // Side 0 counts as worse unless its PressureDrops-to-xbx ratio is strictly below
+                            // Side 0 counts as worse unless its PressureDrops-to-MaxPressureDrops ratio is strictly below
                             // side 1's, so ties go to side 0.
-                            firstSideWorse = !(sideBest.Result.PressureDrops[0] / exchanger.xbx[0] < sideBest.Result.PressureDrops[1] / exchanger.xbx[1]);
-                            if (sideBest.Result.phn(exchanger.xbx))
+                            firstSideWorse = !(sideBest.Result.PressureDrops[0] / exchanger.MaxPressureDrops[0] < sideBest.Result.PressureDrops[1] / exchanger.MaxPressureDrops[1]);
+                            if (sideBest.Result.phn(exchanger.MaxPressureDrops))
                             {
                                 // The break when step is 1 also keeps integer division from
                                 // turning the step into 0.
@@ -659,7 +659,7 @@ internal static class SizingSolver
                                     break;
                                 }
 
-                                // Passing at xbx too steps back and refines. Example: a pass at
+                                // Passing at MaxPressureDrops too steps back and refines. Example: a pass at
                                 // 128 with step 25 returns to 103 with step 5, and the next try is
                                 // 108.
                                 current = Math.Max(lower, current - step);
@@ -719,7 +719,7 @@ internal static class SizingSolver
                     }
                 } while (margins[0] >= 0d || margins[1] >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.xby)).Where(item => item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.phn(exchanger.Oversurface)).Where(item => item.Result.phn(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             internal static SolutionCandidate SearchDirectReverse(List<ProcessState> states, BaseExchanger exchanger, HeatExchangerModel model, bool[] gasSides, int passCount, IList<int[]> connectionSets, InOut<bool>[] doublePorts, Func<bool> isCanceled, out CalcException error, ExchangerSegment progress = null)
@@ -729,7 +729,7 @@ internal static class SizingSolver
                 SolutionCandidate candidate = null;
                 error = null;
 
-                int upper = ScaleByRatio(exchanger.xca, connectionSets.Min(pair => pair[0]));
+                int upper = ScaleByRatio(exchanger.MaxPlateCount, connectionSets.Min(pair => pair[0]));
                 int lower = TripleValue(connectionSets.Min(pair => pair[0]));
                 int limit = upper;
                 int current = lower;
@@ -752,7 +752,7 @@ internal static class SizingSolver
                             int minimum = TripleValue(connectionSets[index][0]);
                             // limit is reassigned for every set, even one that is skipped. After
                             // the loop it holds the last set's bound, which later restores upper.
-                            limit = ScaleByRatio(exchanger.xca, connectionSets[index][0]);
+                            limit = ScaleByRatio(exchanger.MaxPlateCount, connectionSets[index][0]);
                             if (current < minimum || current > limit)
                             {
                                 continue;
@@ -770,7 +770,7 @@ internal static class SizingSolver
 
                             if (candidate != null)
                             {
-                                if (!candidate.Result.phn(exchanger.xbx))
+                                if (!candidate.Result.phn(exchanger.MaxPressureDrops))
                                 {
                                     if (sideBest == null || (candidate.Result.CoefficientMargin < sideBest.Result.CoefficientMargin && candidate.Result.PressureDrops[0] < sideBest.Result.PressureDrops[0] && candidate.Result.PressureDrops[1] < sideBest.Result.PressureDrops[1]))
                                     {
@@ -779,7 +779,7 @@ internal static class SizingSolver
                                     break;
                                 }
 
-                                if (candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                                if (candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                                 {
                                     if (sideBest == null)
                                     {
@@ -793,14 +793,14 @@ internal static class SizingSolver
                             }
                         }
 
-                        if (sideBest != null && sideBest.Result.phn(exchanger.xby) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.xcc))
+                        if (sideBest != null && sideBest.Result.phn(exchanger.Oversurface) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.MaxChannelVelocities))
                         {
                             if (best == -1 || current < best)
                             {
                                 best = current;
                             }
                             found.Add(sideBest);
-                            firstSideWorse = !(sideBest.Result.PressureDrops[0] / exchanger.xbx[0] < sideBest.Result.PressureDrops[1] / exchanger.xbx[1]);
+                            firstSideWorse = !(sideBest.Result.PressureDrops[0] / exchanger.MaxPressureDrops[0] < sideBest.Result.PressureDrops[1] / exchanger.MaxPressureDrops[1]);
                             // Bisection: a passing count becomes the new upper, and a failing one
                             // the new lower.
                             upper = current;
@@ -853,7 +853,7 @@ internal static class SizingSolver
                     }
                 } while (margins[0] >= 0d || margins[1] >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.xby)).Where(item => item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.phn(exchanger.Oversurface)).Where(item => item.Result.phn(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             internal static SolutionCandidate SearchDirectBisect(List<ProcessState> states, BaseExchanger exchanger, HeatExchangerModel model, bool[] gasSides, int passCount, IList<int[]> connectionSets, InOut<bool>[] doublePorts, Func<bool> isCanceled, out CalcException error, ExchangerSegment progress = null)
@@ -866,7 +866,7 @@ internal static class SizingSolver
                 for (int index = 0; index < connectionSets.Count; index++)
                 {
                     int runs = 0;
-                    int upper = ScaleByRatio(exchanger.xca, connectionSets[index][0]);
+                    int upper = ScaleByRatio(exchanger.MaxPlateCount, connectionSets[index][0]);
                     // This bisection always starts at 3, not at three times the first count.
                     int lower = 3;
                     int current = lower;
@@ -896,9 +896,9 @@ internal static class SizingSolver
                                 break;
                             }
 
-                            if (candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                            if (candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                             {
-                                if (candidate.Result.phn(exchanger.xbx))
+                                if (candidate.Result.phn(exchanger.MaxPressureDrops))
                                 {
                                     // Among passing designs, the smallest sum TubePasses[0][0] +
                                     // TubePasses[0][1] is kept.
@@ -938,17 +938,17 @@ internal static class SizingSolver
                                     continue;
                                 }
 
-                                // Failing xbx even with zero margins marks this count as too
+                                // Failing MaxPressureDrops even with zero margins marks this count as too
                                 // small.
                                 lower = current;
                                 break;
                             }
 
-                            // Reached when xby or xcc fails. In margin-free mode a design meeting
-                            // xbx switches to adjusting, starting again from 100/100.
+                            // Reached when Oversurface or MaxChannelVelocities fails. In margin-free mode a design meeting
+                            // MaxPressureDrops switches to adjusting, starting again from 100/100.
                             if (pressureMode)
                             {
-                                if (candidate.Result.phn(exchanger.xbx))
+                                if (candidate.Result.phn(exchanger.MaxPressureDrops))
                                 {
                                     if (!adjusting)
                                     {
@@ -994,7 +994,7 @@ internal static class SizingSolver
                     }
                 }
 
-                return found.Where(item => item.Result.phn(exchanger.xby)).Where(item => item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.phn(exchanger.Oversurface)).Where(item => item.Result.phn(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             /// <summary>
@@ -1002,9 +1002,9 @@ internal static class SizingSolver
             /// </summary>
             private static void AdjustTemperatureMargins(BaseExchanger exchanger, bool[] gasSides, double[] margins, SolutionCandidate candidate)
             {
-                double firstRatio = candidate.Result.PressureDrops[0] / exchanger.xbx[0];
-                double secondRatio = candidate.Result.PressureDrops[1] / exchanger.xbx[1];
-                // Ties lower side 1. Example: PressureDrops {30, 20} against xbx {50, 50} gives ratios 0.6
+                double firstRatio = candidate.Result.PressureDrops[0] / exchanger.MaxPressureDrops[0];
+                double secondRatio = candidate.Result.PressureDrops[1] / exchanger.MaxPressureDrops[1];
+                // Ties lower side 1. Example: PressureDrops {30, 20} against MaxPressureDrops {50, 50} gives ratios 0.6
                 // and 0.4, so side 0 is lowered.
                 if (firstRatio > secondRatio)
                 {
@@ -1045,12 +1045,12 @@ internal static class SizingSolver
                 SolutionCandidate candidate = null;
                 error = null;
 
-                int upper = ScaleByRatio(exchanger.xca, connectionSets.Min(pair => pair[0]));
+                int upper = ScaleByRatio(exchanger.MaxPlateCount, connectionSets.Min(pair => pair[0]));
                 int lower = TripleValue(connectionSets.Min(pair => pair[0]));
                 int current = lower;
                 double margin = 100d;
                 // direction is passed to SplitByPercent for the next layout. It is set to 1 when
-                // side 1's PressureDrops exceeds xbx[1], and to -1 otherwise.
+                // side 1's PressureDrops exceeds MaxPressureDrops[1], and to -1 otherwise.
                 int direction = -1;
                 List<SolutionCandidate> found = new List<SolutionCandidate>();
                 int runs = 0;
@@ -1070,7 +1070,7 @@ internal static class SizingSolver
                         for (int index = 0; index < connectionSets.Count; index++)
                         {
                             int minimum = TripleValue(connectionSets[index][0]);
-                            int maximum = ScaleByRatio(exchanger.xca, connectionSets[index][0]);
+                            int maximum = ScaleByRatio(exchanger.MaxPlateCount, connectionSets[index][0]);
                             if (current < minimum || current > maximum)
                             {
                                 continue;
@@ -1088,7 +1088,7 @@ internal static class SizingSolver
 
                             if (candidate != null)
                             {
-                                if (!candidate.Result.phn(exchanger.xbx))
+                                if (!candidate.Result.phn(exchanger.MaxPressureDrops))
                                 {
                                     // Unlike the direct search, a replacement here needs CoefficientMargin at
                                     // least as high, plus strictly lower PressureDrops on both sides.
@@ -1099,7 +1099,7 @@ internal static class SizingSolver
                                     break;
                                 }
 
-                                if (candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                                if (candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                                 {
                                     if (sideBest == null)
                                     {
@@ -1115,7 +1115,7 @@ internal static class SizingSolver
 
                         if (sideBest != null)
                         {
-                            if (sideBest.Result.phn(exchanger.xby) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.xcc))
+                            if (sideBest.Result.phn(exchanger.Oversurface) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.MaxChannelVelocities))
                             {
                                 if (best == -1 || current < best)
                                 {
@@ -1123,7 +1123,7 @@ internal static class SizingSolver
                                 }
 
                                 found.Add(sideBest);
-                                if (sideBest.Result.phn(exchanger.xbx))
+                                if (sideBest.Result.phn(exchanger.MaxPressureDrops))
                                 {
                                     if (step == 1 || current == lower)
                                     {
@@ -1135,9 +1135,9 @@ internal static class SizingSolver
                                 }
                             }
 
-                            // direction follows every side best, even one that failed the xby or
-                            // xcc checks.
-                            if (sideBest.Result.PressureDrops[1] > exchanger.xbx[1])
+                            // direction follows every side best, even one that failed the Oversurface or
+                            // MaxChannelVelocities checks.
+                            if (sideBest.Result.PressureDrops[1] > exchanger.MaxPressureDrops[1])
                             {
                                 direction = 1;
                             }
@@ -1180,7 +1180,7 @@ internal static class SizingSolver
                     }
                 } while (margin >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.xby) && item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.phn(exchanger.Oversurface) && item.Result.phn(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             /// <summary>
@@ -1193,7 +1193,7 @@ internal static class SizingSolver
                 SolutionCandidate candidate = null;
                 error = null;
 
-                int upper = ScaleByRatio(exchanger.xca, connectionSets.Min(pair => pair[0]));
+                int upper = ScaleByRatio(exchanger.MaxPlateCount, connectionSets.Min(pair => pair[0]));
                 int lower = TripleValue(connectionSets.Min(pair => pair[0]));
                 int limit = upper;
                 int current = lower;
@@ -1211,7 +1211,7 @@ internal static class SizingSolver
                         for (int index = 0; index < connectionSets.Count; index++)
                         {
                             int minimum = TripleValue(connectionSets[index][0]);
-                            limit = ScaleByRatio(exchanger.xca, connectionSets[index][0]);
+                            limit = ScaleByRatio(exchanger.MaxPlateCount, connectionSets[index][0]);
                             if (current < minimum || current > limit)
                             {
                                 continue;
@@ -1229,7 +1229,7 @@ internal static class SizingSolver
 
                             if (candidate != null)
                             {
-                                if (!candidate.Result.phn(exchanger.xbx))
+                                if (!candidate.Result.phn(exchanger.MaxPressureDrops))
                                 {
                                     if (sideBest == null || (candidate.Result.CoefficientMargin >= sideBest.Result.CoefficientMargin && candidate.Result.PressureDrops[0] < sideBest.Result.PressureDrops[0] && candidate.Result.PressureDrops[1] < sideBest.Result.PressureDrops[1]))
                                     {
@@ -1238,7 +1238,7 @@ internal static class SizingSolver
                                     break;
                                 }
 
-                                if (candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                                if (candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                                 {
                                     if (sideBest == null)
                                     {
@@ -1254,7 +1254,7 @@ internal static class SizingSolver
 
                         if (sideBest != null)
                         {
-                            if (sideBest.Result.phn(exchanger.xby) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.xcc))
+                            if (sideBest.Result.phn(exchanger.Oversurface) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.MaxChannelVelocities))
                             {
                                 if (best == -1 || current < best)
                                 {
@@ -1269,7 +1269,7 @@ internal static class SizingSolver
                                 lower = current;
                             }
 
-                            if (sideBest.Result.PressureDrops[1] > exchanger.xbx[1])
+                            if (sideBest.Result.PressureDrops[1] > exchanger.MaxPressureDrops[1])
                             {
                                 direction = 1;
                             }
@@ -1310,7 +1310,7 @@ internal static class SizingSolver
                     }
                 } while (margin >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.xby) && item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.phn(exchanger.Oversurface) && item.Result.phn(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
         }
     }
@@ -1326,14 +1326,14 @@ internal static class SizingSolver
         internal static SolutionCandidate SearchConnectionCounts(List<ProcessState> states, BaseExchanger exchanger, HeatExchangerModel model, int passCount, IList<int[]> connectionSets, InOut<bool>[] doublePorts, Func<bool> isCanceled, out CalcException error, ExchangerSegment progress = null)
         {
             error = null;
-            // xca is the default ceiling. SuperMax replaces it with the diameter-based maximum.
-            int maximum = exchanger.xca;
+            // MaxPlateCount is the default ceiling. SuperMax replaces it with the diameter-based maximum.
+            int maximum = exchanger.MaxPlateCount;
             int[] minimumSets = new int[2];
             minimumSets[0] = connectionSets.Min(pair => pair[0]);
             minimumSets[1] = connectionSets.Min(pair => pair[1]);
             int minimum = MinimumDiameter(minimumSets, exchanger, doublePorts);
-            // This static field is set again on every call from xcg.
-            restrictedSizes = exchanger.xcg;
+            // This static field is set again on every call from IsModular.
+            restrictedSizes = exchanger.IsModular;
 
             if (exchanger.GetFamilyKind() == FamilyKind.SuperMax)
             {
@@ -1353,10 +1353,10 @@ internal static class SizingSolver
             if (restrictedSizes)
             {
                 int multiple = 0;
-                minimum = exchanger.xcb;
-                maximum = exchanger.xca;
+                minimum = exchanger.MinPlateCount;
+                maximum = exchanger.MaxPlateCount;
                 // Restricted sizing uses the exchanger's own range and rounds the minimum up to
-                // the family step. Example: xcb 40 with a step of 12 gives 48.
+                // the family step. Example: MinPlateCount 40 with a step of 12 gives 48.
                 if (exchanger.FamilyCode == FamilyCodes.SPW && (exchanger.xbs == 17 || exchanger.xbs == 30 || exchanger.xbs == 55 || exchanger.xbs == 101))
                 {
                     multiple = 12;
@@ -1389,7 +1389,7 @@ internal static class SizingSolver
             // This error is returned rather than thrown, so SolveCandidatesFiltered can append it
             // to its failure message. The check also guarantees the allowed list has an entry at
             // or above the minimum.
-            if (exchanger.xcf.Count > 0 && minimum > exchanger.xcf.Max())
+            if (exchanger.PlateCounts.Count > 0 && minimum > exchanger.PlateCounts.Max())
             {
                 error = new CalcException(StringTable.GetText2(91647));
                 return null;
@@ -1404,13 +1404,13 @@ internal static class SizingSolver
             IStepper stepper;
             // Without a list of allowed counts, counts are stepped arithmetically. Otherwise they
             // are stepped through the list's indices.
-            if (exchanger.xcf.Count == 0)
+            if (exchanger.PlateCounts.Count == 0)
             {
                 stepper = new DescendingStepper(restrictedSizes, evenOnly, exchanger, maximum, minimum);
             }
             else //List of connection counts to choose from
             {
-                stepper = new AscendingStepper(restrictedSizes, evenOnly, exchanger, exchanger.xcf, maximum, minimum);
+                stepper = new AscendingStepper(restrictedSizes, evenOnly, exchanger, exchanger.PlateCounts, maximum, minimum);
             }
 
             int firstLimit = connectionSets.Max(pair => pair[0]);
@@ -1479,15 +1479,15 @@ internal static class SizingSolver
                         progress.Recalculate(passCount, runs);
                     }
 
-                    if (candidate != null && candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                    if (candidate != null && candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                     {
-                        // A side failing xbx caps that side below the current count for the rest
+                        // A side failing MaxPressureDrops caps that side below the current count for the rest
                         // of this round. Larger sets on that side are then skipped.
-                        if (!candidate.Result.phn(exchanger.xbx))
+                        if (!candidate.Result.phn(exchanger.MaxPressureDrops))
                         {
                             bool firstInSpec;
                             bool secondInSpec;
-                            candidate.Result.phn(exchanger.xbx, out firstInSpec, out secondInSpec);
+                            candidate.Result.phn(exchanger.MaxPressureDrops, out firstInSpec, out secondInSpec);
                             if (!firstInSpec)
                             {
                                 maxFirst = first - 1;
@@ -1510,7 +1510,7 @@ internal static class SizingSolver
 
                 // passed tells the stepper whether to step back and refine or move up.
                 bool passed = false;
-                if (best != null && best.Result.phn(exchanger.xby) && best.Result.phn(exchanger.xbx) && best.Result.phn(best.Pipeline, model, exchanger.xcc))
+                if (best != null && best.Result.phn(exchanger.Oversurface) && best.Result.phn(exchanger.MaxPressureDrops) && best.Result.phn(best.Pipeline, model, exchanger.MaxChannelVelocities))
                 {
                     passed = true;
                     if (stepper.IsFinished)
@@ -1580,7 +1580,7 @@ internal static class SizingSolver
                     return result * Math.Max(connectionSets[0], connectionSets[1]);
                 }
 
-                int multiple = exchanger.xcb;
+                int multiple = exchanger.MinPlateCount;
                 int largestConnectionSetNumber = connectionSets[0] > connectionSets[1] ? connectionSets[0] : connectionSets[1];
 
                 // Only one side's doubled ports scale the multiple. Side 0 is used when xaw[0] is
@@ -1600,10 +1600,10 @@ internal static class SizingSolver
                     }
                 }
 
-                // The count is at least xcb, and at least the multiple times the larger connection
-                // count. Example: xcb 10 and counts {2, 3} give max(30, 10) = 30, which also beats
+                // The count is at least MinPlateCount, and at least the multiple times the larger connection
+                // count. Example: MinPlateCount 10 and counts {2, 3} give max(30, 10) = 30, which also beats
                 // 19 on the next line.
-                result = Math.Max(multiple * largestConnectionSetNumber, exchanger.xcb);
+                result = Math.Max(multiple * largestConnectionSetNumber, exchanger.MinPlateCount);
                 result = Math.Max(result, 2 * largestTriple + 1);
                 return result;
             }
@@ -2024,30 +2024,30 @@ internal static class SizingSolver
                     break;
                 }
 
-                if (candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                if (candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                 {
                     bool firstInSpec;
                     bool secondInSpec;
-                    candidate.Result.phn(exchanger.xbx, out firstInSpec, out secondInSpec);
+                    candidate.Result.phn(exchanger.MaxPressureDrops, out firstInSpec, out secondInSpec);
                     // The per-side flags are stored on the result.
                     candidate.Result.SidesInSpec = new bool[] { firstInSpec, secondInSpec };
 
                     if (!firstInSpec || !secondInSpec)
                     {
-                        // Exactly one side fails. failedSide picks that side's xbx and PressureDrops for the
+                        // Exactly one side fails. failedSide picks that side's MaxPressureDrops and PressureDrops for the
                         // message.
                         if (firstInSpec != secondInSpec)
                         {
                             bool swappedSide = model.SideSwapped[0] && firstInSpec || model.SideSwapped[1] && secondInSpec;
                             int failedSide = firstInSpec ? 1 : 0;
-                            throw new CalcException(string.Format(StringTable.GetText2(91769), swappedSide ? StringTable.GetText2(88336) : StringTable.GetText2(88341), exchanger.xbx[failedSide], candidate.Result.PressureDrops[failedSide]));
+                            throw new CalcException(string.Format(StringTable.GetText2(91769), swappedSide ? StringTable.GetText2(88336) : StringTable.GetText2(88341), exchanger.MaxPressureDrops[failedSide], candidate.Result.PressureDrops[failedSide]));
                         }
 
                         // Both sides fail. SideSwapped[0] decides which side's values are listed
                         // first.
                         int firstSide = model.SideSwapped[0] ? 0 : 1;
                         int secondSide = firstSide != 0 ? 0 : 1;
-                        throw new CalcException(string.Format(StringTable.GetText2(91848), candidate.Result.PressureDrops[firstSide], candidate.Result.PressureDrops[secondSide], exchanger.xbx[firstSide], exchanger.xbx[secondSide]));
+                        throw new CalcException(string.Format(StringTable.GetText2(91848), candidate.Result.PressureDrops[firstSide], candidate.Result.PressureDrops[secondSide], exchanger.MaxPressureDrops[firstSide], exchanger.MaxPressureDrops[secondSide]));
                     }
 
                     if (accepted == null)
@@ -2059,7 +2059,7 @@ internal static class SizingSolver
                 // accepted is reset every iteration, so only the current iteration's candidate can
                 // become the solution. It is taken before the next width is worked out, so the
                 // exchanger keeps the width the solution was rated at.
-                if (accepted != null && accepted.Result.phn(exchanger.xby) && accepted.Result.phn(exchanger.xbx) && accepted.Result.phn(accepted.Pipeline, model, exchanger.xcc))
+                if (accepted != null && accepted.Result.phn(exchanger.Oversurface) && accepted.Result.phn(exchanger.MaxPressureDrops) && accepted.Result.phn(accepted.Pipeline, model, exchanger.MaxChannelVelocities))
                 {
                     solved = true;
                     solution = accepted;
@@ -2074,11 +2074,11 @@ internal static class SizingSolver
                 HeatUnit unitDuty = model.Duty / candidate.Pipeline.ShellPasses;
 
                 // The next width is the duty per shell pass in watts divided by (OverallCoefficient in W/m²K over
-                // 1 + xby/100, times MeanTemperatureDifference in kelvin, times wwo in metres, times xaz). The result
+                // 1 + Oversurface/100, times MeanTemperatureDifference in kelvin, times wwo in metres, times xaz). The result
                 // never drops below minimumLength, and 0.001 m is added. Example: 10000 W, OverallCoefficient
-                // 2000, xby 10, MeanTemperatureDifference 5 K, wwo 0.5 m, xaz 2 gives 10000 / (1818.18 × 5 × 0.5 × 2) =
+                // 2000, Oversurface 10, MeanTemperatureDifference 5 K, wwo 0.5 m, xaz 2 gives 10000 / (1818.18 × 5 × 0.5 × 2) =
                 // 1.1 m, so 1.101 m.
-                exchanger.xbj.Spacing = new Length(LengthType.Meter, Math.Max(minimumLength.Convert(LengthType.Meter), unitDuty.Convert(HeatUnitType.Watts) / (candidate.Result.OverallCoefficient.Convert(HeatCoefficientType.WATTS_M2K) / (1d + exchanger.xby / 100d) * candidate.Result.MeanTemperatureDifference.Convert(TemperatureIntervalType.Kelvin) * exchanger.xbj.Width.Convert(LengthType.Meter) * exchanger.xaz) + 0.001));
+                exchanger.xbj.Spacing = new Length(LengthType.Meter, Math.Max(minimumLength.Convert(LengthType.Meter), unitDuty.Convert(HeatUnitType.Watts) / (candidate.Result.OverallCoefficient.Convert(HeatCoefficientType.WATTS_M2K) / (1d + exchanger.Oversurface / 100d) * candidate.Result.MeanTemperatureDifference.Convert(TemperatureIntervalType.Kelvin) * exchanger.xbj.Width.Convert(LengthType.Meter) * exchanger.xaz) + 0.001));
                 // A width beyond the hydraulic length is thrown as a CalcFailureKind.Error CalcException. It
                 // is thrown here and not inside Evaluate, so it is not swallowed and it ends the
                 // whole sizing run.

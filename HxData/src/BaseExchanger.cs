@@ -6,8 +6,7 @@ using Measurements;
 /// <summary>
 /// The input of one exchanger calculation: the model's geometry, limits and run options, as the
 /// plate calculator (PlateExchangerCalculator), the rating (ExchangerRating) and the solvers
-/// (SizingSolver, RunSolver, HeatExchanger.CreateFrom) read and write them. The solvers' short
-/// names stand for the same values as the calculators' long ones.
+/// (SizingSolver, RunSolver, HeatExchanger.CreateFrom) read and write them.
 /// </summary>
 public partial class BaseExchanger
 {
@@ -75,27 +74,6 @@ public partial class BaseExchanger
     public LossFactors[] Elements { get; set; }
     public ShellGeometry Geometry { get; set; }
 
-    // The solvers' names.
-    public bool xau { get { return IsRemovableCore; } set { IsRemovableCore = value; } }
-    public bool xav { get { return IsSpringLoaded; } set { IsSpringLoaded = value; } }
-    public bool[] xaw { get { return IsPortless; } set { IsPortless = value; } }
-    public bool xax { get { return IsSpiral; } set { IsSpiral = value; } }
-    public Length[] xay { get { return ChannelSpacings; } set { ChannelSpacings = value; } }
-    public int xaz { get { return NoOfCoils; } set { NoOfCoils = value; } }
-    public Length[] xba { get { return WidthStudPitches; } set { WidthStudPitches = value; } }
-    public Length[] xbb { get { return LengthStudPitches; } set { LengthStudPitches = value; } }
-    public Length xbc { get { return CoreDiameter; } set { CoreDiameter = value; } }
-    public Length[] xbd { get { return StudDiameter; } set { StudDiameter = value; } }
-    public ShellGeometry xbj { get { return Geometry; } set { Geometry = value; } }
-    public InOut<Area>[] xbl { get { return NozzleAreas; } set { NozzleAreas = value; } }
-    public InOut<Length>[] xbm { get { return NozzleDiameters; } set { NozzleDiameters = value; } }
-    public bool xbr { get { return HasLFrames; } set { HasLFrames = value; } }
-    public int xbs { get { return Model; } set { Model = value; } }
-    public bool xbt { get { return IsFixedDesign; } set { IsFixedDesign = value; } }
-    public bool xbu { get { return IsHalfPipe; } set { IsHalfPipe = value; } }
-    public Length xbv { get { return CoverPlateThickness; } set { CoverPlateThickness = value; } }
-    public Length xbw { get { return CornerAngleThickness; } set { CornerAngleThickness = value; } }
-
     /// <summary>
     /// The family the solvers size this unit as.
     /// </summary>
@@ -106,7 +84,7 @@ public partial class BaseExchanger
             case FamilyCodes.SPW:
                 return FamilyKind.SPW_Normal;
             case FamilyCodes.HPW:
-                return xaw != null && (xaw[0] || xaw[1]) ? FamilyKind.HPW_OversizeBypass : FamilyKind.HPW_Normal;
+                return IsPortless != null && (IsPortless[0] || IsPortless[1]) ? FamilyKind.HPW_OversizeBypass : FamilyKind.HPW_Normal;
             case FamilyCodes.SuperMax:
                 return FamilyKind.SuperMax;
             case FamilyCodes.Maxchanger:

@@ -293,10 +293,10 @@ internal static class SizingSolver
             int momentumLimit;
             GetVelocityLimits(exchanger, side, gasSides, out velocityLimits, out endLimits, out momentumLimit);
 
-            // For HPW_OversizeBypass sides with xaw set, port velocity and momentum stay zero.
+            // For HPW_OversizeBypass sides with IsPortless set, port velocity and momentum stay zero.
             // Only the end velocity can then fail that side, as long as its port limit is
             // positive.
-            if (exchanger.GetFamilyKind() == FamilyKind.HPW_OversizeBypass && exchanger.xaw[side])
+            if (exchanger.GetFamilyKind() == FamilyKind.HPW_OversizeBypass && exchanger.IsPortless[side])
             {
                 usePorts = false;
             }
@@ -308,21 +308,21 @@ internal static class SizingSolver
 
             if (usePorts)
             {
-                inletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbj.PortAreas.Inlet, inletPorts);
-                outletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbj.PortAreas.Outlet, outletPorts);
+                inletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.Geometry.PortAreas.Inlet, inletPorts);
+                outletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.Geometry.PortAreas.Outlet, outletPorts);
                 // Momentum is density in kg/m³ times the square of the port velocity in m/s.
                 inletMomentum = densities[side].Inlet.Convert(DensityType.KG_MT3) * FloatComparer.Power(inletVelocity.Convert(VelocityType.MeterPerSec));
                 outletMomentum = densities[side].Outlet.Convert(DensityType.KG_MT3) * FloatComparer.Power(outletVelocity.Convert(VelocityType.MeterPerSec));
             }
 
-            Velocity inletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbl[side].Inlet, inletPorts);
-            Velocity outletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbl[side].Outlet, outletPorts);
+            Velocity inletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.NozzleAreas[side].Inlet, inletPorts);
+            Velocity outletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.NozzleAreas[side].Outlet, outletPorts);
 
             if (exchanger.ConnectionFlags[side].Inlet)
             {
-                // xax doubles the port without checking feasibility. Velocities are then left at
+                // IsSpiral doubles the port without checking feasibility. Velocities are then left at
                 // their single-port values.
-                if (exchanger.xax)
+                if (exchanger.IsSpiral)
                 {
                     inletPorts = 2;
                 }
@@ -331,17 +331,17 @@ internal static class SizingSolver
                     inletPorts = 2;//Two connections in
                     if (usePorts)
                     {
-                        inletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbj.PortAreas.Inlet, inletPorts);
+                        inletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.Geometry.PortAreas.Inlet, inletPorts);
                         inletMomentum = densities[side].Inlet.Convert(DensityType.KG_MT3) * FloatComparer.Power(inletVelocity.Convert(VelocityType.MeterPerSec));
                     }
 
-                    inletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbl[side].Inlet, inletPorts);
+                    inletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.NozzleAreas[side].Inlet, inletPorts);
                 }
             }
 
             if (exchanger.ConnectionFlags[side].Outlet)
             {
-                if (exchanger.xax)
+                if (exchanger.IsSpiral)
                 {
                     outletPorts = 2;
                 }
@@ -350,11 +350,11 @@ internal static class SizingSolver
                     outletPorts = 2;//Two connections out
                     if (usePorts)
                     {
-                        outletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbj.PortAreas.Outlet, outletPorts);
+                        outletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.Geometry.PortAreas.Outlet, outletPorts);
                         outletMomentum = densities[side].Outlet.Convert(DensityType.KG_MT3) * FloatComparer.Power(outletVelocity.Convert(VelocityType.MeterPerSec));
                     }
 
-                    outletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbl[side].Outlet, outletPorts);
+                    outletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.NozzleAreas[side].Outlet, outletPorts);
                 }
             }
 
@@ -1357,19 +1357,19 @@ internal static class SizingSolver
                 maximum = exchanger.MaxPlateCount;
                 // Restricted sizing uses the exchanger's own range and rounds the minimum up to
                 // the family step. Example: MinPlateCount 40 with a step of 12 gives 48.
-                if (exchanger.FamilyCode == FamilyCodes.SPW && (exchanger.xbs == 17 || exchanger.xbs == 30 || exchanger.xbs == 55 || exchanger.xbs == 101))
+                if (exchanger.FamilyCode == FamilyCodes.SPW && (exchanger.Model == 17 || exchanger.Model == 30 || exchanger.Model == 55 || exchanger.Model == 101))
                 {
                     multiple = 12;
                 }
-                else if (exchanger.FamilyCode == FamilyCodes.SPW && (exchanger.xbs == 40 || exchanger.xbs == 75))
+                else if (exchanger.FamilyCode == FamilyCodes.SPW && (exchanger.Model == 40 || exchanger.Model == 75))
                 {
                     multiple = 16;
                 }
-                else if (exchanger.FamilyCode == FamilyCodes.DPW && (exchanger.xbs == 30 || exchanger.xbs == 55 || exchanger.xbs == 101))
+                else if (exchanger.FamilyCode == FamilyCodes.DPW && (exchanger.Model == 30 || exchanger.Model == 55 || exchanger.Model == 101))
                 {
                     multiple = 6;
                 }
-                else if (exchanger.FamilyCode == FamilyCodes.DPW && exchanger.xbs == 40)
+                else if (exchanger.FamilyCode == FamilyCodes.DPW && exchanger.Model == 40)
                 {
                     multiple = 8;
                 }
@@ -1434,31 +1434,31 @@ internal static class SizingSolver
                     // smallest ones.
                     int required = MinimumDiameter(connectionSets[index], exchanger, doublePorts);
                     // Restricted families raise the per-set floor to 36, 32, 18 or 16, matching
-                    // the family and xbs.
+                    // the family and Model.
                     if (restrictedSizes)
                     {
-                        if (exchanger.FamilyCode == FamilyCodes.SPW && (exchanger.xbs == 17 || exchanger.xbs == 30 || exchanger.xbs == 55 || exchanger.xbs == 101))
+                        if (exchanger.FamilyCode == FamilyCodes.SPW && (exchanger.Model == 17 || exchanger.Model == 30 || exchanger.Model == 55 || exchanger.Model == 101))
                         {
                             if (required < 36)
                             {
                                 required = 36;
                             }
                         }
-                        else if (exchanger.FamilyCode == FamilyCodes.SPW && (exchanger.xbs == 40 || exchanger.xbs == 75))
+                        else if (exchanger.FamilyCode == FamilyCodes.SPW && (exchanger.Model == 40 || exchanger.Model == 75))
                         {
                             if (required < 32)
                             {
                                 required = 32;
                             }
                         }
-                        else if (exchanger.FamilyCode == FamilyCodes.DPW && (exchanger.xbs == 30 || exchanger.xbs == 55 || exchanger.xbs == 101))
+                        else if (exchanger.FamilyCode == FamilyCodes.DPW && (exchanger.Model == 30 || exchanger.Model == 55 || exchanger.Model == 101))
                         {
                             if (required < 18)
                             {
                                 required = 18;
                             }
                         }
-                        else if (exchanger.FamilyCode == FamilyCodes.DPW && exchanger.xbs == 40 && required < 16)
+                        else if (exchanger.FamilyCode == FamilyCodes.DPW && exchanger.Model == 40 && required < 16)
                         {
                             required = 16;
                         }
@@ -1472,7 +1472,7 @@ internal static class SizingSolver
                     int[][] inletSets = null;
                     int[][] outletSets = null;
                     runs++;
-                    LayoutSplitter.DispatchLayout(exchanger.GetFamilyKind(), exchanger.xbr, portSizes, stepper.Current, first, second, maximum, out inletSets, out outletSets);
+                    LayoutSplitter.DispatchLayout(exchanger.GetFamilyKind(), exchanger.HasLFrames, portSizes, stepper.Current, first, second, maximum, out inletSets, out outletSets);
                     SolutionCandidate candidate = Evaluate(states, exchanger, model, passCount, doublePorts, inletSets, outletSets, isCanceled, out error);
                     if (progress != null && model.Arrangement == FlowArrangement.Up)
                     {
@@ -1554,19 +1554,19 @@ internal static class SizingSolver
                     {
                         // The diameter match allows a 1e-05 percent tolerance. Any diameter
                         // outside the four listed sizes falls to the largest factor.
-                        if (exchanger.xbm[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 0.75), 1e-05))
+                        if (exchanger.NozzleDiameters[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 0.75), 1e-05))
                         {
                             result = Math.Max(result, 12);
                         }
-                        else if (exchanger.xbm[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1d), 1e-05))
+                        else if (exchanger.NozzleDiameters[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1d), 1e-05))
                         {
                             result = Math.Max(result, 20);
                         }
-                        else if (exchanger.xbm[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1.25), 1e-05))
+                        else if (exchanger.NozzleDiameters[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1.25), 1e-05))
                         {
                             result = Math.Max(result, 48);
                         }
-                        else if (exchanger.xbm[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1.5), 1e-05))
+                        else if (exchanger.NozzleDiameters[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1.5), 1e-05))
                         {
                             result = Math.Max(result, 64);
                         }
@@ -1583,11 +1583,11 @@ internal static class SizingSolver
                 int multiple = exchanger.MinPlateCount;
                 int largestConnectionSetNumber = connectionSets[0] > connectionSets[1] ? connectionSets[0] : connectionSets[1];
 
-                // Only one side's doubled ports scale the multiple. Side 0 is used when xaw[0] is
+                // Only one side's doubled ports scale the multiple. Side 0 is used when IsPortless[0] is
                 // set, and side 1 only when it is not.
                 if (kind == FamilyKind.HPW_OversizeBypass)
                 {
-                    if (exchanger.xaw[0])
+                    if (exchanger.IsPortless[0])
                     {
                         if (doublePorts[0].Inlet || doublePorts[0].Outlet)
                         {
@@ -1624,7 +1624,7 @@ internal static class SizingSolver
             // All four diameters must match, on both sides and at inlet and outlet. Otherwise this
             // throws a CalcFailureKind.Error CalcException, which propagates out of SearchConnectionCounts
             // and the sizing run.
-            if (exchanger.xbm[0].Inlet != exchanger.xbm[1].Inlet || exchanger.xbm[0].Outlet != exchanger.xbm[1].Outlet || exchanger.xbm[0].Inlet != exchanger.xbm[0].Outlet || exchanger.xbm[1].Inlet != exchanger.xbm[1].Outlet)
+            if (exchanger.NozzleDiameters[0].Inlet != exchanger.NozzleDiameters[1].Inlet || exchanger.NozzleDiameters[0].Outlet != exchanger.NozzleDiameters[1].Outlet || exchanger.NozzleDiameters[0].Inlet != exchanger.NozzleDiameters[0].Outlet || exchanger.NozzleDiameters[1].Inlet != exchanger.NozzleDiameters[1].Outlet)
             {
                 //Multiple ODs support is not allowed;
                 throw new CalcException(StringTable.GetText2(91720), CalcFailureKind.Error);
@@ -1632,19 +1632,19 @@ internal static class SizingSolver
 
             for (int side = 0; side < 2; side++)
             {
-                if (exchanger.xbm[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 0.75), 1e-05))
+                if (exchanger.NozzleDiameters[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 0.75), 1e-05))
                 {
                     result = Math.Min(result, 12);
                 }
-                else if (exchanger.xbm[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1d), 1e-05))
+                else if (exchanger.NozzleDiameters[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1d), 1e-05))
                 {
                     result = Math.Min(result, 40);
                 }
-                else if (exchanger.xbm[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1.25), 1e-05))
+                else if (exchanger.NozzleDiameters[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1.25), 1e-05))
                 {
                     result = Math.Min(result, 56);
                 }
-                else if (exchanger.xbm[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1.5), 1e-05))
+                else if (exchanger.NozzleDiameters[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1.5), 1e-05))
                 {
                     result = Math.Min(result, 72);
                 }
@@ -1833,7 +1833,7 @@ internal static class SizingSolver
                 if (exchanger.FamilyCode == FamilyCodes.SPW)
                 {
                     step = 144;
-                    switch (exchanger.xbs) //Check for scheduled sizes
+                    switch (exchanger.Model) //Check for scheduled sizes
                     {
                         case 17:
                             steps = spw17Steps;
@@ -1858,7 +1858,7 @@ internal static class SizingSolver
                 else if (exchanger.FamilyCode == FamilyCodes.DPW)
                 {
                     step = 72;
-                    switch (exchanger.xbs) //Check for scheduled sizes
+                    switch (exchanger.Model) //Check for scheduled sizes
                     {
                         case 30:
                             steps = dpw30Steps;
@@ -1876,7 +1876,7 @@ internal static class SizingSolver
                 }
 
                 // The restricted tables are ascending, so the smallest step under the range is
-                // chosen. Example: a range of 60 with SPW xbs 17 gives 12.
+                // chosen. Example: a range of 60 with SPW Model 17 gives 12.
                 for (int position = 0; position < steps.Length; position++)
                 {
                     if (range > steps[position])
@@ -1990,11 +1990,11 @@ internal static class SizingSolver
         internal static SolutionCandidate SolvePressure(List<ProcessState> states, BaseExchanger exchanger, HeatExchangerModel model, int passCount, InOut<bool>[] doublePorts, Func<bool> isCanceled, out CalcException error, ExchangerSegment progress = null)
         {
             error = null;
-            Length hydraulicLength = HydraulicGeometry.CalculateHydraulicDiameter(exchanger.xay, exchanger.xbc, exchanger.xbj.WallThickness, exchanger.xbj.Width, exchanger.xaz, null);
-            Length minimumLength = HydraulicGeometry.CalculateHydraulicDiameterWithDefaults(exchanger.xay, exchanger.xbc, exchanger.xbj.WallThickness, exchanger.xbj.Width, exchanger.xaz, 5); //Use at least 5 tubes
-            // The exchanger's xbj.Spacing is overwritten here and on every iteration, so the caller
+            Length hydraulicLength = HydraulicGeometry.CalculateHydraulicDiameter(exchanger.ChannelSpacings, exchanger.CoreDiameter, exchanger.Geometry.WallThickness, exchanger.Geometry.Width, exchanger.NoOfCoils, null);
+            Length minimumLength = HydraulicGeometry.CalculateHydraulicDiameterWithDefaults(exchanger.ChannelSpacings, exchanger.CoreDiameter, exchanger.Geometry.WallThickness, exchanger.Geometry.Width, exchanger.NoOfCoils, 5); //Use at least 5 tubes
+            // The exchanger's Geometry.Spacing is overwritten here and on every iteration, so the caller
             // sees the last width tried.
-            exchanger.xbj.Spacing = minimumLength;
+            exchanger.Geometry.Spacing = minimumLength;
 
             int iteration = 0;
             // The spiral layout always uses one connection per side.
@@ -2074,17 +2074,17 @@ internal static class SizingSolver
                 HeatUnit unitDuty = model.Duty / candidate.Pipeline.ShellPasses;
 
                 // The next width is the duty per shell pass in watts divided by (OverallCoefficient in W/m²K over
-                // 1 + Oversurface/100, times MeanTemperatureDifference in kelvin, times wwo in metres, times xaz). The result
+                // 1 + Oversurface/100, times MeanTemperatureDifference in kelvin, times wwo in metres, times NoOfCoils). The result
                 // never drops below minimumLength, and 0.001 m is added. Example: 10000 W, OverallCoefficient
-                // 2000, Oversurface 10, MeanTemperatureDifference 5 K, wwo 0.5 m, xaz 2 gives 10000 / (1818.18 × 5 × 0.5 × 2) =
+                // 2000, Oversurface 10, MeanTemperatureDifference 5 K, wwo 0.5 m, NoOfCoils 2 gives 10000 / (1818.18 × 5 × 0.5 × 2) =
                 // 1.1 m, so 1.101 m.
-                exchanger.xbj.Spacing = new Length(LengthType.Meter, Math.Max(minimumLength.Convert(LengthType.Meter), unitDuty.Convert(HeatUnitType.Watts) / (candidate.Result.OverallCoefficient.Convert(HeatCoefficientType.WATTS_M2K) / (1d + exchanger.Oversurface / 100d) * candidate.Result.MeanTemperatureDifference.Convert(TemperatureIntervalType.Kelvin) * exchanger.xbj.Width.Convert(LengthType.Meter) * exchanger.xaz) + 0.001));
+                exchanger.Geometry.Spacing = new Length(LengthType.Meter, Math.Max(minimumLength.Convert(LengthType.Meter), unitDuty.Convert(HeatUnitType.Watts) / (candidate.Result.OverallCoefficient.Convert(HeatCoefficientType.WATTS_M2K) / (1d + exchanger.Oversurface / 100d) * candidate.Result.MeanTemperatureDifference.Convert(TemperatureIntervalType.Kelvin) * exchanger.Geometry.Width.Convert(LengthType.Meter) * exchanger.NoOfCoils) + 0.001));
                 // A width beyond the hydraulic length is thrown as a CalcFailureKind.Error CalcException. It
                 // is thrown here and not inside Evaluate, so it is not swallowed and it ends the
                 // whole sizing run.
-                if (exchanger.xbj.Spacing > hydraulicLength)
+                if (exchanger.Geometry.Spacing > hydraulicLength)
                 {
-                    string message = string.Format(StringTable.GetText2(91947), exchanger.xbj.Spacing.Convert(LengthType.Meter), hydraulicLength.Convert(LengthType.Meter));
+                    string message = string.Format(StringTable.GetText2(91947), exchanger.Geometry.Spacing.Convert(LengthType.Meter), hydraulicLength.Convert(LengthType.Meter));
                     throw new CalcException(message, CalcFailureKind.Error);
                 }
 

@@ -40,10 +40,10 @@ internal static class SizingSolver
             maxConnections = ExtendedMaxConnections;
         }
 
-        // When xbp is false, the family-based limits above are replaced by xbo.
-        if (!exchanger.xbp)
+        // When IsParallel is false, the family-based limits above are replaced by NoOfParallelUnits.
+        if (!exchanger.IsParallel)
         {
-            maxConnections = exchanger.xbo;
+            maxConnections = exchanger.NoOfParallelUnits;
         }
 
         if (progress != null)
@@ -51,12 +51,12 @@ internal static class SizingSolver
             progress.SetDimensions(maxConnections, 500);
         }
 
-        // Pass counts are incremented before use, so the first count tried is max(xbo, 1).
-        // Example: xbo 3 starts at 3, and xbo 0 starts at 1.
-        int passCount = Math.Max(0, exchanger.xbo - 1);
+        // Pass counts are incremented before use, so the first count tried is max(NoOfParallelUnits, 1).
+        // Example: NoOfParallelUnits 3 starts at 3, and NoOfParallelUnits 0 starts at 1.
+        int passCount = Math.Max(0, exchanger.NoOfParallelUnits - 1);
         List<int[]> connectionSets = new List<int[]>();
-        int maxFirst = exchanger.xbz;
-        int maxSecond = exchanger.xbz;
+        int maxFirst = exchanger.MaxPasses;
+        int maxSecond = exchanger.MaxPasses;
 
         bool[] gasSides = new bool[2];
         // Any process state with side 0 active marks that side as gas. Unless the arrangement is
@@ -79,14 +79,14 @@ internal static class SizingSolver
             gasSides[1] = true;
         }
 
-        // The spiral method overwrites xbz, xbi and xbh on the exchanger passed in, so callers see
+        // The spiral method overwrites MaxPasses, HasChannelsSpecified and Passes on the exchanger passed in, so callers see
         // the changed values afterwards. connectionSets stays empty because SolvePressure does not
         // use it.
         if (exchanger.CalcMethod == CalcMethods.Spiral)
         {
-            exchanger.xbz = 1;
-            exchanger.xbi = new bool[] { true, true };
-            exchanger.xbh = new int[][]
+            exchanger.MaxPasses = 1;
+            exchanger.HasChannelsSpecified = new bool[] { true, true };
+            exchanger.Passes = new int[][]
             {
                 new int[] { 1, 0 },
                 new int[] { 1, 0 }
@@ -95,23 +95,23 @@ internal static class SizingSolver
         else if (exchanger.CalcMethod == CalcMethods.Normal)
         {
             // With both sides fixed there is exactly one pair. With one side fixed, the other side
-            // ranges over 1..xbz.
-            if (exchanger.xbi[0] && exchanger.xbi[1])
+            // ranges over 1..MaxPasses.
+            if (exchanger.HasChannelsSpecified[0] && exchanger.HasChannelsSpecified[1])
             {
-                connectionSets.Add(new int[] { exchanger.xbh[0][0], exchanger.xbh[1][0] });
+                connectionSets.Add(new int[] { exchanger.Passes[0][0], exchanger.Passes[1][0] });
             }
-            else if (exchanger.xbi[0])
+            else if (exchanger.HasChannelsSpecified[0])
             {
-                for (int second = 1; second <= exchanger.xbz; second++)
+                for (int second = 1; second <= exchanger.MaxPasses; second++)
                 {
-                    connectionSets.Add(new int[] { exchanger.xbh[0][0], second });
+                    connectionSets.Add(new int[] { exchanger.Passes[0][0], second });
                 }
             }
-            else if (exchanger.xbi[1])
+            else if (exchanger.HasChannelsSpecified[1])
             {
-                for (int first = 1; first <= exchanger.xbz; first++)
+                for (int first = 1; first <= exchanger.MaxPasses; first++)
                 {
-                    connectionSets.Add(new int[] { first, exchanger.xbh[1][0] });
+                    connectionSets.Add(new int[] { first, exchanger.Passes[1][0] });
                 }
             }
             else
@@ -130,15 +130,15 @@ internal static class SizingSolver
         else
         {
             // Mixed methods use equal counts on both sides. A fixed side forces its count onto the
-            // other side too, so xbh[1][0] is read only when side 0 is not fixed.
+            // other side too, so Passes[1][0] is read only when side 0 is not fixed.
             int maxBoth = Math.Min(maxFirst, maxSecond);
-            if (exchanger.xbi[0])
+            if (exchanger.HasChannelsSpecified[0])
             {
-                connectionSets.Add(new int[] { exchanger.xbh[0][0], exchanger.xbh[0][0] });
+                connectionSets.Add(new int[] { exchanger.Passes[0][0], exchanger.Passes[0][0] });
             }
-            else if (exchanger.xbi[1])
+            else if (exchanger.HasChannelsSpecified[1])
             {
-                connectionSets.Add(new int[] { exchanger.xbh[1][0], exchanger.xbh[1][0] });
+                connectionSets.Add(new int[] { exchanger.Passes[1][0], exchanger.Passes[1][0] });
             }
             else
             {
@@ -215,11 +215,11 @@ internal static class SizingSolver
                 //We're done, the user stopped the run!
                 throw new InvalidDesignException(StringTable.GetText2(89784));
             }
-        } while (!exchanger.xbp && passCount < maxConnections);
+        } while (!exchanger.IsParallel && passCount < maxConnections);
 
-        // The exception type and message depend on xbp. The detail appended is only the last
+        // The exception type and message depend on IsParallel. The detail appended is only the last
         // recorded error.
-        if (!exchanger.xbp && candidates.Count == 0)
+        if (!exchanger.IsParallel && candidates.Count == 0)
         {
             string message = StringTable.GetText2(91526) + Convert.ToString(maxConnections) + StringTable.GetText2(91555);
             if (lastError != null)
@@ -230,9 +230,9 @@ internal static class SizingSolver
             throw new NoCandidateException(message);
         }
 
-        if (candidates.Count == 0 && exchanger.xbp)
+        if (candidates.Count == 0 && exchanger.IsParallel)
         {
-            string message = StringTable.GetText2(91583) + exchanger.xbo + StringTable.GetText2(91634);
+            string message = StringTable.GetText2(91583) + exchanger.NoOfParallelUnits + StringTable.GetText2(91634);
             if (lastError != null)
             {
                 message = message + StringTable.GetText2(24098) + lastError.Message + StringTable.GetText2(24101);
@@ -293,10 +293,10 @@ internal static class SizingSolver
             int momentumLimit;
             GetVelocityLimits(exchanger, side, gasSides, out velocityLimits, out endLimits, out momentumLimit);
 
-            // For HPW_OversizeBypass sides with xaw set, port velocity and momentum stay zero.
+            // For HPW_OversizeBypass sides with IsPortless set, port velocity and momentum stay zero.
             // Only the end velocity can then fail that side, as long as its port limit is
             // positive.
-            if (exchanger.GetFamilyKind() == FamilyKind.HPW_OversizeBypass && exchanger.xaw[side])
+            if (exchanger.GetFamilyKind() == FamilyKind.HPW_OversizeBypass && exchanger.IsPortless[side])
             {
                 usePorts = false;
             }
@@ -308,21 +308,21 @@ internal static class SizingSolver
 
             if (usePorts)
             {
-                inletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbj.PortAreas.Inlet, inletPorts);
-                outletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbj.PortAreas.Outlet, outletPorts);
+                inletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.Geometry.PortAreas.Inlet, inletPorts);
+                outletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.Geometry.PortAreas.Outlet, outletPorts);
                 // Momentum is density in kg/m³ times the square of the port velocity in m/s.
                 inletMomentum = densities[side].Inlet.Convert(DensityType.KG_MT3) * FloatComparer.Power(inletVelocity.Convert(VelocityType.MeterPerSec));
                 outletMomentum = densities[side].Outlet.Convert(DensityType.KG_MT3) * FloatComparer.Power(outletVelocity.Convert(VelocityType.MeterPerSec));
             }
 
-            Velocity inletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbl[side].Inlet, inletPorts);
-            Velocity outletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbl[side].Outlet, outletPorts);
+            Velocity inletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.NozzleAreas[side].Inlet, inletPorts);
+            Velocity outletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.NozzleAreas[side].Outlet, outletPorts);
 
-            if (exchanger.xbf[side].Inlet)
+            if (exchanger.ConnectionFlags[side].Inlet)
             {
-                // xax doubles the port without checking feasibility. Velocities are then left at
+                // IsSpiral doubles the port without checking feasibility. Velocities are then left at
                 // their single-port values.
-                if (exchanger.xax)
+                if (exchanger.IsSpiral)
                 {
                     inletPorts = 2;
                 }
@@ -331,17 +331,17 @@ internal static class SizingSolver
                     inletPorts = 2;//Two connections in
                     if (usePorts)
                     {
-                        inletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbj.PortAreas.Inlet, inletPorts);
+                        inletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.Geometry.PortAreas.Inlet, inletPorts);
                         inletMomentum = densities[side].Inlet.Convert(DensityType.KG_MT3) * FloatComparer.Power(inletVelocity.Convert(VelocityType.MeterPerSec));
                     }
 
-                    inletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.xbl[side].Inlet, inletPorts);
+                    inletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Inlet, exchanger.NozzleAreas[side].Inlet, inletPorts);
                 }
             }
 
-            if (exchanger.xbf[side].Outlet)
+            if (exchanger.ConnectionFlags[side].Outlet)
             {
-                if (exchanger.xax)
+                if (exchanger.IsSpiral)
                 {
                     outletPorts = 2;
                 }
@@ -350,11 +350,11 @@ internal static class SizingSolver
                     outletPorts = 2;//Two connections out
                     if (usePorts)
                     {
-                        outletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbj.PortAreas.Outlet, outletPorts);
+                        outletVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.Geometry.PortAreas.Outlet, outletPorts);
                         outletMomentum = densities[side].Outlet.Convert(DensityType.KG_MT3) * FloatComparer.Power(outletVelocity.Convert(VelocityType.MeterPerSec));
                     }
 
-                    outletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.xbl[side].Outlet, outletPorts);
+                    outletEndVelocity = SegmentFlow.ComputeVelocity(massFlows[side], densities[side].Outlet, exchanger.NozzleAreas[side].Outlet, outletPorts);
                 }
             }
 
@@ -394,8 +394,8 @@ internal static class SizingSolver
         {
             // Liquid sides take their limits from the exchanger. The momentum limit stays 0, which
             // IsSideFeasible ignores for non-gas sides.
-            velocityLimits = exchanger.xce[side];
-            endLimits = exchanger.xcd[side];
+            velocityLimits = exchanger.MaxPortVelocities[side];
+            endLimits = exchanger.MaxNozzleVelocities[side];
         }
     }
 
@@ -454,7 +454,7 @@ internal static class SizingSolver
         // error is reset on every call, so callers always see the outcome of the latest evaluation
         // only.
         error = null;
-        HeatExchanger pipeline = HeatExchanger.CreateFrom(exchanger, passCount, doublePorts, outletSets, inletSets, exchanger.xbq);
+        HeatExchanger pipeline = HeatExchanger.CreateFrom(exchanger, passCount, doublePorts, outletSets, inletSets, exchanger.NoOfSerialUnits);
         try
         {
             result = ExchangerCalculator.CalculateExchanger(pipeline, model, isCanceled, false, null, true);
@@ -540,7 +540,7 @@ internal static class SizingSolver
 
         internal static int ScaleByRatio(int value, int divisor)
         {
-            // Upper bound for the width search from xca. Math.Round rounds halves to even: xca 200
+            // Upper bound for the width search from MaxPlateCount. Math.Round rounds halves to even: MaxPlateCount 200
             // and divisor 2 give 50, while 10 and 2 give 2.5, which rounds to 2.
             return (int)Math.Round(value * 0.5 / divisor);
         }
@@ -562,7 +562,7 @@ internal static class SizingSolver
                 SolutionCandidate candidate = null;
                 error = null;
 
-                int upper = ScaleByRatio(exchanger.xca, connectionSets.Min(pair => pair[0]));
+                int upper = ScaleByRatio(exchanger.MaxPlateCount, connectionSets.Min(pair => pair[0]));
                 // The sweep starts at three times the smallest first-side count.
                 int lower = TripleValue(connectionSets.Min(pair => pair[0]));
                 int current = lower;
@@ -588,7 +588,7 @@ internal static class SizingSolver
                         for (int index = 0; index < connectionSets.Count; index++)
                         {
                             int minimum = TripleValue(connectionSets[index][0]);
-                            int maximum = ScaleByRatio(exchanger.xca, connectionSets[index][0]);
+                            int maximum = ScaleByRatio(exchanger.MaxPlateCount, connectionSets[index][0]);
                             // A set takes part only where current lies between 3 × its first count
                             // and its own ScaleByRatio bound. Sets with larger counts therefore
                             // join later in the sweep.
@@ -611,9 +611,9 @@ internal static class SizingSolver
 
                             if (candidate != null)
                             {
-                                // The first candidate failing phn(xbx) ends the scan of the
+                                // The first candidate failing phn(MaxPressureDrops) ends the scan of the
                                 // remaining sets for this count.
-                                if (!candidate.Result.phn(exchanger.xbx))
+                                if (!candidate.Result.phn(exchanger.MaxPressureDrops))
                                 {
                                     // A candidate replaces the side best only if CoefficientMargin and both PressureDrops
                                     // values are all strictly lower.
@@ -624,7 +624,7 @@ internal static class SizingSolver
                                     break;
                                 }
 
-                                if (candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                                if (candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                                 {
                                     if (sideBest == null)
                                     {
@@ -638,19 +638,19 @@ internal static class SizingSolver
                             }
                         }
 
-                        // Only a side best passing both xby and xcc records a count. best keeps
+                        // Only a side best passing both Oversurface and MaxChannelVelocities records a count. best keeps
                         // the smallest such count.
-                        if (sideBest != null && sideBest.Result.phn(exchanger.xby) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.xcc))
+                        if (sideBest != null && sideBest.Result.phn(exchanger.Oversurface) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.MaxChannelVelocities))
                         {
                             if (best == -1 || current < best)
                             {
                                 best = current;
                             }
                             found.Add(sideBest);
-                            // Side 0 counts as worse unless its PressureDrops-to-xbx ratio is strictly below
+                            // Side 0 counts as worse unless its PressureDrops-to-MaxPressureDrops ratio is strictly below
                             // side 1's, so ties go to side 0.
-                            firstSideWorse = !(sideBest.Result.PressureDrops[0] / exchanger.xbx[0] < sideBest.Result.PressureDrops[1] / exchanger.xbx[1]);
-                            if (sideBest.Result.phn(exchanger.xbx))
+                            firstSideWorse = !(sideBest.Result.PressureDrops[0] / exchanger.MaxPressureDrops[0] < sideBest.Result.PressureDrops[1] / exchanger.MaxPressureDrops[1]);
+                            if (sideBest.Result.phn(exchanger.MaxPressureDrops))
                             {
                                 // The break when step is 1 also keeps integer division from
                                 // turning the step into 0.
@@ -659,7 +659,7 @@ internal static class SizingSolver
                                     break;
                                 }
 
-                                // Passing at xbx too steps back and refines. Example: a pass at
+                                // Passing at MaxPressureDrops too steps back and refines. Example: a pass at
                                 // 128 with step 25 returns to 103 with step 5, and the next try is
                                 // 108.
                                 current = Math.Max(lower, current - step);
@@ -719,7 +719,7 @@ internal static class SizingSolver
                     }
                 } while (margins[0] >= 0d || margins[1] >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.xby)).Where(item => item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.phn(exchanger.Oversurface)).Where(item => item.Result.phn(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             internal static SolutionCandidate SearchDirectReverse(List<ProcessState> states, BaseExchanger exchanger, HeatExchangerModel model, bool[] gasSides, int passCount, IList<int[]> connectionSets, InOut<bool>[] doublePorts, Func<bool> isCanceled, out CalcException error, ExchangerSegment progress = null)
@@ -729,7 +729,7 @@ internal static class SizingSolver
                 SolutionCandidate candidate = null;
                 error = null;
 
-                int upper = ScaleByRatio(exchanger.xca, connectionSets.Min(pair => pair[0]));
+                int upper = ScaleByRatio(exchanger.MaxPlateCount, connectionSets.Min(pair => pair[0]));
                 int lower = TripleValue(connectionSets.Min(pair => pair[0]));
                 int limit = upper;
                 int current = lower;
@@ -752,7 +752,7 @@ internal static class SizingSolver
                             int minimum = TripleValue(connectionSets[index][0]);
                             // limit is reassigned for every set, even one that is skipped. After
                             // the loop it holds the last set's bound, which later restores upper.
-                            limit = ScaleByRatio(exchanger.xca, connectionSets[index][0]);
+                            limit = ScaleByRatio(exchanger.MaxPlateCount, connectionSets[index][0]);
                             if (current < minimum || current > limit)
                             {
                                 continue;
@@ -770,7 +770,7 @@ internal static class SizingSolver
 
                             if (candidate != null)
                             {
-                                if (!candidate.Result.phn(exchanger.xbx))
+                                if (!candidate.Result.phn(exchanger.MaxPressureDrops))
                                 {
                                     if (sideBest == null || (candidate.Result.CoefficientMargin < sideBest.Result.CoefficientMargin && candidate.Result.PressureDrops[0] < sideBest.Result.PressureDrops[0] && candidate.Result.PressureDrops[1] < sideBest.Result.PressureDrops[1]))
                                     {
@@ -779,7 +779,7 @@ internal static class SizingSolver
                                     break;
                                 }
 
-                                if (candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                                if (candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                                 {
                                     if (sideBest == null)
                                     {
@@ -793,14 +793,14 @@ internal static class SizingSolver
                             }
                         }
 
-                        if (sideBest != null && sideBest.Result.phn(exchanger.xby) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.xcc))
+                        if (sideBest != null && sideBest.Result.phn(exchanger.Oversurface) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.MaxChannelVelocities))
                         {
                             if (best == -1 || current < best)
                             {
                                 best = current;
                             }
                             found.Add(sideBest);
-                            firstSideWorse = !(sideBest.Result.PressureDrops[0] / exchanger.xbx[0] < sideBest.Result.PressureDrops[1] / exchanger.xbx[1]);
+                            firstSideWorse = !(sideBest.Result.PressureDrops[0] / exchanger.MaxPressureDrops[0] < sideBest.Result.PressureDrops[1] / exchanger.MaxPressureDrops[1]);
                             // Bisection: a passing count becomes the new upper, and a failing one
                             // the new lower.
                             upper = current;
@@ -853,7 +853,7 @@ internal static class SizingSolver
                     }
                 } while (margins[0] >= 0d || margins[1] >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.xby)).Where(item => item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.phn(exchanger.Oversurface)).Where(item => item.Result.phn(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             internal static SolutionCandidate SearchDirectBisect(List<ProcessState> states, BaseExchanger exchanger, HeatExchangerModel model, bool[] gasSides, int passCount, IList<int[]> connectionSets, InOut<bool>[] doublePorts, Func<bool> isCanceled, out CalcException error, ExchangerSegment progress = null)
@@ -866,7 +866,7 @@ internal static class SizingSolver
                 for (int index = 0; index < connectionSets.Count; index++)
                 {
                     int runs = 0;
-                    int upper = ScaleByRatio(exchanger.xca, connectionSets[index][0]);
+                    int upper = ScaleByRatio(exchanger.MaxPlateCount, connectionSets[index][0]);
                     // This bisection always starts at 3, not at three times the first count.
                     int lower = 3;
                     int current = lower;
@@ -896,9 +896,9 @@ internal static class SizingSolver
                                 break;
                             }
 
-                            if (candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                            if (candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                             {
-                                if (candidate.Result.phn(exchanger.xbx))
+                                if (candidate.Result.phn(exchanger.MaxPressureDrops))
                                 {
                                     // Among passing designs, the smallest sum TubePasses[0][0] +
                                     // TubePasses[0][1] is kept.
@@ -938,17 +938,17 @@ internal static class SizingSolver
                                     continue;
                                 }
 
-                                // Failing xbx even with zero margins marks this count as too
+                                // Failing MaxPressureDrops even with zero margins marks this count as too
                                 // small.
                                 lower = current;
                                 break;
                             }
 
-                            // Reached when xby or xcc fails. In margin-free mode a design meeting
-                            // xbx switches to adjusting, starting again from 100/100.
+                            // Reached when Oversurface or MaxChannelVelocities fails. In margin-free mode a design meeting
+                            // MaxPressureDrops switches to adjusting, starting again from 100/100.
                             if (pressureMode)
                             {
-                                if (candidate.Result.phn(exchanger.xbx))
+                                if (candidate.Result.phn(exchanger.MaxPressureDrops))
                                 {
                                     if (!adjusting)
                                     {
@@ -994,7 +994,7 @@ internal static class SizingSolver
                     }
                 }
 
-                return found.Where(item => item.Result.phn(exchanger.xby)).Where(item => item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.phn(exchanger.Oversurface)).Where(item => item.Result.phn(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             /// <summary>
@@ -1002,9 +1002,9 @@ internal static class SizingSolver
             /// </summary>
             private static void AdjustTemperatureMargins(BaseExchanger exchanger, bool[] gasSides, double[] margins, SolutionCandidate candidate)
             {
-                double firstRatio = candidate.Result.PressureDrops[0] / exchanger.xbx[0];
-                double secondRatio = candidate.Result.PressureDrops[1] / exchanger.xbx[1];
-                // Ties lower side 1. Example: PressureDrops {30, 20} against xbx {50, 50} gives ratios 0.6
+                double firstRatio = candidate.Result.PressureDrops[0] / exchanger.MaxPressureDrops[0];
+                double secondRatio = candidate.Result.PressureDrops[1] / exchanger.MaxPressureDrops[1];
+                // Ties lower side 1. Example: PressureDrops {30, 20} against MaxPressureDrops {50, 50} gives ratios 0.6
                 // and 0.4, so side 0 is lowered.
                 if (firstRatio > secondRatio)
                 {
@@ -1045,12 +1045,12 @@ internal static class SizingSolver
                 SolutionCandidate candidate = null;
                 error = null;
 
-                int upper = ScaleByRatio(exchanger.xca, connectionSets.Min(pair => pair[0]));
+                int upper = ScaleByRatio(exchanger.MaxPlateCount, connectionSets.Min(pair => pair[0]));
                 int lower = TripleValue(connectionSets.Min(pair => pair[0]));
                 int current = lower;
                 double margin = 100d;
                 // direction is passed to SplitByPercent for the next layout. It is set to 1 when
-                // side 1's PressureDrops exceeds xbx[1], and to -1 otherwise.
+                // side 1's PressureDrops exceeds MaxPressureDrops[1], and to -1 otherwise.
                 int direction = -1;
                 List<SolutionCandidate> found = new List<SolutionCandidate>();
                 int runs = 0;
@@ -1070,7 +1070,7 @@ internal static class SizingSolver
                         for (int index = 0; index < connectionSets.Count; index++)
                         {
                             int minimum = TripleValue(connectionSets[index][0]);
-                            int maximum = ScaleByRatio(exchanger.xca, connectionSets[index][0]);
+                            int maximum = ScaleByRatio(exchanger.MaxPlateCount, connectionSets[index][0]);
                             if (current < minimum || current > maximum)
                             {
                                 continue;
@@ -1088,7 +1088,7 @@ internal static class SizingSolver
 
                             if (candidate != null)
                             {
-                                if (!candidate.Result.phn(exchanger.xbx))
+                                if (!candidate.Result.phn(exchanger.MaxPressureDrops))
                                 {
                                     // Unlike the direct search, a replacement here needs CoefficientMargin at
                                     // least as high, plus strictly lower PressureDrops on both sides.
@@ -1099,7 +1099,7 @@ internal static class SizingSolver
                                     break;
                                 }
 
-                                if (candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                                if (candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                                 {
                                     if (sideBest == null)
                                     {
@@ -1115,7 +1115,7 @@ internal static class SizingSolver
 
                         if (sideBest != null)
                         {
-                            if (sideBest.Result.phn(exchanger.xby) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.xcc))
+                            if (sideBest.Result.phn(exchanger.Oversurface) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.MaxChannelVelocities))
                             {
                                 if (best == -1 || current < best)
                                 {
@@ -1123,7 +1123,7 @@ internal static class SizingSolver
                                 }
 
                                 found.Add(sideBest);
-                                if (sideBest.Result.phn(exchanger.xbx))
+                                if (sideBest.Result.phn(exchanger.MaxPressureDrops))
                                 {
                                     if (step == 1 || current == lower)
                                     {
@@ -1135,9 +1135,9 @@ internal static class SizingSolver
                                 }
                             }
 
-                            // direction follows every side best, even one that failed the xby or
-                            // xcc checks.
-                            if (sideBest.Result.PressureDrops[1] > exchanger.xbx[1])
+                            // direction follows every side best, even one that failed the Oversurface or
+                            // MaxChannelVelocities checks.
+                            if (sideBest.Result.PressureDrops[1] > exchanger.MaxPressureDrops[1])
                             {
                                 direction = 1;
                             }
@@ -1180,7 +1180,7 @@ internal static class SizingSolver
                     }
                 } while (margin >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.xby) && item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.phn(exchanger.Oversurface) && item.Result.phn(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             /// <summary>
@@ -1193,7 +1193,7 @@ internal static class SizingSolver
                 SolutionCandidate candidate = null;
                 error = null;
 
-                int upper = ScaleByRatio(exchanger.xca, connectionSets.Min(pair => pair[0]));
+                int upper = ScaleByRatio(exchanger.MaxPlateCount, connectionSets.Min(pair => pair[0]));
                 int lower = TripleValue(connectionSets.Min(pair => pair[0]));
                 int limit = upper;
                 int current = lower;
@@ -1211,7 +1211,7 @@ internal static class SizingSolver
                         for (int index = 0; index < connectionSets.Count; index++)
                         {
                             int minimum = TripleValue(connectionSets[index][0]);
-                            limit = ScaleByRatio(exchanger.xca, connectionSets[index][0]);
+                            limit = ScaleByRatio(exchanger.MaxPlateCount, connectionSets[index][0]);
                             if (current < minimum || current > limit)
                             {
                                 continue;
@@ -1229,7 +1229,7 @@ internal static class SizingSolver
 
                             if (candidate != null)
                             {
-                                if (!candidate.Result.phn(exchanger.xbx))
+                                if (!candidate.Result.phn(exchanger.MaxPressureDrops))
                                 {
                                     if (sideBest == null || (candidate.Result.CoefficientMargin >= sideBest.Result.CoefficientMargin && candidate.Result.PressureDrops[0] < sideBest.Result.PressureDrops[0] && candidate.Result.PressureDrops[1] < sideBest.Result.PressureDrops[1]))
                                     {
@@ -1238,7 +1238,7 @@ internal static class SizingSolver
                                     break;
                                 }
 
-                                if (candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                                if (candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                                 {
                                     if (sideBest == null)
                                     {
@@ -1254,7 +1254,7 @@ internal static class SizingSolver
 
                         if (sideBest != null)
                         {
-                            if (sideBest.Result.phn(exchanger.xby) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.xcc))
+                            if (sideBest.Result.phn(exchanger.Oversurface) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.MaxChannelVelocities))
                             {
                                 if (best == -1 || current < best)
                                 {
@@ -1269,7 +1269,7 @@ internal static class SizingSolver
                                 lower = current;
                             }
 
-                            if (sideBest.Result.PressureDrops[1] > exchanger.xbx[1])
+                            if (sideBest.Result.PressureDrops[1] > exchanger.MaxPressureDrops[1])
                             {
                                 direction = 1;
                             }
@@ -1310,7 +1310,7 @@ internal static class SizingSolver
                     }
                 } while (margin >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.xby) && item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.phn(exchanger.Oversurface) && item.Result.phn(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
         }
     }
@@ -1326,14 +1326,14 @@ internal static class SizingSolver
         internal static SolutionCandidate SearchConnectionCounts(List<ProcessState> states, BaseExchanger exchanger, HeatExchangerModel model, int passCount, IList<int[]> connectionSets, InOut<bool>[] doublePorts, Func<bool> isCanceled, out CalcException error, ExchangerSegment progress = null)
         {
             error = null;
-            // xca is the default ceiling. SuperMax replaces it with the diameter-based maximum.
-            int maximum = exchanger.xca;
+            // MaxPlateCount is the default ceiling. SuperMax replaces it with the diameter-based maximum.
+            int maximum = exchanger.MaxPlateCount;
             int[] minimumSets = new int[2];
             minimumSets[0] = connectionSets.Min(pair => pair[0]);
             minimumSets[1] = connectionSets.Min(pair => pair[1]);
             int minimum = MinimumDiameter(minimumSets, exchanger, doublePorts);
-            // This static field is set again on every call from xcg.
-            restrictedSizes = exchanger.xcg;
+            // This static field is set again on every call from IsModular.
+            restrictedSizes = exchanger.IsModular;
 
             if (exchanger.GetFamilyKind() == FamilyKind.SuperMax)
             {
@@ -1353,23 +1353,23 @@ internal static class SizingSolver
             if (restrictedSizes)
             {
                 int multiple = 0;
-                minimum = exchanger.xcb;
-                maximum = exchanger.xca;
+                minimum = exchanger.MinPlateCount;
+                maximum = exchanger.MaxPlateCount;
                 // Restricted sizing uses the exchanger's own range and rounds the minimum up to
-                // the family step. Example: xcb 40 with a step of 12 gives 48.
-                if (exchanger.FamilyCode == FamilyCodes.SPW && (exchanger.xbs == 17 || exchanger.xbs == 30 || exchanger.xbs == 55 || exchanger.xbs == 101))
+                // the family step. Example: MinPlateCount 40 with a step of 12 gives 48.
+                if (exchanger.FamilyCode == FamilyCodes.SPW && (exchanger.Model == 17 || exchanger.Model == 30 || exchanger.Model == 55 || exchanger.Model == 101))
                 {
                     multiple = 12;
                 }
-                else if (exchanger.FamilyCode == FamilyCodes.SPW && (exchanger.xbs == 40 || exchanger.xbs == 75))
+                else if (exchanger.FamilyCode == FamilyCodes.SPW && (exchanger.Model == 40 || exchanger.Model == 75))
                 {
                     multiple = 16;
                 }
-                else if (exchanger.FamilyCode == FamilyCodes.DPW && (exchanger.xbs == 30 || exchanger.xbs == 55 || exchanger.xbs == 101))
+                else if (exchanger.FamilyCode == FamilyCodes.DPW && (exchanger.Model == 30 || exchanger.Model == 55 || exchanger.Model == 101))
                 {
                     multiple = 6;
                 }
-                else if (exchanger.FamilyCode == FamilyCodes.DPW && exchanger.xbs == 40)
+                else if (exchanger.FamilyCode == FamilyCodes.DPW && exchanger.Model == 40)
                 {
                     multiple = 8;
                 }
@@ -1389,7 +1389,7 @@ internal static class SizingSolver
             // This error is returned rather than thrown, so SolveCandidatesFiltered can append it
             // to its failure message. The check also guarantees the allowed list has an entry at
             // or above the minimum.
-            if (exchanger.xcf.Count > 0 && minimum > exchanger.xcf.Max())
+            if (exchanger.PlateCounts.Count > 0 && minimum > exchanger.PlateCounts.Max())
             {
                 error = new CalcException(StringTable.GetText2(91647));
                 return null;
@@ -1404,13 +1404,13 @@ internal static class SizingSolver
             IStepper stepper;
             // Without a list of allowed counts, counts are stepped arithmetically. Otherwise they
             // are stepped through the list's indices.
-            if (exchanger.xcf.Count == 0)
+            if (exchanger.PlateCounts.Count == 0)
             {
                 stepper = new DescendingStepper(restrictedSizes, evenOnly, exchanger, maximum, minimum);
             }
             else //List of connection counts to choose from
             {
-                stepper = new AscendingStepper(restrictedSizes, evenOnly, exchanger, exchanger.xcf, maximum, minimum);
+                stepper = new AscendingStepper(restrictedSizes, evenOnly, exchanger, exchanger.PlateCounts, maximum, minimum);
             }
 
             int firstLimit = connectionSets.Max(pair => pair[0]);
@@ -1434,31 +1434,31 @@ internal static class SizingSolver
                     // smallest ones.
                     int required = MinimumDiameter(connectionSets[index], exchanger, doublePorts);
                     // Restricted families raise the per-set floor to 36, 32, 18 or 16, matching
-                    // the family and xbs.
+                    // the family and Model.
                     if (restrictedSizes)
                     {
-                        if (exchanger.FamilyCode == FamilyCodes.SPW && (exchanger.xbs == 17 || exchanger.xbs == 30 || exchanger.xbs == 55 || exchanger.xbs == 101))
+                        if (exchanger.FamilyCode == FamilyCodes.SPW && (exchanger.Model == 17 || exchanger.Model == 30 || exchanger.Model == 55 || exchanger.Model == 101))
                         {
                             if (required < 36)
                             {
                                 required = 36;
                             }
                         }
-                        else if (exchanger.FamilyCode == FamilyCodes.SPW && (exchanger.xbs == 40 || exchanger.xbs == 75))
+                        else if (exchanger.FamilyCode == FamilyCodes.SPW && (exchanger.Model == 40 || exchanger.Model == 75))
                         {
                             if (required < 32)
                             {
                                 required = 32;
                             }
                         }
-                        else if (exchanger.FamilyCode == FamilyCodes.DPW && (exchanger.xbs == 30 || exchanger.xbs == 55 || exchanger.xbs == 101))
+                        else if (exchanger.FamilyCode == FamilyCodes.DPW && (exchanger.Model == 30 || exchanger.Model == 55 || exchanger.Model == 101))
                         {
                             if (required < 18)
                             {
                                 required = 18;
                             }
                         }
-                        else if (exchanger.FamilyCode == FamilyCodes.DPW && exchanger.xbs == 40 && required < 16)
+                        else if (exchanger.FamilyCode == FamilyCodes.DPW && exchanger.Model == 40 && required < 16)
                         {
                             required = 16;
                         }
@@ -1472,22 +1472,22 @@ internal static class SizingSolver
                     int[][] inletSets = null;
                     int[][] outletSets = null;
                     runs++;
-                    LayoutSplitter.DispatchLayout(exchanger.GetFamilyKind(), exchanger.xbr, portSizes, stepper.Current, first, second, maximum, out inletSets, out outletSets);
+                    LayoutSplitter.DispatchLayout(exchanger.GetFamilyKind(), exchanger.HasLFrames, portSizes, stepper.Current, first, second, maximum, out inletSets, out outletSets);
                     SolutionCandidate candidate = Evaluate(states, exchanger, model, passCount, doublePorts, inletSets, outletSets, isCanceled, out error);
                     if (progress != null && model.Arrangement == FlowArrangement.Up)
                     {
                         progress.Recalculate(passCount, runs);
                     }
 
-                    if (candidate != null && candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                    if (candidate != null && candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                     {
-                        // A side failing xbx caps that side below the current count for the rest
+                        // A side failing MaxPressureDrops caps that side below the current count for the rest
                         // of this round. Larger sets on that side are then skipped.
-                        if (!candidate.Result.phn(exchanger.xbx))
+                        if (!candidate.Result.phn(exchanger.MaxPressureDrops))
                         {
                             bool firstInSpec;
                             bool secondInSpec;
-                            candidate.Result.phn(exchanger.xbx, out firstInSpec, out secondInSpec);
+                            candidate.Result.phn(exchanger.MaxPressureDrops, out firstInSpec, out secondInSpec);
                             if (!firstInSpec)
                             {
                                 maxFirst = first - 1;
@@ -1510,7 +1510,7 @@ internal static class SizingSolver
 
                 // passed tells the stepper whether to step back and refine or move up.
                 bool passed = false;
-                if (best != null && best.Result.phn(exchanger.xby) && best.Result.phn(exchanger.xbx) && best.Result.phn(best.Pipeline, model, exchanger.xcc))
+                if (best != null && best.Result.phn(exchanger.Oversurface) && best.Result.phn(exchanger.MaxPressureDrops) && best.Result.phn(best.Pipeline, model, exchanger.MaxChannelVelocities))
                 {
                     passed = true;
                     if (stepper.IsFinished)
@@ -1554,19 +1554,19 @@ internal static class SizingSolver
                     {
                         // The diameter match allows a 1e-05 percent tolerance. Any diameter
                         // outside the four listed sizes falls to the largest factor.
-                        if (exchanger.xbm[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 0.75), 1e-05))
+                        if (exchanger.NozzleDiameters[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 0.75), 1e-05))
                         {
                             result = Math.Max(result, 12);
                         }
-                        else if (exchanger.xbm[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1d), 1e-05))
+                        else if (exchanger.NozzleDiameters[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1d), 1e-05))
                         {
                             result = Math.Max(result, 20);
                         }
-                        else if (exchanger.xbm[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1.25), 1e-05))
+                        else if (exchanger.NozzleDiameters[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1.25), 1e-05))
                         {
                             result = Math.Max(result, 48);
                         }
-                        else if (exchanger.xbm[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1.5), 1e-05))
+                        else if (exchanger.NozzleDiameters[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1.5), 1e-05))
                         {
                             result = Math.Max(result, 64);
                         }
@@ -1580,14 +1580,14 @@ internal static class SizingSolver
                     return result * Math.Max(connectionSets[0], connectionSets[1]);
                 }
 
-                int multiple = exchanger.xcb;
+                int multiple = exchanger.MinPlateCount;
                 int largestConnectionSetNumber = connectionSets[0] > connectionSets[1] ? connectionSets[0] : connectionSets[1];
 
-                // Only one side's doubled ports scale the multiple. Side 0 is used when xaw[0] is
+                // Only one side's doubled ports scale the multiple. Side 0 is used when IsPortless[0] is
                 // set, and side 1 only when it is not.
                 if (kind == FamilyKind.HPW_OversizeBypass)
                 {
-                    if (exchanger.xaw[0])
+                    if (exchanger.IsPortless[0])
                     {
                         if (doublePorts[0].Inlet || doublePorts[0].Outlet)
                         {
@@ -1600,10 +1600,10 @@ internal static class SizingSolver
                     }
                 }
 
-                // The count is at least xcb, and at least the multiple times the larger connection
-                // count. Example: xcb 10 and counts {2, 3} give max(30, 10) = 30, which also beats
+                // The count is at least MinPlateCount, and at least the multiple times the larger connection
+                // count. Example: MinPlateCount 10 and counts {2, 3} give max(30, 10) = 30, which also beats
                 // 19 on the next line.
-                result = Math.Max(multiple * largestConnectionSetNumber, exchanger.xcb);
+                result = Math.Max(multiple * largestConnectionSetNumber, exchanger.MinPlateCount);
                 result = Math.Max(result, 2 * largestTriple + 1);
                 return result;
             }
@@ -1624,7 +1624,7 @@ internal static class SizingSolver
             // All four diameters must match, on both sides and at inlet and outlet. Otherwise this
             // throws a CalcFailureKind.Error CalcException, which propagates out of SearchConnectionCounts
             // and the sizing run.
-            if (exchanger.xbm[0].Inlet != exchanger.xbm[1].Inlet || exchanger.xbm[0].Outlet != exchanger.xbm[1].Outlet || exchanger.xbm[0].Inlet != exchanger.xbm[0].Outlet || exchanger.xbm[1].Inlet != exchanger.xbm[1].Outlet)
+            if (exchanger.NozzleDiameters[0].Inlet != exchanger.NozzleDiameters[1].Inlet || exchanger.NozzleDiameters[0].Outlet != exchanger.NozzleDiameters[1].Outlet || exchanger.NozzleDiameters[0].Inlet != exchanger.NozzleDiameters[0].Outlet || exchanger.NozzleDiameters[1].Inlet != exchanger.NozzleDiameters[1].Outlet)
             {
                 //Multiple ODs support is not allowed;
                 throw new CalcException(StringTable.GetText2(91720), CalcFailureKind.Error);
@@ -1632,19 +1632,19 @@ internal static class SizingSolver
 
             for (int side = 0; side < 2; side++)
             {
-                if (exchanger.xbm[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 0.75), 1e-05))
+                if (exchanger.NozzleDiameters[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 0.75), 1e-05))
                 {
                     result = Math.Min(result, 12);
                 }
-                else if (exchanger.xbm[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1d), 1e-05))
+                else if (exchanger.NozzleDiameters[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1d), 1e-05))
                 {
                     result = Math.Min(result, 40);
                 }
-                else if (exchanger.xbm[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1.25), 1e-05))
+                else if (exchanger.NozzleDiameters[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1.25), 1e-05))
                 {
                     result = Math.Min(result, 56);
                 }
-                else if (exchanger.xbm[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1.5), 1e-05))
+                else if (exchanger.NozzleDiameters[side].Inlet.EqualsWithPctTolerance(new Length(LengthType.Inch, 1.5), 1e-05))
                 {
                     result = Math.Min(result, 72);
                 }
@@ -1833,7 +1833,7 @@ internal static class SizingSolver
                 if (exchanger.FamilyCode == FamilyCodes.SPW)
                 {
                     step = 144;
-                    switch (exchanger.xbs) //Check for scheduled sizes
+                    switch (exchanger.Model) //Check for scheduled sizes
                     {
                         case 17:
                             steps = spw17Steps;
@@ -1858,7 +1858,7 @@ internal static class SizingSolver
                 else if (exchanger.FamilyCode == FamilyCodes.DPW)
                 {
                     step = 72;
-                    switch (exchanger.xbs) //Check for scheduled sizes
+                    switch (exchanger.Model) //Check for scheduled sizes
                     {
                         case 30:
                             steps = dpw30Steps;
@@ -1876,7 +1876,7 @@ internal static class SizingSolver
                 }
 
                 // The restricted tables are ascending, so the smallest step under the range is
-                // chosen. Example: a range of 60 with SPW xbs 17 gives 12.
+                // chosen. Example: a range of 60 with SPW Model 17 gives 12.
                 for (int position = 0; position < steps.Length; position++)
                 {
                     if (range > steps[position])
@@ -1990,11 +1990,11 @@ internal static class SizingSolver
         internal static SolutionCandidate SolvePressure(List<ProcessState> states, BaseExchanger exchanger, HeatExchangerModel model, int passCount, InOut<bool>[] doublePorts, Func<bool> isCanceled, out CalcException error, ExchangerSegment progress = null)
         {
             error = null;
-            Length hydraulicLength = HydraulicGeometry.CalculateHydraulicDiameter(exchanger.xay, exchanger.xbc, exchanger.xbj.WallThickness, exchanger.xbj.Width, exchanger.xaz, null);
-            Length minimumLength = HydraulicGeometry.CalculateHydraulicDiameterWithDefaults(exchanger.xay, exchanger.xbc, exchanger.xbj.WallThickness, exchanger.xbj.Width, exchanger.xaz, 5); //Use at least 5 tubes
-            // The exchanger's xbj.Spacing is overwritten here and on every iteration, so the caller
+            Length hydraulicLength = HydraulicGeometry.CalculateHydraulicDiameter(exchanger.ChannelSpacings, exchanger.CoreDiameter, exchanger.Geometry.WallThickness, exchanger.Geometry.Width, exchanger.NoOfCoils, null);
+            Length minimumLength = HydraulicGeometry.CalculateHydraulicDiameterWithDefaults(exchanger.ChannelSpacings, exchanger.CoreDiameter, exchanger.Geometry.WallThickness, exchanger.Geometry.Width, exchanger.NoOfCoils, 5); //Use at least 5 tubes
+            // The exchanger's Geometry.Spacing is overwritten here and on every iteration, so the caller
             // sees the last width tried.
-            exchanger.xbj.Spacing = minimumLength;
+            exchanger.Geometry.Spacing = minimumLength;
 
             int iteration = 0;
             // The spiral layout always uses one connection per side.
@@ -2024,30 +2024,30 @@ internal static class SizingSolver
                     break;
                 }
 
-                if (candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                if (candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                 {
                     bool firstInSpec;
                     bool secondInSpec;
-                    candidate.Result.phn(exchanger.xbx, out firstInSpec, out secondInSpec);
+                    candidate.Result.phn(exchanger.MaxPressureDrops, out firstInSpec, out secondInSpec);
                     // The per-side flags are stored on the result.
                     candidate.Result.SidesInSpec = new bool[] { firstInSpec, secondInSpec };
 
                     if (!firstInSpec || !secondInSpec)
                     {
-                        // Exactly one side fails. failedSide picks that side's xbx and PressureDrops for the
+                        // Exactly one side fails. failedSide picks that side's MaxPressureDrops and PressureDrops for the
                         // message.
                         if (firstInSpec != secondInSpec)
                         {
                             bool swappedSide = model.SideSwapped[0] && firstInSpec || model.SideSwapped[1] && secondInSpec;
                             int failedSide = firstInSpec ? 1 : 0;
-                            throw new CalcException(string.Format(StringTable.GetText2(91769), swappedSide ? StringTable.GetText2(88336) : StringTable.GetText2(88341), exchanger.xbx[failedSide], candidate.Result.PressureDrops[failedSide]));
+                            throw new CalcException(string.Format(StringTable.GetText2(91769), swappedSide ? StringTable.GetText2(88336) : StringTable.GetText2(88341), exchanger.MaxPressureDrops[failedSide], candidate.Result.PressureDrops[failedSide]));
                         }
 
                         // Both sides fail. SideSwapped[0] decides which side's values are listed
                         // first.
                         int firstSide = model.SideSwapped[0] ? 0 : 1;
                         int secondSide = firstSide != 0 ? 0 : 1;
-                        throw new CalcException(string.Format(StringTable.GetText2(91848), candidate.Result.PressureDrops[firstSide], candidate.Result.PressureDrops[secondSide], exchanger.xbx[firstSide], exchanger.xbx[secondSide]));
+                        throw new CalcException(string.Format(StringTable.GetText2(91848), candidate.Result.PressureDrops[firstSide], candidate.Result.PressureDrops[secondSide], exchanger.MaxPressureDrops[firstSide], exchanger.MaxPressureDrops[secondSide]));
                     }
 
                     if (accepted == null)
@@ -2059,7 +2059,7 @@ internal static class SizingSolver
                 // accepted is reset every iteration, so only the current iteration's candidate can
                 // become the solution. It is taken before the next width is worked out, so the
                 // exchanger keeps the width the solution was rated at.
-                if (accepted != null && accepted.Result.phn(exchanger.xby) && accepted.Result.phn(exchanger.xbx) && accepted.Result.phn(accepted.Pipeline, model, exchanger.xcc))
+                if (accepted != null && accepted.Result.phn(exchanger.Oversurface) && accepted.Result.phn(exchanger.MaxPressureDrops) && accepted.Result.phn(accepted.Pipeline, model, exchanger.MaxChannelVelocities))
                 {
                     solved = true;
                     solution = accepted;
@@ -2074,17 +2074,17 @@ internal static class SizingSolver
                 HeatUnit unitDuty = model.Duty / candidate.Pipeline.ShellPasses;
 
                 // The next width is the duty per shell pass in watts divided by (OverallCoefficient in W/m²K over
-                // 1 + xby/100, times MeanTemperatureDifference in kelvin, times wwo in metres, times xaz). The result
+                // 1 + Oversurface/100, times MeanTemperatureDifference in kelvin, times wwo in metres, times NoOfCoils). The result
                 // never drops below minimumLength, and 0.001 m is added. Example: 10000 W, OverallCoefficient
-                // 2000, xby 10, MeanTemperatureDifference 5 K, wwo 0.5 m, xaz 2 gives 10000 / (1818.18 × 5 × 0.5 × 2) =
+                // 2000, Oversurface 10, MeanTemperatureDifference 5 K, wwo 0.5 m, NoOfCoils 2 gives 10000 / (1818.18 × 5 × 0.5 × 2) =
                 // 1.1 m, so 1.101 m.
-                exchanger.xbj.Spacing = new Length(LengthType.Meter, Math.Max(minimumLength.Convert(LengthType.Meter), unitDuty.Convert(HeatUnitType.Watts) / (candidate.Result.OverallCoefficient.Convert(HeatCoefficientType.WATTS_M2K) / (1d + exchanger.xby / 100d) * candidate.Result.MeanTemperatureDifference.Convert(TemperatureIntervalType.Kelvin) * exchanger.xbj.Width.Convert(LengthType.Meter) * exchanger.xaz) + 0.001));
+                exchanger.Geometry.Spacing = new Length(LengthType.Meter, Math.Max(minimumLength.Convert(LengthType.Meter), unitDuty.Convert(HeatUnitType.Watts) / (candidate.Result.OverallCoefficient.Convert(HeatCoefficientType.WATTS_M2K) / (1d + exchanger.Oversurface / 100d) * candidate.Result.MeanTemperatureDifference.Convert(TemperatureIntervalType.Kelvin) * exchanger.Geometry.Width.Convert(LengthType.Meter) * exchanger.NoOfCoils) + 0.001));
                 // A width beyond the hydraulic length is thrown as a CalcFailureKind.Error CalcException. It
                 // is thrown here and not inside Evaluate, so it is not swallowed and it ends the
                 // whole sizing run.
-                if (exchanger.xbj.Spacing > hydraulicLength)
+                if (exchanger.Geometry.Spacing > hydraulicLength)
                 {
-                    string message = string.Format(StringTable.GetText2(91947), exchanger.xbj.Spacing.Convert(LengthType.Meter), hydraulicLength.Convert(LengthType.Meter));
+                    string message = string.Format(StringTable.GetText2(91947), exchanger.Geometry.Spacing.Convert(LengthType.Meter), hydraulicLength.Convert(LengthType.Meter));
                     throw new CalcException(message, CalcFailureKind.Error);
                 }
 

@@ -139,16 +139,16 @@ public class ExchangerRating
 		Velocity[] outputVelocities = new Velocity[2];
 		for (int j = 0; j < 2; j++)
 		{
-			// The gas check comes first, so a gas side uses the gas limits even when wqc is set.
-			// Only non-gas wqc sides get fixed limits: 150 m/s for family codes below 30, else 120
+			// The gas check comes first, so a gas side uses the gas limits even when IsTwoPhase is set.
+			// Only non-gas IsTwoPhase sides get fixed limits: 150 m/s for family codes below 30, else 120
 			// m/s.
-			if (RunInput.SideInputs[j].wpl.IsGas)
+			if (RunInput.SideInputs[j].Fluid.IsGas)
 			{
 				velocities[j] = RunInput.wlx;
 				slotVelocities[j] = RunInput.wly;
 				outputVelocities[j] = RunInput.wlz;
 			}
-			else if (RunInput.SideInputs[j].wqc)
+			else if (RunInput.SideInputs[j].IsTwoPhase)
 			{
 				if (ModelComb.Model.FamilyCode.code < 30)
 				{
@@ -182,19 +182,19 @@ public class ExchangerRating
 		inputs.VelocityOutputs = new InOut<Velocity>[] { new InOut<Velocity>(outputVelocities[0], outputVelocities[0]), new InOut<Velocity>(outputVelocities[1], outputVelocities[1]) };
 		// Phase falls back to 5 when there is no ModelControl or maxPasses is not positive.
 		inputs.Phase = ((ModelControl != null) && (ModelControl.maxPasses > 0)) ? ModelControl.maxPasses : 5;
-		inputs.Pressures = new Pressure[] { RunInput.SideInputs[0].wpc, RunInput.SideInputs[1].wpc };
+		inputs.Pressures = new Pressure[] { RunInput.SideInputs[0].MaxPressureDrop, RunInput.SideInputs[1].MaxPressureDrop };
 		inputs.MaxPressure = RunInput.wlv;
 		inputs.Variant = ModelComb.Model.model;
 		inputs.FamilyCode = ModelComb.Model.FamilyCode.Code;
-		inputs.SwitchStates = new InOut<bool>[] { new InOut<bool>(RunInput.SideInputs[0].wpm, RunInput.SideInputs[0].wpn), new InOut<bool>(RunInput.SideInputs[1].wpm, RunInput.SideInputs[1].wpn) };
-		inputs.RowIndexes = new int[][] { new int[] { RunInput.SideInputs[0].wpr, RunInput.SideInputs[0].wpt }, new int[] { RunInput.SideInputs[1].wpr, RunInput.SideInputs[1].wpt } };
+		inputs.SwitchStates = new InOut<bool>[] { new InOut<bool>(RunInput.SideInputs[0].ConsiderDoubleInlet, RunInput.SideInputs[0].ConsiderDoubleOutlet), new InOut<bool>(RunInput.SideInputs[1].ConsiderDoubleInlet, RunInput.SideInputs[1].ConsiderDoubleOutlet) };
+		inputs.RowIndexes = new int[][] { new int[] { RunInput.SideInputs[0].NoOfPassesSplit1, RunInput.SideInputs[0].NoOfPassesSplit2 }, new int[] { RunInput.SideInputs[1].NoOfPassesSplit1, RunInput.SideInputs[1].NoOfPassesSplit2 } };
 		inputs.Revision = RunInput.wky;
 		// IsMetric is derived from the same wky value as Revision.
 		inputs.IsMetric = RunInput.wky > 0;
 
 		// The minimum number of times that the fluid travels across the channel. 
 		inputs.Level = Math.Max(1, RunInput.wkz);
-		inputs.ColumnIndexes = new int[][] { new int[] { RunInput.SideInputs[0].wps, RunInput.SideInputs[0].wpu }, new int[] { RunInput.SideInputs[1].wps, RunInput.SideInputs[1].wpu } };
+		inputs.ColumnIndexes = new int[][] { new int[] { RunInput.SideInputs[0].NoOfChannelsSplit1, RunInput.SideInputs[0].NoOfChannelsSplit2 }, new int[] { RunInput.SideInputs[1].NoOfChannelsSplit1, RunInput.SideInputs[1].NoOfChannelsSplit2 } };
 		inputs.Ratio = RunInput.wlg;
 		inputs.IsEnabled = ModelComb.Model.ModelLFrames.Count > 0;
 		inputs.AreaSlots = new InOut<Area>[] { new InOut<Area>(this.NozzleSizes[0].Inlet.FlowArea, this.NozzleSizes[0].Outlet.FlowArea), new InOut<Area>(this.NozzleSizes[1].Inlet.FlowArea, this.NozzleSizes[1].Outlet.FlowArea) };
@@ -422,18 +422,18 @@ public class ExchangerRating
 
 		HeatExchangerModel model = new HeatExchangerModel();
 		model.FlowDirection = RunInput.wkx;
-		model.StreamMassFlows = new MassFlow[2] { RunInput.SideInputs[0].wpk, RunInput.SideInputs[1].wpk };
-		model.FlowReversed = new bool[2] { RunInput.SideInputs[0].wqb, RunInput.SideInputs[1].wqb };
-		model.Fluids = new Fluid[2] { RunInput.SideInputs[0].wpl, RunInput.SideInputs[1].wpl };
+		model.StreamMassFlows = new MassFlow[2] { RunInput.SideInputs[0].MassFlow, RunInput.SideInputs[1].MassFlow };
+		model.FlowReversed = new bool[2] { RunInput.SideInputs[0].AnyFlowUserSpecified, RunInput.SideInputs[1].AnyFlowUserSpecified };
+		model.Fluids = new Fluid[2] { RunInput.SideInputs[0].Fluid, RunInput.SideInputs[1].Fluid };
 		// Side 2 resistance is empty except on the spiral path, where woo replaces it below.
 		model.Resistances = new HxResistance[2] { RunInput.wlf, new HxResistance() };
 		model.Duty = RunInput.wkt;
 		model.HasPhaseChange = RunInput.wku;
 		model.SideSwapped = new bool[2] { RunInput.wlp == HeatExchangerSide.Side1, RunInput.wlp == HeatExchangerSide.Side2 };
-		model.TemperatureStates = new InOut<Temperature>[2] { new InOut<Temperature>(RunInput.SideInputs[0].wph, RunInput.SideInputs[0].wpi), new InOut<Temperature>(RunInput.SideInputs[1].wph, RunInput.SideInputs[1].wpi) };
-		model.FlagStates = new InOut<bool>[2] { new InOut<bool>(RunInput.SideInputs[0].wpv, RunInput.SideInputs[0].wpw), new InOut<bool>(RunInput.SideInputs[1].wpv, RunInput.SideInputs[1].wpw) };
-		model.VaporQualities = new InOut<VaporFraction>[2] { new InOut<VaporFraction>(RunInput.SideInputs[0].wpf, RunInput.SideInputs[0].wpg), new InOut<VaporFraction>(RunInput.SideInputs[1].wpf, RunInput.SideInputs[1].wpg) };
-		model.FlagOverrides = new InOut<bool>[2] { new InOut<bool>(RunInput.SideInputs[0].wpx, RunInput.SideInputs[0].wpy), new InOut<bool>(RunInput.SideInputs[1].wpx, RunInput.SideInputs[1].wpy) };
+		model.TemperatureStates = new InOut<Temperature>[2] { new InOut<Temperature>(RunInput.SideInputs[0].Inlet, RunInput.SideInputs[0].Outlet), new InOut<Temperature>(RunInput.SideInputs[1].Inlet, RunInput.SideInputs[1].Outlet) };
+		model.FlagStates = new InOut<bool>[2] { new InOut<bool>(RunInput.SideInputs[0].InletUserSpecified, RunInput.SideInputs[0].OutletUserSpecified), new InOut<bool>(RunInput.SideInputs[1].InletUserSpecified, RunInput.SideInputs[1].OutletUserSpecified) };
+		model.VaporQualities = new InOut<VaporFraction>[2] { new InOut<VaporFraction>(RunInput.SideInputs[0].InletVaporQuality, RunInput.SideInputs[0].OutletVaporQuality), new InOut<VaporFraction>(RunInput.SideInputs[1].InletVaporQuality, RunInput.SideInputs[1].OutletVaporQuality) };
+		model.FlagOverrides = new InOut<bool>[2] { new InOut<bool>(RunInput.SideInputs[0].InletVaporQualityUserSpecified, RunInput.SideInputs[0].OutletVaporQualityUserSpecified), new InOut<bool>(RunInput.SideInputs[1].InletVaporQualityUserSpecified, RunInput.SideInputs[1].OutletVaporQualityUserSpecified) };
 		model.Arrangement = RunInput.wmg;
 		if (RunInput.woc)
 		{

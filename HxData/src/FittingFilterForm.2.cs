@@ -105,7 +105,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm {
 					hotDropCell = item.SubItems[column++];
 					// On the steam case, the hot drop cell shows a fixed text with the pressure
 					// unit in place of a computed value.
-					if (document.SideInputs[document.wlr].wpl.IsFluidHackSteam) {
+					if (document.SideInputs[document.wlr].Fluid.IsFluidHackSteam) {
 						hotDropCell.Text = string.Format(StringTable.tne(24417), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops));
 					} else {
 						hotDropCell.Text = NumberFormat2.FormatNumber(output.Performance.Sides[document.wlr].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops));
@@ -170,7 +170,7 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm {
 					}
 				}
 				areaCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.vzo.Convert(unitSystem.DefaultArea), 2, Measurements.Measurement<Measurements.AreaType, Measurements.Area>.ToString(unitSystem.DefaultArea)));
-				if (output.Input.SideInputs[document.wlr].wpl.IsFluidHackSteam) {
+				if (output.Input.SideInputs[document.wlr].Fluid.IsFluidHackSteam) {
 					hotDropCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, string.Format(StringTable.tne(24417), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops)));
 				} else {
 					hotDropCell = new System.Windows.Forms.ListViewItem.ListViewSubItem(item, NumberFormat2.FormatNumber(output.Performance.Sides[document.wlr].PressureDrop.Convert(unitSystem.DefaultPressureDrops), Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(unitSystem.DefaultPressureDrops)));

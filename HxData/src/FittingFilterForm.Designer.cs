@@ -155,8 +155,8 @@ public partial class FittingFilterForm : PersistStateForm
     {
       string text1 = StringTable.tne(24355);
       string text2 = StringTable.tne(24348);
-      text2 = text2 + StringTable.tne(24362) + model.SideInputs[0].wpl.Name + StringTable.tne(24365);
-      text1 = text1 + StringTable.tne(24362) + model.SideInputs[1].wpl.Name + StringTable.tne(24365);
+      text2 = text2 + StringTable.tne(24362) + model.SideInputs[0].Fluid.Name + StringTable.tne(24365);
+      text1 = text1 + StringTable.tne(24362) + model.SideInputs[1].Fluid.Name + StringTable.tne(24365);
       this.thirdRowLeftLabel.Text = text2;
       this.shellLengthLabel.Text = text1;
       this.fifthRowLeftLabel.Text = text2;

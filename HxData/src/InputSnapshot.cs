@@ -613,25 +613,4 @@ public class InputSnapshot
       NoOfChannelsSplit2 = this.NoOfChannelsSplit2
     };
   }
-
-  // The rating calculation's names (ExchangerRating).
-  public Pressure wpc { get { return MaxPressureDrop; } }
-  public VaporFraction wpf { get { return InletVaporQuality; } }
-  public VaporFraction wpg { get { return OutletVaporQuality; } }
-  public Temperature wph { get { return Inlet; } }
-  public Temperature wpi { get { return Outlet; } }
-  public MassFlow wpk { get { return MassFlow; } }
-  public Fluids.Fluid wpl { get { return Fluid; } }
-  public bool wpm { get { return ConsiderDoubleInlet; } }
-  public bool wpn { get { return ConsiderDoubleOutlet; } }
-  public int wpr { get { return NoOfPassesSplit1; } }
-  public int wps { get { return NoOfChannelsSplit1; } }
-  public int wpt { get { return NoOfPassesSplit2; } }
-  public int wpu { get { return NoOfChannelsSplit2; } }
-  public bool wpv { get { return InletUserSpecified; } }
-  public bool wpw { get { return OutletUserSpecified; } }
-  public bool wpx { get { return InletVaporQualityUserSpecified; } }
-  public bool wpy { get { return OutletVaporQualityUserSpecified; } }
-  public bool wqb { get { return AnyFlowUserSpecified; } }
-  public bool wqc { get { return IsTwoPhase; } }
 }

@@ -367,18 +367,18 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
         // the block is skipped. Both lists are then empty, and nothing is added to wko.
         var removedModels = new List<InputModelMapper>();
         var keptModels = new List<InputModelMapper>();
-        Temperature inletOne = new(model.SideInputs[0].wph.MeasurementUOM, model.SideInputs[0].wph.Value),
-            outletOne = new(model.SideInputs[0].wpi.MeasurementUOM, model.SideInputs[0].wpi.Value),
-            inletTwo = new(model.SideInputs[1].wph.MeasurementUOM, model.SideInputs[1].wph.Value),
-            outletTwo = new(model.SideInputs[1].wpi.MeasurementUOM, model.SideInputs[1].wpi.Value);
+        Temperature inletOne = new(model.SideInputs[0].Inlet.MeasurementUOM, model.SideInputs[0].Inlet.Value),
+            outletOne = new(model.SideInputs[0].Outlet.MeasurementUOM, model.SideInputs[0].Outlet.Value),
+            inletTwo = new(model.SideInputs[1].Inlet.MeasurementUOM, model.SideInputs[1].Inlet.Value),
+            outletTwo = new(model.SideInputs[1].Outlet.MeasurementUOM, model.SideInputs[1].Outlet.Value);
         // A side is isothermal when its inlet temperature equals its outlet temperature.
         var sideOneIsothermal = inletOne == outletOne ? true : false; var sideTwoIsothermal = inletTwo == outletTwo ? true : false;
         var sideOneUnity = false;
-        // A side counts as unity when it is single phase and both wpf and wpg equal 1.
-        if (model.SideInputs[0].wpl.IsSinglePhase && model.SideInputs[0].wpf.Value == 1 && model.SideInputs[0].wpg.Value == 1)
+        // A side counts as unity when it is single phase and both InletVaporQuality and OutletVaporQuality equal 1.
+        if (model.SideInputs[0].Fluid.IsSinglePhase && model.SideInputs[0].InletVaporQuality.Value == 1 && model.SideInputs[0].OutletVaporQuality.Value == 1)
             sideOneUnity = true;
         var sideTwoUnity = false;
-        if (model.SideInputs[1].wpl.IsSinglePhase && model.SideInputs[1].wpf.Value == 1 && model.SideInputs[1].wpg.Value == 1)
+        if (model.SideInputs[1].Fluid.IsSinglePhase && model.SideInputs[1].InletVaporQuality.Value == 1 && model.SideInputs[1].OutletVaporQuality.Value == 1)
             sideTwoUnity = true;
         var portSizeSelected = false;
         var portOne = ItemSelectorTen.SelectedItem as NominalSize;
@@ -393,21 +393,21 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
         var interval = ComputeTemperatureInterval(model.wkx, inletOne, outletOne, inletTwo, outletTwo);
         model.wle = interval;
         // Bonded candidates are removed and velocity-filtered only when the first option is
-        // chosen, neither side has wqc set, neither side is isothermal or at unity, and no port
+        // chosen, neither side has IsTwoPhase set, neither side is isothermal or at unity, and no port
         // size was picked. Otherwise wkn is left as it is.
         if (FirstOptionRadio.Checked &&
-            !model.SideInputs[0].wqc &&
-            !model.SideInputs[1].wqc &&
+            !model.SideInputs[0].IsTwoPhase &&
+            !model.SideInputs[1].IsTwoPhase &&
             !sideOneIsothermal && !sideTwoIsothermal &&
             !sideOneUnity && !sideTwoUnity &&
             !portSizeSelected)
         {
-            var heatOne = model.SideInputs[0].wpl.GetSpecificHeat(inletOne!, model.SideInputs[0].wpf!);
-            var heatTwo = model.SideInputs[1].wpl.GetSpecificHeat(inletTwo!, model.SideInputs[1].wpf!);
+            var heatOne = model.SideInputs[0].Fluid.GetSpecificHeat(inletOne!, model.SideInputs[0].InletVaporQuality!);
+            var heatTwo = model.SideInputs[1].Fluid.GetSpecificHeat(inletTwo!, model.SideInputs[1].InletVaporQuality!);
             // Heat capacity rate is mass flow in kg/s times specific heat in kJ/kg·°C, giving
             // kW/°C. For example, 2 kg/s × 4.18 gives 8.36.
-            var capacityOne = model.SideInputs[0].wpk.Convert(MassFlowType.KiloGramsPerSec) * MeasurementExtensions.ConvertSpecificHeats(heatOne, SpecificHeatType.KJ_KGC).Primary;
-            var capacityTwo = model.SideInputs[1].wpk.Convert(MassFlowType.KiloGramsPerSec) * MeasurementExtensions.ConvertSpecificHeats(heatTwo, SpecificHeatType.KJ_KGC).Primary;
+            var capacityOne = model.SideInputs[0].MassFlow.Convert(MassFlowType.KiloGramsPerSec) * MeasurementExtensions.ConvertSpecificHeats(heatOne, SpecificHeatType.KJ_KGC).Primary;
+            var capacityTwo = model.SideInputs[1].MassFlow.Convert(MassFlowType.KiloGramsPerSec) * MeasurementExtensions.ConvertSpecificHeats(heatTwo, SpecificHeatType.KJ_KGC).Primary;
             var minCapacity = Math.Min(capacityOne, capacityTwo);
             var ranges = new Dictionary<InputModelMapper, Double[]>();
             Double[][] rangeTable = new Double[32][];

@@ -21,7 +21,7 @@ public static partial class ReportBuilder
 
 		double maxPressure =
 			model.SideInputs[1].DesignPressure.Convert(Measurements.Pressure.DatabaseUOMAbsolute);
-		// Whichever of the two wpp values is higher in absolute units is kept, so the 150 bar
+		// Whichever of the two DesignPressure values is higher in absolute units is kept, so the 150 bar
 		// limit below applies to the larger one.
 		Measurements.Pressure calccp =
 			minPressure > maxPressure ?

@@ -250,7 +250,7 @@ public static partial class ReportBuilder
 		
 		/// <summary>
 		/// The mass flow option forces the default converter for every side. Otherwise the steam
-		/// converter is used only when the side has neither wqc set nor a fluid flagged
+		/// converter is used only when the side has neither IsTwoPhase set nor a fluid flagged
 		/// IsFluidHackSteam.
 		/// </summary>
 		public void ConvertWithSteamCheck(Common.HeatExchangerSide a, out double a1, out string a2)
@@ -261,7 +261,7 @@ public static partial class ReportBuilder
 				return;
 			}
 			// The side value is used as an index into SideInputs.
-			if (this.Exchanger.SideInputs[(int)a].wqc || this.Exchanger.SideInputs[(int)a].wpl.IsFluidHackSteam)
+			if (this.Exchanger.SideInputs[(int)a].IsTwoPhase || this.Exchanger.SideInputs[(int)a].Fluid.IsFluidHackSteam)
 			{
 				this.DefaultConverter(a, out a1, out a2);
 				return;

@@ -701,7 +701,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 
 			input.ynj();
 
-			Fluids.Fluid hotFluid = input.SideInputs[input.wlr].wpl;
+			Fluids.Fluid hotFluid = input.SideInputs[input.wlr].Fluid;
 
 			// Only the hot side is set. It is true when the inlet and outlet mass vapour fractions
 			// are both known and differ. The cold side stays false.

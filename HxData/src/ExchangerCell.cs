@@ -287,8 +287,8 @@ internal sealed class ExchangerCell
 			: cells.Min<ExchangerCell, Temperature>( cell => cell.Temperatures[1] );
 
 		result.OutletTemperatures = outletTemperatures;
-		result.wny = resistanceSet;
-		result.wnz = states;
+		result.Resistances = resistanceSet;
+		result.Cells = states;
 		result.PassOrders = iterations;
 		result.Duty = duty;
 

@@ -6,7 +6,5 @@ using System.Collections.Generic;
 public partial class ExchangerResult
 {
     internal List<StreamState[]> Cells { get; set; }
-    internal List<StreamState[]> wnz { get { return Cells; } set { Cells = value; } }
     internal ResistanceSet Resistances { get; set; }
-    internal ResistanceSet wny { get { return Resistances; } set { Resistances = value; } }
 }

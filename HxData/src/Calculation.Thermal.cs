@@ -8,7 +8,7 @@ public partial class Calculation
     /// <summary>
     /// True when no side's channel velocity exceeds its limit.
     /// </summary>
-    internal bool phn(HeatExchanger exchanger, HeatExchangerModel model, Velocity[] limits)
+    internal bool ChannelVelocitiesWithin(HeatExchanger exchanger, HeatExchangerModel model, Velocity[] limits)
     {
         for (int side = 0; side < limits.Length; side++)
         {

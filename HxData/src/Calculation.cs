@@ -49,7 +49,7 @@ public partial class Calculation
     /// <summary>
     /// True when the margin reaches the required oversurface.
     /// </summary>
-    public bool phn(double oversurface)
+    public bool MeetsOversurface(double oversurface)
     {
         return Margin >= oversurface;
     }
@@ -57,7 +57,7 @@ public partial class Calculation
     /// <summary>
     /// True when no side's pressure drop exceeds its allowed one.
     /// </summary>
-    public bool phn(Pressure[] allowed)
+    public bool PressureDropsWithin(Pressure[] allowed)
     {
         for (int side = 0; side < allowed.Length; side++)
         {
@@ -72,7 +72,7 @@ public partial class Calculation
     /// <summary>
     /// Whether each of the two sides' pressure drops stays within its allowed one.
     /// </summary>
-    public void phn(Pressure[] allowed, out bool firstInSpec, out bool secondInSpec)
+    public void PressureDropsWithin(Pressure[] allowed, out bool firstInSpec, out bool secondInSpec)
     {
         firstInSpec = !(PressureDrops[0] > allowed[0]);
         secondInSpec = !(PressureDrops[1] > allowed[1]);

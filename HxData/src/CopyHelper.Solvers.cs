@@ -11,7 +11,7 @@ internal static partial class CopyHelper
 {
     /// <summary>
     /// The margin in percent by which the available coefficient exceeds the required one: required
-    /// 1000 and available 1100 W/m²K give 10. Calculation.phn compares it with the oversurface.
+    /// 1000 and available 1100 W/m²K give 10. Calculation.MeetsOversurface compares it with the oversurface.
     /// </summary>
     public static double HXRatio(HeatCoefficient required, HeatCoefficient available)
     {

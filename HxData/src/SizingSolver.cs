@@ -611,9 +611,9 @@ internal static class SizingSolver
 
                             if (candidate != null)
                             {
-                                // The first candidate failing phn(xbx) ends the scan of the
+                                // The first candidate failing PressureDropsWithin(xbx) ends the scan of the
                                 // remaining sets for this count.
-                                if (!candidate.Result.phn(exchanger.xbx))
+                                if (!candidate.Result.PressureDropsWithin(exchanger.xbx))
                                 {
                                     // A candidate replaces the side best only if CoefficientMargin and both PressureDrops
                                     // values are all strictly lower.
@@ -624,7 +624,7 @@ internal static class SizingSolver
                                     break;
                                 }
 
-                                if (candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                                if (candidate.Result.MeetsOversurface(exchanger.xby) && candidate.Result.ChannelVelocitiesWithin(candidate.Pipeline, model, exchanger.xcc))
                                 {
                                     if (sideBest == null)
                                     {
@@ -640,7 +640,7 @@ internal static class SizingSolver
 
                         // Only a side best passing both xby and xcc records a count. best keeps
                         // the smallest such count.
-                        if (sideBest != null && sideBest.Result.phn(exchanger.xby) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.xcc))
+                        if (sideBest != null && sideBest.Result.MeetsOversurface(exchanger.xby) && sideBest.Result.ChannelVelocitiesWithin(sideBest.Pipeline, model, exchanger.xcc))
                         {
                             if (best == -1 || current < best)
                             {
@@ -650,7 +650,7 @@ internal static class SizingSolver
                             // Side 0 counts as worse unless its PressureDrops-to-xbx ratio is strictly below
                             // side 1's, so ties go to side 0.
                             firstSideWorse = !(sideBest.Result.PressureDrops[0] / exchanger.xbx[0] < sideBest.Result.PressureDrops[1] / exchanger.xbx[1]);
-                            if (sideBest.Result.phn(exchanger.xbx))
+                            if (sideBest.Result.PressureDropsWithin(exchanger.xbx))
                             {
                                 // The break when step is 1 also keeps integer division from
                                 // turning the step into 0.
@@ -719,7 +719,7 @@ internal static class SizingSolver
                     }
                 } while (margins[0] >= 0d || margins[1] >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.xby)).Where(item => item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.MeetsOversurface(exchanger.xby)).Where(item => item.Result.PressureDropsWithin(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             internal static SolutionCandidate SearchDirectReverse(List<ProcessState> states, BaseExchanger exchanger, HeatExchangerModel model, bool[] gasSides, int passCount, IList<int[]> connectionSets, InOut<bool>[] doublePorts, Func<bool> isCanceled, out CalcException error, ExchangerSegment progress = null)
@@ -770,7 +770,7 @@ internal static class SizingSolver
 
                             if (candidate != null)
                             {
-                                if (!candidate.Result.phn(exchanger.xbx))
+                                if (!candidate.Result.PressureDropsWithin(exchanger.xbx))
                                 {
                                     if (sideBest == null || (candidate.Result.CoefficientMargin < sideBest.Result.CoefficientMargin && candidate.Result.PressureDrops[0] < sideBest.Result.PressureDrops[0] && candidate.Result.PressureDrops[1] < sideBest.Result.PressureDrops[1]))
                                     {
@@ -779,7 +779,7 @@ internal static class SizingSolver
                                     break;
                                 }
 
-                                if (candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                                if (candidate.Result.MeetsOversurface(exchanger.xby) && candidate.Result.ChannelVelocitiesWithin(candidate.Pipeline, model, exchanger.xcc))
                                 {
                                     if (sideBest == null)
                                     {
@@ -793,7 +793,7 @@ internal static class SizingSolver
                             }
                         }
 
-                        if (sideBest != null && sideBest.Result.phn(exchanger.xby) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.xcc))
+                        if (sideBest != null && sideBest.Result.MeetsOversurface(exchanger.xby) && sideBest.Result.ChannelVelocitiesWithin(sideBest.Pipeline, model, exchanger.xcc))
                         {
                             if (best == -1 || current < best)
                             {
@@ -853,7 +853,7 @@ internal static class SizingSolver
                     }
                 } while (margins[0] >= 0d || margins[1] >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.xby)).Where(item => item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.MeetsOversurface(exchanger.xby)).Where(item => item.Result.PressureDropsWithin(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             internal static SolutionCandidate SearchDirectBisect(List<ProcessState> states, BaseExchanger exchanger, HeatExchangerModel model, bool[] gasSides, int passCount, IList<int[]> connectionSets, InOut<bool>[] doublePorts, Func<bool> isCanceled, out CalcException error, ExchangerSegment progress = null)
@@ -896,9 +896,9 @@ internal static class SizingSolver
                                 break;
                             }
 
-                            if (candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                            if (candidate.Result.MeetsOversurface(exchanger.xby) && candidate.Result.ChannelVelocitiesWithin(candidate.Pipeline, model, exchanger.xcc))
                             {
-                                if (candidate.Result.phn(exchanger.xbx))
+                                if (candidate.Result.PressureDropsWithin(exchanger.xbx))
                                 {
                                     // Among passing designs, the smallest sum TubePasses[0][0] +
                                     // TubePasses[0][1] is kept.
@@ -948,7 +948,7 @@ internal static class SizingSolver
                             // xbx switches to adjusting, starting again from 100/100.
                             if (pressureMode)
                             {
-                                if (candidate.Result.phn(exchanger.xbx))
+                                if (candidate.Result.PressureDropsWithin(exchanger.xbx))
                                 {
                                     if (!adjusting)
                                     {
@@ -994,7 +994,7 @@ internal static class SizingSolver
                     }
                 }
 
-                return found.Where(item => item.Result.phn(exchanger.xby)).Where(item => item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.MeetsOversurface(exchanger.xby)).Where(item => item.Result.PressureDropsWithin(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             /// <summary>
@@ -1088,7 +1088,7 @@ internal static class SizingSolver
 
                             if (candidate != null)
                             {
-                                if (!candidate.Result.phn(exchanger.xbx))
+                                if (!candidate.Result.PressureDropsWithin(exchanger.xbx))
                                 {
                                     // Unlike the direct search, a replacement here needs CoefficientMargin at
                                     // least as high, plus strictly lower PressureDrops on both sides.
@@ -1099,7 +1099,7 @@ internal static class SizingSolver
                                     break;
                                 }
 
-                                if (candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                                if (candidate.Result.MeetsOversurface(exchanger.xby) && candidate.Result.ChannelVelocitiesWithin(candidate.Pipeline, model, exchanger.xcc))
                                 {
                                     if (sideBest == null)
                                     {
@@ -1115,7 +1115,7 @@ internal static class SizingSolver
 
                         if (sideBest != null)
                         {
-                            if (sideBest.Result.phn(exchanger.xby) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.xcc))
+                            if (sideBest.Result.MeetsOversurface(exchanger.xby) && sideBest.Result.ChannelVelocitiesWithin(sideBest.Pipeline, model, exchanger.xcc))
                             {
                                 if (best == -1 || current < best)
                                 {
@@ -1123,7 +1123,7 @@ internal static class SizingSolver
                                 }
 
                                 found.Add(sideBest);
-                                if (sideBest.Result.phn(exchanger.xbx))
+                                if (sideBest.Result.PressureDropsWithin(exchanger.xbx))
                                 {
                                     if (step == 1 || current == lower)
                                     {
@@ -1180,7 +1180,7 @@ internal static class SizingSolver
                     }
                 } while (margin >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.xby) && item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.MeetsOversurface(exchanger.xby) && item.Result.PressureDropsWithin(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             /// <summary>
@@ -1229,7 +1229,7 @@ internal static class SizingSolver
 
                             if (candidate != null)
                             {
-                                if (!candidate.Result.phn(exchanger.xbx))
+                                if (!candidate.Result.PressureDropsWithin(exchanger.xbx))
                                 {
                                     if (sideBest == null || (candidate.Result.CoefficientMargin >= sideBest.Result.CoefficientMargin && candidate.Result.PressureDrops[0] < sideBest.Result.PressureDrops[0] && candidate.Result.PressureDrops[1] < sideBest.Result.PressureDrops[1]))
                                     {
@@ -1238,7 +1238,7 @@ internal static class SizingSolver
                                     break;
                                 }
 
-                                if (candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                                if (candidate.Result.MeetsOversurface(exchanger.xby) && candidate.Result.ChannelVelocitiesWithin(candidate.Pipeline, model, exchanger.xcc))
                                 {
                                     if (sideBest == null)
                                     {
@@ -1254,7 +1254,7 @@ internal static class SizingSolver
 
                         if (sideBest != null)
                         {
-                            if (sideBest.Result.phn(exchanger.xby) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.xcc))
+                            if (sideBest.Result.MeetsOversurface(exchanger.xby) && sideBest.Result.ChannelVelocitiesWithin(sideBest.Pipeline, model, exchanger.xcc))
                             {
                                 if (best == -1 || current < best)
                                 {
@@ -1310,7 +1310,7 @@ internal static class SizingSolver
                     }
                 } while (margin >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.xby) && item.Result.phn(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.MeetsOversurface(exchanger.xby) && item.Result.PressureDropsWithin(exchanger.xbx)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
         }
     }
@@ -1479,15 +1479,15 @@ internal static class SizingSolver
                         progress.Recalculate(passCount, runs);
                     }
 
-                    if (candidate != null && candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                    if (candidate != null && candidate.Result.MeetsOversurface(exchanger.xby) && candidate.Result.ChannelVelocitiesWithin(candidate.Pipeline, model, exchanger.xcc))
                     {
                         // A side failing xbx caps that side below the current count for the rest
                         // of this round. Larger sets on that side are then skipped.
-                        if (!candidate.Result.phn(exchanger.xbx))
+                        if (!candidate.Result.PressureDropsWithin(exchanger.xbx))
                         {
                             bool firstInSpec;
                             bool secondInSpec;
-                            candidate.Result.phn(exchanger.xbx, out firstInSpec, out secondInSpec);
+                            candidate.Result.PressureDropsWithin(exchanger.xbx, out firstInSpec, out secondInSpec);
                             if (!firstInSpec)
                             {
                                 maxFirst = first - 1;
@@ -1510,7 +1510,7 @@ internal static class SizingSolver
 
                 // passed tells the stepper whether to step back and refine or move up.
                 bool passed = false;
-                if (best != null && best.Result.phn(exchanger.xby) && best.Result.phn(exchanger.xbx) && best.Result.phn(best.Pipeline, model, exchanger.xcc))
+                if (best != null && best.Result.MeetsOversurface(exchanger.xby) && best.Result.PressureDropsWithin(exchanger.xbx) && best.Result.ChannelVelocitiesWithin(best.Pipeline, model, exchanger.xcc))
                 {
                     passed = true;
                     if (stepper.IsFinished)
@@ -2024,11 +2024,11 @@ internal static class SizingSolver
                     break;
                 }
 
-                if (candidate.Result.phn(exchanger.xby) && candidate.Result.phn(candidate.Pipeline, model, exchanger.xcc))
+                if (candidate.Result.MeetsOversurface(exchanger.xby) && candidate.Result.ChannelVelocitiesWithin(candidate.Pipeline, model, exchanger.xcc))
                 {
                     bool firstInSpec;
                     bool secondInSpec;
-                    candidate.Result.phn(exchanger.xbx, out firstInSpec, out secondInSpec);
+                    candidate.Result.PressureDropsWithin(exchanger.xbx, out firstInSpec, out secondInSpec);
                     // The per-side flags are stored on the result.
                     candidate.Result.SidesInSpec = new bool[] { firstInSpec, secondInSpec };
 
@@ -2059,7 +2059,7 @@ internal static class SizingSolver
                 // accepted is reset every iteration, so only the current iteration's candidate can
                 // become the solution. It is taken before the next width is worked out, so the
                 // exchanger keeps the width the solution was rated at.
-                if (accepted != null && accepted.Result.phn(exchanger.xby) && accepted.Result.phn(exchanger.xbx) && accepted.Result.phn(accepted.Pipeline, model, exchanger.xcc))
+                if (accepted != null && accepted.Result.MeetsOversurface(exchanger.xby) && accepted.Result.PressureDropsWithin(exchanger.xbx) && accepted.Result.ChannelVelocitiesWithin(accepted.Pipeline, model, exchanger.xcc))
                 {
                     solved = true;
                     solution = accepted;

@@ -14,9 +14,4 @@ internal static partial class AppSettings2
     {
         get { return UnitSystem; }
     }
-
-    public static UnitSystems vod
-    {
-        get { return UnitSystem; }
-    }
 }

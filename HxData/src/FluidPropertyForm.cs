@@ -74,7 +74,7 @@ public partial class FluidPropertyForm : CustomForms.CustomInputForm
 
         // The unit system must exist before the unit pickers and grid columns below, because both
         // read its defaults.
-        unitSystem = UnitSystem.CreateInstance(AppSettings2.vod);
+        unitSystem = UnitSystem.CreateInstance(AppSettings2.UnitSystem);
 
         PendingColumnNames = new List<string>();
 

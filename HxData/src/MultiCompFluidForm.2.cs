@@ -285,7 +285,7 @@ public partial class MultiCompFluidForm : CustomInputForm {
             }
 
             List<IxdeTec.FluidPropertyResult> results = new List<IxdeTec.FluidPropertyResult>();
-            UnitSystem unitSystem = UnitSystem.CreateInstance(AppSettings2.vod);
+            UnitSystem unitSystem = UnitSystem.CreateInstance(AppSettings2.UnitSystem);
 
             // Extra points are added only for two-phase fluids.
             if (!fluid.IsSinglePhase) {

@@ -89,7 +89,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 					// The price is scaled to the whole quantity and rounded to a whole amount
 					// before it is converted to the display currency.
 					price *= quantity;
-					price.vvp = Math.Round(price.vvp);
+					price.Value = Math.Round(price.Value);
 					CoilSpecification spec = new CoilSpecification();
 
 					// These fields hold other values than their names say: per-coil area here,
@@ -103,7 +103,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 					spec.Pressure = Math.Round(Area.Convert(AreaType.FootSqrd, CurrentUnitSystem.DefaultArea, totalArea), 2);
 					// The price is shown in the first currency that passes the filter. If no
 					// currency passes, First throws.
-					spec.Material = new Money(currencies.First(), Currency.Convert(price.Currency, currencies.First(), price.vvp));
+					spec.Material = new Money(currencies.First(), Currency.Convert(price.Currency, currencies.First(), price.Value));
 					spec.Label = pt.description;
 					specifications.Add(spec);
 				}

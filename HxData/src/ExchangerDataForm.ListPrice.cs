@@ -177,7 +177,7 @@ public partial class ExchangerDataForm : PersistStateForm
         }
 
         // A negative cap means no limit, so any total is shown.
-        if (maxPrice.vvp >= 0d)
+        if (maxPrice.Value >= 0d)
         {
             // Both amounts are converted to the total's own currency before comparing, so the cap
             // holds across currencies. A total equal to the cap is still shown.

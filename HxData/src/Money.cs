@@ -59,15 +59,6 @@ public class Money : IComparable<Money>, IComparable
         get { return amount; }
     }
 
-    /// <summary>
-    /// This instance's Currency is the source; the result is a bare number in the target currency.
-    /// </summary>
-    public double vvp
-    {
-        get { return Value; }
-        set { Value = value; }
-    }
-
     public double Amount
     {
         get { return Value; }

@@ -504,7 +504,7 @@ public partial class ExchangerSpecification  {
                     // Slot 0 of Temperatures and VaporQualities holds the pairs built from tSide1/tSide2
                     // and vfSide1/vfSide2. Slot 1 holds the SpiralOut pairs.
                     ExchangerState newState = new ExchangerState();
-                    newState.vzy = heatLoad;
+                    newState.duty = heatLoad;
                     newState.Temperatures[0] = new Common.InOut<Measurements.Temperature>(tSide1, tSide2);
                     newState.Temperatures[1] = new Common.InOut<Measurements.Temperature>(tSide1SpiralOut, tSide2SpiralOut);
                     newState.VaporQualities[0] = new Common.InOut<Measurements.VaporFraction>(vfSide1, vfSide2);

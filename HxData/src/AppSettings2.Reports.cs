@@ -2,8 +2,8 @@ using Settings = IxdeTec.Properties.Settings;
 
 /// <summary>
 /// The settings the report dialogs read and write: ReportOptionsForm (the platecoil report) under
-/// the first names, OutputReportForm (the output report) under the Output names and vnp (its
-/// currency). Each is the user setting of Settings.Reports.cs named beside it.
+/// the first names, OutputReportForm (the output report) under the Output names, its currency
+/// under OutputCurrency. Each is the user setting of Settings.Reports.cs named beside it.
 /// </summary>
 internal static partial class AppSettings2
 {
@@ -143,7 +143,7 @@ internal static partial class AppSettings2
     /// The output currency: until the report dialog has saved one, the currency the program works
     /// in (Currency), which the currency lookups find.
     /// </summary>
-    public static string vnp
+    public static string OutputCurrency
     {
         get { return Settings.Instance.OutputCurrency.Length > 0 ? Settings.Instance.OutputCurrency : Currency; }
         set { Settings.Instance.OutputCurrency = value; }

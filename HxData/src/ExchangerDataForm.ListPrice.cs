@@ -65,7 +65,7 @@ public partial class ExchangerDataForm : PersistStateForm
                 // In this branch the design's construction is read as ModularConstruction to reach
                 // its fittings.
                 ModularConstruction modular = changeTracker.Design as ModularConstruction;
-                resultLabel2.Text = string.Format(StringTable.GetText2(24124), CurrencyItem.ConvertAmount(AppSettings2.vnp, displayUnits.Price, true), AppSettings2.vnp);
+                resultLabel2.Text = string.Format(StringTable.GetText2(24124), CurrencyItem.ConvertAmount(AppSettings2.OutputCurrency, displayUnits.Price, true), AppSettings2.OutputCurrency);
                 // The lists are cleared before refilling so fittings from a previously picked
                 // design do not remain.
                 PlateReducerBindingList.Clear();
@@ -80,7 +80,7 @@ public partial class ExchangerDataForm : PersistStateForm
                 }
             }
             // This price label is set for every design, modular or not.
-            limitLabel.Text = string.Format(StringTable.GetText2(24124), CurrencyItem.ConvertAmount(AppSettings2.vnp, displayUnits.Price, true), AppSettings2.vnp);
+            limitLabel.Text = string.Format(StringTable.GetText2(24124), CurrencyItem.ConvertAmount(AppSettings2.OutputCurrency, displayUnits.Price, true), AppSettings2.OutputCurrency);
             productionLocation = changeTracker.Input.ProductionLocation;
             RefreshSelected(changeTracker);
         }
@@ -189,7 +189,7 @@ public partial class ExchangerDataForm : PersistStateForm
 
     /// <summary>
     /// The rate properties return amounts from the selected design converted to the
-    /// AppSettings2.vnp currency. Each one reads the current selection on every call.
+    /// AppSettings2.OutputCurrency currency. Each one reads the current selection on every call.
     /// </summary>
     internal double HotSideFlowRate
     {
@@ -197,7 +197,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.GetSidePricing(true).Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.GetSidePricing(true).Price, AppSettings2.OutputCurrency);
             return result;
         }
     }
@@ -207,7 +207,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.GetSidePricing(false).Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.GetSidePricing(false).Price, AppSettings2.OutputCurrency);
             return result;
         }
     }
@@ -217,7 +217,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PlatePricePerUnit.Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PlatePricePerUnit.Price, AppSettings2.OutputCurrency);
             return result;
         }
     }
@@ -232,7 +232,7 @@ public partial class ExchangerDataForm : PersistStateForm
                 case SuperchangerDesign design:
                     {
                         // Designs other than SuperchangerDesign have no frame price and report 0.
-                        result = CurrencyExtensions.ConvertFromCurrency(design.FramePrice.Price, AppSettings2.vnp);
+                        result = CurrencyExtensions.ConvertFromCurrency(design.FramePrice.Price, AppSettings2.OutputCurrency);
                         break;
                     }
 
@@ -251,7 +251,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PricePerUnit.Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PricePerUnit.Price, AppSettings2.OutputCurrency);
             // Scaled by TotalUnits, so a PricePerUnit of 200 with 3 units gives 600.
             result *= selected.Performance.TotalUnits;
             return result;
@@ -263,7 +263,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PricePerUnit.Price, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PricePerUnit.Price, AppSettings2.OutputCurrency);
             return result;
         }
     }
@@ -277,7 +277,7 @@ public partial class ExchangerDataForm : PersistStateForm
             {
                 case SuperchangerDesign design:
                     {
-                        result = CurrencyExtensions.ConvertFromCurrency(design.ShroudPrice.Price, AppSettings2.vnp);
+                        result = CurrencyExtensions.ConvertFromCurrency(design.ShroudPrice.Price, AppSettings2.OutputCurrency);
                         break;
                     }
 
@@ -299,7 +299,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.GetSidePricing(true).Cost, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.GetSidePricing(true).Cost, AppSettings2.OutputCurrency);
             return result;
         }
     }
@@ -309,7 +309,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.GetSidePricing(false).Cost, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.GetSidePricing(false).Cost, AppSettings2.OutputCurrency);
             return result;
         }
     }
@@ -319,7 +319,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PlatePricePerUnit.Cost, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PlatePricePerUnit.Cost, AppSettings2.OutputCurrency);
             return result;
         }
     }
@@ -333,7 +333,7 @@ public partial class ExchangerDataForm : PersistStateForm
             {
                 case SuperchangerDesign design:
                     {
-                        result = CurrencyExtensions.ConvertFromCurrency(design.FramePrice.Cost, AppSettings2.vnp);
+                        result = CurrencyExtensions.ConvertFromCurrency(design.FramePrice.Cost, AppSettings2.OutputCurrency);
                         break;
                     }
 
@@ -352,7 +352,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PricePerUnit.Cost, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PricePerUnit.Cost, AppSettings2.OutputCurrency);
             result *= selected.Performance.TotalUnits;
             return result;
         }
@@ -363,7 +363,7 @@ public partial class ExchangerDataForm : PersistStateForm
         {
             var selected = GetSelectedItem();
             double result = default;
-            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PricePerUnit.Cost, AppSettings2.vnp);
+            result = CurrencyExtensions.ConvertFromCurrency(selected.Design.PricePerUnit.Cost, AppSettings2.OutputCurrency);
             return result;
         }
     }
@@ -377,7 +377,7 @@ public partial class ExchangerDataForm : PersistStateForm
             {
                 case SuperchangerDesign design:
                     {
-                        result = CurrencyExtensions.ConvertFromCurrency(design.ShroudPrice.Cost, AppSettings2.vnp);
+                        result = CurrencyExtensions.ConvertFromCurrency(design.ShroudPrice.Cost, AppSettings2.OutputCurrency);
                         break;
                     }
 

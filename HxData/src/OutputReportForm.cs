@@ -399,7 +399,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
             languageComboBox.SelectedItemIndex = 0;
         }
         currencyComboBox.BoundDataSource = CurrencyItem.AllCurrencies;
-        currencyComboBox.SelectedItemIndex = currencyComboBox.FindItem(AppSettings2.vnp);
+        currencyComboBox.SelectedItemIndex = currencyComboBox.FindItem(AppSettings2.OutputCurrency);
         OnDocumentSelectionChanged(null, EventArgs.Empty);
         Array unitSystems = Enum.GetValues(typeof(IxdeTec.OutputReport.OutputUnitSystem));
         List<UnitSystemHolder> holders = new List<UnitSystemHolder>();
@@ -627,7 +627,7 @@ public partial class OutputReportForm : CustomForms.CustomInputForm
         AppSettings2.OutputShowTotals = totalsCheckBox.Checked;
         AppSettings2.OutputShowTaxes = taxesCheckBox.Checked;
         AppSettings2.OutputFlowBasis = alternateFlowRadioButton.Checked ? 1 : 0;
-        AppSettings2.vnp = currencyComboBox.Text.Trim();
+        AppSettings2.OutputCurrency = currencyComboBox.Text.Trim();
         AppSettings2.OutputShowListPrices = listPricesCheckBox.Checked;
         AppSettings2.OutputShowHeaders = headersCheckBox.Checked;
         AppSettings2.OutputPageLayout = SelectedLayout;

@@ -159,7 +159,7 @@ namespace HxData.Tests.Main
                     // The currency the start takes; the report dialog has never been saved.
                     AppSettings2.Currency = "USD";
                     db.LoadCurrencies();
-                    AppSettings2.vnp = "";
+                    AppSettings2.OutputCurrency = "";
                     ExchangerSpecification input;
                     CalculationResult3 result = Candidate(db, out input);
                     var boxes = new List<string>();
@@ -203,7 +203,7 @@ namespace HxData.Tests.Main
                 finally
                 {
                     AppSettings2.Currency = storedCurrency;
-                    AppSettings2.vnp = storedOutputCurrency;
+                    AppSettings2.OutputCurrency = storedOutputCurrency;
                     AppSetting.Settings.Clear();
                     CultureItem.ClearCache();
                     Localizer.ClearCache();

@@ -62,7 +62,7 @@ namespace HxData.Tests.Reports
                     ResultsWindowTests.AddCatalogue(db);
                     AppSettings2.Currency = "USD";
                     db.LoadCurrencies();
-                    AppSettings2.vnp = "";
+                    AppSettings2.OutputCurrency = "";
                     // The dimensions chosen when the dialog was last saved.
                     AppSettings2.OutputShowDimensions = true;
                     // The main window registers the user's company at its start; the report's head reads it.
@@ -103,7 +103,7 @@ namespace HxData.Tests.Reports
                 finally
                 {
                     AppSettings2.Currency = storedCurrency;
-                    AppSettings2.vnp = storedOutputCurrency;
+                    AppSettings2.OutputCurrency = storedOutputCurrency;
                     AppSettings2.OutputShowDimensions = storedDimensions;
                     IxdeTec.Data.Company.Companies.Remove(CompanyId.UserCompany);
                     AppSetting.Settings.Clear();

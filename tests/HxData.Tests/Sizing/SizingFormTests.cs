@@ -152,7 +152,7 @@ namespace HxData.Tests.Sizing
                 // The currency the start takes; the report dialog has never been saved.
                 AppSettings2.Currency = "USD";
                 db.LoadCurrencies();
-                AppSettings2.vnp = "";
+                AppSettings2.OutputCurrency = "";
                 CultureItem.ClearCache();
                 Localizer.ClearCache();
                 members = new[]
@@ -185,7 +185,7 @@ namespace HxData.Tests.Sizing
                 foreach (Action takeAway in members)
                     takeAway();
                 AppSettings2.Currency = storedCurrency;
-                AppSettings2.vnp = storedOutputCurrency;
+                AppSettings2.OutputCurrency = storedOutputCurrency;
                 GuiMetalMatlCode.EngineeringStandard = storedStandard;
                 AppSetting.Settings.Clear();
                 Localizer.ClearCache();

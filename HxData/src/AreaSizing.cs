@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// Sizing works in whole units of wsx area each. Unless Stage.IsInsulated is set, the total must also stay
-/// within Output.wwj.
+/// Sizing works in whole units of Measurement.InletArea each. Unless Stage.IsInsulated is set, the total must also stay
+/// within Output.LidArea.
 /// </summary>
 public static class AreaSizing
 {
@@ -22,7 +22,7 @@ public static class AreaSizing
 		{
 			count += step;
 			Measurements.Area area = count * settings.Measurement.InletArea;
-			// Area only grows with count, so once it passes wwj no larger count can fit. Stop here
+			// Area only grows with count, so once it passes LidArea no larger count can fit. Stop here
 			// rather than calculate.
 			if (!settings.Stage.IsInsulated && area > settings.Output.LidArea)
 			{
@@ -58,7 +58,7 @@ public static class AreaSizing
 		while (!passed);
 		Measurements.Area computedArea = new Measurements.Area();
 		// Rechecks with the area TryComputeArea derives from pipe length, which can be larger than
-		// count·wsx.
+		// count·InletArea.
 		if (!settings.Stage.IsInsulated && TryComputeArea(settings, result, out computedArea))
 		{
 			if (computedArea > settings.Output.LidArea)
@@ -163,7 +163,7 @@ public static class AreaSizing
 	}
 
 	/// <summary>
-	/// Returns false with a default area when wtw exceeds wtx and wty is not set, or in Manual
+	/// Returns false with a default area when ExchangeDuty exceeds ShellDuty and IsFixedTubes is not set, or in Manual
 	/// mode. The band boundaries of 8, 16 and 32 ft each belong to the lower band. The area is
 	/// returned in square metres and is never below RequiredArea.
 	/// </summary>
@@ -180,7 +180,7 @@ public static class AreaSizing
 		}
 		if (settings.Output.Diameter <= new Measurements.Length(Measurements.LengthType.Foot, 8.0))
 		{
-			// Example: wvx 6 ft and wtb 0.5 ft give π·3 ≈ 9.42 ft².
+			// Example: Diameter 6 ft and Depth 0.5 ft give π·3 ≈ 9.42 ft².
 			area = Math.PI * new Measurements.Area(Measurements.AreaType.FootSqrd, settings.Output.Diameter.Convert(Measurements.LengthType.Foot) * settings.Measurement.Depth.Convert(Measurements.LengthType.Foot));
 			area = new Measurements.Area(Measurements.AreaType.MeterSqrd, Math.Max(area.Convert(Measurements.AreaType.MeterSqrd), result.RequiredArea.Convert(Measurements.AreaType.MeterSqrd)));
 			return true;

@@ -53,7 +53,7 @@ public class CandidateSelector
     {
       // Works on a copy, so the stored list is replaced and never edited in place.
       List<ModelOutput> items = new List<ModelOutput>((IEnumerable<ModelOutput>) this.candidates);
-      // This runs only when the list is full. offset grows if the new item's weu exceeds that of
+      // This runs only when the list is full. offset grows if the new item's TotalPrice exceeds that of
       // the last kept candidate, and resets to 0 otherwise.
       if (items.Count == CandidateSelector.MaxCandidates)
       {

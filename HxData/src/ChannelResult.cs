@@ -119,7 +119,7 @@ internal sealed class ChannelResult
                 }
             }
         }
-        // Both mass fluxes divide the flow per pass by the same area, wxh.
+        // Both mass fluxes divide the flow per pass by the same area, WettedArea.
         return new ChannelResult
                    {
                        Velocities = velocity,

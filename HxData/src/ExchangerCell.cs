@@ -314,7 +314,7 @@ internal sealed class ExchangerCell
 	{
 		HeatExchangerModel model = settings.Stage;
 
-		// When wua is set, fouling, output and stage resistances are all zeroed. Otherwise a fixed
+		// When IsInsulated is set, fouling, output and stage resistances are all zeroed. Otherwise a fixed
 		// fouling of 0.008 h·ft²·°F/Btu is added.
 		HxResistance fouling = settings.Stage.IsInsulated ? new HxResistance( HxResistanceType.H_FTF_BTU, 0.0d ) : new HxResistance( HxResistanceType.H_FTF_BTU, 0.008d );
 		HxResistance outputResistance = settings.Stage.IsInsulated ? new HxResistance( HxResistanceType.H_FTF_BTU, 0.0d ) : settings.Output.Resistance;

@@ -150,14 +150,14 @@ public class HeatExchangerSection : HeatExchangerModel
         Temperature outlet_temp = stage.TemperatureStates[side].Outlet;
         Temperature wall_temp = stage.ApproachTemperature;
         Length size_length = output.Diameter;
-        // For gas this is a default Length, so the gas paths use wvx alone.
+        // For gas this is a default Length, so the gas paths use Diameter alone.
         Length asymetric = isGas ? new Length() : output.Height;
         Velocity velocity = stage.TubeVelocity;
         Length gapShortAxis = output.Diameter;
         Length thickness = output.Thickness;
         ThermalConductivity wallConductivity = output.Conductivity;
         Length channel_width = output.Height;
-        // An open wwi means the area is computed; otherwise the given value is used.
+        // An open OpeningArea means the area is computed; otherwise the given value is used.
         Area area = output.OpeningArea.IsValueOpen ? Tank.ComputeBaseArea(output, false) : output.OpeningArea;
 
         // Properties come from ExchangerSizing.PrimaryFluid at the approach temperature, not from
@@ -188,7 +188,7 @@ public class HeatExchangerSection : HeatExchangerModel
         double deltaT = Math.Abs((outlet_temp - wall_temp).Convert(TemperatureIntervalType.Fahrenheit));
         HeatUnit heatUnit;
         double reynolds = 0.0;
-        // When wwk is false and no tube velocity is given, the duty comes only from the inside and
+        // When HasLid is false and no tube velocity is given, the duty comes only from the inside and
         // outside coefficients in series. Otherwise a film coefficient is derived from Reynolds
         // and Prandtl.
         if (!output.HasLid && stage.TubeVelocity.IsValueOpen)
@@ -217,7 +217,7 @@ public class HeatExchangerSection : HeatExchangerModel
         }
 
         Area fullArea = Tank.ComputeSurfaceArea(output, false, true);
-        // When wwl is set, a fixed fouling resistance in h·ft²·°F/BTU is added.
+        // When IsOpenTop is set, a fixed fouling resistance in h·ft²·°F/BTU is added.
         HxResistance fouling = output.IsOpenTop ? new HxResistance(HxResistanceType.H_FTF_BTU, 17.744) : new HxResistance();
         double wallResistance = thickness.Convert(LengthType.Foot) / wallConductivity.Convert(ThermalConductivityType.B_HFF);
         // Series resistances: U = 1 / (Ri + Rwall + 1/ho + Rf). For example, 0.002 + 0.001 + 0.005

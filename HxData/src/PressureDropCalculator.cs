@@ -415,7 +415,7 @@ internal static class PressureDropCalculator
     internal static Pressure ComputeFrictionLoss(Pressure pressure, HeatExchanger exchanger, int side)
     {
         double twoholepressure;
-        // Input and output are in kPa. The drop is divided by twice wwn, the tube count of both
+        // Input and output are in kPa. The drop is divided by twice Spacing, the tube count of both
         // rows and Multiplier.
         twoholepressure = pressure.Convert(Measurements.PressureType.KilopascalsAbsolute) * exchanger.Geometry.Radius.Convert(Measurements.LengthType.Meter) / (2 * exchanger.Geometry.Spacing.Convert(Measurements.LengthType.Meter) * (exchanger.TubeCounts[side][0] + exchanger.TubeCounts[side][1]) * exchanger.Multiplier);
         return new Measurements.Pressure(Measurements.PressureType.KilopascalsAbsolute, twoholepressure);

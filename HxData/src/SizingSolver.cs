@@ -611,9 +611,9 @@ internal static class SizingSolver
 
                             if (candidate != null)
                             {
-                                // The first candidate failing phn(MaxPressureDrops) ends the scan of the
+                                // The first candidate failing PressureDropsWithin(MaxPressureDrops) ends the scan of the
                                 // remaining sets for this count.
-                                if (!candidate.Result.phn(exchanger.MaxPressureDrops))
+                                if (!candidate.Result.PressureDropsWithin(exchanger.MaxPressureDrops))
                                 {
                                     // A candidate replaces the side best only if CoefficientMargin and both PressureDrops
                                     // values are all strictly lower.
@@ -624,7 +624,7 @@ internal static class SizingSolver
                                     break;
                                 }
 
-                                if (candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
+                                if (candidate.Result.MeetsOversurface(exchanger.Oversurface) && candidate.Result.ChannelVelocitiesWithin(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                                 {
                                     if (sideBest == null)
                                     {
@@ -640,7 +640,7 @@ internal static class SizingSolver
 
                         // Only a side best passing both Oversurface and MaxChannelVelocities records a count. best keeps
                         // the smallest such count.
-                        if (sideBest != null && sideBest.Result.phn(exchanger.Oversurface) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.MaxChannelVelocities))
+                        if (sideBest != null && sideBest.Result.MeetsOversurface(exchanger.Oversurface) && sideBest.Result.ChannelVelocitiesWithin(sideBest.Pipeline, model, exchanger.MaxChannelVelocities))
                         {
                             if (best == -1 || current < best)
                             {
@@ -650,7 +650,7 @@ internal static class SizingSolver
                             // Side 0 counts as worse unless its PressureDrops-to-MaxPressureDrops ratio is strictly below
                             // side 1's, so ties go to side 0.
                             firstSideWorse = !(sideBest.Result.PressureDrops[0] / exchanger.MaxPressureDrops[0] < sideBest.Result.PressureDrops[1] / exchanger.MaxPressureDrops[1]);
-                            if (sideBest.Result.phn(exchanger.MaxPressureDrops))
+                            if (sideBest.Result.PressureDropsWithin(exchanger.MaxPressureDrops))
                             {
                                 // The break when step is 1 also keeps integer division from
                                 // turning the step into 0.
@@ -719,7 +719,7 @@ internal static class SizingSolver
                     }
                 } while (margins[0] >= 0d || margins[1] >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.Oversurface)).Where(item => item.Result.phn(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.MeetsOversurface(exchanger.Oversurface)).Where(item => item.Result.PressureDropsWithin(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             internal static SolutionCandidate SearchDirectReverse(List<ProcessState> states, BaseExchanger exchanger, HeatExchangerModel model, bool[] gasSides, int passCount, IList<int[]> connectionSets, InOut<bool>[] doublePorts, Func<bool> isCanceled, out CalcException error, ExchangerSegment progress = null)
@@ -770,7 +770,7 @@ internal static class SizingSolver
 
                             if (candidate != null)
                             {
-                                if (!candidate.Result.phn(exchanger.MaxPressureDrops))
+                                if (!candidate.Result.PressureDropsWithin(exchanger.MaxPressureDrops))
                                 {
                                     if (sideBest == null || (candidate.Result.CoefficientMargin < sideBest.Result.CoefficientMargin && candidate.Result.PressureDrops[0] < sideBest.Result.PressureDrops[0] && candidate.Result.PressureDrops[1] < sideBest.Result.PressureDrops[1]))
                                     {
@@ -779,7 +779,7 @@ internal static class SizingSolver
                                     break;
                                 }
 
-                                if (candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
+                                if (candidate.Result.MeetsOversurface(exchanger.Oversurface) && candidate.Result.ChannelVelocitiesWithin(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                                 {
                                     if (sideBest == null)
                                     {
@@ -793,7 +793,7 @@ internal static class SizingSolver
                             }
                         }
 
-                        if (sideBest != null && sideBest.Result.phn(exchanger.Oversurface) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.MaxChannelVelocities))
+                        if (sideBest != null && sideBest.Result.MeetsOversurface(exchanger.Oversurface) && sideBest.Result.ChannelVelocitiesWithin(sideBest.Pipeline, model, exchanger.MaxChannelVelocities))
                         {
                             if (best == -1 || current < best)
                             {
@@ -853,7 +853,7 @@ internal static class SizingSolver
                     }
                 } while (margins[0] >= 0d || margins[1] >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.Oversurface)).Where(item => item.Result.phn(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.MeetsOversurface(exchanger.Oversurface)).Where(item => item.Result.PressureDropsWithin(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             internal static SolutionCandidate SearchDirectBisect(List<ProcessState> states, BaseExchanger exchanger, HeatExchangerModel model, bool[] gasSides, int passCount, IList<int[]> connectionSets, InOut<bool>[] doublePorts, Func<bool> isCanceled, out CalcException error, ExchangerSegment progress = null)
@@ -896,9 +896,9 @@ internal static class SizingSolver
                                 break;
                             }
 
-                            if (candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
+                            if (candidate.Result.MeetsOversurface(exchanger.Oversurface) && candidate.Result.ChannelVelocitiesWithin(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                             {
-                                if (candidate.Result.phn(exchanger.MaxPressureDrops))
+                                if (candidate.Result.PressureDropsWithin(exchanger.MaxPressureDrops))
                                 {
                                     // Among passing designs, the smallest sum TubePasses[0][0] +
                                     // TubePasses[0][1] is kept.
@@ -948,7 +948,7 @@ internal static class SizingSolver
                             // MaxPressureDrops switches to adjusting, starting again from 100/100.
                             if (pressureMode)
                             {
-                                if (candidate.Result.phn(exchanger.MaxPressureDrops))
+                                if (candidate.Result.PressureDropsWithin(exchanger.MaxPressureDrops))
                                 {
                                     if (!adjusting)
                                     {
@@ -994,7 +994,7 @@ internal static class SizingSolver
                     }
                 }
 
-                return found.Where(item => item.Result.phn(exchanger.Oversurface)).Where(item => item.Result.phn(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.MeetsOversurface(exchanger.Oversurface)).Where(item => item.Result.PressureDropsWithin(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             /// <summary>
@@ -1088,7 +1088,7 @@ internal static class SizingSolver
 
                             if (candidate != null)
                             {
-                                if (!candidate.Result.phn(exchanger.MaxPressureDrops))
+                                if (!candidate.Result.PressureDropsWithin(exchanger.MaxPressureDrops))
                                 {
                                     // Unlike the direct search, a replacement here needs CoefficientMargin at
                                     // least as high, plus strictly lower PressureDrops on both sides.
@@ -1099,7 +1099,7 @@ internal static class SizingSolver
                                     break;
                                 }
 
-                                if (candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
+                                if (candidate.Result.MeetsOversurface(exchanger.Oversurface) && candidate.Result.ChannelVelocitiesWithin(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                                 {
                                     if (sideBest == null)
                                     {
@@ -1115,7 +1115,7 @@ internal static class SizingSolver
 
                         if (sideBest != null)
                         {
-                            if (sideBest.Result.phn(exchanger.Oversurface) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.MaxChannelVelocities))
+                            if (sideBest.Result.MeetsOversurface(exchanger.Oversurface) && sideBest.Result.ChannelVelocitiesWithin(sideBest.Pipeline, model, exchanger.MaxChannelVelocities))
                             {
                                 if (best == -1 || current < best)
                                 {
@@ -1123,7 +1123,7 @@ internal static class SizingSolver
                                 }
 
                                 found.Add(sideBest);
-                                if (sideBest.Result.phn(exchanger.MaxPressureDrops))
+                                if (sideBest.Result.PressureDropsWithin(exchanger.MaxPressureDrops))
                                 {
                                     if (step == 1 || current == lower)
                                     {
@@ -1180,7 +1180,7 @@ internal static class SizingSolver
                     }
                 } while (margin >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.Oversurface) && item.Result.phn(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.MeetsOversurface(exchanger.Oversurface) && item.Result.PressureDropsWithin(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
 
             /// <summary>
@@ -1229,7 +1229,7 @@ internal static class SizingSolver
 
                             if (candidate != null)
                             {
-                                if (!candidate.Result.phn(exchanger.MaxPressureDrops))
+                                if (!candidate.Result.PressureDropsWithin(exchanger.MaxPressureDrops))
                                 {
                                     if (sideBest == null || (candidate.Result.CoefficientMargin >= sideBest.Result.CoefficientMargin && candidate.Result.PressureDrops[0] < sideBest.Result.PressureDrops[0] && candidate.Result.PressureDrops[1] < sideBest.Result.PressureDrops[1]))
                                     {
@@ -1238,7 +1238,7 @@ internal static class SizingSolver
                                     break;
                                 }
 
-                                if (candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
+                                if (candidate.Result.MeetsOversurface(exchanger.Oversurface) && candidate.Result.ChannelVelocitiesWithin(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                                 {
                                     if (sideBest == null)
                                     {
@@ -1254,7 +1254,7 @@ internal static class SizingSolver
 
                         if (sideBest != null)
                         {
-                            if (sideBest.Result.phn(exchanger.Oversurface) && sideBest.Result.phn(sideBest.Pipeline, model, exchanger.MaxChannelVelocities))
+                            if (sideBest.Result.MeetsOversurface(exchanger.Oversurface) && sideBest.Result.ChannelVelocitiesWithin(sideBest.Pipeline, model, exchanger.MaxChannelVelocities))
                             {
                                 if (best == -1 || current < best)
                                 {
@@ -1310,7 +1310,7 @@ internal static class SizingSolver
                     }
                 } while (margin >= 0d);
 
-                return found.Where(item => item.Result.phn(exchanger.Oversurface) && item.Result.phn(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
+                return found.Where(item => item.Result.MeetsOversurface(exchanger.Oversurface) && item.Result.PressureDropsWithin(exchanger.MaxPressureDrops)).OrderBy(item => item.Pipeline.HeatTransferArea).ThenBy(item => item.Result.CoefficientMargin).ThenBy(item => item.Result.PressureDrops[0]).ThenBy(item => item.Result.PressureDrops[1]).FirstOrDefault();
             }
         }
     }
@@ -1479,15 +1479,15 @@ internal static class SizingSolver
                         progress.Recalculate(passCount, runs);
                     }
 
-                    if (candidate != null && candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
+                    if (candidate != null && candidate.Result.MeetsOversurface(exchanger.Oversurface) && candidate.Result.ChannelVelocitiesWithin(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                     {
                         // A side failing MaxPressureDrops caps that side below the current count for the rest
                         // of this round. Larger sets on that side are then skipped.
-                        if (!candidate.Result.phn(exchanger.MaxPressureDrops))
+                        if (!candidate.Result.PressureDropsWithin(exchanger.MaxPressureDrops))
                         {
                             bool firstInSpec;
                             bool secondInSpec;
-                            candidate.Result.phn(exchanger.MaxPressureDrops, out firstInSpec, out secondInSpec);
+                            candidate.Result.PressureDropsWithin(exchanger.MaxPressureDrops, out firstInSpec, out secondInSpec);
                             if (!firstInSpec)
                             {
                                 maxFirst = first - 1;
@@ -1510,7 +1510,7 @@ internal static class SizingSolver
 
                 // passed tells the stepper whether to step back and refine or move up.
                 bool passed = false;
-                if (best != null && best.Result.phn(exchanger.Oversurface) && best.Result.phn(exchanger.MaxPressureDrops) && best.Result.phn(best.Pipeline, model, exchanger.MaxChannelVelocities))
+                if (best != null && best.Result.MeetsOversurface(exchanger.Oversurface) && best.Result.PressureDropsWithin(exchanger.MaxPressureDrops) && best.Result.ChannelVelocitiesWithin(best.Pipeline, model, exchanger.MaxChannelVelocities))
                 {
                     passed = true;
                     if (stepper.IsFinished)
@@ -2024,11 +2024,11 @@ internal static class SizingSolver
                     break;
                 }
 
-                if (candidate.Result.phn(exchanger.Oversurface) && candidate.Result.phn(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
+                if (candidate.Result.MeetsOversurface(exchanger.Oversurface) && candidate.Result.ChannelVelocitiesWithin(candidate.Pipeline, model, exchanger.MaxChannelVelocities))
                 {
                     bool firstInSpec;
                     bool secondInSpec;
-                    candidate.Result.phn(exchanger.MaxPressureDrops, out firstInSpec, out secondInSpec);
+                    candidate.Result.PressureDropsWithin(exchanger.MaxPressureDrops, out firstInSpec, out secondInSpec);
                     // The per-side flags are stored on the result.
                     candidate.Result.SidesInSpec = new bool[] { firstInSpec, secondInSpec };
 
@@ -2059,7 +2059,7 @@ internal static class SizingSolver
                 // accepted is reset every iteration, so only the current iteration's candidate can
                 // become the solution. It is taken before the next width is worked out, so the
                 // exchanger keeps the width the solution was rated at.
-                if (accepted != null && accepted.Result.phn(exchanger.Oversurface) && accepted.Result.phn(exchanger.MaxPressureDrops) && accepted.Result.phn(accepted.Pipeline, model, exchanger.MaxChannelVelocities))
+                if (accepted != null && accepted.Result.MeetsOversurface(exchanger.Oversurface) && accepted.Result.PressureDropsWithin(exchanger.MaxPressureDrops) && accepted.Result.ChannelVelocitiesWithin(accepted.Pipeline, model, exchanger.MaxChannelVelocities))
                 {
                     solved = true;
                     solution = accepted;

@@ -2074,9 +2074,9 @@ internal static class SizingSolver
                 HeatUnit unitDuty = model.Duty / candidate.Pipeline.ShellPasses;
 
                 // The next width is the duty per shell pass in watts divided by (OverallCoefficient in W/m²K over
-                // 1 + Oversurface/100, times MeanTemperatureDifference in kelvin, times wwo in metres, times NoOfCoils). The result
+                // 1 + Oversurface/100, times MeanTemperatureDifference in kelvin, times Geometry.Width in metres, times NoOfCoils). The result
                 // never drops below minimumLength, and 0.001 m is added. Example: 10000 W, OverallCoefficient
-                // 2000, Oversurface 10, MeanTemperatureDifference 5 K, wwo 0.5 m, NoOfCoils 2 gives 10000 / (1818.18 × 5 × 0.5 × 2) =
+                // 2000, Oversurface 10, MeanTemperatureDifference 5 K, Geometry.Width 0.5 m, NoOfCoils 2 gives 10000 / (1818.18 × 5 × 0.5 × 2) =
                 // 1.1 m, so 1.101 m.
                 exchanger.Geometry.Spacing = new Length(LengthType.Meter, Math.Max(minimumLength.Convert(LengthType.Meter), unitDuty.Convert(HeatUnitType.Watts) / (candidate.Result.OverallCoefficient.Convert(HeatCoefficientType.WATTS_M2K) / (1d + exchanger.Oversurface / 100d) * candidate.Result.MeanTemperatureDifference.Convert(TemperatureIntervalType.Kelvin) * exchanger.Geometry.Width.Convert(LengthType.Meter) * exchanger.NoOfCoils) + 0.001));
                 // A width beyond the hydraulic length is thrown as a CalcFailureKind.Error CalcException. It

@@ -64,11 +64,11 @@ internal sealed class HeatExchanger
 
 	internal bool IsVertical { get; set; }
 
-	internal bool HasSeal { get; set; }
+	internal bool IsHalfPipe { get; set; }
 
-	internal Measurements.Length ShellLength { get; set; }
+	internal Measurements.Length CoverPlateThickness { get; set; }
 
-	internal Measurements.Length FlowLength { get; set; }
+	internal Measurements.Length CornerAngleThickness { get; set; }
 
 	internal int CaseIndex { get; set; }
 
@@ -155,8 +155,8 @@ internal sealed class HeatExchanger
 			new InOut<Measurements.Area>(new Measurements.Area(), new Measurements.Area())
 		};
 		Nozzles = new NozzleSet[2];
-		ShellLength = new Measurements.Length();
-		FlowLength = new Measurements.Length();
+		CoverPlateThickness = new Measurements.Length();
+		CornerAngleThickness = new Measurements.Length();
 		Steps = new Common.UpDown[2];
 		// Multiplier 1 and UseCorrection true are the defaults that Clone and CreateFrom rely on,
 		// since neither sets them.
@@ -297,10 +297,9 @@ internal sealed class HeatExchanger
 	{
 		HeatExchanger copy = new HeatExchanger
 		{
-			ShellLength = CopyHelper.DeepCopy(ShellLength)
+			CoverPlateThickness = CopyHelper.DeepCopy(CoverPlateThickness)
 		};
-		Measurements.Length measurementType = FlowLength;
-		copy.FlowLength = CopyHelper.DeepCopy(measurementType);
+		copy.CornerAngleThickness = CopyHelper.DeepCopy(CornerAngleThickness);
 		copy.IsLocked = IsLocked;
 		copy.IsReversed = IsReversed;
 		copy.SideActive[0] = SideActive[0];
@@ -327,7 +326,7 @@ internal sealed class HeatExchanger
 		copy.ModelVariant = ModelVariant;
 		copy.FamilyCode = FamilyCode;
 		copy.IsVertical = IsVertical;
-		copy.HasSeal = HasSeal;
+		copy.IsHalfPipe = IsHalfPipe;
 		copy.CaseIndex = CaseIndex;
 		copy.CalcMethod = CalcMethod;
 		copy.Steps[0] = Steps[0];
@@ -420,12 +419,12 @@ internal sealed class HeatExchanger
 	{
 		return new HeatExchanger
 		{
-			FlowLength = baseExchanger.CornerAngleThickness,
+			CornerAngleThickness = baseExchanger.CornerAngleThickness,
 			TubePasses = tubePasses,
 			Geometry = baseExchanger.Geometry,
 			InletOutletFlags = flags,
 			TubeLength = baseExchanger.CoreDiameter,
-			HasSeal = baseExchanger.IsHalfPipe,
+			IsHalfPipe = baseExchanger.IsHalfPipe,
 			FamilyCode = baseExchanger.FamilyCode,
 			NozzleLengths = baseExchanger.WidthStudPitches,
 			ModelVariant = baseExchanger.Model,
@@ -447,7 +446,7 @@ internal sealed class HeatExchanger
 			IsReversed = baseExchanger.IsSpringLoaded,
 			IsMultiPass = baseExchanger.HasLFrames,
 			PortLengths = baseExchanger.LengthStudPitches,
-			ShellLength = baseExchanger.CoverPlateThickness,
+			CoverPlateThickness = baseExchanger.CoverPlateThickness,
 			IsInvalid = baseExchanger.IsSpiral
 		};
 	}

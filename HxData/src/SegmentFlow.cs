@@ -282,11 +282,11 @@ internal sealed class SegmentFlow
         double bundleIn, bundleOut, nozzleIn, nozzleOut;
 
         // Sums the tube layout of both sides, whichever side is asked for, plus a step per extra
-        // tube on this side and twice the shell length.
+        // tube on this side and twice the cover plate thickness.
         double pathLength = (hx.Geometry.WallThickness.Convert(LengthType.Meter) + hx.Geometry.Radius.Convert(LengthType.Meter)) * (hx.TubePasses[0][0] * hx.TubeCounts[0][0] + hx.TubePasses[0][1] * hx.TubeCounts[0][1])
             + (hx.Geometry.WallThickness.Convert(LengthType.Meter) + hx.Geometry.Radius.Convert(LengthType.Meter)) * (hx.TubePasses[1][0] * hx.TubeCounts[1][0] + hx.TubePasses[1][1] * hx.TubeCounts[1][1])
             + (Math.Max(hx.TubeCounts[side][0], hx.TubeCounts[side][1]) - 1) * tubeStep
-            + 2d * hx.ShellLength.Convert(LengthType.Meter);
+            + 2d * hx.CoverPlateThickness.Convert(LengthType.Meter);
 
         ComputeFrictionCoefficients(hx, out hydraulicDiam, out flowArea);
 
@@ -423,30 +423,30 @@ internal sealed class SegmentFlow
 
     internal static void ComputeFrictionCoefficients(HeatExchanger hx, out double diameter, out double area)
     {
-        // A seal overrides FlowLength and uses the same values as the largest-length fallback.
-        if (hx.HasSeal)
+        // A half-pipe corner angle overrides CornerAngleThickness with the thickest fallback values.
+        if (hx.IsHalfPipe)
         {
             diameter = 0.032075628;
             area = 0.001082320416;
             return;
         }
 
-        // Bounds are checked in rising order, so the first one at or above FlowLength wins.
-        if (hx.FlowLength.Convert(LengthType.Meter) <= Math.Round(0.00357124, 8))
+        // Bounds are checked in rising order, so the first one at or above CornerAngleThickness wins.
+        if (hx.CornerAngleThickness.Convert(LengthType.Meter) <= Math.Round(0.00357124, 8))
         {
             diameter = 0.0211762848;
             area = 0.000675353075098;
             return;
         }
 
-        if (hx.FlowLength.Convert(LengthType.Meter) <= Math.Round(0.0047625, 8))
+        if (hx.CornerAngleThickness.Convert(LengthType.Meter) <= Math.Round(0.0047625, 8))
         {
             diameter = 0.0205645512;
             area = 0.0006241923;
             return;
         }
 
-        if (hx.FlowLength.Convert(LengthType.Meter) <= Math.Round(0.00635, 8))
+        if (hx.CornerAngleThickness.Convert(LengthType.Meter) <= Math.Round(0.00635, 8))
         {
             diameter = 0.0175192944;
             area = 0.000513289296;

@@ -140,13 +140,13 @@ public static partial class ExchangerCalculator
       // total of 8 contributes a quarter of its pressure.
       double areaRatio = exchangerResult.SegmentAreas[segment] / area;
       Pressure segmentPressure;
-      if (!exchanger.IsInvalid)
+      if (!exchanger.IsSpiral)
       {
         segmentPressure = PressureDropCalculator.ComputeSegmentPressure(exchanger, model, side, exchangerResult.Cells[segment][side], exchangerResult.CellTemperatures[segment][side], segment, state.ActiveFlags[side], exchangerResult.PassOrders[side], interval, upDown);
       }
       else
       {
-        // Invalid exchangers use friction only, without active flags, pass order or flow
+        // Spiral exchangers use friction only, without active flags, pass order or flow
         // direction.
         segmentPressure = PressureDropCalculator.ComputeFrictionPressure(exchanger, model, side, exchangerResult.Cells[segment][side], exchangerResult.CellTemperatures[segment][side], segment, interval);
       }
@@ -158,8 +158,8 @@ public static partial class ExchangerCalculator
 
   internal static InOut<SegmentFlow> SelectPressureDrop(int side, HeatExchanger exchanger, MassFlow massFlow, Pressure pressure, Density inletDensity, Density outletDensity, Viscosity inletViscosity, Viscosity outletViscosity)
   {
-    // Invalid exchangers always use the paired solver, whatever their flow regime.
-    if (exchanger.IsInvalid)
+    // Spiral exchangers always use the paired solver, whatever their flow regime.
+    if (exchanger.IsSpiral)
     {
       return SegmentFlow.SolveSegmentPair(exchanger, massFlow, side, pressure, inletDensity, inletViscosity, outletDensity, outletViscosity);
     }

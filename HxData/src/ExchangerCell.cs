@@ -705,9 +705,9 @@ internal sealed class ExchangerCell
 			state.PropertyModel = new ThermalPropertyModel( specificHeat, state.Viscosities, state.ThermalConductivities, phase );
 
 			// Two-phase states fill five slots, with the last two holding empty results.
-			// Single-phase states hold two values plus the phase. In the invalid-exchanger
+			// Single-phase states hold two values plus the phase. In the spiral-exchanger
 			// single-phase case, the values are computed at once.
-			if ( !exchanger.IsInvalid )
+			if ( !exchanger.IsSpiral )
 			{
 				double ratio = exchanger.Nozzles[side].FactorB;
 				int[] passes = exchanger.TubePasses[side];

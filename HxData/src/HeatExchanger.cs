@@ -26,7 +26,7 @@ internal sealed class HeatExchanger
 
 	internal ChannelModel[][] Segments { get; set; }
 
-	internal bool IsInvalid { get; set; }
+	internal bool IsSpiral { get; set; }
 
 	internal int ZoneCount { get; set; }
 
@@ -77,13 +77,13 @@ internal sealed class HeatExchanger
 	internal Common.UpDown[] Steps { get; set; }
 
 	/// <summary>
-	/// True when either side's counts total more than one; an invalid exchanger always gives false.
+	/// True when either side's counts total more than one; a spiral exchanger always gives false.
 	/// </summary>
 	internal bool IsDegenerate
 	{
 		get
 		{
-			if (IsInvalid)
+			if (IsSpiral)
 			{
 				return false;
 			}
@@ -277,7 +277,7 @@ internal sealed class HeatExchanger
 
 	internal double GetWeightedValue(int side, double[] values)
 	{
-		if (IsInvalid)
+		if (IsSpiral)
 		{
 			return values[0];
 		}
@@ -290,7 +290,7 @@ internal sealed class HeatExchanger
 
 	/// <summary>
 	/// Pass and count arrays are copied. Geometry, Segments, AreaPairs and Nozzles are shared with
-	/// the source. IsInvalid, ZoneCount, Factor, TubeLength, ShellDiameter and the length arrays
+	/// the source. IsSpiral, ZoneCount, Factor, TubeLength, ShellDiameter and the length arrays
 	/// keep constructor defaults.
 	/// </summary>
 	public HeatExchanger Clone()
@@ -344,7 +344,7 @@ internal sealed class HeatExchanger
 		{
 			return 1.0;
 		}
-		if (exchanger.IsInvalid)
+		if (exchanger.IsSpiral)
 		{
 			return 1.0;
 		}
@@ -381,12 +381,12 @@ internal sealed class HeatExchanger
 	}
 
 	/// <summary>
-	/// An invalid exchanger returns values[0] unweighted. CalcMethod 0 weights by counts, other
+	/// A spiral exchanger returns values[0] unweighted. CalcMethod 0 weights by counts, other
 	/// methods by passes.
 	/// </summary>
 	internal static double GetWeightedAverage(HeatExchanger exchanger, int side, params double[] values)
 	{
-		if (exchanger.IsInvalid)
+		if (exchanger.IsSpiral)
 		{
 			return values[0];
 		}
@@ -447,17 +447,17 @@ internal sealed class HeatExchanger
 			IsMultiPass = baseExchanger.HasLFrames,
 			PortLengths = baseExchanger.LengthStudPitches,
 			CoverPlateThickness = baseExchanger.CoverPlateThickness,
-			IsInvalid = baseExchanger.IsSpiral
+			IsSpiral = baseExchanger.IsSpiral
 		};
 	}
 
 	/// <summary>
-	/// Invalid designs size by ZoneCount, not by pass and count totals. Multiplier scales both
+	/// Spiral designs size by ZoneCount, not by pass and count totals. Multiplier scales both
 	/// paths.
 	/// </summary>
 	internal static Measurements.Area ComputeArea(HeatExchanger exchanger)
 	{
-		if (!exchanger.IsInvalid)
+		if (!exchanger.IsSpiral)
 		{
 			int units = CountTransferUnits(exchanger);
 			return units * exchanger.Geometry.CrossSection * exchanger.Multiplier;

@@ -377,9 +377,9 @@ internal static class PressureDropCalculator
     internal static Velocity ComputeMixtureVelocity(HeatExchanger exchanger, HeatExchangerModel model, Density density, int side)
     {
         Measurements.VolumeFlow volumeFlow;
-        // When IsInvalid is set, velocity comes from volume flow through ComputeFlowVelocity
+        // When IsSpiral is set, velocity comes from volume flow through ComputeFlowVelocity
         // instead of the pass count.
-        if (exchanger.IsInvalid)
+        if (exchanger.IsSpiral)
             volumeFlow = Measurements.Flow.ConvertToVolumeFlow(model.StreamMassFlows[side], density);
         else
         {

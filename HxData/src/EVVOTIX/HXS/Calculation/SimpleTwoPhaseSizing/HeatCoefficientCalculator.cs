@@ -28,12 +28,12 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         }
 
         /// <summary>
-        /// A deferred model is checked first, so it ignores twoPhase. Single-phase flow uses the
+        /// A spiral model is checked first, so it ignores twoPhase. Single-phase flow uses the
         /// Third composition entries.
         /// </summary>
         internal static Measurements.HeatCoefficient[] CalculateCoefficients(HeatExchanger model, HeatExchangerModel exchanger, int side, StreamState properties, StreamState previousProperties, int iteration, bool twoPhase, Measurements.Temperature wallTemperature, double factor, double secondaryFactor, Measurements.TemperatureInterval lmtd, Measurements.HeatCoefficient[] previousCoefficients, ref Measurements.HeatCoefficient[] convectiveCoefficients, ref int[] dryoutIterations)
         {
-            if (model.IsInvalid)
+            if (model.IsSpiral)
             {
                 return CalculateDeferredCoefficients(side, exchanger, model, properties);
             }

@@ -28,19 +28,19 @@ internal sealed class HeatExchanger
 
 	internal bool IsSpiral { get; set; }
 
-	internal int ZoneCount { get; set; }
+	internal int NoOfCoils { get; set; }
 
-	internal Measurements.Length[] PortLengths { get; set; }
+	internal Measurements.Length[] LengthStudPitches { get; set; }
 
-	internal Measurements.Length[] NozzleLengths { get; set; }
+	internal Measurements.Length[] WidthStudPitches { get; set; }
 
-	internal Measurements.Length[] BaffleSpacings { get; set; }
+	internal Measurements.Length[] StudDiameter { get; set; }
 
 	internal Measurements.Length[] TubeSpacings { get; set; }
 
 	internal Measurements.Length ShellDiameter { get; set; }
 
-	internal Measurements.Length TubeLength { get; set; }
+	internal Measurements.Length CoreDiameter { get; set; }
 
 	internal Measurements.Volume ShellVolume { get; set; }
 
@@ -127,17 +127,17 @@ internal sealed class HeatExchanger
 			}
 		};
 		SideActive = new bool[2];
-		PortLengths = new Measurements.Length[2]
+		LengthStudPitches = new Measurements.Length[2]
 		{
 			new Measurements.Length(),
 			new Measurements.Length()
 		};
-		NozzleLengths = new Measurements.Length[2]
+		WidthStudPitches = new Measurements.Length[2]
 		{
 			new Measurements.Length(),
 			new Measurements.Length()
 		};
-		BaffleSpacings = new Measurements.Length[2]
+		StudDiameter = new Measurements.Length[2]
 		{
 			new Measurements.Length(),
 			new Measurements.Length()
@@ -148,7 +148,7 @@ internal sealed class HeatExchanger
 			new Measurements.Length()
 		};
 		ShellDiameter = new Measurements.Length();
-		TubeLength = new Measurements.Length();
+		CoreDiameter = new Measurements.Length();
 		AreaPairs = new InOut<Measurements.Area>[2]
 		{
 			new InOut<Measurements.Area>(new Measurements.Area(), new Measurements.Area()),
@@ -290,7 +290,7 @@ internal sealed class HeatExchanger
 
 	/// <summary>
 	/// Pass and count arrays are copied. Geometry, Segments, AreaPairs and Nozzles are shared with
-	/// the source. IsSpiral, ZoneCount, Factor, TubeLength, ShellDiameter and the length arrays
+	/// the source. IsSpiral, NoOfCoils, Factor, CoreDiameter, ShellDiameter and the length arrays
 	/// keep constructor defaults.
 	/// </summary>
 	public HeatExchanger Clone()
@@ -423,10 +423,10 @@ internal sealed class HeatExchanger
 			TubePasses = tubePasses,
 			Geometry = baseExchanger.Geometry,
 			InletOutletFlags = flags,
-			TubeLength = baseExchanger.CoreDiameter,
+			CoreDiameter = baseExchanger.CoreDiameter,
 			IsHalfPipe = baseExchanger.IsHalfPipe,
 			FamilyCode = baseExchanger.FamilyCode,
-			NozzleLengths = baseExchanger.WidthStudPitches,
+			WidthStudPitches = baseExchanger.WidthStudPitches,
 			ModelVariant = baseExchanger.Model,
 			Nozzles = baseExchanger.PerformanceFactors,
 			TubeCounts = tubeCounts,
@@ -440,19 +440,19 @@ internal sealed class HeatExchanger
 			TubeSpacings = baseExchanger.ChannelSpacings,
 			IsLocked = baseExchanger.IsRemovableCore,
 			CaseIndex = baseExchanger.MaxPlateCount,
-			ZoneCount = baseExchanger.NoOfCoils,
+			NoOfCoils = baseExchanger.NoOfCoils,
 			SideActive = baseExchanger.IsPortless,
-			BaffleSpacings = baseExchanger.StudDiameter,
+			StudDiameter = baseExchanger.StudDiameter,
 			IsReversed = baseExchanger.IsSpringLoaded,
 			IsMultiPass = baseExchanger.HasLFrames,
-			PortLengths = baseExchanger.LengthStudPitches,
+			LengthStudPitches = baseExchanger.LengthStudPitches,
 			CoverPlateThickness = baseExchanger.CoverPlateThickness,
 			IsSpiral = baseExchanger.IsSpiral
 		};
 	}
 
 	/// <summary>
-	/// Spiral designs size by ZoneCount, not by pass and count totals. Multiplier scales both
+	/// Spiral designs size by NoOfCoils, not by pass and count totals. Multiplier scales both
 	/// paths.
 	/// </summary>
 	internal static Measurements.Area ComputeArea(HeatExchanger exchanger)
@@ -462,7 +462,7 @@ internal sealed class HeatExchanger
 			int units = CountTransferUnits(exchanger);
 			return units * exchanger.Geometry.CrossSection * exchanger.Multiplier;
 		}
-		return exchanger.Geometry.Width * exchanger.Geometry.Spacing * exchanger.ZoneCount * exchanger.Multiplier;
+		return exchanger.Geometry.Width * exchanger.Geometry.Spacing * exchanger.NoOfCoils * exchanger.Multiplier;
 	}
 
 	/// <summary>

@@ -55,10 +55,10 @@ internal static class PressureDropCalculator
         double density, coefficient, viscosityRatio, pressureDrop;
         int count;
 
-        // The product of the two lengths in metres is inverted and truncated, so 0.5 m × 0.8 m
+        // The product of the two stud pitches in metres is inverted and truncated, so 0.5 m × 0.8 m
         // gives 2.5 and then 2.
-        count = (int)(1.0 / (exchanger.PortLengths[side].Convert(LengthType.Meter) *
-                              exchanger.NozzleLengths[side].Convert(LengthType.Meter)));
+        count = (int)(1.0 / (exchanger.LengthStudPitches[side].Convert(LengthType.Meter) *
+                              exchanger.WidthStudPitches[side].Convert(LengthType.Meter)));
 
         Velocity vU = ComputeMixtureVelocity(exchanger, model, state.Densities.Tertiary, side);
 
@@ -75,12 +75,12 @@ internal static class PressureDropCalculator
         // continuous.
         if (exchanger.TubeSpacings[side] <= new Length(LengthType.MilliMeter, 10.0))
         {
-            coefficient += count * exchanger.BaffleSpacings[side].Convert(LengthType.MilliMeter) *
+            coefficient += count * exchanger.StudDiameter[side].Convert(LengthType.MilliMeter) *
                     (exchanger.TubeSpacings[side].Convert(LengthType.MilliMeter) - 5.0) / 1.548e+006;
         }
         else
         {
-            coefficient += count * exchanger.BaffleSpacings[side].Convert(LengthType.MilliMeter) *
+            coefficient += count * exchanger.StudDiameter[side].Convert(LengthType.MilliMeter) *
                     exchanger.TubeSpacings[side].Convert(LengthType.MilliMeter) / 3.096e+006;
         }
 
@@ -403,8 +403,8 @@ internal static class PressureDropCalculator
         double channelVelocity;
         channelVelocity = absFlow / (exchanger.Geometry.Width * exchanger.TubeSpacings[side]).Convert(Measurements.AreaType.MeterSqrd);
         double velocity;
-        // ZoneCount / 2 is integer division, so 5 zones divide by 2, not 2.5.
-        velocity = channelVelocity / (exchanger.ZoneCount / 2);
+        // NoOfCoils / 2 is integer division, so 5 coils divide by 2, not 2.5.
+        velocity = channelVelocity / (exchanger.NoOfCoils / 2);
         return new Measurements.Velocity(Measurements.VelocityType.MeterPerSec, velocity);
     }
 

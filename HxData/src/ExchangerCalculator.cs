@@ -177,9 +177,9 @@ public static partial class ExchangerCalculator
         return SegmentFlow.SolveDensitySegment(exchanger, massFlow, side, inletDensity, outletDensity);
       case FlowRegime.Outlet:
       case FlowRegime.OutletBypass:
-        // Outlet regimes use the outlet solver only for an active side or the CPW family.
+        // Outlet regimes use the outlet solver only for a portless side or the CPW family.
         // Otherwise they fall back to the balanced solver.
-        if (exchanger.SideActive[side] || exchanger.FamilyCode == HxData.Model.FamilyCodes.CPW)
+        if (exchanger.IsPortless[side] || exchanger.FamilyCode == HxData.Model.FamilyCodes.CPW)
         {
           return SegmentFlow.SolveOutletSegment(exchanger, massFlow, side, inletDensity, outletDensity);
         }

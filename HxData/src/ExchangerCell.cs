@@ -460,9 +460,9 @@ internal sealed class ExchangerCell
 		double coldTemperature = states[1].Temperature.Convert( TemperatureType.Kelvin );
 		StreamState hotState = states[0];
 		StreamState coldState = states[1];
-		bool hotActive = exchanger.SideActive[0];
-		bool coldActive = exchanger.SideActive[1];
-		int referenceSide = hotActive ? 0 : 1;
+		bool hotPortless = exchanger.IsPortless[0];
+		bool coldPortless = exchanger.IsPortless[1];
+		int referenceSide = hotPortless ? 0 : 1;
 		Fluids.Fluid hotFluid = model.Fluids[0];
 		Fluids.Fluid coldFluid = model.Fluids[1];
 		bool hotFixed = fixedSides[0];
@@ -510,8 +510,8 @@ internal sealed class ExchangerCell
 			// Each call rebuilds the side coefficient from the unchanged point values in
 			// hotCoefficients and coldCoefficients, so factors never compound across iterations.
 			// Only the wall temperatures carry state from one pass to the next.
-			ComputeSideFactors( 0, exchanger, hotFluid, hotState, hotFixed, hotActive, hotWall, hotCoefficients, hotTemperature, correction, reversedCorrection, out hotFactors, out hotCoefficient );
-			ComputeSideFactors( 1, exchanger, coldFluid, coldState, coldFixed, coldActive, coldWall, coldCoefficients, coldTemperature, correction, reversedCorrection, out coldFactors, out coldCoefficient );
+			ComputeSideFactors( 0, exchanger, hotFluid, hotState, hotFixed, hotPortless, hotWall, hotCoefficients, hotTemperature, correction, reversedCorrection, out hotFactors, out hotCoefficient );
+			ComputeSideFactors( 1, exchanger, coldFluid, coldState, coldFixed, coldPortless, coldWall, coldCoefficients, coldTemperature, correction, reversedCorrection, out coldFactors, out coldCoefficient );
 
 			previousOverall = overall;
 			overall = 1d / ( 1d / hotCoefficient + 1d / coldCoefficient + resistance );
@@ -554,7 +554,7 @@ internal sealed class ExchangerCell
 	}
 
 	/// <summary>
-	/// The multiplier applies only on an active side of a locked or reversed exchanger. It is
+	/// The multiplier applies only on a portless side of a locked or reversed exchanger. It is
 	/// skipped when a fixed side's inlet and outlet agree within temperatureTolerance. The reversed
 	/// case is also skipped for SPW variant 42.
 	/// </summary>
@@ -563,7 +563,7 @@ internal sealed class ExchangerCell
 		Fluids.Fluid fluid,
 		StreamState state,
 		bool isFixed,
-		bool isActive,
+		bool isPortless,
 		Temperature wallTemperature,
 		double[] coefficients,
 		double bulkTemperature,
@@ -575,7 +575,7 @@ internal sealed class ExchangerCell
 		double multiplier = 1d;
 		factors = new double[2];
 
-		if ( exchanger.IsLocked && isActive )
+		if ( exchanger.IsLocked && isPortless )
 		{
 			if ( !isFixed || !state.InletTemperature.Inlet.EqualsWithTolerance( state.InletTemperature.Outlet, temperatureTolerance ) )
 			{
@@ -583,7 +583,7 @@ internal sealed class ExchangerCell
 			}
 		}
 
-		if ( exchanger.IsReversed && isActive )
+		if ( exchanger.IsReversed && isPortless )
 		{
 			if ( exchanger.FamilyCode != FamilyCodes.SPW || exchanger.ModelVariant != 42 )
 			{

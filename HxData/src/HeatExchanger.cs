@@ -14,7 +14,7 @@ internal sealed class HeatExchanger
 
 	internal bool IsReversed { get; set; }
 
-	internal bool[] SideActive { get; set; }
+	internal bool[] IsPortless { get; set; }
 
 	internal Common.InOut<bool>[] InletOutletFlags { get; set; }
 
@@ -126,7 +126,7 @@ internal sealed class HeatExchanger
 				new ChannelModel()
 			}
 		};
-		SideActive = new bool[2];
+		IsPortless = new bool[2];
 		LengthStudPitches = new Measurements.Length[2]
 		{
 			new Measurements.Length(),
@@ -302,8 +302,8 @@ internal sealed class HeatExchanger
 		copy.CornerAngleThickness = CopyHelper.DeepCopy(CornerAngleThickness);
 		copy.IsLocked = IsLocked;
 		copy.IsReversed = IsReversed;
-		copy.SideActive[0] = SideActive[0];
-		copy.SideActive[1] = SideActive[1];
+		copy.IsPortless[0] = IsPortless[0];
+		copy.IsPortless[1] = IsPortless[1];
 		copy.InletOutletFlags[0] = new InOut<bool>(InletOutletFlags[0].Inlet, InletOutletFlags[0].Outlet);
 		copy.InletOutletFlags[1] = new InOut<bool>(InletOutletFlags[1].Inlet, InletOutletFlags[1].Outlet);
 		copy.TubePasses = new int[2][]
@@ -441,7 +441,7 @@ internal sealed class HeatExchanger
 			IsLocked = baseExchanger.IsRemovableCore,
 			CaseIndex = baseExchanger.MaxPlateCount,
 			NoOfCoils = baseExchanger.NoOfCoils,
-			SideActive = baseExchanger.IsPortless,
+			IsPortless = baseExchanger.IsPortless,
 			StudDiameter = baseExchanger.StudDiameter,
 			IsReversed = baseExchanger.IsSpringLoaded,
 			IsMultiPass = baseExchanger.HasLFrames,

@@ -56,7 +56,7 @@ internal sealed class HeatExchanger
 
 	internal int Multiplier { get; set; }
 
-	internal bool IsMultiPass { get; set; }
+	internal bool HasLFrames { get; set; }
 
 	internal int ModelVariant { get; set; }
 
@@ -70,7 +70,7 @@ internal sealed class HeatExchanger
 
 	internal Measurements.Length CornerAngleThickness { get; set; }
 
-	internal int CaseIndex { get; set; }
+	internal int MaxPlateCount { get; set; }
 
 	internal bool UseCorrection { get; set; }
 
@@ -322,12 +322,12 @@ internal sealed class HeatExchanger
 		copy.Nozzles = Nozzles;
 		copy.ShellPasses = ShellPasses;
 		copy.Multiplier = Multiplier;
-		copy.IsMultiPass = IsMultiPass;
+		copy.HasLFrames = HasLFrames;
 		copy.ModelVariant = ModelVariant;
 		copy.FamilyCode = FamilyCode;
 		copy.IsVertical = IsVertical;
 		copy.IsHalfPipe = IsHalfPipe;
-		copy.CaseIndex = CaseIndex;
+		copy.MaxPlateCount = MaxPlateCount;
 		copy.CalcMethod = CalcMethod;
 		copy.Steps[0] = Steps[0];
 		copy.Steps[1] = Steps[1];
@@ -439,12 +439,12 @@ internal sealed class HeatExchanger
 			IsVertical = baseExchanger.IsFixedDesign,
 			TubeSpacings = baseExchanger.ChannelSpacings,
 			IsLocked = baseExchanger.IsRemovableCore,
-			CaseIndex = baseExchanger.MaxPlateCount,
+			MaxPlateCount = baseExchanger.MaxPlateCount,
 			NoOfCoils = baseExchanger.NoOfCoils,
 			IsPortless = baseExchanger.IsPortless,
 			StudDiameter = baseExchanger.StudDiameter,
 			IsReversed = baseExchanger.IsSpringLoaded,
-			IsMultiPass = baseExchanger.HasLFrames,
+			HasLFrames = baseExchanger.HasLFrames,
 			LengthStudPitches = baseExchanger.LengthStudPitches,
 			CoverPlateThickness = baseExchanger.CoverPlateThickness,
 			IsSpiral = baseExchanger.IsSpiral
@@ -491,13 +491,13 @@ internal sealed class HeatExchanger
 	}
 
 	/// <summary>
-	/// Rows are transfer units plus 2. Seam edges are added only for multi-pass designs.
+	/// Rows are transfer units plus 2. Seam edges are added only for models with L-frames.
 	/// </summary>
 	private static int ComputeRowCount(HeatExchanger exchanger)
 	{
 		int seams = LayoutSplitter.CountSeamEdges(exchanger.TubeCounts[0].Sum(), exchanger.TubeCounts[1].Sum());
 		int rows = CountTransferUnits(exchanger) + 2;
-		if (exchanger.IsMultiPass)
+		if (exchanger.HasLFrames)
 		{
 			return rows + seams;
 		}

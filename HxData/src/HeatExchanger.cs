@@ -62,7 +62,7 @@ internal sealed class HeatExchanger
 
 	internal HxData.Model.FamilyCodes FamilyCode { get; set; }
 
-	internal bool IsVertical { get; set; }
+	internal bool IsFixedDesign { get; set; }
 
 	internal bool IsHalfPipe { get; set; }
 
@@ -166,7 +166,7 @@ internal sealed class HeatExchanger
 
 	internal FamilyKind GetModel()
 	{
-		return CopyHelper.GetModelType(FamilyCode, ModelVariant, IsVertical);
+		return CopyHelper.GetModelType(FamilyCode, ModelVariant, IsFixedDesign);
 	}
 
 	internal double ComputeCorrection()
@@ -325,7 +325,7 @@ internal sealed class HeatExchanger
 		copy.HasLFrames = HasLFrames;
 		copy.ModelVariant = ModelVariant;
 		copy.FamilyCode = FamilyCode;
-		copy.IsVertical = IsVertical;
+		copy.IsFixedDesign = IsFixedDesign;
 		copy.IsHalfPipe = IsHalfPipe;
 		copy.MaxPlateCount = MaxPlateCount;
 		copy.CalcMethod = CalcMethod;
@@ -436,7 +436,7 @@ internal sealed class HeatExchanger
 			Factor = baseExchanger.Oversurface,
 			AreaPairs = baseExchanger.NozzleAreas,
 			CalcMethod = baseExchanger.CalcMethod,
-			IsVertical = baseExchanger.IsFixedDesign,
+			IsFixedDesign = baseExchanger.IsFixedDesign,
 			TubeSpacings = baseExchanger.ChannelSpacings,
 			IsLocked = baseExchanger.IsRemovableCore,
 			MaxPlateCount = baseExchanger.MaxPlateCount,

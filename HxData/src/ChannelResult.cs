@@ -139,7 +139,7 @@ internal sealed class ChannelResult
         Velocity velocity = PressureDropCalculator.ComputeFlowVelocity(stream, volumeFlow, exchanger);
         return new ChannelResult
                    {
-                       Velocities = new[] {ComputeReynolds(density, velocity, exchanger.TubeSpacings[stream], viscosity), 0},
+                       Velocities = new[] {ComputeReynolds(density, velocity, exchanger.ChannelSpacings[stream], viscosity), 0},
                        MassFlows = new[] {massFlow, new MassFlow()},
                        PressureDrops = new double[2],
                        MassFluxes = new double[2]

@@ -36,7 +36,7 @@ internal sealed class HeatExchanger
 
 	internal Measurements.Length[] StudDiameter { get; set; }
 
-	internal Measurements.Length[] TubeSpacings { get; set; }
+	internal Measurements.Length[] ChannelSpacings { get; set; }
 
 	internal Measurements.Length ShellDiameter { get; set; }
 
@@ -142,7 +142,7 @@ internal sealed class HeatExchanger
 			new Measurements.Length(),
 			new Measurements.Length()
 		};
-		TubeSpacings = new Measurements.Length[2]
+		ChannelSpacings = new Measurements.Length[2]
 		{
 			new Measurements.Length(),
 			new Measurements.Length()
@@ -437,7 +437,7 @@ internal sealed class HeatExchanger
 			AreaPairs = baseExchanger.NozzleAreas,
 			CalcMethod = baseExchanger.CalcMethod,
 			IsFixedDesign = baseExchanger.IsFixedDesign,
-			TubeSpacings = baseExchanger.ChannelSpacings,
+			ChannelSpacings = baseExchanger.ChannelSpacings,
 			IsLocked = baseExchanger.IsRemovableCore,
 			MaxPlateCount = baseExchanger.MaxPlateCount,
 			NoOfCoils = baseExchanger.NoOfCoils,

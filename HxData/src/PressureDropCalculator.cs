@@ -73,15 +73,15 @@ internal static class PressureDropCalculator
         // Spacings up to 10 mm use (spacing − 5 mm) over 1.548e6. Wider spacings use the full
         // spacing over twice that divisor. At exactly 10 mm both give 5 / 1.548e6, so the term is
         // continuous.
-        if (exchanger.TubeSpacings[side] <= new Length(LengthType.MilliMeter, 10.0))
+        if (exchanger.ChannelSpacings[side] <= new Length(LengthType.MilliMeter, 10.0))
         {
             coefficient += count * exchanger.StudDiameter[side].Convert(LengthType.MilliMeter) *
-                    (exchanger.TubeSpacings[side].Convert(LengthType.MilliMeter) - 5.0) / 1.548e+006;
+                    (exchanger.ChannelSpacings[side].Convert(LengthType.MilliMeter) - 5.0) / 1.548e+006;
         }
         else
         {
             coefficient += count * exchanger.StudDiameter[side].Convert(LengthType.MilliMeter) *
-                    exchanger.TubeSpacings[side].Convert(LengthType.MilliMeter) / 3.096e+006;
+                    exchanger.ChannelSpacings[side].Convert(LengthType.MilliMeter) / 3.096e+006;
         }
 
         density = state.Densities.Tertiary.Convert(DensityType.KG_MT3);
@@ -89,7 +89,7 @@ internal static class PressureDropCalculator
         // m/s the dynamic pressure is 125 Pa.
         pressureDrop = density * Math.Pow(vU.Convert(VelocityType.MeterPerSec), 2.0) / 2.0 *
                        (4.0 * coefficient * exchanger.Geometry.Spacing.Convert(LengthType.Meter) /
-                        (2.0 * exchanger.TubeSpacings[side].Convert(LengthType.Meter)) * viscosityRatio + 5.0);
+                        (2.0 * exchanger.ChannelSpacings[side].Convert(LengthType.Meter)) * viscosityRatio + 5.0);
 
         return new Pressure(PressureType.PascalsAbsolute, pressureDrop);
     }
@@ -401,7 +401,7 @@ internal static class PressureDropCalculator
         double absFlow;
         absFlow = flow.Convert(VolumeFlowType.CubicMetersPerSec);
         double channelVelocity;
-        channelVelocity = absFlow / (exchanger.Geometry.Width * exchanger.TubeSpacings[side]).Convert(Measurements.AreaType.MeterSqrd);
+        channelVelocity = absFlow / (exchanger.Geometry.Width * exchanger.ChannelSpacings[side]).Convert(Measurements.AreaType.MeterSqrd);
         double velocity;
         // NoOfCoils / 2 is integer division, so 5 coils divide by 2, not 2.5.
         velocity = channelVelocity / (exchanger.NoOfCoils / 2);

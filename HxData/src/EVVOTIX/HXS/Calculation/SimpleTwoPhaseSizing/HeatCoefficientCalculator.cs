@@ -1255,7 +1255,7 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         internal static Measurements.HeatCoefficient[] CalculateDeferredCoefficients(int side, HeatExchangerModel exchanger, HeatExchanger model, StreamState properties)
         {
             double nusselt = CalculateMaximumNusselt(side, properties.PhaseList.Tertiary.Velocities[0], properties.PropertyModel.HeatProfile.Tertiary, model);
-            Measurements.HeatCoefficient coefficient = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, Math.Max(7.6, nusselt) * properties.ThermalConductivities.Tertiary.Convert(Measurements.ThermalConductivityType.W_MK) / (2.0 * model.TubeSpacings[side].Convert(Measurements.LengthType.Meter)));
+            Measurements.HeatCoefficient coefficient = new Measurements.HeatCoefficient(Measurements.HeatCoefficientType.WATTS_M2K, Math.Max(7.6, nusselt) * properties.ThermalConductivities.Tertiary.Convert(Measurements.ThermalConductivityType.W_MK) / (2.0 * model.ChannelSpacings[side].Convert(Measurements.LengthType.Meter)));
             Measurements.HeatCoefficient[] result = new Measurements.HeatCoefficient[2];
             result[0] = coefficient;
             result[1] = new Measurements.HeatCoefficient();
@@ -1269,9 +1269,9 @@ namespace EVVOTIX.HXS.Calculation.SimpleTwoPhaseSizing
         internal static double CalculateMaximumNusselt(int side, double reynolds, double prandtl, HeatExchanger model)
         {
             double[] correlations = new double[5];
-            double diameter = Math.Pow((model.CoreDiameter - (model.TubeSpacings[0] + model.TubeSpacings[1])).Convert(Measurements.LengthType.Meter), 2.0) + 4.0 * ((model.TubeSpacings[0] + model.TubeSpacings[1]).Convert(Measurements.LengthType.Meter) + 2.0 * model.Geometry.WallThickness.Convert(Measurements.LengthType.Meter)) / 2.0 * model.HeatTransferArea.Convert(Measurements.AreaType.MeterSqrd) / Math.Pow(model.Geometry.Width.Convert(Measurements.LengthType.Meter) * 3.141592653589793, 0.5);
+            double diameter = Math.Pow((model.CoreDiameter - (model.ChannelSpacings[0] + model.ChannelSpacings[1])).Convert(Measurements.LengthType.Meter), 2.0) + 4.0 * ((model.ChannelSpacings[0] + model.ChannelSpacings[1]).Convert(Measurements.LengthType.Meter) + 2.0 * model.Geometry.WallThickness.Convert(Measurements.LengthType.Meter)) / 2.0 * model.HeatTransferArea.Convert(Measurements.AreaType.MeterSqrd) / Math.Pow(model.Geometry.Width.Convert(Measurements.LengthType.Meter) * 3.141592653589793, 0.5);
             model.ShellDiameter = new Measurements.Length(Measurements.LengthType.Meter, diameter);
-            double ratio = 2.0 * model.TubeSpacings[side].Convert(Measurements.LengthType.Meter) / Math.Pow((Math.Pow(diameter, 2.0) + Math.Pow(model.CoreDiameter.Convert(Measurements.LengthType.Meter), 2.0)) / 2.0, 0.5);
+            double ratio = 2.0 * model.ChannelSpacings[side].Convert(Measurements.LengthType.Meter) / Math.Pow((Math.Pow(diameter, 2.0) + Math.Pow(model.CoreDiameter.Convert(Measurements.LengthType.Meter), 2.0)) / 2.0, 0.5);
             // Below Reynolds ≈ 370 this correlation turns negative, and the maximum then comes
             // from the others.
             correlations[0] = (0.0315 * Math.Pow(reynolds, 0.8) - 6.65E-07 * Math.Pow(5500.0, 1.8)) * Math.Pow(prandtl, 0.25);

@@ -18,7 +18,7 @@ public static partial class ExchangerCalculator
     List<ExchangerResult> units = new List<ExchangerResult>();
     foreach (ProcessState state in states)
     {
-      ExchangerResult unit = ExchangerCell.BuildExchanger(exchanger, model, state.Input.HeatUnit / exchanger.ShellPasses, state.ActiveFlags, state.Passes, isCancelled);
+      ExchangerResult unit = ExchangerCell.BuildExchanger(exchanger, model, state.Input.HeatUnit / exchanger.NoOfParallelUnits, state.ActiveFlags, state.Passes, isCancelled);
       unit.Area = Measurement.Sum<Area>(unit.SegmentAreas);
       unit.Temperatures = state.Input.InOutStreams.Select(s => new InOut<Temperature>(s.Inlet.StreamTemperature, s.Outlet.StreamTemperature)).ToArray();
       unit.VaporQualities = state.Input.InOutStreams.Select(s => new InOut<VaporFraction>(s.Inlet.StreamVaporFraction, s.Outlet.StreamVaporFraction)).ToArray();
@@ -114,7 +114,7 @@ public static partial class ExchangerCalculator
   /// </summary>
   internal static void SetCoefficients(ExchangerResult result, HeatExchanger exchanger, HeatExchangerModel model)
   {
-    HeatUnit duty = model.Duty / exchanger.ShellPasses;
+    HeatUnit duty = model.Duty / exchanger.NoOfParallelUnits;
     result.DesignCoefficient = ExchangerCell.OverallCoefficient(duty, result.MeanTemperatureDifference, result.Area);
     result.ServiceCoefficient = result.DesignCoefficient;
     double fouling = model.Resistances[0].Convert(HxResistanceType.M2K_WATTS) + model.Resistances[1].Convert(HxResistanceType.M2K_WATTS);

@@ -61,7 +61,7 @@ public static partial class ExchangerCalculator
     // the margin, because each step reads the previous one.
     result.Solution.MeanTemperatureDifference = ExchangerCell.SumLayerIntervals(model, null);
     // The duty is split across shell passes, so the coefficient applies to a single pass.
-    result.Solution.OverallCoefficient = ExchangerCell.OverallCoefficient(model.Duty / exchanger.ShellPasses, result.Solution.MeanTemperatureDifference, exchanger.HeatTransferArea);
+    result.Solution.OverallCoefficient = ExchangerCell.OverallCoefficient(model.Duty / exchanger.NoOfParallelUnits, result.Solution.MeanTemperatureDifference, exchanger.HeatTransferArea);
     result.Solution.CoefficientMargin = CopyHelper.HXRatio(result.Solution.OverallCoefficient, result.Solution.DesignCoefficient);
     return result.Solution;
   } // CalculateExchanger

@@ -52,7 +52,7 @@ internal sealed class HeatExchanger
 
 	internal NozzleSet[] Nozzles { get; set; }
 
-	internal int ShellPasses { get; set; }
+	internal int NoOfParallelUnits { get; set; }
 
 	internal int Multiplier { get; set; }
 
@@ -320,7 +320,7 @@ internal sealed class HeatExchanger
 		copy.Segments = Segments;
 		copy.AreaPairs = AreaPairs;
 		copy.Nozzles = Nozzles;
-		copy.ShellPasses = ShellPasses;
+		copy.NoOfParallelUnits = NoOfParallelUnits;
 		copy.Multiplier = Multiplier;
 		copy.HasLFrames = HasLFrames;
 		copy.ModelVariant = ModelVariant;
@@ -415,7 +415,7 @@ internal sealed class HeatExchanger
 	/// Every array and reference from the base unit is assigned, not copied, so edits show up in
 	/// both objects.
 	/// </summary>
-	internal static HeatExchanger CreateFrom(BaseExchanger baseExchanger, int shellPasses, Common.InOut<bool>[] flags, int[][] tubeCounts, int[][] tubePasses, int multiplier = 1)
+	internal static HeatExchanger CreateFrom(BaseExchanger baseExchanger, int noOfParallelUnits, Common.InOut<bool>[] flags, int[][] tubeCounts, int[][] tubePasses, int multiplier = 1)
 	{
 		return new HeatExchanger
 		{
@@ -430,7 +430,7 @@ internal sealed class HeatExchanger
 			ModelVariant = baseExchanger.Model,
 			Nozzles = baseExchanger.PerformanceFactors,
 			TubeCounts = tubeCounts,
-			ShellPasses = shellPasses,
+			NoOfParallelUnits = noOfParallelUnits,
 			Multiplier = multiplier,
 			Segments = baseExchanger.ChannelModels,
 			Factor = baseExchanger.Oversurface,

@@ -201,8 +201,8 @@ internal static class SizingSolver
             }
 
             // Once any candidate exists, the loop also stops when this pass count exceeds the
-            // ShellPasses of the first element the bag enumerates.
-            if ((candidates.Count > 0 && firstOnly) || (candidates.Count > 0 && passCount > candidates.ElementAt(0).Pipeline.ShellPasses))
+            // NoOfParallelUnits of the first element the bag enumerates.
+            if ((candidates.Count > 0 && firstOnly) || (candidates.Count > 0 && passCount > candidates.ElementAt(0).Pipeline.NoOfParallelUnits))
             {
                 //We're done because either we're only interested in one calc or this calc is worse than other ones we've found!
                 break;
@@ -526,7 +526,7 @@ internal static class SizingSolver
         {
             // The heat transfer area is scaled by the shell pass count raised to 1.05, then given
             // in square metres for ranking.
-            Area area = FloatComparer.Power(Pipeline.ShellPasses, AreaMarginFactor) * Pipeline.HeatTransferArea;
+            Area area = FloatComparer.Power(Pipeline.NoOfParallelUnits, AreaMarginFactor) * Pipeline.HeatTransferArea;
             return area.Convert(AreaType.MeterSqrd);
         }
     }
@@ -2071,7 +2071,7 @@ internal static class SizingSolver
                 }
 
                 // Duty is split evenly over the shell passes before sizing the width.
-                HeatUnit unitDuty = model.Duty / candidate.Pipeline.ShellPasses;
+                HeatUnit unitDuty = model.Duty / candidate.Pipeline.NoOfParallelUnits;
 
                 // The next width is the duty per shell pass in watts divided by (OverallCoefficient in W/m²K over
                 // 1 + Oversurface/100, times MeanTemperatureDifference in kelvin, times wwo in metres, times NoOfCoils). The result

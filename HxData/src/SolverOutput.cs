@@ -18,7 +18,7 @@ public sealed class SolverOutput
         Model = model;
         Passes = exchanger.TubeCounts;
         ChannelsPerPass = exchanger.TubePasses;
-        ParallelUnitCount = exchanger.ShellPasses;
+        ParallelUnitCount = exchanger.NoOfParallelUnits;
         UnitCount = exchanger.Multiplier;
         HeatTransferArea = exchanger.HeatTransferArea;
         PlateArea = exchanger.Geometry.CrossSection;

@@ -95,7 +95,7 @@ internal sealed class HeatExchanger
 		}
 	}
 
-	internal double Factor { get; set; }
+	internal double Oversurface { get; set; }
 
 	internal HeatExchanger()
 	{
@@ -290,7 +290,7 @@ internal sealed class HeatExchanger
 
 	/// <summary>
 	/// Pass and count arrays are copied. Geometry, Segments, AreaPairs and Nozzles are shared with
-	/// the source. IsSpiral, NoOfCoils, Factor, CoreDiameter, ShellDiameter and the length arrays
+	/// the source. IsSpiral, NoOfCoils, Oversurface, CoreDiameter, ShellDiameter and the length arrays
 	/// keep constructor defaults.
 	/// </summary>
 	public HeatExchanger Clone()
@@ -433,7 +433,7 @@ internal sealed class HeatExchanger
 			NoOfParallelUnits = noOfParallelUnits,
 			Multiplier = multiplier,
 			Segments = baseExchanger.ChannelModels,
-			Factor = baseExchanger.Oversurface,
+			Oversurface = baseExchanger.Oversurface,
 			AreaPairs = baseExchanger.NozzleAreas,
 			CalcMethod = baseExchanger.CalcMethod,
 			IsFixedDesign = baseExchanger.IsFixedDesign,

@@ -364,9 +364,9 @@ internal sealed partial class HeatExchangerSolver
                 Solution = ExchangerCalculator.CalculateExchanger(exchanger, outlet, stopDriver, true, null, true)
             };
             iter1 = iter;
-            // A margin above the exchanger's Factor moves the upper bound (temperature1 and
+            // A margin above the exchanger's Oversurface moves the upper bound (temperature1 and
             // workVaporQuality) to this try. Otherwise the lower bound moves.
-            newI = iter1.Solution.Margin > exchanger.Factor;
+            newI = iter1.Solution.Margin > exchanger.Oversurface;
         }
         catch (InvalidStateException)
         {

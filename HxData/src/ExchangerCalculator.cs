@@ -61,7 +61,7 @@ public static partial class ExchangerCalculator
     // the margin, because each step reads the previous one.
     result.Solution.MeanTemperatureDifference = ExchangerCell.SumLayerIntervals(model, null);
     // The duty is split across shell passes, so the coefficient applies to a single pass.
-    result.Solution.OverallCoefficient = ExchangerCell.OverallCoefficient(model.Duty / exchanger.ShellPasses, result.Solution.MeanTemperatureDifference, exchanger.HeatTransferArea);
+    result.Solution.OverallCoefficient = ExchangerCell.OverallCoefficient(model.Duty / exchanger.NoOfParallelUnits, result.Solution.MeanTemperatureDifference, exchanger.HeatTransferArea);
     result.Solution.CoefficientMargin = CopyHelper.HXRatio(result.Solution.OverallCoefficient, result.Solution.DesignCoefficient);
     return result.Solution;
   } // CalculateExchanger
@@ -140,13 +140,13 @@ public static partial class ExchangerCalculator
       // total of 8 contributes a quarter of its pressure.
       double areaRatio = exchangerResult.SegmentAreas[segment] / area;
       Pressure segmentPressure;
-      if (!exchanger.IsInvalid)
+      if (!exchanger.IsSpiral)
       {
         segmentPressure = PressureDropCalculator.ComputeSegmentPressure(exchanger, model, side, exchangerResult.Cells[segment][side], exchangerResult.CellTemperatures[segment][side], segment, state.ActiveFlags[side], exchangerResult.PassOrders[side], interval, upDown);
       }
       else
       {
-        // Invalid exchangers use friction only, without active flags, pass order or flow
+        // Spiral exchangers use friction only, without active flags, pass order or flow
         // direction.
         segmentPressure = PressureDropCalculator.ComputeFrictionPressure(exchanger, model, side, exchangerResult.Cells[segment][side], exchangerResult.CellTemperatures[segment][side], segment, interval);
       }
@@ -158,8 +158,8 @@ public static partial class ExchangerCalculator
 
   internal static InOut<SegmentFlow> SelectPressureDrop(int side, HeatExchanger exchanger, MassFlow massFlow, Pressure pressure, Density inletDensity, Density outletDensity, Viscosity inletViscosity, Viscosity outletViscosity)
   {
-    // Invalid exchangers always use the paired solver, whatever their flow regime.
-    if (exchanger.IsInvalid)
+    // Spiral exchangers always use the paired solver, whatever their flow regime.
+    if (exchanger.IsSpiral)
     {
       return SegmentFlow.SolveSegmentPair(exchanger, massFlow, side, pressure, inletDensity, inletViscosity, outletDensity, outletViscosity);
     }
@@ -177,9 +177,9 @@ public static partial class ExchangerCalculator
         return SegmentFlow.SolveDensitySegment(exchanger, massFlow, side, inletDensity, outletDensity);
       case FlowRegime.Outlet:
       case FlowRegime.OutletBypass:
-        // Outlet regimes use the outlet solver only for an active side or the CPW family.
+        // Outlet regimes use the outlet solver only for a portless side or the CPW family.
         // Otherwise they fall back to the balanced solver.
-        if (exchanger.SideActive[side] || exchanger.FamilyCode == HxData.Model.FamilyCodes.CPW)
+        if (exchanger.IsPortless[side] || exchanger.FamilyCode == HxData.Model.FamilyCodes.CPW)
         {
           return SegmentFlow.SolveOutletSegment(exchanger, massFlow, side, inletDensity, outletDensity);
         }

@@ -14,7 +14,7 @@ internal sealed class HeatExchanger
 
 	internal bool IsReversed { get; set; }
 
-	internal bool[] SideActive { get; set; }
+	internal bool[] IsPortless { get; set; }
 
 	internal Common.InOut<bool>[] InletOutletFlags { get; set; }
 
@@ -26,21 +26,21 @@ internal sealed class HeatExchanger
 
 	internal ChannelModel[][] Segments { get; set; }
 
-	internal bool IsInvalid { get; set; }
+	internal bool IsSpiral { get; set; }
 
-	internal int ZoneCount { get; set; }
+	internal int NoOfCoils { get; set; }
 
-	internal Measurements.Length[] PortLengths { get; set; }
+	internal Measurements.Length[] LengthStudPitches { get; set; }
 
-	internal Measurements.Length[] NozzleLengths { get; set; }
+	internal Measurements.Length[] WidthStudPitches { get; set; }
 
-	internal Measurements.Length[] BaffleSpacings { get; set; }
+	internal Measurements.Length[] StudDiameter { get; set; }
 
-	internal Measurements.Length[] TubeSpacings { get; set; }
+	internal Measurements.Length[] ChannelSpacings { get; set; }
 
 	internal Measurements.Length ShellDiameter { get; set; }
 
-	internal Measurements.Length TubeLength { get; set; }
+	internal Measurements.Length CoreDiameter { get; set; }
 
 	internal Measurements.Volume ShellVolume { get; set; }
 
@@ -52,38 +52,38 @@ internal sealed class HeatExchanger
 
 	internal NozzleSet[] Nozzles { get; set; }
 
-	internal int ShellPasses { get; set; }
+	internal int NoOfParallelUnits { get; set; }
 
 	internal int Multiplier { get; set; }
 
-	internal bool IsMultiPass { get; set; }
+	internal bool HasLFrames { get; set; }
 
 	internal int ModelVariant { get; set; }
 
 	internal HxData.Model.FamilyCodes FamilyCode { get; set; }
 
-	internal bool IsVertical { get; set; }
+	internal bool IsFixedDesign { get; set; }
 
-	internal bool HasSeal { get; set; }
+	internal bool IsHalfPipe { get; set; }
 
-	internal Measurements.Length ShellLength { get; set; }
+	internal Measurements.Length CoverPlateThickness { get; set; }
 
-	internal Measurements.Length FlowLength { get; set; }
+	internal Measurements.Length CornerAngleThickness { get; set; }
 
-	internal int CaseIndex { get; set; }
+	internal int MaxPlateCount { get; set; }
 
 	internal bool UseCorrection { get; set; }
 
 	internal Common.UpDown[] Steps { get; set; }
 
 	/// <summary>
-	/// True when either side's counts total more than one; an invalid exchanger always gives false.
+	/// True when either side's counts total more than one; a spiral exchanger always gives false.
 	/// </summary>
 	internal bool IsDegenerate
 	{
 		get
 		{
-			if (IsInvalid)
+			if (IsSpiral)
 			{
 				return false;
 			}
@@ -95,7 +95,7 @@ internal sealed class HeatExchanger
 		}
 	}
 
-	internal double Factor { get; set; }
+	internal double Oversurface { get; set; }
 
 	internal HeatExchanger()
 	{
@@ -126,37 +126,37 @@ internal sealed class HeatExchanger
 				new ChannelModel()
 			}
 		};
-		SideActive = new bool[2];
-		PortLengths = new Measurements.Length[2]
+		IsPortless = new bool[2];
+		LengthStudPitches = new Measurements.Length[2]
 		{
 			new Measurements.Length(),
 			new Measurements.Length()
 		};
-		NozzleLengths = new Measurements.Length[2]
+		WidthStudPitches = new Measurements.Length[2]
 		{
 			new Measurements.Length(),
 			new Measurements.Length()
 		};
-		BaffleSpacings = new Measurements.Length[2]
+		StudDiameter = new Measurements.Length[2]
 		{
 			new Measurements.Length(),
 			new Measurements.Length()
 		};
-		TubeSpacings = new Measurements.Length[2]
+		ChannelSpacings = new Measurements.Length[2]
 		{
 			new Measurements.Length(),
 			new Measurements.Length()
 		};
 		ShellDiameter = new Measurements.Length();
-		TubeLength = new Measurements.Length();
+		CoreDiameter = new Measurements.Length();
 		AreaPairs = new InOut<Measurements.Area>[2]
 		{
 			new InOut<Measurements.Area>(new Measurements.Area(), new Measurements.Area()),
 			new InOut<Measurements.Area>(new Measurements.Area(), new Measurements.Area())
 		};
 		Nozzles = new NozzleSet[2];
-		ShellLength = new Measurements.Length();
-		FlowLength = new Measurements.Length();
+		CoverPlateThickness = new Measurements.Length();
+		CornerAngleThickness = new Measurements.Length();
 		Steps = new Common.UpDown[2];
 		// Multiplier 1 and UseCorrection true are the defaults that Clone and CreateFrom rely on,
 		// since neither sets them.
@@ -166,7 +166,7 @@ internal sealed class HeatExchanger
 
 	internal FamilyKind GetModel()
 	{
-		return CopyHelper.GetModelType(FamilyCode, ModelVariant, IsVertical);
+		return CopyHelper.GetModelType(FamilyCode, ModelVariant, IsFixedDesign);
 	}
 
 	internal double ComputeCorrection()
@@ -277,7 +277,7 @@ internal sealed class HeatExchanger
 
 	internal double GetWeightedValue(int side, double[] values)
 	{
-		if (IsInvalid)
+		if (IsSpiral)
 		{
 			return values[0];
 		}
@@ -290,21 +290,20 @@ internal sealed class HeatExchanger
 
 	/// <summary>
 	/// Pass and count arrays are copied. Geometry, Segments, AreaPairs and Nozzles are shared with
-	/// the source. IsInvalid, ZoneCount, Factor, TubeLength, ShellDiameter and the length arrays
+	/// the source. IsSpiral, NoOfCoils, Oversurface, CoreDiameter, ShellDiameter and the length arrays
 	/// keep constructor defaults.
 	/// </summary>
 	public HeatExchanger Clone()
 	{
 		HeatExchanger copy = new HeatExchanger
 		{
-			ShellLength = CopyHelper.DeepCopy(ShellLength)
+			CoverPlateThickness = CopyHelper.DeepCopy(CoverPlateThickness)
 		};
-		Measurements.Length measurementType = FlowLength;
-		copy.FlowLength = CopyHelper.DeepCopy(measurementType);
+		copy.CornerAngleThickness = CopyHelper.DeepCopy(CornerAngleThickness);
 		copy.IsLocked = IsLocked;
 		copy.IsReversed = IsReversed;
-		copy.SideActive[0] = SideActive[0];
-		copy.SideActive[1] = SideActive[1];
+		copy.IsPortless[0] = IsPortless[0];
+		copy.IsPortless[1] = IsPortless[1];
 		copy.InletOutletFlags[0] = new InOut<bool>(InletOutletFlags[0].Inlet, InletOutletFlags[0].Outlet);
 		copy.InletOutletFlags[1] = new InOut<bool>(InletOutletFlags[1].Inlet, InletOutletFlags[1].Outlet);
 		copy.TubePasses = new int[2][]
@@ -321,14 +320,14 @@ internal sealed class HeatExchanger
 		copy.Segments = Segments;
 		copy.AreaPairs = AreaPairs;
 		copy.Nozzles = Nozzles;
-		copy.ShellPasses = ShellPasses;
+		copy.NoOfParallelUnits = NoOfParallelUnits;
 		copy.Multiplier = Multiplier;
-		copy.IsMultiPass = IsMultiPass;
+		copy.HasLFrames = HasLFrames;
 		copy.ModelVariant = ModelVariant;
 		copy.FamilyCode = FamilyCode;
-		copy.IsVertical = IsVertical;
-		copy.HasSeal = HasSeal;
-		copy.CaseIndex = CaseIndex;
+		copy.IsFixedDesign = IsFixedDesign;
+		copy.IsHalfPipe = IsHalfPipe;
+		copy.MaxPlateCount = MaxPlateCount;
 		copy.CalcMethod = CalcMethod;
 		copy.Steps[0] = Steps[0];
 		copy.Steps[1] = Steps[1];
@@ -345,7 +344,7 @@ internal sealed class HeatExchanger
 		{
 			return 1.0;
 		}
-		if (exchanger.IsInvalid)
+		if (exchanger.IsSpiral)
 		{
 			return 1.0;
 		}
@@ -382,12 +381,12 @@ internal sealed class HeatExchanger
 	}
 
 	/// <summary>
-	/// An invalid exchanger returns values[0] unweighted. CalcMethod 0 weights by counts, other
+	/// A spiral exchanger returns values[0] unweighted. CalcMethod 0 weights by counts, other
 	/// methods by passes.
 	/// </summary>
 	internal static double GetWeightedAverage(HeatExchanger exchanger, int side, params double[] values)
 	{
-		if (exchanger.IsInvalid)
+		if (exchanger.IsSpiral)
 		{
 			return values[0];
 		}
@@ -416,54 +415,54 @@ internal sealed class HeatExchanger
 	/// Every array and reference from the base unit is assigned, not copied, so edits show up in
 	/// both objects.
 	/// </summary>
-	internal static HeatExchanger CreateFrom(BaseExchanger baseExchanger, int shellPasses, Common.InOut<bool>[] flags, int[][] tubeCounts, int[][] tubePasses, int multiplier = 1)
+	internal static HeatExchanger CreateFrom(BaseExchanger baseExchanger, int noOfParallelUnits, Common.InOut<bool>[] flags, int[][] tubeCounts, int[][] tubePasses, int multiplier = 1)
 	{
 		return new HeatExchanger
 		{
-			FlowLength = baseExchanger.CornerAngleThickness,
+			CornerAngleThickness = baseExchanger.CornerAngleThickness,
 			TubePasses = tubePasses,
 			Geometry = baseExchanger.Geometry,
 			InletOutletFlags = flags,
-			TubeLength = baseExchanger.CoreDiameter,
-			HasSeal = baseExchanger.IsHalfPipe,
+			CoreDiameter = baseExchanger.CoreDiameter,
+			IsHalfPipe = baseExchanger.IsHalfPipe,
 			FamilyCode = baseExchanger.FamilyCode,
-			NozzleLengths = baseExchanger.WidthStudPitches,
+			WidthStudPitches = baseExchanger.WidthStudPitches,
 			ModelVariant = baseExchanger.Model,
 			Nozzles = baseExchanger.PerformanceFactors,
 			TubeCounts = tubeCounts,
-			ShellPasses = shellPasses,
+			NoOfParallelUnits = noOfParallelUnits,
 			Multiplier = multiplier,
 			Segments = baseExchanger.ChannelModels,
-			Factor = baseExchanger.Oversurface,
+			Oversurface = baseExchanger.Oversurface,
 			AreaPairs = baseExchanger.NozzleAreas,
 			CalcMethod = baseExchanger.CalcMethod,
-			IsVertical = baseExchanger.IsFixedDesign,
-			TubeSpacings = baseExchanger.ChannelSpacings,
+			IsFixedDesign = baseExchanger.IsFixedDesign,
+			ChannelSpacings = baseExchanger.ChannelSpacings,
 			IsLocked = baseExchanger.IsRemovableCore,
-			CaseIndex = baseExchanger.MaxPlateCount,
-			ZoneCount = baseExchanger.NoOfCoils,
-			SideActive = baseExchanger.IsPortless,
-			BaffleSpacings = baseExchanger.StudDiameter,
+			MaxPlateCount = baseExchanger.MaxPlateCount,
+			NoOfCoils = baseExchanger.NoOfCoils,
+			IsPortless = baseExchanger.IsPortless,
+			StudDiameter = baseExchanger.StudDiameter,
 			IsReversed = baseExchanger.IsSpringLoaded,
-			IsMultiPass = baseExchanger.HasLFrames,
-			PortLengths = baseExchanger.LengthStudPitches,
-			ShellLength = baseExchanger.CoverPlateThickness,
-			IsInvalid = baseExchanger.IsSpiral
+			HasLFrames = baseExchanger.HasLFrames,
+			LengthStudPitches = baseExchanger.LengthStudPitches,
+			CoverPlateThickness = baseExchanger.CoverPlateThickness,
+			IsSpiral = baseExchanger.IsSpiral
 		};
 	}
 
 	/// <summary>
-	/// Invalid designs size by ZoneCount, not by pass and count totals. Multiplier scales both
+	/// Spiral designs size by NoOfCoils, not by pass and count totals. Multiplier scales both
 	/// paths.
 	/// </summary>
 	internal static Measurements.Area ComputeArea(HeatExchanger exchanger)
 	{
-		if (!exchanger.IsInvalid)
+		if (!exchanger.IsSpiral)
 		{
 			int units = CountTransferUnits(exchanger);
 			return units * exchanger.Geometry.CrossSection * exchanger.Multiplier;
 		}
-		return exchanger.Geometry.Width * exchanger.Geometry.Spacing * exchanger.ZoneCount * exchanger.Multiplier;
+		return exchanger.Geometry.Width * exchanger.Geometry.Spacing * exchanger.NoOfCoils * exchanger.Multiplier;
 	}
 
 	/// <summary>
@@ -492,13 +491,13 @@ internal sealed class HeatExchanger
 	}
 
 	/// <summary>
-	/// Rows are transfer units plus 2. Seam edges are added only for multi-pass designs.
+	/// Rows are transfer units plus 2. Seam edges are added only for models with L-frames.
 	/// </summary>
 	private static int ComputeRowCount(HeatExchanger exchanger)
 	{
 		int seams = LayoutSplitter.CountSeamEdges(exchanger.TubeCounts[0].Sum(), exchanger.TubeCounts[1].Sum());
 		int rows = CountTransferUnits(exchanger) + 2;
-		if (exchanger.IsMultiPass)
+		if (exchanger.HasLFrames)
 		{
 			return rows + seams;
 		}

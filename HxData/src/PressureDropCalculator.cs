@@ -55,10 +55,10 @@ internal static class PressureDropCalculator
         double density, coefficient, viscosityRatio, pressureDrop;
         int count;
 
-        // The product of the two lengths in metres is inverted and truncated, so 0.5 m × 0.8 m
+        // The product of the two stud pitches in metres is inverted and truncated, so 0.5 m × 0.8 m
         // gives 2.5 and then 2.
-        count = (int)(1.0 / (exchanger.PortLengths[side].Convert(LengthType.Meter) *
-                              exchanger.NozzleLengths[side].Convert(LengthType.Meter)));
+        count = (int)(1.0 / (exchanger.LengthStudPitches[side].Convert(LengthType.Meter) *
+                              exchanger.WidthStudPitches[side].Convert(LengthType.Meter)));
 
         Velocity vU = ComputeMixtureVelocity(exchanger, model, state.Densities.Tertiary, side);
 
@@ -73,15 +73,15 @@ internal static class PressureDropCalculator
         // Spacings up to 10 mm use (spacing − 5 mm) over 1.548e6. Wider spacings use the full
         // spacing over twice that divisor. At exactly 10 mm both give 5 / 1.548e6, so the term is
         // continuous.
-        if (exchanger.TubeSpacings[side] <= new Length(LengthType.MilliMeter, 10.0))
+        if (exchanger.ChannelSpacings[side] <= new Length(LengthType.MilliMeter, 10.0))
         {
-            coefficient += count * exchanger.BaffleSpacings[side].Convert(LengthType.MilliMeter) *
-                    (exchanger.TubeSpacings[side].Convert(LengthType.MilliMeter) - 5.0) / 1.548e+006;
+            coefficient += count * exchanger.StudDiameter[side].Convert(LengthType.MilliMeter) *
+                    (exchanger.ChannelSpacings[side].Convert(LengthType.MilliMeter) - 5.0) / 1.548e+006;
         }
         else
         {
-            coefficient += count * exchanger.BaffleSpacings[side].Convert(LengthType.MilliMeter) *
-                    exchanger.TubeSpacings[side].Convert(LengthType.MilliMeter) / 3.096e+006;
+            coefficient += count * exchanger.StudDiameter[side].Convert(LengthType.MilliMeter) *
+                    exchanger.ChannelSpacings[side].Convert(LengthType.MilliMeter) / 3.096e+006;
         }
 
         density = state.Densities.Tertiary.Convert(DensityType.KG_MT3);
@@ -89,7 +89,7 @@ internal static class PressureDropCalculator
         // m/s the dynamic pressure is 125 Pa.
         pressureDrop = density * Math.Pow(vU.Convert(VelocityType.MeterPerSec), 2.0) / 2.0 *
                        (4.0 * coefficient * exchanger.Geometry.Spacing.Convert(LengthType.Meter) /
-                        (2.0 * exchanger.TubeSpacings[side].Convert(LengthType.Meter)) * viscosityRatio + 5.0);
+                        (2.0 * exchanger.ChannelSpacings[side].Convert(LengthType.Meter)) * viscosityRatio + 5.0);
 
         return new Pressure(PressureType.PascalsAbsolute, pressureDrop);
     }
@@ -377,9 +377,9 @@ internal static class PressureDropCalculator
     internal static Velocity ComputeMixtureVelocity(HeatExchanger exchanger, HeatExchangerModel model, Density density, int side)
     {
         Measurements.VolumeFlow volumeFlow;
-        // When IsInvalid is set, velocity comes from volume flow through ComputeFlowVelocity
+        // When IsSpiral is set, velocity comes from volume flow through ComputeFlowVelocity
         // instead of the pass count.
-        if (exchanger.IsInvalid)
+        if (exchanger.IsSpiral)
             volumeFlow = Measurements.Flow.ConvertToVolumeFlow(model.StreamMassFlows[side], density);
         else
         {
@@ -401,10 +401,10 @@ internal static class PressureDropCalculator
         double absFlow;
         absFlow = flow.Convert(VolumeFlowType.CubicMetersPerSec);
         double channelVelocity;
-        channelVelocity = absFlow / (exchanger.Geometry.Width * exchanger.TubeSpacings[side]).Convert(Measurements.AreaType.MeterSqrd);
+        channelVelocity = absFlow / (exchanger.Geometry.Width * exchanger.ChannelSpacings[side]).Convert(Measurements.AreaType.MeterSqrd);
         double velocity;
-        // ZoneCount / 2 is integer division, so 5 zones divide by 2, not 2.5.
-        velocity = channelVelocity / (exchanger.ZoneCount / 2);
+        // NoOfCoils / 2 is integer division, so 5 coils divide by 2, not 2.5.
+        velocity = channelVelocity / (exchanger.NoOfCoils / 2);
         return new Measurements.Velocity(Measurements.VelocityType.MeterPerSec, velocity);
     }
 

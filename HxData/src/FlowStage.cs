@@ -303,10 +303,9 @@ internal sealed class FlowStage
 		Measurements.Velocity velocity = FlowStage.CalculateVelocity(b, d, a.AreaPairs[c].Inlet, num);
 		int num2 = (a.StreamStates[c].Outlet ? 2 : 1);
 		Measurements.Velocity velocity2 = FlowStage.CalculateVelocity(b, e, a.AreaPairs[c].Outlet, num2);
-		// Counts and weighted sum are both int, so this inner division truncates: weights 3 and 4
-		// with one pass each give (3 + 4) / 2 = 3, not 3.5. A zero pass total throws
-		// DivideByZeroException.
-		double num3 = b.Convert(Measurements.MassFlowType.KiloGramsPerSec) / ((a.Weights[c][0] * a.Counts[c][0] + a.Weights[c][1] * a.Counts[c][1]) / (a.Counts[c][0] + a.Counts[c][1])) / (a.Geometry.ChannelWidth.Convert(Measurements.LengthType.Meter) * a.Geometry.Gap.Convert(Measurements.LengthType.Meter));
+		// The weighted sum is taken as a double, so the mean channel count keeps its fraction:
+		// weights 3 and 4 with one pass each give (3 + 4) / 2 = 3.5. A zero pass total gives NaN.
+		double num3 = b.Convert(Measurements.MassFlowType.KiloGramsPerSec) / ((double)(a.Weights[c][0] * a.Counts[c][0] + a.Weights[c][1] * a.Counts[c][1]) / (a.Counts[c][0] + a.Counts[c][1])) / (a.Geometry.ChannelWidth.Convert(Measurements.LengthType.Meter) * a.Geometry.Gap.Convert(Measurements.LengthType.Meter));
 		double num4 = b.Convert(Measurements.MassFlowType.KiloGramsPerSec) / (a.AreaPairs[c].Inlet.Convert(Measurements.AreaType.MeterSqrd) * (double)num);
 		double num5 = b.Convert(Measurements.MassFlowType.KiloGramsPerSec) / (a.AreaPairs[c].Outlet.Convert(Measurements.AreaType.MeterSqrd) * (double)num2);
 		double num6 = MathHelper.IsNearlyBelowOrEqual(num4) / (2.0 * d.Convert(Measurements.DensityType.KG_MT3));

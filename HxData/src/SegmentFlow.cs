@@ -245,7 +245,7 @@ internal sealed class SegmentFlow
         Velocity pairOut = ComputeVelocity(flow, rhoOut, hx.AreaPairs[side].Outlet, outCount);
 
         int passes = hx.TubeCounts[side][0] + hx.TubeCounts[side][1];
-        double crossMassFlux = flow.Convert(MassFlowType.KiloGramsPerSec) / ((hx.TubePasses[side][0] * hx.TubeCounts[side][0] + hx.TubePasses[side][1] * hx.TubeCounts[side][1]) / (hx.TubeCounts[side][0] + hx.TubeCounts[side][1])) / (hx.Geometry.Width.Convert(LengthType.Meter) * hx.Geometry.Radius.Convert(LengthType.Meter));
+        double crossMassFlux = flow.Convert(MassFlowType.KiloGramsPerSec) / ((double)(hx.TubePasses[side][0] * hx.TubeCounts[side][0] + hx.TubePasses[side][1] * hx.TubeCounts[side][1]) / (hx.TubeCounts[side][0] + hx.TubeCounts[side][1])) / (hx.Geometry.Width.Convert(LengthType.Meter) * hx.Geometry.Radius.Convert(LengthType.Meter));
         double inMassFlux = flow.Convert(MassFlowType.KiloGramsPerSec) / (hx.AreaPairs[side].Inlet.Convert(AreaType.MeterSqrd) * inCount);
         double outMassFlux = flow.Convert(MassFlowType.KiloGramsPerSec) / (hx.AreaPairs[side].Outlet.Convert(AreaType.MeterSqrd) * outCount);
 

@@ -216,6 +216,31 @@ namespace HxData.Tests.Thermal
         }
 
         [Fact]
+        public void ThePortlessOutletDropTakesTheMeanChannelCountWithItsFraction()
+        {
+            // A portless side of two passes, 3 and 4 channels: 3.5 channels on average, so
+            // 1 kg/s crosses 0.4 m x 0.003 m channels at 1 / 3.5 / 0.0012 kg/(s m2). The
+            // 0.005 m2 nozzle carries 200 kg/(s m2); the drop is half the nozzle head times 4.7
+            // plus one turn head.
+            HeatExchanger exchanger = new HeatExchanger();
+            exchanger.Geometry = Unit(RunType.Rating).Geometry;
+            exchanger.Geometry.FlowType = (int)FlowRegime.Outlet;
+            exchanger.IsPortless[0] = true;
+            exchanger.TubePasses = new[] { new[] { 3, 4 }, new[] { 1, 0 } };
+            exchanger.TubeCounts = new[] { new[] { 1, 1 }, new[] { 1, 0 } };
+            Area nozzle = new Area(AreaType.MeterSqrd, 0.005);
+            exchanger.AreaPairs[0] = new InOut<Area>(nozzle, nozzle);
+            Density water = new Density(DensityType.KG_MT3, 1000);
+
+            InOut<SegmentFlow> drops = ExchangerCalculator.SelectPressureDrop(0, exchanger, new MassFlow(MassFlowType.KiloGramsPerSec, 1), new Pressure(), water, water, null, null);
+
+            double cross = 1 / 3.5 / (0.4 * 0.003);
+            double expected = (4.7 * 200 * 200 / 2000 + cross * cross / 2000) / 2 / 1000;
+            Assert.Equal(expected, drops.Inlet.PressureDrop.Convert(PressureType.KilopascalsAbsolute), 9);
+            Assert.Equal(expected, drops.Outlet.PressureDrop.Convert(PressureType.KilopascalsAbsolute), 9);
+        }
+
+        [Fact]
         public void AMultipassUnitPastItsCorrectionFallsBackToTheOutletSolve()
         {
             // Equal flows crossing from 80 → 22 °C against 20 → 78 °C leave no usable multi-pass

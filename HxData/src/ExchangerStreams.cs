@@ -351,6 +351,11 @@ public class ExchangerStreams : HeatExchangerModel {
         clone.HasPhaseChange = this.HasPhaseChange;
         clone.Arrangement = this.Arrangement;
         clone.FlowVelocity = CopyHelper.DeepCopy<Velocity>(this.FlowVelocity);
+        clone.HeatDuty = CopyHelper.DeepCopy<HeatUnit>(this.HeatDuty);
+        clone.ReferenceHeatDuty = CopyHelper.DeepCopy<HeatUnit>(this.ReferenceHeatDuty);
+        clone.OperatingPressure = CopyHelper.DeepCopy<Pressure>(this.OperatingPressure);
+        clone.ShellVelocity = CopyHelper.DeepCopy<Velocity>(this.ShellVelocity);
+        clone.FoulingResistance = CopyHelper.DeepCopy<HxResistance>(this.FoulingResistance);
         clone.ReferenceTemperature = CopyHelper.DeepCopy<Temperature>(this.ReferenceTemperature);
         clone.OperatingTime = CopyHelper.DeepCopy<Time>(this.OperatingTime);
         clone.FlowLength = CopyHelper.DeepCopy<Length>(this.FlowLength);
@@ -368,8 +373,10 @@ public class ExchangerStreams : HeatExchangerModel {
             clone.FlowReversed[i] = this.FlowReversed[i];
             clone.Resistances[i] = CopyHelper.DeepCopy<HxResistance>(this.Resistances[i]);
             clone.TemperatureStates[i] = new InOut<Temperature>(CopyHelper.DeepCopy<Temperature>(this.TemperatureStates[i].Inlet), CopyHelper.DeepCopy<Temperature>(this.TemperatureStates[i].Outlet));
+            clone.TemperatureSegments[i] = new InOut<Temperature>(CopyHelper.DeepCopy<Temperature>(this.TemperatureSegments[i].Inlet), CopyHelper.DeepCopy<Temperature>(this.TemperatureSegments[i].Outlet));
             clone.FlagStates[i] = new InOut<bool>(this.FlagStates[i].Inlet, this.FlagStates[i].Outlet);
             clone.VaporQualities[i] = new InOut<VaporFraction>(CopyHelper.DeepCopy<VaporFraction>(this.VaporQualities[i].Inlet), CopyHelper.DeepCopy<VaporFraction>(this.VaporQualities[i].Outlet));
+            clone.VaporSegments[i] = new InOut<VaporFraction>(CopyHelper.DeepCopy<VaporFraction>(this.VaporSegments[i].Inlet), CopyHelper.DeepCopy<VaporFraction>(this.VaporSegments[i].Outlet));
             clone.FlagOverrides[i] = new InOut<bool>(this.FlagOverrides[i].Inlet, this.FlagOverrides[i].Outlet);
             i++;
         }

@@ -318,6 +318,11 @@ public class HeatExchangerSection : HeatExchangerModel
 		config.HasPhaseChange = HasPhaseChange;
 		config.Arrangement = Arrangement;
 		config.tubeVelocity = CopyHelper.DeepCopy<Velocity>(tubeVelocity);
+		config.exchangeDuty = CopyHelper.DeepCopy<HeatUnit>(exchangeDuty);
+		config.shellDuty = CopyHelper.DeepCopy<HeatUnit>(shellDuty);
+		config.operatingPressure = CopyHelper.DeepCopy<Pressure>(operatingPressure);
+		config.shellVelocity = CopyHelper.DeepCopy<Velocity>(shellVelocity);
+		config.foulingResistance = CopyHelper.DeepCopy<HxResistance>(foulingResistance);
 		config.approachTemperature = CopyHelper.DeepCopy<Temperature>(approachTemperature);
 		config.operatingTime = CopyHelper.DeepCopy<Time>(operatingTime);
 		config.tubeLength = CopyHelper.DeepCopy<Length>(tubeLength);
@@ -337,8 +342,10 @@ public class HeatExchangerSection : HeatExchangerModel
 			config.FlowReversed[i] = FlowReversed[i];
 			config.Resistances[i] = CopyHelper.DeepCopy<HxResistance>(Resistances[i]);
 			config.TemperatureStates[i] = new InOut<Temperature>(CopyHelper.DeepCopy<Temperature>(TemperatureStates[i].Inlet), CopyHelper.DeepCopy<Temperature>(TemperatureStates[i].Outlet));
+			config.TemperatureSegments[i] = new InOut<Temperature>(CopyHelper.DeepCopy<Temperature>(TemperatureSegments[i].Inlet), CopyHelper.DeepCopy<Temperature>(TemperatureSegments[i].Outlet));
 			config.FlagStates[i] = new InOut<bool>(FlagStates[i].Inlet, FlagStates[i].Outlet);
 			config.VaporQualities[i] = new InOut<VaporFraction>(CopyHelper.DeepCopy<VaporFraction>(VaporQualities[i].Inlet), CopyHelper.DeepCopy<VaporFraction>(VaporQualities[i].Outlet));
+			config.VaporSegments[i] = new InOut<VaporFraction>(CopyHelper.DeepCopy<VaporFraction>(VaporSegments[i].Inlet), CopyHelper.DeepCopy<VaporFraction>(VaporSegments[i].Outlet));
 			config.FlagOverrides[i] = new InOut<bool>(FlagOverrides[i].Inlet, FlagOverrides[i].Outlet);
 		}
 		return config;

@@ -56,5 +56,61 @@ namespace HxData.Tests.Thermal
             // Two coils of 4 ft² each.
             Assert.Equal(8, result.RequiredArea.Convert(AreaType.FootSqrd), 6);
         }
+
+        // A cloned stage carries its duties, pressure, velocity, fouling and segment limits, as
+        // the platecoil input's streams do, so a run on the clone works on the same case.
+        [Fact]
+        public void AClonedStageKeepsItsDutiesPressureVelocityFoulingAndSegments()
+        {
+            HeatExchangerSection stage = new HeatExchangerSection
+            {
+                ExchangeDuty = new HeatUnit(HeatUnitType.KiloWatts, 50),
+                ShellDuty = new HeatUnit(HeatUnitType.KiloWatts, 20),
+                OperatingPressure = new Pressure(PressureType.KilopascalsAbsolute, 300),
+                ShellVelocity = new Velocity(VelocityType.MeterPerSec, 2),
+                FoulingResistance = new HxResistance(HxResistanceType.H_FTF_BTU, 0.0172),
+            };
+            stage.TemperatureStates = new[] { new InOut<Temperature>(C(133.5), C(133.5)), new InOut<Temperature>(C(60), C(20)) };
+            stage.FlagStates = new[] { new InOut<bool>(true, true), new InOut<bool>(true, true) };
+            stage.VaporQualities = new[] { new InOut<VaporFraction>(new VaporFraction(), new VaporFraction()), new InOut<VaporFraction>(new VaporFraction(), new VaporFraction()) };
+            stage.FlagOverrides = new[] { new InOut<bool>(false, false), new InOut<bool>(false, false) };
+            stage.TemperatureSegments[1] = new InOut<Temperature>(C(20), C(55));
+            stage.VaporSegments[0] = new InOut<VaporFraction>(new VaporFraction(VaporFractionType.Mass, 1), new VaporFraction(VaporFractionType.Mass, 0));
+
+            HeatExchangerSection clone = (HeatExchangerSection)stage.Clone();
+
+            Assert.Equal(50, clone.ExchangeDuty.Convert(HeatUnitType.KiloWatts), 6);
+            Assert.Equal(20, clone.ShellDuty.Convert(HeatUnitType.KiloWatts), 6);
+            Assert.Equal(300, clone.OperatingPressure.Convert(PressureType.KilopascalsAbsolute), 6);
+            Assert.Equal(2, clone.ShellVelocity.Convert(VelocityType.MeterPerSec), 6);
+            Assert.Equal(0.0172, clone.FoulingResistance.Convert(HxResistanceType.H_FTF_BTU), 6);
+            Assert.Equal(55, clone.TemperatureSegments[1].Outlet.Convert(TemperatureType.Celsius), 6);
+            Assert.Equal(1, clone.VaporSegments[0].Inlet.Convert(VaporFractionType.Mass), 6);
+
+            ExchangerStreams streams = new ExchangerStreams
+            {
+                HeatDuty = new HeatUnit(HeatUnitType.KiloWatts, 50),
+                ReferenceHeatDuty = new HeatUnit(HeatUnitType.KiloWatts, 20),
+                OperatingPressure = new Pressure(PressureType.KilopascalsAbsolute, 300),
+                ShellVelocity = new Velocity(VelocityType.MeterPerSec, 2),
+                FoulingResistance = new HxResistance(HxResistanceType.H_FTF_BTU, 0.0172),
+            };
+            streams.TemperatureStates = stage.TemperatureStates;
+            streams.FlagStates = stage.FlagStates;
+            streams.VaporQualities = stage.VaporQualities;
+            streams.FlagOverrides = stage.FlagOverrides;
+            streams.TemperatureSegments[1] = new InOut<Temperature>(C(20), C(55));
+            streams.VaporSegments[0] = new InOut<VaporFraction>(new VaporFraction(VaporFractionType.Mass, 1), new VaporFraction(VaporFractionType.Mass, 0));
+
+            ExchangerStreams streamsClone = (ExchangerStreams)streams.Clone();
+
+            Assert.Equal(50, streamsClone.HeatDuty.Convert(HeatUnitType.KiloWatts), 6);
+            Assert.Equal(20, streamsClone.ReferenceHeatDuty.Convert(HeatUnitType.KiloWatts), 6);
+            Assert.Equal(300, streamsClone.OperatingPressure.Convert(PressureType.KilopascalsAbsolute), 6);
+            Assert.Equal(2, streamsClone.ShellVelocity.Convert(VelocityType.MeterPerSec), 6);
+            Assert.Equal(0.0172, streamsClone.FoulingResistance.Convert(HxResistanceType.H_FTF_BTU), 6);
+            Assert.Equal(55, streamsClone.TemperatureSegments[1].Outlet.Convert(TemperatureType.Celsius), 6);
+            Assert.Equal(1, streamsClone.VaporSegments[0].Inlet.Convert(VaporFractionType.Mass), 6);
+        }
     }
 }

@@ -29,14 +29,15 @@ public partial class FluidPropertyForm : CustomInputForm
         if (fileToOpen.Length == 0 || !File.Exists(fileToOpen))
             return;
 
-        bool isXml = false;
+        bool isCsv = false;
 
-        if (Path.GetExtension(fileToOpen).Equals(".xml", StringComparison.InvariantCultureIgnoreCase))
+        // A comma-separated table is imported; any other file, .xml included, is read as XML.
+        if (Path.GetExtension(fileToOpen).Equals(".csv", StringComparison.InvariantCultureIgnoreCase))
         {
-             isXml = true;
+             isCsv = true;
         }
 
-        if (isXml)
+        if (isCsv)
         {
             ImportFluidsFromCsv(fileToOpen);
             return;

@@ -32,7 +32,7 @@ public partial class FluidPropertyForm : CustomInputForm
         bool isCsv = false;
 
         // A comma-separated table is imported; any other file, .xml included, is read as XML.
-        if (Path.GetExtension(fileToOpen).Equals(".csv", StringComparison.InvariantCultureIgnoreCase))
+        if (Path.GetExtension(fileToOpen).Equals(StringTable.GetString(19138), StringComparison.InvariantCultureIgnoreCase))
         {
              isCsv = true;
         }

@@ -357,7 +357,7 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       // covers.
       if (isCarbonSteelCover) {
         input.endCoverMaterial = endCoverPlate.MetalMatlCode;
-        construction.DryWeight = construction.DryWeight + coverLiningMass;
+        construction.DryWeight = construction.DryWeight + coverLiningPairMass;
       }
       construction.DryWeight = construction.DryWeight*1.05;
 

@@ -419,7 +419,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
             // Writes the chosen cover material back into the caller's input. This is a side effect
             // visible after return.
             input.endCoverMaterial = endCover.MetalMatlCode;
-            shellAndTubeDetail.WeightPerUnit = shellAndTubeDetail.WeightPerUnit + endCoverLiningWeight;
+            shellAndTubeDetail.WeightPerUnit = shellAndTubeDetail.WeightPerUnit + endCoverLiningsWeight;
         }
         shellAndTubeDetail.WeightPerUnit = shellAndTubeDetail.WeightPerUnit * 1.05;
 

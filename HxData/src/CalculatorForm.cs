@@ -19,6 +19,7 @@ public partial class CalculatorForm : Form
 		FlowNozzle2<object> holder6 = new FlowNozzle2<object>();
 		FlowNozzle2<object> holder7 = new FlowNozzle2<object>();
 		FlowNozzle2<object> holder8 = new FlowNozzle2<object>();
+		FlowItemList holders = new FlowItemList();
 		this.nameTextBox = new TextBox();
 		this.headerLabel = new Label();
 		this.runButton = new Button();
@@ -181,14 +182,15 @@ public partial class CalculatorForm : Form
 		holder8.Payload = null;
 		holder8.Flow = Common.NozzleFlow.NotSet;
 		holder8.Diameter = 8d;
-		new FlowItemList().Add(holder1);
-		new FlowItemList().Add(holder2);
-		new FlowItemList().Add(holder3);
-		new FlowItemList().Add(holder4);
-		new FlowItemList().Add(holder5);
-		new FlowItemList().Add(holder6);
-		new FlowItemList().Add(holder7);
-		new FlowItemList().Add(holder8);
+		holders.Add(holder1);
+		holders.Add(holder2);
+		holders.Add(holder3);
+		holders.Add(holder4);
+		holders.Add(holder5);
+		holders.Add(holder6);
+		holders.Add(holder7);
+		holders.Add(holder8);
+		this.NozzleFlowGrid.Ports = holders;
 
 		this.sourceGroup.BackColor = Color.Gainsboro;
 		this.sourceGroup.Controls.Add(this.ColdChannel2Text);

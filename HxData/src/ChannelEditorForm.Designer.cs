@@ -15,6 +15,7 @@ public partial class ChannelEditorForm : Form {
 		flowItem6 = new FlowNozzle2<object> ();
 		flowItem7 = new FlowNozzle2<object> ();
 		flowItem8 = new FlowNozzle2<object> ();
+		FlowItemList flowItems = new FlowItemList ();
 		HeaderTextA = new System.Windows.Forms.TextBox ();
 		titleLabel = new System.Windows.Forms.Label ();
 		browseButton = new System.Windows.Forms.Button ();
@@ -190,14 +191,15 @@ public partial class ChannelEditorForm : Form {
 		flowItem8.Payload = null;
 		flowItem8.Flow = Common.NozzleFlow.NotSet;
 		flowItem8.Diameter = 8d;
-		new FlowItemList ().Add (flowItem1);
-		new FlowItemList ().Add (flowItem2);
-		new FlowItemList ().Add (flowItem3);
-		new FlowItemList ().Add (flowItem4);
-		new FlowItemList ().Add (flowItem5);
-		new FlowItemList ().Add (flowItem6);
-		new FlowItemList ().Add (flowItem7);
-		new FlowItemList ().Add (flowItem8);
+		flowItems.Add (flowItem1);
+		flowItems.Add (flowItem2);
+		flowItems.Add (flowItem3);
+		flowItems.Add (flowItem4);
+		flowItems.Add (flowItem5);
+		flowItems.Add (flowItem6);
+		flowItems.Add (flowItem7);
+		flowItems.Add (flowItem8);
+		NozzleGridData.Ports = flowItems;
 		// optionsGroup
 		optionsGroup.BackColor = System.Drawing.Color.Gainsboro;
 		optionsGroup.Controls.Add (SpanB);

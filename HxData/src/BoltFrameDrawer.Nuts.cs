@@ -311,8 +311,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
 
     /// <summary>
     /// Returns the y of each bolt along the frame height. The first is DefaultSize + Diameter/2, the last Height
-    /// − ThumbPosition + Diameter/2, with BoltCount − 2 points evenly spaced between. Example: Diameter 20, DefaultSize 50, ThumbPosition
-    /// 50, Height 1000 and BoltCount 6 give 60, 240, 420, 600, 780 and 960. Reads Geometry rather
+    /// − (ThumbPosition + Diameter/2), with BoltCount − 2 points evenly spaced between. Example: Diameter 20, DefaultSize 50, ThumbPosition
+    /// 50, Height 1000 and BoltCount 6 give 60, 236, 412, 588, 764 and 940. Reads Geometry rather
     /// than barLayout.
     /// </summary>
     internal virtual List<Single> CreateNutsPoints()
@@ -327,7 +327,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         {
             leftY = this.Geometry.BoltSetItem.Diameter.ToAlternateValue() / 2;
             mboxStart = this.Settings.DefaultSize.ToAlternateValue() + leftY;
-            mboxEnd = this.Geometry.Height.ToAlternateValue() - (this.Settings.ThumbPosition.ToAlternateValue() - leftY);
+            mboxEnd = this.Geometry.Height.ToAlternateValue() - (this.Settings.ThumbPosition.ToAlternateValue() + leftY);
         }
 
         refreshRefPoint();
@@ -350,8 +350,8 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         // first and last points never move.
         if (this.Settings.Gap.ToAlternateValue() > 0)
         {
-            // Example with Gap 40 and BoltCount 8 on the values above: 60, 80, 110, 383.3, 656.7,
-            // 930, 940, 960. The second point from each end is Gap/2 in. The third is Gap in with
+            // Example with Gap 40 and BoltCount 8 on the values above: 60, 80, 110, 376.7, 643.3,
+            // 910, 920, 940. The second point from each end is Gap/2 in. The third is Gap in with
             // leftY added, and the loop rewrites Count − 3 with the same MBoxEnd. With BoltCount
             // below 3, the write to index 2 throws ArgumentOutOfRangeException.
             if (this.Settings.Gap.Anchor == AnchorKind.BothEnds)
@@ -380,7 +380,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
             }
             else
             {
-                // Example with Gap 40 and BoltCount 6: 60, 100, 373.3, 646.7, 920, 960. The second
+                // Example with Gap 40 and BoltCount 6: 60, 100, 366.7, 633.3, 900, 940. The second
                 // and second-to-last points move Gap inward, and the points between are evenly
                 // spread across that span.
                 float MBoxStepFlex, MBoxStart, MBoxEnd;

@@ -206,7 +206,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults> {
 
         float half = this.Layout.BoltGeometry.Diameter.ToPixels() / 2f;
         float first = this.Parameters.DefaultOffset.ToPixels() + half;
-        float last = this.Layout.Height.ToPixels() - (this.Parameters.BoltOffset.ToPixels() - half);
+        float last = this.Layout.Height.ToPixels() - (this.Parameters.BoltOffset.ToPixels() + half);
         result.Add(first);
 
         int inner = this.Layout.BoltCount - 2;

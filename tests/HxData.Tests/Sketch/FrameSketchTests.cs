@@ -90,7 +90,9 @@ namespace HxData.Tests.Sketch
                 Assert.Equal(6, rows.Count);
                 float half = frame.Layout.BoltGeometry.Diameter.ToPixels() / 2f;
                 Assert.Equal(frame.Parameters.DefaultOffset.ToPixels() + half, rows[0], 2);
-                Assert.Equal(frame.Layout.Height.ToPixels() - (frame.Parameters.BoltOffset.ToPixels() - half), rows[5], 2);
+                // The last row is the bottom bolt, half a bolt above BoltOffset as the base drawing
+                // puts it, as the first is half a bolt below DefaultOffset.
+                Assert.Equal(frame.Layout.Height.ToPixels() - (frame.Parameters.BoltOffset.ToPixels() + half), rows[5], 2);
                 for (int i = 1; i < rows.Count; i++)
                     Assert.Equal(rows[1] - rows[0], rows[i] - rows[i - 1], 2);
 
@@ -106,6 +108,35 @@ namespace HxData.Tests.Sketch
             {
                 Dimension.PixelsPerInch = scale;
                 SketchBase.Mode = mode;
+            }
+        }
+        [Fact]
+        public void TheMeasurement2BoltRowsEndHalfABoltAboveTheBottomOffset()
+        {
+            float scale = Measurement2.UnitScale;
+            Alignment style = SketchRenderer.SketchStyle;
+            try
+            {
+                SketchRenderer.SketchStyle = Alignment.Metric;
+                Measurement2.UnitScale = 1f;
+                var mm = DimensionUnit.Millimeter;
+                var flange = new NozzleFlange(new Measurement2(4f, DimensionUnit.Inch), new Measurement2(5f, DimensionUnit.Inch), false, FlangeTypes.RFSO);
+                var frame = new SuperChangerDrawing(new Measurement2(1200f, mm), new Measurement2(450f, mm), new Measurement2(60f, mm),
+                    new Measurement2(1100f, mm), false, new TileSpan(new Measurement2(24f, mm), new Measurement2(40f, mm), new Measurement2(40f, mm), 6, 6),
+                    new Annotations(50, new Measurement2(600f, mm)), new Measurement2(1500f, mm), new Measurement2(1500f, mm),
+                    new Measurement2(420f, mm), new Measurement2(1700f, mm), new Measurement2(1900f, mm), PressureClassCodes.P,
+                    flange, flange, flange, flange, flange, flange, flange, flange, NozzleCode.GX42);
+                List<float> rows = frame.CreateNutsPoints();
+                Assert.Equal(6, rows.Count);
+                float half = frame.Geometry.BoltSetItem.Diameter.ToAlternateValue() / 2f;
+                Assert.True(half > 0f);
+                Assert.Equal(frame.Settings.DefaultSize.ToAlternateValue() + half, rows[0], 2);
+                Assert.Equal(frame.Geometry.Height.ToAlternateValue() - (frame.Settings.ThumbPosition.ToAlternateValue() + half), rows[5], 2);
+            }
+            finally
+            {
+                Measurement2.UnitScale = scale;
+                SketchRenderer.SketchStyle = style;
             }
         }
         [Fact]

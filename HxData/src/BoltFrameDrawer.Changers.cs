@@ -266,13 +266,13 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         }
 
         // Wide layouts draw both end bolts and return, so SketchStyle is never consulted for them.
-        // With three bolts the top bolt sits right at the top margin and both take the inverted
-        // flag. Otherwise both sit half a diameter inside their margins.
+        // Both sit half a diameter inside their margins; with three bolts both take the inverted
+        // flag.
         if (layout.Width > 2)
         {
             if (barLayout.BoltCount == 3)
             {
-                DrawTopBar(baseMeasure2, !regular, Point.Add(origin, new Size(0, (int)Settings.DefaultSize.ToAlternateValue())), frameOrigin, graphics);
+                DrawTopBar(baseMeasure2, !regular, Point.Add(origin, new Size(0, (int)(Settings.DefaultSize.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f))), frameOrigin, graphics);
                 DrawTopBar(baseMeasure2, !regular, Point.Add(origin, new Size(0, (int)(barLayout.Height.ToAlternateValue() - (Settings.ThumbPosition.ToAlternateValue() + barLayout.BoltSetItem.Diameter.ToAlternateValue() / 2f)))), frameOrigin, graphics);
 
                 return;

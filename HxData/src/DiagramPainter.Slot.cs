@@ -247,7 +247,7 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults>
             {
                 this.DrawConnector(this.cellSize, !mirrored,
                     Point.Add(
-                        origin, new Size(0, (int)this.Parameters.DefaultOffset.Pixels())),
+                        origin, new Size(0, (int)(this.Parameters.DefaultOffset.Pixels() + this.layout.BoltGeometry.Diameter.Pixels() / 2f))),
                     barOrigin, graphics);
 
                 this.DrawConnector(this.cellSize, !mirrored,

@@ -39,6 +39,52 @@ namespace HxData.Tests.Sketch
         }
 
 
+        /// <summary>The frame's own connector rows, which the two frame drawers replace: each
+        /// connector's start is kept instead of drawn.</summary>
+        private class ConnectorFrame : DiagramPainter
+        {
+            public readonly List<Point> Connectors = new List<Point>();
+
+            public ConnectorFrame(int first, int second)
+                : base(new Dimension(1200f, Mm), new Dimension(450f, Mm), new Dimension(60f, Mm),
+                    new Dimension(1100f, Mm), false, new DualPanel(new Dimension(24f, Mm), new Dimension(40f, Mm), new Dimension(40f, Mm), first, second),
+                    new Descriptor(50, new Dimension(600f, Mm)), new Dimension(1500f, Mm), new Dimension(1500f, Mm),
+                    new Dimension(420f, Mm), new Dimension(1700f, Mm), new Dimension(1900f, Mm), PressureClassCodes.P,
+                    Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), NozzleCode.GX42)
+            {
+            }
+
+            internal override void DrawConnector(Dimension span, bool useFirst, Point origin, Point end, Graphics graphics)
+            {
+                Connectors.Add(origin);
+            }
+        }
+
+        /// <summary>The same for the Measurement2 frame's bolt bars.</summary>
+        private class BarFrame : BoltFrameDrawer
+        {
+            public readonly List<Point> Bars = new List<Point>();
+
+            public BarFrame(int first, int second)
+                : base(new Measurement2(1200f, Mm), new Measurement2(450f, Mm), new Measurement2(60f, Mm),
+                    new Measurement2(1100f, Mm), false, new TileSpan(new Measurement2(24f, Mm), new Measurement2(40f, Mm), new Measurement2(40f, Mm), first, second),
+                    new Annotations(50, new Measurement2(600f, Mm)), new Measurement2(1500f, Mm), new Measurement2(1500f, Mm),
+                    new Measurement2(420f, Mm), new Measurement2(1700f, Mm), new Measurement2(1900f, Mm), PressureClassCodes.P,
+                    Flange(), Flange(), Flange(), Flange(), Flange(), Flange(), Flange(), Flange(), NozzleCode.GX42)
+            {
+            }
+
+            private static NozzleFlange Flange()
+            {
+                return new NozzleFlange(new Measurement2(4f, DimensionUnit.Inch), new Measurement2(5f, DimensionUnit.Inch), false, FlangeTypes.RFSO);
+            }
+
+            internal override void DrawTopBar(Measurement2 spec, bool itc, Point dynspaceup, Point dynspacelow, Graphics gg)
+            {
+                Bars.Add(dynspaceup);
+            }
+        }
+
         private static Bitmap Crop(Bitmap bitmap, int left, int right)
         {
             return bitmap.Clone(new Rectangle(left, 0, right - left, bitmap.Height), bitmap.PixelFormat);
@@ -108,6 +154,59 @@ namespace HxData.Tests.Sketch
             {
                 Dimension.PixelsPerInch = scale;
                 SketchBase.Mode = mode;
+            }
+        }
+        [Fact]
+        public void AThreeBoltFramesEndConnectorsSitAtItsEndBolts()
+        {
+            float scale = Dimension.PixelsPerInch;
+            ComponentMode mode = SketchBase.Mode;
+            try
+            {
+                Dimension.PixelsPerInch = 100f;
+                SketchBase.Mode = ComponentMode.Metric;
+                DiagramPainter.IsLocked = false;
+                // Four and two panel bolts make three rows: one inner connector, then the top and
+                // the bottom one, each half a bolt inside its offset as the end bolts are drawn.
+                var frame = new ConnectorFrame(4, 2);
+                Assert.Equal(3, frame.Layout.BoltCount);
+                using (Bitmap bitmap = new Bitmap(10, 10))
+                using (Graphics g = Graphics.FromImage(bitmap))
+                    frame.DrawTicks(Point.Empty, Point.Empty, g);
+                float half = frame.Layout.BoltGeometry.Diameter.ToPixels() / 2f;
+                Assert.Equal(3, frame.Connectors.Count);
+                Assert.Equal((int)(frame.Parameters.DefaultOffset.ToPixels() + half), frame.Connectors[1].Y);
+                Assert.Equal((int)(frame.Layout.Height.ToPixels() - (frame.Parameters.BoltOffset.ToPixels() + half)), frame.Connectors[2].Y);
+            }
+            finally
+            {
+                Dimension.PixelsPerInch = scale;
+                SketchBase.Mode = mode;
+            }
+        }
+        [Fact]
+        public void AThreeBoltMeasurement2FramesEndBarsSitAtItsEndBolts()
+        {
+            float scale = Measurement2.UnitScale;
+            Alignment style = SketchRenderer.SketchStyle;
+            try
+            {
+                SketchRenderer.SketchStyle = Alignment.Metric;
+                Measurement2.UnitScale = 100f;
+                var frame = new BarFrame(4, 2);
+                Assert.Equal(3, frame.Geometry.BoltCount);
+                using (Bitmap bitmap = new Bitmap(10, 10))
+                using (Graphics g = Graphics.FromImage(bitmap))
+                    frame.DrawBolts(Point.Empty, Point.Empty, g);
+                float half = frame.Geometry.BoltSetItem.Diameter.ToAlternateValue() / 2f;
+                Assert.Equal(3, frame.Bars.Count);
+                Assert.Equal((int)(frame.Settings.DefaultSize.ToAlternateValue() + half), frame.Bars[1].Y);
+                Assert.Equal((int)(frame.Geometry.Height.ToAlternateValue() - (frame.Settings.ThumbPosition.ToAlternateValue() + half)), frame.Bars[2].Y);
+            }
+            finally
+            {
+                Measurement2.UnitScale = scale;
+                SketchRenderer.SketchStyle = style;
             }
         }
         [Fact]

@@ -39,6 +39,52 @@ namespace HxData.Tests.Sketch
         }
 
 
+        /// <summary>The frame's own connector rows, which the two frame drawers replace: each
+        /// connector's start is kept instead of drawn.</summary>
+        private class ConnectorFrame : DiagramPainter
+        {
+            public readonly List<Point> Connectors = new List<Point>();
+
+            public ConnectorFrame(int first, int second)
+                : base(new Dimension(1200f, Mm), new Dimension(450f, Mm), new Dimension(60f, Mm),
+                    new Dimension(1100f, Mm), false, new DualPanel(new Dimension(24f, Mm), new Dimension(40f, Mm), new Dimension(40f, Mm), first, second),
+                    new Descriptor(50, new Dimension(600f, Mm)), new Dimension(1500f, Mm), new Dimension(1500f, Mm),
+                    new Dimension(420f, Mm), new Dimension(1700f, Mm), new Dimension(1900f, Mm), PressureClassCodes.P,
+                    Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), Flanged(4f), NozzleCode.GX42)
+            {
+            }
+
+            internal override void DrawConnector(Dimension span, bool useFirst, Point origin, Point end, Graphics graphics)
+            {
+                Connectors.Add(origin);
+            }
+        }
+
+        /// <summary>The same for the Measurement2 frame's bolt bars.</summary>
+        private class BarFrame : BoltFrameDrawer
+        {
+            public readonly List<Point> Bars = new List<Point>();
+
+            public BarFrame(int first, int second)
+                : base(new Measurement2(1200f, Mm), new Measurement2(450f, Mm), new Measurement2(60f, Mm),
+                    new Measurement2(1100f, Mm), false, new TileSpan(new Measurement2(24f, Mm), new Measurement2(40f, Mm), new Measurement2(40f, Mm), first, second),
+                    new Annotations(50, new Measurement2(600f, Mm)), new Measurement2(1500f, Mm), new Measurement2(1500f, Mm),
+                    new Measurement2(420f, Mm), new Measurement2(1700f, Mm), new Measurement2(1900f, Mm), PressureClassCodes.P,
+                    Flange(), Flange(), Flange(), Flange(), Flange(), Flange(), Flange(), Flange(), NozzleCode.GX42)
+            {
+            }
+
+            private static NozzleFlange Flange()
+            {
+                return new NozzleFlange(new Measurement2(4f, DimensionUnit.Inch), new Measurement2(5f, DimensionUnit.Inch), false, FlangeTypes.RFSO);
+            }
+
+            internal override void DrawTopBar(Measurement2 spec, bool itc, Point dynspaceup, Point dynspacelow, Graphics gg)
+            {
+                Bars.Add(dynspaceup);
+            }
+        }
+
         private static Bitmap Crop(Bitmap bitmap, int left, int right)
         {
             return bitmap.Clone(new Rectangle(left, 0, right - left, bitmap.Height), bitmap.PixelFormat);
@@ -90,7 +136,9 @@ namespace HxData.Tests.Sketch
                 Assert.Equal(6, rows.Count);
                 float half = frame.Layout.BoltGeometry.Diameter.ToPixels() / 2f;
                 Assert.Equal(frame.Parameters.DefaultOffset.ToPixels() + half, rows[0], 2);
-                Assert.Equal(frame.Layout.Height.ToPixels() - (frame.Parameters.BoltOffset.ToPixels() - half), rows[5], 2);
+                // The last row is the bottom bolt, half a bolt above BoltOffset as the base drawing
+                // puts it, as the first is half a bolt below DefaultOffset.
+                Assert.Equal(frame.Layout.Height.ToPixels() - (frame.Parameters.BoltOffset.ToPixels() + half), rows[5], 2);
                 for (int i = 1; i < rows.Count; i++)
                     Assert.Equal(rows[1] - rows[0], rows[i] - rows[i - 1], 2);
 
@@ -106,6 +154,88 @@ namespace HxData.Tests.Sketch
             {
                 Dimension.PixelsPerInch = scale;
                 SketchBase.Mode = mode;
+            }
+        }
+        [Fact]
+        public void AThreeBoltFramesEndConnectorsSitAtItsEndBolts()
+        {
+            float scale = Dimension.PixelsPerInch;
+            ComponentMode mode = SketchBase.Mode;
+            try
+            {
+                Dimension.PixelsPerInch = 100f;
+                SketchBase.Mode = ComponentMode.Metric;
+                DiagramPainter.IsLocked = false;
+                // Four and two panel bolts make three rows: one inner connector, then the top and
+                // the bottom one, each half a bolt inside its offset as the end bolts are drawn.
+                var frame = new ConnectorFrame(4, 2);
+                Assert.Equal(3, frame.Layout.BoltCount);
+                using (Bitmap bitmap = new Bitmap(10, 10))
+                using (Graphics g = Graphics.FromImage(bitmap))
+                    frame.DrawTicks(Point.Empty, Point.Empty, g);
+                float half = frame.Layout.BoltGeometry.Diameter.ToPixels() / 2f;
+                Assert.Equal(3, frame.Connectors.Count);
+                Assert.Equal((int)(frame.Parameters.DefaultOffset.ToPixels() + half), frame.Connectors[1].Y);
+                Assert.Equal((int)(frame.Layout.Height.ToPixels() - (frame.Parameters.BoltOffset.ToPixels() + half)), frame.Connectors[2].Y);
+            }
+            finally
+            {
+                Dimension.PixelsPerInch = scale;
+                SketchBase.Mode = mode;
+            }
+        }
+        [Fact]
+        public void AThreeBoltMeasurement2FramesEndBarsSitAtItsEndBolts()
+        {
+            float scale = Measurement2.UnitScale;
+            Alignment style = SketchRenderer.SketchStyle;
+            try
+            {
+                SketchRenderer.SketchStyle = Alignment.Metric;
+                Measurement2.UnitScale = 100f;
+                var frame = new BarFrame(4, 2);
+                Assert.Equal(3, frame.Geometry.BoltCount);
+                using (Bitmap bitmap = new Bitmap(10, 10))
+                using (Graphics g = Graphics.FromImage(bitmap))
+                    frame.DrawBolts(Point.Empty, Point.Empty, g);
+                float half = frame.Geometry.BoltSetItem.Diameter.ToAlternateValue() / 2f;
+                Assert.Equal(3, frame.Bars.Count);
+                Assert.Equal((int)(frame.Settings.DefaultSize.ToAlternateValue() + half), frame.Bars[1].Y);
+                Assert.Equal((int)(frame.Geometry.Height.ToAlternateValue() - (frame.Settings.ThumbPosition.ToAlternateValue() + half)), frame.Bars[2].Y);
+            }
+            finally
+            {
+                Measurement2.UnitScale = scale;
+                SketchRenderer.SketchStyle = style;
+            }
+        }
+        [Fact]
+        public void TheMeasurement2BoltRowsEndHalfABoltAboveTheBottomOffset()
+        {
+            float scale = Measurement2.UnitScale;
+            Alignment style = SketchRenderer.SketchStyle;
+            try
+            {
+                SketchRenderer.SketchStyle = Alignment.Metric;
+                Measurement2.UnitScale = 1f;
+                var mm = DimensionUnit.Millimeter;
+                var flange = new NozzleFlange(new Measurement2(4f, DimensionUnit.Inch), new Measurement2(5f, DimensionUnit.Inch), false, FlangeTypes.RFSO);
+                var frame = new SuperChangerDrawing(new Measurement2(1200f, mm), new Measurement2(450f, mm), new Measurement2(60f, mm),
+                    new Measurement2(1100f, mm), false, new TileSpan(new Measurement2(24f, mm), new Measurement2(40f, mm), new Measurement2(40f, mm), 6, 6),
+                    new Annotations(50, new Measurement2(600f, mm)), new Measurement2(1500f, mm), new Measurement2(1500f, mm),
+                    new Measurement2(420f, mm), new Measurement2(1700f, mm), new Measurement2(1900f, mm), PressureClassCodes.P,
+                    flange, flange, flange, flange, flange, flange, flange, flange, NozzleCode.GX42);
+                List<float> rows = frame.CreateNutsPoints();
+                Assert.Equal(6, rows.Count);
+                float half = frame.Geometry.BoltSetItem.Diameter.ToAlternateValue() / 2f;
+                Assert.True(half > 0f);
+                Assert.Equal(frame.Settings.DefaultSize.ToAlternateValue() + half, rows[0], 2);
+                Assert.Equal(frame.Geometry.Height.ToAlternateValue() - (frame.Settings.ThumbPosition.ToAlternateValue() + half), rows[5], 2);
+            }
+            finally
+            {
+                Measurement2.UnitScale = scale;
+                SketchRenderer.SketchStyle = style;
             }
         }
         [Fact]

@@ -458,8 +458,8 @@ public class FluidInputPanel
 
         if (concentration >= minimum && concentration <= maximum)
         {
-            if (label.HasError(StringTable.GetText2(48408)))
-                label.HideError(StringTable.GetText2(48408));
+            if (label.HasError(string.Format(StringTable.GetText2(48449), minimum, maximum)))
+                label.HideError(string.Format(StringTable.GetText2(48449), minimum, maximum));
 
             return true;
         }

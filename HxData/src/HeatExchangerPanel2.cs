@@ -1026,8 +1026,8 @@ public class HeatExchangerPanel2
         if (concentration >= minConcentration && concentration <= maxConcentration)
         {
             // Clears only this message and leaves other errors.
-            if (textBox.HasError(StringTable.GetString(48859)))
-                textBox.HideError(StringTable.GetString(48859));
+            if (textBox.HasError(string.Format(StringTable.GetString(48900), minConcentration, maxConcentration)))
+                textBox.HideError(string.Format(StringTable.GetString(48900), minConcentration, maxConcentration));
 
             return true;
         }

@@ -124,7 +124,8 @@ namespace HxData.Tests.Thermal
         }
 
         // The concentration box: empty is the "required" error, a value out of the fluid's range
-        // another one; with no fluid chosen the selector itself holds an error.
+        // another one, which goes when the value is put right; with no fluid chosen the selector
+        // itself holds an error.
         [Fact]
         public void AConcentrationOutOfRangeOrMissingAndAMissingFluidAreErrors()
         {
@@ -147,6 +148,11 @@ namespace HxData.Tests.Thermal
                 side.Panel.ValidateInputs(new CancelEventArgs());
                 Assert.True(side.Concentration.HasError());
                 Assert.False(side.Concentration.HasError(Labels.ConcentrationRequired));
+
+                // Put back within the range (water's 100 %), the box holds no error.
+                side.Concentration.Text = "100";
+                side.Panel.ValidateInputs(new CancelEventArgs());
+                Assert.False(side.Concentration.HasError());
                 side.Form.Dispose();
             }
         }

@@ -224,8 +224,8 @@ public partial class ExchangerDataForm : CustomForms.PersistStateForm {
                 if (_superchanger.Frame.FrameSupportMatlCode != null) {
                     LabelEight.SelectedEntry = _superchanger.Frame.FrameSupportMatlCode;
                 }
-                if (_superchanger.Frame.LowerGuideBarSurfaceTypeCode != null) {
-                    LabelSix.SelectedEntry = _superchanger.Frame.LowerGuideBarSurfaceTypeCode;
+                if (_superchanger.Frame.LowerGuideBarMatlCode != null) {
+                    LabelSix.SelectedEntry = _superchanger.Frame.LowerGuideBarMatlCode;
                 }
                 if (_superchanger.Frame.UpperGuideBarMatlCode != null) {
                     LabelTen.SelectedEntry = _superchanger.Frame.UpperGuideBarMatlCode;

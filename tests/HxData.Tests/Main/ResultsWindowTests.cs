@@ -210,5 +210,61 @@ namespace HxData.Tests.Main
                 }
             }
         }
+
+        // A superchanger's frame shows its lower guide bar's metal (a second guide-bar metal, 52)
+        // in the lower guide bar material box, and its surface type (70) in its own box.
+        [Fact]
+        public void ASuperchangersLowerGuideBarShowsItsMetal()
+        {
+            string storedCurrency = AppSettings2.Currency;
+            string storedOutputCurrency = IxdeTec.Properties.Settings.Instance.OutputCurrency;
+            using (TestDatabase db = new TestDatabase())
+            {
+                try
+                {
+                    AddCatalogue(db);
+                    AppSettings2.Currency = "USD";
+                    db.LoadCurrencies();
+                    AppSettings2.OutputCurrency = "";
+                    ExchangerSpecification input;
+                    CalculationResult3 result = Candidate(db, out input);
+                    db.Execute("INSERT INTO MetalMatlCode (codeId, code, defaultLabel, metalGroupBitMask) VALUES (52, 99, 'Guide bar', 16383)");
+                    using (ExchangerDataForm form = Open(input, result, new List<string>()))
+                    {
+                        ModelOutput plate = result.Single();
+                        MetalMatlCode metal = form.ModelSelector.MetalMatlCodes.Single(m => m.codeId == 52);
+                        Length mm = new Length(LengthType.MilliMeter, 500);
+                        SuperchangerDesign design = new SuperchangerDesign
+                        {
+                            ModelComb = plate.Design.ModelComb, PlateMatl = plate.Design.PlateMatl, PlateThickness = plate.Design.PlateThickness,
+                            ProductionLocation = plate.Design.ProductionLocation, ADim = mm, ADimMin = mm, ADimMax = mm, ShroudPrice = new Pricing(),
+                            Frame = new FrameAssembly
+                            {
+                                BDimension = mm, CDimension = mm, UpperGuideBarLength = mm, LowerGuideBarLength = mm, LongBoltLength = mm,
+                                StatFrameHeight = mm, StatFrameThickness = mm, Width = mm,
+                                PressureClassCode = new PressureClassCode { label = "16" }, SupportTypeCode = new SupportTypeCode { label = "F" },
+                                LowerGuideBarMatlCode = metal, LowerGuideBarSurfaceTypeCode = form.ModelSelector.SurfaceTypeCodes.Single(),
+                            },
+                        };
+                        design.NozzleList.AddRange(plate.Design.NozzleList);
+                        ModelOutput superchanger = new ModelOutput(plate.Input, plate.Selection, plate.Performance, design);
+
+                        typeof(ExchangerDataForm).GetMethod("RefreshSelected", Flags, null, new[] { typeof(ModelOutput), typeof(bool) }, null)
+                            .Invoke(form, new object[] { superchanger, false });
+
+                        Assert.Equal(52, ((MetalMatlCode)Field<ComboBoxHost>(form, "LabelSix").SelectedEntry).codeId);
+                        Assert.Equal(70, ((SurfaceTypeCode)Field<ComboBoxHost>(form, "lowerGuideBarSurfaceTypeField").SelectedEntry).codeId);
+                    }
+                }
+                finally
+                {
+                    AppSettings2.Currency = storedCurrency;
+                    AppSettings2.OutputCurrency = storedOutputCurrency;
+                    AppSetting.Settings.Clear();
+                    CultureItem.ClearCache();
+                    Localizer.ClearCache();
+                }
+            }
+        }
     }
 }

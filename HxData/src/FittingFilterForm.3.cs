@@ -327,9 +327,9 @@ public partial class FittingFilterForm : CustomForms.PersistStateForm
                 {
                     frameSupportMatlGroup.SelectedItem = GeoModel.Frame.FrameSupportMatlCode;
                 }
-                if (GeoModel.Frame.LowerGuideBarSurfaceTypeCode != null)
+                if (GeoModel.Frame.LowerGuideBarMatlCode != null)
                 {
-                    flowUnitGroupB.SelectedItem = GeoModel.Frame.LowerGuideBarSurfaceTypeCode;
+                    flowUnitGroupB.SelectedItem = GeoModel.Frame.LowerGuideBarMatlCode;
                 }
                 if (GeoModel.Frame.UpperGuideBarMatlCode != null)
                 {

@@ -73,7 +73,9 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         var selected = resultsList.SelectedIndices.Count > 0
                       ? resultsList.SelectedItems[0].Tag as InputRecord
                       : resultsList.Items[0].Tag as InputRecord;
-        BuildSummary(selected);
+        // A row of the price list holds no run result, so it leaves the summary as it is.
+        if (selected != null)
+            BuildSummary(selected);
     }
 
     private void BuildSummary(InputRecord input)

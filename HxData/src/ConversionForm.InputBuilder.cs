@@ -525,10 +525,10 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
             return;
         }
 
-        // A row of the price list (a CoilSpecification) gets a fresh input and result built from
-        // it. A run's row hands on its stored result together with the lastInput kept from an
-        // earlier call.
-        if (resultsList.SelectedItems[0].Tag is CoilSpecification)
+        // With limitCheck set, a fresh input and result are built from the selected
+        // CoilSpecification. Otherwise the selected row's stored result is used together with the
+        // lastInput kept from an earlier call.
+        if (limitCheck.Checked)
         {
             lastInput = new CalculationInput();
             lastInput.PlatecoilMatlCode = (platecoilSource.SelectedEntry as GuiMetalMatlCode).MetalMatlCode;

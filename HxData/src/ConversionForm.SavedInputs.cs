@@ -73,9 +73,7 @@ public partial class ConversionForm : PersistStateForm, IConversionView
         var selected = resultsList.SelectedIndices.Count > 0
                       ? resultsList.SelectedItems[0].Tag as InputRecord
                       : resultsList.Items[0].Tag as InputRecord;
-        // A row of the price list holds no run result, so it leaves the summary as it is.
-        if (selected != null)
-            BuildSummary(selected);
+        BuildSummary(selected);
     }
 
     private void BuildSummary(InputRecord input)

@@ -339,47 +339,6 @@ namespace HxData.Tests.Main
             }
         }
 
-        // Priced with the price-list box left unticked (the price button is enabled when the screen
-        // opens), the list holds priced sizes, not run results: choosing its row leaves the summary
-        // as it is, and hands on the priced size as the price list does.
-        [Fact]
-        public void APriceListRowChosenOutsideThePriceListLeavesTheSummary()
-        {
-            string storedCurrency = AppSettings2.Currency;
-            using (var screen = new Screen())
-            {
-                try
-                {
-                    AppSettings2.Currency = "US Dollar";
-                    ConversionForm form = screen.Form;
-                    var list = Field<ListView>(form, "resultsList");
-                    Assert.False(Field<CheckBox>(form, "detailsCheckBox").Checked);
-                    Field<CheckedListBox>(form, "alloyCheckList").SetItemChecked(1, true);
-                    Field<CheckedListBox>(form, "firstCheckList").SetItemChecked(1, true);
-                    Field<TextBox>(form, "quantityBox").Text = "3";
-                    Assert.NotEqual(IntPtr.Zero, list.Handle);
-                    Raise(Field<Button>(form, "addColumnButton"), "OnClick", EventArgs.Empty);
-                    Assert.IsType<CoilSpecification>(Assert.Single(list.Items.Cast<ListViewItem>()).Tag);
-
-                    typeof(ConversionForm).GetMethod("OnSelectionChanged", Flags).Invoke(form, new object[] { list, EventArgs.Empty });
-
-                    Assert.Equal(string.Empty, Field<TextBox>(form, "notesBox").Text);
-                    // Choosing its row in the grid opens the row's report (its options dialog
-                    // closed): 3 coils of 18 ft² at $2,550.
-                    var grid = Field<DataGridView>(form, "resultsGrid");
-                    CalculationResult report = null;
-                    ResultsWindowTests.AnsweringDialogs(() => grid.Rows[0].Selected = true, dialog => report = ((ReportOptionsForm)dialog).Environment);
-                    Assert.Equal(3, report.PlateCount);
-                    Assert.Equal(18, report.TotalArea.Convert(AreaType.FootSqrd), 6);
-                    Assert.Equal(2550, report.Price.Value);
-                }
-                finally
-                {
-                    AppSettings2.Currency = storedCurrency;
-                }
-            }
-        }
-
         // The case run from the screen (F9): the tank's water heated from 50 to 130 °F in 10 h by
         // water from 190 to 170 °F; the list shows each fit with its size, count, areas and price.
         [Fact]

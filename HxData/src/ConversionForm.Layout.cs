@@ -292,6 +292,8 @@ public partial class ConversionForm
         alloyCheckList.Name = "alloyCheckList";
         firstCheckList.Name = "firstCheckList";
         addColumnButton.Name = "addColumnButton";
+        // Prices are added only in the price-list mode, which ResetColumnsView turns on and off.
+        addColumnButton.Enabled = false;
         addColumnGroup.Name = "addColumnGroup";
         altHeatGroup.Name = "altHeatGroup";
         columnsGroup.Name = "columnsGroup";

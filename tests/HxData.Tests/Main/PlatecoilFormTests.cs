@@ -290,6 +290,8 @@ namespace HxData.Tests.Main
                     var widths = Field<CheckedListBox>(form, "firstCheckList");
                     var list = Field<ListView>(form, "resultsList");
 
+                    // Outside the price list nothing can be priced, so its rows never meet a run's summary.
+                    Assert.False(button.Enabled);
                     box.Checked = true;
                     Assert.True(Field<CheckBox>(form, "detailsCheckBox").Checked);
                     Assert.False(inputTab.Enabled);

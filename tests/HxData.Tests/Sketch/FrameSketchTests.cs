@@ -218,13 +218,7 @@ namespace HxData.Tests.Sketch
             {
                 SketchRenderer.SketchStyle = Alignment.Metric;
                 Measurement2.UnitScale = 1f;
-                var mm = DimensionUnit.Millimeter;
-                var flange = new NozzleFlange(new Measurement2(4f, DimensionUnit.Inch), new Measurement2(5f, DimensionUnit.Inch), false, FlangeTypes.RFSO);
-                var frame = new SuperChangerDrawing(new Measurement2(1200f, mm), new Measurement2(450f, mm), new Measurement2(60f, mm),
-                    new Measurement2(1100f, mm), false, new TileSpan(new Measurement2(24f, mm), new Measurement2(40f, mm), new Measurement2(40f, mm), 6, 6),
-                    new Annotations(50, new Measurement2(600f, mm)), new Measurement2(1500f, mm), new Measurement2(1500f, mm),
-                    new Measurement2(420f, mm), new Measurement2(1700f, mm), new Measurement2(1900f, mm), PressureClassCodes.P,
-                    flange, flange, flange, flange, flange, flange, flange, flange, NozzleCode.GX42);
+                var frame = new BarFrame(6, 6);
                 List<float> rows = frame.CreateNutsPoints();
                 Assert.Equal(6, rows.Count);
                 float half = frame.Geometry.BoltSetItem.Diameter.ToAlternateValue() / 2f;

@@ -362,7 +362,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
 
 			b.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 
-			Rectangle rect = b.ClipRectangle;
+			Rectangle rect = (a as Control).ClientRectangle;
 			// Keeps a 3 pixel margin on each side.
 			rect.Inflate(-3, -3);
 

@@ -318,7 +318,7 @@ public partial class PlatecoilForm : PersistStateForm, IModelSelectionView {
 
             e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 
-            Rectangle bounds = e.ClipRectangle;
+            Rectangle bounds = (sender as Control).ClientRectangle;
             // Leaves a 3-pixel margin on every side.
             bounds.Inflate(-3, -3);
 

@@ -341,6 +341,32 @@ namespace HxData.Tests.Main
             }
         }
 
+        // A repaint of a strip of the preview (another window uncovering it) draws the 120 in
+        // horizontal tank of 48 in at the scale of the whole panel less its 3 px margins: the
+        // smaller of its height over 48 in and its width over 126 in (the length and an eighth of
+        // the diameter).
+        [Fact]
+        public void APartRepaintOfThePreviewKeepsTheWholePanelsScale()
+        {
+            using (var screen = new Screen())
+            {
+                ConversionForm form = screen.Form;
+                Field<ComboBoxHost>(form, "contextHolder").SelectedItemIndex = 1;
+                screen.Type("diameterInput", "48");
+                screen.Type("cylinderLengthInput", "120");
+                var panel = Field<Panel>(form, "detailPanel");
+                panel.ClientSize = new System.Drawing.Size(400, 300);
+                using (var image = new System.Drawing.Bitmap(400, 300))
+                using (var graphics = System.Drawing.Graphics.FromImage(image))
+                {
+                    typeof(ConversionForm).GetMethod("OnPreviewPaint", Flags).Invoke(form,
+                        new object[] { panel, new PaintEventArgs(graphics, new System.Drawing.Rectangle(0, 250, 400, 50)) });
+                }
+
+                Assert.Equal(Math.Min(294 / 48d, 394 / 126d), LengthValue.UnitScale, 5);
+            }
+        }
+
         // The case run from the screen (F9): the tank's water heated from 50 to 130 °F in 10 h by
         // water from 190 to 170 °F; the list shows each fit with its size, count, areas and price.
         [Fact]

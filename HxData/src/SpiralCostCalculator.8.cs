@@ -847,7 +847,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 			}
 
 			ModularFittings angledFixedNippleSh = new ModularFittings();
-			if ((ConnectionCodes)ConnectionCodeDBL == ConnectionCodes.RFSO || (ConnectionCodes)ConnectionCodeDBL == ConnectionCodes.RFWN)
+			if (shellFittingType == ConnectionCodes.RFSO || shellFittingType == ConnectionCodes.RFWN)
 			{
 				angledFixedNippleSh = spwDetails.ModularFittings.Where(i =>
 				i.PipeDiameterSize.pipeSizeId == hotInlet.Offset.PipeSize.pipeSizeId

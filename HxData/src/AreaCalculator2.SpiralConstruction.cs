@@ -517,9 +517,9 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
       var wrapLabor = WrapLabor(totalStudCount, construction.PlateMatl)*
           (Pricing)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate);
       var weldPasses = 1;
-      // Above 2.5 and below 4.0 mm gives two passes, above 4.0 mm three, otherwise one.
+      // Above 2.5 and up to 4.0 mm gives two passes, above 4.0 mm three, otherwise one.
       if (construction.PlateThickness.Thickness.Convert(LengthType.MilliMeter) > 2.5 &&
-          construction.PlateThickness.Thickness.Convert(LengthType.MilliMeter) < 4.0)
+          construction.PlateThickness.Thickness.Convert(LengthType.MilliMeter) <= 4.0)
         weldPasses = 2;
       else if (construction.PlateThickness.Thickness.Convert(LengthType.MilliMeter) > 4.0)
         weldPasses = 3;

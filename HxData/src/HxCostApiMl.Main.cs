@@ -591,11 +591,11 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
         var wrapLabor = WrapLabor(totalStudCount, shellAndTubeDetail.PlateMatl) *
                         (Pricing2)model.GetEffectiveCost(productionLocation, CostTypes.SpiralPerHourLaborRate, null, false);
 
-        // Plates between 2.5 and 4 mm exclusive give factor 2, and plates above 4 mm give 3.
-        // Exactly 4 mm, and anything up to 2.5 mm, stays at 1.
+        // Plates above 2.5 mm up to 4 mm give factor 2, and plates above 4 mm give 3. Anything up
+        // to 2.5 mm stays at 1.
         var borderFinTubeSheet = 1;
         if (shellAndTubeDetail.PlateThickness.Thickness.Convert(LengthType.MilliMeter) > 2.5 &&
-            shellAndTubeDetail.PlateThickness.Thickness.Convert(LengthType.MilliMeter) < 4d)
+            shellAndTubeDetail.PlateThickness.Thickness.Convert(LengthType.MilliMeter) <= 4d)
         {
             borderFinTubeSheet = 2;
         }

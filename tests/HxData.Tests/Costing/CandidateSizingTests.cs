@@ -266,6 +266,48 @@ namespace HxData.Tests.Costing
             }
         }
 
+        /// <summary>
+        /// The spiral model with what its priced construction reads: the stress, modulus and rating
+        /// curves under the column name the program asks for, the 316, carbon steel and support
+        /// plates, a gasket and a flange with their prices, and an M24 bolt.
+        /// </summary>
+        private static void AddPricedSpiral(TestDatabase db)
+        {
+            PlateRatingTests.AddSpiralModel(db);
+            db.Execute("ALTER TABLE DataPointDetail ADD COLUMN " + StringTable.Get(9909) + " INTEGER");
+            db.Execute("INSERT INTO DataPoint (dataPointId, description) VALUES (1, 'stress'), (2, 'modulus')");
+            db.Execute("INSERT INTO DataPointDetail (dataPointDetailId, dataPointId, x, y, " + StringTable.Get(9909) + ") VALUES (1, 1, 150000000, 273.15, 1), (2, 1, 150000000, 673.15, 1), (3, 2, 200000000000, 273.15, 2), (4, 2, 200000000000, 673.15, 2)");
+            db.Execute("INSERT INTO MetalMatlCode (codeId, code, defaultLabel) VALUES (52, ?, 'CS'), (5, 999, 'support')", (int)MetalMatlCodes.Carbon_Steel);
+            db.Execute("INSERT INTO MatlAllowableStress (matlAllowableStressId, matlCodeId, dataPointId) VALUES (1, 50, 1), (2, 52, 1)");
+            db.Execute("INSERT INTO MatlElasticModulus (matlElasticModulusId, matlCodeId, dataPointId) VALUES (1, 50, 2), (2, 52, 2)");
+            db.Execute("INSERT INTO MatlRating (matlRatingId, matlCodeId, dataPointId) VALUES (1, 50, 1), (2, 52, 1)");
+            db.Execute("INSERT INTO MatlDensity (matlCodeId, density) VALUES (50, 8000), (52, 7850)");
+            db.Execute("INSERT INTO ModelPlate (modelPlateId, modelId, matlCodeId, plateThicknessId, productionLocationBitMask) VALUES (1, 10, 50, 41, 1), (2, 10, 52, 41, 1), (3, 10, 5, 41, 1)");
+            db.Execute("INSERT INTO ModelGasket (modelGasketId, modelId, matlCodeId, productionLocationBitMask) VALUES (1, 10, 30, 1)");
+            db.Execute("INSERT INTO Currency (currencyId, description, rate, isBase) VALUES (1, 'US Dollar', 1, 1)");
+            db.Execute("INSERT INTO CostType (costTypeId, description, enumValue) VALUES (1, 'base', ?)", (int)CostTypes.BaseCost);
+            db.Execute("INSERT INTO ModelGasketCost (modelGasketCostId, modelGasketId, costTypeId, cost, divisor, currencyId, effectiveDate, productionLocationBitMask) VALUES (1, 1, 1, 10, 1, 1, '2001-01-01 00:00:00', 1)");
+            db.Execute("INSERT INTO ConnectionCode (codeId, code, label, pipeRequired, showOnGui) VALUES (1, 1, 'c', 0, 1)");
+            db.Execute("INSERT INTO RatingCode (codeId, code, label) VALUES (1, 1, 'r')");
+            db.Execute("INSERT INTO NozzleRating (nozzleRatingId, ratingCodeId, engineeringStandardId, metalMatlCodeId, dataPointId) VALUES (1, 1, 60, 50, 1)");
+            db.Execute("INSERT INTO Flange (flangeId, connectionCodeId, matlCodeId, nominalSizeId, nozzleRatingId, weight) VALUES (1, 1, 50, 60, 1, 10)");
+            db.Execute("INSERT INTO ModelFlange (modelFlangeId, modelId, flangeId, locationBit, productionLocationBitMask) VALUES (1, 10, 1, 255, 1)");
+            db.Execute("INSERT INTO BoltDiameterCode (boltDiameter, codeId, code, label) VALUES (0.024, 1, 1, 'M24')");
+        }
+
+        /// <summary>The priced construction of the rated spiral, its end covers of the given material.</summary>
+        private static SpiralDesign PricedSpiral(int cover)
+        {
+            PlateExchangerCalculator candidate = PlateRatingTests.Spiral(new CurrencyRepository(), RunType.Rating);
+            candidate.InputData.OverrideConstruction = false;
+            candidate.InputData.endCoverMaterial = new CurrencyRepository().MetalMatlCodes.Single(m => m.codeId == cover);
+            candidate.InputData.LengthStudPitch = new[] { new Length(LengthType.MilliMeter, 80), new Length(LengthType.MilliMeter, 90) };
+            candidate.InputData.WidthStudPitch = new[] { new Length(LengthType.MilliMeter, 100), new Length(LengthType.MilliMeter, 100) };
+            foreach (ChannelSpec spec in candidate.InputData.Sides)
+                spec.DesignTemperature = C(100);
+            return (SpiralDesign)AreaCalculator2.GetConstructionAnswer(candidate, candidate.GasketMatlCode, candidate.Calculate(() => false));
+        }
+
         // The priced spiral construction, with the stress, modulus and rating curves served under
         // the column name the program asks for: carbon steel end covers are lined, both of them,
         // in the 316 plate material of the thinnest standard thickness (0.6 mm), and the empty
@@ -275,39 +317,8 @@ namespace HxData.Tests.Costing
         {
             using (TestDatabase db = new TestDatabase())
             {
-                PlateRatingTests.AddSpiralModel(db);
-                db.Execute("ALTER TABLE DataPointDetail ADD COLUMN " + StringTable.Get(9909) + " INTEGER");
-                db.Execute("INSERT INTO DataPoint (dataPointId, description) VALUES (1, 'stress'), (2, 'modulus')");
-                db.Execute("INSERT INTO DataPointDetail (dataPointDetailId, dataPointId, x, y, " + StringTable.Get(9909) + ") VALUES (1, 1, 150000000, 273.15, 1), (2, 1, 150000000, 673.15, 1), (3, 2, 200000000000, 273.15, 2), (4, 2, 200000000000, 673.15, 2)");
-                db.Execute("INSERT INTO MetalMatlCode (codeId, code, defaultLabel) VALUES (52, ?, 'CS'), (5, 999, 'support')", (int)MetalMatlCodes.Carbon_Steel);
-                db.Execute("INSERT INTO MatlAllowableStress (matlAllowableStressId, matlCodeId, dataPointId) VALUES (1, 50, 1), (2, 52, 1)");
-                db.Execute("INSERT INTO MatlElasticModulus (matlElasticModulusId, matlCodeId, dataPointId) VALUES (1, 50, 2), (2, 52, 2)");
-                db.Execute("INSERT INTO MatlRating (matlRatingId, matlCodeId, dataPointId) VALUES (1, 50, 1), (2, 52, 1)");
-                db.Execute("INSERT INTO MatlDensity (matlCodeId, density) VALUES (50, 8000), (52, 7850)");
-                db.Execute("INSERT INTO ModelPlate (modelPlateId, modelId, matlCodeId, plateThicknessId, productionLocationBitMask) VALUES (1, 10, 50, 41, 1), (2, 10, 52, 41, 1), (3, 10, 5, 41, 1)");
-                db.Execute("INSERT INTO ModelGasket (modelGasketId, modelId, matlCodeId, productionLocationBitMask) VALUES (1, 10, 30, 1)");
-                db.Execute("INSERT INTO Currency (currencyId, description, rate, isBase) VALUES (1, 'US Dollar', 1, 1)");
-                db.Execute("INSERT INTO CostType (costTypeId, description, enumValue) VALUES (1, 'base', ?)", (int)CostTypes.BaseCost);
-                db.Execute("INSERT INTO ModelGasketCost (modelGasketCostId, modelGasketId, costTypeId, cost, divisor, currencyId, effectiveDate, productionLocationBitMask) VALUES (1, 1, 1, 10, 1, 1, '2001-01-01 00:00:00', 1)");
-                db.Execute("INSERT INTO ConnectionCode (codeId, code, label, pipeRequired, showOnGui) VALUES (1, 1, 'c', 0, 1)");
-                db.Execute("INSERT INTO RatingCode (codeId, code, label) VALUES (1, 1, 'r')");
-                db.Execute("INSERT INTO NozzleRating (nozzleRatingId, ratingCodeId, engineeringStandardId, metalMatlCodeId, dataPointId) VALUES (1, 1, 60, 50, 1)");
-                db.Execute("INSERT INTO Flange (flangeId, connectionCodeId, matlCodeId, nominalSizeId, nozzleRatingId, weight) VALUES (1, 1, 50, 60, 1, 10)");
-                db.Execute("INSERT INTO ModelFlange (modelFlangeId, modelId, flangeId, locationBit, productionLocationBitMask) VALUES (1, 10, 1, 255, 1)");
-                db.Execute("INSERT INTO BoltDiameterCode (boltDiameter, codeId, code, label) VALUES (0.024, 1, 1, 'M24')");
-                System.Func<int, SpiralDesign> construction = cover =>
-                {
-                    PlateExchangerCalculator candidate = PlateRatingTests.Spiral(new CurrencyRepository(), RunType.Rating);
-                    candidate.InputData.OverrideConstruction = false;
-                    candidate.InputData.endCoverMaterial = new CurrencyRepository().MetalMatlCodes.Single(m => m.codeId == cover);
-                    candidate.InputData.LengthStudPitch = new[] { new Length(LengthType.MilliMeter, 80), new Length(LengthType.MilliMeter, 90) };
-                    candidate.InputData.WidthStudPitch = new[] { new Length(LengthType.MilliMeter, 100), new Length(LengthType.MilliMeter, 100) };
-                    foreach (ChannelSpec spec in candidate.InputData.Sides)
-                        spec.DesignTemperature = C(100);
-                    return (SpiralDesign)AreaCalculator2.GetConstructionAnswer(candidate, candidate.GasketMatlCode, candidate.Calculate(() => false));
-                };
-
-                SpiralDesign lined = construction(52), unlined = construction(50);
+                AddPricedSpiral(db);
+                SpiralDesign lined = PricedSpiral(52), unlined = PricedSpiral(50);
 
                 // A lining is a disc of the cover's diameter (the shell's outside and a rim each
                 // side), 0.6 mm of 8000 kg/m³.
@@ -316,6 +327,26 @@ namespace HxData.Tests.Costing
                 Assert.Equal(unlined.ShellOutsideDiameter.Convert(LengthType.Meter), lined.ShellOutsideDiameter.Convert(LengthType.Meter), 9);
                 Assert.Equal(2 * lining * 1.05, lined.DryWeight.Convert(MassType.KiloGrams) - unlined.DryWeight.Convert(MassType.KiloGrams), 6);
                 Assert.Equal(2 * lining * 1.05, lined.OperatingWeight.Convert(MassType.KiloGrams) - unlined.OperatingWeight.Convert(MassType.KiloGrams), 6);
+            }
+        }
+
+        // A spiral of 4 mm plates, its two coils of 20 m welded top-down with open-rolled channels,
+        // is welded in two passes, as plates over 2.5 mm up to 4 mm are (only thicker ones take
+        // three): 2 x (2 h setup + 40 m / 5) = 20 h at the site's spiral labour rate of 50.
+        [Fact]
+        public void FourMillimetreSpiralPlatesAreWeldedInTwoPasses()
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                AddPricedSpiral(db);
+                db.Execute("UPDATE PlateThickness SET thickness = 4, description = '4 mm' WHERE plateThicknessId = 41");
+                db.Execute("INSERT INTO CostType (costTypeId, description, enumValue) VALUES (2, 'spiral labour', ?)", (int)CostTypes.SpiralPerHourLaborRate);
+                db.Execute("INSERT INTO ModelCost (modelCostId, modelId, costTypeId, cost, divisor, currencyId, effectiveDate, productionLocationBitMask) VALUES (1, 10, 2, 50, 1, 1, '2001-01-01 00:00:00', 1)");
+
+                SpiralDesign spiral = PricedSpiral(50);
+
+                Assert.Equal(4, spiral.PlateThickness.Thickness.Convert(LengthType.MilliMeter), 9);
+                Assert.Equal(20 * 50, ((CostBreakdownReport)spiral.Breakdown).LaborContingency.Cost.Value, 6);
             }
         }
 

@@ -183,39 +183,39 @@ public class ExtendedConstructionAnswer : CalcState
             iSpace = Convert.ToInt32(sArea) / output.GeneralFeatureAnswer.SpacesRowToRow;
             if (ModelComb.Model.model == 12)
             {
-                if (iSpace > 0 && iSpace < 3)
+                if (iSpace > 0 && iSpace <= 3)
                 {
                     mSpace = StringTable.Get(83013);
                 }
-                else if (iSpace > 3 && iSpace < 5)
+                else if (iSpace > 3 && iSpace <= 5)
                 {
                     mSpace = StringTable.Get(83016);
                 }
-                else if (iSpace > 5 && iSpace < 7)
+                else if (iSpace > 5 && iSpace <= 7)
                 {
                     mSpace = StringTable.Get(83019);
                 }
-                else if (iSpace > 7 && iSpace < 10)
+                else if (iSpace > 7 && iSpace <= 10)
                 {
                     mSpace = StringTable.Get(21913);
                 }
-                else if (iSpace > 10 && iSpace < 12)
+                else if (iSpace > 10 && iSpace <= 12)
                 {
                     mSpace = StringTable.Get(52570);
                 }
-                else if (iSpace > 12 && iSpace < 14)
+                else if (iSpace > 12 && iSpace <= 14)
                 {
                     mSpace = StringTable.Get(52573);
                 }
-                else if (iSpace > 14 && iSpace < 16)
+                else if (iSpace > 14 && iSpace <= 16)
                 {
                     mSpace = StringTable.Get(52576);
                 }
-                else if (iSpace > 16 && iSpace < 18)
+                else if (iSpace > 16 && iSpace <= 18)
                 {
                     mSpace = StringTable.Get(83022);
                 }
-                else if (iSpace > 18 && iSpace < 20)
+                else if (iSpace > 18 && iSpace <= 20)
                 {
                     mSpace = StringTable.Get(83025);
                 }
@@ -227,39 +227,39 @@ public class ExtendedConstructionAnswer : CalcState
             }
             else
             {
-                if (iSpace > 0 && iSpace < 6)
+                if (iSpace > 0 && iSpace <= 6)
                 {
                     mSpace = StringTable.Get(83028);
                 }
-                else if (iSpace > 6 && iSpace < 10)
+                else if (iSpace > 6 && iSpace <= 10)
                 {
                     mSpace = StringTable.Get(21913);
                 }
-                else if (iSpace > 10 && iSpace < 15)
+                else if (iSpace > 10 && iSpace <= 15)
                 {
                     mSpace = StringTable.Get(83031);
                 }
-                else if (iSpace > 15 && iSpace < 22)
+                else if (iSpace > 15 && iSpace <= 22)
                 {
                     mSpace = StringTable.Get(83034);
                 }
-                else if (iSpace > 22 && iSpace < 26)
+                else if (iSpace > 22 && iSpace <= 26)
                 {
                     mSpace = StringTable.Get(83037);
                 }
-                else if (iSpace > 26 && iSpace < 30)
+                else if (iSpace > 26 && iSpace <= 30)
                 {
                     mSpace = StringTable.Get(83040);
                 }
-                else if (iSpace > 30 && iSpace < 35)
+                else if (iSpace > 30 && iSpace <= 35)
                 {
                     mSpace = StringTable.Get(83043);
                 }
-                else if (iSpace > 35 && iSpace < 39)
+                else if (iSpace > 35 && iSpace <= 39)
                 {
                     mSpace = StringTable.Get(83046);
                 }
-                else if (iSpace > 39 && iSpace < 44)
+                else if (iSpace > 39 && iSpace <= 44)
                 {
                     mSpace = StringTable.Get(83049);
                 }

@@ -90,7 +90,7 @@ internal static class PressureCalculator
 		Pressure[] phasePressures = PressureCalculator.ComputePhasePressures(model, exchanger, side, stream, wallViscosity, interval);
 		ChannelFlowResult secondResult = stream.Composition.Secondary;
 		double[] secondCorrections = ChannelFlowResult.ViscosityCorrections(stream.Viscosity.Secondary, wallViscosity, secondResult);
-		Pressure[] secondPressures = PressureCalculator.ComputeOutletPressures(secondResult, stream.Density.Tertiary, secondCorrections);
+		Pressure[] secondPressures = PressureCalculator.ComputeOutletPressures(secondResult, stream.Density.Secondary, secondCorrections);
 		for (int j = 0; j < 2; j++) {
 			// Channels with zero weight keep the 0 Pa set above.
 			if (model.Weights[side][j] > 0) {

@@ -301,7 +301,6 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 				FilterComboFour.Value = (decimal)args.WidthStudPitch[0].Value;
 				FilterComboTwo.Value = (decimal)args.WidthStudPitch[1].Value;
 				factorInput.SelectedEntry = (int)args.CoreDiameter.Convert(Measurements.LengthType.MilliMeter);
-				args.StudDiameter[0] = new Measurements.Length(Measurements.LengthType.MilliMeter, (double)NoteComboTwo.Value);
 				NoteComboTwo.Value = (decimal)args.StudDiameter[0].Value;
 				NoteComboOne.Value = (decimal)args.StudDiameter[1].Value;
 				// Item 0 is always checked; the mask loop starts at item 1.

@@ -199,6 +199,54 @@ namespace HxData.Tests.Sizing
             }
         }
 
+        // A spiral (the water case typed on the form, 8 mm channels, stud pitches of 100 by 80 mm
+        // round a 300 mm core) saved with stud diameters of 10 and 12 mm, then opened into the
+        // main window's sizing form: its stud boxes show 10 and 12 mm. The side-2 closure box is
+        // given no list on this form, so the case names no closure there (-1).
+        [Fact]
+        public void ASpiralOpensWithItsStudDiameters()
+        {
+            string path = Path.GetTempFileName();
+            IxdeTec.Data.Company.Companies[CompanyId.UserCompany] = new IxdeTec.Data.Company();
+            try
+            {
+                using (SizingFormTests.SizingSetup setup = new SizingFormTests.SizingSetup())
+                using (MainForm2 main = new MainForm2())
+                using (HeatExchangerForm opened = setup.Open())
+                {
+                    main.activeReport = opened;
+                    opened.MdiParent = main;
+                    SizingFormTests.NameConstruction(opened);
+                    SizingFormTests.EnterWaterCase(opened);
+                    ExchangerSpecification typed = opened.CurrentCalculation;
+                    typed.IsSpiral = true;
+                    typed.StudDiameter = new[] { new Length(LengthType.MilliMeter, 10), new Length(LengthType.MilliMeter, 12) };
+                    for (int i = 0; i < 2; i++)
+                    {
+                        typed.ChannelHeight[i] = new Length(LengthType.MilliMeter, 8);
+                        typed.LengthStudPitch[i] = new Length(LengthType.MilliMeter, 100);
+                        typed.WidthStudPitch[i] = new Length(LengthType.MilliMeter, 80);
+                    }
+                    typed.CoreDiameter = new Length(LengthType.MilliMeter, 300);
+                    typed.ChannelClosure = new[] { 0, -1 };
+                    using (Stream fs = File.Create(path))
+                        new XmlSerializer(typeof(HxRemoting.Input.v2.Input)).Serialize(fs, typed.ToInput());
+
+                    HxRemoting.Input.v2.Input input = Open(path);
+                    Main.ResultsWindowTests.AnsweringDialogs(() => typeof(MainForm2).GetMethod("LoadInput", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(HxRemoting.Input.v2.Input), typeof(InputInfo), typeof(IxdeTec.RecallVersion?) }, null)
+                        .Invoke(main, new object[] { input, null, null }), box => { });
+
+                    Assert.Equal(10m, SizingFormTests.Field<ConcentrationControl>(opened, "NoteComboTwo").Value);
+                    Assert.Equal(12m, SizingFormTests.Field<ConcentrationControl>(opened, "NoteComboOne").Value);
+                }
+            }
+            finally
+            {
+                IxdeTec.Data.Company.Companies.Remove(CompanyId.UserCompany);
+                File.Delete(path);
+            }
+        }
+
         /// <summary>A box shows its value in the unit given.</summary>
         private static void Shows(MeasurementUserControl box, object unit, double value)
         {

@@ -134,7 +134,7 @@ internal static class AssemblyLoader
             catch (Exception ex)
             {
                 ErrorReporter.AppendExceptionDetails(ex, log);
-                ErrorReporter.SendErrorEmail(log.ToString(), string.Concat(StringTable.Get(14644), CredentialStore.SharedInstance.UserName));
+                ErrorReporter.SendErrorEmail(string.Concat(StringTable.Get(14644), CredentialStore.SharedInstance.UserName), log.ToString());
             }
         }
         finally

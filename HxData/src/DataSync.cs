@@ -378,7 +378,7 @@ public static class DataSync
             {
                 string message = string.Format(StringTable.tne(10843), username, Environment.MachineName, extraInfo, string.Join(StringTable.tne(10940), pendingErrors.ToArray()));
 
-                ErrorReporter.SendErrorEmail(message, string.Format(StringTable.tne(10944), Assembly.GetEntryAssembly().GetName().Version));
+                ErrorReporter.SendErrorEmail(string.Format(StringTable.tne(10944), Assembly.GetEntryAssembly().GetName().Version), message);
 
                 HasWarnings = true;
                 syncSucceeded = false;

@@ -73,12 +73,12 @@ public static class ErrorReporter
 
     public static void Report(string message, string subject)
     {
-        SendErrorEmail(message, subject);
+        SendErrorEmail(subject, message);
     }
 
     public static void Report(string message, string subject, string credentials)
     {
-        SendDetailedError(message, subject, credentials);
+        SendDetailedError(subject, message, credentials);
     }
 
     /// <summary>
@@ -146,7 +146,7 @@ public static class ErrorReporter
         AppendExceptionDetails(exception, message);
 
         // Send it...
-        SendDetailedError(message.ToString(), subject, credentials);
+        SendDetailedError(subject, message.ToString(), credentials);
     }
 
     /// <summary>

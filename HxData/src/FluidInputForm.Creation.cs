@@ -214,7 +214,7 @@ public partial class FluidInputForm : CustomInputForm
                                 Owner.fluidSettings = null;
                             }
                             Owner.ApplyFluid(null);
-                            ErrorReporter.SendErrorEmail(Owner.BuildErrorText(ex, Mixture), "Manual Multicomponent Fluid Error");
+                            ErrorReporter.SendErrorEmail("Manual Multicomponent Fluid Error", Owner.BuildErrorText(ex, Mixture));
                             MessageBox.Show("An error occurred while creating the fluid.", "Input Error");
                         }
                         finally

@@ -367,7 +367,7 @@ public partial class MainWindow : StdMainForm {
             catch (Exception ex)
             {
                 ErrorReporter.AppendExceptionDetails(ex, context.Log);
-                ErrorReporter.SendErrorEmail(context.Log.ToString(), StringTable.Get(14385));
+                ErrorReporter.SendErrorEmail(StringTable.Get(14385), context.Log.ToString());
                 MessageBox.Show(StringTable.Get(14412), StringTable.Get(14465), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 // A failed submission returns here, so no local report is written.
                 return;
@@ -406,7 +406,7 @@ public partial class MainWindow : StdMainForm {
                 // On failure, the log is sent along with the current user name. The unconverted
                 // report is then opened directly.
                 ErrorReporter.AppendExceptionDetails(ex, log);
-                ErrorReporter.SendErrorEmail(log.ToString(), string.Concat(StringTable.Get(14644), CredentialStore.Instance.Username));
+                ErrorReporter.SendErrorEmail(string.Concat(StringTable.Get(14644), CredentialStore.Instance.Username), log.ToString());
                 MessageBox.Show(StringTable.Get(14666));
                 try
                 {

@@ -172,7 +172,7 @@ public partial class ModelSelectionForm : PersistStateForm, IModelSelectionView
 		{
 			// The error is reported and not rethrown, so the form stays open in whatever state
 			// loading reached.
-			ErrorReporter.SendErrorEmail(exception.StackTrace, VersionInformation.UpdateUrl);
+			ErrorReporter.SendErrorEmail(VersionInformation.UpdateUrl, exception.StackTrace);
 		}
 		finally
 		{

@@ -41,5 +41,35 @@ namespace HxData.Tests.Foundation
                 settings["Common_EmailService_EmailService"] = address;
             }
         }
+
+        // A sync failure's report (DataSync): the mail goes under the subject given, the system
+        // status following it, and its body holds the exception's details and then the
+        // credentials.
+        [Fact]
+        public void ReportedExceptionIsMailedUnderItsSubjectWithItsDetailsInTheBody()
+        {
+            IxdeTec.Properties.Settings settings = IxdeTec.Properties.Settings.Instance;
+            object address = settings["Common_EmailService_EmailService"];
+            settings["Common_EmailService_EmailService"] = ServersFixture.BaseAddress + "/EmailService.asmx";
+            try
+            {
+                string subject = "sync failure " + Guid.NewGuid();
+                string credentials = "user " + Guid.NewGuid();
+                ErrorReporter.ReportException(new InvalidOperationException("boom"), subject, credentials);
+
+                string folder = Path.Combine(servers.DataFolder, "Mail");
+                string mail = null;
+                for (Stopwatch watch = Stopwatch.StartNew(); mail == null && watch.Elapsed < TimeSpan.FromSeconds(30); Thread.Sleep(100))
+                    mail = Directory.GetFiles(folder).Select(File.ReadAllText).SingleOrDefault(text => text.Contains(subject));
+                Assert.NotNull(mail);
+                Assert.StartsWith("Subject: " + subject + Environment.NewLine + "System Status", mail);
+                Assert.True(mail.IndexOf(StringTable.tne(2367)) > mail.IndexOf("System Status"));
+                Assert.EndsWith(credentials, mail);
+            }
+            finally
+            {
+                settings["Common_EmailService_EmailService"] = address;
+            }
+        }
     }
 }

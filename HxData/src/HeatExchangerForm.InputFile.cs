@@ -327,6 +327,7 @@ public partial class HeatExchangerForm : CustomForms.PersistStateForm, IConversi
 				// This rebinds ChnlPanel and selects by index, so it overrides the
 				// ChannelCombination choice made earlier.
 				ChnlPanel.BoundDataSource = shellMaterialNames;
+				NoteValueBox.BoundDataSource = flangeMaterialItems;
 				ChnlPanel.SelectedItemIndex = args.ChannelClosure[0];
 				NoteValueBox.SelectedItemIndex = args.ChannelClosure[1];
 				

@@ -251,7 +251,7 @@ public partial class MainWindow : CustomForms.StdMainForm
                         // Abort instead of Close: Close on a faulted WCF channel throws again.
                         client.Abort();
                         ErrorReporter.AppendExceptionDetails(exception, log);
-                        ErrorReporter.SendErrorEmail(log.ToString(), StringTable.Lookup(13962));
+                        ErrorReporter.SendErrorEmail(StringTable.Lookup(13962), log.ToString());
                         // Marks the connection as down so the status display reflects the failed
                         // call.
                         UpdateConnectionStatus(false);
@@ -278,7 +278,7 @@ public partial class MainWindow : CustomForms.StdMainForm
             catch (Exception exception)
             {
                 ErrorReporter.AppendExceptionDetails(exception, log);
-                ErrorReporter.SendDetailedError(log.ToString(), StringTable.Lookup(14129), CredentialStore.Instance.Username);
+                ErrorReporter.SendDetailedError(StringTable.Lookup(14129), log.ToString(), CredentialStore.Instance.Username);
                 MessageBox.Show(StringTable.Lookup(13982), StringTable.Lookup(14070), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }

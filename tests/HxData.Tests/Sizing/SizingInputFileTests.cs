@@ -200,9 +200,9 @@ namespace HxData.Tests.Sizing
         }
 
         // A spiral (the water case typed on the form, 8 mm channels, stud pitches of 100 by 80 mm
-        // round a 300 mm core) saved with stud diameters of 10 and 12 mm, then opened into the
-        // main window's sizing form: its stud boxes show 10 and 12 mm. The side-2 closure box is
-        // given no list on this form, so the case names no closure there (-1).
+        // round a 300 mm core) saved with stud diameters of 10 and 12 mm and the first closure on
+        // both sides, then opened into the main window's sizing form: its stud boxes show 10 and
+        // 12 mm and both closure boxes the first closure.
         [Fact]
         public void ASpiralOpensWithItsStudDiameters()
         {
@@ -228,7 +228,7 @@ namespace HxData.Tests.Sizing
                         typed.WidthStudPitch[i] = new Length(LengthType.MilliMeter, 80);
                     }
                     typed.CoreDiameter = new Length(LengthType.MilliMeter, 300);
-                    typed.ChannelClosure = new[] { 0, -1 };
+                    typed.ChannelClosure = new[] { 0, 0 };
                     using (Stream fs = File.Create(path))
                         new XmlSerializer(typeof(HxRemoting.Input.v2.Input)).Serialize(fs, typed.ToInput());
 
@@ -238,6 +238,8 @@ namespace HxData.Tests.Sizing
 
                     Assert.Equal(10m, SizingFormTests.Field<ConcentrationControl>(opened, "NoteComboTwo").Value);
                     Assert.Equal(12m, SizingFormTests.Field<ConcentrationControl>(opened, "NoteComboOne").Value);
+                    Assert.Equal(0, SizingFormTests.Field<ComboBoxHost>(opened, "ChnlPanel").SelectedItemIndex);
+                    Assert.Equal(0, SizingFormTests.Field<ComboBoxHost>(opened, "NoteValueBox").SelectedItemIndex);
                 }
             }
             finally

@@ -1212,14 +1212,14 @@ public sealed class Nozzle
         {
             textSize = g.MeasureString(this.RenderFlow(), SketchBase.GetLabelFont());
 
-            SketchBase.RenderLabelName(this.RenderFlow(), Point.Subtract(p, new Size((int)(1.5f * nw - skew + Dimension.ConvertToMetric(2f) + length.ConvertToMetric()), (int)(nominalSize.ConvertToMetric() + textSize.Height))), g, false);
+            SketchBase.RenderLabelName(this.RenderFlow(), Point.Subtract(p, new Size((int)(1.5f * nw - skew + Dimension.ConvertToMetric(2f) + length.ConvertToMetric()), -(int)(nominalSize.ConvertToMetric() + textSize.Height))), g, false);
         }
 
         if (ln == BoltSide.Up)
         {
             textSize = g.MeasureString(this.RenderFlow(), SketchBase.GetLabelFont());
 
-            SketchBase.RenderLabelName(this.RenderFlow(), Point.Subtract(p, new Size((int)(1.5f * nw - skew + Dimension.ConvertToMetric(2f) + length.ConvertToMetric()), -(int)(nominalSize.ConvertToMetric() + textSize.Height))), g, false);
+            SketchBase.RenderLabelName(this.RenderFlow(), Point.Subtract(p, new Size((int)(1.5f * nw - skew + Dimension.ConvertToMetric(2f) + length.ConvertToMetric()), (int)(nominalSize.ConvertToMetric() + textSize.Height))), g, false);
         }
     }
     #endregion

@@ -1282,7 +1282,7 @@ public sealed class NozzleFlange
                 switch (labelSide)
                 {
                     case BoltSide.Bottom:
-                        SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Subtract(location, new Size((int)(1.5F * width - flangeDepth + Measurement2.ScaleUp(2F) + this.length.ToAlternateValue()), (int)(this.nominalSize.ToAlternateValue() + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics, false);
+                        SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Subtract(location, new Size((int)(1.5F * width - flangeDepth + Measurement2.ScaleUp(2F) + this.length.ToAlternateValue()), -(int)(this.nominalSize.ToAlternateValue() + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics, false);
 
                         break;
                 }
@@ -1290,7 +1290,7 @@ public sealed class NozzleFlange
                 switch (labelSide)
                 {
                     case BoltSide.Top:
-                        SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Subtract(location, new Size((int)(1.5F * width - flangeDepth + Measurement2.ScaleUp(2F) + this.length.ToAlternateValue()), -(int)(this.nominalSize.ToAlternateValue() + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics, false);
+                        SketchRenderer.DrawBorderedLabel(this.GetFlowLabel(), Point.Subtract(location, new Size((int)(1.5F * width - flangeDepth + Measurement2.ScaleUp(2F) + this.length.ToAlternateValue()), (int)(this.nominalSize.ToAlternateValue() + graphics.MeasureString(this.GetFlowLabel(), SketchRenderer.GetDefaultFont()).Height))), graphics, false);
 
                         break;
                 }

@@ -88,6 +88,45 @@ namespace HxData.Tests.Sketch
         }
 
         [Fact]
+        public void TheSlipOnSymbolPutsItsBottomLabelBelowThePipeAndItsTopLabelAbove()
+        {
+            float scale = Dimension.PixelsPerInch;
+            float frameScale = Measurement2.UnitScale;
+            try
+            {
+                Dimension.PixelsPerInch = 5f;
+                Measurement2.UnitScale = 5f;
+                // A 4 inch slip-on nozzle is 20 px across, so the pipe and the flange keep to rows
+                // 80 to 120 about the axis at 100; its label lies 20 px plus the text height off it.
+                // The bolt-frame sketch and the other sketches draw it alike.
+                var flange = new NozzleFlange(new Measurement2(4f, DimensionUnit.Inch), new Measurement2(5f, DimensionUnit.Inch), false, HxData.Model.FlangeTypes.RFSO, Common.NozzleFlow.HotInlet);
+                var nozzle = new Nozzle(new Dimension(4f, DimensionUnit.Inch), new Dimension(5f, DimensionUnit.Inch), false, HxData.Model.FlangeTypes.RFSO, Common.NozzleFlow.HotInlet);
+                foreach (bool bottom in new[] { true, false })
+                {
+                    for (int drawing = 0; drawing < 2; drawing++)
+                    {
+                        Graphics g;
+                        using (Bitmap bitmap = Pixels.White(300, 200, out g))
+                        {
+                            if (drawing == 0)
+                                flange.DrawSlipOnSymbol(bottom ? BoltSide.Bottom : BoltSide.Top, new Point(200, 100), g);
+                            else
+                                nozzle.DrawFlangeSeat(bottom ? BoltSide.Down : BoltSide.Up, new Point(200, 100), g);
+                            g.Dispose();
+                            Assert.Equal(bottom, Pixels.Drawn(bitmap, 0, 80).IsEmpty);
+                            Assert.Equal(bottom, !Pixels.Drawn(bitmap, 121).IsEmpty);
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                Dimension.PixelsPerInch = scale;
+                Measurement2.UnitScale = frameScale;
+            }
+        }
+
+        [Fact]
         public void EveryUnitSpellingIsOneOfMillimetresInchesOrPixels()
         {
             float scale = Dimension.PixelsPerInch;

@@ -428,18 +428,20 @@ public class NozzleLabel : LinkLabel, EditableControl
             case NozzleOperation.Copy:
             {
                 // Assigned through the property so the new instance's Changed event repaints this
-                // label.
+                // label. The source is kept first: pasted onto this label, it is this label's own
+                // Nozzle.
+                FlangeSpec source = move.Nozzle.Nozzle;
                 Nozzle = new FlangeSpec();
-                Nozzle.Payload.NominalSize = move.Nozzle.Nozzle.Payload.NominalSize;
-                Nozzle.Payload.ConnectionCode = move.Nozzle.Nozzle.Payload.ConnectionCode;
+                Nozzle.Payload.NominalSize = source.Payload.NominalSize;
+                Nozzle.Payload.ConnectionCode = source.Payload.ConnectionCode;
                 Nozzle.Payload.Location = (NozzleLocation)Selection;
-                Nozzle.Payload.RatingCode = move.Nozzle.Nozzle.Payload.RatingCode;
+                Nozzle.Payload.RatingCode = source.Payload.RatingCode;
                 // Dimensions are cloned so the two positions do not share one object.
-                Nozzle.Payload.Projection = move.Nozzle.Nozzle.Payload.Projection.Clone();
-                Nozzle.Flow = move.Nozzle.Nozzle.Flow;
-                Nozzle.Payload.Flow = move.Nozzle.Nozzle.Payload.Flow;
-                Nozzle.Payload.IsElbow = move.Nozzle.Nozzle.Payload.IsElbow;
-                Nozzle.Payload.MatlCode = move.Nozzle.Nozzle.Payload.MatlCode;
+                Nozzle.Payload.Projection = source.Payload.Projection.Clone();
+                Nozzle.Flow = source.Flow;
+                Nozzle.Payload.Flow = source.Payload.Flow;
+                Nozzle.Payload.IsElbow = source.Payload.IsElbow;
+                Nozzle.Payload.MatlCode = source.Payload.MatlCode;
                 break;
             }
 

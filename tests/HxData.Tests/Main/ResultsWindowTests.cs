@@ -266,5 +266,42 @@ namespace HxData.Tests.Main
                 }
             }
         }
+
+        // A nozzle field copied and pasted onto itself keeps its nozzle: its size, connection,
+        // rating, projection, flow, elbow and metal.
+        [Fact]
+        public void ANozzleFieldPastedOntoItselfKeepsItsNozzle()
+        {
+            using (ExchangerDataForm form = new ExchangerDataForm())
+            {
+                NozzleLabel field = Field<NozzleLabel>(form, "fittingPickerOne");
+                ConnectionCode connection = new ConnectionCode { code = (int)ConnectionCodes.LJSE_Flange };
+                RatingCode rating = new RatingCode();
+                MetalMatlCode metal = new MetalMatlCode();
+                field.Nozzle = new FlangeSpec
+                {
+                    Flow = Common.NozzleFlow.HotInlet,
+                    Payload = new NozzleInfo
+                    {
+                        NominalSize = new NominalSize { nominalSize = "4\"" }, ConnectionCode = connection, RatingCode = rating, MatlCode = metal,
+                        Projection = new Length(LengthType.MilliMeter, 150.0), Flow = Common.NozzleFlow.HotInlet, IsElbow = true,
+                    },
+                };
+                // Copy, then paste, from the field's menu.
+                MethodInfo click = typeof(NozzleLabel).GetMethod("HandleMenuItemClicked", Flags);
+                click.Invoke(field, new object[] { field.ContextMenuStrip, new ToolStripItemClickedEventArgs(field.ContextMenuStrip.Items[1]) });
+                click.Invoke(field, new object[] { field.ContextMenuStrip, new ToolStripItemClickedEventArgs(field.ContextMenuStrip.Items[2]) });
+
+                NozzleInfo pasted = field.Nozzle.Payload;
+                Assert.Equal("4\"", pasted.NominalSize.nominalSize);
+                Assert.Same(connection, pasted.ConnectionCode);
+                Assert.Same(rating, pasted.RatingCode);
+                Assert.Same(metal, pasted.MatlCode);
+                Assert.Equal(150.0, pasted.Projection.Convert(LengthType.MilliMeter), 6);
+                Assert.Equal(Common.NozzleFlow.HotInlet, field.Nozzle.Flow);
+                Assert.Equal(Common.NozzleFlow.HotInlet, pasted.Flow);
+                Assert.True(pasted.IsElbow);
+            }
+        }
     }
 }

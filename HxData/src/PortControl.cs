@@ -287,6 +287,8 @@ public class PortControl : UserControl
 
         port = new FlowNozzle2<object>();
 
+        savedPort = port;
+
         text = "";
 
 

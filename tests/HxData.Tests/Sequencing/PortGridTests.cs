@@ -1,3 +1,5 @@
+using System;
+using System.Windows.Forms;
 using Common;
 using Xunit;
 
@@ -9,6 +11,13 @@ namespace HxData.Tests.Sequencing
         private sealed class Grid : PortGridControl
         {
             public void Drop(PortsSwappedEventArgs e) { OnPortsSwapped(e); }
+        }
+
+        // A port control the drag preview reaches through the control's own drag events.
+        private sealed class Target : PortControl
+        {
+            public void Enter(DragEventArgs e) { OnDragEnter(e); }
+            public void Leave() { OnDragLeave(EventArgs.Empty); }
         }
 
         [Fact]
@@ -35,6 +44,24 @@ namespace HxData.Tests.Sequencing
                 grid.Drop(new PortsSwappedEventArgs(6, 2, true));
                 Assert.Equal(NozzleFlow.Other, grid.Ports[5].Flow);
                 Assert.Equal(NozzleFlow.HotOutlet, grid.Ports[1].Flow);
+            }
+        }
+
+        // A port no port was ever set on previews a dragged hot inlet, and shows its own empty
+        // port again when the drag leaves it.
+        [Fact]
+        public void ADragLeavingAPortNeverSetShowsItsOwnPortAgain()
+        {
+            using (Target target = new Target())
+            using (PortControl source = new PortControl())
+            {
+                ICopyable own = target.Port;
+                source.Port = new FlowNozzle2<object> { Flow = NozzleFlow.HotInlet };
+                target.Enter(new DragEventArgs(new DataObject(source), 1, 0, 0, DragDropEffects.Move | DragDropEffects.Copy, DragDropEffects.Move));
+                Assert.Equal(NozzleFlow.HotInlet, target.Port.Flow);
+                target.Leave();
+                Assert.Same(own, target.Port);
+                Assert.Equal(NozzleFlow.NotSet, target.Port.Flow);
             }
         }
     }

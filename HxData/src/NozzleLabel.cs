@@ -451,15 +451,18 @@ public class NozzleLabel : LinkLabel, EditableControl
                 Nozzle.Payload.ConnectionCode = move.Nozzle.Nozzle.Payload.ConnectionCode;
                 Nozzle.Payload.Location = (NozzleLocation)Selection;
                 Nozzle.Payload.RatingCode = move.Nozzle.Nozzle.Payload.RatingCode;
-                // Dimensions are taken by reference. The source gets a fresh Nozzle2 just below,
-                // so the object ends up held by this position only.
+                // Dimensions are taken by reference. A source other than this label gets a fresh
+                // Nozzle2 just below, so the object ends up held by this position only.
                 Nozzle.Payload.Projection = move.Nozzle.Nozzle.Payload.Projection;
                 Nozzle.Flow = move.Nozzle.Nozzle.Flow;
                 Nozzle.Payload.Flow = move.Nozzle.Nozzle.Payload.Flow;
                 Nozzle.Payload.IsElbow = move.Nozzle.Nozzle.Payload.IsElbow;
                 Nozzle.Payload.MatlCode = move.Nozzle.Nozzle.Payload.MatlCode;
-                move.Nozzle.Nozzle.Payload = new Nozzle2();
-                move.Nozzle.Nozzle.Flow = NozzleFlow.NotSet;
+                if (move.Nozzle != this)
+                {
+                    move.Nozzle.Nozzle.Payload = new Nozzle2();
+                    move.Nozzle.Nozzle.Flow = NozzleFlow.NotSet;
+                }
                 break;
             }
 

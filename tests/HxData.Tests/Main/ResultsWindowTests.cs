@@ -267,10 +267,12 @@ namespace HxData.Tests.Main
             }
         }
 
-        // A nozzle field copied and pasted onto itself keeps its nozzle: its size, connection,
-        // rating, projection, flow, elbow and metal.
-        [Fact]
-        public void ANozzleFieldPastedOntoItselfKeepsItsNozzle()
+        // A nozzle field copied, or cut, and pasted onto itself keeps its nozzle: its size,
+        // connection, rating, projection, flow, elbow and metal.
+        [Theory]
+        [InlineData(1)]
+        [InlineData(0)]
+        public void ANozzleFieldPastedOntoItselfKeepsItsNozzle(int copyOrCut)
         {
             using (ExchangerDataForm form = new ExchangerDataForm())
             {
@@ -287,9 +289,9 @@ namespace HxData.Tests.Main
                         Projection = new Length(LengthType.MilliMeter, 150.0), Flow = Common.NozzleFlow.HotInlet, IsElbow = true,
                     },
                 };
-                // Copy, then paste, from the field's menu.
+                // Copy (or cut), then paste, from the field's menu.
                 MethodInfo click = typeof(NozzleLabel).GetMethod("HandleMenuItemClicked", Flags);
-                click.Invoke(field, new object[] { field.ContextMenuStrip, new ToolStripItemClickedEventArgs(field.ContextMenuStrip.Items[1]) });
+                click.Invoke(field, new object[] { field.ContextMenuStrip, new ToolStripItemClickedEventArgs(field.ContextMenuStrip.Items[copyOrCut]) });
                 click.Invoke(field, new object[] { field.ContextMenuStrip, new ToolStripItemClickedEventArgs(field.ContextMenuStrip.Items[2]) });
 
                 NozzleInfo pasted = field.Nozzle.Payload;

@@ -142,8 +142,8 @@ public static partial class ReportBuilder
         string secondaryPressureDrop = StringTable.GetString(3506);
         string pressureDropUnit = Measurement<PressureType, Pressure>.ToString(ActiveUnitSystem.DefaultPressureDrops);
 
-        // When inputs.TubeFluid.IsFluidHackSteam is set, the pressure-drop header and both side
-        // rows are not added at all; the report goes straight on to velocities.
+        // When inputs.TubeFluid.IsFluidHackSteam is set, both side rows show text 47618 with no
+        // unit instead of a pressure drop.
         if (inputs.TubeFluid.IsFluidHackSteam)
         {
             primaryPressureDrop = StringTable.GetString(47618);
@@ -164,14 +164,14 @@ public static partial class ReportBuilder
                 FormatPressure(costing.SecondaryDimensions.OperatingPressure, StringTable.GetString(46166),
                     ActiveUnitSystem.DefaultPressureDrops, out secondaryPressureDrop, out pressureDropUnit);
             }
-
-            report.TechnicalBlock.AddTechnicalInfo(PlatecoilTechnicalInfo.PressureDropHeader,
-                new[] { Localizer.LocalizedText255 });
-            report.TechnicalBlock.AddTechnicalInfo(PlatecoilTechnicalInfo.PrimaryPressureDrop,
-                new[] { primaryTitle, StringTable.GetString(35461), StringTable.GetString(3506), primaryPressureDrop, pressureDropUnit });
-            report.TechnicalBlock.AddTechnicalInfo(PlatecoilTechnicalInfo.SecondaryPressureDrop,
-                new[] { secondaryTitle, StringTable.GetString(35461), StringTable.GetString(3506), secondaryPressureDrop, pressureDropUnit });
         }
+
+        report.TechnicalBlock.AddTechnicalInfo(PlatecoilTechnicalInfo.PressureDropHeader,
+            new[] { Localizer.LocalizedText255 });
+        report.TechnicalBlock.AddTechnicalInfo(PlatecoilTechnicalInfo.PrimaryPressureDrop,
+            new[] { primaryTitle, StringTable.GetString(35461), StringTable.GetString(3506), primaryPressureDrop, pressureDropUnit });
+        report.TechnicalBlock.AddTechnicalInfo(PlatecoilTechnicalInfo.SecondaryPressureDrop,
+            new[] { secondaryTitle, StringTable.GetString(35461), StringTable.GetString(3506), secondaryPressureDrop, pressureDropUnit });
 
         // Velocities
 

@@ -100,8 +100,7 @@ public static partial class ReportWriter2
         string pressDropShell = StringTable.GetText2(3506);
         string pressUnit = Measurements.Measurement<Measurements.PressureType, Measurements.Pressure>.ToString(ActiveUnitSystem.DefaultPressureDrops);
 
-        // For this fluid, the pressure-drop header and its two rows are never added, so the sheet
-        // has no pressure-drop section at all.
+        // For this fluid, both pressure-drop rows show text 47284 with no unit instead of a value.
         if (input.Fluid.IsFluidHackSteam == true)
         {
             pressDropTube = StringTable.GetText2(47284);
@@ -116,11 +115,11 @@ public static partial class ReportWriter2
                 FormatPressureWithUnit(result.TubeSide.InletPressure, StringTable.GetText2(45752), ActiveUnitSystem.DefaultPressureDrops, out pressDropTube, out pressUnit);
             if (shellside)
                 FormatPressureWithUnit(result.ShellSide.InletPressure, StringTable.GetText2(45752), ActiveUnitSystem.DefaultPressureDrops, out pressDropShell, out pressUnit);
-
-            document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.PressureDropHeader, Labels.PressureDrop);
-            document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubePressureDrop, tubeName, StringTable.GetText2(35093), StringTable.GetText2(3506), pressDropTube, pressUnit);
-            document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellPressureDrop, shellName, StringTable.GetText2(35093), StringTable.GetText2(3506), pressDropShell, pressUnit);
         }
+
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.PressureDropHeader, Labels.PressureDrop);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.TubePressureDrop, tubeName, StringTable.GetText2(35093), StringTable.GetText2(3506), pressDropTube, pressUnit);
+        document.Sheet.AddTechnicalInfo(OutputReportWriter.Data.Platecoil.PlatecoilTechnicalInfo.ShellPressureDrop, shellName, StringTable.GetText2(35093), StringTable.GetText2(3506), pressDropShell, pressUnit);
 
         string tubeChannelVelocity = StringTable.GetText2(3506);
         string tubeOutletVelocity = StringTable.GetText2(3506);

@@ -60,7 +60,7 @@ namespace HxData.Tests.Reports
         /// Opens the options dialog on a sized coil (with the stored report choices flags and the
         /// header box offered or not), and writes the report where the dialog's choices lead.
         /// </summary>
-        private static string WriteReport(int flags, bool headerOffered)
+        private static string WriteReport(int flags, bool headerOffered, Fluids.Fluid coldFluid = null)
         {
             var euro = new Currency { description = "EUR", rate = 1 };
             // The form's tank shape is a round tank, so the drawing lays the coils out around it.
@@ -72,7 +72,7 @@ namespace HxData.Tests.Reports
                 RunNumber = 17,
                 Customer = new CustomerDetails { CompanyName = "Northwind Dairy", ContactName = "A. Ruiz", Reference = "Q-117" },
                 HotFluid = Thermal.HeatBalanceTests.Water(),
-                ColdFluid = Thermal.HeatBalanceTests.Water(),
+                ColdFluid = coldFluid ?? Thermal.HeatBalanceTests.Water(),
                 HotTemperature = C(20), InletTemperature = C(60), TargetTemperature = C(90), ColdTemperature = C(70),
                 Temperature = C(80), Velocity = new Velocity(VelocityType.FeetPerSec, 3), MassFlow = new MassFlow(MassFlowType.KiloGramsPerSec, 1),
                 AltTemperature = C(65), Time = new Time(TimeType.Hour, 2), FourthLength = In(80), Count = 1,
@@ -200,6 +200,25 @@ namespace HxData.Tests.Reports
                 AppSettings2.ActiveUnitSystem = storedUnits;
                 if (file != null)
                     File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ASteamCoilWritesItsPressureDropRows()
+        {
+            // The technical data alone; steam in the coil shows text 47284 in place of a pressure drop.
+            string file = WriteReport(4, true, Fluids.RalriroFluid.GetFluids().Find(f => f.IsFluidHackSteam));
+            try
+            {
+                int images;
+                string text = PdfText(file, out images);
+                // Each row: side, separator, its steam text, and no unit (cells split by 2301).
+                Assert.Contains("[47200][2301][35093][2301][3506][2301][47284][2301][2301]", text);
+                Assert.Contains("[47218][2301][35093][2301][3506][2301][47284][2301][2301]", text);
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
 

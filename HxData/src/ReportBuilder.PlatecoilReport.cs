@@ -285,7 +285,10 @@ public static partial class ReportBuilder
                 }
             }
             report.StampBlock.StampImage = CreateModelImage(inputs, costing, report.IsLandscape);
-            report.SignatureBlock.SignatureImage = CreateLayoutSketchImage(inputs, costing, report.IsLandscape);
+            if (inputs.IsValid)
+            {
+                report.SignatureBlock.SignatureImage = CreateLayoutSketchImage(inputs, costing, report.IsLandscape);
+            }
         }
         // Job details and the company header are written regardless of which sections are enabled.
         WriteJobDetails(report, inputs, costing, customer);

@@ -70,7 +70,11 @@ public static partial class ReportWriter2
             }
             // The product image is rendered whether or not IsPreview is set.
             document.Summary.MainImage = RenderProductImage(input, result, document.IsEnabled);
-            document.Logo.LogoImage = RenderDrawing(input, result, document.IsEnabled);
+            // With IsPreview set, the drawing is the fixed-size preview sketch, drawn only here.
+            if (input.IsPreview)
+            {
+                document.Logo.LogoImage = RenderDrawing(input, result, document.IsEnabled);
+            }
         }
         WriteJobSummary(document, input, result, customer);
         WriteCompanyHeader(document, input, result, customer);

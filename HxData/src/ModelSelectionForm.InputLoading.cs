@@ -465,9 +465,9 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 			}
 
 		} catch(Exception ex) {
-			// The error is reported and rethrown. The finally block still restores handlers, the
-			// cursor and the loading flags.
-			ErrorReporter.ReportExceptionWithSubject( ex, string.Format ( "Unable to load existing tube inputs from save file for run number {0}", inputInfo.RunNumber));
+			// The error is reported and rethrown, with run number 0 when there is no input info. The
+			// finally block still restores handlers, the cursor and the loading flags.
+			ErrorReporter.ReportExceptionWithSubject( ex, string.Format ( "Unable to load existing tube inputs from save file for run number {0}", inputInfo!= null ? inputInfo.RunNumber : 0));
 			throw;
 		}finally {
 			this.IsReady= false;

@@ -18,8 +18,10 @@ namespace HxData.Tests.Foundation
             this.servers = servers;
         }
 
+        // The mail goes under the subject given, the system status following it; its body holds
+        // the exception's details and then the user's name.
         [Fact]
-        public void ReportedExceptionIsMailedWithTheSystemStatus()
+        public void ReportedExceptionIsMailedUnderItsSubjectWithTheSystemStatusAndItsDetails()
         {
             IxdeTec.Properties.Settings settings = IxdeTec.Properties.Settings.Instance;
             object address = settings["Common_EmailService_EmailService"];
@@ -34,37 +36,9 @@ namespace HxData.Tests.Foundation
                 for (Stopwatch watch = Stopwatch.StartNew(); mail == null && watch.Elapsed < TimeSpan.FromSeconds(30); Thread.Sleep(100))
                     mail = Directory.GetFiles(folder).Select(File.ReadAllText).SingleOrDefault(text => text.Contains(subject));
                 Assert.NotNull(mail);
-                Assert.Contains("System Status", mail);
-            }
-            finally
-            {
-                settings["Common_EmailService_EmailService"] = address;
-            }
-        }
-
-        // A sync failure's report (DataSync): the mail goes under the subject given, the system
-        // status following it, and its body holds the exception's details and then the
-        // credentials.
-        [Fact]
-        public void ReportedExceptionIsMailedUnderItsSubjectWithItsDetailsInTheBody()
-        {
-            IxdeTec.Properties.Settings settings = IxdeTec.Properties.Settings.Instance;
-            object address = settings["Common_EmailService_EmailService"];
-            settings["Common_EmailService_EmailService"] = ServersFixture.BaseAddress + "/EmailService.asmx";
-            try
-            {
-                string subject = "sync failure " + Guid.NewGuid();
-                string credentials = "user " + Guid.NewGuid();
-                ErrorReporter.ReportException(new InvalidOperationException("boom"), subject, credentials);
-
-                string folder = Path.Combine(servers.DataFolder, "Mail");
-                string mail = null;
-                for (Stopwatch watch = Stopwatch.StartNew(); mail == null && watch.Elapsed < TimeSpan.FromSeconds(30); Thread.Sleep(100))
-                    mail = Directory.GetFiles(folder).Select(File.ReadAllText).SingleOrDefault(text => text.Contains(subject));
-                Assert.NotNull(mail);
                 Assert.StartsWith("Subject: " + subject + Environment.NewLine + "System Status", mail);
                 Assert.True(mail.IndexOf(StringTable.tne(2367)) > mail.IndexOf("System Status"));
-                Assert.EndsWith(credentials, mail);
+                Assert.EndsWith(CredentialStore.SharedInstance.UserName, mail);
             }
             finally
             {

@@ -99,9 +99,12 @@ namespace HxData.Tests.Sizing
             private readonly string storedOutputCurrency = IxdeTec.Properties.Settings.Instance.OutputCurrency;
             // The materials' standard, which a loaded input sets for every material list.
             private readonly EngineeringStandard storedStandard = GuiMetalMatlCode.EngineeringStandard;
+            // The unit system the form takes; a fresh user's setting is US.
+            private readonly UnitSystems storedUnits = AppSettings2.UnitSystem;
 
-            public SizingSetup()
+            public SizingSetup(UnitSystems units = UnitSystems.SI)
             {
+                AppSettings2.UnitSystem = units;
                 db.Execute("INSERT INTO ProductionLocation (productionLocationId, descr, productionLocationBit) VALUES (1, 'Site', 1)");
                 db.Execute("INSERT INTO EngineeringStandard (engineeringStandardId, description, enumValue, showOnGUI, testPressureFactor) VALUES (60, 'ASME', ?, 1, 1.3)", (int)EngineeringStandards.ASME);
                 db.Execute("INSERT INTO Fluid (fluidId, fluidName, fluidPackage, isSinglePhaseFluid, isActive) VALUES (1, 'Water', ?, 1, 1), (2, 'Steam', ?, 0, 1)", (int)Tier.Ralriro, (int)Tier.Ralriro);
@@ -187,6 +190,7 @@ namespace HxData.Tests.Sizing
                 AppSettings2.Currency = storedCurrency;
                 AppSettings2.OutputCurrency = storedOutputCurrency;
                 GuiMetalMatlCode.EngineeringStandard = storedStandard;
+                AppSettings2.UnitSystem = storedUnits;
                 AppSetting.Settings.Clear();
                 Localizer.ClearCache();
                 db.Dispose();

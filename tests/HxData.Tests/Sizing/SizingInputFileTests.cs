@@ -86,13 +86,11 @@ namespace HxData.Tests.Sizing
         [Fact]
         public void AWaterCaseSavedFromTheFormOpensInAFreshForm()
         {
-            UnitSystems units = AppSettings2.UnitSystem;
-            AppSettings2.UnitSystem = UnitSystems.US;
             string path = Path.GetTempFileName();
             IxdeTec.Data.Company.Companies[CompanyId.UserCompany] = new IxdeTec.Data.Company();
             try
             {
-                using (SizingFormTests.SizingSetup setup = new SizingFormTests.SizingSetup())
+                using (SizingFormTests.SizingSetup setup = new SizingFormTests.SizingSetup(UnitSystems.US))
                 {
                     using (HeatExchangerForm typed = setup.Open())
                     {
@@ -194,7 +192,6 @@ namespace HxData.Tests.Sizing
             finally
             {
                 IxdeTec.Data.Company.Companies.Remove(CompanyId.UserCompany);
-                AppSettings2.UnitSystem = units;
                 File.Delete(path);
             }
         }

@@ -64,5 +64,20 @@ namespace HxData.Tests.Costing
             // Pipe, no allowances, at 10 bar: 1e6·0.1/2/(1.05e8 − 0.6e6) = 0.47893 mm, ×1.25.
             Assert.Equal(0.59866, pipeMm(EngineeringStandards.ASME), 4);
         }
+
+        // A cover plate weighs its disc less its nozzles' openings, at its material's density.
+        [Fact]
+        public void ACoverPlatesNozzleOpeningsAreNotWeighed()
+        {
+            using (var db = new TestDatabase())
+            {
+                db.Execute("INSERT INTO MetalMatlCode (codeId, code, defaultLabel) VALUES (50, 1, 'AISI 316')");
+                db.Execute("INSERT INTO MatlDensity (matlCodeId, density) VALUES (50, 8000)");
+                var plate = new CoverPlate { matlCodeId = 50, thickness = 0.01 };
+                // (π·1²/4 − 0.1) m² × 0.01 m × 8000 kg/m³ = 54.832 kg.
+                Mass weight = plate.CalculateWeight(new Length(LengthType.Meter, 1), new Area(AreaType.MeterSqrd, 0.1));
+                Assert.Equal(54.832, weight.Convert(MassType.KiloGrams), 3);
+            }
+        }
     }
 }

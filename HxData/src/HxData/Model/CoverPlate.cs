@@ -35,15 +35,15 @@ namespace HxData.Model
 
 
         /// <summary>
-        /// The weight in kg is the area of a disc of the given diameter, times the thickness, times
-        /// the material density. For example, 1 m² × 0.01 m × 8000 kg/m³ = 80 kg.
+        /// The weight in kg is the area of a disc of the given diameter less the nozzles' area, times
+        /// the thickness, times the material density. For example, 1 m² × 0.01 m × 8000 kg/m³ = 80 kg.
         /// </summary>
         public Measurements.Mass CalculateWeight(Measurements.Length diameter, Measurements.Area areaOfNozzles)
         {
             Double coverPlateSurfaceArea = Measurements.Area.CalculateArea(diameter).Convert(Measurements.AreaType.MeterSqrd);
-            Double coverPlateVolume = coverPlateSurfaceArea * Thickness.Convert(Measurements.LengthType.Meter);
-
             coverPlateSurfaceArea -= areaOfNozzles.Convert(Measurements.AreaType.MeterSqrd);
+
+            Double coverPlateVolume = coverPlateSurfaceArea * Thickness.Convert(Measurements.LengthType.Meter);
 
             return new Measurements.Mass(Measurements.MassType.KiloGrams, coverPlateVolume * this.MatlCode.Density.Convert(Measurements.DensityType.KG_MT3));
         }

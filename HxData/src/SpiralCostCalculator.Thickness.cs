@@ -132,7 +132,9 @@ public partial class SpiralCostCalculator
         }
         stressFactor = 0.7;
         result = new Measurements.Length(Measurements.Length.GetDatabaseUOM()
-            , designPressure.Convert(Measurements.Pressure.DatabaseUOMGauge) * insideDiameter.Convert(Measurements.Length.GetDatabaseUOM()) / 2 / (pressure.Convert(Measurements.Pressure.DatabaseUOMGauge) * stressFactor - 0.6 * designPressure.Convert(Measurements.Pressure.DatabaseUOMGauge)));
+            , designPressure.Convert(Measurements.Pressure.DatabaseUOMGauge) * insideDiameter.Convert(Measurements.Length.GetDatabaseUOM()) / 2 / (pressure.Convert(Measurements.Pressure.DatabaseUOMGauge) * stressFactor - 0.6 * designPressure.Convert(Measurements.Pressure.DatabaseUOMGauge))
+            + corossionAllowance.Convert(LengthType.Meter)
+            + undermilledTolerance.Convert(LengthType.Meter));
         return result * 1.25;
     }
     #endregion

@@ -61,8 +61,8 @@ namespace HxData.Tests.Costing
             // 0.606e6) = 4.8374 mm, + 1.5 = 6.3374 mm, over the longitudinal /(2.1e8 + 0.404e6) = 2.4001
             // + 1.5 mm (its smaller denominator always governs), ×1.25.
             Assert.Equal(7.92180, shellMm(EngineeringStandards.ASME), 4);
-            // Pipe, no allowances, at 10 bar: 1e6·0.1/2/(1.05e8 − 0.6e6) = 0.47893 mm, ×1.25.
-            Assert.Equal(0.59866, pipeMm(EngineeringStandards.ASME), 4);
+            // Pipe at 10 bar: 1e6·0.1/2/(1.05e8 − 0.6e6) = 0.47893 mm, + 1.5 mm, ×1.25.
+            Assert.Equal(2.47366, pipeMm(EngineeringStandards.ASME), 4);
         }
 
         // A cover plate weighs its disc less its nozzles' openings, at its material's density.

@@ -310,6 +310,7 @@ public class ExtendedConstructionAnswer : CalcState
                             mSpace = StringTable.Get(83025);
                             break;
                         default:
+                            iSpace = Convert.ToInt32(sArea) / output.GeneralFeatureAnswer.SpacesRowToRow;
                             mSpace = iSpace.ToString();
                             break;
                     }
@@ -347,6 +348,7 @@ public class ExtendedConstructionAnswer : CalcState
                             mSpace = StringTable.Get(83049);
                             break;
                         default:
+                            iSpace = Convert.ToInt32(sArea) / output.GeneralFeatureAnswer.SpacesRowToRow;
                             mSpace = iSpace.ToString();
                             break;
                     }

@@ -532,7 +532,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 			List<ModularTieRodAssy> ModularTieRodAssyList = spwDetails.ModularTieRodAssy.Where(i =>
 			i.PlateDiameter.plateDiameterId == modularPlate.plateDiameterId
 			&& i.NoOfRows == noOfChannels[1][0]
-			&& i.PlateThickness.plateThicknessId == hxCalcResult.PlateThickness
+			&& i.PlateThickness.ThicknessMM == hxCalcResult.PlateThickness
 			&& i.MetalMatlCode.Materialid == modularPlate.MetalMatlCode.Materialid
 			).ToList();
 
@@ -656,7 +656,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 					 && i.UnitSupportDistApart == xUnitSuppotDistApart)
 				.ToList();
 
-				var modularUnitSupportCrossMember = ModularUnitSupportList.Where(i =>
+				var modularUnitSupportCrossMember = modularUnitSupportCrossMemberList.Where(i =>
 					i.plateDiameterId == modularPlate.plateDiameterId).FirstOrDefault();
 
 				modularList = new List<string>();

@@ -94,7 +94,7 @@ public class PressureProfile
         // Perform calculations.
         UnitMassFlow = Model.StreamMassFlows[FluidIndex].Convert(MassFlowType.PoundsPerHour) / unit_count;
         // The per-unit flow is further split over this ratio for the channel velocity only.
-        SizeRatio = process_case.Measurement.SizeFactor / process_case.Measurement.SectionCount;
+        SizeRatio = (double)process_case.Measurement.SizeFactor / process_case.Measurement.SectionCount;
         LiquidPhase = Model.Fluids[FluidIndex];
         PhaseVaporFraction = LiquidPhase.GetVaporQuality(process_case.Stage.AverageTemperatures[FluidIndex]);
         PhaseDensity = LiquidPhase.GetDensity(process_case.Stage.AverageTemperatures[FluidIndex], PhaseVaporFraction).Tertiary;

@@ -57,6 +57,25 @@ namespace HxData.Tests.Thermal
             Assert.Equal(8, result.RequiredArea.Convert(AreaType.FootSqrd), 6);
         }
 
+        // A size factor of 11 over 2 sections splits the unit's flow 5.5 ways in the channel, so
+        // the channel runs at the first segment's velocity times its area over 5.5 channel areas.
+        [Fact]
+        public void TheChannelVelocityTakesTheSizeRatioWithItsFraction()
+        {
+            HeatExchangerSection stage = new HeatExchangerSection
+            {
+                Fluids = new[] { (Fluid)HeatBalanceTests.Water(), (Fluid)HeatBalanceTests.Water() },
+                TemperatureStates = new[] { new InOut<Temperature>(C(80), C(60)), new InOut<Temperature>(C(20), C(40)) },
+                StreamMassFlows = new[] { new MassFlow(MassFlowType.KiloGramsPerSec, 2), new MassFlow() },
+            };
+            RunSettings settings = new RunSettings { Stage = stage, Measurement = new MeasurementSettings { SizeFactor = 11, SectionCount = 2 } };
+            CoefficientTable.SetCoefficients(true);
+
+            PressureProfile.CalculateSegmentPressure(settings, 1, out Velocity first, out Velocity channel, out _, out _);
+
+            Assert.Equal(CoefficientTable.Coefficient2 / (5.5 * CoefficientTable.Coefficient4), channel.Value / first.Value, 9);
+        }
+
         // A cloned stage carries its duties, pressure, velocity, fouling and segment limits, as
         // the platecoil input's streams do, so a run on the clone works on the same case.
         [Fact]

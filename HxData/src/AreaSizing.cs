@@ -40,6 +40,12 @@ public static class AreaSizing
 			// the check.
 			settings.Sequence = count;
 			result = ExchangerCalculator.CalculateHeatCoefficient(settings, count);
+			// With no area limit, a required coefficient that is negative or not finite (a negative
+			// duty, or no temperature difference) fails the check at every count: stop.
+			if (settings.Stage.IsInsulated && !(result.OuterCoefficient.Value >= 0.0 && !double.IsInfinity(result.OuterCoefficient.Value)))
+			{
+				break;
+			}
 			try
 			{
 				passed = (CheckDesign(settings, result) == 0);

@@ -14,8 +14,9 @@ bool saturated=true;
 LimitCondition limit=null;
 ProcessStream result=null;
 bool passed=false;
-// The loop ends only when the check passes, the area exceeds MaxArea, or the exception matching
-// string 93544 is thrown. Any other exception is swallowed, and the next count is tried.
+// The loop ends only when the check passes, the area exceeds MaxArea, the exception matching
+// string 93544 is thrown, or, with the area check skipped, the overall coefficient is negative or
+// not finite (no count passes then). Any other exception is swallowed, and the next count is tried.
 do
 {
 count += step;
@@ -36,6 +37,8 @@ break;
 }
 spec.Count=count;
 result=CalculationFactory.BuildResult(spec,count);
+if(spec.Header.SkipAreaCheck&&!(result.OverallCoefficient.Value>=0d&&!double.IsInfinity(result.OverallCoefficient.Value)))
+break;
 try
 {
 passed=CheckSystem(spec,result)==0;

@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using Common;
 using Fluids;
 using Measurements;
@@ -55,6 +57,38 @@ namespace HxData.Tests.Thermal
             Assert.InRange(result.Temperatures[1].Convert(TemperatureType.Celsius), 40, 133.5);
             // Two coils of 4 ft² each.
             Assert.Equal(8, result.RequiredArea.Convert(AreaType.FootSqrd), 6);
+        }
+
+        // An immersion coil (no area limit) asked to heat the tank to the steam's own temperature
+        // leaves no temperature difference at the outlet: no plate count can do it, so the sizing
+        // ends, infeasible, instead of adding plates for ever.
+        [Fact]
+        public void AnImmersionSizingWithNoTemperatureDifferenceEndsInfeasible()
+        {
+            Fluid steam = RalriroFluid.GetFluids().Find(f => f.FluidNumber == 5);
+            steam.OperatingPressure = new Pressure(PressureType.KilopascalsAbsolute, 300);
+            HeatExchangerSection stage = new HeatExchangerSection
+            {
+                Fluids = new[] { steam, (Fluid)HeatBalanceTests.Water() },
+                TemperatureStates = new[] { new InOut<Temperature>(C(133.5), C(133.5)), new InOut<Temperature>(C(20), C(133.5)) },
+                Duty = new HeatUnit(HeatUnitType.KiloWatts, 50),
+                StreamMassFlows = new[] { new MassFlow(MassFlowType.KiloGramsPerSec, 0.025), new MassFlow() },
+                ApproachTemperature = C(15),
+                TubeVelocity = new Velocity(VelocityType.FeetPerSec, 30),
+                FoulingResistance = new HxResistance(HxResistanceType.H_FTF_BTU, 0.0172),
+                IsInsulated = true,
+            };
+            Tank tank = new Tank
+            {
+                Shape = AreaCategory.VerticalCylinder, Diameter = new Length(LengthType.Meter, 1.5), Height = new Length(LengthType.Meter, 2),
+                Level = new Length(LengthType.Meter, 1.8), Resistance = new HxResistance(HxResistanceType.H_FTF_BTU, 0.001202),
+            };
+            RunSettings settings = new RunSettings { Stage = stage, Output = tank, Measurement = new MeasurementSettings { InletArea = new Area(AreaType.FootSqrd, 4) } };
+
+            Task<SizingResult> run = Task.Run(() => AreaSizing.SolveArea(settings, 1, 1));
+
+            Assert.True(run.Wait(TimeSpan.FromSeconds(30)));
+            Assert.False(run.Result.IsFeasible);
         }
 
         // A size factor of 11 over 2 sections splits the unit's flow 5.5 ways in the channel, so

@@ -143,6 +143,11 @@ namespace MelnoNia
                     if (!IsWithinDirectory(location, filePath))
                         continue;
 
+                    // A folder entry only makes its folder; a file in a subfolder gets its folder.
+                    Directory.CreateDirectory(Path.GetDirectoryName(filePath));
+                    if (theEntry.IsDirectory)
+                        continue;
+
                     // Special handling for applications that modify themselves.
                     // Will get replaced on next update.
                     if (fileName.Equals("HxStart.exe") || fileName.Equals("HxInstall.exe"))

@@ -88,6 +88,20 @@ namespace HxData.Tests.Updater
         }
 
         [Fact]
+        public void UnZipMakesThePackagesFolders()
+        {
+            string dir = NewDir();
+            string target = Path.Combine(dir, "program");
+            // A folder entry, a file in it, and a file whose folder has no entry of its own.
+            string package = MakePackage(dir, "sub/", "", "sub/d.txt", "in sub", "deep/e.txt", "in deep");
+
+            Assert.True(new MelnoNiaService().UnZip(package, target));
+
+            Assert.Equal("in sub", File.ReadAllText(Path.Combine(target, "sub", "d.txt")));
+            Assert.Equal("in deep", File.ReadAllText(Path.Combine(target, "deep", "e.txt")));
+        }
+
+        [Fact]
         public void UnZipRestoresTheOldFilesWhenOneCannotBeDeleted()
         {
             string dir = NewDir();

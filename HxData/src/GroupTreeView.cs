@@ -447,10 +447,10 @@ public class GroupTreeView : System.Windows.Forms.TreeView
 
             if (currencyManager != null)
             {
-                if (currencyManager.Position != nd.Level)
+                if (currencyManager.Position != nd.RowNumber)
                 {
-                    // Moves the bound list to the node's Level, its depth in the tree.
-                    currencyManager.Position = nd.Level;
+                    // Moves the bound list to the node's row (a group node's first row).
+                    currencyManager.Position = nd.RowNumber;
                 }
             }
             break;

@@ -1,3 +1,5 @@
+using System.Data;
+using System.Windows.Forms;
 using HxData.Model;
 using Xunit;
 
@@ -30,6 +32,33 @@ namespace HxData.Tests.Sizing
                 Assert.NotNull(found);
                 Assert.Equal(ModelOptionType.MechanicallyAffixed, ((CalculationCase)found.Payload).ModelOption);
                 Assert.Null(tree.FindNodeIn(99, group.Nodes));
+            }
+        }
+
+        // The tree bound to a list, grouped by a column (rows A a1, A a2, B b1): selecting b1,
+        // a model one level down, makes its row (2) the list's current one.
+        [Fact]
+        public void SelectingANodeMakesItsRowCurrent()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("Group");
+            table.Columns.Add("Name");
+            table.Rows.Add("A", "a1");
+            table.Rows.Add("A", "a2");
+            table.Rows.Add("B", "b1");
+            using (Form form = new Form())
+            using (ThreeStateTreeControl tree = new ThreeStateTreeControl())
+            {
+                form.Controls.Add(tree);
+                form.Show();
+                tree.ConfigureMembers("models", "Name", "Name");
+                tree.AddGroup(new CustomCommon.Group("groups", "Group"));
+                tree.DataSource = table;
+
+                tree.SelectedNode = tree.Nodes[1].Nodes[0];
+
+                Assert.Equal("b1", tree.SelectedNode.Text);
+                Assert.Equal(2, form.BindingContext[table].Position);
             }
         }
     }

@@ -379,12 +379,6 @@ public partial class ModelSelectionForm: PersistStateForm, IModelSelectionView {
 				exportScaleBox.Value= (decimal)model.wog[0].Value;
 				exportHeightBox.Value= (decimal)model.wog[1].Value;
 				insulationSelector.SelectedItem= (int)model.woj.Convert( Measurements.LengthType.MilliMeter);
-
-				// The first frame dimension is rebuilt in millimetres from the box's current
-				// value, not from the file. The next line writes that same value back into the
-				// box.
-				model.wok[0]= new Measurements.Length( Measurements.LengthType.MilliMeter, (double)frameHeightBox.Value);
-
 				frameHeightBox.Value= (decimal)model.wok[0].Value;
 				frameWidthBox.Value= (decimal)model.wok[1].Value;
 				frameTypeList.SetItemChecked(0, true);

@@ -20,8 +20,11 @@ public partial class PlatecoilForm : PersistStateForm, IModelSelectionView {
         List<Length> thicknesses = new List<Length>();
         List<Sample> samples = new List<Sample>();
         MetalMatlCode metalCode = new MetalMatlCode();
-        // This throws on empty or non-numeric text.
-        int quantity = Int32.Parse(quantityBox.Text.ToString());
+        // Nothing is priced if the quantity box is empty or not a whole number.
+        int quantity;
+        if (!Int32.TryParse(quantityBox.Text, out quantity)) {
+            return;
+        }
         CurrencyCatalog currencyCatalog = new CurrencyCatalog();
         IEnumerable<Currency> defaultCurrencies = currencyCatalog.Currencies.Where(IsDefaultCurrency);
         bool descending;

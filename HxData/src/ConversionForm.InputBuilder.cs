@@ -64,7 +64,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
             {
                 // A mass flow and a volume flow go to different fields. Only one of the two is
                 // assigned.
-                if (Measurements.Flow.IsMassFlow(flowInput.SelectedFlow))
+                if (Measurements.Flow.IsMassFlow(flowInput.SelectedFlow.MeasurementUOM))
                 {
                     spec.ThruputMassFlowRate = flowInput.SelectedItem as Measurements.MassFlow;
                 }
@@ -139,7 +139,7 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
             spec.IsMaintainApplication = true;
             if (flowInput.Text.Length != 0 && flowInput.IsValid && altTemperatureInput.Text.Length != 0 && altTemperatureInput.IsValid)
             {
-                if (Measurements.Flow.IsMassFlow(flowInput.SelectedFlow))
+                if (Measurements.Flow.IsMassFlow(flowInput.SelectedFlow.MeasurementUOM))
                 {
                     spec.ThruputMassFlowRate = flowInput.SelectedFlow as Measurements.MassFlow;
                 }
@@ -292,6 +292,8 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
             platecoilInput.isMaintain = true;
             if (flowInput.Text.Length != 0 && flowInput.IsValid && altTemperatureInput.Text.Length != 0 && altTemperatureInput.IsValid)
             {
+                platecoilInput.thruputMassFlowRate = flowInput.Convert(Measurements.Flow.IsMassFlow(flowInput.SelectedFlow.MeasurementUOM) ? (object)Measurements.MassFlow.GetDatabaseUOM() : Measurements.VolumeFlow.GetDatabaseUOM());
+                platecoilInput.thruputMassFlowRateUnitEnum = (int)flowInput.SelectedFlow.MeasurementUOM;
                 platecoilInput.thruputTemperature = altTemperatureInput.Convert(Measurements.Temperature.GetDatabaseUOM());
                 platecoilInput.thruputTemperatureUnitEnum = (int)altTemperatureInput.SelectedTemperatureType;
             }

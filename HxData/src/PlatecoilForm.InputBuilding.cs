@@ -44,7 +44,7 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 			{
 				// Only one of ThruputMassFlow and ThruputVolumeFlow is set, depending on the
 				// flow's kind. The other keeps its default.
-				if (Measurements.Flow.IsMassFlow(flowInput.SelectedFlow))
+				if (Measurements.Flow.IsMassFlow(flowInput.SelectedFlow.MeasurementUOM))
 					model.ThruputMassFlow = flowInput.SelectedItem as Measurements.MassFlow;
 				else
 					model.ThruputVolumeFlow = flowInput.SelectedItem as Measurements.VolumeFlow;
@@ -104,7 +104,7 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 			model.IsMaintain = true;
 			if (flowInput.Text.Length != 0 && ((ControlBase)flowInput).IsValid && finalTemp.Text.Length != 0 && ((ControlBase)finalTemp).IsValid)
 			{
-				if (Measurements.Flow.IsMassFlow(flowInput.SelectedFlow))
+				if (Measurements.Flow.IsMassFlow(flowInput.SelectedFlow.MeasurementUOM))
 					model.ThruputMassFlow = (object)flowInput.SelectedFlow as Measurements.MassFlow;
 				else
 					model.ThruputVolumeFlow = (object)flowInput.SelectedFlow as Measurements.VolumeFlow;
@@ -213,6 +213,8 @@ public partial class PlatecoilForm : CustomForms.PersistStateForm, IModelSelecti
 			plateCoilInput.isMaintain = true;
 			if (flowInput.Text.Length != 0 && ((ControlBase)flowInput).IsValid && finalTemp.Text.Length != 0 && ((ControlBase)finalTemp).IsValid)
 			{
+				plateCoilInput.thruputMassFlowRate = flowInput.Convert(Measurements.Flow.IsMassFlow(flowInput.SelectedFlow.MeasurementUOM) ? (object)Measurements.Measurement<Measurements.MassFlowType, Measurements.MassFlow>.GetDatabaseUOM() : Measurements.Measurement<Measurements.VolumeFlowType, Measurements.VolumeFlow>.GetDatabaseUOM());
+				plateCoilInput.thruputMassFlowRateUnitEnum = (int)flowInput.SelectedFlow.MeasurementUOM;
 				plateCoilInput.thruputTemperature = finalTemp.Convert(Measurements.Measurement<Measurements.TemperatureType, Measurements.Temperature>.GetDatabaseUOM());
 				plateCoilInput.thruputTemperatureUnitEnum = (int)finalTemp.SelectedTemperatureType;
 			}

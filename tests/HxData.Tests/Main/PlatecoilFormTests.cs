@@ -249,6 +249,62 @@ namespace HxData.Tests.Main
             }
         }
 
+        /// <summary>The maintain application ticked, with 1000 lb/h of the tank's fluid through at 120 °F.</summary>
+        private static void EnterThroughput(Screen screen)
+        {
+            Field<CheckBox>(screen.Form, "altHeatCheck").Checked = true;
+            Field<FlowsUserControl>(screen.Form, "flowInput").SelectedItem = MassFlowType.PoundsPerHour;
+            screen.Type("flowInput", "1000");
+            screen.Type("altTemperatureInput", "120");
+        }
+
+        // A case saved with a throughput by mass (File > Save: BuildThermalInput, as the file holds
+        // it) opens again with that flow.
+        [Fact]
+        public void ASavedCaseOpensWithItsThroughputByMass()
+        {
+            using (var screen = new Screen())
+            {
+                ConversionForm form = screen.Form;
+                screen.Choose("tankFluidSelector");
+                screen.Choose("coldFluidSelector");
+                EnterThroughput(screen);
+                var saved = new ExchangerSpecification(form.BuildThermalInput().ToRemoteInput());
+                Field<FlowsUserControl>(form, "flowInput").SelectedItem = new MassFlow(MassFlowType.PoundsPerHour, 5);
+                form.PopulateFromInput(saved, null);
+                Assert.Equal(1000, ((MassFlow)Field<FlowsUserControl>(form, "flowInput").SelectedFlow).Convert(MassFlowType.PoundsPerHour), 6);
+            }
+        }
+
+        // File > Save as (SaveToFile) writes the throughput flow into the platecoil input, in kg/s
+        // with the unit it was typed in, as the platecoil input is read back (PopulateFromPlatecoil).
+        [Fact]
+        public void SaveAsWritesTheThroughputFlow()
+        {
+            // The input carries the program's version, the entry assembly's.
+            typeof(Reports.PlatecoilReportTests).GetMethod("EnsureEntryAssembly", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            string path = System.IO.Path.GetTempFileName();
+            try
+            {
+                using (var screen = new Screen())
+                {
+                    screen.Choose("tankFluidSelector");
+                    screen.Choose("coldFluidSelector");
+                    EnterThroughput(screen);
+                    screen.Form.SaveToFile(path);
+                }
+                HxRemoting.Input.PlatecoilInput saved;
+                using (var file = System.IO.File.OpenRead(path))
+                    saved = (HxRemoting.Input.PlatecoilInput)new System.Xml.Serialization.XmlSerializer(typeof(HxRemoting.Input.PlatecoilInput)).Deserialize(file);
+                Assert.Equal(new MassFlow(MassFlowType.PoundsPerHour, 1000).Convert(MassFlowType.KiloGramsPerSec), saved.thruputMassFlowRate.Value, 9);
+                Assert.Equal((int)MassFlowType.PoundsPerHour, saved.thruputMassFlowRateUnitEnum);
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+            }
+        }
+
         // The concentration typed for the coil's fluid goes with the case (BuildThermalInput, which
         // Save hands on) when the tank's concentration box is left empty.
         [Fact]

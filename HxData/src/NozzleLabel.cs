@@ -396,7 +396,7 @@ public class NozzleLabel : LinkLabel, EditableControl
         {
             NozzleMove move = new NozzleMove( this, NozzleOperation.Move );
             // Parent.Tag acts as a clipboard shared by every label under the same parent. Cut
-            // changes nothing until the paste applies the Move.
+            // changes nothing until the paste applies the Move and empties the clipboard.
             Parent.Tag = move;
         }
         else if (object.Equals( e.ClickedItem, copyMenuItem ))
@@ -415,6 +415,12 @@ public class NozzleLabel : LinkLabel, EditableControl
             // Paste is only enabled while Parent.Tag holds a NozzleMove (see HandleMenuOpening).
             NozzleMove move = (NozzleMove)Parent.Tag;
             ApplyMove( move );
+            // A cut is pasted once: its source is emptied by the move, so a second paste would
+            // move that empty nozzle over the next label.
+            if (move.Operation == NozzleOperation.Move)
+            {
+                Parent.Tag = null;
+            }
         }
 
         Invalidate();

@@ -305,5 +305,28 @@ namespace HxData.Tests.Main
                 Assert.True(pasted.IsElbow);
             }
         }
+
+        // A cut nozzle is pasted once: the next field's menu no longer offers the paste that
+        // would move the emptied source over its nozzle.
+        [Fact]
+        public void ACutNozzleIsPastedOnlyOnce()
+        {
+            using (ExchangerDataForm form = new ExchangerDataForm())
+            {
+                NozzleLabel one = Field<NozzleLabel>(form, "fittingPickerOne");
+                NozzleLabel two = Field<NozzleLabel>(form, "fittingPickerTwo");
+                NozzleLabel three = Field<NozzleLabel>(form, "fittingPickerThree");
+                one.Nozzle = new FlangeSpec { Flow = Common.NozzleFlow.HotInlet, Payload = new NozzleInfo { NominalSize = new NominalSize { nominalSize = "4\"" } } };
+                // Cut the first field and paste it into the second, then open the third's menu.
+                MethodInfo click = typeof(NozzleLabel).GetMethod("HandleMenuItemClicked", Flags);
+                click.Invoke(one, new object[] { one.ContextMenuStrip, new ToolStripItemClickedEventArgs(one.ContextMenuStrip.Items[0]) });
+                click.Invoke(two, new object[] { two.ContextMenuStrip, new ToolStripItemClickedEventArgs(two.ContextMenuStrip.Items[2]) });
+                typeof(NozzleLabel).GetMethod("HandleMenuOpening", Flags).Invoke(three, new object[] { three.ContextMenuStrip, new System.ComponentModel.CancelEventArgs() });
+
+                Assert.Equal("4\"", two.Nozzle.Payload.NominalSize.nominalSize);
+                Assert.Equal(Common.NozzleFlow.HotInlet, two.Nozzle.Flow);
+                Assert.False(three.ContextMenuStrip.Items[2].Enabled);
+            }
+        }
     }
 }

@@ -350,9 +350,9 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         // first and last points never move.
         if (this.Settings.Gap.ToAlternateValue() > 0)
         {
-            // Example with Gap 40 and BoltCount 8 on the values above: 60, 80, 110, 376.7, 643.3,
-            // 910, 920, 940. The second point from each end is Gap/2 in. The third is Gap in with
-            // leftY added, and the loop rewrites Count − 3 with the same MBoxEnd. With BoltCount
+            // Example with Gap 40 and BoltCount 8 on the values above: 60, 80, 110, 370, 630,
+            // 890, 920, 940. The second point from each end is Gap/2 in. The third is Gap + leftY
+            // in, and the loop rewrites Count − 3 with the same MBoxEnd. With BoltCount
             // below 3, the write to index 2 throws ArgumentOutOfRangeException.
             if (this.Settings.Gap.Anchor == AnchorKind.BothEnds)
             {
@@ -361,7 +361,7 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 float MBoxStepFlex, MBoxStart, MBoxEnd;
 
                 MBoxStart = mboxStart + this.Settings.Gap.ToAlternateValue() + leftY;
-                MBoxEnd = mboxEnd - this.Settings.Gap.ToAlternateValue() + leftY;
+                MBoxEnd = mboxEnd - this.Settings.Gap.ToAlternateValue() - leftY;
                 MBoxStepFlex = Math.Abs(MBoxStart - MBoxEnd) / (len - 3);
 
                 calculateBind[2] = MBoxStart;

@@ -226,12 +226,12 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults> {
 
         if (this.Parameters.LinkSettings.Reference == Anchor.Edge) {
             float start = first + this.Parameters.LinkSettings.ToPixels() + half;
-            float end = last - this.Parameters.LinkSettings.ToPixels() + half;
+            float end = last - this.Parameters.LinkSettings.ToPixels() - half;
             // With the Edge reference this rewrites indexes 1, 2, Count-3 and Count-2 and divides
             // by inner-3, so it needs at least four inner bolts (BoltCount of six or more). The
             // loop's last pass writes index Count-3 again, with the value end. Example: first 20,
-            // last 420, EndPitch 40, half 5 and BoltCount 8 give start 65, end 385, step about
-            // 106.7 and the list 20, 40, 65, 171.7, 278.3, 385, 400, 420.
+            // last 420, EndPitch 40, half 5 and BoltCount 8 give start 65, end 375, step about
+            // 103.3 and the list 20, 40, 65, 168.3, 271.7, 375, 400, 420.
             float step = Math.Abs(start - end) / (inner - 3);
             result[2] = start;
             result[result.Count - 3] = end;

@@ -233,6 +233,37 @@ namespace HxData.Tests.Sketch
             }
         }
         [Fact]
+        public void APitchFromTheEdgesSpacesTheBoltRowsAlikeFromBothEnds()
+        {
+            float scale = Dimension.PixelsPerInch, unitScale = Measurement2.UnitScale;
+            ComponentMode mode = SketchBase.Mode;
+            Alignment style = SketchRenderer.SketchStyle;
+            try
+            {
+                // Six rows in both frames: the third row from each end sits a pitch and half a
+                // bolt in from its end bolt.
+                Dimension.PixelsPerInch = 1f;
+                DiagramPainter frame = Frame(true, 12);
+                frame.Parameters.LinkSettings = new AnchoredShape(Anchor.Edge, 2f, DimensionUnit.Inch);
+                List<float> rows = frame.ComputeNutPositions();
+                Assert.Equal(rows[2] - rows[0], rows[5] - rows[3], 2);
+
+                SketchRenderer.SketchStyle = Alignment.Metric;
+                Measurement2.UnitScale = 1f;
+                var bars = new BarFrame(6, 6);
+                bars.Settings.Gap = new AnchoredPoint(AnchorKind.BothEnds, 2f, DimensionUnit.Inch);
+                rows = bars.CreateNutsPoints();
+                Assert.Equal(rows[2] - rows[0], rows[5] - rows[3], 2);
+            }
+            finally
+            {
+                Dimension.PixelsPerInch = scale;
+                Measurement2.UnitScale = unitScale;
+                SketchBase.Mode = mode;
+                SketchRenderer.SketchStyle = style;
+            }
+        }
+        [Fact]
         public void TheFrameScalesWithItsAreaAndIsRefusedWithoutABottomEndType()
         {
             float scale = Dimension.PixelsPerInch;

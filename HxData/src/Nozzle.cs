@@ -321,7 +321,7 @@ public sealed class Nozzle
     /// Draws an elbow branch that turns to the right of the given point.</summary>
     /// <param name="span">The span the branch must clear.</param>
     /// <param name="offset">The offset subtracted from half the span.</param>
-    /// <param name="dashedOnly">True to only draw the dashed outline, false to also blank the area behind it.</param>
+    /// <param name="dashedOnly">True to only draw the dashed outline, false to draw it solid and also blank the area behind it.</param>
     /// <param name="p">The point to draw at.</param>
     /// <param name="newGraph">The Graphics object to draw on.</param>
     public void DrawBranchStub(Dimension span, Dimension offset, bool dashedOnly, Point p, Graphics newGraph)
@@ -354,9 +354,7 @@ public sealed class Nozzle
 
         else
         {
-            p2.DashStyle = DashStyle.Custom;
-
-            p2.DashPattern = new float[] { 8f, 4f, 4f, 2f };
+            p2.DashStyle = DashStyle.Solid;
 
             double x4 = 0; double y = 0; int a = 0;
 
@@ -479,7 +477,7 @@ public sealed class Nozzle
     /// Draws an elbow branch that turns to the left of the given point.</summary>
     /// <param name="span">The span the branch must clear.</param>
     /// <param name="offset">The offset subtracted from half the span.</param>
-    /// <param name="dashedOnly">True to only draw the dashed outline, false to also blank the area behind it.</param>
+    /// <param name="dashedOnly">True to only draw the dashed outline, false to draw it solid and also blank the area behind it.</param>
     /// <param name="p">The point to draw at.</param>
     /// <param name="graph">The Graphics object to draw on.</param>
     public void DrawMirroredBranchStub(Dimension span, Dimension offset, bool dashedOnly, Point p, Graphics graph)
@@ -510,9 +508,7 @@ public sealed class Nozzle
 
         else
         {
-            p2.DashStyle = DashStyle.Custom;
-
-            p2.DashPattern = new float[] { 8f, 4f, 4f, 2f };
+            p2.DashStyle = DashStyle.Solid;
 
             double x = 0; double y = 0; int a = 0;
 

@@ -405,10 +405,9 @@ public sealed class NozzleFlange
                 }
                 else
                 {
-                    // When not dashed, the area under the bend is first painted white, in
-                    // one-pixel rows and then a final block.
-                    pen.DashStyle = DashStyle.Custom;
-                    pen.DashPattern = new float[] { 8.0F, 4.0F, 4.0F, 2.0F };
+                    // When not dashed, the outline is solid and the area under the bend is first
+                    // painted white, in one-pixel rows and then a final block.
+                    pen.DashStyle = DashStyle.Solid;
 
 
 
@@ -581,8 +580,7 @@ public sealed class NozzleFlange
                 }
                 else
                 {
-                    pen.DashStyle = DashStyle.Custom;
-                    pen.DashPattern = new float[] { 8.0F, 4.0F, 4.0F, 2.0F };
+                    pen.DashStyle = DashStyle.Solid;
 
                     double shift = 0.0;
                     double narrowing = 0.0;

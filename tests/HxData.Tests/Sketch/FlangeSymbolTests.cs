@@ -127,6 +127,48 @@ namespace HxData.Tests.Sketch
         }
 
         [Fact]
+        public void ABranchPipeNotDashedIsDrawnSolid()
+        {
+            float scale = Dimension.PixelsPerInch;
+            float frameScale = Measurement2.UnitScale;
+            try
+            {
+                Dimension.PixelsPerInch = 10f;
+                Measurement2.UnitScale = 10f;
+                // A 4 inch branch is 40 px across; the top of its stub, 8 px above the point, runs
+                // from x 130 to 170, bent to either side, in both sketches.
+                var flange = new NozzleFlange(new Measurement2(4f, DimensionUnit.Inch), new Measurement2(5f, DimensionUnit.Inch), false, HxData.Model.FlangeTypes.RFSO);
+                var nozzle = new Nozzle(new Dimension(4f, DimensionUnit.Inch), new Dimension(5f, DimensionUnit.Inch), false, HxData.Model.FlangeTypes.RFSO);
+                var span = new Measurement2(0f, DimensionUnit.Inch);
+                var none = new Dimension(0f, DimensionUnit.Inch);
+                for (int drawing = 0; drawing < 4; drawing++)
+                {
+                    Graphics g;
+                    using (Bitmap bitmap = Pixels.White(400, 300, out g))
+                    {
+                        Point point = new Point(150, 60);
+                        if (drawing == 0)
+                            flange.DrawBranchPipe(span, span, false, point, g);
+                        else if (drawing == 1)
+                            flange.DrawMirroredBranchPipe(span, span, false, point, g);
+                        else if (drawing == 2)
+                            nozzle.DrawBranchStub(none, none, false, point, g);
+                        else
+                            nozzle.DrawMirroredBranchStub(none, none, false, point, g);
+                        g.Dispose();
+                        for (int x = 131; x < 170; x++)
+                            Assert.True(Pixels.IsDark(bitmap, x, 52), "drawing " + drawing + ", x " + x);
+                    }
+                }
+            }
+            finally
+            {
+                Dimension.PixelsPerInch = scale;
+                Measurement2.UnitScale = frameScale;
+            }
+        }
+
+        [Fact]
         public void EveryUnitSpellingIsOneOfMillimetresInchesOrPixels()
         {
             float scale = Dimension.PixelsPerInch;

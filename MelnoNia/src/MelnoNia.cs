@@ -71,7 +71,7 @@ namespace MelnoNia
 
                 DirectoryInfo dir = new DirectoryInfo(install.ProgramLocation);
                 string startUpdateString = "HxInstall.exe";
-                string argument = string.Format("/install:\"{0}\" {1} /program_location:{2} /restart_service2", userName, region, dir.Name);
+                string argument = string.Format("/install:\"{0}\" {1} /program_location:\"{2}\" /restart_service2", userName, region, dir.Name);
                 ProcessStartInfo info = new ProcessStartInfo(startUpdateString, argument);
                 info.WorkingDirectory = programsDir;
                 retVal = Process.Start(info).Id;

@@ -134,11 +134,13 @@ namespace HxData.Tests.Updater
             }
         }
 
-        [Fact]
-        public void InstallUpdateStartsTheInstallerWithRegionAndUser()
+        [Theory]
+        [InlineData("HxData")]
+        [InlineData("Hx Data")]
+        public void InstallUpdateStartsTheInstallerWithRegionAndUser(string folder)
         {
             string dir = NewDir();
-            string program = Path.Combine(dir, "HxData");
+            string program = Path.Combine(dir, folder);
             Directory.CreateDirectory(program);
             File.Copy(Path.Combine(BinDir, "HxInstall.exe"), Path.Combine(dir, "HxInstall.exe"));
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"Software\" + MelnoNiaService.SUBKEY))
@@ -164,7 +166,7 @@ namespace HxData.Tests.Updater
             {
                 Thread.Sleep(100);
             }
-            Assert.Equal(new[] { "/install:Jane Doe", "/region:EU", "/program_location:HxData", "/restart_service2" }, File.ReadAllLines(recorded));
+            Assert.Equal(new[] { "/install:Jane Doe", "/region:EU", "/program_location:" + folder, "/restart_service2" }, File.ReadAllLines(recorded));
         }
 
         [Fact]

@@ -29,9 +29,8 @@ public partial class AreaCalculator2 : CalculatorBase<ExchangerSpecification, Ca
             return lt.plateDiameterId == Context.modularPlate.plateDiameterId && lt.thicknessId == Context.modularPlate.plateThicknessId && lt.sequence == Sequence;
         }
         public bool MatchesReinforcementPadSequence(HxData.Model.ModularSPWLaborTime lt) {
-            // The pad thickness is compared against the thickness id, together with the shell
-            // material.
-            return lt.plateDiameterId == Context.modularPlate.plateDiameterId && lt.fittingSizeId == Context.nominalSizeId && lt.materialId == Context.modularShell.ShellMaterial.codeId && lt.thicknessId == Context.modularReinforcementPad.rePadThickness && lt.sequence == Sequence;
+            // The pad's thickness id is compared, together with the shell material.
+            return lt.plateDiameterId == Context.modularPlate.plateDiameterId && lt.fittingSizeId == Context.nominalSizeId && lt.materialId == Context.modularShell.ShellMaterial.codeId && lt.thicknessId == Context.modularReinforcementPad.shellThicknessId && lt.sequence == Sequence;
         }
         public bool MatchesPlateSequence(HxData.Model.ModularSPWLaborTime lt) {
             // This is the broadest matcher: only the plate diameter and the sequence are checked.

@@ -1509,7 +1509,7 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 								if (x.plateDiameterId == modularPlate.plateDiameterId
 									&& x.fittingSizeId == coldInletSizeID
 									&& x.materialId == modularShell.ShellMaterial.codeId
-									&& x.thicknessId == reinforcementPad.rePadThickness
+									&& x.thicknessId == reinforcementPad.shellThicknessId
 									&& x.sequence == i)
 								{
 									labourTime = LabourCostArr[idx];

@@ -77,5 +77,36 @@ namespace HxData.Tests.Costing
                 Assert.Equal(120, support.ModularUnitSupportFootId.FootSize);
             }
         }
+
+        // The labour of sequence 230 is charged for each nozzle that gets a reinforcement pad; its
+        // row is keyed, as the shell fitting's, by plate diameter, fitting size, shell material
+        // and the id of the pad's thickness.
+        [Fact]
+        public void PadLabourIsMatchedOnThePadsThicknessId()
+        {
+            using (TestDatabase db = new TestDatabase())
+            {
+                db.Execute("INSERT INTO MetalMatlCode (codeId, code) VALUES (2, 2)");
+                object modular = Nested("ModularContext");
+                Type type = modular.GetType();
+                type.GetField("modularPlate", Fields).SetValue(modular, new ModularPlate { plateDiameterId = 2 });
+                type.GetField("nominalSizeId", Fields).SetValue(modular, 6);
+                type.GetField("modularShell", Fields).SetValue(modular, new ModularShell { materialId = 2, shellThicknessId = 4 });
+                // An 8 mm pad of the shell's thickness row 4.
+                type.GetField("modularReinforcementPad", Fields).SetValue(modular, new ModularReinforcementPad { shellThicknessId = 4, rePadThickness = 8 });
+                object filter = Nested("FilterState");
+                filter.GetType().GetField("Context", Fields).SetValue(filter, modular);
+                filter.GetType().GetField("Sequence", Fields).SetValue(filter, 230);
+                Func<ModularSPWLaborTime, bool> matches = (Func<ModularSPWLaborTime, bool>)Delegate.CreateDelegate(
+                    typeof(Func<ModularSPWLaborTime, bool>), filter, filter.GetType().GetMethod("MatchesReinforcementPadSequence"));
+
+                ModularSPWLaborTime[] rows = new[] { 4, 8 }.Select(thicknessId => new ModularSPWLaborTime
+                {
+                    sequence = 230, plateDiameterId = 2, fittingSizeId = 6, materialId = 2, thicknessId = thicknessId
+                }).ToArray();
+
+                Assert.Equal(new[] { 4 }, rows.Where(matches).Select(r => r.thicknessId));
+            }
+        }
     }
 }

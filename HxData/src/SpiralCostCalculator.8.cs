@@ -850,8 +850,8 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 			if (shellFittingType == ConnectionCodes.RFSO || shellFittingType == ConnectionCodes.RFWN)
 			{
 				angledFixedNippleSh = spwDetails.ModularFittings.Where(i =>
-				i.PipeDiameterSize.pipeSizeId == hotInlet.Offset.PipeSize.pipeSizeId
-				&& i.PipeThicknessSchedule.pipeThicknessScheduleId == hotInlet.Offset.ThicknessSchedule.thicknessScheduleId
+				i.PipeDiameterSize.pipeSizeId == coldInlet.Offset.PipeSize.pipeSizeId
+				&& i.PipeThicknessSchedule.pipeThicknessScheduleId == coldInlet.Offset.ThicknessSchedule.thicknessScheduleId
 				&& i.ConnectionCode.Code == ConnectionCodes.NPT
 				)
 				.ToList().FirstOrDefault();
@@ -870,14 +870,14 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 
 			var butWeldFittingSh = spwDetails.ModularFittings
 				.Where(i => i.ConnectionCode.Code == ConnectionCodes.Butwld
-				&& i.PipeDiameterSize.pipeSizeId == hotInlet.Offset.PipeSize.pipeSizeId
-				&& i.PipeThicknessSchedule.pipeThicknessScheduleId == hotInlet.Offset.ThicknessSchedule.thicknessScheduleId
+				&& i.PipeDiameterSize.pipeSizeId == coldInlet.Offset.PipeSize.pipeSizeId
+				&& i.PipeThicknessSchedule.pipeThicknessScheduleId == coldInlet.Offset.ThicknessSchedule.thicknessScheduleId
 				).ToList().FirstOrDefault();
 
 			var butWeldReducesSh = spwDetails.ModularFittings
 				.Where(i => i.ConnectionCode.Code == ConnectionCodes.Butwld
-				&& i.PipeDiameterSize.pipeSizeId == hotInlet.Offset.PipeSize.pipeSizeId
-				&& i.PipeThicknessSchedule.pipeThicknessScheduleId == hotInlet.Offset.ThicknessSchedule.thicknessScheduleId
+				&& i.PipeDiameterSize.pipeSizeId == coldInlet.Offset.PipeSize.pipeSizeId
+				&& i.PipeThicknessSchedule.pipeThicknessScheduleId == coldInlet.Offset.ThicknessSchedule.thicknessScheduleId
 				&& i.PipeDiameterSizeSmaller.pipeSizeId == (coldInletSizeID + 1)
 				).Distinct().ToList();
 
@@ -887,8 +887,8 @@ public partial class SpiralCostCalculator : CalculationBase<ExchangerModel, Mess
 			}
 
 			var reinforcementPad = spwDetails.ModularReinforcementPad
-				.Where(i => i.PipelineSize.pipeSizeId == hotInlet.Offset.PipeSize.pipeSizeId
-				&& i.ThicknessSchedule.thicknessScheduleId == hotInlet.Offset.ThicknessSchedule.thicknessScheduleId
+				.Where(i => i.PipelineSize.pipeSizeId == coldInlet.Offset.PipeSize.pipeSizeId
+				&& i.ThicknessSchedule.thicknessScheduleId == coldInlet.Offset.ThicknessSchedule.thicknessScheduleId
 				&& i.rePadThickness == (double)(hxCalcResult.NozzleSizes[coldOutletIndex].PadThickness.thickness)).ToList().FirstOrDefault();
 
 			// Nozzles on the side whose index equals coldOutletIndex get plate-side parts and the

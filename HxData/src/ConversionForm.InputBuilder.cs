@@ -543,14 +543,14 @@ public partial class ConversionForm : CustomForms.PersistStateForm, IConversionV
             CoilSpecification spec = resultsList.SelectedItems[0].Tag as CoilSpecification;
             result = new CalculationResult();
 
-            Measurements.Length maxThickness = new Measurements.Length(Measurements.LengthType.Inch, spec.MaxThickness);
+            Measurements.Length maxThickness = new Measurements.Length(CurrentUnitSystem.DefaultLength, spec.MaxThickness);
             result.MaxThickness = maxThickness;
-            Measurements.Length minThickness = new Measurements.Length(Measurements.LengthType.Inch, spec.MinThickness);
+            Measurements.Length minThickness = new Measurements.Length(CurrentUnitSystem.DefaultLength, spec.MinThickness);
             result.MinThickness = minThickness;
             result.LayerCount = spec.LayerCount;
             // The per-layer area is scaled by LayerCount. For example, 12.5 ft² with 4 layers
             // gives 50 ft².
-            Measurements.Area totalArea = new Measurements.Area(Measurements.AreaType.FootSqrd, spec.NominalThickness) * (double)result.LayerCount;
+            Measurements.Area totalArea = new Measurements.Area(CurrentUnitSystem.DefaultArea, spec.NominalThickness) * (double)result.LayerCount;
             result.TotalArea = totalArea;
             result.Material = spec.Material;
 

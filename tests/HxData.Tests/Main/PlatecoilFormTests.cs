@@ -38,7 +38,7 @@ namespace HxData.Tests.Main
             private readonly MainForm2 main;
             public readonly ConversionForm Form;
 
-            public Screen()
+            public Screen(UnitSystems unitSystem = UnitSystems.US)
             {
                 db.Execute("INSERT INTO ProductionLocation (productionLocationId, descr, productionLocationBit) VALUES (1, 'Tulsa', 2), (2, 'Dallas', 1)");
                 // The site the user works for, under the key the program asks for: a site's bit.
@@ -67,7 +67,7 @@ namespace HxData.Tests.Main
                 AppSetting.LoadSettings();
                 FluidRepository.UseDatabase = true;
                 FluidRepository.UseDatabase = false;
-                AppSettings2.UnitSystem = UnitSystems.US;
+                AppSettings2.UnitSystem = unitSystem;
                 // The material list binds its value member under a hidden name (OnLoad: 51847), which
                 // no member carries: the materials are served a member under the name the form asks
                 // for, holding the code the form selects and reads back (21).
@@ -389,6 +389,43 @@ namespace HxData.Tests.Main
                     Assert.False(button.Enabled);
                     Assert.Equal(6, grid.Columns.Count);
                     Assert.Empty(list.Items);
+                }
+                finally
+                {
+                    AppSettings2.Currency = storedCurrency;
+                }
+            }
+        }
+
+        // In metric units the price list shows a row's sizes in mm and its areas in m² (914 and
+        // 610 mm, 0.56 m² a coil), and the row's report carries them in those units: 3 coils of
+        // 0.56 m² are 1.68 m², not 1.68 ft².
+        [Fact]
+        public void AMetricPriceListsReportKeepsTheRowsUnits()
+        {
+            string storedCurrency = AppSettings2.Currency;
+            using (var screen = new Screen(UnitSystems.Metric))
+            {
+                try
+                {
+                    AppSettings2.Currency = "US Dollar";
+                    ConversionForm form = screen.Form;
+                    Field<CheckBox>(form, "limitCheck").Checked = true;
+                    Field<CheckedListBox>(form, "alloyCheckList").SetItemChecked(1, true);
+                    Field<CheckedListBox>(form, "firstCheckList").SetItemChecked(1, true);
+                    Field<TextBox>(form, "quantityBox").Text = "3";
+                    var list = Field<ListView>(form, "resultsList");
+                    Assert.NotEqual(IntPtr.Zero, list.Handle);
+                    Raise(Field<Button>(form, "addColumnButton"), "OnClick", EventArgs.Empty);
+                    ListViewItem row = Assert.Single(list.Items.Cast<ListViewItem>());
+                    Assert.Equal(new[] { "914", "610", "14 ga", "3", "0.56", "1.67" },
+                        row.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Take(6).Select(s => s.Text));
+
+                    CalculationResult report = null;
+                    ResultsWindowTests.AnsweringDialogs(form.SubmitRequest, dialog => report = ((ReportOptionsForm)dialog).Environment);
+                    Assert.Equal(914, report.CoilLength.Convert(LengthType.MilliMeter), 6);
+                    Assert.Equal(610, report.CoilWidth.Convert(LengthType.MilliMeter), 6);
+                    Assert.Equal(1.68, report.TotalArea.Convert(AreaType.MeterSqrd), 6);
                 }
                 finally
                 {

@@ -590,6 +590,9 @@ public class FluidInputPanel
     {
         this.ValidateConcentration(this.concentrationInput, e);
         FluidInputPanel.ValidateSelector(this.selector, e);
+        // The validators only show their errors (as the boxes' own handlers they must let the
+        // focus leave), so what they found is set on e here.
+        e.Cancel |= this.concentrationInput.HasError() || this.selector.SelectedFluid == null;
 
         return !e.Cancel;
     }

@@ -436,6 +436,9 @@ public class HeatExchangerPanel2
     {
         concentrationTextBox_Validating(concentrationTextBox, e);
         fluidPicker_Validating(fluidPicker, e);
+        // The validators only show their errors (as the boxes' own handlers they must let the
+        // focus leave), so what they found is set on e here.
+        e.Cancel |= concentrationTextBox.HasError() || fluidPicker.SelectedFluid == null;
         return !e.Cancel;
     }
 

@@ -157,6 +157,30 @@ namespace HxData.Tests.Thermal
             }
         }
 
+        // ValidateInputs (the sizing form's check of both sides, on one args) reports a side with
+        // no fluid or with its concentration missing or out of range as invalid, and a side put
+        // right as valid.
+        [Fact]
+        public void ValidateInputsReportsAMissingFluidOrConcentrationAsInvalid()
+        {
+            using (FluidDatabase())
+            {
+                SideInputs side = new SideInputs();
+                Assert.False(side.Panel.ValidateInputs(new CancelEventArgs()));
+
+                side.Panel.LoadState(WaterSide(60, 40), Metric);
+                Assert.True(side.Panel.ValidateInputs(new CancelEventArgs()));
+                foreach (string concentration in new[] { string.Empty, "50" })
+                {
+                    side.Concentration.Text = concentration;
+                    CancelEventArgs args = new CancelEventArgs();
+                    Assert.False(side.Panel.ValidateInputs(args));
+                    Assert.True(args.Cancel);
+                }
+                side.Form.Dispose();
+            }
+        }
+
         // ReadInputs refuses what the run cannot use: a two-phase side with neither its pressure
         // nor its phase-change temperature, and a custom fluid's temperature outside its tables.
         [Fact]

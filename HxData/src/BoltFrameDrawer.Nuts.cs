@@ -347,13 +347,14 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
         calculateBind.Add(mboxEnd);
 
         // A positive Gap moves the points next to each end inward and respaces those between. The
-        // first and last points never move.
-        if (this.Settings.Gap.ToAlternateValue() > 0)
+        // first and last points never move, and with fewer than four bolts, where no two points
+        // sit between them, the even spacing stays.
+        if (this.Settings.Gap.ToAlternateValue() > 0 && len > 1)
         {
             // Example with Gap 40 and BoltCount 8 on the values above: 60, 80, 110, 370, 630,
             // 890, 920, 940. The second point from each end is Gap/2 in. The third is Gap + leftY
-            // in, and the loop rewrites Count − 3 with the same MBoxEnd. With BoltCount
-            // below 3, the write to index 2 throws ArgumentOutOfRangeException.
+            // in, and the loop rewrites Count − 3 with the same MBoxEnd. With five bolts the third
+            // from each end is the middle point, which keeps its even place midway.
             if (this.Settings.Gap.Anchor == AnchorKind.BothEnds)
             {
                 float rightUp, rightBottom;
@@ -364,8 +365,11 @@ public partial class BoltFrameDrawer : TableRenderer<DefaultSettings>
                 MBoxEnd = mboxEnd - this.Settings.Gap.ToAlternateValue() - leftY;
                 MBoxStepFlex = Math.Abs(MBoxStart - MBoxEnd) / (len - 3);
 
-                calculateBind[2] = MBoxStart;
-                calculateBind[calculateBind.Count - 3] = MBoxEnd;
+                if (len > 3)
+                {
+                    calculateBind[2] = MBoxStart;
+                    calculateBind[calculateBind.Count - 3] = MBoxEnd;
+                }
 
                 for (var i = 1; i <= len - 3; i++)
                 {

@@ -220,7 +220,8 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults> {
         result.Add(last);
 
         // Written as !(x > 0) so that a zero, negative or NaN EndPitch all keep the even spacing.
-        if (!(this.Parameters.LinkSettings.ToPixels() > 0f)) {
+        // So do fewer than two inner bolts, as no two sit between the end bolts to move in.
+        if (!(this.Parameters.LinkSettings.ToPixels() > 0f) || inner < 2) {
             return result;
         }
 
@@ -228,13 +229,16 @@ public partial class DiagramPainter : ComponentBase<SettingsDefaults> {
             float start = first + this.Parameters.LinkSettings.ToPixels() + half;
             float end = last - this.Parameters.LinkSettings.ToPixels() - half;
             // With the Edge reference this rewrites indexes 1, 2, Count-3 and Count-2 and divides
-            // by inner-3, so it needs at least four inner bolts (BoltCount of six or more). The
+            // by inner-3. With three inner bolts (BoltCount 5) index 2 is the middle bolt, which
+            // keeps its even place midway; with two only indexes 1 and Count-2 move. The
             // loop's last pass writes index Count-3 again, with the value end. Example: first 20,
             // last 420, EndPitch 40, half 5 and BoltCount 8 give start 65, end 375, step about
             // 103.3 and the list 20, 40, 65, 168.3, 271.7, 375, 400, 420.
             float step = Math.Abs(start - end) / (inner - 3);
-            result[2] = start;
-            result[result.Count - 3] = end;
+            if (inner > 3) {
+                result[2] = start;
+                result[result.Count - 3] = end;
+            }
             for (int i = 1; i <= inner - 3; ++i) {
                 result[i + 2] = start + step * i;
             }

@@ -264,6 +264,76 @@ namespace HxData.Tests.Sketch
             }
         }
         [Fact]
+        public void AMiddleRowBetweenPitchesFromBothEndsStaysMidway()
+        {
+            float scale = Dimension.PixelsPerInch, unitScale = Measurement2.UnitScale;
+            ComponentMode mode = SketchBase.Mode;
+            Alignment style = SketchRenderer.SketchStyle;
+            try
+            {
+                // Five rows in both frames: the third row is the third from either end.
+                Dimension.PixelsPerInch = 1f;
+                SketchBase.Mode = ComponentMode.Metric;
+                DiagramPainter.IsLocked = false;
+                var frame = new ConnectorFrame(6, 4);
+                frame.Parameters.LinkSettings = new AnchoredShape(Anchor.Edge, 2f, DimensionUnit.Inch);
+                List<float> rows = frame.ComputeNutPositions();
+                Assert.Equal(rows[2] - rows[0], rows[4] - rows[2], 2);
+
+                SketchRenderer.SketchStyle = Alignment.Metric;
+                Measurement2.UnitScale = 1f;
+                var bars = new BarFrame(6, 4);
+                bars.Settings.Gap = new AnchoredPoint(AnchorKind.BothEnds, 2f, DimensionUnit.Inch);
+                rows = bars.CreateNutsPoints();
+                Assert.Equal(rows[2] - rows[0], rows[4] - rows[2], 2);
+            }
+            finally
+            {
+                Dimension.PixelsPerInch = scale;
+                Measurement2.UnitScale = unitScale;
+                SketchBase.Mode = mode;
+                SketchRenderer.SketchStyle = style;
+            }
+        }
+        [Fact]
+        public void TwoOrThreeRowsKeepTheirEvenSpacingWithAPitch()
+        {
+            float scale = Dimension.PixelsPerInch, unitScale = Measurement2.UnitScale;
+            ComponentMode mode = SketchBase.Mode;
+            Alignment style = SketchRenderer.SketchStyle;
+            try
+            {
+                // No two rows sit between the end rows to take the pitch, from the end rows or
+                // from both ends, so the end rows keep their place and a middle one stays midway.
+                Dimension.PixelsPerInch = 1f;
+                SketchBase.Mode = ComponentMode.Metric;
+                SketchRenderer.SketchStyle = Alignment.Metric;
+                Measurement2.UnitScale = 1f;
+                DiagramPainter.IsLocked = false;
+                foreach (int panel in new[] { 2, 4 })
+                {
+                    var frame = new ConnectorFrame(panel, 2);
+                    List<float> even = frame.ComputeNutPositions();
+                    var bars = new BarFrame(panel, 2);
+                    List<float> evenBars = bars.CreateNutsPoints();
+                    foreach (bool fromBothEnds in new[] { false, true })
+                    {
+                        frame.Parameters.LinkSettings = new AnchoredShape(fromBothEnds ? Anchor.Edge : Anchor.In, 2f, DimensionUnit.Inch);
+                        Assert.Equal(even, frame.ComputeNutPositions());
+                        bars.Settings.Gap = new AnchoredPoint(fromBothEnds ? AnchorKind.BothEnds : AnchorKind.Start, 2f, DimensionUnit.Inch);
+                        Assert.Equal(evenBars, bars.CreateNutsPoints());
+                    }
+                }
+            }
+            finally
+            {
+                Dimension.PixelsPerInch = scale;
+                Measurement2.UnitScale = unitScale;
+                SketchBase.Mode = mode;
+                SketchRenderer.SketchStyle = style;
+            }
+        }
+        [Fact]
         public void TheFrameScalesWithItsAreaAndIsRefusedWithoutABottomEndType()
         {
             float scale = Dimension.PixelsPerInch;

@@ -918,7 +918,7 @@ public sealed class Nozzle
             // The lap ring sits at the body's far right end, 1.5nw high and centred on p.Y.
             Rectangle lapRing = new Rectangle(Point.Subtract(p, new Size(-(int)(len - f), (int)(nw * 0.75f))), new Size((int)GlyphPainter.CreateScaledMetric(NominalSize).ConvertToMetric(), (int)(nw * 1.5f)));
 
-            g.FillRectangle(Brushes.Red, lapRing);
+            g.FillRectangle(Brushes.White, lapRing);
 
             g.DrawRectangle(Pens.Black, lapRing);
         }

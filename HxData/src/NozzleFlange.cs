@@ -1009,7 +1009,7 @@ public sealed class NozzleFlange
                 // The stub sits at the pipe's far right end.
                 Rectangle stub = new Rectangle(Point.Subtract(location, new Size(-(int)(nozzleLength - flangeDepth), (int)(width * 0.75F))), new Size((int)LapJointFlange.GetStubLength(this.NominalSize).ToAlternateValue(), (int)(width * 1.5F)));
 
-                graphics.FillRectangle(Brushes.Red, stub);
+                graphics.FillRectangle(Brushes.White, stub);
 
                 graphics.DrawRectangle(Pens.Black, stub);
             }

@@ -141,6 +141,33 @@ namespace HxData.Tests.Sketch
         }
 
         [Fact]
+        public void ALapJointStubRunningRightIsFilledWhiteLikeThePipe()
+        {
+            // The stub is a tenth of a millimetre long, so a 1 inch nozzle 0.5 inch long is drawn
+            // at 1000 px an inch to give it width: the pipe runs 500 px right from x 100 and the
+            // stub, 4 px long, at its far end. Both sketches draw it alike, on the pipe's axis row.
+            Dimension.PixelsPerInch = 1000f;
+            Measurement2.UnitScale = 1000f;
+            var flange = new NozzleFlange(new Measurement2(1f, DimensionUnit.Inch), new Measurement2(0.5f, DimensionUnit.Inch), false, HxData.Model.FlangeTypes.LJSE);
+            var nozzle = new Nozzle(new Dimension(1f, DimensionUnit.Inch), new Dimension(0.5f, DimensionUnit.Inch), false, HxData.Model.FlangeTypes.LJSE);
+            for (int drawing = 0; drawing < 2; drawing++)
+            {
+                Graphics g;
+                using (Bitmap bitmap = Pixels.White(700, 3, out g))
+                {
+                    if (drawing == 0)
+                        flange.DrawFlangeDimensionsAlt(BoltSide.Middle, new Point(100, 1), g);
+                    else
+                        nozzle.DrawFlangeBolts(BoltSide.Middle, new Point(100, 1), g);
+                    g.Dispose();
+                    Assert.True(Pixels.IsDark(bitmap, 596, 1) && Pixels.IsDark(bitmap, 599, 1));
+                    for (int x = 597; x < 599; x++)
+                        Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(x, 1).ToArgb());
+                }
+            }
+        }
+
+        [Fact]
         public void EveryUnitSpellingIsOneOfMillimetresInchesOrPixels()
         {
             Dimension.PixelsPerInch = 8f;

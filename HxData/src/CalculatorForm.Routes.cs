@@ -178,8 +178,9 @@ public partial class CalculatorForm : Form {
 			}
 			records.Add(record);
 		}
-		// A second record for the interleaved rows is only built when the span is above 1.
-		if (span <= 1)
+		// A second record for the interleaved rows is only built when the span is above 1 and a
+		// row follows the head.
+		if (span <= 1 || window.Head + 1 >= list.Count)
 			return;
 
 		record = new ChannelRecord();
@@ -223,7 +224,7 @@ public partial class CalculatorForm : Form {
 					if (index + 1 != window.Head)
 						offset = index + 1 - window.Head - (int)((double)(index + 1 - window.Head) / (double)span) * span;
 					else offset = 0;
-					if (list[index + 1].Code == window.Names[offset] && list[index + 1].Side == window.Flags[offset]) {
+					if (index + 1 < list.Count && list[index + 1].Code == window.Names[offset] && list[index + 1].Side == window.Flags[offset]) {
 						index++;
 					} else {
 						AppendRouteLabels(index, window, span, list, records);
@@ -232,7 +233,7 @@ public partial class CalculatorForm : Form {
 						FillSegmentWindow(index, list, ref span, window);
 						// If the next row is not fully muted, the row just loaded is written alone
 						// with a span of 1.
-						if (!(list[index + 1].Secondary[0] && list[index + 1].Secondary[1] && list[index + 1].Secondary[2] && list[index + 1].Secondary[3])) {
+						if (index + 1 < list.Count && !(list[index + 1].Secondary[0] && list[index + 1].Secondary[1] && list[index + 1].Secondary[2] && list[index + 1].Secondary[3])) {
 							span = 1;
 							AppendRouteLabels(index, window, span, list, records);
 							index++;

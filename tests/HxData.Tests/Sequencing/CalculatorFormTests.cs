@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Reflection;
 using System.Windows.Forms;
 using Common;
@@ -93,6 +94,33 @@ namespace HxData.Tests.Sequencing
                 Assert.Equal(new[] { 2, 0 }, read("Pans"));
                 Assert.Equal(new[] { 3, 0 }, read("Tempos"));
                 Assert.Equal(new[] { 4, 0 }, read("Delays"));
+            }
+        }
+
+        // The report's plate ranges reach a last row that could extend a run (all four Muted and
+        // Active flags set, no marker): a run of interleaved rows closes on it (rows 1 and 3, row
+        // 2), and one that follows a plain row is written alone (row 1, row 2).
+        [Fact]
+        public void TheReportRangesEndOnALastRowThatCouldExtendARun()
+        {
+            foreach (bool plainFirst in new[] { false, true })
+            {
+                NodeList rows = new NodeList();
+                foreach (string code in new[] { "A", "B", "A" })
+                {
+                    ChannelDescriptor row = new ChannelDescriptor { Slot = rows.Count + 1, Code = code, Side = code == "A" ? 'H' : 'C' };
+                    row.Primary = row.Secondary = new FlagSet(!plainFirst || rows.Count > 0, true, true, true);
+                    rows.Add(row);
+                }
+                if (plainFirst)
+                    rows.RemoveAt(2);
+                ArrayList records = new ArrayList();
+                using (CalculatorForm form = new CalculatorForm())
+                {
+                    typeof(CalculatorForm).GetMethod("CollectRouteLabels", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { rows, records });
+                }
+                Assert.Equal(2, records.Count);
+                Assert.Equal("2", records[1].GetType().GetField("Label").GetValue(records[1]));
             }
         }
     }

@@ -137,8 +137,9 @@ public class PortControl : UserControl
             {
 
                 // SizeF.Empty is ignored and the previous size is kept, because an empty size
-                // means "fill the client area" in OnPaint.
-                if (!value.Equals(SizeF.Empty))
+                // means "fill the client area" in OnPaint; only the saved size is put back when it
+                // is empty, so a drag preview on a port with no size can be undone.
+                if (!value.Equals(SizeF.Empty) || value.Equals(savedPortSize))
 
                 {
 

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using Common;
 using Xunit;
@@ -62,6 +63,22 @@ namespace HxData.Tests.Sequencing
                 target.Leave();
                 Assert.Same(own, target.Port);
                 Assert.Equal(NozzleFlow.NotSet, target.Port.Flow);
+            }
+        }
+
+        // A port with no size of its own previews a dragged port of 24 x 24, and fills its area
+        // again when the drag leaves it.
+        [Fact]
+        public void ADragLeavingAPortWithNoSizeTakesBackItsSize()
+        {
+            using (Target target = new Target())
+            using (PortControl source = new PortControl())
+            {
+                source.PortSize = new SizeF(24, 24);
+                target.Enter(new DragEventArgs(new DataObject(source), 1, 0, 0, DragDropEffects.Move | DragDropEffects.Copy, DragDropEffects.Move));
+                Assert.Equal(new SizeF(24, 24), target.PortSize);
+                target.Leave();
+                Assert.Equal(SizeF.Empty, target.PortSize);
             }
         }
     }

@@ -8,11 +8,24 @@ namespace HxData.Tests.Sketch
     /// <summary>
     /// The bolted frame sketch the output report draws for a plate-and-frame model: Formatter
     /// builds a SuperChangerFrameDrawer in metric and a SuperChangerFrameDrawing in imperial, with
-    /// the same arguments, and SketchRenderer.RenderSketch draws it. The unit mode and the scale are
-    /// shared statics; each test puts them back.
+    /// the same arguments, and SketchRenderer.RenderSketch draws it. The unit modes and the scales are
+    /// shared statics; they are put back after each test.
     /// </summary>
-    public class FrameSketchTests
+    public class FrameSketchTests : System.IDisposable
     {
+        private readonly float scale = Dimension.PixelsPerInch;
+        private readonly float unitScale = Measurement2.UnitScale;
+        private readonly ComponentMode mode = SketchBase.Mode;
+        private readonly Alignment style = SketchRenderer.SketchStyle;
+
+        public void Dispose()
+        {
+            Dimension.PixelsPerInch = scale;
+            Measurement2.UnitScale = unitScale;
+            SketchBase.Mode = mode;
+            SketchRenderer.SketchStyle = style;
+        }
+
         private static readonly DimensionUnit Mm = DimensionUnit.Millimeter;
 
         private static Nozzle Flanged(float size)
@@ -93,328 +106,197 @@ namespace HxData.Tests.Sketch
         [Fact]
         public void TheFrameIsDrawnInBothUnitSystemsWithItsThreeViewsInsideThePage()
         {
-            float scale = Dimension.PixelsPerInch;
-            ComponentMode mode = SketchBase.Mode;
-            try
+            foreach (bool metric in new[] { true, false })
             {
-                foreach (bool metric in new[] { true, false })
+                using (Bitmap bitmap = Pixels.Render(Frame(metric), 1000, 700))
                 {
-                    using (Bitmap bitmap = Pixels.Render(Frame(metric), 1000, 700))
+                    Rectangle drawn = Pixels.Drawn(bitmap);
+                    Assert.True(drawn.Left >= 0 && drawn.Right <= 1000 && drawn.Bottom <= 700);
+                    Assert.True(drawn.Width > 600, "width " + drawn.Width);
+                    // The end view with the frame plate, the side view with the plate pack and
+                    // the back view each take a third of the width.
+                    using (Bitmap left = Crop(bitmap, 0, 333), middle = Crop(bitmap, 333, 666), right = Crop(bitmap, 666, 1000))
                     {
-                        Rectangle drawn = Pixels.Drawn(bitmap);
-                        Assert.True(drawn.Left >= 0 && drawn.Right <= 1000 && drawn.Bottom <= 700);
-                        Assert.True(drawn.Width > 600, "width " + drawn.Width);
-                        // The end view with the frame plate, the side view with the plate pack and
-                        // the back view each take a third of the width.
-                        using (Bitmap left = Crop(bitmap, 0, 333), middle = Crop(bitmap, 333, 666), right = Crop(bitmap, 666, 1000))
-                        {
-                            Assert.False(Pixels.Drawn(left).IsEmpty);
-                            Assert.False(Pixels.Drawn(middle).IsEmpty);
-                            Assert.False(Pixels.Drawn(right).IsEmpty);
-                        }
+                        Assert.False(Pixels.Drawn(left).IsEmpty);
+                        Assert.False(Pixels.Drawn(middle).IsEmpty);
+                        Assert.False(Pixels.Drawn(right).IsEmpty);
                     }
                 }
-            }
-            finally
-            {
-                Dimension.PixelsPerInch = scale;
-                SketchBase.Mode = mode;
             }
         }
 
         [Fact]
         public void TheBoltRowsSpreadEvenlyBetweenTheEndBoltsOrKeepTheEndPitch()
         {
-            float scale = Dimension.PixelsPerInch;
-            ComponentMode mode = SketchBase.Mode;
-            try
-            {
-                Dimension.PixelsPerInch = 1f;
-                DiagramPainter frame = Frame(true, 12);
-                List<float> rows = frame.ComputeNutPositions();
-                // Half the bolts of each side panel make a row: 6 + 6 bolts give 6 rows.
-                Assert.Equal(6, rows.Count);
-                float half = frame.Layout.BoltGeometry.Diameter.ToPixels() / 2f;
-                Assert.Equal(frame.Parameters.DefaultOffset.ToPixels() + half, rows[0], 2);
-                // The last row is the bottom bolt, half a bolt above BoltOffset as the base drawing
-                // puts it, as the first is half a bolt below DefaultOffset.
-                Assert.Equal(frame.Layout.Height.ToPixels() - (frame.Parameters.BoltOffset.ToPixels() + half), rows[5], 2);
-                for (int i = 1; i < rows.Count; i++)
-                    Assert.Equal(rows[1] - rows[0], rows[i] - rows[i - 1], 2);
+            Dimension.PixelsPerInch = 1f;
+            DiagramPainter frame = Frame(true, 12);
+            List<float> rows = frame.ComputeNutPositions();
+            // Half the bolts of each side panel make a row: 6 + 6 bolts give 6 rows.
+            Assert.Equal(6, rows.Count);
+            float half = frame.Layout.BoltGeometry.Diameter.ToPixels() / 2f;
+            Assert.Equal(frame.Parameters.DefaultOffset.ToPixels() + half, rows[0], 2);
+            // The last row is the bottom bolt, half a bolt above BoltOffset as the base drawing
+            // puts it, as the first is half a bolt below DefaultOffset.
+            Assert.Equal(frame.Layout.Height.ToPixels() - (frame.Parameters.BoltOffset.ToPixels() + half), rows[5], 2);
+            for (int i = 1; i < rows.Count; i++)
+                Assert.Equal(rows[1] - rows[0], rows[i] - rows[i - 1], 2);
 
-                // A pitch measured from the end bolts puts the second and the second-last row
-                // that far in and spreads the rest between them.
-                frame.Parameters.LinkSettings = new AnchoredShape(Anchor.In, 2f, DimensionUnit.Inch);
-                rows = frame.ComputeNutPositions();
-                Assert.Equal(rows[0] + 2f, rows[1], 2);
-                Assert.Equal(rows[5] - 2f, rows[4], 2);
-                Assert.Equal(rows[2] - rows[1], rows[3] - rows[2], 2);
-            }
-            finally
-            {
-                Dimension.PixelsPerInch = scale;
-                SketchBase.Mode = mode;
-            }
+            // A pitch measured from the end bolts puts the second and the second-last row
+            // that far in and spreads the rest between them.
+            frame.Parameters.LinkSettings = new AnchoredShape(Anchor.In, 2f, DimensionUnit.Inch);
+            rows = frame.ComputeNutPositions();
+            Assert.Equal(rows[0] + 2f, rows[1], 2);
+            Assert.Equal(rows[5] - 2f, rows[4], 2);
+            Assert.Equal(rows[2] - rows[1], rows[3] - rows[2], 2);
         }
         [Fact]
         public void AThreeBoltFramesEndConnectorsSitAtItsEndBolts()
         {
-            float scale = Dimension.PixelsPerInch;
-            ComponentMode mode = SketchBase.Mode;
-            try
-            {
-                Dimension.PixelsPerInch = 100f;
-                SketchBase.Mode = ComponentMode.Metric;
-                DiagramPainter.IsLocked = false;
-                // Four and two panel bolts make three rows: one inner connector, then the top and
-                // the bottom one, each half a bolt inside its offset as the end bolts are drawn.
-                var frame = new ConnectorFrame(4, 2);
-                Assert.Equal(3, frame.Layout.BoltCount);
-                using (Bitmap bitmap = new Bitmap(10, 10))
-                using (Graphics g = Graphics.FromImage(bitmap))
-                    frame.DrawTicks(Point.Empty, Point.Empty, g);
-                float half = frame.Layout.BoltGeometry.Diameter.ToPixels() / 2f;
-                Assert.Equal(3, frame.Connectors.Count);
-                Assert.Equal((int)(frame.Parameters.DefaultOffset.ToPixels() + half), frame.Connectors[1].Y);
-                Assert.Equal((int)(frame.Layout.Height.ToPixels() - (frame.Parameters.BoltOffset.ToPixels() + half)), frame.Connectors[2].Y);
-            }
-            finally
-            {
-                Dimension.PixelsPerInch = scale;
-                SketchBase.Mode = mode;
-            }
+            Dimension.PixelsPerInch = 100f;
+            SketchBase.Mode = ComponentMode.Metric;
+            DiagramPainter.IsLocked = false;
+            // Four and two panel bolts make three rows: one inner connector, then the top and
+            // the bottom one, each half a bolt inside its offset as the end bolts are drawn.
+            var frame = new ConnectorFrame(4, 2);
+            Assert.Equal(3, frame.Layout.BoltCount);
+            using (Bitmap bitmap = new Bitmap(10, 10))
+            using (Graphics g = Graphics.FromImage(bitmap))
+                frame.DrawTicks(Point.Empty, Point.Empty, g);
+            float half = frame.Layout.BoltGeometry.Diameter.ToPixels() / 2f;
+            Assert.Equal(3, frame.Connectors.Count);
+            Assert.Equal((int)(frame.Parameters.DefaultOffset.ToPixels() + half), frame.Connectors[1].Y);
+            Assert.Equal((int)(frame.Layout.Height.ToPixels() - (frame.Parameters.BoltOffset.ToPixels() + half)), frame.Connectors[2].Y);
         }
         [Fact]
         public void AThreeBoltMeasurement2FramesEndBarsSitAtItsEndBolts()
         {
-            float scale = Measurement2.UnitScale;
-            Alignment style = SketchRenderer.SketchStyle;
-            try
-            {
-                SketchRenderer.SketchStyle = Alignment.Metric;
-                Measurement2.UnitScale = 100f;
-                var frame = new BarFrame(4, 2);
-                Assert.Equal(3, frame.Geometry.BoltCount);
-                using (Bitmap bitmap = new Bitmap(10, 10))
-                using (Graphics g = Graphics.FromImage(bitmap))
-                    frame.DrawBolts(Point.Empty, Point.Empty, g);
-                float half = frame.Geometry.BoltSetItem.Diameter.ToAlternateValue() / 2f;
-                Assert.Equal(3, frame.Bars.Count);
-                Assert.Equal((int)(frame.Settings.DefaultSize.ToAlternateValue() + half), frame.Bars[1].Y);
-                Assert.Equal((int)(frame.Geometry.Height.ToAlternateValue() - (frame.Settings.ThumbPosition.ToAlternateValue() + half)), frame.Bars[2].Y);
-            }
-            finally
-            {
-                Measurement2.UnitScale = scale;
-                SketchRenderer.SketchStyle = style;
-            }
+            SketchRenderer.SketchStyle = Alignment.Metric;
+            Measurement2.UnitScale = 100f;
+            var frame = new BarFrame(4, 2);
+            Assert.Equal(3, frame.Geometry.BoltCount);
+            using (Bitmap bitmap = new Bitmap(10, 10))
+            using (Graphics g = Graphics.FromImage(bitmap))
+                frame.DrawBolts(Point.Empty, Point.Empty, g);
+            float half = frame.Geometry.BoltSetItem.Diameter.ToAlternateValue() / 2f;
+            Assert.Equal(3, frame.Bars.Count);
+            Assert.Equal((int)(frame.Settings.DefaultSize.ToAlternateValue() + half), frame.Bars[1].Y);
+            Assert.Equal((int)(frame.Geometry.Height.ToAlternateValue() - (frame.Settings.ThumbPosition.ToAlternateValue() + half)), frame.Bars[2].Y);
         }
         [Fact]
         public void TheMeasurement2BoltRowsEndHalfABoltAboveTheBottomOffset()
         {
-            float scale = Measurement2.UnitScale;
-            Alignment style = SketchRenderer.SketchStyle;
-            try
-            {
-                SketchRenderer.SketchStyle = Alignment.Metric;
-                Measurement2.UnitScale = 1f;
-                var frame = new BarFrame(6, 6);
-                List<float> rows = frame.CreateNutsPoints();
-                Assert.Equal(6, rows.Count);
-                float half = frame.Geometry.BoltSetItem.Diameter.ToAlternateValue() / 2f;
-                Assert.True(half > 0f);
-                Assert.Equal(frame.Settings.DefaultSize.ToAlternateValue() + half, rows[0], 2);
-                Assert.Equal(frame.Geometry.Height.ToAlternateValue() - (frame.Settings.ThumbPosition.ToAlternateValue() + half), rows[5], 2);
-            }
-            finally
-            {
-                Measurement2.UnitScale = scale;
-                SketchRenderer.SketchStyle = style;
-            }
+            SketchRenderer.SketchStyle = Alignment.Metric;
+            Measurement2.UnitScale = 1f;
+            var frame = new BarFrame(6, 6);
+            List<float> rows = frame.CreateNutsPoints();
+            Assert.Equal(6, rows.Count);
+            float half = frame.Geometry.BoltSetItem.Diameter.ToAlternateValue() / 2f;
+            Assert.True(half > 0f);
+            Assert.Equal(frame.Settings.DefaultSize.ToAlternateValue() + half, rows[0], 2);
+            Assert.Equal(frame.Geometry.Height.ToAlternateValue() - (frame.Settings.ThumbPosition.ToAlternateValue() + half), rows[5], 2);
         }
         [Fact]
         public void APitchFromTheEdgesSpacesTheBoltRowsAlikeFromBothEnds()
         {
-            float scale = Dimension.PixelsPerInch, unitScale = Measurement2.UnitScale;
-            ComponentMode mode = SketchBase.Mode;
-            Alignment style = SketchRenderer.SketchStyle;
-            try
+            // Six rows in both frames: the third row from each end sits a pitch and half a
+            // bolt in from its end bolt. Of five rows the third is the middle one, midway.
+            Dimension.PixelsPerInch = 1f;
+            SketchBase.Mode = ComponentMode.Metric;
+            DiagramPainter.IsLocked = false;
+            foreach (int count in new[] { 6, 5 })
             {
-                // Six rows in both frames: the third row from each end sits a pitch and half a
-                // bolt in from its end bolt.
-                Dimension.PixelsPerInch = 1f;
-                DiagramPainter frame = Frame(true, 12);
+                var frame = new ConnectorFrame(6, 2 * count - 6);
                 frame.Parameters.LinkSettings = new AnchoredShape(Anchor.Edge, 2f, DimensionUnit.Inch);
                 List<float> rows = frame.ComputeNutPositions();
-                Assert.Equal(rows[2] - rows[0], rows[5] - rows[3], 2);
+                Assert.Equal(rows[2] - rows[0], rows[count - 1] - rows[count - 3], 2);
 
                 SketchRenderer.SketchStyle = Alignment.Metric;
                 Measurement2.UnitScale = 1f;
-                var bars = new BarFrame(6, 6);
+                var bars = new BarFrame(6, 2 * count - 6);
                 bars.Settings.Gap = new AnchoredPoint(AnchorKind.BothEnds, 2f, DimensionUnit.Inch);
                 rows = bars.CreateNutsPoints();
-                Assert.Equal(rows[2] - rows[0], rows[5] - rows[3], 2);
-            }
-            finally
-            {
-                Dimension.PixelsPerInch = scale;
-                Measurement2.UnitScale = unitScale;
-                SketchBase.Mode = mode;
-                SketchRenderer.SketchStyle = style;
-            }
-        }
-        [Fact]
-        public void AMiddleRowBetweenPitchesFromBothEndsStaysMidway()
-        {
-            float scale = Dimension.PixelsPerInch, unitScale = Measurement2.UnitScale;
-            ComponentMode mode = SketchBase.Mode;
-            Alignment style = SketchRenderer.SketchStyle;
-            try
-            {
-                // Five rows in both frames: the third row is the third from either end.
-                Dimension.PixelsPerInch = 1f;
-                SketchBase.Mode = ComponentMode.Metric;
-                DiagramPainter.IsLocked = false;
-                var frame = new ConnectorFrame(6, 4);
-                frame.Parameters.LinkSettings = new AnchoredShape(Anchor.Edge, 2f, DimensionUnit.Inch);
-                List<float> rows = frame.ComputeNutPositions();
-                Assert.Equal(rows[2] - rows[0], rows[4] - rows[2], 2);
-
-                SketchRenderer.SketchStyle = Alignment.Metric;
-                Measurement2.UnitScale = 1f;
-                var bars = new BarFrame(6, 4);
-                bars.Settings.Gap = new AnchoredPoint(AnchorKind.BothEnds, 2f, DimensionUnit.Inch);
-                rows = bars.CreateNutsPoints();
-                Assert.Equal(rows[2] - rows[0], rows[4] - rows[2], 2);
-            }
-            finally
-            {
-                Dimension.PixelsPerInch = scale;
-                Measurement2.UnitScale = unitScale;
-                SketchBase.Mode = mode;
-                SketchRenderer.SketchStyle = style;
+                Assert.Equal(rows[2] - rows[0], rows[count - 1] - rows[count - 3], 2);
             }
         }
         [Fact]
         public void TwoOrThreeRowsKeepTheirEvenSpacingWithAPitch()
         {
-            float scale = Dimension.PixelsPerInch, unitScale = Measurement2.UnitScale;
-            ComponentMode mode = SketchBase.Mode;
-            Alignment style = SketchRenderer.SketchStyle;
-            try
+            // No two rows sit between the end rows to take the pitch, from the end rows or
+            // from both ends, so the end rows keep their place and a middle one stays midway.
+            Dimension.PixelsPerInch = 1f;
+            SketchBase.Mode = ComponentMode.Metric;
+            SketchRenderer.SketchStyle = Alignment.Metric;
+            Measurement2.UnitScale = 1f;
+            DiagramPainter.IsLocked = false;
+            foreach (int panel in new[] { 2, 4 })
             {
-                // No two rows sit between the end rows to take the pitch, from the end rows or
-                // from both ends, so the end rows keep their place and a middle one stays midway.
-                Dimension.PixelsPerInch = 1f;
-                SketchBase.Mode = ComponentMode.Metric;
-                SketchRenderer.SketchStyle = Alignment.Metric;
-                Measurement2.UnitScale = 1f;
-                DiagramPainter.IsLocked = false;
-                foreach (int panel in new[] { 2, 4 })
+                var frame = new ConnectorFrame(panel, 2);
+                List<float> even = frame.ComputeNutPositions();
+                var bars = new BarFrame(panel, 2);
+                List<float> evenBars = bars.CreateNutsPoints();
+                foreach (bool fromBothEnds in new[] { false, true })
                 {
-                    var frame = new ConnectorFrame(panel, 2);
-                    List<float> even = frame.ComputeNutPositions();
-                    var bars = new BarFrame(panel, 2);
-                    List<float> evenBars = bars.CreateNutsPoints();
-                    foreach (bool fromBothEnds in new[] { false, true })
-                    {
-                        frame.Parameters.LinkSettings = new AnchoredShape(fromBothEnds ? Anchor.Edge : Anchor.In, 2f, DimensionUnit.Inch);
-                        Assert.Equal(even, frame.ComputeNutPositions());
-                        bars.Settings.Gap = new AnchoredPoint(fromBothEnds ? AnchorKind.BothEnds : AnchorKind.Start, 2f, DimensionUnit.Inch);
-                        Assert.Equal(evenBars, bars.CreateNutsPoints());
-                    }
+                    frame.Parameters.LinkSettings = new AnchoredShape(fromBothEnds ? Anchor.Edge : Anchor.In, 2f, DimensionUnit.Inch);
+                    Assert.Equal(even, frame.ComputeNutPositions());
+                    bars.Settings.Gap = new AnchoredPoint(fromBothEnds ? AnchorKind.BothEnds : AnchorKind.Start, 2f, DimensionUnit.Inch);
+                    Assert.Equal(evenBars, bars.CreateNutsPoints());
                 }
-            }
-            finally
-            {
-                Dimension.PixelsPerInch = scale;
-                Measurement2.UnitScale = unitScale;
-                SketchBase.Mode = mode;
-                SketchRenderer.SketchStyle = style;
             }
         }
         [Fact]
         public void TheFrameScalesWithItsAreaAndIsRefusedWithoutABottomEndType()
         {
-            float scale = Dimension.PixelsPerInch;
-            ComponentMode mode = SketchBase.Mode;
-            try
-            {
-                Rectangle big, small;
-                using (Bitmap bitmap = Pixels.Render(Frame(true), 1000, 700))
-                    big = Pixels.Drawn(bitmap);
-                float bigScale = Dimension.PixelsPerInch;
-                using (Bitmap bitmap = Pixels.Render(Frame(true), 500, 350))
-                    small = Pixels.Drawn(bitmap);
-                // Half the area fits the frame at half the scale (the texts and arrow heads keep
-                // their pixel size), and both drawings stay inside their area.
-                Assert.InRange(Dimension.PixelsPerInch, bigScale * 0.48f, bigScale * 0.52f);
-                Assert.True(big.Right <= 1000 && big.Bottom <= 700 && small.Right <= 500 && small.Bottom <= 350);
-                Assert.True(small.Width < big.Width * 0.7);
+            Rectangle big, small;
+            using (Bitmap bitmap = Pixels.Render(Frame(true), 1000, 700))
+                big = Pixels.Drawn(bitmap);
+            float bigScale = Dimension.PixelsPerInch;
+            using (Bitmap bitmap = Pixels.Render(Frame(true), 500, 350))
+                small = Pixels.Drawn(bitmap);
+            // Half the area fits the frame at half the scale (the texts and arrow heads keep
+            // their pixel size), and both drawings stay inside their area.
+            Assert.InRange(Dimension.PixelsPerInch, bigScale * 0.48f, bigScale * 0.52f);
+            Assert.True(big.Right <= 1000 && big.Bottom <= 700 && small.Right <= 500 && small.Bottom <= 350);
+            Assert.True(small.Width < big.Width * 0.7);
 
-                DiagramPainter frame = Frame(true);
-                frame.Parameters.BottomEndType = BoltMode.None;
-                Assert.Throws<System.Exception>(() => Pixels.Render(frame, 1000, 700).Dispose());
-            }
-            finally
-            {
-                Dimension.PixelsPerInch = scale;
-                SketchBase.Mode = mode;
-            }
+            DiagramPainter frame = Frame(true);
+            frame.Parameters.BottomEndType = BoltMode.None;
+            Assert.Throws<System.Exception>(() => Pixels.Render(frame, 1000, 700).Dispose());
         }
         [Fact]
         public void AStuffingBoxFrameLaysItsEndBoltsOutFromItsOffsets()
         {
-            ComponentMode mode = SketchBase.Mode;
-            try
-            {
-                // The imperial configurable layout is a basic stuffing box frame with automatic
-                // layout: the first bolt row sits LeftOffset + LabelSize down and the last one a
-                // bolt base inside RightOffset, whatever offsets the preset gave them.
-                FrameModel model = Frame(false).Parameters;
-                Assert.Equal(BoltCount.One, model.FrameType);
-                Assert.Equal(model.LeftOffset.ToImperial() + model.LabelSize.ToImperial(), model.DefaultOffset.ToImperial(), 3);
-                Assert.Equal(model.RightOffset.ToImperial() - Frame(false).Layout.BoltGeometry.Base.ToImperial(), model.BoltOffset.ToImperial(), 3);
-            }
-            finally
-            {
-                SketchBase.Mode = mode;
-            }
+            // The imperial configurable layout is a basic stuffing box frame with automatic
+            // layout: the first bolt row sits LeftOffset + LabelSize down and the last one a
+            // bolt base inside RightOffset, whatever offsets the preset gave them.
+            FrameModel model = Frame(false).Parameters;
+            Assert.Equal(BoltCount.One, model.FrameType);
+            Assert.Equal(model.LeftOffset.ToImperial() + model.LabelSize.ToImperial(), model.DefaultOffset.ToImperial(), 3);
+            Assert.Equal(model.RightOffset.ToImperial() - Frame(false).Layout.BoltGeometry.Base.ToImperial(), model.BoltOffset.ToImperial(), 3);
         }
         /// <summary>The same frame in the Measurement2 drawing, as ExchangerBuilder builds it.</summary>
         [Fact]
         public void TheMeasurement2FrameIsDrawnWithItsThreeViews()
         {
-            float scale = Measurement2.UnitScale;
-            Alignment style = SketchRenderer.SketchStyle;
-            try
+            SketchRenderer.SketchStyle = Alignment.Metric;
+            BoltFrameDrawer.ShowDetails = false;
+            var mm = DimensionUnit.Millimeter;
+            var flange = new NozzleFlange(new Measurement2(4f, DimensionUnit.Inch), new Measurement2(5f, DimensionUnit.Inch), false, FlangeTypes.RFSO);
+            var frame = new SuperChangerDrawing(new Measurement2(1200f, mm), new Measurement2(450f, mm), new Measurement2(60f, mm),
+                new Measurement2(1100f, mm), false, new TileSpan(new Measurement2(24f, mm), new Measurement2(40f, mm), new Measurement2(40f, mm), 8, 8),
+                new Annotations(50, new Measurement2(600f, mm)), new Measurement2(1500f, mm), new Measurement2(1500f, mm),
+                new Measurement2(420f, mm), new Measurement2(1700f, mm), new Measurement2(1900f, mm), PressureClassCodes.P,
+                flange, flange, flange, flange, flange, flange, flange, flange, NozzleCode.GX42);
+            // Its layout's constructor leaves no bottom end type, which the drawing refuses, as
+            // the Dimension drawing refuses None; a double end draws the frame flanges too.
+            Assert.Throws<System.Exception>(() => Pixels.Render(frame, 1000, 700).Dispose());
+            frame.Settings.Kind = ArrangementMode.Double;
+            using (Bitmap bitmap = Pixels.Render(frame, 1000, 700))
+            using (Bitmap left = Crop(bitmap, 0, 333), middle = Crop(bitmap, 333, 666), right = Crop(bitmap, 666, 1000))
             {
-                SketchRenderer.SketchStyle = Alignment.Metric;
-                BoltFrameDrawer.ShowDetails = false;
-                var mm = DimensionUnit.Millimeter;
-                var flange = new NozzleFlange(new Measurement2(4f, DimensionUnit.Inch), new Measurement2(5f, DimensionUnit.Inch), false, FlangeTypes.RFSO);
-                var frame = new SuperChangerDrawing(new Measurement2(1200f, mm), new Measurement2(450f, mm), new Measurement2(60f, mm),
-                    new Measurement2(1100f, mm), false, new TileSpan(new Measurement2(24f, mm), new Measurement2(40f, mm), new Measurement2(40f, mm), 8, 8),
-                    new Annotations(50, new Measurement2(600f, mm)), new Measurement2(1500f, mm), new Measurement2(1500f, mm),
-                    new Measurement2(420f, mm), new Measurement2(1700f, mm), new Measurement2(1900f, mm), PressureClassCodes.P,
-                    flange, flange, flange, flange, flange, flange, flange, flange, NozzleCode.GX42);
-                // Its layout's constructor leaves no bottom end type, which the drawing refuses, as
-                // the Dimension drawing refuses None; a double end draws the frame flanges too.
-                Assert.Throws<System.Exception>(() => Pixels.Render(frame, 1000, 700).Dispose());
-                frame.Settings.Kind = ArrangementMode.Double;
-                using (Bitmap bitmap = Pixels.Render(frame, 1000, 700))
-                using (Bitmap left = Crop(bitmap, 0, 333), middle = Crop(bitmap, 333, 666), right = Crop(bitmap, 666, 1000))
-                {
-                    Assert.True(Pixels.Drawn(bitmap).Width > 600);
-                    Assert.False(Pixels.Drawn(left).IsEmpty);
-                    Assert.False(Pixels.Drawn(middle).IsEmpty);
-                    Assert.False(Pixels.Drawn(right).IsEmpty);
-                }
-            }
-            finally
-            {
-                Measurement2.UnitScale = scale;
-                SketchRenderer.SketchStyle = style;
+                Assert.True(Pixels.Drawn(bitmap).Width > 600);
+                Assert.False(Pixels.Drawn(left).IsEmpty);
+                Assert.False(Pixels.Drawn(middle).IsEmpty);
+                Assert.False(Pixels.Drawn(right).IsEmpty);
             }
         }
     }

@@ -35,6 +35,7 @@ namespace HxData.Tests.Main
             private readonly TestDatabase db = new TestDatabase();
             private Action unserve;
             private readonly UnitSystems units = AppSettings2.UnitSystem;
+            private readonly string currency = AppSettings2.Currency;
             private readonly MainForm2 main;
             public readonly ConversionForm Form;
 
@@ -68,6 +69,8 @@ namespace HxData.Tests.Main
                 FluidRepository.UseDatabase = true;
                 FluidRepository.UseDatabase = false;
                 AppSettings2.UnitSystem = unitSystem;
+                // Prices are shown in the program's currency, the test database's by its description.
+                AppSettings2.Currency = "US Dollar";
                 // The material list binds its value member under a hidden name (OnLoad: 51847), which
                 // no member carries: the materials are served a member under the name the form asks
                 // for, holding the code the form selects and reads back (21).
@@ -117,6 +120,7 @@ namespace HxData.Tests.Main
                 IxdeTec.Data.Company.Companies.Remove(CompanyId.UserCompany);
                 unserve();
                 AppSettings2.UnitSystem = units;
+                AppSettings2.Currency = currency;
                 AppSetting.Settings.Clear();
                 CultureItem.ClearCache();
                 Localizer.ClearCache();
@@ -329,71 +333,62 @@ namespace HxData.Tests.Main
         [Fact]
         public void ThePriceListPricesTheTickedSizesAndTurnsBack()
         {
-            string storedCurrency = AppSettings2.Currency;
             using (var screen = new Screen())
             {
-                try
-                {
-                    AppSettings2.Currency = "US Dollar";
-                    ConversionForm form = screen.Form;
-                    var box = Field<CheckBox>(form, "limitCheck");
-                    var tabs = Field<TabControl>(form, "mainTabs");
-                    var inputTab = Field<TabPage>(form, "inputTab");
-                    var outputTab = Field<TabPage>(form, "outputTab");
-                    var button = Field<Button>(form, "addColumnButton");
-                    var grid = Field<DataGridView>(form, "resultsGrid");
-                    var lengths = Field<CheckedListBox>(form, "alloyCheckList");
-                    var widths = Field<CheckedListBox>(form, "firstCheckList");
-                    var list = Field<ListView>(form, "resultsList");
+                ConversionForm form = screen.Form;
+                var box = Field<CheckBox>(form, "limitCheck");
+                var tabs = Field<TabControl>(form, "mainTabs");
+                var inputTab = Field<TabPage>(form, "inputTab");
+                var outputTab = Field<TabPage>(form, "outputTab");
+                var button = Field<Button>(form, "addColumnButton");
+                var grid = Field<DataGridView>(form, "resultsGrid");
+                var lengths = Field<CheckedListBox>(form, "alloyCheckList");
+                var widths = Field<CheckedListBox>(form, "firstCheckList");
+                var list = Field<ListView>(form, "resultsList");
 
-                    // Outside the price list nothing can be priced, so its rows never meet a run's summary.
-                    Assert.False(button.Enabled);
-                    box.Checked = true;
-                    Assert.True(Field<CheckBox>(form, "detailsCheckBox").Checked);
-                    Assert.False(inputTab.Enabled);
-                    Assert.False(outputTab.Enabled);
-                    Assert.Same(Field<TabPage>(form, "reportTab"), tabs.SelectedTab);
-                    Assert.True(button.Enabled);
-                    Assert.Equal(7, grid.Columns.Count);
-                    Assert.Empty(lengths.CheckedIndices.Cast<int>().Concat(widths.CheckedIndices.Cast<int>()));
+                // Outside the price list nothing can be priced, so its rows never meet a run's summary.
+                Assert.False(button.Enabled);
+                box.Checked = true;
+                Assert.True(Field<CheckBox>(form, "detailsCheckBox").Checked);
+                Assert.False(inputTab.Enabled);
+                Assert.False(outputTab.Enabled);
+                Assert.Same(Field<TabPage>(form, "reportTab"), tabs.SelectedTab);
+                Assert.True(button.Enabled);
+                Assert.Equal(7, grid.Columns.Count);
+                Assert.Empty(lengths.CheckedIndices.Cast<int>().Concat(widths.CheckedIndices.Cast<int>()));
 
-                    lengths.SetItemChecked(1, true);
-                    widths.SetItemChecked(1, true);
-                    Field<TextBox>(form, "quantityBox").Text = "3";
-                    // The list as the screen shows it (a list not yet shown keeps no selection).
-                    Assert.NotEqual(IntPtr.Zero, list.Handle);
-                    Raise(button, "OnClick", EventArgs.Empty);
+                lengths.SetItemChecked(1, true);
+                widths.SetItemChecked(1, true);
+                Field<TextBox>(form, "quantityBox").Text = "3";
+                // The list as the screen shows it (a list not yet shown keeps no selection).
+                Assert.NotEqual(IntPtr.Zero, list.Handle);
+                Raise(button, "OnClick", EventArgs.Empty);
 
-                    // Length, width, gauge, coil count, area of a coil and of all (ft²), and the
-                    // price, whose format is a hidden text.
-                    ListViewItem row = Assert.Single(list.Items.Cast<ListViewItem>());
-                    Assert.Equal(new[] { "36", "24", "14 ga", "3", "6", "18", 2550d.ToString(StringTable.GetText(54945)) },
-                        row.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(s => s.Text));
-                    Money price = ((CoilSpecification)row.Tag).Material;
-                    Assert.Equal(2550, price.Value);
-                    Assert.Equal("US Dollar", price.Currency.description);
-                    // The row's report (File > Print preview: SubmitRequest, its options dialog
-                    // closed): 36 in long, 24 in wide, 3 coils of 18 ft² at $2,550.
-                    CalculationResult report = null;
-                    ResultsWindowTests.AnsweringDialogs(form.SubmitRequest, dialog => report = ((ReportOptionsForm)dialog).Environment);
-                    Assert.Equal(new[] { 36d, 24 }, new[] { report.CoilLength, report.CoilWidth }.Select(l => l.Convert(LengthType.Inch)));
-                    Assert.Equal(3, report.PlateCount);
-                    Assert.Equal(18, report.TotalArea.Convert(AreaType.FootSqrd), 6);
-                    Assert.Same(price, report.Price);
+                // Length, width, gauge, coil count, area of a coil and of all (ft²), and the
+                // price, whose format is a hidden text.
+                ListViewItem row = Assert.Single(list.Items.Cast<ListViewItem>());
+                Assert.Equal(new[] { "36", "24", "14 ga", "3", "6", "18", 2550d.ToString(StringTable.GetText(54945)) },
+                    row.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(s => s.Text));
+                Money price = ((CoilSpecification)row.Tag).Material;
+                Assert.Equal(2550, price.Value);
+                Assert.Equal("US Dollar", price.Currency.description);
+                // The row's report (File > Print preview: SubmitRequest, its options dialog
+                // closed): 36 in long, 24 in wide, 3 coils of 18 ft² at $2,550.
+                CalculationResult report = null;
+                ResultsWindowTests.AnsweringDialogs(form.SubmitRequest, dialog => report = ((ReportOptionsForm)dialog).Environment);
+                Assert.Equal(new[] { 36d, 24 }, new[] { report.CoilLength, report.CoilWidth }.Select(l => l.Convert(LengthType.Inch)));
+                Assert.Equal(3, report.PlateCount);
+                Assert.Equal(18, report.TotalArea.Convert(AreaType.FootSqrd), 6);
+                Assert.Same(price, report.Price);
 
-                    box.Checked = false;
-                    Assert.False(Field<CheckBox>(form, "detailsCheckBox").Checked);
-                    Assert.True(inputTab.Enabled);
-                    Assert.True(outputTab.Enabled);
-                    Assert.Same(inputTab, tabs.SelectedTab);
-                    Assert.False(button.Enabled);
-                    Assert.Equal(6, grid.Columns.Count);
-                    Assert.Empty(list.Items);
-                }
-                finally
-                {
-                    AppSettings2.Currency = storedCurrency;
-                }
+                box.Checked = false;
+                Assert.False(Field<CheckBox>(form, "detailsCheckBox").Checked);
+                Assert.True(inputTab.Enabled);
+                Assert.True(outputTab.Enabled);
+                Assert.Same(inputTab, tabs.SelectedTab);
+                Assert.False(button.Enabled);
+                Assert.Equal(6, grid.Columns.Count);
+                Assert.Empty(list.Items);
             }
         }
 
@@ -403,34 +398,25 @@ namespace HxData.Tests.Main
         [Fact]
         public void AMetricPriceListsReportKeepsTheRowsUnits()
         {
-            string storedCurrency = AppSettings2.Currency;
             using (var screen = new Screen(UnitSystems.Metric))
             {
-                try
-                {
-                    AppSettings2.Currency = "US Dollar";
-                    ConversionForm form = screen.Form;
-                    Field<CheckBox>(form, "limitCheck").Checked = true;
-                    Field<CheckedListBox>(form, "alloyCheckList").SetItemChecked(1, true);
-                    Field<CheckedListBox>(form, "firstCheckList").SetItemChecked(1, true);
-                    Field<TextBox>(form, "quantityBox").Text = "3";
-                    var list = Field<ListView>(form, "resultsList");
-                    Assert.NotEqual(IntPtr.Zero, list.Handle);
-                    Raise(Field<Button>(form, "addColumnButton"), "OnClick", EventArgs.Empty);
-                    ListViewItem row = Assert.Single(list.Items.Cast<ListViewItem>());
-                    Assert.Equal(new[] { "914", "610", "14 ga", "3", "0.56", "1.67" },
-                        row.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Take(6).Select(s => s.Text));
+                ConversionForm form = screen.Form;
+                Field<CheckBox>(form, "limitCheck").Checked = true;
+                Field<CheckedListBox>(form, "alloyCheckList").SetItemChecked(1, true);
+                Field<CheckedListBox>(form, "firstCheckList").SetItemChecked(1, true);
+                Field<TextBox>(form, "quantityBox").Text = "3";
+                var list = Field<ListView>(form, "resultsList");
+                Assert.NotEqual(IntPtr.Zero, list.Handle);
+                Raise(Field<Button>(form, "addColumnButton"), "OnClick", EventArgs.Empty);
+                ListViewItem row = Assert.Single(list.Items.Cast<ListViewItem>());
+                Assert.Equal(new[] { "914", "610", "14 ga", "3", "0.56", "1.67" },
+                    row.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Take(6).Select(s => s.Text));
 
-                    CalculationResult report = null;
-                    ResultsWindowTests.AnsweringDialogs(form.SubmitRequest, dialog => report = ((ReportOptionsForm)dialog).Environment);
-                    Assert.Equal(914, report.CoilLength.Convert(LengthType.MilliMeter), 6);
-                    Assert.Equal(610, report.CoilWidth.Convert(LengthType.MilliMeter), 6);
-                    Assert.Equal(1.68, report.TotalArea.Convert(AreaType.MeterSqrd), 6);
-                }
-                finally
-                {
-                    AppSettings2.Currency = storedCurrency;
-                }
+                CalculationResult report = null;
+                ResultsWindowTests.AnsweringDialogs(form.SubmitRequest, dialog => report = ((ReportOptionsForm)dialog).Environment);
+                Assert.Equal(914, report.CoilLength.Convert(LengthType.MilliMeter), 6);
+                Assert.Equal(610, report.CoilWidth.Convert(LengthType.MilliMeter), 6);
+                Assert.Equal(1.68, report.TotalArea.Convert(AreaType.MeterSqrd), 6);
             }
         }
 
